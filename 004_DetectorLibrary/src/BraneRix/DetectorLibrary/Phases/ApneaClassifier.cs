@@ -1,0 +1,7 @@
+using BraneRix.ComponentModel;
+namespace BraneRix.DetectorLibrary.Phases {
+	/// <summary>
+	/// Assigns an apnea type to a detected period.
+	/// </summary>
+	public delegate ApneaType ApneaClassifier(Period period);
+}

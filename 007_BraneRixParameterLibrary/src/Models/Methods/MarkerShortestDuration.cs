@@ -1,0 +1,76 @@
+using BraneRix.CommonStrings;
+using BraneRix.ParameterLibrary.Core;
+using BraneRix.ParameterLibrary.Interfaces;
+
+namespace BraneRix.ParameterLibrary.Models.Methods
+{
+    /// <summary>
+    /// Duration of the shortest chosen marker event within the chosen period.
+    /// </summary>
+    public class MarkerShortestDuration : MethodModel
+    {
+        /// <summary>
+        /// The fixed identifier keys this method's arguments; changing it would detach arguments
+        /// stored under the old one.
+        /// </summary>
+        public MarkerShortestDuration() :
+            this(new MethodArguments("A652638F-AB72-40BD-B24E-759BCDE06024"))
+        {
+        }
+
+        public MarkerShortestDuration(MethodArguments arguments) : base(arguments)
+        {
+        }
+
+        public override MethodModel Clone()
+        {
+            return new MarkerShortestDuration(Arguments.Clone());
+        }
+
+        public override MethodOutputType OutputType
+        {
+            get { return MethodOutputType.Duration; }
+        }
+
+        public override MethodModelType Type
+        {
+            get { return MethodModelType.Marker; }
+        }
+
+        public override string Label
+        {
+            get { return Strings.ParameterMethodShortestDurationLabel; }
+        }
+
+        public override string Example
+        {
+            get { return Strings.ParameterMethodShortestDurationExample; }
+        }
+
+        protected override string BaseDescription
+        {
+            get { return Strings.ParameterMethodShortestDurationDefinitionFormat; }
+        }
+
+        /// <summary>
+        /// Needs both a marker and a period argument; if either is missing, nothing is configured.
+        /// </summary>
+        protected override void ApplyMethodArguments()
+        {
+            var markerArgument = Arguments[Uid, "m1"];
+            var periodArgument = Arguments[Uid, "p1"];
+            if (markerArgument == null || periodArgument == null)
+                return;
+
+            Method.Filter.Marker.Types.By(markerArgument.Values);
+            // Only the first chosen period name is used.
+            Method.Reference.Periods.Names.By(periodArgument.Values[0]);
+        }
+
+        protected override ReferenceMethod CreateBaseMethod()
+        {
+            return MethodDefBuilder.Period.ShortestDuration();
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+using BraneRix.ComponentModel;
+
+/// <summary>
+/// Collects periods and reports whether a new one stands apart from all collected ones.
+/// </summary>
+sealed class PeriodCollector
+{
+    readonly Periods rPeriods = new Periods();
+
+    public void AddPeriod(Period period)
+    {
+        rPeriods.Add(period);
+    }
+
+    public bool IsUnrelated(Period period)
+    {
+        // True only when no stored period is related to this one by the Excludes relation.
+        return !rPeriods.AnyIsRelatedTo(Period.Relation.Excludes, period);
+    }
+}

@@ -1,0 +1,11 @@
+using BraneRix.Licensing;
+
+namespace BraneRix.Licensing
+{
+	public class MacAddressSelector : MacAddressSelectorImpl<NetworkInterfaceWrapper>
+	{
+		public MacAddressSelector()
+		{
+		}
+	}
+}

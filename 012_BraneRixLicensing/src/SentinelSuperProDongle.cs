@@ -1,0 +1,11 @@
+using Sentinel.SuperPro;
+
+namespace BraneRix.Licensing
+{
+  public class SentinelSuperProDongle
+  {
+    public SentinelSuperProDongle()
+    {
+    }
+  }
+}

@@ -1,0 +1,18 @@
+namespace BraneRix.DataEngine.Associations.Models
+{
+    /// <summary>
+    /// These are database field names. Renaming one loses access to records already stored.
+    /// </summary>
+    public class RuleDescriptionSchema
+    {
+        public const string DbGroup = "associations";
+        public const string DbParameterDefName = "associationrule";
+        public const string UID = "uid";
+        public const string Name = "name";
+        public const string Enabled = "enabled";
+        public const string Type = "type";
+        public const string DescriptionTemplate = "descriptiontemplate";
+        public const string OrderNumber = "ordernumber";
+        public const string Arguments = "arguments";
+    }
+}

@@ -1,0 +1,10 @@
+namespace BraneRix.ComponentModel
+{
+    /// <summary>
+    /// Exposes a set of data descriptions.
+    /// </summary>
+    public interface IDataDescriptions
+    {
+        DataDescription[] Descriptions { get; }
+    }
+}

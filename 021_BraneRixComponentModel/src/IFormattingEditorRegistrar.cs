@@ -1,0 +1,10 @@
+namespace BraneRix.ComponentModel
+{
+    /// <summary>
+    /// Passed to plugins so they can add their own editors.
+    /// </summary>
+    public interface IFormattingEditorRegistrar
+    {
+        void RegisterEditor(IFormattingEditor editor);
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace BraneRix.ComponentModel
+{
+    /// <summary>
+    /// Base for workflow plugins; the type is always Workflow and the supplier values are fixed.
+    /// </summary>
+    public abstract class WorkflowTaskPlugin : IWorkflowTaskPlugin
+    {
+        private PluginStatus _status;
+
+        /// <summary>
+        /// Must be set to the name of the file, NOT containing the "BraneRix." prefix.
+        /// </summary>
+        public abstract string ID { get; }
+
+        public virtual string Description { get { return string.Empty; } }
+        public abstract string Name { get; }
+
+        public string Supplier
+        {
+            get
+            {
+                return "TelmeTec";
+            }
+        }
+
+        public string SupplierURL
+        {
+            get
+            {
+                return "http://www.telmetec.example";
+            }
+        }
+
+        public LicensingStatus Licensing
+        {
+            get
+            {
+                // Licensing is probed by actually creating a task; only a LicenseException counts
+                // as unlicensed, and any other exception propagates.
+                try
+                {
+                    CreateTask();
+                    return LicensingStatus.Licensed;
+                }
+                catch (LicenseException)
+                {
+                    return LicensingStatus.Unlicensed;
+                }
+            }
+        }
+
+        public abstract Version Version { get; }
+
+        public PluginType Type
+        {
+            get
+            {
+                return PluginType.Workflow;
+            }
+        }
+
+        public PluginStatus Status
+        {
+            get
+            {
+                return _status;
+            }
+            set
+            {
+                _status = value;
+            }
+        }
+
+        public virtual string Category
+        {
+            get
+            {
+                return string.Empty;
+            }
+        }
+
+        public abstract WorkflowTask CreateTask();
+        public abstract Control CreateWizard();
+        public abstract Control CreateEditor();
+    }
+}

@@ -1,0 +1,14 @@
+namespace BraneRix.ComponentModel
+{
+    /// <summary>
+    /// Unlike AnalysisEngineStatus, the default value 0 here is New, not Idle.
+    /// </summary>
+    public enum DetectorStatus
+    {
+        New,
+        Idle,
+        Running,
+        Finished,
+        Failed
+    }
+}

@@ -1,0 +1,8 @@
+namespace BraneRix.ComponentModel
+{
+    public enum DeviceAction
+    {
+        Added,
+        Removed    
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace BraneRix.ComponentModel
+{
+	/// <include path='Docs/IAlias.xmldoc' file='Type[@name="IAlias"]/*'/>
+	public interface IAlias
+	{
+	}
+}

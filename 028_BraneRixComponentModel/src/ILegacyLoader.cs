@@ -1,0 +1,10 @@
+namespace BraneRix.ComponentModel
+{
+    /// <summary>
+    /// Loads data stored in a legacy format.
+    /// </summary>
+    public interface ILegacyLoader
+    {
+        void Load();
+    }
+}

@@ -1,0 +1,10 @@
+namespace BraneRix.ComponentModel
+{
+    /// <summary>
+    /// Gives its contents as Periods.
+    /// </summary>
+    public interface IPeriodsContainer
+    {
+        Periods ToPeriods();
+    }
+}

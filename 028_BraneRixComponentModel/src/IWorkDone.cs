@@ -1,0 +1,10 @@
+namespace BraneRix.ComponentModel
+{
+    /// <summary>
+    /// A callback raised when one work item has finished.
+    /// </summary>
+    public interface IWorkDone
+    {
+        void WorkDone(object workItem);
+    }
+}

@@ -1,0 +1,17 @@
+using System.Security.Cryptography;
+
+namespace BraneRix.Cryptography
+{
+	public interface ICryptoServiceProvider
+	{
+		#region Public Interface
+
+		void FromXmlString (string xml);
+		byte [] SignHash (byte [] hash);
+		bool VerifyHash(byte [] computedHash, byte [] signedHash);
+		byte [] Encrypt (byte [] contentBytes);
+		byte [] Decrypt (byte [] encrypted);
+
+		#endregion
+	}
+}

@@ -1,0 +1,107 @@
+namespace BraneRix.DataEngine.DerivedSignals
+{
+	using System;
+	using System.Windows.Forms;
+	using BraneRix.ComponentModel;
+
+	/// <summary>
+	/// 总点数插件
+	/// </summary>
+	public sealed class TotalPointsSignalPlugin : DerivedSignalPlugin
+	{
+		/// <summary>
+		/// Initializes a new instance of the TotalPointsSignalPlugin class.
+		/// </summary>
+		public TotalPointsSignalPlugin()
+		{
+		}
+
+		/// <summary>
+		/// Gets the version.
+		/// </summary>
+		/// <value>The version.</value>
+		public override Version Version
+		{
+			get
+			{
+				return new Version(2, 0, 0);
+			}
+		}
+
+		/// <summary>
+		/// Gets the unique ID, which is used to programmatically identify the plugin.
+		/// </summary>
+		/// <value>The ID.</value>
+		public override string ID
+		{
+			get
+			{
+				// The ID comes from TotalPointsSignalProcessor.Guid, so plugin and processor stay
+				// matched; changing either one alone breaks the pairing.
+				return BraneRix.SignalProcessing.SignalProcessors.TotalPointsSignalProcessor.Guid;
+			}
+		}
+
+		/// <summary>
+		/// Gets the name to be displayed to user, which is a readable string.
+		/// </summary>
+		/// <value>The name.</value>
+		/// <remarks>
+		/// For internationalization it can return the localized string.
+		/// </remarks>
+		public override string Name
+		{
+			get
+			{
+				return BraneRixPluginStrings.TotalPointsSignal;
+			}
+		}
+
+		/// <summary>
+		/// Gets the derived signal's type of the plugin.
+		/// </summary>
+		/// <value>The derived signal's type.</value>
+		public override DeriveType DerivedType
+		{
+			get
+			{
+				// Reported as a data acquisition stage, like the other point-count plugins.
+				return DeriveType.DataAcquisition;
+			}
+		}
+
+		/// <summary>
+		/// Creates the signal.
+		/// </summary>
+		/// <returns>An ISignal.</returns>
+		public override ISignal CreateSignal()
+		{
+			// A new TotalPointsSignal is created per call, so signals made here share no state.
+			return new TotalPointsSignal();
+		}
+
+		/// <summary>
+		/// Gets the category.
+		/// </summary>
+		/// <value>The category.</value>
+		public override string Category
+		{
+			get
+			{
+				return BraneRixPluginStrings.Category_Count;
+			}
+		}
+
+		/// <summary>
+		/// Creates a control, which will be displayed in property grid when user select this plugin.
+		/// </summary>
+		/// <param name="workspace">Workspace to create edit control.</param>
+		/// <returns>An edit control.</returns>
+		public override Control CreateEditControl(IWorkspace workspace)
+		{
+			// PointsEditor is shared with the good-points and bad-points plugins, so a change to
+			// that editor affects all three.
+			return new UI.PointsEditor();
+		}
+	}
+}

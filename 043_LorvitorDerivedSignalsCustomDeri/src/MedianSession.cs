@@ -1,0 +1,40 @@
+using System;
+using BraneRix.DataEngine.DerivedSignals;
+using BraneRix.DataEngine.Services;
+using Lorvitor.ComponentModel;
+using BraneRix.SignalProcessing;
+using System.Collections.Generic;
+
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals
+{
+    /// <summary>
+    /// Output sample i is the median of source epoch i; for example, {5, 1, 3} gives 3.
+    /// </summary>
+    class MedianSession : DerivedEpochSession
+    {
+        public MedianSession(ISession session, TimeSpan epochSize, bool hasInvalidValues)
+            : base(session, epochSize, hasInvalidValues)
+        {
+        }
+
+        public override double[] ReadSamples(long index, long length, ReadOptions options)
+        {
+            List<double> values = new List<double>();
+
+            // Empty epochs are skipped, so the output can be shorter than the requested length.
+            for (long i = index; i < index + length; i++)
+            {
+
+                double[] epoch = ReadEpochSamples(i, options);
+                if (epoch.Length != 0)
+                {
+                    values.Add(Maths.Median(new DoubleVector(epoch)));
+                }
+            }
+
+            double[] output = new double[values.Count];
+            values.CopyTo(output);
+            return output;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using BraneRix.DataEngine.DerivedSignals;
+using BraneRix.DataEngine.Services;
+using Lorvitor.ComponentModel;
+using BraneRix.SignalProcessing;
+using System.Collections.Generic;
+
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals
+{
+    /// <summary>
+    /// Output sample i is the standard deviation of source epoch i.
+    /// </summary>
+    class StdSession : DerivedEpochSession
+    {
+        public StdSession(ISession session, TimeSpan epochSize, bool hasInvalidValues)
+            : base(session, epochSize, hasInvalidValues)
+        {
+        }
+
+        public override double[] ReadSamples(long index, long length, ReadOptions options)
+        {
+
+            List<double> values = new List<double>();
+
+            // Empty epochs are skipped, so the output can be shorter than the requested length.
+            for (long i = index; i < index + length; i++)
+            {
+                double[] epoch = ReadEpochSamples(i, options);
+
+                if (epoch.Length != 0)
+                {
+                    values.Add(Maths.SD(new DoubleVector(epoch)));
+                }
+            }
+
+            double[] output = new double[values.Count];
+            values.CopyTo(output);
+            return output;
+        }
+    }
+}

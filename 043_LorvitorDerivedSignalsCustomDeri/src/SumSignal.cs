@@ -1,0 +1,81 @@
+using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals.Resources;
+
+using BraneRix.DataEngine.DerivedSignals;
+using BraneRix.SignalProcessing;
+
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals
+{
+	/// <summary>
+	/// Produces one output sample per epoch: the sum of all source samples in that epoch.
+	/// </summary>
+	internal class SumSession : DerivedEpochSession
+	{
+		public SumSession(ISession session, System.TimeSpan epochSize, bool hasInvalidValues)
+			: base(session, epochSize, hasInvalidValues)
+		{ }
+
+		public override double[] ReadSamples(long index, long length, ReadOptions options)
+		{
+			var samples = new System.Collections.Generic.List<double>();
+
+			// Index and length count epochs, not source samples.
+			for(var i = index; i < index + length; ++i)
+			{
+				var singleEpochSamples = ReadEpochSamples(i, options);
+				// An empty epoch is skipped rather than emitted as zero, so the returned array can
+				// be shorter than length, and later values move down to fill the gap.
+				if(singleEpochSamples.Length == 0)
+					continue;
+
+				samples.Add(BraneRix.SignalProcessing.Maths.Sum(new DoubleVector(singleEpochSamples)));
+			}
+
+			var dest = new double[samples.Count];
+			samples.CopyTo(dest);
+			return dest;
+		}
+	}
+
+	/// <summary>
+	/// The sum signal.
+	/// </summary>
+	public class SumSignal : DerivedEpochSignal
+	{
+		/// <summary>
+		/// Will be called from the data engine.
+		/// </summary>
+		/// <returns>
+		/// Returns true on success.
+		/// </returns>
+		public override bool Initialize()
+		{
+			ValidateInputSource();
+
+			CreateSignalType("Sum");
+			CreateLabel(Strings.SumLabel);
+			Info.Name = "Sum - Derived Signal";
+			SetSourceType(SourceType.Derived);
+
+			return base.Initialize();
+		}
+
+		/// <summary>
+		/// Each session is built with the epoch duration and invalid-sample flag that are current
+		/// when it is created.
+		/// </summary>
+		protected override ISession InitializeSession(ISession session)
+		{
+			return new SumSession(session, EpochDuration, HasInvalidSamples);
+		}
+
+		#region ISignal Members
+
+		public override string GetSignalID()
+		{
+			return "BraneRix.SumSignal";
+		}
+
+		#endregion
+	}
+}

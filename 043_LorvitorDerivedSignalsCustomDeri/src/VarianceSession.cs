@@ -1,0 +1,41 @@
+using System;
+using BraneRix.DataEngine.DerivedSignals;
+using BraneRix.DataEngine.Services;
+using Lorvitor.ComponentModel;
+using BraneRix.SignalProcessing;
+using System.Collections.Generic;
+
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals
+{
+    /// <summary>
+    /// Output sample i is the variance of source epoch i.
+    /// </summary>
+    class VarianceSession : DerivedEpochSession
+    {
+        public VarianceSession(ISession session, TimeSpan epochSize, bool hasInvalidValues)
+            : base(session, epochSize, hasInvalidValues)
+        {
+        }
+
+        public override double[] ReadSamples(long index, long length, ReadOptions options)
+        {
+            List<double> values = new List<double>();
+
+            // Epochs that come back empty add no output, so the result can be shorter than the
+            // requested length and later values shift to earlier positions.
+            for (long i = index; i < index + length; i++)
+            {
+
+                double[] epoch = ReadEpochSamples(i, options);
+                if (epoch.Length != 0)
+                {
+                    values.Add(Maths.Variance(new DoubleVector(epoch)));
+                }
+            }
+
+            double[] output = new double[values.Count];
+            values.CopyTo(output);
+            return output;
+        }
+    }
+}

@@ -1,0 +1,403 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using BraneRix.ComponentModel;
+using BraneRix.DataEngine;
+using BraneRix.CommonStrings;
+
+namespace BraneRix.Devices.ReplayDevice
+{
+    /// <summary>
+    /// Class used for replaying BraneRix recordings
+    /// </summary>
+    class ReplayDevice : BraneRix.DataEngine.DeviceSupport.CompositeDevice
+    {
+        /// <summary>
+        /// Loaded recording that is played back; disposed when playback ends or the device is
+        /// initialized again.
+        /// </summary>
+        IRecording _sourceRecording;
+        Thread _recordingThread;
+        /// <summary>
+        /// Volatile because OnStopDevice clears it from another thread while the playback thread
+        /// polls it in its loop.
+        /// </summary>
+        volatile bool _isRecording = false;
+        /// <summary>
+        /// A fresh serial for each new instance; OnLoadSettings replaces it with the saved value,
+        /// so a device keeps its serial across sessions.
+        /// </summary>
+        string _serialNumber = Guid.NewGuid().ToString();
+
+        /// <summary>
+        /// Standard constructor
+        /// </summary>
+        public ReplayDevice()
+        {
+            SetStatus(OnlineStatus.Offline);
+        }
+
+        /// <summary>
+        /// Gets the device name
+        /// </summary>
+        public override string Name
+        {
+            get
+            {
+                return Strings.Playback;
+            }
+        }
+
+        /// <summary>
+        /// Gets the device ID
+        /// </summary>
+        public override string ID
+        {
+            get
+            {
+                // Must stay equal to the ID returned by ReplayDevicePlugin, which creates this
+                // device.
+                return "TelmeTec.PlaybackDevice";
+            }
+        }
+
+        /// <summary>
+        /// Gets the device serial
+        /// </summary>
+        public override string Serial
+        {
+            get
+            {
+                return _serialNumber;
+            }
+        }
+
+        /// <summary>
+        /// Gets the device version number
+        /// </summary>
+        public override Version Version
+        {
+            get
+            {
+                return new Version(1,0,0);
+            }
+        }
+
+        /// <summary>
+        /// Gets the device category
+        /// </summary>
+        public override DeviceCategory Category
+        {
+            get { return DeviceCategory.Recorder; }
+        }
+
+        /// <summary>
+        /// Populates device information
+        /// </summary>
+        /// <param name="info"></param>
+        protected override void OnPopulateDeviceInfo(IDeviceInfo info)
+        {
+            info.IsLicensed = true;
+            info.FirwareVersion = "1.0.0";
+        }
+
+        /// <summary>
+        /// Loads custom settings
+        /// </summary>
+        /// <param name="properties"></param>
+        protected override void OnLoadSettings(PropertyBag properties)
+        {
+            base.OnLoadSettings(properties);
+
+            // Settings without a saved serial keep the random one generated at construction.
+            if (properties.ValueExists("SerialNumber", typeof(string)))
+                _serialNumber = (string)properties["SerialNumber"];
+        }
+
+        /// <summary>
+        /// Saves custom settings
+        /// </summary>
+        /// <param name="properties"></param>
+        protected override void OnSaveSettings(PropertyBag properties)
+        {
+            base.OnSaveSettings(properties);
+
+            properties["SerialNumber"] = _serialNumber;
+        }
+
+        /// <summary>
+        /// Gets whether a firmware update is available
+        /// </summary>
+        /// <remarks>A firmware update is never available for playback devices</remarks>
+        public bool IsFirmwareUpdateAvailable
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Upgrades the device firmware
+        /// </summary>
+        /// <param name="workspace">The current device workspace</param>
+        /// <remarks>There is no firmware upgrades available for playback devices</remarks>
+        public void UpgradeFirmware(IWorkspace workspace)
+        {
+            // Nothing to upgrade
+        }
+
+        /// <summary>
+        /// Recording thread function
+        /// </summary>
+        void RecordingThreadFunction()
+        {
+            // Runs on the playback thread; without a target recording or any source signals it
+            // exits without closing signals or changing status.
+            if (Recording == null)
+                return;
+
+            if (_sourceRecording == null || _sourceRecording.Signals.Count == 0)
+                return;
+
+            // Initialize target signals
+            foreach (ISignal signal in Recording.Signals)
+            {
+                IWritableSignal writableSignal = signal as IWritableSignal;
+                if (writableSignal != null)
+                    writableSignal.Initialize();
+            }
+
+            // Get session start and stop time, and convert times to device time
+            DateTime targetTime = DeviceClock.Now;
+            DateTime sourceTime = _sourceRecording.StartTime;
+
+            // Wall-clock mark of the last processed slice; each loop pass plays the time that has
+            // elapsed since it.
+            DateTime localPlaybackTime = targetTime;          
+
+            // Write samples
+            try
+            {
+                Dictionary<ISignal, IWritableSignal> targetSignals = new Dictionary<ISignal, IWritableSignal>();
+                while (_isRecording)
+                {
+                    // Find slice in source recording
+                    TimeSpan timeSlice = DeviceClock.Now - localPlaybackTime;
+                    foreach (ISignal signal in _sourceRecording.Signals)
+                    {
+                        // Find target signal
+                        IWritableSignal targetSignal = null;
+                        if (!targetSignals.TryGetValue(signal, out targetSignal))
+                        {
+                            targetSignal = FindSignal(signal);
+                            // Caching null as well means a source signal with no writable target
+                            // is looked up only once.
+                            targetSignals[signal] = targetSignal; // set to null if not found - this is to speed up the lookup
+                        }
+                        if (targetSignal == null)
+                            continue;
+
+                        // Get source session data
+                        ISession[] sessions = signal.Sessions.InPeriod(new Period(sourceTime, sourceTime + timeSlice));
+                        if (sessions.Length == 0)
+                            continue;
+
+                        // Only the first session overlapping the slice is read; data from a later
+                        // session in the same slice is not written.
+                        ISession session = sessions[0];
+                        long start = session.DateToIndex(sourceTime);
+                        long stop = session.DateToIndex(sourceTime + timeSlice);
+                        // Sample count comes from index distance; for example a 40 ms slice at
+                        // 1000 Hz gives about 40 samples.
+                        int sampleCount = (int)(stop - start);
+
+                        // Skip
+                        if (sampleCount == 0) 
+                            continue;
+
+                        // New session needed
+                        if (targetSignal.NeedsNewSession(targetTime, sampleCount))
+                            targetSignal.CreateSession(targetTime);
+
+                        // Write samples
+                        if (targetSignal.ActiveSession != null)
+                            targetSignal.ActiveSession.Write(session.ReadSamples(start, sampleCount, ReadOptions.None));
+                    }
+
+                    // All three clocks advance by the same slice so that source and target stay
+                    // aligned with a fixed offset.
+                    sourceTime += timeSlice;
+                    targetTime += timeSlice;
+                    localPlaybackTime += timeSlice;
+
+                    // Check if the full recording has been played
+                    if (sourceTime > _sourceRecording.StopTime)
+                    {
+                        _isRecording = false;
+                        break;
+                    }
+
+                    // Pacing only; the slice size is taken from the clock rather than from this
+                    // delay, so irregular sleeps do not skew timing.
+                    Thread.Sleep(40); // Run more or less in "real time"
+                }
+            }
+            catch (Exception ex)
+            {
+                // Any failure while writing ends playback and leaves the device in the error
+                // state, which the final status check keeps.
+                SetStatus(OnlineStatus.Error, Strings.UnknownError + ex.Message);
+            }
+
+            // Unload recording
+            if (_sourceRecording is IDisposable)
+                (_sourceRecording as IDisposable).Dispose();
+
+            // Close all writable signals
+            CloaseAllWritableSignals();
+
+            // Signal that playback stopped because data ran out, not because the user requested it
+            if (Status != OnlineStatus.Error)
+                SetStatus(OnlineStatus.Offline, Strings.StoppingPlaybackDevice);
+        }
+
+        /// <summary>
+        /// Closes all writable signals
+        /// </summary>
+        void CloaseAllWritableSignals()
+        {
+            // Marks every target signal offline, not only the writable ones.
+            foreach (ISignal signal in Recording.Signals)
+            {
+                if (signal is IWritableSignal)
+                {
+                    IWritableSignal writable =  signal as IWritableSignal;
+                    if (writable.ActiveSession != null)
+                        writable.ActiveSession.Close();                  
+                }
+
+                signal.IsOnline = false;
+            }
+        }
+
+        /// <summary>
+        /// Finds a writable signal that matches a source signal
+        /// </summary>
+        /// <param name="signal">The source signal</param>
+        /// <returns>A writable signal or <b>null</b> if no signal found</returns>
+        IWritableSignal FindSignal(ISignal signal)
+        {
+            // Signals are matched by type, so only one target per signal type can receive data.
+            return Recording.Signals[signal.Type] as IWritableSignal;
+        }
+
+        /// <summary>
+        /// Gets whether the device is standalone or connectable to one or more workspaces
+        /// </summary>
+        public override bool IsStandaloneDevice
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Gets the device description
+        /// </summary>
+        public override string Description
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>
+        /// Called when device is initializing
+        /// </summary>
+        /// <param name="context">The context</param>
+        protected override bool OnInitializeDevice(IOnlineDeviceContext context)
+        {
+            // Unload current recording
+            if (_sourceRecording is IDisposable)
+                (_sourceRecording as IDisposable).Dispose();
+            // Cleared before validation, so a failed initialization leaves no recording and
+            // RequiresInitilization stays true.
+            _sourceRecording = null;
+
+            // Check for recording
+            if (!Properties.ValueExists("SourceRecording", typeof(IScanResult)))
+            {
+                SetStatus(OnlineStatus.Error, Strings.FailedToLoadRecording);
+                return false;
+            }
+
+            // Load recording
+            IScanResult scanResult = Properties["SourceRecording"] as IScanResult;
+            // Status is raised before the load because loading the recording can take a while.
+            SetStatus(OnlineStatus.Initializing, Strings.LoadRecording + scanResult.Info.Location.Directory);
+            LoadManager loader = new LoadManager(scanResult, null, false);
+            loader.Load();
+            _sourceRecording = loader.Recording;
+            SetStatus(OnlineStatus.Initializing, Strings.InitializingRecordingTemplate);
+
+            // Set recording template
+            RecordingTemplate = RecordingTemplate.FromRecording(_sourceRecording);
+
+            return true;
+        }
+
+        /// <summary>
+        /// Called when the device is starting
+        /// </summary>
+        /// <param name="context">The online context</param>
+        protected override bool OnStartDevice(IOnlineDeviceContext context)
+        {
+            if (Recording != null)
+            {
+                // Refuses a second start while a playback thread is still running.
+                if (_isRecording)
+                    return false;
+    
+                // Start thread
+                _isRecording = true;
+                SetStatus(OnlineStatus.Starting, Strings.ReplayDevice_OnStartDevice_Starting_playback_device);
+
+                _recordingThread = new Thread(RecordingThreadFunction);
+                _recordingThread.Start();
+                return true;
+            }
+
+
+            return false;
+        }
+
+        /// <summary>
+        /// Called when the device is stopping
+        /// </summary>
+        protected override void OnStopDevice()
+        {
+            _isRecording = false;
+
+            // Wait for thread to finish
+            _recordingThread.Join(3000);
+            if (_recordingThread.IsAlive)
+            {
+                _recordingThread.Interrupt();
+                _recordingThread.Join(10000);
+            }
+        }
+
+        /// <summary>
+        /// Gets a value that indicates if device requires initialization before starting
+        /// </summary>
+        public override bool RequiresInitilization
+        {
+            get
+            {
+                // Initialization is needed again whenever either the recording or the template
+                // derived from it is missing.
+                return _sourceRecording == null || RecordingTemplate == null;
+            }
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+using BraneRix.ComponentModel;
+using BraneRix.CommonStrings;
+
+namespace BraneRix.ReportingSheets
+{
+	/// <summary>
+	/// Registers the hypnogram report part under the graphs category.
+	/// </summary>
+	public sealed class HypnogramSubReportPlugin : ReportPartPlugin
+	{
+		#region Overriden properties
+
+		public override string Category
+		{
+			get { return Strings.GraphsCategory; }
+		}
+
+		public override Image Thumbnail
+		{
+			get { return Properties.Resources.Hypnogram; }
+		}
+
+		/// <summary>
+		/// The workspace is not used; the part gets its data later through its Context.
+		/// </summary>
+		public override IReportPart CreateReportPart(IWorkspace workspace)
+		{
+			return new HypnogramSubReport();
+		}
+
+		public override string ID
+		{
+			// Identifier by which report definitions refer to this part, so it should stay
+			// unchanged.
+			get { return "BraneRix.ReportPart.Hypnogram"; }
+		}
+		
+		public override string Name
+		{
+			get { return Strings.HypnogramName; }
+		}
+		
+		public override Version Version
+		{
+			get { return new Version(1, 0, 0); }
+		}
+
+		#endregion
+
+		#region ReportPartPlugin methods
+
+		public override Control CreateEditor()
+		{
+			return new HypnogramSubReportEditor();
+		}
+
+		#endregion
+	}
+}

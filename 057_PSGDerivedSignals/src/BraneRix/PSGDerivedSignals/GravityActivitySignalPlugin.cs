@@ -1,0 +1,67 @@
+using System;
+
+using BraneRix.ComponentModel;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.DerivedSignals;
+using BraneRix.DetectorLibrary;
+
+namespace BraneRix.PSGDerivedSignals {
+    /// <summary>
+    /// A derived signal plugin.
+    /// </summary>
+    public class GravityActivitySignalPlugin : DerivedSignalPlugin {
+
+        /// <summary>
+        /// Returns a string that represents the category of the derived signal for rendering or grouping.
+        /// </summary>
+        public override string Category {
+            get { return LocalizedStrings.LocalizedText05(); }
+        }
+
+        /// <summary>
+        /// The signal type that will be added to the signal source when using the plugin.
+        /// </summary>
+        public override DeriveType DerivedType {
+            get { return DeriveType.Auto; }
+        }
+
+        /// <summary>
+        /// Creates a new instance of the signal object that the plugin is supposed to return.
+        /// </summary>
+        public override ISignal CreateSignal() {
+            // Each call returns a new signal object, so recordings do not share state.
+            return new GravityActivitySignal();
+        }
+
+        /// <summary>
+        /// Version of the plugin and the signal provided.
+        /// </summary>
+        public override System.Version Version {
+            get { return new System.Version(1, 0, 0); }
+        }
+
+        /// <summary>
+        /// ID of the plugin and the signal provided.
+        /// </summary>
+        public override string ID {
+            // ID constant for gravity activity. It has to match what other parts of the program
+            // look up.
+            get { return DetectionEventHelper.GravityActivity; }
+        }
+
+        public override string Name {
+            get { return LocalizedStrings.LocalizedText02(); }
+        }
+
+        /// <summary>
+        /// Returns true if the plugin will run automatically when new signal sources are being loaded.
+        /// </summary>
+        public override bool IsAutomatic {
+            // Because this is true, this signal is created automatically whenever a signal source
+            // loads.
+            get { return true; }
+        }
+
+    }
+
+}

@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using BraneRix.ComponentModel;
+using BraneRix.ApplicationModel;
+using BraneRix.PSGReportParts.Properties;
+using BraneRix.ParameterLibrary;
+using BraneRix.ReportEngine;
+using BraneRix.PSGReportParts.Statistics;
+using BraneRix.CommonStrings;
+using BraneRix.UI.Forms;
+namespace BraneRix.PSGReportParts.AASM
+{
+    public partial class AasmRespiratoryEvents : DataDynamics.ActiveReports.ActiveReport
+        , IReportPart, IReportPeriodsProvider
+    {
+        /// <summary>
+        /// Only forwards to the ActiveReport base, which releases the designer-created report
+        /// resources; any extra cleanup belongs before the base call.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using BraneRix.UI.Core;
+using BraneRix.UI.Data;
+using BraneRix.UI.Forms;
+using BraneRix.ComponentModel;
+using log4net;
+using CommandManager = BraneRix.UI.Core.CommandManager;
+using Command = BraneRix.UI.Core.Command;
+using BraneRix.DataEngine;
+using ViewerConstants = BraneRix.UI.Core.UIConstants;
+
+namespace BraneRix.Viewer
+{
+    /// <summary>
+    /// Always enabled; despite its name, it opens the marker types dialog.
+    /// </summary>
+    public class EditSignalTypesCommand : MenuCommand
+    {
+        public EditSignalTypesCommand(ToolStripMenuItem item) : base(item)
+        {
+        }
+
+        protected override void UpdateUI(IWorkspace workspace)
+        {
+            this.Enabled = true;
+        }
+
+
+        protected override void Execute(IWorkspace workspace)
+        {
+            // Runs without any check that a workspace is loaded.
+            workspace.Dialogs.Show(DialogID.MarkerTypes);
+        }
+    }
+}

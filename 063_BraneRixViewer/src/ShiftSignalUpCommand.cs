@@ -1,0 +1,104 @@
+using System;
+using BraneRix.UI.Core;
+using BraneRix.ComponentModel;
+using System.Windows.Forms;
+
+namespace BraneRix.Viewer
+{
+	/// <summary>
+	/// Shifts the active signal's trace upward within its view.
+	/// </summary>
+	public class ShiftSignalUpCommand : Command
+    {
+		private ToolStripMenuItem _item;
+
+		public ShiftSignalUpCommand(ToolStripMenuItem item)
+		{
+			_item = item;
+			_item.Click += new EventHandler(OnItemClick);
+		}
+
+		public override void Close()
+		{
+			_item.Click -= new EventHandler(OnItemClick);
+		}
+
+		private void OnItemClick(object sender, EventArgs e)
+		{
+			// Calls Execute directly, bypassing the base invoke path, so the enabled state alone
+			// does not guard it.
+			this.Execute(Manager.Workspace);
+		}
+
+		protected override void Execute(IWorkspace workspace)
+		{
+			// Both a sheet and an active signal are needed, since the view is looked up from the
+			// active signal.
+			if(workspace.ActiveSignalSheet != null && workspace.ActiveSignalSheet.ActiveSignal != null)
+			{
+				ISignalView view = workspace.ActiveSignalSheet.SignalCanvas.GetView(workspace.ActiveSignalSheet.ActiveSignal);
+				view.ShiftSignalUp();
+			}
+		}
+
+		protected override void UpdateUI(IWorkspace workspace)
+		{
+			ISignalSheet sheet = workspace.ActiveSignalSheet;
+			if(sheet == null || sheet.ActiveSignal == null)
+				this.Enabled = false;
+			else
+				this.Enabled = true;
+		}
+
+		#region ICommand Members
+		public override bool Checked
+		{
+			get
+			{
+				// Always unchecked; assignments are ignored.
+				return false;
+			}
+			set
+			{
+			}
+		}
+
+		public override bool Enabled
+		{
+			get
+			{
+				return _item.Enabled;
+			}
+			set
+			{
+				_item.Enabled = value;
+			}
+		}
+
+		public override bool Visible
+		{
+			get
+			{
+				return _item.Visible;
+			}
+			set
+			{
+				_item.Visible = value;
+			}
+		}
+
+		public override string Text
+		{
+			get
+			{
+				return _item.Text;
+			}
+			set
+			{
+				_item.Text = value;
+			}
+		}
+		#endregion
+
+	}
+}

@@ -1,0 +1,6 @@
+sealed class Placeholder
+{
+    public Placeholder()
+    {
+    }
+}

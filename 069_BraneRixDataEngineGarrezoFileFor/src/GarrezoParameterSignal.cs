@@ -1,0 +1,57 @@
+using System;
+using BraneRix.ComponentModel;
+
+namespace BraneRix.DataEngine.GarrezoFileFormat
+{
+    /// <summary>
+    /// Represents a signal container used to store parameters computed by Garrezo.
+    /// </summary>
+    public sealed class GarrezoParameterSignal : Signal
+    {
+        private ParameterInfo parameterInfo;
+        private GarrezoParameterSession session = null;
+
+        /// <summary>
+        /// Initializes a new instance of the GarrezoParameterSignal class.
+        /// </summary>
+        /// <param name="info">Represents a parameter info.</param>
+        public GarrezoParameterSignal(ParameterInfo info) :
+            base(DataType.Single, info.Type.ToString(), info.Parameter + " - " + info.Label + ")", string.Empty, info.Column)
+        {
+            parameterInfo = info;
+        }
+
+        /// <summary>
+        /// Gets the type of SourceType that this signal wraps.
+        /// </summary>
+        public override SourceType SourceType
+        {
+            get { return SourceType.Parameter; }
+        }
+
+        public override string Name
+        {
+            // Name returns the file extension constant, not the parameter label.
+            get { return GarrezoConstants.FileExtension; }
+        }
+
+        internal void Add(double value, DateTime timestamp)
+        {
+            // The first value opens a session, and a gap found by NeedPersist opens another, so
+            // gaps end up as separate sessions.
+            if (session == null)
+            {
+                session = new GarrezoParameterSession(timestamp);
+                Sessions.Add(session);
+            }
+            else if (session.NeedPersist(timestamp))
+            {
+                session = new GarrezoParameterSession(timestamp);
+                Sessions.Add(session);
+            }
+
+            // The value always goes into the current session, the new one included.
+            session.Add(value, timestamp);
+        }
+    }
+}

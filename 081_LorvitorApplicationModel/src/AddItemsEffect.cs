@@ -1,0 +1,13 @@
+namespace Lorvitor.ApplicationModel
+{
+	/// <summary>
+	/// Result of a drop. None means the items are rejected.
+	/// </summary>
+	public enum AddItemsEffect
+	{
+		None,
+		Copy,
+		Move,
+		Link
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Lorvitor.ApplicationModel
+{
+	/// <summary>
+	/// Flags may be combined, for example Calibration and Impedance together give 6.
+	/// </summary>
+	[Flags]
+	public enum DeviceUICaps
+	{
+		None = 0,
+		Configuration = 1,
+		Calibration = 2,
+		Impedance = 4,
+		Manage = 8,
+		Photic = 16,
+		Templates = 32
+	}
+}

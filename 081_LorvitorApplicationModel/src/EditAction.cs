@@ -1,0 +1,14 @@
+namespace Lorvitor.ApplicationModel
+{
+	/// <summary>
+	/// The mode in which an editor opens.
+	/// </summary>
+	public enum EditAction
+	{
+		CreateNew,
+		CreateNewFrom,
+		Generate,
+		Edit,
+		View
+	}
+}

@@ -1,0 +1,14 @@
+namespace Lorvitor.ApplicationModel
+{
+    /// <summary>
+    /// Stopped is 0, the default value of this type.
+    /// </summary>
+    public enum PlayBackMode
+    {
+        Stopped,
+        PlayRealTime,
+        PlayHalfPage,
+        PlayFast,
+        PlayWithSwipe
+    }
+}

@@ -1,0 +1,16 @@
+namespace Lorvitor.ApplicationModel
+{
+    /// <summary>
+    /// The members take implicit values from 0, so the order matters if the values are stored.
+    /// </summary>
+    public enum SheetCategory
+    {
+        Static,
+        SignalSheet,
+        OverviewSheet,
+        Report,
+        Artifact,
+        Tool,
+        WorkspaceTool
+    }
+}

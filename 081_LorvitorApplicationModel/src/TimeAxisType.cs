@@ -1,0 +1,13 @@
+namespace Lorvitor.ApplicationModel
+{
+    /// <summary>
+    /// The members take implicit values from 0 in the order shown.
+    /// </summary>
+    public enum TimeAxisType
+    {
+        ShowWholeRecording,
+        ShowScoring,
+        ShowAnalysis,
+        ShowFixedTime
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lorvitor.ChartingLib
+{
+    /// <summary>
+    /// Hypnodensity percentage chart defition.
+    /// </summary>
+    public static class HypnodensityChart
+    {
+    }
+}

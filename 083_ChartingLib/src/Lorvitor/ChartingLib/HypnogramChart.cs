@@ -1,0 +1,9 @@
+namespace Lorvitor.ChartingLib
+{
+    /// <summary>
+    /// Hypnogram chart definition.
+    /// </summary>
+    public static class HypnogramChart
+    {
+    }
+}

@@ -1,0 +1,87 @@
+namespace Lorvitor.ChartingLib.Settings
+{
+    /// <summary>
+    /// Data that defines a HypnogramChart.
+    /// </summary>
+    public class HypnogramChartData
+    {
+        /// <summary>
+        /// Gets or sets the marker type .
+        /// </summary>
+        /// <value>The marker type.</value>
+        public string MarkerGroup;
+
+        /// <summary>
+        /// Gets or sets the name of the selected period.
+        /// </summary>
+        /// <value>
+        /// The name of the selected period.
+        /// </value>
+        public string SelectedPeriod;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether show x axis .
+        /// </summary>
+        /// <value>
+        /// <c>true</c> if show x axis; otherwise, <c>false</c>.
+        /// </value>
+        public bool ShowXAxis;
+        /// <summary>
+        /// Gets or sets a value indicating whether show y axis.
+        /// </summary>
+        /// <value>
+        /// <c>true</c> if show y axis; otherwise, <c>false</c>.
+        /// </value>
+        public bool ShowYAxis;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether show y label.
+        /// </summary>
+        /// <value>
+        /// <c>true</c> if show value label; otherwise, <c>false</c>.
+        /// </value>
+        public bool ShowYLabel;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether show grid.
+        /// </summary>
+        /// <value>
+        /// <c>true</c> if show grid; otherwise, <c>false</c>.
+        /// </value>
+        public bool ShowTimeGrid;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether show grid.
+        /// </summary>
+        /// <value>
+        /// <c>true</c> if show grid; otherwise, <c>false</c>.
+        /// </value>
+        public bool ShowValueGrid;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether draw border;.
+        /// </summary>
+        /// <value>
+        /// <c>true</c> if draw border; otherwise, <c>false</c>.
+        /// </value>
+        public bool DrawBorder;
+
+        /// <summary>
+        /// Defaults used for any field absent from stored JSON: both axes and time grid on, value
+        /// grid, y label and border off.
+        /// </summary>
+        public HypnogramChartData()
+        {
+            // An empty marker group means no group has been chosen yet.
+            MarkerGroup = string.Empty;
+            // An empty period name means the active period is used, as for the marker charts.
+            SelectedPeriod = string.Empty;
+            ShowXAxis = true;
+            ShowYAxis = true;
+            ShowYLabel = false;
+            ShowTimeGrid = true;
+            ShowValueGrid = false;
+            DrawBorder = false;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lorvitor.ComponentModel
+{
+    /// <summary>
+    /// Waveform shape the device produces while calibrating.
+    /// </summary>
+    public enum CalibrationWave
+    {
+        SquareWave,
+        SineWave
+    }
+}

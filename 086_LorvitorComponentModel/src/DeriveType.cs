@@ -1,0 +1,14 @@
+namespace Lorvitor.ComponentModel
+{
+    /// <summary>
+    /// Values start at 1, so 0 is not a valid member.
+    /// </summary>
+    public enum DeriveType
+    {
+        Raw = 1,
+        Epoch = 2,
+        Epoch3D = 3,
+        Event = 4,
+        Custom = 5
+    }
+}

@@ -1,0 +1,18 @@
+namespace Lorvitor.ComponentModel
+{
+    /// <summary>
+    /// Values start at 1, so the default 0 is not a valid category.
+    /// </summary>
+    public enum DeviceCategory
+    {
+        OnlineRecorder = 1,
+        DownloadRecorder = 2,
+        Flowgenerator = 3,
+        Oximeter = 4,
+        CO2 = 5,
+        VideoCamera = 6,
+        AccessPoint = 7,
+        Other = 8,
+        EEGAmplifier = 9
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace Lorvitor.ComponentModel
+{
+    /// <summary>
+    /// Determines the events raised by the cache to pass on to the main thread.
+    /// </summary>
+    [Flags]
+    public enum DownloadMessages
+    {
+        /// <summary>
+        /// Flags: bit values can be combined and tested with HasFlag.
+        /// </summary>
+        None = 0,
+        StartingDownload = 0x0001,
+        EndingDownload = 0x0002,
+        Progress = 0x0004,
+        Error = 0x0008,
+        /// <summary>
+        /// 0x0009 is Error | StartingDownload, so HasFlag(Error) is true for Unlicensed.
+        /// </summary>
+        Unlicensed = 0x0009,
+        DataDownload = 0x0010,
+        MediaDownload = 0x0020,
+        MarkerDownload = 0x0040,
+        PatientInfoDownload = 0x0080,
+        /// <summary>
+        /// 0x00F0 combines the Data, Media, Marker and PatientInfo download bits.
+        /// </summary>
+        AllDownload = 0x00F0
+    }
+}

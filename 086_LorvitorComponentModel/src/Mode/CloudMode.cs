@@ -1,0 +1,13 @@
+namespace Lorvitor.ComponentModel.Mode
+{
+    /// <summary>
+    /// None is the default value, so an unset mode reads as None.
+    /// </summary>
+    public enum CloudMode
+    {
+        None,
+        InLab,
+        Scoring,
+        Settings
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using SysUtil.Attributes;
+
+namespace Lorvitor.ComponentModel
+{
+	/// <summary>
+	/// Flags that an exporter combines to state what it can do; for example, Signals | Markers is
+	/// 5.
+	/// </summary>
+	[Flags]
+	[FlagsBaseEnum(0, null)]
+	public enum RecordingExportCaps
+	{
+		Signals = 1 << 0,
+		Parameters = 1 << 1,
+		Markers = 1 << 2,
+		AsyncExport = 1 << 3,
+		SingleFile = 1 << 4,
+		Progress = 1 << 5,
+		AllMarkers = 1 << 6,
+		NoDerivedSignals = 1 << 7
+	}
+}

@@ -1,0 +1,16 @@
+namespace Lorvitor.ComponentModel
+{
+	/// <summary>
+	/// None is 0, the default. Import and upload each have their own error and complete states.
+	/// </summary>
+	public enum RecordingState
+	{
+		None,
+		Importing,
+		ImportError,
+		ImportComplete,
+		Uploading,
+		UploadError,
+		UploadComplete
+	}
+}

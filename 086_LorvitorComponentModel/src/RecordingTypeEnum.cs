@@ -1,0 +1,12 @@
+namespace Lorvitor.ComponentModel
+{
+    /// <summary>
+    /// Online is 0, the default when no type is set.
+    /// </summary>
+    public enum RecordingTypeEnum
+    {
+        Online,
+        A1Ambulatory,
+        T3Ambulatory
+    }
+}

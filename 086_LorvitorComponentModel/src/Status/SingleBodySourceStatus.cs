@@ -1,0 +1,12 @@
+namespace Lorvitor.ComponentModel.Status
+{
+    /// <summary>
+    /// NotAnalyzed is the default value, so unset sources read as not analyzed.
+    /// </summary>
+    public enum SingleBodySourceStatus
+    {
+        NotAnalyzed,
+        Approved,
+        Inconclusive
+    }
+}

@@ -1,0 +1,17 @@
+namespace Lorvitor.ComponentModel
+{
+	/// <summary>
+	/// Data is 0, so an unset stream source reads as recorded data.
+	/// </summary>
+	public enum StreamSource
+	{
+		/// <summary>
+		/// Represents a stream that returns actual recorded data.
+		/// </summary>
+		Data,
+		/// <summary>
+		/// Represents a stream that returns an id of the channel, and the corresponding state or action taken by the ILorvitorDevice
+		/// </summary>
+		Command
+	}
+}

@@ -1,0 +1,6 @@
+internal interface IStatusProvider
+{
+    void Commit();
+    bool IsReady();
+    object GetState();
+}

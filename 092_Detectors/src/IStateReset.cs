@@ -1,0 +1,7 @@
+/// <summary>
+/// A member that can clear its state back to the starting point.
+/// </summary>
+internal interface IStateReset
+{
+    void Reset();
+}

@@ -1,0 +1,32 @@
+namespace QuadeZo.ObtaVo.Models
+{
+    public enum PacketPB0IndexEnum
+    {
+        NOP,
+        ACQUIRE,
+        ONGOINGS_LOW_RATE,
+        SET_DATE_TIME,
+        RECORD,
+        SET_NUM_ONGOINGS,
+        SET_ONGOINGS_OFFSET,
+        IMPEDANCE_CHECK,
+        CALIBRATION,
+        QUIET_MODE,
+        SAVE_TO_NVM,
+        SET_DEFAULTS_NVM,
+        BATT_FAST_CHARGE,
+        TRACKIT_OFF,
+        RECORD_SPECIAL_TIMED,
+        RECORD_SPECIAL_PERIODIC,
+        ONGOINGS_HIGH_RATE,
+        SPARE,
+        HEADBOX_MODE,
+        LOG_EVENT,
+        RECORD_SPECIAL_PERIODIC_AND_START_TIME,
+        SET_RECORD_ON_AT_HOST_OFF,
+        SET_BLUETOOTH,
+        SET_FAST_BAUD,
+        SET_RECORD_ON_SPECIAL_ELRATRO,
+        DC_OFFSET_CONTROL
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace QuadeZo.ObtaVo.Models.Requests {
+    /// <summary>
+    /// Each transducer text goes in a 24-character slot.
+    /// </summary>
+    public class EdfSignalsTransducerTypeWriteRequest: RequestPacket {
+        public EdfSignalsTransducerTypeWriteRequest(UInt16 address, EdfHeader config) : base(address, PacketTypeEnum.WRITE, PacketParamBlockEnum.EDF_SIGNALS_TRANSDUCER_TYPE, (Byte)config.Channels.Count) {
+            String msgStr = String.Empty;
+
+            foreach (Channel channel in config.Channels) {
+                // Longer text is not cut; "AgAgCL Electrode, Pulse Oximeter - Elratro Mode" exceeds
+                // 24 and shifts later slots.
+                msgStr += channel.TransducerType.PadRight(24);
+            }
+
+            rawBytes.AddRange(Encoding.ASCII.GetBytes(msgStr));
+            rawBytes.Add((Byte)CharConst.CR);
+
+            Description = "Set up EDF Signal Transducer Types";
+        }
+    }
+}

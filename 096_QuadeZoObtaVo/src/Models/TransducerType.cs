@@ -1,0 +1,8 @@
+namespace QuadeZo.ObtaVo.Models
+{
+    public enum TransducerType
+    {
+        DEFAULT = 0,
+        ELRATRO
+    }
+}

@@ -1,0 +1,41 @@
+using System.Linq;
+using Lorvitor.ComponentModel.Period;
+using Lorvitor.CommonStrings;
+using Lorvitor.ParameterLibrary.Core;
+
+namespace Lorvitor.ParameterLibrary.Models.Conditions
+{
+    /// <summary>
+    /// Keeps markers that are not preceded by an event of one of the given stage types within the
+    /// given seconds.
+    /// </summary>
+    public class MarkerIsNotPrecededBy : MethodCondition
+    {
+        public MarkerIsNotPrecededBy()
+            : base(
+                Id: Keys.MarkerIsNotPrecededBy,
+                Name: Strings.ConditionIsNotPrecededBy,
+                SourceType: MethodModelType.Marker,
+                IsMultiple: false,
+                Assign: (values, method) =>
+                        {
+                            var stagesArg = values(Keys.Stages);
+                            var secondsArg = values(Keys.Secondary);
+
+                            // Both arguments must be present, or nothing is added.
+                            if (stagesArg == default(MethodArgument) || secondsArg == default(MethodArgument)) return;
+
+                            // The seconds window is the first value of the Secondary argument.
+                            var seconds = (double)Converters.Float(secondsArg.Values[0]);
+
+                            // LinkRelation.Any is fixed, mirroring MarkerIsPrecededBy.
+                            method.Filter.Marker.Conditions.NotPrecededBy(
+                                epochTypes: stagesArg.Values,
+                                relation: LinkRelation.Any,
+                                seconds: seconds);
+                        })
+        {
+        }
+    }
+
+}

@@ -1,0 +1,39 @@
+using System.Linq;
+using Lorvitor.ComponentModel.Period;
+using Lorvitor.CommonStrings;
+using Lorvitor.ParameterLibrary.Core;
+
+namespace Lorvitor.ParameterLibrary.Models.Conditions
+{
+    /// <summary>
+    /// Adds a strict lower bound on a marker's maximum value; a maximum equal to the value is
+    /// excluded.
+    /// </summary>
+    public class MarkerMaxValueGreaterThan : MethodCondition
+    {
+        public MarkerMaxValueGreaterThan()
+            : base(
+                Id: Keys.MarkerMaxValueGreaterThan,
+                Name: Strings.ConditionMaxValueGreaterThan,
+                SourceType: MethodModelType.Marker,
+                IsMultiple: false,
+                Assign: (values, method) =>
+                        {
+                            var maxValueArg = values(Keys.Value);
+
+                            // Without a value argument nothing is added.
+                            if (maxValueArg == default(MethodArgument)) return;
+
+                            // Only the first value is read; any extra entries are ignored.
+                            var maxValue = (double)Converters.Float(maxValueArg.Values[0]);
+
+                            method.Filter.Marker.Epochs.Add(
+                                new EpochBasedFilter(
+                                    valuesFilter: ValuesFilter.GreaterThan(maxValue),
+                                    attributes: EpochAttribute.Max));
+                        })
+        {
+        }
+    }
+
+}

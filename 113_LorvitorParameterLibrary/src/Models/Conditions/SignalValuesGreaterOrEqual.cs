@@ -1,0 +1,33 @@
+using Lorvitor.CommonStrings;
+using Lorvitor.ParameterLibrary.Core;
+
+namespace Lorvitor.ParameterLibrary.Models.Conditions
+{
+    /// <summary>
+    /// Adds an inclusive lower bound on signal values; a value equal to the bound passes.
+    /// </summary>
+    public class SignalValuesGreaterOrEqual : MethodCondition
+    {
+        public SignalValuesGreaterOrEqual()
+            : base(
+                Id: Keys.SignalValuesGreaterOrEqual,
+                Name: Strings.ConditionSignalValueEqualOrAbove,
+                SourceType: MethodModelType.Signal,
+                IsMultiple: false,
+                Assign: (values, method) =>
+                        {
+                            var maxValueArg = values(Keys.Value);
+
+                            // Without a value argument nothing is added.
+                            if (maxValueArg == default(MethodArgument)) return;
+
+                            // The variable is named maxValue, but here it acts as the lower bound;
+                            // only the first value is read.
+                            var maxValue = (double)Converters.Float(maxValueArg.Values[0]);
+
+                            method.Filter.Signal.Values.Add(ValuesFilter.GreaterOrEqual(maxValue));
+                        })
+        {
+        }
+    }
+}

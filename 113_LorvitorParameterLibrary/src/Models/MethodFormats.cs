@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using Lorvitor.ComponentModel;
+using Lorvitor.ParameterLibrary.Models.Formats;
+
+namespace Lorvitor.ParameterLibrary.Models
+{
+	public class MethodFormats
+	{
+		/// <summary>
+		/// Gets the available formats.
+		/// </summary>
+		/// <returns>
+		/// A list of available formats.
+		/// </returns>
+		private IEnumerable<MethodFormat> GetAvailableFormats()
+		{
+			// The sequence is lazy, so each enumeration creates new format instances in this
+			// order.
+			yield return new DefaultFormat();
+			yield return new DateAndTimeFormat();
+			yield return new DateFormat();
+			yield return new TimeFormat();
+			yield return new HoursFormat();
+			yield return new HoursWithDefaultFormat();
+			yield return new MinutesFormat();
+			yield return new MinutesWithDefaultFormat();
+			yield return new SecondsFormat();
+			yield return new SecondsWithDefaultFormat();
+			yield return new HoursMinutesFormat();
+			yield return new HoursMinutesWithDefaultFormat();
+			yield return new PercentageFormat();
+			yield return new PercentageWithDefaultFormat();
+			yield return new FloatingValueFormat();
+			yield return new FloatingValueWithDefaultFormat();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Lorvitor.RecordingServerCore.Model
+{
+    /// <summary>
+    /// Carries the id of a marker that was deleted.
+    /// </summary>
+    public class BioCalDeleted
+    {
+        public string MarkerId { get; set; }
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+
+using BraneRix.SignalProcessing.Windowing;
+
+namespace BraneRix.SignalProcessing.Spectral
+{
+   /// <summary>
+   /// Periodogram for spectral representation of a signal.
+   /// </summary>
+   public class Periodogram
+   {
+      private WindowType mx;
+      private double my;
+      private int mz;
+      private int na;
+      private int nb;
+      private FFT nc;
+      
+      /// <summary>
+      /// Create a new instance of the Periodogram.
+      /// </summary>
+      /// <param name="fftOrder">
+      /// The order at which to create the FFT sizes.
+      /// </param>
+      /// <param name="overlapRatio">
+      /// The overlapratio (0 - 0.9) is expected.
+      /// </param>
+      /// <param name="signalWindowType">
+      /// The signal window that shall be used when
+      /// calculating the psd (power spectral density).
+      /// </param>
+      public Periodogram(int fftOrder, double overlapRatio, WindowType signalWindowType)
+      {
+         if (overlapRatio < 0 || overlapRatio > 0.9)
+         {
+            throw new ArgumentException("Overlapratio must be between 0-0.9");
+         }
+
+         mx = signalWindowType;
+         my = overlapRatio;
+         mz = fftOrder;
+         // Segment length 2^order, and na is the hop between segments. For example, order 8 with
+         // 0.5 overlap gives 256 and 128.
+         nb = FFT.OrderToLength(mz);
+         na = (int)(nb * (1-my));
+         nc = new FFT(fftOrder);
+      }
+
+      /// <summary>
+      /// Get the FFT order for a given Periodogram
+      /// </summary>
+      public int FFTOrder
+      {
+         get { return mz; }
+      }
+
+      /// <summary>
+      /// Get the overlap ratio.
+      /// </summary>
+      public double OverlapRatio
+      {
+         get { return my; }
+      }
+
+      /// <summary>
+      /// Calculate the minimum signal size to pass as input to Calculate.
+      /// </summary>
+      public int MinimumSampleSize
+      {
+         // Only 20% of one segment is required, so a single zero-padded segment is allowed.
+         get { return (int)Math.Ceiling(0.2*nb); }
+      }
+
+      /// <summary>
+      /// Get the signal window type used in this instance
+      /// </summary>
+      public WindowType SignalWindow
+      {
+         get{ return mx; }
+      }
+      
+      /// <summary>
+      /// Calculate the spectrum of a given signal.
+      /// </summary>
+      /// <param name="data">
+      /// The signal to convert to a spectrum.
+      /// </param>
+      /// <param name="fullSpectrum">
+      /// "True" If the full spectrum shall be returned, false if
+      /// only half of the spectrum shall be returned..
+      /// </param>
+      public double[] Calculate(double[] data, bool fullSpectrum)
+      {
+         if (data.Length < MinimumSampleSize)
+         {
+            throw new ArgumentException("data.Length < MinimumSize");
+         }
+
+         DoubleVector avPsd;
+         int offset;
+         DoubleVector segment;
+         int noAverages;
+         double fullSegmentRatio;
+         
+         bool hasMoreSpectrums = true;
+         offset = 0;
+         noAverages = 0;
+         avPsd = new DoubleVector(nb, 0.0);
+
+         var examinedData = new DoubleVector(data);
+
+         while (hasMoreSpectrums)
+         {
+            fullSegmentRatio = 1;
+
+            // is this the last spectrum to calculate the Periodogram over?
+            if (offset + nb > data.Length)
+            {
+               segment = new DoubleVector(nb, 0.0);
+               examinedData.SubVector(offset, data.Length).CopyTo(segment, 0);
+               
+               // se if you have a truncated segment (less than nb length). N.B this can happen 
+               // when performing the overlap
+               fullSegmentRatio = (double)(data.Length - offset) / (double)nb;
+
+               hasMoreSpectrums = false;
+            }
+            else
+            {
+               segment = examinedData.SubVector(offset, offset + nb);
+            }
+
+            segment = (DoubleVector)Windowing.SignalWindow.ApplyWindow(segment, mx);
+            // Segments are always exactly nb long, which matches the preset FFT length.
+            Spectrum spectrum = nc.Forward(segment);
+
+            // if the segment is truncated (see comments above)
+            if (fullSegmentRatio != 1)
+            {
+               avPsd +=  new DoubleVector(spectrum.Power) * fullSegmentRatio;
+            }
+            else
+            {
+               avPsd += (DoubleVector)spectrum.Power;
+            }
+
+            offset += na;
+            noAverages++;
+         }
+
+         // The average divides by the count of segments, partial ones included, and by the
+         // window's power scaling.
+         avPsd = (avPsd / (Windowing.SignalWindow.GetPowerScalingFactor(mx) * noAverages));
+
+         // The half spectrum keeps bins 0..nb/2-1.
+         return fullSpectrum ? (double[])avPsd : (double[])avPsd.SubVector(0, nb / 2);
+      }
+   }
+}

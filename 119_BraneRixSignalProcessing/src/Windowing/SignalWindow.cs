@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+
+namespace BraneRix.SignalProcessing.Windowing
+{
+	/// <summary>
+	/// Supported window types
+	/// </summary>
+	public enum WindowType
+	{
+		Bartlett,
+		Blackman,
+		Hamming,
+		Hanning,
+		Rectangular,
+		Kaiser
+	}
+
+	/// <summary>
+	/// 
+	/// This class provides the actions performed with any type of window functions.
+	/// Windowing a finite length signals will minimize the side lobe leakage.
+	/// 
+	/// This class supports and uses the integrated library IPP.
+	/// The derived classes from Signals can call any of the windows.
+	/// 
+	/// </summary>
+	public class SignalWindow
+	{
+		public SignalWindow()
+		{
+
+		}
+
+		/// <summary>
+		/// Returns a windoes data array.
+		/// </summary>
+		/// <param name="data">input signal data</param>
+		/// <param name="type">window type</param>
+		/// <returns>a windowed data block</returns>
+		/// <remarks>
+		/// in case if the data pointer do not have any sample ,this will send 
+		/// same data as output.
+		/// </remarks>
+		public static double[] ApplyWindow(double[] data, WindowType type)
+		{
+			double[] windowdata = null;
+			// An empty input is returned as the same instance, not a copy.
+			if (data.Length == 0)
+			{
+				return data;
+			}
+			switch (type)
+			{
+				case WindowType.Rectangular:
+					// The rectangular window leaves values unchanged, but still returns a copy so
+					// callers never alias the input.
+					windowdata = (double[])data.Clone();
+					break;
+
+				case WindowType.Hanning:
+					windowdata = SignalProcessingIpp.Window.Hanning(data);
+					break;
+
+				case WindowType.Hamming:
+					windowdata = SignalProcessingIpp.Window.Hamming(data);
+					break;
+
+				case WindowType.Bartlett:
+					windowdata = SignalProcessingIpp.Window.Bartlett(data);
+					break;
+
+				case WindowType.Blackman:
+					windowdata = SignalProcessingIpp.Window.Blackman(data);
+					break;
+
+
+				case WindowType.Kaiser:
+					windowdata = SignalProcessingIpp.Window.Kaiser(data);
+					break;
+			}
+			// A type with no matching case leaves this null.
+			return windowdata;
+		}
+
+		/// <summary>
+		/// Gets a scaling factor for a given window type.
+		/// </summary>
+		/// <param name="type">window type</param>
+		/// <returns></returns>
+		/// <remarks>
+		/// If the transform uses a window W(n) then the mean value of that window is used to scale
+		/// the magnitude values. The window mean value are given for a few common windows.
+		/// </remarks>
+		public static double GetScalingFactor(WindowType type)
+		{
+			// The rectangular window and any unlisted type keep a factor of 1, meaning no scaling.
+			double scaling_factor = 1;
+
+			switch (type)
+			{
+				case WindowType.Bartlett:
+					scaling_factor = 0.5;
+					break;
+				case WindowType.Blackman:
+					scaling_factor = 0.42;
+					break;
+				case WindowType.Hamming:
+					// These factors are the mean value of each window, applied when scaling
+					// magnitude values.
+					scaling_factor = 0.544;
+					break;
+				case WindowType.Hanning:
+					scaling_factor = 0.5;
+					break;
+				case WindowType.Kaiser:
+					scaling_factor = 0.5;
+					break;
+			}
+
+			return scaling_factor;
+		}
+
+		/// <summary>
+		/// Gets the power scalig factor for a given window type.
+		/// </summary>
+		/// <param name="type">window type</param>
+		/// <returns>power scaling factor</returns>
+		/// <remarks>
+		/// If the transform uses a window W(n) then the mean value of that window is used to scale
+		/// the magnitude values. The window mean value are given for a few common windows.
+		/// The power scaling factor is simply the square of that window mean.
+		/// </remarks>
+		public static double GetPowerScalingFactor(WindowType type)
+		{
+			double scalingFactor = GetScalingFactor(type);
+			// Power scales with the square of the amplitude factor, e.g. Hanning 0.5 gives 0.25.
+			scalingFactor = Math.Pow(scalingFactor, 2);
+			return scalingFactor;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+namespace TordaTor.UpgradeTasks
+{
+    internal class UserRecordingSensorsUpgradeTask : UpgradeTask
+    {   
+        /// <summary>
+        /// No data is moved for this task; it always succeeds.
+        /// </summary>
+        protected override void OnPerformUpgrade()
+        {
+        }
+
+        public override string Label
+        {
+            get { return "User Recording Sensors"; }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Lorvitor.ApplicationModel;
+using System.Threading.Tasks;
+
+namespace Lorvitor.SelveZa.Models
+{
+    /// <summary>
+    /// Prints whether the group at the given path is busy.
+    /// </summary>
+    public class GetGroupStatus : IInteractiveCommand
+    {
+        string Path { get; }
+        public GetGroupStatus(string path)
+        {
+            Path = path;
+        }
+
+        public Task Run(IRecordingIndexer indexer)
+        {
+            var group = indexer.LibraryManager.GetGroupByPath(Path);
+
+            // An unknown path throws here because group is null.
+            System.Console.WriteLine(indexer.LibraryManager.GetIsGroupBusy(group.GetIdAsString()));
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+
+using BraneRix.ComponentModel;
+
+namespace BraneRix.Viewer
+{
+    /// <summary>
+    /// Opens the ViewerSettings Marker Types and Groups Page.
+    /// </summary>
+    public class EditMarkerTypesGroupsCommand : MenuCommand
+    {
+        public EditMarkerTypesGroupsCommand(ToolStripMenuItem item)
+            : base(item)
+        {
+        }
+
+        protected override void UpdateUI(IWorkspace workspace)
+        {
+            Enabled = true;
+        }
+
+        protected override void Execute(IWorkspace workspace)
+        {
+            // The settings sheet plugin is looked up by name. If it is not found, nothing opens.
+            ISheetPlugin settingsPlugin = workspace.Application.SheetPlugins.FindSheet("BraneRix.SettingsSheet");
+
+            if (settingsPlugin != null)
+            {
+                // The object argument names the marker types and groups page. The final true is
+                // passed to AddNewSheet.
+                workspace.AddNewSheet(settingsPlugin, (object)"TelmeTec.EventManagerPage", true);
+            }
+
+            // The UI is refreshed against the manager's workspace, not the argument.
+            UpdateUI(Manager.Workspace);
+        }
+    }
+}

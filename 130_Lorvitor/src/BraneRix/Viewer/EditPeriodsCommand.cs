@@ -1,0 +1,18 @@
+using BraneRix.ComponentModel;
+
+namespace BraneRix.Viewer
+{
+	public class EditPeriodsCommand : MenuCommand
+	{
+		public EditPeriodsCommand(System.Windows.Forms.ToolStripMenuItem item) : base(item)
+		{
+		}
+
+		protected override void Execute(IWorkspace workspace)
+		{
+            // Only raises the dialog through the workspace by its ID; the menu item's state is
+            // left to the base class.
+            workspace.Dialogs.Show(DialogID.EditPeriods);
+		}
+	}
+}

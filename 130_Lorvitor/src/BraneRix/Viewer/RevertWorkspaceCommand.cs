@@ -1,0 +1,63 @@
+using BraneRix.UI.Core;
+using BraneRix.ComponentModel;
+using BraneRix.Viewer;
+using BraneRix.Viewer.Properties;
+using BraneRix.UI.Forms.Controls;
+using BraneRix.UI.Forms.Dialogs;
+using System.Windows.Forms;
+using BraneRix.UI.UI;
+using BraneRix.ScoringEngine;
+using BraneRix.Viewer.Resources;
+using BraneRix.CommonService;
+
+
+namespace BraneRix.Viewer
+{
+   /// <summary>
+   /// Discards session changes by reverting the recording, after the user confirms.
+   /// </summary>
+   public class RevertWorkspaceCommand : MenuCommand
+   {
+        public RevertWorkspaceCommand(ToolStripMenuItem item)
+         : base(item)
+      {
+      }
+
+      protected override void UpdateUI(IWorkspace workspace)
+      {
+         // Revert is disabled while a device status other than None is active.
+         if (workspace.IsLoaded && (workspace.DeviceStatus == DeviceStatus.None))
+         {
+            Enabled = true;
+         }
+         else
+         {
+            Enabled = false;
+         }
+      } 
+
+      protected override void Execute(IWorkspace workspace)
+      {
+          TaskButton yes = new TaskButton(Properties.Resources.MenuFileCloseIcon, Strings.YesRevertTheWorkspace, Strings.RevertingWillRestoreRecording);
+          TaskButton no = BraneRix.UI.Forms.Controls.TaskButton.Cancel;
+          no.ExplanationText = Strings.NoReturnToTheSessionAsIs;
+          // Cancel is both the default and the escape button, so dismissing the dialog never
+          // reverts.
+          TaskButton button = TaskDialog.Show(null, Utility.ImageToIcon(Viewer.Properties.Resources.WarningIcon), Strings.RevertWorkspaceQuestion, null, Strings.RevertExplanationText,
+             new TaskButton[] { yes,  no }, no, no);
+          if ((button == no) || (button == null))
+          {
+              return;
+          }
+
+          // Suppresses user prompts during the revert. The flag is reset afterwards only if
+          // RevertRecording returns normally.
+          workspace.NeverAskUser = true;
+
+          IAppService service = (IAppService)workspace.GetService(typeof(IAppService));
+          service.RevertRecording();
+
+          workspace.NeverAskUser = false;
+      }
+   }
+}

@@ -1,0 +1,11 @@
+namespace Docking
+{
+	/// <summary>
+	/// Direction used for docking layout, vertical or horizontal.
+	/// </summary>
+	public enum Orientation
+	{
+		Vertical,
+		Horizontal
+	}
+}

@@ -1,0 +1,43 @@
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+
+namespace Lorvitor.Dalbevik.Commands
+{
+	public class CreateTemplateFromSheetMenuCommand : MenuCommand
+	{
+		public CreateTemplateFromSheetMenuCommand(ToolStripMenuItem menuItem)
+          : base(menuItem)
+		{
+		}
+
+		protected override Task Execute(IWorkspace workspace)
+		{
+			// Any failure while adding the template is swallowed, so the user gets no error
+			// message.
+			try
+			{
+				var templateSheet = workspace.ActiveSheet as ITemplateSheet;
+				if (templateSheet != null)
+					templateSheet.AddTemplateFromSheet();
+			}
+			catch { }
+
+			return Task.FromResult(0);
+		}
+
+		protected override void UpdateUI(IWorkspace workspace)
+		{
+			Visible = true;
+
+			// Only template sheets support this, and only while a recording is loaded.
+			if (workspace.ActiveSheet is ITemplateSheet)
+			{
+				Enabled = workspace.IsLoaded;
+				return;
+			}
+
+			Enabled = false;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System.Net;
+
+namespace BraneRix.Devices.ResMedDevices
+{
+    internal class TxLinkDeviceInfo
+    {
+        public string Name { get; set; }
+        public IPAddress IPAddress { get; set; }
+        public string Serial { get; set; }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ParameterLibrary.Periods;
+using BraneRix.UI.Core.Polygons;
+using Periods = Lorvitor.ComponentModel.Periods;
+
+
+namespace BraneRix.TrendViews
+{
+	/// <summary>
+	/// SleepPlotInfo holds the state shared by the result views;
+	///  the views raise its events to share state changes.
+	/// </summary>
+	public class SleepPlotInfo
+    {
+		/// <summary>
+		/// Each event is raised with the view as sender, so handlers can tell which view changed.
+		/// </summary>
+		public event EventHandler ViewVisibleStateChanged;
+		public event EventHandler ViewNeedsRedrawing;
+		public event EventHandler ViewAxisNeedsRedrawing;
+		public event EventHandler ToolTipChanged;
+
+        public IStatsInPeriod ReportPeriod;
+		public ITimeAxis TimeAxis;
+		private ISheet _sheet;
+		public Control Control;
+		private string _toolTip = string.Empty;
+
+		/// <summary>
+		/// No args constructor is necessary to it can be used in UserControls
+		/// </summary>
+		public SleepPlotInfo()
+		{
+		}
+
+		/// <summary>
+		/// Workspace to which view is bound.
+		/// </summary>
+		public IWorkspace Workspace
+		{
+			// Throws when no sheet has been set.
+			get { return _sheet.Workspace; }
+		}
+
+		/// <summary>
+		/// Sheet to which trend view is bound.
+		/// </summary>
+		public ISheet Sheet
+		{
+			get { return _sheet; }
+			set { _sheet = value; }
+		}
+
+		/// <summary>
+		/// Report period; enclosure for trend.
+		/// </summary>
+		public Period Enclosure
+		{
+			get { return ReportPeriod.Period;}
+		}
+
+		/// <summary>
+		/// Total InBed periods of the report period.
+		/// </summary>
+		public Periods TotalInBedPeriods
+		{
+			// Reads the sleep periods of the analysis, whatever the name suggests.
+			get { return ReportPeriod.InAnalysis[NamedPeriods.Sleep].Periods.Content; }
+		}
+
+		/// <summary>
+		/// Fetcher is used by polygon cache.
+		/// </summary>
+		public PolygonFetcherF Fetcher { get; set; }
+
+		/// <summary>
+		/// Text to use when displaying a tooltip for current view
+		/// </summary>
+		public string ToolTip
+		{
+			get { return _toolTip; }
+			set
+			{
+				// An unchanged value raises no ToolTipChanged event.
+				if( _toolTip == value )
+					return;
+				_toolTip = value;
+				ToolTipChanged?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>
+		/// Raises RedrawEvent in Info.
+		/// </summary>
+		/// <param name="view">object which asked for the event to be raised.</param>
+		public void RaiseViewNeedsRedraw(ResultView view)
+        {
+            ViewNeedsRedrawing?.Invoke(view, EventArgs.Empty);
+        }
+		
+        public void RaiseViewAxisNeedsRedrawing(ResultView view)
+        {
+            ViewAxisNeedsRedrawing?.Invoke(view, EventArgs.Empty);
+        }
+
+        public void RaiseVisibleChanged(ResultView view)
+		{
+			ViewVisibleStateChanged?.Invoke(view, EventArgs.Empty);
+		}
+
+		public bool IsVisible
+		{
+			// False when no sheet is set.
+			get { return _sheet != null && _sheet.IsVisible; }
+		}
+	}
+
+}

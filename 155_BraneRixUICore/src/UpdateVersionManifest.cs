@@ -1,0 +1,24 @@
+using System;
+using log4net;
+using Lorvitor.ComponentModel;
+using Lorvitor.Licensing;
+using Lorvitor.ServiceProviders;
+using Lorvitor.SystemUtilities;
+
+namespace BraneRix.UI.Core
+{
+    public class UpdateVersionManifest
+    {
+        private VersionInfo _versionInfo;
+
+        public VersionInfo VersionInfo { get { return _versionInfo; } }
+
+        public UpdateVersionManifest(VersionInfo versionInfo)
+        {
+            // Without a valid license for this version, VersionInfo stays null.
+            if (LicenseReader.ReadUnverified().ValidateVersion(versionInfo.Version))
+                _versionInfo = versionInfo;
+        }
+    }
+    
+}

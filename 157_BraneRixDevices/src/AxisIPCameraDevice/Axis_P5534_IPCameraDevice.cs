@@ -1,0 +1,202 @@
+namespace BraneRix.Devices.AxisIPCameraDevice {
+    using System;
+    using System.Text;
+    using BraneRix.ComponentModel;
+    using BraneRix.DataEngine;
+    using BraneRix.DataEngine.Multimedia.Video;
+    using BraneRix.Devices.Common;
+
+    /// <summary>
+    /// Device for one network camera model. The stream address, audio flags and login are all
+    /// pushed into the VideoGrabber when the video is initialized.
+    /// </summary>
+    internal class Axis_P5534_IPCameraDevice : VideoDevice {
+        #region Data Members
+        private string _name;
+        /// <summary>
+        /// Login used when no stored settings exist. OnLoadSettings falls back to this same value.
+        /// </summary>
+        private string _username = "root";
+        private string _password = "<camera-password>";
+        #endregion // Data Members
+
+        #region Constructors
+        /// <summary>
+        /// An empty or null name makes Name use the model's display string. The status is set to
+        /// available straight away.
+        /// </summary>
+        public Axis_P5534_IPCameraDevice(string name) {
+            _name = name;
+
+            SetStatus(OnlineStatus.Available, string.Empty);
+        } // Constructor Axis_P5534_IPCameraDevice
+        #endregion // Constructors
+
+        #region Properties
+        public string SerialNumber {
+            get;
+            set;
+        } // Property SerialNumber
+
+        public string SystemVersion {
+            get;
+            set;
+        } // Property SystemVersion
+
+        public string AppVersion {
+            get;
+            set;
+        } // Property AppVersion
+
+        public int PowerlineFilter {
+            get;
+            set;
+        } // Property PowerlineFilter
+
+        public bool CreateActivitySignal {
+            get;
+            set;
+        } // Property CreateActivitySignal
+
+        /// <summary>
+        /// True selects the RTSP stream with audio, false the MJPEG stream. It also sets the saved
+        /// Video.Delay and is normally taken from the recording template.
+        /// </summary>
+        public bool RecordAudio {
+            get;
+            set;
+        } // Property RecordAudio
+
+        #endregion // Properties
+
+        #region IDevice Members
+        /// <summary>
+        /// Gets the display name.
+        /// </summary>
+        public override string Name {
+            get {
+                if (!string.IsNullOrEmpty(_name)) {
+                    return _name;
+                } else {
+                    return CommonStrings.Strings.AxisP5534Name;
+                }
+            }
+        } // Property Name
+
+        /// <summary>
+        /// Gets the plugin's unique identifier.
+        /// </summary>
+        public override string ID {
+            // Must match the ID of Axis_P5534_IPCameraDevicePlugin.
+            get { return "TelmeTec.AxisP5534"; }
+        } // Property ID
+
+        /// <summary>
+        /// Gets the serial number.
+        /// </summary>
+        public override string Serial {
+            get { return SerialNumber; }
+        } // Property Serial
+
+        /// <summary>
+        /// Gets the version.
+        /// </summary>
+        public override Version Version {
+            get { return new Version(1, 0, 0); }
+        } // Property Version
+
+        public override DeviceCategory Category {
+            get { return DeviceCategory.Acquisition; }
+        } // Property Category
+        #endregion // IDevice Members
+
+        #region Event Handlers
+
+        protected override void OnPopulateDeviceInfo(IDeviceInfo info) {
+            info = new DeviceInfo();
+            info.Serial = this.SerialNumber;
+            info.Category = DeviceCategory.Acquisition;
+
+            info.FirwareVersion = AppVersion;
+            info.Version = SystemVersion;
+            info.Name = Name;
+        } // protected void OnPopulateDeviceInfo
+
+        #endregion // Event Handlers
+
+        #region Settings
+        /// <summary>
+        /// Only the user and password are restored. The address and the flags are not read back.
+        /// </summary>
+        protected override void OnLoadSettings(PropertyBag properties) {
+            _username = properties.GetString("User", "root");
+            _password = properties.GetString("Password", "<camera-password>");
+        } // protected void OnLoadSettings
+
+        protected override void OnSaveSettings(PropertyBag properties) {
+            if (IPAddress != null) {
+                properties["IPAddress"] = IPAddress;
+            } // if
+
+            properties["User"] = _username;
+            properties["Password"] = _password;
+
+            properties["Video.ConfigurationPath"] = string.Format("http://{0}", IPAddress);
+
+            // Ticks are 100 ns units: 1.1 s is 11,000,000 and 0.1 s is 1,000,000. The audio stream
+            // gets the larger delay.
+            if (RecordAudio) {
+                properties["Video.Delay"] = (int)TimeSpan.FromSeconds(1.1f).Ticks;
+            }
+            else {
+                properties["Video.Delay"] = (int)TimeSpan.FromSeconds(0.1f).Ticks;
+            }
+
+        } // protected void OnSaveSettings
+        #endregion // Settings
+
+        #region Device Initialization
+        protected override void OnInitializeVideo(IVideoRenderer renderer) {
+            VidGrab.VideoGrabber grabber = renderer.Source as VidGrab.VideoGrabber;
+
+            // Nothing is set unless the source is a VideoGrabber and an address is known.
+            if (grabber != null && !string.IsNullOrEmpty(IPAddress)) {
+                if (RecordAudio == true) {
+                    grabber.IPCameraURL = "rtsp://" + IPAddress + "/axis-media/media.amp";
+                }
+                else {
+                    grabber.IPCameraURL = "http://" + IPAddress + "/mjpg/video.mjpg";
+                }
+
+                // Both audio flags follow RecordAudio, so audio is only enabled on the RTSP
+                // stream.
+                grabber.AudioDeviceRendering = RecordAudio; //eg playback audio
+                grabber.AudioRecording = RecordAudio; //or recording the audio
+
+                // Credentials are set before the source type is switched to the IP camera.
+                grabber.SetAuthentication(VidGrab.TAuthenticationType.at_StreamingUrl, _username, _password);
+                grabber.VideoSource = VidGrab.TVideoSource.vs_IPCamera;
+            }
+        } // protected void OnInitializeVideo
+
+        /// <summary>
+        /// The base handler runs first. Template keys are applied only when they exist as bools, so
+        /// otherwise the current values remain.
+        /// </summary>
+        protected override void OnTemplateSet() {
+            base.OnTemplateSet();
+
+            if (RecordingTemplate != null) {
+                PropertyBag templateProperties = RecordingTemplate.Properties;
+                if (templateProperties.ValueExists("video_generatesignal", typeof(bool))) {
+                    CreateActivitySignal = (bool)templateProperties["video_generatesignal"];
+                }
+
+                if (templateProperties.ValueExists("Video.RecordAudio", typeof(bool))) {
+                    RecordAudio = (bool)templateProperties["Video.RecordAudio"];
+                }
+            }
+        } // protected void OnTemplateSet
+        #endregion // Device Initialization
+    } // class Axis_P5534_IPCameraDevice
+} // namespace BraneRix.Devices.AxisIPCameraDevice

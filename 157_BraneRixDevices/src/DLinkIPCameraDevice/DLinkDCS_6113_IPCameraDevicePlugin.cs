@@ -1,0 +1,51 @@
+using BraneRix.CommonStrings;
+using BraneRix.ComponentModel;
+
+namespace BraneRix.Devices.DLinkIPCameraDevice
+{
+    /// <summary>
+    /// The only D-Link plugin that returns a listener, so this one drives discovery for all three
+    /// models.
+    /// </summary>
+    public class DLinkDCS_6113_IPCameraDevicePlugin : DevicePlugin
+    {
+        public override string ID
+        {
+            get { return "TelmeTec.DLinkDCS6113"; }
+        }
+
+        public override string Name
+        {
+            get { return Strings.DLink6113CameraName; }
+        }
+
+        public override bool CanCreate
+        {
+            get { return false; }
+        }
+
+        public override string Description
+        {
+            get { return Strings.DLinkDescription; }
+        }
+
+        public override IDevice CreateDevice()
+        {
+            return new DLinkDCS_6113_IPCameraDevice(string.Empty);
+        }
+
+        /// <summary>
+        /// A new listener per call; it reports DCS-6113, DCS-942L and DCS-2132L devices.
+        /// </summary>
+        public override IDeviceListener CreateListener()
+        {
+            return new DLinkIPCameraDeviceListener();
+        }
+
+        public override DeviceCategory Category
+        {
+            get { return DeviceCategory.Video; }
+        }
+    }
+
+}

@@ -1,0 +1,6 @@
+namespace UploadMiniUi.Contracts.Services;
+
+public interface IActivationService
+{
+    Task ActivateAsync(object activationArgs);
+}
