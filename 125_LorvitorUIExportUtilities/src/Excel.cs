@@ -91,19 +91,19 @@ namespace Lorvitor.UI.ExportUtilities
         {
             //Set style index of each column 
             List<OpenXmlAttribute> columnIndex = new List<OpenXmlAttribute>();
-            columnIndex.Add( new OpenXmlAttribute("style", domain: null, value: "4") ); // this is formatId="4" that set in createworksheetstyle
+            columnIndex.Add( new OpenXmlAttribute("style", namespaceUri: null, value: "4") ); // this is formatId="4" that set in createworksheetstyle
 
 
             // add default column width
             var columnWidthIndex = new List<OpenXmlAttribute>()
             {
-                new OpenXmlAttribute("max", domain: null, "16384")
+                new OpenXmlAttribute("max", namespaceUri: null, "16384")
             };
 
             var styleSheetXfIdIndex = new List<OpenXmlAttribute>()
             {
-                new OpenXmlAttribute("max", domain: null, "16384"),
-                new OpenXmlAttribute("customWidth", domain: null, value: "1")
+                new OpenXmlAttribute("max", namespaceUri: null, "16384"),
+                new OpenXmlAttribute("customWidth", namespaceUri: null, value: "1")
             };
 
             return new(columnIndex, columnWidthIndex, styleSheetXfIdIndex);

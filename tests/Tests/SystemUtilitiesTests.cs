@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.IO;
+using Lorvitor.SystemUtilities;
+using Xunit;
+
+namespace Tests
+{
+    public class SystemUtilitiesTests
+    {
+        [Fact]
+        public void FileCopy_copies_the_bytes_and_reports_progress_up_to_100()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string source = Path.Combine(dir, "a.bin"), target = Path.Combine(dir, "b.bin");
+            var data = new byte[200000];
+            for (int i = 0; i < data.Length; i++) data[i] = (byte)(i * 7);
+            File.WriteAllBytes(source, data);
+
+            var copy = new FileCopy();
+            var seen = new List<double>();
+            copy.Progress += (s, e) => seen.Add(e.Progress);
+
+            Assert.True(copy.Copy(source, target));
+            Assert.Equal(data, File.ReadAllBytes(target));
+            Assert.Equal(100.0, seen[seen.Count - 1], 3);
+        }
+
+        [Fact]
+        public void FileCopy_cancelled_by_a_handler_deletes_the_target()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string source = Path.Combine(dir, "a.bin"), target = Path.Combine(dir, "b.bin");
+            File.WriteAllBytes(source, new byte[200000]);
+
+            var copy = new FileCopy();
+            copy.Progress += (s, e) => e.Cancel = true;
+
+            Assert.False(copy.Copy(source, target));
+            Assert.False(File.Exists(target));
+        }
+    }
+}
