@@ -40,8 +40,8 @@ namespace BraneRix.Licensing
 		private bool SafeMatch(string mac)
 		{
 			System.Func<string,bool> funcPredicate = (string item) => {
-				System.Text.RegularExpressions.Regex item1 = Regex.ToRPPRegex(mac);
-				System.Text.RegularExpressions.Regex regex = Regex.ToRPPRegex(item);
+				System.Text.RegularExpressions.Regex item1 = mac.ToRPPRegex();
+				System.Text.RegularExpressions.Regex regex = item.ToRPPRegex();
 				if (!item1.IsMatch(item))
 				{
 					return regex.IsMatch(mac);

@@ -14,6 +14,8 @@ namespace BraneRix.Logging.DataFormatters
 	{
 		private static readonly string[] MILLISECONDS_FORMAT_INT = FormatUtils.CreateMillisecondsFormats();
 		private static readonly string NEW_LINE = new string( new char[] { '\r', '\n' } );
+		// Letters, digits and the space that '-' and '_' become (the constant was missing).
+		private const string VALID_ELEMENT_CHARACTERS = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789 ";
 
 		private string _elementDictionaryEntry = "<Entry>";
 		private string _elementAttributes      = "<Attributes>";

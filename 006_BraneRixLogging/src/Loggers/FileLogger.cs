@@ -5,7 +5,6 @@ namespace BraneRix.Logging.Loggers {
 	using System.IO;
 	using System.Text;
 	using System.Resources;
-	using BraneRix.Logging.Commands;
 	using BraneRix.Logging.Common.Pattern.Patterns;
 	using BraneRix.Logging.Exceptions;
 	using BraneRix.Logging.Resources;

@@ -4,7 +4,6 @@ namespace BraneRix.Logging.Loggers {
 	using System;
 	using System.IO;
 	using System.Text;
-	using BraneRix.Logging.Commands;
     using BraneRix.Logging.Resources;
     using System.Collections.Generic;
 

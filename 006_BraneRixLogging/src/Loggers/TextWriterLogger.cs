@@ -2,7 +2,6 @@ namespace BraneRix.Logging.Loggers {
 	#region using
 
 	using System.IO;
-	using BraneRix.Logging.Commands;
 	using BraneRix.Logging.Resources;
 
 	#endregion
