@@ -8,7 +8,7 @@ namespace BraneRix.Licensing
     public class BasicLicenseProvider : LicenseProvider
     {
         #region Private Members
-        private static PluginPropertyFactory userInfoRequest;
+        private static IPluginInvoker userInfoRequest;
 
 		#endregion
 
@@ -70,7 +70,7 @@ namespace BraneRix.Licensing
                 // The delegate is created lazily once and shared by every licence this provider
                 // returns.
                 if (userInfoRequest == null)
-                    userInfoRequest = new PluginPropertyFactory(FullLicense_UserInfoRequest);
+                    userInfoRequest = new IPluginInvoker(FullLicense_UserInfoRequest);
                 return new PluginLicense(userInfoRequest);
             }
             return null;

@@ -3,6 +3,9 @@
 /// </summary>
 internal sealed class PluginLicense : System.ComponentModel.License
 {
+    // Design-time licence of BasicLicenseProvider: no invoker.
+    public PluginLicense() : this(null) { }
+
     public PluginLicense(IPluginInvoker invoker)         {
             this.m_callbackHandler = invoker;
         }
