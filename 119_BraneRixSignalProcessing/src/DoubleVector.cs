@@ -118,8 +118,13 @@ namespace BraneRix.SignalProcessing
 
 
         /// <summary>
-        /// Relies on an == operator that is not declared in this class.
+        /// Equal when both are null or Equals(DoubleVector) holds.
         /// </summary>
+        public static bool operator ==(DoubleVector vector1, DoubleVector vector2)
+        {
+            return ReferenceEquals(vector1, vector2) || ((object)vector1 != null && vector1.Equals(vector2));
+        }
+
         public static bool operator !=(DoubleVector vector1, DoubleVector vector2)
         {
             return !(vector1 == vector2);
@@ -288,6 +293,143 @@ namespace BraneRix.SignalProcessing
         }
 
         #endregion
+
+        // ^ (power) and % (remainder), joined from 029's copy of this class.
+        public static unsafe DoubleVector operator ^(DoubleVector vector1, DoubleVector vector2)
+        {
+            if (vector1.Length != vector2.Length)
+                throw new ArgumentException("Vector dimensions not equal");
+
+            Double[] vect1 = vector1.Vector;
+            Double[] vect2 = vector2.Vector;
+
+            DoubleVector vect = new DoubleVector(vect1.Length);
+            Double[] vect3 = vect.Vector;
+            fixed (Double* pArray1 = vect1, pArray2 = vect2, pArray3 = vect3)
+            {
+                Double* p1 = pArray1;
+                Double* p2 = pArray2;
+                Double* p3 = pArray3;
+                // The loop bound comes from the first array only. The length check above makes the
+                // second array the same size.
+                Double* p4 = pArray1 + vect1.Length;
+                while (p1 != p4)
+                {
+                    *p3 = Math.Pow(*p1, *p2);
+                    p3++;
+                    p1++;
+                    p2++;
+                }
+            }
+            return vect;
+        }
+
+        public static unsafe DoubleVector operator ^(DoubleVector vector, Double val)
+        {
+            DoubleVector vect = new DoubleVector(vector.Length);
+            Double[] vect1 = vector.Vector;
+            Double[] vect2 = vect.Vector;
+            fixed (Double* pArray1 = vect1, pArray2 = vect2)
+            {
+                Double* p1 = pArray1 + vect1.Length;
+                Double* p2 = pArray1;
+                Double* p3 = pArray2;
+                while (p2 != p1)
+                {
+                    *p3 = Math.Pow(*p2, val);
+                    p3++;
+                    p2++;
+                }
+            }
+            return vect;
+        }
+
+        public static unsafe DoubleVector operator ^(Double val, DoubleVector vector)
+        {
+            DoubleVector vect = new DoubleVector(vector.Length);
+            Double[] vect1 = vector.Vector;
+            Double[] vect2 = vect.Vector;
+            fixed (Double* pArray1 = vect1, pArray2 = vect2)
+            {
+                Double* p1 = pArray1 + vect1.Length;
+                Double* p2 = pArray1;
+                Double* p3 = pArray2;
+                while (p2 != p1)
+                {
+                    *p3 = Math.Pow(val, *p2);
+                    p3++;
+                    p2++;
+                }
+            }
+            return vect;
+        }
+
+        public static unsafe DoubleVector operator %(DoubleVector vector1, DoubleVector vector2)
+        {
+            if (vector1.Length != vector2.Length)
+                throw new ArgumentException("Vector dimensions not equal");
+
+            Double[] vect1 = vector1.Vector;
+            Double[] vect2 = vector2.Vector;
+
+            DoubleVector vect = new DoubleVector(vect1.Length);
+            Double[] vect3 = vect.Vector;
+            fixed (Double* pArray1 = vect1, pArray2 = vect2, pArray3 = vect3)
+            {
+                Double* p1 = pArray1;
+                Double* p2 = pArray2;
+                Double* p3 = pArray3;
+                Double* p4 = pArray1 + vect1.Length;
+                while (p1 != p4)
+                {
+                    *p3 = *p1 % *p2;
+                    p3++;
+                    p1++;
+                    p2++;
+                }
+            }
+            return vect;
+        }
+
+        public static unsafe DoubleVector operator %(Double value, DoubleVector vector)
+        {
+            DoubleVector vect = new DoubleVector(vector.Length);
+            Double[] vect1 = vector.Vector;
+            Double[] vect2 = vect.Vector;
+            fixed (Double* pArray1 = vect1, pArray2 = vect2)
+            {
+                Double* p1 = pArray1 + vect1.Length;
+                Double* p2 = pArray1;
+                Double* p3 = pArray2;
+                while (p2 != p1)
+                {
+                    *p3 = value % *p2;
+                    p3++;
+                    p2++;
+                }
+            }
+            return vect;
+        }
+
+        public static unsafe DoubleVector operator %(DoubleVector vector, Double value)
+        {
+            DoubleVector vect = new DoubleVector(vector.Length);
+            Double[] vect1 = vector.Vector;
+            Double[] vect2 = vect.Vector;
+            fixed (Double* pArray1 = vect1, pArray2 = vect2)
+            {
+                Double* p1 = pArray1 + vect1.Length;
+                Double* p2 = pArray1;
+                Double* p3 = pArray2;
+                while (p2 != p1)
+                {
+                    *p3 = *p2 % value;
+                    p3++;
+                    p2++;
+                }
+            }
+            return vect;
+        }
 
         #region Equals Overloads
         public bool Equals(DoubleVector obj)

@@ -4,8 +4,6 @@ using System.Text;
 using BraneRix.SignalProcessing;
 using SignalProcessingIpp;
 using Lorvitor;
-using Lorvitor.ComponentModel;
-using Lorvitor.Strings;
 
 namespace BraneRix.SignalProcessing
 {
@@ -508,7 +506,7 @@ namespace BraneRix.SignalProcessing
             if (vector.Length == 0)
                 throw new ArgumentException(StringHelper.GetString(Maths_D.CtrlId, 307, "The length of the vector must be greater than zero"));
 
-            return Statistics.Max(vector);
+            return SignalProcessingIpp.Statistics.Max(vector);
         }
 
         /// <summary>
@@ -521,7 +519,7 @@ namespace BraneRix.SignalProcessing
             if (vector.Length == 0)
                 throw new ArgumentException(StringHelper.GetString(Maths_D.CtrlId, 307, "The length of the vector must be greater than zero"));
 
-            return Statistics.Min(vector);
+            return SignalProcessingIpp.Statistics.Min(vector);
         }
 
         /// <summary>
@@ -832,9 +830,9 @@ namespace BraneRix.SignalProcessing
         {            
             // Finds every turning point of data, in index order. indices, signs and scales always
             // have the same length.
-            var singleIndices = new LOHList<int>();
-            var singleSigns = new LOHList<int>();
-            var singleScales = new LOHList<double>();
+            var singleIndices = new System.Collections.Generic.List<int>();
+            var singleSigns = new System.Collections.Generic.List<int>();
+            var singleScales = new System.Collections.Generic.List<double>();
 
             if (data.Length > 0)
             {
@@ -893,8 +891,8 @@ namespace BraneRix.SignalProcessing
         /// <param name="maximums">Whether or not the Locals are peaks or troughs</param>
         public static unsafe void Locals(double[] data, out int[] indices, out double[] values, int minCountBetweenLocals, bool maximums)
         {
-            var singleIndices = new LOHList<int>();
-            var singleValues = new LOHList<double>();
+            var singleIndices = new System.Collections.Generic.List<int>();
+            var singleValues = new System.Collections.Generic.List<double>();
 
             // Fewer than two samples cannot hold a turning point, so both outputs are empty
             // arrays.
@@ -1161,7 +1159,7 @@ namespace BraneRix.SignalProcessing
         /// <returns>double</returns>
         static public double Sum(DoubleVector data)
         {
-            return Statistics.Sum(data);
+            return SignalProcessingIpp.Statistics.Sum(data);
         }
 
         /// <summary>
@@ -1280,7 +1278,7 @@ namespace BraneRix.SignalProcessing
         /// <returns>double</returns>
         static public double Mean(DoubleVector data)
         {
-            return Statistics.Mean(data);
+            return SignalProcessingIpp.Statistics.Mean(data);
         }
 
         /// <summary>
@@ -1304,7 +1302,7 @@ namespace BraneRix.SignalProcessing
         /// <returns>double</returns>
         static public double Mean(Polygon data)
         {
-            return Statistics.Mean(data);
+            return SignalProcessingIpp.Statistics.Mean(data);
         }
 
         /// <summary>
@@ -1318,7 +1316,7 @@ namespace BraneRix.SignalProcessing
             // The band is mean ± standard deviation, inclusive, with the deviation taken from
             // Statistics.StandardDeviation. The 1e-10 added below lets values equal to the mean up
             // to rounding pass when the data is constant and the deviation is 0.
-            double absoluteStdDevFromMean = Statistics.StandardDeviation(data);
+            double absoluteStdDevFromMean = SignalProcessingIpp.Statistics.StandardDeviation(data);
 
             //Add a value to avoid divide by zero situations!
             absoluteStdDevFromMean = absoluteStdDevFromMean + 1e-10;
@@ -1403,7 +1401,7 @@ namespace BraneRix.SignalProcessing
         /// <returns>double</returns>
         static public double Variance(DoubleVector data)
         {
-            double stdDev = Statistics.StandardDeviation(data);
+            double stdDev = SignalProcessingIpp.Statistics.StandardDeviation(data);
             // This inherits the divisor convention of Statistics.StandardDeviation.
             return Math.Pow(stdDev, 2.0);
         }
@@ -1472,7 +1470,7 @@ namespace BraneRix.SignalProcessing
         /// <returns>double</returns>
         static public double SD(DoubleVector data)
         {
-            return Statistics.StandardDeviation(data);
+            return SignalProcessingIpp.Statistics.StandardDeviation(data);
         }
 
         /// <summary>

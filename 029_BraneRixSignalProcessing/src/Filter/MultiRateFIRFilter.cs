@@ -12,7 +12,7 @@ namespace BraneRix.SignalProcessing.Filter {
 	public class MultiRateFIRFilter : IDisposable {
 		private int _upFactor;
 		private int _downFactor;
-		private FIRFilter.IppsFIRState_64f _state;
+		private IPP.FIRFilter.IppsFIRState_64f _state;
 		private double[] _delayLine;
 		private int _upPhase;
 		private int _downPhase;
@@ -35,7 +35,7 @@ namespace BraneRix.SignalProcessing.Filter {
 			// Drops half the filter length at the stream start.
 			_sampleDropper = new BraneRix.SignalProcessing.Base.SampleDropper(fd.FilterSpecs.Numerator.Length / 2);
 			DoubleVector numerator = fd.FilterSpecs.Numerator;
-			_state = FIRFilter.Init(numerator, _delayLine);
+			_state = IPP.FIRFilter.Init(numerator, _delayLine);
 		}
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace BraneRix.SignalProcessing.Filter {
 			}
 			int interSamples = 0;
 			Sampling.UpSample(samples, numSamples, intermediateBuffer, ref interSamples, _upFactor, ref _upPhase);
-			FIRFilter.Filter(ref intermediateBuffer, interSamples, _state);
+			IPP.FIRFilter.Filter(ref intermediateBuffer, interSamples, _state);
 			double[] interDrop = _sampleDropper.Process(intermediateBuffer, interSamples);
 			// Reference equality shows that nothing was dropped, so the whole intermediate buffer
 			// is downsampled.
@@ -94,7 +94,7 @@ namespace BraneRix.SignalProcessing.Filter {
 		/// </summary>
 		public void Dispose() {
 			if(_state != null && _state.Valid) {
-				FIRFilter.Free(_state);
+				IPP.FIRFilter.Free(_state);
 			}
 		}
 	}

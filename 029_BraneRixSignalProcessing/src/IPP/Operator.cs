@@ -1,7 +1,7 @@
 namespace BraneRix.SignalProcessing.IPP
 {
     using System.Runtime.InteropServices;
-    using StatusCodes = BraneRix.SignalProcessing.ErrorHandling.StatusCodes;
+    using StatusCodes = BraneRix.SignalProcessing.IPP.ErrorHandling.StatusCodes;
 
     /// <summary>
     /// Static wrappers over the native signal-processing library. Each public method checks its

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
-using BraneRix.ComponentModel;
 
 namespace BraneRix.SignalProcessing.IPP
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using BraneRix.ComponentModel;
 
 namespace BraneRix.SignalProcessing.IPP
 {

@@ -1,5 +1,4 @@
 using System;
-using BraneRix.SignalProcessingIpp;
 
 namespace BraneRix.SignalProcessing.Correlation
 {

@@ -1,5 +1,4 @@
 using System;
-using Lorvitor.ComponentModel;
 using SignalProcessingIpp;
 
 namespace BraneRix.SignalProcessing.Filter

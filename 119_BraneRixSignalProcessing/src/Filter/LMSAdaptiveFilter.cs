@@ -80,6 +80,43 @@ namespace BraneRix.SignalProcessing.Filter
 		/// <remarks>
 		/// Derived classes should override this to return the normalization value.
 		/// </remarks>
+		/// <summary>
+		/// Estimates the perturbance part of each perturbed sample from the last Size perturbance
+		/// samples and gives back the error (perturbed minus estimate); each tap forgets by the
+		/// forgetting factor and learns by step size times normalisation times error times input.
+		/// </summary>
+		public double[] Process(double[] perturbedSignal, double[] perturbanceSignal)
+		{
+			if (perturbedSignal == null || perturbanceSignal == null || perturbedSignal.Length != perturbanceSignal.Length)
+			{
+				throw new ArgumentException();
+			}
+
+			var output = new double[perturbedSignal.Length];
+			for (int n = 0; n < perturbedSignal.Length; n++)
+			{
+				m_delayLine[m_delayLinePointer] = perturbanceSignal[n];
+
+				double estimate = 0.0;
+				for (int k = 0; k < Size; k++)
+				{
+					estimate += m_taps[k] * m_delayLine[(m_delayLinePointer - k + Size) % Size];
+				}
+
+				double error = perturbedSignal[n] - estimate;
+				double gain = m_stepSize * GetNormalizationValue(error) * error;
+				for (int k = 0; k < Size; k++)
+				{
+					m_taps[k] = m_ff * m_taps[k] + gain * m_delayLine[(m_delayLinePointer - k + Size) % Size];
+				}
+
+				m_delayLinePointer = (m_delayLinePointer + 1) % Size;
+				output[n] = error;
+			}
+
+			return output;
+		}
+
 		protected virtual double GetNormalizationValue(double errorValue)
 		{
 			// 1.0 leaves the step size unscaled, giving plain LMS.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using BraneRix.SignalProcessing;
-using BraneRix.Utilities;
 
 namespace BraneRix.SignalProcessing.FunctionParsing
 {

@@ -1,6 +1,5 @@
 using System;
 
-using BraneRix.SignalProcessing.Features;
 
 namespace BraneRix.SignalProcessing.Modeling
 {

@@ -1,4 +1,3 @@
-using BraneRix.SignalProcessing.Features;
 using BraneRix.SignalProcessing.Windowing;
 
 namespace BraneRix.SignalProcessing.Spectral

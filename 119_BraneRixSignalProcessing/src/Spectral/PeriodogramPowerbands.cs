@@ -1,5 +1,4 @@
 using BraneRix.SignalProcessing.Windowing;
-using BraneRix.SignalProcessing.Features;
 
 namespace BraneRix.SignalProcessing.Spectral
 {

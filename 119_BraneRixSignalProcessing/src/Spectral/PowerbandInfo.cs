@@ -48,7 +48,7 @@ namespace BraneRix.SignalProcessing.Spectral
       public override string ToString()
       {
          // Strings.HzRange must take three format arguments: name, low and high.
-         return String.Format(Strings.HzRange, Name, Low, High);
+         return String.Format(Resources.Strings.HzRAnge, Name, Low, High);
       }
 
       /// <summary>

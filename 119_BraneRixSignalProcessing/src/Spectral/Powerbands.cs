@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using BraneRix.SignalProcessing.Features;
 using BraneRix.SignalProcessing.Windowing;
 
 namespace BraneRix.SignalProcessing.Spectral

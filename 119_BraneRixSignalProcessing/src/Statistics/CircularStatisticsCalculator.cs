@@ -1,9 +1,6 @@
 using System;
 using BraneRix.SignalProcessing.Windowing;
 using System.Linq;
-using Lorvitor.Statistics.Basic;
-using Lorvitor.ComponentModel;
-using BraneRix.Shared.Presentation.Specification.Signal;
 using Lorvitor.CommonStrings;
 
 namespace BraneRix.SignalProcessing.Statistics
@@ -58,7 +55,7 @@ namespace BraneRix.SignalProcessing.Statistics
 			// A size of zero or less is rejected here, so every later statistic works on at least
 			// one slot.
 			if (bufferSize <= 0)
-				throw new ArgumentException(Strings.CircularStatInputBufferSizeExceptions, Lorvitor.CommonStrings.Strings.BufferSize);
+				throw new ArgumentException(Resources.Strings.CircularStatInputBufferSizeExceptions, nameof(bufferSize));
 			this.bufferSize = bufferSize;
 			this.defaultValue = defaultValue;
 			// Reset builds the buffer, so the instance is usable as soon as the constructor

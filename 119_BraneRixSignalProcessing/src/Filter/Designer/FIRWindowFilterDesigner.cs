@@ -151,27 +151,27 @@ namespace BraneRix.SignalProcessing.Filter.Designer
                 case FilterCutoffType.LowPass:
                     {
                         var normalizedLowCutoff = m_lowCutoff / m_samplingRate;
-                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.LowPassFilter(normalizedLowCutoff, m_degree, m_window);
+                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.LowPassFilter(normalizedLowCutoff, m_degree, (SignalProcessingIpp.WindowType)m_window);
                         break;
                     }
                 case FilterCutoffType.HighPass:
                     {
                         var normalizedLowCutoff = m_lowCutoff / m_samplingRate;
-                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.HighPassFilter(normalizedLowCutoff, m_degree, m_window);
+                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.HighPassFilter(normalizedLowCutoff, m_degree, (SignalProcessingIpp.WindowType)m_window);
                         break;
                     }
                 case FilterCutoffType.BandPass:
                     {
                         var normalizedLowCutoff = m_lowCutoff / m_samplingRate;
                         var normalizedHighCutoff = m_highCutoff / m_samplingRate;
-                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.BandPassFilter(normalizedLowCutoff, normalizedHighCutoff, m_degree, m_window);
+                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.BandPassFilter(normalizedLowCutoff, normalizedHighCutoff, m_degree, (SignalProcessingIpp.WindowType)m_window);
                         break;
                     }
                 case FilterCutoffType.BandStop:
                     {
                         var normalizedLowCutoff = m_lowCutoff / m_samplingRate;
                         var normalizedHighCutoff = m_highCutoff / m_samplingRate;
-                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.BandStopFilter(normalizedLowCutoff, normalizedHighCutoff, m_degree, m_window);
+                        m_coefs = (DoubleVector)SignalProcessingIpp.FIRFilterDesigner.BandStopFilter(normalizedLowCutoff, normalizedHighCutoff, m_degree, (SignalProcessingIpp.WindowType)m_window);
                         break;
                     }
             }

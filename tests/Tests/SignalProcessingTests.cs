@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using BraneRix.SignalProcessing;
+using BraneRix.SignalProcessing.Filter;
+using BraneRix.SignalProcessing.Filter.Designer;
+using BraneRix.SignalProcessing.Interpolation;
+using BraneRix.SignalProcessing.Spectral;
+using BraneRix.SignalProcessing.Windowing;
+using Xunit;
+
+namespace Tests
+{
+    public class SignalProcessingTests
+    {
+        private static double[] Sine(double frequency, double samplingRate, int length) =>
+            Enumerable.Range(0, length).Select(i => Math.Sin(2 * Math.PI * frequency * i / samplingRate)).ToArray();
+
+        private static double Rms(double[] data, int from) =>
+            Math.Sqrt(data.Skip(from).Select(x => x * x).Average());
+
+        [Fact]
+        public void FIR_low_pass_passes_a_slow_sine_and_stops_a_fast_one()
+        {
+            const double fs = 200;
+            double[] slow = Sine(2, fs, 2000), fast = Sine(60, fs, 2000);
+
+            double[] slowOut = FIRWindowFilterDesigner.LowPass(fs, 10, WindowType.Hamming, 100).Process(new DoubleVector((double[])slow.Clone()));
+            double[] fastOut = FIRWindowFilterDesigner.LowPass(fs, 10, WindowType.Hamming, 100).Process(new DoubleVector((double[])fast.Clone()));
+
+            // (Process filters a long vector in place, hence the clones.) After the filter's own delay:
+            Assert.InRange(Rms(slowOut, 200) / Rms(slow, 200), 0.95, 1.05);
+            Assert.True(Rms(fastOut, 200) / Rms(fast, 200) < 0.01);
+        }
+
+        [Fact]
+        public void Periodogram_of_a_sine_peaks_at_its_frequency()
+        {
+            const double fs = 256;
+            double[] data = Sine(32, fs, 2560);
+
+            double[] psd = new Periodogram(8, 0.5, WindowType.Hanning).Calculate(data, false);
+
+            Assert.Equal(128, psd.Length);
+            int peak = Array.IndexOf(psd, psd.Max());
+            Assert.Equal(32, peak); // bin width fs / 256 = 1 Hz
+            Assert.True(psd[peak] > 100 * psd[20]);
+        }
+
+        [Fact]
+        public void LMS_adaptive_filter_removes_the_perturbance_from_the_signal()
+        {
+            var rnd = new Random(1);
+            int n = 4000;
+            double[] noise = Enumerable.Range(0, n).Select(_ => rnd.NextDouble() * 2 - 1).ToArray();
+            double[] wanted = Sine(1, 100, n).Select(x => 0.2 * x).ToArray();
+            // the perturbed signal carries the noise through a short path: 0.8 x[n] + 0.4 x[n-1]
+            double[] perturbed = Enumerable.Range(0, n).Select(i => wanted[i] + 0.8 * noise[i] + (i > 0 ? 0.4 * noise[i - 1] : 0)).ToArray();
+
+            var filter = new LMSAdaptiveFilter(4, 0.05, 0.9999);
+            double[] cleaned = filter.Process(perturbed, noise);
+
+            double residual = Math.Sqrt(Enumerable.Range(n - 1000, 1000).Select(i => Math.Pow(cleaned[i] - wanted[i], 2)).Average());
+            Assert.True(residual < 0.05, "residual " + residual);
+            Assert.InRange(filter.Taps[0], 0.75, 0.85);
+            Assert.InRange(filter.Taps[1], 0.35, 0.45);
+        }
+
+        [Fact]
+        public void Polynomial_regression_finds_the_coefficients_of_a_parabola()
+        {
+            double[] x = { -2, -1, 0, 1, 2, 3 };
+            double[] y = x.Select(v => 1 + 2 * v - 0.5 * v * v).ToArray();
+
+            double[] c = PolynomialRegression.Calculate(x, y, 2);
+
+            Assert.Equal(1.0, c[0], 6);
+            Assert.Equal(2.0, c[1], 6);
+            Assert.Equal(-0.5, c[2], 6);
+        }
+    }
+}
