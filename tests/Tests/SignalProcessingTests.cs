@@ -33,6 +33,52 @@ namespace Tests
         }
 
         [Fact]
+        public void Butterworth_IIR_high_frequency_filter_passes_a_slow_sine_and_stops_a_fast_one()
+        {
+            const double fs = 200;
+            double[] slow = Sine(2, fs, 2000), fast = Sine(60, fs, 2000);
+
+            // an "HF filter" takes the high frequencies away (a low-pass), as in EEG terms
+            double[] slowOut = ButterworthFilterDesigner.CreateHFFilter(4, 10, fs).Process(new DoubleVector((double[])slow.Clone()));
+            double[] fastOut = ButterworthFilterDesigner.CreateHFFilter(4, 10, fs).Process(new DoubleVector((double[])fast.Clone()));
+
+            Assert.InRange(Rms(slowOut, 400) / Rms(slow, 400), 0.97, 1.03);
+            Assert.True(Rms(fastOut, 400) / Rms(fast, 400) < 0.001);
+        }
+
+        [Fact]
+        public void Notch_filter_removes_mains_hum_and_keeps_a_slower_sine()
+        {
+            const double fs = 200;
+            double[] hum = Sine(50, fs, 4000), wave = Sine(10, fs, 4000);
+
+            double[] humOut = NotchFilterDesigner.CreateNotchFilter(fs, 50, 0.95).Process(new DoubleVector((double[])hum.Clone()));
+            double[] waveOut = NotchFilterDesigner.CreateNotchFilter(fs, 50, 0.95).Process(new DoubleVector((double[])wave.Clone()));
+
+            Assert.True(Rms(humOut, 1000) / Rms(hum, 1000) < 0.01);
+            Assert.InRange(Rms(waveOut, 1000) / Rms(wave, 1000), 0.9, 1.1);
+        }
+
+        [Fact]
+        public void Multirate_filter_halves_the_rate_and_keeps_a_slow_sine()
+        {
+            double[] input = Sine(5, 200, 2000);
+            var output = new double[2000];
+            var intermediate = new double[2000];
+            int count = 0;
+
+            using (var resampler = new MultiRateFIRFilter(200, 100))
+                resampler.ProcessSamples(input, input.Length, output, intermediate, ref count);
+
+            // the first half filter length (100 input samples) is dropped, the rest halved
+            Assert.Equal(950, count);
+            double[] result = output.Take(count).ToArray();
+            Assert.InRange(Rms(result, 100), 0.69, 0.72);
+            int crossings = Enumerable.Range(101, count - 101).Count(i => Math.Sign(result[i]) != Math.Sign(result[i - 1]));
+            Assert.InRange(crossings, 83, 86); // 5 Hz: 10 crossings a second over 8.49 s
+        }
+
+        [Fact]
         public void Periodogram_of_a_sine_peaks_at_its_frequency()
         {
             const double fs = 256;
