@@ -93,6 +93,36 @@ namespace Tests
         }
 
         [Fact]
+        public void Welch_spectrum_of_a_sine_peaks_at_its_frequency()
+        {
+            const double fs = 256;
+            double[] data = Sine(40, fs, 4096);
+
+            double[] power = Welch.Calculate(data, fs, WindowType.Hanning);
+
+            int fftLength = FFT.NextFFTLength(Welch.GetSegmentSize(data.Length));
+            int peak = Array.IndexOf(power, power.Max());
+            Assert.Equal(40.0, peak * fs / fftLength, 0);
+        }
+
+        [Fact]
+        public void Burg_model_finds_the_coefficients_of_an_AR2_process()
+        {
+            var rnd = new Random(3);
+            var x = new double[20000];
+            for (int n = 2; n < x.Length; n++)
+                x[n] = 1.5 * x[n - 1] - 0.75 * x[n - 2] + (rnd.NextDouble() - 0.5);
+
+            var model = new BraneRix.SignalProcessing.Modeling.BurgModel { NumberOfPoles = 4 };
+            double[] a = model.Estimate(x).Denumerator;
+
+            Assert.Equal(1.0, a[0], 6);
+            Assert.Equal(-1.5, a[1], 1);
+            Assert.Equal(0.75, a[2], 1);
+            Assert.Equal(0.0, a[3], 1);
+        }
+
+        [Fact]
         public void LMS_adaptive_filter_removes_the_perturbance_from_the_signal()
         {
             var rnd = new Random(1);

@@ -3,6 +3,7 @@ using System.Text;
 using System.Collections;
 using System.Globalization;
 using Lorvitor.SystemUtilities;
+using static Lorvitor.SystemUtilities.SignalUtils;
 namespace BraneRix.SignalProcessing.FunctionParsing
 {
     public partial class CalcEngine
