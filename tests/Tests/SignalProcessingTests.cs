@@ -142,6 +142,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Static_histogram_sorts_samples_into_bins_with_inclusive_upper_edges_and_clamps()
+        {
+            var histogram = new BraneRix.SignalProcessing.Statistics.StaticHistogram(10, 0, 50);
+
+            histogram.Add(1, 5, 5.1, 7, -3, 80);
+
+            Assert.Equal(3, histogram[0].Count);          // 1, 5 and the clamped -3
+            Assert.Equal(1.0, histogram[0].Mean, 9);
+            Assert.Equal(2, histogram[1].Count);          // 5.1 and 7
+            Assert.Equal(12.1, histogram[1].Sum, 9);
+            Assert.Equal(80.0, histogram[9].Maximum, 9);  // clamped into the last bin
+            Assert.Equal(0, histogram[5].Count);
+        }
+
+        [Fact]
         public void Polynomial_regression_finds_the_coefficients_of_a_parabola()
         {
             double[] x = { -2, -1, 0, 1, 2, 3 };
