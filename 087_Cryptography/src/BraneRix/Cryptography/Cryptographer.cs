@@ -9,7 +9,7 @@ namespace BraneRix.Cryptography
     {
         public static ICryptoServiceProvider CreateCryptoProvider(string xmlKeyContent)
         {
-            ICryptoServiceProvider customRsa = new XmlKeyCryptoProvider();
+            ICryptoServiceProvider customRsa = new InternalRsaCryptoServiceProvider();
             customRsa.FromXmlString(xmlKeyContent);
             return customRsa;
         }

@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using Mono.Cryptography;
 
 #endregion
 
