@@ -12,5 +12,13 @@ namespace Tests
             Assert.Equal("TenantName", BraneRix.CommonStrings.Strings.TenantName);
             Assert.Equal("CentralEEG", BraneRix.CommonStrings.Strings.CentralEeg);
         }
+
+        [Fact]
+        public void Images_getters_return_a_placeholder_image()
+        {
+            Assert.IsType<System.Drawing.Bitmap>(Lorvitor.CommonImages.Images.A1_body_illustration);
+            Assert.IsType<System.Drawing.Bitmap>(Lorvitor.CommonImages.ReportingImages.Hypnogram);
+            Assert.NotEmpty(Lorvitor.CommonImages.Images.MovingSpinner);
+        }
     }
 }
