@@ -116,7 +116,8 @@ namespace Lorvitor.UI.ExportUtilities
                 DataType = dataType ?? CellValues.String,
             };
 
-            writer.WriteStartElement(cell, attributes);
+            // given attributes replace the element's own, so its type (t) is passed along with them
+            writer.WriteStartElement(cell, cell.GetAttributes().Concat(attributes));
             writer.WriteElement(new CellValue(value.ToString()));
             writer.WriteEndElement();
         }
