@@ -11,7 +11,7 @@ namespace Lorvitor.CommonImages {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class Images {
+    public partial class Images {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
