@@ -11,13 +11,6 @@ namespace Lorvitor.CommonImages {
             }
         }
         
-        public static System.Drawing.Bitmap T2 {
-            get {
-                object obj = ResourceManager.GetObject("T2", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         public static System.Drawing.Bitmap icon_leak_pressure_24 {
             get {
                 object obj = ResourceManager.GetObject("icon_leak_pressure_24", resourceCulture);

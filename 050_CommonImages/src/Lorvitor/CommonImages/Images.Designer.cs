@@ -4912,7 +4912,7 @@ namespace Lorvitor.CommonImages {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        public static System.Drawing.Bitmap TIconAlternate {
+        public static System.Drawing.Bitmap T2 {
             get {
                 object obj = ResourceManager.GetObject("T2", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
