@@ -11,7 +11,7 @@ namespace Lorvitor.CommonImages {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class Images {
+    public partial class Images {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -4912,7 +4912,7 @@ namespace Lorvitor.CommonImages {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        public static System.Drawing.Bitmap TIconAlternate {
+        public static System.Drawing.Bitmap T2 {
             get {
                 object obj = ResourceManager.GetObject("T2", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
