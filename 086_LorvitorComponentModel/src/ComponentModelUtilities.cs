@@ -55,10 +55,10 @@ namespace Lorvitor.ComponentModel
     {
       // Picks the first folder in the assembly path whose name contains the application name as a
       // whole word.
-      string baseApplicationPath = Assembly.GetExecutingAssembly().Location.Split(Path.DirectorySeparatorChar).FirstOrDefault(p => Regex.IsMatch(p, @"\b" + Lorvitor.Constants.Application.BareApplicationName + @"\b"));
+      string baseApplicationPath = Assembly.GetExecutingAssembly().Location.Split(Path.DirectorySeparatorChar).FirstOrDefault(p => Regex.IsMatch(p, @"\b" + Constants.Application.BareApplicationName + @"\b"));
       // When no such folder exists, the bare application name is used under the per-user local
       // data folder.
-      LocalApplicationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Lorvitor Medical", baseApplicationPath ?? Lorvitor.Constants.Application.BareApplicationName);
+      LocalApplicationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Lorvitor Medical", baseApplicationPath ?? Constants.Application.BareApplicationName);
     }
 
     //Expand the string. 

@@ -65,7 +65,7 @@ namespace Lorvitor.ComponentModel
 			if (_phases.Count > 0)
 			{
 				// Skips phases whose Initialize fails until one succeeds, unless FailCondition is
-				// Stop or the failing phase is the last one.
+				// SinglePhaseFails or the failing phase is the last one.
 				do
 				{
 					_activePhase = _phases[_activePhaseIndex];
@@ -98,11 +98,11 @@ namespace Lorvitor.ComponentModel
 		public virtual string ID { get; set; }
 
 		/// <summary>
-		/// A failure is fatal when FailCondition is Stop or when no later phase is left to try.
+		/// A failure is fatal when FailCondition is SinglePhaseFails or when no later phase is left to try.
 		/// </summary>
 		private bool FailureCancelsDetector()
 		{
-			return _failCondition == FailCondition.Stop || _activePhaseIndex == _phases.Count - 1;
+			return _failCondition == FailCondition.SinglePhaseFails || _activePhaseIndex == _phases.Count - 1;
 		}
 
 		private int GetPhaseDuration(PhaseDuration phaseDuration)

@@ -4,13 +4,7 @@ using System.Collections.Generic;
 
 namespace Lorvitor.ComponentModel
 {
-    /// <summary>
-    /// Delegate for SessionEvent handlers that handle session created/Removed events.
-    /// </summary>
-    /// <param name="sender">Sender of the event.</param>
-    /// <param name="session">Contains the affected session.</param>
-    /// <remarks>This delegate is used for the SessionCreated and SessionRemoved events on the ISessions and ISignal interfaces.</remarks>
-    public delegate void SessionEventHandler(object sender, ISession session);
+    // SessionEventHandler: one copy, in SessionEventHandler.cs (sender, SessionEventArgs), the form its callers raise.
 
     /// <summary>
     /// Represents an enumerable of sessions

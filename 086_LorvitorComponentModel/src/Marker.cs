@@ -6,7 +6,6 @@ using Lorvitor.SystemUtilities.Extensions;
 
 namespace Lorvitor.ComponentModel
 {
-	using Lorvitor.ComponentModel.Scoring;
 
 	/// <summary>
 	/// Time-stamped, typed annotation. Equality and ordering use only Period and Key, never ID or

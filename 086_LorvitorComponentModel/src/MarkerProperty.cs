@@ -1,5 +1,4 @@
 using Lorvitor.CommonStrings;
-using Lorvitor.Utilities;
 
 namespace Lorvitor.ComponentModel
 {

@@ -1,4 +1,3 @@
-using SysUtil.Attributes;
 
 namespace Lorvitor.ComponentModel
 {

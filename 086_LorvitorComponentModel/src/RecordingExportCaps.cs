@@ -1,5 +1,4 @@
 using System;
-using SysUtil.Attributes;
 
 namespace Lorvitor.ComponentModel
 {

@@ -11,6 +11,7 @@ namespace Lorvitor.ComponentModel
 		ImportComplete,
 		Uploading,
 		UploadError,
-		UploadComplete
+		UploadComplete,
+		RecordingInProgress
 	}
 }

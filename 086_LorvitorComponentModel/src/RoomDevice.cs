@@ -1,4 +1,3 @@
-using Lorvitor.ComponentModel.Plugin;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,4 @@
 using System;
-using SysUtil.Attributes;
-using SysUtil.Navigation;
 
 namespace Lorvitor.ComponentModel
 {

@@ -307,7 +307,7 @@ namespace Lorvitor.ComponentModel
       return properties[ key ]?.Value;
     }
 
-    internal static FieldType GetFieldTypeFromObject( object value )
+    internal static FieldType GetFieldTypeFromObject( this object value )
     {
       // The order of checks matters only for readability since the types are disjoint;
       // unrecognised types, including null, fall back to Text.

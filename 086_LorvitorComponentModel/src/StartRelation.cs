@@ -1,5 +1,4 @@
 using System.Resources;
-using SysUtil;
 
 namespace Lorvitor.ComponentModel
 {

@@ -1,4 +1,3 @@
-using SysUtil;
 
 namespace Lorvitor.ComponentModel
 {

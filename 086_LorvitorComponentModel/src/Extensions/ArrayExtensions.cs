@@ -4,7 +4,7 @@ namespace Lorvitor.ComponentModel.Extensions {
 	public static class ArrayExtensions {
 			public static byte[] ExtractCircularBuffer(this byte[] circBuf, int startPos) {
 			var result = new byte[circBuf.Length];
-			var startIx = startPos.PositiveMod(circBuf.Length);
+			var startIx = SystemUtilities.Utilities.PositiveMod(startPos, circBuf.Length);
 			// With length 5 and startIx 2, count is 3: elements 2..4 are copied first, then 0..1
 			// after them.
 			var count = circBuf.Length - startIx;

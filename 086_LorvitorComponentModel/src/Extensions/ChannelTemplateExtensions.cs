@@ -1,5 +1,4 @@
 using Lorvitor.CommonStrings;
-using Lorvitor.Driver;
 using System;
 using System.Linq;
 

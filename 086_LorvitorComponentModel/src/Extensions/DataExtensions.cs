@@ -59,7 +59,7 @@ namespace Lorvitor.ComponentModel.Extensions
                 if (settings != null)
                 {
                     settings.Name = "ApplicationSettings";
-                    version = settings.GetValue("DatabaseVersion");
+                    version = settings.GetValue("DatabaseVersion", null);
                 }
             }
 
@@ -123,7 +123,7 @@ namespace Lorvitor.ComponentModel.Extensions
         /// Replace all occurances of ' with ''.
         /// This will avoid odd conditions that can happen when the value of a variable in the string contains ' characters (i.e. o'clock)
         /// </summary>
-        internal static string Sanitize(string input)
+        internal static string Sanitize(this string input)
         {
             return input.Replace("'", "''");
         }

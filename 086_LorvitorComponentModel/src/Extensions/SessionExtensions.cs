@@ -57,7 +57,7 @@ namespace Lorvitor.ComponentModel.Extensions
                 var batchLength = Math.Min(count - currentCount, maxLength);
 
                 // Read batch of samples
-                var values = session.ReadSamples(startIndex + currentCount, batchLength);
+                var values = session.ReadSamples(startIndex + currentCount, batchLength, ReadOptions.None);
 
                 yield return new SessionSamplesBatch(values, startIndex + currentCount);
 

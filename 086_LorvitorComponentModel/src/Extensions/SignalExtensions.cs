@@ -1,9 +1,5 @@
 using log4net;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Annotations;
-using Lorvitor.ComponentModel.SessionRendering;
-using Lorvitor.StringConversion;
-using SystemUtilities.Utilities;
 using System;
 using System.Collections.Generic;
 using System.IO;

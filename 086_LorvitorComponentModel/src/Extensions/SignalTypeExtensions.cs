@@ -1,6 +1,4 @@
-using Lorvitor.ComponentModel.Annotations;
-using Lorvitor.ComponentModel.SignalTypes;
-using Lorvitor.StringConversion;
+using static Lorvitor.ComponentModel.SignalTypes;
 using System.Text.RegularExpressions;
 
 

@@ -1,5 +1,3 @@
-using Lorvitor.ComponentModel.Annotations;
-using SystemUtilities.Utilities;
 
 // ReSharper disable once CheckNamespace
 namespace Lorvitor.ComponentModel.Extensions

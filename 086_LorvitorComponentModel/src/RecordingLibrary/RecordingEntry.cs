@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Lorvitor.CommonStrings;
-using Lorvitor.ComponentModel.Status.Extensions;
 using Lorvitor.ComponentModel.Status;
 
 namespace Lorvitor.ComponentModel.RecordingLibrary

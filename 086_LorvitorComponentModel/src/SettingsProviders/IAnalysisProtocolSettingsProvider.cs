@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SU;
 
 namespace Lorvitor.ComponentModel.SettingsProviders
 {

@@ -1,4 +1,3 @@
-using SU;
 using System.Collections.Generic;
 
 namespace Lorvitor.ComponentModel.SettingsProviders

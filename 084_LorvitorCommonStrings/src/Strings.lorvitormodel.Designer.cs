@@ -1,0 +1,62 @@
+namespace Lorvitor.CommonStrings {
+    // Names asked for by parts 086/081 and missing from the slices (added for this build).
+    public partial class Strings {
+        public static string BatteryStatus => ResourceManager.GetString("BatteryStatus", resourceCulture);
+        public static string BodySleepNotAvailable => ResourceManager.GetString("BodySleepNotAvailable", resourceCulture);
+        public static string Button => ResourceManager.GetString("Button", resourceCulture);
+        public static string Centimeter => ResourceManager.GetString("Centimeter", resourceCulture);
+        public static string CloudSettingsFailedToGetSettings => ResourceManager.GetString("CloudSettingsFailedToGetSettings", resourceCulture);
+        public static string CloudSettingsFailedToSaveSettings => ResourceManager.GetString("CloudSettingsFailedToSaveSettings", resourceCulture);
+        public static string CloudUserClearedScoring => ResourceManager.GetString("CloudUserClearedScoring", resourceCulture);
+        public static string CloudUserJoinedScoring => ResourceManager.GetString("CloudUserJoinedScoring", resourceCulture);
+        public static string ConnectionErrorSaving => ResourceManager.GetString("ConnectionErrorSaving", resourceCulture);
+        public static string ConnectionLost => ResourceManager.GetString("ConnectionLost", resourceCulture);
+        public static string ConnectionRestored => ResourceManager.GetString("ConnectionRestored", resourceCulture);
+        public static string Constant_bit_rate => ResourceManager.GetString("Constant_bit_rate", resourceCulture);
+        public static string DeviceConnected => ResourceManager.GetString("DeviceConnected", resourceCulture);
+        public static string DeviceDisconnected => ResourceManager.GetString("DeviceDisconnected", resourceCulture);
+        public static string DeviceName => ResourceManager.GetString("DeviceName", resourceCulture);
+        public static string DeviceSerial => ResourceManager.GetString("DeviceSerial", resourceCulture);
+        public static string DeviceType => ResourceManager.GetString("DeviceType", resourceCulture);
+        public static string Devices_AccessPoint => ResourceManager.GetString("Devices_AccessPoint", resourceCulture);
+        public static string DownloadComplete => ResourceManager.GetString("DownloadComplete", resourceCulture);
+        public static string DownloadingSignals => ResourceManager.GetString("DownloadingSignals", resourceCulture);
+        public static string EEGAmplifier => ResourceManager.GetString("EEGAmplifier", resourceCulture);
+        public static string EightDaysAgo => ResourceManager.GetString("EightDaysAgo", resourceCulture);
+        public static string Error_while_exporting_recording => ResourceManager.GetString("Error_while_exporting_recording", resourceCulture);
+        public static string FailedToDownloadSignals => ResourceManager.GetString("FailedToDownloadSignals", resourceCulture);
+        public static string FiveDaysAgo => ResourceManager.GetString("FiveDaysAgo", resourceCulture);
+        public static string Flowgenerator => ResourceManager.GetString("Flowgenerator", resourceCulture);
+        public static string Impedance => ResourceManager.GetString("Impedance", resourceCulture);
+        public static string Inch => ResourceManager.GetString("Inch", resourceCulture);
+        public static string InterpretationNotes => ResourceManager.GetString("InterpretationNotes", resourceCulture);
+        public static string Interpreted => ResourceManager.GetString("Interpreted", resourceCulture);
+        public static string Kilogram => ResourceManager.GetString("Kilogram", resourceCulture);
+        public static string Label_Audio => ResourceManager.GetString("Label_Audio", resourceCulture);
+        public static string LifelinesNeuroR40 => ResourceManager.GetString("LifelinesNeuroR40", resourceCulture);
+        public static string RemoveFrequencyAbove => ResourceManager.GetString("RemoveFrequencyAbove", resourceCulture);
+        public static string RemoveFrequencyAboveAndBelow => ResourceManager.GetString("RemoveFrequencyAboveAndBelow", resourceCulture);
+        public static string RemoveFrequencyBelow => ResourceManager.GetString("RemoveFrequencyBelow", resourceCulture);
+        public static string SixDaysAgo => ResourceManager.GetString("SixDaysAgo", resourceCulture);
+        public static string StartCalibration => ResourceManager.GetString("StartCalibration", resourceCulture);
+        public static string StopCalibration => ResourceManager.GetString("StopCalibration", resourceCulture);
+        public static string T3AmbulatoryRecordingTypeGroup => ResourceManager.GetString("T3AmbulatoryRecordingTypeGroup", resourceCulture);
+        public static string TcCO2 => ResourceManager.GetString("TcCO2", resourceCulture);
+        public static string ThreeDaysAgo => ResourceManager.GetString("ThreeDaysAgo", resourceCulture);
+        public static string Today => ResourceManager.GetString("Today", resourceCulture);
+        public static string TwoDaysAgo => ResourceManager.GetString("TwoDaysAgo", resourceCulture);
+        public static string Unit_Percent => ResourceManager.GetString("Unit_Percent", resourceCulture);
+        public static string UploadSuccessful => ResourceManager.GetString("UploadSuccessful", resourceCulture);
+        public static string UploadToServerFailed => ResourceManager.GetString("UploadToServerFailed", resourceCulture);
+        public static string UploadingRecordingToServer => ResourceManager.GetString("UploadingRecordingToServer", resourceCulture);
+        public static string UsesMarker => ResourceManager.GetString("UsesMarker", resourceCulture);
+        public static string VBR_fixed_ => ResourceManager.GetString("VBR_fixed_", resourceCulture);
+        public static string VBR_peak_ => ResourceManager.GetString("VBR_peak_", resourceCulture);
+        public static string VBR_quality_ => ResourceManager.GetString("VBR_quality_", resourceCulture);
+        public static string Video => ResourceManager.GetString("Video", resourceCulture);
+        public static string VideoCamera => ResourceManager.GetString("VideoCamera", resourceCulture);
+        public static string VideoDownloadComplete => ResourceManager.GetString("VideoDownloadComplete", resourceCulture);
+        public static string VideoDownloadFailed => ResourceManager.GetString("VideoDownloadFailed", resourceCulture);
+        public static string VideoDownloadStarted => ResourceManager.GetString("VideoDownloadStarted", resourceCulture);
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+// The new API's constants (namespace Lorvitor.ComponentModel.Constants, which callers import with
+// "using"): only the members parts 086/081 call. Written for this build; the values follow the old-API
+// twin BraneRix.ComponentModel.Constants (028) where it has them.
+namespace Lorvitor.ComponentModel.Constants
+{
+	public static class Application
+	{
+		/// <summary>The program's name (Dalbevik.exe).</summary>
+		public const string BareApplicationName = "Dalbevik";
+	}
+
+	public static class Settings
+	{
+		/// <summary>Mutable process-wide defaults, as in the old API.</summary>
+		public static bool IgnoreSegmentsDuringDownload = false;
+		public static TimeSpan IgnoreSegmentsDuration = TimeSpan.FromMinutes(2.00);
+		public static bool AdminMode = false;
+		public static string UserName = string.Empty;
+	}
+
+	public static class Files
+	{
+		public const string BackupDatabaseFileName = "Backup.ndb";
+	}
+
+	/// <summary>Windows' long-path prefixes: local \\?\C:\..., network \\?\UNC\server\share\....</summary>
+	public static class LongPathAlternatives
+	{
+		public const string LongLocalPathPrefix = @"\\?\";
+		public const string LongNetworkPathPrefix = @"\\?\UNC\";
+	}
+}

@@ -1,0 +1,13 @@
+using System.Drawing;
+
+namespace Lorvitor.ComponentModel
+{
+	/// <summary>
+	/// One power band of a power-band signal. Written for this build from its callers
+	/// (IAppSettings.Powerbands, IPowerbandDescriptions, the power-band bitmaps colouring by ForeColor).
+	/// </summary>
+	public class PowerbandDescription
+	{
+		public Color ForeColor { get; set; }
+	}
+}
