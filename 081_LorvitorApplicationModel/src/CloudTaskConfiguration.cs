@@ -1,5 +1,4 @@
 using Lorvitor.ComponentModel;
-using Lorvitor.ParameterLibrary;
 
 namespace Lorvitor.ApplicationModel
 {

@@ -20,6 +20,10 @@ namespace Lorvitor.ApplicationModel
         /// </summary>
         public abstract bool CanCreate { get; }
 
+        public abstract Control CreatePage();
+
+        public abstract Control CreateTab();
+
         /// <summary>
         /// Gets the name of the plug-in.
         /// </summary>

@@ -2,7 +2,6 @@ using System;
 using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Status;
-using ScoringEngine.Core.Common;
 
 namespace Lorvitor.ApplicationModel
 {

@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Report;
-using ScoringEngine.Core.Global;
 
 namespace Lorvitor.ApplicationModel
 {

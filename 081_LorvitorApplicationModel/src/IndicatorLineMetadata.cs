@@ -1,6 +1,5 @@
 using System.Drawing;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Indicator;
 using System.Xml.Serialization;
 using System;
 

@@ -1,5 +1,6 @@
 using System;
 using Lorvitor.ComponentModel;
+using RecordingLibrary = Lorvitor.ComponentModel.RecordingLibrary;
 
 namespace Lorvitor.ApplicationModel
 {

@@ -5,7 +5,6 @@ using System.Reflection;
 using Microsoft.Win32;
 using log4net;
 using Lorvitor.ComponentModel;
-using Lorvitor.ParameterLibrary;
 
 namespace Lorvitor.ApplicationModel
 {

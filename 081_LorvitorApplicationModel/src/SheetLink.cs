@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Sheets;
 using Newtonsoft.Json;
 
 namespace Lorvitor.ApplicationModel

@@ -9,9 +9,7 @@ using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.CommonStyles;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Layer;
 using Lorvitor.ComponentModel.RecordingLibrary;
-using Lorvitor.Extensions;
 
 namespace Lorvitor.ApplicationModel
 {

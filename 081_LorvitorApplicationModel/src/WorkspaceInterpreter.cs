@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Scoring;
 
 namespace Lorvitor.ApplicationModel
 {

@@ -5,7 +5,6 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Constants;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.RecordingLibrary;
-using ScoringEngine.Core.Common.Filtering;
 
 namespace Lorvitor.ApplicationModel.Extensions
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
-using Lorvitor.ComponentModel.Extensions.Levels;
 using Lorvitor.ComponentModel.Status;
 using BraneRix.Statistics;
 

@@ -5,7 +5,6 @@ using Lorvitor.ApplicationModel.SheetModels.SignalViews;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.SimpleDataTypes.Scoring;
-using Lorvitor.ComponentModel.VitalStates;
 
 namespace Lorvitor.ApplicationModel.SheetModels
 {
