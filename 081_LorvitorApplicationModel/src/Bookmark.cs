@@ -100,14 +100,14 @@ namespace Lorvitor.ApplicationModel
             // The second argument names the table, so changing it breaks access to bookmarks
             // already stored.
             DbSchema schema = new DbSchema("bookmark", "bookmark9");
-            schema.AddField("notes", FieldType.FuzzyText);
+            schema.AddField("notes", FieldType.Text);
             // Time is saved as raw DateTime ticks in a 64-bit field; ReadFrom rebuilds the time
             // from those ticks, so DateTimeKind is not kept.
-            schema.AddField("time", FieldType.FuzzyHex64);
-            schema.AddField("image", FieldType.Binary);
-            schema.AddField("in_report", FieldType.Boolean);
-            schema.AddField("SheetID", FieldType.FuzzyText);
-            schema.AddField("guid", FieldType.FuzzyText);
+            schema.AddField("time", FieldType.Ticks);
+            schema.AddField("image", FieldType.Blob);
+            schema.AddField("in_report", FieldType.Bool);
+            schema.AddField("SheetID", FieldType.Text);
+            schema.AddField("guid", FieldType.Text);
             return schema;
         }
 
@@ -171,8 +171,8 @@ namespace Lorvitor.ApplicationModel
         {
             // Screenshots live in their own table and are linked to bookmarks through the guid.
             DbSchema schema = new DbSchema("bookmark", "bookmarkImages");
-            schema.AddField("image", FieldType.Binary);
-            schema.AddField("guid", FieldType.FuzzyText);
+            schema.AddField("image", FieldType.Blob);
+            schema.AddField("guid", FieldType.Text);
             return schema;
         }
 

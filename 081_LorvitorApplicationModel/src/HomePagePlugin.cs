@@ -37,7 +37,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Gets the type of the plug-in.
         /// </summary>
-        public PluginType Type => PluginType.UIPlugin;
+        public PluginType Type => PluginType.HomePage;
 
         /// <summary>
         /// Gets or sets the status of the plug-in.
@@ -47,7 +47,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Gets the licensing status of the plug-in.
         /// </summary>
-        public LicensingStatus Licensing => LicensingStatus.Licensed;
+        public LicensingStatus Licensing => LicensingStatus.HasValidLicense;
 
         /// <summary>
         /// Gets the version of the plug-in.

@@ -66,7 +66,7 @@ namespace Lorvitor.ApplicationModel
                         var num = Math.Min(_maxBuffer, stopIndex - left);
                         if (num != 0)
                         {
-                            var data = session.ReadSamples(left, num);
+                            var data = session.ReadSamples(left, num, ReadOptions.None);
                             // An empty read ends this session, so a short store cannot loop
                             // forever.
                             if (data.Length == 0)

@@ -46,11 +46,11 @@ namespace Lorvitor.ApplicationModel
         {
             if (node["AxisMin"] != null)
             {
-                AxisMin = node["AxisMin"].InnerText.DoubleStringToValue();
+                AxisMin = DoubleUtils.DoubleStringToValue(node["AxisMin"].InnerText);
             }
             if (node["AxisMax"] != null)
             {
-                AxisMax = node["AxisMax"].InnerText.DoubleStringToValue();
+                AxisMax = DoubleUtils.DoubleStringToValue(node["AxisMax"].InnerText);
             }
             if (node["AutoMagnitute"] != null)
             {
@@ -62,11 +62,11 @@ namespace Lorvitor.ApplicationModel
             }
             if (node["AxisLow"] != null)
             {
-                AxisLow = node["AxisLow"].InnerText.DoubleStringToValue();
+                AxisLow = DoubleUtils.DoubleStringToValue(node["AxisLow"].InnerText);
             }
             if (node["AxisHigh"] != null)
             {
-                AxisHigh = node["AxisHigh"].InnerText.DoubleStringToValue();
+                AxisHigh = DoubleUtils.DoubleStringToValue(node["AxisHigh"].InnerText);
             }
             if (node["Label"] != null)
             {

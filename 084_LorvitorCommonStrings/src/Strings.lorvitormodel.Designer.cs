@@ -3,6 +3,7 @@ namespace Lorvitor.CommonStrings {
     public partial class Strings {
         public static string BatteryStatus => ResourceManager.GetString("BatteryStatus", resourceCulture);
         public static string BodySleepNotAvailable => ResourceManager.GetString("BodySleepNotAvailable", resourceCulture);
+        public static string Bookmarks => ResourceManager.GetString("Bookmarks", resourceCulture);
         public static string Button => ResourceManager.GetString("Button", resourceCulture);
         public static string Centimeter => ResourceManager.GetString("Centimeter", resourceCulture);
         public static string CloudSettingsFailedToGetSettings => ResourceManager.GetString("CloudSettingsFailedToGetSettings", resourceCulture);

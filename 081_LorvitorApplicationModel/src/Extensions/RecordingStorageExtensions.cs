@@ -54,7 +54,7 @@ namespace Lorvitor.ApplicationModel.Extensions
 			Logger.DebugFormat("Copy from {0} to {1}", sourcePath, destinationPath);
 			// The source is converted to a long path so that deep recording trees can be
 			// enumerated. The destination already carries the long path prefix from the caller.
-			sourcePath = sourcePath.ConvertToLongPath();
+			sourcePath = Utilities.ConvertToLongPath(sourcePath);
 			//Now Create all of the directories
 			foreach (string dirPath in Directory.GetDirectories(sourcePath, "*.*", SearchOption.AllDirectories))
 			{
