@@ -55,6 +55,15 @@ public class NotAPlugin { }
             Assert.Equal(PluginType.Sheet, plugin.Type);
         }
 
+        [Fact]
+        public void PathInfo_plugins_path_is_the_Plugins_folder_beside_the_program_unless_NGENPLUGINS_is_set()
+        {
+            Assert.Null(Environment.GetEnvironmentVariable("NGENPLUGINS"));
+            string programFolder = Path.GetDirectoryName(typeof(Lorvitor.ApplicationModel.PathInfo).Assembly.Location);
+
+            Assert.Equal(Path.Combine(programFolder, "Plugins"), Lorvitor.ApplicationModel.PathInfo.PluginsPath);
+        }
+
         static readonly DateTime T0 = new DateTime(2024, 1, 1, 22, 0, 0);
 
         [Fact]
