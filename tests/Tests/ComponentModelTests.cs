@@ -64,6 +64,24 @@ public class NotAPlugin { }
             Assert.Equal(Path.Combine(programFolder, "Plugins"), Lorvitor.ApplicationModel.PathInfo.PluginsPath);
         }
 
+        [Fact]
+        public void ArousalToolConfiguration_checks_durations_only_of_applied_arousals()
+        {
+            var config = new ArousalToolConfiguration
+            {
+                ApplyRespiratoryArousal = true, RespiratoryArousalDuration = -1,
+                ApplyPLMArousal = false, PLMArousalDuration = -1,
+                ApplyLMArousal = true, LMArousalDuration = double.NaN,
+            };
+
+            var validation = config.Validate();
+
+            Assert.False(validation.Valid);
+            Assert.Equal("RespiratoryArousalDuration must be greater or equal to 0;LMArousalDuration must be greater or equal to 0", validation.ErrorMessage);
+            config.RespiratoryArousalDuration = config.LMArousalDuration = 3;
+            Assert.True(config.Validate().Valid);
+        }
+
         static readonly DateTime T0 = new DateTime(2024, 1, 1, 22, 0, 0);
 
         [Fact]
