@@ -20,6 +20,10 @@ namespace Lorvitor.ApplicationModel
         /// </summary>
         public abstract bool CanCreate { get; }
 
+        public abstract Control CreatePage();
+
+        public abstract Control CreateTab();
+
         /// <summary>
         /// Gets the name of the plug-in.
         /// </summary>
@@ -33,7 +37,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Gets the type of the plug-in.
         /// </summary>
-        public PluginType Type => PluginType.UIPlugin;
+        public PluginType Type => PluginType.HomePage;
 
         /// <summary>
         /// Gets or sets the status of the plug-in.
@@ -43,7 +47,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Gets the licensing status of the plug-in.
         /// </summary>
-        public LicensingStatus Licensing => LicensingStatus.Licensed;
+        public LicensingStatus Licensing => LicensingStatus.HasValidLicense;
 
         /// <summary>
         /// Gets the version of the plug-in.
