@@ -397,7 +397,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                         // The operator's position in sep2 selects the replacement marker at the
                         // same index in sep1, so the two arrays must be kept aligned.
                         int sepIndex = delim.IndexOf(formula[pos]);
-                        string newFormula = "[" + V(range) + V(newRange) + sep1[sepIndex].ToString() + "]";
+                        string newFormula = "q" + V(range) + V(newRange) + sep1[sepIndex].ToString() + "]";
                         if (argPos > 0)
                             newFormula = formula.Substring(0, argPos) + newFormula;
                         if (lastChar < formula.Length)

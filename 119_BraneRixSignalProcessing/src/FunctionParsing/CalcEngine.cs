@@ -996,6 +996,16 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                 string temp = formula.Substring(endParen + 1, startParen - endParen - 1);
                 // Substring(i, j) gets substring of length j starting at i
                 // - so this gets expression in parens
+                // A library function's name before '(' stays with its arguments as the group
+                // "q" + V(arguments) + "$" + NAME + "]", which DoComputeFormula calls.
+                int nameStart = endParen;
+                while (nameStart > 0 && char.IsLetterOrDigit(formula[nameStart - 1]))
+                    nameStart--;
+                string name = formula.Substring(nameStart, endParen - nameStart);
+                if (name.Length > 0 && LibraryFunctions[name] != null)
+                    formula = formula.Substring(0, nameStart) + "q" + V(DoOperate(temp)) + "$" + name + "]"
+                        + formula.Substring(startParen + 1);
+                else
                 formula = formula.Substring(0, endParen)
                     + DoOperate(temp) + formula.Substring(startParen + 1);
             }

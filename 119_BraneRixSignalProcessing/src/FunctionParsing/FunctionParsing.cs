@@ -142,6 +142,8 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         /// The starting value is one above int.MinValue.
         /// </summary>
         internal int _LastValue = int.MinValue + 1;
+        /// <summary>The calcID the value was last computed in (CalcEngine's name for _LastValue).</summary>
+        internal int ll { get { return _LastValue; } set { _LastValue = value; } }
 
         /// <summary>
         /// formula string
@@ -181,6 +183,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         internal System.Collections.Hashtable CrossForumlaReferences;
 
         internal bool FormulasLinked;
+
+        /// <summary>The family's shared DependentCells, DependentFormulaCells and FormulaInfoTable,
+        /// and whether its grids are registered as sheets (see CalcEngine).</summary>
+        internal System.Collections.Hashtable lp, lq, lr;
+        internal bool ls;
     }
 
     public class RangeInfo

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using BraneRix.SignalProcessing.FunctionParsing;
+using Xunit;
+
+namespace Tests
+{
+    public class CalcEngineTests
+    {
+        private class Grid : ICalcData
+        {
+            public readonly Dictionary<(int, int), object> Cells = new Dictionary<(int, int), object>();
+            public event ValueChangedEventHandler ValueChanged;
+            public object GetValueRowCol(int row, int col) => Cells.TryGetValue((row, col), out var v) ? v : null;
+            public void SetValueRowCol(object value, int row, int col)
+            {
+                Cells[(row, col)] = value;
+                ValueChanged?.Invoke(this, new ValueChangedEventArgs(row, col, value?.ToString() ?? string.Empty));
+            }
+            public void WireParentObject() { }
+        }
+
+        private static (Grid, CalcEngine) Sheet()
+        {
+            var grid = new Grid();
+            grid.Cells[(1, 1)] = "3";   // A1
+            grid.Cells[(1, 2)] = "4";   // B1
+            grid.Cells[(2, 1)] = "5";   // A2
+            grid.Cells[(3, 1)] = "7.5"; // A3
+            return (grid, new CalcEngine(grid));
+        }
+
+        [Fact]
+        public void FormulaOverCellsKeepsPrecedence()
+        {
+            var (_, engine) = Sheet();
+            Assert.Equal("11", engine.ParseAndComputeFormula("=A1+B1*2"));
+            Assert.Equal("14", engine.ParseAndComputeFormula("=(A1+B1)*2"));
+            Assert.Equal("0.75", engine.ParseAndComputeFormula("=A1/B1"));
+        }
+
+        [Fact]
+        public void LibraryFunctionOverRange()
+        {
+            var (_, engine) = Sheet();
+            Assert.Equal("15.5", engine.ParseAndComputeFormula("=Sum(A1:A3)"));
+            Assert.Equal("16.5", engine.ParseAndComputeFormula("=1+SUM(A1:A3)"));
+        }
+
+        [Fact]
+        public void ComparisonGivesLogicalLiteral()
+        {
+            var (_, engine) = Sheet();
+            Assert.Equal("TRUE", engine.ParseAndComputeFormula("=A1<B1"));
+            Assert.Equal("FALSE", engine.ParseAndComputeFormula("=A1>B1"));
+        }
+
+        [Fact]
+        public void FormulaEnteredInGridIsWrittenBackAndRefreshed()
+        {
+            var (grid, engine) = Sheet();
+            engine.UseDependencies = true;
+            grid.SetValueRowCol("=A1*2", 1, 3);   // C1
+            Assert.Equal("6", grid.GetValueRowCol(1, 3));
+            grid.SetValueRowCol("10", 1, 1);      // A1 changes, C1 follows
+            Assert.Equal("20", grid.GetValueRowCol(1, 3));
+        }
+
+        [Fact]
+        public void ErrorsAreTheEnginesErrorStrings()
+        {
+            var (grid, engine) = Sheet();
+            // an unknown name is no cell reference
+            var e = Assert.Throws<ArgumentException>(() => engine.ParseAndComputeFormula("=A1+FOO"));
+            Assert.Equal(engine.FormulaErrorStrings[7], e.Message);
+            // a formula typed into the grid with an unmatched parenthesis shows the error value
+            grid.SetValueRowCol("=(A1+1", 2, 2);
+            Assert.Equal(engine.FormulaErrorStrings[8], grid.GetValueRowCol(2, 2));
+        }
+    }
+}
