@@ -45,6 +45,7 @@ namespace Tests
             var (_, engine) = Sheet();
             Assert.Equal("15.5", engine.ParseAndComputeFormula("=Sum(A1:A3)"));
             Assert.Equal("16.5", engine.ParseAndComputeFormula("=1+SUM(A1:A3)"));
+            Assert.Equal("4", engine.ParseAndComputeFormula("=Sqrt(Sum(A1:A3)+0.5)"));
         }
 
         [Fact]

@@ -326,7 +326,8 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             string token = GetTokenFromFormula(cell);
             if (token.Length > 0)
             {
-                grid = CalcEngine.GetSheetFamilyItem(hb).TokenToParentObject[token] as ICalcData;
+                Hashtable sheets = CalcEngine.GetSheetFamilyItem(hb).TokenToParentObject;
+                grid = sheets == null ? null : sheets[token] as ICalcData;
                 if (grid == null)
                     throw new ArgumentException(this.FormulaErrorStrings[hw] + ":" + cell);
             }
