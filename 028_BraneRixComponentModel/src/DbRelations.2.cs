@@ -1,6 +1,5 @@
 namespace BraneRix.ComponentModel
 {
-    using BraneRix.Reflection;
     using System.Collections.Generic;
     using System.Collections;
 
@@ -14,7 +13,7 @@ namespace BraneRix.ComponentModel
         /// <summary>
         /// Extracts simple one to many relations
         /// </summary>
-        public class Many
+        public partial class Many
         {
             /// <summary>
             /// Yields the stored values whose data type matches, skipping entries that hold a null

@@ -6,7 +6,7 @@ using BraneRix.CommonStrings;
 
 namespace BraneRix.ComponentModel
 {
-	public class ExpressionSet : Expression
+	public partial class ExpressionSet : Expression
 	{
 		private readonly List<ExpressionSetPart> _parts;
 

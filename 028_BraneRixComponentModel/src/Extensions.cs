@@ -7,7 +7,8 @@ namespace BraneRix.ComponentModel
 	/// <summary>
 	/// Extension methods for <see cref="ISignal"/> and <see cref="IScanner"/> instances.
 	/// </summary>
-	public static class Extensions
+	// named SignalScannerExtensions: "Extensions" is also the namespace BraneRix.ComponentModel.Extensions
+	public static class SignalScannerExtensions
 	{
 		/// <summary>
 		/// Creates a list of periods from the signal.

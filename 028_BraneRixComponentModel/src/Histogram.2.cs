@@ -6,7 +6,7 @@ namespace BraneRix.ComponentModel
     ///   A 'binning' is a set of equal width bins of consecutive value <para/>
     ///   Defines a histogram instance (binning and collecting counts of samples into equal binning
     /// </summary>
-    public class Histogram
+    public partial class Histogram
     {
         public Histogram(double minValue, double maxValue, double increment)
         {

@@ -6,7 +6,7 @@ namespace BraneRix.ComponentModel
     /// <summary>
     /// Sorts a collection of doubles into buckets to approximate percentiles without sorting the entire collection.
     /// </summary>
-    internal sealed partial class Histogram
+    sealed partial class Histogram
     {
         /// <summary>
         /// Widen halves the bucket count of the old data, so this must stay a power of two. For

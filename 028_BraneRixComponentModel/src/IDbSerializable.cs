@@ -5,6 +5,8 @@ namespace BraneRix.ComponentModel
     /// </summary>
     public interface IDbSerializable
     {
+        DbSchema GetSchema();
+
         /// <summary>
         /// WriteTo and ReadFrom must use the same column names so that an object read back matches
         /// what was written.

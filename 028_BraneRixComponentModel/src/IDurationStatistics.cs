@@ -1,5 +1,4 @@
 using System;
-using BraneRix.Database.Attributes;
 
 namespace BraneRix.ComponentModel
 {

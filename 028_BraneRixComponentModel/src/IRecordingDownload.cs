@@ -1,7 +1,4 @@
 using System;
-using BraneRix.Database;
-using BraneRix.Database.Attributes;
-using BraneRix.IoC;
 
 namespace BraneRix.ComponentModel
 {

@@ -1,5 +1,3 @@
-using BraneRix.Database;
-using BraneRix.Database.Attributes;
 
 namespace BraneRix.ComponentModel
 {

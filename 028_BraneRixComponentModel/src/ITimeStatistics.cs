@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BraneRix.Database.Attributes;
 
 namespace BraneRix.ComponentModel
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using BraneRix.Database.Attributes;
 
 namespace BraneRix.ComponentModel
 {

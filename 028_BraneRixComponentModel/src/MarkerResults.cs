@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using BraneRix.Database;
-using BraneRix.Database.Attributes;
 using Int32 = System.Int32;
 using String = System.String;
 

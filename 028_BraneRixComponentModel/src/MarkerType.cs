@@ -230,7 +230,7 @@ namespace BraneRix.ComponentModel
         /// Combining keeps only this type's name. The classification and the other expression are
         /// dropped.
         /// </summary>
-        internal override Expression CombineWith(Expression other)
+        internal Expression CombineWith(Expression other)
         {
             return new TypeName(this._name);
         }

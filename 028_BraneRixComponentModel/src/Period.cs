@@ -279,6 +279,14 @@ namespace BraneRix.ComponentModel
             protected set;
         }
 
+        /// <summary>
+        /// Tells whether the period stands for a whole recording (WholeRecordingPeriod says yes).
+        /// </summary>
+        public virtual bool IsWholeRecording
+        {
+            get { return false; }
+        }
+
         public DateTime Center
         {
             get { return From + TimeSpan.FromSeconds(Duration.TotalSeconds / 2); }

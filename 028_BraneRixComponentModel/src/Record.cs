@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 using log4net;
 
-using BraneRix.AppFramework;
 
-using BraneRix.IO;
 
 namespace BraneRix.ComponentModel
 {
@@ -17,7 +15,7 @@ namespace BraneRix.ComponentModel
         #region Fields
         private DbRelations _manyRelationData;
         private IDbRow _row;
-        private Dictionary<String, ChildRecords> _manyRelationsTableCap;
+        private Dictionary<String, ChildRecordTable> _manyRelationsTableCap;
         private DbSchema _schema;
         private IDbTableContainer _data;
         #endregion
@@ -163,7 +161,7 @@ namespace BraneRix.ComponentModel
         {
             if (_manyRelationsTableCap != null)
                 return;
-            _manyRelationsTableCap = new Dictionary<string, ChildRecords>();
+            _manyRelationsTableCap = new Dictionary<string, ChildRecordTable>();
             if (this.Schema == null)
                 return;
             foreach (DbSchema schema in this.Schema.Many)
@@ -185,7 +183,7 @@ namespace BraneRix.ComponentModel
                             break;
                     }
                     if (rows.Count > 0)
-                        _manyRelationsTableCap[schema.Id] = new ChildRecords(schema, rows);
+                        _manyRelationsTableCap[schema.Id] = new ChildRecordTable(schema, rows);
                 }
             }
         }
@@ -305,13 +303,13 @@ namespace BraneRix.ComponentModel
         }
         #endregion
 
-        #region ChildRecords
-        private sealed partial class ChildRecords
+        #region ChildRecordTable (renamed from ChildRecords: the name is taken by the method ChildRecords<T>)
+        private sealed partial class ChildRecordTable
         {
             private DbSchema _schema;
             private List<IDbRow> _rows;
 
-            public ChildRecords(DbSchema schema, List<IDbRow> rows)
+            public ChildRecordTable(DbSchema schema, List<IDbRow> rows)
             {
                 _schema = schema;
                 _rows = rows;

@@ -1,8 +1,5 @@
 using System;
-using BraneRix.CoreClient;
 using BraneRix.CommonStrings;
-using BraneRix.Utilities;
-using BraneRix.Instruments;
 
 namespace BraneRix.ComponentModel
 {

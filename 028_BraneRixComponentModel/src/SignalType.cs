@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using BraneRix.Utilities;
 using System.Text.RegularExpressions;
 using BraneRix.CommonStrings;
 

@@ -54,7 +54,7 @@ namespace BraneRix.ComponentModel
 			}
 
 			// Assignments are ignored without error, so From always reflects the recording.
-			set
+			protected set
 			{
 				// sorry, can't set this. We can only examine it
 			}
@@ -76,7 +76,7 @@ namespace BraneRix.ComponentModel
 				return recording.Info.RecordingStop ?? recording.StopTime;
 			}
 
-			set
+			protected set
 			{
 				// sorry, can't set this. We can only examine it
 			}

@@ -1,6 +1,4 @@
 using System;
-using BraneRix.Database;
-using BraneRix.Database.Attributes;
 
 namespace BraneRix.ComponentModel
 {
