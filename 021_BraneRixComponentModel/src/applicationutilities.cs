@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
-using BraneRix.Parameter.Library;
 using System.IO;
 using BraneRix.ComponentModel;
 using Microsoft.Win32;
