@@ -23,6 +23,6 @@ namespace Lorvitor.ComponentModel
 
 		Device,
 
-		Undefined
+		Undefined, Range, Point, Detector, Film // the last four: kinds 131/132 sort and guard on (added after Undefined, values unchanged)
 	}
 }

@@ -10,7 +10,7 @@ namespace Lorvitor.ScoringEngine
     /// Presents the current scoring group as one group, query and scoring. It forwards marker
     /// events from the group's query, device events and sticky notes under its own name as sender.
     /// </summary>
-    public class ActiveGroup : IScoringGroup
+    public class ActiveGroup : IScoringGroup, IMarkers
     {
         private readonly Scorings _scorings;
 
@@ -657,7 +657,7 @@ namespace Lorvitor.ScoringEngine
         /// Removes every marker matching the expression from the active scoring. Success is true
         /// only if every single removal succeeded, and an empty match counts as success.
         /// </summary>
-        public (IFindResult findResult, bool overallSuccess) Remove(Expression expression)
+        public (IFindResult, bool) Remove(Expression expression)
         {
             if (_query == null)
                 return (new EventContainer(), true);

@@ -124,7 +124,7 @@ namespace Lorvitor.ScoringEngine
             {
                 if (_baseModified && _value != null)
                 {
-                    var matches = _readable.Find(_value.Period, Period.Relation.Any, _expression).ToMarkers();
+                    var matches = _readable.Find(_value.Period, Period.Relation.Overlaps, _expression).ToMarkers();
                     if (!matches.Any(found => found.CompareTo(_value) == 0))
                         _value = null;
                     _baseModified = false;
@@ -142,7 +142,7 @@ namespace Lorvitor.ScoringEngine
 
             while (nextPeriod != null)
             {
-                foreach (Marker marker in _readable.Find(nextPeriod, Period.Relation.InPeriods, _expression)
+                foreach (Marker marker in _readable.Find(nextPeriod, Period.Relation.StartsIn, _expression)
                     .ToMarkers())
                 {
                     // Markers starting before the current one are skipped, as is the current
@@ -168,7 +168,7 @@ namespace Lorvitor.ScoringEngine
             var previousPeriod = PreviousPeriod(_time, count);
             while (previousPeriod != null)
             {
-                var markers = _readable.Find(previousPeriod, Period.Relation.InPeriods, _expression).ToMarkers();
+                var markers = _readable.Find(previousPeriod, Period.Relation.StartsIn, _expression).ToMarkers();
                 // Scanned from the end so the nearest earlier marker is picked first.
                 for (int i = markers.Length - 1; i >= 0; --i)
                 {

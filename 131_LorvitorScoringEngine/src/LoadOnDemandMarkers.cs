@@ -106,7 +106,7 @@ namespace Lorvitor.ScoringEngine
         public IFindResult Find(Period period, Period.Relation relation, Expression expression)
         {
             // A single period search is treated as an Add action over a one-period set.
-            return Find(ScoreAction.Add, new Periods(period), relation, expression);
+            return Find(ScoreAction.Added, new Periods(period), relation, expression);
         }
 
 

@@ -60,7 +60,7 @@ namespace Lorvitor.ScoringEngine
                 // Active must also implement IMarkerContainer, otherwise this cast throws.
                 var container = (IMarkerContainer) _content.Active;
                 activeAdded = container.Find();
-                activeRemoved = container.Find(ScoreAction.Remove, Period.Any, Period.Relation.ByItself, Expression.All);
+                activeRemoved = container.Find(ScoreAction.Removed, Period.Any, Period.Relation.Overlaps, Expression.All);
             }
 
             CacheManual(activeAdded, activeRemoved);
@@ -124,12 +124,12 @@ namespace Lorvitor.ScoringEngine
         {
             foreach (var group in higherRemoved)
             {
-                findResult.RemoveRelated(group, Period.Relation.ByItself);
+                findResult.RemoveRelated(group, Period.Relation.Overlaps);
             }
 
             foreach (var group in higherAdded)
             {
-                findResult.RemoveRelated(group, Period.Relation.ByItself);
+                findResult.RemoveRelated(group, Period.Relation.Overlaps);
             }
         }
 
@@ -154,7 +154,7 @@ namespace Lorvitor.ScoringEngine
                 var query = _content.Manual[i];
                 var container = (IMarkerContainer)query;
                 var added = container.Find();
-                var removed = container.Find(ScoreAction.Remove, Period.Any, Period.Relation.ByItself, Expression.All);
+                var removed = container.Find(ScoreAction.Removed, Period.Any, Period.Relation.Overlaps, Expression.All);
 
                 // RemoveMatching runs before the merge so that a group's own additions are not
                 // cancelled by its own removals.
@@ -237,24 +237,24 @@ namespace Lorvitor.ScoringEngine
         {
             if (_content.Active != null)
             {
-                if (!_content.Active.Find(marker.Period, Period.Relation.ByItself, marker.OverlapExpression()).IsEmpty)
+                if (!_content.Active.Find(marker.Period, Period.Relation.Overlaps, marker.OverlapExpression()).IsEmpty)
                 {
                     return true;
                 }
 
-                if (!((IMarkerContainer) _content.Active).Find(ScoreAction.Remove, marker.Period, Period.Relation.ByItself, marker.OverlapExpression()).IsEmpty)
+                if (!((IMarkerContainer) _content.Active).Find(ScoreAction.Removed, marker.Period, Period.Relation.Overlaps, marker.OverlapExpression()).IsEmpty)
                 {
                     return true;
                 }
 
                 // The manual caches are consulted only inside the active branch, which is what the
                 // previous line describes.
-                if (!_cachedManualAdd.Find(marker.Period, Period.Relation.ByItself, marker.OverlapExpression()).IsEmpty)
+                if (!_cachedManualAdd.Find(marker.Period, Period.Relation.Overlaps, marker.OverlapExpression()).IsEmpty)
                 {
                     return true;
                 }
 
-                if (!_cachedManualRemove.Find(marker.Period, Period.Relation.ByItself, marker.OverlapExpression()).IsEmpty)
+                if (!_cachedManualRemove.Find(marker.Period, Period.Relation.Overlaps, marker.OverlapExpression()).IsEmpty)
                 {
                     return true;
                 }
@@ -349,7 +349,7 @@ namespace Lorvitor.ScoringEngine
         /// </summary>
         private Marker[] DeleteOverlappingFrom(IFindResult cache, Marker added)
         {
-            var markers = cache.Find(added.Period, Period.Relation.ByItself, added.OverlapExpression()).ToMarkers();
+            var markers = cache.Find(added.Period, Period.Relation.Overlaps, added.OverlapExpression()).ToMarkers();
             foreach (Marker marker in markers)
             {
                 cache.Remove(marker);
@@ -615,9 +615,9 @@ namespace Lorvitor.ScoringEngine
                         case ScoringType.Automatic:
                             automatics.Add(container);
                             break;
-                        case ScoringType.Temporary:
-                            // A Temporary key replaces the device events passed to the
-                            // constructor. If several keys are Temporary, the one nearest the
+                        case ScoringType.Device:
+                            // A Device key replaces the device events passed to the
+                            // constructor. If several keys are Device, the one nearest the
                             // front of the list wins.
                             content.Device = container;
                             break;
@@ -701,7 +701,7 @@ namespace Lorvitor.ScoringEngine
         {
             // Find() is called without a filter per key, so a key stays only if the filtered query
             // has any marker at all, not one of that key.
-            get { return _baseQuery.MarkerKeys.Where(key => _type.IsTheSameTypeAs(key.Type)).Where(key => Find().Count > 0).ToArray(); }
+            get { return _baseQuery.MarkerKeys.Where(key => _type.IsTheSameTypeAs(key.Type)).Where(key => this.Find().Count > 0).ToArray(); }
         }
 
         public IFindResult Find(Period period, Period.Relation relation, Expression expression)

@@ -75,7 +75,7 @@ namespace Lorvitor.ScoringEngine
             IMarkerContainer markers,
             ScoringKey key)
         {
-            return key.Type != ScoringType.ManualScoring
+            return key.Type != ScoringType.Manual
                        ? (IScoring) new Core.Scoring(markers, key)
                        : new ManualScoring(markers, key);
         }
@@ -396,7 +396,7 @@ namespace Lorvitor.ScoringEngine
             _active.Group = grp;
         }
 
-        public Task<bool> PrepareForAnalysis()
+        public System.Threading.Tasks.Task<bool> PrepareForAnalysis()
         {
             return Task.FromResult(true);
         }

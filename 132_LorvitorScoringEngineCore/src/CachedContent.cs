@@ -31,7 +31,7 @@ namespace Lorvitor.ScoringEngine.Core
 
             // The query runs outside the lock so that readers are not blocked during a slow
             // lookup. A reader in between may see the period as not synchronized.
-            var result = query.Find(invalid, Period.Relation.OverlapsOrContains, Expression.All);
+            var result = query.Find(invalid, Period.Relation.Overlaps, Expression.All);
 
             //and restore it again when done... is more desired than multiple lookups now and again or 
             //even much worse clearing what we have every so often
@@ -106,7 +106,7 @@ namespace Lorvitor.ScoringEngine.Core
                 return true;
             // Read without taking the lock. The answer is true only when the period lies within
             // one of the synchronized periods.
-            return period.IsRelatedToAnyOf(_periods, Period.Relation.ContainedBy);
+            return period.IsRelatedToAnyOf(_periods, Period.Relation.LiesWithin);
         }
     }
 }

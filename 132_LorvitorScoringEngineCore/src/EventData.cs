@@ -310,9 +310,9 @@ namespace Lorvitor.ScoringEngine.Core
                 var linkPeriod = periods[i];
                 Entry linkEntry = _content.GetValueForKey(linkPeriod);
 
-                // Joins only neighbours with the same classification that satisfy Relation.Left
+                // Joins only neighbours with the same classification that satisfy Relation.AttachedToStart (end meets the next start)
                 // with the growing period.
-                if (linkEntry.ClassificationIndex == entry.ClassificationIndex && period.IsRelatedTo(linkPeriod, Period.Relation.Left))
+                if (linkEntry.ClassificationIndex == entry.ClassificationIndex && period.IsRelatedTo(linkPeriod, Period.Relation.AttachedToStart))
                 {
                     // The head is removed once, on its first join. The lookup finds it by start
                     // time, which Merge leaves unchanged.

@@ -9,22 +9,22 @@ namespace Lorvitor.ScoringEngine.Core
         /// </summary>
         public static IFindResult Find(this IFinder finder)
         {
-            return finder?.Find(Period.Any, Period.Relation.Overlap, Expression.All) ?? new EventContainer();
+            return finder?.Find(Period.Any, Period.Relation.Overlaps, Expression.All) ?? new EventContainer();
         }
 
         public static IFindResult Find(this IFinder finder, Expression expression)
         {
-            return finder?.Find(Period.Any, Period.Relation.Overlap, expression) ?? new EventContainer();
+            return finder?.Find(Period.Any, Period.Relation.Overlaps, expression) ?? new EventContainer();
         }
 
         public static IFindResult Find(this IFinder finder, Period period, Expression expression)
         {
-            return finder?.Find(period, Period.Relation.Overlap, expression) ?? new EventContainer();
+            return finder?.Find(period, Period.Relation.Overlaps, expression) ?? new EventContainer();
         }
 
         public static IFindResult Find(this IFinder finder, Period period)
         {
-            return finder?.Find(period, Period.Relation.Overlap, Expression.All) ?? new EventContainer();
+            return finder?.Find(period, Period.Relation.Overlaps, Expression.All) ?? new EventContainer();
         }
 
         /// <summary>

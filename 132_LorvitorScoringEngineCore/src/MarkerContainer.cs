@@ -139,7 +139,7 @@ namespace Lorvitor.ScoringEngine.Core
         /// </summary>
         public IFindResult Find(Period period, Period.Relation relation, Expression expression)
         {
-            return Find(ScoreAction.Add, new Periods(period), relation, expression);
+            return Find(ScoreAction.Added, new Periods(period), relation, expression);
         }
 
         public IFindResult Find(ScoreAction action, Periods periods, Period.Relation relation, Expression expression)
@@ -150,10 +150,10 @@ namespace Lorvitor.ScoringEngine.Core
             {
                 switch (action)
                 {
-                    case ScoreAction.Add:
+                    case ScoreAction.Added:
                         return _added.Find(periodsToFind, relation, expression);
 
-                    case ScoreAction.Remove:
+                    case ScoreAction.Removed:
                         return _removed.Find(periodsToFind, relation, expression);
                 }
             }

@@ -46,7 +46,7 @@ namespace Lorvitor.ScoringEngine.Core
         /// </summary>
         internal Boolean MatchesAction(ScoreAction action)
         {
-            return (action == ScoreAction.Remove && IsDeleted) || (action == ScoreAction.Add && !IsDeleted);
+            return (action == ScoreAction.Removed && IsDeleted) || (action == ScoreAction.Added && !IsDeleted);
         }
 
         public Int32 CompareTo(MarkerEntry other)

@@ -24,9 +24,9 @@ namespace Lorvitor.ScoringEngine.Core
             // A zero-length period at the start instant, so only the start point is tested against
             // the wake markers.
             var markerStart = new Period(start, TimeSpan.Zero);
-            IFindResult wakeResult = query.FindAny(markerStart, Period.Relation.Any, FullTypes.Sleep.Wake);
+            IFindResult wakeResult = query.FindAny(markerStart, Period.Relation.Overlaps, FullTypes.Sleep.Wake);
             // Touching wake is not enough; a wake period must enclose the start point.
-            return !wakeResult.IsEmpty && wakeResult.ToPeriods().Any(p => markerStart.IsRelatedTo(p, Period.Relation.Encloses));
+            return !wakeResult.IsEmpty && wakeResult.ToPeriods().Any(p => markerStart.IsRelatedTo(p, Period.Relation.StartsIn));
         }
 
         public static Expression OverlapExpression(this Marker marker)
@@ -55,11 +55,11 @@ namespace Lorvitor.ScoringEngine.Core
         public static Marker[] FindOverlappingMarkers(this IMarkerQuery query, Marker marker)
         {
             // Ignore different Apnea, Hypopnea sub-types for overlap detection
-            var overlappingMarkers = query.Find(marker.Period, Period.Relation.Any, marker.OverlapExpression()).ToMarkers().Where(existingMarker => existingMarker.ID != marker.ID).ToArray();
+            var overlappingMarkers = query.Find(marker.Period, Period.Relation.Overlaps, marker.OverlapExpression()).ToMarkers().Where(existingMarker => existingMarker.ID != marker.ID).ToArray();
 
             // First search by type and location, then by type alone. In this case, we have an overlap if any exist
             return overlappingMarkers.Any() || SignalType.IsNullOrEmpty(marker.Key.Location) ? overlappingMarkers :
-                query.Find(marker.Period, Period.Relation.Any, marker.OverlapTypeExpression()).ToMarkers().Where(
+                query.Find(marker.Period, Period.Relation.Overlaps, marker.OverlapTypeExpression()).ToMarkers().Where(
                 existingMarker => existingMarker.ID != marker.ID && !SignalType.IsNullOrEmpty(existingMarker.Key.Location) && existingMarker.Key.Location.BaseEquals(marker.Key.Location)).ToArray();
         }
 
@@ -70,23 +70,23 @@ namespace Lorvitor.ScoringEngine.Core
         {
             // The count includes the marker itself once it is stored, so "more than one" means at
             // least one other overlapping marker of the group.
-            var overlappingItems = query.FindAny(marker.Period, Period.Relation.Any, ((Expression)marker.Key.Type).Group);
+            var overlappingItems = query.FindAny(marker.Period, Period.Relation.Overlaps, ((Expression)marker.Key.Type).Group);
             return overlappingItems.Count > 1;
         }
 
         public static IFindResult FindAny(this IMarkers query)
         {
-            return query.FindAny(Period.Any, Period.Relation.Any, Expression.All);
+            return query.FindAny(Period.Any, Period.Relation.Overlaps, Expression.All);
         }
 
         public static IFindResult FindAny(this IMarkers query, Expression expression)
         {
-            return query.FindAny(Period.Any, Period.Relation.Any, expression);
+            return query.FindAny(Period.Any, Period.Relation.Overlaps, expression);
         }
 
         public static IFindResult FindAny(this IMarkers query, Period period)
         {
-            return query.FindAny(period, Period.Relation.Any, Expression.All);
+            return query.FindAny(period, Period.Relation.Overlaps, Expression.All);
         }
 
         public static IFindResult FindAny(this IMarkers query, Periods periods, Period.Relation relation, Expression expression)

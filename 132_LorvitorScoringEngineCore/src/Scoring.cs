@@ -27,7 +27,7 @@ namespace Lorvitor.ScoringEngine.Core
 		
 		private Marker FindMatch(Marker marker)
 		{
-			IFindResult result = _markers.Find(marker.Period, Period.Relation.Any, marker.Key);
+			IFindResult result = _markers.Find(marker.Period, Period.Relation.Overlaps, marker.Key);
 			return MatchMarker(marker, result.ToMarkers());
 		}
 
@@ -87,7 +87,7 @@ namespace Lorvitor.ScoringEngine.Core
 
 	    public void Remove(TypeName type)
 		{
-            foreach (Marker marker in _markers.Find(Period.Any, Period.Relation.Any, type).ToMarkers())
+            foreach (Marker marker in _markers.Find(Period.Any, Period.Relation.Overlaps, type).ToMarkers())
 			{
 				Remove(marker);
 			}

@@ -17,7 +17,7 @@ namespace Lorvitor.ScoringEngine.Core
         {
             // With no body-sleep markers there is no key to return, even if body-sleep scoring
             // keys exist.
-            var result = activeScoring?.Find(Period.Any, Period.Relation.Any, FullTypes.Sleep.AllBodySleep);
+            var result = activeScoring?.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllBodySleep);
             if (result == null || result.IsEmpty)
                 return null;
 
@@ -36,7 +36,7 @@ namespace Lorvitor.ScoringEngine.Core
         /// <param name="activeScoring">The active user scoring session</param>
         public static PSGType FindPSGType(this IMarkers activeScoring)
         {
-            IFindResult result = activeScoring?.Find(Period.Any, Period.Relation.Any, FullTypes.Sleep.AllSleep | FullTypes.Sleep.Wake | FullTypes.Sleep.SleepType);
+            IFindResult result = activeScoring?.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllSleep | FullTypes.Sleep.Wake | FullTypes.Sleep.SleepType);
             if (result == null || result.IsEmpty)
                 return PSGType.None;
 
@@ -44,9 +44,9 @@ namespace Lorvitor.ScoringEngine.Core
             if(orderedScoringKeys == null || orderedScoringKeys.Length == 0)
                 return PSGType.None;
 
-            IFindResult sleepResult = result.Find(Period.Any, Period.Relation.Any, FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3);
-            IFindResult bodySleepResult = result.Find(Period.Any, Period.Relation.Any, FullTypes.Sleep.NREM);
-            IFindResult sleepTypeResults = result.Find(Period.Any, Period.Relation.Any, FullTypes.Sleep.SleepType);
+            IFindResult sleepResult = result.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3);
+            IFindResult bodySleepResult = result.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.NREM);
+            IFindResult sleepTypeResults = result.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.SleepType);
 
             // Either index is -1 when no such key exists. The newer of body-sleep or sleep scoring
             // wins, for example body-sleep at 3 against sleep at 1.

@@ -90,5 +90,16 @@ namespace Lorvitor.ScoringEngine.Core
 
             return periods;
 		}
+
+        // From 031's StagingResult: the result is a read-only snapshot, so relation tests and all
+        // mutating or searching members are rejected.
+        public bool RelatesTo(Marker marker, Period.Relation relation) { throw new NotSupportedException(); }
+        public IFindResult Merged() { throw new NotSupportedException(); }
+        public void Add(Marker marker) { throw new NotSupportedException(); }
+        public bool Remove(Marker marker) { throw new NotSupportedException(); }
+        public void DirtyMergeWith(IFindResult other) { throw new NotSupportedException(); }
+        public void RemoveIf(Predicate<Marker> comparison) { throw new NotSupportedException(); }
+        public void RemoveMatching(IFindResult comparison) { throw new NotSupportedException(); }
+        public IFindResult Find(Period period, Period.Relation relation, Expression expression) { throw new NotSupportedException(); }
     }
 }

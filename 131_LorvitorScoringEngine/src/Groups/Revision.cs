@@ -8,7 +8,7 @@ namespace Lorvitor.ScoringEngine.Groups
 	/// A versioned record of a scoring group's content, comparable and storable as a database
 	/// record.
 	/// </summary>
-	public class Revision : IRevision
+	public class Revision : IRevision, IDbSerializable
 	{
 		#region Construction
 		private DateTime _dateCreated;
@@ -104,8 +104,8 @@ namespace Lorvitor.ScoringEngine.Groups
 		{
 			DbSchema schema = ((IDbSerializable)_content).GetSchema();
 			schema.Name = "revision";
-			schema.AddField("version", FieldType.Integer, true);
-			schema.AddField("owner", FieldType.Varchar, true);
+			schema.AddField("version", FieldType.Long, true);
+			schema.AddField("owner", FieldType.Text, true);
 			schema.AddField("date_created", FieldType.Long, true);
 			return schema;
 		}

@@ -185,9 +185,9 @@ namespace Lorvitor.ScoringEngine.Groups {
 
         DbSchema IDbSerializable.GetSchema() {
             var schema = new DbSchema("scoring", "group");
-            schema.AddField("name", FieldType.String, hash: true);
-            schema.AddField("is_deleted", FieldType.Long, hash: true);
-            schema.AddField("tags", FieldType.String, hash: true);
+            schema.AddField("name", FieldType.Text, isIdentifier: true);
+            schema.AddField("is_deleted", FieldType.Long, isIdentifier: true);
+            schema.AddField("tags", FieldType.Text, isIdentifier: true);
             schema.HasMany<ScoringKey>();
             schema.HasMany<ScoringComment>();        
             return schema;

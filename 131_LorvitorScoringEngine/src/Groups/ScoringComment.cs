@@ -36,9 +36,9 @@ namespace Lorvitor.ScoringEngine.Groups {
 
         public DbSchema GetSchema() {
             var schema = new DbSchema("scoring","comment");
-            schema.AddField("category",FieldType.String);
-            schema.AddField("key",FieldType.String);
-            schema.AddField("value",FieldType.String);
+            schema.AddField("category",FieldType.Text);
+            schema.AddField("key",FieldType.Text);
+            schema.AddField("value",FieldType.Text);
             return schema;
         }
 

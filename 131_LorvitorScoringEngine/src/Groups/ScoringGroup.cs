@@ -15,7 +15,7 @@ namespace Lorvitor.ScoringEngine.Groups {
         /// <summary>
         /// Keys are reversed before being added to the revision.
         /// </summary>
-        public ScoringGroup(params ScoringKey[] keys) : this(new RevisionContent("", null, keys.Reverse(), false)) {}
+        public ScoringGroup(params ScoringKey[] keys) : this(new RevisionContent("", null, Enumerable.Reverse(keys), false)) {}
 
         public ScoringGroup(IRevisionContent content) {
             Initialize(content);
