@@ -61,6 +61,7 @@ namespace Lorvitor.ScoringEngine.Core
 					// The existing entry is reused for the new single epoch and the remainder is
 					// inserted after it, which keeps the list sorted.
 					entry.TypeIndex = typeIndex;
+					entry.EpochTo = epoch;
 					InsertAtSuggested(newExistingPortion, found.Position + 1);
 					return;
 				}
@@ -123,7 +124,7 @@ namespace Lorvitor.ScoringEngine.Core
 
 				return new StagingResult(
 					_epochDuration,
-					foundTypes.Select(i => _types[i]).ToArray(),
+					_types.ToArray(), // all types: the entries keep their container type indexes
 					results);
 			}
 		}

@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Lorvitor.ScoringEngine.Core;
+using Lorvitor.ScoringEngine.Groups;
+using Xunit;
+
+namespace Tests
+{
+    public class ScoringTests
+    {
+        private static readonly DateTime T0 = new DateTime(2026, 1, 1, 22, 0, 0);
+        private static readonly TimeSpan Epoch = TimeSpan.FromSeconds(30);
+
+        private static Marker Stage(int epoch, MarkerType type) => new Marker(new Period(T0 + TimeSpan.FromTicks(Epoch.Ticks * epoch), Epoch), type);
+
+        [Fact]
+        public void Markers_added_to_a_scoring_come_back_from_a_marker_query()
+        {
+            var scorings = new Scorings();
+            var key = new ScoringKey("tech", "first", ScoringType.Automatic, T0);
+            IScoring scoring = scorings.New(key);
+            var adder = (IAddMarkers)scoring;
+            adder.Add(Stage(0, FullTypes.Sleep.Wake));
+            adder.Add(Stage(1, FullTypes.Sleep.S2));
+            adder.Add(Stage(2, FullTypes.Sleep.S2));
+
+            IMarkerQuery query = scorings.Queries.Open(new ScoringGroup(key));
+            Marker[] s2 = query.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.S2).ToMarkers();
+
+            Assert.Equal(new[] { T0 + Epoch, T0 + Epoch + Epoch }, s2.Select(m => m.Period.From));
+            Assert.Equal(3, query.Find(Period.Any, Period.Relation.Overlaps, Expression.All).Count);
+            // Only the marker that starts within the asked window.
+            Assert.Equal(T0, query.Find(new Period(T0, Epoch), Period.Relation.StartsIn, Expression.All).First.Period.From);
+        }
+
+        [Fact]
+        public void A_manual_scoring_replaces_an_overlapping_marker_of_the_same_type()
+        {
+            var scorings = new Scorings();
+            var key = new ScoringKey("tech", "manual", ScoringType.Manual, T0);
+            var scoring = (IAddMarkers)scorings.New(key);
+            scoring.Add(new Marker(new Period(T0, TimeSpan.FromSeconds(20)), FullTypes.Sleep.S2));
+            scoring.Add(new Marker(new Period(T0 + TimeSpan.FromSeconds(10), TimeSpan.FromSeconds(20)), FullTypes.Sleep.S2));
+
+            Marker[] markers = scorings.Queries.Open(key).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers();
+
+            Assert.Single(markers);
+            Assert.Equal(T0 + TimeSpan.FromSeconds(10), markers[0].Period.From);
+        }
+
+        [Fact]
+        public void Marker_container_keeps_time_order_through_inserts_and_deletes()
+        {
+            // The container keeps each signal/type's markers in a left-leaning red-black tree keyed by start.
+            var container = new MarkerContainer();
+            var random = new Random(7);
+            int[] epochs = Enumerable.Range(0, 300).OrderBy(_ => random.Next()).ToArray();
+            foreach (int e in epochs)
+                container.Add(Stage(e, FullTypes.Sleep.S2));
+            foreach (int e in epochs.Where(e => e % 3 == 0))
+                container.Remove(Stage(e, FullTypes.Sleep.S2));
+
+            Marker[] left = container.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers();
+
+            Assert.Equal(200, left.Length);
+            Assert.Equal(Enumerable.Range(0, 300).Where(e => e % 3 != 0).Select(e => Stage(e, FullTypes.Sleep.S2).Period.From),
+                left.Select(m => m.Period.From));
+            // A window in the middle finds exactly the markers that start in it.
+            var window = new Period(T0 + TimeSpan.FromTicks(Epoch.Ticks * 100), TimeSpan.FromTicks(Epoch.Ticks * 10));
+            Assert.Equal(new[] { 100, 101, 103, 104, 106, 107, 109 }.Select(e => Stage(e, FullTypes.Sleep.S2).Period.From),
+                container.Find(window, Period.Relation.StartsIn, Expression.All).ToMarkers().Select(m => m.Period.From));
+        }
+
+        [Fact]
+        public void Staging_container_splits_runs_and_finds_one_stage_by_epoch()
+        {
+            var staging = new StagingContainer(Epoch);
+            for (int e = 0; e < 10; e++)
+                staging.Add(T0 + TimeSpan.FromTicks(Epoch.Ticks * e), FullTypes.Sleep.Wake);
+            for (int e = 4; e < 7; e++)
+                staging.Add(T0 + TimeSpan.FromTicks(Epoch.Ticks * e), FullTypes.Sleep.S2);
+
+            StagingResult s2 = staging.Find(new Period(T0, TimeSpan.FromTicks(Epoch.Ticks * 10)), Period.Relation.Overlaps, FullTypes.Sleep.S2);
+            StagingResult wake = staging.Find(new Period(T0, TimeSpan.FromTicks(Epoch.Ticks * 10)), Period.Relation.Overlaps, FullTypes.Sleep.Wake);
+
+            Assert.Equal(3, s2.Count);
+            Assert.All(s2.ToMarkers(), m => Assert.Equal(FullTypes.Sleep.S2, m.Key.Type));
+            Assert.Equal(new[] { 4, 5, 6 }.Select(e => T0 + TimeSpan.FromTicks(Epoch.Ticks * e)), s2.ToMarkers().Select(m => m.Period.From));
+            Assert.Equal(7, wake.Count);
+        }
+    }
+}
