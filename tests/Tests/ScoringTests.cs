@@ -90,5 +90,24 @@ namespace Tests
             Assert.Equal(new[] { 4, 5, 6 }.Select(e => T0 + TimeSpan.FromTicks(Epoch.Ticks * e)), s2.ToMarkers().Select(m => m.Period.From));
             Assert.Equal(7, wake.Count);
         }
+        [Fact]
+        public void A_revision_written_to_a_database_record_reads_back_its_fields()
+        {
+            var keys = new[] { new ScoringKey("tech", "first", ScoringType.Manual, T0), new ScoringKey("tech", "auto", ScoringType.Automatic, T0) };
+            var revision = new Revision("night", 3, "tech", new ScoringCommentsByCategory(), T0, keys, false);
+            var record = new Lorvitor.ComponentModel.Record(((IDbSerializable)revision).GetSchema());
+            ((IDbSerializable)revision).WriteTo(record);
+
+            var back = new Revision();
+            ((IDbSerializable)back).ReadFrom(record);
+
+            Assert.Equal(3, back.Version);
+            Assert.Equal("tech", back.Owner);
+            Assert.Equal(T0, back.DateCreated);
+            Assert.Equal("night", back.Content.Name);
+            Assert.False(back.Content.IsDeleted);
+            // (The keys go to the record's relations for the database writer and come back as child
+            // rows only through the database, whose parts are not in this build yet.)
+        }
     }
 }
