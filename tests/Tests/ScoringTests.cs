@@ -109,5 +109,26 @@ namespace Tests
             // (The keys go to the record's relations for the database writer and come back as child
             // rows only through the database, whose parts are not in this build yet.)
         }
+        [Fact]
+        public void A_wake_critical_marker_counts_only_when_it_starts_inside_wake()
+        {
+            var scorings = new Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            scoring.Add(Stage(0, FullTypes.Sleep.Wake));
+            scoring.Add(Stage(1, FullTypes.Sleep.S2));
+            string[] before = Lorvitor.ComponentModel.Constants.Settings.WakeCriticalMarkerDefinitions;
+            Lorvitor.ComponentModel.Constants.Settings.WakeCriticalMarkerDefinitions = new[] { FullTypes.Arousal.Default.Name.AsFilterDefinition() };
+            try
+            {
+                Assert.True(scorings.Active.MarkerIsWakeCriticalAndStartsInWake(FullTypes.Arousal.Default, T0 + TimeSpan.FromSeconds(10)));
+                // Starting where wake ends is touching wake, not inside it.
+                Assert.False(scorings.Active.MarkerIsWakeCriticalAndStartsInWake(FullTypes.Arousal.Default, T0 + Epoch));
+                Assert.False(scorings.Active.MarkerIsWakeCriticalAndStartsInWake(FullTypes.Sleep.S2, T0 + TimeSpan.FromSeconds(10)));
+            }
+            finally
+            {
+                Lorvitor.ComponentModel.Constants.Settings.WakeCriticalMarkerDefinitions = before;
+            }
+        }
     }
 }
