@@ -217,9 +217,9 @@ namespace BraneRix.Data.Sqlite
 				// Prevents insertion of NaN.
 				for (int i = 0; i < fieldNames.Count; i++)
 				{
-					// For DateTime fields a NaN value is stored as NULL. The value is unboxed as
-					// double here, so a DateTime field holding any other boxed type throws.
-					if (schema.Fields.ContainsKey(fieldNames[i]) && (schema.Fields[fieldNames[i]].Type == FieldType.DateTime) && (double.IsNaN((double)values[i])))
+					// For time (Ticks) fields a NaN value is stored as NULL; the other values of
+					// such a field are longs and are stored as they are.
+					if (schema.Fields.ContainsKey(fieldNames[i]) && (schema.Fields[fieldNames[i]].Type == FieldType.Ticks) && values[i] is double && (double.IsNaN((double)values[i])))
 					{
 						values[i] = DBNull.Value;
 					}

@@ -255,7 +255,7 @@ namespace BraneRix.Data.Sqlite
         static string CreateSearchFormat(DbSchema schema)
         {
             var defaultFormat = new StringBuilder();
-            var fieldNames = schema.ListFieldsByType(FieldType.String);
+            var fieldNames = schema.ListFieldsByType(FieldType.Text);
             foreach (var fieldName in fieldNames)
             {
                 var format = fieldName + " LIKE ('%{0}%') ESCAPE '{1}'";

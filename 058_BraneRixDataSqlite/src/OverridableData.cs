@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.Data.Sqlite
 {
@@ -56,9 +56,9 @@ namespace BraneRix.Data.Sqlite
             return local.ConvertTo<T>(records);
         }
 
-        public T[] FilteredItems<T>(string filter) where T : IDbSerializable
+        public T[] FilteredItems<T>(string filter, params object[] values) where T : IDbSerializable
         {
-            Records items = Filtered<T>(filter);
+            Records items = Filtered<T>(filter, values);
             return ConvertTo<T>(items);
         }
 
@@ -90,16 +90,16 @@ namespace BraneRix.Data.Sqlite
             return AllItems<T>().Length;
         }
 
-        public long CountFiltered<T>(string filter) where T : IDbSerializable
+        public long CountFiltered<T>(string filter, params object[] values) where T : IDbSerializable
         {
             // Same shortcut as Count, but the merged branch counts FilteredItems, which reads only
             // the local store.
-            if (global.CountFiltered<T>(filter) == 0)
+            if (global.CountFiltered<T>(filter, values) == 0)
             {
-                return local.CountFiltered<T>(filter);
+                return local.CountFiltered<T>(filter, values);
             }
 
-            return FilteredItems<T>(filter).Length;
+            return FilteredItems<T>(filter, values).Length;
         }
 
         public long CountQuery<T>(string query) where T : IDbSerializable
@@ -178,9 +178,9 @@ namespace BraneRix.Data.Sqlite
             return output.ToArray();
         }
 
-        public Records Filtered<T>(string filter) where T : IDbSerializable
+        public Records Filtered<T>(string filter, params object[] values) where T : IDbSerializable
         {
-            Records localItems = local.Filtered<T>(filter);
+            Records localItems = local.Filtered<T>(filter, values);
 
             return localItems;
         }
@@ -232,9 +232,9 @@ namespace BraneRix.Data.Sqlite
             local.DeleteAll<T>();
         }
 
-        public void Delete<T>(string filter) where T : IDbSerializable
+        public void Delete<T>(string filter, params object[] values) where T : IDbSerializable
         {
-            local.Delete<T>(filter);
+            local.Delete<T>(filter, values);
         }
 
         public void BeginTransaction()
@@ -262,9 +262,9 @@ namespace BraneRix.Data.Sqlite
                 global.Dispose();
         }
 
-        public T[] RunQueryFiltered<T>(string query) where T : IDbSerializable
+        public T[] RunQueryFiltered<T>(string query, params object[] values) where T : IDbSerializable
         {
-            return local.RunQueryFiltered<T>(query);
+            return local.RunQueryFiltered<T>(query, values);
         }
 
 
@@ -273,14 +273,41 @@ namespace BraneRix.Data.Sqlite
             return local.TableExists(tableName);
         }
 
-        public void RunNonQuery(string query)
+        public void RunNonQuery(string query, params object[] values)
         {
-            local.RunNonQuery(query);
+            local.RunNonQuery(query, values);
         }
 
         public bool ColumnExists( string tableName, string columnName )
         {
             return local.ColumnExists(tableName, columnName);
+        }
+
+        // Members of Lorvitor.ComponentModel.IData that the old IData lacked: schema checks,
+        // transactions and backups go to local, like the rest; Any looks in both, like Contains.
+        public bool TableExists<T>() where T : IDbSerializable
+        {
+            return local.TableExists<T>();
+        }
+
+        public bool ContainsTable<T>() where T : IDbSerializable
+        {
+            return local.ContainsTable<T>();
+        }
+
+        public bool Any<T>() where T : IDbSerializable
+        {
+            return local.Any<T>() || global.Any<T>();
+        }
+
+        public void ExecuteInTransaction(Action action)
+        {
+            local.ExecuteInTransaction(action);
+        }
+
+        public void BackupDatabase(string destination)
+        {
+            local.BackupDatabase(destination);
         }
     }
 }

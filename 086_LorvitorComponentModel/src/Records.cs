@@ -98,6 +98,8 @@ namespace Lorvitor.ComponentModel
 
         #region IEnumerable<Record> Members
 
+        public void Add(IEnumerable<Record> records) { _records.AddRange(records); }
+
         /// <summary>
         /// Returns a new enumerator each time over the list held right now.
         /// </summary>
