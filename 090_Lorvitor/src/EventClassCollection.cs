@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.DataManagementFW.EventTypes;
 
 internal sealed class EventClassCollection : IEventClasses, IEnumerable<IEventClass>, IEnumerable

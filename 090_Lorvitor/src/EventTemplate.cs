@@ -282,7 +282,7 @@ internal sealed class EventTemplate : IEventTemplate
 		AccentedColor = ColorTranslator.FromHtml(settings.GetStringValue(StringResources.GetString(546773798), ColorTranslator.ToHtml(Color.Red)));
 		captionColor = ColorTranslator.FromHtml(settings.GetStringValue(StringResources.GetString(546773790), ColorTranslator.ToHtml(Color.Black)));
 		// The border colour is not stored; it is derived from the caption colour with factor 0.5.
-		borderColor = CaptionColor.ModifySaturation(0.5);
+		borderColor = ColorHelper.ModifySaturation(CaptionColor, 0.5);
 		// FromXml receives an empty string when no custom properties are stored.
 		customProperties = EventPropertyTemplate.FromXml(settings.GetStringValue(StringResources.GetString(546773237), string.Empty));
 		// This is the same key that EventClassCollection.CreateSettings fills with the marker type

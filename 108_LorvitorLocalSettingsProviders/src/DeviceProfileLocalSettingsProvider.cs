@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using log4net;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.SettingsProviders;
 using Lorvitor.LocalSettingsProviders.Models;
@@ -137,7 +138,7 @@ namespace Lorvitor.LocalSettingsProviders
 
 		public static bool AlreadyMigratedTemplatesToTypes(IData data)
 		{
-			return data.Filtered<SettingsValue>($"{nameof(SettingsValue.key)} = @Key", ALREADY_MIGRATED_TEMPLATES_TO_TYPES).FirstOrDefault() != null;
+			return data.Filtered<SettingsValue>($"{nameof(SettingsValue.Key)} = @Key", ALREADY_MIGRATED_TEMPLATES_TO_TYPES).FirstOrDefault() != null;
 		}
 
 		public static void MarkDatabaseAsMigrated(IData data)
@@ -146,7 +147,7 @@ namespace Lorvitor.LocalSettingsProviders
 			if (AlreadyMigratedTemplatesToTypes(data))
 				return;
 
-			SettingsValue? settingsValueMigrated = new SettingsValue("", "Migrate Templates to Types flag", ALREADY_MIGRATED_TEMPLATES_TO_TYPES, FieldType.BOOLEAN, true, false, Constants.Settings.UserName);
+			SettingsValue? settingsValueMigrated = new SettingsValue("", "Migrate Templates to Types flag", ALREADY_MIGRATED_TEMPLATES_TO_TYPES, FieldType.Bool, true, false, Constants.Settings.UserName);
 			data.Write(settingsValueMigrated);
 			SettingsPropertiesManager.SaveDirect(data, settingsValueMigrated);
 		}

@@ -4,6 +4,9 @@ using System.Linq;
 using BraneRix.Data.Sqlite;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
+using Lorvitor.DataManagement;
+using Lorvitor.DataManagement.Network;
+using Lorvitor.LocalSettingsProviders;
 using Xunit;
 
 namespace Tests
@@ -54,6 +57,44 @@ namespace Tests
                 Assert.Equal(new[] { "lang=de", "units=metric" }, all.Select(v => v.Key + "=" + v.Value).OrderBy(x => x));
                 Assert.Equal(1, data.Local.Count<SettingsValue>());
             }
+        }
+
+        [Fact]
+        public void Mappings_provider_lists_global_defaults_then_local_mappings()
+        {
+            using (var local = DefaultData.CreateInMemory())
+            using (var global = DefaultData.CreateInMemory())
+            {
+                MappingsLocalSettingsProvider.SaveMappingsToExternal(global,
+                    new[] { new MappingItem("EEG C3-A2", "C3", "EEG", "C3", MappingType.Signal, "uV") { Category = "EDF" } });
+                var provider = new MappingsLocalSettingsProvider(local, global);
+                var mine = new MappingItem("Pleth", "Pulse wave", "Pleth", "", MappingType.Signal, "") { Category = "EDF" };
+                provider.SaveMapping(mine);
+
+                var all = provider.GetMappings().ToArray();
+
+                Assert.Equal(new[] { "EEG C3-A2>EEG:True", "Pleth>Pleth:False" }, all.Select(m => m.SourceType + ">" + m.DestinationType + ":" + m.IsDefault));
+                Assert.True(mine.Id > 0);
+            }
+        }
+
+        [Fact]
+        public void Bluetooth_pin_comes_from_the_last_four_serial_digits_of_a_lorvitor_only()
+        {
+            Assert.Equal("257716", LorvitorDeviceUtilitiesStd.CalculatePin("lorvitor", "LV001234"));
+            Assert.Equal("", LorvitorDeviceUtilitiesStd.CalculatePin("Other", "LV001234"));
+            Assert.Equal("", LorvitorDeviceUtilitiesStd.CalculatePin("Lorvitor", "1234"));
+        }
+
+        [Fact]
+        public void Ssdp_search_response_is_parsed_only_from_an_http_200()
+        {
+            var response = UPnPSearchResponse.Parse("HTTP/1.1 200 OK\r\nCACHE-CONTROL: max-age=1800\r\nLOCATION: http://10.0.0.7:80/desc.xml\r\nST: upnp:rootdevice\r\nSERVER: Linux UPnP/1.0\r\n\r\n");
+
+            Assert.Equal("http://10.0.0.7:80/desc.xml", response.Location);
+            Assert.Equal("upnp:rootdevice", response.SearchTarget);
+            Assert.Equal("max-age=1800", response.CacheControl);
+            Assert.Null(UPnPSearchResponse.Parse("HTTP/1.1 404 Not Found\r\n\r\n"));
         }
     }
 }

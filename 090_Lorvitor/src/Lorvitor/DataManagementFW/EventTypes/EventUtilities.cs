@@ -1,5 +1,6 @@
 using System.Drawing;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using ExtensionMethods = Lorvitor.ComponentModel.SettingsPropertiesExtensions;
 using Image = System.Drawing.Image;
 

@@ -1,4 +1,5 @@
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.DataManagement.EventTypes.Legacy;
 using System.Collections.Generic;
