@@ -6,6 +6,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.DataManagement;
 using Lorvitor.DataManagement.Network;
+using Lorvitor.DataManagementFW.Mapping;
 using Lorvitor.LocalSettingsProviders;
 using Xunit;
 
@@ -76,6 +77,29 @@ namespace Tests
                 Assert.Equal(new[] { "EEG C3-A2>EEG:True", "Pleth>Pleth:False" }, all.Select(m => m.SourceType + ">" + m.DestinationType + ":" + m.IsDefault));
                 Assert.True(mine.Id > 0);
             }
+        }
+
+        [Fact]
+        public void Mapping_category_finds_a_users_mapping_before_the_default_and_tracks_removals()
+        {
+            var categories = new System.Collections.Generic.List<IMappingCategory>();
+            var edf = categories.AddCategory("EDF");
+            Assert.Same(edf, categories.AddCategory("EDF"));
+
+            edf.AddMapping(new MappingItem(1, "EEG C3-A2", "C3", "EEG", "", MappingType.Signal, "uV") { IsDefault = true });
+            edf.ClearChangeTracker();
+            var mine = edf.AddSignalMapping("eeg c3-a2", "C3 (mine)", "EEG");
+
+            Assert.Same(mine, edf.Find("EEG C3-A2", MappingType.Signal));
+            Assert.Null(edf.Find("EEG C3-A2", MappingType.Marker));
+            Assert.Equal("EDF", mine.Category);
+
+            Assert.True(edf.RemoveMapping(mine));
+            Assert.Empty(edf.ToAdd);
+            Assert.Empty(edf.ToRemove);
+            Assert.True(edf.RemoveMapping("EEG C3-A2", MappingType.Signal));
+            Assert.Single(edf.ToRemove);
+            Assert.Empty(edf.Mappings);
         }
 
         [Fact]
