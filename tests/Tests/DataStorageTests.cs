@@ -103,6 +103,27 @@ namespace Tests
         }
 
         [Fact]
+        public void Audit_log_table_is_exported_as_separated_rows()
+        {
+            var path = TempDb();
+            try
+            {
+                using (var data = DefaultData.Create(path))
+                {
+                    data.RunNonQuery("CREATE TABLE log4net (Date TEXT, Level TEXT, Message TEXT)");
+                    data.RunNonQuery("INSERT INTO log4net VALUES ('2026-12-14 10:00', 'INFO', 'Recording opened')");
+                }
+                var sep = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                var audit = new AuditLoggerSettingsProvider("Data Source=" + path);
+
+                Assert.Equal(1, audit.MessageCount());
+                Assert.Equal(string.Join(sep, "Date", "Level", "Message"), audit.HeaderRow());
+                Assert.Equal(new[] { string.Join(sep, "2026-12-14 10:00", "INFO", "Recording opened") }, audit.TableRows().ToArray());
+            }
+            finally { File.Delete(path); }
+        }
+
+        [Fact]
         public void Bluetooth_pin_comes_from_the_last_four_serial_digits_of_a_lorvitor_only()
         {
             Assert.Equal("257716", LorvitorDeviceUtilitiesStd.CalculatePin("lorvitor", "LV001234"));
