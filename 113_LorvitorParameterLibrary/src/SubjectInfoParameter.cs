@@ -1,6 +1,5 @@
 using System;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Models;
 using Lorvitor.CommonStrings;
 
 namespace Lorvitor.ParameterLibrary

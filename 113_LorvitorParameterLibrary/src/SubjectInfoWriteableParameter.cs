@@ -1,6 +1,5 @@
 using System;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Models;
 
 namespace Lorvitor.ParameterLibrary
 {

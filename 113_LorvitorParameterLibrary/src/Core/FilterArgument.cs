@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 
 namespace Lorvitor.ParameterLibrary.Core
 {

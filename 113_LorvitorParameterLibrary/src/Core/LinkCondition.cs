@@ -1,6 +1,6 @@
 using System.Linq;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 
 namespace Lorvitor.ParameterLibrary.Core
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary;
 
-using Lorvitor.ParameterLibrary.Internals;
 using System.Text.RegularExpressions;
 
 namespace Lorvitor.ParameterLibrary.Core

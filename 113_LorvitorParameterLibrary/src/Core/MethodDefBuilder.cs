@@ -1,6 +1,5 @@
 using System;
 using Lorvitor.ComponentModel;
-using Lorvitor.ParameterLibrary.Internals;
 using System.Text.RegularExpressions;
 
 namespace Lorvitor.ParameterLibrary.Core

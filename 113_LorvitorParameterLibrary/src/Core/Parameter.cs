@@ -2,7 +2,6 @@ using System;
 using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary.Core;
 using Newtonsoft.Json;
-using Lorvitor.ParameterLibrary.Internals;
 
 namespace Lorvitor.ParameterLibrary.Core
 {

@@ -1,5 +1,4 @@
 using Lorvitor.ComponentModel;
-using Lorvitor.ParameterLibrary.Internals;
 
 namespace Lorvitor.ParameterLibrary.Core
 {

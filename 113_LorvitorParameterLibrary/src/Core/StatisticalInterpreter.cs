@@ -365,6 +365,15 @@ namespace Lorvitor.ParameterLibrary.Core
          return Regex.IsMatch(token, "[A-Z]");
       }
 
+      /// <summary>The evaluation paths a definition can take.</summary>
+      private enum _DefinitionFormat
+      {
+         Unknown,
+         StatsByVariable,
+         MarkerBased,
+         SignalBased
+      }
+
       private _DefinitionFormat GetFormat(string definition)
       {
          if (Regex.IsMatch(definition, Patterns.MarkerStatistics)) return _DefinitionFormat.StatsByVariable;

@@ -1,5 +1,6 @@
 using System;
 using Lorvitor.ComponentModel;
+using BraneRix.ComponentModel;
 using Lorvitor.ParameterLibrary.Properties;
 using log4net.Util;
 using Newtonsoft.Json;

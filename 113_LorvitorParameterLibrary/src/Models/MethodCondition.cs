@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using Lorvitor.ComponentModel.UI;
+using BraneRix.ComponentModel;
 using Lorvitor.ParameterLibrary.Core;
 
 namespace Lorvitor.ParameterLibrary.Models

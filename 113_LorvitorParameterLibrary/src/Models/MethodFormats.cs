@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary.Models.Formats;
 
@@ -6,6 +7,17 @@ namespace Lorvitor.ParameterLibrary.Models
 {
 	public class MethodFormats
 	{
+		/// <summary>
+		/// The format of the given uid; a null, empty or unknown uid gives null.
+		/// </summary>
+		internal static MethodFormat Get(string formatUid)
+		{
+			if (string.IsNullOrEmpty(formatUid))
+				return null;
+
+			return new MethodFormats().GetAvailableFormats().FirstOrDefault(format => format.Uid == formatUid);
+		}
+
 		/// <summary>
 		/// Gets the available formats.
 		/// </summary>

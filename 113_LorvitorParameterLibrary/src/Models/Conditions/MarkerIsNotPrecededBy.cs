@@ -1,5 +1,5 @@
 using System.Linq;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 

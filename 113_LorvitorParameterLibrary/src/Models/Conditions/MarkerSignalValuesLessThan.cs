@@ -1,4 +1,4 @@
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 using Lorvitor.ComponentModel;

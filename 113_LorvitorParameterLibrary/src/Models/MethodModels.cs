@@ -1,0 +1,53 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Lorvitor.ParameterLibrary.Models.Methods;
+
+namespace Lorvitor.ParameterLibrary.Models
+{
+	/// <summary>
+	/// The methods this library offers (the new-API form of 007's BraneRix.ParameterLibrary.Models.MethodModels,
+	/// listing the methods 113 has).
+	/// </summary>
+	public class MethodModels : IEnumerable<MethodModel>
+	{
+		private readonly IEnumerable<MethodModel> _items;
+
+		public MethodModels()
+		{
+			// Each entry is built with its own default arguments.
+			_items = new MethodModel[]
+			{
+				new MarkerDurationPercentage(),
+				new MarkerLongestDuration(),
+				new MarkerTotalDuration(),
+				new MarkerPeriodFrom(),
+				new MarkerPeriodTo(),
+				new MarkerShortestDuration(),
+				new PeriodTotalDuration(),
+				new PeriodDurationPercentage(),
+				new PeriodStartTime(),
+				new PeriodStopTime(),
+				new SignalAverageValue(),
+				new SignalCentileValue(),
+				new SignalEpochAverageDrop()
+			};
+		}
+
+		/// <summary>Orders by the localized label.</summary>
+		public IEnumerable<MethodModel> ListSorted()
+		{
+			return _items.OrderBy(m => m.Label);
+		}
+
+		public IEnumerator<MethodModel> GetEnumerator()
+		{
+			return _items.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+	}
+}
