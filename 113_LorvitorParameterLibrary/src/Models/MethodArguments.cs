@@ -98,7 +98,7 @@ namespace Lorvitor.ParameterLibrary.Models
                                                               FormatUid, OwnerUid);
 
         public MethodArgument this[string fullUid] =>
-            _arguments.FirstOrDefault(arg => arg.Uid == fullUid);
+            _arguments.FirstOrDefault(arg => arg.FullUid == fullUid);
 
         public MethodArgument this[string ownerUid, string id] =>
             _arguments.FirstOrDefault(arg => arg.OwnerUid == ownerUid && arg.Id == id);
@@ -117,7 +117,7 @@ namespace Lorvitor.ParameterLibrary.Models
 
         internal IEnumerable<MethodArgument> FromOwner(string owner) => _arguments.Where(a => a.OwnerUid == owner);
 
-        public IEnumerable<MethodArgument> List(MethodArgument.ArgType type) => type != MethodArgument.ArgType.None
+        public IEnumerable<MethodArgument> List(MethodArgument.ArgType type) => type != MethodArgument.ArgType.Any
                                                                                     ? _arguments.Where(arg => arg.Type == type)
                                                                                     : _arguments;
 
@@ -127,7 +127,7 @@ namespace Lorvitor.ParameterLibrary.Models
         /// </summary>
         public void Set(MethodArgument arg)
         {
-            var existing = _arguments.FirstOrDefault(a => a.Uid == arg.Uid);
+            var existing = _arguments.FirstOrDefault(a => a.FullUid == arg.FullUid);
             if (existing != null)
             {
                 _arguments.Remove(existing);
@@ -146,6 +146,15 @@ namespace Lorvitor.ParameterLibrary.Models
         /// An empty or null ownerUid falls back to the owner stored in the JSON; missing Args or
         /// Conditions arrays give empty collections.
         /// </summary>
+        /// <summary>The keys ToJson writes (the names of its anonymous object's members).</summary>
+        private static class DataKeys
+        {
+            public const string Args = "Args";
+            public const string Conditions = "Conditions";
+            public const string FormatUid = "FormatUid";
+            public const string OwnerUid = "OwnerUid";
+        }
+
         public static MethodArguments FromJson(string json, string ownerUid)
         {
             var jObject = JObject.Parse(json);
@@ -157,7 +166,7 @@ namespace Lorvitor.ParameterLibrary.Models
                 ownerUid = (string)jObject[DataKeys.OwnerUid];
             }
 
-            var args = argsArray?.Select(MethodArgument.FromJToken).ToArray() ?? new MethodArgument[0];
+            var args = argsArray?.Select(a => MethodArgument.FromJson((string)a)).ToArray() ?? new MethodArgument[0];
             var conditionUids = conditionsArray?.Select(c => (string)c) ?? new string[0];
 
             return new MethodArguments(args, conditionUids, formatUid, ownerUid);

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using Lorvitor.ParameterLibrary.Models;
+using Lorvitor.ParameterLibrary.Models.Formats;
+using Lorvitor.ParameterLibrary.Periods;
+using Xunit;
+
+namespace Tests
+{
+    public class ParameterLibraryTests
+    {
+        private const string Method = "BBBAD59E-8376-4AB7-9E13-05C03783885F";
+
+        [Fact]
+        public void Method_arguments_read_back_what_they_write_and_drop_arguments_of_inactive_owners()
+        {
+            var args = new MethodArguments(Method);
+            args.Set(new MethodArgument(Method, "m1", MethodArgument.ArgType.Marker, "Apnea", "Hypopnea"));
+            args.Set(new MethodArgument("cond-1", "v1", MethodArgument.ArgType.Value, "10"));
+            args.Set(new MethodArgument("cond-2", "v1", MethodArgument.ArgType.Value, "20"));
+            args.SetActiveConditionsUids(new[] { "cond-1" });
+            args.SetFormat<MinutesFormat>();
+
+            // An empty owner uid takes the one stored in the JSON.
+            var back = MethodArguments.FromJson(args.ToJson(), null);
+
+            Assert.Equal(Method, back.OwnerUid);
+            Assert.Equal("Minutes", back.FormatUid);
+            Assert.Equal(new[] { "Apnea", "Hypopnea" }, back[Method, "m1"].Values);
+            Assert.Equal("10", back["cond-1+v1"].Values[0]);
+            Assert.Null(back["cond-2+v1"]);
+            Assert.True(back.HasCondition("cond-1"));
+            Assert.Single(back.List(MethodArgument.ArgType.Marker));
+            Assert.Equal(2, back.List(MethodArgument.ArgType.Any).Count());
+        }
+
+        [Fact]
+        public void Duration_formats_give_minutes_and_no_value_for_a_missing_duration()
+        {
+            var format = new MinutesFormat();
+            var args = new MethodArguments(Method);
+
+            Assert.Equal(1.5, format.FormatValue(MethodOutputType.Duration, args, TimeSpan.FromSeconds(90)));
+            Assert.Null(format.FormatValue(MethodOutputType.Duration, args, TimeSpan.MinValue));
+            Assert.Equal(25d, new DefaultFormat().FormatValue(MethodOutputType.Percentage, args, 0.25));
+        }
+
+        [Fact]
+        public void A_format_with_default_falls_back_to_its_default_argument_for_NaN()
+        {
+            var format = new FloatingValueWithDefaultFormat();
+            var args = new MethodArguments(Method);
+            Assert.Null(format.FormatValue(MethodOutputType.FloatingValue, args, double.NaN));
+
+            args.Set(new MethodArgument(format.Uid, "DefaultValue", MethodArgument.ArgType.Value, "-1"));
+            args.Set(new MethodArgument(format.Uid, "DecimalPlaces", MethodArgument.ArgType.PositiveInteger, "1"));
+
+            Assert.Equal(-1d, format.FormatValue(MethodOutputType.FloatingValue, args, double.NaN));
+            Assert.Equal(2.5, format.FormatValue(MethodOutputType.FloatingValue, args, 2.5));
+            Assert.Equal(Math.Round(2.46, 1).ToString(), format.FormatValueAsString(args, 2.46));
+        }
+
+        [Fact]
+        public void Named_periods_are_read_from_period_arguments()
+        {
+            Assert.Equal(NamedPeriods.Nap(2), NamedPeriods.FromPeriodsArg("Nap(2)"));
+            Assert.Same(NamedPeriods.Sleep, NamedPeriods.FromPeriodsArg("Sleep"));
+            Assert.Null(NamedPeriods.FromPeriodsArg("sleep"));
+        }
+    }
+}
