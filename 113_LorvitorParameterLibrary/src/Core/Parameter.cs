@@ -113,11 +113,11 @@ namespace Lorvitor.ParameterLibrary.Core
             // The table is keyed by Definition, so two parameters with the same definition map to
             // the same record.
             var schema = new DbSchema("parameters", "Definition");
-            schema.AddField("Definition", FieldType.String);
-            schema.AddField("Name", FieldType.String);
-            schema.AddField("Unit", FieldType.String);
-            schema.AddField("Comment", FieldType.String);
-            schema.AddField("Category", FieldType.String);
+            schema.AddField("Definition", FieldType.Text);
+            schema.AddField("Name", FieldType.Text);
+            schema.AddField("Unit", FieldType.Text);
+            schema.AddField("Comment", FieldType.Text);
+            schema.AddField("Category", FieldType.Text);
             return schema;
         }
 
