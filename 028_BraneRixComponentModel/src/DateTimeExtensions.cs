@@ -12,7 +12,7 @@ namespace BraneRix.ComponentModel
         /// </summary>
         /// <param name="time">The DateTime value to convert</param>
         /// <param name="includeFractions">True to include milliseconds, otherwise false.</param>
-        public static string ToCompactISOString(this DateTime time, bool includeFractions)
+        public static string ToCompactISOString(this DateTime time, bool includeFractions = false)
         {
             // Format strings go through the current culture, and the time has no offset or Z
             // marker. For example 20240131T081500.250.

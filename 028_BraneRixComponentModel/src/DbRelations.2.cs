@@ -1,5 +1,6 @@
 namespace BraneRix.ComponentModel
 {
+    using BraneRix.Reflection;
     using System.Collections.Generic;
     using System.Collections;
 
@@ -13,7 +14,7 @@ namespace BraneRix.ComponentModel
         /// <summary>
         /// Extracts simple one to many relations
         /// </summary>
-        public partial class Many
+        public class Many
         {
             /// <summary>
             /// Yields the stored values whose data type matches, skipping entries that hold a null

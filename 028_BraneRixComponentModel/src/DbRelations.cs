@@ -9,7 +9,7 @@ namespace BraneRix.ComponentModel
     /// Provides simple relational capabilities between objects that
     /// implement <see cref="IDbSerializable"/>.
     /// </summary>
-    public partial class DbRelations
+    public class DbRelations
     {
         /// <summary>
         /// Encapsulates an item with a id that will
@@ -59,7 +59,7 @@ namespace BraneRix.ComponentModel
         /// Contains a collection of <see cref="IDbSerializable"/>
         /// objects that has a common <see cref="GetSchema"/> object.
         /// </summary>
-        public partial class Many
+        public class Many
         {
         DbSchema _schema;
         /// <summary>

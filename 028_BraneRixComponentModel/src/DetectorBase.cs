@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using Strings = BraneRix.ComponentModel.ComponentModelStrings;
 
 namespace BraneRix.ComponentModel
 {
@@ -133,7 +134,7 @@ namespace BraneRix.ComponentModel
         private bool FailConditionExpression()
         {
             // Also true on the last phase, since there is nothing left to fall back to.
-            return (failCondition == FailCondition.Break || currentPhaseIndex == phases.Count - 1);
+            return (failCondition == FailCondition.SinglePhaseFails || currentPhaseIndex == phases.Count - 1);
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using BraneRix.CommonStrings;
 
 namespace BraneRix.ComponentModel
 {
-	public partial class ExpressionSet : Expression
+	public class ExpressionSet : Expression
 	{
 		private readonly List<ExpressionSetPart> _parts;
 

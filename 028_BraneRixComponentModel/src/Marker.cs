@@ -236,7 +236,7 @@ namespace BraneRix.ComponentModel
 			period = new Period(periodStart, periodEnd);
 
 			type = MarkerType.Parse((string)record[FieldNames.TYPE]);
-			location = SignalType.ParseStored((string)record[FieldNames.LOCATION]);
+			location = SignalType.ParseDashed((string)record[FieldNames.LOCATION]);
 			key = new MarkerKey(type, location);
 
 			properties = new MarkerProperties(record.ChildRecordsAsObjects<MarkerProperty>());
@@ -247,7 +247,7 @@ namespace BraneRix.ComponentModel
 			{
 				comment = (string)record[FieldNames.NOTES];
 				if (!string.IsNullOrEmpty(comment))
-					properties.Add(MarkerProperty.COMMENT, comment);
+					properties.Add(MarkerProperties.LegacyNotesKey, comment);
 			}
 
 			// this is a visible marker, hidden properties are saved in real markers,

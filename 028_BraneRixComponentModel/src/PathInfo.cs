@@ -12,7 +12,7 @@ namespace BraneRix.ComponentModel
     /// The application, plugin, EULA, data, temp, workflow, license and program-data paths are taken from environment variables or defaults.
     /// The settings paths are looked-up from environment variables, then the registry (per user or all-users), then the defaults.
     /// </summary>
-    public static class PathInfo
+    public static partial class PathInfo
     {
         #region Private Member Variables
 

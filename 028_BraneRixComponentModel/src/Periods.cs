@@ -262,7 +262,7 @@ namespace BraneRix.ComponentModel
             // after it.
             if (period.IsRelatedToAnyOf(this, Period.Relation.LiesWithin))
             {
-                var idx = _periods.FindIndex(x => x.Contains(period));
+                var idx = _periods.FindIndex(x => period.IsRelatedTo(x, Period.Relation.LiesWithin));
                 DateTime oldFrom = _periods[idx].From;
                 DateTime from = period.From;
                 DateTime to = period.To;
@@ -454,8 +454,9 @@ namespace BraneRix.ComponentModel
         {
             return ItemFinder.FindRange(length,
                 i => indexer(i),
-                p => period.PartiallyDeterminedWith(p).HasValue,
-                p => period.PartiallyDeterminedWith(p) == false);
+                // Before / after as the twin (086) words them; Period has no PartiallyDeterminedWith.
+                p => period.To < p.From,
+                p => period.From > p.To);
         }
 
         /// <summary>

@@ -133,7 +133,7 @@ namespace BraneRix.ComponentModel
         {
             get
             {
-                return _row.ColumnNames();
+                return _row.ColumnNames;
             }
         }
 
@@ -268,7 +268,7 @@ namespace BraneRix.ComponentModel
         {
             if (_manyRelationData == null)
                 _manyRelationData = new DbRelations();
-            _manyRelationData.Write<T>(items);
+            _manyRelationData.One<T>(items);
         }
         #endregion
 

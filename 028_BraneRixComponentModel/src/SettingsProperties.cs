@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BraneRix.ComponentModel.Strings;
+using Strings = BraneRix.ComponentModel.ComponentModelStrings;
 
 namespace BraneRix.ComponentModel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using BraneRix.ComponentModel.Strings;
 
 namespace BraneRix.ComponentModel
 {

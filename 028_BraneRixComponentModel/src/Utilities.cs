@@ -226,7 +226,7 @@ namespace BraneRix.ComponentModel
             // Without UseCompanyPathName, the subfolder is used directly under the storage root.
             if ((options & DataPathOptions.UseCompanyPathName) == DataPathOptions.UseCompanyPathName)
             {            
-                path = Path.Combine(Constants.SupplierInfo.Name, Constants.SupplierInfo.ApplicationNameWithVersion);
+                path = Path.Combine(Constants.SupplierInfo.Company, Constants.SupplierInfo.ApplicationNameWithVersion);
                 path = Path.Combine(path, subfolder);
             }
 

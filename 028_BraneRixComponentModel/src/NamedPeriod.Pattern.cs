@@ -1,0 +1,8 @@
+namespace BraneRix.ComponentModel
+{
+    public partial class NamedPeriod
+    {
+        // "Name" or "Name(Value)", the pattern the twin Lorvitor.ComponentModel.NamedPeriod (086) parses with.
+        private const string PatterDef = @"(?<name>.+?)(\((?<value>[^\)]+)\))?$";
+    }
+}

@@ -1,0 +1,8 @@
+namespace BraneRix.ComponentModel
+{
+    public sealed partial class Utilities
+    {
+        // The index mask for "name (n).ext", as the twin Lorvitor.ApplicationModel.AppUtilities (081) has it.
+        private const string NextAvailableFilenameMaskString = " ({0})";
+    }
+}
