@@ -494,14 +494,14 @@ namespace BraneRix.ComponentModel
             DbSchema entrySchema = new DbSchema("Recording", "Guid");
 
             // Create the recording schema. The Guid (associated to the files) is used as primary column.
-            entrySchema.AddField(Columns.Guid, FieldType.Text, allowNull: true, isPrimary: true);
+            entrySchema.AddField(Columns.Guid, FieldType.Text, true, true); // by position, as its neighbours (DbSchema names the two flags isIdentifier, isIndexed)
 
             // The path to the recording file relative to the device folder.
             entrySchema.AddField(Columns.Path, FieldType.Text, true, true);
 
             // Subject Guid (from the device DB has the authority for a subject GUID, must match this).
-            entrySchema.AddField(Columns.SubjectGuid, FieldType.Text, allowNull: false, 
-                isPrimary: true);
+            entrySchema.AddField(Columns.SubjectGuid, FieldType.Text, false, 
+                true);
 
             // The subject ID.
             entrySchema.AddField(Columns.SubjectID, FieldType.Text);

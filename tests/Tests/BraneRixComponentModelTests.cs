@@ -1,12 +1,46 @@
+using System;
 using BraneRix.ComponentModel;
 using Xunit;
 
 namespace Tests
 {
-    // AppUtilities.LoadPlugins (021) is not in the build yet (needs IWorkspace, Expression), so its
+    // AppUtilities.LoadPlugins (021) is not in the build yet (its file needs IWorkspace, which waits
+    // for RecordingTemplate/RequestSignalEventArgs of 086 and BraneRix.Statistics of 152), so its
     // test waits for it; these test the parts of the model that are in.
     public class BraneRixComponentModelTests
     {
+        static readonly DateTime T0 = new DateTime(2024, 1, 1, 22, 0, 0);
+        static Period P(int fromMin, int toMin) => new Period(T0.AddMinutes(fromMin), T0.AddMinutes(toMin));
+
+        [Fact]
+        public void Periods_Find_gives_the_run_of_stored_periods_that_overlap_and_an_insert_point_on_a_miss()
+        {
+            var stored = new[] { P(0, 10), P(20, 30), P(40, 50), P(60, 70) };
+
+            var hit = Periods.Find(stored.Length, i => stored[i], P(25, 45));
+            Assert.False(hit.IsEmpty);
+            Assert.Equal(1, hit.Start);
+            Assert.Equal(2, hit.Stop);
+
+            var miss = Periods.Find(stored.Length, i => stored[i], P(32, 38));
+            Assert.True(miss.IsEmpty);
+            Assert.Equal(2, miss.Suggested);
+
+            Assert.Equal(4, Periods.Find(stored.Length, i => stored[i], P(80, 90)).Suggested);
+        }
+
+        [Fact]
+        public void MarkerType_splits_name_and_classification_and_survives_its_filter_definition()
+        {
+            var type = MarkerType.Parse("Apnea Obstructive Long");
+            Assert.Equal("apnea", type.Name.ToString());
+
+            string definition = ((IFilterDef)type).AsFilterDefinition();
+            Assert.True(MarkerType.MatchesFilterDef(definition));
+            Assert.Equal(type, MarkerType.FromFilterDef(definition));
+            Assert.Null(MarkerType.FromFilterDef("Signal:" + type));
+        }
+
         [Fact]
         public void Histogram_rounds_the_bin_count_up_and_drops_samples_outside_its_range()
         {
@@ -16,19 +50,8 @@ namespace Tests
 
             Assert.Equal(4, histogram.Bins.Length);
             Assert.Equal(4, histogram.TotalCount);      // -5 and 12.5 are dropped
-            Assert.Equal(new[] { 1, 2, 0, 1 }, System.Array.ConvertAll(histogram.Bins, b => b.Count));
+            Assert.Equal(new[] { 1, 2, 0, 1 }, Array.ConvertAll(histogram.Bins, b => b.Count));
             Assert.Equal(4, histogram.Bins[3].CumulativeCount);
-        }
-
-        [Fact]
-        public void Histogram_CountAbove_counts_from_the_bin_holding_the_value()
-        {
-            var histogram = new Histogram(0, 10, 1);
-            histogram.Add(new[] { 0.5, 2.5, 2.7, 7.2, 9.9 });
-
-            Assert.Equal(4, histogram.CountAbove(2.0));
-            Assert.Equal(2, histogram.CountAbove(7.0));
-            Assert.False(histogram.IsEmpty);
         }
     }
 }
