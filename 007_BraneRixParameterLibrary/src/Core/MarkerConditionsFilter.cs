@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using BraneRix.ComponentModel;
-using BraneRix.ComponentModel.Period;
+using static BraneRix.ComponentModel.Period;
 
 namespace BraneRix.ParameterLibrary.Core
 {

@@ -67,11 +67,11 @@ namespace BraneRix.ParameterLibrary.Core
             // The table is named "parameter" and keyed on "definition", so two parameters with the
             // same definition share one record.
             var schema = new DbSchema("parameter", "definition");
-            schema.AddField("definition", FieldType.String);
-            schema.AddField("label", FieldType.String);
-            schema.AddField("unit", FieldType.String);
-            schema.AddField("description", FieldType.String);
-            schema.AddField("category", FieldType.String);
+            schema.AddField("definition", FieldType.Text);
+            schema.AddField("label", FieldType.Text);
+            schema.AddField("unit", FieldType.Text);
+            schema.AddField("description", FieldType.Text);
+            schema.AddField("category", FieldType.Text);
 
             return schema;
         }

@@ -119,7 +119,7 @@ namespace BraneRix.ParameterLibrary.Core
         private string PeriodMethod()
         {
             // ".Trimmed" is inserted only for taxonomy filters whose marker trims at boundaries.
-            var trimmed = Filter.Type == BaseFilter.MarkerType.Taxonomy && Filter.Marker.TrimAtBoundaries ? string.Format(".{0}", "Trimmed") : string.Empty;
+            var trimmed = Filter.Type == BaseFilter.FilterType.MarkerFilter && Filter.Marker.TrimAtBoundaries ? string.Format(".{0}", "Trimmed") : string.Empty;
 
             return string.Format("{0}{1}.{2}{3}", "Periods", trimmed, Name, ArgsPart);
         }

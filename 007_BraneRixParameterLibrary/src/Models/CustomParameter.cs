@@ -103,12 +103,12 @@ namespace BraneRix.ParameterLibrary.Models
             // Only name is flagged on its own; the method is stored as its uid plus the arguments
             // JSON, not as a whole model.
             var schema = new DbSchema("parameters", "parameter");
-            schema.AddField("name",         FieldType.String, true);
-            schema.AddField("category",     FieldType.String);
-            schema.AddField("description",  FieldType.String);
-            schema.AddField("alias",        FieldType.String);
-            schema.AddField("uid",          FieldType.String);
-            schema.AddField("arguments",    FieldType.String);
+            schema.AddField("name",         FieldType.Text, true);
+            schema.AddField("category",     FieldType.Text);
+            schema.AddField("description",  FieldType.Text);
+            schema.AddField("alias",        FieldType.Text);
+            schema.AddField("uid",          FieldType.Text);
+            schema.AddField("arguments",    FieldType.Text);
             return schema;
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BraneRix.ParameterLibrary.Number;
 using BraneRix.ParameterLibrary.Core;
 
 namespace BraneRix.ParameterLibrary.Models
@@ -110,7 +109,7 @@ namespace BraneRix.ParameterLibrary.Models
 		{
 			get
 			{
-				var description = new MethodDescription(Description, Arguments, defs => "", part => "");
+				var description = new MethodDescription(Description, id => Arguments[id], defs => "", part => "");
 				// Complete when every link part's id resolves to an argument; plain text parts are
 				// ignored.
 				return description.All(part => part.Type == MethodDescriptionPart.PartType.Text || Arguments[part.Id] != null);

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BraneRix.ParameterLibrary.Models.Methods;
 using System.Linq;
-using BraneRix.ParameterLibrary.Interfaces;
 
 namespace BraneRix.ParameterLibrary.Models
 {

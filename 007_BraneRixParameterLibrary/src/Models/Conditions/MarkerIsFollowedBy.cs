@@ -24,7 +24,7 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
             {
                 // Only the first "s1" value is used as the following time.
                 double followingTime = (double) Converters.Float(argument2.Values[0]);
-                method.Filter.Marker.Conditions.FollowedBy(argument.Values, Period.LinkRelation.Location, followingTime);
+                method.Filter.Marker.Conditions.FollowedBy(argument.Values, Period.LinkRelation.Any, followingTime);
             }
         }
     }

@@ -23,7 +23,7 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
             {
                 // Only the first "s1" value is read; an empty list throws.
                 double followingTime = (double) Converters.Float(argument2.Values[0]);
-                method.Filter.Marker.Conditions.NotFollowedBy(argument.Values, Period.LinkRelation.Location, followingTime);
+                method.Filter.Marker.Conditions.NotFollowedBy(argument.Values, Period.LinkRelation.Any, followingTime);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
                 // "s2" fill different parameters.
                 double followingTime = (double) Converters.Float(argument2.Values[0]);
                 double deltaTime = (double) Converters.Float(argument3.Values[0]);
-                method.Filter.Marker.Conditions.NotNear(argument.Values, Period.LinkRelation.Location, followingTime, deltaTime);
+                method.Filter.Marker.Conditions.NotNear(argument.Values, Period.LinkRelation.Any, followingTime, deltaTime);
             }
         }
     }

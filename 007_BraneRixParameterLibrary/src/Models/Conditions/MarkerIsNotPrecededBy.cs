@@ -24,7 +24,7 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
             {
                 // The first "s1" value is the look-back time; the rest are ignored.
                 double time = (double) Converters.Float(argument2.Values[0]);
-                method.Filter.Marker.Conditions.NotPrecededBy(argument.Values, Period.LinkRelation.Location, time);
+                method.Filter.Marker.Conditions.NotPrecededBy(argument.Values, Period.LinkRelation.Any, time);
             }
         }
     }

@@ -23,7 +23,7 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
             {
                 // Only the first "s1" value is used as the time.
                 double time = (double) Converters.Float(argument2.Values[0]);
-                method.Filter.Marker.Conditions.PrecededBy(argument.Values, Period.LinkRelation.Location, time);
+                method.Filter.Marker.Conditions.PrecededBy(argument.Values, Period.LinkRelation.Any, time);
             }
         }
     }

@@ -7,11 +7,11 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
     public class SignalValuesLessOrEqual : MethodCondition
     {
         public SignalValuesLessOrEqual() : base(
-            uid:    "B61FDEEF-EA41-4B5B-B5B0-4F48132AFDEF", 
-            name: Strings.ConditionSignalValueUpTo, 
-            modelType:           MethodModelType.Signal, 
-            supportsAllMarkers:  false,
-            apply: Apply)
+               "B61FDEEF-EA41-4B5B-B5B0-4F48132AFDEF", 
+            Strings.ConditionSignalValueUpTo, 
+                      MethodModelType.Signal, 
+             false,
+            Apply)
         {
         }
 

@@ -7,11 +7,11 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
     public class SignalValuesLessThan : MethodCondition
     {
         public SignalValuesLessThan() : base(
-            uid: "B36FEF80-829B-49BE-8919-664246CD543A", 
-            name: Strings.ConditionSignalValueBelow,
-            modelType: MethodModelType.Signal, 
-            supportsAllMarkers: false,
-            apply: Apply)
+            "B36FEF80-829B-49BE-8919-664246CD543A", 
+            Strings.ConditionSignalValueBelow,
+            MethodModelType.Signal, 
+            false,
+            Apply)
         {
             
         }

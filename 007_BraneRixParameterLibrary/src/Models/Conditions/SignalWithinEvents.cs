@@ -7,11 +7,11 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
     public class SignalWithinEvents : MethodCondition
     {
         public SignalWithinEvents() : base(
-            uid: "76E48CA6-CE7B-4664-BD14-DB48E3AB106B",
-            name: Strings.ConditionSignalWithinEvents, 
-            modelType: MethodModelType.Signal, 
-            supportsAllMarkers: false,
-            apply: Apply)
+            "76E48CA6-CE7B-4664-BD14-DB48E3AB106B",
+            Strings.ConditionSignalWithinEvents, 
+            MethodModelType.Signal, 
+            false,
+            Apply)
         {
             
         }

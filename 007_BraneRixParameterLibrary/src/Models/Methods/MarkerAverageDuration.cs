@@ -1,6 +1,5 @@
 using BraneRix.CommonStrings;
 using BraneRix.ParameterLibrary.Core;
-using BraneRix.ParameterLibrary.Interfaces;
 
 namespace BraneRix.ParameterLibrary.Models.Methods
 {
