@@ -526,7 +526,7 @@ namespace BraneRix.ComponentModel
             return new ColorMap(new[] {
                 Color.White,Color.Blue,Color.Purple,
                 Color.Red,Color.Orange,Color.Yellow,Color.White,
-            },Resources.HighContrast) { MinValue = min, MaxValue = max };
+            },Properties.Resources.HighContrast) { MinValue = min, MaxValue = max };
         }
 
 
@@ -553,7 +553,7 @@ namespace BraneRix.ComponentModel
                     Color.Red,
                     Color.Orange,
                     Color.Yellow,
-                    Color.LightBlue},Resources.Burnout) { MinValue = min, MaxValue = max };
+                    Color.LightBlue},Properties.Resources.Burnout) { MinValue = min, MaxValue = max };
 
         }
 
@@ -577,7 +577,7 @@ namespace BraneRix.ComponentModel
             return new ColorMap(new[] {
                     Color.Black,
                     Color.White,
-                    },Resources.BlackWhite) { MinValue = min, MaxValue = max };
+                    },Properties.Resources.BlackWhite) { MinValue = min, MaxValue = max };
         }
 
         /// <summary>
@@ -600,7 +600,7 @@ namespace BraneRix.ComponentModel
             return new ColorMap(new[] {
                     Color.FromArgb(0,Color.White),
                     Color.Black,
-                    },Resources.WhiteBlack) { MinValue = min, MaxValue = max };
+                    },Properties.Resources.WhiteBlack) { MinValue = min, MaxValue = max };
         }
 
         /// <summary>
@@ -617,7 +617,7 @@ namespace BraneRix.ComponentModel
                      Color.Violet,
                     Color.Red,
                     Color.Yellow,
-                    },Resources.AudioSpectrum) { MinValue = min, MaxValue = max };
+                    },Properties.Resources.AudioSpectrum) { MinValue = min, MaxValue = max };
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BraneRix.CommonStrings;
-using TypeLibrary;
 
 namespace BraneRix.ComponentModel
 {

@@ -1,5 +1,4 @@
 using System;
-using TypeLibrary;
 
 namespace BraneRix.ComponentModel
 {
@@ -59,10 +58,10 @@ namespace BraneRix.ComponentModel
         DbSchema IDbSerializable.GetSchema()
         {
             DbSchema schema = new DbSchema("recording", "WS4Perspective");
-            schema.AddField("Guid", FieldType.String, true);
-            schema.AddField("Label", FieldType.String);
-            schema.AddField("IsDefault", FieldType.Boolean);
-            schema.AddField("Type", FieldType.String);
+            schema.AddField("Guid", FieldType.Text, true);
+            schema.AddField("Label", FieldType.Text);
+            schema.AddField("IsDefault", FieldType.Bool);
+            schema.AddField("Type", FieldType.Text);
             schema.AddField("SheetsBlob", FieldType.Blob);
 
             schema.AddField("SavedSheetsBlob", FieldType.Blob);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BraneRix.ParameterLibrary.Comparers;
 using BraneRix.ParameterLibrary.Models;
 
 namespace BraneRix.ComponentModel.ViewModels {

@@ -1,0 +1,39 @@
+using System;
+using System.Windows.Input;
+
+namespace BraneRix.ComponentModel.ViewModels
+{
+    /// <summary>
+    /// A command of the view models: runs the given action, allowed while the given test says so.
+    /// RaiseRequerySuggested tells bound controls to ask CanExecute again.
+    /// </summary>
+    public class RelayCommand : ICommand
+    {
+        private readonly Action _execute;
+        private readonly Func<bool> _canExecute;
+
+        public RelayCommand(Action execute, Func<bool> canExecute = null)
+        {
+            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            _canExecute = canExecute;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        public bool CanExecute(object parameter)
+        {
+            return _canExecute == null || _canExecute();
+        }
+
+        public void Execute(object parameter)
+        {
+            if (CanExecute(parameter))
+                _execute();
+        }
+
+        public void RaiseRequerySuggested()
+        {
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
