@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using BraneRix.ComponentModel;
 using Xunit;
 
@@ -39,6 +40,18 @@ namespace Tests
             Assert.True(MarkerType.MatchesFilterDef(definition));
             Assert.Equal(type, MarkerType.FromFilterDef(definition));
             Assert.Null(MarkerType.FromFilterDef("Signal:" + type));
+        }
+
+        [Fact]
+        public void ColorMap_blends_between_its_colours_clamps_outside_and_shows_NaN_red()
+        {
+            var map = ColorMap.BlackWhite(0, 10);
+
+            Assert.Equal("BlackWhite", map.Label);               // read from the part's resources
+            Assert.Equal(Color.FromArgb(255, 127, 127, 127), map.ValueToColor(5));
+            Assert.Equal(Color.White.ToArgb(), map.ValueToColor(25).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), map.ValueToColor(-3).ToArgb());
+            Assert.Equal(Color.Red, map.ValueToColor(double.NaN));
         }
 
         [Fact]
