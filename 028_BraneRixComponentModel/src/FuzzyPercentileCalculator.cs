@@ -36,7 +36,7 @@ namespace BraneRix.ComponentModel
             // buffer is gone.
             if (_calculator != null)
             {
-                _calculator.Add(sample);
+                _calculator.AddValue(sample);
                 return;
             }
 
@@ -47,7 +47,7 @@ namespace BraneRix.ComponentModel
 
             // At the 2000th sample the buffer seeds the internal calculator; setting it to null
             // marks the switch-over that Centile checks.
-            _calculator = new InternalCalculator(_samples);
+            _calculator = new Histogram(_samples);  // the internal calculator is the bucket Histogram of this part
             _samples = null;
         }
 
@@ -71,7 +71,7 @@ namespace BraneRix.ComponentModel
             }
             else
             {
-                return _calculator.Centile(ratio);
+                return _calculator.CalculatePercentile(ratio);
             }
         }
 
@@ -80,7 +80,7 @@ namespace BraneRix.ComponentModel
         #region Implementation
 
         private List<double> _samples;
-        private InternalCalculator _calculator;
+        private Histogram _calculator;
 
         #endregion
     }

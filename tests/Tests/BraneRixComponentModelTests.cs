@@ -55,6 +55,20 @@ namespace Tests
         }
 
         [Fact]
+        public void FuzzyPercentileCalculator_is_exact_while_buffering_and_close_after_switching_to_its_bucket_histogram()
+        {
+            var calculator = new FuzzyPercentileCalculator();
+            Assert.True(double.IsNaN(calculator.Centile(0.5)));
+
+            for (int i = 1; i <= 10; i++) calculator.Add(i);
+            Assert.Equal(9, calculator.Centile(0.9));         // sorted copy, index 10*0.9-1
+
+            for (int i = 11; i <= 10000; i++) calculator.Add(i);   // past 2000 samples: buckets
+            Assert.InRange(calculator.Centile(0.9), 8900, 9100);
+            Assert.InRange(calculator.Centile(0.1), 900, 1100);
+        }
+
+        [Fact]
         public void Histogram_rounds_the_bin_count_up_and_drops_samples_outside_its_range()
         {
             var histogram = new Histogram(0, 10, 3);   // bins 0-3, 3-6, 6-9, 9-12
