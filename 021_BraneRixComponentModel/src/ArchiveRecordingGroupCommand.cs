@@ -1,6 +1,5 @@
 #region
 
-using BraneRix.Recording;
 
 #endregion
 

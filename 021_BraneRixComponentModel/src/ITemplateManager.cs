@@ -1,5 +1,4 @@
 using System;
-using BraneRix.Parameter;
 
 namespace BraneRix.ComponentModel
 {

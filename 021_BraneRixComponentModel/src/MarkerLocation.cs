@@ -1,4 +1,3 @@
-using BraneRix.Markup;
 using BraneRix.ComponentModel;
 
 namespace BraneRix.ComponentModel {

@@ -5,8 +5,6 @@ using System.Drawing;
 
 using System.Linq;
 
-using BraneRix.RANOps;
-using BraneRix.Utilities;
 
 namespace BraneRix.ComponentModel
 {

@@ -1,5 +1,4 @@
 using System;
-using BraneRix.Parameter;
 using BraneRix.ComponentModel;
 
 namespace BraneRix.ComponentModel.ParameterLibrary
