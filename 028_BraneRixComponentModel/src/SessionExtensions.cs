@@ -133,13 +133,13 @@ namespace BraneRix.ComponentModel
         {
             // Samples are fed one at a time in session order, through batches of 10000, so the
             // whole period is never held in memory at once.
-            var results = new q();
+            var results = new Epoch();  // q/fp: the obfuscated names of this part's Epoch/AddValue
 
             foreach (SessionSamplesBatch batch in session.ReadBatchesIn(period, 10000))
             {
                 foreach (double sample in batch)
                 {
-                    results.fp(sample);
+                    results.AddValue(sample);
                 }
             }
             return results;
