@@ -21,7 +21,7 @@ namespace BraneRix.ComponentModel
             // nameof.
             if (assembly == null)
             {
-                throw new ArgumentNullException(CommonStrings.AssemblyTag);
+                throw new ArgumentNullException(ComponentModelStrings.AssemblyTag);
             }
             try
             {

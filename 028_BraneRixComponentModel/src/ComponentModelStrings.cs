@@ -12,5 +12,6 @@ namespace BraneRix.ComponentModel
         public static string DETECTOR => "DETECTOR";
         public static string COULD_NOT_FIND_INPUTSOURCE_VALUE => "COULD_NOT_FIND_INPUTSOURCE_VALUE {0}";
         public static string BlobAreNotSupportedException => "BlobAreNotSupportedException";
+        public static string AssemblyTag => "AssemblyTag";
     }
 }
