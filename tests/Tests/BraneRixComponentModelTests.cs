@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using BraneRix.ComponentModel;
 using Xunit;
 
@@ -12,6 +13,17 @@ namespace Tests
     {
         static readonly DateTime T0 = new DateTime(2024, 1, 1, 22, 0, 0);
         static Period P(int fromMin, int toMin) => new Period(T0.AddMinutes(fromMin), T0.AddMinutes(toMin));
+
+        [Fact]
+        public void PathInfo_looks_for_plugins_in_a_Plugins_folder_beside_the_library()
+        {
+            // LORVITOR_PLUGINS_PATH, when set, takes the place of the default.
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LORVITOR_PLUGINS_PATH"))) return;
+
+            string dir = Path.GetDirectoryName(typeof(PathInfo).Assembly.Location);
+            Assert.Equal(Path.Combine(dir, "Plugins"), PathInfo.PluginsPath);
+            Assert.Equal(Path.Combine(dir, "EULA"), PathInfo.EULAPath);
+        }
 
         [Fact]
         public void Periods_Find_gives_the_run_of_stored_periods_that_overlap_and_an_insert_point_on_a_miss()
