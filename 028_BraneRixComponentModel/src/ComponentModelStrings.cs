@@ -13,5 +13,7 @@ namespace BraneRix.ComponentModel
         public static string COULD_NOT_FIND_INPUTSOURCE_VALUE => "COULD_NOT_FIND_INPUTSOURCE_VALUE {0}";
         public static string BlobAreNotSupportedException => "BlobAreNotSupportedException";
         public static string AssemblyTag => "AssemblyTag";
+        public static string DORRIREL => "DORRIREL";
+        public static string DORRIREL_DOT_COM => "DORRIREL_DOT_COM";
     }
 }

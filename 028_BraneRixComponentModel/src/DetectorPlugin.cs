@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Xml;
+using Strings = BraneRix.ComponentModel.ComponentModelStrings;
 
 namespace BraneRix.ComponentModel
 {
@@ -69,7 +70,7 @@ namespace BraneRix.ComponentModel
         /// </summary>
         public virtual string Supplier
         {
-            get { return BraneRix.Strings.DORRIREL; }
+            get { return Strings.DORRIREL; }
         }
 
         /// <summary>
