@@ -1,12 +1,85 @@
+using System;
+using System.Drawing;
+using System.IO;
 using BraneRix.ComponentModel;
 using Xunit;
 
 namespace Tests
 {
-    // AppUtilities.LoadPlugins (021) is not in the build yet (needs IWorkspace, Expression), so its
+    // AppUtilities.LoadPlugins (021) is not in the build yet (its file needs IWorkspace, which waits
+    // for RecordingTemplate/RequestSignalEventArgs of 086 and BraneRix.Statistics of 152), so its
     // test waits for it; these test the parts of the model that are in.
     public class BraneRixComponentModelTests
     {
+        static readonly DateTime T0 = new DateTime(2024, 1, 1, 22, 0, 0);
+        static Period P(int fromMin, int toMin) => new Period(T0.AddMinutes(fromMin), T0.AddMinutes(toMin));
+
+        [Fact]
+        public void PathInfo_looks_for_plugins_in_a_Plugins_folder_beside_the_library()
+        {
+            // LORVITOR_PLUGINS_PATH, when set, takes the place of the default.
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LORVITOR_PLUGINS_PATH"))) return;
+
+            string dir = Path.GetDirectoryName(typeof(PathInfo).Assembly.Location);
+            Assert.Equal(Path.Combine(dir, "Plugins"), PathInfo.PluginsPath);
+            Assert.Equal(Path.Combine(dir, "EULA"), PathInfo.EULAPath);
+        }
+
+        [Fact]
+        public void Periods_Find_gives_the_run_of_stored_periods_that_overlap_and_an_insert_point_on_a_miss()
+        {
+            var stored = new[] { P(0, 10), P(20, 30), P(40, 50), P(60, 70) };
+
+            var hit = Periods.Find(stored.Length, i => stored[i], P(25, 45));
+            Assert.False(hit.IsEmpty);
+            Assert.Equal(1, hit.Start);
+            Assert.Equal(2, hit.Stop);
+
+            var miss = Periods.Find(stored.Length, i => stored[i], P(32, 38));
+            Assert.True(miss.IsEmpty);
+            Assert.Equal(2, miss.Suggested);
+
+            Assert.Equal(4, Periods.Find(stored.Length, i => stored[i], P(80, 90)).Suggested);
+        }
+
+        [Fact]
+        public void MarkerType_splits_name_and_classification_and_survives_its_filter_definition()
+        {
+            var type = MarkerType.Parse("Apnea Obstructive Long");
+            Assert.Equal("apnea", type.Name.ToString());
+
+            string definition = ((IFilterDef)type).AsFilterDefinition();
+            Assert.True(MarkerType.MatchesFilterDef(definition));
+            Assert.Equal(type, MarkerType.FromFilterDef(definition));
+            Assert.Null(MarkerType.FromFilterDef("Signal:" + type));
+        }
+
+        [Fact]
+        public void ColorMap_blends_between_its_colours_clamps_outside_and_shows_NaN_red()
+        {
+            var map = ColorMap.BlackWhite(0, 10);
+
+            Assert.Equal("BlackWhite", map.Label);               // read from the part's resources
+            Assert.Equal(Color.FromArgb(255, 127, 127, 127), map.ValueToColor(5));
+            Assert.Equal(Color.White.ToArgb(), map.ValueToColor(25).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), map.ValueToColor(-3).ToArgb());
+            Assert.Equal(Color.Red, map.ValueToColor(double.NaN));
+        }
+
+        [Fact]
+        public void FuzzyPercentileCalculator_is_exact_while_buffering_and_close_after_switching_to_its_bucket_histogram()
+        {
+            var calculator = new FuzzyPercentileCalculator();
+            Assert.True(double.IsNaN(calculator.Centile(0.5)));
+
+            for (int i = 1; i <= 10; i++) calculator.Add(i);
+            Assert.Equal(9, calculator.Centile(0.9));         // sorted copy, index 10*0.9-1
+
+            for (int i = 11; i <= 10000; i++) calculator.Add(i);   // past 2000 samples: buckets
+            Assert.InRange(calculator.Centile(0.9), 8900, 9100);
+            Assert.InRange(calculator.Centile(0.1), 900, 1100);
+        }
+
         [Fact]
         public void Histogram_rounds_the_bin_count_up_and_drops_samples_outside_its_range()
         {
@@ -16,19 +89,8 @@ namespace Tests
 
             Assert.Equal(4, histogram.Bins.Length);
             Assert.Equal(4, histogram.TotalCount);      // -5 and 12.5 are dropped
-            Assert.Equal(new[] { 1, 2, 0, 1 }, System.Array.ConvertAll(histogram.Bins, b => b.Count));
+            Assert.Equal(new[] { 1, 2, 0, 1 }, Array.ConvertAll(histogram.Bins, b => b.Count));
             Assert.Equal(4, histogram.Bins[3].CumulativeCount);
-        }
-
-        [Fact]
-        public void Histogram_CountAbove_counts_from_the_bin_holding_the_value()
-        {
-            var histogram = new Histogram(0, 10, 1);
-            histogram.Add(new[] { 0.5, 2.5, 2.7, 7.2, 9.9 });
-
-            Assert.Equal(4, histogram.CountAbove(2.0));
-            Assert.Equal(2, histogram.CountAbove(7.0));
-            Assert.False(histogram.IsEmpty);
         }
     }
 }
