@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using BraneRix.ComponentModel;
 using BraneRix.Logging.Common;
+using Constants = BraneRix.Logging.Common.Constants;
 
 namespace BraneRix.Logging
 {
