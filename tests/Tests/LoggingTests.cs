@@ -5,6 +5,7 @@ using BraneRix.Logging;
 using BraneRix.Logging.DataFormatters;
 using BraneRix.Logging.EventFormatters;
 using BraneRix.Logging.Filters;
+using BraneRix.Logging.Loggers;
 using Xunit;
 
 namespace Tests
@@ -12,21 +13,21 @@ namespace Tests
     public class LoggingTests
     {
         [Fact]
-        public void Pattern_formatter_writes_a_formatted_event_to_a_file()
+        public void File_logger_writes_a_formatted_event_and_its_filter_drops_a_category()
         {
-            // FileLogger's own line layout (FileLogger itself waits for part 028).
-            var formatter = new PatternEventFormatter("{date} [{cat}] {msg}  {data}") { Suffix = "\n" };
-            formatter.DataFormatter = new FlatDataFormatter { Prefix = "(", Suffix = ")" };
-            var ev = new Event(new DateTime(2024, 3, 5, 7, 4, 9), Level.Warning, "disk low", new Dictionary<string, int> { { "free", 12 } }, "io", null, null);
-
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            File.WriteAllText(path, formatter.Format(ev));
+            var logger = new FileLogger(path) { Filter = new CategoryFilter("noise", false) };
+            logger.Open();
+            logger.Warning("disk low", "io");
+            logger.Info("chatter", "noise");
+            logger.Close();
 
-            string line = File.ReadAllText(path);
-            Assert.Contains("[io] disk low  ({free=12})", line);
-            Assert.Contains("2024", line);
-            Assert.EndsWith("\n", line);
-            Assert.False(line.EndsWith("\n\n"));
+            string text = File.ReadAllText(path);
+            // FileLogger's line: "{ts}{z}  [{ln:1w}]  {msg}  {data}", one line per event.
+            Assert.Contains("]  disk low", text);
+            Assert.StartsWith(DateTime.Now.Year + "-", text);
+            Assert.Single(text.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.DoesNotContain("chatter", text);
         }
 
         [Fact]
