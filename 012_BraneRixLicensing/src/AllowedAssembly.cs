@@ -11,7 +11,7 @@ namespace BraneRix.Licensing
     /// Equality is decided only by ID and properties, in order. Name is stored and persisted but
     /// never compared.
     /// </summary>
-    public class AllowedAssembly : IComparable<AllowedAssembly>, BraneRix.ComponentModel.IDbSerializable
+    public class AllowedAssembly : IComparable<AllowedAssembly>, Lorvitor.ComponentModel.IDbSerializable
     {
         private string id;
         private string assembly;
@@ -116,23 +116,23 @@ namespace BraneRix.Licensing
 
         #region IDbSerializable Members
 
-        public BraneRix.ComponentModel.DbSchema GetSchema()
+        public Lorvitor.ComponentModel.DbSchema GetSchema()
         {
             // Record management for the allowed assembly
-            BraneRix.ComponentModel.DbSchema schema =
-                new BraneRix.ComponentModel.DbSchema(
+            Lorvitor.ComponentModel.DbSchema schema =
+                new Lorvitor.ComponentModel.DbSchema(
                     "allowed_assemblies",
                     AllowedAssemblyLicense.Assembly);
 
             // The field for storing the ID of the assembly
             schema.AddField(
                 AllowedAssemblyLicense.ID,
-                BraneRix.ComponentModel.FieldType.Char,
+                Lorvitor.ComponentModel.FieldType.Text,
                 true);
             // The field for storing the name of the assembly
             schema.AddField(
                 AllowedAssemblyLicense.ItemName,
-                BraneRix.ComponentModel.FieldType.Char);
+                Lorvitor.ComponentModel.FieldType.Text);
             // Each assembly will have many properties
             schema.HasMany<AssemblyProperty>();
 
@@ -140,7 +140,7 @@ namespace BraneRix.Licensing
             return schema;
         }
 
-        public void WriteTo(BraneRix.ComponentModel.Record record)
+        public void WriteTo(Lorvitor.ComponentModel.Record record)
         {
             // Writes the ID and Name field into the given
             // serialized record.
@@ -152,7 +152,7 @@ namespace BraneRix.Licensing
             record.WriteMany<AssemblyProperty>(this.Properties);
         }
 
-        public void ReadFrom(BraneRix.ComponentModel.Record record)
+        public void ReadFrom(Lorvitor.ComponentModel.Record record)
         {
             // Sets the ID and the Name fields from the serialized
             // format

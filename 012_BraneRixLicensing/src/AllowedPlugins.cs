@@ -145,8 +145,8 @@ namespace BraneRix.Licensing
             if (AllAllowed)
                 return true;
             // UID matching is an exact, case-sensitive string comparison against each plugin's
-            // Uid.
-            var plugin = this.plugins.Find(p => p.Uid == UID);
+            // ID.
+            var plugin = this.plugins.Find(p => p.ID == UID);
             return plugin != null;
         }
 

@@ -1,5 +1,9 @@
 using System;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 namespace BraneRix.Licensing
 {
@@ -39,8 +43,8 @@ namespace BraneRix.Licensing
         {
             DbSchema ret = new DbSchema(StringDecoder.ResolveString(-1565764166), StringDecoder.ResolveString(-1565764328));
 
-            ret.AddField(StringDecoder.ResolveString(-1565764350), FieldType.String);
-            ret.AddField(StringDecoder.ResolveString(-1565764237), FieldType.Boolean);
+            ret.AddField(StringDecoder.ResolveString(-1565764350), FieldType.Text);
+            ret.AddField(StringDecoder.ResolveString(-1565764237), FieldType.Bool);
 
             return ret;
         }

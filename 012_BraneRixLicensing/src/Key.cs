@@ -1,5 +1,9 @@
 using System;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 namespace BraneRix.Licensing
 {
@@ -67,8 +71,8 @@ namespace BraneRix.Licensing
             // field name as AssemblyPlugin's identifier.
             DbSchema ret = new DbSchema(StringDecoder.ResolveString(-1565764166), StringDecoder.ResolveString(-1565764560));
 
-            ret.AddField(StringDecoder.ResolveString(-1565764350), FieldType.String);
-            ret.AddField(StringDecoder.ResolveString(-1565764160), FieldType.String);
+            ret.AddField(StringDecoder.ResolveString(-1565764350), FieldType.Text);
+            ret.AddField(StringDecoder.ResolveString(-1565764160), FieldType.Text);
 
             return ret;
         }

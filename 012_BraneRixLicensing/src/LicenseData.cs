@@ -6,6 +6,10 @@ using System;
 using System.Management;
 using System.Xml;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 using BraneRix.Cryptography;
 using Sentinel.SuperPro;
 
@@ -886,7 +890,7 @@ namespace BraneRix.Licensing
 		{
 			DbSchema mainSchema = new DbSchema( SchemaIdField, DotNetLicense );
 
-			mainSchema.AddField( CreatedAtField, FieldType.Datetime );
+			mainSchema.AddField( CreatedAtField, FieldType.Ticks );
 			mainSchema.AddField( IdField, FieldType.Text, true );
 			
 			mainSchema.AddField( NameField, FieldType.Text );

@@ -6,8 +6,11 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using BraneRix.ComponentModel;
+using PathInfo = Lorvitor.ApplicationModel.PathInfo;
 using BraneRix.Cryptography;
 using BraneRix.Data.Sqlite;
+using IData = Lorvitor.ComponentModel.IData;
+using Lorvitor.ComponentModel.Extensions;
 using System.Xml;
 
 namespace BraneRix.Licensing

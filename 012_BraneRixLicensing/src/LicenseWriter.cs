@@ -44,10 +44,19 @@ namespace BraneRix.Licensing
 			LicenseWriter.CreateLicense(xmlDocument, fileName);
 		}
 
-		internal static string ContentOf(XmlDocument document)
+		internal static string RawXmlDocToString(XmlDocument document)
 		{
 			StringWriter stringWriter = new StringWriter();
 			XmlTextWriter xmlTextWriter = new XmlTextWriter(stringWriter);
+			document.WriteTo(xmlTextWriter);
+			return stringWriter.ToString();
+		}
+
+		// The document indented, as CreateLicense writes it to a file.
+		internal static string FormattedXml(XmlDocument document)
+		{
+			StringWriter stringWriter = new StringWriter();
+			XmlTextWriter xmlTextWriter = new XmlTextWriter(stringWriter) { Formatting = Formatting.Indented };
 			document.WriteTo(xmlTextWriter);
 			return stringWriter.ToString();
 		}

@@ -3,6 +3,10 @@ using System.Xml;
 using System.Linq;
 using System.Collections;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 using System.Collections.Generic;
 
 namespace BraneRix.Licensing
@@ -120,7 +124,7 @@ namespace BraneRix.Licensing
     {
       DbSchema s = new DbSchema( Schema.LicensingGroup, Schema.Xml.Option );
 
-      s.AddField( Schema.Db.Identifier, FieldType.Integer );
+      s.AddField( Schema.Db.Identifier, FieldType.Long );
 
       s.HasMany<AllowedPluginRecord>();
       s.HasMany<Key>();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using BraneRix.ComponentModel;
+using PathInfo = Lorvitor.ApplicationModel.PathInfo;
 using System.Reflection;
 
 namespace BraneRix.Licensing

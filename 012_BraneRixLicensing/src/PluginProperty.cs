@@ -1,5 +1,9 @@
 using System;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 internal delegate BraneRix.Licensing.AssemblyProperty MakeAssemblyProperty( string name, string value );
 

@@ -1,6 +1,10 @@
 using System;
 using BraneRix.Cryptography;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 namespace BraneRix.Licensing
 {

@@ -297,7 +297,7 @@ namespace BraneRix.Licensing
     /// <summary>
     /// Plugin entry ordered by ID, then by property count, then by each property in turn.
     /// </summary>
-    public class AllowedPlugin : IComparable<AllowedPlugin>, BraneRix.ComponentModel.IDbSerializable
+    public class AllowedPlugin : IComparable<AllowedPlugin>, Lorvitor.ComponentModel.IDbSerializable
     {
         private string m_id;
         private string m_name;
@@ -333,23 +333,23 @@ namespace BraneRix.Licensing
             get { return m_properties; }
         }
 
-        public BraneRix.ComponentModel.DbSchema GetSchema()
+        public Lorvitor.ComponentModel.DbSchema GetSchema()
         {
-            BraneRix.ComponentModel.DbSchema schema = new BraneRix.ComponentModel.DbSchema(StringDecoder.ResolveString(-1565764166), StringDecoder.ResolveString(-1565764182));
-            schema.AddField(StringDecoder.ResolveString(-1565764193), BraneRix.ComponentModel.FieldType.String, true);
-            schema.AddField(StringDecoder.ResolveString(-1565764206), BraneRix.ComponentModel.FieldType.String);
+            Lorvitor.ComponentModel.DbSchema schema = new Lorvitor.ComponentModel.DbSchema(StringDecoder.ResolveString(-1565764166), StringDecoder.ResolveString(-1565764182));
+            schema.AddField(StringDecoder.ResolveString(-1565764193), Lorvitor.ComponentModel.FieldType.Text, true);
+            schema.AddField(StringDecoder.ResolveString(-1565764206), Lorvitor.ComponentModel.FieldType.Text);
             schema.HasMany<BraneRix.Licensing.PluginProperty>();
             return schema;
         }
 
-        public void WriteTo(BraneRix.ComponentModel.Record record)
+        public void WriteTo(Lorvitor.ComponentModel.Record record)
         {
             record[StringDecoder.ResolveString(-1565764193)] = (object)ID;
             record[StringDecoder.ResolveString(-1565764206)] = (object)Name;
             record.WriteMany<BraneRix.Licensing.PluginProperty>((IEnumerable<BraneRix.Licensing.PluginProperty>)this.Properties);
         }
 
-        public void ReadFrom(BraneRix.ComponentModel.Record record)
+        public void ReadFrom(Lorvitor.ComponentModel.Record record)
         {
             // A null field value throws here.
             m_id = ((object)record[StringDecoder.ResolveString(-1565764193)]).ToString();

@@ -1,5 +1,9 @@
 using System;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 namespace BraneRix.Licensing.Models
 {
@@ -110,12 +114,12 @@ namespace BraneRix.Licensing.Models
 		public DbSchema GetSchema()
 		{
 			DbSchema dbSchema = new DbSchema("licensing", "legacy_license");
-			dbSchema.AddField("date_created", FieldType.Int64);
-			dbSchema.AddField("submitter", FieldType.String);
-			dbSchema.AddField("serial", FieldType.String);
-			dbSchema.AddField("serial_label", FieldType.String);
-			dbSchema.AddField("contains_rodent_scoring", FieldType.Boolean);
-			dbSchema.AddField("content", FieldType.String);
+			dbSchema.AddField("date_created", FieldType.Ticks);
+			dbSchema.AddField("submitter", FieldType.Text);
+			dbSchema.AddField("serial", FieldType.Text);
+			dbSchema.AddField("serial_label", FieldType.Text);
+			dbSchema.AddField("contains_rodent_scoring", FieldType.Bool);
+			dbSchema.AddField("content", FieldType.Text);
 			return dbSchema;
 		}
 

@@ -1,5 +1,9 @@
 using System;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 namespace BraneRix.Licensing.Models
 {
@@ -55,9 +59,9 @@ namespace BraneRix.Licensing.Models
 		public DbSchema GetSchema()
 		{
 			DbSchema dbSchema = new DbSchema("licensing", "pc_activation");
-			dbSchema.AddField("pending_id", FieldType.String);
-			dbSchema.AddField("license_id", FieldType.String);
-			dbSchema.AddField("date_activated", FieldType.Int64);
+			dbSchema.AddField("pending_id", FieldType.Text);
+			dbSchema.AddField("license_id", FieldType.Text);
+			dbSchema.AddField("date_activated", FieldType.Ticks);
 			return dbSchema;
 		}
 

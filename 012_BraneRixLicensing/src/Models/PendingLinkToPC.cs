@@ -2,6 +2,10 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 namespace BraneRix.Licensing.Models
 {
@@ -94,12 +98,12 @@ namespace BraneRix.Licensing.Models
 		public DbSchema GetSchema()
 		{
 			DbSchema dbSchema = new DbSchema("licensing", "pending_link_to_pc");
-			dbSchema.AddField("pcid", FieldType.String);
-			dbSchema.AddField("date_created", FieldType.Int64);
-			dbSchema.AddField("comments", FieldType.String);
-			dbSchema.AddField("modules", FieldType.String);
-			dbSchema.AddField("count", FieldType.Int32);
-			dbSchema.AddField("version", FieldType.String);
+			dbSchema.AddField("pcid", FieldType.Text);
+			dbSchema.AddField("date_created", FieldType.Ticks);
+			dbSchema.AddField("comments", FieldType.Text);
+			dbSchema.AddField("modules", FieldType.Text);
+			dbSchema.AddField("count", FieldType.Long);
+			dbSchema.AddField("version", FieldType.Text);
 			return dbSchema;
 		}
 
