@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.IO;
 using BraneRix.Licensing;
 using Sentinel.SuperPro;
 using Xunit;
@@ -6,6 +8,33 @@ namespace Tests
 {
     public class LicensingTests
     {
+        [LicenseProvider(typeof(BasicLicenseProvider))]
+        class GuardedByBasicProvider { }
+
+        [Fact]
+        public void Without_a_licence_file_the_reader_has_none_and_the_provider_refuses()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            BasicLicenseProvider.Path = dir;
+
+            Assert.False(LicenseReader.LicenseFileExists);
+            Assert.Null(LicenseReader.LoadLicense());
+            Assert.False(LicenseManager.IsValid(typeof(GuardedByBasicProvider)));
+        }
+
+        [Fact]
+        public void An_unsigned_licence_file_is_not_read_as_a_licence()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, LicenseReader.LicenseFileName);
+            File.WriteAllText(file, "<license><content><options /></content></license>");
+
+            Assert.Null(LicenseReader.Read(file));
+            Assert.NotNull(LicenseReader.ReadUnverified(file));
+        }
+
         [Fact]
         public void Dongle_scan_without_a_dongle_finds_none_and_reports_it()
         {
