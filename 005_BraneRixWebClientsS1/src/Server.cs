@@ -29,7 +29,7 @@ namespace BraneRix.WebClients.S1
         /// <param name="message">The message, containing reported data.</param>
         /// <returns>The result of the operation.</returns>
         public static string ReportFeedback(string product, System.Version version, string timeZone, string message) {
-            return PostLicenseInfo(FeedbackInfo.FeedbackType.Feedback, product, version, timeZone, message);
+            return PostLicenseInfo(FeedbackInfo.FeedbackType.FromUser, product, version, timeZone, message);
         }
 
         /// <summary>
