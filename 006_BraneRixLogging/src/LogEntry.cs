@@ -1,6 +1,10 @@
 using System;
 using System.Text;
 using BraneRix.ComponentModel;
+using IDbSerializable = Lorvitor.ComponentModel.IDbSerializable;
+using DbSchema = Lorvitor.ComponentModel.DbSchema;
+using Record = Lorvitor.ComponentModel.Record;
+using FieldType = Lorvitor.ComponentModel.FieldType;
 
 namespace BraneRix.Logging
 {
@@ -178,12 +182,12 @@ namespace BraneRix.Logging
 			// The schema has no levelName column, so the level name is not stored or read back.
 			DbSchema schema = new DbSchema("logging", "log_entry");
 
-			schema.AddField("time", FieldType.BIGINT);
-			schema.AddField("user", FieldType.NVARCHAR);
-			schema.AddField("level", FieldType.INTEGER);
-			schema.AddField("message", FieldType.NVARCHAR);
-			schema.AddField("category", FieldType.NVARCHAR);
-			schema.AddField("data", FieldType.NVARCHAR);
+			schema.AddField("time", FieldType.Ticks);
+			schema.AddField("user", FieldType.Text);
+			schema.AddField("level", FieldType.Long);
+			schema.AddField("message", FieldType.Text);
+			schema.AddField("category", FieldType.Text);
+			schema.AddField("data", FieldType.Text);
 
 			return schema;
 		}

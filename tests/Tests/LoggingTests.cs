@@ -31,6 +31,25 @@ namespace Tests
         }
 
         [Fact]
+        public void Db_logger_stores_events_as_log_entries()
+        {
+            using (var data = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            {
+                var logger = new DbLogger(data, null);
+                logger.Open();
+                logger.Error("disk failed", "io");
+                logger.Close();
+
+                var entries = Lorvitor.ComponentModel.Extensions.DataExtensions.ConvertTo<LogEntry>(data.All<LogEntry>());
+                var entry = Assert.Single(entries);
+                Assert.Equal("disk failed", entry.Message);
+                Assert.Equal("io", entry.Category);
+                Assert.Equal(Level.Exception.ID, entry.Level);
+                Assert.Equal("", entry.User);
+            }
+        }
+
+        [Fact]
         public void Category_filter_in_exclusive_mode_drops_its_category_only()
         {
             var filter = new CategoryFilter("noise", false);

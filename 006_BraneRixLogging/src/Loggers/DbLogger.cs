@@ -3,6 +3,7 @@ namespace BraneRix.Logging.Loggers {
 
     using System.Security.Principal;
     using BraneRix.ComponentModel;
+    using IData = Lorvitor.ComponentModel.IData;
     using System.Collections.Generic;
     #endregion
 
