@@ -23,6 +23,23 @@ namespace Tests
             Assert.False(LicenseManager.IsValid(typeof(GuardedByBasicProvider)));
         }
 
+        [BraneRix.ComponentModel.ClassLicensing("7A1C-SCAN")]
+        class ScannerPlugin { }
+
+        [BraneRix.ComponentModel.ClassLicensing("7A1C-OTHER")]
+        class OtherPlugin { }
+
+        [Fact]
+        public void Allowed_plugins_license_a_type_by_its_licensing_uid_only()
+        {
+            var allowed = new AllowedPlugins(new[] { new AllowedPlugin("7A1C-SCAN", "Scanner") });
+
+            Assert.True(allowed.Validate(typeof(ScannerPlugin)));
+            Assert.False(allowed.Validate(typeof(OtherPlugin)));
+            Assert.False(allowed.Validate(typeof(GuardedByBasicProvider)));
+            Assert.False(new AllowedPlugins().Validate(typeof(ScannerPlugin)));
+        }
+
         [Fact]
         public void An_unsigned_licence_file_is_not_read_as_a_licence()
         {
