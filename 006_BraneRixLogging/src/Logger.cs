@@ -5,6 +5,7 @@ using System.Threading;
 using BraneRix.ComponentModel;
 using BraneRix.Logging.Common;
 using BraneRix.Logging.Exceptions;
+using Utilities = BraneRix.Logging.Common.Utilities;
 
 namespace BraneRix.Logging
 {
