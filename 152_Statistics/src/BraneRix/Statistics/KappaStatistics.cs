@@ -216,9 +216,9 @@ namespace BraneRix.Statistics
         /// Returns, for each epoch and group, the union of that group's marker periods touching the
         /// epoch, or null when none do.
         /// </summary>
-        private Periods[,] GroupMarkersPerEpoch(IMarkerQuery identity, Epochs epochs)
+        private Lorvitor.ComponentModel.Periods[,] GroupMarkersPerEpoch(IMarkerQuery identity, Epochs epochs)
         {
-            var groups = new Periods[epochs.Count, _groups.Length];
+            var groups = new Lorvitor.ComponentModel.Periods[epochs.Count, _groups.Length];
 
             for (var i = 0; i < _groups.Length; i++)
             {
@@ -241,7 +241,7 @@ namespace BraneRix.Statistics
                     {
                         if (groups[e, i] == null)
                         {
-                            groups[e, i] = new Periods(marker.Period);
+                            groups[e, i] = new Lorvitor.ComponentModel.Periods(marker.Period);
                         }
                         else
                         {
@@ -257,7 +257,7 @@ namespace BraneRix.Statistics
         /// Picks per epoch the group whose markers cover most of the epoch; -1 means no group. On
         /// equal duration the lower group index is kept.
         /// </summary>
-        private int[] AverageMarkerIndicesAcrossGroups(Epochs epochs, Periods[,] groupPerEpoch)
+        private int[] AverageMarkerIndicesAcrossGroups(Epochs epochs, Lorvitor.ComponentModel.Periods[,] groupPerEpoch)
         {
             var result = new int[epochs.Count];
 

@@ -60,7 +60,7 @@ namespace BraneRix.Statistics
                 int totalEpochs;
                 int truePositives = 0;
                 int falsePositives = 0;
-                Periods referencePeriods;
+                Lorvitor.ComponentModel.Periods referencePeriods;
 
                 int falseNegatives = 0;
                 referencePeriods = _referenceStatistics.Markers[_expression].Items.ToPeriods();
@@ -69,9 +69,9 @@ namespace BraneRix.Statistics
                 // comparison periods exist.
                 if (referencePeriods.Count > 0)
                 {
-                    var negativePeriods = new Periods();
+                    var negativePeriods = new Lorvitor.ComponentModel.Periods();
 
-                    Periods comparisonPeriods = _comparisonStatistics.Markers[_expression].Items.ToPeriods();
+                    Lorvitor.ComponentModel.Periods comparisonPeriods = _comparisonStatistics.Markers[_expression].Items.ToPeriods();
                     // Overlapping comparison periods are tracked by start time, so a comparison
                     // period starting at the same instant as one already used is treated as the
                     // same period.
@@ -145,13 +145,13 @@ namespace BraneRix.Statistics
             }
         }
 
-        private static void Inc(Period a, ref int falseNegatives, ref Periods evaluated)
+        private static void Inc(Period a, ref int falseNegatives, ref Lorvitor.ComponentModel.Periods evaluated)
         {
             falseNegatives++;
             evaluated.Add(a);
         }
 
-        private static void IncBoth(Period refPeriod, Period compPeriod, ref int truePositives, ref Periods evaluated,
+        private static void IncBoth(Period refPeriod, Period compPeriod, ref int truePositives, ref Lorvitor.ComponentModel.Periods evaluated,
             ref HashSet<DateTime> evaluatedRefPeriodStarts)
         {
             truePositives++;
@@ -159,7 +159,7 @@ namespace BraneRix.Statistics
             evaluatedRefPeriodStarts.Add(compPeriod.From);
         }
 
-        private static void IncSelf(Period p, ref int falsePositives, ref Periods evaluated, ref HashSet<DateTime> evaluatedComparisonPeriodStarts)
+        private static void IncSelf(Period p, ref int falsePositives, ref Lorvitor.ComponentModel.Periods evaluated, ref HashSet<DateTime> evaluatedComparisonPeriodStarts)
         {
             evaluatedComparisonPeriodStarts.Add(p.From);
             evaluated.Add(p);

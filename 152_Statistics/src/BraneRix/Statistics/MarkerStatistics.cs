@@ -49,7 +49,7 @@ namespace BraneRix.Statistics
             _relation = relation ?? new RelationWrapper(Period.Relation.StartingIn);
         }
 
-        private Periods GetPeriods()
+        private Lorvitor.ComponentModel.Periods GetPeriods()
         {
             return _s.GetPeriods();
         }
@@ -59,22 +59,22 @@ namespace BraneRix.Statistics
         /// around the markers on that location. Markers without a key are ignored. A location gets
         /// no entry when neither search returns periods.
         /// </summary>
-        private Dictionary<SignalType, Periods> GetPeriodConditions(IEnumerable<Marker> markers)
+        private Dictionary<SignalType, Lorvitor.ComponentModel.Periods> GetPeriodConditions(IEnumerable<Marker> markers)
         {
-            Dictionary<SignalType, Periods> conditions = new Dictionary<SignalType, Periods>();
+            Dictionary<SignalType, Lorvitor.ComponentModel.Periods> conditions = new Dictionary<SignalType, Lorvitor.ComponentModel.Periods>();
 
             foreach (var kv in from marker in markers
                 where marker.Key != null
                 group marker by marker.Key.Location into g
                 select g)
             {
-                Periods periods = kv.ToPeriods();
+                Lorvitor.ComponentModel.Periods periods = kv.ToPeriods();
                 ISignal signal = _s.GetSignals()[kv.First().Key.Location];
 
                 var conditionedPeriods = signal.FindPeriodsIn(periods, _conditions);
                 var epochConditionedPeriods = signal.FindPeriodsIn(periods, _epochConditions);
 
-                Periods periodsCondition = null;
+                Lorvitor.ComponentModel.Periods periodsCondition = null;
                 if (conditionedPeriods != null)
                 {
                     periodsCondition = conditionedPeriods;
@@ -191,15 +191,15 @@ namespace BraneRix.Statistics
         /// Intersects the epochs marked by every signal filter around the given markers. Returns an
         /// empty Periods when there are no filters.
         /// </summary>
-        private Periods GetPeriodsConditions(IEnumerable<Marker> markers)
+        private Lorvitor.ComponentModel.Periods GetPeriodsConditions(IEnumerable<Marker> markers)
         {
             if (_signalsConditions.Count == 0)
             {
-                return new Periods();
+                return new Lorvitor.ComponentModel.Periods();
             }
             var periods = markers.ToPeriods();
 
-            Periods resultPeriods = null;
+            Lorvitor.ComponentModel.Periods resultPeriods = null;
             foreach (var signalCondition in _signalsConditions)
             {
                 var searchedPeriods = signalCondition.FindMarkedEpochs(periods);

@@ -6,6 +6,7 @@ using Lorvitor.ComponentModel;
 using PapStrings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Statistics.PAP {
+	using Periods = Lorvitor.ComponentModel.Periods;
 	/// <summary>
 	/// A group of periods shares the settings of its first (root) period. Comparisons and values
 	/// are always taken from that root, never from later members.

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
-using SystemUtilities.ExtensionMethods;
 using TimeSpan = System.TimeSpan;
 
 namespace BraneRix.Statistics.PAP
 {
+    using Periods = Lorvitor.ComponentModel.Periods;
 	/// <summary>
 	/// Works out PAP therapy periods once, when it is built, and exposes them by mode.
 	/// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Exceptions;
 using ComponentModelExtensions = Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.Statistics.Periods

@@ -6,6 +6,7 @@ using Lorvitor.ScoringEngine.Core;
 
 namespace BraneRix.Statistics.Periods
 {
+    using Periods = Lorvitor.ComponentModel.Periods;
     /// <summary>
     /// Collects requirements and intersects them in list order when CreatePeriods runs. Operators
     /// never modify the builder they take; they return a copy with the requirement appended.
