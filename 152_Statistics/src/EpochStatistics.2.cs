@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using BraneRix.Statistics;
 using BraneRix.Statistics.Periods;
 

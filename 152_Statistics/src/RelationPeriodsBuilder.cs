@@ -1,3 +1,5 @@
+using Lorvitor.ScoringEngine.Core;
+using System.Linq;
 using Lorvitor.ComponentModel;
 
 /// <summary>
@@ -12,5 +14,15 @@ internal sealed class RelationPeriodsBuilder : IFindResultProvider
     {
         m_Expression = expression;
         m_Relation = relation;
+    }
+
+    /// <summary>
+    /// Drops the found markers that stand in the relation to a marker of the expression (its one
+    /// caller is MarkerStatistics.NotOverlapping; the kept form is MarkerRelationPeriodsBuilder).
+    /// </summary>
+    public void Locate(IMarkerQuery markers, ISignals signals, ref IFindResult result)
+    {
+        var others = markers.Find(result.ToPeriods(), Period.Relation.Touches, m_Expression).ToPeriods();
+        result.RemoveIf(x => x.Period.IsRelatedToAnyOf(others, m_Relation));
     }
 }

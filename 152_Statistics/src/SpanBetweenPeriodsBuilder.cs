@@ -18,14 +18,14 @@ internal sealed class SpanBetweenPeriodsBuilder : IPeriodsBuilder
 
     public Periods CreatePeriods(IMarkerQuery query, ISignals signals, Periods periodsExpected)
     {
-        var startFindResult = query.Find(periodsExpected, Lorvitor.ComponentModel.Period.Relation.Within,
+        var startFindResult = query.Find(periodsExpected, Lorvitor.ComponentModel.Period.Relation.LiesWithin,
             m_InBedStarts);
 
         Period outOfBedPeriod = null;
 
         if (startFindResult.Count > 0)
         {
-            var stopFindResult = query.Find(periodsExpected, Lorvitor.ComponentModel.Period.Relation.Within,
+            var stopFindResult = query.Find(periodsExpected, Lorvitor.ComponentModel.Period.Relation.LiesWithin,
                 m_InBedStops);
 
             if (stopFindResult.Count > 0)

@@ -46,7 +46,7 @@ namespace BraneRix.Statistics
             _result = result;
             // Without a relation, markers are matched by where they start within the analysis
             // periods.
-            _relation = relation ?? new RelationWrapper(Period.Relation.StartingIn);
+            _relation = relation ?? new RelationWrapper(Period.Relation.StartsIn);
         }
 
         private Lorvitor.ComponentModel.Periods GetPeriods()
@@ -120,7 +120,7 @@ namespace BraneRix.Statistics
                     // Merged mode searches with OverlappingOrTouching so that markers straddling a
                     // period edge are found whole. The configured relation is applied afterwards,
                     // in ApplyPreviousMerge.
-                    ret = _s.GetMarkerQuery().Find(GetPeriods(), Period.Relation.OverlappingOrTouching, _expression);
+                    ret = _s.GetMarkerQuery().Find(GetPeriods(), Period.Relation.Touches, _expression);
 
                     if (ret.Count > 0)
                     {
@@ -235,7 +235,7 @@ namespace BraneRix.Statistics
                 // analysis period.
                 ret.Remove(marker);
 
-                if ((Period.Relation)_relation == Period.Relation.StartingIn && !marker.Period.IsRelatedToAnyOf(GetPeriods(), (Period.Relation)_relation) &&
+                if ((Period.Relation)_relation == Period.Relation.StartsIn && !marker.Period.IsRelatedToAnyOf(GetPeriods(), (Period.Relation)_relation) &&
                    (GetPeriods() == null || GetPeriods().None() || marker.Period.SubPeriods.None(IsValidPeriod)))
                 {
                     break;
@@ -274,7 +274,7 @@ namespace BraneRix.Statistics
 
                 // The search was broader than the configured relation, so markers that do not
                 // relate to the analysis periods by that relation are removed here.
-                if ((Period.Relation)_relation != Period.Relation.OverlappingOrTouching)
+                if ((Period.Relation)_relation != Period.Relation.Touches)
                 {
                     ret.RemoveIf(IsOutsidePeriods);
                 }
@@ -380,22 +380,22 @@ namespace BraneRix.Statistics
 
         public IMarkerStatistics Overlapping(Expression expressions)
         {
-            return ApplyCondition(new MarkerRelationPeriodsBuilder(expressions, Period.Relation.OverlappingWith));
+            return ApplyCondition(new MarkerRelationPeriodsBuilder(expressions, Period.Relation.Overlaps));
         }
 
         public IMarkerStatistics NotOverlapping(Expression expression)
         {
-            return ApplyCondition(new RelationPeriodsBuilder(expression, Period.Relation.OverlappingWith));
+            return ApplyCondition(new RelationPeriodsBuilder(expression, Period.Relation.Overlaps));
         }
 
         public IMarkerStatistics StartingIn(Expression expression)
         {
-            return ApplyCondition(new MarkerRelationPeriodsBuilder(expression, Period.Relation.StartingIn));
+            return ApplyCondition(new MarkerRelationPeriodsBuilder(expression, Period.Relation.StartsIn));
         }
 
         public IMarkerStatistics EndingIn(Expression expression)
         {
-            return ApplyCondition(new MarkerRelationPeriodsBuilder(expression, Period.Relation.EndingIn));
+            return ApplyCondition(new MarkerRelationPeriodsBuilder(expression, Period.Relation.EndsIn));
         }
 
         private IMarkerStatistics ApplyCondition(IFindResultProvider condition)
@@ -507,19 +507,19 @@ namespace BraneRix.Statistics
         /// Used with Reference statistics
         /// <p>Set condition to markers on the reference epochs.
         /// For example <code>markers[MT.Arousal].Overlapping</code> will contain all arousals overlapping the reference epochs as defined in the current filter.</p></summary>
-        public IMarkerStatistics OverlappingReference => InternalCreateReference(Period.Relation.OverlappingWith);
+        public IMarkerStatistics OverlappingReference => InternalCreateReference(Period.Relation.Overlaps);
 
         /// <summary>
         /// Used with Reference statistics
         /// <p>Set condition to markers on the reference epochs.
         /// For example <code>markers[MT.Arousal].StartingInReference</code> will contain all arousals starting in the reference epochs as defined in the current filter.</p></summary>
-        public IMarkerStatistics StartingInReference => InternalCreateReference(Period.Relation.StartingIn);
+        public IMarkerStatistics StartingInReference => InternalCreateReference(Period.Relation.StartsIn);
 
         /// <summary>
         /// Used with Reference statistics
         /// <p>Set condition to markers on the reference epochs.
         /// For example <code>markers[MT.Arousal].EndingInReference</code> will contain all arousals ending in the reference epochs as defined in the current filter.</p></summary>
-        public IMarkerStatistics EndingInReference => InternalCreateReference(Period.Relation.EndingIn);
+        public IMarkerStatistics EndingInReference => InternalCreateReference(Period.Relation.EndsIn);
 
         private IMarkerStatistics InternalCreateReference(Period.Relation relation)
         {

@@ -124,17 +124,17 @@ namespace BraneRix.Statistics.PAP
 
 		public static bool HasManualModeEvents(IRecording recording)
 		{
-			return ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.OverlapsPartially, PapStatisticsHelper.ManualPapEventTypes).Any();
+			return ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.Overlaps, PapStatisticsHelper.ManualPapEventTypes).Any();
 		}
 
 		public static bool HasO2Events(IRecording recording)
 		{
-			return ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.OverlapsPartially, (Expression)FullTypes.Oxygen.O2).Any();
+			return ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.Overlaps, (Expression)FullTypes.Oxygen.O2).Any();
 		}
 
 		public static bool HasTxModeEvents(IRecording recording)
 		{
-			return ((IEnumerable<Marker>)((IFinder)recording.Scorings.DeviceEvents).Find(Period.Any, Period.Relation.OverlapsPartially, (Expression)FullTypes.Device.Settings).ToMarkers()).Where(delegate(Marker x)
+			return ((IEnumerable<Marker>)((IFinder)recording.Scorings.DeviceEvents).Find(Period.Any, Period.Relation.Overlaps, (Expression)FullTypes.Device.Settings).ToMarkers()).Where(delegate(Marker x)
 			{
 				Property value;
 				return x.Properties.TryGetValue(PapStatisticsHelper.personalKeyOxygenFlowRate, out value);
@@ -353,7 +353,7 @@ namespace BraneRix.Statistics.PAP
 			float? num = null;
 			PapPeriod papPeriod = new CPapPeriod(0f, new Period(recording.Signals.StartTime, recording.Signals.StartTime), null);
 			Expression eventFilter = papEventTypes ?? (PapStatisticsHelper.ManualPapEventTypes | PapStatisticsHelper.RelatedEventTypes);
-			IEnumerable<Marker> papAndRelatedEvents = ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.OverlapsPartially, eventFilter).ToMarkers();
+			IEnumerable<Marker> papAndRelatedEvents = ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.Overlaps, eventFilter).ToMarkers();
 			bool titrationStopped = false;
 			foreach (Marker marker in papAndRelatedEvents)
 			{
@@ -647,10 +647,10 @@ namespace BraneRix.Statistics.PAP
 
 		private static IEnumerable<Marker> GetSortedDeviceAndRelatedEvents(IRecording recording)
 		{
-			IEnumerable<Marker> first = from Tx in ((IFinder)recording.Scorings.DeviceEvents).Find(Period.Any, Period.Relation.OverlapsPartially, (Expression)FullTypes.Device.Settings).ToMarkers()
+			IEnumerable<Marker> first = from Tx in ((IFinder)recording.Scorings.DeviceEvents).Find(Period.Any, Period.Relation.Overlaps, (Expression)FullTypes.Device.Settings).ToMarkers()
 			where Tx.Properties["PAP"] != null
 			select Tx;
-			Marker[] second = ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.OverlapsPartially, PapStatisticsHelper.RelatedEventTypes).ToMarkers();
+			Marker[] second = ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.Overlaps, PapStatisticsHelper.RelatedEventTypes).ToMarkers();
 			// OrderBy is stable, so events with the same start keep device settings ahead of
 			// scored events.
 			return (from p in first.Concat(second)

@@ -80,6 +80,6 @@ namespace BraneRix.Statistics.Periods
 
         private bool IsEnough(TimeSpan sleepDuration) => sleepDuration.TotalSeconds >= 90;
 
-        private Periods FindSleep(IMarkerQuery query, Periods period, Expression expression) => query.Find(period.Enclosing, Period.Relation.During, expression).ToPeriods();
+        private Periods FindSleep(IMarkerQuery query, Periods period, Expression expression) => query.Find(period.Enclosing, Period.Relation.LiesWithin, expression).ToPeriods();
     }
 }

@@ -171,7 +171,7 @@ namespace BraneRix.Statistics.Periods
 
         Periods NegativeInverseExpandFind(IMarkerQuery marker, Expression expression, Periods limitingPeriods)
         {
-            var found = marker.Find(limitingPeriods, Period.Relation.CONTAINS, expression).ToPeriods();
+            var found = marker.Find(limitingPeriods, Period.Relation.LiesWithin, expression).ToPeriods();
             found = PlusTimeShift(found);
 
             // Marker periods are found and widened first, then inverted within the limits'
@@ -183,7 +183,7 @@ namespace BraneRix.Statistics.Periods
 
         Periods MainExpandFind(IMarkerQuery marker, Expression expression, Periods limitingPeriods)
         {
-            var found = marker.Find(limitingPeriods, Period.Relation.CONTAINS, expression).ToPeriods();
+            var found = marker.Find(limitingPeriods, Period.Relation.LiesWithin, expression).ToPeriods();
 
             var result = PlusTimeShift(found) & limitingPeriods;
             return result;

@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using BraneRix.Statistics;
+using BraneRix.Statistics.Periods;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Lorvitor.ScoringEngine.Groups;
+using Xunit;
+
+namespace Tests
+{
+    public class StatisticsTests
+    {
+        private static readonly DateTime T0 = new DateTime(2026, 1, 1, 22, 0, 0);
+        private static readonly TimeSpan Epoch = TimeSpan.FromSeconds(30);
+
+        private static Marker Stage(int epoch, MarkerType type) => new Marker(new Period(T0 + TimeSpan.FromTicks(Epoch.Ticks * epoch), Epoch), type);
+
+        /// <summary>A scoring of one stage per 30 s epoch, opened as a marker query.</summary>
+        private static IMarkerQuery Scoring(Scorings scorings, string name, params MarkerType[] stages)
+        {
+            var key = new ScoringKey("tech", name, ScoringType.Automatic, T0);
+            var adder = (IAddMarkers)scorings.New(key);
+            for (int e = 0; e < stages.Length; e++)
+                adder.Add(Stage(e, stages[e]));
+            return scorings.Queries.Open(new ScoringGroup(key));
+        }
+
+        [Fact]
+        public void Kappa_between_two_scorings_counts_agreement_per_epoch_against_chance()
+        {
+            MarkerType W = FullTypes.Sleep.Wake, S = FullTypes.Sleep.S2;
+            var scorings = new Scorings();
+            IMarkerQuery reference = Scoring(scorings, "ref", W, W, W, W, W, S, S, S, S, S);
+            IMarkerQuery comparison = Scoring(scorings, "cmp", W, W, W, W, S, S, S, S, S, W);
+
+            var kappa = new KappaStatistics(reference, comparison, new Expression[] { W, S });
+            ComparisonResults result = kappa.Calculate(Epoch, T0, T0 + TimeSpan.FromTicks(Epoch.Ticks * 10) - TimeSpan.FromSeconds(1));
+
+            // 8 of 10 epochs agree; by chance 5*5/10 + 5*5/10 = 5: kappa (8 - 5) / (10 - 5).
+            Assert.Equal(new[,] { { 4, 1 }, { 1, 4 } }, result.Matrix.Values);
+            Assert.Equal(0.6, result.Kappa, 6);
+            Assert.Equal(0.8, result.Agreement, 6);
+        }
+
+        [Fact]
+        public void Periods_builder_gives_the_time_scored_as_a_stage_within_the_window()
+        {
+            MarkerType W = FullTypes.Sleep.Wake, S = FullTypes.Sleep.S2;
+            IMarkerQuery query = Scoring(new Scorings(), "ref", W, S, S, W, S, S, S, W);
+
+            // The window starts at epoch 1 and ends with epoch 5: of the S2 epochs, 1, 2, 4 and 5 lie in it.
+            var window = new Period(T0 + Epoch, T0 + TimeSpan.FromTicks(Epoch.Ticks * 6));
+            Lorvitor.ComponentModel.Periods sleep = (new PeriodsBuilder(window) & (Expression)S)
+                .CreatePeriods(query, null, new Lorvitor.ComponentModel.Periods(Period.Any));
+
+            Assert.Equal(TimeSpan.FromMinutes(2), sleep.Duration);
+            Assert.Equal(new[] { T0 + Epoch, T0 + TimeSpan.FromTicks(Epoch.Ticks * 4) }, sleep.Select(p => p.From));
+        }
+    }
+}
