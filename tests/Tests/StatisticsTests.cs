@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using BraneRix.Statistics;
+using BraneRix.Statistics.PAP;
 using BraneRix.Statistics.Periods;
 using Lorvitor.ComponentModel;
 using Lorvitor.ScoringEngine;
@@ -56,6 +57,23 @@ namespace Tests
 
             Assert.Equal(TimeSpan.FromMinutes(2), sleep.Duration);
             Assert.Equal(new[] { T0 + Epoch, T0 + TimeSpan.FromTicks(Epoch.Ticks * 4) }, sleep.Select(p => p.From));
+        }
+
+        [Fact]
+        public void Cumulative_pressure_gives_the_share_of_therapy_time_at_or_below_each_pressure()
+        {
+            // 2 h at 5 cmH2O, then 6 h at 8 cmH2O.
+            var low = new CPapPeriods(new CPapPeriod(5, new Period(T0, TimeSpan.FromHours(2))));
+            var high = new CPapPeriods(new CPapPeriod(8, new Period(T0 + TimeSpan.FromHours(2), TimeSpan.FromHours(6))));
+
+            CumulativePressureStatistics result = CumulativePressureStatisticsUtilities.PapPeriodsToCumulativePressureStatistics(
+                new[] { low, high }, new BiPapPeriods[0]);
+
+            Assert.Equal(5, result.Pressure.First());
+            Assert.Equal(8, result.Pressure.Last());
+            Assert.Equal(0.25, result.CpapEpapCumulativeTime.First(), 6);
+            Assert.Equal(1.0, result.CpapEpapCumulativeTime.Last(), 6);
+            Assert.Null(result.IpapCumulativeTime);
         }
     }
 }

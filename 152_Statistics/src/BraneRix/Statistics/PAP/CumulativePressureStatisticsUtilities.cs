@@ -4,6 +4,7 @@ using System.Linq;
 
 namespace BraneRix.Statistics.PAP
 {
+    using Periods = Lorvitor.ComponentModel.Periods;
     /// <summary>
     /// A static class of methods that allow the calculation of
     /// <see cref="Statistics.CumulativePressureStatistics"/>

@@ -49,6 +49,7 @@ namespace BraneRix.Statistics.PAP {
         /// The oxygen setting for the period, if it has one.
         /// </summary>
         public Nullable<float> Oxygen { get; set; }
+        public bool HasOxygen => Oxygen.HasValue;
 
 		/// <summary>
 		/// A flag denoting whether this period is cumulative or instantaneous.

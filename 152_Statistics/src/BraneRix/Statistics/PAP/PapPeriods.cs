@@ -24,6 +24,7 @@ namespace BraneRix.Statistics.PAP {
 		private readonly Periods periods;
 
 		public Periods Periods => periods;
+		public TimeSpan TotalDuration => periods.Duration;
 
 		public bool HasTheSameValuesAs(T that) {
 			return Root.HasTheSameValueAs(that);

@@ -60,6 +60,18 @@ namespace BraneRix.Statistics.PAP
 		public bool IsManual { get { return _isManual; } }
 
 		/// <summary>
+		/// Each mode's selected periods and their runs of equal settings, worked out on first use
+		/// (written from PapStatisticsExtensions, the caller).
+		/// </summary>
+		public CPapPeriods[] CPapSummary => _cPapSequences ?? (_cPapSequences = CombineToUniquePapSequences(_cPeriods ?? (_cPeriods = CreatePeriodsFromPapPeriods<CPapPeriod>()), p => new CPapPeriods(p)));
+		public BiPapPeriod[] BPapSequence => _biPeriods ?? (_biPeriods = CreatePeriodsFromPapPeriods<BiPapPeriod>());
+		public BiPapPeriods[] BPapSummary => _biPapSequences ?? (_biPapSequences = CombineToUniquePapSequences(BPapSequence, p => new BiPapPeriods(p)));
+		public ASVPapPeriods[] ASVSummary => _asvPapSequences ?? (_asvPapSequences = CombineToUniquePapSequences(_asvPeriods ?? (_asvPeriods = CreatePeriodsFromPapPeriods<ASVPapPeriod>()), p => new ASVPapPeriods(p)));
+		public ASVAutoPapPeriods[] ASVAutoSummary => _asvAutoPapSequences ?? (_asvAutoPapSequences = CombineToUniquePapSequences(_asvAutoPeriods ?? (_asvAutoPeriods = CreatePeriodsFromPapPeriods<ASVAutoPapPeriod>()), p => new ASVAutoPapPeriods(p)));
+		public AutoSetPapPeriods[] AutoSetSummary => _autoSetPapSequences ?? (_autoSetPapSequences = CombineToUniquePapSequences(_autoSetPeriods ?? (_autoSetPeriods = CreatePeriodsFromPapPeriods<AutoSetPapPeriod>()), p => new AutoSetPapPeriods(p)));
+		public CustomPapPeriods[] CustomPapSummary => _customPapSequences ?? (_customPapSequences = CombineToUniquePapSequences(_customPeriods ?? (_customPeriods = CreatePeriodsFromPapPeriods<CustomPapPeriod>()), p => new CustomPapPeriods(p)));
+
+		/// <summary>
 		/// Both flags are false when no periods were found.
 		/// </summary>
 		public bool HasOxygen { get { return _periods.Any(period => period.HasOxygen); } }

@@ -136,8 +136,7 @@ namespace BraneRix.Statistics.PAP
 		{
 			return ((IEnumerable<Marker>)((IFinder)recording.Scorings.DeviceEvents).Find(Period.Any, Period.Relation.Overlaps, (Expression)FullTypes.Device.Settings).ToMarkers()).Where(delegate(Marker x)
 			{
-				Property value;
-				return x.Properties.TryGetValue(PapStatisticsHelper.personalKeyOxygenFlowRate, out value);
+				return x.Properties.ContainsKey(PapStatisticsHelper.personalKeyOxygenFlowRate);
 			}).Any<Marker>();
 		}
 
@@ -236,7 +235,7 @@ namespace BraneRix.Statistics.PAP
 			}
 			// If IPAP equals EPAP in every overlap, the therapy is reported as CPAP at that level.
 			// It becomes BiPAP periods as soon as one overlap differs.
-			if (!list2.Select((PapPeriod p) => (BiPapPeriod)p).Any((BiPapPeriod p) => p.Inspiratory != p.Espiratory))
+			if (!list2.Select((PapPeriod p) => (BiPapPeriod)p).Any((BiPapPeriod p) => p.Inspiratory != p.Expiratory))
 			{
 				foreach (BiPapPeriod item in list2)
 				{
