@@ -76,4 +76,24 @@ internal sealed class PeriodsQuery
             m_Filters = { func }
         };
     }
+
+    /// <summary>
+    /// The builder's periods with no outer limit (Period.Any), keeping those every filter passes
+    /// (written from Statistics, the caller).
+    /// </summary>
+    public Periods ToPeriods(IMarkerQuery markers, ISignals signals)
+    {
+        var periods = new PeriodsBuilder(m_PeriodsBuilder).CreatePeriods(markers, signals, new Periods(Period.Any));
+        return new Periods(periods, p => m_Filters.TrueForAll(f => f(p)));
+    }
+
+    /// <summary>
+    /// A new query whose marker periods end later by the duration (Statistics.ExpandMarkerPeriodsBy).
+    /// </summary>
+    public PeriodsQuery Expand(TimeSpan duration)
+    {
+        var builder = new PeriodsBuilder(m_PeriodsBuilder);
+        builder.AddExpansion(duration);
+        return new PeriodsQuery(builder, m_Filters);
+    }
 }
