@@ -79,7 +79,7 @@ namespace Lorvitor.DynamicParameters.HypoxicBurden
             var index = _sourceSession.DateToIndex(time);
             // The sampling rate is rounded, so a 120 s window at 1 Hz asks for 120 samples.
             var length = (long)(rangePerSecond * Math.Round(_sourceSession.SamplingRate));
-            var data = _sourceSession.ReadSamples(index, length);
+            var data = _sourceSession.ReadSamples(index, length, ReadOptions.None);
             // When the window starts before the recording, it is front-padded with NaN so that the
             // samples keep their time positions.
             if ((data.Length < length) && (index < 0))

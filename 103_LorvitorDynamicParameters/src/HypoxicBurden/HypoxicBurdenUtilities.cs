@@ -19,7 +19,7 @@ namespace Lorvitor.DynamicParameters.HypoxicBurden
         {
             var preprocessedSpo2Data = new double[session.NumberOfSamples];
             var startIndex = session.DateToIndex(session.StartTime);
-            var signal = session.ReadSamples(startIndex, session.NumberOfSamples);
+            var signal = session.ReadSamples(startIndex, session.NumberOfSamples, ReadOptions.None);
             var dt = 1 / session.SamplingRate;
             var k = 0;
 
