@@ -46,37 +46,39 @@ namespace BraneRix.Statistics
         /// </summary>
         public static IPeriodsBuilder GetBuilder(this NamedPeriod named, IPeriodHandler periodHandler)
         {
+            // The cases are the names Lorvitor.ParameterLibrary's NamedPeriods give (Pap for the titration
+            // period, OpenEnded for the extended ones); InBed and InBedEnclosing are named only here.
             switch (named.Name)
             {
-                case NamedPeriods.Signals:
+                case "Signals":
                     return new SignalPeriodsBuilder();
-                case NamedPeriods.Analysis:
+                case "Analysis":
                     return new AnalysisPeriodsBuilder(periodHandler);
-                case NamedPeriods.PrePap:
+                case "PrePap":
                     // False selects the plain variant. The Extended names map to the same builders
                     // with true.
                     return new PrePapPeriodsBuilder(false);
-                case NamedPeriods.PapTitration:
+                case "Pap":
                     return new PapTitrationPeriodsBuilder(false);
-                case NamedPeriods.OptimalPap:
+                case "OptimalPap":
                     return new OptimalPapPeriodsBuilder(false);
-                case NamedPeriods.InBed:
+                case "InBed":
                     return new InBedPeriodsBuilder(periodHandler);
-                case NamedPeriods.InBedEnclosing:
+                case "InBedEnclosing":
                     return new InBedEnclosingPeriodsBuilder(periodHandler);
-                case NamedPeriods.Sleep:
+                case "Sleep":
                     return new SleepPeriodsBuilder(periodHandler);
-                case NamedPeriods.Nap:
+                case "Nap":
                     // The nap number comes from named.Value. A null value becomes 0, and a value
                     // that cannot be converted throws.
                     return new NapPeriodsBuilder(Convert.ToInt32(named.Value), false);
-                case NamedPeriods.PrePapExtended:
+                case "PrePapOpenEnded":
                     return new PrePapPeriodsBuilder(true);
-                case NamedPeriods.PapTitrationExtended:
+                case "PapOpenEnded":
                     return new PapTitrationPeriodsBuilder(true);
-                case NamedPeriods.OptimalPapExtended:
+                case "OptimalPapOpenEnded":
                     return new OptimalPapPeriodsBuilder(true);
-                case NamedPeriods.NapExtended:
+                case "NapOpenEnded":
                     return new NapPeriodsBuilder(Convert.ToInt32(named.Value), true);
                 default:
                     // Any name not listed above is rejected rather than given a default builder.
@@ -100,7 +102,7 @@ namespace BraneRix.Statistics
             // The search is bounded by the enclosing span. Inverting the marks within that span
             // yields every gap between them.
             var periods = perspective.Find(period.Enclosing,
-                Period.Relation.Inclusive, states).ToPeriods().Inverted(period.Enclosing);
+                Period.Relation.Touches, states).ToPeriods().Inverted(period.Enclosing);
             // The gaps are copied into a fresh collection that AndWith then clips.
             Lorvitor.ComponentModel.Periods output = new Lorvitor.ComponentModel.Periods();
             foreach (Period p in periods)

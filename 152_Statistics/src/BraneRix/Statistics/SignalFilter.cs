@@ -1,4 +1,5 @@
 using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.Statistics
 {
@@ -15,5 +16,11 @@ namespace BraneRix.Statistics
             this.Signal = signal;
             this.Func = func;
         }
+
+        /// <summary>
+        /// The times within the periods where the signal's values pass the predicate (written from
+        /// MarkerStatistics, the caller).
+        /// </summary>
+        public Lorvitor.ComponentModel.Periods FindMarkedEpochs(Lorvitor.ComponentModel.Periods periods) => Signal.FindPeriodsIn(periods, Func);
     }
 }

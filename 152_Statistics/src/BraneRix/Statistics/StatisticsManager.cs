@@ -52,7 +52,7 @@ namespace BraneRix.Statistics
 
         public IStatsInPeriod In(Period period)
         {
-            return In(new PeriodInfo(period));
+            return In(new PeriodInfo(period, null));
         }
 
         public IStatsInPeriod In(PeriodInfo period)

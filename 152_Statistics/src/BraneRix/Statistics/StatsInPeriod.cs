@@ -32,7 +32,7 @@ namespace BraneRix.Statistics
         }
 
         public StatsInPeriod(IStatistics fullStatistics, Period period)
-            : this(() => fullStatistics, new PeriodInfo(period))
+            : this(() => fullStatistics, new PeriodInfo(period, null))
         {
         }
 
