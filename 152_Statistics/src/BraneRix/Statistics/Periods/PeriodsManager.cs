@@ -965,7 +965,7 @@ namespace BraneRix.Statistics.Periods
         /// boundary's HasRight is true when that marker is a start and false when it is a stop. The
         /// break statements treat the found markers as ordered by time.
         /// </summary>
-        private Lorvitor.ComponentModel.UI.Pair<MarkerBoundary, MarkerBoundary> AdjacentMarkerPair( DateTime time, NamedPeriodTemplateGroup group )
+        private BraneRix.ComponentModel.Pair<MarkerBoundary, MarkerBoundary> AdjacentMarkerPair( DateTime time, NamedPeriodTemplateGroup group )
         {
             MarkerBoundary left = new MarkerBoundary();
             left.SetHasLeft(true);
@@ -1012,7 +1012,7 @@ namespace BraneRix.Statistics.Periods
                 }
             }
 
-            return new Lorvitor.ComponentModel.UI.Pair<MarkerBoundary, MarkerBoundary>( left, right );
+            return new BraneRix.ComponentModel.Pair<MarkerBoundary, MarkerBoundary>( left, right );
         }
 
         /// <summary>
@@ -1022,7 +1022,7 @@ namespace BraneRix.Statistics.Periods
         /// </summary>
         private void RemoveLeftMarkers(DateTime time, NamedPeriodTemplateGroup group)
         {
-            Lorvitor.ComponentModel.UI.Pair<MarkerBoundary, MarkerBoundary> pair = AdjacentMarkerPair( time, group );
+            BraneRix.ComponentModel.Pair<MarkerBoundary, MarkerBoundary> pair = AdjacentMarkerPair( time, group );
 			MarkerBoundary left = pair.First;
 			MarkerBoundary right = pair.Second;
 
@@ -1043,7 +1043,7 @@ namespace BraneRix.Statistics.Periods
         /// </summary>
         private void RemoveRightMarkers(DateTime time, NamedPeriodTemplateGroup group)
         {
-            Lorvitor.ComponentModel.UI.Pair<MarkerBoundary, MarkerBoundary> pair = AdjacentMarkerPair( time, group );
+            BraneRix.ComponentModel.Pair<MarkerBoundary, MarkerBoundary> pair = AdjacentMarkerPair( time, group );
 			MarkerBoundary left = pair.First;
 			MarkerBoundary right = pair.Second;
 
