@@ -44,7 +44,7 @@ internal sealed class LinkedPeriodsBuilder : IFindResultProvider
     {
         var around = new Periods(result.ToPeriods().Select(p => new Period(p.From - m_MaxGap, p.To + m_MaxGap)));
         var others = markers.Find(around, Period.Relation.Touches, m_Expression).ToMarkers()
-            .Where(o => m_EpochFilter == null || (signals?[o.Key.Location] is ISignal s
+            .Where(o => m_EpochFilter == null || (o.Key != null && signals?[o.Key.Location] is ISignal s
                 && s.AsEpochsIn(o.Period, new List<Func<double, bool>>(), new[] { m_EpochFilter }).Any()))
             .ToArray();
         result.RemoveIf(x => others.Any(o => m_LinkForward
