@@ -6,6 +6,7 @@ using Lorvitor.ComponentModel;
 using PapStrings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Statistics.PAP {
+	using Periods = Lorvitor.ComponentModel.Periods;
 	/// <summary>
 	/// A group of periods shares the settings of its first (root) period. Comparisons and values
 	/// are always taken from that root, never from later members.
@@ -23,6 +24,7 @@ namespace BraneRix.Statistics.PAP {
 		private readonly Periods periods;
 
 		public Periods Periods => periods;
+		public TimeSpan TotalDuration => periods.Duration;
 
 		public bool HasTheSameValuesAs(T that) {
 			return Root.HasTheSameValueAs(that);

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Exceptions;
 using ComponentModelExtensions = Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.Statistics.Periods
@@ -81,6 +80,6 @@ namespace BraneRix.Statistics.Periods
 
         private bool IsEnough(TimeSpan sleepDuration) => sleepDuration.TotalSeconds >= 90;
 
-        private Periods FindSleep(IMarkerQuery query, Periods period, Expression expression) => query.Find(period.Enclosing, Period.Relation.During, expression).ToPeriods();
+        private Periods FindSleep(IMarkerQuery query, Periods period, Expression expression) => query.Find(period.Enclosing, Period.Relation.LiesWithin, expression).ToPeriods();
     }
 }
