@@ -1,4 +1,4 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 /// <summary>
 /// Pairs a data period with its marker type.

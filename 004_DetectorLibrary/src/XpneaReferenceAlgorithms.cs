@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 
 #region Xpnea Reference Algorithms

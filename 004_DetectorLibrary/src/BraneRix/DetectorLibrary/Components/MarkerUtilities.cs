@@ -1,7 +1,7 @@
 using System;
 
 using BraneRix.SignalProcessing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DetectorLibrary.Components
 {

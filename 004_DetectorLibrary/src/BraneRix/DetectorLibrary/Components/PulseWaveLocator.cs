@@ -1,7 +1,8 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 
 namespace BraneRix.DetectorLibrary.Components
 {
@@ -87,7 +88,7 @@ namespace BraneRix.DetectorLibrary.Components
         /// Returns the index of the deepest segment whose fall is at least minimumFall, or -1,
         /// together with the fall in percent of the start value.
         /// </summary>
-        private Pair<int, double> GetFeasibleIndexAndFall()
+        private BraneRix.ComponentModel.Pair<int, double> GetFeasibleIndexAndFall()
         {
             int k;
             int index = -1;
@@ -116,7 +117,7 @@ namespace BraneRix.DetectorLibrary.Components
                     }
                 }
             }
-            return new Pair<int, double>(index, fall);
+            return new BraneRix.ComponentModel.Pair<int, double>(index, fall);
         }
 
         private bool IsValidPulsewave()

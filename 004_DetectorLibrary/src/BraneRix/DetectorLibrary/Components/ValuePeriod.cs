@@ -1,5 +1,5 @@
 using BraneRix.SignalProcessing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DetectorLibrary.Components
 {

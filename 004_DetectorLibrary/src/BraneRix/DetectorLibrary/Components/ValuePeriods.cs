@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using BraneRix.SignalProcessing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DetectorLibrary.Components
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BraneRix.ComponentModel;
-using BraneRix.DetectorLibrary.Interfaces;
+using Lorvitor.ComponentModel;
+//X
 
 namespace BraneRix.DetectorLibrary.Components
 {

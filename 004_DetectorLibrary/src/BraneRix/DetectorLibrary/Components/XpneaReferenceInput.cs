@@ -1,4 +1,4 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DetectorLibrary.Components
 {

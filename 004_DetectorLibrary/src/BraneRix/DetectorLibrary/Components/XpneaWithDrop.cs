@@ -9,7 +9,7 @@ namespace BraneRix.DetectorLibrary.Components
     {
         private double _Drop;
 
-        public XpneaWithDrop(BraneRix.ComponentModel.Period period, DateTime extendedFrom, double drop) : base (period, extendedFrom)
+        public XpneaWithDrop(Lorvitor.ComponentModel.Period period, DateTime extendedFrom, double drop) : base (period, extendedFrom)
         {
             SetDrop(drop);
         }

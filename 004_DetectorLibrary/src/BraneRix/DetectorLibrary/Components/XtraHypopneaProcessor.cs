@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 
 namespace BraneRix.DetectorLibrary.Components
 {

@@ -1,4 +1,4 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 namespace BraneRix.DetectorLibrary.Phases {
 	/// <summary>
 	/// Assigns an apnea type to a detected period.

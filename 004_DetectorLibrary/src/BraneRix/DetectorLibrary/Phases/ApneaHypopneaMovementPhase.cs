@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 
 namespace BraneRix.DetectorLibrary.Phases
@@ -86,6 +86,9 @@ namespace BraneRix.DetectorLibrary.Phases
             }
             return !Streams.IsAtEnd;
         }
+
+        // Scores no markers itself.
+        public override Expression ScoredMarkers => null;
 
         public override void Finalizing()
         {

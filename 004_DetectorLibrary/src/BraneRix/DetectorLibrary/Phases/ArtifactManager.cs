@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using System.Linq;
 
 namespace BraneRix.DetectorLibrary.Phases

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 
@@ -87,6 +87,9 @@ namespace BraneRix.DetectorLibrary.Phases
             }
             return !Streams.IsAtEnd;
         }
+
+        // Scores no markers itself.
+        public override Expression ScoredMarkers => null;
 
         public override void Finalizing()
         {

@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 
 namespace BraneRix.DetectorLibrary.Phases

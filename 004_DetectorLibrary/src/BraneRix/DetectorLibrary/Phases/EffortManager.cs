@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BraneRix.DetectorLibrary.Components;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DetectorLibrary.Phases
 {

@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 

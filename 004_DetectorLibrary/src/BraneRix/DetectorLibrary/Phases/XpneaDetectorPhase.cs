@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Settings;
 
@@ -166,6 +166,9 @@ namespace BraneRix.DetectorLibrary.Phases
             // The phase finishes once every input has reported that it is done.
             return m_InputProcessorsBySignalType.Count > 0;
         }
+
+        // Scores no markers itself.
+        public override Expression ScoredMarkers => null;
 
         public override void Finalizing()
         {

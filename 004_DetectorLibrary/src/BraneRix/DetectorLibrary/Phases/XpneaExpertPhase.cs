@@ -1,5 +1,5 @@
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Settings;
 
@@ -72,6 +72,9 @@ namespace BraneRix.DetectorLibrary.Phases
                 RemoveUnlinkedHypopneaMarkers();
             return TotalProgress;
         }
+
+        // Scores apneas (by type) and hypopneas.
+        public override Expression ScoredMarkers => FullTypes.Apnea.Any | FullTypes.Hypopnea.Default;
 
         public override void Finalizing()
         {

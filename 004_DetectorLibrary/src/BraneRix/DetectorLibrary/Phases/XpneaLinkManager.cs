@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 
 namespace BraneRix.DetectorLibrary.Phases

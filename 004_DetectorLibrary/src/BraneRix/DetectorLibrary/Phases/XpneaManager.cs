@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 
 namespace BraneRix.DetectorLibrary.Phases

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Settings;
 
@@ -85,6 +85,9 @@ namespace BraneRix.DetectorLibrary.Phases
         {
             return streamProcessor.aby();
         }
+
+        // Scores no markers itself.
+        public override Expression ScoredMarkers => null;
 
         public override void Finalizing()
         {

@@ -54,13 +54,13 @@ namespace BraneRix.DetectorLibrary.Components
             switch (rule)
             {
                 case ValidationRule.ExcludeTooShort:
-                    _isSamplesInRangeDetected = result => result == LengthClass.TooShort;
+                    _isSamplesInRangeDetected = result => result != LengthClass.TooShort;
                     break;
                 case ValidationRule.ExcludeTooLong:
-                    _isSamplesInRangeDetected = result => result == LengthClass.TooLong;
+                    _isSamplesInRangeDetected = result => result != LengthClass.TooLong;
                     break;
                 case ValidationRule.ExcludeTooShortLong:
-                    _isSamplesInRangeDetected = result => result != LengthClass.Valid;
+                    _isSamplesInRangeDetected = result => result == LengthClass.Valid;
                     break;
                 default:
                     _isSamplesInRangeDetected = result => true;

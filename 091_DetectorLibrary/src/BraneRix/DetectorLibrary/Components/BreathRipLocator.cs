@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Base;
-using BraneRix.SignalProcessing.DataTypes;
 using BraneRix.SignalProcessing.Filter;
 using BraneRix.SignalProcessing.Filter.Designer;
 using BraneRix.SignalProcessing.Windowing;
@@ -38,7 +37,7 @@ namespace BraneRix.DetectorLibrary.Components
         private  List<PeakValley> current_pv;
         private CircularBuffer<PeakValley> cluster_window;
         private CircularBuffer<double> last_10_amplitudes;
-        private FIRFilter SavGolayFilter;
+        private BraneRix.SignalProcessing.Filter.FIRFilter SavGolayFilter;
         private IFilter FIRLowPassFilterBlock;
         private SampleDropper SGandFIRDropperQueue;
 

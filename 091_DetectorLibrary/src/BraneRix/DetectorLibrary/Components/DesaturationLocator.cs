@@ -92,7 +92,7 @@ namespace BraneRix.DetectorLibrary.Components
         /// Walks the runs from the start value and keeps the deepest fall until the signal climbs
         /// back to the start or rebounds by 2 or more above the lowest point so far.
         /// </summary>
-        private Pair<int, double> GetSamplesWithMaximumFall()
+        private BraneRix.ComponentModel.Pair<int, double> GetSamplesWithMaximumFall()
         {
             var index = -1;
             var maxFall = -1.0;
@@ -121,7 +121,7 @@ namespace BraneRix.DetectorLibrary.Components
                 }
             }
 
-            return new Pair<int, double>(index, maxFall);
+            return new BraneRix.ComponentModel.Pair<int, double>(index, maxFall);
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace BraneRix.DetectorLibrary.Components
         /// </summary>
         /// <param name="xpnea">The apnea event to classify.</param>
         /// <returns>The classification of the apnea.</returns>
-        public ApneaType ClassifyApnea(ApneaEvent xpnea)
+        public ApneaType ClassifyApnea(Apnea2 xpnea)
         {
             var start = xpnea.Period.From;
             // Events longer than 3 seconds lose their last second before the effort test.

@@ -1,6 +1,5 @@
 using System;
 using BraneRix.SignalProcessing;
-using BraneRix.SignalProcessing.DataTypes;
 using BraneRix.SignalProcessing.Windowing;
 
 namespace BraneRix.DetectorLibrary.Components

@@ -1,6 +1,5 @@
 using System;
 using Lorvitor.ComponentModel;
-using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities;
 using EventArgs = System.EventArgs;
 

@@ -87,7 +87,7 @@ namespace BraneRix.DetectorLibrary.Components {
                     continue;
                 }
 
-                Pair<int, double> desatRise = GetDeSatRise();
+                BraneRix.ComponentModel.Pair<int, double> desatRise = GetDeSatRise();
                 if (desatRise.First < 0) {
                     // If desaturation rise threshold was not found, discard the saturation range
                     ranges.RemoveAt(0);
@@ -123,7 +123,7 @@ namespace BraneRix.DetectorLibrary.Components {
         /// rise that is above the threshold
         /// </summary>
         /// <returns>Pair of index to desaturation height</returns>
-        private Pair<int, double> GetDeSatRise() {
+        private BraneRix.ComponentModel.Pair<int, double> GetDeSatRise() {
             int index = -1;
             // The result is -1 when no range raises the peak; when the threshold is never reached,
             // index stays -1 even though resultRise may hold a smaller rise.
@@ -151,7 +151,7 @@ namespace BraneRix.DetectorLibrary.Components {
                     }
                 }
             }
-            return new Pair<int, double>(index, resultRise);
+            return new BraneRix.ComponentModel.Pair<int, double>(index, resultRise);
         }
 
         private bool IsCompleted() {

@@ -44,7 +44,7 @@ namespace BraneRix.DetectorLibrary.Components
         /// Needs at least one content item, since Contents[0] is read without a check.
         /// Index-to-time conversion is left to the caller.
         /// </summary>
-        public ApneaEvent ToXpnea(PositionToTimeDelegate converter)
+        public Apnea2 ToXpnea(PositionToTimeDelegate converter)
         {
             DateTime fromTime = converter(Contents[0].FirstIndex);
             DateTime toTime = converter(Contents[Contents.Count - 1].LastIndex);
@@ -53,9 +53,9 @@ namespace BraneRix.DetectorLibrary.Components
                 // When Preceding has no exhalation, this index is LastIndex + 1, just past that
                 // segment.
                 DateTime extendedFrom = converter(Preceding.StartOfLastExhalationIndex);
-                return new ApneaEvent(new Period(fromTime, toTime), extendedFrom);
+                return new Apnea2(new Period(fromTime, toTime), extendedFrom);
             }
-            return new ApneaEvent(new Period(fromTime, toTime));
+            return new Apnea2(new Period(fromTime, toTime));
         }
     }
 }

@@ -7,14 +7,14 @@ namespace BraneRix.DetectorLibrary.Components
     /// </summary>
     public class XpneaEventArgs : EventArgs
     {
-        ApneaEvent xpnea;
+        Apnea2 xpnea;
 
-        public XpneaEventArgs(ApneaEvent xpnea)
+        public XpneaEventArgs(Apnea2 xpnea)
         {
             Xpnea = xpnea;
         }
 
-        public ApneaEvent Xpnea
+        public Apnea2 Xpnea
         {
             get { return xpnea; }
             private set { xpnea = value; }

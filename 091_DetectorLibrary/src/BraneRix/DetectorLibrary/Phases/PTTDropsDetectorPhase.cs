@@ -5,7 +5,6 @@ using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Base;
-using BraneRix.SignalProcessing.DataTypes;
 
 namespace BraneRix.DetectorLibrary.Phases
 {

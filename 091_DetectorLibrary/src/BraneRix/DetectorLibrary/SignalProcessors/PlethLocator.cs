@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BraneRix.SignalProcessing;
-using BraneRix.SignalProcessing.Builders;
-using BraneRix.SignalProcessing.Conversions;
-using BraneRix.SignalProcessing.DataTypes;
 using BraneRix.SignalProcessing.Interpolation;
 
 namespace BraneRix.DetectorLibrary.SignalProcessors
