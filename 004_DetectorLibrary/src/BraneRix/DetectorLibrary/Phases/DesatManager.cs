@@ -109,7 +109,7 @@ namespace BraneRix.DetectorLibrary.Phases
     /// </summary>
     public bool AddDesat(Period period)
     {
-      bool result = Artifacts.IsRelatedTo(period, Period.Relation.Intersects) == false;
+      bool result = Artifacts.AnyIsRelatedTo(Period.Relation.Overlaps, period) == false;
       if (result)
       {
         Desats.Add(period);

@@ -106,7 +106,7 @@ namespace BraneRix.DetectorLibrary.Phases
         /// </summary>
         public bool AddDesat(Period period)
         {
-            bool not_in_artifact = !Artifacts.AnyIsRelatedTo(Period.Relation.Inside, period);
+            bool not_in_artifact = !Artifacts.AnyIsRelatedTo(Period.Relation.LiesWithin, period);
             if (not_in_artifact)
                 desats.Add(period);
             return not_in_artifact;
@@ -132,7 +132,7 @@ namespace BraneRix.DetectorLibrary.Phases
                 if (desatsAndArousals == null)
                 {
                     // With no marker query, only desaturations take part in the union.
-                    var arousal_periods = activeMarkers != null ? new Periods(from arousal in activeMarkers.Find(Period.Any, Period.Relation.Undefined, Types.Arousal).ToMarkers() select arousal.Period) : new Periods();
+                    var arousal_periods = activeMarkers != null ? new Periods(from arousal in activeMarkers.Find(Period.Any, Period.Relation.Overlaps, Types.Arousal).ToMarkers() select arousal.Period) : new Periods();
                     desatsAndArousals = arousal_periods | desats;
                 }
                 return new PeriodsIterator(desatsAndArousals);

@@ -157,7 +157,7 @@ namespace BraneRix.DetectorLibrary.Phases
         {
             //  This will return true if and only if the specified period overlaps with
             //  any of the Periods in the scored xpneas periods collection...
-            return scoredXpneas.AnyIsRelatedTo(Period.Relation.Undefined, period);
+            return scoredXpneas.AnyIsRelatedTo(Period.Relation.Overlaps, period);
         }
 
         /// <summary>

@@ -1,0 +1,20 @@
+namespace BraneRix.DetectorLibrary.Components
+{
+    public partial class PeakChain
+    {
+        // The rest of ChainLink that PeakChain calls: a link is a run of same-sign samples
+        // (its SamplesInRange) plus the sum of the weights given with them.
+        private sealed partial class ChainLink
+        {
+            public SamplesInRange GetRange() => range;
+
+            public double GetWeight() => weight;
+
+            public void Add(double value, double sampleWeight)
+            {
+                range.Add(value);
+                weight += sampleWeight;
+            }
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BraneRix.DetectorLibrary.Components;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    public class DetectorLibraryTests
+    {
+        // SpO2 at 1 Hz: 60 s at 96 %, a fall to 92 % over 15 s, 10 s back up to 96 %, 60 s at 96 %.
+        private static double[] SpO2WithDrop()
+        {
+            var s = new List<double>();
+            s.AddRange(Enumerable.Repeat(96.0, 60));
+            s.AddRange(Enumerable.Range(1, 15).Select(i => 96.0 - 4.0 * i / 15));
+            s.AddRange(Enumerable.Range(1, 10).Select(i => 92.0 + 4.0 * i / 10));
+            s.AddRange(Enumerable.Repeat(96.0, 60));
+            return s.ToArray();
+        }
+
+        private static List<DataIndexRange<double>> Desaturations(double[] spo2)
+        {
+            var found = new List<DataIndexRange<double>>();
+            var locator = new DesaturationLocator(1.0, DesaturationLocator.DefaultMinimumFall,
+                DesaturationLocator.DefaultShortestDesaturationDuration, DesaturationLocator.DefaultLongestPlateauDuration);
+            locator.MarkerFound += (s, e) => found.Add(e.Data);
+            locator.Initialize(0);
+            locator.Process(spo2);
+            locator.Finalize(spo2.Length);
+            return found;
+        }
+
+        [Fact]
+        public void Desaturation_locator_finds_a_4_percent_drop_of_15_s_and_not_a_1_percent_wobble()
+        {
+            var drops = Desaturations(SpO2WithDrop());
+            Assert.Single(drops);
+            Assert.InRange(drops[0].FirstIndex, 58, 62);
+            Assert.InRange(drops[0].LastIndex, 73, 76);
+
+            var wobble = Enumerable.Range(0, 180).Select(i => 96.0 + 0.5 * Math.Sin(2 * Math.PI * i / 20.0)).ToArray();
+            Assert.Empty(Desaturations(wobble));
+        }
+
+        // Flow at 25 Hz breathing every 4 s for 60 s: 15 inspirations (positive half-waves).
+        private static double[] SinusoidalFlow() =>
+            Enumerable.Range(0, 25 * 60).Select(i => Math.Sin(2 * Math.PI * 0.25 * i / 25.0 + 0.1)).ToArray();
+
+        private static List<SamplesInRange> Breaths(BreathLocator locator, double[] flow)
+        {
+            var found = new List<SamplesInRange>();
+            locator.SamplesInRangeFound += (s, e) => found.Add(e.Value);
+            locator.Initialize(0);
+            locator.Process(flow);
+            locator.Finalize(flow.Length);
+            return found;
+        }
+
+        [Fact]
+        public void Breath_locator_counts_the_breaths_of_a_sinusoidal_flow()
+        {
+            var found = Breaths(new BreathLocator(BreathLocator.ValidationRule.ExcludeTooShortLong, 25.0), SinusoidalFlow());
+            Assert.Equal(15, found.Count(r => r.PeakValue > 0));
+            Assert.Equal(15, found.Count(r => r.PeakValue < 0));
+        }
+
+        [Fact]
+        public void Breath_locator_drops_half_waves_longer_than_the_longest_duration_only_when_told_to()
+        {
+            // Each half-wave holds about 1.3 s at or above half its peak: too long for a 1 s limit.
+            Assert.Empty(Breaths(new BreathLocator(BreathLocator.ValidationRule.ExcludeTooLong, 25.0, 0, 1, 1), SinusoidalFlow()));
+            Assert.Equal(30, Breaths(new BreathLocator(BreathLocator.ValidationRule.ExcludeTooShort, 25.0, 0, 1, 1), SinusoidalFlow()).Count);
+        }
+
+        [Fact]
+        public void Heart_rate_calculator_gives_60_bpm_from_beats_one_second_apart()
+        {
+            const double fs = 250;
+            // ECG in volts: a 1 mV R wave 80 ms wide (a sine-squared bump) every second for 20 s.
+            var ecg = Enumerable.Range(0, (int)(fs * 20)).Select(i =>
+            {
+                int k = i % (int)fs - 115;
+                return k < 0 || k > 20 ? 0.0 : 0.001 * Math.Pow(Math.Sin(Math.PI * k / 20.0), 2);
+            }).ToArray();
+            var start = new DateTime(2026, 1, 1, 22, 0, 0);
+            var calculator = new HeartRateCalculator(start, fs, 0, HeartRateCalculator.OutputType.Rate);
+            calculator.Process(ecg);
+
+            Assert.Equal(60.0, calculator.ValueAt(start.AddSeconds(10.2)), 1);
+            Assert.Equal(60.0, calculator.ValueAt(start.AddSeconds(15.2)), 1);
+        }
+    }
+}
