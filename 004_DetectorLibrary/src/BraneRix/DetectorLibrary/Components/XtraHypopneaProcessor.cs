@@ -91,7 +91,7 @@ namespace BraneRix.DetectorLibrary.Components
         private void FlushHypopneas()
         {
             if (XtraHypopneasFound != null)
-                XtraHypopneasFound(this, new ComponentModel.EventArgs<XpneaWithDrop[]>(_XtraHypopneas.ToArray()));
+                XtraHypopneasFound(this, new EventArgs<XpneaWithDrop[]>(_XtraHypopneas.ToArray()));
             _XtraHypopneas.Clear();
         }
         private void ProcessHypopnea(double peakToPeak, XpneaInput currentInput)

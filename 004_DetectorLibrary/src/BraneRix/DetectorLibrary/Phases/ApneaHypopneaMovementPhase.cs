@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 
 namespace BraneRix.DetectorLibrary.Phases
@@ -64,7 +65,7 @@ namespace BraneRix.DetectorLibrary.Phases
             get { return Streams[ResourceStrings.GetString(-138585813)]; }
         }
 
-        private void ProcessMovement(object sender, ComponentModel.EventArgs<IndexRange> e)
+        private void ProcessMovement(object sender, EventArgs<IndexRange> e)
         {
             // Each movement period is extended by 10 seconds past its last sample.
             Period movement = new Period(ChestExcursion.PositionToTime(e.Data.FirstIndex), ChestExcursion.PositionToTime(e.Data.LastIndex).AddSeconds(10.0));

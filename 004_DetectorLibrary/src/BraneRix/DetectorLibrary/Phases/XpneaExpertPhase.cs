@@ -159,6 +159,16 @@ namespace BraneRix.DetectorLibrary.Phases
                 TryToScoreHypopnea(xpnea.Display);
         }
 
+        /// <summary>
+        /// A desaturation links to an event that ended at most MaxDurationFromEndToLink before it
+        /// starts and began at least MinDurationFromStartToLink before it starts.
+        /// </summary>
+        private bool LinkIteratorBasedOnEventEnd(Apnea2 xpnea, Period desat)
+        {
+            return desat.From - xpnea.Period.To <= XpneaLinkManager.MaxDurationFromEndToLink
+                && desat.From - xpnea.Period.From >= XpneaLinkManager.MinDurationFromStartToLink;
+        }
+
         private void ScoreXpneaWithDrop(Period place)
         {
             // Looks back from the desaturation start by the maximum linking distance for a
@@ -242,7 +252,7 @@ namespace BraneRix.DetectorLibrary.Phases
 
         private void Score(Marker marker)
         {
-            Scoring.Add(marker);
+            ScoreMarker(marker);
             XpneaManager.AddScoredXpnea(marker);
         }
 

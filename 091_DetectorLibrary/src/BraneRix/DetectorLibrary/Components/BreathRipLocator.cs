@@ -85,7 +85,7 @@ namespace BraneRix.DetectorLibrary.Components
             last_pv = new PeakValley(double.MinValue, 0);
             medfezpad = null;
             SavGolayFilter = SavitzkyGolayFilterDesigner.CreateSavitzkyGolayFilter(SGWindowWidth, SGdegree);
-            FIRLowPassFilterBlock =BraneRix.SignalProcessing.Filter.Designer.FIRWindowFilterDesigner.LowPass(_samplingRate, FIRFilterRate, WindowType.Blackman, FIRFilterLength);
+            FIRLowPassFilterBlock =BraneRix.SignalProcessing.Filter.Designer.FIRWindowFilterDesigner.LowPass(_samplingRate, FIRFilterRate, BraneRix.SignalProcessing.Windowing.WindowType.Blackman, FIRFilterLength);
             // Drops as many leading output samples as the filters delay the signal, so peak
             // indices line up with the input samples.
             SGandFIRDropperQueue = new SampleDropper(SavGolayFilter.Delay + FIRLowPassFilterBlock.Delay + (medianfilterwindow - 1) / 2); // The delay caused by filters must be removed.

@@ -95,13 +95,13 @@ namespace BraneRix.DetectorLibrary.Components
                 if (excludeWake)
                 {
                     excludedLms.OrWith(new Periods(active.Find(Period.Any,
-                        Period.Relation.Overlap, FullTypes.Sleep.Wake).ToMarkers()
+                        Period.Relation.Overlaps, FullTypes.Sleep.Wake).ToMarkers()
                         .Select(x => x.Period)));
                 }
                 if (excludeMovement)
                 {
                     excludedLms.OrWith(new Periods(active.Find(Period.Any,
-                        Period.Relation.Overlap, Types.Activity)
+                        Period.Relation.Overlaps, Types.Activity)
                         .ToMarkers().Select(x => x.Period)));
                 }
                 // Each breathing event is widened by the inter-event interval on both sides, so
@@ -109,7 +109,7 @@ namespace BraneRix.DetectorLibrary.Components
                 if (excludeCloseToRespEvents)
                 {
                     excludedLms.OrWith(new Periods(active.Find(Period.Any,
-                        Period.Relation.Overlap, Types.Apnea |
+                        Period.Relation.Overlaps, Types.Apnea |
                         Types.Hypopnea | Types.RERA).ToMarkers().Select(GetWithinSeconds)));
                 }
             }
@@ -218,18 +218,18 @@ namespace BraneRix.DetectorLibrary.Components
 
                 foreach (var period in plms)
                 {
-                    rejected.AddRange(active.Find(period, Period.Relation.Overlap,
+                    rejected.AddRange(active.Find(period, Period.Relation.Overlaps,
                         rejectExpression).ToMarkers().Where(ToCoupleScoring)
                         .Select(OutflagPLM).ToList());
-                    rejected.AddRange(active.Find(period, Period.Relation.Overlap,
+                    rejected.AddRange(active.Find(period, Period.Relation.Overlaps,
                         ignorePlmExpression).ToMarkers()
                         .Where(IgnorePLM).Select(AsIgnoredAlone).ToList());
                 }
                 // Series that are already scored count as well, so ignored twitches inside them
                 // are not flagged as alone.
-                plms.AddRange(active.Find(Period.Any, Period.Relation.Overlap,
+                plms.AddRange(active.Find(Period.Any, Period.Relation.Overlaps,
                     FullTypes.LimbMovements.Periodic & signalType).MarkerPeriods());
-                rejected.AddRange(active.Find(Period.Any, Period.Relation.Overlap, ignorePlmExpression)
+                rejected.AddRange(active.Find(Period.Any, Period.Relation.Overlaps, ignorePlmExpression)
                     .ToMarkers().Where(x => !plms.Any(period => period.Contains(x)))
                     .Select(AsIgnoredAlone).ToList());
             }
