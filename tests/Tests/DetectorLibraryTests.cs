@@ -91,5 +91,21 @@ namespace Tests
             Assert.Equal(60.0, calculator.ValueAt(start.AddSeconds(10.2)), 1);
             Assert.Equal(60.0, calculator.ValueAt(start.AddSeconds(15.2)), 1);
         }
+
+        [Fact]
+        public void Threshold_locator_keeps_long_runs_joins_close_ones_and_drops_short_ones()
+        {
+            var signal = new double[150];
+            foreach (var (from, to) in new[] { (10, 29), (50, 52), (80, 89), (93, 102) })
+                for (int i = from; i <= to; i++) signal[i] = 1.0;
+            var found = new List<IndexRange>();
+            var locator = new StaticThresholdLocator(0.5, ThresholdOperator.GreaterOrEqual, 10, long.MaxValue, 5);
+            locator.PeriodFound += (s, e) => found.Add(e.Data);
+            locator.Initialize(0);
+            locator.Process(signal);
+            locator.Finalize(signal.Length);
+
+            Assert.Equal(new[] { (10L, 29L), (80L, 102L) }, found.Select(r => (r.FirstIndex, r.LastIndex)).ToArray());
+        }
     }
 }
