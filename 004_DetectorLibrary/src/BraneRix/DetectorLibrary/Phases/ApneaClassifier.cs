@@ -3,5 +3,5 @@ namespace BraneRix.DetectorLibrary.Phases {
 	/// <summary>
 	/// Assigns an apnea type to a detected period.
 	/// </summary>
-	public delegate ApneaType ApneaClassifier(Period period);
+	public delegate Components.ApneaType ApneaClassifier(Period period);
 }

@@ -1,6 +1,5 @@
 using System;
-using Lorvitor.ComponentModel;
-using Lorvitor.SystemUtilities;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 
