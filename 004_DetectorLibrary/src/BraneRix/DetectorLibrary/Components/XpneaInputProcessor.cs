@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
-//X
 
 namespace BraneRix.DetectorLibrary.Components
 {
