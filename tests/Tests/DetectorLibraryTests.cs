@@ -107,5 +107,34 @@ namespace Tests
 
             Assert.Equal(new[] { (10L, 29L), (80L, 102L) }, found.Select(r => (r.FirstIndex, r.LastIndex)).ToArray());
         }
+
+        [Fact]
+        public void Position_calculator_tells_upright_from_lying_and_the_lying_side_from_the_rotation()
+        {
+            var calculator = new PositionCalculator(30); // upright from an elevation of sin 30° = 0.5
+            Assert.Equal(FullTypes.Position.Upright, calculator.Calculate(0, 0.7));
+            Assert.Equal(FullTypes.Position.Supine, calculator.Calculate(10, 0.1));
+            Assert.Equal(FullTypes.Position.Left, calculator.Calculate(90, 0.1));
+            Assert.Equal(FullTypes.Position.Right, calculator.Calculate(-90, 0.1));
+            Assert.Equal(FullTypes.Position.Prone, calculator.Calculate(180, 0.1));
+        }
+
+        [Fact]
+        public void No_effort_locator_finds_a_20_s_stop_in_a_breathing_effort_signal()
+        {
+            // Belt effort at 10 Hz: 120 s of breathing every 4 s, 20 s of a barely moving belt, 120 s of breathing.
+            var effort = Enumerable.Range(0, 2600).Select(i =>
+                (i >= 1200 && i < 1400 ? 0.02 : 1.0) * Math.Sin(2 * Math.PI * 0.25 * i / 10.0)).ToArray();
+            var found = new List<DataIndexRange<double>>();
+            var locator = new NoEffortLocator(10.0);
+            locator.MarkerFound += (s, e) => found.Add(e.Data);
+            locator.Initialize(0);
+            locator.Process(effort);
+            locator.Finalize(effort.Length);
+
+            Assert.Single(found);
+            Assert.InRange(found[0].FirstIndex, 1150, 1250);
+            Assert.InRange(found[0].LastIndex, 1350, 1450);
+        }
     }
 }
