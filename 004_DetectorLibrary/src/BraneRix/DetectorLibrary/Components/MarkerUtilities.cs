@@ -1,7 +1,7 @@
 using System;
 
 using BraneRix.SignalProcessing;
-using Lorvitor.ComponentModel;
+using BraneRix.ComponentModel;
 
 namespace BraneRix.DetectorLibrary.Components
 {
