@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 
 namespace BraneRix.DetectorLibrary.Components
 {
@@ -90,7 +91,7 @@ namespace BraneRix.DetectorLibrary.Components
         private void FlushHypopneas()
         {
             if (XtraHypopneasFound != null)
-                XtraHypopneasFound(this, new ComponentModel.EventArgs<XpneaWithDrop[]>(_XtraHypopneas.ToArray()));
+                XtraHypopneasFound(this, new EventArgs<XpneaWithDrop[]>(_XtraHypopneas.ToArray()));
             _XtraHypopneas.Clear();
         }
         private void ProcessHypopnea(double peakToPeak, XpneaInput currentInput)

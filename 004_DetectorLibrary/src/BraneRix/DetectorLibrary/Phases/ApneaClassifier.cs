@@ -1,7 +1,7 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 namespace BraneRix.DetectorLibrary.Phases {
 	/// <summary>
 	/// Assigns an apnea type to a detected period.
 	/// </summary>
-	public delegate ApneaType ApneaClassifier(Period period);
+	public delegate Components.ApneaType ApneaClassifier(Period period);
 }

@@ -1,5 +1,5 @@
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Settings;
 
@@ -72,6 +72,9 @@ namespace BraneRix.DetectorLibrary.Phases
                 RemoveUnlinkedHypopneaMarkers();
             return TotalProgress;
         }
+
+        // Scores apneas (by type) and hypopneas.
+        public override Expression ScoredMarkers => FullTypes.Apnea.Any | FullTypes.Hypopnea.Default;
 
         public override void Finalizing()
         {
@@ -154,6 +157,16 @@ namespace BraneRix.DetectorLibrary.Phases
             var xpneasScorables = HypopneaIterator.FindIn(a);
             foreach (Apnea2 xpnea in xpneasScorables.Where(xpnea => LinkIteratorBasedOnEventEnd(xpnea, a)))
                 TryToScoreHypopnea(xpnea.Display);
+        }
+
+        /// <summary>
+        /// A desaturation links to an event that ended at most MaxDurationFromEndToLink before it
+        /// starts and began at least MinDurationFromStartToLink before it starts.
+        /// </summary>
+        private bool LinkIteratorBasedOnEventEnd(Apnea2 xpnea, Period desat)
+        {
+            return desat.From - xpnea.Period.To <= XpneaLinkManager.MaxDurationFromEndToLink
+                && desat.From - xpnea.Period.From >= XpneaLinkManager.MinDurationFromStartToLink;
         }
 
         private void ScoreXpneaWithDrop(Period place)
@@ -239,7 +252,7 @@ namespace BraneRix.DetectorLibrary.Phases
 
         private void Score(Marker marker)
         {
-            Scoring.Add(marker);
+            ScoreMarker(marker);
             XpneaManager.AddScoredXpnea(marker);
         }
 
