@@ -1,5 +1,5 @@
 using BraneRix.ComponentModel;
-using BraneRix.DataEngine.Network.Telnet;
+using static BraneRix.DataEngine.Network.Telnet;
 
 internal sealed class BluetoothConnectCommand : TelnetCommand
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using BraneRix.DataEngine.Network.Telnet;
+using static BraneRix.DataEngine.Network.Telnet;
 
 /// <summary>
 /// Telnet command whose reply is a header line carrying a count, followed by that many data lines

@@ -1,6 +1,6 @@
 using System.Text;
 using System.Text.RegularExpressions;
-using BraneRix.DataEngine.Network.Telnet;
+using static BraneRix.DataEngine.Network.Telnet;
 
 /// <summary>
 /// The command finishes on either the success or the failure pattern, so Handled only means that an

@@ -1,7 +1,7 @@
 using System;
 using DirectShowLib.Dvd;
 using BraneRix.DataEngine;
-using BraneRix.DataEngine.Network.Telnet;
+using static BraneRix.DataEngine.Network.Telnet;
 
 /// <summary>
 /// The step code is formatted into the command; the response counts as handled when it starts with

@@ -1,4 +1,4 @@
-using BraneRix.DataEngine.Network.Telnet;
+using static BraneRix.DataEngine.Network.Telnet;
 
 internal sealed class StatusCommand : TelnetCommand
 {

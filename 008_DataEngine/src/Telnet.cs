@@ -1,4 +1,4 @@
-using BraneRix.DataEngine.Network.Telnet;
+using static BraneRix.DataEngine.Network.Telnet;
 
 /// <summary>
 /// Builds a command from a format string with the argument inserted, and waits 500 ms for a reply.

@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using DirectShowLib.Dvd;
 using BraneRix.DataEngine;
-using BraneRix.DataEngine.Network.Telnet;
+using static BraneRix.DataEngine.Network.Telnet;
 
 /// <summary>
 /// Sends the prompt command and treats the trimmed response as handled when it matches the prompt

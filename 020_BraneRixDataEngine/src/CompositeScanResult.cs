@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Lorvitor.ComponentModel;
 using Lorvitor.ScoringEngine;
-using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities.Extensions;
 
 namespace BraneRix.DataEngine

@@ -1,5 +1,4 @@
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Factories;
 using Newtonsoft.Json;
 using BraneRix.DataEngine.DerivedSignals;
 using BraneRix.SignalProcessing;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using Utilities;
 using System.Reflection;
 
 namespace BraneRix.DataEngine

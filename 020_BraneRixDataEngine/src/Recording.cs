@@ -289,6 +289,9 @@ namespace BraneRix.DataEngine
                 derivedSignal?.WaitForSignal();
             }
         }
+        /// <summary>IRecording's form: 3 attempts 500 ms apart, as the comment below reckons.</summary>
+        public void WaitForAllSignalProcessing() => WaitForAllSignalProcessing(3, 500);
+
         public void WaitForAllSignalProcessing(int maxAttempts, int sleepIntervalMs)
         {
             // wait for all download/background processes to finish

@@ -6,7 +6,7 @@ using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.CommonStrings;
-using Lorvitor.Cryptography;
+using BraneRix.Cryptography;
 using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.DataEngine.DeviceSupport;
 using LogManager = log4net.LogManager;

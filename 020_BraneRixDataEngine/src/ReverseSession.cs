@@ -1,6 +1,5 @@
 using System;
 using Lorvitor.ComponentModel;
-using BraneRix.SystemUtilities.Extensions;
 
 
 namespace BraneRix.DataEngine

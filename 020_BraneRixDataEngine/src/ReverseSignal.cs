@@ -1,5 +1,4 @@
 using Lorvitor.ComponentModel;
-using BraneRix.Foundation;
 using System;
 
 namespace BraneRix.DataEngine

@@ -773,6 +773,14 @@ namespace BraneRix.DataEngine
             ((MemoryCustomSubjectFields)CustomFields).Save(data);
         }
 
+        public void SaveNotes(IData data)
+        {
+            // Only the notes value changes; the other stored properties are written back as loaded.
+            var p = DataProperties.Load(data, Schema.PropertyName);
+            p.Add(Schema.Notes, Lorvitor.ComponentModel.FieldType.String, _notes);
+            p.Save(data);
+        }
+
         /// <summary>
         /// Custom fields are loaded before the guid, and then re-pointed at the loaded guid at the
         /// end.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Lorvitor.ComponentModel;
-using BraneRix.Data.Sqlite;
 
 namespace BraneRix.DataEngine
 {

@@ -3,7 +3,6 @@ namespace BraneRix.DataEngine.DerivedSignals
     using System;
 
     using Lorvitor.ComponentModel;
-    using BraneRix.DataEngine.AcquisitionSupport;
 
     /// <summary>
     ///   A Derived Session where the samples are the mean of its sources'

@@ -4,7 +4,6 @@ namespace BraneRix.DataEngine.DerivedSignals
     using System.Xml;
 
     using Lorvitor.ComponentModel;
-    using Lorvitor.SignalProcessing;
 
     /// <summary>
     /// A Derived Signal whose samples are the mean of two or more source signals

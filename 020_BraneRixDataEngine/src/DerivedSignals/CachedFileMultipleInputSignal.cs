@@ -87,7 +87,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// </summary>
         /// <param name="fileFormat">The file format.</param>
         /// <param name="recordingPath">The recording path.</param>
-        public void SaveSignal(IWriteableFileFormat fileFormat, string recordingPath)
+        public void SaveSignal(IWriteableFileFormat fileFormat, string recordingPath, bool replaceExisting = false)
         {
             try
             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
-using BraneRix.DataEngine.PropertyLoader;
 using System.ComponentModel;
 using Lorvitor.SystemUtilities.Extensions;
 using log4net;

@@ -4,7 +4,7 @@ namespace BraneRix.DataEngine.DerivedSignals
     using System;
     using System.Xml;
     using log4net;
-    using Lorvitor.Cryptography;
+    using BraneRix.Cryptography;
     using Lorvitor.SystemUtilities.Extensions;
 
     /// <summary>

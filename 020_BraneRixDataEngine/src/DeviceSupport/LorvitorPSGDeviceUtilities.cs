@@ -3,7 +3,6 @@ using Lorvitor.CommonStrings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lorvitor.SignalProcessing;
 using Lorvitor.ParameterLibrary;
 
 namespace BraneRix.DataEngine.DeviceSupport

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.DeviceSupport;
-using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities;
 
 namespace BraneRix.DataEngine.FileFormat

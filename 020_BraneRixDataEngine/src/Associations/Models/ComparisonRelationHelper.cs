@@ -1,5 +1,5 @@
 using Lorvitor.CommonStrings;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,6 +1,6 @@
-using Lorvitor.Cryptography;
+using BraneRix.Cryptography;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using Lorvitor.ParameterLibrary.Models;
 using System;
 using System.Collections.Generic;

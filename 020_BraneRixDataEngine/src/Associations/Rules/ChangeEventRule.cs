@@ -1,7 +1,7 @@
 using BraneRix.DataEngine.Associations.Models;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using Lorvitor.ParameterLibrary.Models;
 using System;
 using System.Collections.Generic;

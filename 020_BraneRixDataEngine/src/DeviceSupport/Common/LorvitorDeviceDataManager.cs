@@ -6,11 +6,6 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using BraneRix.DataEngine.DeviceSupport.Common.Events;
 using BraneRix.DataEngine.DeviceSupport.Common.Packets;
-using Lorvitor.ComponentModel.Channels;
-using Lorvitor.ComponentModel.Channels.Devices.Markers;
-using Lorvitor.ComponentModel.Devices;
-using Lorvitor.ComponentModel.Recording;
-using BraneRix.DataEngine.Translation;
 using Lorvitor.SystemUtilities.Extensions;
 using Lorvitor.SystemUtilities;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Lorvitor.ComponentModel;
-using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities;
 
 namespace BraneRix.DataEngine.DeviceSupport.Common.Packets

@@ -1,5 +1,4 @@
 using System;
-using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.DataTypes;
 
 namespace BraneRix.DataEngine.DeviceSupport.Common.PeakRemoval
