@@ -14,6 +14,13 @@ namespace BraneRix.DataEngine
 {
     public partial class FrontalSignalDisplayFilter : ISignal, IPersistsXML
     {
+        // The fields this class uses (their declarations were missing).
+        private readonly string _primaryTapsResources, _secondaryTapsResources;
+        private readonly ISignal _sourceSignal;
+        private Sessions _sessions;
+        private DoubleVector _taps;
+        private IFilter _filter;
+
         #region Constructor
 
         /// <summary>

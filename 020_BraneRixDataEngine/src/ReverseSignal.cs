@@ -5,6 +5,10 @@ namespace BraneRix.DataEngine
 {
     public partial class ReverseSignal : ISignal
     {
+        // The fields this class uses (their declarations were missing).
+        private readonly ISignal _signal;
+        private readonly Sessions _sessions;
+
         public event EventHandler OnlineStatusChanged;
         public event EventHandler SignalLockedChanged;
         public event SessionEventHandler SessionCreated;

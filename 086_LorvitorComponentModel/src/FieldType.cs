@@ -10,7 +10,8 @@ namespace Lorvitor.ComponentModel
     Double,
     Ticks,
     Text,
-    Blob
+    Blob,
+    String = Text, Integer = Long, Int16 = Long, Int32 = Long, Boolean = Bool, Date = Ticks, DateTime = Ticks // names 020 uses for the same stored types
   };
 
   public static class FieldTypeExtensions
