@@ -1,4 +1,5 @@
 using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using static BraneRix.DataEngine.Network.Telnet;
 
 internal sealed class BluetoothConnectCommand : TelnetCommand

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data.Common;
 using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 /// <summary>
 /// Routes each parsed template line to a handler keyed by its first token; tokens with no handler

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 /// <summary>
 /// Collects marker add and remove notifications from any thread and raises them on the UI thread

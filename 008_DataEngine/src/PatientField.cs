@@ -1,5 +1,5 @@
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 
 sealed class PatientField : IDbSerializable, IPatientField

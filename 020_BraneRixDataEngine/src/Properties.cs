@@ -34,7 +34,7 @@ namespace BraneRix.DataEngine
         /// Throws KeyNotFoundException for an unknown key; check ValueExists first when the key may
         /// be absent.
         /// </summary>
-        public object this[string key] => _values[key].Type.ConvertToFieldtype(_values[key].Value);
+        public object this[string key] => Utilities.ConvertToFieldtype(_values[key].Type, _values[key].Value);
 
 
         public void Add(string key, FieldType type, object value)

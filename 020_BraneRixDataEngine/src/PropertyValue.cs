@@ -68,7 +68,7 @@ namespace BraneRix.DataEngine
             _type = (FieldType)Enum.Parse(typeof(FieldType), (string)record["type"]);
             // The stored string is converted back to the recorded field type, so Value is typed
             // again after loading.
-            _value = _type.ConvertToFieldtype(record["value"]);
+            _value = Utilities.ConvertToFieldtype(_type, record["value"]);
         }
 
         public override string ToString()

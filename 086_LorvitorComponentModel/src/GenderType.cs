@@ -10,6 +10,7 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         Male,
         Female,
-        Unknown
+        Unknown,
+        Nonbinary // 020's SubjectInfo reads and writes it (stored by name)
     }
 }

@@ -402,7 +402,8 @@ namespace Lorvitor.ComponentModel {
 			/// KeyNotFoundException for it.
 			/// </summary>
 			AttachedTo = AttachedToStart | AttachedToEnd,
-			StartsBefore = 25
+			StartsBefore = 25,
+			Surrounds = LiesWithin // 020's name: the found period lies within the one asked about
 		}
 
 		/// <summary>

@@ -9,6 +9,7 @@ namespace Lorvitor.ComponentModel
 		/// <summary>
 		/// When set, invalid data is filled with zeros in what is read.
 		/// </summary>
-		ZeroFillInvalidData = 1 << 0
+		ZeroFillInvalidData = 1 << 0,
+		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2 // flags 020's readers pass and test
 	}
 }

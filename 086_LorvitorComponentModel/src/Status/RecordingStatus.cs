@@ -10,6 +10,7 @@ namespace Lorvitor.ComponentModel.Status
         RecordingIsScored,
         RecordingIsReviewed,
         RecordingIsInterpreted,
-        RecordingIsDone
+        RecordingIsDone,
+        Unknown // 020's RecordingInfo starts and falls back to this
     }
 }

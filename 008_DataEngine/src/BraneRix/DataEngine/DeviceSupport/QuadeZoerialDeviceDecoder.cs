@@ -1,6 +1,7 @@
 using System;
 
 using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.DeviceSupport
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using BraneRix.ApplicationModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.ComponentModel;
 using System.Security.Cryptography;
 

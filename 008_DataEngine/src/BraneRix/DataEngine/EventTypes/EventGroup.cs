@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 
 using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 #endregion
 

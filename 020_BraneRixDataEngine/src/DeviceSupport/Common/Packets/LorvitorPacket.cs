@@ -14,6 +14,11 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
 
         public const int ByteWidth = 1;
 
+        // Header size and packet types the packet classes name (values from LorvitorDeviceConstants).
+        public const int PACKET_HEADER_SIZE = 6;
+        public const uint PACKET_TYPE_TIMESTAMP = LorvitorDeviceConstants.REC_PACKET_ID_TIMESTAMP, PACKET_TYPE_STUDY_QUALITY = LorvitorDeviceConstants.REC_PACKET_ID_STUDY_QUALITY,
+            PACKET_TYPE_SERIAL_INFO = LorvitorDeviceConstants.REC_PACKET_ID_SERIALPORTINFO, PACKET_TYPE_VENDOR_INFO = LorvitorDeviceConstants.REC_PACKET_ID_VENDORINFO;
+
         private readonly uint _packetType;
 
         protected readonly uint _payloadSize;

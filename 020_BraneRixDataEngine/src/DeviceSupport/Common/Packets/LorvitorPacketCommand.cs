@@ -12,6 +12,19 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
             1 +     // Key
             1;      // Command
 
+        // Command codes the command classes name (values from LorvitorDeviceConstants).
+        public const uint COMMAND_START_STREAM = LorvitorDeviceConstants.REC_COMMAND_STARTSTREAM, COMMAND_STOP_STREAM = LorvitorDeviceConstants.REC_COMMAND_STOPSTREAM,
+            COMMAND_SET_REFERENCE = LorvitorDeviceConstants.REC_COMMAND_SETREFERENCE, COMMAND_START_RECORDING = LorvitorDeviceConstants.REC_COMMAND_STARTRECORDING,
+            COMMAND_STOP_RECORDING = LorvitorDeviceConstants.REC_COMMAND_STOPRECORDING, COMMAND_GET_FILE = LorvitorDeviceConstants.REC_COMMAND_GETFILE,
+            COMMAND_PUT_FILE = LorvitorDeviceConstants.REC_COMMAND_PUTFILE, COMMAND_START_LOGIN = LorvitorDeviceConstants.REC_COMMAND_STARTLOGIN,
+            COMMAND_PASSWORD_CHALLENGE_RESPONSE = LorvitorDeviceConstants.REC_COMMAND_PASSWORDCHALLENGERESPONCE, COMMAND_PIN_CHALLENGE_RESPONSE = LorvitorDeviceConstants.REC_COMMAND_PINCHALLENGERESPONCE,
+            COMMAND_SET_TIME = LorvitorDeviceConstants.REC_COMMAND_SETTIME, COMMAND_INSERT_BINARY_LARGE_OBJECT = LorvitorDeviceConstants.REC_COMMAND_INSERTBINARYLARGEOBJECT,
+            COMMAND_START_TEST_SIGNALS = LorvitorDeviceConstants.REC_COMMAND_STARTTESTSIGNAL, COMMAND_STOP_TEST_SIGNALS = LorvitorDeviceConstants.REC_COMMAND_STOPTESTSIGNAL,
+            COMMAND_SET_IMPEDANCE_SIGNAL_LEVEL = LorvitorDeviceConstants.REC_COMMAND_SETIMPEDANCESIGNALLEVEL, COMMAND_SET_FRIENDLY_NAME = LorvitorDeviceConstants.REC_COMMAND_SETFRIENDLYNAME,
+            COMMAND_START_RECORD_AND_STREAM = LorvitorDeviceConstants.REC_COMMAND_STARTRECORDANDSTREAM, COMMAND_STOP_RECORD_AND_STREAM = LorvitorDeviceConstants.REC_COMMAND_STOPRECORDANDSTREAM,
+            COMMAND_REQUEST_CHANNEL_INFO = LorvitorDeviceConstants.REC_COMMAND_REQUESTCHANNELINFO, COMMAND_REQUEST_LOCAL_TIME = LorvitorDeviceConstants.REC_COMMAND_REQUESTLOCALTIME,
+            COMMAND_SET_CORRECT_TIME = LorvitorDeviceConstants.REC_COMMAND_CORRECTTIME;
+
         /// <summary>
         /// Identifying key / id of the specific packet instance
         /// </summary>

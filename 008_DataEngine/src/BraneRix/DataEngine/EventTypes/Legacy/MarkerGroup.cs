@@ -3,7 +3,7 @@
 using System;
 using System.Text;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 #endregion
 

@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using System.Windows.Forms;
 
 namespace BraneRix.DataEngine.EventTypes.Legacy
