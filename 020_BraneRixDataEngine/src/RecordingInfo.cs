@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Linq;
 using System.Text;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.DataEngine
 {

@@ -6,6 +6,7 @@ using Lorvitor.ComponentModel;
 using BraneRix.SignalProcessing.Filter;
 using BraneRix.SignalProcessing.Filter.Designer;
 using BraneRix.SignalProcessing.Windowing;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.DataEngine
 {

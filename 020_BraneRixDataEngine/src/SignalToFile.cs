@@ -54,7 +54,7 @@ namespace BraneRix.DataEngine
                     {
                         // The count is lastIndex - i, so the sample at lastIndex itself is never
                         // read; e.g. indices 10..20 read 10 samples.
-                        var samples = session.ReadSamples(i, Math.Min(100000, lastIndex - i));
+                        var samples = session.ReadSamples(i, Math.Min(100000, lastIndex - i), ReadOptions.None);
                         if (samples.Length == 0)
                             break;
                         exportSignal.ActiveSession.Write(samples);
@@ -92,7 +92,7 @@ namespace BraneRix.DataEngine
                 signalFile.CreateSession(s.StartTime);
                 for (var i = 0; i < s.NumberOfSamples;)
                 {
-                    var samples = s.ReadSamples(i, Math.Min(100000, s.NumberOfSamples - i));
+                    var samples = s.ReadSamples(i, Math.Min(100000, s.NumberOfSamples - i), ReadOptions.None);
                     signalFile.ActiveSession.Write(samples);
                     i += samples.Length;
                 }

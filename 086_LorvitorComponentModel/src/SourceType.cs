@@ -13,7 +13,8 @@ namespace Lorvitor.ComponentModel
 		Epoch,
 		Epoch3D,
 		UniPolarRaw,
-		Impedance
+		Impedance,
+		Derived, DerivedSignal = Derived // the type derived signals (008, 020) give themselves
 	}
 
 }

@@ -2,6 +2,7 @@ namespace BraneRix.DataEngine.DerivedSignals
 {
     using Lorvitor.ComponentModel;
     using System;
+    using Constants = Lorvitor.ComponentModel.Constants;
 
     /// <summary>
     /// Epoch derived session
@@ -316,7 +317,7 @@ namespace BraneRix.DataEngine.DerivedSignals
                 {
                     // The 0.1 argument is passed through to ProcessNaN when the source may contain
                     // invalid values.
-                    SignalConditioning.ProcessNaN(ref samples, 0.1);
+                    SignalConditioning.ProcessNaN(ref samples, 0.1, 0);
                 }
 
                 return samples;

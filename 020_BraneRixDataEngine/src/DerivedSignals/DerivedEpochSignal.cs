@@ -5,6 +5,7 @@ namespace BraneRix.DataEngine.DerivedSignals
     using BraneRix.DataEngine.Resources;
     using System;
     using System.Xml;
+    using Constants = Lorvitor.ComponentModel.Constants;
 
     /// <summary>
     /// Base class for derived signals transforming the input signal.

@@ -3,6 +3,7 @@ using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Filter;
 using BraneRix.SignalProcessing.Filter.Designer;
 using Maths = BraneRix.SignalProcessing.Maths;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.DataEngine.DeviceSupport
 {

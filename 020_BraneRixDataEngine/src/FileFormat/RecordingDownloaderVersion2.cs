@@ -5,6 +5,7 @@ using System.Linq;
 using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.DeviceSupport;
 using Lorvitor.SystemUtilities;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.DataEngine.FileFormat
 {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities.Extensions;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.DataEngine.Mapping
 {

@@ -5,6 +5,7 @@ using System.Text;
 using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.DataEngine.SignalTyping
 {

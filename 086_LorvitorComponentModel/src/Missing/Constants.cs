@@ -18,6 +18,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static TimeSpan IgnoreSegmentsDuration = TimeSpan.FromMinutes(2.00);
 		public static bool AdminMode = false;
 		public static string UserName = string.Empty;
+		public static int DefaultEpochDuration = 30; public static double PowerlineFilter = 50.0; public static bool ApplyAliasingAutomatically = true; // 028's values; 020 reads them
 	}
 
 	public static class Files
