@@ -112,16 +112,16 @@ namespace BraneRix.DataEngine
                 switch (_filterType)
                 {
                     case FilterType.LowPass:
-                        filter = FIRWindowFilterDesigner.LowPass(session.SamplingRate, _lowFreq, WindowType.Hann, Size);
+                        filter = FIRWindowFilterDesigner.LowPass(session.SamplingRate, _lowFreq, WindowType.Hanning, Size);
                         break;
                     case FilterType.HighPass:
-                        filter = FIRWindowFilterDesigner.HighPass(session.SamplingRate, _lowFreq, WindowType.Hann, Size);
+                        filter = FIRWindowFilterDesigner.HighPass(session.SamplingRate, _lowFreq, WindowType.Hanning, Size);
                         break;
                     case FilterType.BandPass:
-                        filter = FIRWindowFilterDesigner.BandPass(session.SamplingRate, _lowFreq, _highFreq, WindowType.Hann, Size);
+                        filter = FIRWindowFilterDesigner.BandPass(session.SamplingRate, _lowFreq, _highFreq, WindowType.Hanning, Size);
                         break;
                     case FilterType.BandStop:
-                        filter = FIRWindowFilterDesigner.BandStop(session.SamplingRate, _lowFreq, _highFreq, WindowType.Hann, Size);
+                        filter = FIRWindowFilterDesigner.BandStop(session.SamplingRate, _lowFreq, _highFreq, WindowType.Hanning, Size);
                         break;
                     case FilterType.Powerline:
                         // For Powerline the high value is used as the notch parameter only when it

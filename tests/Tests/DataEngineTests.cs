@@ -1,12 +1,63 @@
 using System;
 using System.Linq;
 using BraneRix.DataEngine;
+using BraneRix.DataEngine.DerivedSignals;
+using BraneRix.SignalProcessing;
+using BraneRix.SignalProcessing.Filter;
+using Lorvitor.ComponentModel;
 using Xunit;
 
 namespace Tests
 {
     public class DataEngineTests
     {
+        /// <summary>A made session holding its samples in memory (the test's source signal).</summary>
+        private sealed class MadeSession : Session
+        {
+            private readonly double[] _samples;
+
+            public MadeSession(double[] samples, double samplingRate)
+                : base(new DateTime(2020, 1, 1), samplingRate, false) { _samples = samples; }
+
+            public override DateTime StopTime => StartTime.AddSeconds(_samples.Length / SamplingRate);
+            public override long NumberOfSamples => _samples.Length;
+
+            public override double[] ReadSamples(long index, long length, ReadOptions options)
+            {
+                long from = Math.Max(0, index), to = Math.Min(_samples.Length, index + length);
+                return to <= from ? new double[0] : _samples.Skip((int)from).Take((int)(to - from)).ToArray();
+            }
+        }
+
+        private static double[] Ramp(int n) => Enumerable.Range(0, n).Select(i => (double)i).ToArray();
+
+        [Fact]
+        public void SignalFilterSession_compensates_the_filter_delay()
+        {
+            // A symmetric 3-tap FIR (delay 1 sample) leaves a ramp unchanged once the delay is taken off.
+            var source = new MadeSession(Ramp(50), 10);
+            var filtered = new SignalFilterSession(source, new FIRFilter(new DoubleVector(new[] { 0.25, 0.5, 0.25 })));
+
+            double[] samples = filtered.ReadSamples(10, 20, ReadOptions.None);
+
+            Assert.Equal(20, samples.Length);
+            for (int i = 0; i < 20; i++)
+                Assert.Equal(10 + i, samples[i], 9);
+            Assert.Equal(source.SamplingRate, filtered.SamplingRate);
+        }
+
+        [Fact]
+        public void LinearCombinationSession_weights_its_inputs()
+        {
+            // A derived signal from two inputs: 1 x first - 0.5 x second, sample by sample.
+            var a = new MadeSession(new double[] { 4, 6, 8, 10 }, 100);
+            var b = new MadeSession(new double[] { 2, 2, 4, 8 }, 100);
+            var combined = new LinearCombinationSession(new ISession[] { a, b }, new[] { 1.0, -0.5 });
+
+            Assert.Equal(new double[] { 3, 5, 6, 6 }, combined.ReadSamples(0, 4, ReadOptions.None));
+            Assert.Throws<ArgumentException>(() => new LinearCombinationSession(new ISession[] { a, b }, new[] { 1.0 }));
+        }
+
         [Fact]
         public void Resampler_turns_100_Hz_into_50_Hz()
         {
