@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.DerivedSignals;
+using BraneRix.DataEngine.SignalTyping;
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Filter;
 using Lorvitor.ComponentModel;
@@ -87,6 +88,24 @@ namespace Tests
             Assert.Equal(299, cache.EndIndex);
             Assert.Equal(new double[] { 290, 291, 292, 293, 294, 295, 296, 297, 298, 299 }, cache.GetData(290, 50));
             Assert.Empty(cache.GetData(120, 5));
+        }
+
+        [Fact]
+        public void SignalTypeManager_registers_each_type_once_and_finds_it()
+        {
+            var registry = new SignalTypeManager();
+            SignalType c3 = registry.AddType("EEG", "C3", "A2");
+            SignalType again = registry.AddType("EEG", "C3", "A2");
+            registry.AddType("EEG", "O1", "A2");
+            registry.AddType("ECG", "II", "");
+
+            Assert.Same(c3, again);
+            Assert.Equal(3, registry.Types.Length);
+            Assert.Same(c3, registry.FindType(c3.FullType.ToUpperInvariant()));
+            Assert.Equal(new[] { "ECG", "EEG" }, registry.MainTypes.OrderBy(t => t));
+            Assert.Equal(new[] { "C3", "O1" }, registry.FindSubTypes("eeg").OrderBy(t => t));
+            Assert.True(registry.RemoveType(c3.FullType));
+            Assert.Null(registry.FindType(c3.FullType));
         }
     }
 }
