@@ -107,5 +107,28 @@ namespace Tests
             Assert.True(registry.RemoveType(c3.FullType));
             Assert.Null(registry.FindType(c3.FullType));
         }
+
+        [Fact]
+        public void InMemorySession_keeps_the_newest_samples_and_scales_them()
+        {
+            // A live buffer of 1 s at 5 Hz (5 slots), scale 0.5: raw shorts are stored, values read back.
+            var session = new InMemorySession(new DateTime(2020, 1, 1), 5, TimeSpan.FromSeconds(1), 0.5);
+            session.Write(new double[] { 1, 2, 3, 4, 5, 6, 7 });
+
+            Assert.Equal(7, session.NumberOfSamples);
+            // The two oldest samples are gone and read as zero; the rest come back as written.
+            Assert.Equal(new double[] { 0, 0, 3, 4, 5, 6, 7 }, session.ReadSamples(0, 10, ReadOptions.None));
+            Assert.Equal(new DateTime(2020, 1, 1).AddSeconds(7 / 5.0), session.StopTime);
+        }
+
+        [Fact]
+        public void AverageSession_gives_one_mean_per_epoch()
+        {
+            // 10 Hz ramp 0..39, 1 s epochs: epoch k averages samples 10k..10k+9.
+            var source = new MadeSession(Ramp(40), 10);
+            var average = new AverageSession(source, TimeSpan.FromSeconds(1), false);
+
+            Assert.Equal(new[] { 4.5, 14.5, 24.5, 34.5 }, average.ReadSamples(0, 4, ReadOptions.None));
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace BraneRix.DataEngine
     /// <remarks>
     /// The InMemory session can be used for waveforms that need only a fixed number of samples in memory.
     /// </remarks>
-    public class InMemorySession : Session, ComponentModel.IWritableSession 
+    public class InMemorySession : Session, Lorvitor.ComponentModel.IWritableSession 
     {
         TimeSpan _maxDuration;
         CircularBuffer<short> _buffer;
@@ -27,7 +27,7 @@ namespace BraneRix.DataEngine
         /// <param name="maxDuration"></param>
         /// <param name="scale"></param>
         public InMemorySession(DateTime startTime, double samplingRate, TimeSpan maxDuration, double scale)
-            : base(startTime, samplingRate)
+            : base(startTime, samplingRate, false)
         {
             _maxDuration = maxDuration;
 
@@ -42,6 +42,9 @@ namespace BraneRix.DataEngine
         /// <summary>
         /// The timestamp for the end of the recording. This value is computed from the total samples written.
         /// </summary>
+        /// <summary>Held in memory at its nominal rate, so a time stamp needs no correction.</summary>
+        public DateTime UpdateTimeStamp(DateTime timeStamp) => timeStamp;
+
         public override DateTime StopTime
         {
             // Computed from every sample ever written, not from what the buffer still holds, so
@@ -56,7 +59,7 @@ namespace BraneRix.DataEngine
         /// <param name="length"></param>
         /// <param name="options"></param>
         /// <returns></returns>
-        public override double[] ReadSamples(long index, long length, ComponentModel.ReadOptions options)
+        public override double[] ReadSamples(long index, long length, Lorvitor.ComponentModel.ReadOptions options)
         {
             // The range is clamped to the samples written so far, so a negative index or an
             // overlong length yields a shorter or empty array instead of an exception.
