@@ -1,7 +1,6 @@
 namespace BraneRix.DataEngine.DerivedSignals
 {
     using Lorvitor.ComponentModel;
-    using Lorvitor.ParameterLibrary;
     using System;
 
     using System.Linq;
@@ -10,7 +9,7 @@ namespace BraneRix.DataEngine.DerivedSignals
     /// <summary>
     /// Base class for custom derived signals of your own flavor.
     /// </summary>
-    public abstract class CustomDerivedSignal : DerivedSignalBase, ICustomDerivedSignal
+    public abstract class CustomDerivedSignal : DerivedSignalBase, ICustomDerivedSignal, IPersistsXML
     {
         #region Methods
 

@@ -22,7 +22,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         {
             // Main type becomes "Imp." plus the source main type; the subtype falls back to the
             // source main type when the source subtype is null or empty.
-            Info.Type = SignalType.Parse("Imp."+Sources[0].Info.Type.MainType, string.IsNullOrEmpty(Sources[0].Info.Type.SubType) ? Sources[0].Info.Type.MainType : Sources[0].Info.Type.SubType);
+            ((ChannelTemplate)Info).Type = SignalType.Parse("Imp."+Sources[0].Info.Type.MainType, string.IsNullOrEmpty(Sources[0].Info.Type.SubType) ? Sources[0].Info.Type.MainType : Sources[0].Info.Type.SubType);
         }
 
         #endregion
