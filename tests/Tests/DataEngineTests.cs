@@ -17,8 +17,8 @@ namespace Tests
         {
             private readonly double[] _samples;
 
-            public MadeSession(double[] samples, double samplingRate)
-                : base(new DateTime(2020, 1, 1), samplingRate, false) { _samples = samples; }
+            public MadeSession(double[] samples, double samplingRate, double startSeconds = 0)
+                : base(new DateTime(2020, 1, 1).AddSeconds(startSeconds), samplingRate, false) { _samples = samples; }
 
             public override DateTime StopTime => StartTime.AddSeconds(_samples.Length / SamplingRate);
             public override long NumberOfSamples => _samples.Length;
@@ -136,6 +136,19 @@ namespace Tests
         {
             // 090's event manager reads marker class labels through this ResourceManager.
             Assert.Equal("apnea", MarkerTypes.ResourceManager.GetString("apnea"));
+        }
+
+        [Fact]
+        public void RereferenceSession_subtracts_the_reference_aligned_in_time()
+        {
+            // The input starts 1 s (10 samples) before the reference; the derived session starts at
+            // the later start and gives input - reference there: (10 + k) - 10 = k.
+            var input = new MadeSession(Ramp(50), 10);
+            var reference = new MadeSession(Enumerable.Repeat(10.0, 40).ToArray(), 10, startSeconds: 1);
+            var derived = new RereferenceSession(new ISession[] { input, reference });
+
+            Assert.Equal(reference.StartTime, derived.StartTime);
+            Assert.Equal(new double[] { 0, 1, 2, 3, 4 }, derived.ReadSamples(0, 5, ReadOptions.None));
         }
     }
 }
