@@ -246,7 +246,7 @@ namespace BraneRix.DataEngine
             // above compares ids exactly.
             var firmwareVersion = _recording?.Info?.Devices?.FirstOrDefault(a => channel.DeviceID.Equals(a.Id, StringComparison.InvariantCultureIgnoreCase))?.FirmwareVersion ?? null;
 
-            return KnownDeviceTimeOffsets.GetOffset(channel.DeviceID, firmwareVersion: firmwareVersion, connectionType: connectionType, channel: channel);            
+            return KnownDeviceTimeOffsets.GetOffset(channel.DeviceID, firmwareVersion: firmwareVersion, connectionType: connectionType, channelTemplate: channel);            
         }
 
         private bool IsT3OximeterSignal(ChannelTemplate channel)
@@ -734,7 +734,7 @@ namespace BraneRix.DataEngine
         /// </summary>
         public void WriteEvent(Marker marker)
         {
-            _recording.Scorings.DeviceEvents.Add(marker);
+            ((IAddMarkers)_recording.Scorings.DeviceEvents).Add(marker); // the recording's device events are WritableDeviceEvents
         }
 
         /// <summary>

@@ -26,6 +26,7 @@ namespace Lorvitor.ComponentModel
         ADC = 5,
         PinNumber = 7,
         USB_Via_C1 = 8,
+        Wireless = 9, // 020's device delays name it (Wi-Fi devices); a new number
         /// <summary>
         /// Unknown is -1, so it is not the default value; an unset field reads as Lan (0).
         /// </summary>
