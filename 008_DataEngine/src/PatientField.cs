@@ -1,5 +1,5 @@
 using System.Text;
-using Lorvitor.ComponentModel;
+using BraneRix.ComponentModel;
 
 
 sealed class PatientField : IDbSerializable, IPatientField
