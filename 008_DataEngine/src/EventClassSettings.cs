@@ -1,5 +1,5 @@
-using DirectShowLib.Dvd;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using BraneRix.DataEngine;
 
 /// <summary>

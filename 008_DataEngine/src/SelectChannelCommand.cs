@@ -1,5 +1,4 @@
 using System;
-using DirectShowLib.Dvd;
 using BraneRix.DataEngine;
 using static BraneRix.DataEngine.Network.Telnet;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using DirectShowLib.Dvd;
 using BraneRix.DataEngine;
 using static BraneRix.DataEngine.Network.Telnet;
 
