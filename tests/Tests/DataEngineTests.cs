@@ -150,5 +150,14 @@ namespace Tests
             Assert.Equal(reference.StartTime, derived.StartTime);
             Assert.Equal(new double[] { 0, 1, 2, 3, 4 }, derived.ReadSamples(0, 5, ReadOptions.None));
         }
+
+        [Fact]
+        public void SetTimeCommand_sends_key_code_and_microseconds_since_1970()
+        {
+            var command = new BraneRix.DataEngine.DeviceSupport.SetTimeCommand { Clock = new DateTime(1970, 1, 1).AddSeconds(1), Key = 3 };
+
+            // key, SET_TIME (0x0A), then 1,000,000 us as 8 bytes, low byte first.
+            Assert.Equal(new byte[] { 3, 0x0A, 0x40, 0x42, 0x0F, 0, 0, 0, 0, 0 }, command.CreateCommand());
+        }
     }
 }

@@ -18,7 +18,10 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         public abstract byte Command { get; }
 
-        protected abstract void OnCreateCommand(byte[] buffer);
+        /// <summary>Writes the Size parameter bytes; commands without parameters leave it as is.</summary>
+        protected virtual void OnCreateCommand(byte[] buffer)
+        {
+        }
 
         /// <summary>
         /// The command payload in the device's order: key, command code, then Size parameter bytes.
