@@ -1,5 +1,4 @@
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Factories;
 using Newtonsoft.Json;
 using BraneRix.DataEngine.DerivedSignals;
 using BraneRix.SignalProcessing;
@@ -9,13 +8,19 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using Utilities;
 using System.Reflection;
 
 namespace BraneRix.DataEngine
 {
     public partial class FrontalSignalDisplayFilter : ISignal, IPersistsXML
     {
+        // The fields this class uses (their declarations were missing).
+        private readonly string _primaryTapsResources, _secondaryTapsResources;
+        private readonly ISignal _sourceSignal;
+        private Sessions _sessions;
+        private DoubleVector _taps;
+        private IFilter _filter;
+
         #region Constructor
 
         /// <summary>

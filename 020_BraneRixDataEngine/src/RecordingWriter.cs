@@ -6,7 +6,7 @@ using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.CommonStrings;
-using Lorvitor.Cryptography;
+using BraneRix.Cryptography;
 using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.DataEngine.DeviceSupport;
 using LogManager = log4net.LogManager;
@@ -246,7 +246,7 @@ namespace BraneRix.DataEngine
             // above compares ids exactly.
             var firmwareVersion = _recording?.Info?.Devices?.FirstOrDefault(a => channel.DeviceID.Equals(a.Id, StringComparison.InvariantCultureIgnoreCase))?.FirmwareVersion ?? null;
 
-            return KnownDeviceTimeOffsets.GetOffset(channel.DeviceID, firmwareVersion: firmwareVersion, connectionType: connectionType, channel: channel);            
+            return KnownDeviceTimeOffsets.GetOffset(channel.DeviceID, firmwareVersion: firmwareVersion, connectionType: connectionType, channelTemplate: channel);            
         }
 
         private bool IsT3OximeterSignal(ChannelTemplate channel)
@@ -734,7 +734,7 @@ namespace BraneRix.DataEngine
         /// </summary>
         public void WriteEvent(Marker marker)
         {
-            _recording.Scorings.DeviceEvents.Add(marker);
+            ((IAddMarkers)_recording.Scorings.DeviceEvents).Add(marker); // the recording's device events are WritableDeviceEvents
         }
 
         /// <summary>

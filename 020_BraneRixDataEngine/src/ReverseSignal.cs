@@ -1,11 +1,14 @@
 using Lorvitor.ComponentModel;
-using BraneRix.Foundation;
 using System;
 
 namespace BraneRix.DataEngine
 {
     public partial class ReverseSignal : ISignal
     {
+        // The fields this class uses (their declarations were missing).
+        private readonly ISignal _signal;
+        private readonly Sessions _sessions;
+
         public event EventHandler OnlineStatusChanged;
         public event EventHandler SignalLockedChanged;
         public event SessionEventHandler SessionCreated;

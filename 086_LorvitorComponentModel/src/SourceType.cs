@@ -13,7 +13,8 @@ namespace Lorvitor.ComponentModel
 		Epoch,
 		Epoch3D,
 		UniPolarRaw,
-		Impedance
+		Impedance,
+		Derived, DerivedSignal = Derived, RawDevice = Raw, RawPlayback = Raw, TransformedSignal = Transform, BipolarRelative = Rereference // names 008/020 use: derived signals; raw signals from a device or a played-back file; transforms; bipolar derivations
 	}
 
 }

@@ -4,8 +4,8 @@ using System.IO;
 using System.Linq;
 using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.DeviceSupport;
-using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.DataEngine.FileFormat
 {

@@ -1,6 +1,8 @@
 using System;
 
 using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using ISignal = Lorvitor.ComponentModel.ISignal;
 
 namespace BraneRix.DataEngine.DeviceSupport
 {
