@@ -1,3 +1,4 @@
+using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 using System;
 
 namespace BraneRix.ComponentModel

@@ -1,3 +1,4 @@
+using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 using System;
 using System.Linq;
 using System.Drawing;

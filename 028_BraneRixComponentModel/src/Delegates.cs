@@ -1,3 +1,4 @@
+using RequestSignalEventArgs = Lorvitor.ComponentModel.RequestSignalEventArgs;
 namespace BraneRix.ComponentModel
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 namespace BraneRix.ComponentModel
 {
     /// <summary>
