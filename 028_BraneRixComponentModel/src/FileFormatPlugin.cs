@@ -7,7 +7,7 @@ namespace BraneRix.ComponentModel
 	/// Base for file-format plugins: fixes the plugin type and derives licensing from scanner
 	/// creation.
 	/// </summary>
-	public abstract class FileFormatPlugin : ICreateScanner, IPlugin
+	public abstract class FileFormatPlugin : ICreateScanner, IPlugin, Lorvitor.ComponentModel.IPlugin
 	{
 		private PluginStatus _status;
 
@@ -71,6 +71,12 @@ namespace BraneRix.ComponentModel
 			// Name is abstract, so the display text comes from the subclass.
 			return Name;
 		}
+
+		// The newer IPlugin (086), which the program's loader (PluginLoader) looks for: both status enums
+		// list the same names in the same order.
+		Lorvitor.ComponentModel.PluginType Lorvitor.ComponentModel.IPlugin.Type => Lorvitor.ComponentModel.PluginType.FileFormat;
+		Lorvitor.ComponentModel.LicensingStatus Lorvitor.ComponentModel.IPlugin.Licensing => (Lorvitor.ComponentModel.LicensingStatus) Licensing;
+		Lorvitor.ComponentModel.PluginStatus Lorvitor.ComponentModel.IPlugin.Status { get => (Lorvitor.ComponentModel.PluginStatus) Status; set => Status = (PluginStatus) value; }
 
 		#endregion
 

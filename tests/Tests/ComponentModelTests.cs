@@ -48,11 +48,48 @@ public class NotAPlugin { }
             Assert.False(result.Errors.HasErrors, string.Join("\n", result.Errors.Cast<CompilerError>()));
             File.WriteAllText(Path.Combine(plugins, "readme.txt"), "not a plugin");
 
+            ForgetLoadedPlugins();
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler) null, plugins);
 
             var plugin = Assert.Single(found);
             Assert.Equal("SAMPLE_PLUGIN", plugin.ID);
             Assert.Equal(PluginType.Sheet, plugin.Type);
+        }
+
+        // PluginLoader keeps the first load for the whole process; the tests of this class (run one by one) each load their own folder.
+        static void ForgetLoadedPlugins() =>
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+
+        const string OldBasePluginSource = @"
+using System;
+public class OldFormatPlugin : BraneRix.ComponentModel.FileFormatPlugin
+{
+    public override string ID { get { return ""OLD_FORMAT""; } }
+    public override string Name { get { return ""Old format""; } }
+    public override Version Version { get { return new Version(1, 0); } }
+    public override string FileType { get { return "".old""; } }
+    public override BraneRix.ComponentModel.IScanner CreateScanner() { return null; }
+}
+";
+
+        [Fact]
+        public void PluginLoader_finds_a_plugin_written_against_the_older_BraneRix_base()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var options = new CompilerParameters { OutputAssembly = Path.Combine(plugins, "Old.Plugin.dll") };
+            options.ReferencedAssemblies.Add("System.dll");
+            options.ReferencedAssemblies.Add(typeof(IPlugin).Assembly.Location);
+            var result = new CSharpCodeProvider().CompileAssemblyFromSource(options, OldBasePluginSource);
+            Assert.False(result.Errors.HasErrors, string.Join("\n", result.Errors.Cast<CompilerError>()));
+
+            ForgetLoadedPlugins();
+            var plugin = Assert.Single(PluginLoader.LoadPlugins(PluginType.FileFormat, plugins));
+
+            Assert.Equal("OLD_FORMAT", plugin.ID);
+            Assert.Equal(LicensingStatus.HasValidLicense, plugin.Licensing);
+            plugin.Status = PluginStatus.VersionIncompatibility;
+            Assert.Equal(BraneRix.ComponentModel.PluginStatus.VersionIncompatibility, ((BraneRix.ComponentModel.IPlugin) plugin).Status);
         }
 
         [Fact]
