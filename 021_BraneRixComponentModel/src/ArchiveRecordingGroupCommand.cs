@@ -114,7 +114,7 @@ namespace BraneRix.ComponentModel {
 	/// <summary>
 	/// Summary description for PendingRecording.
 	/// </summary>
-	public class PendingRecording : BraneRix.Data.IDbSerializable {
+	public class PendingRecording : BraneRix.ComponentModel.IDbSerializable {
 
 		DateTime start;
 		Guid id;
@@ -152,13 +152,13 @@ namespace BraneRix.ComponentModel {
 
 		#region IDbSerializable Members
 
-		public BraneRix.Data.DbSchema GetSchema() {
+		public BraneRix.ComponentModel.DbSchema GetSchema() {
 
-			BraneRix.Data.DbSchema schema;
+			BraneRix.ComponentModel.DbSchema schema;
 
 			// Table name and schema namespace identify stored pending records; changing either
 			// leaves earlier rows unreadable by this schema.
-			schema = new BraneRix.Data.DbSchema( "pending", "http://recorder.example/schemas/pending/1.0" );
+			schema = new BraneRix.ComponentModel.DbSchema( "pending", "http://recorder.example/schemas/pending/1.0" );
 			// The id field is flagged as the key, so each Guid can be stored at most once.
 			schema.AddField( "id", BraneRix.Data.FieldType.String, true );
 			schema.AddField( "label", BraneRix.Data.FieldType.String );
@@ -167,7 +167,7 @@ namespace BraneRix.ComponentModel {
 			return schema;
 		}
 
-		public void WriteTo( BraneRix.Data.Record record ) {
+		public void WriteTo( BraneRix.ComponentModel.Record record ) {
 
 			record["id"] = this.id.ToString();
 			record["label"] = this.label ;
@@ -176,7 +176,7 @@ namespace BraneRix.ComponentModel {
 			record["start"] = this.start.Ticks;
 		}
 
-		public void ReadFrom( BraneRix.Data.Record record ) {
+		public void ReadFrom( BraneRix.ComponentModel.Record record ) {
 
 			// Throws if the stored id is not a valid Guid string; the record is not partially
 			// tolerated.
