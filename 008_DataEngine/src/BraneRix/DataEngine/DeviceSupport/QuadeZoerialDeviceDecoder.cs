@@ -1,8 +1,6 @@
 using System;
 
 using BraneRix.ComponentModel;
-using Lorvitor.ComponentModel;
-using ISignal = Lorvitor.ComponentModel.ISignal;
 
 namespace BraneRix.DataEngine.DeviceSupport
 {
