@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.ReportEngine
 {
@@ -64,7 +64,7 @@ namespace BraneRix.ReportEngine
             get { return GetLatencyDuration(_settings.SleepExpression, _settings.SleepLatencyDuration); }
         }
 
-        private TimeSpan GetInternalLatency(IStatistics baseStats, BraneRix.ComponentModel.Expression sleepStage, TimeSpan minDuration)
+        private TimeSpan GetInternalLatency(IStatistics baseStats, Expression sleepStage, TimeSpan minDuration)
         {
             // -1 s marks that no period qualified; callers test for a negative value.
             var latency = TimeSpan.FromSeconds(-1);

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BraneRix.ReportEngine;
+using DocumentFormat.OpenXml.Packaging;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.SettingsProviders;
+using Lorvitor.ScoringEngine;
+using Lorvitor.ScoringEngine.Groups;
+using Xunit;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+
+namespace Tests
+{
+    public class ReportEngineTests
+    {
+        /// <summary>Report templates as .docx files in a local and a global folder.</summary>
+        private class FolderTemplates : IReportTemplateSettingsProvider
+        {
+            private readonly string _local, _global;
+            public FolderTemplates(string local, string global) { _local = local; _global = global; }
+            private static List<ReportTemplateEntry> In(string dir, bool global) =>
+                Directory.GetFiles(dir, "*.docx").Select(f => new ReportTemplateEntry(Path.GetFileNameWithoutExtension(f), "", global)).ToList();
+            private string PathOf(ReportTemplateEntry e) => Path.Combine(e.IsGlobal ? _global : _local, e.Name + ".docx");
+            public List<ReportTemplateEntry> GetReportTemplateEntries() => GetLocalReportTemplateEntries().Concat(GetGlobalReportTemplateEntries()).ToList();
+            public List<ReportTemplateEntry> GetLocalReportTemplateEntries() => In(_local, false);
+            public List<ReportTemplateEntry> GetGlobalReportTemplateEntries() => In(_global, true);
+            public IReportDescription GetReportTemplate(ReportTemplateEntry e) => new ReportDescription(e.Name, e.Category, File.ReadAllBytes(PathOf(e))) { Global = e.IsGlobal };
+            public void Save(IReportDescription d, ReportTemplateEntry toUpdate) => File.WriteAllBytes(Path.Combine(_local, d.Name + ".docx"), d.Content);
+            public void Remove(ReportTemplateEntry e) => File.Delete(PathOf(e));
+            public void Rename(ReportTemplateEntry e, string newName, string newCategory) => File.Move(PathOf(e), Path.Combine(Path.GetDirectoryName(PathOf(e)), newName + ".docx"));
+        }
+
+        private class MemorySnippets : ISnippetSettingsProvider
+        {
+            public readonly List<SnippetDescription> Stored = new List<SnippetDescription>();
+            public List<SnippetEntry> GetSnippetEntries() => Stored.Select(s => new SnippetEntry(s.Name, s.Category, false)).ToList();
+            public ISnippetDescription GetSnippet(SnippetEntry e) => Stored.First(s => s.Name == e.Name && s.Category == e.Category);
+            public void Save(string name, string category, byte[] content, SnippetEntry toUpdate)
+            {
+                if (toUpdate != null) Stored.RemoveAll(s => s.Name == toUpdate.Name && s.Category == toUpdate.Category);
+                Stored.Add(new SnippetDescription(name, category, content));
+            }
+            public void Remove(SnippetEntry e) => Stored.RemoveAll(s => s.Name == e.Name && s.Category == e.Category);
+            public void Rename(SnippetEntry e, string newName) => GetSnippet(e).Name = newName;
+        }
+
+        private static string NewFolder()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void Report_manager_lists_local_and_global_templates_and_matches_AASM_versions()
+        {
+            string local = NewFolder(), global = NewFolder();
+            File.WriteAllBytes(Path.Combine(global, "Sleep Report [AASM 2.6].docx"), new byte[] { 1 });
+            File.WriteAllBytes(Path.Combine(local, "Sleep Report [AASM 3].docx"), new byte[] { 2 });
+            File.WriteAllBytes(Path.Combine(local, "Cardio.docx"), new byte[] { 3 });
+            var manager = new ReportManager(new FolderTemplates(local, global));
+
+            Assert.Equal(new[] { "Cardio", "Sleep Report [AASM 3]" }, manager.LocalReports.Select(r => r.Name).OrderBy(n => n));
+            Assert.Equal("Sleep Report [AASM 2.6]", manager.GlobalReports.Single().Name);
+            // The AASM version in brackets is ignored when both names carry one.
+            Assert.Equal(2, manager.FindReportEntries("sleep report [AASM 2.5]").Count);
+            Assert.Equal("Cardio (1)", manager.GetValidReportName("Cardio", ""));
+
+            IReportDescription saved = manager.Save("Holter", "", new byte[] { 7, 8 });
+            Assert.Equal(new byte[] { 7, 8 }, saved.Content);
+            Assert.Contains(manager.LocalReports, r => r.Name == "Holter");
+        }
+
+        [Fact]
+        public void Snippet_manager_stores_trimmed_snippets_and_reads_them_back()
+        {
+            var provider = new MemorySnippets();
+            var manager = new SnippetManager(provider);
+            var text = Encoding.UTF8.GetBytes("Normal sleep architecture.\r\n");
+
+            Assert.True(manager.Save(" Intro ", "  ", text));
+            SnippetEntry entry = manager.Snippets.Single();
+            // Name trimmed, blank category stored as null.
+            Assert.Equal("Intro", entry.Name);
+            Assert.Null(entry.Category);
+            Assert.Equal(text, manager.GetSnippet(entry).Content);
+            Assert.Equal("Intro (1)", manager.GetValidSnippetName("Intro", null));
+
+            // Saving under the same name replaces the snippet.
+            Assert.True(manager.Save("Intro", null, new byte[] { 1 }));
+            Assert.Equal(new byte[] { 1 }, manager.GetSnippet(manager.Snippets.Single()).Content);
+        }
+
+        [Fact]
+        public void Sleep_statistics_give_latencies_efficiency_and_final_wake_from_stage_markers()
+        {
+            DateTime t0 = new DateTime(2026, 1, 1, 22, 0, 0);
+            TimeSpan epoch = TimeSpan.FromSeconds(30);
+            MarkerType W = FullTypes.Sleep.Wake, N1 = FullTypes.Sleep.N1, N2 = FullTypes.Sleep.N2, R = FullTypes.Sleep.REM;
+            var stages = new[] { W, W, N1, N2, N2, R, W, N2, W };
+            var key = new ScoringKey("tech", "stages", ScoringType.Automatic, t0);
+            var scorings = new Scorings();
+            var adder = (IAddMarkers)scorings.New(key);
+            for (int e = 0; e < stages.Length; e++)
+                adder.Add(new Marker(new Period(t0 + TimeSpan.FromTicks(epoch.Ticks * e), epoch), stages[e]));
+            var statistics = new BraneRix.Statistics.Statistics(scorings.Queries.Open(new ScoringGroup(key)), null, null,
+                new Period(t0, TimeSpan.FromTicks(epoch.Ticks * stages.Length)), null);
+
+            var sleep = new SleepStatistics(statistics);
+
+            Assert.Equal(TimeSpan.FromSeconds(60), sleep.SleepLatencyDuration);
+            Assert.Equal(TimeSpan.FromSeconds(150), sleep.RemLatencyDuration);
+            Assert.Equal(TimeSpan.FromSeconds(150), sleep.SleepDuration);
+            // From first to last sleep epoch: 6 epochs, one of them wake.
+            Assert.Equal(5.0 / 6.0, sleep.SleepEfficiency, 6);
+            Assert.Equal(TimeSpan.FromSeconds(30), sleep.WakeTimeAfterFinalAwakening);
+        }
+
+        [Fact]
+        public void Merge_fields_of_a_made_docx_survive_conversion_to_RTF_and_back_and_Lorvitor_fields_are_told_apart()
+        {
+            byte[] docx;
+            using (var stream = new MemoryStream())
+            {
+                using (var doc = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+                {
+                    var paragraph = new W.Paragraph(
+                        new W.Run(new W.Text("Patient: ") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
+                        new W.SimpleField(new W.Run(new W.Text("«Name»"))) { Instruction = " MERGEFIELD LorvitorField_PatientName \\* MERGEFORMAT " },
+                        new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Begin }),
+                        new W.Run(new W.FieldCode(" MERGEFIELD Comment ")),
+                        new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Separate }),
+                        new W.Run(new W.Text("«Comment»")),
+                        new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }));
+                    doc.AddMainDocumentPart().Document = new W.Document(new W.Body(paragraph));
+                }
+                docx = stream.ToArray();
+            }
+
+            string rtf = TXUtilities.ConvertToRTF(docx);
+            Assert.True(Encoding.UTF8.GetBytes(rtf).IsRichTextFormat());
+            Assert.False(docx.IsRichTextFormat());
+
+            using (var control = new TXTextControl.ServerTextControl())
+            {
+                control.Create();
+                control.Load(TXUtilities.ConvertToBinary(rtf), TXTextControl.BinaryStreamType.WordprocessingML, new TXTextControl.LoadSettings());
+                var fields = control.ApplicationFields;
+                Assert.Equal(new[] { "MERGEFIELD", "MERGEFIELD" }, fields.Select(f => f.TypeName));
+                Assert.Equal(new[] { "LorvitorField_PatientName" }, fields.Where(f => f.IsALorvitorField()).Select(f => f.Parameters[0]));
+                Assert.False(fields[0].IsADropDownField());
+            }
+        }
+    }
+}
