@@ -117,6 +117,12 @@ namespace Tests
             // From first to last sleep epoch: 6 epochs, one of them wake.
             Assert.Equal(5.0 / 6.0, sleep.SleepEfficiency, 6);
             Assert.Equal(TimeSpan.FromSeconds(30), sleep.WakeTimeAfterFinalAwakening);
+
+            // Shares of the whole scoring; stages without a share are left out.
+            var shares = new SleepPercentages(statistics, W, R, FullTypes.Sleep.SWS);
+            Assert.Equal(4.0 / 9.0, shares.Wake, 6);
+            Assert.Equal(1.0 / 9.0, shares.TypesToPercentages[R], 6);
+            Assert.Equal(2, shares.TypesToPercentages.Count);
         }
 
         [Fact]
