@@ -2,7 +2,8 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Security;
-using BraneRix.ComponentModel;
+using System.Text;
+using Lorvitor.ComponentModel;
 
 [assembly: SecurityRules(SecurityRuleSet.Level1)]
 
@@ -30,7 +31,7 @@ namespace BraneRix.ReportEngine
         private bool _global;
         private string _filePath = string.Empty;
         private string _category = string.Empty;
-        private string _content = string.Empty;
+        private byte[] _content;
 
         public bool Global
         {
@@ -74,13 +75,13 @@ namespace BraneRix.ReportEngine
             set { _category = value; }
         }
 
-        public virtual string Content
+        public virtual byte[] Content
         {
             get
             {
                 // The converted RTF is cached in _content, so later changes to the file are not
                 // picked up once content has been read once.
-                if (string.IsNullOrEmpty(_content) && 
+                if ((_content == null || _content.Length == 0) && 
                     !string.IsNullOrEmpty(_filePath) &&
                         File.Exists(_filePath))
                 {
@@ -107,9 +108,10 @@ namespace BraneRix.ReportEngine
                                 textControl.Load(_filePath, TXTextControl.StreamType.WordprocessingML, loadSettings);
                                 break;
                         }
-                        // Saving out always yields RTF, whatever the source format, which is why
-                        // ReportType is fixed to Rtf.
-                        textControl.Save(out _content, TXTextControl.StringStreamType.RichTextFormat);
+                        // Saving out always yields RTF, whatever the source format; the new API keeps
+                        // it as bytes (TXUtilities.IsRichTextFormat tells them from .docx content).
+                        textControl.Save(out string rtf, TXTextControl.StringStreamType.RichTextFormat);
+                        _content = Encoding.UTF8.GetBytes(rtf);
                     }
                     finally
                     {
@@ -122,11 +124,6 @@ namespace BraneRix.ReportEngine
                 return _content;
             }
             set { _content = value; }
-        }
-
-        public ReportType ReportType
-        {
-            get { return ReportType.Rtf; }
         }
 
         public override string ToString()

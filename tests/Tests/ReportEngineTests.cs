@@ -27,7 +27,7 @@ namespace Tests
             public List<ReportTemplateEntry> GetReportTemplateEntries() => GetLocalReportTemplateEntries().Concat(GetGlobalReportTemplateEntries()).ToList();
             public List<ReportTemplateEntry> GetLocalReportTemplateEntries() => In(_local, false);
             public List<ReportTemplateEntry> GetGlobalReportTemplateEntries() => In(_global, true);
-            public IReportDescription GetReportTemplate(ReportTemplateEntry e) => new ReportDescription(e.Name, e.Category, File.ReadAllBytes(PathOf(e))) { Global = e.IsGlobal };
+            public IReportDescription GetReportTemplate(ReportTemplateEntry e) => new FileReportDescription(PathOf(e), e.Category);
             public void Save(IReportDescription d, ReportTemplateEntry toUpdate) => File.WriteAllBytes(Path.Combine(_local, d.Name + ".docx"), d.Content);
             public void Remove(ReportTemplateEntry e) => File.Delete(PathOf(e));
             public void Rename(ReportTemplateEntry e, string newName, string newCategory) => File.Move(PathOf(e), Path.Combine(Path.GetDirectoryName(PathOf(e)), newName + ".docx"));
@@ -47,6 +47,19 @@ namespace Tests
             public void Rename(SnippetEntry e, string newName) => GetSnippet(e).Name = newName;
         }
 
+        /// <summary>A .docx whose one paragraph holds the given runs and fields.</summary>
+        private static byte[] Docx(params DocumentFormat.OpenXml.OpenXmlElement[] content)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var doc = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+                    doc.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Paragraph(content)));
+                return stream.ToArray();
+            }
+        }
+
+        private static W.Run Run(string text) => new W.Run(new W.Text(text) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve });
+
         private static string NewFolder()
         {
             var dir = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
@@ -58,9 +71,9 @@ namespace Tests
         public void Report_manager_lists_local_and_global_templates_and_matches_AASM_versions()
         {
             string local = NewFolder(), global = NewFolder();
-            File.WriteAllBytes(Path.Combine(global, "Sleep Report [AASM 2.6].docx"), new byte[] { 1 });
-            File.WriteAllBytes(Path.Combine(local, "Sleep Report [AASM 3].docx"), new byte[] { 2 });
-            File.WriteAllBytes(Path.Combine(local, "Cardio.docx"), new byte[] { 3 });
+            File.WriteAllBytes(Path.Combine(global, "Sleep Report [AASM 2.6].docx"), Docx(Run("Sleep {2.6}")));
+            File.WriteAllBytes(Path.Combine(local, "Sleep Report [AASM 3].docx"), Docx(Run("Sleep 3")));
+            File.WriteAllBytes(Path.Combine(local, "Cardio.docx"), Docx(Run("Cardio")));
             var manager = new ReportManager(new FolderTemplates(local, global));
 
             Assert.Equal(new[] { "Cardio", "Sleep Report [AASM 3]" }, manager.LocalReports.Select(r => r.Name).OrderBy(n => n));
@@ -68,9 +81,14 @@ namespace Tests
             // The AASM version in brackets is ignored when both names carry one.
             Assert.Equal(2, manager.FindReportEntries("sleep report [AASM 2.5]").Count);
             Assert.Equal("Cardio (1)", manager.GetValidReportName("Cardio", ""));
+            // A file template is read as RTF.
+            byte[] content = manager.GetReportTemplate(manager.GlobalReports.Single()).Content;
+            Assert.True(content.IsRichTextFormat());
+            Assert.Contains(@"Sleep \{2.6\}", Encoding.UTF8.GetString(content));
 
-            IReportDescription saved = manager.Save("Holter", "", new byte[] { 7, 8 });
-            Assert.Equal(new byte[] { 7, 8 }, saved.Content);
+            IReportDescription saved = manager.Save("Holter", "", Docx(Run("Holter")));
+            Assert.True(saved.Content.IsRichTextFormat());
+            Assert.Contains("Holter", Encoding.UTF8.GetString(saved.Content));
             Assert.Contains(manager.LocalReports, r => r.Name == "Holter");
         }
 
@@ -128,23 +146,13 @@ namespace Tests
         [Fact]
         public void Merge_fields_of_a_made_docx_survive_conversion_to_RTF_and_back_and_Lorvitor_fields_are_told_apart()
         {
-            byte[] docx;
-            using (var stream = new MemoryStream())
-            {
-                using (var doc = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
-                {
-                    var paragraph = new W.Paragraph(
-                        new W.Run(new W.Text("Patient: ") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
+            byte[] docx = Docx(Run("Patient: "),
                         new W.SimpleField(new W.Run(new W.Text("«Name»"))) { Instruction = " MERGEFIELD LorvitorField_PatientName \\* MERGEFORMAT " },
                         new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Begin }),
                         new W.Run(new W.FieldCode(" MERGEFIELD Comment ")),
                         new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.Separate }),
                         new W.Run(new W.Text("«Comment»")),
                         new W.Run(new W.FieldChar { FieldCharType = W.FieldCharValues.End }));
-                    doc.AddMainDocumentPart().Document = new W.Document(new W.Body(paragraph));
-                }
-                docx = stream.ToArray();
-            }
 
             string rtf = TXUtilities.ConvertToRTF(docx);
             Assert.True(Encoding.UTF8.GetBytes(rtf).IsRichTextFormat());
