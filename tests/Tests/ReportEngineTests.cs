@@ -144,6 +144,23 @@ namespace Tests
         }
 
         [Fact]
+        public void RTF_written_as_docx_file_and_read_back_keeps_its_text()
+        {
+            string rtf = TXUtilities.ConvertToRTF(Docx(Run("Apnea index: 12.5")));
+            string path = Path.Combine(NewFolder(), "note");
+
+            // Written to "note.docx"; a path without extension is read as that .docx.
+            TXUtil.WriteRtfFile(path, rtf);
+            Assert.True(File.Exists(path + ".docx"));
+            string back = TXUtil.ReadRtfFile(path);
+            Assert.True(Encoding.UTF8.GetBytes(back).IsRichTextFormat());
+            Assert.Contains("Apnea index: 12.5", back);
+
+            TXUtil.DeleteRtfFile(path);
+            Assert.False(File.Exists(path + ".docx"));
+        }
+
+        [Fact]
         public void Merge_fields_of_a_made_docx_survive_conversion_to_RTF_and_back_and_Lorvitor_fields_are_told_apart()
         {
             byte[] docx = Docx(Run("Patient: "),
