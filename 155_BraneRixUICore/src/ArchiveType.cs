@@ -1,6 +1,4 @@
-using Lorvitor.Utilities;
 using BraneRix.UI.Core.Resources;
-using ApplicationInfo = Lorvitor.Utilities.ApplicationInfo;
 
 namespace BraneRix.UI.Core
 {

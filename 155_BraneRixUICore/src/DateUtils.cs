@@ -1,16 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Lorvitor.Common.Agile;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Processing;
-using Lorvitor.ComponentModel.Signal;
-using QuadeZo.QuadeZo;
 using Lorvitor.ParameterLibrary;
-using Lorvitor.SignalIOProvider;
-using Lorvitor.SignalProcessingProvider;
 using Lorvitor.SystemUtilities.Extensions;
-using VersionInfo = Lorvitor.ComponentModel.VersionInfo;
-using Lorvitor.Licensing;
 
 
 namespace BraneRix.UI.Core

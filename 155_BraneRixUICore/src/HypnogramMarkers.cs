@@ -432,12 +432,12 @@ namespace BraneRix.UI.Core
 			return binarySearch(bottom);
 		}
 
-		public Pair<int, int> RangeFromTo(DateTime from, DateTime to)
+		public BraneRix.ComponentModel.Pair<int, int> RangeFromTo(DateTime from, DateTime to)
 		{
 			int bottom = binarySearch(from);
 			int upper = binarySearch(to);
 
-			return new Pair<int, int>(bottom, upper);
+			return new BraneRix.ComponentModel.Pair<int, int>(bottom, upper);
 		}
 
 		/// <summary>

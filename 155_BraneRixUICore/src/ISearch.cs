@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lorvitor.ComponentModel.UI;
-using Lorvitor.Utilities;
 
 namespace BraneRix.UI.Core
 {

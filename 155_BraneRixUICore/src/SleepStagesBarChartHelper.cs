@@ -8,7 +8,6 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.UI;
-using Lorvitor.ComponentModel.UI.Extensions;
 using Lorvitor.SystemUtilities.Extensions;
 
 namespace BraneRix.UI.Core {
@@ -27,7 +26,7 @@ namespace BraneRix.UI.Core {
 			double blockHeight = bounds.Height / (count + 1);
 
 			var low = timeAxis.DateToPixel(timeAxis.Low);
-			var typeDictionary = new Dictionary<string, Pair<int, IEventType>>();
+			var typeDictionary = new Dictionary<string, BraneRix.ComponentModel.Pair<int, IEventType>>();
 			var lastHeight = -1f;
 
 			using (var blockBrush = new SolidBrush(Color.White))
@@ -40,7 +39,7 @@ namespace BraneRix.UI.Core {
 					var right = timeAxis.DateToPixel(marker.Period.To) + bounds.X - low;
 					int index;
 					IEventType eventType;
-					Pair<int, IEventType> tuple;
+					BraneRix.ComponentModel.Pair<int, IEventType> tuple;
 					// Index and type are cached per classification so that the lookup over the
 					// selected types runs once per class, not once per marker.
 					if (typeDictionary.TryGetValue(type.Classification, out tuple)) {
@@ -50,7 +49,7 @@ namespace BraneRix.UI.Core {
 					else {
 						index = GetMarkerTypeIndex(type, selectedEventTypes);
 						eventType = selectedEventTypes.FirstOrDefault(t => t.Type.Equals(type));
-						tuple = new Pair<int, IEventType>(index, eventType);
+						tuple = new BraneRix.ComponentModel.Pair<int, IEventType>(index, eventType);
 						typeDictionary.Add(type.Classification, tuple);
 					}
 					// Markers of unselected types or outside the visible range are skipped, but

@@ -1,8 +1,7 @@
 using System;
 using log4net;
 using Lorvitor.ComponentModel;
-using Lorvitor.Licensing;
-using Lorvitor.ServiceProviders;
+using BraneRix.Licensing;
 using Lorvitor.SystemUtilities;
 
 namespace BraneRix.UI.Core

@@ -11,7 +11,7 @@ namespace BraneRix.UI.Core.FolderWatcher
         /// </summary>
         public List<string> DeletedFiles { get; set; }
         public List<string> CreatedFiles { get; set; }
-        public List<Pair<string, string>> RenamedFiles { get; set; }
+        public List<BraneRix.ComponentModel.Pair<string, string>> RenamedFiles { get; set; }
         public LiveFolderLibrarySet Group { get; set; }
     }
 }

@@ -401,7 +401,7 @@ namespace BraneRix.UI.Core.Polygons
                 _cachedMax = -1;
                 // The fetcher delivers a Pair of the computed part and its work item; anything
                 // else fails the cast and is ignored by the catch below.
-                var fromOtherThread = (Pair<PolygonPart, CacheWorkItem>)workItem;
+                var fromOtherThread = (BraneRix.ComponentModel.Pair<PolygonPart, CacheWorkItem>)workItem;
                 if (fromOtherThread.Second.Parent.Invalid) return;
                 var recieveFromOtherThread = fromOtherThread.First;
 

@@ -132,7 +132,7 @@ namespace BraneRix.UI.Core.Polygons
                         // The result goes back through the owner's notifier, paired with its work
                         // item so the receiver can find the placeholder part.
                         workItem.NotifyDone.NotifyWorkDone(workItem.Receiver,
-                                                           new Pair<PolygonPartF, CacheWorkItemF>(part, workItem));
+                                                           new BraneRix.ComponentModel.Pair<PolygonPartF, CacheWorkItemF>(part, workItem));
                     }
                 }
                 else
@@ -566,7 +566,7 @@ namespace BraneRix.UI.Core.Polygons
                 // A part's values are about to change, so the cached min/max no longer hold.
                 _cachedMin = -1d;
                 _cachedMax = -1d;
-                Pair<PolygonPartF, CacheWorkItemF> cacheWorkItem = (Pair<PolygonPartF, CacheWorkItemF>)workItem;
+                BraneRix.ComponentModel.Pair<PolygonPartF, CacheWorkItemF> cacheWorkItem = (BraneRix.ComponentModel.Pair<PolygonPartF, CacheWorkItemF>)workItem;
                 // here we get indraw worker's work item
                 if (!cacheWorkItem.Second.Parent.Invalid)
                 {

@@ -123,7 +123,7 @@ namespace BraneRix.UI.Core.Polygons
                     // never gathered here.
                     var p = PolygonHelper.CalculatePolygon(false, takeOne.PixelFrom, takeOne.PixelTo, takeOne.PixelsPerSecond, 0, takeOne.ValueScale,
                         takeOne.ValueMax, takeOne.TimeAxisMin, takeOne.Session);
-                    takeOne.NotifyDone.NotifyWorkDone(takeOne.Receiver, new Pair<PolygonPart, CacheWorkItem>(p, takeOne));
+                    takeOne.NotifyDone.NotifyWorkDone(takeOne.Receiver, new BraneRix.ComponentModel.Pair<PolygonPart, CacheWorkItem>(p, takeOne));
                 }
                 else
                 {
