@@ -90,13 +90,13 @@ namespace BraneRix.UI.Core
         DbSchema IDbSerializable.GetSchema()
         {
             DbSchema dbSchema = new DbSchema("device", "device_service_records");
-            dbSchema.AddField("serial", FieldType.TextType);
-            dbSchema.AddField("name", FieldType.TextType);
+            dbSchema.AddField("serial", FieldType.Text);
+            dbSchema.AddField("name", FieldType.Text);
             // The date is stored as an integer of DateTime ticks, so it round-trips the Kind-free
             // value exactly.
-            dbSchema.AddField("date_created", FieldType.IntegerType);
-            dbSchema.AddField("action", FieldType.TextType);
-            dbSchema.AddField("properties", FieldType.TextType);
+            dbSchema.AddField("date_created", FieldType.Integer);
+            dbSchema.AddField("action", FieldType.Text);
+            dbSchema.AddField("properties", FieldType.Text);
 
             return dbSchema;
         }

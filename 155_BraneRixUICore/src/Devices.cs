@@ -72,7 +72,7 @@ namespace BraneRix.UI.Core
                 {
                     if (deviceListener is IDeviceVolumeListener volumeListener)
                     {
-                        if (args.Action == DeviceAction.Add)
+                        if (args.Action == DeviceAction.Added)
                         {
                             volumeListener.OnVolumeAdded(args.Volume);
                         }

@@ -5,6 +5,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.ScoringEngine.Core;
 using log4net;
+using Interval = BraneRix.ComponentModel.Interval;
 
 namespace BraneRix.UI.Core
 {

@@ -41,7 +41,7 @@ namespace BraneRix.UI.Core
 		public string FullName{
 			get {
 				if (_key.Type == ScoringType.Manual) return $"{Strings.Manual} ({NameFrom(_key)})";
-				if (_key.Type == ScoringType.Auto) return $"{_key.Owner} ({NameFrom(_key)})";
+				if (_key.Type == ScoringType.Automatic) return $"{_key.Owner} ({NameFrom(_key)})";
 				return NameFrom(_key);
 			}
 		}

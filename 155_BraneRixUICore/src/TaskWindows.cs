@@ -39,7 +39,7 @@ namespace BraneRix.UI.Core
             {
                 if (UpdateVisibility != null)
                 {
-                    UpdateVisibility(this, new TaskWindowVisibilityArgs(id, TaskWindowVisibilityOption.Open));
+                    UpdateVisibility(this, new TaskWindowVisibilityArgs(id, TaskWindowVisibilityOption.Show));
                 }
             }
         }

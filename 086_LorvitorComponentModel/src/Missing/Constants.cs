@@ -22,6 +22,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int DefaultEpochDuration = 30; // 028's values; 020 reads them
 		public static double PowerlineFilter = 50.0;
 		public static bool ApplyAliasingAutomatically = true;
+		public static int AudioGain = 100; // percent; set from the "T3.AudioGain" setting (155)
 	}
 
 	public static class Files

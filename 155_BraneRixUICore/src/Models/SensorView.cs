@@ -148,7 +148,7 @@ namespace BraneRix.UI.Core.Models
         public void SetImpedanceSignal(ISignal sourceSignal, ISignal impedanceSignal)
         {
             // Throws if sourceSignal or its Info is null.
-            IsUnipolar = sourceSignal.Info.SourceType == SourceType.Unipolar;
+            IsUnipolar = sourceSignal.Info.SourceType == SourceType.UniPolarRaw;
             _channelNo = sourceSignal.Info.ChannelNumber;
             if (!ReferenceEquals(_impedanceSignal, impedanceSignal))
             {

@@ -56,7 +56,7 @@ namespace BraneRix.UI.Forms.Core
             {
                 switch (template.DisplayType)
                 {
-                    case EventDisplayType.OutlineBox:
+                    case EventDisplayType.Box:
                         DrawBoxMarker(label, sLabel, duration, value, signalUnit,  template, bounds,isDeleted, canvas);
                         break;
                     case EventDisplayType.Note:
@@ -69,7 +69,7 @@ namespace BraneRix.UI.Forms.Core
                         bounds = GetMarkerBounds(bounds, marker, template, label, canvas);
                         DrawLabelMarker(label, template, bounds, false, canvas);
                         break;
-                    case EventDisplayType.PlainBox:
+                    case EventDisplayType.Bar:
                     default:
                         DrawPlainMarker(label, sLabel, opacity, duration, value, signalUnit, template, bounds, isDeleted,
                             (marker.Properties.ScoringKey == null ||
@@ -585,7 +585,7 @@ namespace BraneRix.UI.Forms.Core
                 {
                     switch (markerProperties.DisplayType)
                     {
-                        case EventDisplayType.PlainBox:
+                        case EventDisplayType.Bar:
                             // A plain box with a background keeps the full incoming height;
                             // without one it shrinks to the 10 pixel marker band.
                             if (!markerProperties.ShowBackground)
