@@ -27,7 +27,7 @@ namespace BraneRix.UI.Core
 
         public static bool ShouldBeGrayedOut(this IMarkers query, MarkerType type, DateTime from)
         {
-            return ShouldBe(EventVisibility.Dimmed, query, type, from);
+            return ShouldBe(EventVisibility.GrayedOut, query, type, from);
         }
 
         /// <summary>

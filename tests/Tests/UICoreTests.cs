@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BraneRix.UI.Core;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Lorvitor.ScoringEngine.Core;
+using Settings = Lorvitor.ComponentModel.Constants.Settings;
+using EventVisibility = Lorvitor.ComponentModel.Constants.EventVisibility;
 using Xunit;
 
 namespace Tests
@@ -31,6 +36,35 @@ namespace Tests
             Assert.Equal(new[] { "gone" }, result.ItemsToRemoveFromIndex.ToArray());
             Assert.Equal(3, result.FoldersCheckedCount);
             Assert.Equal("old;changed;new", result.UpdatedScanResultString);
+        }
+        [Fact]
+        public void EventVisibility_HidesOrGreysAWakeCriticalMarkerInWake_AsTheSettingSays()
+        {
+            var t0 = new DateTime(2026, 1, 1, 22, 0, 0);
+            var epoch = TimeSpan.FromSeconds(30);
+            var scorings = new Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, t0));
+            scoring.Add(new Marker(new Period(t0, epoch), FullTypes.Sleep.Wake));
+            string[] defs = Settings.WakeCriticalMarkerDefinitions;
+            EventVisibility visibility = Settings.EventVisibility;
+            Settings.WakeCriticalMarkerDefinitions = new[] { FullTypes.Arousal.Default.Name.AsFilterDefinition() };
+            try
+            {
+                var inWake = t0 + TimeSpan.FromSeconds(10);
+                Settings.EventVisibility = EventVisibility.Hidden;
+                Assert.True(scorings.Active.ShouldBeHidden(FullTypes.Arousal.Default, inWake));
+                Assert.False(scorings.Active.ShouldBeGrayedOut(FullTypes.Arousal.Default, inWake));
+                Settings.EventVisibility = EventVisibility.GrayedOut;
+                Assert.False(scorings.Active.ShouldBeHidden(FullTypes.Arousal.Default, inWake));
+                Assert.True(scorings.Active.ShouldBeGrayedOut(FullTypes.Arousal.Default, inWake));
+                Settings.EventVisibility = EventVisibility.Editable;
+                Assert.False(scorings.Active.ShouldBeGrayedOut(FullTypes.Arousal.Default, inWake));
+            }
+            finally
+            {
+                Settings.WakeCriticalMarkerDefinitions = defs;
+                Settings.EventVisibility = visibility;
+            }
         }
     }
 }

@@ -23,6 +23,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static double PowerlineFilter = 50.0;
 		public static bool ApplyAliasingAutomatically = true;
 		public static int AudioGain = 100; // percent; set from the "T3.AudioGain" setting (155)
+		public static EventVisibility EventVisibility = EventVisibility.Editable; // set from the "EventVisibility" setting (155, 156)
 	}
 
 	public static class Files
