@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BraneRix.DataEngine;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ComponentModel.UI;
 
 namespace BraneRix.UI.Core

@@ -66,5 +66,18 @@ namespace Tests
                 Settings.EventVisibility = visibility;
             }
         }
+        [Fact]
+        public void Powerbands_SettingText_ReadsBackTheBands_AndBadTextGivesNone()
+        {
+            var text = PowerbandDescription.ToXml(new[] { PowerbandDescription.Alpha, null, PowerbandDescription.Beta });
+            var back = PowerbandDescription.FromXml(text);
+
+            Assert.Equal(new[] { "Alpha", "Beta" }, back.Select(b => b.Name));
+            Assert.Equal(8.0, back[0].LowerBounds);
+            Assert.Equal(24.0, back[1].UpperBounds);
+            Assert.Equal(System.Drawing.Color.Orange.ToArgb(), back[1].ForeColor.ToArgb());
+            Assert.Empty(PowerbandDescription.FromXml("<not xml"));
+            Assert.Equal(5, PowerbandDescription.StandardBands.Length);
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace Lorvitor.ComponentModel
 	/// One power band of a power-band signal. Written for this build from its callers
 	/// (IAppSettings.Powerbands, IPowerbandDescriptions, the power-band bitmaps colouring by ForeColor).
 	/// </summary>
-	public class PowerbandDescription
+	public partial class PowerbandDescription
 	{
 		public Color ForeColor { get; set; }
 	}
