@@ -5,7 +5,7 @@ using System.Linq;
 using Lorvitor.ComponentModel;
 using log4net;
 using Lorvitor.ApplicationModel;
-using Lorvitor.Licensing;
+using BraneRix.Licensing;
 
 namespace BraneRix.UI.Core
 {

@@ -27,7 +27,7 @@ using Lorvitor.DataManagementFW.EventTypes;
 using Lorvitor.DataManagementFW.Mapping;
 using QuadeZo.QuadeZo.C1;
 using Lorvitor.DynamicParameters;
-using Lorvitor.Licensing;
+using BraneRix.Licensing;
 using Lorvitor.PriraRa;
 using Lorvitor.ParameterLibrary;
 using Lorvitor.SystemUI;

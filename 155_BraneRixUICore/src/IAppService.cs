@@ -6,7 +6,6 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Associations;
 using Lorvitor.ComponentModel.Patients;
 using Lorvitor.ComponentModel.Remote;
-using Polly;
 using BraneRix.UI.Core.Useful;
 
 namespace BraneRix.UI.Core
