@@ -68,7 +68,7 @@ namespace BraneRix.UI.Core
             {
                 // Only listeners that declare the Volumes flag and implement the volume interface
                 // are told about volume changes.
-                if ((deviceListener.ListensTo & DeviceListens.Volumes) == DeviceListens.Volumes)
+                if ((deviceListener.ListensTo & DeviceListenerCaps.VolumeChange) == DeviceListenerCaps.VolumeChange)
                 {
                     if (deviceListener is IDeviceVolumeListener volumeListener)
                     {
@@ -198,7 +198,7 @@ namespace BraneRix.UI.Core
             {
                 // Volume listeners that scan are run one by one; a failure in one does not stop
                 // the rest.
-                if (deviceListener is IDeviceVolumeListener && (deviceListener.ListensTo & DeviceListens.Scanning) == DeviceListens.Scanning)
+                if (deviceListener is IDeviceVolumeListener && (deviceListener.ListensTo & DeviceListenerCaps.Scan) == DeviceListenerCaps.Scan)
                 {
                     try
                     {
@@ -284,7 +284,7 @@ namespace BraneRix.UI.Core
         {
             foreach (var deviceListener in listeners)
             {
-                if (deviceListener != null && (deviceListener.ListensTo & DeviceListens.Scanning) == DeviceListens.Scanning)
+                if (deviceListener != null && (deviceListener.ListensTo & DeviceListenerCaps.Scan) == DeviceListenerCaps.Scan)
                 {
                     try
                     {
