@@ -1,6 +1,5 @@
 using System;
 using Lorvitor.ComponentModel;
-using Lorvitor.SignalProcessing;
 
 namespace Lorvitor.PriraRa
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading;
 using Lorvitor.ComponentModel;
-using Lorvitor.SignalProcessing;
 using BraneRix.Data.Sqlite;
 using BraneRix.DataEngine;
 

@@ -16,7 +16,6 @@ using Lorvitor.SystemUtilities.Extensions;
 using Lorvitor.ComponentModel.IniFile;
 using Lorvitor.PriraRa.Audio;
 using Lorvitor.PriraRa.Legacy;
-using BraneRix.DataEngine.DeviceInfo;
 
 namespace Lorvitor.PriraRa
 {
@@ -575,7 +574,7 @@ namespace Lorvitor.PriraRa
         {
             var template = new ChannelTemplate
                 {
-                    Format = DataFormat.SingleBit,
+                    Format = DataFormat.ByteMuLaw,
                     Type = SignalType.Parse(SignalTypes.Audio, Version),
                     Label = Strings.Label_Audio,
                 };
@@ -845,7 +844,7 @@ namespace Lorvitor.PriraRa
                             xmlChannel = new ChannelTemplate()
                             {
                                 ChannelNumber = -1,
-                                Format = DataFormat.MicroVolts,
+                                Format = DataFormat.ByteMuLaw,
                                 HASH = audioHeader.Hash,
                                 Label = Strings.Label_Audio,
                                 Offset = 0,

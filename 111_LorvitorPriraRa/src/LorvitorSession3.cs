@@ -66,7 +66,7 @@ namespace Lorvitor.PriraRa
           this.baseStream.Seek(0L, SeekOrigin.End);
           fileStart = this.baseStream.Position;
           // The returned position is where the session's byte count is patched on Close.
-          dataSizePosition = Log.cy(sessionHeader.StartTime, sessionHeader.SamplingRate, new BinaryWriter(this.baseStream), true);
+          dataSizePosition = LorvitorWriter.WriteSessionHeader(sessionHeader.StartTime, sessionHeader.SamplingRate, new BinaryWriter(this.baseStream), true);
           numSamplesPosition = this.baseStream.Position;
         }
         else numSamplesPosition = sessionHeader.FilePosition;
@@ -94,7 +94,7 @@ namespace Lorvitor.PriraRa
           if (baseStream != null && baseStream.CanWrite && fileStart > 0)
           {
             baseStream.Seek(fileStart, SeekOrigin.Begin);
-            var nLength = Log.cy(StartTime, SamplingRate, new BinaryWriter(baseStream), false);
+            var nLength = LorvitorWriter.WriteSessionHeader(StartTime, SamplingRate, new BinaryWriter(baseStream), false);
             baseStream.Flush();
           }
           else
@@ -312,20 +312,20 @@ namespace Lorvitor.PriraRa
       }
       switch (format)
       {
-        case DataFormat.UnsignedByte:
+        case DataFormat.UByte:
           // Integer formats undo the read scaling: stored = (value - offset) / scale, e.g. value
           // 5, offset 1, scale 0.5 gives 8. Float and Double store the value unscaled.
           var uByteData = (byte)((value - offset) / scale);
           return new[] { uByteData };
-        case DataFormat.SignedInteger:
+        case DataFormat.Int16:
           return BitConverter.GetBytes((short)((value - offset) / scale));
-        case DataFormat.UnsignedInteger:
+        case DataFormat.UInt16:
           return BitConverter.GetBytes((ushort)((value - offset) / scale));
-        case DataFormat.SignedLong:
+        case DataFormat.Int32:
           return BitConverter.GetBytes((int)((value - offset) / scale));
-        case DataFormat.UnsignedLong:
+        case DataFormat.UInt32:
           return BitConverter.GetBytes((uint)((value - offset) / scale));
-        case DataFormat.SignedLongLong:
+        case DataFormat.Int64:
           return BitConverter.GetBytes((long)((value - offset) / scale));
         case DataFormat.Float:
           return BitConverter.GetBytes((float)value);

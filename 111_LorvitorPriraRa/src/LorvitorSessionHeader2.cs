@@ -20,11 +20,11 @@ namespace Lorvitor.PriraRa
       this.filePosition = filePosition;
       this.channelTemplate = template;
 
-      // Audio channels stored as unsigned bytes are switched to SignedShort in the shared
-      // template, which also changes BytesPerSample for everyone using it.
-      if (IsAudio && (channelTemplate.Format == DataFormat.UnsignedByte))
+      // Audio channels stored as unsigned bytes are switched to ByteMuLaw in the shared
+      // template, which everyone using it then sees.
+      if (IsAudio && (channelTemplate.Format == DataFormat.UByte))
       {
-        channelTemplate.Format = DataFormat.SignedShort;
+        channelTemplate.Format = DataFormat.ByteMuLaw;
       }
       if (string.IsNullOrEmpty(channelTemplate.Function))
         return;

@@ -142,12 +142,12 @@ namespace Lorvitor.PriraRa
             var writer = new BinaryWriter(baseStream);
             // File header first, then the channel header; the position after the file header is
             // kept as the data-size location.
-            Log.cy(writer);
+            LorvitorWriter.WriteHeader(writer);
             dataPositionAudioSize = baseStream.Position;      // data position                      
             if (IsOnlineRecording)
-              nAudioSampleSizePosition = Log.cy(writer, channel, dataPositionAudioSize, out nSampleRatePosition);
+              nAudioSampleSizePosition = LorvitorWriter.WriteBulkOnline(writer, channel, dataPositionAudioSize, out nSampleRatePosition);
             else
-              nAudioSampleSizePosition = Log.cy(writer, channel, dataPositionAudioSize, nAudioSampleSizePosition);
+              nAudioSampleSizePosition = LorvitorWriter.WriteBulkDownload(writer, channel, dataPositionAudioSize, nAudioSampleSizePosition);
           }
           IsOnline = true;
           isOpenForWrite = true;
@@ -269,11 +269,11 @@ namespace Lorvitor.PriraRa
             return;
           baseStream.Seek(nSampleRatePosition, SeekOrigin.Begin);
           // The new rate is written over the stored value; the value 144 goes with it.
-          Log.cy((short)144, samplingRate, writer);
+          LorvitorWriter.Write((short)144, samplingRate, writer);
         }
         else
         {
-          Log.cy(writer, channel, dataPositionAudioSize, nAudioSampleSizePosition);
+          LorvitorWriter.WriteBulkDownload(writer, channel, dataPositionAudioSize, nAudioSampleSizePosition);
         }
         if (Sessions.Count > 0)
         {
@@ -315,7 +315,7 @@ namespace Lorvitor.PriraRa
       var session2 = s1;
       // Walks earlier sessions from the latest back, pulling each one earlier until its stop time
       // no longer overlaps the next session's start.
-      foreach (var s in Sessions.Items.Where(p => p.OriginalStartTime < s1.OriginalStartTime).ToArray().Reverse())
+      foreach (var s in Sessions.Items.Where(p => p.OriginalStartTime < s1.OriginalStartTime).Reverse().ToArray())
       {
         if (s.OriginalStartTime > session2.OriginalStartTime)
         {
@@ -380,8 +380,8 @@ namespace Lorvitor.PriraRa
           }
           if (!value)
           {
-            // remove all the info.
-            foreach (var p in (Sessions.Where(p => p.DataFormat == DataFormat.MemorySession)).ToArray())
+            // remove the preview (in-memory) sessions.
+            foreach (var p in (Sessions.Where(p => p.IsPreview)).ToArray())
             {
               Sessions.Remove(p);
             }
@@ -417,11 +417,11 @@ namespace Lorvitor.PriraRa
     {
       MemoryStream ms = new MemoryStream();
       var writer = new BinaryWriter(ms);
-      Log.cy(writer);
+      LorvitorWriter.WriteHeader(writer);
       if (IsOnlineRecording)
       {
         long npos;
-        Log.cy(writer, channel, dataPositionAudioSize, out npos);
+        LorvitorWriter.WriteBulkOnline(writer, channel, dataPositionAudioSize, out npos);
       }
       return ms;
     }

@@ -10,8 +10,6 @@ using Lorvitor.PriraRa.Intermediate;
 
 using log4net;
 using System.Runtime.CompilerServices;
-using Lorvitor.SignalProcessing;
-using Lorvitor.VideoUtilities;
 using Lorvitor.ComponentModel.Extensions;
 
 namespace Lorvitor.PriraRa

@@ -2,7 +2,7 @@ using System;
 using Lorvitor.ComponentModel;
 using Lorvitor.PriraRa.Audio;
 using Lorvitor.PriraRa.Legacy;
-using BraneRix.SignalProcessing.FunctionParsing.ValueFunctionParser;
+using static BraneRix.SignalProcessing.FunctionParsing.ValueFunctionParser;
 
 namespace Lorvitor.PriraRa.Helpers
 {
@@ -21,7 +21,7 @@ namespace Lorvitor.PriraRa.Helpers
                 case DataFormat.Int32:
                     ReadInt32Samples(sampleArray, data, scale, offset);
                     break;
-                case DataFormat.Single:
+                case DataFormat.Float:
                     ReadSingleSamples(sampleArray, data, scale, offset);
                     break;
                 case DataFormat.Double:
@@ -36,17 +36,17 @@ namespace Lorvitor.PriraRa.Helpers
                 case DataFormat.UInt32:
                     ReadUInt32Samples(sampleArray, data, scale, offset);
                     break;
-                case DataFormat.Boole:
-                    ReadBooleanSamples(sampleArray, data, scale, offset);
+                case DataFormat.UByte:
+                    ReadUByteSamples(sampleArray, data, scale, offset);
                     break;
                 case DataFormat.Byte:
                     ReadByteSamples(sampleArray, data, scale, offset);
                     break;
-                case DataFormat.Empty:
-                    ReadEmptySamples(sampleArray, data);
+                case DataFormat.Struct:
+                    ReadEmptySamples(sampleArray, data, scale, offset);
                     break;
-                case DataFormat.Degree:
-                    ReadByteSamples(sampleArray, data);
+                case DataFormat.ByteMuLaw:
+                    ReadMuLawSamples(sampleArray, data, scale, offset);
                     break;
                 default:
                     ReadEmptySamples(sampleArray, data, scale, offset);
@@ -74,7 +74,7 @@ namespace Lorvitor.PriraRa.Helpers
             catch { /* swallow */ }
         }
 
-        private static void ReadInt32Samples(double[] sampleArray, byte[] data, double scale, double offset)
+        private static void ReadMuLawSamples(double[] sampleArray, byte[] data, double scale, double offset)
         {
             if (data.Length == 0) return;
             LorvitorAudioSessionReader.ConvertAudioSamples(data, sampleArray);
