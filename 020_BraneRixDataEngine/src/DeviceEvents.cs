@@ -6,6 +6,7 @@ using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ScoringEngine.Core;
+using BraneRix.Data.Sqlite;
 
 namespace BraneRix.DataEngine
 {

@@ -232,7 +232,7 @@ namespace BraneRix.DataEngine
             // temporary scorings wrap the real ones, and the recording keeps their Source.
             IDeviceEvents deviceEvents = new WritableDeviceEvents();
             ISignals signals = new Signals();
-            IScorings scorings = new Scorings(deviceEvents, "");
+            IScorings scorings = new Scorings(deviceEvents, scoringOwner: "");
             TemporaryScorings scoringsTemp = new TemporaryScorings(scorings);
             var mediaChannels = new MediaChannels();
 

@@ -23,6 +23,6 @@ namespace Lorvitor.ComponentModel
 
 		Device,
 
-		Undefined, Range, Point, Detector, Film // the last four: kinds 131/132 sort and guard on (added after Undefined, values unchanged)
+		Undefined, Range, Point, Detector, Film, Basic, Objective // Range..Film: kinds 131/132 sort and guard on; Basic, Objective: kinds 020 uses (added after Undefined, values unchanged)
 	}
 }
