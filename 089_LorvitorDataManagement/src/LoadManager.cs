@@ -6,6 +6,8 @@ using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using BraneRix.DataEngine;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace Lorvitor.DataManagement
 {
@@ -124,7 +126,7 @@ namespace Lorvitor.DataManagement
 		{
 			var forceSingleSignalMode = false;
 
-            if (Constants.Settings.CloudMode == Mode.CloudMode)
+            if (Constants.Settings.CloudMode != Mode.CloudMode.None)
             {
 				FilterOutNonCameraSignals();
 
@@ -227,7 +229,7 @@ namespace Lorvitor.DataManagement
             // ToArray takes a snapshot so signals can be removed from the collection while
             // iterating.
             foreach (var signal in Recording.Signals.Where(signal =>
-                !signal.Info.ContentType.EqualsIgnoreCase(CommonStrings.Video)).ToArray())
+                !signal.Info.Type.HasMainType("Video")).ToArray())
             {
                 Recording.Signals.Remove(signal);
                 // Removed signals are disposed here, and this code holds no further reference to

@@ -22,6 +22,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int DefaultEpochDuration = 30; // 028's values; 020 reads them
 		public static double PowerlineFilter = 50.0;
 		public static bool ApplyAliasingAutomatically = true;
+		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
 	}
 
 	public static class Files
