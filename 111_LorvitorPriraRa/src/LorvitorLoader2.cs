@@ -16,10 +16,10 @@ namespace Lorvitor.PriraRa
 
         public static LorvitorHeader2 LoadHeader(BinaryReader reader)
         {
-            // Files must begin with the ASCII "RFF" followed by a version byte; anything else
-            // returns null.
+            // Files must begin with the three signature bytes LorvitorWriter.WriteHeader writes
+            // (AES.LORVITOR) followed by a version byte; anything else returns null.
             byte[] bytes = reader.ReadBytes(3);
-            if (Encoding.ASCII.GetString(bytes) != "RFF")
+            if (Encoding.ASCII.GetString(bytes) != AES.LORVITOR)
             {
                 return null;
             }
