@@ -16,6 +16,8 @@ using Lorvitor.SystemUtilities.Extensions;
 using Lorvitor.ComponentModel.IniFile;
 using Lorvitor.PriraRa.Audio;
 using Lorvitor.PriraRa.Legacy;
+using static BraneRix.DataEngine.DeviceInfo;
+using Utilities = Lorvitor.ComponentModel.Utilities;
 
 namespace Lorvitor.PriraRa
 {

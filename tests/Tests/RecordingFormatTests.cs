@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using BraneRix.DataEngine;
+using Lorvitor.CommonUtilities;
 using Lorvitor.ComponentModel;
 using Lorvitor.PriraRa;
 using Lorvitor.SystemUtilities;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Tests
@@ -68,6 +70,32 @@ namespace Tests
                 Assert.Equal(3, read.SamplingRate);
                 Assert.Equal(pulse, read.Sessions.Items.Single().ReadSamples(0, pulse.Length, ReadOptions.None));
             }
+        }
+        [Fact]
+        public void RecordingUtilitiesWriteDetailsAndSignalTextOfAWrittenRecording()
+        {
+            var dir = NewFolder();
+            var thorax = Enumerable.Range(0, 50).Select(i => 0.5 * i).ToArray();
+            var path = WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, DataFormat.Int16, thorax);
+            var signal = ReadSignal(path);
+            var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { signal }),
+                new Lorvitor.ScoringEngine.Scorings(), new MediaChannels(), new[] { path });
+            var output = NewFolder();
+
+            RecordingUtilities.ExportRecordingInfoAsJson(recording, output);
+            Assert.True(RecordingUtilities.ExportSignals(recording, SignalTypes.ThoraxBeltAC.ToString(), output));
+            Assert.False(RecordingUtilities.ExportSignals(recording, SignalTypes.AbdomenBeltAC.ToString(), output));
+            signal.Dispose();
+
+            var details = JObject.Parse(File.ReadAllText(Path.Combine(output, "details.json")));
+            var info = (JObject)details["SignalInfoList"].Single();
+            Assert.Equal("Thorax", (string)info["Label"]);
+            Assert.Equal(path, (string)info["FilePath"]);
+            var session = info["Sessions"].Single();
+            Assert.Equal(10.0, (double)session["SamplingRate"]);
+            Assert.Equal(50, (long)session["NumberOfSamples"]);
+            var text = File.ReadAllLines(Path.Combine(output, SignalTypes.ThoraxBeltAC + ".txt"));
+            Assert.Equal(thorax, text.Select(l => double.Parse(l, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
         }
     }
 }
