@@ -97,5 +97,23 @@ namespace Tests
             var text = File.ReadAllLines(Path.Combine(output, SignalTypes.ThoraxBeltAC + ".txt"));
             Assert.Equal(thorax, text.Select(l => double.Parse(l, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
         }
+        [Fact]
+        public void RecordingCreatorMakesOneFilePerTemplateChannelAndAFreshDownloadFolder()
+        {
+            var dir = NewFolder();
+            var template = new RecordingTemplate();
+            template.Channels.Add(new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 25, Format = DataFormat.Int16, Scale = 1 });
+            template.Channels.Add(new ChannelTemplate { Type = SignalTypes.AbdomenBeltAC, Label = "Abdomen", SamplingRate = 25, Format = DataFormat.Int16, Scale = 1 });
+
+            var recording = RecordingCreator.Create(dir, new LorvitorFileFormat(), template, null);
+            Assert.Equal(2, recording.Signals.Count);
+            Assert.Equal(2, recording.Files.Count());
+            foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
+
+            var first = RecordingCreator.GetDownloadPath(dir, Start, "rec-7", null, true);
+            Assert.Equal(Path.Combine(dir, "20240301T220000 rec-7"), first);
+            Directory.CreateDirectory(first);
+            Assert.Equal(first + " (2)", RecordingCreator.GetDownloadPath(dir, Start, "rec-7", null, true));
+        }
     }
 }
