@@ -16,7 +16,8 @@ using Lorvitor.SystemUtilities.Extensions;
 using Lorvitor.ComponentModel.IniFile;
 using Lorvitor.PriraRa.Audio;
 using Lorvitor.PriraRa.Legacy;
-using BraneRix.DataEngine.DeviceInfo;
+using static BraneRix.DataEngine.DeviceInfo;
+using Utilities = Lorvitor.ComponentModel.Utilities;
 
 namespace Lorvitor.PriraRa
 {
@@ -575,7 +576,7 @@ namespace Lorvitor.PriraRa
         {
             var template = new ChannelTemplate
                 {
-                    Format = DataFormat.SingleBit,
+                    Format = DataFormat.ByteMuLaw,
                     Type = SignalType.Parse(SignalTypes.Audio, Version),
                     Label = Strings.Label_Audio,
                 };
@@ -845,7 +846,7 @@ namespace Lorvitor.PriraRa
                             xmlChannel = new ChannelTemplate()
                             {
                                 ChannelNumber = -1,
-                                Format = DataFormat.MicroVolts,
+                                Format = DataFormat.ByteMuLaw,
                                 HASH = audioHeader.Hash,
                                 Label = Strings.Label_Audio,
                                 Offset = 0,
