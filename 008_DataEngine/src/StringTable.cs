@@ -2,7 +2,7 @@
 /// Accessor of the strings that this part hides. It decodes nothing: each key gives back a
 /// placeholder made from the key alone, the same key the same placeholder.
 /// </summary>
-internal static class StringTable
+internal static partial class StringTable
 {
     internal static string GetString(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
 }

@@ -82,7 +82,7 @@ namespace BraneRix.AnalysisEngine
                     engine.Entries.Clear();
                     // The protocol must be an AnalysisProtocol. Any other type fails the cast and
                     // is reported like the busy case.
-                    engine.Entries.Add((AnalysisProtocol)activeProtocol);
+                    engine.Entries.Add((Lorvitor.ComponentModel.AnalysisProtocol)activeProtocol);
 
                     log.InfoFormat("Analysis protocol {0} starting analysis", activeProtocol!.Name);
                     // This has to come after the entries are replaced, so the duration reaches the

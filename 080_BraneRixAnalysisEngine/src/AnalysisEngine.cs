@@ -491,7 +491,7 @@ namespace BraneRix.AnalysisEngine
             RequestSignalEventArgs args;
             // Counts the required inputs among the optional, non-manual sources; this feeds the
             // "last" flag of each manual request.
-            int sourceCount = settings.Where(source => source.OptionalInput && !source.ManualInputSelection)
+            int sourceCount = settings.Where(source => source.UseInput && !source.ManualInputSelection)
                 .Count(source => source.RequiredInput);
             // Handle manual inputs
             foreach (InputSourceDescription source in settings.Where(source => source.ManualInputSelection))

@@ -15,7 +15,7 @@ namespace BraneRix.AnalysisEngine
         #region Private fields
         private List<EngineEntry> instances;
         private List<IDetectorPlugin> detectors;
-        private AnalysisProtocol protocol;
+        private Lorvitor.ComponentModel.AnalysisProtocol protocol;
         #endregion
     
         /// <summary>
@@ -38,14 +38,14 @@ namespace BraneRix.AnalysisEngine
         /// <returns>
         /// The last protocol.
         /// </returns>
-        internal AnalysisProtocol CurrentProtocol()
+        internal Lorvitor.ComponentModel.AnalysisProtocol CurrentProtocol()
         {
             return protocol;
         }
         /// <summary>
         /// Replaces the entries of this set with those of the given protocol.
         /// </summary>
-        public void Add(AnalysisProtocol protocol)
+        public void Add(Lorvitor.ComponentModel.AnalysisProtocol protocol)
         {
             lock (instances)
             {
@@ -54,7 +54,7 @@ namespace BraneRix.AnalysisEngine
                 instances.Clear();
                 this.protocol = null;
                 IDetector instance;
-                foreach (AnalysisProtocolEntry entry in protocol.Items)
+                foreach (Lorvitor.ComponentModel.AnalysisProtocolEntry entry in protocol.Items)
                 {
                     try
                     {
@@ -115,7 +115,7 @@ namespace BraneRix.AnalysisEngine
         /// </summary>
         /// <param name="process"></param>
         /// <returns></returns>
-        private IDetector CreateInstance(AnalysisProtocolEntry process)
+        private IDetector CreateInstance(Lorvitor.ComponentModel.AnalysisProtocolEntry process)
         {
             IDetectorPlugin detector = GetDetector(process);
             if (detector != null)
@@ -136,7 +136,7 @@ namespace BraneRix.AnalysisEngine
         /// </summary>
         /// <param name="entry"></param>
         /// <returns></returns>
-        private IDetectorPlugin GetDetector(AnalysisProtocolEntry entry)
+        private IDetectorPlugin GetDetector(Lorvitor.ComponentModel.AnalysisProtocolEntry entry)
         {
             return GetDetector(entry.Name, entry.Version);
         }

@@ -116,7 +116,7 @@ namespace BraneRix.AnalysisEngine
         /// </returns>
         public IAnalysisProtocol Create(string name, string description, string category, bool allowDetectorFailures)
         {
-            return new AnalysisProtocol(name)
+            return new Lorvitor.ComponentModel.AnalysisProtocol(name)
             { 
                 Description = description,
                 Category = category,

@@ -1,4 +1,3 @@
-using Lorvitor.Collections;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.CommonStrings;

@@ -154,7 +154,7 @@ namespace BraneRix.AnalysisEngine
 
                 // This looks up a signal with the same label and channel in the recording.
                 // ApplyEcgArtifactFilter uses it as its unfiltered source.
-                ISignal unfilteredSignal = (ISignal) recording.Signals.FirstOrDefault(s => s.Info.Label == signal.Info.Label && s.Info.Channel == signal.Info.Channel);
+                ISignal unfilteredSignal = (ISignal) recording.Signals.FirstOrDefault(s => s.Info.Label == signal.Info.Label && s.Info.ChannelNumber == signal.Info.ChannelNumber);
 
                 SignalStream stream = new SignalStream(signal, unfilteredSignal, info.MaxEpochDuration, info.Constraints, from, to);
                 // Disconnected streams are returned but not tracked, so they do not affect

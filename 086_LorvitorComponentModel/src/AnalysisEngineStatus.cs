@@ -29,5 +29,7 @@ namespace Lorvitor.ComponentModel
         /// The analysis engine is initzializing, preparing inputs, etc
         /// </summary>
         Initializing,
+
+        Scoring, Loading = Idle, Ready = Idle, Succeeded = Finished // 080's names: its Status starts at Loading and Analysis.Run processes while Ready
     }
 }

@@ -10,6 +10,7 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         Running,
         Finished,
-        Failed
+        Failed,
+        InProgress = Running, Failure = Failed // 080's names for the same results
     }
 }

@@ -8,7 +8,7 @@ namespace Lorvitor.ComponentModel
 	/// Base for detector settings. Input sources are declared by the derived class while the object
 	/// is constructed.
 	/// </summary>
-	public abstract class DetectorSettings
+	public abstract partial class DetectorSettings
 	{
 		protected bool _scoringLocationOptional;
 

@@ -33,6 +33,8 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// The detector is initzializing, preparing inputs, etc
         /// </summary>
-        Initializing = 5
+        Initializing = 5,
+
+        Ready = New, Initialized = Idle, Failure = Failed // 080's names for the same states (its AnalysisEntries.Idle lists the Initialized ones)
     }
 }

@@ -403,7 +403,8 @@ namespace Lorvitor.ComponentModel {
 			/// </summary>
 			AttachedTo = AttachedToStart | AttachedToEnd,
 			StartsBefore = 25,
-			Surrounds = LiesWithin // 020's name: the found period lies within the one asked about
+			Surrounds = LiesWithin, // 020's name: the found period lies within the one asked about
+			Overlap = Overlaps // 080's name
 		}
 
 		/// <summary>

@@ -20,6 +20,8 @@ namespace Lorvitor.ComponentModel
 		/// like when the plugin that performs the scoring adds a 
 		/// comment with information related to the scoring itself 
 		/// </summary>
-		Automatic
+		Automatic,
+
+		Detector // 080: a detector's analysis description
 	}
 }

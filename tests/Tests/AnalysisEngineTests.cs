@@ -1,0 +1,134 @@
+using System;
+using System.Linq;
+using System.Threading;
+using BraneRix.AnalysisEngine;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.SignalTyping;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class AnalysisEngineTests
+    {
+        private static readonly DateTime T0 = new DateTime(2020, 1, 1);
+        private const double Rate = 10;
+
+        /// <summary>A made session: 60 s of zeros at 10 Hz with two one-second bursts (at 10 s and 40 s).</summary>
+        private sealed class MadeSession : Session
+        {
+            private readonly double[] _samples = Enumerable.Range(0, 600).Select(i => i / 10 == 10 || i / 10 == 40 ? 5.0 : 0.0).ToArray();
+
+            public MadeSession() : base(T0, Rate, false) { }
+
+            public override DateTime StopTime => StartTime.AddSeconds(_samples.Length / SamplingRate);
+            public override long NumberOfSamples => _samples.Length;
+
+            public override double[] ReadSamples(long index, long length, ReadOptions options)
+            {
+                long from = Math.Max(0, index), to = Math.Min(_samples.Length, index + length);
+                return to <= from ? new double[0] : _samples.Skip((int)from).Take((int)(to - from)).ToArray();
+            }
+        }
+
+        private sealed class MadeSignal : Signal
+        {
+            public MadeSignal() : base(new ChannelTemplate { Label = "Flow", Type = new SignalType("Flow"), SamplingRate = Rate })
+            {
+                Sessions.Add(new MadeSession());
+            }
+        }
+
+        public sealed class BurstSettings : DetectorSettings
+        {
+            protected override void CreateInputSources()
+            {
+                AddInputSource(new InputSourceDescription("in", "Flow", "", "Flow", "", true) { ManualInputSelection = true, MaxEpochDuration = 30 });
+            }
+            protected override void GetDetectorSpecificSettings(DetectorSettingsDescription description) { }
+            protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription description) { }
+        }
+
+        /// <summary>A detector phase that scores each second whose samples rise above 1 as an apnea.</summary>
+        private sealed class BurstPhase : AnalysisPhase
+        {
+            private IStream _in;
+            public override Expression ScoredMarkers => FullTypes.Apnea.Default;
+            public override bool Initialize() { _in = Streams.Open("in"); return _in != null; }
+            public override bool Process()
+            {
+                // The stream gives an empty read where a range (a session) starts and stops.
+                long start = _in.Position;
+                double[] second = _in.Read((int)Rate);
+                if (second.Length > 1 && second.Any(v => v > 1))
+                    ScoreMarker(new Marker(new Period(_in.PositionToTime(start), TimeSpan.FromSeconds(1)), FullTypes.Apnea.Default));
+                return true;
+            }
+            public override void Finalizing() { }
+            public override double Progress => (double)_in.Position / _in.Length;
+            public override bool IsDone => _in.IsAtEnd;
+        }
+
+        private sealed class BurstDetector : DetectorBase<BurstSettings>
+        {
+            protected override void Initialize() => AddPhase(new BurstPhase());
+        }
+
+        private sealed class BurstPlugin : DetectorPlugin
+        {
+            public override string Category => "Test";
+            public override IDetector CreateDetector() => new BurstDetector();
+            public override DetectorSettings CreateSettings() => new BurstSettings();
+            public override string Name => "Burst";
+            public override string ID => "Burst";
+            public override Version Version => new Version(1, 0);
+        }
+
+        private static (AnalysisEngine engine, Scorings scorings) MakeEngine()
+        {
+            var scorings = new Scorings();
+            var recording = new Recording(null, new Signals(new ISignal[] { new MadeSignal() }), scorings, null, null);
+            var engine = new AnalysisEngine(recording, scorings, new SignalTypeManager(), new IPlugin[] { new BurstPlugin() }, null, false);
+            var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Bursts");
+            protocol.AddDetector(new BurstPlugin());
+            engine.Entries.Add(protocol);
+            engine.Initialize(new Period(T0, TimeSpan.FromSeconds(60)), false);
+            return (engine, scorings);
+        }
+
+        private static Marker[] Apneas(Scorings scorings) =>
+            scorings.Keys.Where(k => k.Type == ScoringType.Protocol)
+                .SelectMany(k => scorings.Queries.Open(k).Find(Period.Any, Period.Relation.Overlaps, FullTypes.Apnea.Default).ToMarkers()).ToArray();
+
+        [Fact]
+        public void The_engine_runs_a_detector_over_a_made_recording_and_reports_its_markers()
+        {
+            var (engine, scorings) = MakeEngine();
+            var progress = new System.Collections.Generic.List<double>();
+
+            while (engine.Status == AnalysisEngineStatus.Running || engine.Status == AnalysisEngineStatus.Ready)
+            {
+                engine.Process(CancellationToken.None);
+                progress.Add(engine.Progress);
+            }
+
+            Assert.Equal(AnalysisEngineStatus.Succeeded, engine.Status);
+            Assert.Equal(new[] { T0.AddSeconds(10), T0.AddSeconds(40) }, Apneas(scorings).Select(m => m.Period.From).OrderBy(t => t));
+            Assert.True(progress.First() < 0.1 && progress.Last() == 1.0);
+        }
+
+        [Fact]
+        public void Cancelling_stops_the_detector_and_fails_its_entry()
+        {
+            var (engine, scorings) = MakeEngine();
+            for (int i = 0; i < 20; i++)
+                engine.Process(CancellationToken.None);   // the first 20 seconds: one burst seen
+
+            engine.Process(new CancellationToken(true));
+
+            Assert.Equal(AnalysisEngineStatus.Failed, engine.Status);
+            Assert.Equal(new[] { T0.AddSeconds(10) }, Apneas(scorings).Select(m => m.Period.From));
+        }
+    }
+}
