@@ -423,7 +423,8 @@ namespace Lorvitor.ComponentModel {
 		public enum ComparisonRelation {
 			OnsetToOnset,
 			AnyToOnset,
-			EndToOnset
+			EndToOnset,
+			FirstOnsetsCloserThan = OnsetToOnset, AnyOnset = AnyToOnset, SecondOnsetAfterFirstEnd = EndToOnset // 001's names (its labels: OnsetToOnset, AnyToOnset, EndToOnset)
 		}
 		
 		/// <summary>
