@@ -136,6 +136,7 @@ namespace BraneRix.AnalysisEngine
         /// </summary>
         /// <param name="entry"></param>
         /// <returns></returns>
+        // An entry's Name holds its plugin's ID (AnalysisProtocol.AddDetector, AnalysisProtocolManager.Detector), so plugins are matched by ID.
         private IDetectorPlugin GetDetector(Lorvitor.ComponentModel.AnalysisProtocolEntry entry)
         {
             return GetDetector(entry.Name, entry.Version);
@@ -150,13 +151,13 @@ namespace BraneRix.AnalysisEngine
             {
                 // An exact version match is required; if there is none, this returns null and the
                 // entry is skipped.
-                return detectors.Find(info => info.Name == name && info.Version == version);
+                return detectors.Find(info => info.ID == name && info.Version == version);
             }
         }
         private IDetectorPlugin GetLatestDetector(string name)
         {
             // The highest Version wins when no version is requested.
-            IDetectorPlugin[] versions = detectors.Where(detector => detector.Name == name).OrderByDescending(detector => detector.Version).ToArray();
+            IDetectorPlugin[] versions = detectors.Where(detector => detector.ID == name).OrderByDescending(detector => detector.Version).ToArray();
             return versions.FirstOrDefault();
         }
 

@@ -80,7 +80,7 @@ namespace Tests
             public override string Category => "Test";
             public override IDetector CreateDetector() => new BurstDetector();
             public override DetectorSettings CreateSettings() => new BurstSettings();
-            public override string Name => "Burst";
+            public override string Name => "Burst detector";
             public override string ID => "Burst";
             public override Version Version => new Version(1, 0);
         }
