@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using BraneRix.AnalysisEngine;
@@ -85,17 +86,21 @@ namespace Tests
             public override Version Version => new Version(1, 0);
         }
 
-        private static (AnalysisEngine engine, Scorings scorings) MakeEngine()
+        private static (Analysis analysis, Scorings scorings) MakeAnalysis()
         {
             var scorings = new Scorings();
             var recording = new Recording(null, new Signals(new ISignal[] { new MadeSignal() }), scorings, null, null);
-            var engine = new AnalysisEngine(recording, scorings, new SignalTypeManager(), new IPlugin[] { new BurstPlugin() }, null, false);
+            return (new Analysis(recording, new SignalTypeManager(), new IPlugin[] { new BurstPlugin() }, false), scorings);
+        }
+
+        private static Lorvitor.ComponentModel.AnalysisProtocol Protocol()
+        {
             var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Bursts");
             protocol.AddDetector(new BurstPlugin());
-            engine.Entries.Add(protocol);
-            engine.Initialize(new Period(T0, TimeSpan.FromSeconds(60)), false);
-            return (engine, scorings);
+            return protocol;
         }
+
+        private static readonly Period Minute = new Period(T0, TimeSpan.FromSeconds(60));
 
         private static Marker[] Apneas(Scorings scorings) =>
             scorings.Keys.Where(k => k.Type == ScoringType.Protocol)
@@ -104,30 +109,32 @@ namespace Tests
         [Fact]
         public void The_engine_runs_a_detector_over_a_made_recording_and_reports_its_markers()
         {
-            var (engine, scorings) = MakeEngine();
-            var progress = new System.Collections.Generic.List<double>();
+            var (analysis, scorings) = MakeAnalysis();
+            var progress = new List<double>();
+            analysis.ProgressUpdate += (s, e) => progress.Add(analysis.Progress);
+            bool ended = false;
+            analysis.AnalysisEnded += (s, e) => ended = true;
 
-            while (engine.Status == AnalysisEngineStatus.Running || engine.Status == AnalysisEngineStatus.Ready)
-            {
-                engine.Process(CancellationToken.None);
-                progress.Add(engine.Progress);
-            }
+            analysis.Start(Protocol(), TimeSpan.FromSeconds(30), Minute, true);
 
-            Assert.Equal(AnalysisEngineStatus.Succeeded, engine.Status);
+            Assert.True(ended);
+            Assert.Equal(AnalysisEngineStatus.Succeeded, analysis.Status);
             Assert.Equal(new[] { T0.AddSeconds(10), T0.AddSeconds(40) }, Apneas(scorings).Select(m => m.Period.From).OrderBy(t => t));
-            Assert.True(progress.First() < 0.1 && progress.Last() == 1.0);
+            Assert.True(progress.Count > 10 && progress.First() < 0.1 && progress.Last() == 1.0);
         }
 
         [Fact]
-        public void Cancelling_stops_the_detector_and_fails_its_entry()
+        public void Stopping_cancels_the_run_and_fails_the_unfinished_detector()
         {
-            var (engine, scorings) = MakeEngine();
-            for (int i = 0; i < 20; i++)
-                engine.Process(CancellationToken.None);   // the first 20 seconds: one burst seen
+            var (analysis, scorings) = MakeAnalysis();
+            analysis.ProgressUpdate += (s, e) => { if (analysis.Progress >= 0.3) analysis.Stop(); };   // after the first burst
+            var protocol = Protocol();
+            protocol.AllowDetectorFailures = false;   // else a stopped detector counts as done and the run as succeeded
 
-            engine.Process(new CancellationToken(true));
+            analysis.Start(protocol, TimeSpan.FromSeconds(30), Minute, true);
 
-            Assert.Equal(AnalysisEngineStatus.Failed, engine.Status);
+            Assert.Equal(AnalysisEngineStatus.Failed, analysis.Status);
+            Assert.Equal(DetectorStatus.Failure, analysis.Entries.Single().Status);
             Assert.Equal(new[] { T0.AddSeconds(10) }, Apneas(scorings).Select(m => m.Period.From));
         }
     }
