@@ -221,7 +221,7 @@ namespace BraneRix.AnalysisEngine
                 // entries.
                 AnalysisEnded?.Invoke(this, new AnalysisEventArgs(this));
 
-                engine.Recording?.Scorings.Active.Find(Period.Any, Period.Relation.Overlap, FullTypes.Activity.Movement);
+                engine.Recording?.Scorings.Active.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Activity.Movement);
 
                 engine.AddDescriptionComments();
                 engine.DisposeDetectors();

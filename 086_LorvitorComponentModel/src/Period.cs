@@ -403,8 +403,7 @@ namespace Lorvitor.ComponentModel {
 			/// </summary>
 			AttachedTo = AttachedToStart | AttachedToEnd,
 			StartsBefore = 25,
-			Surrounds = LiesWithin, // 020's name: the found period lies within the one asked about
-			Overlap = Overlaps // 080's name
+			Surrounds = LiesWithin // 020's name: the found period lies within the one asked about
 		}
 
 		/// <summary>

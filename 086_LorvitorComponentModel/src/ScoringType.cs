@@ -23,7 +23,6 @@ namespace Lorvitor.ComponentModel
 
 		Device,
 
-		Undefined, Range, Point, Detector, Film, // the last four: kinds 131/132 sort and guard on (added after Undefined, values unchanged)
-		Protocol = Automatic // 080's name for the scoring an analysis protocol's detector makes (033: Generated); 131 files it with the automatic ones
+		Undefined, Range, Point, Detector, Film // the last four: kinds 131/132 sort and guard on (added after Undefined, values unchanged)
 	}
 }

@@ -103,7 +103,7 @@ namespace Tests
         private static readonly Period Minute = new Period(T0, TimeSpan.FromSeconds(60));
 
         private static Marker[] Apneas(Scorings scorings) =>
-            scorings.Keys.Where(k => k.Type == ScoringType.Protocol)
+            scorings.Keys.Where(k => k.Type == ScoringType.Automatic)
                 .SelectMany(k => scorings.Queries.Open(k).Find(Period.Any, Period.Relation.Overlaps, FullTypes.Apnea.Default).ToMarkers()).ToArray();
 
         [Fact]
