@@ -50,9 +50,9 @@ namespace BraneRix.AnalysisEngine
         /// </returns>
         public bool AddDependency(string first, string then)
         {
-            // An edge is refused when the reverse order "first before then" can already be
-            // reached.
-            if(!IsFirst(first, then))
+            // An edge is refused when "then before first" can already be reached: it would
+            // close a cycle.
+            if(!IsFirst(then, first))
             {
                 this.conditions.Add(new Condition(first, then));
                 return true;
@@ -64,7 +64,7 @@ namespace BraneRix.AnalysisEngine
         #region Private methods
         /// <summary>
         /// Checks whether first is already known to come before then, directly or through the chain
-        /// of conditions that lead into first.
+        /// of conditions that start at first.
         /// </summary>
         private bool IsFirst(string first, string then)
         {
@@ -75,12 +75,12 @@ namespace BraneRix.AnalysisEngine
             if(this.conditions.Any(condition => condition.First == first && condition.Then == then))
                 return true;
             b = false;
-            // Walks back through the nodes that lead into first; a cycle in the stored conditions
+            // Walks on through the nodes that first leads to; a cycle in the stored conditions
             // would make this recursion run forever, but AddDependency refuses edges that would
             // create one.
-            foreach(Condition condition in this.conditions.Where(cond => cond.Then == first))
+            foreach(Condition condition in this.conditions.Where(cond => cond.First == first))
             {
-                b = b || IsFirst(condition.First, then);
+                b = b || IsFirst(condition.Then, then);
             }
             return b;
         }

@@ -86,6 +86,21 @@ namespace Tests
             public override Version Version => new Version(1, 0);
         }
 
+        /// <summary>The burst detector under another ID, run after the detectors it depends on.</summary>
+        private sealed class DependentPlugin : DetectorPlugin
+        {
+            private readonly string _id;
+            private readonly string[] _dependsOn;
+            public DependentPlugin(string id, params string[] dependsOn) { _id = id; _dependsOn = dependsOn; }
+            public override string Category => "Test";
+            public override IDetector CreateDetector() => new BurstDetector();
+            public override DetectorSettings CreateSettings() => new BurstSettings();
+            public override string Name => _id;
+            public override string ID => _id;
+            public override Version Version => new Version(1, 0);
+            public override string[] DependsOn => _dependsOn;
+        }
+
         private static (Analysis analysis, Scorings scorings) MakeAnalysis()
         {
             var scorings = new Scorings();
@@ -136,6 +151,23 @@ namespace Tests
             Assert.Equal(AnalysisEngineStatus.Failed, analysis.Status);
             Assert.Equal(DetectorStatus.Failure, analysis.Entries.Single().Status);
             Assert.Equal(new[] { T0.AddSeconds(10) }, Apneas(scorings).Select(m => m.Period.From));
+        }
+
+        [Fact]
+        public void A_protocol_whose_detectors_depend_on_each_other_in_a_ring_is_refused()
+        {
+            var plugins = new[] { new DependentPlugin("A", "C"), new DependentPlugin("B", "A"), new DependentPlugin("C", "B") };
+            var recording = new Recording(null, new Signals(new ISignal[] { new MadeSignal() }), new Scorings(), null, null);
+            var engine = new AnalysisEngine(recording, recording.Scorings, new SignalTypeManager(), plugins, null, false);
+            var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Ring");
+            foreach (var plugin in plugins)
+                protocol.AddDetector(plugin);
+
+            Assert.Throws<Exception>(() => engine.Entries.Add(protocol));
+
+            protocol.RemoveDetector(plugins[0]);   // B after A, C after B: a chain
+            engine.Entries.Add(protocol);
+            Assert.Equal(2, engine.Entries.All.Length);
         }
     }
 }
