@@ -223,9 +223,9 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
             {
                 // TypeName is the key field, and it maps to ClassName when read.
                 DbSchema schema = new DbSchema( MarkerClassDescriptor.table, "Marker types" );
-                schema.AddField( "TypeName", FieldType.Varchar, true );
-                schema.AddField( "IsScoring", FieldType.Numeric );
-                schema.AddField( "Properties", FieldType.Varchar );
+                schema.AddField( "TypeName", FieldType.String, true );
+                schema.AddField( "IsScoring", FieldType.Long );
+                schema.AddField( "Properties", FieldType.String );
                 return schema;
             }
 
@@ -297,12 +297,12 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
             DbSchema IDbSerializable.GetSchema( )
             {
                 DbSchema schema = new DbSchema( MarkerGroupInfo.table, "Marker type groups" );
-                schema.AddField( "TypeName", FieldType.Varchar, true );		// Gruppennamen
-                schema.AddField( "Label", FieldType.Varchar );				// lesbarer text
-                schema.AddField( "Description", FieldType.Varchar );		// wird für markertype info verwendet
+                schema.AddField( "TypeName", FieldType.String, true );		// Gruppennamen
+                schema.AddField( "Label", FieldType.String );				// lesbarer text
+                schema.AddField( "Description", FieldType.String );		// wird für markertype info verwendet
                 // MarkerTypes is kept as one string and copied through unchanged, with no
                 // splitting.
-                schema.AddField( "MarkerTypes", FieldType.Varchar );        // markertypen aus dieser gruppe, getrennt durch ';'
+                schema.AddField( "MarkerTypes", FieldType.String );        // markertypen aus dieser gruppe, getrennt durch ';'
                 return schema;
             }
 

@@ -138,8 +138,8 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
         /// </summary>
         public EventDisplayType DisplayType
         {
-            // Stored by name; the default is Region.
-            get { return (EventDisplayType)Enum.Parse( typeof( EventDisplayType ), (string)GetProperty( "DisplayType", EventDisplayType.Region.ToString() ) ); }
+            // Stored by name; the default is Bar (the old Region).
+            get { return (EventDisplayType)Enum.Parse( typeof( EventDisplayType ), (string)GetProperty( "DisplayType", EventDisplayType.Bar.ToString() ) ); }
             set { SetProperty( "DisplayType", value.ToString() ); }
         }
 
@@ -208,14 +208,14 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
         private void LoadDisplayType( XmlNode node )
         {
             // An explicit DisplayType element wins over the IsFlag element; IsFlag set to true
-            // maps to MultiRegion, otherwise the Region default remains.
+            // maps to Box (the old MultiRegion), otherwise the Bar default remains.
             if ( node[ "DisplayType" ] != null )
             {
                 DisplayType = (EventDisplayType)Enum.Parse( typeof( EventDisplayType ), node[ "DisplayType" ].InnerText );
             }
             else if ( node[ "IsFlag" ] != null && Boolean.Parse( node[ "IsFlag" ].InnerText ) )
             {
-                DisplayType = EventDisplayType.MultiRegion;
+                DisplayType = EventDisplayType.Box;
             }
         }
 

@@ -66,15 +66,15 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
                 DbSchema schema = new DbSchema( MarkerTypeTable.table, "Marker type info" );
                 // Classification and Parent are the key fields; LegacyEventLoader combines them
                 // through MarkerType.Parse to build the new entry name.
-                schema.AddField( "Classification", FieldType.Varchar, true );
-                schema.AddField( "Parent", FieldType.Varchar, true );
+                schema.AddField( "Classification", FieldType.String, true );
+                schema.AddField( "Parent", FieldType.String, true );
                 // Location, LocationType and LocationGroup are copied unchanged into the new
                 // settings.
-                schema.AddField( "Location", FieldType.Varchar );               // "PropMsgBox", "ButtonOverlay", "Button"
-                schema.AddField( "LocationType", FieldType.Varchar );           // nur wenn "Button" angegeben   "Category" oder "MainCategory"
-                schema.AddField( "LocationGroup", FieldType.Varchar );          // z.B. "Pain overlay"
+                schema.AddField( "Location", FieldType.String );               // "PropMsgBox", "ButtonOverlay", "Button"
+                schema.AddField( "LocationType", FieldType.String );           // nur wenn "Button" angegeben   "Category" oder "MainCategory"
+                schema.AddField( "LocationGroup", FieldType.String );          // z.B. "Pain overlay"
                 // Properties holds the XML fragment that MarkerTemplate.FromXml parses.
-                schema.AddField( "Properties", FieldType.Varchar );             // ab "<Value>" Tag inklusive
+                schema.AddField( "Properties", FieldType.String );             // ab "<Value>" Tag inklusive
                 return schema;
             }
 
