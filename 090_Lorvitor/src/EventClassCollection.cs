@@ -37,7 +37,7 @@ internal sealed class EventClassCollection : IEventClasses, IEnumerable<IEventCl
 	/// </summary>
 	public IEventClass Find(MarkerType markerType)
 	{
-		IEventClass[] matches = eventClasses.Values.Where((IEventClass eventClass) => Equals(eventClass.MarkerType, markerType.Name)).ToArray();
+		IEventClass[] matches = eventClasses.Values.Where((IEventClass eventClass) => Equals(new TypeName(eventClass.Name), markerType.Name)).ToArray();
 		if (matches.Length != 0)
 		{
 			return matches[0];

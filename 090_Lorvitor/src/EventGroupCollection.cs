@@ -33,7 +33,7 @@ internal sealed class EventGroupCollection : IEventGroups, IEnumerable<IEventGro
 	/// </summary>
 	public IEventGroup[] Find(MarkerType markerType)
 	{
-		return eventGroups.Values.Where((IEventGroup eventGroup) => Equals(eventGroup.MarkerType, markerType.Name)).ToArray();
+		return eventGroups.Values.Where((IEventGroup eventGroup) => Equals(new TypeName(eventGroup.Name), markerType.Name)).ToArray();
 	}
 
 	/// <summary>

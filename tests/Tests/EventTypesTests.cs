@@ -3,6 +3,9 @@ using System.IO;
 using BraneRix.Data.Sqlite;
 using Lorvitor.ComponentModel;
 using Lorvitor.DataManagement.EventTypes.Legacy;
+using Lorvitor.DataManagementFW.EventTypes;
+using System.Collections.Generic;
+using System.Drawing;
 using Xunit;
 
 namespace Tests
@@ -64,6 +67,32 @@ namespace Tests
                 }
             }
             finally { SettingsPropertiesManager.SetDatabases(null, null); File.Delete(path); }
+        }
+
+        [Fact]
+        public void Event_manager_finds_the_event_type_it_saved()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "ev-" + Guid.NewGuid().ToString("N") + ".ndb");
+            try
+            {
+                using (var data = DefaultData.Create(path))
+                {
+                    SettingsPropertiesManager.SetDatabases(data, null);
+                    EventManager.SetDatabases(data);
+                    var given = EventUtilities.CreatePositionType("Apnea-Obstructive", "Apnea-Obstructive", Color.Red);
+                    EventManager.SaveEventTypes(new List<IEventType> { given }, data);
+
+                    var manager = new EventManager();
+                    manager.Load();
+
+                    Assert.Equal(1, manager.Types.Count);
+                    var found = Assert.Single(manager.Types.Find("Apnea"));
+                    Assert.Equal("Apnea-Obstructive", found.Name);
+                    Assert.Same(found, manager.Types[MarkerType.Parse("Apnea", "Obstructive")]);
+                    Assert.Equal(1, manager.Types.Count);   // found, not made up as a default
+                }
+            }
+            finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); File.Delete(path); }
         }
     }
 }

@@ -73,9 +73,9 @@ namespace Lorvitor.DataManagementFW.EventTypes
 
 		public EventManager()
 		{
-			SetClasses(new EventClasses());
+			SetClasses(new EventClassCollection());
 			SetTypes(new EventTypes());
-			SetGroups(new EventGroups());
+			SetGroups(new EventGroupCollection());
 		}
 
 		public void LoadEventGroups(IEventTypes eventTypes)
@@ -153,7 +153,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
 
 		public static IEventClasses GetImportableEventClasses(IData importDb)
 		{
-			var classCache = new EventClasses();
+			var classCache = new EventClassCollection();
 			
 			var properties = 
 				SettingsPropertiesManager.GetImportableItems(importDb, SettingsNames.EventClass, Settings.UserName);
@@ -194,7 +194,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
 
 		public static IEventGroups GetImportableEventGroups(IData importDatabase)
 		{
-			var groupCache = new EventGroups();
+			var groupCache = new EventGroupCollection();
 			
 			var properties =
 				SettingsPropertiesManager.GetImportableItems(importDatabase, SettingsNames.EventGroup, Settings.UserName);

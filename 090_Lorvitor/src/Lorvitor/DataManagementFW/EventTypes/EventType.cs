@@ -27,7 +27,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
 
 			// Display settings are wrapped from the same properties object that supplies the name
 			// below.
-			SetProperties(new EventTypeProperties(properties));
+			SetProperties(new EventTemplate(properties));
 			
 			// Without a class, the scoring, period and draw flags all stay false.
 			if(eventClass != null)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace Lorvitor.DataManagementFW.EventTypes
 {
@@ -124,14 +125,14 @@ namespace Lorvitor.DataManagementFW.EventTypes
                     {
                         var naming1 = MarkerTypes.ResourceManager.GetString(naming);
                         // A missing or empty resource string leaves the stored label unchanged.
-                        if (!string.IsNullOrEmpty(naming1)) each.Properties.Label(naming1);
+                        if (!string.IsNullOrEmpty(naming1)) ((EventTemplate)each.Properties).SetLabel(naming1);
                     }
 
                     // check if not user changed or administrator mode
                     if (properties.IsDefaultValue("EventText") || Constants.Settings.AdminMode)
                     {
                         var naming4 = MarkerTypes.ResourceManager.GetString(naming + ".eventText");
-                        if (!string.IsNullOrEmpty(naming4)) each.Properties.EventText(naming4);
+                        if (!string.IsNullOrEmpty(naming4)) ((EventTemplate)each.Properties).SetShortLabel(naming4);
                     }
 
                     // Add throws on a duplicate lower-cased name, and the catch then ends the load
@@ -171,14 +172,14 @@ namespace Lorvitor.DataManagementFW.EventTypes
                     if (props.IsDefaultValue("Name") || Constants.Settings.AdminMode)
                     {
                         var naming0 = MarkerTypes.ResourceManager.GetString(naming);
-                        if (!string.IsNullOrEmpty(naming0)) each.Properties.Label(naming0);
+                        if (!string.IsNullOrEmpty(naming0)) ((EventTemplate)each.Properties).SetLabel(naming0);
                     }
 
                     // check if not user changed or administrator mode
                     if (props.IsDefaultValue("EventText") || Constants.Settings.AdminMode)
                     {
                         var naming1 = MarkerTypes.ResourceManager.GetString(naming + ".eventText");
-                        if (!string.IsNullOrEmpty(naming1)) each.Properties.EventText(naming1);
+                        if (!string.IsNullOrEmpty(naming1)) ((EventTemplate)each.Properties).SetShortLabel(naming1);
                     }
 
                     // Names that differ only in case collide here; the exception stops the import
@@ -198,9 +199,9 @@ namespace Lorvitor.DataManagementFW.EventTypes
         /// </summary>
         public IEnumerator<IEventType> GetEnumerator()
         {
-            // A snapshot is sorted by group name, so defaults added during enumeration do not
+            // A snapshot is sorted by label (IEventType has no group name; 008's twin sorts by label), so defaults added during enumeration do not
             // affect it.
-            return _items.Values.ToArray().OrderBy(each => each.GroupName).GetEnumerator();
+            return _items.Values.ToArray().OrderBy(each => each.Properties.Label).GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -224,7 +225,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
                     201, 249, 196)));
                 properties.SetValue("AccentedColor",
                     System.Drawing.ColorTranslator.ToHtml(System.Drawing.Color.LightGreen));
-                properties.SetValue("DisplayType", EventDisplayType.Standard.ToString());
+                properties.SetValue("DisplayType", EventDisplayType.Bar.ToString());
             }
 
             if (name == MarkerType.ServerDown)
@@ -233,7 +234,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
                     189, 235, 255)));
                 properties.SetValue("AccentedColor",
                     System.Drawing.ColorTranslator.ToHtml(System.Drawing.Color.FromArgb(143, 216, 249)));
-                properties.SetValue("DisplayType", EventDisplayType.Standard.ToString());
+                properties.SetValue("DisplayType", EventDisplayType.Bar.ToString());
             }
 
             return properties;
