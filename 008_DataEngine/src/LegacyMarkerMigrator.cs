@@ -1,6 +1,9 @@
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using MarkerTemplate = Lorvitor.DataManagement.EventTypes.Legacy.MarkerTemplate; // one copy: 090's twin (008's needs display types in no part)
 using BraneRix.DataEngine;
+using Lorvitor.ComponentModel.Extensions;
+using Constants = Lorvitor.ComponentModel.Constants;
 using BraneRix.DataEngine.EventTypes.Legacy;
 
 /// <summary>

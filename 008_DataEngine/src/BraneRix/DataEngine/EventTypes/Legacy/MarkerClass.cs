@@ -3,7 +3,7 @@
 using System;
 using System.Text;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 #endregion
 
@@ -51,7 +51,7 @@ namespace BraneRix.DataEngine.EventTypes.Legacy
 
     // The first field is flagged true, unlike the other two.
     result.AddField(StringTable.GetString(-1347873869), FieldType.String, true);
-    result.AddField(StringTable.GetString(-1347868330), FieldType.Int);
+    result.AddField(StringTable.GetString(-1347868330), FieldType.Long);
     result.AddField(StringTable.GetString(-1347868345), FieldType.String);
 
     return result;

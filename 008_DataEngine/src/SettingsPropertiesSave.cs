@@ -1,0 +1,14 @@
+using Lorvitor.ComponentModel;
+
+/// <summary>
+/// The old API's SettingsProperties.Save(localData, globalData) (028), which LegacyMarkerMigrator calls,
+/// for 086's SettingsProperties: the category's rows in localData are replaced by the values set in memory.
+/// </summary>
+internal static class SettingsPropertiesSave
+{
+	internal static void Save(this SettingsProperties properties, IData localData, IData globalData)
+	{
+		localData.Delete<SettingsValue>("category = @category", properties.Category);
+		localData.Write(properties.GetUserDefinedValues());
+	}
+}
