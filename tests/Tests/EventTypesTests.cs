@@ -4,6 +4,8 @@ using BraneRix.Data.Sqlite;
 using Lorvitor.ComponentModel;
 using Lorvitor.DataManagement.EventTypes.Legacy;
 using Lorvitor.DataManagementFW.EventTypes;
+using Lorvitor.DataManagementFW.Mapping;
+using Lorvitor.LocalSettingsProviders;
 using System.Collections.Generic;
 using System.Drawing;
 using Xunit;
@@ -93,6 +95,30 @@ namespace Tests
                 }
             }
             finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); File.Delete(path); }
+        }
+
+        [Fact]
+        public void Mapping_manager_finds_the_mapping_it_loaded()
+        {
+            using (var local = DefaultData.CreateInMemory())
+            {
+                SettingsPropertiesManager.SetDatabases(local, null);
+                EventManager.SetDatabases(local);
+                try
+                {
+                    var provider = new MappingsLocalSettingsProvider(local, null);
+                    provider.SaveMapping(new MappingItem("EEG C3-A2", "C3", "EEG", "C3", MappingType.Signal, "uV") { Category = "EDF" });
+
+                    var manager = new MappingManager(provider);
+                    manager.Load();
+
+                    var found = manager.FindCategory("EDF").Find("eeg c3-a2", MappingType.Signal);
+                    Assert.Equal("EEG", found.DestinationType);
+                    Assert.Null(manager.FindCategory("EDF").Find("EEG C3-A2", MappingType.Marker));
+                    Assert.Same(manager.FindCategory("EDF"), manager.AddCategory("EDF"));
+                }
+                finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); }
+            }
         }
     }
 }
