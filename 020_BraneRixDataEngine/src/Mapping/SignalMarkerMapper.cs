@@ -52,10 +52,10 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return key;
 
-            MappingItem markerMappingItem = category.Find(key.Type.ToString(), MappingType.Marker);
+            MappingItem markerMappingItem = category.Find(key.Type.ToString(), MappingType.MarkerType);
             // Type and location are mapped independently; a part without a match keeps its
             // original value in the new key.
-            MappingItem locationMappingItem = category.Find(key.Location.ToString(), MappingType.Signal);
+            MappingItem locationMappingItem = category.Find(key.Location.ToString(), MappingType.Type);
 
             if (markerMappingItem == null && locationMappingItem == null)
                 return key;
@@ -73,7 +73,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return null;
 
-            MappingItem markerMappingItem = category.Find(lookupText, MappingType.Marker);
+            MappingItem markerMappingItem = category.Find(lookupText, MappingType.MarkerType);
 
             if (markerMappingItem == null)
                 return null;
@@ -90,7 +90,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return type;
 
-            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Signal);
+            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Type);
             // A mapping with a blank destination counts as no mapping.
             if (mappingItem == null || mappingItem.DestinationType.IsNullOrWhiteSpace())
                 return type;
@@ -113,7 +113,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return null;
 
-            return category.Find(channelName, MappingType.Signal);
+            return category.Find(channelName, MappingType.Type);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return label;
 
-            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Signal);
+            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Type);
             if (mappingItem == null || mappingItem.Label.IsNullOrWhiteSpace())
                 return label;
 
@@ -159,7 +159,7 @@ namespace BraneRix.DataEngine.Mapping
             }
 
             // Reverse lookup from the mapped label and type back to the imported source name.
-            MappingItem mappingItem = category.FindReverse(channel.Label, channel.Type, MappingType.Signal);
+            MappingItem mappingItem = category.FindReverse(channel.Label, channel.Type, MappingType.Type);
             if (mappingItem == null || mappingItem.SourceType.IsNullOrWhiteSpace())
             {
                 return channel.Label;
