@@ -5,6 +5,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.ScoringEngine.Core;
 using log4net;
+using Interval = BraneRix.ComponentModel.Interval;
 
 namespace BraneRix.UI.Core
 {
@@ -432,12 +433,12 @@ namespace BraneRix.UI.Core
 			return binarySearch(bottom);
 		}
 
-		public Pair<int, int> RangeFromTo(DateTime from, DateTime to)
+		public BraneRix.ComponentModel.Pair<int, int> RangeFromTo(DateTime from, DateTime to)
 		{
 			int bottom = binarySearch(from);
 			int upper = binarySearch(to);
 
-			return new Pair<int, int>(bottom, upper);
+			return new BraneRix.ComponentModel.Pair<int, int>(bottom, upper);
 		}
 
 		/// <summary>
