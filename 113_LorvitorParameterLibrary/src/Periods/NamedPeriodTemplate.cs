@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Lorvitor.ComponentModel;
 
 namespace Lorvitor.ParameterLibrary.Periods
@@ -29,6 +30,25 @@ namespace Lorvitor.ParameterLibrary.Periods
 		{
 			return string.Compare(Label, other.Label, StringComparison.Ordinal);
 		}
+
+		// Named, GetLabel and GetDefinition as in 007's twin; Dependencies and HasMarkerTypeReferences
+		// written from 152's DynamicPeriods: the from/to marker types of the groups this template is in.
+		public NamedPeriod Named => Period;
+
+		public string GetLabel(int dayNumber = -1)
+		{
+			return dayNumber <= 0 ? Label : string.Format("{0} ({1} {2})", Label, BraneRix.CommonStrings.Strings.day_lc, dayNumber);
+		}
+
+		public string GetDefinition(int dayNumber = -1)
+		{
+			return dayNumber <= 0 ? Period.ToString() : string.Format("{0}:{1}", Period, dayNumber);
+		}
+
+		public MarkerType[] Dependencies => NamedPeriodTemplateGroups.Groups.Where(g => g.Templates.Contains(this))
+			.SelectMany(g => new[] { g.FromInfo.MarkerType, g.ToInfo.MarkerType }).ToArray();
+
+		public bool HasMarkerTypeReferences(MarkerType markerType) => Dependencies.Any(d => d.IsTheSameTypeAs(markerType));
 
 		public override string ToString()
 		{

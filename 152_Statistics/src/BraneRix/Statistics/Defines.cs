@@ -17,6 +17,19 @@ namespace BraneRix.Statistics
             this.Event = evt;
             this.Duration = duration;
         }
+
+        // Accessors written from PeriodsManager's calls: the period info, the named-period
+        // definition (Event) and whether the whole (online) recording is active (Duration).
+        public PeriodInfo GetInfo() => Period;
+        public string GetNamedPeriodDef() => Event;
+        public bool IsWholeRecording() => Duration;
+
+        public void SetPeriod(Period enclosing, NamedPeriod named, string namedPeriodDef, bool wholeRecording)
+        {
+            Period.Update(enclosing, named);
+            Event = namedPeriodDef;
+            Duration = wholeRecording;
+        }
     }
 
 

@@ -1,4 +1,5 @@
 using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.Statistics
 {
@@ -13,5 +14,11 @@ namespace BraneRix.Statistics
         {
             this.Recording = rec;
         }
+
+        // Written from PeriodsManager's calls: online, the analysis timeline is the recording so far
+        // (the period handler is not initialised then); offline, the handler's analysis periods.
+        public void SetIsOnline(bool isOnline) => Done = !isOnline;
+
+        public Lorvitor.ComponentModel.Periods GetTimeline() => Done ? Recording.PeriodHandler.AnalysisPeriods : new Lorvitor.ComponentModel.Periods { Recording.GetPeriod() };
     }
 }

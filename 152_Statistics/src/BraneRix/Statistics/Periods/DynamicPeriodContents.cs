@@ -27,6 +27,12 @@ namespace BraneRix.Statistics.Periods
 
         public NamedPeriodTemplate Template { get; private set; }
 
+        /// <summary>Written from DynamicPeriods: contents that marker changes update (the template depends on marker types).</summary>
+        public bool IsUpdatee => Template.Dependencies.Length > 0;
+
+        /// <summary>Written from DynamicPeriods.Count: the number of day periods.</summary>
+        public int Count => DayPeriods.Length;
+
         /// <summary>
         /// Built lazily on first access and cached until Update clears it.
         /// </summary>

@@ -163,23 +163,22 @@ namespace BraneRix.Statistics.Periods
     }
 
     /// <summary>
-    /// Returns null when key.ct() has no Named value, when no named period's range holds it (both
-    /// ends inclusive), or when no day period contains it.
+    /// Returns null when the key has no Named value, when no named period is that one, or when no
+    /// day period has the key's definition.
     /// </summary>
     internal RecordingPeriod FindPeriod(PeriodContext key)
     {
-      if (key.ct().Named == null)
+      if (key.GetInfo().Named == null)
         return null;
 
       var targetPeriod = GetNamedContents().
-        Where(x => x.Range.Start <= key.ct() && 
-          x.Range.End >= key.ct()).
+        Where(x => x.Template.Named.CompareTo(key.GetInfo().Named) == 0).
         FirstOrDefault();
       
       if (targetPeriod == null)
         return null;
     
-      return targetPeriod.DayPeriods.FirstOrDefault(p => p.Range.Contains(key.ct()));
+      return targetPeriod.DayPeriods.FirstOrDefault(p => p.NamedPeriodDef == key.GetNamedPeriodDef());
     }
 
     IEnumerator IEnumerable.GetEnumerator()

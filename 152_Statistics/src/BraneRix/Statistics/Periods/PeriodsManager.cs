@@ -124,7 +124,7 @@ namespace BraneRix.Statistics.Periods
             m_ActivePeriod.GetInfo().Update(recording.GetPeriod(), null);
             wholeRecordingPeriod = RecordingPeriod.Recording(recording);
             StartCalculatingDays(recording);
-            dynamicPeriods.Initialize(recording, () => statisticsManager);
+            dynamicPeriods.Initialize(recording, () => statisticsManager.RecordingStats);
             AddAllParametersFor();
             // Set last, so Dispose unsubscribes only after AddAllParametersFor has run.
             m_IsInitialized = true;
@@ -653,7 +653,7 @@ namespace BraneRix.Statistics.Periods
         /// <returns>AnalysisPeriod</returns>
         public Period GetAnalysisPeriodIn(Period period)
         {
-            return m_PeriodHandler.AnalysisPeriods.FirstOrDefault(p => p.Contains(period));
+            return m_PeriodHandler.AnalysisPeriods.FirstOrDefault(p => period.IsRelatedTo(p, Period.Relation.LiesWithin));
         }
 
         /// <summary>
@@ -669,17 +669,17 @@ namespace BraneRix.Statistics.Periods
                 return new PeriodMarker[0];
 
             List<PeriodMarker> sleepRelatedPeriodMarkers = new List<PeriodMarker>();
-            var periods = m_Recording.Scorings.Active.Find(period, Period.Relation.Intersects, Types.Period).ToMarkers();
+            var periods = m_Recording.Scorings.Active.Find(period, Period.Relation.Overlaps, Types.Period).ToMarkers();
             sleepRelatedPeriodMarkers.AddRange(
                                        periods
-                                       .Where(m => m.Key.Type.Name != Types.Period.AnalysisStart.Name)
+                                       .Where(m => m.Key.Type.Name != FullTypes.Period.AnalysisStart.Name)
                                        .Select(ToPeriodMarker)
                                        .Where(m => m != null));
             if (isOnline)
             {
                 sleepRelatedPeriodMarkers.AddRange(
                                                periods
-                                               .Where(m => m.Key == FullTypes.Sleep.Actigraphy.Start || m.Key == FullTypes.Sleep.Start)
+                                               .Where(m => m.Key.Type.Name == FullTypes.Period.AnalysisStart.Name)
                                                .Select(ToPeriodMarker2)
                                                .Where(m => m != null));
             }
@@ -687,12 +687,12 @@ namespace BraneRix.Statistics.Periods
             {
                 foreach (PeriodMarker periodMarker in AnalysisPeriodMarkers(period))
                 {
-                    if (!sleepRelatedPeriodMarkers.Any(m => m.Key == periodMarker.Key))
+                    if (!sleepRelatedPeriodMarkers.Any(m => m.MarkerType.Equals(periodMarker.MarkerType) && m.Time == periodMarker.Time))
                         sleepRelatedPeriodMarkers.Add(periodMarker);
                 }
             }
 
-            sleepRelatedPeriodMarkers.Sort((a, b) => a.Marker.CompareTo(b.Marker));
+            sleepRelatedPeriodMarkers.Sort((a, b) => a.Time.CompareTo(b.Time));
 
             return sleepRelatedPeriodMarkers;
         }
@@ -709,7 +709,7 @@ namespace BraneRix.Statistics.Periods
                 result.Add(new PeriodMarker(Strings.AnalysisStop, FullTypes.Period.AnalysisStop, p.To));
             }
 
-            return result.Where(p => period.Contains(p.Marker));
+            return result.Where(p => period.Contains(p.Time));
         }
 
         #region events periods processing
@@ -872,7 +872,7 @@ namespace BraneRix.Statistics.Periods
                 return false;
 
             DateTime to_ = to;
-            IFindResult markers = m_Recording.Scorings.Active.Find(new Period(from, from), Period.Relation.Intersects, type);
+            IFindResult markers = m_Recording.Scorings.Active.Find(new Period(from, from), Period.Relation.Overlaps, type);
             if (markers.ToMarkers().Length == 1)
                 m_Recording.Scorings.Active.Remove(markers.First);
 
@@ -1109,7 +1109,7 @@ namespace BraneRix.Statistics.Periods
                     ee = new ExpressionSet(expression);
                 else ee.Or(expression);
             }
-            return m_Recording.Scorings.Active.Find((Period)Active, Period.Relation.Intersects, ee);
+            return m_Recording.Scorings.Active.Find((Period)Active, Period.Relation.Overlaps, ee);
         }
         #endregion//events periods processing
 

@@ -1,0 +1,28 @@
+using System;
+using Lorvitor.ComponentModel;
+using Lorvitor.ParameterLibrary.Periods;
+using Xunit;
+
+namespace Tests
+{
+    // The application-model chain: 113's NamedPeriodTemplateGroup (which 152's PeriodsManager and
+    // DynamicPeriods match period markers with) and the parts of 081 built on it.
+    public class ApplicationModelTests
+    {
+        [Fact]
+        public void NamedPeriodTemplateGroup_tells_start_and_stop_markers_apart_and_templates_number_days()
+        {
+            var nap = NamedPeriodTemplateGroups.Nap;
+            Assert.Equal(NamedPeriodTemplateGroup.MatchResult.From, nap.CheckMatch(FullTypes.Period.NapStart));
+            Assert.Equal(NamedPeriodTemplateGroup.MatchResult.To, nap.CheckMatch(FullTypes.Period.NapStop));
+            Assert.Equal(NamedPeriodTemplateGroup.MatchResult.None, nap.CheckMatch(FullTypes.Period.AnalysisStart));
+            Assert.Equal(5, nap.Templates.Length);
+
+            // A template depends on its group's start/stop markers; day 2 of the analysis period is "Analysis:2".
+            Assert.True(NamedPeriodTemplates.Nap3.HasMarkerTypeReferences(FullTypes.Period.NapStop));
+            Assert.False(NamedPeriodTemplates.Sleep.HasMarkerTypeReferences(FullTypes.Period.NapStop));
+            Assert.Equal("Analysis:2", NamedPeriodTemplates.Analysis.GetDefinition(2));
+            Assert.Equal("Analysis", NamedPeriodTemplates.Analysis.GetDefinition());
+        }
+    }
+}
