@@ -1,63 +1,84 @@
+// Built from 007's twin (BraneRix.ParameterLibrary.Periods.NamedPeriodTemplateGroup/NamedPeriodTemplateGroups in
+// 007's Periods/NamedPeriod.cs), in the new API over Lorvitor.ComponentModel's MarkerType and PeriodMarkerInfo;
+// the new callers (152) name the no-match result None.
+using Lorvitor.CommonStrings;
+using Lorvitor.ComponentModel;
+
 namespace Lorvitor.ParameterLibrary.Periods
 {
-    using Lorvitor.CommonStrings;
-    using Lorvitor.ComponentModel;
+	/// <summary>
+	/// Describes a "from" and "to" marker
+	/// </summary>
+	public class NamedPeriodTemplateGroup
+	{
+		public enum MatchResult { None, From, To }
 
-    // Missing from 113; written from 007's (BraneRix.ParameterLibrary.Periods, NamedPeriod.cs) over this part's
-    // templates, with the members its callers (152's PeriodsManager, DynamicPeriods) use.
+		public NamedPeriodTemplateGroup(PeriodMarkerInfo fromInfo, PeriodMarkerInfo toInfo, params NamedPeriodTemplate[] templates)
+		{
+			Templates = templates;
+			FromInfo = fromInfo;
+			ToInfo = toInfo;
+		}
 
-    /// <summary>
-    /// The named periods that lie between a "from" and a "to" marker.
-    /// </summary>
-    public class NamedPeriodTemplateGroup
-    {
-        public enum MatchResult { None, From, To }
+		/// <summary>
+		/// Gets the named periods associated with this phase, usually either "Analysis" or "Nap".
+		/// </summary>
+		public NamedPeriodTemplate[] Templates { get; private set; }
 
-        public NamedPeriodTemplateGroup(PeriodMarkerInfo fromInfo, PeriodMarkerInfo toInfo, params NamedPeriodTemplate[] templates)
-        {
-            Templates = templates;
-            FromInfo = fromInfo;
-            ToInfo = toInfo;
-        }
+		public PeriodMarkerInfo FromInfo { get; private set; }
 
-        public NamedPeriodTemplate[] Templates { get; private set; }
+		public PeriodMarkerInfo ToInfo { get; private set; }
 
-        public PeriodMarkerInfo FromInfo { get; private set; }
+		/// <summary>
+		/// Checks for the content of a given marker.
+		/// </summary>
+		/// <param name="type">May be null.</param>
+		/// <returns>One of the following: None, From or To</returns>
+		public MatchResult CheckMatch(MarkerType type)
+		{
+			if (FromInfo.MarkerType.IsTheSameTypeAs(type))
+				return MatchResult.From;
 
-        public PeriodMarkerInfo ToInfo { get; private set; }
+			if (ToInfo.MarkerType.IsTheSameTypeAs(type))
+				return MatchResult.To;
 
-        /// <summary>Whether the marker type opens (From) or closes (To) the group's periods.</summary>
-        public MatchResult CheckMatch(MarkerType type)
-        {
-            if (FromInfo.MarkerType.IsTheSameTypeAs(type))
-                return MatchResult.From;
+			return MatchResult.None;
+		}
+	}
 
-            if (ToInfo.MarkerType.IsTheSameTypeAs(type))
-                return MatchResult.To;
+	public static class NamedPeriodTemplateGroups
+	{
+		public static readonly NamedPeriodTemplateGroup Analysis;
+		public static readonly NamedPeriodTemplateGroup PrePap;
+		public static readonly NamedPeriodTemplateGroup Pap;
+		public static readonly NamedPeriodTemplateGroup OptimalPap;
+		public static readonly NamedPeriodTemplateGroup Nap;
 
-            return MatchResult.None;
-        }
-    }
+		static NamedPeriodTemplateGroups()
+		{
+			Analysis = new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.AnalysisStart, FullTypes.Period.AnalysisStart),
+				new PeriodMarkerInfo(Strings.AnalysisStop, FullTypes.Period.AnalysisStop),
+				NamedPeriodTemplates.Analysis);
 
-    public static class NamedPeriodTemplateGroups
-    {
-        public static readonly NamedPeriodTemplateGroup Analysis = new NamedPeriodTemplateGroup(
-            new PeriodMarkerInfo(Strings.AnalysisStart, FullTypes.Period.AnalysisStart),
-            new PeriodMarkerInfo(Strings.AnalysisStop, FullTypes.Period.AnalysisStop),
-            NamedPeriodTemplates.Analysis);
+			PrePap = new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.PreCpapStart, FullTypes.Period.PrePapStart),
+				new PeriodMarkerInfo(Strings.PreCpapStop, FullTypes.Period.PrePapStop),
+				NamedPeriodTemplates.PrePap);
 
-        public static readonly NamedPeriodTemplateGroup[] Groups =
-        {
-            Analysis,
-            new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.PreCpapStart, FullTypes.Period.PrePapStart),
-                new PeriodMarkerInfo(Strings.PreCpapStop, FullTypes.Period.PrePapStop), NamedPeriodTemplates.PrePap),
-            new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.PapStart, FullTypes.Period.PapTitrationStart),
-                new PeriodMarkerInfo(Strings.PapStop, FullTypes.Period.PapTitrationStop), NamedPeriodTemplates.Pap),
-            new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.OptimalStart, FullTypes.Period.OptimalPapStart),
-                new PeriodMarkerInfo(Strings.OptimalStop, FullTypes.Period.OptimalPapStop), NamedPeriodTemplates.OptimalPap),
-            new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.NapStart, FullTypes.Period.NapStart),
-                new PeriodMarkerInfo(Strings.NapStop, FullTypes.Period.NapStop),
-                NamedPeriodTemplates.Nap1, NamedPeriodTemplates.Nap2, NamedPeriodTemplates.Nap3, NamedPeriodTemplates.Nap4, NamedPeriodTemplates.Nap5),
-        };
-    }
+			Pap = new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.PapStart, FullTypes.Period.PapTitrationStart),
+				new PeriodMarkerInfo(Strings.PapStop, FullTypes.Period.PapTitrationStop),
+				NamedPeriodTemplates.Pap);
+
+			OptimalPap = new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.OptimalStart, FullTypes.Period.OptimalPapStart),
+				new PeriodMarkerInfo(Strings.OptimalStop, FullTypes.Period.OptimalPapStop),
+				NamedPeriodTemplates.OptimalPap);
+
+			Nap = new NamedPeriodTemplateGroup(new PeriodMarkerInfo(Strings.NapStart, FullTypes.Period.NapStart),
+				new PeriodMarkerInfo(Strings.NapStop, FullTypes.Period.NapStop),
+				NamedPeriodTemplates.Nap1, NamedPeriodTemplates.Nap2, NamedPeriodTemplates.Nap3, NamedPeriodTemplates.Nap4, NamedPeriodTemplates.Nap5);
+
+			Groups = new[] { Analysis, PrePap, Pap, OptimalPap, Nap };
+		}
+
+		public static NamedPeriodTemplateGroup[] Groups { get; private set; }
+	}
 }
