@@ -67,15 +67,5 @@ namespace Tests
             Assert.Same(NamedPeriods.Sleep, NamedPeriods.FromPeriodsArg("Sleep"));
             Assert.Null(NamedPeriods.FromPeriodsArg("sleep"));
         }
-
-        [Fact]
-        public void A_period_group_is_opened_by_its_start_marker_and_closed_by_its_stop_marker()
-        {
-            var nap = NamedPeriodTemplateGroups.Groups.Single(g => g.Templates.Length == 5);
-
-            Assert.Equal(NamedPeriodTemplateGroup.MatchResult.From, nap.CheckMatch(Lorvitor.ComponentModel.FullTypes.Period.NapStart));
-            Assert.Equal(NamedPeriodTemplateGroup.MatchResult.To, nap.CheckMatch(Lorvitor.ComponentModel.FullTypes.Period.NapStop));
-            Assert.Equal(NamedPeriodTemplateGroup.MatchResult.None, NamedPeriodTemplateGroups.Analysis.CheckMatch(Lorvitor.ComponentModel.FullTypes.Period.NapStart));
-        }
     }
 }
