@@ -30,6 +30,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Unknown is -1, so it is not the default value; an unset field reads as Lan (0).
         /// </summary>
-        Unknown = -1
+        Unknown = -1,
+        VirtualDevice = 10 // 020's serial-decoding virtual devices; a new number
     }
 }

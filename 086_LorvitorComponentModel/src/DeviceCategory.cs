@@ -13,6 +13,7 @@ namespace Lorvitor.ComponentModel
         VideoCamera = 6,
         AccessPoint = 7,
         Other = 8,
-        EEGAmplifier = 9
+        EEGAmplifier = 9,
+        LorvitorDevice = 10 // 020's download-device utilities name the program's own recorders so
     }
 }

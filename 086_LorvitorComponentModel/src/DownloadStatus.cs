@@ -8,6 +8,7 @@ namespace Lorvitor.ComponentModel
         Idle,
         ReadyToRecord,
         ContainsStudy,
-        Error
+        Error,
+        Study = ContainsStudy, Pending = ReadyToRecord, Empty = Idle // 020's names for the same states
     }
 }

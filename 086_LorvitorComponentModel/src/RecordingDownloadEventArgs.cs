@@ -59,7 +59,8 @@ namespace Lorvitor.ComponentModel
         {
             None,
             CopyingData,
-            CopyingAudio
+            CopyingAudio,
+            Data = CopyingData, Audio = CopyingAudio // 020's names for the same stages
         };
 
         private double _dataProgress, _audioProgress, _totalProgress;

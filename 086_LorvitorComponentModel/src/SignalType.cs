@@ -284,6 +284,7 @@ namespace Lorvitor.ComponentModel
 		/// <summary>
 		/// Synonym for the constructor - included to make library more consistent.
 		/// </summary>
+		public static SignalType Parse(SignalType signalType, System.Version version) => signalType; // a type is named alike in every format version read
 		public static SignalType Parse(string mainType, string subType)
 		{
 			return new SignalType(mainType, subType, string.Empty);

@@ -115,27 +115,8 @@ namespace Tests
             Directory.CreateDirectory(first);
             Assert.Equal(first + " (2)", RecordingCreator.GetDownloadPath(dir, Start, "rec-7", null, true));
         }
-        /// <summary>
-        /// The test's scan of a recording folder: every .bin signal read as ReadSignal does
-        /// (LorvitorScanResult, the program's scanner, is left out of the build).
-        /// </summary>
-        private sealed class BinFolderScan : ScanResult
-        {
-            public BinFolderScan(string dir) : base(new RecordingStorage(dir, "Data")) { }
-            protected override string Type => "LORVITOR";
-            public override bool IsNativeFormat => true;
-            public override bool IsFolderBased => true;
-            public override Version Version => new Version(2, 0, 0);
-
-            protected override void OnLoadSignals(ref TemporaryScorings scorings, ref ISignals signals)
-            {
-                foreach (var file in Directory.GetFiles(Info.Storage.Directory, "*.bin"))
-                    signals.Add(ReadSignal(file));
-            }
-        }
-
         [Fact]
-        public void LoadManagerLoadsTheWrittenSignalsFromAScanResult()
+        public void LorvitorScanResultAndLoadManagerLoadTheWrittenSignals()
         {
             var dir = NewFolder();
             var thorax = Enumerable.Range(0, 100).Select(i => 0.5 * i).ToArray();
@@ -143,7 +124,12 @@ namespace Tests
             WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, DataFormat.Int16, thorax);
             WriteSignal(dir, SignalTypes.AbdomenBeltAC, "Abdomen", 4, DataFormat.Int32, abdomen);
 
-            var manager = new Lorvitor.DataManagement.LoadManager(new BinFolderScan(dir), null, new LorvitorFileFormat(), null, false);
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            Assert.Equal("rec-1", scan.Info.RecID);
+            Assert.Equal((DateTime?)Start, scan.Info.RecordingStart);
+
+            var manager = new Lorvitor.DataManagement.LoadManager(scan, null, new LorvitorFileFormat(), null, false);
             manager.Load(System.Threading.CancellationToken.None).Wait();
 
             var signals = manager.Recording.Signals;

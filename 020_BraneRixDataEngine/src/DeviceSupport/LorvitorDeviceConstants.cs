@@ -476,6 +476,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         /// Maps a device type string to its device identifier. Matching is exact and
         /// case-sensitive, so "t3" or any other type returns null.
         /// </summary>
+        public const string INTERMEDIATE_DEVICE_ID = "TelmeTec.T3Device"; // intermediate (.nif) downloads are the T3's (RecordingDownloaderVersion2 registers them so)
         public static string GetDeviceIdFromDeviceType(string deviceType)
         {
             switch (deviceType)

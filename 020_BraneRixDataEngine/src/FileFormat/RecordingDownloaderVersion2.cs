@@ -6,6 +6,7 @@ using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.DeviceSupport;
 using Lorvitor.SystemUtilities;
 using Constants = Lorvitor.ComponentModel.Constants;
+using Utilities = Lorvitor.SystemUtilities.Utilities;
 
 namespace BraneRix.DataEngine.FileFormat
 {

@@ -5,7 +5,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+using Lorvitor.SystemUtilities.Extensions;
 
 #endregion
 
@@ -222,7 +224,7 @@ namespace BraneRix.DataEngine.FileFormat
                 ct.Offset = Offset;
                 ct.Scale = Scale;
                 ct.SamplingRate = SamplingRate;
-                ct.Type = BraneRix.ComponentModel.SignalType.Parse(this.SignalType);
+                ct.Type = Lorvitor.ComponentModel.SignalType.Parse(this.SignalType);
                 ct.Unit = Unit;
                 return ct;
             }
@@ -359,7 +361,7 @@ namespace BraneRix.DataEngine.FileFormat
                     BinaryReader reader = null;
                     try
                     {
-                        reader = SignalUtility.GetFileReader(filename);
+                        reader = FileReader.GetFileReader(filename);
 
                         LorvitorHeader header = LoadHeader(reader);
                         if (header == null) continue;
