@@ -9,6 +9,8 @@ namespace Lorvitor.ComponentModel
         ReadyToRecord,
         ContainsStudy,
         Error,
-        Study = ContainsStudy, Pending = ReadyToRecord, Empty = Idle // 020's names for the same states
+        Study = ContainsStudy, // 020's name for the same state
+        Pending = ReadyToRecord, // 020's name (a recording set up, waiting)
+        Empty = Idle // 020's name (nothing on the device)
     }
 }

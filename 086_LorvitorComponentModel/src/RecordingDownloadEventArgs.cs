@@ -60,7 +60,8 @@ namespace Lorvitor.ComponentModel
             None,
             CopyingData,
             CopyingAudio,
-            Data = CopyingData, Audio = CopyingAudio // 020's names for the same stages
+            Data = CopyingData, // 020's name for the same stage
+            Audio = CopyingAudio // 020's name for the same stage
         };
 
         private double _dataProgress, _audioProgress, _totalProgress;
