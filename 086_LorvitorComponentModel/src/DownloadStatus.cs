@@ -8,6 +8,9 @@ namespace Lorvitor.ComponentModel
         Idle,
         ReadyToRecord,
         ContainsStudy,
-        Error
+        Error,
+        Study = ContainsStudy, // 020's name for the same state
+        Pending = ReadyToRecord, // 020's name (a recording set up, waiting)
+        Empty = Idle // 020's name (nothing on the device)
     }
 }
