@@ -7,6 +7,7 @@ namespace BraneRix.ComponentModel
     {
         Immediate,
         Application,
-        BeforeApplication
+        BeforeApplication,
+        Compiled
     }
 }

@@ -105,9 +105,8 @@ namespace BraneRix.Viewer
         private static void WriteOptionHelp(CommandOption option)
         {
             var name = "".PadLeft(2) + option.Name;
-            // Aligns descriptions to column 15; names of 13 or more characters make padSize zero
-            // or negative, and PadLeft then throws.
-            var padSize = 15 - name.Length;
+            // Aligns descriptions to column 15; longer names keep one space, as in WriteCommandHelp.
+            var padSize = name.Length < 15 ? 15 - name.Length : 1;
             for (int i = 0; i < option.DescriptionLines.Length; i++)
             {
                 if (i == 0)
@@ -228,7 +227,7 @@ namespace BraneRix.Viewer
         {
             List<ICommandLineHandler> handlers = new List<ICommandLineHandler>();
 
-            Assembly thisAssembly = typeof(Program).Assembly;
+            Assembly thisAssembly = typeof(MainRunner).Assembly;
             var types = thisAssembly.GetTypes();
 
             foreach (Type t in types)
