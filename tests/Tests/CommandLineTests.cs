@@ -99,5 +99,27 @@ namespace Tests
             Assert.Equal("example:", lines[9]);
             Assert.Equal("    " + program + " /lorvitor /details C:\\rec", lines[10]);
         }
+
+        [Fact]
+        public void ConsoleDeviceConfiguration_T3_TakesTwoBipolarChannels_RefusesAThirdAndExg()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<Root><Configuration><RecordingID>R1</RecordingID><Pressure>Cannula</Pressure><SnoreSound>1</SnoreSound>" +
+                "<Channel><Number>2</Number><Label>Leg</Label><Type>EMG</Type><Unit>uV</Unit></Channel>" +
+                "<Channel><Number>3</Number><Label>Arm</Label><Type>EMG</Type><Unit>uV</Unit></Channel>" +
+                "<EXGChannel><Number>1</Number></EXGChannel></Configuration></Root>");
+            var config = new Lorvitor.SelveZa.Models.ConsoleDeviceConfiguration("TelmeTec.T3Device");
+
+            Assert.True(config.InitializeFromXml(doc));
+            Assert.Equal("R1", config.RecordingId);
+            Assert.True(config.RecordSound);
+            Assert.Equal(BraneRix.DataEngine.DeviceSupport.PressureType.Cannula, config.ConfiguredPressureType);
+            Assert.Equal(new[] { "2", "3" }, config.BiPolarChannelInfos.Select(c => c.ChannelNumber));
+            Assert.Equal("Leg", config.BiPolarChannelInfos[0].Label);
+            Assert.Equal(new[] { 624, 628 }, config.Errors.Select(e => e.Key).OrderBy(k => k));
+            var empty = new Lorvitor.SelveZa.Models.ConsoleDeviceConfiguration("TelmeTec.A1Device");
+            Assert.False(empty.InitializeFromXml(new System.Xml.XmlDocument { InnerXml = "<Root/>" }));
+            Assert.Equal(608, empty.Errors.Single().Key);
+        }
     }
 }

@@ -126,7 +126,7 @@ namespace Lorvitor.SelveZa.Models
             RecordSound = contextSettings.RecordSound.Equals("1");
             // An unparseable or missing pressure type falls back to NasalMasked, the same default
             // the XML path uses.
-            ConfiguredPressureType = Enum.TryParse(contextSettings.PressureType, out PressureType pressureType) ? pressureType : PressureType.NasalMasked;
+            ConfiguredPressureType = Enum.TryParse(contextSettings.PressureType, out PressureType pressureType) ? pressureType : PressureType.Mask;
             OximeterAddress = contextSettings.OximeterAddress;
             OximeterPin = contextSettings.OximeterPin;
             BatteryType = contextSettings.BatteryType;
@@ -153,7 +153,7 @@ namespace Lorvitor.SelveZa.Models
             patientInfo.ID = contextSettings.PatientId;
             // Gender matching here is case-sensitive, so "Male" gives Unspecified; the XML path
             // lowercases first.
-            patientInfo.Gender = contextSettings.PatientGender.StartsWith("m") ? GenderType.Male : contextSettings.PatientGender.StartsWith("f") ? GenderType.Female : GenderType.Unspecified;
+            patientInfo.Gender = contextSettings.PatientGender.StartsWith("m") ? GenderType.Male : contextSettings.PatientGender.StartsWith("f") ? GenderType.Female : GenderType.Unknown;
             patientInfo.SocialSecurity = contextSettings.PatientSid;
             patientInfo.Address = contextSettings.PatientAddress;
             patientInfo.City = contextSettings.PatientCity;
@@ -257,11 +257,11 @@ namespace Lorvitor.SelveZa.Models
                 ConfiguredPressureType = Enum.TryParse(configurationNode["Pressure"].InnerText,
                     out PressureType pressureType)
                     ? pressureType
-                    : PressureType.NasalMasked;
+                    : PressureType.Mask;
             }
             else
             {
-                ConfiguredPressureType = PressureType.NasalMasked;
+                ConfiguredPressureType = PressureType.Mask;
             }
 
             if (configurationNode["Oximeter"] != null)
@@ -371,7 +371,7 @@ namespace Lorvitor.SelveZa.Models
             if (patientNode["Gender"] != null)
             {
                 var gender = patientNode["Gender"].InnerText.ToLower();
-                patientInfo.Gender = gender.StartsWith("m") ? GenderType.Male : gender.StartsWith("f") ? GenderType.Female : GenderType.Unspecified;
+                patientInfo.Gender = gender.StartsWith("m") ? GenderType.Male : gender.StartsWith("f") ? GenderType.Female : GenderType.Unknown;
             }
 
             if (patientNode["DOB"] != null)
