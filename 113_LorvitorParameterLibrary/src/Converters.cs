@@ -9,6 +9,7 @@ namespace Lorvitor.ParameterLibrary
         /// here rejects zero or negative values.
         /// </summary>
         public static Func<string, object> PositiveInteger = value => int.Parse(value);
-        public static Func<string, object> Float = value => float.Parse(value);
+        // Boxed as double: the conditions unbox it with (double), as 007's Float gives.
+        public static Func<string, object> Float = value => (double)float.Parse(value);
     }
 }

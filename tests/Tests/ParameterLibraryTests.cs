@@ -77,5 +77,29 @@ namespace Tests
             Assert.Equal(NamedPeriodTemplateGroup.MatchResult.To, nap.CheckMatch(Lorvitor.ComponentModel.FullTypes.Period.NapStop));
             Assert.Equal(NamedPeriodTemplateGroup.MatchResult.None, NamedPeriodTemplateGroups.Analysis.CheckMatch(Lorvitor.ComponentModel.FullTypes.Period.NapStart));
         }
-    }
+    
+        [Fact]
+        public void A_method_model_from_its_uid_builds_its_definition_and_a_condition_adds_its_filter()
+        {
+            var model = MethodModel.FromUid(Method);
+            Assert.IsType<Lorvitor.ParameterLibrary.Models.Methods.MarkerTotalDuration>(model);
+            var args = new MethodArguments(Method);
+            args.Set(new MethodArgument(Method, "m1", MethodArgument.ArgType.Marker, "Apnea"));
+            args.Set(new MethodArgument(Method, "p1", MethodArgument.ArgType.Period, "Sleep"));
+            model.Arguments = args;
+            var plain = model.Definition;
+            Assert.StartsWith("stats", plain);
+            Assert.Contains("Apnea", plain);
+            Assert.Contains("Sleep", plain);
+
+            // MarkerDropLessThan (a marker-only condition) is offered to this marker method and,
+            // once active with a value, adds a peak-to-peak filter to the definition.
+            var drop = model.Conditions.Available.OfType<Lorvitor.ParameterLibrary.Models.Conditions.MarkerDropLessThan>().Single();
+            model.Activate(drop);
+            model.Arguments.Set(new MethodArgument(drop.Uid, "v1", MethodArgument.ArgType.Value, "3"));
+            Assert.NotEqual(plain, model.Definition);
+            Assert.Contains("3", model.Definition.Replace(plain, ""));
+            Assert.DoesNotContain(model.Conditions.Available, c => c is Lorvitor.ParameterLibrary.Models.Conditions.SignalValuesLessThan);
+        }
+}
 }

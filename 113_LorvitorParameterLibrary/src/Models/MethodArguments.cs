@@ -22,6 +22,14 @@ namespace Lorvitor.ParameterLibrary.Models
         /// The format uid starts as an empty string rather than null, so FormatUid is never null
         /// unless set later.
         /// </summary>
+        /// <summary>
+        /// Some methods pass a hidden-string key (an int) where the uid text stood; its accessor
+        /// decodes nothing, the key gives a placeholder (see HiddenString).
+        /// </summary>
+        public MethodArguments(int ownerUidKey) : this(HiddenString.Get(ownerUidKey))
+        {
+        }
+
         public MethodArguments(string ownerUid)
         {
             SetStringValue(ownerUid);
@@ -99,6 +107,9 @@ namespace Lorvitor.ParameterLibrary.Models
 
         public MethodArgument this[string fullUid] =>
             _arguments.FirstOrDefault(arg => arg.FullUid == fullUid);
+
+        /// <summary>An argument id given as a hidden-string key: looked up by its placeholder.</summary>
+        public MethodArgument this[string ownerUid, int idKey] => this[ownerUid, HiddenString.Get(idKey)];
 
         public MethodArgument this[string ownerUid, string id] =>
             _arguments.FirstOrDefault(arg => arg.OwnerUid == ownerUid && arg.Id == id);

@@ -4,6 +4,8 @@ using Lorvitor.ComponentModel.UI;
 using BraneRix.ComponentModel;
 using Lorvitor.ParameterLibrary.Core;
 
+using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
+
 namespace Lorvitor.ParameterLibrary.Models
 {
     /// <summary>
@@ -33,6 +35,16 @@ namespace Lorvitor.ParameterLibrary.Models
             {
                 _counter = counter.Value;
             }
+        }
+
+        /// <summary>
+        /// The named form the conditions call: IsMultiple fills the reference-condition slot (007's
+        /// conditions pass the same flag there).
+        /// </summary>
+        protected MethodCondition(string Id, string Name, MethodModelType SourceType, bool IsMultiple,
+                                  Action<Func<string, MethodArgument>, ReferenceMethod> Assign)
+            : this(Id, Name, SourceType, IsMultiple, Assign, null)
+        {
         }
 
         public MethodCondition Clone() => new MethodCondition(_uid, _baseDescription, AppliesTo,

@@ -11,8 +11,8 @@ namespace Lorvitor.ParameterLibrary.Models
 
         public MethodConditions(MethodModelType modelType, MethodArguments arguments)
         {
-            // Only conditions meant for every model type or for this one are offered.
-            _availableConditions = AllConditions().Where(c => c.AppliesTo == MethodModelType.Any || c.AppliesTo == modelType).ToArray();
+            // Bit-flag match as in 007: a condition is offered when its AppliesTo includes the model type.
+            _availableConditions = AllConditions().Where(c => (c.AppliesTo & modelType) == modelType).ToArray();
             SetArguments(arguments);
         }
 

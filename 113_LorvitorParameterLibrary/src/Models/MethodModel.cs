@@ -6,6 +6,8 @@ using Lorvitor.ParameterLibrary.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
+using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
+
 namespace Lorvitor.ParameterLibrary.Models
 {
 	/// <summary>

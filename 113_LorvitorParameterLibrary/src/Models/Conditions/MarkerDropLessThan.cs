@@ -2,6 +2,10 @@ using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>
@@ -30,8 +34,8 @@ namespace Lorvitor.ParameterLibrary.Models.Conditions
 
                             method.Filter.Marker.Epochs.Add(
                                 new EpochBasedFilter(
-                                    valuesFilter: ValuesFilter.LessThan(dropValue),
-                                    attributes: EpochAttribute.PeakToPeak));
+                                    filter: ValuesFilter.LessThan(dropValue),
+                                    attribute: EpochAttribute.PeakToPeak));
                         })
         {
         }

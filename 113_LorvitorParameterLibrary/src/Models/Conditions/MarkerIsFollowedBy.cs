@@ -3,6 +3,10 @@ using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>
@@ -30,11 +34,11 @@ namespace Lorvitor.ParameterLibrary.Models.Conditions
                             // first value is read.
                             var seconds = (double)Converters.Float(secondsArg.Values[0]);
 
-                            // LinkRelation.Any is fixed here, so the caller cannot choose a
+                            // BraneRix.ComponentModel.Period.LinkRelation.Any is fixed here, so the caller cannot choose a
                             // different relation.
                             method.Filter.Marker.Conditions.FollowedBy(
-                                epochTypes: stagesArg.Values,
-                                relation: LinkRelation.Any,
+                                filterDefs: stagesArg.Values,
+                                relation: BraneRix.ComponentModel.Period.LinkRelation.Any,
                                 seconds: seconds);
                         })
         {

@@ -3,6 +3,10 @@ using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>
@@ -33,13 +37,13 @@ namespace Lorvitor.ParameterLibrary.Models.Conditions
                     var seconds = (double)Converters.Float(secondsArg.Values[0]);
                     var within = (double)Converters.Float(withinArg.Values[0]);
 
-                    // Same arguments as MarkerIsNear, with the result negated; LinkRelation.Any is
+                    // Same arguments as MarkerIsNear, with the result negated; BraneRix.ComponentModel.Period.LinkRelation.Any is
                     // fixed.
                     method.Filter.Marker.Conditions.NotNear(
-                        epochTypes: stagesArg.Values,
-                        relation: LinkRelation.Any,
-                        seconds: seconds,
-                        within: within);
+                        filterDefs: stagesArg.Values,
+                        relation: BraneRix.ComponentModel.Period.LinkRelation.Any,
+                        from: seconds,
+                        upTo: within);
                 })
         {
         }

@@ -3,6 +3,10 @@ using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>
@@ -28,10 +32,10 @@ namespace Lorvitor.ParameterLibrary.Models.Conditions
                             // The seconds window is the first value of the Secondary argument.
                             var seconds = (double)Converters.Float(secondsArg.Values[0]);
 
-                            // LinkRelation.Any is fixed, mirroring MarkerIsPrecededBy.
+                            // BraneRix.ComponentModel.Period.LinkRelation.Any is fixed, mirroring MarkerIsPrecededBy.
                             method.Filter.Marker.Conditions.NotPrecededBy(
-                                epochTypes: stagesArg.Values,
-                                relation: LinkRelation.Any,
+                                filterDefs: stagesArg.Values,
+                                relation: BraneRix.ComponentModel.Period.LinkRelation.Any,
                                 seconds: seconds);
                         })
         {

@@ -3,6 +3,10 @@ using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>
@@ -28,10 +32,10 @@ namespace Lorvitor.ParameterLibrary.Models.Conditions
                             // Only the first Secondary value is used as the seconds window.
                             var seconds = (double)Converters.Float(secondsArg.Values[0]);
 
-                            // LinkRelation.Any is fixed, so a link to any matching event counts.
+                            // BraneRix.ComponentModel.Period.LinkRelation.Any is fixed, so a link to any matching event counts.
                             method.Filter.Marker.Conditions.PrecededBy(
-                                epochTypes: stagesArg.Values,
-                                relation: LinkRelation.Any,
+                                filterDefs: stagesArg.Values,
+                                relation: BraneRix.ComponentModel.Period.LinkRelation.Any,
                                 seconds: seconds);
                         })
         {

@@ -3,6 +3,10 @@ using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>
@@ -29,8 +33,8 @@ namespace Lorvitor.ParameterLibrary.Models.Conditions
 
                             method.Filter.Marker.Epochs.Add(
                                 new EpochBasedFilter(
-                                    valuesFilter: ValuesFilter.LessOrEqual(minValue),
-                                    attributes: EpochAttribute.Min));
+                                    filter: ValuesFilter.LessOrEqual(minValue),
+                                    attribute: EpochAttribute.Min));
                         })
         {
         }

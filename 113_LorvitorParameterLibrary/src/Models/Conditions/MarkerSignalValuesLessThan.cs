@@ -3,6 +3,10 @@ using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 using Lorvitor.ComponentModel;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>
@@ -36,7 +40,7 @@ namespace Lorvitor.ParameterLibrary.Models.Conditions
                             // The signal name is taken as a group through
                             // SignalLocation.FromGroup.
                             method.Filter.Marker.SignalConditions.Add(
-                                SignalLocation.FromGroup(signalName),
+                                BraneRix.ComponentModel.SignalLocation.FromGroup(signalName),
                                     ValuesFilter.LessThan(maxValue));
                         })
         {

@@ -2,6 +2,10 @@ using static Lorvitor.ComponentModel.Period;
 using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 
+using EpochBasedFilter = BraneRix.ParameterLibrary.Core.EpochBasedFilter;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
+using EpochAttribute = BraneRix.ParameterLibrary.Core.EpochAttribute;
+
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     /// <summary>

@@ -2,6 +2,12 @@ using Lorvitor.CommonStrings;
 using Lorvitor.ParameterLibrary.Core;
 using System;
 
+using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
+
+using MethodDefBuilder = BraneRix.ParameterLibrary.Core.MethodDefBuilder;
+using MarkerBasedFilter = BraneRix.ParameterLibrary.Core.MarkerBasedFilter;
+using EpochBased = BraneRix.ParameterLibrary.Core.EpochBased;
+
 namespace Lorvitor.ParameterLibrary.Models.Methods
 {
     /// <summary>
