@@ -4,7 +4,7 @@ using Lorvitor.ComponentModel;
 /// <summary>
 /// Pairs an Expression with a test on a double; both fields stay null until assigned.
 /// </summary>
-internal sealed class FilterCache
+internal sealed partial class FilterCache
 {
     private Expression expression;
     private Func<double, bool> predicate;

@@ -101,5 +101,21 @@ namespace Tests
             Assert.Contains("3", model.Definition.Replace(plain, ""));
             Assert.DoesNotContain(model.Conditions.Available, c => c is Lorvitor.ParameterLibrary.Models.Conditions.SignalValuesLessThan);
         }
+
+        [Fact]
+        public void A_type_filter_writes_a_restriction_and_reads_it_back_as_an_expression()
+        {
+            var filter = new Lorvitor.ParameterLibrary.Core.TypeBasedFilter();
+            filter.By(new[] { "$,Apnea" });
+            var definition = filter.AsFilterDefinition();
+            Assert.Equal("Restrict($,Apnea)", definition);
+
+            // "$," names a marker type, "$;" a type name.
+            var marker = Lorvitor.ParameterLibrary.Core.TypeBasedFilter.ToExpression(definition);
+            Assert.Equal(Lorvitor.ComponentModel.MarkerType.Parse("Apnea"), marker);
+            Assert.IsType<Lorvitor.ComponentModel.TypeName>(Lorvitor.ParameterLibrary.Core.TypeBasedFilter.ToExpression("Restrict($;Snore)"));
+            // Not a restriction: nothing is read.
+            Assert.Null(Lorvitor.ParameterLibrary.Core.TypeBasedFilter.ToExpression("Other($,Apnea)"));
+        }
 }
 }

@@ -2,6 +2,9 @@ using System;
 using Lorvitor.ComponentModel;
 using System.Text.RegularExpressions;
 
+using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
+using EpochBased = BraneRix.ParameterLibrary.Core.EpochBased;
+
 namespace Lorvitor.ParameterLibrary.Core
 {
     /// <summary>

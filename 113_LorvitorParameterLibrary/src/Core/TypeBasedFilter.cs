@@ -131,7 +131,7 @@ namespace Lorvitor.ParameterLibrary.Core
          if (match.Success)
          {
             filterDef = filterDef.Substring(match.Length);
-            return MethodDefBuilder.Build(match.Groups["MethodDefExpr"].Value);
+            return MethodDefBuilder.Compile(match.Groups["MethodDefExpr"].Value); // Compile: the name 113's MethodDefBuilder gives it
          }
 
          return null;
