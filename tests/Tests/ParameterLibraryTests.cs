@@ -117,5 +117,19 @@ namespace Tests
             // Not a restriction: nothing is read.
             Assert.Null(Lorvitor.ParameterLibrary.Core.TypeBasedFilter.ToExpression("Other($,Apnea)"));
         }
+
+        [Fact]
+        public void Marker_conditions_join_their_restrictions_and_links_with_and()
+        {
+            var conditions = new Lorvitor.ParameterLibrary.Core.MarkerConditionsFilter();
+            Assert.Equal(string.Empty, conditions.ToString());
+
+            conditions.StartingIn.By(new[] { "$,Sleep" });
+            conditions.FollowedBy(new[] { "$,Arousal" }, Lorvitor.ComponentModel.Period.LinkRelation.Any, 15);
+            var text = conditions.ToString();
+
+            Assert.StartsWith("Restrict($,Sleep) and MarkerFollowedBy(Restrict($,Arousal), ", text);
+            Assert.Contains("15", text);
+        }
 }
 }
