@@ -131,5 +131,29 @@ namespace Tests
             Assert.StartsWith("Restrict($,Sleep) and MarkerFollowedBy(Restrict($,Arousal), ", text);
             Assert.Contains("15", text);
         }
+
+        [Fact]
+        public void A_custom_parameter_goes_to_its_stored_form_and_back_with_its_method_and_arguments()
+        {
+            var model = MethodModel.FromUid(Method);
+            var args = new MethodArguments(Method);
+            args.Set(new MethodArgument(Method, "m1", MethodArgument.ArgType.Marker, "Apnea"));
+            args.Set(new MethodArgument(Method, "p1", MethodArgument.ArgType.Period, "Sleep"));
+            model.Arguments = args;
+            var parameter = new CustomParameter(model);
+            parameter.Name.Value = "Apnea time";
+            parameter.Category.Value = "Respiration";
+
+            var dto = parameter.ToDto();
+            Assert.Equal(Guid.Parse(Method), dto.MethodId);
+            var back = CustomParameter.FromDto(dto);
+
+            Assert.Equal("Apnea time", back.Name.Value);
+            Assert.Equal(model.Definition, back.Active.Value.Definition);
+            Assert.Equal(0, back.CompareTo(parameter));
+            // A description whose method id names no method gives a parameter without a method.
+            dto.MethodId = Guid.NewGuid();
+            Assert.Null(CustomParameter.FromDto(dto).Active.Value);
+        }
 }
 }
