@@ -67,5 +67,83 @@ namespace Tests
             Assert.Same(NamedPeriods.Sleep, NamedPeriods.FromPeriodsArg("Sleep"));
             Assert.Null(NamedPeriods.FromPeriodsArg("sleep"));
         }
+
+        [Fact]
+        public void A_method_model_from_its_uid_builds_its_definition_and_a_condition_adds_its_filter()
+        {
+            var model = MethodModel.FromUid(Method);
+            Assert.IsType<Lorvitor.ParameterLibrary.Models.Methods.MarkerTotalDuration>(model);
+            var args = new MethodArguments(Method);
+            args.Set(new MethodArgument(Method, "m1", MethodArgument.ArgType.Marker, "Apnea"));
+            args.Set(new MethodArgument(Method, "p1", MethodArgument.ArgType.Period, "Sleep"));
+            model.Arguments = args;
+            var plain = model.Definition;
+            Assert.StartsWith("stats", plain);
+            Assert.Contains("Apnea", plain);
+            Assert.Contains("Sleep", plain);
+
+            // MarkerDropLessThan (a marker-only condition) is offered to this marker method and,
+            // once active with a value, adds a peak-to-peak filter to the definition.
+            var drop = model.Conditions.Available.OfType<Lorvitor.ParameterLibrary.Models.Conditions.MarkerDropLessThan>().Single();
+            model.Activate(drop);
+            model.Arguments.Set(new MethodArgument(drop.Uid, "v1", MethodArgument.ArgType.Value, "3"));
+            Assert.NotEqual(plain, model.Definition);
+            Assert.Contains("3", model.Definition.Replace(plain, ""));
+            Assert.DoesNotContain(model.Conditions.Available, c => c is Lorvitor.ParameterLibrary.Models.Conditions.SignalValuesLessThan);
+        }
+
+        [Fact]
+        public void A_type_filter_writes_a_restriction_and_reads_it_back_as_an_expression()
+        {
+            var filter = new Lorvitor.ParameterLibrary.Core.TypeBasedFilter();
+            filter.By(new[] { "$,Apnea" });
+            var definition = filter.AsFilterDefinition();
+            Assert.Equal("Restrict($,Apnea)", definition);
+
+            // "$," names a marker type, "$;" a type name.
+            var marker = Lorvitor.ParameterLibrary.Core.TypeBasedFilter.ToExpression(definition);
+            Assert.Equal(Lorvitor.ComponentModel.MarkerType.Parse("Apnea"), marker);
+            Assert.IsType<Lorvitor.ComponentModel.TypeName>(Lorvitor.ParameterLibrary.Core.TypeBasedFilter.ToExpression("Restrict($;Snore)"));
+            // Not a restriction: nothing is read.
+            Assert.Null(Lorvitor.ParameterLibrary.Core.TypeBasedFilter.ToExpression("Other($,Apnea)"));
+        }
+
+        [Fact]
+        public void Marker_conditions_join_their_restrictions_and_links_with_and()
+        {
+            var conditions = new Lorvitor.ParameterLibrary.Core.MarkerConditionsFilter();
+            Assert.Equal(string.Empty, conditions.ToString());
+
+            conditions.StartingIn.By(new[] { "$,Sleep" });
+            conditions.FollowedBy(new[] { "$,Arousal" }, Lorvitor.ComponentModel.Period.LinkRelation.Any, 15);
+            var text = conditions.ToString();
+
+            Assert.StartsWith("Restrict($,Sleep) and MarkerFollowedBy(Restrict($,Arousal), ", text);
+            Assert.Contains("15", text);
+        }
+
+        [Fact]
+        public void A_custom_parameter_goes_to_its_stored_form_and_back_with_its_method_and_arguments()
+        {
+            var model = MethodModel.FromUid(Method);
+            var args = new MethodArguments(Method);
+            args.Set(new MethodArgument(Method, "m1", MethodArgument.ArgType.Marker, "Apnea"));
+            args.Set(new MethodArgument(Method, "p1", MethodArgument.ArgType.Period, "Sleep"));
+            model.Arguments = args;
+            var parameter = new CustomParameter(model);
+            parameter.Name.Value = "Apnea time";
+            parameter.Category.Value = "Respiration";
+
+            var dto = parameter.ToDto();
+            Assert.Equal(Guid.Parse(Method), dto.MethodId);
+            var back = CustomParameter.FromDto(dto);
+
+            Assert.Equal("Apnea time", back.Name.Value);
+            Assert.Equal(model.Definition, back.Active.Value.Definition);
+            Assert.Equal(0, back.CompareTo(parameter));
+            // A description whose method id names no method gives a parameter without a method.
+            dto.MethodId = Guid.NewGuid();
+            Assert.Null(CustomParameter.FromDto(dto).Active.Value);
+        }
     }
 }
