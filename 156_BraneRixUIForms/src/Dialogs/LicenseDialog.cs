@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using log4net;
 using Lorvitor.CommonStrings;
-using Lorvitor.Licensing;
+using BraneRix.Licensing;
 using Lorvitor.SystemUI;
 using BraneRix.UI.Forms.Settings;
 

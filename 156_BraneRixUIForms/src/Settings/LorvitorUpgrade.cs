@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.Licensing;
+using BraneRix.Licensing;
 
 namespace BraneRix.UI.Forms.Settings
 {

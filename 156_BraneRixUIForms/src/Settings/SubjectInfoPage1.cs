@@ -11,7 +11,7 @@ using Lorvitor.SystemUtilities;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonImages;
-using Lorvitor.Licensing;
+using BraneRix.Licensing;
 using Lorvitor.ParameterLibrary;
 using Lorvitor.DataManagementFW;
 
