@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.UI.Forms
 {

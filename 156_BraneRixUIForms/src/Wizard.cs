@@ -8,6 +8,7 @@ using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using System.Drawing.Drawing2D;
 using BraneRix.UI.Core;
+using Constants = BraneRix.UI.Core.UIConstants;
 
 namespace BraneRix.UI.Forms
 {

@@ -13,7 +13,7 @@ namespace BraneRix.UI.Forms.Controls
         /// </summary>
         public NumericTextBox()
         {
-            this.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Float;
+            this.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
         }
 
 

@@ -2,10 +2,12 @@ using System;
 using System.Windows.Forms;
 using Lorvitor.ComponentModel;
 
-using CommonStrings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Settings
 {
+    // Inside the namespace: BraneRix.CommonStrings (a namespace) would otherwise win the name.
+    using CommonStrings = Lorvitor.CommonStrings.Strings;
+
     public partial class EditNumberDialog : Form
     {
         /// <summary>
@@ -43,7 +45,7 @@ namespace BraneRix.UI.Forms.Settings
 
             // Convert.ToInt64 rounds half to even, e.g. 2.5 becomes 2 and 3.5 becomes 4. Values
             // outside the long range throw OverflowException.
-            if (_settings.Type == FieldType.Number)
+            if (_settings.Type == FieldType.Double)
                 Value = number;
             else if (_settings.Type == FieldType.DateTime)
                 Value = new DateTime(Convert.ToInt64(number));

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using BraneRix.UI.Forms;
+using BraneRix.UI.Forms.Settings;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    public class UIFormsTests
+    {
+        private class StepPage : WizardPage
+        {
+            public readonly List<string> Log;
+            public bool MayLeave = true;
+            public StepPage(string title, List<string> log) { Title = title; Log = log; }
+            public override void OnSetActive() { Log.Add("enter " + Title); }
+            public override bool OnPageBecomingInactive() { return MayLeave; }
+            public override void OnApply() { Log.Add("apply " + Title); }
+        }
+
+        [Fact]
+        public void Wizard_moves_from_page_to_page_stops_at_a_page_that_refuses_and_applies_every_page_at_the_end()
+        {
+            var log = new List<string>();
+            var wizard = new Wizard();
+            var first = new StepPage("Source", log);
+            var second = new StepPage("Options", log) { MayLeave = false };
+            var third = new StepPage("Finish", log);
+            wizard.AddWizardPage(first);
+            wizard.AddWizardPage(second);
+            wizard.AddWizardPage(third);
+
+            wizard.Next();
+            Assert.Same(first, wizard.ActivePage);
+            Assert.True(wizard.IsAtBeginning);
+            wizard.Next();
+            Assert.Same(second, wizard.ActivePage);
+            wizard.Next();                        // the page refuses to be left
+            Assert.Same(second, wizard.ActivePage);
+            second.MayLeave = true;
+            wizard.Next();
+            Assert.Same(third, wizard.ActivePage);
+            Assert.True(wizard.IsAtEnd);
+            wizard.Back();
+            Assert.Same(second, wizard.ActivePage);
+            wizard.Next();
+
+            wizard.Apply();
+            Assert.Equal(new[] { "enter Source", "enter Options", "enter Finish", "enter Options", "enter Finish",
+                                 "apply Source", "apply Options", "apply Finish" }, log);
+        }
+
+        private static object EditNumber(FieldType type, object oldValue, string typed)
+        {
+            using (var dialog = new EditNumberDialog(new SettingsValue("Display", "Epoch", "EpochLength", type, oldValue, false, "")))
+            {
+                dialog.Show();                    // a button clicks only when it can be selected
+                dialog.Controls.Find("_numberTextbox", true)[0].Text = typed;
+                ((Button)dialog.Controls.Find("_okButton", true)[0]).PerformClick();
+                return dialog.Value;
+            }
+        }
+
+        [Fact]
+        public void EditNumberDialog_shows_the_setting_and_returns_the_typed_number_in_the_setting_type()
+        {
+            using (var dialog = new EditNumberDialog(new SettingsValue("Display", "Epoch", "EpochLength", FieldType.Long, 30L, false, "")))
+            {
+                Assert.Equal("30", dialog.Controls.Find("_numberTextbox", true)[0].Text);
+            }
+            Assert.Equal(2.5, EditNumber(FieldType.Double, 1.0, "2.5"));
+            Assert.Equal(2L, EditNumber(FieldType.Long, 30L, "2.5"));      // rounded half to even
+            Assert.Equal(4L, EditNumber(FieldType.Long, 30L, "3.5"));
+            Assert.Equal(new System.DateTime(600), EditNumber(FieldType.Ticks, 1L, "600"));
+        }
+    }
+}
