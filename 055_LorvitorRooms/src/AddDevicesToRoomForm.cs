@@ -336,7 +336,7 @@ namespace Lorvitor.Rooms
         private Label _scanningForDevicesLabel;
         private PictureBox _progressPictureBox;
         private Label label1;
-        private BraneRix.UI.Forms.Controls.DeviceManager.RoundedCornerControl roundedCornerControl1;
+        private BraneRix.UI.Forms.Controls.RoundedCornerControl roundedCornerControl1;
         private Button _scanButton;
         private FlowLayoutPanel flowLayoutPanel2;
         private Button _deleteButton;
@@ -364,7 +364,7 @@ namespace Lorvitor.Rooms
             this._scanningForDevicesLabel = new Label();
             this._progressPictureBox = new PictureBox();
             this.label1 = new Label();
-            this.roundedCornerControl1 = new BraneRix.UI.Forms.Controls.DeviceManager.RoundedCornerControl();
+            this.roundedCornerControl1 = new BraneRix.UI.Forms.Controls.RoundedCornerControl();
             this._scanButton = new Button();
             this.flowLayoutPanel2 = new FlowLayoutPanel();
             this._deleteButton = new Button();

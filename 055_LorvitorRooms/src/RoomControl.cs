@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Lorvitor.CommonImages;
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
+using BraneRix.UI.Forms.Controls;
 using BraneRix.UI.Forms.Controls.DeviceManager;
 
 namespace Lorvitor.Rooms

@@ -27,7 +27,7 @@ namespace Lorvitor.RecordingTypes
         private System.Windows.Forms.ComboBox _workspaceLayoutComboBox;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Label _noDeviceTypesDetailsLabel;
-        private BraneRix.UI.Forms.Controls.DeviceManager.RoundedCornerControl roundedCornerControl1;
+        private BraneRix.UI.Forms.Controls.RoundedCornerControl roundedCornerControl1;
         private System.Windows.Forms.ComboBox _analysisComboBox;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox _reportsComboBox;
@@ -64,7 +64,7 @@ namespace Lorvitor.RecordingTypes
             _workspaceLayoutComboBox = new System.Windows.Forms.ComboBox();
             pictureBox1 = new System.Windows.Forms.PictureBox();
             _noDeviceTypesDetailsLabel = new System.Windows.Forms.Label();
-            roundedCornerControl1 = new BraneRix.UI.Forms.Controls.DeviceManager.RoundedCornerControl();
+            roundedCornerControl1 = new BraneRix.UI.Forms.Controls.RoundedCornerControl();
             _analysisComboBox = new System.Windows.Forms.ComboBox();
             label2 = new System.Windows.Forms.Label();
             _reportsComboBox = new System.Windows.Forms.ComboBox();

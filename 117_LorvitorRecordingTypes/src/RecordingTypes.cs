@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Lorvitor.RecordingTypes
 {
-    public class DeviceTypeControl : BraneRix.UI.Forms.Controls.DeviceManager.RoundedCornerControl
+    public class DeviceTypeControl : BraneRix.UI.Forms.Controls.RoundedCornerControl
     {
         private Color _borderColor = Color.DeepSkyBlue;
         private int _borderWidth = 3;

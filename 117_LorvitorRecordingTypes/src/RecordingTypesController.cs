@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using log4net;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
-using Lorvitor.DataManagement.DeviceSupport;
 using Lorvitor.SystemUI;
 using Strings = Lorvitor.CommonStrings.Strings;
 
