@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Settings;
@@ -73,6 +74,22 @@ namespace Tests
             Assert.Equal(2L, EditNumber(FieldType.Long, 30L, "2.5"));      // rounded half to even
             Assert.Equal(4L, EditNumber(FieldType.Long, 30L, "3.5"));
             Assert.Equal(new System.DateTime(600), EditNumber(FieldType.Ticks, 1L, "600"));
+        }
+
+        [Fact]
+        public void LanConnectionControl_is_valid_only_with_a_whole_address_and_hands_it_back_under_IPAddress()
+        {
+            using (var control = new BraneRix.UI.Forms.Controls.LanConnectionControl(new PropertyBag()))
+            {
+                int changes = 0;
+                control.DataChanged += (s, e) => changes++;
+                Assert.False(control.DataValid());
+                var box = control.Controls.OfType<IPAddressControlLib.IPAddressControl>().Single();
+                box.Text = "10.0.0.7";
+                Assert.True(control.DataValid());
+                Assert.Equal("10.0.0.7", (string)control.GetProperties()["IPAddress"]);
+                Assert.True(changes > 0);
+            }
         }
     }
 }

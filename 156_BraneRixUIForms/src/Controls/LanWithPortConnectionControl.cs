@@ -147,7 +147,7 @@ namespace BraneRix.UI.Forms.Controls
             // 
             resources.ApplyResources(_portNumberTextBox, "_portNumberTextBox");
             _portNumberTextBox.Name = "_portNumberTextBox";
-            _portNumberTextBox.Type = NumericType.IntegerOnly;
+            _portNumberTextBox.Type = NumericType.Integer;
             _portNumberTextBox.TextChanged += new EventHandler(ValueChanged);
             // 
             // LanWithPortConnectionControl

@@ -229,7 +229,7 @@ namespace BraneRix.UI.Forms.Controls
             // 
             resources.ApplyResources(this._customDurationTextBox, "_customDurationTextBox");
             this._customDurationTextBox.Name = "_customDurationTextBox";
-            this._customDurationTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this._customDurationTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._customDurationTextBox.TextChanged += new System.EventHandler(this.OnCustomDurationTextBoxChanged);
             // 
             // _unspecifiedRecordingDurationRadio

@@ -108,7 +108,7 @@ namespace BraneRix.UI.Forms.Controls
             // 
             resources.ApplyResources(this._fixedTimeTextBox, "_fixedTimeTextBox");
             this._fixedTimeTextBox.Name = "_fixedTimeTextBox";
-            this._fixedTimeTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this._fixedTimeTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._fixedTimeTextBox.Validating += new System.ComponentModel.CancelEventHandler(this._fixedTimeTextBox_Validating);
             // 
             // _minutesLabel

@@ -132,7 +132,7 @@ namespace BraneRix.UI.Forms.Dialogs
             {
                 item.SubItems.Add(Strings.Text);
             }
-            else if (p.Template.Type == PatientFieldType.DropDown)
+            else if (p.Template.Type == PatientFieldType.DropdownChoice)
             {
                 item.SubItems.Add(Strings.TypeComboBoxChoice);
             }

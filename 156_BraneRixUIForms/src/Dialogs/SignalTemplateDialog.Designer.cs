@@ -164,7 +164,7 @@ namespace BraneRix.UI.Forms.Dialogs
             // 
             resources.ApplyResources(this._decimalsTextBox, "_decimalsTextBox");
             this._decimalsTextBox.Name = "_decimalsTextBox";
-            this._decimalsTextBox.Type = NumericType.Double;
+            this._decimalsTextBox.Type = NumericType.Floating;
             // 
             // _unit4Label
             // 
@@ -211,13 +211,13 @@ namespace BraneRix.UI.Forms.Dialogs
             // 
             resources.ApplyResources(this._axisHighTextBox, "_axisHighTextBox");
             this._axisHighTextBox.Name = "_axisHighTextBox";
-            this._axisHighTextBox.Type = NumericType.Double;
+            this._axisHighTextBox.Type = NumericType.Floating;
             // 
             // _axisLowTextBox
             // 
             resources.ApplyResources(this._axisLowTextBox, "_axisLowTextBox");
             this._axisLowTextBox.Name = "_axisLowTextBox";
-            this._axisLowTextBox.Type = NumericType.Double;
+            this._axisLowTextBox.Type = NumericType.Floating;
             // 
             // label5
             // 
@@ -233,13 +233,13 @@ namespace BraneRix.UI.Forms.Dialogs
             // 
             resources.ApplyResources(this._axisMaxTextBox, "_axisMaxTextBox");
             this._axisMaxTextBox.Name = "_axisMaxTextBox";
-            this._axisMaxTextBox.Type = NumericType.Double;
+            this._axisMaxTextBox.Type = NumericType.Floating;
             // 
             // _axisMinTextBox
             // 
             resources.ApplyResources(this._axisMinTextBox, "_axisMinTextBox");
             this._axisMinTextBox.Name = "_axisMinTextBox";
-            this._axisMinTextBox.Type = NumericType.Double;
+            this._axisMinTextBox.Type = NumericType.Floating;
             // 
             // label9
             // 

@@ -103,7 +103,7 @@ namespace BraneRix.UI.Forms.Settings
             // 
             resources.ApplyResources(this._lowTextBox, "_lowTextBox");
             this._lowTextBox.Name = "_lowTextBox";
-            this._lowTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this._lowTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._lowTextBox.TextChanged += new System.EventHandler(this._nameTextBox_TextChanged);
             // 
             // label4
@@ -122,7 +122,7 @@ namespace BraneRix.UI.Forms.Settings
             // 
             resources.ApplyResources(this._highTextBox, "_highTextBox");
             this._highTextBox.Name = "_highTextBox";
-            this._highTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this._highTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._highTextBox.TextChanged += new System.EventHandler(this._nameTextBox_TextChanged);
             // 
             // label5

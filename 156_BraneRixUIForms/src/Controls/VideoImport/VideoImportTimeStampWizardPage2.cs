@@ -457,7 +457,7 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
             // 
             resources.ApplyResources(this._offsetTextbox, "_offsetTextbox");
             this._offsetTextbox.Name = "_offsetTextbox";
-            this._offsetTextbox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this._offsetTextbox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._offsetTextbox.Validating += new System.ComponentModel.CancelEventHandler(this._offsetTextbox_Validating);
             // 
             // _startDatePicker

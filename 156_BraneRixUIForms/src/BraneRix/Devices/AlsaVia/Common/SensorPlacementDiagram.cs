@@ -209,7 +209,7 @@ namespace BraneRix.Devices.AlsaVia.Common
 
         private static Image OximeterProcessor(RecordingTemplate template)
         {
-            var devicePlugins = PluginUtilities.GetDevicePluginsOfCategory(DeviceCategory.Oxymeter);
+            var devicePlugins = PluginUtilities.GetDevicePluginsOfCategory(DeviceCategory.Oximeter);
             var oximeterDeviceIDs = devicePlugins.Select<IDevicePlugin, string>((op) => op.ID);
             // This matches SPP channels, not signal channels, against the IDs of every plugin in
             // the oximeter category, ignoring case. The plugin lookup runs on every call.

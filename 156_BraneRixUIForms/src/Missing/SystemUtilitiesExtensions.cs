@@ -1,0 +1,23 @@
+// Written for this build: the extension forms that 156's dialogs call (text.LocaleIndependentDouble(),
+// text.TryParseInvariant(out v), bytes.ToImage()), in the namespaces they import. The number parsing
+// is 161's DoubleUtils; an image resource (050 gives byte[]) is read as an image stream.
+using System.Drawing;
+using System.IO;
+
+namespace Lorvitor.SystemUtilities
+{
+    public static class DoubleStringExtensions
+    {
+        public static double LocaleIndependentDouble(this string text) => DoubleUtils.LocaleIndependentDouble(text);
+
+        public static bool TryParseInvariant(this string text, out double value) => DoubleUtils.TryParseInvariant(text, out value);
+    }
+}
+
+namespace Lorvitor.SystemUtilities.Extensions
+{
+    public static class ImageBytesExtensions
+    {
+        public static Image ToImage(this byte[] bytes) => Image.FromStream(new MemoryStream(bytes));
+    }
+}
