@@ -1,0 +1,40 @@
+// Written for this build (no part holds it): the UI helpers that ToolStripEx, MenuStripEx and
+// SchedulingControl (156, and 036/154) call. Sizes given for 96 dpi are scaled to the screen's dpi;
+// ClickThroughWndProc lets the first click on a strip of an inactive window act as well as activate it.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace BraneRix.UI.Forms
+{
+    public static class UI
+    {
+        private const int WM_MOUSEACTIVATE = 0x0021;
+        private const int MA_ACTIVATE = 1;
+        private const int MA_ACTIVATEANDEAT = 2;
+
+        private static readonly Lazy<SizeF> Dpi = new Lazy<SizeF>(() =>
+        {
+            using (var g = Graphics.FromHwnd(IntPtr.Zero))
+            {
+                return new SizeF(g.DpiX, g.DpiY);
+            }
+        });
+
+        /// <summary>A width in 96-dpi pixels at the screen's dpi (16 at 144 dpi is 24).</summary>
+        public static int ScaleWidth(int width) => (int)Math.Round(width * Dpi.Value.Width / 96f);
+
+        /// <summary>A height in 96-dpi pixels at the screen's dpi.</summary>
+        public static int ScaleHeight(int height) => (int)Math.Round(height * Dpi.Value.Height / 96f);
+
+        /// <summary>After the base handled WM_MOUSEACTIVATE with "activate and eat the click", the
+        /// click is kept: the window activates and the clicked item acts.</summary>
+        public static void ClickThroughWndProc(ref Message m)
+        {
+            if (m.Msg == WM_MOUSEACTIVATE && m.Result == (IntPtr)MA_ACTIVATEANDEAT)
+            {
+                m.Result = (IntPtr)MA_ACTIVATE;
+            }
+        }
+    }
+}
