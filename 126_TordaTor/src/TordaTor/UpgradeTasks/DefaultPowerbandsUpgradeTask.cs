@@ -1,4 +1,5 @@
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Collections.Generic;
 using System.Linq;
 
