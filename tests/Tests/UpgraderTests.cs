@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BraneRix.Data.Sqlite;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
+using TordaTor;
+using Xunit;
+
+namespace Tests
+{
+    public class UpgraderTests
+    {
+        static string Bands(params PowerbandDescription[] bands) => PowerbandDescription.ToXml(bands);
+
+        static void MakeSettingsDb(string path, Version version, string powerbandsXml, string signalGroup)
+        {
+            using (var db = DefaultData.Create(path))
+            {
+                db.WriteVersion(version);
+                SettingsPropertiesManager.SaveDirect(db, "Settings", "ApplicationSettings", "Powerbands", powerbandsXml, false);
+                SettingsPropertiesManager.SaveDirect(db, "SignalGroup", signalGroup, "Label", signalGroup + " label", false);
+            }
+        }
+
+        static string NewDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "upg-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void Global_upgrade_installs_the_incoming_database_and_carries_the_old_defaults_over()
+        {
+            var dir = NewDir();
+            try
+            {
+                // installed: an older settings database (6.0) with a band and a signal group of its own
+                var installed = Path.Combine(dir, "Dalbevik.en.ndb");
+                MakeSettingsDb(installed, new Version(6, 0, 0, 0),
+                    Bands(new PowerbandDescription { Name = "Gamma", LowerBounds = 30, UpperBounds = 45 }), "MyGroup");
+                // incoming: the new version's database (7.1) with its own defaults
+                var incoming = Path.Combine(dir, "Incoming", "Dalbevik.en.ndb");
+                Directory.CreateDirectory(Path.GetDirectoryName(incoming));
+                MakeSettingsDb(incoming, new Version(7, 1, 0, 0), Bands(PowerbandDescription.StandardBands), "EEG");
+
+                var progress = new List<int>();
+                var backup = Path.Combine(dir, "backup");
+                var ok = new DatabaseUpgrader(progress.Add, null).UpgradeGlobal(installed, incoming, backup);
+
+                Assert.True(ok);
+                Assert.Equal(100, progress.Last());
+                using (var db = DefaultData.Create(installed))
+                {
+                    Assert.Equal(new Version(7, 1, 0, 0), db.Version());
+                    var props = SettingsPropertiesManager.LoadFromExternal(db, "Settings", string.Empty);
+                    props.Name = "ApplicationSettings";
+                    var bands = PowerbandDescription.FromXml(props.GetStringValue("Powerbands", "")).Select(b => b.Name).ToArray();
+                    Assert.Equal(new[] { "Delta", "Theta", "Alpha", "Sigma", "Beta", "Gamma" }, bands);
+                    var groups = SettingsPropertiesManager.LoadFromExternal(db, "SignalGroup", string.Empty).GetNames();
+                    Assert.Contains("EEG", groups);
+                    Assert.Contains("MyGroup", groups);
+                }
+                using (var old = DefaultData.Create(Path.Combine(backup, "Dalbevik.en.ndb")))
+                {
+                    Assert.Equal(new Version(6, 0, 0, 0), old.Version());
+                }
+            }
+            finally
+            {
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
+        [Fact]
+        public void Powerbands_task_keeps_the_new_band_over_an_old_band_of_the_same_name()
+        {
+            var dir = NewDir();
+            try
+            {
+                var oldPath = Path.Combine(dir, "old.ndb");
+                var newPath = Path.Combine(dir, "new.ndb");
+                MakeSettingsDb(oldPath, new Version(6, 0), Bands(new PowerbandDescription { Name = "delta", LowerBounds = 1, UpperBounds = 3 }), "A");
+                MakeSettingsDb(newPath, new Version(7, 0), Bands(PowerbandDescription.Delta), "B");
+
+                var task = (TordaTor.UpgradeTasks.UpgradeTask)Activator.CreateInstance(
+                    typeof(DatabaseUpgrader).Assembly.GetType("TordaTor.UpgradeTasks.DefaultPowerbandsUpgradeTask"), true);
+                using (var oldDb = DefaultData.Create(oldPath))
+                using (var newDb = DefaultData.Create(newPath))
+                {
+                    Assert.True(task.PerformUpgrade(oldDb, newDb), task.Error?.ToString());
+                    var props = SettingsPropertiesManager.GetImportableItems(newDb, "Settings", string.Empty);
+                    props.Name = "ApplicationSettings";
+                    var band = PowerbandDescription.FromXml(props.GetStringValue("Powerbands", "")).Single();
+                    Assert.Equal("Delta", band.Name);
+                    Assert.Equal(0.5, band.LowerBounds);
+                }
+            }
+            finally
+            {
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+    }
+}
