@@ -41,6 +41,13 @@ namespace Tests
                 var installed = Path.Combine(dir, "Dalbevik.en.ndb");
                 MakeSettingsDb(installed, new Version(6, 0, 0, 0),
                     Bands(new PowerbandDescription { Name = "Gamma", LowerBounds = 30, UpperBounds = 45 }), "MyGroup");
+                using (var db = DefaultData.Create(installed))
+                {
+                    // report fields: one of the user's own, one that is an alias (aliases are not carried over)
+                    Lorvitor.LocalSettingsProviders.ParameterLocalSettingsProvider.SaveParametersToExternal(db, new[] {
+                        new ParameterDescription(0, Guid.NewGuid(), "My AHI", "Respiratory", "d", "", "x"),
+                        new ParameterDescription(0, Guid.NewGuid(), "Old alias", "Respiratory", "d", "AHI", "x") });
+                }
                 // incoming: the new version's database (7.1) with its own defaults
                 var incoming = Path.Combine(dir, "Incoming", "Dalbevik.en.ndb");
                 Directory.CreateDirectory(Path.GetDirectoryName(incoming));
@@ -62,6 +69,8 @@ namespace Tests
                     var groups = SettingsPropertiesManager.LoadFromExternal(db, "SignalGroup", string.Empty).GetNames();
                     Assert.Contains("EEG", groups);
                     Assert.Contains("MyGroup", groups);
+                    var fields = Lorvitor.LocalSettingsProviders.ParameterLocalSettingsProvider.GetParametersFromExternal(db).Select(p => p.Name);
+                    Assert.Equal(new[] { "My AHI" }, fields);
                 }
                 using (var old = DefaultData.Create(Path.Combine(backup, "Dalbevik.en.ndb")))
                 {
