@@ -47,11 +47,18 @@ namespace Tests
                     Lorvitor.LocalSettingsProviders.ParameterLocalSettingsProvider.SaveParametersToExternal(db, new[] {
                         new ParameterDescription(0, Guid.NewGuid(), "My AHI", "Respiratory", "d", "", "x"),
                         new ParameterDescription(0, Guid.NewGuid(), "Old alias", "Respiratory", "d", "AHI", "x") });
+                    Lorvitor.LocalSettingsProviders.SensorsLocalSettingsProvider.SaveSensorsToExternal(db, new ISensor[] {
+                        new Sensor { Name = "MyBelt", Label = "My belt" }, new Sensor { Name = "Thermistor", Label = "Old thermistor" } });
                 }
                 // incoming: the new version's database (7.1) with its own defaults
                 var incoming = Path.Combine(dir, "Incoming", "Dalbevik.en.ndb");
                 Directory.CreateDirectory(Path.GetDirectoryName(incoming));
                 MakeSettingsDb(incoming, new Version(7, 1, 0, 0), Bands(PowerbandDescription.StandardBands), "EEG");
+                using (var db = DefaultData.Create(incoming))
+                {
+                    Lorvitor.LocalSettingsProviders.SensorsLocalSettingsProvider.SaveSensorsToExternal(db, new ISensor[] {
+                        new Sensor { Name = "THERMISTOR", Label = "Thermistor" } });
+                }
 
                 var progress = new List<int>();
                 var backup = Path.Combine(dir, "backup");
@@ -71,6 +78,9 @@ namespace Tests
                     Assert.Contains("MyGroup", groups);
                     var fields = Lorvitor.LocalSettingsProviders.ParameterLocalSettingsProvider.GetParametersFromExternal(db).Select(p => p.Name);
                     Assert.Equal(new[] { "My AHI" }, fields);
+                    // a sensor the new defaults have (any case) keeps the new one
+                    var sensors = Lorvitor.LocalSettingsProviders.SensorsLocalSettingsProvider.GetSensorsFromExternal(db).Select(x => x.Name).OrderBy(x => x, StringComparer.Ordinal);
+                    Assert.Equal(new[] { "MyBelt", "THERMISTOR" }, sensors);
                 }
                 using (var old = DefaultData.Create(Path.Combine(backup, "Dalbevik.en.ndb")))
                 {
