@@ -49,6 +49,8 @@ namespace Tests
                         new ParameterDescription(0, Guid.NewGuid(), "Old alias", "Respiratory", "d", "AHI", "x") });
                     Lorvitor.LocalSettingsProviders.SensorsLocalSettingsProvider.SaveSensorsToExternal(db, new ISensor[] {
                         new Sensor { Name = "MyBelt", Label = "My belt" }, new Sensor { Name = "Thermistor", Label = "Old thermistor" } });
+                    Lorvitor.LocalSettingsProviders.RecordingTypeLocalSettingsProvider.SaveRecordingTypesToExternal(db, new[] {
+                        new RecordingType { Id = Guid.NewGuid(), Name = "Our PSG" } });
                 }
                 // incoming: the new version's database (7.1) with its own defaults
                 var incoming = Path.Combine(dir, "Incoming", "Dalbevik.en.ndb");
@@ -81,6 +83,7 @@ namespace Tests
                     // a sensor the new defaults have (any case) keeps the new one
                     var sensors = Lorvitor.LocalSettingsProviders.SensorsLocalSettingsProvider.GetSensorsFromExternal(db).Select(x => x.Name).OrderBy(x => x, StringComparer.Ordinal);
                     Assert.Equal(new[] { "MyBelt", "THERMISTOR" }, sensors);
+                    Assert.Contains("Our PSG", Lorvitor.LocalSettingsProviders.RecordingTypeLocalSettingsProvider.GetRecordingTypesFromExternal(db).Select(r => r.Name));
                 }
                 using (var old = DefaultData.Create(Path.Combine(backup, "Dalbevik.en.ndb")))
                 {
