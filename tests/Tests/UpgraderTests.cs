@@ -51,6 +51,9 @@ namespace Tests
                         new Sensor { Name = "MyBelt", Label = "My belt" }, new Sensor { Name = "Thermistor", Label = "Old thermistor" } });
                     Lorvitor.LocalSettingsProviders.RecordingTypeLocalSettingsProvider.SaveRecordingTypesToExternal(db, new[] {
                         new RecordingType { Id = Guid.NewGuid(), Name = "Our PSG" } });
+                    var rooms = new Lorvitor.LocalSettingsProviders.RoomAndDeviceLocalSettingsProvider(db);
+                    rooms.SaveRoom(new Room { Id = Guid.NewGuid(), Name = "Sleep lab 1" });
+                    rooms.SaveRoom(new Room { Id = Guid.NewGuid(), Name = "Sleep lab 2" });
                 }
                 // incoming: the new version's database (7.1) with its own defaults
                 var incoming = Path.Combine(dir, "Incoming", "Dalbevik.en.ndb");
@@ -83,6 +86,8 @@ namespace Tests
                     // a sensor the new defaults have (any case) keeps the new one
                     var sensors = Lorvitor.LocalSettingsProviders.SensorsLocalSettingsProvider.GetSensorsFromExternal(db).Select(x => x.Name).OrderBy(x => x, StringComparer.Ordinal);
                     Assert.Equal(new[] { "MyBelt", "THERMISTOR" }, sensors);
+                    Assert.Equal(new[] { "Sleep lab 1", "Sleep lab 2" },
+                        new Lorvitor.LocalSettingsProviders.RoomAndDeviceLocalSettingsProvider(db).GetRooms().Select(r => r.Name).OrderBy(n => n));
                     Assert.Contains("Our PSG", Lorvitor.LocalSettingsProviders.RecordingTypeLocalSettingsProvider.GetRecordingTypesFromExternal(db).Select(r => r.Name));
                 }
                 using (var old = DefaultData.Create(Path.Combine(backup, "Dalbevik.en.ndb")))
