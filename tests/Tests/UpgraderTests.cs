@@ -130,5 +130,41 @@ namespace Tests
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
         }
+            [Fact]
+        public void User_upgrade_runs_on_the_database_in_place_drops_FingerLink_devices_and_writes_the_new_version()
+        {
+            var dir = NewDir();
+            try
+            {
+                var userDb = Path.Combine(dir, "Dalbevik.en.ndb");
+                var fingerLink = Guid.NewGuid();
+                var room = Guid.NewGuid();
+                using (var db = DefaultData.Create(userDb))
+                {
+                    db.WriteVersion(new Version(6, 0, 0, 0));
+                    var rooms = new Lorvitor.LocalSettingsProviders.RoomAndDeviceLocalSettingsProvider(db);
+                    rooms.SaveRoom(new Room { Id = room, Name = "Lab" });
+                    rooms.SaveDevice(new DeviceInformation { Guid = fingerLink, Id = "TelmeTec.FingerLinkDevice", Name = "FL", Serial = "1" });
+                    rooms.SaveDevice(new DeviceInformation { Guid = Guid.NewGuid(), Id = "Other.Device", Name = "Amp", Serial = "2" });
+                    rooms.SaveRoomDeviceConnection(new RoomDeviceConnection { RoomGuid = room, DeviceGuid = fingerLink });
+                }
+
+                var ok = new DatabaseUpgrader(null, null).UpgradeUser(userDb, Path.Combine(dir, "backup"), new Version(7, 1, 0, 0));
+
+                Assert.True(ok);
+                using (var db = DefaultData.Create(userDb))
+                {
+                    Assert.Equal(new Version(7, 1, 0, 0), db.Version());
+                    var rooms = new Lorvitor.LocalSettingsProviders.RoomAndDeviceLocalSettingsProvider(db);
+                    Assert.Equal(new[] { "Amp" }, rooms.GetDevices().Select(d => d.Name));
+                    Assert.Empty(rooms.GetRoomDeviceConnections());
+                    Assert.Equal(new[] { "Lab" }, rooms.GetRooms().Select(r => r.Name));
+                }
+            }
+            finally
+            {
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
     }
 }
