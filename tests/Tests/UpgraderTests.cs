@@ -102,6 +102,29 @@ namespace Tests
         }
 
         [Fact]
+        public void Silent_upgrade_dialog_hands_the_jobs_in_order_with_their_kind_and_progress()
+        {
+            var info = new Lorvitor.Upgrader.UpgradeInfo();
+            info.LocalUserDatabases.Add(new Lorvitor.Upgrader.DatabaseUpgradeInfo("en", "user.ndb", false, true));
+            info.LocalGlobalDatabases.Add(new Lorvitor.Upgrader.DatabaseUpgradeInfo("en", "global.ndb", false, true, "incoming.ndb"));
+            info.RemoteReportFolders.Add(new Lorvitor.Upgrader.ReportUpgradeInfo("Reports-en", "Incoming/Reports-en", true));
+            var seen = new List<string>();
+            using (var dialog = new Lorvitor.Upgrader.UI.UpgradeDialog(info, (jobs, message) =>
+            {
+                foreach (var job in jobs)
+                {
+                    seen.Add((job.IsUserDatabase ? "user " : job.IsGlobalDatabase ? "global " : job.IsReportJob ? "report " : "? ") + (job.DataBaseToUpgrade ?? job.ReportFolder) + (job.IsRemote ? " remote" : ""));
+                    job.SetProgress(100);
+                }
+                return true;
+            }, "backup"))
+            {
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, dialog.SilentUpgrade());
+            }
+            Assert.Equal(new[] { "user user.ndb", "global global.ndb", "report Reports-en remote" }, seen);
+        }
+
+        [Fact]
         public void Powerbands_task_keeps_the_new_band_over_an_old_band_of_the_same_name()
         {
             var dir = NewDir();
