@@ -3,14 +3,11 @@ using System.Runtime.InteropServices;
 using System.Globalization;
 using System.Text;
 
-using BraneRix.ComponentModel;
-using BraneRix.ParameterLibrary.Statistics;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using BraneRix.ParameterLibrary.Periods;
 using BraneRix.SignalProcessing;
-using LorvitorMarkers = BraneRix.ParameterLibrary.Markers;
 
-using MT = BraneRix.ComponentModel.Types;
-using P = BraneRix.ParameterLibrary.Parameters;
 
 namespace BraneRix.TrendViews
 {
