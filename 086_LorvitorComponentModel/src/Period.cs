@@ -403,7 +403,8 @@ namespace Lorvitor.ComponentModel {
 			/// </summary>
 			AttachedTo = AttachedToStart | AttachedToEnd,
 			StartsBefore = 25,
-			Surrounds = LiesWithin // 020's name: the found period lies within the one asked about
+			Surrounds = LiesWithin, // 020's name: the found period lies within the one asked about
+			Containing = 32, CoveringLeft = 64 // 001's rule tags (AssociatedRule: trigger extended right / window both sides); no IsRelatedTo entry
 		}
 
 		/// <summary>
@@ -413,7 +414,8 @@ namespace Lorvitor.ComponentModel {
 			Any,
 			StartOf,
 			Center,
-			EndOf
+			EndOf,
+			WithinNSeconds = Any // 001's name: with Near's before/after, Any keeps markers within N seconds of each other
 		}
 		
 		/// <summary>

@@ -20,7 +20,8 @@ namespace Lorvitor.ParameterLibrary.Models
 			Period,
 			Value,
 			PositiveValue,
-			PositiveInteger
+			PositiveInteger,
+			Type, TimeSpan, Enum // 001's kinds (marker-type filter, TimeSpan text, enum name); stored by name
 		}
 
 		/// <summary>
