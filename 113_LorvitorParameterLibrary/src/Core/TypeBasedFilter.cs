@@ -131,7 +131,7 @@ namespace Lorvitor.ParameterLibrary.Core
          if (match.Success)
          {
             filterDef = filterDef.Substring(match.Length);
-            return MethodDefBuilder.Compile(match.Groups["MethodDefExpr"].Value); // Compile: the name 113's MethodDefBuilder gives it
+            return match.Groups["MethodDefExpr"].Value.Split('|').Select(MethodDefBuilder.Compile).Aggregate((a, b) => a | b); // Compile: the name 113's MethodDefBuilder gives it; a set's entries are joined by "|" (ToRestriction) and OR'd
          }
 
          return null;
