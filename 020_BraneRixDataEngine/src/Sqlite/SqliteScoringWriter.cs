@@ -51,8 +51,8 @@ namespace BraneRix.DataEngine.Sqlite
 			// The key is written first because its returned id is stamped on every marker row
 			// below.
 			long keyID=(toTemporary?_data.Temporary:_data).Write(key);
-			var foundMarkers=markers.Find(Period.Any,Period.Relation.Intersects,Expression.All);
-			var deletedMarkers=markers.Find(ScoreAction.Delete,Period.Any,Period.Relation.Intersects,Expression.All);
+			var foundMarkers=markers.Find(Period.Any,Period.Relation.Overlaps,Expression.All);
+			var deletedMarkers=markers.Find(ScoreAction.Removed,Period.Any,Period.Relation.Overlaps,Expression.All);
 			// Markers that are also in the found set are dropped from the deleted set, so each
 			// marker is written once, as found.
 			deletedMarkers.RemoveMatching(foundMarkers);
