@@ -5,6 +5,7 @@ namespace Lorvitor.ApplicationModel
     using Lorvitor.ComponentModel;
     using Lorvitor.SystemUtilities;
     using Lorvitor.SystemUtilities.Extensions;
+    using Utilities = Lorvitor.ComponentModel.Utilities;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -306,7 +307,7 @@ namespace Lorvitor.ApplicationModel
 
         public static IDeviceUIPlugin GetDeviceUiPlugin(string deviceId)
         {
-            return (from p in Lorvitor.ComponentModel.PluginLoader.LoadPlugins(PluginType.DeviceUi, null).Cast<IDeviceUIPlugin>() select p).FirstOrDefault((IDeviceUIPlugin plugin) => plugin.DeviceID == deviceId);
+            return (from p in Lorvitor.ComponentModel.PluginLoader.LoadPlugins(PluginType.DeviceUI, null).Cast<IDeviceUIPlugin>() select p).FirstOrDefault((IDeviceUIPlugin plugin) => plugin.DeviceID == deviceId);
         }
 
         public static string GetCurrentLanguageEnglishName()
@@ -639,20 +640,20 @@ namespace Lorvitor.ApplicationModel
             // Any connection type not listed here gets an empty description.
             switch (connectionType)
             {
-                case ConnectionType.LanCentral:
+                case ConnectionType.ADC:
                     return Strings.ADC;
 
-                case ConnectionType.LanExtreme:
+                case ConnectionType.LanWithPort:
                 case ConnectionType.Lan:
                     return Strings.Lan;
 
-                case ConnectionType.BtExtreme:
+                case ConnectionType.Bluetooth:
                     return Strings.Bluetooth;
 
-                case ConnectionType.BtMini:
+                case ConnectionType.Bluetooth_Via_A1:
                     return Strings.Bluetooth;
 
-                case ConnectionType.C1:
+                case ConnectionType.USB_Via_C1:
                     return Strings.C1SerialPort;
             }
             return "";
@@ -661,7 +662,7 @@ namespace Lorvitor.ApplicationModel
         public static string MontageTypeDescription(MontageType montageType)
         {
             string eEGMontageType_MonopolarReferential;
-            if (montageType != MontageType.MonopolarReferential)
+            if (montageType != MontageType.MonopolarReferencial)
             {
                 throw new ArgumentException("Illegal EEG montage type");
             }

@@ -19,12 +19,12 @@ namespace Lorvitor.ApplicationModel
         public abstract Version Version { get; }
         public LicensingStatus Licensing
         {
-            get { return LicensingStatus.Application; }
+            get { return LicensingStatus.NoneRequired; }
         }
 
         public PluginType Type
         {
-            get { return PluginType.ReportTaskExtension | PluginType.LorvitorCommandLine; }
+            get { return PluginType.CommandLineTask; }
         }
 
         /// <summary>

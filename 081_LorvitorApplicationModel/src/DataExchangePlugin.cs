@@ -54,11 +54,11 @@ namespace Lorvitor.ApplicationModel
 					// escapes this getter rather than meaning NotLicensed, and the built instance
 					// is discarded.
 					CreateExchangeInterface(null,null);
-					return LicensingStatus.Licensed;
+					return LicensingStatus.HasValidLicense;
 				}
 				catch (LicenseException)
 				{
-					return LicensingStatus.NotLicensed;
+					return LicensingStatus.LicenseIsInvalid;
 				}
 			}
 		}

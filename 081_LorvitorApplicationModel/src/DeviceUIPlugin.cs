@@ -69,7 +69,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Device UI plugins never require a license.
         /// </summary>
-        public LicensingStatus Licensing { get { return LicensingStatus.RequiresNoLicense; } }
+        public LicensingStatus Licensing { get { return LicensingStatus.NoneRequired; } }
         public PluginType Type { get { return PluginType.DeviceUI; } }
 
         private PluginStatus _status;

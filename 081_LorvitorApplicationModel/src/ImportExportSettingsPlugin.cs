@@ -28,7 +28,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Gets the type of the plug-in.
         /// </summary>
-        public PluginType Type => PluginType.ImportExportSettingsExtension;
+        public PluginType Type => PluginType.ImportExportSettings;
 
         /// <summary>
         /// Gets or sets the status of the plug-in.
@@ -38,7 +38,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Gets the licensing status of the plug-in.
         /// </summary>
-        public LicensingStatus Licensing => LicensingStatus.NotLicensed;
+        public LicensingStatus Licensing => LicensingStatus.NoneRequired;
 
         /// <summary>
         /// Gets the version of the plug-in.
@@ -53,7 +53,7 @@ namespace Lorvitor.ApplicationModel
         /// Export and import are separate directions: exportable items come from the running
         /// application, importable items from the data source being read. The node tree returned
         /// here is meant to be passed back as the nodes argument of Export or Import. Type,
-        /// Licensing and Version are not virtual, so every derived class reports NotLicensed and
+        /// Licensing and Version are not virtual, so every derived class reports NoneRequired and
         /// version 1.0.0 whatever it overrides.
         /// </summary>
         public abstract SettingsExportNode GetExportableItems(IApplication applicatio);

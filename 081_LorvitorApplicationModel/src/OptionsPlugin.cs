@@ -33,18 +33,18 @@ namespace Lorvitor.ApplicationModel
                 try
                 {
                     CreateUI(null, null);
-                    return LicensingStatus.Valid;
+                    return LicensingStatus.HasValidLicense;
                 }
                 catch (LicenseException)
                 {
-                    return LicensingStatus.Invalid;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }
 
         public PluginType Type
         {
-            get { return PluginType.OptionsPlugin; }
+            get { return PluginType.Options; }
         }
 
         public PluginStatus Status

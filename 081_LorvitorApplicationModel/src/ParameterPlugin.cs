@@ -26,12 +26,12 @@ namespace Lorvitor.ApplicationModel
         /// </summary>
         public LicensingStatus Licensing
         {
-            get { return LicensingStatus.Valid; }
+            get { return LicensingStatus.HasValidLicense; }
         }
 
         public PluginType Type
         {
-            get { return PluginType.ParameterPlugin; }
+            get { return PluginType.Parameters; }
         }
 
         public PluginStatus Status

@@ -45,25 +45,25 @@ namespace Lorvitor.ApplicationModel
             get
             {
                 if (!HasLicense)
-                    return LicensingStatus.NotRequired;
+                    return LicensingStatus.NoneRequired;
 
                 try
                 {
                     var part = CreateReportPart(null);
                     if (part is IDisposable)
                         (part as IDisposable).Dispose();
-                    return LicensingStatus.Valid;
+                    return LicensingStatus.HasValidLicense;
                 }
                 catch (LicenseException)
                 {
-                    return LicensingStatus.Invalid;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }
 
         public PluginType Type
         {
-            get { return PluginType.ReportPartPlugin; }
+            get { return PluginType.ReportPart; }
         }
 
         public PluginStatus Status

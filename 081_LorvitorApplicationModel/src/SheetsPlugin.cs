@@ -28,7 +28,7 @@ namespace Lorvitor.ApplicationModel
 
         public PluginType Type
         {
-            get { return PluginType.SheetPlugin; }
+            get { return PluginType.Sheet; }
         }
 
         public virtual bool AllowClose
@@ -47,11 +47,11 @@ namespace Lorvitor.ApplicationModel
                 try
                 {
                     CreateSheet(null);
-                    return LicensingStatus.Valid;
+                    return LicensingStatus.HasValidLicense;
                 }
                 catch (LicenseException)
                 {
-                    return LicensingStatus.Invalid;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }

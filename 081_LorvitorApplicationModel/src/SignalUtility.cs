@@ -445,7 +445,7 @@ namespace Lorvitor.ApplicationModel
 		/// <returns>The periods when the device was being worn.</returns>
 		public static Periods GetDeviceEventsPeriods(DeviceEvent[] events)
 		{
-			// Wear time is built by pairing DeviceOn with the next DeviceOff. The working period
+			// Wear time is built by pairing DeviceOn (RecordingStarted) with the next DeviceOff (RecordingStopped). The working period
 			// starts as (MinValue, MaxValue), so the first DeviceOn is accepted and a DeviceOff
 			// before any DeviceOn is caught by the From check below. A DeviceOn seen while a
 			// period is already open is ignored, and a trailing DeviceOn with no DeviceOff adds
@@ -455,14 +455,14 @@ namespace Lorvitor.ApplicationModel
 
 			foreach (DeviceEvent deviceEvent in events)
 			{
-				if (deviceEvent.Type == DeviceEventType.DeviceOn && deviceOnPeriod.From == DateTime.MinValue)
+				if (deviceEvent.Type == DeviceEventType.RecordingStarted && deviceOnPeriod.From == DateTime.MinValue)
 				{
 					// To is set to MinValue to mark the period as open, which is what the
 					// DeviceOff branch tests for.
 					deviceOnPeriod = new Period(deviceEvent.Date, DateTime.MinValue);
 				}
 
-				if (deviceEvent.Type == DeviceEventType.DeviceOff && deviceOnPeriod.To == DateTime.MinValue)
+				if (deviceEvent.Type == DeviceEventType.RecordingStopped && deviceOnPeriod.To == DateTime.MinValue)
 				{
 					// This branch is reached only for a DeviceOff that comes before every DeviceOn
 					// in the array. The whole result is discarded, so an empty set is returned. A
@@ -499,7 +499,7 @@ namespace Lorvitor.ApplicationModel
 			videoActivityTemplate.Label = Strings.VideoActivity;
 			videoActivityTemplate.Type = SignalTypes.VideoActivity;
 			videoActivityTemplate.Unit = string.Empty;
-			videoActivityTemplate.Format = DataFormat.Decimal;
+			videoActivityTemplate.Format = DataFormat.Int24;
 			videoActivityTemplate.Offset = 0d;
 			// Stored values are scaled by 0.001, so a raw 1000 reads as 1.0.
 			videoActivityTemplate.Scale = 0.001d;

@@ -28,7 +28,7 @@ namespace Lorvitor.ApplicationModel
         public virtual bool Default { get { return true; } }
         public virtual bool AllowFloat { get { return false; } }
         public virtual string Description { get { return string.Empty; } }
-        public virtual LicensingStatus Licensing { get { return LicensingStatus.Allowed; } }
+        public virtual LicensingStatus Licensing { get { return LicensingStatus.HasValidLicense; } }
         /// <summary>
         /// Not virtual, so every derived plugin reports TaskWindow.
         /// </summary>

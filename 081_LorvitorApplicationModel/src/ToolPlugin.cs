@@ -21,11 +21,11 @@ namespace Lorvitor.ApplicationModel
         public abstract string Name { get; }
         public virtual bool Visible { get { return true; } }
         public virtual string Description { get { return string.Empty; } }
-        public virtual LicensingStatus Licensing { get { return LicensingStatus.Allowed; } }
+        public virtual LicensingStatus Licensing { get { return LicensingStatus.HasValidLicense; } }
         /// <summary>
-        /// Not virtual, so every tool reports Command.
+        /// Not virtual, so every tool reports Tool.
         /// </summary>
-        public PluginType Type { get { return PluginType.Command; } }
+        public PluginType Type { get { return PluginType.Tool; } }
         /// <summary>
         /// Holds the enum's default value until the host assigns a status.
         /// </summary>

@@ -121,7 +121,7 @@ namespace Lorvitor.ApplicationModel
         {
             get { return String.Empty; }
         }
-        public virtual LicensingStatus Licensing { get { return LicensingStatus.Allowed; } }
+        public virtual LicensingStatus Licensing { get { return LicensingStatus.HasValidLicense; } }
         public PluginType Type { get { return PluginType.ToolView; } }
         public PluginStatus Status { get { return _status; } set { _status = value; } }
         public abstract System.Version Version { get; }

@@ -6,13 +6,14 @@ namespace Lorvitor.ComponentModel
     public enum DeviceFamily
     {
         /// <summary>
-        /// Declaration order sets the values, so Unknown is the last member, not zero.
+        /// Declaration order sets the values, so Unknown is 5, not zero; new families go after it.
         /// </summary>
         A1,
         A1SAS,
         C1,
         T3,
         ElratroOximeter,
-        Unknown
+        Unknown,
+        TheE4 // 081's AppUtilities lists every plugin of this family (020 names it TripleO)
     }
 }

@@ -72,7 +72,7 @@ namespace Lorvitor.ApplicationModel.Extensions
 			if (workspace.CurrentDevice is IDownloadDevice device && device.IsDownloading)
 				return RecordingDownloadStatus.Downloading;
 
-			return workspace.CurrentDevice.IsRecording() ? RecordingDownloadStatus.Recording : RecordingDownloadStatus.None;
+			return workspace.CurrentDevice.IsRecording() ? RecordingDownloadStatus.Online : RecordingDownloadStatus.Ready;
 		}
 		#endregion
 
