@@ -59,6 +59,14 @@ namespace BraneRix.Licensing
             return LicenseReader.IsPluginLicensed(plugin);
         }
 
+        /// <summary>
+        /// The same check for a plugin of the newer API (086's IPlugin, as PluginLoader returns it): the licence is checked on the plugin's type.
+        /// </summary>
+        public static bool ValidateLicenseFor(Lorvitor.ComponentModel.IPlugin plugin)
+        {
+            return LicenseReader.IsTypeLicensed(plugin.GetType());
+        }
+
         #region Private Methods
         /// <summary>
 		/// Returns a license object, based on the whether a given attribute is present.

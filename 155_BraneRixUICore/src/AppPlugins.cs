@@ -84,7 +84,7 @@ namespace BraneRix.UI.Core
 				{
 					plugin.Register( application );
 				}
-				catch{ ((IPlugin)plugin).Status = PluginStatus.Failed; }
+				catch{ ((IPlugin)plugin).Status = PluginStatus.LoadFailed; }
 			}
 
 			if( ScanComplete != null )
