@@ -59,7 +59,9 @@ namespace Lorvitor.ComponentModel
         {
             None,
             CopyingData,
-            CopyingAudio
+            CopyingAudio,
+            Data = CopyingData, // 020's name for the same stage
+            Audio = CopyingAudio // 020's name for the same stage
         };
 
         private double _dataProgress, _audioProgress, _totalProgress;

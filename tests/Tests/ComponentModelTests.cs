@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide: not in parallel with UICoreTests' AppPlugins test
     public class ComponentModelTests
     {
         const string PluginSource = @"

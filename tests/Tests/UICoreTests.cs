@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide: not in parallel with ComponentModelTests
     public class UICoreTests
     {
         private static readonly DateTime LastScan = new DateTime(2026, 1, 1, 12, 0, 0, DateTimeKind.Utc);
@@ -78,6 +79,73 @@ namespace Tests
             Assert.Equal(System.Drawing.Color.Orange.ToArgb(), back[1].ForeColor.ToArgb());
             Assert.Empty(PowerbandDescription.FromXml("<not xml"));
             Assert.Equal(5, PowerbandDescription.StandardBands.Length);
+        }
+
+        const string TwoPluginsSource = @"
+using System;
+using Lorvitor.ComponentModel;
+public class KeptPlugin : IPlugin
+{
+    public string ID => ""KEPT"";
+    public string Name => ""Kept"";
+    public string Description => """";
+    public LicensingStatus Licensing => LicensingStatus.NoneRequired;
+    public PluginType Type => PluginType.Sheet;
+    public PluginStatus Status { get; set; }
+    public Version Version => new Version(1, 0);
+}
+public class ExcludedPlugin : IPlugin
+{
+    public string ID => ""EXCLUDED"";
+    public string Name => ""Excluded"";
+    public string Description => """";
+    public LicensingStatus Licensing => LicensingStatus.NoneRequired;
+    public PluginType Type => PluginType.Tool;
+    public PluginStatus Status { get; set; }
+    public Version Version => new Version(1, 0);
+}
+";
+
+        // Answers an interface's property getters from a table (null for the rest): the application and settings Scan reads.
+        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            private readonly Dictionary<string, object> _values;
+            public Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
+            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                _values.TryGetValue(call.MethodName, out object value);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void AppPlugins_Scan_registers_the_plugins_of_a_Plugins_folder_and_skips_one_named_in_PluginExcludes()
+        {
+            string plugins = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName(), "Plugins");
+            System.IO.Directory.CreateDirectory(plugins);
+            var options = new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = System.IO.Path.Combine(plugins, "Two.Plugins.dll") };
+            options.ReferencedAssemblies.Add("System.dll");
+            options.ReferencedAssemblies.Add(typeof(IPlugin).Assembly.Location);
+            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options, TwoPluginsSource);
+            Assert.False(built.Errors.HasErrors, string.Join("\n", built.Errors.Cast<System.CodeDom.Compiler.CompilerError>()));
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var pluginsPath = typeof(ComponentModelUtilities).GetProperty("PluginsPath");
+            string programPlugins = ComponentModelUtilities.PluginsPath;
+            cache.SetValue(null, null);
+            pluginsPath.SetValue(null, plugins);
+            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["get_PluginExcludes"] = "OTHER;;EXCLUDED" });
+            var application = Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object> { ["get_Settings"] = settings });
+
+            var appPlugins = new AppPlugins();
+            try { appPlugins.Scan(application); }
+            finally { pluginsPath.SetValue(null, programPlugins); cache.SetValue(null, null); }
+
+            var plugin = Assert.Single(appPlugins.Items);
+            Assert.Equal("KEPT", plugin.ID);
+            Assert.True(appPlugins.Contains("kept"));
+            Assert.Empty(appPlugins.FindByType(PluginType.Tool));
         }
     }
 }
