@@ -36,6 +36,36 @@ namespace Tests
         }
 
         [Fact]
+        public void Markers_of_a_scoring_saved_to_a_sqlite_file_come_back_after_reloading()
+        {
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sc-" + Guid.NewGuid().ToString("N") + ".ndb");
+            var key = new ScoringKey("tech", "first", ScoringType.Manual, T0);
+            Marker[] saved = { Stage(0, FullTypes.Sleep.Wake), Stage(1, FullTypes.Sleep.S2), new Marker(new Period(T0 + Epoch, TimeSpan.FromSeconds(12)), FullTypes.Arousal.Default) };
+            try
+            {
+                using (var data = BraneRix.Data.Sqlite.DefaultData.Create(path))
+                {
+                    var controller = new BraneRix.DataEngine.ScoringsController(new Scorings(), new BraneRix.DataEngine.Sqlite.SqliteScoringWriter(data), "rec");
+                    controller.New(key);
+                    foreach (Marker marker in saved)
+                        ((IAddMarkers)controller.Scorings[key]).Add(marker);
+                    Assert.True(controller.SaveActiveGroupAs("night"));
+                }
+
+                var reloaded = new Scorings();
+                using (var data = BraneRix.Data.Sqlite.DefaultData.Create(path))
+                {
+                    reloaded.Load(new BraneRix.DataEngine.Sqlite.SqliteScoringReader(data), System.Threading.CancellationToken.None);
+                    Marker[] back = reloaded.Queries.Open(key).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers();
+
+                    Assert.Equal(saved.Select(m => m.Key.Type + "@" + m.Period.From.Ticks + "+" + m.Period.Duration.Ticks).OrderBy(x => x),
+                        back.Select(m => m.Key.Type + "@" + m.Period.From.Ticks + "+" + m.Period.Duration.Ticks).OrderBy(x => x));
+                }
+            }
+            finally { System.IO.File.Delete(path); }
+        }
+
+        [Fact]
         public void A_manual_scoring_replaces_an_overlapping_marker_of_the_same_type()
         {
             var scorings = new Scorings();
