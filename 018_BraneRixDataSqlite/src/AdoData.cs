@@ -491,7 +491,8 @@ namespace BraneRix.Data.Sqlite
 			// bound as parameters.
 			string appendix = string.IsNullOrEmpty(condition) ? string.Empty : string.Format(" WHERE {0}", condition);
 
-			string sql = string.Format("SELECT * FROM {0}{1}", schema.TableName, appendix);
+			// The table name is quoted: names such as "3423423_marker type info" hold spaces or start with a digit.
+			string sql = string.Format("SELECT * FROM \"{0}\"{1}", schema.TableName, appendix);
 
 			return _source.CreateReader(sql, parameters);
 		}

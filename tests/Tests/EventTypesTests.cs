@@ -57,6 +57,58 @@ namespace Tests
         }
 
         [Fact]
+        public void Old_marker_tables_in_a_sqlite_file_migrate_to_event_types_and_are_dropped()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "ev-" + Guid.NewGuid().ToString("N") + ".ndb");
+            // The old tables as the migration reads them (its rows' schemas): names with spaces and a leading digit.
+            var types = ((IDbSerializable)new MarkerTypeInfo.Info()).GetSchema().TableName;
+            var classes = ((IDbSerializable)new MarkerClass.Info()).GetSchema().TableName;
+            Assert.Equal("3423423_marker type info", types);
+            try
+            {
+                using (var old = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + path))
+                {
+                    old.Open();
+                    var c = old.CreateCommand();
+                    c.CommandText = "CREATE TABLE \"" + types + "\" (id INTEGER PRIMARY KEY, Classification TEXT, Parent TEXT, Location TEXT, LocationType TEXT, LocationGroup TEXT, Properties TEXT);"
+                                  + "CREATE TABLE \"" + classes + "\" (id INTEGER PRIMARY KEY, TypeName TEXT, IsScoring INTEGER(8), Properties TEXT);"
+                                  + "INSERT INTO \"" + types + "\" (Classification, Parent, Location, LocationType, LocationGroup, Properties) VALUES (@c, @p, @l, @lt, @lg, @x);"
+                                  + "INSERT INTO \"" + classes + "\" (TypeName, IsScoring, Properties) VALUES (@p, 1, '');";
+                    c.Parameters.AddWithValue("@c", "Obstructive");
+                    c.Parameters.AddWithValue("@p", "Apnea");
+                    c.Parameters.AddWithValue("@l", "Button");
+                    c.Parameters.AddWithValue("@lt", "Category");
+                    c.Parameters.AddWithValue("@lg", "Respiratory");
+                    c.Parameters.AddWithValue("@x", "<Label>Obstr. apnea</Label><BackgroundColor>#FF0000</BackgroundColor><DefaultDuration>00:00:20</DefaultDuration><ShortcutKey>F5</ShortcutKey>");
+                    c.ExecuteNonQuery();
+                }
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+
+                using (var data = DefaultData.Create(path))
+                {
+                    SettingsPropertiesManager.SetDatabases(data, null);
+                    LegacyEventLoader.LoadAllLegacyData(data);
+
+                    var user = Lorvitor.ComponentModel.Constants.Settings.UserName;
+                    var type = SettingsPropertiesManager.Load("MarkerType", user);
+                    type.Name = MarkerType.Parse("Apnea", "Obstructive").ToString();
+                    Assert.Equal(type.Name, type.GetStringValue("TypeName", null));
+                    Assert.Equal("Obstr. apnea", type.GetStringValue("Label", null));
+                    Assert.Equal("Red", type.GetStringValue("BackgroundColor", null));
+                    Assert.Equal(TimeSpan.FromSeconds(20).Ticks, type.GetLongValue("DefaultDuration", 0));
+                    Assert.Equal((long)System.Windows.Forms.Keys.F5, type.GetLongValue("ShortcutKey", 0));
+                    Assert.Equal("Respiratory", type.GetStringValue("LocationGroup", null));
+                    var cls = SettingsPropertiesManager.Load("MarkerClassDescriptor", user);
+                    cls.Name = "Apnea";
+                    Assert.True(cls.GetBoolValue("IsScoring", false));
+                    Assert.False(data.TableExists(types));      // dropped once the settings are saved
+                    Assert.False(data.TableExists(classes));
+                }
+            }
+            finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); File.Delete(path); }
+        }
+
+        [Fact]
         public void Mapping_manager_finds_the_mapping_it_loaded()
         {
             using (var local = DefaultData.CreateInMemory())
