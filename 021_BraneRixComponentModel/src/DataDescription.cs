@@ -417,18 +417,18 @@ namespace BraneRix.ComponentModel
                 try
                 {
                     this.CreateExchangeInterface(null, null);
-                    return LicensingStatus.FullVersion;
+                    return LicensingStatus.HasValidLicense;
                 }
                 catch (System.ComponentModel.LicenseException)
                 {
-                    return LicensingStatus.NotLicensed;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }
 
         public PluginType Type
         {
-            get { return PluginType.DataExchangePlugin; }
+            get { return PluginType.DataExchange; }
         }
 
         public PluginStatus Status
@@ -483,7 +483,7 @@ namespace BraneRix.ComponentModel
         public LicensingStatus Licensing
         {
             // Derived-signal plugins always report Infinite and never probe for a license.
-            get { return LicensingStatus.Infinite; }
+            get { return LicensingStatus.NoneRequired; }
         }
 
 
@@ -545,7 +545,7 @@ namespace BraneRix.ComponentModel
 
         public PluginType Type
         {
-            get { return PluginType.DerivedSignalPlugin; }
+            get { return PluginType.DerivedSignal; }
         }
 
         public abstract Version Version { get; }

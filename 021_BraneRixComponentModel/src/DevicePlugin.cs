@@ -28,11 +28,11 @@ namespace BraneRix.ComponentModel
 		{
 			// Category decides the display suffix. Categories other than Ambulatory and Online
 			// show the bare name.
-			if (Category == DeviceCategory.Ambulatory)
+			if (Category == DeviceCategory.DownloadRecorder)
 			{
 				return string.Format("{0} ({1})", Name, CommonStrings.Strings.ambulatory);
 			}
-			else if (Category == DeviceCategory.Online)
+			else if (Category == DeviceCategory.OnlineRecorder)
 			{
 				return string.Format("{0} ({1})", Name, CommonStrings.Strings.online);
 			}
@@ -102,11 +102,11 @@ namespace BraneRix.ComponentModel
 						(device as IDisposable).Dispose();
 					}
 
-					return LicensingStatus.FullVersion;
+					return LicensingStatus.HasValidLicense;
 				}
 				catch (System.ComponentModel.LicenseException)
 				{
-					return LicensingStatus.NotLicensed;
+					return LicensingStatus.LicenseIsInvalid;
 				}
 			}
 		}
@@ -141,7 +141,7 @@ namespace BraneRix.ComponentModel
 		/// <value> The type. </value>
 		public PluginType Type
 		{
-			get { return PluginType.DevicePlugIn; }
+			get { return PluginType.Device; }
 		}
 
 		/// <summary> Gets the version. </summary>

@@ -31,12 +31,12 @@ namespace BraneRix.ComponentModel
 
         public LicensingStatus Licensing
         {
-            get { return LicensingStatus.Available; }
+            get { return LicensingStatus.NoneRequired; }
         }
 
         public PluginType Type
         {
-            get { return PluginType.UIExtension; }
+            get { return PluginType.DeviceUI; }
         }
 
         public PluginStatus Status

@@ -177,7 +177,7 @@ namespace BraneRix.ComponentModel
                 case DeviceCategory.OnlineRecorder:
                     categoryString = Strings.OnlineRecorder;
                     break;
-                case DeviceCategory.AmbulatoryRecorder:
+                case DeviceCategory.DownloadRecorder:
                     categoryString = Strings.AmbulatoryRecorder;
                     break;
                 case DeviceCategory.Flowgenerator:
@@ -186,16 +186,16 @@ namespace BraneRix.ComponentModel
                 case DeviceCategory.Oximeter:
                     categoryString = Strings.Oximeter;
                     break;
-                case DeviceCategory.Capnometer:
+                case DeviceCategory.CO2:
                     categoryString = Strings.TcCO2;
                     break;
-                case DeviceCategory.Camera:
+                case DeviceCategory.VideoCamera:
                     categoryString = Strings.VideoCamera;
                     break;
-                case DeviceCategory.GenericSensor:
+                case DeviceCategory.Sensor:
                     categoryString = Strings.GenericSensor;
                     break;
-                case DeviceCategory.AuxilarySignals:
+                case DeviceCategory.Auxilary:
                     categoryString = Strings.AuxilaryDevice;
                     break;
                 case DeviceCategory.Other:
@@ -279,9 +279,9 @@ namespace BraneRix.ComponentModel
                 ICompositeDevice compositeDevice = device as ICompositeDevice;
                 System.Drawing.Image deviceImage = plugin.LargeImage;
 
-                // Delegate devices of Unknown category show a question mark instead of the plugin
+                // Delegate devices of unknown category (the unset value: 028's DeviceCategory names none) show a question mark instead of the plugin
                 // picture.
-                if (device is IDelegateDevice && device.DeviceInfo.Category == DeviceCategory.Unknown)
+                if (device is IDelegateDevice && device.DeviceInfo.Category == default(DeviceCategory))
                 {
                     deviceImage = BraneRix.ComponentModel.Properties.Resources.questionaMark;
                 }

@@ -18,8 +18,8 @@ namespace BraneRix.ComponentModel
         public virtual DbSchema GetSchema()
         {
             DbSchema schema = new DbSchema("db", "studylist");
-            schema.AddField("guid", FieldType.String, true);
-            schema.AddField("name", FieldType.String);
+            schema.AddField("guid", FieldType.Text, true);
+            schema.AddField("name", FieldType.Text);
             return schema;
         }
 

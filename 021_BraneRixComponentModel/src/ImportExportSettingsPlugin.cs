@@ -30,7 +30,7 @@ namespace BraneRix.ComponentModel
 
         public LicensingStatus Licensing
         {
-            get { return LicensingStatus.Free; }
+            get { return LicensingStatus.NoneRequired; }
         }
 
         public PluginType Type

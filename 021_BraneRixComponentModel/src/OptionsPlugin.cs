@@ -54,11 +54,11 @@ namespace BraneRix.ComponentModel
 				try
 				{
 					this.CreateUI(null, null);
-					result = LicensingStatus.Valid;
+					result = LicensingStatus.HasValidLicense;
 				}
 				catch (LicenseException)
 				{
-					result = LicensingStatus.Invalid;
+					result = LicensingStatus.LicenseIsInvalid;
 				}
 				return result;
 			}
@@ -67,7 +67,7 @@ namespace BraneRix.ComponentModel
 		{
 			get
 			{
-				return PluginType.ApplicationOptions;
+				return PluginType.Options;
 			}
 		}
 		public PluginStatus Status

@@ -46,7 +46,7 @@ namespace BraneRix.ComponentModel
 		{
 			get
 			{
-				return LicensingStatus.Valid;
+				return LicensingStatus.HasValidLicense;
 			}
 		}
 		public PluginType Type

@@ -134,11 +134,11 @@ namespace BraneRix.ComponentModel
 					{
 						((IDisposable) export).Dispose();
 					}
-					return LicensingStatus.Licensed;
+					return LicensingStatus.HasValidLicense;
 				}
 				catch (System.ComponentModel.LicenseException)
 				{
-					return LicensingStatus.Unlicensed;
+					return LicensingStatus.LicenseIsInvalid;
 				}
 			}
 		}

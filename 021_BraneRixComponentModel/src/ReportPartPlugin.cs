@@ -69,7 +69,7 @@ namespace BraneRix.ComponentModel
                 if (!HasLicense)
                 {
                     // When no license is required, no part is created to probe licensing.
-                    return LicensingStatus.NoLicenseRequired;
+                    return LicensingStatus.NoneRequired;
                 }
 
                 try
@@ -84,11 +84,11 @@ namespace BraneRix.ComponentModel
                     {
                         ((IDisposable)r).Dispose();
                     }
-                    return LicensingStatus.Licensed;
+                    return LicensingStatus.HasValidLicense;
                 }
                 catch (System.ComponentModel.LicenseException)
                 {
-                    return LicensingStatus.Unlicensed;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }

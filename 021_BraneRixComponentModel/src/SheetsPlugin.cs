@@ -83,11 +83,11 @@ namespace BraneRix.ComponentModel
                     // The probe sheet is discarded. A LicenseException means Unlicensed, and other
                     // exceptions reach the caller.
                     this.CreateSheet(null);
-                    return LicensingStatus.Licensed;
+                    return LicensingStatus.HasValidLicense;
                 }
                 catch (System.ComponentModel.LicenseException)
                 {
-                    return LicensingStatus.Unlicensed;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }

@@ -1,7 +1,6 @@
 using log4net;
 using System;
 using System.Xml;
-using Stat = BraneRix.Statistics.StatisticsHelpers;
 
 namespace BraneRix.ComponentModel
 {

@@ -37,8 +37,8 @@ namespace BraneRix.ComponentModel
                 indexer.DataDB.RunNonQuery(sql);
             }
 
-            string cmd = string.Format("delete FROM {0} WHERE {1} NOT IN (Select {2} from db_recordingList where {0}.{1} = db_recordingList.{2})", RecordingEntry.Schema.TableName, RecordingEntry.Schema.Guid,
-                                                                                                       RecordingListEntry.Schema.EntryID);
+            string cmd = string.Format("delete FROM {0} WHERE {1} NOT IN (Select {2} from db_recordingList where {0}.{1} = db_recordingList.{2})", RecordingEntry.Schema.TableName, RecordingEntry.Columns.Guid,
+                                                                                                       RecordingListEntry.Columns.EntryID);
             indexer.DataDB.RunNonQuery(cmd);
         }
 
@@ -116,7 +116,7 @@ namespace BraneRix.ComponentModel
             string query = string.Format(@"SELECT * FROM {0} 
 											INNER JOIN {1} ON {0}.{3} = {1}.EntryID 
 											AND {1}.ListID = '{2}' 
-											AND {4} = '{5}'", RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID, RecordingEntry.Schema.Guid, RecordingEntry.Columns.Name, EscapeSqlText(name));
+											AND {4} = '{5}'", RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID, RecordingEntry.Columns.Guid, RecordingEntry.Columns.Name, EscapeSqlText(name));
 
             return indexer.DataDB.RunQueryFiltered<RecordingEntry>(query);
         }
@@ -137,7 +137,7 @@ namespace BraneRix.ComponentModel
 											INNER JOIN {1} ON {0}.{3} = {1}.EntryID 
 											AND {1}.ListID = '{2}' 
 											AND {1}.Path = {0}.Path",
-                                                RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID, RecordingEntry.Schema.Guid);
+                                                RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID, RecordingEntry.Columns.Guid);
 
                 }
                 else
@@ -147,7 +147,7 @@ namespace BraneRix.ComponentModel
 											AND {1}.ListID = '{2}' 
 											AND {1}.Path = {0}.Path
 											AND ({5} LIKE ('%{3}%') OR {6} LIKE ('%{3}%') OR {7} LIKE ('%{3}%') OR {8} LIKE ('%{3}%') OR {9} LIKE ('%{3}%') OR {10} LIKE ('%{3}%') 
-											)", RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID, EscapeSqlText(strSearchText), RecordingEntry.Schema.Guid,
+											)", RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID, EscapeSqlText(strSearchText), RecordingEntry.Columns.Guid,
                                                                                                    RecordingEntry.Columns.SubjectID, RecordingEntry.Columns.SubjectName, RecordingEntry.Columns.Gender, RecordingEntry.Columns.Species, RecordingEntry.Columns.Tags, RecordingEntry.Columns.DeviceSerial);
                 }
 
@@ -178,7 +178,7 @@ namespace BraneRix.ComponentModel
         {
             if (indexer != null && indexer.DataDB.TableExists(RecordingEntry.Schema.TableName) && indexer.DataDB.TableExists(RecordingListEntry.Schema.TableName))
             {
-                string command = string.Format("SELECT count() FROM {0} INNER JOIN {1} ON {0}.{3} = {1}.EntryID WHERE {1}.ListID = '{2}' ", RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID.ToString(), RecordingEntry.Schema.Guid);
+                string command = string.Format("SELECT count() FROM {0} INNER JOIN {1} ON {0}.{3} = {1}.EntryID WHERE {1}.ListID = '{2}' ", RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID.ToString(), RecordingEntry.Columns.Guid);
                 long count = indexer.DataDB.CountQuery<RecordingEntry>(command);
                 return count;
             }

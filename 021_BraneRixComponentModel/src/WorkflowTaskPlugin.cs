@@ -44,11 +44,11 @@ namespace BraneRix.ComponentModel
                 try
                 {
                     CreateTask();
-                    return LicensingStatus.Licensed;
+                    return LicensingStatus.HasValidLicense;
                 }
                 catch (LicenseException)
                 {
-                    return LicensingStatus.Unlicensed;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }
@@ -59,7 +59,7 @@ namespace BraneRix.ComponentModel
         {
             get
             {
-                return PluginType.Workflow;
+                return PluginType.WorkflowTask;
             }
         }
 

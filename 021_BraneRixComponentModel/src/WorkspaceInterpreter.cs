@@ -160,12 +160,12 @@ namespace BraneRix.ComponentModel
             {
                 // The cast assumes the active period is a Period. Any other implementation throws
                 // InvalidCastException, which Interpret reports as null.
-                return ((Period)workspace.Periods.Active).From;
+                return ((Lorvitor.ComponentModel.Period)workspace.Periods.Active).From;
             };
 
             _defs[Schema.PeriodActiveEnd] = delegate(IWorkspace workspace)
             {
-                return ((Period)workspace.Periods.Active).To;
+                return ((Lorvitor.ComponentModel.Period)workspace.Periods.Active).To;
             };
 
             _defs[Schema.LocationDirectory] = delegate(IWorkspace workspace)

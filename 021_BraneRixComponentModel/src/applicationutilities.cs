@@ -511,7 +511,7 @@ namespace BraneRix.ComponentModel
                 {
                     try
                     {
-                        PluginStatus status = PluginStatus.Ok;
+                        PluginStatus status = PluginStatus.OK;
 
                         // LoadFile loads the assembly without probing, so the same file loaded
                         // from another path gives a separate assembly identity.
@@ -531,7 +531,7 @@ namespace BraneRix.ComponentModel
                             if (pluginAsVersion.Major != ownAsmVersion.Major ||
                                 pluginAsVersion.Minor != ownAsmVersion.Minor)
                             {
-                                status = PluginStatus.WrongVersion;
+                                status = PluginStatus.VersionIncompatibility;
                             }
                         }
 

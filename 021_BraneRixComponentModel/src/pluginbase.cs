@@ -13,7 +13,7 @@ namespace BraneRix.ComponentModel {
         /// The host sets this status when it loads the plugin, for example to WrongVersion, so
         /// derived classes keep the default and do not assign it.
         /// </summary>
-        private PluginStatus _status = PluginStatus.Ok;
+        private PluginStatus _status = PluginStatus.OK;
 
         /// <summary>
         /// Creates the user interface for the plugin.
@@ -108,7 +108,7 @@ namespace BraneRix.ComponentModel {
         {
             get
             {
-                return LicensingStatus.Licensed;
+                return LicensingStatus.HasValidLicense;
             }
         }
         /// <summary>
@@ -118,7 +118,7 @@ namespace BraneRix.ComponentModel {
         {
             get
             {
-                return PluginType.TaskWindowPlugin;
+                return PluginType.TaskWindow;
             }
         }
         /// <summary>
@@ -158,7 +158,7 @@ namespace BraneRix.ComponentModel {
     /// </summary>
     public abstract class ToolPlugin : IToolPlugin
     {
-        private PluginStatus _status = PluginStatus.Ok;
+        private PluginStatus _status = PluginStatus.OK;
 
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace BraneRix.ComponentModel {
         {
             get
             {
-                return LicensingStatus.Licensed;
+                return LicensingStatus.HasValidLicense;
             }
         }
         /// <summary>
@@ -226,7 +226,7 @@ namespace BraneRix.ComponentModel {
         {
             get
             {
-                return PluginType.ToolPlugin;
+                return PluginType.Tool;
             }
         }
         /// <summary>
@@ -265,7 +265,7 @@ namespace BraneRix.ComponentModel {
     {
         private bool _initialized = false;
         private bool _isVisible = false;
-        private PluginStatus _status = PluginStatus.Ok;
+        private PluginStatus _status = PluginStatus.OK;
         private DockStyle _dockLocation = DockStyle.Top;
         private System.Drawing.Rectangle _parentBounds = new System.Drawing.Rectangle();
         private bool _isPinned;
@@ -429,7 +429,7 @@ namespace BraneRix.ComponentModel {
         {
             get
             {
-                return LicensingStatus.Licensed;
+                return LicensingStatus.HasValidLicense;
             }
         }
 
@@ -440,7 +440,7 @@ namespace BraneRix.ComponentModel {
         {
             get
             {
-                return PluginType.ToolViewPlugin;
+                return PluginType.ToolView;
             }
         }
         /// <summary>
