@@ -111,17 +111,17 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             // below.
             context.Workspace.Periods.SetActivePeriod(originalPeriod);
             await context.Workspace.Save();
-            // Completed is reported as a failure: each detector in error gets code 202, then an
+            // A failed analysis is reported: each detector in error gets code 202, then an
             // overall 202. Any other status only warns about detectors in error. Both branches
             // return true, so later tasks still run.
-            if (context.Workspace.Analysis.Status == ComponentModel.AnalysisEngineStatus.Completed)
+            if (context.Workspace.Analysis.Status == ComponentModel.AnalysisEngineStatus.Failed)
             {
                 foreach (
                         var entry in
                                 context.Workspace.Analysis.Entries.Where(
                                                                          ae =>
                                                                          ae.Status ==
-                                                                         ComponentModel.DetectorStatus.Error))
+                                                                         ComponentModel.DetectorStatus.Failed))
                 {
                     context.WriteError(202,
                                        "Following detector failed to run: " + entry.Info.Name,
@@ -137,7 +137,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                                 context.Workspace.Analysis.Entries.Where(
                                                                          ae =>
                                                                          ae.Status ==
-                                                                         ComponentModel.DetectorStatus.Error))
+                                                                         ComponentModel.DetectorStatus.Failed))
                 {
                     context.WriteWarning("Following detector failed to run: " + entry.Info.Name);
                 }

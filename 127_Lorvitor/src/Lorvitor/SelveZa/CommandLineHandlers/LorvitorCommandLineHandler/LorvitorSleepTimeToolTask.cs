@@ -34,7 +34,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             }
 
             // The workspace is passed without checking whether a recording is loaded.
-            sleepPlugin.RunTool(context.Workspace, NonInteractive: true);
+            sleepPlugin.RunTool(context.Workspace, supressUI: true);
 
             await context.Workspace.Save();
             return true;
