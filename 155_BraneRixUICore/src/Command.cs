@@ -39,7 +39,7 @@ namespace BraneRix.UI.Core
             IDispatcher dispatcher = Manager.Workspace.GetService(typeof(IDispatcher)) as IDispatcher;
             // Without a dispatcher service no update is queued and the UI is left as it was.
             if (dispatcher != null)
-                dispatcher.BeginInvoke(new Action<IWorkspace>(UpdateUI), Manager.Workspace);
+                dispatcher.BeginInvoke(new Action<IWorkspace>(UpdateUI), new object[] { Manager.Workspace });
 
             InUpdate = false;
         }

@@ -370,7 +370,7 @@ namespace BraneRix.UI.Core
         {
             List<RecordingEntry> recordingList = new List<RecordingEntry>();
 
-            recordingList.AddRange(FindByFilterInternal(new LibrarySetFilter(LibrarySetFilterType.SubjectID, id)));
+            recordingList.AddRange(FindByFilterInternal(new LibrarySetFilter(LibrarySetFilterType.SubjectId, id)));
             recordingList.AddRange(FindByFilterInternal(new LibrarySetFilter(LibrarySetFilterType.SubjectName, name)));
 
             // Merges the ID and name searches. The first hit per Guid wins. Name matches that
@@ -419,7 +419,7 @@ namespace BraneRix.UI.Core
                 {
                     switch (searchFilter.FilterType)
                     {
-                        case LibrarySetFilterType.SubjectID:
+                        case LibrarySetFilterType.SubjectId:
                             where = $@" (SubjectID LIKE ({LikeParameter(args, filterText)}) )";
                             break;
 
@@ -427,12 +427,12 @@ namespace BraneRix.UI.Core
                             where = $@" (SubjectName LIKE ({LikeParameter(args, filterText)}) )";
                             break;
 
-                        case LibrarySetFilterType.SubjectIDOrName:
+                        case LibrarySetFilterType.AnySubjectField:
                             where = $@" (SubjectID LIKE ({LikeParameter(args, filterText)}) 
 											   OR SubjectName LIKE ({LikeParameter(args, filterText)}) )";
                             break;
 
-                        case LibrarySetFilterType.All:
+                        case LibrarySetFilterType.AnyField:
                             where = $@" (SubjectID LIKE ({LikeParameter(args, filterText)}) 
 											   OR SubjectName LIKE ({LikeParameter(args, filterText)}) 
 											   OR Gender LIKE ({LikeParameter(args, filterText)}) 
@@ -517,12 +517,12 @@ namespace BraneRix.UI.Core
                 {
                     // Inside a set, only the SubjectIDOrName and All filter types narrow the
                     // results. The other types, and the tick bounds, return the whole set.
-                    if (searchFilter.FilterType == LibrarySetFilterType.SubjectIDOrName)
+                    if (searchFilter.FilterType == LibrarySetFilterType.AnySubjectField)
                     {
                         query += $@" AND (SubjectID LIKE ({LikeParameter(args, filterText)}) 
 											   OR SubjectName LIKE ({LikeParameter(args, filterText)}) )";
                     }
-                    else if (searchFilter.FilterType == LibrarySetFilterType.All)
+                    else if (searchFilter.FilterType == LibrarySetFilterType.AnyField)
                     {
                         query += $@" AND (SubjectID LIKE ({LikeParameter(args, filterText)}) 
 											   OR SubjectName LIKE ({LikeParameter(args, filterText)}) 

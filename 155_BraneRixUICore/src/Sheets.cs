@@ -109,7 +109,7 @@ namespace BraneRix.UI.Core
         /// <returns>if the sheet was closed</returns>
         private bool Close(ISheet sheet)
         {
-            var res = ShouldSave.Don_tSave;
+            var res = ShouldSave.No;
             // A missing workspace counts as read-only, so nothing is saved and the user is not
             // asked.
             var isReadOnly = _workspace == null || _workspace.IsReadOnly;
@@ -120,7 +120,7 @@ namespace BraneRix.UI.Core
                 {
                     if (saveableSheet.ShouldAlwaysSave)
                     {
-                        res = ShouldSave.Save;
+                        res = ShouldSave.Yes;
                     }
                     else
                     {
@@ -134,7 +134,7 @@ namespace BraneRix.UI.Core
                 // when the sheet was not in the list.
                 if (res != ShouldSave.Cancel)
                 {
-                    if (saveableSheet != null && res == ShouldSave.Save)
+                    if (saveableSheet != null && res == ShouldSave.Yes)
                     {
                         saveableSheet.Save();
                     }

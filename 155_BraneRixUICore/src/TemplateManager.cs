@@ -7,6 +7,7 @@ using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.SystemUtilities.Extensions;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.UI.Core
 {

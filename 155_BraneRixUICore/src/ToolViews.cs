@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Lorvitor.Analysis;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ApplicationModel.UI;
-using Lorvitor.Common.Graphing;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Reporting.Automatic;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.ParameterLibrary;
-using Lorvitor.SystemUI.UI;
 using System.Windows.Forms;
 
 namespace BraneRix.UI.Core

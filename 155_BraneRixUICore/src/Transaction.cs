@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ApplicationModel.UI;
-using Lorvitor.SystemUI.UI;
 
 namespace BraneRix.UI.Core
 {

@@ -7,7 +7,6 @@ using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ApplicationModel.Extensions;
 using log4net;
-using Lorvitor.SystemUI.Extensions;
 
 namespace BraneRix.UI.Core
 {/// <summary>

@@ -38,4 +38,14 @@ namespace Lorvitor.ComponentModel.Constants
 		public const string LongLocalPathPrefix = @"\\?\";
 		public const string LongNetworkPathPrefix = @"\\?\UNC\";
 	}
+
+	/// <summary>Identifiers of the recording library's fixed groups (155's LibraryManager, LiveFolderLibrarySet). The
+	/// default group's id is the old API's (028 Constants.Recordinglibrary); the other three are chosen in its pattern.</summary>
+	public static class RecordingLibrary
+	{
+		public static Guid DEFAULT_GROUP_ID = new Guid("10000000-0000-0000-0000-000000000001");
+		public static Guid RecentlyUpdatedGroupId = new Guid("10000000-0000-0000-0000-000000000002");
+		public static Guid RecordedThisMonthGroupId = new Guid("10000000-0000-0000-0000-000000000003");
+		public static Guid RecordedLastMonthGroupId = new Guid("10000000-0000-0000-0000-000000000004");
+	}
 }
