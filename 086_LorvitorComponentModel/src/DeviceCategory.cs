@@ -14,6 +14,7 @@ namespace Lorvitor.ComponentModel
         AccessPoint = 7,
         Other = 8,
         EEGAmplifier = 9,
+        RecordingStation = 11, // 155's Devices keeps recording stations out of its scanned list
         LorvitorDevice = 10 // 020's download-device utilities name the program's own recorders so
     }
 }

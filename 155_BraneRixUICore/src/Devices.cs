@@ -13,6 +13,7 @@ using System.Net.Sockets;
 using System.Text;
 using Lorvitor.SystemUtilities.Extensions;
 using System.Threading.Tasks;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.UI.Core
 {

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Associations;
-using Lorvitor.ComponentModel.Patients;
-using Lorvitor.ComponentModel.Remote;
-using BraneRix.UI.Core.Useful;
 
 namespace BraneRix.UI.Core
 {

@@ -24,6 +24,8 @@ namespace Lorvitor.ComponentModel.Constants
 		public static bool ApplyAliasingAutomatically = true;
 		public static int AudioGain = 100; // percent; set from the "T3.AudioGain" setting (155)
 		public static EventVisibility EventVisibility = EventVisibility.Editable; // set from the "EventVisibility" setting (155, 156)
+		public static string DeviceNetworkAdapter = string.Empty; // the adapter id devices are looked for on; set from LocalAppSettings (155)
+		public static int UPnPTimeout = 3000; // milliseconds; set from the "UPnPTimeout" setting, default 3000 (155)
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
 	}
 
