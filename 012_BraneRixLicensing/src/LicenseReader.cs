@@ -146,6 +146,19 @@ namespace BraneRix.Licensing
 			return LicenseReader.Read(fileName, true);
 		}
 
+		/// <summary>The licence in force: the loaded licence, or an empty one (no options) when there is none.</summary>
+		public static LicenseData GetActiveLicense()
+		{
+			return LoadLicense() ?? LicenseData.Empty;
+		}
+
+		/// <summary>Reads the active licence again (with the upgrades in the licence store), dropping the one held.</summary>
+		public static LicenseData UpdateActiveLicense()
+		{
+			Reset();
+			return GetActiveLicense();
+		}
+
 		public static LicenseData LoadLicense()
 		{
 			if (_chachedLicense != null)

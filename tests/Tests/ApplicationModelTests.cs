@@ -24,5 +24,23 @@ namespace Tests
             Assert.Equal("Analysis:2", NamedPeriodTemplates.Analysis.GetDefinition(2));
             Assert.Equal("Analysis", NamedPeriodTemplates.Analysis.GetDefinition());
         }
+
+        [Fact]
+        public void Marker_selection_is_modified_only_when_the_checked_types_differ_from_its_filters()
+        {
+            var content = new Lorvitor.ApplicationModel.ViewModels.MarkerSelectionContent(null, new[] { "MarkerType:apnea-obstructive" });
+            Assert.False(content.IsModified());
+
+            var apnea = new BraneRix.ParameterLibrary.Models.TypeItem("apnea", "Apnea");
+            var central = apnea.AddChild("central", "Central");
+            central.IsChecked = true;
+            content.UpdateSelection(central);
+            Assert.True(content.IsModified());
+            Assert.Equal(new[] { "MarkerType:apnea-central", "MarkerType:apnea-obstructive" }, System.Linq.Enumerable.OrderBy(content.AsFilterDefs(), d => d));
+
+            central.IsChecked = false;
+            content.UpdateSelection(central);
+            Assert.False(content.IsModified());
+        }
     }
 }

@@ -70,5 +70,24 @@ namespace Tests
             Assert.True(licensed.Matches(new MacAddresses("AA-BB-CC-00-00-00", "00-1a-2b-3c-4d-5e")));
             Assert.False(licensed.Matches(new MacAddresses("00-1A-2C-3C-4D-5E")));
         }
+
+        [Fact]
+        public void Features_are_activated_only_by_the_licence_options_and_none_without_a_licence()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            BasicLicenseProvider.Path = dir;
+            LicenseReader.Reset();
+
+            var unlicensed = new FeatureManager(false);
+            unlicensed.ActivateFeatures(LicenseReader.GetActiveLicense().Options);
+            Assert.DoesNotContain(unlicensed.ListFeatures(), f => f.IsActivated);
+
+            var edf = new FeatureManager(false);
+            edf.ActivateFeatures(new Options(new[] { new Option((int)BraneRix.ComponentModel.LicenseOption.FileFormatEdf) }));
+            var activated = edf.ListFeatures().FindAll(f => f.IsActivated);
+            Assert.Single(activated);
+            Assert.Equal(BraneRix.ComponentModel.LicenseOption.FileFormatEdf, activated[0].Option);
+        }
     }
 }

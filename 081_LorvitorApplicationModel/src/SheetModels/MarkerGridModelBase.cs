@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using Lorvitor.ApplicationModel.SheetModels.SignalViews;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
-using Lorvitor.ComponentModel.SimpleDataTypes.Scoring;
 
 namespace Lorvitor.ApplicationModel.SheetModels
 {

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
+using TypeItem = BraneRix.ParameterLibrary.Models.TypeItem;
+using RelayCommand = BraneRix.ComponentModel.ViewModels.RelayCommand;
 
 namespace Lorvitor.ApplicationModel.ViewModels
 {
