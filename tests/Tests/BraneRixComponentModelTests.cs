@@ -6,9 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // AppUtilities.LoadPlugins (021) is not in the build yet (its file needs IWorkspace, which waits
-    // for RecordingTemplate/RequestSignalEventArgs of 086 and BraneRix.Statistics of 152), so its
-    // test waits for it; these test the parts of the model that are in.
+    // The old-API model (028) and application model (021), AppUtilities.LoadPlugins among them.
     public class BraneRixComponentModelTests
     {
         static readonly DateTime T0 = new DateTime(2024, 1, 1, 22, 0, 0);
@@ -91,6 +89,46 @@ namespace Tests
             Assert.Equal(4, histogram.TotalCount);      // -5 and 12.5 are dropped
             Assert.Equal(new[] { 1, 2, 0, 1 }, Array.ConvertAll(histogram.Bins, b => b.Count));
             Assert.Equal(4, histogram.Bins[3].CumulativeCount);
+        }
+
+        const string OldToolPluginSource = @"
+public class OldTool : BraneRix.ComponentModel.ToolPlugin
+{
+    public override string ID { get { return ""OLD_TOOL""; } }
+    public override string Name { get { return ""Old tool""; } }
+    public override bool IsWorkspacePlugin { get { return false; } }
+    public override void RunTool(BraneRix.ComponentModel.IWorkspace workspace) { }
+}
+";
+
+        [Fact]
+        public void AppUtilities_loads_a_tool_plugin_on_021s_base_from_the_plugins_folder()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var options = new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = Path.Combine(plugins, "OldTool.Plugin.dll") };
+            options.ReferencedAssemblies.Add("System.dll");
+            options.ReferencedAssemblies.Add(typeof(AppUtilities).Assembly.Location);
+            var result = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options, OldToolPluginSource);
+            Assert.False(result.Errors.HasErrors);
+            var setPluginsPath = typeof(PathInfo).GetMethod("SetPluginsPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var cache = typeof(AppUtilities).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            string pluginsPath = PathInfo.PluginsPath;
+            setPluginsPath.Invoke(null, new object[] { plugins });
+            cache.SetValue(null, null);
+            try
+            {
+                var plugin = Assert.Single(AppUtilities.LoadPlugins(null, PluginType.Tool));
+
+                Assert.Equal("OLD_TOOL", plugin.ID);
+                Assert.Equal(LicensingStatus.HasValidLicense, plugin.Licensing);
+                Assert.Empty(AppUtilities.LoadPlugins(null, PluginType.Sheet));
+            }
+            finally
+            {
+                setPluginsPath.Invoke(null, new object[] { pluginsPath });
+                cache.SetValue(null, null);
+            }
         }
     }
 }

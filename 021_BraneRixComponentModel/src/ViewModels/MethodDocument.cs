@@ -29,6 +29,11 @@ namespace BraneRix.ComponentModel.ViewModels {
 			_getSignalGroupLabel = getSignalGroupLabel;
 		}
 
+		/// <summary>Labels marker filters and signal groups through the managers (ManagerExtensions).</summary>
+		public MethodDocument(MethodModel method, IEventManager eventManager, ISignalTypeManager signalTypeManager)
+			: this(method, defs => eventManager.GetFilterLabel(defs), group => signalTypeManager.GetSignalGroupLabel(group)) {
+		}
+
 		public MethodModel Method { get; private set; }
 
 		/// <summary>
@@ -43,7 +48,7 @@ namespace BraneRix.ComponentModel.ViewModels {
 		/// Built on first use and kept, so later changes to the method or label functions do not
 		/// alter it.
 		/// </summary>
-		public MethodDescription Description { get { return _description ?? (_description = new MethodDescription(Method.Description, Method.Arguments, _getFilterLabel, _getSignalGroupLabel)); } }
+		public MethodDescription Description { get { return _description ?? (_description = new MethodDescription(Method.Description, id => Method.Arguments[id], _getFilterLabel, _getSignalGroupLabel)); } }
 
 		/// <summary>
 		/// Plain parts become text and every other kind becomes a link; an unknown part kind
@@ -53,14 +58,14 @@ namespace BraneRix.ComponentModel.ViewModels {
 			var links = new TextLinks();
 			foreach (MethodDescriptionPart part in Description) {
 				switch (part.Type) {
-					case MethodDescriptionPart.PartType.Part:
+					case MethodDescriptionPart.PartType.Text:
 						links.AppendText(part.Content);
 						break;
 					case MethodDescriptionPart.PartType.Period:
 						links.AppendLinkText(part.Content, part.Id, RaisePeriodClicked);
 						break;
-					case MethodDescriptionPart.PartType.Type:
-						// Type parts ask for a marker selection.
+					case MethodDescriptionPart.PartType.Marker:
+						// Marker parts ask for a marker selection.
 						links.AppendLinkText(part.Content, part.Id, RaiseTypeClicked);
 						break;
 					case MethodDescriptionPart.PartType.Signal:
