@@ -13,6 +13,7 @@ namespace BraneRix.ComponentModel
         Double,
         Ticks,
         Text,
-        Blob
+        Blob,
+        String = Text, CurrentString = Text, Integer = Long // names 026 and 152 use for the same stored types (as 086's FieldType)
     }
 }

@@ -58,6 +58,18 @@ namespace Lorvitor.DynamicParameters
                 .OverlappingReference.Periods.Trimmed.TotalDuration;
         }
 
+        // Time of the position's markers within sleep (in bed when no stage was scored).
+        public static TimeSpan DurationInPosition(IStatsInPeriod statistics, Expression position)
+        {
+            return DurationInMarkerType(statistics, position);
+        }
+
+        // Time of the sleep type within analysis (in bed when no stage was scored).
+        public static TimeSpan DurationInSleep(IStatsInPeriod statistics, Expression sleepType)
+        {
+            return InSleep(statistics, sleepType).Periods.TotalDuration;
+        }
+
         public static Periods ApneaInPeriodInMarkerTypePeriods(IStatisticsManager statistics, NamedPeriod period,
             Expression markerType)
         {

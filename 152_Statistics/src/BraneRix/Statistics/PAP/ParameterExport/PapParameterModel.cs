@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using Lorvitor.ComponentModel;
+using Lorvitor.CommonUtilities;
 using Lorvitor.ParameterLibrary;
 
 namespace BraneRix.Statistics.PAP.ParameterExport
@@ -54,7 +55,8 @@ namespace BraneRix.Statistics.PAP.ParameterExport
             writer.WriteStartElement("Parameters");
             foreach (var (value, parameter) in Parameters)
             {
-                ParameterUtilities.WritePapParameter(writer, parameter, value);
+                // WritePapParameter stands in no part: 025's WriteParameter writes the parameter element.
+                ParameterUtilities.WriteParameter(writer, parameter, value);
             }
             writer.WriteEndElement();
 

@@ -16,7 +16,7 @@ namespace BraneRix.Statistics.PAP.ParameterExport
         /// Parameter names that GetPapParameters looks up, in the order the results are returned
         /// and later exported.
         /// </summary>
-        private static readonly ILog Log = LogManager.GetLogger(typeof(Exporter));
+        private static readonly ILog Log = LogManager.GetLogger(typeof(PapParametersHelper));
 
         private static readonly string[] PapParameters =
         {
