@@ -75,5 +75,31 @@ namespace Tests
             Assert.Equal(1.0, result.CpapEpapCumulativeTime.Last(), 6);
             Assert.Null(result.IpapCumulativeTime);
         }
+
+        [Fact]
+        public void Pap_export_groups_the_periods_by_type_and_writes_na_for_a_parameter_that_fails()
+        {
+            var low = new CPapPeriods(new CPapPeriod(5, new Period(T0, TimeSpan.FromHours(2))));
+            var high = new CPapPeriods(new CPapPeriod(8, new Period(T0 + TimeSpan.FromHours(2), TimeSpan.FromHours(6))));
+            var ahi = new Lorvitor.ParameterLibrary.StatisticsParameter(x => 0) { Definition = "AHI", Label = "AHI" };
+            var tst = new Lorvitor.ParameterLibrary.StatisticsParameter(x => 0) { Definition = "TST", Label = "TST" };
+
+            // The value function fails for TST: its value becomes "na", AHI keeps its value.
+            var values = BraneRix.Statistics.PAP.ParameterExport.PapParametersHelper.GetPapParameterValues(
+                new IParameter[] { ahi, tst }, p => p == tst ? throw new InvalidOperationException() : "7.5");
+            var models = new[] { low, high }.Select(p => new BraneRix.Statistics.PAP.ParameterExport.PapParameterModel(p, values));
+
+            var text = new System.IO.StringWriter();
+            using (var writer = new System.Xml.XmlTextWriter(text))
+                BraneRix.Statistics.PAP.ParameterExport.PapParametersHelper.ToXml(models, writer);
+            var xml = System.Xml.Linq.XElement.Parse(text.ToString());
+
+            // Both CPAP sets share one wrapper named by the plural of their type.
+            Assert.Equal("PAPData", xml.Name.LocalName);
+            var group = Assert.Single(xml.Elements());
+            Assert.Equal(low.Name + "s", group.Name.LocalName);
+            Assert.Equal(2, group.Elements(low.Name).Count());
+            Assert.Equal(new[] { "7.5", "na" }, group.Elements().First().Element("Parameters").Elements("parameter").Select(e => e.Element("value").Value));
+        }
     }
 }
