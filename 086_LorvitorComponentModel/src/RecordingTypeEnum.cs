@@ -7,6 +7,7 @@ namespace Lorvitor.ComponentModel
     {
         Online,
         A1Ambulatory,
-        T3Ambulatory
+        T3Ambulatory,
+        Remote // 126 keeps devices of remote recording types; appended, so the stored numbers of the others stay
     }
 }

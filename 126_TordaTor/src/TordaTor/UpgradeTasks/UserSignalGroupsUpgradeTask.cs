@@ -3,10 +3,12 @@ using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.SignalTyping;
 using System;
 using System.Linq;
+using Lorvitor.ComponentModel.Extensions;
 using SignalType = Lorvitor.ComponentModel.SignalType;
 
 namespace TordaTor.UpgradeTasks
 {
+    using SignalGroup = BraneRix.DataEngine.SignalTyping.SignalGroup; // 111 has a SignalGroup of its own in the global namespace
     /// <summary>
     /// Merges the user's signal types and groups from OldDb into NewDb's settings; groups NewDb
     /// already has are kept as they are.
