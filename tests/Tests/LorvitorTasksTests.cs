@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
+using BraneRix.DataEngine;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Lorvitor.ScoringEngine;
+using Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler;
+using Xunit;
+
+namespace Tests
+{
+    // The /lorvitor tasks (127) run on a recording written through 111's LorvitorFileFormat and loaded through 089's
+    // LoadManager. The handler's own context (LorvitorCommandContext) needs 155's Application and a Workspace class,
+    // neither in the build yet, so the tasks get a context that records what they write, and a workspace that
+    // answers IsLoaded, Recording and Save only.
+    public class LorvitorTasksTests
+    {
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        class Context : ILorvitorCommandContext
+        {
+            public readonly List<string> Lines = new List<string>();
+            public readonly List<int> Errors = new List<int>();
+            public LorvitorCommandLineSettings Settings { get; set; } = new LorvitorCommandLineSettings();
+            public IApplication Application { get; set; }
+            public IWorkspace Workspace { get; set; }
+            public DownloadDeviceInformation DownloadDeviceInformation { get; set; }
+            public Task Close() => Task.FromResult(0);
+            public bool WriteErrorsAndReturn(IEnumerable<(int, string)> failures) { foreach (var f in failures) WriteError(f.Item1, f.Item2); return false; }
+            public bool WriteErrorAndReturn(int code, string message) { WriteError(code, message); return false; }
+            public void WriteWarning(string comment) => Lines.Add("Warning: " + comment);
+            public void WriteError(int code, string comment, string stack = "") { Errors.Add(code); Lines.Add("Error " + code + ": " + comment); }
+            public void WriteToConsole(string text) => Lines.Add(text);
+            public Task<bool> OpenRecording() => Task.FromResult(false);
+        }
+
+        class LoadedWorkspace : RealProxy
+        {
+            readonly IRecording _recording;
+            LoadedWorkspace(IRecording recording) : base(typeof(IWorkspace)) { _recording = recording; }
+            public static IWorkspace Of(IRecording recording) => (IWorkspace)new LoadedWorkspace(recording).GetTransparentProxy();
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object result;
+                switch (call.MethodName)
+                {
+                    case "get_IsLoaded": result = true; break;
+                    case "get_Recording": result = _recording; break;
+                    case "Save": result = Task.FromResult(true); break;
+                    default: throw new NotSupportedException(call.MethodName);
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static string NewFolder()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lorvitor-task-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        static void WriteSignal(string dir, SignalType type, string label, double rate, double[] samples)
+        {
+            var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+            var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(Start);
+            Assert.True(signal.ActiveSession.Write(samples));
+            signal.ActiveSession.Close();
+            signal.Dispose();
+        }
+
+        static IRecording Load(string dir)
+        {
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var manager = new Lorvitor.DataManagement.LoadManager(scan, null, new LorvitorFileFormat(), null, false);
+            manager.Load(System.Threading.CancellationToken.None).Wait();
+            return manager.Recording;
+        }
+
+        static void Dispose(IRecording recording)
+        {
+            foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
+        }
+
+        [Fact]
+        public void ExportSignals_WritesTheNamedSignalsSamples_AndFailsOnAnAbsentOne()
+        {
+            var dir = NewFolder();
+            var thorax = Enumerable.Range(0, 60).Select(i => 0.5 * i).ToArray();
+            WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, thorax);
+            var recording = Load(dir);
+            var output = NewFolder();
+            var context = new Context { Workspace = LoadedWorkspace.Of(recording) };
+            context.Settings.OutputFolder = output;
+            context.Settings.SignalsToExport = SignalTypes.ThoraxBeltAC.ToString();
+
+            Assert.True(new LorvitorExportSignalsTask().ExecuteWithOutput(context).Result);
+            Assert.Equal(new[] { "Task: Export Signals", "Success" }, context.Lines);
+            var text = File.ReadAllLines(Path.Combine(output, SignalTypes.ThoraxBeltAC + ".txt"));
+            Assert.Equal(thorax, text.Select(l => double.Parse(l, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+
+            context.Settings.SignalsToExport = SignalTypes.ThoraxBeltAC + ";" + SignalTypes.AbdomenBeltAC;
+            Assert.False(new LorvitorExportSignalsTask().ExecuteWithOutput(context).Result);
+            Assert.Equal("Fail", context.Lines.Last());
+            Dispose(recording);
+
+            // no workspace: error 1, nothing run
+            var none = new Context();
+            Assert.False(new LorvitorExportSignalsTask().ExecuteWithOutput(none).Result);
+            Assert.Equal(new[] { 1 }, none.Errors);
+        }
+
+        [Fact]
+        public void Details_WritesTheRecordingsSignalsAsJson()
+        {
+            var dir = NewFolder();
+            WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 40).Select(i => 1.0 * i).ToArray());
+            WriteSignal(dir, SignalTypes.AbdomenBeltAC, "Abdomen", 4, Enumerable.Range(0, 16).Select(i => 2.0).ToArray());
+            var recording = Load(dir);
+            var output = NewFolder();
+            var context = new Context { Workspace = LoadedWorkspace.Of(recording) };
+            context.Settings.OutputFolder = output;
+
+            Assert.True(new LorvitorRecordingDetailsTask().ExecuteWithOutput(context).Result);
+            Dispose(recording);
+
+            var details = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(output, "details.json")));
+            var infos = details["SignalInfoList"].ToDictionary(i => (string)i["Label"]);
+            Assert.Equal(new[] { "Abdomen", "Thorax" }, infos.Keys.OrderBy(k => k));
+            Assert.Equal(40, (long)infos["Thorax"]["Sessions"].Single()["NumberOfSamples"]);
+            Assert.Equal(4.0, (double)infos["Abdomen"]["Sessions"].Single()["SamplingRate"]);
+        }
+
+        // LorvitorExportEventsTask is internal to Core
+        static LorvitorCommandLineTask ExportEvents() => (LorvitorCommandLineTask)Activator.CreateInstance(
+            typeof(LorvitorExportSignalsTask).Assembly.GetType("Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler.LorvitorExportEventsTask", true), true);
+
+        [Fact]
+        public void ExportEvents_WritesEveryMarkerOfTheNamedScoring_AndChecksItsInputsInOrder()
+        {
+            var dir = NewFolder();
+            WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 40).Select(i => 1.0 * i).ToArray());
+            var loaded = Load(dir);
+            // the markers are saved as scoring group "night" through 020's ScoringsController, as the program saves them
+            var scorings = new Scorings();
+            var key = new ScoringKey("tech", "manual", ScoringType.Manual, Start);
+            var db = Path.Combine(dir, "scoring.ndb");
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(db))
+            {
+                var controller = new ScoringsController(scorings, new BraneRix.DataEngine.Sqlite.SqliteScoringWriter(data), "rec");
+                controller.New(key);
+                ((IAddMarkers)controller.Scorings[key]).Add(new Marker(new Period(Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));
+                ((IAddMarkers)controller.Scorings[key]).Add(new Marker(new Period(Start + TimeSpan.FromSeconds(30), TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+                Assert.True(controller.SaveActiveGroupAs("night"));
+            }
+            var recording = new Recording(new RecordingInfo(), loaded.Signals, scorings, new MediaChannels(), new string[0]);
+            var output = NewFolder();
+            var context = new Context { Workspace = LoadedWorkspace.Of(recording) };
+            var name = "night";
+
+            // scoring name, then a known scoring, then the output folder
+            Assert.False(ExportEvents().ExecuteWithOutput(context).Result);
+            context.Settings.ExportEventsScoring = "nobody";
+            Assert.False(ExportEvents().ExecuteWithOutput(context).Result);
+            context.Settings.ExportEventsScoring = name;
+            Assert.False(ExportEvents().ExecuteWithOutput(context).Result);
+            Assert.Equal(new[] { 550, 552, 553 }, context.Errors);
+
+            context.Settings.UseOutputFolder = true;
+            context.Settings.OutputFolder = output;
+            Assert.True(ExportEvents().ExecuteWithOutput(context).Result);
+            Dispose(loaded);
+
+            var file = Path.Combine(output, "night_events.csv");
+            var lines = File.ReadAllLines(file);
+            Assert.Equal("StartTime,EndTime,Duration,EventType,SourceSignal,Properties", lines[0]);
+            Assert.Equal(3, lines.Length);
+            Assert.StartsWith(FormattableString.Invariant($"{Start},{Start.AddSeconds(30)},{TimeSpan.FromSeconds(30)},{FullTypes.Sleep.Wake}"), lines[1]);
+            Assert.StartsWith(FormattableString.Invariant($"{Start.AddSeconds(30)},{Start.AddSeconds(60)},{TimeSpan.FromSeconds(30)},{FullTypes.Sleep.S2}"), lines[2]);
+        }
+    }
+}
