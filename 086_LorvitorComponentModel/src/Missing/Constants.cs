@@ -24,6 +24,8 @@ namespace Lorvitor.ComponentModel.Constants
 		public static bool ApplyAliasingAutomatically = true;
 		public static int AudioGain = 100; // percent; set from the "T3.AudioGain" setting (155)
 		public static EventVisibility EventVisibility = EventVisibility.Editable; // set from the "EventVisibility" setting (155, 156)
+		public static string DeviceNetworkAdapter = string.Empty; // the adapter id devices are looked for on; set from LocalAppSettings (155)
+		public static int UPnPTimeout = 3000; // milliseconds; set from the "UPnPTimeout" setting, default 3000 (155)
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
 	}
 
@@ -37,5 +39,15 @@ namespace Lorvitor.ComponentModel.Constants
 	{
 		public const string LongLocalPathPrefix = @"\\?\";
 		public const string LongNetworkPathPrefix = @"\\?\UNC\";
+	}
+
+	/// <summary>Identifiers of the recording library's fixed groups (155's LibraryManager, LiveFolderLibrarySet). The
+	/// default group's id is the old API's (028 Constants.Recordinglibrary); the other three are chosen in its pattern.</summary>
+	public static class RecordingLibrary
+	{
+		public static Guid DEFAULT_GROUP_ID = new Guid("10000000-0000-0000-0000-000000000001");
+		public static Guid RecentlyUpdatedGroupId = new Guid("10000000-0000-0000-0000-000000000002");
+		public static Guid RecordedThisMonthGroupId = new Guid("10000000-0000-0000-0000-000000000003");
+		public static Guid RecordedLastMonthGroupId = new Guid("10000000-0000-0000-0000-000000000004");
 	}
 }
