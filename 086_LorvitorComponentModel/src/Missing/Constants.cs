@@ -17,6 +17,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static bool IgnoreSegmentsDuringDownload = false;
 		public static TimeSpan IgnoreSegmentsDuration = TimeSpan.FromMinutes(2.00);
 		public static bool AdminMode = false;
+		public static IConsoleRecordingConfiguration ConsoleRecordingConfiguration; // set by the /configure command-line handler (130)
 		public static string UserName = string.Empty;
 		public static string[] WakeCriticalMarkerDefinitions = new string[0]; // set from the "WakeCriticalMarkers" setting (155)
 		public static int DefaultEpochDuration = 30; // 028's values; 020 reads them

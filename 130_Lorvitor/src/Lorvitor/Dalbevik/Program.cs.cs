@@ -14,43 +14,24 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using Data.Engine;
 
 using log4net;
 using log4net.Config;
 using log4net.Repository.Hierarchy;
 
 using Lorvitor.ApplicationModel;
-using Lorvitor.ApplicationModel.Reporting;
 using Lorvitor.ApplicationModel.Settings;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.DataManagement;
 
-using Lorvitor.Licensing;
-using Lorvitor.Licensing.Attributes;
+using BraneRix.Licensing;
 using Lorvitor.Dalbevik.Auditing;
-using Lorvitor.Dalbevik.ControlHost;
+using Lorvitor.Dalbevik.Auditing.Properties;
 using Lorvitor.Dalbevik.Dialogs;
-using Lorvitor.Dalbevik.ImportExport;
-using Lorvitor.Dalbevik.Menus;
-using Lorvitor.Dalbevik.Menus.Actions;
-using Lorvitor.Dalbevik.Menus.Actions.Controls;
-using Lorvitor.Dalbevik.Menus.Actions.Plots;
-using Lorvitor.Dalbevik.Menus.Builders;
-using Lorvitor.Dalbevik.Menus.Extensions;
-using Lorvitor.Dalbevik.Settings;
-using Lorvitor.Dalbevik.StatisticsControl;
-using Lorvitor.Dalbevik.Views;
-using Lorvitor.Dalbevik.Scoring;
-using Lorvitor.Dalbevik.Treeview;
-using Lorvitor.Dalbevik.UI;
 using Lorvitor.SystemUI;
 using Lorvitor.Upgrader;
-using Lorvitor.Viewer.AppStateControls.TrialLicense;
 using BraneRix.UI.Core;
-using BraneRix.UI.Forms.AppState;
-using BraneRix.UI.Forms.SleepTreatment;
 using BraneRix.Viewer;
 using Strings = Lorvitor.Dalbevik.Resources.Strings;
 using Application = System.Windows.Forms.Application;
@@ -122,14 +103,14 @@ namespace Lorvitor.Dalbevik
 
 			// Runs with a null application, so handlers at this activation must not depend on it.
 			// If any of them handles the arguments, startup stops here and no UI is created.
-			if (TestAndExecuteCommandline( _args, null, CommandlineActivation.AfterSettingsLoaded ))
+			if (TestAndExecuteCommandline( _args, null, CommandlineActivation.Immediate ))
 			{
 				return;
 			}
 
 			// Runs before data initialization. Its result is ignored, so startup continues even if
 			// a handler ran.
-			TestAndExecuteCommandline( _args, _application, CommandlineActivation.BeforeInitializingData );
+			TestAndExecuteCommandline( _args, _application, CommandlineActivation.BeforeApplication );
 
 			SetLanguageID( _application );
 
@@ -305,7 +286,7 @@ namespace Lorvitor.Dalbevik
 			// loop starts.
 			Application.Idle -= Application_Idle;
 
-			Program.TestAndExecuteCommandline( _args, _application, CommandlineActivation.Idle );
+			Program.TestAndExecuteCommandline( _args, _application, CommandlineActivation.Application );
 
 			// Guarantees one workspace exists when no Idle command-line handler created one.
 			if (_application.Workspaces.Length == 0)

@@ -21,7 +21,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
 
       public CommandDescription Description => null;
 
-      public CommandlineActivation Activation => CommandlineActivation.ComponentReady;
+      public CommandlineActivation Activation => CommandlineActivation.BeforeApplication;
 
       public bool CanHandle(string[] args)
       {

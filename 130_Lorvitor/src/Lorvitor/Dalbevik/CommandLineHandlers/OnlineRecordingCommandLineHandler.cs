@@ -21,7 +21,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
 
       const string ArgumentPrefix = "dalbevik:";
 
-      public CommandlineActivation Activation => CommandlineActivation.Context;
+      public CommandlineActivation Activation => CommandlineActivation.Application;
 
       public bool CanHandle(string[] args)
       {

@@ -26,7 +26,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
 
       public CommandDescription Description => null;
 
-      public CommandlineActivation Activation => CommandlineActivation.Context;
+      public CommandlineActivation Activation => CommandlineActivation.Application;
 
       public bool CanHandle(string[] args)
       {

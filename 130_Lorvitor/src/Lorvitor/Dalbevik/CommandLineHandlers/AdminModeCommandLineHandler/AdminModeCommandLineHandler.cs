@@ -1,12 +1,13 @@
 using System.Security.Principal;
 using System.Threading.Tasks;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace Lorvitor.Dalbevik.CommandLineHandlers.AdminModeCommandLineHandler
 {
    class AdminModeCommandLineHandler : ICommandLineHandler
    {
-      public CommandlineActivation Activation => CommandlineActivation.ComponentReady;
+      public CommandlineActivation Activation => CommandlineActivation.BeforeApplication;
 
       public bool CanHandle(string[] args)
       {

@@ -12,7 +12,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.ApplicationUpgradeCommandLineHan
    {
       public CommandDescription Description => new CommandDescription("/upgrade");
 
-      public CommandlineActivation Activation => CommandlineActivation.Always;
+      public CommandlineActivation Activation => CommandlineActivation.Immediate;
 
       public Task<Validation> Activate(object state,
                                        CommandActivationInfo info,

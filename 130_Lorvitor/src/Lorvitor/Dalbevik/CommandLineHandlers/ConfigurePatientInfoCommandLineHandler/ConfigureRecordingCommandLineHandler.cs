@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.DataEngine;
 
@@ -15,7 +16,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.ConfigurePatientInfoCommandLineH
 
       public CommandDescription Description => new CommandDescription(Switch);
 
-      public CommandlineActivation Activation => CommandlineActivation.Context;
+      public CommandlineActivation Activation => CommandlineActivation.Application;
 
       public bool CanHandle(string[] args)
       {

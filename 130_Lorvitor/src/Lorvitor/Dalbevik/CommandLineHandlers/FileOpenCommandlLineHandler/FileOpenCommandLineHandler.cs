@@ -8,7 +8,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.FileOpenCommandlLineHandler
 {
    internal class FileOpenCommandLineHandler : ICommandLineHandler
    {
-      public CommandlineActivation Activation => CommandlineActivation.Context;
+      public CommandlineActivation Activation => CommandlineActivation.Application;
 
       public bool CanHandle(string[] args)
       {

@@ -7,7 +7,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.GDTCommandLineHandler
 {
    class GDTCommandLineHandler : ICommandLineHandler
    {
-      public CommandlineActivation Activation => CommandlineActivation.Context;
+      public CommandlineActivation Activation => CommandlineActivation.Application;
 
       public bool CanHandle(string[] args)
       {

@@ -29,7 +29,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
         private string _recordingId;
         private const string ArgumentPrefix = "dalbevik:";
 
-        public CommandlineActivation Activation => CommandlineActivation.ValidOnlyInAppMode;
+        public CommandlineActivation Activation => CommandlineActivation.Application;
 
         /// <summary>
         /// Only the first two arguments are checked; anything after the link is ignored here.
