@@ -2,6 +2,7 @@ using Lorvitor.CommonStrings;
 using Lorvitor.CommonStyles;
 using log4net;
 using Lorvitor.CommonImages;
+using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
 using System;
