@@ -26,6 +26,8 @@ namespace Lorvitor.ComponentModel.Constants
 		public static EventVisibility EventVisibility = EventVisibility.Editable; // set from the "EventVisibility" setting (155, 156)
 		public static string DeviceNetworkAdapter = string.Empty; // the adapter id devices are looked for on; set from LocalAppSettings (155)
 		public static int UPnPTimeout = 3000; // milliseconds; set from the "UPnPTimeout" setting, default 3000 (155)
+		public static bool UseFolderContentHashForLocationScanning = false; // set from the application settings (155); 155's library scan reads it
+		public static int DirectoryExistsCheckTimeoutMilliseconds = 500; // set from the "DirectoryExistsCheckTimeoutMilliseconds" setting, default 500 (155)
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
 	}
 

@@ -10,6 +10,7 @@ using BraneRix.UI.Core.Models;
 using Newtonsoft.Json;
 using Lorvitor.SystemUtilities;
 using log4net;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.UI.Core.DirectoryProcessors {
     /// <summary>

@@ -5,13 +5,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using ScoringEngine.Core;
 using BraneRix.UI.Core.Models;
 using log4net;
-using QuadeZo.QuadeZo.FileEngine;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
-using Lorvitor.DataManagement.Records;
 
 using Lorvitor.SystemUtilities;
 

@@ -1,11 +1,12 @@
 namespace BraneRix.UI.Core.FolderWatcher
 {
 	/// <summary>
-	/// Only creation and write-time changes are distinguished; deletions have no member.
+	/// The kind of change a folder event carries. FolderWatcherProcessor turns a Deleted into Created (a full rescan).
 	/// </summary>
 	public enum ChangeType
 	{
 		Created,
-		WriteTimeChanged
+		WriteTimeChanged,
+		Deleted
 	}
 }

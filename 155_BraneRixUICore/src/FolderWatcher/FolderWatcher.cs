@@ -10,10 +10,10 @@ using SystemUtilities;
 using Lorvitor.SystemUtilities;
 
 using Lorvitor;
-using Lorvitor.Base;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using log4net;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.CommonStrings;
 
 namespace BraneRix.UI.Core.FolderWatcher {
