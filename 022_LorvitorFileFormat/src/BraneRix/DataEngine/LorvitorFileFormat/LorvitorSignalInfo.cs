@@ -1,5 +1,6 @@
 using System;
 using BraneRix.ComponentModel;
+using SIUnit = Lorvitor.ComponentModel.SIUnit; // 086's (the one built)
 
 namespace BraneRix.DataEngine.LorvitorFileFormat
 {

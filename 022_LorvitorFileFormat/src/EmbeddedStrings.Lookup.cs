@@ -1,0 +1,8 @@
+/// <summary>
+/// Accessor of the strings that this part hides. It decodes nothing: each key gives back a
+/// placeholder made from the key alone, the same key the same placeholder.
+/// </summary>
+internal static partial class EmbeddedStrings
+{
+    internal static string Lookup(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+}
