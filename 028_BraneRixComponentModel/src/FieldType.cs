@@ -13,6 +13,7 @@ namespace BraneRix.ComponentModel
         Double,
         Ticks,
         Text,
-        Blob
+        Blob,
+        String = Text  // the name 008 uses for the same stored type (as in 086's FieldType)
     }
 }
