@@ -107,10 +107,10 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
         public void UpdateUnit() {
             var u = SIUnit.Parse(unit);
             unit = u.Unit;
-            // Offset and scale are divided by the unit's factor so that each stored sample keeps
-            // the same physical value in the new unit.
-            offset /= u.ScaleFactor;
-            scale /= u.ScaleFactor;
+            // Offset and scale are multiplied by the prefix's factor (1e-6 for "u") so that each
+            // stored sample keeps the same physical value in the new unit.
+            offset *= u.ScaleFactor;
+            scale *= u.ScaleFactor;
         }
 
         /// <summary>
