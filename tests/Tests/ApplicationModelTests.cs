@@ -42,5 +42,19 @@ namespace Tests
             content.UpdateSelection(central);
             Assert.False(content.IsModified());
         }
+
+        [Fact]
+        public void Signal_selection_applies_a_changed_group_only()
+        {
+            var selection = new Lorvitor.ApplicationModel.ViewModels.SignalSelection(null, "EEG");
+            string applied = null;
+            selection.Applied += (sender, e) => applied = e.Data;
+            Assert.False(selection.OK.CanExecute(null));
+
+            selection.ActiveGroupId = "EOG";
+            Assert.True(selection.OK.CanExecute(null));
+            selection.OK.Execute(null);
+            Assert.Equal("EOG", applied);
+        }
     }
 }

@@ -145,5 +145,15 @@ namespace Tests
             dto.MethodId = Guid.NewGuid();
             Assert.Null(CustomParameter.FromDto(dto).Active.Value);
         }
+
+        [Fact]
+        public void Only_the_formats_that_cover_a_methods_output_apply_to_it()
+        {
+            var units = MethodFormats.ApplicableTo(MethodOutputType.Percentage).ToList();
+
+            Assert.Contains(units, f => f is PercentageFormat);
+            Assert.DoesNotContain(units, f => f is DateFormat);
+            Assert.All(units, f => Assert.Equal(MethodOutputType.Percentage, f.OutputType & MethodOutputType.Percentage));
+        }
     }
 }

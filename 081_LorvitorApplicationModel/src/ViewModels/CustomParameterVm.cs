@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using RelayCommand = BraneRix.ComponentModel.ViewModels.RelayCommand;
 using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary.Models;
 

@@ -2,6 +2,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary;
 using Lorvitor.ParameterLibrary.Models;
 using System.ComponentModel;
+using RelayCommand = BraneRix.ComponentModel.ViewModels.RelayCommand;
 
 namespace Lorvitor.ApplicationModel.ViewModels
 {

@@ -19,6 +19,15 @@ namespace Lorvitor.ParameterLibrary.Models
 		}
 
 		/// <summary>
+		/// The formats that apply to a method's output: those whose output type covers every flag of
+		/// outputType (the rule of 007's MethodFormats.ApplicableTo).
+		/// </summary>
+		public static IEnumerable<MethodFormat> ApplicableTo(MethodOutputType outputType)
+		{
+			return new MethodFormats().GetAvailableFormats().Where(format => (format.OutputType & outputType) == outputType);
+		}
+
+		/// <summary>
 		/// Gets the available formats.
 		/// </summary>
 		/// <returns>
