@@ -1,7 +1,7 @@
 using System;
 using Lorvitor.ComponentModel;
-using Lorvitor.Licensing;
-using Lorvitor.Licensing.Attributes;
+using BraneRix.Licensing;
+using OptionRange = BraneRix.ComponentModel.OptionRangeAttribute;
 using System.ComponentModel;
 
 namespace BraneRix.DataDecryption.LorvitorT3DataDecryption

@@ -1,6 +1,6 @@
 using System.ComponentModel;
-using Lorvitor.Licensing;
-using Lorvitor.Licensing.Attributes;
+using BraneRix.Licensing;
+using BraneRix.ComponentModel;
 
 [LicenseProvider(typeof(BasicLicenseProvider))]
 [ClassLicensing("E96481F9-EE98-4A9D-830A-46CB02E7807B", new LicenseOption[] { LicenseOption.EdfImport, LicenseOption.EdfExport, LicenseOption.Basic })]

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using log4net;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.Licensing;
+using BraneRix.Licensing;
 using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities;
 using Lorvitor.SystemUtilities.Extensions;
