@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BraneRix.Logging;
 using BraneRix.Logging.DataFormatters;
 using BraneRix.Logging.EventFormatters;
@@ -63,6 +64,23 @@ namespace Tests
             var filter = new LevelFilter(new[] { Level.Warning, Level.Exception });
             Assert.True(filter.Accepts(new Event(Level.Exception, "x", null, null, null)));
             Assert.False(filter.Accepts(new Event(Level.Debug, "y", null, null, null)));
+        }
+
+        [Fact]
+        public void Simple_file_logger_appends_its_events_encrypted_for_the_user()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var logger = new SimpleFileLogger(path);
+            logger.Open();
+            logger.Warning("disk low", "io");
+            logger.Close();
+
+            byte[] file = File.ReadAllBytes(path);
+            Assert.DoesNotContain("disk low", System.Text.Encoding.Unicode.GetString(file));
+            var plain = new List<byte>();
+            for (int at = 0; at < file.Length; at += 4 + BitConverter.ToInt32(file, at))
+                plain.AddRange(System.Security.Cryptography.ProtectedData.Unprotect(file.Skip(at + 4).Take(BitConverter.ToInt32(file, at)).ToArray(), null, System.Security.Cryptography.DataProtectionScope.CurrentUser));
+            Assert.Contains("[io] disk low", System.Text.Encoding.Unicode.GetString(plain.ToArray()));
         }
     }
 }
