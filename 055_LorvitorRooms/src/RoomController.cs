@@ -2,7 +2,7 @@
 
 using log4net;
 using Lorvitor.ApplicationModel;
-using Lorvitor.CommonImages.Extensions;
+// (the device image and label extensions are 081's DeviceDecorator, in Lorvitor.ApplicationModel)
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;

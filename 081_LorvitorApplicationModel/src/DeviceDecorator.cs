@@ -11,7 +11,7 @@ namespace Lorvitor.ApplicationModel
         /// Find and set the image, device name, and device summary of a device using the specified IDeviceUIPlugin and IDevicePlugin.
         /// </summary>
         /// <param name="device">The device to decorate.</param>
-        public static bool AddImageAndLabelsToDevice(DeviceInformation device)
+        public static bool AddImageAndLabelsToDevice(this DeviceInformation device)
         {
             // Find matching UI plugin to use, if applicable
             var deviceUiPlugin = AppUtilities.GetDeviceUiPlugin(device.Id);
@@ -61,7 +61,7 @@ namespace Lorvitor.ApplicationModel
         /// Loop through Devices in a Study and if an IDevicePlugin and IDeviceUIPlugin exists, set the image and, in some cases, the name of the device.
         /// </summary>
         /// <param name="room">The room for which to update the device informations</param>
-        public static void AddImagesAndLabelsToRoomDevices(Room room)
+        public static void AddImagesAndLabelsToRoomDevices(this Room room)
         {
             // A null room is ignored. The per-device result is discarded.
             if (room != null)

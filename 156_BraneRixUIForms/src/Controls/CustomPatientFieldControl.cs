@@ -54,8 +54,8 @@ namespace BraneRix.UI.Forms.Controls
 
 			switch (template.Type)
 			{
-				case PatientFieldType.FreeText:
-				case PatientFieldType.FreeNumber:
+				case PatientFieldType.Text:
+				case PatientFieldType.Number:
 					Label label = new Label();
 					label.AutoSize = true;
 					label.Text = template.Label;
@@ -64,7 +64,7 @@ namespace BraneRix.UI.Forms.Controls
 
 					Control inputControl;
 
-					if (template.Type == PatientFieldType.FreeNumber)
+					if (template.Type == PatientFieldType.Number)
 					{
 						inputControl = new NumericTextBox();
 					}
@@ -123,7 +123,7 @@ namespace BraneRix.UI.Forms.Controls
 
 					break;
 
-				case PatientFieldType.FreeLargeText:
+				case PatientFieldType.Paragraph:
 					Label largeTextlabel = new Label();
 					largeTextlabel.AutoSize = true;
 					largeTextlabel.Text = template.Label;
@@ -166,7 +166,7 @@ namespace BraneRix.UI.Forms.Controls
 					largeTextBox.Dock = DockStyle.Fill;
 					break;
 
-				case PatientFieldType.ChoiceRadio:
+				case PatientFieldType.MultipleChoice:
 					
 					Label radioChoiceLabel = new Label();
 					radioChoiceLabel.AutoSize = true;
@@ -211,7 +211,7 @@ namespace BraneRix.UI.Forms.Controls
 					_itemsPanel.Controls.Add(panel, 1, _items.Count - 1);
 					break;
 
-				case PatientFieldType.ChoiceCombo:
+				case PatientFieldType.DropdownChoice:
 					Label comboChoiceLabel = new Label();
 					comboChoiceLabel.AutoSize = true;
 					comboChoiceLabel.Text = template.Label;
@@ -338,7 +338,7 @@ namespace BraneRix.UI.Forms.Controls
 				else
 					custom = subjectInfo.CustomFields.CreateField();
 				
-				if (pair.First.Type == PatientFieldType.FreeText || pair.First.Type == PatientFieldType.FreeNumber || pair.First.Type == PatientFieldType.FreeLargeText)
+				if (pair.First.Type == PatientFieldType.Text || pair.First.Type == PatientFieldType.Number || pair.First.Type == PatientFieldType.Paragraph)
 				{
 					// get the next text box
 					TextBox tb = FindNextTextBox(ref idx);
@@ -351,7 +351,7 @@ namespace BraneRix.UI.Forms.Controls
 						custom.PropertyID = pair.First.PropertyID;
 					}
 				}
-				else if (pair.First.Type == PatientFieldType.ChoiceCombo)
+				else if (pair.First.Type == PatientFieldType.DropdownChoice)
 				{
 					// get the next combo box
 					ComboBox cb = this.FindNextComboBox(ref idx);
@@ -363,7 +363,7 @@ namespace BraneRix.UI.Forms.Controls
 						custom.PropertyID = pair.First.PropertyID;
 					}
 				}
-				else if (pair.First.Type == PatientFieldType.ChoiceRadio)
+				else if (pair.First.Type == PatientFieldType.MultipleChoice)
 				{
 					//get the radio buttons
 					FlowLayoutPanel panel = this.FindNextFlowLayoutPanel(ref idx);

@@ -48,6 +48,20 @@ namespace BraneRix.UI.Forms.Properties {
                 resourceCulture = value;
             }
         }
+
+        internal static global::System.Drawing.Bitmap Properties_16_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Properties_16_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap View_Details_32_n_p {
+            get {
+                object obj = ResourceManager.GetObject("View_Details_32_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 #pragma warning restore CS0618
 #pragma warning restore CS1591

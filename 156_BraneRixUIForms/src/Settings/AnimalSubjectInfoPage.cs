@@ -93,7 +93,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <summary>
         /// Called when changes should be applied.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             // Requires a workspace. The combo box is a DropDownList filled only with SpeciesType
             // values, so SelectedItem is one of them once an item is selected.
@@ -135,7 +135,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <summary>
         /// Initializes the settings.
         /// </summary>
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             // The list order is the order shown to the user. Index 0 is the default when the
             // stored species is not applied.

@@ -77,7 +77,7 @@ namespace BraneRix.UI.Forms.Settings
             get { return Resources.Refresh_32_n_p; }
         }
 
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             if (_workspace == null) return;
             // This selects the ApplicationSettings section before DataLocation is read or removed
@@ -176,7 +176,7 @@ namespace BraneRix.UI.Forms.Settings
 
         #region Private methods
 
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             if (_workspace == null) return;
 

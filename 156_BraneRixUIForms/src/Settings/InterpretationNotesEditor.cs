@@ -71,7 +71,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <summary>
         /// Saves the settings.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             base.OnApply();
             // The box's RTF is stored, so notes loaded as plain text are saved as RTF, with any
@@ -98,7 +98,7 @@ namespace BraneRix.UI.Forms.Settings
 
         #region Private methods
 
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             var rtf = _workspace.Recording.Info.InterpretationNotes;
             // Only text that starts with the RTF header gets field replacement and is loaded as

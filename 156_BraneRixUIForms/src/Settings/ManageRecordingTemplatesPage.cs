@@ -42,7 +42,7 @@ namespace BraneRix.UI.Forms.Settings
     /// Replaces the manager's whole list with this page's list and then saves to both local and
     /// global data. Removals here therefore take effect only at this point.
     /// </summary>
-    public override void OnApply()
+    public override async System.Threading.Tasks.Task OnApply()
     {
       // Apply the changes to the template list here, from the settings
       _workspace.Application.DeviceManager.Templates.Clear();

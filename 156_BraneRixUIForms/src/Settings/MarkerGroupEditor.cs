@@ -219,7 +219,7 @@ namespace BraneRix.UI.Forms.Settings
 		/// <summary>
 		/// Synchronize the settings.
 		/// </summary>
-		public override void OnApply()
+		public override async System.Threading.Tasks.Task OnApply()
 		{
             // Every group is applied, including deleted ones, so that removals and additions reach
             // the marker type manager together when Apply is pressed.
@@ -591,7 +591,7 @@ namespace BraneRix.UI.Forms.Settings
 		/// The groups are loaded before the access check and the list fill, then the tree is built.
 		/// RefreshList depends on mMarkerGroupsList being filled first.
 		/// </summary>
-		protected override void InitializeSettings()
+		protected override async System.Threading.Tasks.Task InitializeSettings()
 		{
 			MarkerList(mWorkspace.Application.MarkerTypes.Groups);
 			CheckDeleteControls();

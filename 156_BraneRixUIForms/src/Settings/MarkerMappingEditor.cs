@@ -31,7 +31,7 @@ namespace BraneRix.UI.Forms.Settings
         /// Each row's pending changes are committed first, and only then is its alias written to
         /// the workspace categories. Rows without an alias add nothing to the categories.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             foreach (ListViewItem item in _markerListView.Items)
             {
@@ -403,7 +403,7 @@ namespace BraneRix.UI.Forms.Settings
         /// Runs only with a workspace. The rows are filled first, then the autocomplete lists for
         /// new types and locations.
         /// </summary>
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             if (_workspace != null)
             {

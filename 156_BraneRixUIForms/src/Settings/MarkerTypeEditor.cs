@@ -57,7 +57,7 @@ using System.Windows.Forms;
         }
 
 		/// <include file='EditorDocumentation.xml' path='TechnicalDocumentation/EditorControls[@name="MarkerTypeEditor"]/control/overrides/member[@name="OnApply"]/*' />
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             // The node still selected has never gone through BeforeSelect, so its pending edits
             // are stored before the catalogue is written; without this the last edits made on the
@@ -875,7 +875,7 @@ using System.Windows.Forms;
             }
         }
 
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             // Items are added in the same order as the MarkerDisplayType values, because the
             // selected index is cast straight to that enum in SetProperties, StoreProperties and

@@ -32,7 +32,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <summary>
         /// Nothing is saved here; deletions are only reported through DeletedTemplates.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
         }
 
@@ -42,7 +42,7 @@ namespace BraneRix.UI.Forms.Settings
         }
 
 
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             // Without a workspace the list stays empty.
             if (_workspace != null)

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.UI.Forms.Settings
 {
@@ -49,9 +49,9 @@ namespace BraneRix.UI.Forms.Settings
                 _statusTextBox.Text = PluginsOverviewPage.GetStatusText(_plugin.Status);
                 _idTextBox.Text = _plugin.ID;
                 _versionTextBox.Text = _plugin.Version.ToString();
-                _supplierTextBox.Text = _plugin.Supplier;
-                _supplierURL.Text = _plugin.SupplierURL;
-                _locationLinkLabel.Text = _plugin.GetFileName();
+                _supplierTextBox.Text = (_plugin as BraneRix.ComponentModel.IPlugin)?.Supplier; // supplier and its address: only the older plugin base has them
+                _supplierURL.Text = (_plugin as BraneRix.ComponentModel.IPlugin)?.SupplierURL;
+                _locationLinkLabel.Text = _plugin.GetType().Assembly.Location;
                 _descriptionTextBox.Text = _plugin.Description;
             }
         }
@@ -59,7 +59,7 @@ namespace BraneRix.UI.Forms.Settings
         private void _locationLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // Opens the folder that holds the plug-in file shown in the label.
-            Utilities.BrowseToFolder(
+            Lorvitor.SystemUtilities.FileSystemUtils.BrowseToFolder(
                 System.IO.Path.GetDirectoryName(_locationLinkLabel.Text)
                 );
         }

@@ -51,7 +51,7 @@ namespace BraneRix.UI.Forms.Settings
       get { return Properties.Resources.Key_32_n_p; }
     }
 
-    public override void OnApply()
+    public override async System.Threading.Tasks.Task OnApply()
     {
       //Update the settings stored in the workspace
       if (_workspace != null)
@@ -109,7 +109,7 @@ namespace BraneRix.UI.Forms.Settings
     }
 
     #region SettingsPage Overrides
-    protected override void InitializeSettings()
+    protected override async System.Threading.Tasks.Task InitializeSettings()
     {
       //Get the application object from the workspace
       if (_workspace != null)

@@ -2,7 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using System.Threading.Tasks;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using SearchTextBox = BraneRix.UI.Forms.SearchBox;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Core;
 namespace BraneRix.UI.Forms.Settings
@@ -56,7 +59,7 @@ namespace BraneRix.UI.Forms.Settings
       get { return Properties.Resources.View_Details_32_n_p; }
     }
 
-    public override void OnApply()
+    public override async Task OnApply()
     {
     } 
     #endregion
@@ -88,23 +91,24 @@ namespace BraneRix.UI.Forms.Settings
 
           // Sub-items must be added in column order (supplier, version, licensed, status) to line
           // up with the headers.
-          item.SubItems.Add(plugin.Supplier);
+          item.SubItems.Add((plugin as BraneRix.ComponentModel.IPlugin)?.Supplier ?? string.Empty); // the supplier: only the older plugin base has it
           item.SubItems.Add(plugin.Version.ToString());
 
           string licensedText = string.Empty;
 
-          // NotAvailable shows "Yes", the same as Licensed. Only Unlicensed rows are greyed. Any
+          // NoneRequired (once NotAvailable) shows "Yes", the same as HasValidLicense (once Licensed). Only
+          // LicenseIsInvalid (once Unlicensed) rows are greyed. Any
           // other value leaves the cell empty.
           switch (plugin.Licensing)
           {
-            case LicensingStatus.NotAvailable:
+            case LicensingStatus.NoneRequired:
               licensedText = Strings.Yes;
               break;
-            case LicensingStatus.Unlicensed:
+            case LicensingStatus.LicenseIsInvalid:
               licensedText = Strings.No;
               item.ForeColor = Color.Gray;
               break;
-            case LicensingStatus.Licensed:
+            case LicensingStatus.HasValidLicense:
               licensedText = Strings.Yes;
               break;
           }
@@ -161,7 +165,7 @@ namespace BraneRix.UI.Forms.Settings
         case PluginType.Detector:
           result = Strings.PluginTypeDetector;
           break;
-        case PluginType.Sheets:
+        case PluginType.Sheet:
           result = Strings.PluginTypeSheets;
           break;
         case PluginType.Report:
@@ -176,9 +180,7 @@ namespace BraneRix.UI.Forms.Settings
         case PluginType.TaskWindow:
           result = Strings.PluginTypeTaskWindow;
           break;
-        case PluginType.PropertyEditor:
-          result = Strings.PluginTypePropertyEditor;
-          break;
+        // (PropertyEditor: Lorvitor.ComponentModel.PluginType has no such type; the older enum's)
         case PluginType.DerivedSignal:
           result = Strings.PluginTypeDerivedSignal;
           break;
@@ -197,10 +199,10 @@ namespace BraneRix.UI.Forms.Settings
         case PluginType.DataExchange:
           result = Strings.DataExchange;
           break;
-        case PluginType.OptionsGroup:
+        case PluginType.Options:
           result = Strings.OptionsGroup;
           break;
-        case PluginType.Parameter:
+        case PluginType.Parameters:
           result = BraneRix.CommonStrings.Strings.Parameters;
           break;
       }
@@ -269,7 +271,7 @@ namespace BraneRix.UI.Forms.Settings
 
       switch(pluginStatus)
       {
-        case PluginStatus.NoLicense:
+        case PluginStatus.LicenseFailed:
           statusMessage = Strings.PluginStatusNoLicense;
           break;
         case PluginStatus.LoadFailed:
@@ -293,7 +295,7 @@ namespace BraneRix.UI.Forms.Settings
 
       switch (status)
       {
-        case PluginStatus.NoLicense:
+        case PluginStatus.LicenseFailed:
           result = 2;
           break;
         case PluginStatus.LoadFailed:
@@ -329,7 +331,7 @@ namespace BraneRix.UI.Forms.Settings
     }
 
     #region SettingsPage Overrides
-    protected override void InitializeSettings()
+    protected override async Task InitializeSettings()
     {
       //Get the application object from the workspace
       if (_workspace != null)

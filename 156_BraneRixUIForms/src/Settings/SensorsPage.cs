@@ -183,7 +183,7 @@ namespace BraneRix.UI.Forms.Settings
 			}
 		}
 
-		public override void OnApply()
+		public override async System.Threading.Tasks.Task OnApply()
 		{
 			// The device manager's list is replaced wholesale by the working list and then saved,
 			// so removals are applied as well as additions and edits.

@@ -39,7 +39,7 @@ namespace BraneRix.UI.Forms.Settings
         private bool _hasWriteAccess;
 
         #region Overridden methods
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             // Access settings load before paths because LoadPaths reads the all-users check box to
             // pick which store to read from.
@@ -80,7 +80,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <summary>
         /// Called whenever the parent preferences dialog is closed using the OK button.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             if (_workspace == null)
             {

@@ -91,6 +91,11 @@ namespace BraneRix.UI.Forms.Settings
     }
 
     /// <summary>
+    /// The help topic of this page (0: none); the pages give theirs by overriding it.
+    /// </summary>
+    public virtual int HelpID => 0;
+
+    /// <summary>
     /// The caption to display for this settings page.  Defaults to the class name.
     /// </summary>
     public virtual string Heading

@@ -100,7 +100,7 @@ namespace BraneRix.UI.Forms.Settings
         /// in the workspace are dropped without any call, new ones are created, and existing ones
         /// are overwritten from the local copy.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             foreach (var info in _groups)
             {
@@ -123,7 +123,7 @@ namespace BraneRix.UI.Forms.Settings
         }
 
         /// <summary>Initialize settings for this page.</summary>
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             // CopyGroups must run first because PopulateGroups lists and sorts the local copies,
             // never the workspace collection itself.

@@ -26,7 +26,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <summary>
         /// User clicked the <b>Apply</b> button.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             // we need to create or update an alias
             foreach (ListViewItem item in _signalListView.Items)
@@ -383,7 +383,7 @@ namespace BraneRix.UI.Forms.Settings
             }
         }
 
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             if (_workspace != null)
             {

@@ -42,7 +42,7 @@ namespace BraneRix.UI.Forms.Settings
       get { return Properties.Resources.Line_Graph_32_n_p; }
     }
 
-    public override void OnApply()
+    public override async System.Threading.Tasks.Task OnApply()
     {
     } 
     #endregion
@@ -56,7 +56,7 @@ namespace BraneRix.UI.Forms.Settings
     }
 
     #region SettingsPage Overrides
-    protected override void InitializeSettings()
+    protected override async System.Threading.Tasks.Task InitializeSettings()
     {
       //Get the application object from the workspace
       if (_workspace != null)

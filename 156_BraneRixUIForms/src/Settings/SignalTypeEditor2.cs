@@ -53,7 +53,7 @@ namespace BraneRix.UI.Forms.Settings
         /// the original. A copy that was added and then deleted before apply has no original, so it
         /// is dropped without touching the workspace.
         /// </summary>
-        public override void OnApply()
+        public override async System.Threading.Tasks.Task OnApply()
         {
             foreach (SignalTypeInfo info in _types)
             {
@@ -359,7 +359,7 @@ namespace BraneRix.UI.Forms.Settings
             }
         }
 
-        protected override void InitializeSettings()
+        protected override async System.Threading.Tasks.Task InitializeSettings()
         {
             CopyTypes();
             PopulateSignalTypes();

@@ -86,7 +86,7 @@ namespace BraneRix.UI.Forms.Settings {
         /// Height and weight that do not parse are left unchanged on the subject rather than
         /// cleared.
         /// </summary>
-        public override void OnApply() {
+        public override async System.Threading.Tasks.Task OnApply() {
             ISubjectInfo subject = workspace.SubjectInfo;
             subject.FullName = txtFullName.Text;
             subject.ID = txtID.Text;
@@ -166,7 +166,7 @@ namespace BraneRix.UI.Forms.Settings {
         /// Species order sets the combo list; index 0 (Human) is the default if the subject's
         /// species is not in the list.
         /// </summary>
-        protected override void InitializeSettings() {
+        protected override async System.Threading.Tasks.Task InitializeSettings() {
             cbSpecies.Items.Add(SpeciesType.Human);
             cbSpecies.Items.Add(SpeciesType.FunctionalImaging);
             cbSpecies.Items.Add(SpeciesType.Pig);
