@@ -6,6 +6,7 @@ namespace BraneRix.ComponentModel
     public enum ScoreAction
     {
         Added,
-        Removed
+        Removed,
+        None // 026's "no action" for plain finds (added after Removed, values unchanged)
     }
 }

@@ -28,6 +28,8 @@ namespace BraneRix.ComponentModel
         /// <summary>
         /// Undefined scoring data.
         /// </summary>
-        Undefined = 4
+        Undefined = 4,
+
+        PrefMarker, AdjMarker, OrderArbiter // layer kinds 026's revisions order by (added after Undefined, values unchanged)
     }
 }
