@@ -136,5 +136,26 @@ namespace Tests
             Assert.InRange(found[0].FirstIndex, 1150, 1250);
             Assert.InRange(found[0].LastIndex, 1350, 1450);
         }
+
+        private static double FlatteningIndex(Func<int, double> breath)
+        {
+            // One 4 s breath at 10 Hz, weighted by the Welch window (window mode).
+            var calculator = new FlatteningIndexCalculator(1, 10, 10, 0.2, 0, true);
+            var samples = new SamplesInRange(breath(0), 0);
+            for (int n = 1; n < 40; n++)
+                samples.Add(breath(n));
+            calculator.Process(samples, out double index);
+            return index;
+        }
+
+        [Fact]
+        public void Flattening_index_is_lower_for_a_flattened_breath_than_for_a_round_one()
+        {
+            double round = FlatteningIndex(n => 10 * Math.Sin(Math.PI * (n + 1) / 41));
+            double flat = FlatteningIndex(n => Math.Min(10, 2.5 * (Math.Min(n, 39 - n) + 1)));
+
+            Assert.False(double.IsNaN(round));
+            Assert.True(flat < round, $"flat {flat} round {round}");
+        }
     }
 }

@@ -13,7 +13,8 @@ namespace BraneRix.SignalProcessing.Windowing
 		Hamming,
 		Hanning,
 		Rectangular,
-		Kaiser
+		Kaiser,
+		Welch // parabolic window 091's FlatteningIndexCalculator weights breaths with
 	}
 
 	/// <summary>
@@ -78,6 +79,14 @@ namespace BraneRix.SignalProcessing.Windowing
 				case WindowType.Kaiser:
 					windowdata = SignalProcessingIpp.Window.Kaiser(data);
 					break;
+
+				case WindowType.Welch:
+					// w(n) = 1 - ((n - c) / c)^2 with c = (N - 1) / 2: 1 at the middle, 0 at both ends.
+					double c = (data.Length - 1) / 2.0;
+					windowdata = new double[data.Length];
+					for (int n = 0; n < data.Length; n++)
+						windowdata[n] = data[n] * (c == 0 ? 1 : 1 - Math.Pow((n - c) / c, 2));
+					break;
 			}
 			// A type with no matching case leaves this null.
 			return windowdata;
@@ -115,6 +124,9 @@ namespace BraneRix.SignalProcessing.Windowing
 					break;
 				case WindowType.Kaiser:
 					scaling_factor = 0.5;
+					break;
+				case WindowType.Welch:
+					scaling_factor = 2.0 / 3;
 					break;
 			}
 
