@@ -9,7 +9,6 @@ using Lorvitor.ParameterLibrary.Periods;
 using BraneRix.Statistics;
 using BraneRix.Statistics.Periods;
 using Lorvitor.CommonStrings;
-using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
 
 namespace Lorvitor.DynamicParameters
 {
