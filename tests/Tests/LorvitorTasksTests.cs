@@ -40,25 +40,26 @@ namespace Tests
             public Task<bool> OpenRecording() => Task.FromResult(false);
         }
 
-        class LoadedWorkspace : RealProxy
+        // answers the named members only (a getter is "get_Name"); any other call throws
+        class Answering<T> : RealProxy
         {
-            readonly IRecording _recording;
-            LoadedWorkspace(IRecording recording) : base(typeof(IWorkspace)) { _recording = recording; }
-            public static IWorkspace Of(IRecording recording) => (IWorkspace)new LoadedWorkspace(recording).GetTransparentProxy();
+            readonly Dictionary<string, object> _answers;
+            Answering(Dictionary<string, object> answers) : base(typeof(T)) { _answers = answers; }
+            public static T With(Dictionary<string, object> answers) => (T)new Answering<T>(answers).GetTransparentProxy();
 
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
-                object result;
-                switch (call.MethodName)
-                {
-                    case "get_IsLoaded": result = true; break;
-                    case "get_Recording": result = _recording; break;
-                    case "Save": result = Task.FromResult(true); break;
-                    default: throw new NotSupportedException(call.MethodName);
-                }
+                if (!_answers.TryGetValue(call.MethodName, out var result))
+                    throw new NotSupportedException(call.MethodName);
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
+        }
+
+        static class LoadedWorkspace
+        {
+            public static IWorkspace Of(IRecording recording) => Answering<IWorkspace>.With(new Dictionary<string, object>
+                { ["get_IsLoaded"] = true, ["get_Recording"] = recording, ["Save"] = Task.FromResult(true) });
         }
 
         static string NewFolder()
@@ -187,6 +188,41 @@ namespace Tests
             Assert.Equal(3, lines.Length);
             Assert.StartsWith(FormattableString.Invariant($"{Start},{Start.AddSeconds(30)},{TimeSpan.FromSeconds(30)},{FullTypes.Sleep.Wake}"), lines[1]);
             Assert.StartsWith(FormattableString.Invariant($"{Start.AddSeconds(30)},{Start.AddSeconds(60)},{TimeSpan.FromSeconds(30)},{FullTypes.Sleep.S2}"), lines[2]);
+        }
+
+        [Fact]
+        public void ArousalTool_ReportsEveryMissingInputTogether()
+        {
+            var context = new Context();
+            context.Settings.ConfigFilePath = "";
+
+            Assert.False(new LorvitorRunArousalToolTask().ExecuteWithOutput(context).Result);
+            // no recording, no /configfile, no such file: all three, in order
+            Assert.Equal(new[] { 1, 631, 601 }, context.Errors);
+
+            var config = Path.Combine(NewFolder(), "config.json");
+            File.WriteAllText(config, "{}");
+            context.Errors.Clear();
+            context.Settings.ConfigFilePath = config;
+            Assert.False(new LorvitorRunArousalToolTask().ExecuteWithOutput(context).Result);
+            Assert.Equal(new[] { 1 }, context.Errors);
+        }
+
+        [Fact]
+        public void ImportSettings_NeedsADatabaseAndAPluginId_AndAnImportExportPluginOfThatId()
+        {
+            var context = new Context();
+            context.Settings.ImportDatabase = "";
+            context.Settings.ImportPluginId = "TelmeTec.ImportExportAnalysis";
+            Assert.False(new LorvitorImportSettingsTask().ExecuteWithOutput(context).Result);
+
+            context.Settings.ImportDatabase = Path.Combine(NewFolder(), "settings.ndb");
+            context.Application = Answering<IApplication>.With(new Dictionary<string, object>
+                { ["get_Plugins"] = new BraneRix.UI.Core.AppPlugins(new IPlugin[0]) });
+            Assert.False(new LorvitorImportSettingsTask().ExecuteWithOutput(context).Result);
+
+            Assert.Equal(new[] { 634, 635 }, context.Errors);
+            Assert.Equal("Fail", context.Lines.Last());
         }
     }
 }
