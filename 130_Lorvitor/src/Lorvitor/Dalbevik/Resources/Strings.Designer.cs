@@ -116,5 +116,11 @@ namespace Lorvitor.Dalbevik.Resources {
         internal static string ValidLicenseNotFoundLorvitor => ResourceManager.GetString("ValidLicenseNotFoundLorvitor", resourceCulture);
 
         internal static string WarningCaption => ResourceManager.GetString("WarningCaption", resourceCulture);
+
+        internal static string ReadOnlyMedia => ResourceManager.GetString("ReadOnlyMedia", resourceCulture);
+
+        internal static string RecordingOnReadOnlyMedia => ResourceManager.GetString("RecordingOnReadOnlyMedia", resourceCulture);
+
+        internal static string Redo => ResourceManager.GetString("Redo", resourceCulture);
     }
 }
