@@ -14,6 +14,7 @@ namespace Lorvitor.ComponentModel
         T3,
         ElratroOximeter,
         Unknown,
-        TheE4 // 081's AppUtilities lists every plugin of this family (020 names it TripleO)
+        TheE4, // 081's AppUtilities lists every plugin of this family (020 names it TripleO)
+        TripleO = TheE4
     }
 }
