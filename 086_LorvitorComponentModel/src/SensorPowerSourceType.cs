@@ -8,5 +8,6 @@ namespace Lorvitor.ComponentModel
 		None, 
 		AC, 
 		DC, 
+		Ac = AC, // 020's name (its SignalUtilities writes it as "AC")
 	}
 }
