@@ -425,6 +425,7 @@ namespace Lorvitor.ComponentModel {
 			OnsetToOnset,
 			AnyToOnset,
 			EndToOnset,
+			Onset = OnsetToOnset, Overlaps = AnyToOnset, End = EndToOnset, // 020's names (its ComparisonRelationHelper labels them OnsetToOnset, AnyToOnset, EndToOnset)
 			FirstOnsetsCloserThan = OnsetToOnset, AnyOnset = AnyToOnset, SecondOnsetAfterFirstEnd = EndToOnset // 001's names (its labels: OnsetToOnset, AnyToOnset, EndToOnset)
 		}
 		
