@@ -1,0 +1,705 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using BraneRix.Statistics;
+using BraneRix.Statistics.Periods;
+using log4net;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.RecordingLibrary;
+using Lorvitor.ComponentModel.UI;
+using Lorvitor.DataManagement;
+using Lorvitor.DataManagementFW;
+using Analysis = BraneRix.AnalysisEngine.Analysis;
+using PeriodInfo = Lorvitor.ComponentModel.PeriodInfo;
+
+namespace BraneRix.UI.Core
+{
+    /// <summary>
+    /// The workspace of one recording (081's IWorkspace): its sheets, undo history, commands, statistics, periods and
+    /// services. A recording is opened through the program's loader (089's LoadManager over the scan result) and its
+    /// own data wrapper (scorings writer, workspace properties); a window that registered an IAppService does the load
+    /// itself and hands the recording back through EndLoad.
+    /// </summary>
+    public class Workspace : IWorkspace
+    {
+        static readonly ILog Log = LogManager.GetLogger(typeof(Workspace));
+
+        readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
+        readonly PeriodInfo _activePeriod = new PeriodInfo();
+        readonly Sheets _sheets;
+        ISheet _activeSheet;
+        ISignalSheet _activeSignalSheet;
+        IRecordingDataWrapper _dataWrapper;
+        Analysis _analysis;
+        ICustomDerivedSignalsManager _customDerivedSignals;
+        IInterpreter _interpreter;
+        TimeSpan _epochSize = TimeSpan.FromSeconds(30);
+        IDevice _currentDevice;
+        DeviceStatus _deviceStatus;
+        DownloadDeviceInformation _selectedDownloadDeviceInfo;
+        long _markerChangeId;
+
+        public Workspace(bool isAutomatic, IApplication application)
+        {
+            IsAutomatic = isAutomatic;
+            Application = application;
+            _sheets = new Sheets(this);
+            _sheets.SheetRemoved += OnSheetRemoved;
+            ActionManager = new ActionManager(this);
+            CommandManager = new CommandManager(this);
+            TaskWindows = new TaskWindows();
+            ToolViews = new ToolViews();
+            Statistics = new StatisticsManager(_activePeriod);
+            Periods = new PeriodsManager(_activePeriod);
+            OpenStatus = OpenStatus.NotOpen;
+        }
+
+        #region Events
+
+        public event EventHandler<SheetChangedArgs> ActiveSheetChanged;
+        public event EventHandler ActiveSheetChangedBegin;
+        public event EventHandler ActiveSheetChangedEnd;
+        public event EventHandler LoadingStarted;
+        public event EventHandler<RecordingArgs> LoadingFinished;
+        public event EventHandler<WorkspaceArgs> Closing;
+        public event EventHandler<WorkspaceArgs> TryingToClose;
+        public event EventHandler ConnectToUI;
+        public event EventHandler SignalSheetModelLoadingStarted;
+        public event EventHandler EpochSizeChanged;
+        public event EventHandler<DeviceEventArgs> CurrentDeviceChanged;
+        public event EventHandler<DeviceInformationEventArgs> DeviceSelected;
+        public event EventHandler SynchTimeChanged;
+        public event EventHandler OnlineStatusChanged;
+        public event EventHandler<OnlineStatusChangeEventArgs> RecordingStatusChanged;
+        public event EventHandler NewLayoutApplied;
+        public event EventHandler DeviceStatusChanged;
+        public event EventHandler RoomsChanged;
+        public event EventHandler<SignalsArgs> NewSignalsAddedToRecording;
+        public event EventHandler<DownloadEventArgs> DeviceDownloadStatusChanged;
+        public event EventHandler<DiskSpaceWarningEventArgs> OnlineRecordingDiskspaceLow;
+        public event EventHandler LayoutSuspended;
+        public event EventHandler LayoutResumed;
+
+        #endregion
+
+        #region Opening and closing
+
+        /// <summary>
+        /// The path is scanned by the application; the first result is opened.
+        /// </summary>
+        public async Task<bool> Open(string recordingPath)
+        {
+            var result = Application.Scan(recordingPath).FirstOrDefault();
+            return result != null && await Open(result);
+        }
+
+        public async Task Open(RecordingEntry entry, Action<IWorkspace> onRecordingOpenedDelegate = null)
+        {
+            var result = Application.Scan(entry.Path).FirstOrDefault();
+            if (result != null)
+                await Open(result, onRecordingOpenedDelegate);
+        }
+
+        /// <summary>
+        /// Opens the recording's data (scorings writer, workspace properties), then loads it: through the window's
+        /// IAppService when one is registered (it calls EndLoad), else here through 089's LoadManager. False when the
+        /// load fails; OpenStatus then says Failed.
+        /// </summary>
+        public async Task<bool> Open(IScanResult result, Action<IWorkspace> onRecordingOpenedDelegate = null)
+        {
+            if (result == null || IsLoaded)
+                return false;
+
+            LoadingStarted?.Invoke(this, EventArgs.Empty);
+            try
+            {
+                if (result.HasALocalDatabase)
+                    _dataWrapper = Application.CreateLocalRecordingDataWrapper(result.StoragePath);
+                if (LoadLogger != null)
+                    result.LoadLogger = LoadLogger;
+
+                if (GetService(typeof(IAppService)) is IAppService appService)
+                {
+                    await appService.LoadRecording(this, result, onRecordingOpenedDelegate);
+                    return IsLoaded;
+                }
+
+                var loadManager = new LoadManager(result, Properties, Application.DefaultWritableFileFormat, Application.Plugins, true)
+                {
+                    RecordingPeriodIsDefinedBySignalsOnly = Application.Settings != null && Application.Settings.RecordingPeriodIsDefinedBySignalsOnly
+                };
+                await loadManager.Load(CancellationToken.None);
+                loadManager.Validate();
+                await EndLoad(loadManager.Recording);
+            }
+            catch (Exception ex) when (!(ex is LicenseException))
+            {
+                Log.Error("Failed loading recording", ex);
+                OpenStatus = OpenStatus.Failed;
+                _dataWrapper?.Dispose();
+                _dataWrapper = null;
+                return false;
+            }
+
+            onRecordingOpenedDelegate?.Invoke(this);
+            return true;
+        }
+
+        /// <summary>
+        /// An already-opened recording; the named perspective (a Guid string, may be null) is applied after it.
+        /// </summary>
+        public async Task<bool> Open(IRecording recording, string activePerspectiveID)
+        {
+            if (recording == null || IsLoaded)
+                return false;
+
+            LoadingStarted?.Invoke(this, EventArgs.Empty);
+            if (recording.HasALocalDatabase)
+                _dataWrapper = Application.CreateLocalRecordingDataWrapper(recording.Storage.StoragePath);
+            await EndLoad(recording);
+            if (Guid.TryParse(activePerspectiveID, out var id))
+                SetWorkspacePerspective(id, true);
+            return true;
+        }
+
+        public Task<bool> Open()
+        {
+            return Task.FromResult(IsLoaded);
+        }
+
+        /// <summary>
+        /// Takes in a loaded recording: statistics, periods and analysis are bound to it, the library is told of it
+        /// (unless AddToLibrary is off), and LoadingFinished is raised.
+        /// </summary>
+        public async Task EndLoad(IRecording recording)
+        {
+            Recording = recording;
+            OpenStatus = recording.IsReadOnly ? OpenStatus.OpenReadOnly : OpenStatus.Open;
+            Statistics.Initialize(recording, GetSignal);
+            await Periods.Initialize(recording, Statistics);
+            _analysis = new Analysis(recording, Application.SignalTypes, Application.Plugins?.Items ?? new IPlugin[0], !IsAutomatic, Application.Language ?? "en");
+            recording.Scorings.Active.MarkerAdded += OnMarkersChanged;
+            recording.Scorings.Active.MarkerDeleted += OnMarkersChanged;
+            recording.Scorings.Active.MarkerModified += OnMarkersChanged;
+
+            if (AddToLibrary)
+                Application.RecordingIndexer?.Index(recording.Info, null);
+
+            LoadingFinished?.Invoke(this, new RecordingArgs(recording));
+        }
+
+        ISignal GetSignal(SignalLocation location)
+        {
+            if (location.DescribesGroup)
+                return Recording.Signals.GetSignalFromMainOrSubType(location.GroupName).FirstOrDefault();
+            return Recording.Signals[location.TypeName];
+        }
+
+        void OnMarkersChanged(object sender, EventArgs e)
+        {
+            Interlocked.Increment(ref _markerChangeId);
+        }
+
+        public bool CanClose()
+        {
+            return !IsClosing && !AnalysisRunning;
+        }
+
+        /// <summary>
+        /// Closes every sheet (a sheet's Cancel stops the close), then the recording and its data; Closing is raised
+        /// last (when RaiseClose).
+        /// </summary>
+        public Task<bool> Close()
+        {
+            TryingToClose?.Invoke(this, new WorkspaceArgs(this));
+            if (!CanClose())
+                return Task.FromResult(false);
+
+            IsClosing = true;
+            foreach (var sheet in _sheets.ToArray())
+            {
+                if (!((ISheets)_sheets).Close(sheet))
+                {
+                    IsClosing = false;
+                    return Task.FromResult(false);
+                }
+            }
+
+            CommandManager.Close();
+            ActionManager.Clear();
+            // statistics and periods let go of the recording's scorings before the recording closes them
+            Periods.Dispose();
+            Statistics.Dispose();
+            if (Recording != null)
+            {
+                Recording.Scorings.Active.MarkerAdded -= OnMarkersChanged;
+                Recording.Scorings.Active.MarkerDeleted -= OnMarkersChanged;
+                Recording.Scorings.Active.MarkerModified -= OnMarkersChanged;
+                Recording.Close();
+            }
+            _dataWrapper?.Dispose();
+            _dataWrapper = null;
+            Recording = null;
+            OpenStatus = OpenStatus.NotOpen;
+
+            if (RaiseClose)
+                Closing?.Invoke(this, new WorkspaceArgs(this));
+            return Task.FromResult(true);
+        }
+
+        #endregion
+
+        #region Saving
+
+        /// <summary>
+        /// Saves the scorings, the dirty sheets, the recording's properties and the workspace properties, then drops
+        /// the auto-saved temporary scoring.
+        /// </summary>
+        public async Task Save()
+        {
+            if (!IsLoaded || IsReadOnly)
+                return;
+
+            if (ScoringWriter != null)
+                Recording.Scorings.AutoSave(ScoringWriter);
+            foreach (var sheet in _sheets.ToArray().OfType<ISavableSheet>().Where(s => s.IsDirty))
+                sheet.Save();
+            SaveAllRecordingProperties();
+            Properties?.Save();
+            await ClearAutoSaveAsync();
+        }
+
+        public Task AutoSave()
+        {
+            if (IsLoaded && !IsReadOnly && ScoringWriter != null)
+                Recording.Scorings.AutoSave(ScoringWriter);
+            return Task.FromResult(0);
+        }
+
+        public Task ClearAutoSaveAsync()
+        {
+            return _dataWrapper != null ? _dataWrapper.ClearTemporaryScoring() : Task.FromResult(0);
+        }
+
+        public void PersistData()
+        {
+            SaveSubjectInfo();
+            SaveAllRecordingProperties();
+        }
+
+        public void SaveSubjectInfo()
+        {
+            if (SubjectInfo != null)
+                _dataWrapper?.SaveSubjectInfo(SubjectInfo);
+        }
+
+        public void SaveAllRecordingProperties()
+        {
+            if (Recording != null)
+                _dataWrapper?.SaveAllProperties(Recording.Info);
+        }
+
+        /// <summary>
+        /// Writes the recording's info to its database; lockRecording is not read here.
+        /// </summary>
+        public void UpdateRecordingDatabase(bool lockRecording)
+        {
+            if (Recording != null)
+                _dataWrapper?.SaveRecordingInfo(Recording.Info);
+        }
+
+        public RecordingLock GetOriginalLock(string path)
+        {
+            using (var wrapper = Application.CreateLocalRecordingDataWrapper(path, true))
+                return wrapper.GetActiveLock();
+        }
+
+        #endregion
+
+        #region Services
+
+        public void AddService(Type serviceType, object service)
+        {
+            _services[serviceType] = service;
+        }
+
+        public object GetService(Type serviceType)
+        {
+            return _services.TryGetValue(serviceType, out var service) ? service : null;
+        }
+
+        public IDialogs Dialogs => GetService(typeof(IDialogs)) as IDialogs;
+        public IBookmarks Bookmarks => GetService(typeof(IBookmarks)) as IBookmarks;
+
+        #endregion
+
+        #region Sheets
+
+        public ISheets Sheets => _sheets;
+
+        /// <summary>
+        /// A plugin that allows only one instance gets its open sheet back (activated when asked).
+        /// </summary>
+        public ISheet AddNewSheet(ISheetPlugin plugin, bool activate)
+        {
+            return AddSheet(plugin, () => plugin.CreateSheet(this), activate);
+        }
+
+        public ISheet AddNewSheet(ISheetPlugin plugin, object value, bool activate)
+        {
+            return AddSheet(plugin, () => plugin.CreateSheet(this, plugin.Name, value), activate);
+        }
+
+        ISheet AddSheet(ISheetPlugin plugin, Func<ISheet> create, bool activate)
+        {
+            var sheet = plugin.InstanceCount == InstanceCount.OnlyOne
+                            ? _sheets.ToArray().FirstOrDefault(s => s.Plugin?.ID == plugin.ID)
+                            : null;
+            if (sheet == null)
+            {
+                sheet = create();
+                _sheets.Add(sheet, activate);
+            }
+            if (activate)
+                ActiveSheet = sheet;
+            return sheet;
+        }
+
+        public void LoadSheet(ISheetPlugin plugin)
+        {
+            AddNewSheet(plugin, false);
+        }
+
+        /// <summary>
+        /// The static sheets (the application's sheet plugins of category Static), not activated.
+        /// </summary>
+        public void AddStaticSheets()
+        {
+            var plugins = Application.SheetPlugins?.Sheets ?? new ISheetPlugin[0];
+            foreach (var plugin in plugins.Where(p => p.Category == SheetCategory.Static))
+                AddNewSheet(plugin, false);
+        }
+
+        public ISheet DisplayReport(IReportDescription report, RecordingPeriod period, bool activate)
+        {
+            return DisplayReportValue(period == null ? (object)report : new KeyValuePair<IReportDescription, RecordingPeriod>(report, period), activate);
+        }
+
+        public ISheet DisplayReport(IReportDescription report, bool activate)
+        {
+            return DisplayReportValue(report, activate);
+        }
+
+        public ISheet DisplayReport(string reportPath, bool activate)
+        {
+            return DisplayReportValue(reportPath, activate);
+        }
+
+        // the report viewer sheet (053's "BraneRix.ReportViewer") shows the report handed to it as its value
+        ISheet DisplayReportValue(object value, bool activate)
+        {
+            var plugin = Application.SheetPlugins?.FindSheet(ReportViewerId);
+            return plugin == null ? null : AddSheet(plugin, () => plugin.CreateSheet(this, plugin.Name, value), activate);
+        }
+
+        const string ReportViewerId = "BraneRix.ReportViewer";
+
+        /// <summary>
+        /// Deactivates the old sheet, activates the new one, and raises Begin, Changed and End in that order. A signal
+        /// sheet also becomes the active signal sheet.
+        /// </summary>
+        public ISheet ActiveSheet
+        {
+            get => _activeSheet;
+            set
+            {
+                if (ReferenceEquals(_activeSheet, value))
+                    return;
+
+                ActiveSheetChangedBegin?.Invoke(this, EventArgs.Empty);
+                var old = _activeSheet;
+                old?.Deactivated();
+                _activeSheet = value;
+                if (value is ISignalSheet signalSheet)
+                    _activeSignalSheet = signalSheet;
+                value?.Activated();
+                ActiveSheetChanged?.Invoke(this, new SheetChangedArgs(value, old));
+                ActiveSheetChangedEnd?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public ISignalSheet ActiveSignalSheet
+        {
+            get => _activeSignalSheet;
+            set => _activeSignalSheet = value;
+        }
+
+        void OnSheetRemoved(object sender, SheetsArgs e)
+        {
+            foreach (var sheet in e.Sheets)
+            {
+                if (ReferenceEquals(sheet, _activeSignalSheet))
+                    _activeSignalSheet = null;
+                if (ReferenceEquals(sheet, _activeSheet))
+                    ActiveSheet = null;
+            }
+        }
+
+        public ShouldSave AskUserIfHeWantsToSaveSheet(ISheet sheet)
+        {
+            if (NeverAskUser || IsAutomatic || !(sheet is ISavableSheet savable) || !savable.IsDirty)
+                return ShouldSave.No;
+            return savable.AskUserIfHeWantsToSaveSheet();
+        }
+
+        #endregion
+
+        #region Layout
+
+        public Guid WorkspacePerspectiveId { get; private set; }
+        public WorkspacePerspective LoadedPerspective { get; set; }
+
+        /// <summary>
+        /// Remembers the perspective; when asked, its sheets are added from the application's layout manager.
+        /// </summary>
+        public void SetWorkspacePerspective(Guid id, bool applyNewPerspective)
+        {
+            WorkspacePerspectiveId = id;
+            LoadedPerspective = Application.WorkspaceLayoutManager.Get(id);
+            if (applyNewPerspective && LoadedPerspective != null)
+                Application.WorkspaceLayoutManager.AddLayoutSheetsToWorkspace(id, Application.SheetPlugins.Sheets, this, false);
+        }
+
+        public void SaveWorkspaceLayout()
+        {
+            Application.WorkspaceLayoutManager.Save(WorkspacePerspectiveId, Sheets);
+        }
+
+        public void RaiseNewLayoutApplied()
+        {
+            NewLayoutApplied?.Invoke(this, EventArgs.Empty);
+        }
+
+        #endregion
+
+        #region Epochs and time
+
+        public TimeSpan EpochSize
+        {
+            get => _epochSize;
+            set
+            {
+                if (_epochSize == value)
+                    return;
+                _epochSize = value;
+                EpochSizeChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The recording's start (DateTime.MinValue with no recording).
+        /// </summary>
+        public DateTime EpochStartDate => Recording?.StartTime ?? DateTime.MinValue;
+
+        public DateTime ConstraintToEpochSize(DateTime date)
+        {
+            return EpochToDate(DateToEpoch(date));
+        }
+
+        public DateTime EpochToDate(int epochIdx)
+        {
+            return EpochStartDate + TimeSpan.FromTicks(EpochSize.Ticks * epochIdx);
+        }
+
+        /// <summary>
+        /// Whole epochs from EpochStartDate; a date before it gives a negative index (rounded down).
+        /// </summary>
+        public int DateToEpoch(DateTime date)
+        {
+            return (int)Math.Floor((double)(date - EpochStartDate).Ticks / EpochSize.Ticks);
+        }
+
+        public DateTime SyncTime { get; private set; }
+
+        public void SetSyncTime(ISheet sheet, DateTime syncTime)
+        {
+            if (SyncTime == syncTime)
+                return;
+            SyncTime = syncTime;
+            SynchTimeChanged?.Invoke(sheet, EventArgs.Empty);
+        }
+
+        public PlayBackMode SynchedPlaybackMode { get; set; }
+        public PlayBackMode ResumePlayBackMode { get; set; }
+
+        /// <summary>
+        /// While synched playback runs, the playback time becomes the workspace's sync time.
+        /// </summary>
+        public void UpdatePlaybackScrolling(DateTime now)
+        {
+            if (SynchedPlaybackMode != PlayBackMode.Stopped)
+                SetSyncTime(ActiveSheet, now);
+        }
+
+        #endregion
+
+        #region Devices
+
+        public IDevice CurrentDevice
+        {
+            get => _currentDevice;
+            set
+            {
+                if (ReferenceEquals(_currentDevice, value))
+                    return;
+                _currentDevice = value;
+                CurrentDeviceChanged?.Invoke(this, new DeviceEventArgs(value));
+            }
+        }
+
+        public DeviceStatus DeviceStatus
+        {
+            get => _deviceStatus;
+            set
+            {
+                if (_deviceStatus == value)
+                    return;
+                _deviceStatus = value;
+                DeviceStatusChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public DownloadDeviceInformation SelectedDownloadDeviceInfo
+        {
+            get => _selectedDownloadDeviceInfo;
+            set
+            {
+                _selectedDownloadDeviceInfo = value;
+                DeviceSelected?.Invoke(this, new DeviceInformationEventArgs(value));
+            }
+        }
+
+        public List<DeviceInformation> ConnectedRecordingDevicesAtStartup { get; set; }
+
+        /// <summary>
+        /// Lets go of the current device (no device is driven from here).
+        /// </summary>
+        public Task EjectDevice(bool checkPressureCalibration)
+        {
+            CurrentDevice = null;
+            DeviceStatus = DeviceStatus.None;
+            return Task.FromResult(0);
+        }
+
+        public bool ResetDevice()
+        {
+            return false;
+        }
+
+        public void NewSignalsInRecording(IEnumerable<ISignal> signal)
+        {
+            NewSignalsAddedToRecording?.Invoke(this, new SignalsArgs(signal));
+        }
+
+        public void RoomsUpdated()
+        {
+            RoomsChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void LowOnlineDiskspace(object sender, DiskSpaceWarningEventArgs e)
+        {
+            OnlineRecordingDiskspaceLow?.Invoke(sender, e);
+        }
+
+        public void OnSettingsTabRequested(object sender, SettingsTabRequestedEventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region State
+
+        public IRecording Recording { get; private set; }
+
+        public ISubjectInfo SubjectInfo
+        {
+            get => Recording?.Info?.SubjectInfo;
+            set
+            {
+                if (Recording?.Info != null)
+                    Recording.Info.SubjectInfo = value;
+            }
+        }
+
+        public IScoringWriter ScoringWriter => _dataWrapper?.ScoringWriter;
+        public IWorkspaceProperties Properties => _dataWrapper?.WorkspaceProperties;
+        public OpenStatus OpenStatus { get; private set; }
+        public bool IsEmpty => Recording == null;
+        public bool IsLoaded => Recording != null;
+        public bool IsReadOnly => Recording != null && Recording.IsReadOnly;
+        public bool IsClosing { get; private set; }
+        public bool IsAutomatic { get; }
+
+        /// <summary>
+        /// Whether the active scoring holds sleep markers (Types.Sleep).
+        /// </summary>
+        public bool IsSleepScoringAvailable =>
+            Recording != null && Recording.Scorings.Active.MarkerKeys.Any(k => k.Matches(Types.Sleep));
+
+        public bool NeverAskUser { get; set; }
+        public IApplication Application { get; }
+        public IAnalysis Analysis => _analysis;
+        public bool AnalysisRunning => _analysis != null && _analysis.Status == AnalysisEngineStatus.Running;
+
+        public ICustomDerivedSignalsManager CustomDerivedSignals =>
+            _customDerivedSignals ?? (_customDerivedSignals = new CustomDerivedSignalsManager(Application.Plugins?.Items ?? new IPlugin[0]));
+
+        public IInterpreter Interpreter => _interpreter ?? (_interpreter = new WorkspaceInterpreter(this));
+
+        /// <summary>
+        /// The workspace's interpreter over the given period's statistics (no statistical interpreter of the new API
+        /// is in the build: 113's StatisticalInterpreter is left out), so the workspace definitions answer.
+        /// </summary>
+        public IInterpreter StatsInterpreterIn(Period period)
+        {
+            return Interpreter;
+        }
+
+        public IInterpreter StatsInterpreterIn(Lorvitor.ComponentModel.Periods periods)
+        {
+            return Interpreter;
+        }
+
+        public long MarkerChangeID => Interlocked.Read(ref _markerChangeId);
+        public object Tag { get; set; }
+        public ILoadLogger LoadLogger { get; set; }
+        public IActionManager ActionManager { get; }
+        public CommandManager CommandManager { get; }
+        public bool ActivateLoadedSheets { get; set; } = true;
+        public bool AddToLibrary { get; set; } = true;
+        public bool ListenToSheetNameChanged { get; set; } = true;
+        public ITaskWindows TaskWindows { get; }
+        public PeriodsManager Periods { get; }
+        public StatisticsManager Statistics { get; }
+        public bool RaiseClose { get; set; } = true;
+        public bool HasBeenArchived { get; set; }
+        public bool RecordingOpenedFromFileSystem { get; set; }
+        public Dictionary<string, object> ExtraProperties { get; } = new Dictionary<string, object>();
+        public IToolViewPlugins ToolViews { get; }
+        public bool IsReverting { get; set; }
+
+        /// <summary>
+        /// Refreshes the commands' state.
+        /// </summary>
+        public void UpdateStatus()
+        {
+            CommandManager.UpdateCommands();
+        }
+
+        #endregion
+    }
+}

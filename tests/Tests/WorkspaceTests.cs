@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.SignalTyping;
+using BraneRix.UI.Core;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // 155's Workspace opens a recording written through 111's LorvitorFileFormat: the scan result is loaded through
+    // 089's LoadManager, the workspace raises LoadingStarted/LoadingFinished, shows the signals, works in epochs from
+    // the recording's start, and closes (Closing raised, recording gone). 155's Application is not in the build: the
+    // application is a proxy answering the file format, signal types and language (test only).
+    public class WorkspaceTests
+    {
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        public class ApplicationProxy : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                switch (method.Name)
+                {
+                    case "get_DefaultWritableFileFormat": return new LorvitorFileFormat();
+                    case "get_SignalTypes": return new SignalTypeManager();
+                    case "get_Language": return "en";
+                    default: return method.ReturnType.IsValueType ? Activator.CreateInstance(method.ReturnType) : null;
+                }
+            }
+        }
+
+        static void WriteSignal(string dir, SignalType type, string label, double rate, double[] samples)
+        {
+            var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+            var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(Start);
+            Assert.True(signal.ActiveSession.Write(samples));
+            signal.ActiveSession.Close();
+            signal.Dispose();
+        }
+
+        [Fact]
+        public void A_recording_is_opened_into_a_workspace_its_signals_shown_and_then_closed()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lorvitor-ws-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
+            WriteSignal(dir, SignalTypes.AbdomenBeltAC, "Abdomen", 4, Enumerable.Range(0, 240).Select(i => 2.0).ToArray());
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+
+            var workspace = new Workspace(true, DispatchProxy.Create<IApplication, ApplicationProxy>()) { AddToLibrary = false };
+            var events = new System.Collections.Generic.List<string>();
+            workspace.LoadingStarted += (s, e) => events.Add("started");
+            workspace.LoadingFinished += (s, e) => events.Add("finished:" + e.Recording.Signals.Count);
+            workspace.Closing += (s, e) => events.Add("closing");
+            Assert.False(workspace.IsLoaded);
+
+            Assert.True(workspace.Open(scan).Result);
+            Assert.True(workspace.IsLoaded);
+            Assert.Equal(OpenStatus.Open, workspace.OpenStatus);
+            Assert.Equal(new[] { "Abdomen", "Thorax" }, Enumerable.Range(0, workspace.Recording.Signals.Count)
+                .Select(i => workspace.Recording.Signals[i].Info.Label).OrderBy(l => l));
+            Assert.Equal(Start, workspace.EpochStartDate);
+            Assert.Equal(1, workspace.DateToEpoch(Start.AddSeconds(45)));
+            Assert.Equal(Start.AddSeconds(30), workspace.ConstraintToEpochSize(Start.AddSeconds(45)));
+
+            Assert.True(workspace.Close().Result);
+            Assert.False(workspace.IsLoaded);
+            Assert.Null(workspace.Recording);
+            Assert.Equal(new[] { "started", "finished:2", "closing" }, events);
+        }
+    }
+}
