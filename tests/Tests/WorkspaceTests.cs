@@ -75,5 +75,22 @@ namespace Tests
             Assert.Null(workspace.Recording);
             Assert.Equal(new[] { "started", "finished:2", "closing" }, events);
         }
+
+        [Fact]
+        public void A_folder_without_signals_fails_to_open_and_leaves_the_workspace_empty()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lorvitor-ws-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var scan = new LorvitorScanResult();
+            scan.Init(new string[0], new RecordingStorage(dir, "Data"));
+            var workspace = new Workspace(true, DispatchProxy.Create<IApplication, ApplicationProxy>()) { AddToLibrary = false };
+            var finished = false;
+            workspace.LoadingFinished += (s, e) => finished = true;
+
+            Assert.False(workspace.Open(scan).Result);
+            Assert.Equal(OpenStatus.Failed, workspace.OpenStatus);
+            Assert.False(workspace.IsLoaded);
+            Assert.False(finished);
+        }
     }
 }
