@@ -92,5 +92,48 @@ namespace Tests
             Assert.False(workspace.IsLoaded);
             Assert.False(finished);
         }
+
+        public class Answers : DispatchProxy
+        {
+            public Func<MethodInfo, object> Answer;
+            protected override object Invoke(MethodInfo method, object[] args) =>
+                Answer(method) ?? (method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null);
+
+            public static T Of<T>(Func<MethodInfo, object> answer)
+            {
+                var proxy = Create<T, Answers>();
+                ((Answers)(object)proxy).Answer = answer;
+                return proxy;
+            }
+        }
+
+        [Fact]
+        public void A_one_instance_sheet_is_given_back_when_added_again_and_closing_the_active_sheet_clears_it()
+        {
+            var workspace = new Workspace(false, DispatchProxy.Create<IApplication, ApplicationProxy>());
+            ISheetPlugin plugin = null;
+            var created = 0;
+            plugin = Answers.Of<ISheetPlugin>(m =>
+            {
+                if (m.Name == "CreateSheet") created++;
+                return m.Name == "get_ID" ? "one" :
+                       m.Name == "get_InstanceCount" ? (object)InstanceCount.OnlyOne :
+                       m.Name == "CreateSheet" ? Answers.Of<ISheet>(s => s.Name == "get_Plugin" ? plugin : null) : null;
+            });
+            var changes = 0;
+            workspace.ActiveSheetChanged += (s, e) => changes++;
+
+            var sheet = workspace.AddNewSheet(plugin, true);
+            Assert.Same(sheet, workspace.AddNewSheet(plugin, true));
+            Assert.Equal(1, created);
+            Assert.Equal(1, workspace.Sheets.Count);
+            Assert.Same(sheet, workspace.ActiveSheet);
+            Assert.Equal(1, changes);
+
+            Assert.True(workspace.Sheets.Close(sheet));
+            Assert.Null(workspace.ActiveSheet);
+            Assert.Equal(0, workspace.Sheets.Count);
+            Assert.Equal(2, changes);
+        }
     }
 }
