@@ -9,7 +9,7 @@ namespace BraneRix.DataEngine
         /// Picks a display filter by channel type prefix, case-insensitive; null returns null and
         /// unmatched types are returned unfiltered.
         /// </summary>
-        public static ISignal ApplyOptimalSignalFilter(ISignal signal)
+        public static ISignal ApplyOptimalSignalFilter(this ISignal signal)
         {
             if (signal == null)
             {
