@@ -11,6 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Lorvitor.CommonStrings;
+using Constants = BraneRix.ComponentModel.Constants; // ArchiveFolderNameOptions is in 028's Constants only
 
 namespace BraneRix.UI.Forms.Controls
 {

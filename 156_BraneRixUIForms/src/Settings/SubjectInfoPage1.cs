@@ -16,7 +16,7 @@ using Lorvitor.ParameterLibrary;
 using Lorvitor.DataManagementFW;
 
 using BraneRix.Statistics;
-using BraneRix.Statistics.Extensions;
+using static BraneRix.Statistics.Extensions;
 using BraneRix.UI.Forms.Settings;
 
 namespace BraneRix.UI.Forms.Settings
