@@ -32,8 +32,8 @@ namespace QuadeZo.QuadeZo.C1
 
         public static string GetCurrentTimeStampString()
         {
-            var dt = DateTime.Now.ToString("r", CultureInfo.CreateSpecificCulture("en-US"));
-            return string.Format("{1} {0}", dt, "Date:");
+            // The value of the Date header (RFC 1123, which names GMT): the UTC time, without a "Date:" prefix that the header can't take
+            return DateTime.UtcNow.ToString("r", CultureInfo.CreateSpecificCulture("en-US"));
         }
 
         private static byte[] StringToSign(string method, string body, string path, string date, string contentType, string password)

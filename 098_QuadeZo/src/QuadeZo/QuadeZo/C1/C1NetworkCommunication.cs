@@ -7,8 +7,6 @@ using System.Net.Http.Headers;
 
 using log4net;
 
-using Lorvitor.Data;
-
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -509,9 +507,9 @@ namespace QuadeZo.QuadeZo.C1
         /// <summary>
         /// Gets the status by issuing a GET on the base address of the C1.
         /// </summary>
-        private C1TaskResult GetHttpClientResults(bool retryIfUnauthorized, int millisecondsTimeout)
+        private DeviceResult GetHttpClientResults(bool retryIfUnauthorized, int millisecondsTimeout)
         {
-            var taskResult = new C1TaskResult();
+            var taskResult = new DeviceResult();
             bool retryHttp = false;
             using (var client = GetHttpClient())
             {

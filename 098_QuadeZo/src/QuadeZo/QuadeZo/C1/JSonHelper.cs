@@ -9,6 +9,51 @@ namespace QuadeZo.QuadeZo.C1
     /// </summary>
     public static class JSonHelper
     {
+        // The C1's REST paths and JSON keys (C1NetworkCommunication's calls). The network keys are the
+        // ones C1NetworkStatus.FromJson reads back from the C1; the root path is the GET on the base
+        // address; the rest are found in no part and are the constant's name without its "C1" prefix.
+        public const string C1Root = "/";
+        public const string C1RETURN_CODE = "RETURN_CODE";
+        public const string C1Network = "/Network";
+        public const string C1DhcpClient = "DHCPClientEnabled";
+        public const string C1IpAddress = "IPAddress";
+        public const string C1SubnetMask = "SubnetMask";
+        public const string C1DefaultGateway = "DefaultGateway";
+        public const string C1DNSServers = "DNSServers";
+        public const string C1DHCPServer = "DHCPServer";
+        public const string C1DHCPServerEnabled = "Enabled";
+        public const string C1PoolOffset = "PoolOffset";
+        public const string C1PoolSize = "PoolSize";
+        public const string C1LeaseTime = "LeaseTimeSeconds";
+        public const string C1admPasswordSend = "/admPasswordSend";
+        public const string C1ChangePassword = "ChangePassword";
+        public const string C1licensePush = "/licensePush";
+        public const string C1License = "License";
+        public const string C1upgrade = "/upgrade";
+        public const string C1ADCChannelInfo = "/ADCChannelInfo";
+        public const string C1adc = "/adc";
+        public const string C1adcStop = "/adcStop";
+        public const string C1a1Port = "/a1Port";
+        public const string C1a1PortDisassociate = "/a1PortDisassociate";
+        public const string C1Bda = "Bda";
+        public const string C1BtPort = "BtPort";
+        public const string C1StreamType = "StreamType";
+        public const string C1ConnectionType = "ConnectionType";
+        public const string C1BTPin = "BTPin";
+        public const string C1btDiscovery = "/btDiscovery";
+        public const string C1Serial = "/Serial";
+        public const string C1SerialDisconnect = "/SerialDisconnect";
+        public const string C1SerialPort = "SerialPort";
+        public const string C1baudrate = "baudrate";
+        public const string C1USB = "USB";
+        public const string C1StandbyMode = "/StandbyMode";
+        public const string C1StandByTimeout = "StandByTimeout";
+        public const string C1RecorderReady = "/RecorderReady";
+        public const string C1FriendlyName = "/FriendlyName";
+        public const string C1NAME = "NAME";
+        public const string MCAU02CSerial = "/MCAU02CSerial";
+        public const string RecorderSN = "RecorderSN";
+
         public static bool GetBoolValue(this JToken token, string key, bool throwException = false)
         {
             if (token == null)

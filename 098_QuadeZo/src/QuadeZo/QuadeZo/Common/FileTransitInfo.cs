@@ -5,7 +5,7 @@ namespace QuadeZo.QuadeZo.Common
     /// </summary>
     public class FileTransitInfo
     {
-        public enum TransitState { Requested, Done, Failed, NotStarted }
+        public enum TransitState { Requested, Done, Failed, NotStarted, Ongoing }
         private int mResult;
         private TransitState mFileTransitState;
         public uint TotalChunkCount;

@@ -2,6 +2,7 @@ using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.SystemUtilities;
+using Utilities = Lorvitor.SystemUtilities.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using QuadeZo.QuadeZo.C1;
+using Xunit;
+
+namespace Tests
+{
+    public class QuadeZoTests
+    {
+        // Answers every request with one JSON reply and keeps what was asked.
+        private sealed class FakeC1 : HttpMessageHandler
+        {
+            private readonly string reply;
+            public readonly List<(HttpRequestMessage Request, string Body)> Requests = new List<(HttpRequestMessage, string)>();
+            public FakeC1(string reply) { this.reply = reply; }
+
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                var body = request.Content == null ? null : await request.Content.ReadAsStringAsync();
+                Requests.Add((request, body));
+                return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(reply, Encoding.UTF8, "application/json") };
+            }
+        }
+
+        private const string NetworkReply = "{\"RETURN_CODE\":0,\"data\":{\"Network\":{\"DHCPClientEnabled\":false,\"IPAddress\":\"192.168.1.20\"," +
+            "\"SubnetMask\":\"255.255.255.0\",\"MacAddress\":\"00:11:22:33:44:55\",\"DefaultGateway\":\"192.168.1.1\",\"DNSServers\":[\"192.168.1.2\"]," +
+            "\"DHCPServer\":{\"Enabled\":true,\"PoolOffset\":10,\"PoolSize\":20,\"LeaseTimeSeconds\":3600}}}}";
+
+        [Fact]
+        public void C1_NetworkStatus_IsReadFromTheC1sReply()
+        {
+            var c1 = new FakeC1(NetworkReply);
+            C1NetworkCommunication.MessageHandler = c1;
+            try
+            {
+                var status = new C1NetworkCommunication(new Uri("http://10.0.0.5:8080"), "C1-0001", null).GetC1NetworkStatus();
+
+                Assert.Equal(ReturnCode.OK, status.ReturnCode);
+                Assert.False(status.DhcpClient);
+                Assert.Equal(IPAddress.Parse("192.168.1.20"), status.IpAddress);
+                Assert.True(status.DHCPServerEnabled);
+                Assert.Equal(3600, status.LeaseTime);
+                Assert.Equal(HttpMethod.Get, c1.Requests[0].Request.Method);
+            }
+            finally { C1NetworkCommunication.MessageHandler = null; }
+        }
+
+        [Fact]
+        public void C1_NetworkSettingsSent_AreSignedAndReadBackTheSame()
+        {
+            var c1 = new FakeC1("{\"RETURN_CODE\":0}");
+            C1NetworkCommunication.MessageHandler = c1;
+            try
+            {
+                var settings = C1NetworkStatus.FromJson(NetworkReply);
+                var rc = new C1NetworkCommunication(new Uri("http://10.0.0.5:8080"), "C1-0001", "hashed").UpdateC1NetworkSettings(settings);
+
+                Assert.Equal(ReturnCode.OK, rc);
+                var (request, body) = c1.Requests[0];
+                Assert.Equal(HttpMethod.Post, request.Method);
+                Assert.True(request.Headers.Contains("WWW-Authenticate"));
+                Assert.InRange((DateTimeOffset.UtcNow - request.Headers.Date.Value).TotalMinutes, -1, 1);
+                // What is sent has the form the C1 reports back, so it reads back as the same settings.
+                var network = JObject.Parse(body);
+                network["MacAddress"] = "";   // the C1's own, not a setting
+                var readBack = C1NetworkStatus.FromJson(new JObject { ["data"] = new JObject { ["Network"] = network } }.ToString());
+                Assert.NotNull(readBack);
+                Assert.Equal(settings.IpAddress, readBack.IpAddress);
+                Assert.Equal(settings.DefaultGateway, readBack.DefaultGateway);
+                Assert.Equal(settings.PoolSize, readBack.PoolSize);
+                Assert.Equal(settings.LeaseTime, readBack.LeaseTime);
+            }
+            finally { C1NetworkCommunication.MessageHandler = null; }
+        }
+    }
+}
