@@ -232,7 +232,7 @@ namespace BraneRix.DataEngine
 
         public async Task LoadData(ISignals signals, TemporaryScorings scorings, IMediaChannels mediaChannels, IDeviceEvents deviceEvents, CancellationToken cancellationToken)
         {
-            await LoadData(LoadOptions.LoadAll, signals, scorings, mediaChannels, deviceEvents, cancellationToken);
+            await LoadData(LoadOptions.All, signals, scorings, mediaChannels, deviceEvents, cancellationToken);
         }
 
         public async Task LoadData(LoadOptions options, ISignals signals, TemporaryScorings scorings, IMediaChannels mediaChannels, IDeviceEvents deviceEvents, CancellationToken cancellationToken)
@@ -248,7 +248,7 @@ namespace BraneRix.DataEngine
 
         public async Task<IRecording> LoadRecording(CancellationToken cancellationToken)
         {
-            return await LoadRecording(LoadOptions.LoadAll, cancellationToken);
+            return await LoadRecording(LoadOptions.All, cancellationToken);
         }
 
         public async Task<IRecording> LoadRecording(LoadOptions options, CancellationToken cancellationToken)
@@ -256,11 +256,11 @@ namespace BraneRix.DataEngine
             IDeviceEvents deviceEvents = new WritableDeviceEvents();
             ISignals signals = new Signals();
             // Scorings are attributed to ScoringOwner, which is empty unless set before loading.
-            IScorings scorings = new Scorings(deviceEvents, ScoringOwner);
+            IScorings scorings = new Scorings(deviceEvents, scoringOwner: ScoringOwner);
             TemporaryScorings scoringsTemp = new TemporaryScorings(scorings);
             IMediaChannels mediaChannels = new MediaChannels();
 
-            // Calls the overload that always uses LoadOptions.LoadAll, so the options passed to
+            // Calls the overload that always uses LoadOptions.All, so the options passed to
             // this method do not reach the members.
             await LoadData(signals, scoringsTemp, mediaChannels, deviceEvents, cancellationToken);
 

@@ -52,7 +52,7 @@ namespace BraneRix.DataEngine
 
         public static CompositeScanner CreateNew()
         {
-            return CreateNew(PluginLoader.LoadPlugins());
+            return CreateNew(PluginLoader.LoadPlugins(null));
         }
 
         public static CompositeScanner CreateNew(IPlugin[] plugins)

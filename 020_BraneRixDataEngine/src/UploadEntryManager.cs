@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Lorvitor.ComponentModel;
+using BraneRix.Data.Sqlite;
 
 namespace BraneRix.DataEngine
 {

@@ -12,6 +12,7 @@ namespace Lorvitor.ComponentModel
 		Uploading,
 		UploadError,
 		UploadComplete,
-		RecordingInProgress
+		RecordingInProgress,
+		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry, UploadCompleted = UploadComplete // later states 020's UploadEntryManager uses
 	}
 }
