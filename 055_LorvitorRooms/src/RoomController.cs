@@ -20,6 +20,8 @@ using System.Windows.Forms;
 
 namespace Lorvitor.Rooms
 {
+    // (written against newer 086 enums: RecordingTypeEnum.Ach is Online; CertificateStatus Unused, Valid, NotInstalled are
+    // NotRequired, Installed, RequiredMissing; DeviceCategory.Accesspoint is AccessPoint)
     public class RoomController
     {
         public event EventHandler RoomUpdated;
@@ -123,7 +125,7 @@ namespace Lorvitor.Rooms
             devicesSaved = FilterDevices(devicesSaved, excludedDevices);
             // The second argument is every saved device whose certificate is in use, so this keeps
             // only saved devices whose CertificateStatus is Unused.
-            devicesSaved = FilterDevices(devicesSaved, devicesSaved.Where(d => d.CertificateStatus != CertificateStatus.Unused).ToList());
+            devicesSaved = FilterDevices(devicesSaved, devicesSaved.Where(d => d.CertificateStatus != CertificateStatus.NotRequired).ToList());
             devicesSaved.ForEach(d => d.AddImageAndLabelsToDevice());
 
             var devicesDiscovered = _frameworkDeviceManager.GetScannedDevices();
@@ -131,7 +133,7 @@ namespace Lorvitor.Rooms
             // certificate and keeps the rest, for example those still NotInstalled.
             devicesDiscovered =
                 FilterDevices(devicesDiscovered,
-                    devicesDiscovered.Where(d => d.CertificateStatus == CertificateStatus.Valid).ToList());
+                    devicesDiscovered.Where(d => d.CertificateStatus == CertificateStatus.Installed).ToList());
             devicesDiscovered = FilterDevices(devicesDiscovered, excludedDevices);
             // A discovered device that is also in the saved list is shown only once, in the saved
             // list.
@@ -143,8 +145,8 @@ namespace Lorvitor.Rooms
                                allRoomDevices,
                                AppUtilities.GetAddableDeviceTypes()))
             {
-                addDevicesToRoomForm.SelectDevice += (ref DeviceInformation deviceToAdd,
-                                                      List<DeviceInformation> devicesAlreadySelected) =>
+                // (the form's handler takes the device by value; DeviceInformation is a class, so the status set reaches the form)
+                addDevicesToRoomForm.SelectDevice += (deviceToAdd, devicesAlreadySelected) =>
                    AddDevicesToRoomFormOnSelectDevice(ref deviceToAdd,
                        devicesAlreadySelected,
                        roomControl.RoomId);
@@ -210,7 +212,7 @@ namespace Lorvitor.Rooms
         {
             var device = deviceIdToAdd.GetDevicePlugin();
             // Only device types usable for the Ach recording type can be added by hand.
-            if (device == null || !device.CanBeUsedInRecordingType(RecordingTypeEnum.Ach)) return null;
+            if (device == null || !device.CanBeUsedInRecordingType(RecordingTypeEnum.Online)) return null;
 
             var newDeviceInfo = device.GetDeviceInformation();
             var addNewDeviceViaDialogs = _deviceUiHandler.AddNewDeviceViaDialogs(_workspace, newDeviceInfo);
@@ -258,7 +260,7 @@ namespace Lorvitor.Rooms
             // Names of devices still without a certificate, comma-joined. An empty string means
             // every device has one, and only then can the add continue.
             var unserialized =
-                string.Join(",", devicesToAdd.Where(d => d.CertificateStatus == CertificateStatus.NotInstalled)
+                string.Join(",", devicesToAdd.Where(d => d.CertificateStatus == CertificateStatus.RequiredMissing)
                     .Select(n => n.Name));
             if (!string.IsNullOrEmpty(unserialized))
             {
@@ -382,7 +384,7 @@ namespace Lorvitor.Rooms
 
             if (!string.IsNullOrEmpty(error)) return error;
 
-            if (deviceToAdd.CertificateStatus == CertificateStatus.NotInstalled)
+            if (deviceToAdd.CertificateStatus == CertificateStatus.RequiredMissing)
             {
                 if (!InstallDeviceCertificate(ref deviceToAdd))
                     return null;
@@ -429,7 +431,7 @@ namespace Lorvitor.Rooms
                     return false;
                 }
 
-                deviceToAdd.CertificateStatus = CertificateStatus.Valid;
+                deviceToAdd.CertificateStatus = CertificateStatus.Installed;
 
                 _logger.Debug("Successfully added certificate for device at " + deviceIpAddress + ". Result details " +
                               installResult.Result);
@@ -554,9 +556,9 @@ namespace Lorvitor.Rooms
                 return AddDeviceErrorEnum.OneDevicePerType;
             }
 
-            if (deviceBeingAdded.Category == DeviceCategory.Accesspoint)
+            if (deviceBeingAdded.Category == DeviceCategory.AccessPoint)
             {
-                if (previousDevices.Any(d => d.Category == DeviceCategory.Accesspoint))
+                if (previousDevices.Any(d => d.Category == DeviceCategory.AccessPoint))
                 {
                     return AddDeviceErrorEnum.OnlyOneAccessPointAllowed;
                 }

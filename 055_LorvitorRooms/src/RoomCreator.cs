@@ -10,6 +10,8 @@ namespace Lorvitor.Rooms
     /// Builds a room from a flat device list: some devices become tree roots, others hang under a
     /// parent, and whatever is not in the tree becomes an orphan.
     /// </summary>
+    // (written against a newer ConnectionType: its USB, BluetoothLowEnergy, Ethernet, WiFi, SerialPort are 086's USB_Via_C1,
+    // Bluetooth, Lan, Wireless, Serial)
     public class RoomCreator
     {
         public static Room CreateRoom(Guid roomId, string roomName, List<DeviceInformation> devices)
@@ -52,16 +54,16 @@ namespace Lorvitor.Rooms
             {
                 switch (device.DeviceInformation.ConnectionType)
                 {
-                    case ConnectionType.USB:
-                    case ConnectionType.BluetoothLowEnergy:
-                    case ConnectionType.Ethernet:
+                    case ConnectionType.USB_Via_C1:
+                    case ConnectionType.Bluetooth:
+                    case ConnectionType.Lan:
 
                         // Only the first matching access point in the list becomes the parent.
                         // With no access point, the device stays out of the tree and ends up as an
                         // orphan.
                         SetParent(device, roomDevices, b => b.DeviceId == "TelmeTec.LorvitorC1AccessPoint");
                         break;
-                    case ConnectionType.WiFi:
+                    case ConnectionType.Wireless:
                         // Either online device ID can act as the parent; the first match in list
                         // order wins.
                         SetParent(device, roomDevices, b => b.DeviceId == "TelmeTec.A1OnlineDevice" || b.DeviceId == "TelmeTec.A1SOnlineDevice");
@@ -72,7 +74,7 @@ namespace Lorvitor.Rooms
             // Only Original and SerialPort devices are roots. Children are reachable only through
             // their parent's ChildDevices, so a child whose parent is not a root is left out of
             // the returned tree.
-            return roomDevices.Where(a => a.DeviceInformation.ConnectionType == ConnectionType.Original || a.DeviceInformation.ConnectionType == ConnectionType.SerialPort).ToList<IRoomDevice>();
+            return roomDevices.Where(a => a.DeviceInformation.ConnectionType == ConnectionType.Original || a.DeviceInformation.ConnectionType == ConnectionType.Serial).ToList<IRoomDevice>();
         }
 
         private static void SetParent(RoomDevice device, List<RoomDevice> roomDevices, Func<RoomDevice, bool> predicate)

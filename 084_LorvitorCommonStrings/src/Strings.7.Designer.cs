@@ -4576,6 +4576,12 @@ namespace Lorvitor.CommonStrings {
             }
         }
         
+        public static string RecordingTypeForm__addDeviceTypeControl_AddDevice_Lorvitor_T3_only_allows_two_additional_bluetooth_devices_ {
+            get {
+                return ResourceManager.GetString("RecordingTypeForm__addDeviceTypeControl_AddDevice_Lorvitor_T3_only_allows_two_additional_bluetooth_devices_", resourceCulture);
+            }
+        }
+        
         public static string RecordingTypeRequired {
             get {
                 return ResourceManager.GetString("RecordingTypeRequired", resourceCulture);

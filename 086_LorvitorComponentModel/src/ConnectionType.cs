@@ -31,6 +31,10 @@ namespace Lorvitor.ComponentModel
         /// Unknown is -1, so it is not the default value; an unset field reads as Lan (0).
         /// </summary>
         Unknown = -1,
-        VirtualDevice = 10 // 020's serial-decoding virtual devices; a new number
+        VirtualDevice = 10, // 020's serial-decoding virtual devices; a new number
+        PublicHub = 11, // 090's RoomAndDeviceManager labels a device reached through the public hub; a new number
+        LocalSubnet = 12, // 090: a device found on the local subnet; a new number
+        Discovered = 13, // 090: a device found by a scan; a new number
+        Original = 14 // 055's RoomCreator: a device on its own connection to the PC (a room's tree root: C1 access point, A1 online); a new number
     }
 }

@@ -15,6 +15,7 @@ namespace Lorvitor.ComponentModel
         Other = 8,
         EEGAmplifier = 9,
         RecordingStation = 11, // 155's Devices keeps recording stations out of its scanned list
-        LorvitorDevice = 10 // 020's download-device utilities name the program's own recorders so
+        LorvitorDevice = 10, // 020's download-device utilities name the program's own recorders so
+        Dongle = 12 // 055's RoomController: a room may hold several (exempt from its one-device-per-type rule); a new number
     }
 }

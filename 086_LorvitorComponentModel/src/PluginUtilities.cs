@@ -11,7 +11,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Gets device plugin with specified ID.
         /// </summary>
-        public static IDevicePlugin GetDevicePlugin(string deviceId)
+        public static IDevicePlugin GetDevicePlugin(this string deviceId) // an extension: 055 calls id.GetDevicePlugin()
         {
             // Every device-type plugin must implement IDevicePlugin, or Cast throws while the
             // results are enumerated.

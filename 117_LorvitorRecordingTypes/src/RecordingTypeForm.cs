@@ -7,6 +7,8 @@ using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace Lorvitor.RecordingTypes
 {
@@ -172,13 +174,13 @@ namespace Lorvitor.RecordingTypes
             // 
             resources.ApplyResources(roundedCornerControl1, "roundedCornerControl1");
             roundedCornerControl1.BorderColor = System.Drawing.Color.DarkGray;
-            roundedCornerControl1.BorderThickness = 1F;
+            roundedCornerControl1.BorderThickness = 1;
             roundedCornerControl1.CornerRadius = 5;
             roundedCornerControl1.FillColor = System.Drawing.Color.LightGray;
             roundedCornerControl1.FillRectangle = false;
             roundedCornerControl1.Name = "roundedCornerControl1";
             roundedCornerControl1.Selected = false;
-            roundedCornerControl1.SelectionBorderThickness = 3F;
+            roundedCornerControl1.SelectionBorderThickness = 3;
             roundedCornerControl1.SelectionColor = System.Drawing.Color.DeepSkyBlue;
             roundedCornerControl1.ShowBorder = true;
             // 
@@ -212,13 +214,13 @@ namespace Lorvitor.RecordingTypes
             // 
             resources.ApplyResources(_addDeviceTypeControl, "_addDeviceTypeControl");
             _addDeviceTypeControl.BorderColor = System.Drawing.Color.DarkGray;
-            _addDeviceTypeControl.BorderThickness = 1F;
+            _addDeviceTypeControl.BorderThickness = 1;
             _addDeviceTypeControl.CornerRadius = 10;
             _addDeviceTypeControl.FillColor = System.Drawing.Color.LightGray;
             _addDeviceTypeControl.FillRectangle = false;
             _addDeviceTypeControl.Name = "_addDeviceTypeControl";
             _addDeviceTypeControl.Selected = false;
-            _addDeviceTypeControl.SelectionBorderThickness = 3F;
+            _addDeviceTypeControl.SelectionBorderThickness = 3;
             _addDeviceTypeControl.SelectionColor = System.Drawing.Color.DeepSkyBlue;
             _addDeviceTypeControl.ShowBorder = true;
             _addDeviceTypeControl.AddDevice += new AddDeviceTypeControl.AddDeviceHandler(_addDeviceTypeControl_AddDevice);
@@ -304,7 +306,7 @@ namespace Lorvitor.RecordingTypes
             List<WorkspacePerspective> workspaceLayouts,
             IAnalysisProtocols analysisProtocols,
             List<ReportTemplateEntry> reports,
-            bool allowEditName)
+            bool allowEditName = true) // true: the controller's new-type path lets the name be typed
         {
             _recordingType = recordingType;
             InitializeComponent();
@@ -623,7 +625,7 @@ namespace Lorvitor.RecordingTypes
             // count covers devices already in the panel, before the new one is added. With two
             // external devices present the count is 2, so a third is refused. Internally supported
             // devices are never counted or refused.
-            if (Type == RecordingTypeEnum.T3Sleep && !IsInternallySupportedT3Device(deviceId) &&
+            if (Type == RecordingTypeEnum.T3Ambulatory && !IsInternallySupportedT3Device(deviceId) &&
                 _deviceTypesTableLayoutPanel.Controls.OfType<DeviceTypeControl>().Count(a => !IsInternallySupportedT3Device(a.DeviceId)) > 1)
             {
                 MessageBoxEx.Show(this,

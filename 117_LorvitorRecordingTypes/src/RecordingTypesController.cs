@@ -8,12 +8,14 @@ using log4net;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
+using Lorvitor.DataManagement.DeviceSupport; // MediaProfileManager (155)
 using Strings = Lorvitor.CommonStrings.Strings;
 
 #endregion
 
 namespace Lorvitor.RecordingTypes
 {
+    // (written against a newer RecordingTypeEnum: its Custom, PSG, Respiratory are 086's Online, A1Ambulatory, T3Ambulatory)
     public class RecordingTypesController
     {
         private readonly IWin32Window _applicationWindow;
@@ -133,7 +135,7 @@ namespace Lorvitor.RecordingTypes
         private List<DeviceType> AddableDeviceTypes(RecordingTypeEnum recordingTypeEnum)
         {
             var deviceTypes = AppUtilities.GetAddableDeviceTypes(recordingTypeEnum);
-            if (recordingTypeEnum != RecordingTypeEnum.Custom)
+            if (recordingTypeEnum != RecordingTypeEnum.Online)
                 deviceTypes.RemoveAll(deviceType => (deviceType.DeviceId == "TelmeTec.A1Device" || deviceType.DeviceId == "TelmeTec.A1SDevice" || deviceType.DeviceId == "TelmeTec.T3Device" || deviceType.DeviceId == "TelmeTec.T3SDevice"));
             return deviceTypes;
         }
@@ -146,11 +148,11 @@ namespace Lorvitor.RecordingTypes
         {
             switch (recordingType.Type)
             {
-                case RecordingTypeEnum.Custom:
+                case RecordingTypeEnum.Online:
                     return true;
-                case RecordingTypeEnum.PSG:
+                case RecordingTypeEnum.A1Ambulatory:
                     return control.DeviceId != "TelmeTec.A1Device";
-                case RecordingTypeEnum.Respiratory:
+                case RecordingTypeEnum.T3Ambulatory:
                     return control.DeviceId != "TelmeTec.T3Device";
             }
             return false;
@@ -169,11 +171,11 @@ namespace Lorvitor.RecordingTypes
             if (recordingTypeEnum.HasValue)
                 switch (recordingTypeEnum.Value)
                 {
-                    case RecordingTypeEnum.Custom:
-                    case RecordingTypeEnum.PSG:
+                    case RecordingTypeEnum.Online:
+                    case RecordingTypeEnum.A1Ambulatory:
                         defaultWorkspaceLayout = availableWorkspacePerspectives.FirstOrDefault(layout => layout.Label == "PSG");
                         break;
-                    case RecordingTypeEnum.Respiratory:
+                    case RecordingTypeEnum.T3Ambulatory:
                         defaultWorkspaceLayout = availableWorkspacePerspectives.FirstOrDefault(layout => layout.Label == "Respiratory");
                         break;
                 }
@@ -234,9 +236,9 @@ namespace Lorvitor.RecordingTypes
             {
                 var deviceId = kvp.Key;
                 var templateId = kvp.Value;
-                if (deviceId == "TelmeTec.A1SASVirtualDevice" && recordingType.Type == RecordingTypeEnum.PSG)
+                if (deviceId == "TelmeTec.A1SASVirtualDevice" && recordingType.Type == RecordingTypeEnum.A1Ambulatory)
                     deviceId = "TelmeTec.A1Device";
-                if (deviceId == "TelmeTec.A1SASVirtualDevice" && recordingType.Type == RecordingTypeEnum.Custom)
+                if (deviceId == "TelmeTec.A1SASVirtualDevice" && recordingType.Type == RecordingTypeEnum.Online)
                     deviceId = "TelmeTec.A1OnlineDevice";
                 var control = CreateDeviceTypeControl(deviceId, templateId);
                 if (control != null)
@@ -260,13 +262,13 @@ namespace Lorvitor.RecordingTypes
             var deviceIdToUse = "";
             switch (recordingTypeEnum)
             {
-                case RecordingTypeEnum.Custom:
+                case RecordingTypeEnum.Online:
                     return result;
-                case RecordingTypeEnum.PSG:
+                case RecordingTypeEnum.A1Ambulatory:
                     deviceIdToUse = "TelmeTec.A1Device";
                     templateToUse = TemplatesForDeviceType(deviceIdToUse).FirstOrDefault();
                     break;
-                case RecordingTypeEnum.Respiratory:
+                case RecordingTypeEnum.T3Ambulatory:
                     deviceIdToUse = "TelmeTec.T3Device";
                     templateToUse = TemplatesForDeviceType(deviceIdToUse).FirstOrDefault();
                     break;
@@ -301,7 +303,7 @@ namespace Lorvitor.RecordingTypes
             {
                 // Every flag in HasTemplates must be set. Without them the template list stays
                 // empty.
-                hasTemplates = (deviceUiPlugin.Caps & DeviceUICaps.HasTemplates) == DeviceUICaps.HasTemplates;
+                hasTemplates = (deviceUiPlugin.Caps & DeviceUICaps.Templates) == DeviceUICaps.Templates;
                 if (hasTemplates)
                     templates = TemplatesForDeviceType(deviceId);
             }

@@ -8,7 +8,7 @@ namespace Lorvitor.ComponentModel.Extensions
             return properties.ValueExists(key) ? properties[key] as string : defaultValue;
         }
 
-        public static bool GetBool(this PropertyBag properties, string key, bool defaultValue)
+        public static bool GetBool(this PropertyBag properties, string key, bool defaultValue = false) // false: what the other callers pass
         {
             // The typed checks keep the casts below from throwing. A value of another type returns
             // the default.

@@ -8,6 +8,7 @@ namespace Lorvitor.ComponentModel.Mode
         None,
         InLab,
         Scoring,
-        Settings
+        Settings,
+        Cloud // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
     }
 }

@@ -117,6 +117,7 @@ namespace Lorvitor.DataManagementFW
 
             var connectionType = string.Empty;
 
+            // (a newer ConnectionType's IP and Usb are 086's Lan and USB_Via_C1)
             switch (device.ConnectionType)
             {
                 case ConnectionType.PublicHub:
@@ -125,11 +126,11 @@ namespace Lorvitor.DataManagementFW
                 case ConnectionType.LocalSubnet:
                     connectionType = "Local Subnet";
                     break;
-                case ConnectionType.IP:
+                case ConnectionType.Lan:
                     connectionType = "IP";
                     break;
                 case ConnectionType.Serial:
-                case ConnectionType.Usb:
+                case ConnectionType.USB_Via_C1:
                     connectionType = "Serial";
                     break;
                 case ConnectionType.Discovered:
