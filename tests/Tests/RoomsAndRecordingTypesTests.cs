@@ -14,8 +14,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The room manager and recording-types dialogs shown (non-modal) under Xvfb with data made here; RoomController and
-    // RecordingTypesController are left out of the build (see their parts' props), so the dialogs are made directly.
+    // The room manager and recording-types dialogs shown (non-modal) under Xvfb with data made here, made directly (their
+    // controllers open them modally: RoomAndRecordingTypeControllerTests).
     public class RoomsAndRecordingTypesTests
     {
         private static readonly string ShotFolder = Path.Combine(Path.GetTempPath(), "rooms-recordingtypes-shots");
