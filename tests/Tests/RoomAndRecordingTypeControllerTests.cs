@@ -82,13 +82,17 @@ namespace Tests
         }
 
         // A device type as the program finds it: a device plugin and its UI plugin (the room manager decorates devices from them).
-        private static IEnumerable<IPlugin> DeviceType(string id, string typeName, Color color)
+        private static IEnumerable<IPlugin> DeviceType(string id, string typeName, Color color, DeviceFamily family = DeviceFamily.Unknown)
         {
-            yield return Answering<IDevicePlugin>.Make(new Dictionary<string, object> { ["get_Type"] = PluginType.Device, ["get_ID"] = id, ["get_Name"] = typeName, ["get_Description"] = typeName });
+            yield return Answering<IDevicePlugin>.Make(new Dictionary<string, object>
+            {
+                ["get_Type"] = PluginType.Device, ["get_ID"] = id, ["get_Name"] = typeName, ["get_Description"] = typeName,
+                ["get_Family"] = family, ["get_Generation"] = DeviceGeneration.First, ["CanBeUsedInRecordingType"] = true
+            });
             yield return Answering<IDeviceUIPlugin>.Make(new Dictionary<string, object>
             {
                 ["get_Type"] = PluginType.DeviceUI, ["get_DeviceID"] = id, ["get_ID"] = id + ".UI", ["get_Name"] = typeName, ["get_Description"] = typeName,
-                ["get_DisplaySerialNumber"] = true, ["get_LargeImage"] = Picture(color), ["DeviceDescriptions"] = new List<DeviceDescription>()
+                ["get_DisplaySerialNumber"] = true, ["get_Caps"] = DeviceUICaps.None, ["get_LargeImage"] = Picture(color), ["DeviceDescriptions"] = new List<DeviceDescription>()
             });
         }
 
@@ -179,6 +183,43 @@ namespace Tests
                 Assert.Equal(shown.Single(r => r.Name == "Home respiratory").Group, shown.Single(r => r.Name == "Home respiratory + SpO2").Group);
                 Assert.Equal(RecordingType.RecordingTypeString(RecordingTypeEnum.Online), shown.Single(r => r.Name == "PSG in the lab").Group);
             }
+        }
+
+        [Fact]
+        public void Editing_a_type_in_the_recording_types_manager_opens_its_editor_with_its_devices()
+        {
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            PluginLoader.RegisterPlugins(DeviceType("TelmeTec.T3Device", "Lorvitor T3", Color.SteelBlue, DeviceFamily.T3)
+                .Concat(DeviceType("TelmeTec.Elratro3150Oximeter", "Elratro 3150", Color.Crimson, DeviceFamily.ElratroOximeter)).ToArray());
+            try
+            {
+                using (var store = DefaultData.CreateInMemory())
+                {
+                    var recordingTypes = new RecordingTypeManager(new SettingsProviderFactory(store, null, null).RecordingTypeSettingsProvider);
+                    var type = new RecordingType { Id = Guid.NewGuid(), Name = "Home respiratory + SpO2", Description = "T3 with oximeter", Type = RecordingTypeEnum.T3Ambulatory };
+                    type.DeviceAndTemplateIds["TelmeTec.T3Device"] = "";
+                    type.DeviceAndTemplateIds["TelmeTec.Elratro3150Oximeter"] = "";
+                    recordingTypes.SaveRecordingType(type);
+                    var protocols = Answering<IAnalysisProtocols>.Make(new Dictionary<string, object> { ["List"] = new IAnalysisProtocol[0] });
+                    var controller = new RecordingTypesController(null, new WorkspacePerspective[0], protocols, null, new List<ReportTemplateEntry>(), recordingTypes);
+
+                    var editor = WhileShown(controller.ShowRecordingTypesDialog, "RecordingTypesForm", "recordingtypesmanager-edit", manager =>
+                    {
+                        All(manager).OfType<ListView>().Single().Items[0].Selected = true;
+                        var edit = manager.GetType().GetMethod("_editButton_LinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                        return WhileShown(() => edit.Invoke(manager, new object[] { null, new LinkLabelLinkClickedEventArgs(new LinkLabel.Link()) }),
+                            "RecordingTypeForm", "recordingtypeeditor", form => (
+                                Name: All(form).OfType<TextBox>().Select(t => t.Text).ToArray(),
+                                Devices: All(form).OfType<DeviceTypeControl>().Select(d => d.DeviceId).ToArray()));
+                    });
+
+                    Assert.Contains("Home respiratory + SpO2", editor.Name);
+                    Assert.Contains("T3 with oximeter", editor.Name);
+                    Assert.Equal(new[] { "TelmeTec.Elratro3150Oximeter", "TelmeTec.T3Device" }, editor.Devices.OrderBy(d => d));
+                }
+            }
+            finally { cache.SetValue(null, null); }
         }
     }
 }
