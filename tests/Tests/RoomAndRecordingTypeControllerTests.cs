@@ -74,6 +74,32 @@ namespace Tests
             return result;
         }
 
+        // Answers a dialog that the code under test opens later (inside another's modal loop): acts on it once it shows.
+        private static Timer When(string formType, Action<Form> act, List<Exception> failures)
+        {
+            var timer = new Timer { Interval = 300 };
+            Form acted = null;
+            timer.Tick += (sender, args) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible);
+                if (acted == null)
+                {
+                    if (form == null) return;
+                    acted = form;
+                    try { act(form); }
+                    catch (Exception e) { failures.Add(e); }
+                    return;
+                }
+                // a tick later the dialog should have closed itself
+                timer.Stop();
+                if (form != acted) return;
+                failures.Add(new Exception(formType + " stayed open"));
+                form.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
         private static Image Picture(Color color)
         {
             var bmp = new Bitmap(48, 48);
@@ -217,6 +243,59 @@ namespace Tests
                     Assert.Contains("Home respiratory + SpO2", editor.Name);
                     Assert.Contains("T3 with oximeter", editor.Name);
                     Assert.Equal(new[] { "TelmeTec.Elratro3150Oximeter", "TelmeTec.T3Device" }, editor.Devices.OrderBy(d => d));
+                }
+            }
+            finally { cache.SetValue(null, null); }
+        }
+
+        [Fact]
+        public void Adding_a_type_in_the_recording_types_manager_asks_its_kind_and_stores_what_the_editor_holds()
+        {
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            PluginLoader.RegisterPlugins(DeviceType("TelmeTec.T3Device", "Lorvitor T3", Color.SteelBlue, DeviceFamily.T3)
+                .Concat(DeviceType("TelmeTec.Elratro3150Oximeter", "Elratro 3150", Color.Crimson, DeviceFamily.ElratroOximeter)).ToArray());
+            var failures = new List<Exception>();
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            try
+            {
+                using (var store = DefaultData.CreateInMemory())
+                {
+                    var recordingTypes = new RecordingTypeManager(new SettingsProviderFactory(store, null, null).RecordingTypeSettingsProvider);
+                    var protocols = Answering<IAnalysisProtocols>.Make(new Dictionary<string, object> { ["List"] = new IAnalysisProtocol[0] });
+                    var templates = Answering<IRecordingTemplates>.Make(new Dictionary<string, object> { ["FindForDevice"] = new RecordingTemplate[0] });
+                    var controller = new RecordingTypesController(null, new WorkspacePerspective[0], protocols, templates, new List<ReportTemplateEntry>(), recordingTypes);
+                    string[] kinds = null;
+
+                    using (When("AddRecordingTypeDialog", kind =>
+                    {
+                        var list = All(kind).OfType<ListBox>().Single();
+                        kinds = list.Items.Cast<object>().Select(list.GetItemText).ToArray();
+                        list.SelectedIndex = 2; // T3 ambulatory
+                        kind.DialogResult = DialogResult.OK;
+                    }, failures))
+                    using (When("RecordingTypeForm", editor =>
+                    {
+                        All(editor).OfType<TextBox>().Single(t => t.Name == "_recordingTypeNameTextBox").Text = "Home respiratory";
+                        editor.GetType().GetMethod("_addDeviceTypeControl_AddDevice", flags).Invoke(editor, new object[] { "TelmeTec.Elratro3150Oximeter" });
+                        var save = All(editor).OfType<Button>().Single(b => b.Name == "_saveButton");
+                        Assert.True(save.Enabled, "save is enabled with a name and a device");
+                        save.PerformClick();
+                    }, failures))
+                    {
+                        WhileShown(controller.ShowRecordingTypesDialog, "RecordingTypesForm", "recordingtypesmanager-add", manager =>
+                        {
+                            manager.GetType().GetMethod("_addButton_LinkClicked", flags).Invoke(manager, new object[] { null, new LinkLabelLinkClickedEventArgs(new LinkLabel.Link()) });
+                            return 0;
+                        });
+                    }
+
+                    Assert.Empty(failures);
+                    Assert.Equal(new[] { RecordingTypeEnum.Online, RecordingTypeEnum.A1Ambulatory, RecordingTypeEnum.T3Ambulatory }.Select(RecordingType.RecordingTypeString), kinds);
+                    var added = Assert.Single(recordingTypes.GetRecordingTypes());
+                    Assert.Equal("Home respiratory", added.Name);
+                    Assert.Equal(RecordingTypeEnum.T3Ambulatory, added.Type);
+                    Assert.Equal(new[] { "TelmeTec.Elratro3150Oximeter" }, added.DeviceAndTemplateIds.Keys);
                 }
             }
             finally { cache.SetValue(null, null); }
