@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -7,23 +8,25 @@ using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using QuadeZo.QuadeZo.C1;
+using QuadeZo.QuadeZo.C1.Adc;
 using Xunit;
 
 namespace Tests
 {
     public class QuadeZoTests
     {
-        // Answers every request with one JSON reply and keeps what was asked.
+        // Answers the requests with the given JSON replies in turn (the last one again after that) and keeps what was asked.
         private sealed class FakeC1 : HttpMessageHandler
         {
-            private readonly string reply;
+            private readonly string[] replies;
             public readonly List<(HttpRequestMessage Request, string Body)> Requests = new List<(HttpRequestMessage, string)>();
-            public FakeC1(string reply) { this.reply = reply; }
+            public FakeC1(params string[] replies) { this.replies = replies; }
 
             protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
                 var body = request.Content == null ? null : await request.Content.ReadAsStringAsync();
                 Requests.Add((request, body));
+                var reply = replies[Math.Min(Requests.Count, replies.Length) - 1];
                 return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(reply, Encoding.UTF8, "application/json") };
             }
         }
@@ -77,6 +80,63 @@ namespace Tests
                 Assert.Equal(settings.LeaseTime, readBack.LeaseTime);
             }
             finally { C1NetworkCommunication.MessageHandler = null; }
+        }
+        [Fact]
+        public void C1_RefusedRequest_IsRetriedWithThePasswordTheUserGives()
+        {
+            var c1 = new FakeC1("{\"RETURN_CODE\":13}", NetworkReply);
+            C1NetworkCommunication.MessageHandler = c1;
+            C1NetworkCommunication.Initialize(serial => serial == "C1-0001" ? "secret" : null);
+            try
+            {
+                var communication = new C1NetworkCommunication(new Uri("http://10.0.0.5:8080"), "C1-0001", null);
+                var status = communication.GetC1NetworkStatus();
+
+                Assert.Equal(ReturnCode.OK, status.ReturnCode);
+                Assert.True(communication.NewPasswordSet);
+                Assert.Equal(C1Authorization.GetContentSha256("secret"), communication.Password);
+                Assert.Equal(2, c1.Requests.Count);
+                Assert.False(c1.Requests[0].Request.Headers.Contains("WWW-Authenticate"));
+                Assert.True(c1.Requests[1].Request.Headers.Contains("WWW-Authenticate"));
+            }
+            finally
+            {
+                C1NetworkCommunication.MessageHandler = null;
+                C1NetworkCommunication.Initialize(null);
+            }
+        }
+
+        private static byte[] AdcFrame(long counter, short firstSample)
+        {
+            var content = new byte[36];
+            BitConverter.GetBytes(counter).CopyTo(content, 0);
+            BitConverter.GetBytes(firstSample).CopyTo(content, 8);
+            short checksum = 161;
+            foreach (var b in content) checksum += b;
+            var frame = new byte[40];
+            frame[0] = 222; frame[1] = 186;
+            BitConverter.GetBytes(checksum).CopyTo(frame, 2);
+            content.CopyTo(frame, 4);
+            return frame;
+        }
+
+        [Fact]
+        public void AdcParser_FindsFramesAfterJunk_AcrossChunks_InCounterOrder()
+        {
+            var stream = new List<byte> { 1, 2, 3 };        // junk before the first frame
+            stream.AddRange(AdcFrame(8, -5));
+            stream.AddRange(AdcFrame(7, 300));
+            var bytes = stream.ToArray();
+            var parser = new AdcParser();
+
+            var first = parser.Parse(bytes, 30);            // a frame split over two chunks
+            var rest = parser.Parse(bytes.Skip(30).ToArray(), bytes.Length - 30);
+
+            Assert.Empty(first);
+            Assert.Equal(new long[] { 7, 8 }, rest.Select(p => p.Counter));
+            Assert.Equal(300, rest[0].Data[0]);
+            Assert.Equal(-5, rest[1].Data[0]);
+            Assert.Equal(14, rest[0].Data.Length);
         }
     }
 }
