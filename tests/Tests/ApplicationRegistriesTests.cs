@@ -110,6 +110,30 @@ public class AnExport : Base, IRecordingExportPlugin, IRecordingExport
             Assert.Null(exports.GetExport("Test.Sheet"));
         }
 
+        private class Editor : Lorvitor.ApplicationModel.IFormattingEditor
+        {
+            public string Name { get; set; }
+            public bool CanEditObject(object editObject) => true;
+            public void ApplyChanges() {}
+            public void UpdateUI() {}
+            public System.Windows.Forms.UserControl CreateUI(Lorvitor.ApplicationModel.IWorkspace workspace) => null;
+        }
+
+        [Fact]
+        public void FormattingEditors_registered_by_sheet_plugins_are_found_by_name_once_each()
+        {
+            var editors = new FormattingEditors();
+            var axis = new Editor { Name = "Axis" };
+            editors.Register(axis);
+            editors.Register(axis);
+            editors.Register(null);
+            editors.Register(new Editor { Name = "Signal" });
+
+            Assert.Equal(new[] { "Axis", "Signal" }, editors.Editors.Select(e => e.Name));
+            Assert.Same(axis, editors.Find("Axis"));
+            Assert.Null(editors.Find("Marker"));
+        }
+
         private class OneFolderScanner : IScanner
         {
             public IScanResult[] ScanPath(string path)
