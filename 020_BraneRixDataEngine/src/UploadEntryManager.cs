@@ -84,7 +84,7 @@ namespace BraneRix.DataEngine
                 case RecordingState.InLab:
                 case RecordingState.UploadRetry:
                 case RecordingState.WaitingForUpload:
-                case RecordingState.UploadCompleted:
+                case RecordingState.UploadComplete:
                     return entry; // No changes, return as is
             }
 

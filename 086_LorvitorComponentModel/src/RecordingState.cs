@@ -13,6 +13,6 @@ namespace Lorvitor.ComponentModel
 		UploadError,
 		UploadComplete,
 		RecordingInProgress,
-		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry, UploadCompleted = UploadComplete // later states 020's UploadEntryManager uses
+		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry // later states 020's UploadEntryManager uses
 	}
 }
