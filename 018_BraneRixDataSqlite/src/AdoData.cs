@@ -217,9 +217,9 @@ namespace BraneRix.Data.Sqlite
 				// Prevents insertion of NaN.
 				for (int i = 0; i < fieldNames.Count; i++)
 				{
-					// For time (Ticks) fields a NaN value is stored as NULL; the other values of
-					// such a field are longs and are stored as they are.
-					if (schema.Fields.ContainsKey(fieldNames[i]) && (schema.Fields[fieldNames[i]].Type == FieldType.Ticks) && values[i] is double && (double.IsNaN((double)values[i])))
+					// A NaN value (a time (Ticks) field's, or a double's such as an index entry's BMI without height
+					// and weight) is stored as NULL, as SQLite itself does; Microsoft.Data.Sqlite refuses to bind NaN.
+					if (schema.Fields.ContainsKey(fieldNames[i]) && values[i] is double && (double.IsNaN((double)values[i])))
 					{
 						values[i] = DBNull.Value;
 					}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using BraneRix.Data.Sqlite;
+using BraneRix.DataEngine;
+using BraneRix.UI.Core;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.LocalSettingsProviders;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // 155's managers that Application creates: signal templates, bio-calibration, the settings provider factory, the indexer.
+    public class AppManagersTests
+    {
+        [Fact]
+        public void SignalTemplateManager_finds_a_saved_template_by_main_type_and_user_values_over_shared_ones()
+        {
+            using (var local = DefaultData.CreateInMemory())
+            using (var global = DefaultData.CreateInMemory())
+            {
+                SettingsPropertiesManager.SaveDirect(global, "SignalTemplate", "EEG", "Label", "Brain", false);
+                SettingsPropertiesManager.SaveDirect(global, "SignalTemplate", "EEG", "AxisLow", -100.0, false);
+                SettingsPropertiesManager.SaveDirect(global, "SignalTemplate", "EEG", "AxisHigh", 100.0, false);
+                SettingsPropertiesManager.SaveDirect(local, "SignalTemplate", "EEG", "Label", "My brain", false);
+                SignalTemplateManager.SetDatabases(local, global);
+                var templates = new SignalTemplateManager();
+                templates.Load();
+
+                var template = templates.GetTemplate(SignalType.Parse("EEG-C3-M2"));
+                Assert.Equal("My brain", template.Label);
+                Assert.Equal(-100.0, template.AxisLow);
+                Assert.Equal(100.0, template.AxisHigh);
+                Assert.Null(templates.GetTemplate(SignalType.Parse("ECG")));
+            }
+        }
+
+        [Fact]
+        public void BioCalibrationManager_gives_a_procedures_steps_in_its_order_and_skips_unknown_ids()
+        {
+            using (var local = DefaultData.CreateInMemory())
+            {
+                var manager = new BioCalibrationManager(new BioCalLocalSettingsProvider(local, null));
+                var steps = new[] { new BioCalibrationStep { ID = "eyes-open" }, new BioCalibrationStep { ID = "blink" } };
+                var procedure = new BioCalibrationProcedure { ID = "p", Name = "Standard", StepIds = new[] { "blink", "gone", "eyes-open" } };
+                manager.SaveProceduresAndSteps(new[] { procedure }, steps);
+
+                var loaded = Assert.Single(manager.LoadProcedures());
+                Assert.Equal(new[] { "blink", "eyes-open" }, manager.GetStepsForProcedure(loaded).Select(s => s.ID));
+            }
+        }
+
+        [Fact]
+        public void SettingsProviderFactory_keeps_recording_types_and_parameters_in_the_user_database_under_shared_ones()
+        {
+            using (var local = DefaultData.CreateInMemory())
+            using (var global = DefaultData.CreateInMemory())
+            {
+                var shared = new RecordingType { Id = Guid.NewGuid(), Name = "PSG" };
+                RecordingTypeLocalSettingsProvider.SaveRecordingTypesToExternal(global, new[] { shared });
+                var factory = new SettingsProviderFactory(local, global, null);
+
+                var types = factory.RecordingTypeSettingsProvider;
+                var mine = new RecordingType { Id = Guid.NewGuid(), Name = "Home" };
+                types.SaveRecordingType(mine);
+                Assert.Equal(new[] { "PSG", "Home" }, types.GetRecordingTypes().Select(t => t.Name));
+                Assert.True(types.GetRecordingTypes().First().Global);
+                types.DeleteRecordingType(mine.Id);
+                Assert.Equal(new[] { "PSG" }, types.GetRecordingTypes().Select(t => t.Name));
+
+                var parameters = factory.ParameterSettingsProvider;
+                var first = parameters.Save(new ParameterDescription { Name = "AHI", Category = "Resp", Arguments = "" }, null);
+                parameters.Save(new ParameterDescription { Name = "AHI2", Category = "Resp", Arguments = "" }, first);
+                Assert.Equal(new[] { "AHI2" }, parameters.GetParameters().Select(p => p.Name));
+            }
+        }
+
+        // answers Scan with what the given function finds; Settings and any other member: null
+        private class ScanningApplication : RealProxy
+        {
+            private readonly Func<string, IScanResult[]> _scan;
+            private ScanningApplication(Func<string, IScanResult[]> scan) : base(typeof(IApplication)) { _scan = scan; }
+            public static IApplication With(Func<string, IScanResult[]> scan) => (IApplication)new ScanningApplication(scan).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var result = call.MethodName == "Scan" ? _scan((string)call.Args[0]) : null;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void RecordingIndexer_indexes_the_recording_of_a_folder_added_to_a_set()
+        {
+            var parent = Path.Combine(Path.GetTempPath(), "indexer-" + Guid.NewGuid().ToString("N"));
+            var dir = Path.Combine(parent, "rec");
+            Directory.CreateDirectory(dir);
+            var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 1, HASH = "rec-1" };
+            var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(new DateTime(2024, 3, 1, 22, 0, 0));
+            Assert.True(signal.ActiveSession.Write(new double[20]));
+            signal.ActiveSession.Close();
+            signal.Dispose();
+
+            var application = ScanningApplication.With(folder =>
+            {
+                var files = Directory.GetFiles(folder, "*.bin");
+                if (files.Length == 0) return new IScanResult[0];
+                var scan = new LorvitorScanResult();
+                scan.Init(files, new RecordingStorage(folder, "Data"));
+                return new IScanResult[] { scan };
+            });
+
+            using (var settings = DefaultData.CreateInMemory())
+            using (var index = DefaultData.Create(Path.Combine(parent, "RecordingDB.ndb")))
+            {
+                var indexer = new RecordingIndexer(application, settings, null, new RecordingIndexRepository(index), null);
+                var done = new ManualResetEventSlim();
+                indexer.IndexingDone += (s, e) => done.Set();
+                var set = indexer.LibraryManager.MainGroup;
+
+                indexer.LibraryManager.AddReferenceToRecordingsFromLocations(new[] { parent }, set);
+                Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+
+                var entry = indexer.FindEntry("rec-1").Result;
+                Assert.NotNull(entry);
+                Assert.Equal(dir, entry.Path);
+                Assert.Contains(indexer.FindSetByRecordingId("rec-1", dir), l => l.ListGuid == set.ID.ToString());
+                indexer.Close();
+            }
+        }
+    }
+}
