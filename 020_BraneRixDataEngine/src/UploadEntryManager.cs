@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Lorvitor.ComponentModel;
+using BraneRix.Data.Sqlite;
 
 namespace BraneRix.DataEngine
 {
@@ -83,7 +84,7 @@ namespace BraneRix.DataEngine
                 case RecordingState.InLab:
                 case RecordingState.UploadRetry:
                 case RecordingState.WaitingForUpload:
-                case RecordingState.UploadCompleted:
+                case RecordingState.UploadComplete:
                     return entry; // No changes, return as is
             }
 
