@@ -7,6 +7,9 @@ namespace Lorvitor.ApplicationModel
 	{
 		None,
 		Online,
-		Downloading
+		Downloading,
+		// names 130's commands use: the workspace records from a device / plays a file back
+		Recording,
+		Playback
 	}
 }

@@ -11,6 +11,7 @@ namespace Lorvitor.ApplicationModel
         Report,
         Artifact,
         Tool,
-        WorkspaceTool
+        WorkspaceTool,
+        ScoringEditor // name 130's CloseSheetCommand uses
     }
 }

@@ -8,6 +8,7 @@ namespace Lorvitor.ComponentModel
         Online,
         A1Ambulatory,
         T3Ambulatory,
-        Remote // 126 keeps devices of remote recording types; appended, so the stored numbers of the others stay
+        Remote, // 126 keeps devices of remote recording types; appended, so the stored numbers of the others stay
+        UNKNOWN // name 130's RecordSignalsCommand uses for a recording of no known type
     }
 }

@@ -25,6 +25,7 @@ namespace Lorvitor.ComponentModel.Cloud
 		/// ONLY call on CloudRecordingScanner connection lost to wipe off the clouddata. 
 		/// </summary>
 		Lost,
-		Resumed
+		Resumed,
+		UserError, Success // names 130's ConnectionStatusToolMenu uses
 	}
 }

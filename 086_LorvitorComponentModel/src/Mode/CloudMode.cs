@@ -8,6 +8,7 @@ namespace Lorvitor.ComponentModel.Mode
         None,
         InLab,
         Scoring,
-        Settings
+        Settings,
+        LorvitorCentral // name 130's AddToLibraryCommand uses
     }
 }

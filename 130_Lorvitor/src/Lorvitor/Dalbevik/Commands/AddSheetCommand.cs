@@ -12,6 +12,7 @@ using Lorvitor.CommonImages;
 
 using Lorvitor.Dalbevik.Resources;
 using BraneRix.UI.Forms.Controls;
+using BraneRix.UI.Forms;
 
 namespace Lorvitor.Dalbevik.Commands
 {

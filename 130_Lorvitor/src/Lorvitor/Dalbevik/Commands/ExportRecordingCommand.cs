@@ -20,7 +20,7 @@ namespace Lorvitor.Dalbevik.Commands
 			// The export dialog fills in this request: the exporter, the signals and whether files
 			// may be overwritten.
 			var request = new ExportBridge() { Workspace = workspace, Recording = workspace.Recording };
-			if (workspace.Dialogs.Show(DialogID.Export, request) == DialogResult.OK)
+			if (workspace.Dialogs.Show(DialogID.RecordingExport, request) == DialogResult.OK)
 			{
 				IWin32Window parent = workspace.GetService(typeof(IWin32Window)) as IWin32Window;
 				// If existing files may be overwritten, the user must confirm first; "No" cancels
@@ -56,7 +56,7 @@ namespace Lorvitor.Dalbevik.Commands
 			}
 
 			// Enabled only when at least one exporter plugin is installed.
-			var plugins = workspace.Application.Plugins.FindByType(PluginType.Exporter);
+			var plugins = workspace.Application.Plugins.FindByType(PluginType.RecordingExport);
 			Enabled = plugins.Length > 0;
 		}
 	}

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
-using Lorvitor.ComponentModel.Localization;
+// (a using of Lorvitor.ComponentModel.Localization stood here: that namespace is in no part and nothing here uses it)
 using Lorvitor.Dalbevik.Resources;
 
 namespace Lorvitor.Dalbevik.Commands

@@ -1,4 +1,6 @@
 using System.Threading.Tasks;
+using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;

@@ -1,4 +1,6 @@
 using System;
+using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -54,7 +56,7 @@ namespace Lorvitor.Dalbevik.Commands
                 IDeviceEvents deviceEvents = new WritableDeviceEvents();
 
                 // Only scorings are loaded; the other containers are scratch and are discarded.
-                result.LoadData(LoadOptions.Scorings, signals, scorings, mediaChannels, deviceEvents, System.Threading.CancellationToken.None);
+                result.LoadData(LoadOptions.Markers, signals, scorings, mediaChannels, deviceEvents, System.Threading.CancellationToken.None);
 
                 try
                 {

@@ -73,11 +73,11 @@ namespace Lorvitor.Dalbevik.Commands
 
             foreach (ISheetPlugin plugin in Manager.Workspace.Application.SheetPlugins.Sheets)
             {
-                if (plugin.Category == SheetCategory.Local || plugin.Category == SheetCategory.Online)
+                if (plugin.Category == SheetCategory.Tool || plugin.Category == SheetCategory.WorkspaceTool)
                 {
                     var menuItem = new ToolStripMenuItem(plugin.Name) {Tag = plugin};
                     // Online tool sheets need a loaded recording. Local ones work without one.
-                    if (plugin.Category == SheetCategory.Online && !Manager.Workspace.IsLoaded)
+                    if (plugin.Category == SheetCategory.WorkspaceTool && !Manager.Workspace.IsLoaded)
                     {
                         menuItem.Enabled = false;
                     }

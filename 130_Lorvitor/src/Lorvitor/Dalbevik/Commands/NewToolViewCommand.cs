@@ -134,7 +134,7 @@ namespace Lorvitor.Dalbevik.Commands
             var sortedList = new SortedList<string, ToolStripItem>();
             foreach (IToolViewPlugin toolView in Manager.Workspace.Application.ToolViews)
             {
-                if (toolView.Licensing != LicensingStatus.Unauthorized && !toolView.DashboardOnly)
+                if (toolView.Licensing != LicensingStatus.LicenseIsInvalid && !toolView.DashboardOnly)
                 {
                     var menuItem = new ToolStripMenuItem(toolView.Name);
 

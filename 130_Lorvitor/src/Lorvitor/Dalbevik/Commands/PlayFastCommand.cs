@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
+using BraneRix.UI.Core;
 
 namespace Lorvitor.Dalbevik.Commands
 {
@@ -51,11 +52,11 @@ namespace Lorvitor.Dalbevik.Commands
                 {
                     // Checked still shows the old state here, so checked means the mode goes back
                     // to normal.
-                    playbackSheet.Workspace.SynchedPlaybackMode = Checked ? PlayBackMode.Normal : PlayBackMode.Fast;
+                    playbackSheet.Workspace.SynchedPlaybackMode = Checked ? PlayBackMode.Stopped : PlayBackMode.PlayFast;
                 }
                 else
                 {
-                    playbackSheet.PlayBackMode = Checked ? PlayBackMode.Normal : PlayBackMode.Fast;
+                    playbackSheet.PlayBackMode = Checked ? PlayBackMode.Stopped : PlayBackMode.PlayFast;
                 }
             }
 
@@ -86,7 +87,7 @@ namespace Lorvitor.Dalbevik.Commands
                     Enabled = true;
                 }
 
-                if (mode == PlayBackMode.Fast)
+                if (mode == PlayBackMode.PlayFast)
                 {
                     Checked = true;
                 }

@@ -64,22 +64,22 @@ namespace Lorvitor.Dalbevik.Commands
                 // otherwise it selects half-page.
                 if (Checked)
                 {
-                    sheet.Workspace.SynchedPlaybackMode = PlayBackMode.NoPlay;
+                    sheet.Workspace.SynchedPlaybackMode = PlayBackMode.Stopped;
                 }
                 else
                 {
-                    sheet.Workspace.SynchedPlaybackMode = PlayBackMode.HalfPage;
+                    sheet.Workspace.SynchedPlaybackMode = PlayBackMode.PlayHalfPage;
                 }
             }
             else
             {
                 if (Checked)
                 {
-                    sheet.PlayBackMode = PlayBackMode.NoPlay;
+                    sheet.PlayBackMode = PlayBackMode.Stopped;
                 }
                 else
                 {
-                    sheet.PlayBackMode = PlayBackMode.HalfPage;
+                    sheet.PlayBackMode = PlayBackMode.PlayHalfPage;
                 }
             }
             // Refreshed immediately so the button state follows the new mode without waiting for
@@ -94,7 +94,7 @@ namespace Lorvitor.Dalbevik.Commands
             if (sheet != null && sheet.PlaybackEnabled && workspace.CurrentDevice.IsRecording())
             {
                 Enabled = true;
-                if (sheet.PlayBackMode == PlayBackMode.HalfPage)
+                if (sheet.PlayBackMode == PlayBackMode.PlayHalfPage)
                 {
                     Checked = true;
                 }

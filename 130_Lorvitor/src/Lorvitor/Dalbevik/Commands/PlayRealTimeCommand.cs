@@ -53,11 +53,11 @@ namespace Lorvitor.Dalbevik.Commands
             {
                 // Time-synched sheets share one workspace-level mode; a checked button means the
                 // click turns playback off.
-                sheet.Workspace.SynchedPlaybackMode = Checked ? PlayBackMode.NoPlay : PlayBackMode.RealTime;
+                sheet.Workspace.SynchedPlaybackMode = Checked ? PlayBackMode.Stopped : PlayBackMode.PlayRealTime;
             }
             else
             {
-                sheet.PlayBackMode = Checked ? PlayBackMode.NoPlay : PlayBackMode.RealTime;
+                sheet.PlayBackMode = Checked ? PlayBackMode.Stopped : PlayBackMode.PlayRealTime;
             }
             UpdateUI(Manager.Workspace);
             return Task.CompletedTask;
@@ -81,7 +81,7 @@ namespace Lorvitor.Dalbevik.Commands
             if (sheet != null && sheet.PlaybackEnabled)
             {
                 Enabled = true;
-                Checked = (sheet.PlayBackMode == PlayBackMode.RealTime);
+                Checked = (sheet.PlayBackMode == PlayBackMode.PlayRealTime);
             }
             else
             {

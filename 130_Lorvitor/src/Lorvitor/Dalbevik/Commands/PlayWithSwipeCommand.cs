@@ -43,7 +43,7 @@ namespace Lorvitor.Dalbevik.Commands
             Checked = !Checked;
             // Unlike Execute, the click always writes the sheet's own mode, even for time-synched
             // sheets, and does not null-check the sheet.
-            sheet.PlayBackMode = Checked ? PlayBackMode.Swipe : PlayBackMode.NoPlay;
+            sheet.PlayBackMode = Checked ? PlayBackMode.PlayWithSwipe : PlayBackMode.Stopped;
         }
 
         public override void Close()
@@ -63,11 +63,11 @@ namespace Lorvitor.Dalbevik.Commands
             // command turns playback off.
             if (sheet.IsTimeSynched)
             {
-                sheet.Workspace.SynchedPlaybackMode = Checked ? PlayBackMode.NoPlay : PlayBackMode.Swipe;
+                sheet.Workspace.SynchedPlaybackMode = Checked ? PlayBackMode.Stopped : PlayBackMode.PlayWithSwipe;
             }
             else
             {
-                sheet.PlayBackMode = Checked ? PlayBackMode.NoPlay : PlayBackMode.Swipe;
+                sheet.PlayBackMode = Checked ? PlayBackMode.Stopped : PlayBackMode.PlayWithSwipe;
             }
             UpdateUI(Manager.Workspace);
             return Task.CompletedTask;
@@ -79,7 +79,7 @@ namespace Lorvitor.Dalbevik.Commands
             if (sheet != null && sheet.PlaybackEnabled && workspace.CurrentDevice.IsRecording())
             {
                 Enabled = true;
-                if (sheet.PlayBackMode == PlayBackMode.Swipe)
+                if (sheet.PlayBackMode == PlayBackMode.PlayWithSwipe)
                 {
                     Checked = true;
                 }

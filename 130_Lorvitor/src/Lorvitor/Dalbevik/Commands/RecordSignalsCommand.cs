@@ -1,4 +1,5 @@
 using System;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -183,7 +184,7 @@ namespace Lorvitor.Dalbevik.Commands
                 return;
             }
 
-            if (e.Device.Status == OnlineStatus.NotConnected)
+            if (e.Device.Status == OnlineStatus.Offline)
             {
                 _toggleImageControl.Stop(this, _button);
             }

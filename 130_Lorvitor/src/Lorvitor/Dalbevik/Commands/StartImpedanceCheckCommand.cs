@@ -123,7 +123,7 @@ namespace Lorvitor.Dalbevik.Commands
                 var impedanceCheckDevice = RootDevice.GetImpedanceCheckDevice();
                 var hasImpedanceCheckDevice = impedanceCheckDevice != null;
                 Visible = hasImpedanceCheckDevice;
-                Enabled = hasImpedanceCheckDevice && OnlineDevice.Status == OnlineStatus.Online &&
+                Enabled = hasImpedanceCheckDevice && OnlineDevice.Status == OnlineStatus.Streaming &&
                           impedanceCheckDevice is IOnlineDevice {IsInitialized: true};
             }
 

@@ -21,7 +21,7 @@ namespace Lorvitor.Dalbevik.Commands
         protected override Task Execute(IWorkspace workspace)
         {
             var document = workspace.ActiveSheet as IPlaybackSheet;
-            document.PlayBackMode = PlayBackMode.Off;
+            document.PlayBackMode = PlayBackMode.Stopped;
             return Task.CompletedTask;
         }
 
@@ -31,7 +31,7 @@ namespace Lorvitor.Dalbevik.Commands
             if (signalSheet != null)
             {
                 Enabled = true;
-                if (signalSheet.PlayBackMode == PlayBackMode.Off)
+                if (signalSheet.PlayBackMode == PlayBackMode.Stopped)
                 {
                     Checked = true;
                 }

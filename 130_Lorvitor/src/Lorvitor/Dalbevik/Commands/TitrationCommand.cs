@@ -60,7 +60,7 @@ namespace Lorvitor.Dalbevik.Commands
 
         protected override void UpdateUI(IWorkspace workspace)
         {
-            _button.Visible = OnlineDevice?.Status == OnlineStatus.Online
+            _button.Visible = OnlineDevice?.Status == OnlineStatus.Streaming
                               && workspace.ActiveSignalSheet != null
                               && workspace.Application?.Events != null;
 

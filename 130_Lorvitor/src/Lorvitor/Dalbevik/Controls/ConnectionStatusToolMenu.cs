@@ -106,7 +106,7 @@ namespace Lorvitor.Dalbevik.Controls
                     }
 
                     break;
-                case ConnectionStatus.Error:
+                case ConnectionStatus.RetryingFailed:
                 case ConnectionStatus.UserError:
                     if (_showText)
                     {
@@ -121,7 +121,7 @@ namespace Lorvitor.Dalbevik.Controls
                     }
 
                     break;
-                case ConnectionStatus.NotSaving:
+                case ConnectionStatus.None:
                 case ConnectionStatus.Success:
                 default:
                     if (_showText)
