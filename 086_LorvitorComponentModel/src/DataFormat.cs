@@ -25,5 +25,6 @@ namespace Lorvitor.ComponentModel
         /// Non-numeric payload, used for video samples.
         /// </summary>
         Struct, // Used mainly for video data
+        Device, Descriptive // 020's device packets (LorvitorPacketChannelData): bytes handed on as they are
     }
 }

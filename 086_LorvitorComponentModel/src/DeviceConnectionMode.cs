@@ -6,6 +6,7 @@ namespace Lorvitor.ComponentModel
 	public enum DeviceConnectionMode
 	{
         Viewing,
-		Recording
+		Recording,
+		Background // 020's DeviceBase default: connected, neither viewing nor recording
 	}
 }

@@ -110,7 +110,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             if (template.Properties.ValueExists("DeviceStartupType") &&
                 Enum.TryParse<StartRecordingType>(template.Properties.GetString("DeviceStartupType", ""), out startRecordingType))
             {
-                if (startRecordingType == StartRecordingType.ValidatedData)
+                if (startRecordingType == StartRecordingType.StartOnBelt)
                 {
                     sb.AppendLine(GetOption("RecordingStartOnBelts", "Enable"));
                 }
@@ -327,7 +327,7 @@ namespace BraneRix.DataEngine.DeviceSupport
 
                 // External power needs both a type and a voltage entry. A voltage that fails to
                 // parse is stored as the out value, not rejected.
-                if (entries.Length > 7 && Enum.TryParse(entries[6], out SensorPowerSourceType powerType) && powerType != SensorPowerSourceType.NONE)
+                if (entries.Length > 7 && Enum.TryParse(entries[6], out SensorPowerSourceType powerType) && powerType != SensorPowerSourceType.None)
                 {
                     DoubleUtils.TryParseInvariant(entries[7], out var voltageValue);
                     ct.ExternalPowerType = powerType;

@@ -11,7 +11,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             string[] splitLines = configuration.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
             if (splitLines.Length == 0)
             {
-                return SetupParserVersion.Default;
+                return SetupParserVersion.Undefined;
             }
 
             // The version is read from the value of the first line only, up to the first ';'. A
@@ -23,12 +23,12 @@ namespace BraneRix.DataEngine.DeviceSupport
                 if(!Enum.TryParse(entries[0], out SetupParserVersion version))
                 {
                     // An unrecognised version text is treated as V2, not as Default.
-                    return SetupParserVersion.V2;
+                    return SetupParserVersion.NewLegacy;
                 }
                 return version;
             }
 
-            return SetupParserVersion.Default;
+            return SetupParserVersion.Undefined;
         }
 
         public static int GetIndexFromFile(string fileName)

@@ -181,7 +181,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 CreateUniPolarTemplate($"EXG{11}", SignalTypes.EEG_F4, 11, 200.0),
                 CreateUniPolarTemplate($"EXG{12}", SignalTypes.EOG_E1, 12, 200.0),
                 CreateUniPolarTemplate($"EXG{13}", SignalTypes.EOG_E2, 13, 200.0),
-                CreateBipolarTemplate($"BP{1}", SignalTypes.Thermistor, Strings.SignalLabel_Thermistor, 14, false, true, false, SensorPowerSourceType.Battery, 1.0),
+                CreateBipolarTemplate($"BP{1}", SignalTypes.Thermistor, Strings.SignalLabel_Thermistor, 14, false, true, false, SensorPowerSourceType.DC, 1.0),
                 CreateBipolarTemplate($"BP{2}", SignalTypes.EKG, Strings.SignalLabel_ECG, 15, true, false, true, SensorPowerSourceType.None, 0.0),
                 CreateBipolarTemplate($"BP{3}", SignalTypes.LimbMovementLeft, Strings.SignalLabel_LegLeft, 16, true, false, true, SensorPowerSourceType.None, 0.0),
                 CreateBipolarTemplate($"BP{4}", SignalTypes.LimbMovementRight, Strings.SignalLabel_LegRight, 17, true, false, true, SensorPowerSourceType.None, 0.0),
@@ -470,7 +470,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             var lstSensors = new List<ISensor>(subTypes.Length);
             // Each sensor uses its subtype as its name, label and subtype, and is sampled at
             // 250.02 Hz.
-            lstSensors.AddRange(subTypes.Select(subType => new Sensor
+            lstSensors.AddRange(subTypes.Select(subType => new Lorvitor.ComponentModel.Sensor // not 008's BraneRix.DataEngine.DeviceSupport.Sensor (old-API ISensor)
             {
                 Category = mainType,
                 DefaultSamplingRate = 250.02,

@@ -1,6 +1,5 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary;
-using Lorvitor.ParameterLibrary.Extensions;
 using System.Collections.Generic;
 
 namespace BraneRix.DataEngine.DeviceSupport
@@ -11,10 +10,10 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         public SetupParser()
         {
-            _versionToParser.Add(SetupParserVersion.One, new Version1SetupParser());
-            _versionToParser.Add(SetupParserVersion.Two, new DeviceSupport.Version2SetupParser());
-            _versionToParser.Add(SetupParserVersion.Three, new DeviceSupport.Version3SetupParser());
-            _versionToParser.Add(SetupParserVersion.Four, new DeviceSupport.Version4SetupParser());
+            _versionToParser.Add(SetupParserVersion.OldLegacy, new Version1SetupParser());
+            _versionToParser.Add(SetupParserVersion.NewLegacy, new DeviceSupport.Version2SetupParser());
+            _versionToParser.Add(SetupParserVersion.FirstGen, new DeviceSupport.Version3SetupParser());
+            _versionToParser.Add(SetupParserVersion.SecondGen, new DeviceSupport.Version4SetupParser());
         }
 
         public RecordingTemplate ToTemplate(string configuration, string deviceID)

@@ -36,7 +36,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             AddLineProcessor("RecordingDuration", ProcessDuration);
         }
 
-        public override SetupParserVersion Version { get { return SetupParserVersion.OneDotZero; } }
+        public override SetupParserVersion Version { get { return SetupParserVersion.OldLegacy; } }
 
         public override RecordingTemplate ToTemplate(string configuration)
         {

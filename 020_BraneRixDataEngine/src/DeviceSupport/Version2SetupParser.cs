@@ -19,7 +19,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return SetupParserVersion.OneDotOne;
+                return SetupParserVersion.NewLegacy;
             }
         }
 

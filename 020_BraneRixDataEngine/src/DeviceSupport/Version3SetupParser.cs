@@ -30,7 +30,7 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         public override SetupParserVersion Version
         {
-            get { return SetupParserVersion.TwoDotZero; }
+            get { return SetupParserVersion.FirstGen; }
         }
 
         public override void OnProcessUnhandledLine(string[] entries, RecordingTemplate template)

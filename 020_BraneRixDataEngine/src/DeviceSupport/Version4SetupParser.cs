@@ -32,7 +32,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             AddLineProcessor("EXGReference", ProcessReference);
         }
 
-        public override SetupParserVersion Version => SetupParserVersion.Version4;
+        public override SetupParserVersion Version => SetupParserVersion.SecondGen;
 
         #region Public Methods
 

@@ -30,6 +30,13 @@ namespace Lorvitor.ComponentModel.Constants
 		public static bool UseFolderContentHashForLocationScanning = false; // set from the application settings (155); 155's library scan reads it
 		public static int DirectoryExistsCheckTimeoutMilliseconds = 500; // set from the "DirectoryExistsCheckTimeoutMilliseconds" setting, default 500 (155)
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
+		public static SsiDurationHours SsiDuration = SsiDurationHours.SSI_Disabled; // 020's Version4SetupParser writes it as SSIUseCustomDurationSeconds
+	}
+
+	/// <summary>The custom SSI duration, its value in seconds (written as "SSIUseCustomDurationSeconds"); SSI_Disabled: none.</summary>
+	public enum SsiDurationHours
+	{
+		SSI_Disabled = 0
 	}
 
 	public static class Files

@@ -66,13 +66,13 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
 
             switch (dataFormat)
             {
-                case DataFormat.SignedInt8:
+                case DataFormat.Byte:
                     // Reinterprets the byte array as sbyte without copying; the CLR allows this
                     // cast through object.
                     returnValue = (sbyte[])(object)(RawData);
                     break;
 
-                case DataFormat.SignedInt16:
+                case DataFormat.Int16:
                     var data16Values = new Int16[RawData.Length / 2];
                     for (var i = 0; i < data16Values.Length; ++i)
                     {
@@ -82,7 +82,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
                     returnValue = data16Values;
                     break;
 
-                case DataFormat.SignedInt24:
+                case DataFormat.Int24:
                     var data24Values = new Int32[RawData.Length / 3];
                     for (var i = 0; i < data24Values.Length; ++i)
                     {
@@ -93,7 +93,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
                     returnValue = data24Values;
                     break;
 
-                case DataFormat.SignedInt32:
+                case DataFormat.Int32:
                     var data32Values = new Int32[RawData.Length / 4];
                     for (var i = 0; i < data32Values.Length; ++i)
                     {
@@ -102,13 +102,13 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
                     returnValue = data32Values;
                     break;
 
-                case DataFormat.UnsignedInt8:
+                case DataFormat.UByte:
                 case DataFormat.Device:
                 case DataFormat.Descriptive:
                     returnValue = RawData;
                     break;
 
-                case DataFormat.UnsignedInt16:
+                case DataFormat.UInt16:
                     var dataU16Values = new UInt16[RawData.Length / 2];
                     for (var i = 0; i < dataU16Values.Length; ++i)
                     {
@@ -117,7 +117,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
                     returnValue = dataU16Values;
                     break;
 
-                case DataFormat.UnsignedInt24:
+                case DataFormat.UInt24:
                     var dataU24Values = new UInt32[RawData.Length / 3];
                     for (var i = 0; i < dataU24Values.Length; ++i)
                     {
@@ -126,7 +126,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
                     returnValue = dataU24Values;
                     break;
 
-                case DataFormat.UnsignedInt32:
+                case DataFormat.UInt32:
                     var dataU32Values = new UInt32[RawData.Length / 4];
                     for (var i = 0; i < dataU32Values.Length; ++i)
                     {

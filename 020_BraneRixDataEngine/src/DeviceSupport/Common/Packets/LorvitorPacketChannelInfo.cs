@@ -245,15 +245,15 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
             if (Name.StartsWith("imp_",
                 StringComparison.OrdinalIgnoreCase))
             {
-                return SourceType.Impedanze;
+                return SourceType.Impedance;
             }
 
             if (Polarity != 0)      // Single-ended == 0
             {
-                return SourceType.BipolarWithReference;
+                return SourceType.Rereference;
             }
 
-            return SourceType.Unipolar;
+            return SourceType.UniPolarRaw;
         }
 
         /// <summary>
@@ -305,10 +305,10 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
             switch (channelType)
             {
                 case 5: //16 bit pcm
-                    return DataFormat.PCM_16;
+                    return DataFormat.Int16;
 
                 case 0: //PCMU - U-law
-                    return DataFormat.PCM_8;
+                    return DataFormat.ByteMuLaw;
 
                 case 2: //Int24
                     return DataFormat.Int24;
@@ -317,7 +317,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
                     return DataFormat.Int32;
 
                 case 6: //UInt8
-                    return DataFormat.UInt8;
+                    return DataFormat.UByte;
 
                 case 7: //UInt16
                     return DataFormat.UInt16;

@@ -1,0 +1,28 @@
+using BraneRix.DataEngine.DeviceSupport;
+using BraneRix.DataEngine.DeviceSupport.Common.Packets;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    public class DeviceSetupTests
+    {
+        [Fact]
+        public void SetupFileVersionIsReadFromTheFirstLine()
+        {
+            // the parsers write "Version=<number>"; the number names the parser generation
+            Assert.Equal(SetupParserVersion.SecondGen, DeviceFileUtilities.GetVersionFromSetupFile("Version=4;x\r\nLanguage=en"));
+            Assert.Equal(SetupParserVersion.NewLegacy, DeviceFileUtilities.GetVersionFromSetupFile("Version=nonsense"));
+            Assert.Equal(SetupParserVersion.Undefined, DeviceFileUtilities.GetVersionFromSetupFile("\r\n"));
+        }
+
+        [Fact]
+        public void ChannelDataBytesConvertToLittleEndianSamples()
+        {
+            var packet = new LorvitorPacketChannelData(0, 3, new byte[] { 0x01, 0x00, 0xFF, 0xFF, 0x7F });
+            Assert.Equal(new short[] { 1, -1 }, (short[])packet.ConvertData(DataFormat.Int16));
+            Assert.Equal(new ushort[] { 1, 0xFFFF }, (ushort[])packet.ConvertData(DataFormat.UInt16));
+            Assert.Equal(5, ((byte[])packet.ConvertData(DataFormat.Device)).Length);
+        }
+    }
+}
