@@ -9,6 +9,7 @@ namespace Lorvitor.ComponentModel.Mode
         InLab,
         Scoring,
         Settings,
-        LorvitorCentral // name 130's AddToLibraryCommand uses
+        LorvitorCentral, // name 130's AddToLibraryCommand uses
+        Cloud // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
     }
 }
