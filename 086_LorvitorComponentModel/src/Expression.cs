@@ -101,6 +101,9 @@ namespace Lorvitor.ComponentModel
 
         /// <summary>Gets an expression used to test if all Markers match the expression</summary>
         public static Expression All => new ExpressionSet();
+        // Same as FullTypes.Position.Supine/NonSupine (103's REIParameters names them here).
+        public static Expression Supine => FullTypes.Position.Supine;
+        public static Expression NonSupine => FullTypes.Position.NonSupine;
 
         /// <returns>True if the expression can be represented as a group</returns>
         public bool RepresentsGroup { get { return AsGroup() is Expression; } }

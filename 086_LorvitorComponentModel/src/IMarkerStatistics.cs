@@ -14,6 +14,8 @@ namespace Lorvitor.ComponentModel
         IMarkerStatistics this[Expression expression] { get; }
         IMarkerStatistics this[Func<double, bool> condition] { get; }
         IMarkerStatistics this[Func<IEpoch, bool> condition] { get; }
+        /// <summary>Keeps markers the condition holds for (e.g. by Marker.SymbolData).</summary>
+        IMarkerStatistics this[Func<Marker, bool> condition] { get; }
         /// <summary>
         /// Keeps markers whose value on the signal meets the condition.
         /// </summary>

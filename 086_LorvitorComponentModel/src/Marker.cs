@@ -187,6 +187,9 @@ namespace Lorvitor.ComponentModel
 			}
 		}
 
+		/// <summary>The marker's symbol data (e.g. the drop level "3" or "4" of a desaturation), kept as its "SymbolData" property; null when not set.</summary>
+		public string SymbolData => _properties?["SymbolData"]?.Value;
+
 		public MarkerProperties Properties
 		{
 			get

@@ -242,6 +242,9 @@ namespace Lorvitor.ComponentModel {
 
 		#region Properties
 
+		/// <summary>Level of the period among its neighbours (103's PSGParameters joins neighbours of equal level); 0 unless set.</summary>
+		public int Level { get; set; }
+
 		public DateTime Center => From + TimeSpan.FromSeconds(Duration.TotalSeconds / 2);
 
 		public TimeSpan Duration {

@@ -9,6 +9,8 @@ using Lorvitor.ParameterLibrary.Periods;
 using BraneRix.Statistics;
 using BraneRix.Statistics.Periods;
 using Lorvitor.CommonStrings;
+using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
+using DynamicParameterFormat = Lorvitor.ParameterLibrary.DynamicParameterFormat;
 
 namespace Lorvitor.DynamicParameters
 {

@@ -65,6 +65,12 @@ namespace Lorvitor.ParameterLibrary.Periods
         public static readonly NamedPeriod OptimalPapOpenEnded = new NamedPeriod("OptimalPapOpenEnded", null);
 
         /// <summary>
+        /// The manually titrated PAP and pre-PAP phases: the same periods as Pap and PrePap (103's PSGParameters names them so).
+        /// </summary>
+        public static readonly NamedPeriod PapManual = Pap;
+        public static readonly NamedPeriod PrePapManual = PrePap;
+
+        /// <summary>
         /// Returns null both when the text has no letter and when the name matches no case below.
         /// FromContent throws in those cases.
         /// </summary>

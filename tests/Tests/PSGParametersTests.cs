@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BraneRix.DataEngine;
+using BraneRix.Statistics;
+using Lorvitor.ComponentModel;
+using Lorvitor.DynamicParameters;
+using Lorvitor.ParameterLibrary;
+using Lorvitor.ParameterLibrary.Models;
+using Lorvitor.ScoringEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class PSGParametersTests
+    {
+        private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
+        private const int Seconds = 1200; // a 20-minute recording
+
+        private sealed class SpO2Session : Session
+        {
+            public SpO2Session() : base(T0, 1, false) { }
+            public override DateTime StopTime => StartTime.AddSeconds(Seconds);
+            public override long NumberOfSamples => Seconds;
+            public override double[] ReadSamples(long index, long length, ReadOptions options) =>
+                Enumerable.Repeat(95.0, (int)Math.Max(0, Math.Min(Seconds, index + length) - Math.Max(0, index))).ToArray();
+        }
+
+        private sealed class SpO2Signal : Signal
+        {
+            public SpO2Signal() : base(new ChannelTemplate { Label = "SpO2", Type = new SignalType("SpO2"), SamplingRate = 1 })
+            {
+                Sessions.Add(new SpO2Session());
+            }
+        }
+
+        private sealed class Collected : List<IParameter>, IParameters
+        {
+            public event EventHandler Modified { add { } remove { } }
+            public IParameter GetByName(string name) => throw new NotSupportedException();
+            public IParameter Get(string definition) => this.First(p => p.Definition == definition);
+            public IEnumerable<string> Categories => throw new NotSupportedException();
+            public IParameter Parse(string code) => throw new NotSupportedException();
+            public void Initialize() { }
+            public void RaiseModifiedChanged() { }
+            public void SaveParameter(CustomParameter parameter, CustomParameter inputParameter) => throw new NotSupportedException();
+            public IList<CustomParameter> GetExportableItems() => throw new NotSupportedException();
+            void IParameters.Remove(IParameter parameter) => Remove(parameter);
+        }
+
+        /// <summary>The statistics of one period, as the program's manager hands its active period.</summary>
+        private sealed class Manager : IStatisticsManager
+        {
+            public Manager(IStatistics statistics, IStatsInPeriod active) { RecordingStats = statistics; Active = active; }
+            public IStatistics RecordingStats { get; }
+            public IStatsInPeriod Active { get; }
+            public void Initialize(IRecording recording, Func<SignalLocation, ISignal> getSignal) { }
+            public IStatsInPeriod In(Period period) => throw new NotSupportedException();
+            public IStatsInPeriod In(PeriodInfo period) => throw new NotSupportedException();
+            public void Dispose() { }
+        }
+
+        private static Period Minutes(double from, double to) => new Period(T0.AddMinutes(from), T0.AddMinutes(to));
+
+        /// <summary>
+        /// 20 minutes in 30 s epochs: wake 0-2, N2 2-10, wake 10-12, REM 12-16, wake 16-20; supine for the first
+        /// ten minutes, on the left side after. Apneas at 3, 5 (supine) and 13 min (left); hypopneas at 4 (supine,
+        /// with a 4 % drop) and 14 min (left, with a 3 % drop).
+        /// </summary>
+        private static Manager MadeNight()
+        {
+            var scorings = new Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            for (int e = 0; e < Seconds / 30; e++)
+            {
+                double m = e / 2.0;
+                var stage = m < 2 ? FullTypes.Sleep.Wake : m < 10 ? FullTypes.Sleep.N2 : m < 12 ? FullTypes.Sleep.Wake : m < 16 ? FullTypes.Sleep.REM : FullTypes.Sleep.Wake;
+                scoring.Add(new Marker(Minutes(m, m + 0.5), stage));
+            }
+            scoring.Add(new Marker(Minutes(0, 10), FullTypes.Position.Supine));
+            scoring.Add(new Marker(Minutes(10, 20), FullTypes.Position.Left));
+            foreach (var at in new[] { 3.0, 5.0, 13.0 })
+                scoring.Add(new Marker(new Period(T0.AddMinutes(at), TimeSpan.FromSeconds(15)), FullTypes.Apnea.Default));
+            foreach (var at in new[] { 4.0, 14.0 })
+                scoring.Add(new Marker(new Period(T0.AddMinutes(at), TimeSpan.FromSeconds(20)), FullTypes.Hypopnea.Default));
+            var drop4 = new Marker(new Period(T0.AddMinutes(4).AddSeconds(15), TimeSpan.FromSeconds(15)), FullTypes.OxygenSaturation.Drop);
+            drop4.Properties.Add("SymbolData", "4");
+            var drop3 = new Marker(new Period(T0.AddMinutes(14).AddSeconds(15), TimeSpan.FromSeconds(15)), FullTypes.OxygenSaturation.Drop);
+            drop3.Properties.Add("SymbolData", "3");
+            scoring.Add(drop4);
+            scoring.Add(drop3);
+
+            var recording = new Recording(null, new Signals(new ISignal[] { new SpO2Signal() }), scorings, null, null);
+            var whole = new Period(T0, TimeSpan.FromSeconds(Seconds));
+            var statistics = new Statistics(scorings.Active, recording.Signals, recording.PeriodHandler, whole, null);
+            return new Manager(statistics, new StatsInPeriod(statistics, whole));
+        }
+
+        private static object Value(Collected parameters, string definition, IStatisticsManager manager)
+        {
+            var parameter = parameters.Get(definition);
+            return parameter is IStatisticsStatsInBedParameter inBed ? inBed.GetValue(manager, null) : ((IStatisticsParameter)parameter).GetValue(manager);
+        }
+
+        [Fact]
+        public void PSG_parameters_give_the_sleep_latencies_and_durations_of_a_made_night()
+        {
+            var parameters = new Collected();
+            PSGParameters.RegisterParameters(parameters);
+            var manager = MadeNight();
+
+            Assert.Equal(TimeSpan.FromMinutes(2), Value(parameters, "c2d76507", manager));   // sleep latency
+            Assert.Equal(TimeSpan.FromMinutes(12), Value(parameters, "c2d7659c", manager));  // stage R latency
+            Assert.Equal(14.0, (double)Value(parameters, "c2d763a8", manager), 6);          // sleep period 2-16 min
+            Assert.Equal(4.0, (double)Value(parameters, "c2d763c9", manager), 6);           // wake after final awakening 16-20
+            Assert.Equal(12.0, (double)Value(parameters, "c2d765b8", manager), 6);          // 8 min N2 + 2 min REM: onset to 14 min
+            Assert.Equal(40, Value(parameters, "c2d7636b", manager));                       // scoring epochs
+        }
+
+        [Fact]
+        public void REI_counts_apneas_and_hypopneas_per_hour_overall_by_position_and_with_a_4_percent_drop()
+        {
+            var parameters = new Collected();
+            REIParameters.RegisterParameters(parameters);
+            Assert.Equal(6, parameters.Count);
+            var manager = MadeNight();
+            double[] values = parameters.Cast<IStatisticsParameter>().Select(p => (double)p.GetValue(manager)).ToArray();
+
+            // 20 analysed minutes, 10 supine and 10 not: 5 events in 1/3 h; 3 and 2 in 1/6 h each.
+            Assert.Equal(15.0, values[0], 6);
+            Assert.Equal(18.0, values[1], 6);
+            Assert.Equal(12.0, values[2], 6);
+            // Only the supine hypopnea has a 4 % drop: 4, 3 and 1 events.
+            Assert.Equal(12.0, values[3], 6);
+            Assert.Equal(18.0, values[4], 6);
+            Assert.Equal(6.0, values[5], 6);
+        }
+    }
+}
