@@ -19,18 +19,19 @@ namespace Tests
 
         private sealed class SpO2Session : Session
         {
-            public SpO2Session() : base(T0, 1, false) { }
-            public override DateTime StopTime => StartTime.AddSeconds(Seconds);
-            public override long NumberOfSamples => Seconds;
+            private readonly int _seconds;
+            public SpO2Session(int seconds) : base(T0, 1, false) { _seconds = seconds; }
+            public override DateTime StopTime => StartTime.AddSeconds(_seconds);
+            public override long NumberOfSamples => _seconds;
             public override double[] ReadSamples(long index, long length, ReadOptions options) =>
-                Enumerable.Repeat(95.0, (int)Math.Max(0, Math.Min(Seconds, index + length) - Math.Max(0, index))).ToArray();
+                Enumerable.Repeat(95.0, (int)Math.Max(0, Math.Min(_seconds, index + length) - Math.Max(0, index))).ToArray();
         }
 
         private sealed class SpO2Signal : Signal
         {
-            public SpO2Signal() : base(new ChannelTemplate { Label = "SpO2", Type = new SignalType("SpO2"), SamplingRate = 1 })
+            public SpO2Signal(int seconds) : base(new ChannelTemplate { Label = "SpO2", Type = new SignalType("SpO2"), SamplingRate = 1 })
             {
-                Sessions.Add(new SpO2Session());
+                Sessions.Add(new SpO2Session(seconds));
             }
         }
 
@@ -90,8 +91,13 @@ namespace Tests
             scoring.Add(drop4);
             scoring.Add(drop3);
 
-            var recording = new Recording(null, new Signals(new ISignal[] { new SpO2Signal() }), scorings, null, null);
-            var whole = new Period(T0, TimeSpan.FromSeconds(Seconds));
+            return ManagerOf(scorings, Seconds);
+        }
+
+        private static Manager ManagerOf(Scorings scorings, int seconds)
+        {
+            var recording = new Recording(null, new Signals(new ISignal[] { new SpO2Signal(seconds) }), scorings, null, null);
+            var whole = new Period(T0, TimeSpan.FromSeconds(seconds));
             var statistics = new Statistics(scorings.Active, recording.Signals, recording.PeriodHandler, whole, null);
             return new Manager(statistics, new StatsInPeriod(statistics, whole));
         }
@@ -134,6 +140,34 @@ namespace Tests
             Assert.Equal(12.0, values[3], 6);
             Assert.Equal(18.0, values[4], 6);
             Assert.Equal(6.0, values[5], 6);
+        }
+    
+        [Fact]
+        public void MSLT_parameters_give_each_nap_s_latency_count_a_nap_without_sleep_as_20_minutes_and_find_sleep_onset_REM()
+        {
+            // Nap 1 (0-20 min): wake to 6, N2 6-10, REM 10-12, N2 12-20. Nap 2 (21-40 min): all wake.
+            var scorings = new Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            for (int e = 0; e < 82; e++)
+            {
+                double m = e / 2.0;
+                var stage = m < 6 || m >= 20 ? FullTypes.Sleep.Wake : m >= 10 && m < 12 ? FullTypes.Sleep.REM : FullTypes.Sleep.N2;
+                scoring.Add(new Marker(Minutes(m, m + 0.5), stage));
+            }
+            foreach (var nap in new[] { Minutes(0, 20), Minutes(21, 40) })
+            {
+                scoring.Add(new Marker(new Period(nap.From, nap.From), FullTypes.Period.NapStart));
+                scoring.Add(new Marker(new Period(nap.To, nap.To), FullTypes.Period.NapStop));
+            }
+            var manager = ManagerOf(scorings, 41 * 60);
+            var parameters = new Collected();
+            PSGParameters.RegisterParameters(parameters);
+
+            Assert.Equal(TimeSpan.FromMinutes(6), Value(parameters, "c2d76440", manager));   // nap 1 sleep latency
+            Assert.Equal(TimeSpan.MinValue, Value(parameters, "c2d7642e", manager));         // nap 2: no sleep, no value
+            Assert.Equal(TimeSpan.FromMinutes(13), Value(parameters, "c2d76443", manager));  // MSLT mean: (6 + 20) / 2
+            Assert.Equal(1, Value(parameters, "c2d763f8", manager));                          // naps with REM
+            Assert.Equal(1, Value(parameters, "c2d763f4", manager));                          // REM 4 min after onset
         }
     }
 }
