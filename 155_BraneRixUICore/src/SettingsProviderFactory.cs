@@ -13,8 +13,8 @@ namespace BraneRix.UI.Core
     /// Hands the application's managers their settings providers (Application, DeviceManager). Settings
     /// live in the user database (local) over the shared one (global, null in admin mode); with a cloud
     /// connection, recording types, device profiles and analysis protocols come from the cloud store.
-    /// Written for this build with the providers its callers ask for; report and snippet templates and
-    /// workspace layouts have no provider here yet.
+    /// Written for this build with the providers its callers ask for; workspace layouts have no provider here yet
+    /// (108's LimitedWorkspaceLayoutLocalSettingsProvider is left out).
     /// </summary>
     public class SettingsProviderFactory
     {
@@ -52,6 +52,11 @@ namespace BraneRix.UI.Core
 
         /// <summary>Video recording profiles: the .prx files of the video profile folder.</summary>
         public IMediaProfileProvider MediaProfileProvider => new MediaProfileLocalSettingsProvider(PathInfo.VideoProfilePath);
+
+        /// <summary>Report templates: files in the user's and the shared report folders (Application sets them per language).</summary>
+        public IReportTemplateSettingsProvider ReportTemplateSettingsProvider => new ReportFolderSettingsProvider(PathInfo.UserReportsPath, PathInfo.AllUsersReportsPath);
+
+        public ISnippetSettingsProvider SnippetTemplateSettingsProvider => new SnippetFolderSettingsProvider(PathInfo.UserReportsSnippetsPath, PathInfo.AllUsersReportsSnippetPath);
 
         public ISensorSettingsProvider SensorSettingsProvider => new SensorDataProvider(_localData, _globalData);
 

@@ -135,5 +135,62 @@ namespace Tests
                 indexer.Close();
             }
         }
+        [Fact]
+        public void ReportFolderSettingsProvider_lists_templates_by_sub_folder_category_and_leaves_snippets_out()
+        {
+            var local = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
+            var global = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(global, "PSG"));
+            File.WriteAllText(Path.Combine(global, "PSG", "Full.rtf"), "{\\rtf1 full}");
+            var provider = new ReportFolderSettingsProvider(local, global);
+            var snippets = new SnippetFolderSettingsProvider(Path.Combine(local, "Snippets"), null);
+
+            provider.Save(new ReportDescription("Short", "HST", System.Text.Encoding.UTF8.GetBytes("{\\rtf1 short}")), null);
+            var text = System.Text.Encoding.UTF8.GetBytes("{\\rtf1 normal}");
+            snippets.Save("Normal", "Findings", text, null);
+
+            Assert.Equal(new[] { "HST/Short", "PSG/Full" }, provider.GetReportTemplateEntries().Select(e => e.Category + "/" + e.Name));
+            Assert.True(provider.GetGlobalReportTemplateEntries().Single().IsGlobal);
+            var entry = provider.GetLocalReportTemplateEntries().Single();
+            provider.Rename(entry, "Shorter", "HST");
+            Assert.Equal("Shorter", provider.GetLocalReportTemplateEntries().Single().Name);
+            var snippet = snippets.GetSnippetEntries().Single();
+            Assert.Equal(text, snippets.GetSnippet(snippet).Content);
+            Assert.Equal("Findings", snippet.Category);
+        }
+
+        // keeps the devices it is given; GetDevices and SaveDevice only
+        private class Devices : RealProxy
+        {
+            public readonly List<DeviceInformation> Saved = new List<DeviceInformation>();
+            private readonly DeviceInformation[] _devices;
+            public Devices(params DeviceInformation[] devices) : base(typeof(IRoomAndDeviceManager)) { _devices = devices; }
+            public IRoomAndDeviceManager Manager => (IRoomAndDeviceManager)GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object result = null;
+                if (call.MethodName == "GetDevices") result = _devices;
+                if (call.MethodName == "SaveDevice") Saved.Add((DeviceInformation)call.Args[0]);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void C1PasswordRequiredDialog_gives_the_password_hash_and_keeps_it_with_the_C1_of_that_serial()
+        {
+            var c1 = new DeviceInformation { Serial = "C1-7" };
+            var other = new DeviceInformation { Serial = "C1-8" };
+            var devices = new Devices(c1, other);
+            using (var dialog = new LorvitorC1PasswordRequiredDialog("C1-7", devices.Manager))
+            {
+                dialog.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "secret";
+                typeof(LorvitorC1PasswordRequiredDialog).GetMethod("Accept", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, null);
+
+                Assert.Equal(QuadeZo.QuadeZo.C1.C1Authorization.GetContentSha256("secret"), dialog.Password);
+                Assert.Same(c1, devices.Saved.Single());
+                Assert.Equal(dialog.Password, c1.HashedPassword);
+            }
+        }
     }
 }
