@@ -8,6 +8,7 @@ namespace BraneRix.ComponentModel
         Bar = 0,
         Box = 1,
         Note = 2,
-        Label = 3
+        Label = 3,
+        CapPulseWidth, NumberOfPulses // 008's legacy MarkerTemplate: pulse markers shown by pulse width or by pulse count
     }
 }

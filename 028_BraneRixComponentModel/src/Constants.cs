@@ -21,6 +21,11 @@ namespace BraneRix.ComponentModel
 		/// </summary>
 		public const string OldWorkspaceExtension = "wsp";
 		/// <summary>
+		/// Endings of a bio-calibration step's resource names ("CH_" + step id + suffix): its instruction and its expected result (008's BioCalibrationStep).
+		/// </summary>
+		public const string STEP_SUFFIX = "_STEP";
+		public const string RESULT_SUFFIX = "_RESULT";
+		/// <summary>
 		/// Const values are copied into every assembly that references them at compile time.
 		/// Changing a const here only reaches code that is rebuilt against this file. Static
 		/// fields, like those in Settings, are read at run time instead.

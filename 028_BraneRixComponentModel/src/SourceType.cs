@@ -30,6 +30,7 @@ namespace BraneRix.ComponentModel
         UniPolarRaw = 8,
 
         /// <summary>Impedance</summary>
-        Impedance = 9
+        Impedance = 9,
+        CapBank, Voltage, EMS // 008's ChannelInfoPackage: a capacitor-bank channel, a bipolar voltage channel, a single-ended EMS channel
     }
 }

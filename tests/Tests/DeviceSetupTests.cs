@@ -24,5 +24,20 @@ namespace Tests
             Assert.Equal(new ushort[] { 1, 0xFFFF }, (ushort[])packet.ConvertData(DataFormat.UInt16));
             Assert.Equal(5, ((byte[])packet.ConvertData(DataFormat.Device)).Length);
         }
+    
+
+        [Fact]
+        public void UPnPDescriptionReadsSpecVersionAndDevice()
+        {
+            var desc = BraneRix.DataEngine.Network.UPnPDescription.Parse(
+                "<root><specVersion><major>1</major><version>0</version></specVersion>" +
+                "<device><friendlyName>Hub</friendlyName><serialNumber>42</serialNumber></device></root>");
+            Assert.Equal(new System.Version(1, 0), desc.SpecVersion);
+            Assert.Equal("Hub", desc.DeviceFriendlyName);
+            Assert.Equal("42", desc.DeviceSerialNumber);
+            Assert.Null(BraneRix.DataEngine.Network.UPnPDescription.Parse("<root><device/></root>"));
+            // a spec version without its numbers is no version
+            Assert.ThrowsAny<System.Exception>(() => BraneRix.DataEngine.Network.UPnPDescription.Parse("<root><specVersion/><device/></root>"));
+        }
     }
 }

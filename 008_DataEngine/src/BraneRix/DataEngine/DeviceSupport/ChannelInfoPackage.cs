@@ -223,7 +223,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             switch ((uint)channelType)
             {
                 case 0:
-                    return DataFormat.Char;
+                    return DataFormat.Byte;
                 case 2:
                     return DataFormat.Int24;
                 case 3:
@@ -231,7 +231,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 case 5:
                     return DataFormat.Float;
                 case 6:
-                    return DataFormat.UChar;
+                    return DataFormat.UByte;
                 case 7:
                     return DataFormat.UInt16;
                 case 8:
