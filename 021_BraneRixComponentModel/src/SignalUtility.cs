@@ -911,11 +911,11 @@ namespace BraneRix.ComponentModel
             {
                 // A further RecordStart while a period is open is ignored, so the earliest start
                 // is kept.
-                if (ev.Type == DeviceEventType.RecordStart && d.From == DateTime.MinValue)
+                if (ev.Type == DeviceEventType.RecordingStarted && d.From == DateTime.MinValue)
                 {
                     d = new Period(ev.Date, DateTime.MinValue);
                 }
-                if (ev.Type == DeviceEventType.RecordStop && d.To == DateTime.MinValue)
+                if (ev.Type == DeviceEventType.RecordingStopped && d.To == DateTime.MinValue)
                 {
                     // A stop with no open start clears every period collected so far and stops the
                     // scan.

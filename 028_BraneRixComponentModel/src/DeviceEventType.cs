@@ -48,6 +48,7 @@ namespace BraneRix.ComponentModel
         CalibrationEnded = 501,
         ImpedanceCheckStarted = 600,
         ImpedanceCheckEnded = 601,
-        ImpedanceValue = 602
+        ImpedanceValue = 602,
+        Special = 0 // DeviceEvent.FromString: a type number this enum does not know
     }
 }

@@ -39,5 +39,18 @@ namespace Tests
             // a spec version without its numbers is no version
             Assert.ThrowsAny<System.Exception>(() => BraneRix.DataEngine.Network.UPnPDescription.Parse("<root><specVersion/><device/></root>"));
         }
+
+        [Fact]
+        public void DeviceEventTextRoundTripsAndUnknownCodesBecomeSpecial()
+        {
+            var date = new System.DateTime(2021, 3, 4, 5, 6, 7);
+            var text = new BraneRix.ComponentModel.DeviceEvent(date, BraneRix.ComponentModel.DeviceEventType.RecordingStarted, "belt").ToString();
+            var back = BraneRix.ComponentModel.DeviceEvent.FromString(text);
+            Assert.Equal(BraneRix.ComponentModel.DeviceEventType.RecordingStarted, back.Type);
+            Assert.Equal(date, back.Date);
+            Assert.Equal("belt", back.Comment);
+            var unknown = BraneRix.ComponentModel.DeviceEvent.FromString("999" + text.Substring(text.IndexOf(';')));
+            Assert.Equal(BraneRix.ComponentModel.DeviceEventType.Special, unknown.Type);
+        }
     }
 }
