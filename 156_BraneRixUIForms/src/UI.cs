@@ -1,8 +1,11 @@
 // Written for this build (no part holds it): the UI helpers that ToolStripEx, MenuStripEx and
 // SchedulingControl (156, and 036/154) call. Sizes given for 96 dpi are scaled to the screen's dpi;
 // ClickThroughWndProc lets the first click on a strip of an inactive window act as well as activate it.
+// Suspend/ResumeControlPainting (130's docking and WorkspaceWindow, 145, 156 call them) turn a control's
+// redrawing off and on with WM_SETREDRAW.
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace BraneRix.UI.Forms
@@ -12,6 +15,18 @@ namespace BraneRix.UI.Forms
         private const int WM_MOUSEACTIVATE = 0x0021;
         private const int MA_ACTIVATE = 1;
         private const int MA_ACTIVATEANDEAT = 2;
+        private const int WM_SETREDRAW = 0x000B;
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        /// <summary>Stops the control from redrawing until ResumeControlPainting.</summary>
+        public static void SuspendControlPainting(Control control) =>
+            SendMessage(control.Handle, WM_SETREDRAW, IntPtr.Zero, IntPtr.Zero);
+
+        /// <summary>Lets the control redraw again (it is not repainted until invalidated).</summary>
+        public static void ResumeControlPainting(Control control) =>
+            SendMessage(control.Handle, WM_SETREDRAW, (IntPtr)1, IntPtr.Zero);
 
         private static readonly Lazy<SizeF> Dpi = new Lazy<SizeF>(() =>
         {

@@ -189,14 +189,14 @@ namespace Lorvitor.Dalbevik.Docking
 
                     if (tab.VerticalSplit)
                     {
-                        Orientation = Orientation.Vertical;
+                        Orientation = System.Windows.Forms.Orientation.Vertical;
                         // Splits in half: a Width of 800 gives 400, and 801 also gives 400 because
                         // the cast truncates.
                         SplitterDistance = (int)(Width * 0.5);
                     }
                     else
                     {
-                        Orientation = Orientation.Horizontal;
+                        Orientation = System.Windows.Forms.Orientation.Horizontal;
                         SplitterDistance = (int)(Height * 0.5);
                     }
                 }

@@ -349,7 +349,7 @@ namespace Lorvitor.Dalbevik.Docking
         /// </summary>
         private void SuspendControlDrawing(Control control)
         {
-            UI.SuspendControlPainting(control);
+            BraneRix.UI.Forms.UI.SuspendControlPainting(control);
             foreach (Control subControl in control.Controls)
             {
                 SuspendControlDrawing(subControl);
@@ -358,7 +358,7 @@ namespace Lorvitor.Dalbevik.Docking
 
         private void ResumeControlDrawing(Control control)
         {
-            UI.ResumeControlPainting(control);
+            BraneRix.UI.Forms.UI.ResumeControlPainting(control);
             foreach (Control subControl in control.Controls)
             {
                 ResumeControlDrawing(subControl);

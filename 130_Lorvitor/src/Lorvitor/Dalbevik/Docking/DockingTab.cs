@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStyles;
-using Lorvitor.Dalbevik.Docking.Transitions;
+using Transitions;
 
 namespace Lorvitor.Dalbevik.Docking
 {

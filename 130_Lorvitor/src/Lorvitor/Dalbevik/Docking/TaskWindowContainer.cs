@@ -4,7 +4,8 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Lorvitor.Dalbevik.Docking.Transitions;
+using Transitions;
+using Docking.Win32;
 
 namespace Lorvitor.Dalbevik.Docking
 {
