@@ -1,3 +1,4 @@
+using DataLocation = BraneRix.ComponentModel.DataLocation;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
