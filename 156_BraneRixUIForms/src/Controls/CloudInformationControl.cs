@@ -120,14 +120,14 @@ namespace BraneRix.UI.Forms.Controls
                     BackColor = Colors.Cloud.Green;
                     break;
 
-                case CloudInformationType.Info:
+                case CloudInformationType.Information:
                     _closePictureBox.Image = Images.White_X;
                     _connectionString.ForeColor = Colors.Cloud.WhiteFont;
                     _statusPictureBox.Image = Images.White_Info;
                     BackColor = Colors.Cloud.Blue;
                     break;
 
-                case CloudInformationType.Warn:
+                case CloudInformationType.Warning:
                     _closePictureBox.Image = Images.White_X;
                     _connectionString.ForeColor = Colors.Cloud.WhiteFont;
                     _statusPictureBox.Image = Images.White_Error;
