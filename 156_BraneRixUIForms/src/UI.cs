@@ -2,7 +2,8 @@
 // SchedulingControl (156, and 036/154) call. Sizes given for 96 dpi are scaled to the screen's dpi;
 // ClickThroughWndProc lets the first click on a strip of an inactive window act as well as activate it.
 // Suspend/ResumeControlPainting (130's docking and WorkspaceWindow, 145, 156 call them) turn a control's
-// redrawing off and on with WM_SETREDRAW.
+// redrawing off and on with WM_SETREDRAW; RemoveAllSuspendDrawingReference (130's older docking) lifts any
+// suspension left, which with WM_SETREDRAW (no count kept) is turning redrawing on.
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -27,6 +28,9 @@ namespace BraneRix.UI.Forms
         /// <summary>Lets the control redraw again (it is not repainted until invalidated).</summary>
         public static void ResumeControlPainting(Control control) =>
             SendMessage(control.Handle, WM_SETREDRAW, (IntPtr)1, IntPtr.Zero);
+
+        /// <summary>Lifts every suspension of the control's redrawing.</summary>
+        public static void RemoveAllSuspendDrawingReference(Control control) => ResumeControlPainting(control);
 
         private static readonly Lazy<SizeF> Dpi = new Lazy<SizeF>(() =>
         {

@@ -9,6 +9,7 @@ namespace Lorvitor.ComponentModel.Mode
         InLab,
         Scoring,
         Settings,
-        LorvitorCentral // name 130's AddToLibraryCommand uses
+        LorvitorCentral, // name 130's AddToLibraryCommand uses
+        OnlineMode // name 130's ConnectionStatusCommand uses (online recording in cloud mode)
     }
 }

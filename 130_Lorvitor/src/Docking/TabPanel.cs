@@ -799,14 +799,6 @@ namespace Docking
         }
     }
 
-    #region HitTest
-
-    internal enum TabHitTest
-    {
-        None,
-        Content,
-        CloseButton
-    }
-    #endregion
+    // (one copy: the enum TabHitTest stood here too, with three of the five members of Docking/TabHitTest.cs)
 
 }

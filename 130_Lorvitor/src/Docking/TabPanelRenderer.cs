@@ -6,7 +6,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using Docking.ExtensionMethods;
 using System.Linq;
-using Docking.Win32.Extensions;
+// (a using of Docking.Win32.Extensions stood here: that namespace is in no part and nothing here uses it)
 
 namespace Docking
 {

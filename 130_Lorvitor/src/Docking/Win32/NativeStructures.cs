@@ -1,5 +1,6 @@
 // The Win32 structures the two TaskWindowContainers pass to gdi32 (CreateFontIndirect, ExtTextOut):
-// in no part, written here in the namespace the older docking code names (Docking.Win32).
+// in no part, written here in the namespace the older docking code names (Docking.Win32), with the LOGFONT
+// values the older TaskWindowContainer names (gdi32's numbers).
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -44,5 +45,26 @@ namespace Docking.Win32
         public byte lfPitchAndFamily;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
         public string lfFaceName;
+    }
+
+    public static class FontCharSet
+    {
+        public const byte DEFAULT_CHARSET = 1;
+    }
+
+    public static class FontPrecision
+    {
+        public const byte OUT_DEFAULT_PRECIS = 0;
+        public const byte CLIP_DEFAULT_PRECIS = 0;
+    }
+
+    public enum FontQuality : byte
+    {
+        DEFAULT_QUALITY = 0
+    }
+
+    public enum FontPitchFamily : byte
+    {
+        DEFAULT_PITCH = 0
     }
 }

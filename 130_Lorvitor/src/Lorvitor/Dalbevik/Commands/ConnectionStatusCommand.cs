@@ -1,3 +1,5 @@
+using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ApplicationModel;
 using System.Threading.Tasks;
 using Lorvitor.ComponentModel;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Docking.ExtensionMethods;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStyles;
 using Lorvitor.SystemUtilities.Extensions;

@@ -5,6 +5,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStyles;
 using Transitions;
+using EmptyContentControl = Docking.EmptyContentControl;
 
 namespace Lorvitor.Dalbevik.Docking
 {

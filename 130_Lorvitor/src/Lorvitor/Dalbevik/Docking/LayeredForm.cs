@@ -1,10 +1,10 @@
 // LayeredForm (in no part; NotifyDockForm derives from it and PaintLayerEventArgs names its OnPaintLayer):
 // a borderless window with the WS_EX_LAYERED style whose content is drawn by OnPaintLayer into a 32-bit
-// bitmap and handed to user32 UpdateLayeredWindow with per-pixel alpha times LayerOpacity.
+// bitmap and handed to user32 UpdateLayeredWindow (through Galnolia.Cropper.LayeredForm, the older docking's
+// one over its own PaintLayerEventArgs) with per-pixel alpha times LayerOpacity.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Lorvitor.Dalbevik.Docking
@@ -12,8 +12,6 @@ namespace Lorvitor.Dalbevik.Docking
     public class LayeredForm : Form
     {
         private const int WS_EX_LAYERED = 0x80000;
-        private const int ULW_ALPHA = 2;
-        private const byte AC_SRC_OVER = 0, AC_SRC_ALPHA = 1;
         private double _layerOpacity = 1.0;
 
         public LayeredForm()
@@ -57,7 +55,7 @@ namespace Lorvitor.Dalbevik.Docking
             using (var e = new PaintLayerEventArgs(new Bitmap(Width, Height, PixelFormat.Format32bppArgb)))
             {
                 OnPaintLayer(e);
-                SetLayerBitmap(e.Image, (byte)(255 * _layerOpacity));
+                Galnolia.Cropper.LayeredForm.SetLayerBitmap(this, e.Image, (byte)(255 * _layerOpacity));
             }
         }
 
@@ -80,46 +78,5 @@ namespace Lorvitor.Dalbevik.Docking
             if (IsHandleCreated)
                 UpdateLayer();
         }
-
-        private void SetLayerBitmap(Bitmap bitmap, byte opacity)
-        {
-            IntPtr screenDc = GetDC(IntPtr.Zero);
-            IntPtr memDc = CreateCompatibleDC(screenDc);
-            IntPtr hBitmap = IntPtr.Zero, oldBitmap = IntPtr.Zero;
-            try
-            {
-                hBitmap = bitmap.GetHbitmap(Color.FromArgb(0));
-                oldBitmap = SelectObject(memDc, hBitmap);
-                var size = new SIZE { cx = bitmap.Width, cy = bitmap.Height };
-                var source = new POINT();
-                var top = new POINT { x = Left, y = Top };
-                var blend = new BLENDFUNCTION { BlendOp = AC_SRC_OVER, SourceConstantAlpha = opacity, AlphaFormat = AC_SRC_ALPHA };
-                UpdateLayeredWindow(Handle, screenDc, ref top, ref size, memDc, ref source, 0, ref blend, ULW_ALPHA);
-            }
-            finally
-            {
-                ReleaseDC(IntPtr.Zero, screenDc);
-                if (hBitmap != IntPtr.Zero)
-                {
-                    SelectObject(memDc, oldBitmap);
-                    DeleteObject(hBitmap);
-                }
-                DeleteDC(memDc);
-            }
-        }
-
-        [StructLayout(LayoutKind.Sequential)] private struct POINT { public int x, y; }
-        [StructLayout(LayoutKind.Sequential)] private struct SIZE { public int cx, cy; }
-        [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        private struct BLENDFUNCTION { public byte BlendOp, BlendFlags, SourceConstantAlpha, AlphaFormat; }
-
-        [DllImport("user32.dll", SetLastError = true)]
-        private static extern bool UpdateLayeredWindow(IntPtr hwnd, IntPtr hdcDst, ref POINT pptDst, ref SIZE psize, IntPtr hdcSrc, ref POINT pprSrc, int crKey, ref BLENDFUNCTION pblend, int dwFlags);
-        [DllImport("user32.dll")] private static extern IntPtr GetDC(IntPtr hWnd);
-        [DllImport("user32.dll")] private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
-        [DllImport("gdi32.dll")] private static extern IntPtr CreateCompatibleDC(IntPtr hDC);
-        [DllImport("gdi32.dll")] private static extern bool DeleteDC(IntPtr hdc);
-        [DllImport("gdi32.dll")] private static extern IntPtr SelectObject(IntPtr hDC, IntPtr hObject);
-        [DllImport("gdi32.dll")] private static extern bool DeleteObject(IntPtr hObject);
     }
 }

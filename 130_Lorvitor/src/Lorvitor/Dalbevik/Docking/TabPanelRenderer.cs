@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using Docking.ExtensionMethods;
 using Lorvitor.CommonStyles;
 
 namespace Lorvitor.Dalbevik.Docking

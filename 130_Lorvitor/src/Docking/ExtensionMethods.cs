@@ -1,12 +1,12 @@
-// Color.Lighten (in no part; ContentPanel and TabPanelRenderer call it, the older docking took it from a
-// Docking.ExtensionMethods namespace that no part holds): the colour with its HSL lightness multiplied by
+// Color.Lighten (in no part; both dockings' ContentPanel and TabPanelRenderer call it, from the namespace
+// Docking.ExtensionMethods that the older docking names and no part holds): the colour with its HSL lightness multiplied by
 // factor (1.4 makes it 40 % lighter), capped at white; hue, saturation and alpha stay.
 using System;
 using System.Drawing;
 
-namespace Lorvitor.Dalbevik.Docking
+namespace Docking.ExtensionMethods
 {
-    internal static class ColorExtensions
+    public static class ColorExtension
     {
         public static Color Lighten(this Color color, float factor)
         {
