@@ -10,6 +10,7 @@ namespace Lorvitor.ComponentModel.Mode
         Scoring,
         Settings,
         LorvitorCentral, // name 130's AddToLibraryCommand uses
-        Cloud // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
+        Cloud, // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
+        OnlineMode // name 130's ConnectionStatusCommand uses (online recording in cloud mode)
     }
 }

@@ -4,7 +4,8 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStyles;
-using Lorvitor.Dalbevik.Docking.Transitions;
+using Transitions;
+using EmptyContentControl = Docking.EmptyContentControl;
 
 namespace Lorvitor.Dalbevik.Docking
 {
