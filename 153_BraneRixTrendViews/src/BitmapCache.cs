@@ -11,6 +11,7 @@ using Lorvitor.ComponentModel.UI;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using log4net;
+using ColorMap = Lorvitor.ApplicationModel.ColorMap;
 
 namespace BraneRix.TrendViews
 {
@@ -218,7 +219,7 @@ namespace BraneRix.TrendViews
                 long stopIndex = session.DateToIndex(to);
                 // The length of the first sample vector sets the bitmap width, i.e. the number of
                 // frequency bins.
-                long yFreqBinCount = session.ReadSamples(startIndex, 1).Length;
+                long yFreqBinCount = session.ReadSamples(startIndex, 1, ReadOptions.None).Length;
                 // Both indices are inclusive, so a block from index 100 to 159 gives 60 rows.
                 int numberOfBars = (int)(stopIndex - startIndex + 1); // Number of blocks from startIndex to stopIndex
 
@@ -232,7 +233,7 @@ namespace BraneRix.TrendViews
 
                     for (int y = 0; y < bitmap.Height; ++y)
                     {
-                        double[] yVector = session.ReadSamples(startIndex + y, 1);
+                        double[] yVector = session.ReadSamples(startIndex + y, 1, ReadOptions.None);
 
                         // Vectors longer than the first one are cut to the bitmap width.
                         int finalIterationMax = Math.Min(yVector.Length, bitmap.Width);
@@ -281,7 +282,7 @@ namespace BraneRix.TrendViews
 
                     for (int y = 0; y < bitmap.Height / 2; ++y)
                     {
-                        double[] yVector = session.ReadSamples(startIndex + y, 1);
+                        double[] yVector = session.ReadSamples(startIndex + y, 1, ReadOptions.None);
 
                         // Vectors whose length does not match the band count are skipped by one
                         // stride.

@@ -62,12 +62,12 @@ namespace BraneRix.UI.Core
 			// vertical.
 			this._maxLabelHeight = -1;
 			this._lockAxis = false;
-			this._gainType = GainType.Centimeters;
+			this._gainType = GainType.cm;
 			this._autoScaleValues = true;
 			this._autoDecimalsPlaces = true;
 			this._decimalPlaces = 1;
 			this._orientation = AxisOrientation.Vertical;
-			this._magnitude = Magnitude.V;
+			this._magnitude = Magnitude.None;
 			// NaN marks values that are not set yet. IsValid and Range test for it.
 			_rangeLow = double.NaN;
 			_rangeHigh = double.NaN;
@@ -351,7 +351,7 @@ namespace BraneRix.UI.Core
 			}
 
 			// Unit.
-			if (includeUnit == true && this._magnitude != Magnitude.V)
+			if (includeUnit == true && this._magnitude != Magnitude.None)
 			{
 				result = result + " ";
 				result = result + AxisUtils.MagnitudeToString(this._magnitude);
@@ -361,7 +361,7 @@ namespace BraneRix.UI.Core
 
 		public virtual string GetUnitLabel()
 		{
-			if (this._magnitude != Magnitude.V)
+			if (this._magnitude != Magnitude.None)
 			{
 				return AxisUtils.MagnitudeToString(this._magnitude);
 			}
@@ -691,7 +691,7 @@ namespace BraneRix.UI.Core
       // with 0..10, Start dragged from 5 to 7.5 gives stretch 2 and 10 becomes -10..10.
       switch (startPosition)
       {
-        case EAxisPosition.Start:
+        case EAxisPosition.LowValue:
           newHigh = High;
           double oldRange = High - dragStart;
           double newRange = High - dragTo;
@@ -703,14 +703,14 @@ namespace BraneRix.UI.Core
             SetLowHigh(newHigh - scaledRange, newHigh);
           }
           break;
-        case EAxisPosition.End:
+        case EAxisPosition.HighValue:
           oldRange = dragStart - Low;
           newRange = dragTo - Low;
           stretch = oldRange / newRange;
           if (!Double.IsNaN(stretch) && !Double.IsPositiveInfinity(stretch) &&
             !Double.IsNegativeInfinity(stretch))
           {
-            scaledRange = Range * stretch;
+            double scaledRange = Range * stretch;
             if (stretch != 1.0 && stretch > 0.2)
               SetLowHigh(Low, Low + scaledRange);
           }
@@ -738,13 +738,13 @@ namespace BraneRix.UI.Core
 
       switch (gainType)
       {
-        case GainType.Centimeters:
+        case GainType.cm:
           inches = inches/2.54;
           break;
-        case GainType.Millimeters:
+        case GainType.mm:
           inches = inches / 25.4;
           break;
-        case GainType.Inches:
+        case GainType.inch:
           inches = this.Range / this._height;
           break;
       }

@@ -319,19 +319,19 @@ namespace BraneRix.UI.Forms.Controls
                     _trackingXAxis = false;
                     Capture = true;
                     // The value under the pointer at the press is kept as the anchor for
-                    // StretchAxis. The lower half grabs the START end and the upper half the END
-                    // end; on the x axis the right half grabs END.
+                    // StretchAxis. The lower half grabs the LowValue end and the upper half the HighValue
+                    // end; on the x axis the right half grabs HighValue.
                     var localPixel = e.Y - yAxisBounds.Y;
                     _trackingValueStart = _yAxis.PixelToValues(localPixel);
                     if (e.Y > yAxisBounds.Y + (yAxisBounds.Height / 2.0f))
                     {
                         this.Cursor = AxisCursors.AxisGrabS;
-                        _trackingPosition = EAxisPosition.START;
+                        _trackingPosition = EAxisPosition.LowValue;
                     }
                     else
                     {
                         this.Cursor = AxisCursors.AxisGrabN;
-                        _trackingPosition = EAxisPosition.END;
+                        _trackingPosition = EAxisPosition.HighValue;
                     }
                 }
                 else if (xAxisBounds.Contains(location) && !_xAxis.LockAxis)
@@ -343,12 +343,12 @@ namespace BraneRix.UI.Forms.Controls
                     if (e.X > xAxisBounds.X + (xAxisBounds.Width / 2.0))
                     {
                         this.Cursor = AxisCursors.AxisGrabE;
-                        _trackingPosition = EAxisPosition.END;
+                        _trackingPosition = EAxisPosition.HighValue;
                     }
                     else
                     {
                         this.Cursor = AxisCursors.AxisGrabW;
-                        _trackingPosition = EAxisPosition.START;
+                        _trackingPosition = EAxisPosition.LowValue;
                     }
                 }
 

@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Lorvitor.CommonStrings;
 using BraneRix.UI.Core;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 
 namespace BraneRix.UI.Forms.Controls
 {

@@ -44,7 +44,7 @@ namespace BraneRix.UI.Forms.Settings
             this.label1 = new System.Windows.Forms.Label();
             this._categoryComboBox = new System.Windows.Forms.ComboBox();
             this.flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
-            this._searchTextBox = new BraneRix.UI.Forms.Settings.SearchBox();
+            this._searchTextBox = new BraneRix.UI.Forms.SearchBox();
             this._searchTimer = new System.Windows.Forms.Timer(this.components);
             this.flowLayoutPanel3 = new System.Windows.Forms.FlowLayoutPanel();
             this._removeSettingButton = new System.Windows.Forms.Button();

@@ -30,7 +30,7 @@ namespace BraneRix.UI.Forms.Settings
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DerivedSignalInputPage));
-            this._availableSignals = new BraneRix.UI.Forms.Settings.ListViewX();
+            this._availableSignals = new BraneRix.UI.Forms.ListViewX();
             this._labalColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();

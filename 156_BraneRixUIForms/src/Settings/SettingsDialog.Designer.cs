@@ -37,7 +37,7 @@ namespace BraneRix.UI.Forms.Settings
             this._cancelButton = new System.Windows.Forms.Button();
             this._okButton = new System.Windows.Forms.Button();
             this._controlContainerPanel = new System.Windows.Forms.Panel();
-            this.dividerLine1 = new BraneRix.UI.Forms.Settings.DividerLine();
+            this.dividerLine1 = new BraneRix.UI.Forms.DividerLine();
             this.SuspendLayout();
             // 
             // _aliasingToolStrip

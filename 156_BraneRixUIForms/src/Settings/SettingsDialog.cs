@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using BraneRix.UI.Forms.Formatting;
 using Lorvitor.ApplicationModel;
 using Lorvitor.SystemUI;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
-using BraneRix.UI.Forms.Formatting;
 using Lorvitor.SystemUI;
 using HorizontalAlignment = System.Drawing.ContentAlignment;
 

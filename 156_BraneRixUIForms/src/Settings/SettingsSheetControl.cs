@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.SystemUI;
-using BraneRix.UI.Forms.Formatting;
 using Size = System.Drawing.Size;
 
 namespace BraneRix.UI.Forms.Settings

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.SystemUI;
-using BraneRix.UI.Forms.Formatting;
 using System.Drawing.Imaging;
 using System.Threading.Tasks;
 

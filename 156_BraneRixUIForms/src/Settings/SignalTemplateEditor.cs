@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.UI.Forms.Settings
 {
@@ -189,7 +190,7 @@ namespace BraneRix.UI.Forms.Settings
       // Adding edits a fresh properties object. Existing names are passed as forbidden labels, and
       // the result is merged into the stored templates only on OK.
       using (var dlg = new SignalTemplateDialog(new SettingsProperties("SignalTemplate", Constants.Settings.UserName),
-          string.Empty, isNew: true, mainTypes: GetMainTypes(), forbiddenLabels: _signalTemplateProperties.GetNames()))
+          string.Empty, isNew: true, mainTypes: GetMainTypes(), templateNames: _signalTemplateProperties.GetNames()))
       {
         if (dlg.ShowDialog(this) != DialogResult.OK)
           return;
@@ -225,7 +226,7 @@ namespace BraneRix.UI.Forms.Settings
       // forbidden labels.
       _signalTemplateProperties.Name = templateName;
 
-      using (var dlg = new SignalTemplateDialog(_signalTemplateProperties.GetCache(), templateName, isNew: false, mainTypes: null, forbiddenLabels: null))
+      using (var dlg = new SignalTemplateDialog(_signalTemplateProperties.GetCache(), templateName, isNew: false, mainTypes: null, templateNames: null))
       {
         if (dlg.ShowDialog(this) != DialogResult.OK)
           return;
