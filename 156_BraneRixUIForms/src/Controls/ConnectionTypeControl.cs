@@ -76,11 +76,11 @@ namespace BraneRix.UI.Forms.Controls
             // A value with no case leaves the panel empty, and no DataChanged is raised.
             switch ((ConnectionType)_connectionTypeCmb.SelectedValue)
             {
-                case ConnectionType.LANWithPort:
+                case ConnectionType.LanWithPort:
                     newControl = ShowLanWithPortControls();
                     break;
 
-                case ConnectionType.LAN:
+                case ConnectionType.Lan:
                     newControl = ShowLanControls();
                     break;
 

@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 using ComponentModel = BraneRix.ComponentModel;
-using CommonStrings = BraneRix.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Dialogs
 {
+    using CommonStrings = BraneRix.CommonStrings.Strings;
 	/// <summary>
 	/// Dialog used to perform and show progress of a file copy operation.
 	/// </summary>

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using ComponentModel = BraneRix.ComponentModel;
 using BraneRix.UI.Forms.Settings;
-using CommonStrings = BraneRix.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Dialogs
 {
+    using CommonStrings = BraneRix.CommonStrings.Strings;
     /// <summary>
     /// ConfigurationDialog for Aliases.
     /// </summary>

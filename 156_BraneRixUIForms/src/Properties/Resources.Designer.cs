@@ -62,6 +62,48 @@ namespace BraneRix.UI.Forms.Properties {
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+
+        internal static global::System.Drawing.Bitmap Key_32_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Key_32_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Gantt_Chart_32_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Gantt_Chart_32_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Edit_32_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Edit_32_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Options {
+            get {
+                object obj = ResourceManager.GetObject("Options", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Blue_Arrow_Up_24_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Blue_Arrow_Up_24_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Blue_Arrow_Down_24_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Blue_Arrow_Down_24_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 #pragma warning restore CS0618
 #pragma warning restore CS1591

@@ -3,10 +3,10 @@ using System.Windows.Forms;
 using BraneRix.UI.Forms.Dialogs;
 
 using CommonImages = Lorvitor.CommonImages.Images;
-using CommonStrings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Settings
 {
+    using CommonStrings = Lorvitor.CommonStrings.Strings;
     public partial class EditPeriodsPage : SettingsPage
     {
         /// <summary>

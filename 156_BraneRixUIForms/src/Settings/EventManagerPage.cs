@@ -5,10 +5,10 @@ using Lorvitor.ComponentModel;
 using System.Windows.Forms;
 
 using CommonImages = Lorvitor.CommonImages.Images;
-using CommonStrings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Settings
 {
+    using CommonStrings = Lorvitor.CommonStrings.Strings;
     public partial class EventManagerPage : SettingsSubControl
     {
         /// <summary>

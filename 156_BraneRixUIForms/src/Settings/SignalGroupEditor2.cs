@@ -72,7 +72,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <summary>This is the icon for this page.</summary>
         public override Image Image
         {
-            get { return Resources.Options; }
+            get { return Properties.Resources.Options; }
         }
 
         /// <summary>This is the whats this help id for this page.</summary>

@@ -43,7 +43,7 @@ namespace BraneRix.UI.Forms.Settings
         {
             get
             {
-                return Resources.Edit_32_n_p;
+                return Properties.Resources.Edit_32_n_p;
             }
         }
 
