@@ -19,5 +19,10 @@ namespace Lorvitor.ComponentModel
 		/// The device license is invalid.
 		/// </summary>
 		LicenseIsInvalid,
+
+		/// <summary>
+		/// The plugin's licensing was tampered with (155's Application registers no such decrypter).
+		/// </summary>
+		Tamper,
 	}
 }

@@ -34,6 +34,8 @@ using BraneRix.DataEngine.SignalTyping;
 using BraneRix.Data.Sqlite;
 using BraneRix.ReportEngine;
 using BraneRix.UI.Core.Resources;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace BraneRix.UI.Core
 {
@@ -158,7 +160,7 @@ namespace BraneRix.UI.Core
 
                 // Folder monitoring runs only outside cloud mode, and it is never awaited by the
                 // wait loop below.
-                if (enableFolderWatchers && Constants.Settings.CloudMode == Mode.CloudMode.NonCloudMode)
+                if (enableFolderWatchers && Constants.Settings.CloudMode == Mode.CloudMode.None)
                 {
                     Task.Run(() =>
                     {
@@ -352,7 +354,7 @@ namespace BraneRix.UI.Core
         /// </summary>
         private void InitializeDataDecryptors()
         {
-            foreach (var plugin in Plugins.FindByType(PluginType.BaseFileFormatEditor)
+            foreach (var plugin in Plugins.FindByType(PluginType.DataDecrypter)
                                           .Where(p => p is IDataDecrypterPlugin &&
                                                       p.Licensing != LicensingStatus.Tamper))
             {
@@ -400,10 +402,10 @@ namespace BraneRix.UI.Core
             Constants.Settings.DownloadFolderOption = _settings.GetIntValue("DownloadFolderOption", 0);
             Constants.Settings.UPnPTimeout = _settings.GetIntValue("UPnPTimeout", 3000);
             Constants.Settings.HalfPageFlip = _settings.GetBoolValue("HalfPageFlip", true);
-            Constants.Settings.MouseWheelScrollingMode = _settings.GetEnumValue("MouseWheelScrollMode", MouseWheelScrollMode.Pages);
+            Constants.Settings.MouseWheelScrollingMode = _settings.GetEnumValue("MouseWheelScrollMode", MouseWheelScrollMode.FullPage);
             Constants.Settings.ApplyAliasingAutomatically = _settings.ApplyAliasingAutomatically;
             Constants.Settings.WatermarkOpacity = _settings.GetIntValue("WatermarkOpacity", Constants.Settings.WatermarkOpacity);
-            Constants.Settings.WatermarkLocation = _settings.GetEnumValue("WatermarkLocation", WatermarkVerticalLocation.Middle);
+            Constants.Settings.WatermarkLocation = _settings.GetEnumValue("WatermarkLocation", WatermarkVerticalLocation.Center);
             Constants.Settings.AllowedToOpenALockedRecording = _settings.AllowedToOpenALockedRecording;
             Constants.Settings.UseFolderContentHashForLocationScanning = _settings.UseFolderHashForLocationScanning;
             Constants.Settings.DirectoryExistsCheckTimeoutMilliseconds = _settings.GetIntValue("DirectoryExistsCheckTimeoutMilliseconds", 500);
@@ -421,7 +423,7 @@ namespace BraneRix.UI.Core
             // A custom duration is kept only when SSI is enabled and the stored seconds match the
             // SixHours or FourHours enum values exactly. Anything else, including zero or a
             // negative number, maps to NoCustomDuration.
-            var ssiDurationSeconds = _settings.GetIntValue("SSIUseCustomDurationSeconds");
+            var ssiDurationSeconds = _settings.GetIntValue("SSIUseCustomDurationSeconds", 0);
             Constants.Settings.SsiDuration = ssiDurationSeconds <= 0
                                              || !Constants.Settings.SsiEnabled
                                                  ? Constants.SsiDurationHours.NoCustomDuration
@@ -612,7 +614,7 @@ namespace BraneRix.UI.Core
             Logger.Info("Importing old licensing upgrades if needed");
             var license = Path.Combine(PathInfo.AllUsersSettingsPath, LicenseReader.LicenseDbName);
             var fileNames = new[] { license };
-            CopySettingsFiles(fileNames, AppUtilities.GetDataPath("", AppUtilities.DataPathOptions.CompanyPath));
+            CopySettingsFiles(fileNames, AppUtilities.GetDataPath("", AppUtilities.DataPathOptions.CommonAppData));
         }
 
         private string GetLocalConfigurationFileNameAndImportOldSettingsIfNecessary(string languageID)
@@ -622,7 +624,7 @@ namespace BraneRix.UI.Core
             var setingsLocation = Path.Combine(settingsPath, setingsFile);
 
             var fileNames = new[] { setingsLocation };
-            CopySettingsFiles(fileNames, AppUtilities.GetDataPath("", AppUtilities.DataPathOptions.OldCompanyPath));
+            CopySettingsFiles(fileNames, AppUtilities.GetDataPath("", AppUtilities.DataPathOptions.LocalAppData));
 
             return setingsLocation;
         }
@@ -769,7 +771,7 @@ namespace BraneRix.UI.Core
 
         public IWorkspace NewWorkspace(bool isAutomatic)
         {
-            var workspace = Constants.Settings.CloudMode == Mode.CloudMode.NonCloudMode
+            var workspace = Constants.Settings.CloudMode == Mode.CloudMode.None
                                 ? new Workspace(isAutomatic, this)
                                 : (IWorkspace)(new CloudWorkspace(isAutomatic, this));
             AddWorkspace(workspace);
@@ -963,7 +965,7 @@ namespace BraneRix.UI.Core
             {
                 // Scanners added through AddScanner before the first scan stop this lazy creation,
                 // so then only those scanners are used.
-                _compositeScanner = CompositeScanner.CreateNew(Plugins.FindByType(PluginType.Scanner));
+                _compositeScanner = CompositeScanner.CreateNew(Plugins.FindByType(PluginType.FileFormat));
                 _compositeScanner.AllowStandaloneNatives = false;
             }
 
@@ -998,7 +1000,7 @@ namespace BraneRix.UI.Core
                 {
                     var toolViewPlugins = new List<IToolViewPlugin>();
 
-                    foreach (IPlugin iPlugin in Plugins.FindByType(PluginType.BinderView))
+                    foreach (IPlugin iPlugin in Plugins.FindByType(PluginType.ToolView))
                     {
                         toolViewPlugins.Add((IToolViewPlugin)iPlugin);
                     }
@@ -1037,7 +1039,7 @@ namespace BraneRix.UI.Core
                 if (_analysisProtocolManager == null)
                 {
                     _analysisProtocolManager =
-                        new AnalysisProtocolManager(Plugins.FindByType(PluginType.AnalysisPlugin),
+                        new AnalysisProtocolManager(Plugins.FindByType(PluginType.Detector),
                                                     SettingsProviderFactory.AnalysisProtocolSettingsProvider);
                 }
                 return _analysisProtocolManager;
@@ -1210,7 +1212,7 @@ namespace BraneRix.UI.Core
 
         public IRecordingExports Exports
         {
-            get { return _recordingExports ?? (_recordingExports = new RecordingExports(Plugins.FindByType(PluginType.Export))); }
+            get { return _recordingExports ?? (_recordingExports = new RecordingExports(Plugins.FindByType(PluginType.RecordingExport))); }
         }
 
         public void RaiseDeviceVolumeEvent(DeviceVolumeEventArgs deviceVolumeEventArgs)

@@ -30,6 +30,31 @@ namespace Lorvitor.ComponentModel.Constants
 		public static bool UseFolderContentHashForLocationScanning = false; // set from the application settings (155); 155's library scan reads it
 		public static int DirectoryExistsCheckTimeoutMilliseconds = 500; // set from the "DirectoryExistsCheckTimeoutMilliseconds" setting, default 500 (155)
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
+		// set by 155's Application.InitializeApplicationSettings from the stored settings (defaults: 028's where it has them)
+		public static bool SynchronizeT3Time = true;
+		public static int DownloadFolderOption = 0;
+		public static bool HalfPageFlip = true;
+		public static MouseWheelScrollMode MouseWheelScrollingMode = MouseWheelScrollMode.FullPage;
+		public static int WatermarkOpacity = 40; // percent (151 BackgroundLayer's example value)
+		public static WatermarkVerticalLocation WatermarkLocation = WatermarkVerticalLocation.Center;
+		public static bool AllowedToOpenALockedRecording = false;
+		public static System.Drawing.Color DefaultSelectionColor = System.Drawing.Color.Blue;
+		public static bool CalculateAndDisplaySingleBodySource = true;
+		public static bool RequireUserAuthentication = false;
+		public static bool EnableAuditLogging = false;
+		public static bool SsiEnabled = false;
+		public static SsiDurationHours SsiDuration = SsiDurationHours.NoCustomDuration;
+		public static int RecordingServerDownloadTimeoutInSeconds; // set only when the program's config gives it
+		public static bool EnableDataExchange = true;
+		public static int RecordingsResumableWithinHours = 24; // an online recording's flag (.orc) is kept, and it can be resumed, this long
+	}
+
+	/// <summary>A custom SSI duration, in seconds as stored in the "SSIUseCustomDurationSeconds" setting (155).</summary>
+	public enum SsiDurationHours
+	{
+		NoCustomDuration = 0,
+		FourHours = 4 * 3600,
+		SixHours = 6 * 3600
 	}
 
 	public static class Files
