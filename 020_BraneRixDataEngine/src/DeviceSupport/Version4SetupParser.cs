@@ -88,7 +88,7 @@ namespace BraneRix.DataEngine.DeviceSupport
 
             // When SSI is disabled the key is removed instead of written, so no custom duration is
             // left in the output.
-            if (Settings.SsiDuration != SsiDurationHours.SSI_Disabled)
+            if (Settings.SsiDuration != SsiDurationHours.NoCustomDuration)
               template.Properties["SSIUseCustomDurationSeconds"] = (int)Settings.SsiDuration;
             else
                 template.Properties.RemoveKey("SSIUseCustomDurationSeconds");
