@@ -9,6 +9,8 @@ namespace Lorvitor.ComponentModel.Mode
         InLab,
         Scoring,
         Settings,
-        Cloud // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
+        LorvitorCentral, // name 130's AddToLibraryCommand uses
+        Cloud, // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
+        OnlineMode // name 130's ConnectionStatusCommand uses (online recording in cloud mode)
     }
 }

@@ -1,0 +1,56 @@
+using BraneRix.DataEngine.DeviceSupport;
+using BraneRix.DataEngine.DeviceSupport.Common.Packets;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    public class DeviceSetupTests
+    {
+        [Fact]
+        public void SetupFileVersionIsReadFromTheFirstLine()
+        {
+            // the parsers write "Version=<number>"; the number names the parser generation
+            Assert.Equal(SetupParserVersion.SecondGen, DeviceFileUtilities.GetVersionFromSetupFile("Version=4;x\r\nLanguage=en"));
+            Assert.Equal(SetupParserVersion.NewLegacy, DeviceFileUtilities.GetVersionFromSetupFile("Version=nonsense"));
+            Assert.Equal(SetupParserVersion.Undefined, DeviceFileUtilities.GetVersionFromSetupFile("\r\n"));
+        }
+
+        [Fact]
+        public void ChannelDataBytesConvertToLittleEndianSamples()
+        {
+            var packet = new LorvitorPacketChannelData(0, 3, new byte[] { 0x01, 0x00, 0xFF, 0xFF, 0x7F });
+            Assert.Equal(new short[] { 1, -1 }, (short[])packet.ConvertData(DataFormat.Int16));
+            Assert.Equal(new ushort[] { 1, 0xFFFF }, (ushort[])packet.ConvertData(DataFormat.UInt16));
+            Assert.Equal(5, ((byte[])packet.ConvertData(DataFormat.Device)).Length);
+        }
+    
+
+        [Fact]
+        public void UPnPDescriptionReadsSpecVersionAndDevice()
+        {
+            var desc = BraneRix.DataEngine.Network.UPnPDescription.Parse(
+                "<root><specVersion><major>1</major><version>0</version></specVersion>" +
+                "<device><friendlyName>Hub</friendlyName><serialNumber>42</serialNumber></device></root>");
+            Assert.Equal(new System.Version(1, 0), desc.SpecVersion);
+            Assert.Equal("Hub", desc.DeviceFriendlyName);
+            Assert.Equal("42", desc.DeviceSerialNumber);
+            Assert.Null(BraneRix.DataEngine.Network.UPnPDescription.Parse("<root><device/></root>"));
+            // a spec version without its numbers is no version
+            Assert.ThrowsAny<System.Exception>(() => BraneRix.DataEngine.Network.UPnPDescription.Parse("<root><specVersion/><device/></root>"));
+        }
+
+        [Fact]
+        public void DeviceEventTextRoundTripsAndUnknownCodesBecomeSpecial()
+        {
+            var date = new System.DateTime(2021, 3, 4, 5, 6, 7);
+            var text = new BraneRix.ComponentModel.DeviceEvent(date, BraneRix.ComponentModel.DeviceEventType.RecordingStarted, "belt").ToString();
+            var back = BraneRix.ComponentModel.DeviceEvent.FromString(text);
+            Assert.Equal(BraneRix.ComponentModel.DeviceEventType.RecordingStarted, back.Type);
+            Assert.Equal(date, back.Date);
+            Assert.Equal("belt", back.Comment);
+            var unknown = BraneRix.ComponentModel.DeviceEvent.FromString("999" + text.Substring(text.IndexOf(';')));
+            Assert.Equal(BraneRix.ComponentModel.DeviceEventType.Special, unknown.Type);
+        }
+    }
+}
