@@ -43,6 +43,9 @@ namespace BraneRix.UI.Forms
 		}
 
 
+		// the help topic of the wizard; F1 opens the manual (AppUtilities.ShowHelp), wizards override the topic
+		protected virtual int HelpID => 0;
+
 		// used to set a new name for the finish button
 		public void SetFinishButtonLabel( string label )
 		{

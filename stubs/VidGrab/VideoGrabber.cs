@@ -1,8 +1,11 @@
 // Stand-in for VidGrab's windowless VideoGrabber (namespace VidGrabNoForm): no video device or
-// codec here, so AVIInfo reads nothing (false), AVIHeaderInfo gives "" and StartReencoding fails
-// (false, with a trace line saying why). Only the members 035's VideoUtilities calls.
+// codec here, so AVIInfo reads only what needs no codec, the main header ('avih') of a RIFF AVI file
+// (frame time, frame count, size; no audio, no codec names), and gives false for any other file;
+// AVIHeaderInfo gives "" and StartReencoding fails (false, with a trace line saying why).
+// Only the members 035's VideoUtilities calls.
 using System;
 using System.Diagnostics;
+using System.IO;
 
 namespace VidGrabNoForm
 {
@@ -53,8 +56,41 @@ namespace VidGrabNoForm
             videoWidth = videoHeight = bitRate = audioChannels = audioSamplesPerSecond = audioBitsPerSample = 0;
             framesPerSecond = 0;
             videoCodec = audioCodec = "";
-            return false;
+            try
+            {
+                using (var reader = new BinaryReader(File.OpenRead(fileName)))
+                {
+                    // RIFF 'AVI ' LIST 'hdrl' 'avih' <size>: the main AVI header comes first in the file
+                    var head = reader.ReadBytes(32);
+                    if (head.Length < 32 || Tag(head, 0) != "RIFF" || Tag(head, 8) != "AVI " || Tag(head, 12) != "LIST"
+                        || Tag(head, 20) != "hdrl" || Tag(head, 24) != "avih" || BitConverter.ToInt32(head, 28) < 40)
+                    {
+                        return false;
+                    }
+
+                    var microSecondsPerFrame = reader.ReadUInt32();
+                    reader.ReadBytes(12); // max bytes per second, padding granularity, flags
+                    frameCount = reader.ReadUInt32();
+                    reader.ReadBytes(12); // initial frames, streams, suggested buffer size
+                    videoWidth = reader.ReadInt32();
+                    videoHeight = reader.ReadInt32();
+                    if (microSecondsPerFrame == 0)
+                    {
+                        return false;
+                    }
+
+                    duration = frameCount * microSecondsPerFrame * 10L; // 100-ns units
+                    framesPerSecond = 1000000.0 / microSecondsPerFrame;
+                    return true;
+                }
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
+
+        private static string Tag(byte[] bytes, int offset) => System.Text.Encoding.ASCII.GetString(bytes, offset, 4);
 
         public string AVIHeaderInfo(string fileName, THeaderAttribute attribute) => "";
 

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     // 035's video helpers: the Windows Media profile reader (WMediaEditor) and VideoUtilities' file naming and
-    // index loading. The import wizard pages are left out (VideoImportBridge needs 021's IWorkspace).
+    // index loading. The import wizard: VideoImportWizardTests.
     public class VideoImportTests
     {
         private const string Profile =

@@ -172,7 +172,7 @@ namespace BraneRix.DEBUG.Controls
             // 
             resources.ApplyResources(this._offsetTextbox, "_offsetTextbox");
             this._offsetTextbox.Name = "_offsetTextbox";
-            this._offsetTextbox.Type = BraneRix.ComponentModel.ViewModels.NumericType.Double;
+            this._offsetTextbox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // _startDatePicker
             // 

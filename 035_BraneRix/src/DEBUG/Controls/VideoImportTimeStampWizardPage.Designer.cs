@@ -67,7 +67,7 @@ namespace BraneRix.DEBUG.Controls
             // 
             resources.ApplyResources(this._offsetTextbox, "_offsetTextbox");
             this._offsetTextbox.Name = "_offsetTextbox";
-            this._offsetTextbox.Type = NumericType.Integer;
+            this._offsetTextbox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Integer;
             // 
             // _startDatePicker
             // 

@@ -59,7 +59,7 @@ namespace BraneRix.DEBUG.Controls
             // 
             resources.ApplyResources(this._offsetTextbox, "_offsetTextbox");
             this._offsetTextbox.Name = "_offsetTextbox";
-            this._offsetTextbox.Type = BraneRix.ComponentModel.ViewModels.NumericType.Double;
+            this._offsetTextbox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._offsetTextbox.Validating += new System.ComponentModel.CancelEventHandler(this._offsetTextbox_Validating);
             // 
             // _startDatePicker

@@ -75,7 +75,7 @@ namespace BraneRix.DEBUG.Controls
             foreach (var entry in _bridge.FileEntries)
             {
                 var item = new ListViewItem(entry.FileInfo.Name);
-                item.SubItems.Add(entry.VideoInfo.Duration.TimespanToFormatText(true));
+                item.SubItems.Add(Utilities.TimespanToFormatText(entry.VideoInfo.Duration, true));
                 item.SubItems.Add(entry.StartTime.ToString());
                 item.SubItems.Add(entry.ChannelNumber.ToString());
                 item.SubItems.Add(entry.PartNumber.ToString());
@@ -179,7 +179,7 @@ namespace BraneRix.DEBUG.Controls
                         double offset = 0.0;
                         // The offset is parsed as a fractional number of seconds, independent of
                         // the user's culture.
-                        if (!Utilities.TryParseInvariant(_offsetTextbox.Text, ref offset))
+                        if (!Utilities.TryParseInvariant(_offsetTextbox.Text, out offset))
                         {
                             _errorProvider.SetError(_offsetTextbox, Strings.InvalidNumber);
                             hasError = true;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using BraneRix.UI.Forms;
-using BraneRix.ApplicationModel;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.DEBUG.Controls
