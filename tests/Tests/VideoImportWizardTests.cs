@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using BraneRix.ComponentModel;
+using BraneRix.DEBUG.Controls;
+using Xunit;
+
+namespace Tests
+{
+    // 035's video-import wizard (old model) shown under Xvfb through its own classes: the file-selection page scans a
+    // made AVI file (VidGrab's stand-in reads its main header) and a file with a video extension that is no video.
+    public class VideoImportWizardTests
+    {
+        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            private readonly Dictionary<string, object> _values;
+            private Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
+            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                _values.TryGetValue(call.MethodName, out object value);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        // RIFF 'AVI ' with the main header only: 25 frames per second, 250 frames (10 s), 320 x 240.
+        private static void WriteAvi(string path)
+        {
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(4 + 12 + 64); w.Write(Encoding.ASCII.GetBytes("AVI "));
+                w.Write(Encoding.ASCII.GetBytes("LIST")); w.Write(4 + 64); w.Write(Encoding.ASCII.GetBytes("hdrl"));
+                w.Write(Encoding.ASCII.GetBytes("avih")); w.Write(56);
+                foreach (var v in new[] { 40000, 0, 0, 0, 250, 0, 1, 0, 320, 240, 0, 0, 0, 0 }) w.Write(v);
+            }
+        }
+
+        [Fact]
+        public void File_selection_page_lists_the_readable_video_and_names_the_unreadable_one()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "video-import-wizard");
+            Directory.CreateDirectory(folder);
+            var clip = Path.Combine(folder, "night-camera.avi");
+            var broken = Path.Combine(folder, "broken.mp4");
+            WriteAvi(clip);
+            File.WriteAllText(broken, "no video in here");
+
+            var start = new DateTime(2024, 3, 1, 22, 0, 0);
+            var recording = Answering<IRecording>.Make(new Dictionary<string, object> { ["get_MediaChannels"] = new MediaChannels(null), ["get_StartTime"] = start });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_Recording"] = recording });
+            var bridge = new VideoImportBridge(workspace);
+
+            using (var dialog = new VideoImportWizardDialog(bridge))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                if (dialog.Wizard.ActivePage == null) dialog.Wizard.Next();
+                var page = Assert.IsType<VideoImportFileSelectionWizardPage2>(dialog.Wizard.ActivePage);
+
+                // the scan the page's background worker runs (the file dialogs are modal)
+                var scan = new DoWorkEventArgs(null);
+                typeof(VideoImportFileSelectionWizardPage2).GetMethod("AddFiles", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(page, new object[] { new[] { clip, broken }, scan });
+                Application.DoEvents();
+
+                var list = All(page).OfType<ListView>().Single();
+                var row = Assert.Single(list.Items.Cast<ListViewItem>());
+                Assert.Equal(new[] { "night-camera.avi", Utilities.TimespanToFormatText(TimeSpan.FromSeconds(10), true), "320x240", "25 f/s", "No" },
+                    row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+                Assert.True(row.Checked);
+                Assert.True(page.IsValid);
+                Assert.Contains("\tbroken.mp4", (string)scan.Result);
+                Assert.DoesNotContain("night-camera", (string)scan.Result);
+
+                dialog.Refresh();
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                using (var bmp = new Bitmap(dialog.Width, dialog.Height))
+                {
+                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(dialog.Location, Point.Empty, dialog.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), "video-import-wizard.png"), ImageFormat.Png);
+                }
+
+                // leaving the page hands the checked file to the bridge, as the first part of a new channel
+                page.OnKillActive();
+                var entry = Assert.Single(bridge.FileEntries);
+                Assert.Equal(TimeSpan.FromSeconds(10), entry.VideoInfo.Duration);
+                Assert.Equal(0, entry.ChannelNumber);
+                Assert.Equal(0, entry.PartNumber);
+                Assert.Equal("night-camera.avi", bridge.Hash);
+                dialog.Close();
+            }
+        }
+    }
+}
