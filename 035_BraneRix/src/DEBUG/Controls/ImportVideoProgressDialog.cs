@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using BraneRix.CommonStrings;
 using BraneRix.ComponentModel;
 using System.Linq;
-using BraneRix.DEBUG.VideoImporting;
 
 namespace BraneRix.DEBUG.Controls {
 
@@ -58,7 +57,7 @@ namespace BraneRix.DEBUG.Controls {
                 // correspond.
                 _sourceFiles.Add(sourceFile);
                 _destinationFiles.Add(destinationFile);
-                _mediaChannel.Parts.Add(new MediaPart(destinationFile, entry.StartTime, entry.VideoInfo.Duration));
+                _mediaChannel.Parts.Add(new MediaPart(destinationFile, entry.StartTime, entry.VideoInfo.Duration, null));
             }
 
             _backgroundWorker.RunWorkerAsync();
