@@ -1,7 +1,7 @@
 // Written for this build: the search box the forms name (BraneRix.UI.Forms.SearchBox; PluginsOverviewPage's
 // older name SearchTextBox) is in no part. Only the members the callers use: a text box whose Text is the
 // search term, TextChanged/SearchTermChanged on each edit, ArrowKeyDownPressed on the Down key, and
-// SearchActive (shown with a highlighted border while a search runs).
+// SearchActive (shown with a highlighted border while a search runs); BaseTextBox hands out the text box.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -16,6 +16,9 @@ namespace BraneRix.UI.Forms
 
     public event EventHandler ArrowKeyDownPressed;
     public event EventHandler SearchTermChanged;
+
+    /// <summary>The text box itself (130's FindInSheetCommand hooks its keys and focus).</summary>
+    public TextBox BaseTextBox => _textBox;
 
     public SearchBox()
     {

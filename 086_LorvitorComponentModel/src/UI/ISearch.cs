@@ -12,7 +12,8 @@ namespace Lorvitor.ComponentModel.UI
         Marker,
         Signals,
         Text,
-        NotSet
+        NotSet,
+        All // name 130's FindInSheetListView uses: every kind of completion
     }
 
     /// <summary>

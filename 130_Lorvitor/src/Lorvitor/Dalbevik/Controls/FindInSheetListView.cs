@@ -378,7 +378,7 @@ namespace Lorvitor.Dalbevik.Controls {
 
 			bool addDefaults = false;
 			// if nothing typed show the dates and time
-			if (model.CurrentSearchType == SearchType.Auto)
+			if (model.CurrentSearchType == SearchType.NotSet)
 			{
 				addDefaults = true;
 			}
@@ -402,7 +402,7 @@ namespace Lorvitor.Dalbevik.Controls {
 			_findListView.Items.Clear();
 			if (model.CurrentSearchType == SearchType.All ||
 				model.CurrentSearchType == SearchType.Marker ||
-				model.CurrentSearchType == SearchType.Auto)
+				model.CurrentSearchType == SearchType.NotSet)
 			{
 				// A completion that is neither an event type nor a signal is still added, with no
 				// group and the marker image.
@@ -450,7 +450,7 @@ namespace Lorvitor.Dalbevik.Controls {
 				_epochItem.Group = _epochGroup;
 
 				if (model.CurrentSearchType == SearchType.Epoch ||
-					model.CurrentSearchType == SearchType.Auto)
+					model.CurrentSearchType == SearchType.NotSet)
 				{
 					if (model.CurrentSearchType == SearchType.Epoch)
 					{
@@ -465,7 +465,7 @@ namespace Lorvitor.Dalbevik.Controls {
 				}
 
 				if (model.CurrentSearchType == SearchType.Time ||
-					model.CurrentSearchType == SearchType.Auto)
+					model.CurrentSearchType == SearchType.NotSet)
 				{
 					if (model.CurrentSearchType == SearchType.Time)
 					{
