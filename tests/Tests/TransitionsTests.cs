@@ -1,5 +1,7 @@
+using System.Diagnostics;
 using Transitions;
 using Xunit;
+using WinFormsApplication = System.Windows.Forms.Application;
 
 namespace Tests
 {
@@ -29,6 +31,37 @@ namespace Tests
             Assert.False(doneBefore);
             Assert.Equal(1.0, after);
             Assert.True(doneAfter);
+        }
+
+        public class Box
+        {
+            public int Left { get; set; }
+            public float Width { get; set; }
+        }
+
+        [Fact]
+        public void ManagerMovesPropertiesToTheirEnds_AndRemoveAllStopsATarget()
+        {
+            var moved = new Box { Left = 0, Width = 2f };
+            var stopped = new Box { Left = 0 };
+            var transition = new Transition(new TransitionType_EaseInEaseOut(60));
+            transition.add(moved, "Left", 100);
+            transition.add(moved, "Width", 5f);
+            transition.add(stopped, "Left", 100);
+            bool completed = false;
+            transition.TransitionCompletedEvent += (s, e) => completed = true;
+            using (var manager = new TransitionManager())
+            {
+                transition.run(manager);
+                manager.RemoveAll(transition, stopped);
+                var watch = Stopwatch.StartNew();
+                while (!completed && watch.ElapsedMilliseconds < 5000)
+                    WinFormsApplication.DoEvents();
+            }
+            Assert.True(completed);
+            Assert.Equal(100, moved.Left);
+            Assert.Equal(5f, moved.Width);
+            Assert.Equal(0, stopped.Left);
         }
     }
 }
