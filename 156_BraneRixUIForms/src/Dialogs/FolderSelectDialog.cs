@@ -1,40 +1,41 @@
-// Written for this build (the class is in no part): the folder picker that 035, 048, 130 and 156 open
-// with Title, InitialDirectory, ShowDialog(owner handle) and FileName (the chosen folder), over the
-// framework's FolderBrowserDialog.
+// FolderSelectDialog (in no part; 130, 140, 141, 156 and others call it as BraneRix.UI.Forms.Dialogs.FolderSelectDialog):
+// asks the user for a folder. Only the members the callers use: Title, InitialDirectory, ShowDialog(owner
+// handle) telling whether a folder was chosen, and FileName, the chosen folder. Shown with Windows Forms'
+// FolderBrowserDialog.
 using System;
 using System.Windows.Forms;
 
 namespace BraneRix.UI.Forms.Dialogs
 {
-    public class FolderSelectDialog
+    public class FolderSelectDialog : IDisposable
     {
-        public string Title { get; set; }
+        private readonly FolderBrowserDialog _dialog = new FolderBrowserDialog { ShowNewFolderButton = true };
+
+        public string Title { get; set; } = string.Empty;
 
         public string InitialDirectory { get; set; }
 
-        /// <summary>The chosen folder; empty until a folder was chosen.</summary>
+        /// <summary>The chosen folder, after ShowDialog returned true.</summary>
         public string FileName { get; private set; } = string.Empty;
 
-        /// <summary>True when the user chose a folder (OK); the owner handle may be IntPtr.Zero.</summary>
+        /// <summary>Shows the dialog over the window with the given handle (none when zero); true when a folder was chosen.</summary>
         public bool ShowDialog(IntPtr owner)
         {
-            using (var dialog = new FolderBrowserDialog { Description = Title ?? string.Empty, SelectedPath = InitialDirectory ?? string.Empty })
-            {
-                var result = owner == IntPtr.Zero ? dialog.ShowDialog() : dialog.ShowDialog(new OwnerWindow(owner));
-                if (result != DialogResult.OK)
-                {
-                    return false;
-                }
-
-                FileName = dialog.SelectedPath;
-                return true;
-            }
+            _dialog.Description = Title;
+            if (!string.IsNullOrEmpty(InitialDirectory))
+                _dialog.SelectedPath = InitialDirectory;
+            DialogResult result = owner == IntPtr.Zero ? _dialog.ShowDialog() : _dialog.ShowDialog(new OwnerWindow(owner));
+            if (result != DialogResult.OK)
+                return false;
+            FileName = _dialog.SelectedPath;
+            return true;
         }
+
+        public void Dispose() => _dialog.Dispose();
 
         private sealed class OwnerWindow : IWin32Window
         {
             public OwnerWindow(IntPtr handle) { Handle = handle; }
-
             public IntPtr Handle { get; }
         }
     }
