@@ -15,7 +15,8 @@ using Xunit;
 namespace Tests
 {
     // 035's video-import wizard (old model) shown under Xvfb through its own classes: the file-selection page scans a
-    // made AVI file (VidGrab's stand-in reads its main header) and a file with a video extension that is no video.
+    // made AVI file (VidGrab's stand-in reads its main header) and a file with a video extension that is no video;
+    // the progress dialog copies the chosen clip into the recording and writes Video.idx.
     public class VideoImportWizardTests
     {
         private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
@@ -90,15 +91,57 @@ namespace Tests
                     bmp.Save(Path.Combine(Path.GetTempPath(), "video-import-wizard.png"), ImageFormat.Png);
                 }
 
-                // leaving the page hands the checked file to the bridge, as the first part of a new channel
-                page.OnKillActive();
+                // leaving the page hands the checked file to the bridge, as the first part of a new channel,
+                // and the time-stamp page starts it at the recording's start (the channel is new)
+                dialog.Wizard.Next();
                 var entry = Assert.Single(bridge.FileEntries);
                 Assert.Equal(TimeSpan.FromSeconds(10), entry.VideoInfo.Duration);
                 Assert.Equal(0, entry.ChannelNumber);
                 Assert.Equal(0, entry.PartNumber);
                 Assert.Equal("night-camera.avi", bridge.Hash);
+                var times = Assert.IsType<VideoImportTimeStampWizardPage2>(dialog.Wizard.ActivePage);
+                Assert.Equal(start, entry.StartTime);
+                var timeRow = Assert.Single(All(times).OfType<ListView>().Single().Items.Cast<ListViewItem>());
+                Assert.Equal(new[] { "night-camera.avi", start.ToString(), "0", "0" }, timeRow.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text).Where((x, i) => i != 1));
                 dialog.Close();
             }
+        }
+
+        [Fact]
+        public void Progress_dialog_copies_the_clip_into_the_recording_as_a_new_video_channel_and_writes_the_video_index()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "video-import-progress");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            var recordingFolder = Directory.CreateDirectory(Path.Combine(folder, "recording")).FullName;
+            var clip = Path.Combine(folder, "night-camera.avi");
+            WriteAvi(clip);
+
+            var start = new DateTime(2024, 3, 1, 22, 0, 0);
+            var channels = new MediaChannels(null);
+            var recording = Answering<IRecording>.Make(new Dictionary<string, object>
+            {
+                ["get_MediaChannels"] = channels, ["get_StartTime"] = start, ["get_Location"] = new RecordingLocation(recordingFolder, "night"),
+            });
+            var bridge = new VideoImportBridge(Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_Recording"] = recording }));
+            bridge.FileEntries.Add(new BraneRix.DEBUG.VideoFileEntry
+            {
+                FileInfo = new FileInfo(clip), Name = "night-camera.avi", ChannelNumber = 0, StartTime = start,
+                VideoInfo = new BraneRix.DEBUG.VideoInfo { Duration = TimeSpan.FromSeconds(10) },
+            });
+
+            using (var dialog = new ImportVideoProgressDialog(bridge))
+            {
+                dialog.Show();
+                for (var i = 0; i < 250 && dialog.Visible; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.False(dialog.Visible);
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+
+            var channel = Assert.Single(channels);
+            var part = Assert.Single(channel.Parts);
+            Assert.Equal(Path.Combine(recordingFolder, "Video_00_000.wmv"), part.Path);
+            Assert.Equal(File.ReadAllBytes(clip), File.ReadAllBytes(part.Path));
+            Assert.Equal("Video_00_000.wmv;" + start.ToCompactISOString(true), File.ReadAllText(Path.Combine(recordingFolder, "Video.idx")).Trim());
         }
     }
 }
