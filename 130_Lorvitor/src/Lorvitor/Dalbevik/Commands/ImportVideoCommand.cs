@@ -1,3 +1,5 @@
+using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
