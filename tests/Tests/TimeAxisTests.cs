@@ -1,0 +1,89 @@
+using System;
+using System.Drawing;
+using BraneRix.UI.Core;
+using Lorvitor.ApplicationModel;
+using Xunit;
+
+namespace Tests
+{
+    public class TimeAxisTests
+    {
+        [Fact]
+        public void MapsTimesToPixelsAndBackAndKeepsWindowInsideRange()
+        {
+            var from = new DateTime(2024, 3, 1, 22, 0, 0);
+            using (var axis = new TimeAxis())
+            {
+                axis.SetMinMax(from, from.AddHours(8));
+                axis.SetAxisWidth(800, false);
+                axis.WindowSpan = TimeSpan.FromHours(2);
+                Assert.Equal(TimeSpan.FromHours(8), axis.Span);
+                Assert.Equal(800 / 7200.0, axis.PixelsPerSeconds, 6);
+
+                // Pixel 0 is Min; one hour on a 2 h window of 800 px is 400 px.
+                Assert.Equal(400, axis.DateToPixel(from.AddHours(1)));
+                Assert.Equal(from.AddMinutes(90), axis.PixelToDate(600));
+                Assert.Equal(TimeSpan.FromMinutes(15), axis.PixelToTimeSpan(100));
+
+                // The window is moved back inside Min..Max.
+                axis.Low = from.AddHours(7);
+                Assert.Equal(from.AddHours(6), axis.Low);
+                Assert.Equal(from.AddHours(8), axis.High);
+
+                // Stretching the end from 7 h to 8 h (from Low 6 h) halves the window.
+                axis.StretchAxis(from.AddHours(7), from.AddHours(8), EAxisPosition.HighValue);
+                Assert.Equal(TimeSpan.FromHours(1), axis.WindowSpan);
+
+                // 800 px over 1 h with majors at least 80 px apart: 10 minute majors.
+                Assert.Equal(10, axis.MajorSkipInMinutes);
+                Assert.Equal(from.AddHours(6).AddMinutes(10), axis.GetPreviousMajor(from.AddHours(6).AddMinutes(17)));
+                Assert.Equal(5.0, TimeAxis.CalcStepSize(13, 5));
+            }
+        }
+
+        [Fact]
+        public void RaisesChangeEventsOnlyWhenNotifying()
+        {
+            var from = new DateTime(2024, 3, 1, 22, 0, 0);
+            using (var axis = new TimeAxis())
+            {
+                axis.SetMinMax(from, from.AddHours(8));
+                axis.WindowSpan = TimeSpan.FromHours(1);
+                int spans = 0, times = 0;
+                axis.AxisSpanChanged += (s, e) => spans++;
+                axis.AxisTimeChanged += (s, e) => times++;
+                axis.NotifyChanges = false;
+                axis.Low = from.AddHours(1);
+                axis.NotifyChanges = true;
+                Assert.Equal(0, times);
+                axis.Center = from.AddHours(4);
+                axis.WindowSpan = TimeSpan.FromHours(2);
+                Assert.Equal(1, times);
+                Assert.Equal(1, spans);
+                Assert.Equal(from.AddMinutes(210), axis.Low);
+            }
+        }
+
+        [Fact]
+        public void DrawsGridAndTicksOnABitmap()
+        {
+            var from = new DateTime(2024, 3, 1, 22, 0, 0);
+            using (var axis = new TimeAxis())
+            using (var bmp = new Bitmap(420, 60))
+            using (var g = Graphics.FromImage(bmp))
+            using (var font = new Font("Tahoma", 7.5f))
+            {
+                axis.SetMinMax(from, from.AddHours(8));
+                axis.SetAxisWidth(400, false);
+                axis.WindowSpan = TimeSpan.FromHours(8);
+                g.Clear(Color.White);
+                axis.DrawGrid(g, new Rectangle(10, 0, 400, 40), Color.Red);
+                axis.DrawTicks(g, new Rectangle(10, 0, 400, 40), font, Color.White, false, false);
+                // 8 h on 400 px, majors >= 80 px apart: 2 h steps, a red line at 22:00 (x 10) and 00:00 (x 110).
+                Assert.Equal(120.0, axis.MajorSkipInMinutes);
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(110, 20).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(60, 20).ToArgb());
+            }
+        }
+    }
+}
