@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using BraneRix.UI.Core;
+using BraneRix.UI.Forms.Controls;
+using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using Xunit;
 
@@ -83,6 +85,27 @@ namespace Tests
                 Assert.Equal(120.0, axis.MajorSkipInMinutes);
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(110, 20).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(60, 20).ToArgb());
+            }
+        }
+    
+
+        [Fact]
+        public void HistogramViewRendersItsTimeGridOverThePeriod()
+        {
+            var from = new DateTime(2024, 3, 1, 22, 0, 0);
+            using (var control = new HistogramViewControl(new Period(from, from.AddHours(8))) { Size = new Size(427, 100) })
+            using (var bmp = new Bitmap(427, 100))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                control.RenderTo(g);
+                // The plot starts after the 25 px y axis strip and is 427 - 25 - 2 = 400 px wide;
+                // 8 h at majors >= 50 px apart gives 60 minute majors, 50 px apart.
+                Assert.Equal(400, control.XAxis.AxisWidth);
+                Assert.Equal(60.0, control.XAxis.MajorSkipInMinutes);
+                Assert.Equal(100, control.XAxis.DateToPixel(from.AddHours(2)));
+                Assert.Equal(from.AddHours(5), control.XAxis.PixelToDate(250));
+                Assert.Equal(Color.WhiteSmoke.ToArgb(), bmp.GetPixel(25 + 100, 40).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(25 + 120, 40).ToArgb());
             }
         }
     }

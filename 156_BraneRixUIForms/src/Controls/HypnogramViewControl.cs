@@ -5,6 +5,8 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using BraneRix.ComponentModel;
 using BraneRix.UI.Core;
+using IValueAxis = Lorvitor.ApplicationModel.IValueAxis;
+using ITimeAxis = Lorvitor.ApplicationModel.ITimeAxis;
 
 namespace BraneRix.UI.Forms.Controls
 {
