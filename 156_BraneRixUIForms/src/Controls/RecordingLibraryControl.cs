@@ -139,7 +139,8 @@ namespace BraneRix.UI.Forms.Controls
             IEnumerable<RecordingEntry> entries = Enumerable.Empty<RecordingEntry>();
             if (_activeGroup != null && Indexer != null)
             {
-                var filter = string.IsNullOrEmpty(query) ? new LibrarySetFilter() : new LibrarySetFilter(LibrarySetFilterType.AnyField, query);
+                // The repository needs a query (empty: all recordings).
+                var filter = new LibrarySetFilter(LibrarySetFilterType.AnyField, query ?? string.Empty);
                 entries = await _activeGroup.FindEntries(Indexer, filter) ?? entries;
             }
 
