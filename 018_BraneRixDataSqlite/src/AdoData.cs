@@ -275,7 +275,7 @@ namespace BraneRix.Data.Sqlite
 			using (SqliteDataReader reader = _source.CreateReader(query, values))
 			{
 				var dataTable = FillDataTable(schema, reader);
-				records.AddRange(dataTable.Rows.Cast<DataRow>().Select(row => new Record((IDbRow) new DbDataRow(row))));
+				records.AddRange(dataTable.Rows.Cast<DataRow>().Select(row => new Record((IDbRow) new DbDataRow(row), schema, null, 0)));
 			}
 
 			return records;

@@ -492,9 +492,9 @@ namespace BraneRix.Data.Sqlite
         public static void SetParametersOn(DbCommand command, params object[] parameters)
         {
             var parameterNames = new List<string>();
-            // Only placeholders written after '=' are found; "IN (@a)" or "> @a" would not be
-            // counted.
-            for (var match = Regex.Match(command.CommandText, @"= *@\w+"); match.Success; match = match.NextMatch())
+            // Placeholders written after '=' or '(' are found ("= @a", "LIKE (@a)", "IN (@a)");
+            // "> @a" would not be counted.
+            for (var match = Regex.Match(command.CommandText, @"[=(] *@\w+"); match.Success; match = match.NextMatch())
             {
                 var parameterName = match.Value.Substring(1).Trim();
                 parameterNames.Add(parameterName);

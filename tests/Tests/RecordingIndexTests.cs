@@ -32,6 +32,8 @@ namespace Tests
                     Assert.Empty(repository.FindById(id, "/data/elsewhere").Result);
                     // Without a path, the id alone finds it
                     Assert.Equal("/data/night1", repository.FindById(id, null).Result.Single().Path);
+                    // The library's search by subject id (a LIKE query) finds it too
+                    Assert.Equal("/data/night1", repository.FindByFilter(new LibrarySetFilter(LibrarySetFilterType.SubjectId, "S-17")).Result.Single().Path);
                 }
             }
             finally { File.Delete(path); }
