@@ -93,5 +93,21 @@ namespace Tests
             }
             finally { File.Delete(path); }
         }
+
+        [Fact]
+        public void Period_combo_lists_the_available_periods_and_sets_the_picked_one_active()
+        {
+            var vm = new BraneRix.ComponentModel.ViewModels.SelectPeriod(null);
+            using (var combo = new SelectPeriodCombo())
+            {
+                combo.Initialize(vm);
+                Assert.Equal(vm.AvailablePeriods.Count(), combo.Items.Count);
+                Assert.Equal(0, combo.SelectedIndex);
+                combo.SelectedIndex = 1;
+                Assert.Same(vm.AvailablePeriods.ElementAt(1), vm.ActiveItem);
+                vm.ActiveItem = vm.AvailablePeriods.ElementAt(2);
+                Assert.Equal(2, combo.SelectedIndex);
+            }
+        }
     }
 }

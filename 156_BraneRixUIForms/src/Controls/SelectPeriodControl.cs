@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Lorvitor.ApplicationModel.ViewModels;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using Lorvitor.CommonStrings;
 
 namespace BraneRix.UI.Forms.Controls
