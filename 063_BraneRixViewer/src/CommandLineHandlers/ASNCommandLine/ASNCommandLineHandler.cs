@@ -13,7 +13,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.ASNCommandLine
         #region ICommandLineHandler Members
 
         public CommandDescription Description { get { return new CommandDescription("/asn"); } }
-        public CommandlineActivation Activation { get { return CommandlineActivation.App; } }
+        public CommandlineActivation Activation { get { return CommandlineActivation.Application; } }
 
         public bool CanHandle(string[] args)
         {

@@ -8,7 +8,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LWCommandLine
     {
         #region ICommandLineHandler Members
 
-        public CommandlineActivation Activation { get { return CommandlineActivation.App; } }
+        public CommandlineActivation Activation { get { return CommandlineActivation.Application; } }
 
         public CommandDescription Description { get { return new CommandDescription("/lw"); } }
 
