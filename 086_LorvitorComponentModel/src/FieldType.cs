@@ -11,7 +11,7 @@ namespace Lorvitor.ComponentModel
     Ticks,
     Text,
     Blob,
-    String = Text, Integer = Long, Int16 = Long, Int32 = Long, Boolean = Bool, Date = Ticks, DateTime = Ticks // names 020 uses for the same stored types
+    String = Text, Integer = Long, Int16 = Long, Int32 = Long, Boolean = Bool, Date = Ticks, DateTime = Ticks, Flag = Bool, SmallBlob = Blob // names 020 and 108 use for the same stored types
   };
 
   public static class FieldTypeExtensions

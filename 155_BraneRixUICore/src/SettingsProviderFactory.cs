@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.SettingsProviders;
 using Lorvitor.LocalSettingsProviders;
 using Lorvitor.LocalSettingsProviders.Models;
@@ -13,8 +14,9 @@ namespace BraneRix.UI.Core
     /// Hands the application's managers their settings providers (Application, DeviceManager). Settings
     /// live in the user database (local) over the shared one (global, null in admin mode); with a cloud
     /// connection, recording types, device profiles and analysis protocols come from the cloud store.
-    /// Written for this build with the providers its callers ask for; workspace layouts have no provider here yet
-    /// (108's LimitedWorkspaceLayoutLocalSettingsProvider is left out).
+    /// Written for this build with the providers its callers ask for. Workspace layouts: 108's
+    /// LimitedWorkspaceLayoutLocalSettingsProvider is read-only, but WorkspaceLayoutManager saves and deletes
+    /// layouts, so they are kept here over the same databases (108's WorkspacePerspectiveDb rows).
     /// </summary>
     public class SettingsProviderFactory
     {
@@ -61,6 +63,8 @@ namespace BraneRix.UI.Core
         public ISensorSettingsProvider SensorSettingsProvider => new SensorDataProvider(_localData, _globalData);
 
         public IParameterSettingsProvider ParameterSettingsProvider => new ParameterDataProvider(_localData, _globalData);
+
+        public IWorkspaceLayoutSettingsProvider WorkspaceLayoutSettingsProvider => new WorkspaceLayoutDataProvider(_localData, _globalData);
 
         /// <summary>Shared rows first, then the user's own that no shared row of the same key hides; shared ones are read-only for the user.</summary>
         private static List<T> Merge<T>(IEnumerable<T> global, IEnumerable<T> local, Func<T, object> key)
@@ -127,6 +131,33 @@ namespace BraneRix.UI.Core
             }
 
             public void Delete(ParameterDescription parameter) => _local.Delete(new ParameterDescriptionDb(parameter));
+        }
+    
+        /// <summary>
+        /// Shared layouts first, then the user's own; saving and deleting touch the user database only. The sheet
+        /// infos and links are not kept: WorkspacePerspectiveDb has no fields for them (the blob holds the sheets).
+        /// </summary>
+        private class WorkspaceLayoutDataProvider : IWorkspaceLayoutSettingsProvider
+        {
+            private readonly IData _local, _global;
+            public WorkspaceLayoutDataProvider(IData local, IData global) { _local = local; _global = global; }
+
+            private static IEnumerable<WorkspacePerspectiveDb> Read(IData data) =>
+                data == null ? Enumerable.Empty<WorkspacePerspectiveDb>() : data.All<WorkspacePerspectiveDb>().ConvertTo<WorkspacePerspectiveDb>();
+
+            public List<WorkspacePerspective> GetPerspectives() =>
+                Merge(Read(_global), Read(_local), p => p.ID).Cast<WorkspacePerspective>().ToList();
+
+            public void SavePerspective(Guid workspaceGuid, string label, IEnumerable<Tuple<Guid, string>> sheetInfos, byte[] sheetsBlob,
+                                        IEnumerable<ISheetLink> links)
+            {
+                DeletePerspective(workspaceGuid);
+                _local.Write(new[] { new WorkspacePerspectiveDb(workspaceGuid, label, sheetsBlob) });
+            }
+
+            public void DeletePerspective(Guid id) => _local.Delete<WorkspacePerspectiveDb>("Guid = @guid", id.ToString());
+
+            public object GetSheetModels(WorkspacePerspective perspective) => (perspective as WorkspacePerspectiveDb)?.SheetsBlob;
         }
     }
 }
