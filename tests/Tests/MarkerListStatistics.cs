@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using BraneRix.ComponentModel;
 
-namespace BraneRix.ParameterLibrary.Core
+namespace Tests
 {
     /// <summary>
-    /// Statistics (the old API's IStatistics) over a given list of markers within given periods. Part 152,
+    /// Test helper: statistics (the old API's IStatistics) over a given list of markers within given periods. Part 152,
     /// which gave this API its statistics, now gives them only over Lorvitor.ComponentModel; this class is
     /// written for what StatisticalInterpreter's marker path calls (AsReference, Markers, the marker filter
     /// by type, the period filters, Periods). The other members are not written and throw NotSupportedException.
@@ -14,9 +14,9 @@ namespace BraneRix.ParameterLibrary.Core
     public class MarkerListStatistics : IStatistics
     {
         private readonly IList<Marker> _markers;
-        private readonly ComponentModel.Periods _periods;
+        private readonly BraneRix.ComponentModel.Periods _periods;
 
-        public MarkerListStatistics(IEnumerable<Marker> markers, ComponentModel.Periods periods)
+        public MarkerListStatistics(IEnumerable<Marker> markers, BraneRix.ComponentModel.Periods periods)
         {
             _markers = markers.OrderBy(m => m.Period.From).ToList();
             _periods = periods;
@@ -33,7 +33,7 @@ namespace BraneRix.ParameterLibrary.Core
             get { return new PeriodStatistics(_periods, _periods); }
         }
 
-        public IStatistics this[ComponentModel.Periods periods]
+        public IStatistics this[BraneRix.ComponentModel.Periods periods]
         {
             get { return new MarkerListStatistics(_markers, _periods & periods); }
         }
@@ -62,9 +62,9 @@ namespace BraneRix.ParameterLibrary.Core
         private class MarkerList : IMarkerStatistics
         {
             private readonly List<Marker> _markers;
-            private readonly ComponentModel.Periods _reference;
+            private readonly BraneRix.ComponentModel.Periods _reference;
 
-            public MarkerList(IEnumerable<Marker> markers, ComponentModel.Periods reference)
+            public MarkerList(IEnumerable<Marker> markers, BraneRix.ComponentModel.Periods reference)
             {
                 _markers = markers.ToList();
                 _reference = reference;
@@ -78,13 +78,13 @@ namespace BraneRix.ParameterLibrary.Core
             /// <summary>Touching markers count as one period, as Periods joins them.</summary>
             public PeriodStatistics Periods
             {
-                get { return new PeriodStatistics(new ComponentModel.Periods(_markers), _reference); }
+                get { return new PeriodStatistics(new BraneRix.ComponentModel.Periods(_markers), _reference); }
             }
 
             /// <summary>The markers' periods become the reference of what follows.</summary>
             public IStatistics AsReference()
             {
-                return new MarkerListStatistics(_markers, new ComponentModel.Periods(_markers));
+                return new MarkerListStatistics(_markers, new BraneRix.ComponentModel.Periods(_markers));
             }
 
             public IMarkerStatistics this[Func<double, bool> condition] { get { throw new NotSupportedException(); } }
