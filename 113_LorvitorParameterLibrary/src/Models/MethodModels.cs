@@ -18,6 +18,9 @@ namespace Lorvitor.ParameterLibrary.Models
 			// Each entry is built with its own default arguments.
 			_items = new MethodModel[]
 			{
+				new MarkerAverageDuration(),
+				new MarkerCount(),
+				new MarkerCountPerHour(),
 				new MarkerDurationPercentage(),
 				new MarkerLongestDuration(),
 				new MarkerTotalDuration(),
@@ -30,7 +33,12 @@ namespace Lorvitor.ParameterLibrary.Models
 				new PeriodStopTime(),
 				new SignalAverageValue(),
 				new SignalCentileValue(),
-				new SignalEpochAverageDrop()
+				new SignalEpochAverageDrop(),
+				new SignalEpochAverageMin(),
+				new SignalEpochMinDrop(),
+				new SignalMaximumValue(),
+				new SignalMinimumValue(),
+				new SignalTotalDuration()
 			};
 		}
 

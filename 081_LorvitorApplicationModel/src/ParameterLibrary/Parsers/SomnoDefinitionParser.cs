@@ -9,6 +9,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
+// This file came written against upper-case argument and method kinds that stand in no part; they are pointed at
+// 113's names: MARKER_FILTER->Marker, BUILTIN_PERIOD->Period, SIGNAL->Signal, INT (a window in seconds)->Seconds,
+// NUMBER/RANKED_DECIMAL->Value, MethodModelType VALUE/MARKER/PERIOD->Signal/Marker/Period, MethodOutputType TIME->Duration.
 namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
 {
     /// <summary>
@@ -171,15 +174,15 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
         /// </summary>
         private IParameter AsFormattedParameter(MethodModel method)
         {
-            if (method.Type == MethodModelType.VALUE && method.OutputType == MethodOutputType.TIME)
+            if (method.Type == MethodModelType.Signal && method.OutputType == MethodOutputType.Duration)
             {
                 method.Arguments.SetFormat<Lorvitor.ParameterLibrary.Models.Formats.MinutesFormat>();
             }
-            else if (method.Type == MethodModelType.MARKER && method.OutputType == MethodOutputType.TIME)
+            else if (method.Type == MethodModelType.Marker && method.OutputType == MethodOutputType.Duration)
             {
                 method.Arguments.SetFormat<Lorvitor.ParameterLibrary.Models.Formats.MinutesFormat>();
             }
-            else if (method.Type == MethodModelType.PERIOD && method.OutputType == MethodOutputType.TIME)
+            else if (method.Type == MethodModelType.Period && method.OutputType == MethodOutputType.Duration)
             {
                 method.Arguments.SetFormat<Lorvitor.ParameterLibrary.Models.Formats.SecondsFormat>();
             }
@@ -197,7 +200,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             // conditions.
             MarkerCount method = new MarkerCount();
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-                MethodArgument.ArgType.MARKER_FILTER, FullTypes.LimbMovement.Default.AsFilterDefinition()));
+                MethodArgument.ArgType.Marker, FullTypes.LimbMovement.Default.AsFilterDefinition()));
             // Arguments are taken by position with no length check. Fewer than four throws
             // IndexOutOfRangeException, which Parse catches and turns into a null result.
             string[] args = regex.Groups["args"].Value.Split(',').Select(arg => arg.Trim()).ToArray();
@@ -241,7 +244,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
                 return null;
             }
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-                MethodArgument.ArgType.MARKER_FILTER, FullTypes.LimbMovement.Default.AsFilterDefinition()));
+                MethodArgument.ArgType.Marker, FullTypes.LimbMovement.Default.AsFilterDefinition()));
             // The argument order is stage, PLM connection, position, association, which differs
             // from LMAssociation and LMIndex. With no length check, a short list throws and is
             // swallowed by Parse.
@@ -281,30 +284,30 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
                 case "kPLMWithArousal":
                     string withArousalMarkerCondition = method.Conditions.ActivateNew<MarkerIsFollowedBy>();
                     method.Arguments.Set(new MethodArgument(withArousalMarkerCondition, "m1",
-                    MethodArgument.ArgType.MARKER_FILTER, Lorvitor.ComponentModel.Types.Arousal.AsFilterDefinition()));
+                    MethodArgument.ArgType.Marker, Lorvitor.ComponentModel.Types.Arousal.AsFilterDefinition()));
                     method.Arguments.Set(new MethodArgument(withArousalMarkerCondition, "s1",
-                    MethodArgument.ArgType.INT, "10"));
+                    MethodArgument.ArgType.Seconds, "10"));
                     break;
                 case "kPLMFollowingApnea":
                     string afterApnea = method.Conditions.ActivateNew<MarkerIsPrecededBy>();
                     method.Arguments.Set(new MethodArgument(afterApnea, "m1",
-                    MethodArgument.ArgType.MARKER_FILTER, Lorvitor.ComponentModel.Types.Apnea.AsFilterDefinition()));
+                    MethodArgument.ArgType.Marker, Lorvitor.ComponentModel.Types.Apnea.AsFilterDefinition()));
                     method.Arguments.Set(new MethodArgument(afterApnea, "s1",
-                    MethodArgument.ArgType.INT, "10"));
+                    MethodArgument.ArgType.Seconds, "10"));
                     break;
                 // "No association" is expressed as two conditions: the movement is not followed by
                 // an arousal and is not preceded by an apnea, each within the same "10" window.
                 case "kPLMNoAssociation":
                     string noArousal = method.Conditions.ActivateNew<MarkerIsNotFollowedBy>();
                     method.Arguments.Set(new MethodArgument(noArousal, "m1",
-                   MethodArgument.ArgType.MARKER_FILTER, Lorvitor.ComponentModel.Types.Arousal.AsFilterDefinition()));
+                   MethodArgument.ArgType.Marker, Lorvitor.ComponentModel.Types.Arousal.AsFilterDefinition()));
                     method.Arguments.Set(new MethodArgument(noArousal, "s1",
-                    MethodArgument.ArgType.INT, "10"));
+                    MethodArgument.ArgType.Seconds, "10"));
                     string noApnea = method.Conditions.ActivateNew<MarkerIsNotPrecededBy>();
                     method.Arguments.Set(new MethodArgument(noApnea, "m1",
-                   MethodArgument.ArgType.MARKER_FILTER, Lorvitor.ComponentModel.Types.Apnea.AsFilterDefinition()));
+                   MethodArgument.ArgType.Marker, Lorvitor.ComponentModel.Types.Apnea.AsFilterDefinition()));
                     method.Arguments.Set(new MethodArgument(noApnea, "s1",
-                    MethodArgument.ArgType.INT, "10"));
+                    MethodArgument.ArgType.Seconds, "10"));
                     break;
             }
         }
@@ -318,7 +321,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             }
             MarkerCountPerHour method = new MarkerCountPerHour();
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-                MethodArgument.ArgType.MARKER_FILTER, FullTypes.LimbMovement.Default.AsFilterDefinition()));
+                MethodArgument.ArgType.Marker, FullTypes.LimbMovement.Default.AsFilterDefinition()));
             string[] args = regex.Groups["args"].Value.Split(',').Select(arg => arg.Trim()).ToArray();
             // LMIndex takes four arguments in the order stage, position, connection, association.
             // Any other count yields no method.
@@ -345,7 +348,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             }
             MarkerCountPerHour method = new MarkerCountPerHour();
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-                MethodArgument.ArgType.MARKER_FILTER, FullTypes.LimbMovement.Periodic.AsFilterDefinition()));
+                MethodArgument.ArgType.Marker, FullTypes.LimbMovement.Periodic.AsFilterDefinition()));
 
             // Only the first two arguments, stage then position, are read. Any further arguments
             // are ignored.
@@ -387,7 +390,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
                 return null;
             }
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-                MethodArgument.ArgType.MARKER_FILTER, FullTypes.LimbMovement.Periodic.AsFilterDefinition()));
+                MethodArgument.ArgType.Marker, FullTypes.LimbMovement.Periodic.AsFilterDefinition()));
             string[] args = regex.Groups["args"].Value.Split(',').Select(arg => arg.Trim()).ToArray();
 
             string sleepArg = args[0];
@@ -421,7 +424,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
                     }
                     method = new MarkerCount();
                     method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-                       MethodArgument.ArgType.MARKER_FILTER, FullTypes.LimbMovement.Default.AsFilterDefinition()));
+                       MethodArgument.ArgType.Marker, FullTypes.LimbMovement.Default.AsFilterDefinition()));
 
                     string sleepArg = args[0];
                     string plmConnection = args[1];
@@ -480,7 +483,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             }
 
             method.Arguments.Set(new MethodArgument(method.Uid, "s1",
-               MethodArgument.ArgType.SIGNAL, "HeartRate"));
+               MethodArgument.ArgType.Signal, "HeartRate"));
 
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
             return method;
@@ -523,7 +526,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             }
 
             method.Arguments.Set(new MethodArgument(method.Uid, "s1",
-               MethodArgument.ArgType.SIGNAL, "CO2"));
+               MethodArgument.ArgType.Signal, "CO2"));
 
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
             return method;
@@ -556,16 +559,16 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
 
             MethodModel method = new SignalTotalDuration();
             method.Arguments.Set(new MethodArgument(method.Uid, "s1",
-               MethodArgument.ArgType.SIGNAL, "Saturation"));
+               MethodArgument.ArgType.Signal, "Saturation"));
 
             // Both bounds are inclusive. For example, "85, 90" keeps saturation samples s where 85
             // <= s <= 90.
             string valuesSegmentMin = method.Conditions.ActivateNew<SignalValuesGreaterOrEqual>();
             method.Arguments.Set(new MethodArgument(valuesSegmentMin, "v1",
-               MethodArgument.ArgType.NUMBER, minArg));
+               MethodArgument.ArgType.Value, minArg));
             string valuesSegmentMax = method.Conditions.ActivateNew<SignalValuesLessOrEqual>();
             method.Arguments.Set(new MethodArgument(valuesSegmentMax, "v1",
-               MethodArgument.ArgType.NUMBER, maxArg));
+               MethodArgument.ArgType.Value, maxArg));
 
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
             return method;
@@ -608,7 +611,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             }
 
             method.Arguments.Set(new MethodArgument(method.Uid, "s1",
-               MethodArgument.ArgType.SIGNAL, "Saturation"));
+               MethodArgument.ArgType.Signal, "Saturation"));
 
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
             return method;
@@ -657,10 +660,10 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             }
 
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-               MethodArgument.ArgType.MARKER_FILTER, FullTypes.OxygenSaturation.Drop.AsFilterDefinition()));
+               MethodArgument.ArgType.Marker, FullTypes.OxygenSaturation.Drop.AsFilterDefinition()));
 
             method.Arguments.Set(new MethodArgument(method.Uid, "s1",
-               MethodArgument.ArgType.SIGNAL, "Saturation"));
+               MethodArgument.ArgType.Signal, "Saturation"));
 
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
             return method;
@@ -713,7 +716,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
 
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-               MethodArgument.ArgType.MARKER_FILTER, FullTypes.OxygenSaturation.Drop.AsFilterDefinition()));
+               MethodArgument.ArgType.Marker, FullTypes.OxygenSaturation.Drop.AsFilterDefinition()));
 
             // "AbsFall" bounds the marker's minimum saturation value. "Fall" bounds the drop size
             // using ranked decimals. Any other call name discards the partly built method.
@@ -721,20 +724,20 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             {
                 string absolutePeakValMarkerCondtion = method.Conditions.ActivateNew<MarkerMinValueAtLeast>();
                 method.Arguments.Set(new MethodArgument(absolutePeakValMarkerCondtion, "v1",
-                   MethodArgument.ArgType.NUMBER, minArg));
+                   MethodArgument.ArgType.Value, minArg));
                 string absolutePeakValMarkerCondtionMax = method.Conditions.ActivateNew<MarkerMinValueUpTo>();
                 method.Arguments.Set(new MethodArgument(absolutePeakValMarkerCondtionMax, "v1",
-                   MethodArgument.ArgType.NUMBER, maxArg));
+                   MethodArgument.ArgType.Value, maxArg));
             }
             else if (regex.Groups["method"].Value == "Fall")
             {
                 string peakToFallCondition = method.Conditions.ActivateNew<MarkerDropAtLeast>();
                 method.Arguments.Set(new MethodArgument(peakToFallCondition, "v1",
-                   MethodArgument.ArgType.RANKED_DECIMAL, minArg));
+                   MethodArgument.ArgType.Value, minArg));
 
                 string peakToFallConditionMax = method.Conditions.ActivateNew<MarkerDropUpTo>();
                 method.Arguments.Set(new MethodArgument(peakToFallConditionMax, "v1",
-                   MethodArgument.ArgType.RANKED_DECIMAL, maxArg));
+                   MethodArgument.ArgType.Value, maxArg));
             }
             else
             {
@@ -782,17 +785,17 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
 
             method.Arguments.Set(new MethodArgument(method.Uid, "m1",
-               MethodArgument.ArgType.MARKER_FILTER, FullTypes.OxygenSaturation.Drop.AsFilterDefinition()));
+               MethodArgument.ArgType.Marker, FullTypes.OxygenSaturation.Drop.AsFilterDefinition()));
 
             // Each counted desaturation must be preceded, within window "10", by a marker of the
             // related type. An unknown type gives an empty filter array here, unlike
             // CreateMarkerWorkspaceMethod, which rejects that case.
             var biggerThan = method.Conditions.ActivateNew<MarkerIsPrecededBy>();
             method.Arguments.Set(new MethodArgument(biggerThan, "m1",
-               MethodArgument.ArgType.MARKER_FILTER,
+               MethodArgument.ArgType.Marker,
                MarkerFilters(markerTypeArg).Select(filter => filter.AsFilterDefinition()).ToArray()));
             method.Arguments.Set(new MethodArgument(biggerThan, "s1",
-               MethodArgument.ArgType.INT, "10"));
+               MethodArgument.ArgType.Seconds, "10"));
 
             if (regex.Groups["method"].Value == "AbsFall")
             {
@@ -808,10 +811,10 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
 
                 string absolutePeakValMarkerCondtion = method.Conditions.ActivateNew<MarkerMinValueAtLeast>();
                 method.Arguments.Set(new MethodArgument(absolutePeakValMarkerCondtion, "v1",
-                   MethodArgument.ArgType.NUMBER, minDropArg));
+                   MethodArgument.ArgType.Value, minDropArg));
                 string absolutePeakValMarkerCondtionMax = method.Conditions.ActivateNew<MarkerMinValueUpTo>();
                 method.Arguments.Set(new MethodArgument(absolutePeakValMarkerCondtionMax, "v1",
-                   MethodArgument.ArgType.NUMBER, maxDropArg));
+                   MethodArgument.ArgType.Value, maxDropArg));
             }
 
             return method;
@@ -1000,7 +1003,7 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             }
 
             method.Arguments.Set(new MethodArgument(
-                method.Uid, "m1", MethodArgument.ArgType.MARKER_FILTER,
+                method.Uid, "m1", MethodArgument.ArgType.Marker,
                 markerFilters.Select(fd => fd.AsFilterDefinition()).ToArray()));
 
             ApplyMarkerSleepStageAndPosition(method, args.PositionArg, args.SleepArg);
@@ -1020,20 +1023,20 @@ namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
             {
                 string periodCondition = method.Conditions.ActivateNew<PeriodInEvents>();
                 method.Arguments.Set(new MethodArgument(periodCondition,
-                    "m1", MethodArgument.ArgType.MARKER_FILTER, filterset.Select(arg => arg.AsFilterDefinition()).ToArray()));
+                    "m1", MethodArgument.ArgType.Marker, filterset.Select(arg => arg.AsFilterDefinition()).ToArray()));
             }
         }
 
         private static void AddAnalysisPeriod(MethodModel method)
         {
             method.Arguments.Set(new MethodArgument(
-                method.Uid, "p1", MethodArgument.ArgType.BUILTIN_PERIOD, NamedPeriods.Analysis.Name));
+                method.Uid, "p1", MethodArgument.ArgType.Period, NamedPeriods.Analysis.Name));
         }
 
         private static void AddSleepPeriod(MethodModel method)
         {
             method.Arguments.Set(new MethodArgument(
-                method.Uid, "p1", MethodArgument.ArgType.BUILTIN_PERIOD, NamedPeriods.Sleep.Name));
+                method.Uid, "p1", MethodArgument.ArgType.Period, NamedPeriods.Sleep.Name));
         }
 
         private MethodModel? CreateSleepWorkspaceMethod(string name, MethodModel method, SomnoArgs? args)
