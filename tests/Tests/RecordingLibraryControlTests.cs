@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls;
 using Lorvitor.ApplicationModel;

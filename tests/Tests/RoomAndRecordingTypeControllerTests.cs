@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 using BraneRix.Data.Sqlite;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls.DeviceManager;
