@@ -59,6 +59,9 @@ namespace BraneRix.ComponentModel
         VideoImport = 51,
 
         /// <summary>Marks that the license is valid for signals acquisition</summary>
-        Acquisition = 52
+        Acquisition = 52,
+
+        /// <summary>Marks that the license is valid for the research variant of the application (name 130's Program uses)</summary>
+        ApplicationResearchVariant = 53
     }
 }

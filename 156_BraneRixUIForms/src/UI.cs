@@ -1,6 +1,6 @@
 // Written for this build (no part holds it): the UI helpers that ToolStripEx, MenuStripEx and
 // SchedulingControl (156, and 036/154) call. Sizes given for 96 dpi are scaled to the screen's dpi;
-// ClickThroughWndProc lets the first click on a strip of an inactive window act as well as activate it.
+// InitScaling (130 WorkspaceWindow) sizes strip images for the dpi; ClickThroughWndProc lets the first click on a strip of an inactive window act as well as activate it.
 // Suspend/ResumeControlPainting (130's docking and WorkspaceWindow, 145, 156 call them) turn a control's
 // redrawing off and on with WM_SETREDRAW; RemoveAllSuspendDrawingReference (130's older docking) lifts any
 // suspension left, which with WM_SETREDRAW (no count kept) is turning redrawing on.
@@ -45,6 +45,16 @@ namespace BraneRix.UI.Forms
 
         /// <summary>A height in 96-dpi pixels at the screen's dpi.</summary>
         public static int ScaleHeight(int height) => (int)Math.Round(height * Dpi.Value.Height / 96f);
+
+        /// <summary>Sizes the images of the form's tool and menu strips (16 pixels at 96 dpi) to the screen's dpi.</summary>
+        public static void InitScaling(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (child is ToolStrip strip) strip.ImageScalingSize = new Size(ScaleWidth(16), ScaleHeight(16));
+                InitScaling(child);
+            }
+        }
 
         /// <summary>After the base handled WM_MOUSEACTIVATE with "activate and eat the click", the
         /// click is kept: the window activates and the clicked item acts.</summary>

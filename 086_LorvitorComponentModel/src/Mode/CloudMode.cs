@@ -11,6 +11,7 @@ namespace Lorvitor.ComponentModel.Mode
         Settings,
         LorvitorCentral, // name 130's AddToLibraryCommand uses
         Cloud, // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
-        OnlineMode // name 130's ConnectionStatusCommand uses (online recording in cloud mode)
+        OnlineMode, // name 130's ConnectionStatusCommand uses (online recording in cloud mode)
+        Review // name 130's WorkspaceWindow uses (a cloud recording opened for review only)
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -188,7 +189,7 @@ namespace Lorvitor.Dalbevik
 			// Centres the login form inside the saved main-window bounds. For example, with bounds
 			// X=100 and Width=800 and a 400-wide form, X comes out as 300.
 			loginForm.Location = new Point(containingRect.X + (containingRect.Width - loginForm.Width) / 2, containingRect.Y + (containingRect.Height - loginForm.Height) / 2);
-			loginForm.CorrectWindowLocation();
+			AppUtilities.CorrectWindowLocation(loginForm);
 
 			return loginForm.ShowDialog() == DialogResult.OK;
 		}
@@ -365,7 +366,7 @@ namespace Lorvitor.Dalbevik
 					workspaceWindow.Dispose();
 					return;
 				}
-				workspaceWindow.CorrectWindowLocation();
+				AppUtilities.CorrectWindowLocation(workspaceWindow);
 				workspaceWindow.Workspace = args.Workspace;
 				workspaceWindow.Show();
 			}
@@ -389,7 +390,7 @@ namespace Lorvitor.Dalbevik
 				// activated. A missing feature leaves the dialog unshown.
 				featureManager.ActivateFeatures(LicenseReader.GetActiveLicense().Options);
 				LicenseFeature researchFeature = featureManager.ListFeatures()
-					.Find(x => x.Option == LicenseOption.ApplicationResearchVariant);
+					.Find(x => x.Option == BraneRix.ComponentModel.LicenseOption.ApplicationResearchVariant);
 
 				if (researchFeature != null && !researchFeature.IsActivated)
 				{

@@ -1,4 +1,7 @@
 using System;
+using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Settings = Lorvitor.ApplicationModel.Settings;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -86,7 +89,7 @@ namespace Lorvitor.Dalbevik
                 {
                     // A refusal here, such as the user declining the stop confirmation, keeps the
                     // window open; the finally block applies the cancel.
-                    if (!this.StopRecording(forceClose: false, askToConfirm: true))
+                    if (!this.StopRecording(false, true))
                     {
                         cancelClosingRequested = true;
                         return;
@@ -215,7 +218,7 @@ namespace Lorvitor.Dalbevik
                     // happens to unsaved changes.
                     if (forceClose)
                         savableSheet.Save();
-                    if (!this._workspace.Sheets.Close(savableSheet))
+                    if (!this._workspace.Sheets.Close((ISheet)savableSheet))
                     {
                         return false;
                     }
@@ -237,7 +240,7 @@ namespace Lorvitor.Dalbevik
 
             DateTime currentTime = this._workspace.SyncTime;
 
-            if (this._workspace.SynchedPlaybackMode == PlayBackMode.Play && this._soundPlayerContainer.SoundPlayer.IsValidTime(currentTime))
+            if (this._workspace.SynchedPlaybackMode == PlayBackMode.PlayRealTime && this._soundPlayerContainer.SoundPlayer.IsValidTime(currentTime))
             {
 
                 // Seeks only on drift over 4 seconds, so small clock differences do not cause
@@ -485,13 +488,13 @@ namespace Lorvitor.Dalbevik
         /// </summary>
         private void OnWorkspaceDeviceDownloadStatusChanged(object sender, DownloadEventArgs e)
         {
-            if (e.DownloadMessage == DownloadMessages.FinishedStorage)
+            if (e.DownloadMessage == DownloadMessages.EndingDownload)
             {
                 this.BeginInvoke(new Action(this.SetDownloadStatusDone));
             }
 
             // Once all work is finished, progress is cleared so the title no longer shows it.
-            if (this._currentProgress != null && (this._currentProgress.DownloadMessage & DownloadMessages.FinishedAllWork) == DownloadMessages.FinishedAllWork)
+            if (this._currentProgress != null && (this._currentProgress.DownloadMessage & DownloadMessages.EndingDownload) == DownloadMessages.EndingDownload)
             {
 
                 this._currentProgress = null;
@@ -517,7 +520,7 @@ namespace Lorvitor.Dalbevik
         /// </summary>
         private void OnUpdateNewDataTimerTick(object sender, EventArgs args)
         {
-            if (this._workspace == null || this._workspace.DeviceStatus == DeviceStatus.NotConnected)
+            if (this._workspace == null || this._workspace.DeviceStatus == DeviceStatus.None)
                 return;
 
             foreach (ISheet sheet in this._workspace.Sheets)
@@ -864,7 +867,7 @@ namespace Lorvitor.Dalbevik
             {
                 // Drawing is suspended during bulk adds and always resumed in finally, even if a
                 // plugin throws.
-                BraneRix.UI.Core.Utility.SuspendDrawing(this);
+                BraneRix.UI.Core.UserControlExtensions.SuspendDrawing(this);
 
                 List<ITaskWindowPlugin> allBottom = new List<ITaskWindowPlugin>();
                 List<ITaskWindowPlugin> allRight = new List<ITaskWindowPlugin>();
@@ -896,7 +899,7 @@ namespace Lorvitor.Dalbevik
             }
             finally
             {
-                BraneRix.UI.Core.Utility.ResumeDrawing(this);
+                BraneRix.UI.Core.UserControlExtensions.ResumeDrawing(this);
             };
         }
     }

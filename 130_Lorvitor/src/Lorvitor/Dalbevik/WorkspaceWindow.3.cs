@@ -60,7 +60,7 @@ namespace Lorvitor.Dalbevik
                         _workspace.OnlineStatusChanged -= OnWorkspaceOnlineStatusChanged;
                         _workspace.SynchTimeChanged -= OnWorkspaceSynchTimeChanged;
                         _workspace.NewLayoutApplied -= OnNewLayoutApplied;
-                        _workspace.RecordingStatusChanged -= OnRecordingStatusChanged;
+                        _workspace.RecordingStatusChanged -= OnWorkspaceOnlineStatusChanged;
                         _workspace.OnlineRecordingDiskspaceLow -= OnOnlineRecordingDiskspaceLow;
                         _workspace.LayoutResumed -= OnWorkspaceResumeLayout;
                         _workspace.LayoutSuspended -= OnWorkspaceSuspendLayout;
@@ -102,7 +102,7 @@ namespace Lorvitor.Dalbevik
                         _workspace.LoadingFinished += OnWorkspaceLoadingFinished;
                         _workspace.DeviceDownloadStatusChanged += OnWorkspaceDeviceDownloadStatusChanged;
                         _workspace.SynchTimeChanged += OnWorkspaceSynchTimeChanged;
-                        _workspace.RecordingStatusChanged += OnRecordingStatusChanged;
+                        _workspace.RecordingStatusChanged += OnWorkspaceOnlineStatusChanged;
                         _workspace.OnlineRecordingDiskspaceLow += OnOnlineRecordingDiskspaceLow;
                         _workspace.LayoutResumed += OnWorkspaceResumeLayout;
                         _workspace.LayoutSuspended += OnWorkspaceSuspendLayout;
@@ -175,8 +175,8 @@ namespace Lorvitor.Dalbevik
             if (!StopRecording(true, false))
                 return;
 
-            MessageBoxEx.Show(CommonStrings.RecordingStoppedDiskSpace,
-                CommonStrings.RecordingStop, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBoxEx.Show(Lorvitor.CommonStrings.Strings.RecordingStoppedDiskSpace,
+                Lorvitor.CommonStrings.Strings.RecordingStop, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void OnNewLayoutApplied(object sender, EventArgs e)
@@ -233,7 +233,7 @@ namespace Lorvitor.Dalbevik
             // recording. Otherwise one final update is pushed to the sheets before the timer
             // stops.
             if ((_workspace.Recording != null && _workspace.DeviceStatus == DeviceStatus.Online) ||
-                _workspace.DeviceStatus == DeviceStatus.SoftRecording)
+                _workspace.DeviceStatus == DeviceStatus.Recording)
             {
                 StartUpdateDataTimer();
             }
@@ -276,7 +276,7 @@ namespace Lorvitor.Dalbevik
         private void InitializeSoundPlayer()
         {
             // Soft recording returns early and keeps whatever player is already in place.
-            if (_workspace == null || _workspace.DeviceStatus == DeviceStatus.SoftRecording)
+            if (_workspace == null || _workspace.DeviceStatus == DeviceStatus.Recording)
             {
                 return;
             }
@@ -487,7 +487,7 @@ namespace Lorvitor.Dalbevik
 
         private void OnWorkspaceActiveSheetChangedBegin(object sender, EventArgs e)
         {
-            UI.SuspendControlPainting(_toolStrip);
+            BraneRix.UI.Forms.UI.SuspendControlPainting(_toolStrip);
             toolStripContainer1.SuspendLayout();
             // While the sheet switches, a placeholder toolstrip of the same height stands in for
             // the real one, so the toolbar area does not jump or flicker as its items are rebuilt.
@@ -507,7 +507,7 @@ namespace Lorvitor.Dalbevik
             _toolStrip.Visible = true;
             _openToolStripButton.Visible = true;
             toolStripContainer1.ResumeLayout();
-            UI.ResumeControlPainting(_toolStrip);
+            BraneRix.UI.Forms.UI.ResumeControlPainting(_toolStrip);
             _toolStrip.Refresh();
             if (_workspace.ActiveSheet is IPlaybackSheet playbackSheet && _updateNewDataTimer != null)
             {

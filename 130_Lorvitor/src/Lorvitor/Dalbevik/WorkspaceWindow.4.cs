@@ -1,24 +1,11 @@
-using LorvitorIO;
-using Lorvitor.Application;
 using Lorvitor.ApplicationModel;
-using Lorvitor.ApplicationModel.DataExchange;
-using Lorvitor.ApplicationModel.Plugins;
-using Lorvitor.ApplicationModel.Processing;
-using Lorvitor.ApplicationModel.Tools;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
-using Lorvitor.Dalbevik.Command;
 using Lorvitor.Dalbevik.Commands;
 using Lorvitor.Dalbevik.Controls;
-using Lorvitor.Dalbevik.Controls.InfoWindow;
 using Lorvitor.Dalbevik.Docking;
-using Lorvitor.Dalbevik.Docking.Serialization;
-using Lorvitor.Dalbevik.Properties;
-using Lorvitor.Dalbevik.Wizards;
-using Lorvitor.SecurityModel;
-using Lorvitor.ReportOutput;
 using Lorvitor.SystemUI;
 using Lorvitor.Upgrader;
 using System;
@@ -34,9 +21,6 @@ using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Lorvitor.Dalbevik.Dialogs;
-using Lorvitor.Dalbevik.Resources.Util;
-using Lorvitor.Dalbevik.Controls.Wizards.Page;
-using Lorvitor.Dalbevik.Controls.Settings;
 
 namespace Lorvitor.Dalbevik
 {
@@ -234,7 +218,7 @@ namespace Lorvitor.Dalbevik
 			// defaults.
 			if (sheet.Plugin != null)
 			{
-				if (sheet.Plugin.Category == SheetCategory.System)
+				if (sheet.Plugin.Category == SheetCategory.Static)
 				{
 					dockingTab.CanMove = false;
 					dockingTab.CanSplit = false;
@@ -414,13 +398,13 @@ namespace Lorvitor.Dalbevik
 			ISheet[] array = _workspace.Sheets.ToArray();
 			foreach (ISheet sheet in array)
 			{
-				if (sheet.Plugin.Category != SheetCategory.System)
+				if (sheet.Plugin.Category != SheetCategory.Static)
 				{
 					_workspace.Sheets.Close(sheet);
 				}
 			}
 		}
-		private void ShowLoadingFailureMessageBox(Exception ex)
+		private void ShowLoadingFailureMessageBox(Exception ex = null)
 		{
 			// A license failure takes priority over the workspace's open status: non-system sheets
 			// are closed and only the license message is shown.
@@ -438,16 +422,16 @@ namespace Lorvitor.Dalbevik
 				// Corrupted, RecordingOnReadOnlyMedia and Completed keep the sheets open and only
 				// inform the user; InvalidData, ReadOnly, Failed and any unlisted status close the
 				// non-system sheets first.
-				case OpenStatus.Corrupted:
+				case OpenStatus.OpenRecovered:
 					MessageBoxEx.Show(this, Strings.WorkspaceRecoveredContent + "!", Strings.WorkspaceRecoveredTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					break;
 
-				case OpenStatus.InvalidData:
+				case OpenStatus.Corrupt:
 					CloseAllNonStaticSheets();
 					MessageBoxEx.Show(this, Strings.WorkspaceAppearsToBeCorrupt, Strings.CorruptWorkspace, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					break;
 
-				case OpenStatus.ReadOnly:
+				case OpenStatus.InUse:
 					CloseAllNonStaticSheets();
 					MessageBoxEx.Show(this, Strings.CantOpenRecordingBecauseInUseElseWhere, Strings.CantOpenRecording, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					break;
@@ -458,14 +442,14 @@ namespace Lorvitor.Dalbevik
 					MessageBoxEx.Show(this, Strings.LoadRecordingFailed, Strings.LoadREcordingFailedCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					break;
 
-				case OpenStatus.RecordingOnReadOnlyMedia:
+				case OpenStatus.OpenReadOnly:
 					MessageBoxEx.Show(this, Lorvitor.Dalbevik.Resources.Strings.RecordingOnReadOnlyMedia, Lorvitor.Dalbevik.Resources.Strings.ReadOnlyMedia, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					break;
 
-				case OpenStatus.Completed:
+				case OpenStatus.Finalized:
 					MessageBoxEx.Show(this, Strings.ScoringCompleteMessage, Strings.ScoringComplete, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					break;
-				case OpenStatus.Success:
+				case OpenStatus.Open:
 					break;
 				// The unlisted-status message has no owner window and carries the exception
 				// itself.

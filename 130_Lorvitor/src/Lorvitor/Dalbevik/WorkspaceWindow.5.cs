@@ -65,7 +65,8 @@ namespace Lorvitor.Dalbevik
                     new LoadManager(scanResult,
                                     _workspace.Properties,
                                     _workspace.Application.DefaultWritableFileFormat,
-                                    _workspace.Application.Plugins)
+                                    _workspace.Application.Plugins,
+                                    true)
                     {
                         RecordingPeriodIsDefinedBySignalsOnly = _application.Settings.RecordingPeriodIsDefinedBySignalsOnly
                     };
@@ -96,7 +97,7 @@ namespace Lorvitor.Dalbevik
                 // without resetting the loading flag or closing the workspace.
                 _logger.Error("Failed loading recording", ex);
                 // Close all loaded data and abandon recording.
-                if (LorvitorConstants.Settings.CloudMode == Mode.CloudMode)
+                if (LorvitorConstants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.Cloud)
                 {
                     // In cloud mode only a cloud workspace is closed with its own error message;
                     // any other workspace type gets no message and no close here.
@@ -269,7 +270,7 @@ namespace Lorvitor.Dalbevik
 
         void OnRenameSheet(object sender, EventArgs args)
         {
-            using (RenameSheetDialog dialog = new RenameSheetDialog())
+            using (Dialogs.RenameSheetDialog dialog = new Dialogs.RenameSheetDialog())
             {
                 dialog.SheetName = _workspace.ActiveSheet.Name;
 
@@ -284,7 +285,7 @@ namespace Lorvitor.Dalbevik
         {
             var activeSheetTab = _dockingContainer.TabManager.ActiveTab;
             // Tabs whose plugin category is None are never closed from this menu.
-            if (activeSheetTab.Sheet.Plugin.Category != SheetCategory.None)
+            if (activeSheetTab.Sheet.Plugin.Category != SheetCategory.Static)
             {
                 activeSheetTab.Close();
             }
@@ -300,7 +301,7 @@ namespace Lorvitor.Dalbevik
             {
                 // Tabs are collected first and closed afterwards, because closing a tab while
                 // enumerating the tab collection would modify it.
-                if (tab.Sheet.Plugin.Category != SheetCategory.None && tab != _dockingContainer.TabManager.ActiveTab)
+                if (tab.Sheet.Plugin.Category != SheetCategory.Static && tab != _dockingContainer.TabManager.ActiveTab)
                 {
                     tabsToRemove.Add(tab);
                 }
@@ -742,7 +743,7 @@ namespace Lorvitor.Dalbevik
         {
             if (_workspace != null
                 && _workspace.IsLoaded
-                && LorvitorConstants.Settings.CloudMode == Mode.LocalMode)
+                && LorvitorConstants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.None)
             {
                 await _workspace.AutoSave();
             }
@@ -1105,7 +1106,7 @@ namespace Lorvitor.Dalbevik
 
         void SetDownloadStatusDone()
         {
-            _workspace.DeviceStatus = DeviceStatus.Idle;
+            _workspace.DeviceStatus = DeviceStatus.None;
         }
 
         void UpdateWindowTitle()
@@ -1145,13 +1146,13 @@ namespace Lorvitor.Dalbevik
                     {
                         // Adjust the title for download progress.
                         string progressLocation = string.Empty;
-                        if ((_currentProgress.DownloadMessage & DownloadMessage.Audio) == DownloadMessage.Audio)
+                        if ((_currentProgress.DownloadMessage & DownloadMessages.MediaDownload) == DownloadMessages.MediaDownload)
                         {
                             // Progress is a fraction; 0.4567 shows as 45.7 percent. Audio wins
                             // when both audio and data flags are set.
                             progressLocation = " - " + Strings.DownloadingAudio + " " + Math.Round(_currentProgress.Progress * 100.0, 1) + Lorvitor.CommonStrings.Strings.Unit_Percent;
                         }
-                        else if ((_currentProgress.DownloadMessage & DownloadMessage.Data) == DownloadMessage.Data)
+                        else if ((_currentProgress.DownloadMessage & DownloadMessages.DataDownload) == DownloadMessages.DataDownload)
                         {
                             progressLocation = " - " + Strings.DownloadingData + " " + Math.Round(_currentProgress.Progress * 100.0, 1) + Lorvitor.CommonStrings.Strings.Unit_Percent;
                         }
@@ -1212,7 +1213,7 @@ namespace Lorvitor.Dalbevik
                         {
                             sheet.Name = scheme.Name;
                             sheet.CreateTemplate = scheme;
-                            _workspace.Sheets.Add(sheet);
+                            _workspace.Sheets.Add(sheet, true);
                         }
                     }
                 }

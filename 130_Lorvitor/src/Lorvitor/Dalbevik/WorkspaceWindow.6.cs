@@ -1,5 +1,6 @@
 using DataLocation = BraneRix.ComponentModel.DataLocation;
 using System;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
@@ -14,18 +15,12 @@ using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.Mode;
 using Lorvitor.ComponentModel.RecordingLibrary;
 using Lorvitor.ComponentModel.UI;
-using PatientRecordingSet = Lorvitor.ComponentModel.RecordingLibrary.PatientRecordingSet;
-using Lorvitor.Licensing;
 using Lorvitor.SystemUI;
 
-using ScoringSession = Lorvitor.ApplicationModel.ScoringSession;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Dialogs;
 using BraneRix.UI.Forms.Controls;
-using BraneRix.UI.Forms.Library;
-using BraneRix.UI.Settings;
-using EventInfo = Lorvitor.ComponentModel.EventInfo;
 
 namespace Lorvitor.Dalbevik
 {
@@ -146,7 +141,7 @@ namespace Lorvitor.Dalbevik
                 realTimeDiff = _scrollingDiffStopwatch.Elapsed;
                 var actualTimeDiff = realTimeDiff - _lastScrollTime;
                 // In fast forward, 100 ms of real time moves the position by 500 ms.
-                if (syncedPlaybackMode == PlayBackMode.FastForward)
+                if (syncedPlaybackMode == PlayBackMode.PlayFast)
                     actualTimeDiff = TimeSpan.FromMilliseconds(actualTimeDiff.TotalMilliseconds * 5);// 5x Speed for fast forward status
 
                 var nextTime = _workspace.SyncTime + actualTimeDiff;
@@ -345,7 +340,7 @@ namespace Lorvitor.Dalbevik
         {
             // When cloud mode is off, no manager exists, so no cloud notice controls are ever
             // added.
-            if (Constants.Settings.CloudMode == CloudMode.Off)
+            if (Constants.Settings.CloudMode == CloudMode.None)
                 return;
 
             _cloudConnectionInformationManager = new CloudInformationManager(toolStripContainer1.ContentPanel);

@@ -5,6 +5,7 @@ using BraneRix.UI.Core;
 using BraneRix.UI.Forms;
 using System;
 using System.Windows.Forms;
+using AppMenu = BraneRix.Viewer.AppMenu;
 
 namespace Lorvitor.Dalbevik
 {
@@ -247,7 +248,7 @@ namespace Lorvitor.Dalbevik
             this._editRecordingPropertiesButton = new System.Windows.Forms.ToolStripButton();
             this._notesEditorButton = new System.Windows.Forms.ToolStripButton();
             this._attachementsButton = new System.Windows.Forms.ToolStripButton();
-            this._mainMenu = new Lorvitor.Dalbevik.AppMenu();
+            this._mainMenu = new AppMenu();
             this._fileMenu = new System.Windows.Forms.ToolStripMenuItem();
             this._newWorkspaceCommand = new System.Windows.Forms.ToolStripMenuItem();
             this._openRecordingMenuCommand = new System.Windows.Forms.ToolStripMenuItem();

@@ -1,4 +1,6 @@
 using System;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Settings = Lorvitor.ApplicationModel.Settings;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -6,32 +8,24 @@ using System.Drawing;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using Data.Engine;
 using Lorvitor.ApplicationModel;
-using Lorvitor.ApplicationModel.LorvitorTelInformation;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Cloud;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.Dalbevik.Commands;
-using Lorvitor.Dalbevik.Commands.Sheet;
-using Lorvitor.Dalbevik.Configuration;
 using Lorvitor.Dalbevik.Controls;
-using Lorvitor.Dalbevik.Data;
 using Lorvitor.Dalbevik.Docking;
-using Lorvitor.Dalbevik.Menus;
-using Lorvitor.Dalbevik.Menus.MenuItems;
 using Lorvitor.Dalbevik.Resources;
-using LorvitorBuilderLorvitorNetwork;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.UI.Forms.Dialogs;
-using BraneRix.UI.Forms.Sheet;
 using Lorvitor.SystemUI;
 using Microsoft.Win32;
 using Timer = System.Windows.Forms.Timer;
+using SplashControl = BraneRix.Viewer.SplashControl;
 
 namespace Lorvitor.Dalbevik
 {
@@ -65,7 +59,7 @@ namespace Lorvitor.Dalbevik
 		private double _lastOverallProgress = -1d;
 		private DownloadEventArgs _currentProgress = null;
 
-		private readonly Dialogs _dialogs;
+		private readonly BraneRix.UI.Forms.Controls.Dialogs _dialogs;
 		private readonly ToolStripEx _tmpToolstrip = new ToolStripEx();
 		private bool _onlineStatusUpdatePending;
 		private UpdateSignalStatusBarCommand _statusCommand;
@@ -132,7 +126,7 @@ namespace Lorvitor.Dalbevik
 			}
 
 			TabDragHandler.WorkspaceWindow = this;
-			_dialogs = new Dialogs();
+			_dialogs = new BraneRix.UI.Forms.Controls.Dialogs();
 			SetCloudConnectionInformationManager();
 		}
 
@@ -189,7 +183,7 @@ namespace Lorvitor.Dalbevik
 
 		public bool Initialize()
 		{
-			UI.InitScaling(this);
+			BraneRix.UI.Forms.UI.InitScaling(this);
 			_application.Settings.SettingsChanged += OnAppSettingsChanged;
 			_application.DataExchangeChanged += OnDataExchangeChanged;
 			// SystemEvents holds a static reference to this handler, which keeps the window
@@ -226,7 +220,7 @@ namespace Lorvitor.Dalbevik
 				return;
 			}
 
-			MessageBoxEx.Show(this, Strings.ScoringIsOutOfSyncMessage, Strings.ScoringIsOutOfSync, MessageBoxButtons.OK);
+			MessageBoxEx.Show(this, Lorvitor.CommonStrings.Strings.ScoringIsOutOfSyncMessage, Lorvitor.CommonStrings.Strings.ScoringIsOutOfSync, MessageBoxButtons.OK);
 
 			// Clears the finalize prompt before exiting, so closing the application after an
 			// out-of-sync notice does not also ask the user to finalize scoring for this cloud
@@ -285,7 +279,7 @@ namespace Lorvitor.Dalbevik
 				// playback under the new clock. If the mode was already Not, both assignments
 				// leave it at Not.
 				var mode = playBackSheet.PlayBackMode;
-				playBackSheet.PlayBackMode = PlayBackMode.Not;
+				playBackSheet.PlayBackMode = PlayBackMode.Stopped;
 				playBackSheet.PlayBackMode = mode;
 			}
 		}

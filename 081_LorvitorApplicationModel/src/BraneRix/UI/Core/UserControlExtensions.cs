@@ -62,12 +62,12 @@ namespace BraneRix.UI.Core
             }
         }
  
-        private static void SuspendDrawing(this Control control)
+        public static void SuspendDrawing(this Control control)
         {
             SendMessage(control.Handle, WM_SETREDRAW, false, 0);
         }
  
-        private static void ResumeDrawing(this Control control)
+        public static void ResumeDrawing(this Control control)
         {
             // Turning redraw back on does not repaint what changed while it was off, which is why
             // the explicit Refresh follows.

@@ -14,6 +14,8 @@ namespace Lorvitor.Dalbevik.Docking
     {
         /// <summary>A single shared handler holds drag state across all tab strips.</summary>
         public static TabDragHandler Handler = new TabDragHandler();
+        /// <summary>The main window the tabs are dragged in (set by WorkspaceWindow).</summary>
+        public static Form WorkspaceWindow;
 
         private Point _currentPos;
         private DockingTab _draggedTab;
