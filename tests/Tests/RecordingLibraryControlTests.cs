@@ -12,6 +12,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.RecordingLibrary;
 using Xunit;
+using Application = System.Windows.Forms.Application; // BraneRix.UI.Core.Application (155) is in the build too
 
 namespace Tests
 {

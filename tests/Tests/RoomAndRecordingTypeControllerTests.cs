@@ -15,6 +15,7 @@ using Lorvitor.DataManagementFW;
 using Lorvitor.RecordingTypes;
 using Lorvitor.Rooms;
 using Xunit;
+using Application = System.Windows.Forms.Application; // BraneRix.UI.Core.Application (155) is in the build too
 
 namespace Tests
 {

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ParameterLibrary;
+using Xunit;
+
+namespace Tests
+{
+    public class ParametersTests
+    {
+        // Answers an interface's property getters from a table (null for the rest).
+        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            private readonly Dictionary<string, object> _values;
+            private Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
+            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                _values.TryGetValue(call.MethodName, out object value);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static Parameters NewParameters() =>
+            new Parameters(Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object>
+            {
+                ["get_Events"] = Answering<Lorvitor.ComponentModel.IEventManager>.Make(new Dictionary<string, object>()),
+                ["get_SignalTypes"] = Answering<Lorvitor.ComponentModel.ISignalTypeManager>.Make(new Dictionary<string, object>())
+            }), null);
+
+        [Fact]
+        public void A_remLogic_count_becomes_a_marker_count_parameter_over_the_named_period_its_stage_gives()
+        {
+            var parameter = NewParameters().Parse("Format(remLogicStats.Resp.Count(kApneaObstructive, kSleep, kPosNoPosition))");
+
+            var method = Assert.IsType<CustomWorkspaceParameter>(parameter).Parameter.Active.Value;
+            Assert.IsType<Lorvitor.ParameterLibrary.Models.Methods.MarkerCount>(method);
+            // kSleep: counted within the named Sleep period; no position: no position condition.
+            Assert.Equal("stats(named:Sleep).AsReference().Markers[Types(MarkerType:apnea-obstructive)].Periods.Count", method.Definition);
+
+            // Any other stage (here all sleep) counts in the Analysis period with a sleep-stage condition; a PLM index
+            // is a count per hour of periodic limb movements.
+            var index = (CustomWorkspaceParameter)NewParameters().Parse("Format(remLogicStats.PLM.PLMIndex(kAll, kPosNoPosition), \"0.0\")");
+            Assert.IsType<Lorvitor.ParameterLibrary.Models.Methods.MarkerCountPerHour>(index.Parameter.Active.Value);
+            Assert.StartsWith("stats(named:Analysis)", index.Parameter.Active.Value.Definition);
+            Assert.Single(index.Parameter.Active.Value.Conditions.Active);
+        }
+
+        [Fact]
+        public void Unknown_remLogic_expressions_and_unknown_marker_types_give_no_parameter()
+        {
+            var parameters = NewParameters();
+            Assert.Null(parameters.Parse("Format(remLogicStats.Resp.Count(kNoSuchType, kSleep, kPosAll))"));
+            Assert.Null(parameters.Parse("something else"));
+        }
+    }
+}
