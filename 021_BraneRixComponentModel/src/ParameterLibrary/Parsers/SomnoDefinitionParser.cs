@@ -7,6 +7,8 @@ using Methods = BraneRix.ParameterLibrary.Models.Methods;
 using Conditions = BraneRix.ParameterLibrary.Models.Conditions;
 using Formats = BraneRix.ParameterLibrary.Models.Formats;
 
+// This file came written against argument and method kinds 007 names otherwise; they are pointed at 007's names:
+// ArgType RawSignal->Signal, Rate->Value, MethodModelType Duration/Count->Period/Marker, MethodOutputType Seconds->Duration.
 namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
 {
     /// <summary>
@@ -134,11 +136,11 @@ namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
         /// </summary>
         private IWorkspaceParameter AsFormattedParameter(MethodModel method)
         {
-            if (method.Type == MethodModelType.Duration && method.OutputType == MethodOutputType.Seconds)
+            if (method.Type == MethodModelType.Period && method.OutputType == MethodOutputType.Duration)
                 method.Arguments.SetFormat<Formats.MinutesFormat>();
-            else if (method.Type == MethodModelType.Count && method.OutputType == MethodOutputType.Seconds)
+            else if (method.Type == MethodModelType.Marker && method.OutputType == MethodOutputType.Duration)
                 method.Arguments.SetFormat<Formats.MinutesFormat>();
-            else if (method.Type == MethodModelType.Signal && method.OutputType == MethodOutputType.Seconds)
+            else if (method.Type == MethodModelType.Signal && method.OutputType == MethodOutputType.Duration)
                 method.Arguments.SetFormat<Formats.SecondsFormat>();
 
             return CustomWorkspaceParameter.From(method, _eventManager, _signalTypeManager);
@@ -412,7 +414,7 @@ namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
             }
 
             if (method == null) return null;
-            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.RawSignal, "HeartRate"));
+            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.Signal, "HeartRate"));
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
 
             return method;
@@ -446,7 +448,7 @@ namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
             }
 
             if (method == null) return null;
-            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.RawSignal, "CO2"));
+            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.Signal, "CO2"));
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
 
             return method;
@@ -471,7 +473,7 @@ namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
             var sleepArg = methodArgs[2];
             var positionArg = methodArgs[3];
             var method = new Methods.SignalTotalDuration();
-            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.RawSignal, "Saturation"));
+            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.Signal, "Saturation"));
 
             var greaterOrEqual = method.Conditions.ActivateNew<Conditions.SignalValuesGreaterOrEqual>();
             method.Arguments.Set(new MethodArgument(greaterOrEqual, "v1", MethodArgument.ArgType.Value, a));
@@ -512,7 +514,7 @@ namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
             }
 
             if (method == null) return null;
-            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.RawSignal, "Saturation"));
+            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.Signal, "Saturation"));
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
 
             return method;
@@ -558,7 +560,7 @@ namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
             // An unknown method name leaves method null here, and the resulting exception becomes
             // a null result in Parse.
             method.Arguments.Set(new MethodArgument(method.Uid, "m1", MethodArgument.ArgType.Marker, FullTypes.OxygenSaturation.Drop.AsFilterDefinition()));
-            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.RawSignal, "Saturation"));
+            method.Arguments.Set(new MethodArgument(method.Uid, "s1", MethodArgument.ArgType.Signal, "Saturation"));
             ApplyMarkerSleepStageAndPosition(method, positionArg, sleepArg);
 
             return method;
@@ -611,9 +613,9 @@ namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
             else if (match.Groups["method"].Value == "Fall")
             {
                 var conMin = method.Conditions.ActivateNew<Conditions.MarkerDropAtLeast>();
-                method.Arguments.Set(new MethodArgument(conMin, "v1", MethodArgument.ArgType.Rate, a));
+                method.Arguments.Set(new MethodArgument(conMin, "v1", MethodArgument.ArgType.Value, a));
                 var conMax = method.Conditions.ActivateNew<Conditions.MarkerDropUpTo>();
-                method.Arguments.Set(new MethodArgument(conMax, "v1", MethodArgument.ArgType.Rate, b));
+                method.Arguments.Set(new MethodArgument(conMax, "v1", MethodArgument.ArgType.Value, b));
             }
             else
             {
