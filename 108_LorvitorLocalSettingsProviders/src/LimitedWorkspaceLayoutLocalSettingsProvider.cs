@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.SettingsProviders;
 using Lorvitor.LocalSettingsProviders.Models;

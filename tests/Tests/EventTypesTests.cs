@@ -87,20 +87,18 @@ namespace Tests
                 using (var data = DefaultData.Create(path))
                 {
                     SettingsPropertiesManager.SetDatabases(data, null);
-                    LegacyEventLoader.LoadAllLegacyData(data);
+                    EventManager.SetDatabases(data);
+                    var manager = new EventManager();
+                    manager.Load();     // migrates the old tables first, then reads the event catalogue
 
-                    var user = Lorvitor.ComponentModel.Constants.Settings.UserName;
-                    var type = SettingsPropertiesManager.Load("MarkerType", user);
-                    type.Name = MarkerType.Parse("Apnea", "Obstructive").ToString();
-                    Assert.Equal(type.Name, type.GetStringValue("TypeName", null));
-                    Assert.Equal("Obstr. apnea", type.GetStringValue("Label", null));
-                    Assert.Equal("Red", type.GetStringValue("BackgroundColor", null));
-                    Assert.Equal(TimeSpan.FromSeconds(20).Ticks, type.GetLongValue("DefaultDuration", 0));
-                    Assert.Equal((long)System.Windows.Forms.Keys.F5, type.GetLongValue("ShortcutKey", 0));
-                    Assert.Equal("Respiratory", type.GetStringValue("LocationGroup", null));
-                    var cls = SettingsPropertiesManager.Load("MarkerClassDescriptor", user);
-                    cls.Name = "Apnea";
-                    Assert.True(cls.GetBoolValue("IsScoring", false));
+                    var type = manager.Types[MarkerType.Parse("Apnea", "Obstructive")];
+                    Assert.Equal(MarkerType.Parse("Apnea", "Obstructive").ToString(), type.Name);
+                    Assert.Equal("Obstr. apnea", type.Properties.Label);
+                    Assert.Equal(Color.Red, type.Properties.BackgroundColor);
+                    Assert.Equal(TimeSpan.FromSeconds(20), type.Properties.DefaultDuration);
+                    Assert.Equal((long)System.Windows.Forms.Keys.F5, type.Properties.ShortcutKey);
+                    Assert.Equal("Respiratory", type.LocationGroup);
+                    Assert.True(manager.Classes.Find(MarkerType.Parse("Apnea", "Obstructive")).IsScoring);
                     Assert.False(data.TableExists(types));      // dropped once the settings are saved
                     Assert.False(data.TableExists(classes));
                 }
@@ -129,6 +127,23 @@ namespace Tests
                     Assert.Same(manager.FindCategory("EDF"), manager.AddCategory("EDF"));
                 }
                 finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); }
+            }
+        }
+
+        [Fact]
+        public void Limited_layout_provider_hands_out_only_the_default_perspectives()
+        {
+            using (var global = DefaultData.CreateInMemory())
+            {
+                var stored = new BraneRix.UI.Core.SettingsProviderFactory(global, null, null).WorkspaceLayoutSettingsProvider;
+                stored.SavePerspective(Lorvitor.ComponentModel.Constants.WorkspacePerspectiveIDs.PSG, "PSG", new Tuple<Guid, string>[0], new byte[] { 1 }, null);
+                stored.SavePerspective(Guid.NewGuid(), "Mine", new Tuple<Guid, string>[0], new byte[] { 2 }, null);
+                var provider = new LimitedWorkspaceLayoutLocalSettingsProvider(global);
+
+                var found = Assert.Single(provider.GetPerspectives());
+                Assert.Equal("PSG", found.Label);
+                provider.DeletePerspective(Lorvitor.ComponentModel.Constants.WorkspacePerspectiveIDs.PSG);   // read-only: nothing is removed
+                Assert.Single(provider.GetPerspectives());
             }
         }
     }

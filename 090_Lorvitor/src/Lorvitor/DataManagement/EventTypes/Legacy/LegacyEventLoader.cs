@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace Lorvitor.DataManagement.EventTypes.Legacy
 {
+    using Lorvitor.DataManagementFW.EventTypes; // the settings names and keys EventManager reads
     /// <summary>
     /// Class to load all legacy data. 
     /// </summary>
@@ -33,9 +34,9 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
                     // name is built from Parent and Classification, so two rows with the same pair
                     // write into the same entry and the later row wins.
                     markerType.Name = MarkerType.Parse( info.Parent, info.Classification ).ToString();
-                    markerType.SetValue( "TypeName", markerType.Name );
+                    markerType.SetValue( EventTypeSettings.Name, markerType.Name );
                     markerType.SetValue( "Location", info.Location );
-                    markerType.SetValue( "LocationGroup", info.LocationGroup );
+                    markerType.SetValue( EventTypeSettings.LocationGroup, info.LocationGroup );
                     markerType.SetValue( "LocationType", info.LocationType );
 
                     // A fresh template for each row keeps values from the previous row from
@@ -46,29 +47,29 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
 
                     // Colors are stored as HTML strings, for example Color.Red becomes "Red" and
                     // an arbitrary color becomes "#RRGGBB".
-                    markerType.SetValue( "AccentedColor", ColorTranslator.ToHtml( markerTemplate.AccentedColor ) );
-                    markerType.SetValue( "BackgroundColor", ColorTranslator.ToHtml( markerTemplate.BackgroundColor ) );
-                    markerType.SetValue( "CanMove", markerTemplate.CanMove );
-                    markerType.SetValue( "CaptionColor", ColorTranslator.ToHtml( markerTemplate.CaptionColor ) );
+                    markerType.SetValue( EventTypeSettings.AccentedColor, ColorTranslator.ToHtml( markerTemplate.AccentedColor ) );
+                    markerType.SetValue( EventTypeSettings.BackgroundColor, ColorTranslator.ToHtml( markerTemplate.BackgroundColor ) );
+                    markerType.SetValue( EventTypeSettings.CanMove, markerTemplate.CanMove );
+                    markerType.SetValue( EventTypeSettings.CaptionColor, ColorTranslator.ToHtml( markerTemplate.CaptionColor ) );
                     // The duration is stored as ticks; the 10 second default becomes 100000000.
-                    markerType.SetValue( "DefaultDuration", markerTemplate.DefaultDuration.Ticks );
-                    markerType.SetValue( "DisplayType", markerTemplate.DisplayType.ToString() );
-                    markerType.SetValue( "DrawAccented", markerTemplate.DrawAccented );
-                    markerType.SetValue( "DrawAsMark", markerTemplate.DrawAsMark );
-                    markerType.SetValue( "Label", markerTemplate.Label );
+                    markerType.SetValue( EventTypeSettings.DefaultDuration, markerTemplate.DefaultDuration.Ticks );
+                    markerType.SetValue( EventTypeSettings.DrawState, markerTemplate.DisplayType.ToString() );
+                    markerType.SetValue( EventTypeSettings.DrawAccented, markerTemplate.DrawAccented );
+                    markerType.SetValue( EventTypeSettings.AlwaysDrawInstance, markerTemplate.DrawAsMark );
+                    markerType.SetValue( EventTypeSettings.Label, markerTemplate.Label );
                     // The Keys value is stored as its numeric long, not as the name the template
                     // keeps internally.
-                    markerType.SetValue( "ShortcutKey", (long)markerTemplate.ShortcutKey );
-                    markerType.SetValue( "ShowBackground", markerTemplate.ShowBackground );
-                    markerType.SetValue( "ShowCaption", markerTemplate.ShowCaption );
-                    markerType.SetValue( "ShowDuration", markerTemplate.ShowDuration );
-                    markerType.SetValue( "ShowInOverviewList", markerTemplate.ShowInOverviewList );
-                    markerType.SetValue( "ShowLabel", markerTemplate.ShowLabel );
-                    markerType.SetValue( "ShowOnAllSignals", markerTemplate.ShowOnAllSignals );
-                    markerType.SetValue( "ShowPeakToPeak", markerTemplate.ShowPeakToPeak );
-                    markerType.SetValue( "SmallLabel", markerTemplate.SmallLabel );
-                    markerType.SetValue( "SubMarker", markerTemplate.SubMarker );
-                    markerType.SetValue( "Visible", markerTemplate.Visible );
+                    markerType.SetValue( EventTypeSettings.ShortcutKey, (long)markerTemplate.ShortcutKey );
+                    markerType.SetValue( EventTypeSettings.ShowBackground, markerTemplate.ShowBackground );
+                    markerType.SetValue( EventTypeSettings.ShowCaption, markerTemplate.ShowCaption );
+                    markerType.SetValue( EventTypeSettings.ShowDuration, markerTemplate.ShowDuration );
+                    markerType.SetValue( EventTypeSettings.ShowInOverviewList, markerTemplate.ShowInOverviewList );
+                    markerType.SetValue( StringResources.GetString(546773550), markerTemplate.ShowLabel ); // EventTemplate's ShowLabel key
+                    markerType.SetValue( EventTypeSettings.ShowInAllSignals, markerTemplate.ShowOnAllSignals );
+                    markerType.SetValue( EventTypeSettings.ShowPeakToPeak, markerTemplate.ShowPeakToPeak );
+                    markerType.SetValue( EventTypeSettings.ShortLabel, markerTemplate.SmallLabel );
+                    markerType.SetValue( EventTypeSettings.SubMarker, markerTemplate.SubMarker );
+                    markerType.SetValue( EventTypeSettings.Visible, markerTemplate.Visible );
                 }
                 catch
                 {
@@ -95,11 +96,11 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
                     // ClassName serves as the entry name, the TypeName and the display label, so
                     // duplicate class names collapse into one entry.
                     markerClass.Name = info.ClassName;
-                    markerClass.SetValue( "TypeName", info.ClassName );
-                    markerClass.SetValue( "Label", info.ClassName );
+                    markerClass.SetValue( EventClassSettings.Name, info.ClassName );
+                    markerClass.SetValue( EventClassSettings.Label, info.ClassName );
                     // Migrated classes are always writable, whatever the stored row held.
                     markerClass.SetValue( "IsReadOnly", false );
-                    markerClass.SetValue( "IsScoring", info.IsScoring );
+                    markerClass.SetValue( EventClassSettings.IsScoring, info.IsScoring );
                     /* Ignored Properties:  info.Properties */
                 }
                 catch
@@ -124,10 +125,10 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
                 try
                 {
                     markerGroup.Name = info.Name;
-                    markerGroup.SetValue( "TypeName", info.Name );
-                    markerGroup.SetValue( "Label", info.Label );
+                    markerGroup.SetValue( EventGroupSettings.Name, info.Name );
+                    markerGroup.SetValue( EventGroupSettings.Label, info.Label );
                     /* Ignored Properties:  info.Description */
-                    markerGroup.SetValue( "MarkerTypes", info.MarkerTypes );
+                    markerGroup.SetValue( EventGroupSettings.EventTypes, info.MarkerTypes );
                 }
                 catch
                 {
@@ -158,9 +159,9 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
         {
             // All three collections are stored under the configured user name, so the migrated
             // definitions become that user's settings.
-            SettingsProperties markerType = new SettingsProperties( "MarkerType", Constants.Settings.UserName );
-            SettingsProperties markerClass = new SettingsProperties( "MarkerClassDescriptor", Constants.Settings.UserName );
-            SettingsProperties markerGroup = new SettingsProperties( "MarkerGroup", Constants.Settings.UserName );
+            SettingsProperties markerType = new SettingsProperties( SettingsNames.EventType, Constants.Settings.UserName );
+            SettingsProperties markerClass = new SettingsProperties( SettingsNames.EventClass, Constants.Settings.UserName );
+            SettingsProperties markerGroup = new SettingsProperties( SettingsNames.EventGroup, Constants.Settings.UserName );
             
             LoadMarkerTypes( data, markerType );
             LoadMarkerClasses( data, markerClass );
