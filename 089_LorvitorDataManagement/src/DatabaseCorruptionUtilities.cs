@@ -1,7 +1,6 @@
 using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
-using Lorvitor.DataManagement.Helpers;
 using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.Data.Sqlite;
 using BraneRix.DataEngine;

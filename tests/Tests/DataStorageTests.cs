@@ -141,5 +141,27 @@ namespace Tests
             Assert.Equal("max-age=1800", response.CacheControl);
             Assert.Null(UPnPSearchResponse.Parse("HTTP/1.1 404 Not Found\r\n\r\n"));
         }
+    
+
+        [Fact]
+        public void A_recording_database_holding_another_recordings_id_is_corrupt()
+        {
+            Func<IData> stored = () =>
+            {
+                var data = DefaultData.CreateInMemory();
+                var info = new BraneRix.DataEngine.DataProperties("RecordingInfo");
+                info.Add("RecordingID", FieldType.String, "rec-1");
+                info.Save(data);
+                var subject = new BraneRix.DataEngine.DataProperties("SubjectInfo");
+                subject.Add("SubjectGuid", FieldType.String, "subj-1");
+                subject.Save(data);
+                return data;
+            };
+
+            Assert.False(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "REC-1", "subj-1"));   // case is ignored
+            Assert.True(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "rec-2", "subj-1"));
+            Assert.True(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "rec-1", "subj-2"));
+            Assert.False(DatabaseCorruptionUtilities.IsDatabaseCorrupt(DefaultData.CreateInMemory(), "rec-1", "subj-1"));   // no ids stored: not flagged
+        }
     }
 }
