@@ -68,7 +68,7 @@ namespace Tests
         /// ten minutes, on the left side after. Apneas at 3, 5 (supine) and 13 min (left); hypopneas at 4 (supine,
         /// with a 4 % drop) and 14 min (left, with a 3 % drop).
         /// </summary>
-        private static Manager MadeNight()
+        private static Manager MadeNight(params Marker[] more)
         {
             var scorings = new Scorings();
             var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
@@ -90,6 +90,7 @@ namespace Tests
             drop3.Properties.Add("SymbolData", "3");
             scoring.Add(drop4);
             scoring.Add(drop3);
+            foreach (var marker in more) scoring.Add(marker);
 
             return ManagerOf(scorings, Seconds);
         }
@@ -168,6 +169,18 @@ namespace Tests
             Assert.Equal(TimeSpan.FromMinutes(13), Value(parameters, "c2d76443", manager));  // MSLT mean: (6 + 20) / 2
             Assert.Equal(1, Value(parameters, "c2d763f8", manager));                          // naps with REM
             Assert.Equal(1, Value(parameters, "c2d763f4", manager));                          // REM 4 min after onset
+        }
+            [Fact]
+        public void Periodic_breathing_counts_the_cycles_between_the_events_inside_Cheyne_Stokes()
+        {
+            // Cheyne-Stokes 2-10 min over the apneas at 3:00-3:15 and 5:00-5:15 and the hypopnea at 4:00-4:20:
+            // two cycles between them, 45 s and 40 s.
+            var manager = MadeNight(new Marker(Minutes(2, 10), FullTypes.Breathing.CheyneStokes));
+            var parameters = new Collected();
+            PSGParameters.RegisterParameters(parameters);
+
+            Assert.Equal(2, Value(parameters, "c2d76367", manager));                          // cycle count
+            Assert.Equal(42.5, (double)Value(parameters, "c2d7634c", manager), 6);           // average cycle duration (s)
         }
     }
 }
