@@ -67,7 +67,7 @@ internal sealed class ScoringGroupSet : IScoringGroups
 	public IScoringGroup this[string name] {
 		get {
 			// opened
-			var group = openedingGroups.Find( g => g.Revision.Content.Name == name );
+			var group = openedingGroups.Find( g => g.Name == name );
 			if ( group != null )
 				return group;
 

@@ -581,7 +581,8 @@ namespace BraneRix.ComponentModel
             /// <summary>
             /// Matches if the specified period's start or end matches any of the supplied period.
             /// </summary>
-            AttachedTo = AttachedToStart | AttachedToEnd
+            AttachedTo = AttachedToStart | AttachedToEnd,
+            Includes = LiesWithin // 026's MarkerIterator's name: the found period lies within the one asked about
         }
 
         /// <summary>

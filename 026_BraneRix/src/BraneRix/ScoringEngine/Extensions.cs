@@ -8,6 +8,14 @@ namespace BraneRix.ScoringEngine
 	public static class Extensions
 	{
 		/// <summary>
+		/// True when the expression matches the key itself (type and location): a match on the key alone, part of
+		/// what a match on a marker of that key checks (026's MarkerKeys.MatchesAny).
+		/// </summary>
+		internal static bool HasPartialMatchFor( this Expression expression, MarkerKey key ) {
+			return expression.Matches( key );
+		}
+
+		/// <summary>
 		/// Builds a temporary group from the given keys so they can be opened without a stored
 		/// revision.
 		/// </summary>
