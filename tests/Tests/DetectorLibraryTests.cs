@@ -157,5 +157,30 @@ namespace Tests
             Assert.False(double.IsNaN(round));
             Assert.True(flat < round, $"flat {flat} round {round}");
         }
+            [Fact]
+        public void PLM_locator_scores_a_series_of_four_movements_flags_its_members_and_frees_a_lone_periodic_twitch()
+        {
+            // Movements of 2 s at 0, 20, 40 and 60 s on the left leg (the one at 40 s scored as a twitch) and a
+            // periodic twitch alone at 300 s: one PLM, three periodic movements, one periodic twitch, one twitch.
+            var t0 = new DateTime(2020, 1, 1);
+            var leg = new SignalType("LegL");
+            var lms = new[] { 0, 20, 40, 60 }.Select(s => new Period(t0.AddSeconds(s), TimeSpan.FromSeconds(2))).ToList();
+            var scorings = new Lorvitor.ScoringEngine.Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, t0));
+            foreach (var lm in lms)
+                scoring.Add(new Marker(lm, lm.From == t0.AddSeconds(40) ? FullTypes.LimbMovement.Twitch : FullTypes.LimbMovement.Default, leg));
+            scoring.Add(new Marker(new Period(t0.AddSeconds(300), TimeSpan.FromSeconds(2)), FullTypes.LimbMovement.PeriodicTwitch, leg));
+
+            var saved = new List<Marker>();
+            var locator = new PLMLocator(5, 90, 4, false, false, false, false, 0);
+            locator.Initialize(lms, leg, scorings.Active);
+            locator.ProcessAll();
+            locator.ScorePLMs(saved.Add);
+
+            Assert.Single(saved, m => FullTypes.LimbMovements.Periodic.Equals(m.Key.Type) && m.Period.From == t0);
+            Assert.Equal(new[] { 0, 20, 60 }, saved.Where(m => FullTypes.LimbMovement.Periodic.Equals(m.Key.Type)).Select(m => (int)(m.Period.From - t0).TotalSeconds).OrderBy(x => x));
+            Assert.Equal(t0.AddSeconds(40), saved.Single(m => FullTypes.LimbMovement.PeriodicTwitch.Equals(m.Key.Type)).Period.From);
+            Assert.Equal(t0.AddSeconds(300), saved.Single(m => FullTypes.LimbMovement.Twitch.Equals(m.Key.Type)).Period.From);
+        }
     }
 }
