@@ -182,5 +182,21 @@ namespace Tests
             Assert.Equal(t0.AddSeconds(40), saved.Single(m => FullTypes.LimbMovement.PeriodicTwitch.Equals(m.Key.Type)).Period.From);
             Assert.Equal(t0.AddSeconds(300), saved.Single(m => FullTypes.LimbMovement.Twitch.Equals(m.Key.Type)).Period.From);
         }
+            [Fact]
+        public void Single_body_source_needs_15_coherent_epochs_of_belt_and_pulse_to_tell_the_same_body()
+        {
+            // 120 s epochs as 092's detector uses: a belt at 10 Hz and a pulse wave at 20 Hz, both breathing at 0.25 Hz.
+            var t0 = new DateTime(2020, 1, 1);
+            double[] Wave(double rate) => Enumerable.Range(0, (int)(121 * rate)).Select(i => Math.Sin(2 * Math.PI * 0.25 * i / rate)).ToArray();
+            var calculator = new SingleBodySourceCalculator(new Dictionary<string, double> { ["Thorax"] = 10 }, 20, 120);
+            for (int e = 0; e < 15; e++)
+            {
+                Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.DifferentBody, calculator.Result);
+                var start = t0.AddSeconds(120 * e);
+                calculator.Process(new List<SingleBodySourceCalculator.EpochData> { new SingleBodySourceCalculator.EpochData(start, Wave(10), "Thorax") },
+                    new SingleBodySourceCalculator.EpochData(start, Wave(20), "Pleth"));
+            }
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.SameBody, calculator.Result);
+        }
     }
 }

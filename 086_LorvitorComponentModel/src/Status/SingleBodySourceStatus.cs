@@ -7,6 +7,7 @@ namespace Lorvitor.ComponentModel.Status
     {
         NotAnalyzed,
         Approved,
-        Inconclusive
+        Inconclusive,
+        SameBody, DifferentBody, Failed, Unknown, PoorSignalQuality, InsufficeintInputStreams // the values 091/092/093/145 use
     }
 }
