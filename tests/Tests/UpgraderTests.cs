@@ -153,6 +153,50 @@ namespace Tests
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
         }
+        [Fact]
+        public void Layouts_task_adds_the_old_layouts_with_their_sheets_but_not_one_whose_id_or_label_the_new_defaults_have()
+        {
+            var dir = NewDir();
+            try
+            {
+                var oldPath = Path.Combine(dir, "old.ndb");
+                var newPath = Path.Combine(dir, "new.ndb");
+                var psg = Guid.NewGuid();
+                using (var oldDb = DefaultData.Create(oldPath))
+                {
+                    Lorvitor.LocalSettingsProviders.WorkspaceLayoutLocalSettingsProvider.SavePerspectivesToExternal(oldDb, new[] {
+                        new Lorvitor.LocalSettingsProviders.WorkspacePerspectiveDTO(new WorkspacePerspective(Guid.NewGuid(), "My layout")) { SheetsBlob = new byte[] { 1, 2, 3 } },
+                        new Lorvitor.LocalSettingsProviders.WorkspacePerspectiveDTO(new WorkspacePerspective(Guid.NewGuid(), "psg")) { SheetsBlob = new byte[] { 9 } },
+                        new Lorvitor.LocalSettingsProviders.WorkspacePerspectiveDTO(new WorkspacePerspective(psg, "Old PSG")) { SheetsBlob = new byte[] { 9 } } });
+                }
+                using (var newDb = DefaultData.Create(newPath))
+                {
+                    Lorvitor.LocalSettingsProviders.WorkspaceLayoutLocalSettingsProvider.SavePerspectivesToExternal(newDb, new[] {
+                        new Lorvitor.LocalSettingsProviders.WorkspacePerspectiveDTO(new WorkspacePerspective(psg, "PSG")) { SheetsBlob = new byte[] { 7 } } });
+                }
+
+                var task = (TordaTor.UpgradeTasks.UpgradeTask)Activator.CreateInstance(
+                    typeof(DatabaseUpgrader).Assembly.GetType("TordaTor.UpgradeTasks.DefaultWorkspaceAndSheetLayoutsUpgradeTask"), true);
+                using (var oldDb = DefaultData.Create(oldPath))
+                using (var newDb = DefaultData.Create(newPath))
+                {
+                    Assert.True(task.PerformUpgrade(oldDb, newDb), task.Error?.ToString());
+                }
+                using (var newDb = DefaultData.Create(newPath))
+                {
+                    var layouts = Lorvitor.LocalSettingsProviders.WorkspaceLayoutLocalSettingsProvider.GetPerspectivesFromExternal(newDb)
+                        .OrderBy(l => l.Perspective.Label, StringComparer.Ordinal).ToList();
+                    Assert.Equal(new[] { "My layout", "PSG" }, layouts.Select(l => l.Perspective.Label));
+                    Assert.Equal(new byte[] { 1, 2, 3 }, layouts[0].SheetsBlob);
+                    Assert.Equal(new byte[] { 7 }, layouts[1].SheetsBlob);
+                }
+            }
+            finally
+            {
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
             [Fact]
         public void User_upgrade_runs_on_the_database_in_place_drops_FingerLink_devices_and_writes_the_new_version()
         {
