@@ -224,5 +224,30 @@ namespace Tests
             Assert.Equal(new[] { 634, 635 }, context.Errors);
             Assert.Equal("Fail", context.Lines.Last());
         }
+
+        [Fact]
+        public void Indexer_getrecordings_PrintsTheCountThenGuidAndPathOfEachRecordingInTheLocationsGroup()
+        {
+            var group = new BraneRix.UI.Core.LiveFolderLibrarySet(Guid.NewGuid(), "Lab", @"C:\Lab", false);
+            var entries = new[] { new Lorvitor.ComponentModel.RecordingLibrary.RecordingEntry { Guid = "g1", Path = @"C:\Lab\r1" },
+                                  new Lorvitor.ComponentModel.RecordingLibrary.RecordingEntry { Guid = "g2", Path = @"C:\Lab\r2" } };
+            IRecordingIndexer Indexer(BaseLibrarySet found) => Answering<IRecordingIndexer>.With(new Dictionary<string, object>
+            {
+                ["get_LibraryManager"] = Answering<ILibraryManager>.With(new Dictionary<string, object> { ["GetGroupByPath"] = found }),
+                ["FindInSetByFilter"] = Task.FromResult<IEnumerable<Lorvitor.ComponentModel.RecordingLibrary.RecordingEntry>>(entries)
+            });
+            var old = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                new Lorvitor.SelveZa.Models.GetRecordingsInLocation(@"C:\Lab").Run(Indexer(group)).Wait();
+                new Lorvitor.SelveZa.Models.GetRecordingsInLocation(@"C:\None").Run(Indexer(null)).Wait();
+            }
+            finally { Console.SetOut(old); }
+
+            var nl = Environment.NewLine;
+            Assert.Equal("Summary;Count:2" + nl + @"g1;C:\Lab\r1" + nl + @"g2;C:\Lab\r2" + nl + @"No group located at C:\None" + nl, output.ToString());
+        }
     }
 }
