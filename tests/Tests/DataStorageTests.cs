@@ -163,5 +163,24 @@ namespace Tests
             Assert.True(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "rec-1", "subj-2"));
             Assert.False(DatabaseCorruptionUtilities.IsDatabaseCorrupt(DefaultData.CreateInMemory(), "rec-1", "subj-1"));   // no ids stored: not flagged
         }
+    
+
+        [Fact]
+        public void Filter_preferences_give_the_shared_one_over_a_users_of_the_same_name_and_save_only_the_users()
+        {
+            using (var local = DefaultData.CreateInMemory())
+            using (var global = DefaultData.CreateInMemory())
+            {
+                global.Write(new FilterPreference(0, "EEG", 0.3, 35.0, true));
+                var provider = new FilterPreferencesLocalSettingsProvider(local, global);
+                var shared = provider.GetFilterPreferences().Single();
+                Assert.True(shared.IsGlobal);
+
+                provider.SaveFilterPreferences(new System.Collections.Generic.List<FilterPreference> { shared, new FilterPreference(0, "eeg", 1.0, 70.0, false), new FilterPreference(0, "Mine", 0.5, 15.0, false) }, null);
+
+                Assert.Equal(new[] { "eeg", "Mine" }, local.All<FilterPreference>().ConvertTo<FilterPreference>().Select(p => p.Name).OrderBy(n => n));   // the shared one is not copied
+                Assert.Equal(new[] { "EEG", "Mine" }, provider.GetFilterPreferences().Select(p => p.Name));          // the user's "eeg" is hidden by the shared "EEG"
+            }
+        }
     }
 }

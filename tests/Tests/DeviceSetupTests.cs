@@ -52,5 +52,19 @@ namespace Tests
             var unknown = BraneRix.ComponentModel.DeviceEvent.FromString("999" + text.Substring(text.IndexOf(';')));
             Assert.Equal(BraneRix.ComponentModel.DeviceEventType.Special, unknown.Type);
         }
+    
+
+        [Fact]
+        public void Packet_builder_decodes_a_serialized_timestamp_by_its_type()
+        {
+            var bytes = new LorvitorPacketTimestamp(1234567890123UL, 2, 5).GetSerializedPacket();
+            Assert.Equal(LorvitorPacket.PACKET_HEADER_SIZE + LorvitorPacketTimestamp.PacketPayloadSize, bytes.Length);
+            var payload = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(bytes, LorvitorPacket.PACKET_HEADER_SIZE));
+
+            var packet = Assert.IsType<LorvitorPacketTimestamp>(LorvitorPacketBuilder.BuildPacket(new LorvitorRawDataContainer(payload, (uint)LorvitorPacketType.Timestamp)));
+            Assert.Equal(1234567890123UL, packet.Time);
+            Assert.Equal(2, packet.ChannelIdFrom);
+            Assert.Equal(5, packet.ChannelIdTo);
+        }
     }
 }
