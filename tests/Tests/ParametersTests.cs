@@ -38,6 +38,9 @@ namespace Tests
             Assert.IsType<Lorvitor.ParameterLibrary.Models.Methods.MarkerCount>(method);
             // kSleep: counted within the named Sleep period; no position: no position condition.
             Assert.Equal("stats(named:Sleep).AsReference().Markers[Types(MarkerType:apnea-obstructive)].Periods.Count", method.Definition);
+            // Saved and read back by its uid (as the parameter store does), it is the same method.
+            var back = Lorvitor.ParameterLibrary.Models.MethodModel.FromJson(method.ToJson());
+            Assert.Equal(method.Definition, Assert.IsType<Lorvitor.ParameterLibrary.Models.Methods.MarkerCount>(back).Definition);
 
             // Any other stage (here all sleep) counts in the Analysis period with a sleep-stage condition; a PLM index
             // is a count per hour of periodic limb movements.
