@@ -5,7 +5,7 @@ namespace BraneRix.Viewer
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using System.ComponentModel;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using System.Resources;
     using BraneRix.Licensing;
     using BraneRix.Viewer.Resources;
@@ -15,7 +15,7 @@ namespace BraneRix.Viewer
     public class SplashControl : System.Windows.Forms.UserControl
     {
         private License _license;
-        private BraneRix.ComponentModel.IApplication _application;
+        private Lorvitor.ApplicationModel.IApplication _application;
         private Panel _logoControlPanel;
         private Label _pluginLoadingLabel;
         /// <summary>
@@ -33,7 +33,7 @@ namespace BraneRix.Viewer
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 
             _application = application;
-            _application.PluginLoaded += new PluginLoadedEventHanddler(OnApplicationPluginLoaded);
+            _application.PluginLoaded += new PluginLoadedEventHandler(OnApplicationPluginLoaded);
             _application.Plugins.ScanComplete += new EventHandler(PluginsScanComplete);
 
             InitializeComponent();
@@ -63,7 +63,7 @@ namespace BraneRix.Viewer
         {
             // Removing a new delegate works because delegates compare equal by target and method.
             // Unhooking here stops later plugin loads from writing to this label.
-            _application.PluginLoaded -= new PluginLoadedEventHanddler(OnApplicationPluginLoaded);
+            _application.PluginLoaded -= new PluginLoadedEventHandler(OnApplicationPluginLoaded);
             _application.Plugins.ScanComplete -= new EventHandler(PluginsScanComplete);
             _pluginLoadingLabel.Text = BraneRix.CommonStrings.Strings.Loading + "...";
             // Pumps pending messages so the new text paints now instead of waiting for the message

@@ -2,7 +2,7 @@ using Lorvitor.ApplicationModel;
 using BraneRix.UI.Core;
 using System.Windows.Forms;
 
-namespace BraneRix.UI.Forms
+namespace BraneRix.UI.Forms.Controls
 {
     public partial class Dialogs : IDialogs
     {

@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Cloud;
+using BraneRix.UI.Forms.Dialogs;
+
+namespace BraneRix.UI.Forms.Controls
+{
+    // Show(DialogID, object) of IDialogs (081), which no part holds: each id opens the dialog that Core has for it,
+    // owned by the main form (ShowDialog above). Ids without a dialog in Core give DialogResult.None, as ShowDialog
+    // does without a dialog: Aliasing, MarkerTypes, RereferencedSignal, RecordingProperties, Properties, Periods,
+    // Powerbands (in no part); DerivedSignal (156 DerivedSignalWizard), SelectInputSignal (156 SelectSignalDialog),
+    // RecordingExport (156 ExportRecordingWizard), SignalDownload (156 LorvitorCloudDownloadSignalsDialog): left out.
+    public partial class Dialogs
+    {
+        public DialogResult Show(DialogID id, object data)
+        {
+            Form dialog = null;
+            switch (id)
+            {
+                case DialogID.MarkerNotes:
+                    dialog = new MarkerNotesEditDialog(_workspace, data as Marker);
+                    break;
+                case DialogID.UploadRecording:
+                    if (data is UploadRecordingArgs args)
+                        dialog = new LorvitorCloudUploadRecordingDialog(args);
+                    break;
+            }
+
+            using (dialog)
+            {
+                return ShowDialog(dialog);
+            }
+        }
+    }
+}
