@@ -28,6 +28,13 @@ namespace Lorvitor.ComponentModel
 		[EnumDescription("FIRMWARE_UPDATE_REQUIRED_ONLINE_STATUS", typeof(NsrStrings))]
 		FirmwareUpgradeNeeded,
 		[EnumDescription("CANCELLED_STATUS", typeof(NsrStrings))]
-		Cancelled
+		Cancelled,
+		// named by 156's DeviceStatusCtrl and 100's LoFlo device (status images: OK, Busy/Warning)
+		[EnumDescription("OK_ONLINE_STATUS", typeof(NsrStrings))]
+		OK,
+		[EnumDescription("BUSY_ONLINE_STATUS", typeof(NsrStrings))]
+		Busy,
+		[EnumDescription("WARNING_ONLINE_STATUS", typeof(NsrStrings))]
+		Warning
 	}
 }

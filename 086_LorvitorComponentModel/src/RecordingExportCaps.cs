@@ -17,6 +17,9 @@ namespace Lorvitor.ComponentModel
 		SingleFile = 1 << 4,
 		Progress = 1 << 5,
 		AllMarkers = 1 << 6,
-		NoDerivedSignals = 1 << 7
+		NoDerivedSignals = 1 << 7,
+		// named by 156's ExportProgressDialog: the exporter takes the active scoring's markers / markers filtered by type
+		ScoringMarkers = 1 << 8,
+		FilterTypes = 1 << 9
 	}
 }

@@ -8,7 +8,7 @@ namespace Lorvitor.VideoUtilitiesFW
     /// Video.idx and adds a video part only when a video library (VidGrab, not to be had) reads the
     /// file's duration; without one no part can be read, so no video channel is added.
     /// </summary>
-    public static class VideoUtilities
+    public static partial class VideoUtilities
     {
         public static void LoadVideoIndexFile(string path, IMediaChannels channels)
         {

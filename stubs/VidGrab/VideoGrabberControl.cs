@@ -1,6 +1,6 @@
 // Stand-in for VidGrab's form control VideoGrabber (namespace VidGrab): no video device or codec here,
-// so it is a plain control that shows and does nothing. Only the members 035's ImportVideoProgressDialog
-// designer sets (its properties keep the values set; nothing reads them here) and the enums they take.
+// so it is a plain control that shows and does nothing. Only the members 035's and 156's ImportVideoProgressDialog
+// designers set (156's takes the newer enum names) (its properties keep the values set; nothing reads them here) and the enums they take.
 using System.Windows.Forms;
 
 namespace VidGrab
@@ -14,7 +14,7 @@ namespace VidGrab
     public enum TAudioSource { as_Default }
     public enum TAutoFileName { fn_Sequential }
     public enum TFrameCaptureDest { fc_TBitmap }
-    public enum TCursors { cr_HourGlass, cr_Default }
+    public enum TCursors { cr_HourGlass, cr_Default, crHourGlass, crDefault }
     public enum TCompressionMode { cm_NoCompression }
     public enum TCompressionType { ct_Video }
     public enum TAspectRatio { ar_Stretch }
@@ -24,12 +24,12 @@ namespace VidGrab
     public enum TFrameGrabber { fg_BothStreams }
     public enum TFrameGrabberRGBFormat { fgf_Default }
     public enum TJPEGPerformance { jpBestQuality }
-    public enum TLogoLayout { lg_Stretched }
+    public enum TLogoLayout { lg_Stretched, lgl_Stretched }
     public enum TMpegStreamType { mpst_Default }
     public enum TMultiplexedRole { mr_NotMultiplexed }
     public enum TNetworkStreaming { ns_Disabled }
     public enum TNetworkStreamingType { nst_AudioVideoStreaming }
-    public enum TNotificationMethod { nm_Timer }
+    public enum TNotificationMethod { nm_Timer, nm_Thread }
     public enum TThreadPriority { tpNormal }
     public enum TRawSampleCaptureLocation { rl_SourceFormat }
     public enum TRecordingMethod { rm_AVI, rm_ASF }
@@ -38,7 +38,7 @@ namespace VidGrab
     public enum TSynchronizationRole { sr_Master }
     public enum TSyncPreview { sp_Auto }
     public enum TTextOverlayAlign { tf_Left }
-    public enum TCardinalDirection { cd_SouthEast }
+    public enum TCardinalDirection { cd_SouthEast, cd_Center }
     public enum TTunerMode { tm_TVTuner }
     public enum TTunerInputType { TunerInputCable }
     public enum TFileSort { fs_TimeAsc }

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities.Extensions;
 
 namespace BraneRix.UI.Forms.Controls
 {

@@ -59,7 +59,7 @@ namespace BraneRix.UI.Forms.Dialogs
                 Devices.ToList().ForEach(d =>
                 {
                     d.StatusChanged += OnDeviceStatusChanged;
-					var deviceStatus = new DeviceStatusCtrl(d.ID, d.Name, d.Status, d.StatusMessage);
+					var deviceStatus = new DeviceStatusCtrl(d.ID, (d as IDevice)?.Name, d.Status, d.StatusMessage);
 					_deviceFlowPanel.Controls.Add(deviceStatus);
                 });
             }

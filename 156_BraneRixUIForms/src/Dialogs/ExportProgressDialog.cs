@@ -88,7 +88,7 @@ namespace BraneRix.UI.Forms.Dialogs
         _export?.Cancel();
         _cancelButton.Enabled = false;
         _progressLabel.Text = Strings.ExportFinished;
-        Utility.ErrorBox(this, e.ErrorMessage);
+        DialogUtils.ErrorBox(this, e.ErrorMessage);
         DialogResult = DialogResult.Cancel;
         Close();
     }
@@ -141,7 +141,7 @@ namespace BraneRix.UI.Forms.Dialogs
 
 
         // Without the Async flag, Export runs here on the UI thread.
-        if (_bridge.Export.Caps.HasFlag(RecordingExportCaps.Async))
+        if (_bridge.Export.Caps.HasFlag(RecordingExportCaps.AsyncExport))
           _export.ExportAsync(
             _bridge.Path,
             _bridge.RecordingInfo,

@@ -13,6 +13,9 @@ using Lorvitor.SystemUtilities;
 using Lorvitor.VideoUtilitiesFW;
 using BraneRix.UI.Forms.Dialogs;
 using Size = System.Drawing.Size;
+using Lorvitor.SystemUtilities.Extensions;
+using VideoInfo = BraneRix.DEBUG.VideoInfo; // in 035, as the bridge's VideoFileEntry
+using VideoFileEntry = BraneRix.DEBUG.VideoFileEntry;
 
 namespace BraneRix.UI.Forms.Controls.VideoImport
 {

@@ -2,12 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Lorvitor.Application;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 using Lorvitor.VideoUtilitiesFW;
+using VideoFileEntry = BraneRix.DEBUG.VideoFileEntry; // in 035, as the bridge's
 
 namespace BraneRix.UI.Forms.Controls.VideoImport
 {

@@ -1,0 +1,53 @@
+// Written for this build: the members of Lorvitor.VideoUtilitiesFW.VideoUtilities (a library in no part; 111 holds its
+// LoadVideoIndexFile) that 156's video import calls. They are 035's BraneRix.DEBUG.VideoUtilities (its old-API form) over
+// the Lorvitor types: reading a file's video info and re-indexing go through 035's (VidGrab, a stand-in here: no codec, so
+// no info is read), the index file and the part file names are written as 035 writes them.
+using System.IO;
+using System.Text;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
+using VideoInfo = BraneRix.DEBUG.VideoInfo;
+
+namespace Lorvitor.VideoUtilitiesFW
+{
+    public static partial class VideoUtilities
+    {
+        private static readonly object VideoIndexSyncObject = new object();
+
+        public static VideoInfo GetVideoInfo(string filename) => BraneRix.DEBUG.VideoUtilities.GetVideoInfo(filename);
+
+        public static void ReIndexVideoFile(string fileName) => BraneRix.DEBUG.VideoUtilities.ReIndexVideoFile(fileName);
+
+        /// <summary>The part number is the channel's current part count: channel 1 with 3 parts gives Video_01_003.wmv.</summary>
+        public static string GetVideoFileName(string path, IMediaChannel channel)
+        {
+            return Path.Combine(path, string.Format(@"Video_{0:D2}_{1:D3}.wmv", channel.ChannelNumber, channel.Parts.Count));
+        }
+
+        /// <summary>
+        /// Rewrites Video.idx from scratch, one "file name;start time" line per part, channel by channel. A null recording or a
+        /// write error gives false.
+        /// </summary>
+        public static bool UpdateVideoIndexFile(IRecording recording)
+        {
+            if (recording == null)
+                return false;
+            lock (VideoIndexSyncObject)
+            {
+                StringBuilder text = new StringBuilder();
+                foreach (IMediaChannel channel in recording.MediaChannels)
+                    foreach (IMediaPart part in channel.Parts)
+                        text.AppendLine(string.Format("{0};{1}", Path.GetFileName(part.Path), part.StartTime.ToCompactISOString(true)));
+                try
+                {
+                    File.WriteAllText(Path.Combine(recording.Storage.Directory, "Video.idx"), text.ToString());
+                    return true;
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+        }
+    }
+}
