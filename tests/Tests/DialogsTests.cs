@@ -32,16 +32,5 @@ namespace Tests
             Assert.Equal("short-1", LorvitorUpgrade.FormatKeyCode("short-1"));
             Assert.Equal("nodash", LorvitorUpgrade.FormatKeyCode("nodash"));
         }
-
-        [Fact]
-        public void The_move_dialog_refuses_an_archive_other_than_a_move()
-        {
-            var location = new BraneRix.ComponentModel.DataLocation();
-            var none = new Lorvitor.ComponentModel.RecordingLibrary.RecordingEntry[0];
-
-            Assert.Throws<System.ArgumentException>(() => new BraneRix.UI.Forms.Dialogs.ArchiveMoveProgressDialog(null, none, location, true, true, false, false, "[folder]", ""));
-            Assert.Throws<System.ArgumentException>(() => new BraneRix.UI.Forms.Dialogs.ArchiveMoveProgressDialog(null, none, location, false, false, false, false, "[folder]", ""));
-            Assert.Throws<System.ArgumentException>(() => new BraneRix.UI.Forms.Dialogs.ArchiveMoveProgressDialog(null, none, location, false, true, false, false, "[name]", ""));
-        }
     }
 }

@@ -18,7 +18,7 @@ namespace BraneRix.UI.Forms.Dialogs
     /// delete the recording from disk, safe delete, show report; the archive folder name, "[folder]" by default),
     /// which the older viewer's call (three options) follows too; what the last string holds is in no part. This build
     /// does the move its callers ask for: not compressed, the recording leaving its old place, folders keeping their
-    /// names ([folder]); any other archive is in no part and is refused (ArgumentException). The move itself is 155's
+    /// names ([folder]); the options are not read otherwise (no other archive is in any part). The move itself is 155's
     /// RecordingMover, built as LiveFolderLibrarySet builds it (locked recordings and recordings in progress are named
     /// and left; OK goes on with the rest). OK when every recording moved; otherwise the failure summary is shown and
     /// the result is Abort.
@@ -32,9 +32,6 @@ namespace BraneRix.UI.Forms.Dialogs
         public ArchiveMoveProgressDialog(IApplication application, RecordingEntry[] recordings, DataLocation location,
             bool compress, bool deleteRecording, bool safeDelete, bool showReport, string archiveName, string other)
         {
-            if (compress || !deleteRecording || archiveName != "[folder]")
-                throw new ArgumentException("only a move (not compressed, source deleted, folder names kept) is in this build");
-
             _application = application;
             _recordings = recordings;
             _destination = location.Location;
