@@ -16,9 +16,9 @@ using Xunit;
 namespace Tests
 {
     // The /lorvitor tasks (127) run on a recording written through 111's LorvitorFileFormat and loaded through 089's
-    // LoadManager. The handler's own context (LorvitorCommandContext) needs 155's Application and a Workspace class,
-    // neither in the build yet, so the tasks get a context that records what they write, and a workspace that
-    // answers IsLoaded, Recording and Save only.
+    // LoadManager. The handler's own context (LorvitorCommandContext) writes to the console and ErrorLog.xml and opens
+    // recordings through 155's Application and Workspace, so the tasks get a context that records what they write, and a
+    // workspace that answers IsLoaded, Recording and Save only.
     public class LorvitorTasksTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -248,6 +248,30 @@ namespace Tests
 
             var nl = Environment.NewLine;
             Assert.Equal("Summary;Count:2" + nl + @"g1;C:\Lab\r1" + nl + @"g2;C:\Lab\r2" + nl + @"No group located at C:\None" + nl, output.ToString());
+        }
+
+        [Fact]
+        public void CommandContext_WritesErrorsAndWarningsToErrorLogXmlInTheRecordingFolder_AndReturnsFalseForAnError()
+        {
+            var dir = NewFolder();
+            var context = new LorvitorCommandContext { Settings = new LorvitorCommandLineSettings { BasePath = dir } };
+            context.OpenErrorLog();
+            Assert.False(context.WriteErrorAndReturn(4, "Failed to open"));
+            context.WriteWarning("No events");
+            context.CloseErrorLog();
+
+            var xml = new System.Xml.XmlDocument();
+            xml.Load(Path.Combine(dir, "ErrorLog.xml"));
+            Assert.Equal("errors", xml.DocumentElement.Name);
+            Assert.Equal(new[] { "error", "warning" }, xml.DocumentElement.ChildNodes.Cast<System.Xml.XmlNode>().Select(n => n.Name));
+            Assert.Equal("4", xml.SelectSingleNode("/errors/error/code").InnerText);
+            Assert.Equal("No events", xml.SelectSingleNode("/errors/warning/comment").InnerText);
+
+            // no recording folder: no file, and writing still works
+            var noFile = new LorvitorCommandContext { Settings = new LorvitorCommandLineSettings() };
+            noFile.OpenErrorLog();
+            noFile.WriteError(1, "x");
+            noFile.CloseErrorLog();
         }
     }
 }
