@@ -121,5 +121,23 @@ namespace Tests
             Assert.False(empty.InitializeFromXml(new System.Xml.XmlDocument { InnerXml = "<Root/>" }));
             Assert.Equal(608, empty.Errors.Single().Key);
         }
+
+        [Fact]
+        public void LicenseUpgrade_TakesTheIdentifierAfterTheCommand_AndRejectsASwitchInItsPlace()
+        {
+            object Parsed(params string[] args)
+            {
+                var type = Core.GetType("BraneRix.Viewer.CommandLineHandlers.LicenseCommand", true);
+                var command = Activator.CreateInstance(type, true);
+                type.GetField("_args", All).SetValue(command, args);
+                var quiet = new GenericLogger(s => { }, s => { }, s => { }, () => { });
+                type.GetMethod("ParseParameters", All).Invoke(command, new object[] { quiet });
+                return type.GetField("_parameters", All).GetValue(command);
+            }
+
+            Assert.Equal("ABC-123", Get(Parsed("License-Upgrade", "ABC-123"), "LicenseID"));
+            Assert.Null(Parsed("license-upgrade", "/x"));
+            Assert.Null(Parsed("license-upgrade"));
+        }
     }
 }
