@@ -273,5 +273,38 @@ namespace Tests
             noFile.WriteError(1, "x");
             noFile.CloseErrorLog();
         }
+
+        [Fact]
+        public void SsiOverrides_EnableNeedsADurationOf4Or6_DisableTakesNone_AndSetTheProcessWideSsiSettings()
+        {
+            bool Apply(bool enable, bool disable, string duration, out Context context)
+            {
+                context = new Context();
+                context.Settings.EnableSsi = enable;
+                context.Settings.DisableSsi = disable;
+                context.Settings.SsiDuration = duration;
+                return Lorvitor.SelveZa.Models.SSIHelper.ApplyOverrides(context);
+            }
+            var settings = (Lorvitor.ComponentModel.Constants.Settings.SsiEnabled, Lorvitor.ComponentModel.Constants.Settings.SsiDuration);
+            try
+            {
+                Assert.False(Apply(true, true, "", out var both));
+                Assert.False(Apply(true, false, " 5 ", out var five));
+                Assert.False(Apply(false, false, "4", out var noEnable));
+                Assert.Equal(new[] { 638, 638, 638 }, both.Errors.Concat(five.Errors).Concat(noEnable.Errors));
+
+                Assert.True(Apply(true, false, " 6 ", out _));
+                Assert.True(Lorvitor.ComponentModel.Constants.Settings.SsiEnabled);
+                Assert.Equal(Lorvitor.ComponentModel.Constants.SsiDurationHours.SixHours, Lorvitor.ComponentModel.Constants.Settings.SsiDuration);
+
+                Assert.True(Apply(false, true, "", out _));
+                Assert.False(Lorvitor.ComponentModel.Constants.Settings.SsiEnabled);
+                Assert.Equal(Lorvitor.ComponentModel.Constants.SsiDurationHours.NoCustomDuration, Lorvitor.ComponentModel.Constants.Settings.SsiDuration);
+            }
+            finally
+            {
+                (Lorvitor.ComponentModel.Constants.Settings.SsiEnabled, Lorvitor.ComponentModel.Constants.Settings.SsiDuration) = settings;
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace Lorvitor.SelveZa.Models
 {
@@ -45,7 +46,7 @@ namespace Lorvitor.SelveZa.Models
             if (context.Settings.DisableSsi)
             {
                 Constants.Settings.SsiEnabled = false;
-                Constants.Settings.SsiDuration = Constants.SsiDurationHours.Disabled;
+                Constants.Settings.SsiDuration = Constants.SsiDurationHours.NoCustomDuration;
                 return true;
             }
 
@@ -89,17 +90,17 @@ namespace Lorvitor.SelveZa.Models
 
         private static bool TryParseDuration(string input, out Constants.SsiDurationHours ssiDuration)
         {
-            // A null input reaches the default branch and fails with the Disabled value.
+            // A null input reaches the default branch and fails with the no-custom-duration value.
             switch (input?.Trim())
             {
                 case "4":
-                    ssiDuration = Constants.SsiDurationHours.Hours4;
+                    ssiDuration = Constants.SsiDurationHours.FourHours;
                     return true;
                 case "6":
-                    ssiDuration = Constants.SsiDurationHours.Hours6;
+                    ssiDuration = Constants.SsiDurationHours.SixHours;
                     return true;
                 default:
-                    ssiDuration = Constants.SsiDurationHours.Disabled;
+                    ssiDuration = Constants.SsiDurationHours.NoCustomDuration;
                     return false;
             }
         }
