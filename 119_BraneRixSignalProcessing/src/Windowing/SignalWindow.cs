@@ -14,7 +14,8 @@ namespace BraneRix.SignalProcessing.Windowing
 		Hanning,
 		Rectangular,
 		Kaiser,
-		Welch // parabolic window 091's FlatteningIndexCalculator weights breaths with
+		Welch, // parabolic window 091's FlatteningIndexCalculator weights breaths with
+		Cosine // sine-shaped window 091's SleepScoringFeatureCalculator and 041's ZRatioSession take spectra with
 	}
 
 	/// <summary>
@@ -87,6 +88,13 @@ namespace BraneRix.SignalProcessing.Windowing
 					for (int n = 0; n < data.Length; n++)
 						windowdata[n] = data[n] * (c == 0 ? 1 : 1 - Math.Pow((n - c) / c, 2));
 					break;
+
+				case WindowType.Cosine:
+					// w(n) = sin(pi n / (N - 1)): 1 at the middle, 0 at both ends.
+					windowdata = new double[data.Length];
+					for (int n = 0; n < data.Length; n++)
+						windowdata[n] = data[n] * (data.Length == 1 ? 1 : Math.Sin(Math.PI * n / (data.Length - 1)));
+					break;
 			}
 			// A type with no matching case leaves this null.
 			return windowdata;
@@ -127,6 +135,9 @@ namespace BraneRix.SignalProcessing.Windowing
 					break;
 				case WindowType.Welch:
 					scaling_factor = 2.0 / 3;
+					break;
+				case WindowType.Cosine:
+					scaling_factor = 2 / Math.PI;
 					break;
 			}
 

@@ -5,6 +5,7 @@ using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Spectral;
 using BraneRix.SignalProcessing.Windowing;
 using SignalProcessingIpp;
+using WindowType = BraneRix.SignalProcessing.Windowing.WindowType;
 
 namespace BraneRix.DetectorLibrary.Components
 {
