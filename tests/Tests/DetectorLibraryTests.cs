@@ -198,5 +198,16 @@ namespace Tests
             }
             Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.SameBody, calculator.Result);
         }
+            [Fact]
+        public void Body_sleep_cross_correlation_is_normalised_like_xcorr_and_peaks_at_zero_lag()
+        {
+            var breath = new[] { 1.0, 3.0, 2.0, -1.0 };
+            var c = BodySleepFeatureCalculator.CrossCorrelation(breath, breath);
+
+            Assert.Equal(7, c.Length);
+            Assert.Equal(1.0, c[3], 9);                    // zero lag: the breath matches itself
+            Assert.Equal((1.0 * -1) / 15, c[0], 9);         // lag 3: first sample against last, over the squared norm 15
+            Assert.True(c.All(v => v <= 1.0 + 1e-9));
+        }
     }
 }

@@ -8,10 +8,14 @@ using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Base;
 using BraneRix.SignalProcessing.Spectral;
 using SignalProcessingIpp;
+using FFT = BraneRix.SignalProcessing.Spectral.FFT;
 
 
 namespace BraneRix.DetectorLibrary.Components
 {
+	using Convolution = SignalProcessingIpp.Convolution;
+	using Statistics = SignalProcessingIpp.Statistics;
+
 	public class BodySleepFeatureCalculator : IBodySleepFeatureCalculator
 	{
 		private readonly ILog mLog = LogManager.GetLogger(typeof(BodySleepFeatureCalculator));
@@ -508,7 +512,7 @@ namespace BraneRix.DetectorLibrary.Components
 		//same as matlab (xcorr() function)
 		public static double[] CrossCorrelation(double[] data1, double[] data2)
 		{
-			var x = data1.Reverse().ToArray();
+			var x = Enumerable.Reverse(data1).ToArray(); // Enumerable: latest C# would bind array.Reverse() to the in-place Span one
 			var c = Convolution.Convolute(x, data2);
 			// A breath with all zero samples has norm 0, which makes the normalisation infinite or
 			// NaN.
