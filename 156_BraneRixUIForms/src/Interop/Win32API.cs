@@ -124,6 +124,8 @@ namespace BraneRix.UI.Forms.Interop
 		/// </summary>
 		[DllImport("Kernel32.dll")]
 		public static extern int GetDriveType(string driveLetter); 
+		/// <summary>GetDriveType's value for a network drive (named by OpenRecordingDialog).</summary>
+		public const int DRIVE_REMOTE = 4;
 
         #endregion
     }
