@@ -63,6 +63,27 @@ namespace BraneRix.UI.Forms.Properties {
             }
         }
 
+        internal static global::System.Drawing.Bitmap T3Image {
+            get {
+                object obj = ResourceManager.GetObject("T3Image", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Folders_32_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Folders_32_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Line_Graph_32_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Line_Graph_32_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
         internal static global::System.Drawing.Bitmap Key_32_n_p {
             get {
                 object obj = ResourceManager.GetObject("Key_32_n_p", resourceCulture);

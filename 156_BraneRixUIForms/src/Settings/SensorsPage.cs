@@ -65,7 +65,7 @@ namespace BraneRix.UI.Forms.Settings
 
 		public override string Heading => Strings.RecordingSensors;
 
-		public override Image Image => Resources.T3Image;
+		public override Image Image => Properties.Resources.T3Image;
 
 		private void SensorsDialog_Load(object sender, EventArgs e)
 		{

@@ -65,7 +65,7 @@ namespace BraneRix.UI.Forms.Settings
         /// <value>The image.</value>
         public override System.Drawing.Image Image
         {
-            get { return Resources.Folders_32_n_p; }
+            get { return Properties.Resources.Folders_32_n_p; }
         }
 
         /// <summary>
