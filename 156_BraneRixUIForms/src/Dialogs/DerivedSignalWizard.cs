@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CommonStrings = BraneRix.CommonStrings.Strings;
 using Exceptions = BraneRix.UI.Forms.Resources.Exceptions;
 using System.Windows.Forms;
 using BraneRix.UI.Forms.Settings;
@@ -8,6 +7,7 @@ using BraneRix.ComponentModel;
 
 namespace BraneRix.UI.Forms.Dialogs
 {
+    using CommonStrings = BraneRix.CommonStrings.Strings; // inside the namespace: outside, the namespace BraneRix.CommonStrings hides it
     /// <summary>
     /// A Wizard that lets users create a derived signal from within Application Software. 
     /// </summary>
