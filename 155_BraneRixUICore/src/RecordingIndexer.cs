@@ -60,6 +60,9 @@ namespace BraneRix.UI.Core
 
         public DateTime LastUpdateTime { get; private set; }
 
+        /// <summary>The recordings in one folder (not its subfolders), found through the application (AddFolderToLibraryDialog walks the tree).</summary>
+        public IScanResult[] Scan(string path) => _application.Scan(path);
+
         public int LimitPageSize { get; set; }
 
         /// <summary>Stores the recording's entry and links it to the set (none: the entry only).</summary>
