@@ -9,6 +9,7 @@ namespace Lorvitor.ApplicationModel
         PlayRealTime,
         PlayHalfPage,
         PlayFast,
-        PlayWithSwipe
+        PlayWithSwipe,
+        Disconnected // name 130's CloseRecordingCommand uses: the device behind the sheet stopped recording
     }
 }

@@ -12,6 +12,7 @@ namespace Lorvitor.ApplicationModel
         Artifact,
         Tool,
         WorkspaceTool,
-        ScoringEditor // name 130's CloseSheetCommand uses
+        ScoringEditor, // name 130's CloseSheetCommand uses
+        Graph, Hypnogram, Analysis // names 130's UpdateSignalStatusBarCommand uses (sheets that show the recording-period drop-down)
     }
 }

@@ -35,6 +35,8 @@ namespace Lorvitor.ComponentModel
 		[EnumDescription("BUSY_ONLINE_STATUS", typeof(NsrStrings))]
 		Busy,
 		[EnumDescription("WARNING_ONLINE_STATUS", typeof(NsrStrings))]
-		Warning
+		Warning,
+		[EnumDescription("LOST_ONLINE_STATUS", typeof(NsrStrings))]
+		Lost // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
 	}
 }

@@ -46,6 +46,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static SsiDurationHours SsiDuration = SsiDurationHours.NoCustomDuration;
 		public static int RecordingServerDownloadTimeoutInSeconds; // set only when the program's config gives it
 		public static bool EnableDataExchange = true;
+		public static string[] WindowTimeSpans = { "00:00:30", "00:01:00", "00:02:00", "00:03:00", "00:04:00", "00:05:00", "00:10:00", "00:15:00", "00:20:00", "00:30:00", "00:40:00", "00:50:00", "01:00:00", "01:30:00", "02:00:00", "04:00:00" }; // 130's TimeSpanCommand presets (028's list)
 		public static int RecordingsResumableWithinHours = 24; // an online recording's flag (.orc) is kept, and it can be resumed, this long
 	}
 

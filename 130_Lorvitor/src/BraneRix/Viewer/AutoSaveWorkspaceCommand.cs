@@ -1,6 +1,7 @@
 using System;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Core;
 using System.Windows.Forms;
 
@@ -12,6 +13,8 @@ namespace BraneRix.Viewer
 	public class AutoSaveWorkspaceCommand : MenuCommand
 	{
 		private ToolStripButton _button;
+
+		public AutoSaveWorkspaceCommand(ToolStripMenuItem menuItem) : this(menuItem, null) { } // the main window's call (menu item only)
 
 		/// <summary>
 		/// Initializes a new instance of the command class.
@@ -28,9 +31,10 @@ namespace BraneRix.Viewer
 		/// <summary>
 		/// Invokes the command.
 		/// </summary>
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
             workspace.Save();
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 
 		/// <summary>

@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Forms.Dialogs;
 
 namespace BraneRix.Viewer
@@ -81,7 +83,7 @@ namespace BraneRix.Viewer
             {
                 // Tools that are not licensed are left out. A plugin that throws while being
                 // queried is skipped, so the menu still opens.
-                if (tool.Licensing != LicensingStatus.NotLicensed)
+                if (tool.Licensing != LicensingStatus.LicenseIsInvalid) // the new API's name for "not licensed" (as NewToolViewCommand)
                 {
                     if (!ItemExists(tool))
                     {
@@ -134,7 +136,7 @@ namespace BraneRix.Viewer
          return false;
       }
 
-      protected override void Execute(IWorkspace workspace)
+      protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
       {
          if (_clickItem != null)
          {
@@ -149,6 +151,7 @@ namespace BraneRix.Viewer
 
             _clickItem = null;
          }
+          return System.Threading.Tasks.Task.CompletedTask;
       }
    }
 }

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.Viewer;
 using System.Windows.Forms;
 using BraneRix.Viewer.Resources;
@@ -16,7 +17,7 @@ namespace BraneRix.Viewer
       }
       #region MenuCommand Members
 
-      protected override void Execute(IWorkspace workspace)
+      protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
       {
          ISignalSheet sheet = workspace.ActiveSignalSheet;
          if (sheet != null)
@@ -31,6 +32,7 @@ namespace BraneRix.Viewer
                sheet.Workspace.ActionManager.EndTransaction();
             }
          }
+          return System.Threading.Tasks.Task.CompletedTask;
       }
 
       protected override void UpdateUI(IWorkspace workspace)

@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using log4net;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Core;
 
 using BraneRix.Viewer.Resources;
@@ -38,7 +39,7 @@ namespace BraneRix.Viewer
 			_toolbarButton.Click -= new EventHandler(Click);
 		}
 
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
 			var sheet = workspace.ActiveSignalSheet;
 			if(sheet != null)
@@ -52,6 +53,7 @@ namespace BraneRix.Viewer
 				if (app != null)
 					app.ScaleAllSignalsInProgress(sheet);
 			}
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 
 		protected override void UpdateUI(IWorkspace workspace)

@@ -1,10 +1,9 @@
 using System;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using BraneRix.Common.Helpers;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Core;
-using BraneRix.ComponentModel.Conform;
 
 
 namespace BraneRix.Viewer
@@ -56,7 +55,7 @@ namespace BraneRix.Viewer
 			_button.Click -= new EventHandler(OnButtonClick);
 		}
 
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
 			ISignalSheet sheet = workspace.ActiveSignalSheet;
 
@@ -67,6 +66,7 @@ namespace BraneRix.Viewer
 				sheet.SingleClickScoring = !sheet.SingleClickScoring;
 			}
 			UpdateUI(Manager.Workspace);
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 
 		protected override void UpdateUI(IWorkspace workspace)

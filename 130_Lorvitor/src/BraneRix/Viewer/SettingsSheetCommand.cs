@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.CommonStrings;
 using System.Resources;
 using BraneRix.Viewer.Properties;
@@ -13,6 +14,7 @@ namespace BraneRix.Viewer
 	public class SettingsSheetCommand : MenuCommand
 	{
 		private ToolStripButton _button;
+		public SettingsSheetCommand(ToolStripMenuItem menuItem) : this(null, menuItem) { } // the main window's call (the workspace is not used)
 		public SettingsSheetCommand(IWorkspace workspace, ToolStripMenuItem menuItem)
             : base(menuItem)
         {
@@ -30,12 +32,13 @@ namespace BraneRix.Viewer
 		/// <summary>
 		/// A missing settings plugin is skipped silently; UpdateUI runs either way.
 		/// </summary>
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
 			ISheetPlugin plugin = workspace.Application.SheetPlugins.FindSheet("BraneRix.SettingsSheet");
 			if (plugin != null)
 				workspace.AddNewSheet(plugin, true);
 			UpdateUI(Manager.Workspace);
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 
 		private void OnToolDockStatusChanged(object sender, EventArgs e)

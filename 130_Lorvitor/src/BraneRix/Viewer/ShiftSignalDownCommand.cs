@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.Viewer;
 using System.Windows.Forms;
 using BraneRix.UI.Core;
@@ -31,7 +31,7 @@ namespace BraneRix.Viewer
             Execute(Manager.Workspace);
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             if (workspace.ActiveSignalSheet != null && workspace.ActiveSignalSheet.ActiveSignal != null)
             {
@@ -40,6 +40,7 @@ namespace BraneRix.Viewer
                 ISignalView signalView = workspace.ActiveSignalSheet.SignalCanvas.GetView(workspace.ActiveSignalSheet.ActiveSignal);
                 signalView.ShiftSignalDown();
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
         protected override void UpdateUI(IWorkspace workspace)
         {

@@ -6,7 +6,8 @@ using System.IO;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Forms;
 
 namespace BraneRix.Viewer
@@ -92,8 +93,9 @@ namespace BraneRix.Viewer
 			_menuItem.DropDownItems.Add(_openFolderItem);
 		}
 
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 	}
 }

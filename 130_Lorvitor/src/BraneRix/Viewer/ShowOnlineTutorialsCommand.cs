@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using System.Resources;
 
 namespace BraneRix.Viewer
@@ -36,7 +37,7 @@ namespace BraneRix.Viewer
 		/// <summary>
 		/// Failures to start the browser are swallowed, so nothing is shown to the user.
 		/// </summary>
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
 			try
 			{
@@ -46,6 +47,7 @@ namespace BraneRix.Viewer
 			{
 
 			}
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 		/// <summary>
 		/// The button handler is detached only when a button was given.

@@ -3,8 +3,8 @@ using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using BraneRix.ComponentModel;
-using BraneRix.WebClients.Gateway;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Core;
 using BraneRix.Viewer.Dialogs;
 using BraneRix.Viewer.Resources;
@@ -42,7 +42,7 @@ using BraneRix.Viewer.Resources;
                 ShowActiveHelp();
 		    }
 
-		    protected override void Execute(IWorkspace workspace)
+		    protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		    {
                 // Only the first two letters of the UI culture name pick the manual language, so
                 // "de-AT" and "de-DE" both map to "german". An empty culture name (invariant
@@ -69,6 +69,7 @@ using BraneRix.Viewer.Resources;
                     }
                     catch { }
                 }
+		        return System.Threading.Tasks.Task.CompletedTask;
 		    }
 
             void ShowActiveHelp()
@@ -78,7 +79,7 @@ using BraneRix.Viewer.Resources;
                 // The help ID falls back to 0 when there is no workspace or no active sheet.
                 if (_workspace != null && _workspace.ActiveSheet != null)
                 {
-                    helpID = _workspace.ActiveSheet.HelpID;
+                    helpID = (_workspace.ActiveSheet as Lorvitor.ComponentModel.UI.ITaskPaneActions)?.HelpID ?? 0; // 081's ISheet has no HelpID of its own
                 }
                 ShowHelp(helpID);
             }
@@ -88,11 +89,11 @@ using BraneRix.Viewer.Resources;
                 // Both branches call the same helper, and any ID of zero or below is sent as 0.
                 if (helpID > 0)
                 {
-                    AppUtilities.ShowHelp(helpID, _parent);
+                    AppUtilities.ShowHelp(_parent); // 081's help takes no ID: it opens the software manual
                 }
                 else
                 {
-                    AppUtilities.ShowHelp(0, _parent);
+                    AppUtilities.ShowHelp(_parent);
                 }
             }
 

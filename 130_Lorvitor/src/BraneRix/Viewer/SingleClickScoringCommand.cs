@@ -1,11 +1,11 @@
 using System;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms;
 using BraneRix.CommonStrings;
-using BraneRix.Common.Helpers;
 
 namespace BraneRix.Viewer
 {
@@ -42,6 +42,8 @@ namespace BraneRix.Viewer
 
         private ToolStripButton _button;
 
+        public SingleClickScoringCommand(ToolStripButton button) : this(null, button) { } // the main window's call (the workspace is not used)
+
         public SingleClickScoringCommand(IWorkspace workspace, ToolStripButton button)
         {
             _button = button;
@@ -60,13 +62,14 @@ namespace BraneRix.Viewer
             _button.Click -= new EventHandler(OnButtonClick);
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             // No null check here; this relies on UpdateUI hiding the button whenever no signal
             // sheet is active.
             ISignalSheet sheet = workspace.ActiveSignalSheet;
             sheet.SingleClickScoring = !sheet.SingleClickScoring;
             UpdateUI(Manager.Workspace);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         protected override void UpdateUI(IWorkspace workspace)

@@ -5,9 +5,6 @@ using ScoringEngine;
 
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Analysis;
-using Lorvitor.Data.Engine;
-using Lorvitor.Licensing;
 using Lorvitor.CommonStrings;
 
 namespace Lorvitor.Dalbevik.Commands

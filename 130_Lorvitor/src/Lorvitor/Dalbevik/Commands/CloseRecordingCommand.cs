@@ -2,15 +2,12 @@ using System;
 using System.Windows.Forms;
 using System.Threading.Tasks;
 using Lorvitor.ApplicationModel;
-using Lorvitor.Dalbevik.Resources.Messages;
 using Lorvitor.Dalbevik.Resources;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.Dalbevik.Controls;
-using Lorvitor.Dalbevik.DIFactories;
 using BraneRix.UI.Forms.Dialogs;
-using Lorvitor.Dalbevik.Sheets;
 
 
 namespace Lorvitor.Dalbevik.Commands
@@ -77,7 +74,7 @@ namespace Lorvitor.Dalbevik.Commands
 				var deviceUIHandler = workspace.GetService(typeof(IDeviceUIHandler)) as IDeviceUIHandler;
 				if (deviceUIHandler != null && workspace.Recording != null)
 				{
-					if (deviceUIHandler.StopRecording(neverAskUser: false, updateUI: true, allowChangeActiveSheet: false) &&
+					if (deviceUIHandler.StopRecording(false, true, false) &&
 						!workspace.CurrentDevice.IsRecording())
 					{
 						foreach (var sheet in workspace.Sheets)
@@ -97,7 +94,7 @@ namespace Lorvitor.Dalbevik.Commands
 			}
 
 			// An online recording is closed only after the user confirms.
-			if (workspace.Recording != null && workspace.Recording.Signals.IsOnline() && !appService.AskUserIfHeWantsToCloseOnlineRecording())
+			if (workspace.Recording != null && workspace.Recording.Signals.IsOnline(true) && !appService.AskUserIfHeWantsToCloseOnlineRecording())
 				return Task.FromResult(0);
 
 			appService.AskUserForStudyType();

@@ -16,14 +16,8 @@ namespace Lorvitor.Dalbevik.Commands
     using System.Windows.Forms;
     using IWin32Window = System.Windows.Forms.IWin32Window;
     using ApplicationModel;
-    using BraneRix.UI.Forms.Toolbars;
-    using Licensing;
-    using Lorvitor.Dalbevik.Menu;
-    using AnalyzerCore;
-    using ScoringEngine.IO;
     using Controls.Dialogs;
     using Lorvitor.Dalbevik.Docking;
-    using ExtensionMethods = ApplicationModel.ExtensionMethods;
 
     /// <summary>
     /// This command builds the workspace-layout menu. Items are added each time the drop-down opens
@@ -93,7 +87,7 @@ namespace Lorvitor.Dalbevik.Commands
                 assignPerspective.Click += OnPerspectiveItemClick;
             }
 
-            foreach (var perspective in perspectives.Reverse())
+            foreach (var perspective in Enumerable.Reverse(perspectives)) // Enumerable's: latest C# binds perspectives.Reverse() to the in-place span Reverse
             {
                 var perspectiveCommand = new ToolStripMenuItem(perspective.Label);
                 perspectiveCommand.Tag = perspective;

@@ -4,7 +4,9 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using BraneRix.UI.Core;
+using Application = System.Windows.Forms.Application;
 
 namespace Lorvitor.Dalbevik.Commands
 {

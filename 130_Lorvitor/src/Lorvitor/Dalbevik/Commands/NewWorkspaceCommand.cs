@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace Lorvitor.Dalbevik.Commands
 {

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.CommonStrings;
 using Lorvitor.SystemUI;
 
@@ -46,7 +47,7 @@ namespace Lorvitor.Dalbevik.Commands
 
                 // This is checked even when the browse was cancelled, so any status left from an
                 // earlier open still shows the warning.
-                if (workspace.OpenStatus == OpenStatus.CannotOpenInUseElseWhere)
+                if (workspace.OpenStatus == OpenStatus.InUse)
                 {
                     MessageBoxEx.Show(Strings.CantOpenRecordingBecauseInUseElseWhere, Strings.CantOpenRecording, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);

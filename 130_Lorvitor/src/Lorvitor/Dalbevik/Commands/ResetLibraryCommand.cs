@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Mode = Lorvitor.ComponentModel.Mode;
 using Lorvitor.Dalbevik.Resources;
 using Lorvitor.SystemUI;
 

@@ -3,13 +3,12 @@ namespace Lorvitor.Dalbevik.Commands
     using CommonImages;
     using CommonStrings;
     using ComponentModel;
-    using Lorvitor.Dalbevik.Events;
-    using SignalModel;
     using Controls;
     using Lorvitor.Dalbevik.Resources;
     using BraneRix.Statistics;
     using BraneRix.UI.Core;
     using SystemUtilities;
+    using SystemUtilities.Extensions;
     using SystemUI;
     using BraneRix.UI.Forms;
     using System;
@@ -20,7 +19,6 @@ namespace Lorvitor.Dalbevik.Commands
     using System.Windows.Forms;
     using static ComponentModel.Extensions.DateTimeExtensions;
     using static ComponentModel.Extensions.DeviceExtensions;
-    using static ComponentModel.Extensions.DocumentExtensions;
     using ApplicationModel;
 
     /// <summary>
@@ -313,7 +311,7 @@ namespace Lorvitor.Dalbevik.Commands
                     {
                         _deviceStatusLabel.Image = Images.Warning;
                     }
-                    else if (onlineList.Any(a => a.Status == OnlineStatus.InProgress))
+                    else if (onlineList.Any(a => a.Status == OnlineStatus.Busy))
                     {
                         _deviceStatusLabel.Image = Images.MovingSpinner.ToImage();
                     }

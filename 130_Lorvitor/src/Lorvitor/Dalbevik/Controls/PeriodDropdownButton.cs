@@ -5,7 +5,6 @@ namespace Lorvitor.Dalbevik.Controls
 	using System.Windows.Forms;
 	using Lorvitor.ApplicationModel;
 	using Lorvitor.ComponentModel;
-	using Lorvitor.Dalbevik.Actions;
 
 	/// <summary>
 	/// Toolbar dropdown that lists the workspace's recording periods, checks the active one and

@@ -122,5 +122,15 @@ namespace Lorvitor.Dalbevik.Resources {
         internal static string RecordingOnReadOnlyMedia => ResourceManager.GetString("RecordingOnReadOnlyMedia", resourceCulture);
 
         internal static string Redo => ResourceManager.GetString("Redo", resourceCulture);
+
+        internal static string Hz => ResourceManager.GetString("Hz", resourceCulture);
+
+        internal static string StartWithEmptyLayout => ResourceManager.GetString("StartWithEmptyLayout", resourceCulture);
+
+        internal static string NewWorkspaceLayout => ResourceManager.GetString("NewWorkspaceLayout", resourceCulture);
+
+        internal static string RenameWorkspaceLayout => ResourceManager.GetString("RenameWorkspaceLayout", resourceCulture);
+
+        internal static string LayoutName => ResourceManager.GetString("LayoutName", resourceCulture);
     }
 }
