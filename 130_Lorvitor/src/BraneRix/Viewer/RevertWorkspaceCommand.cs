@@ -1,14 +1,13 @@
 using BraneRix.UI.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.Viewer;
 using BraneRix.Viewer.Properties;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.UI.Forms.Dialogs;
 using System.Windows.Forms;
-using BraneRix.UI.UI;
 using BraneRix.ScoringEngine;
 using BraneRix.Viewer.Resources;
-using BraneRix.CommonService;
 
 
 namespace BraneRix.Viewer
@@ -36,18 +35,18 @@ namespace BraneRix.Viewer
          }
       } 
 
-      protected override void Execute(IWorkspace workspace)
+      protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
       {
           TaskButton yes = new TaskButton(Properties.Resources.MenuFileCloseIcon, Strings.YesRevertTheWorkspace, Strings.RevertingWillRestoreRecording);
           TaskButton no = BraneRix.UI.Forms.Controls.TaskButton.Cancel;
           no.ExplanationText = Strings.NoReturnToTheSessionAsIs;
           // Cancel is both the default and the escape button, so dismissing the dialog never
           // reverts.
-          TaskButton button = TaskDialog.Show(null, Utility.ImageToIcon(Viewer.Properties.Resources.WarningIcon), Strings.RevertWorkspaceQuestion, null, Strings.RevertExplanationText,
+          TaskButton button = TaskDialog.Show(null, AppUtilities.ImageToIcon(Viewer.Properties.Resources.WarningIcon), Strings.RevertWorkspaceQuestion, null, Strings.RevertExplanationText,
              new TaskButton[] { yes,  no }, no, no);
           if ((button == no) || (button == null))
           {
-              return;
+              return System.Threading.Tasks.Task.CompletedTask;
           }
 
           // Suppresses user prompts during the revert. The flag is reset afterwards only if
@@ -58,6 +57,7 @@ namespace BraneRix.Viewer
           service.RevertRecording();
 
           workspace.NeverAskUser = false;
+          return System.Threading.Tasks.Task.CompletedTask;
       }
    }
 }
