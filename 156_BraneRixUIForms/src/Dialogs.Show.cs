@@ -7,10 +7,10 @@ using BraneRix.UI.Forms.Dialogs;
 namespace BraneRix.UI.Forms.Controls
 {
     // Show(DialogID, object) of IDialogs (081), which no part holds: each id opens the dialog that Core has for it,
-    // owned by the main form (ShowDialog above). Ids without a dialog in Core give DialogResult.None, as ShowDialog
+    // owned by the main form (ShowDialog in Dialogs.cs). Ids without a dialog in Core give DialogResult.None, as ShowDialog
     // does without a dialog: Aliasing, MarkerTypes, RereferencedSignal, RecordingProperties, Properties, Periods,
     // Powerbands (in no part); DerivedSignal (156 DerivedSignalWizard), SelectInputSignal (156 SelectSignalDialog),
-    // RecordingExport (156 ExportRecordingWizard), SignalDownload (156 LorvitorCloudDownloadSignalsDialog): left out.
+    // RecordingExport (156 ExportRecordingWizard): left out.
     public partial class Dialogs
     {
         public DialogResult Show(DialogID id, object data)
@@ -24,6 +24,10 @@ namespace BraneRix.UI.Forms.Controls
                 case DialogID.UploadRecording:
                     if (data is UploadRecordingArgs args)
                         dialog = new LorvitorCloudUploadRecordingDialog(args);
+                    break;
+                case DialogID.SignalDownload:
+                    if (data is ILorvitorCloudProgressBarArgs progressArgs)
+                        dialog = new LorvitorCloudDownloadSignalsDialog(progressArgs);
                     break;
             }
 
