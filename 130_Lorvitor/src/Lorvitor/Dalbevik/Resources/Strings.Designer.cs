@@ -132,5 +132,9 @@ namespace Lorvitor.Dalbevik.Resources {
         internal static string RenameWorkspaceLayout => ResourceManager.GetString("RenameWorkspaceLayout", resourceCulture);
 
         internal static string LayoutName => ResourceManager.GetString("LayoutName", resourceCulture);
+
+        internal static string ChooseFolder => ResourceManager.GetString("ChooseFolder", resourceCulture);
+
+        internal static string VirtualRecordingName => ResourceManager.GetString("VirtualRecordingName", resourceCulture);
     }
 }
