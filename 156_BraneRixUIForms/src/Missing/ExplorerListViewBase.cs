@@ -84,6 +84,15 @@ namespace BraneRix.UI.Forms
             Win32API.SHGetFileInfo(path, attributes, out info, Marshal.SizeOf(info), forceLoadFromDisk ? Flags & ~Win32API.SHGFI_USEFILEATTRIBUTES : Flags);
             return info.iIcon;
         }
+
+        /// <summary>The index of the path's icon, found by its name and kind (130's ShowExternalHelpCommand calls it so).</summary>
+        public int IconIndex(string path) => IconIndex(path, false);
+
+        /// <summary>The icon at the index of the list (130's ShowExternalHelpCommand shows it in its menu).</summary>
+        public System.Drawing.Icon Icon(int index) => System.Drawing.Icon.FromHandle(ImageList_GetIcon(Handle, index, 0));
+
+        [DllImport("comctl32.dll")]
+        private static extern IntPtr ImageList_GetIcon(IntPtr himl, int i, int flags);
     }
 
     public static class SystemImageListHelper

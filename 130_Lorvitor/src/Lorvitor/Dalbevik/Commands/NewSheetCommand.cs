@@ -4,7 +4,9 @@ using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using BraneRix.UI.Core;
+using Application = System.Windows.Forms.Application;
 
 namespace Lorvitor.Dalbevik.Commands
 {
@@ -118,7 +120,7 @@ namespace Lorvitor.Dalbevik.Commands
         protected override void UpdateUI(IWorkspace workspace)
         {
             // Any cloud mode except view-only allows new sheets.
-            Enabled = Constants.Settings.CloudMode != Lorvitor.ComponentModel.Mode.CloudMode.CloudViewOnlyMode;
+            Enabled = Constants.Settings.CloudMode != Lorvitor.ComponentModel.Mode.CloudMode.Review; // review mode: view only (no new sheets), as the main window has it
         }
 
         public override bool Visible

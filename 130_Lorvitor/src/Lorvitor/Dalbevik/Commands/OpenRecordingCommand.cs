@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.CommonStrings;
 using Lorvitor.SystemUI;
 
@@ -21,7 +22,7 @@ namespace Lorvitor.Dalbevik.Commands
         protected override void UpdateUI(IWorkspace workspace)
         {
             Visible = true;
-            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.OnPremise;
+            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.None; // on premise: not in cloud mode
         }
 
         protected override async Task Execute(IWorkspace workspace)
@@ -46,7 +47,7 @@ namespace Lorvitor.Dalbevik.Commands
 
                 // This is checked even when the browse was cancelled, so any status left from an
                 // earlier open still shows the warning.
-                if (workspace.OpenStatus == OpenStatus.CannotOpenInUseElseWhere)
+                if (workspace.OpenStatus == OpenStatus.InUse)
                 {
                     MessageBoxEx.Show(Strings.CantOpenRecordingBecauseInUseElseWhere, Strings.CantOpenRecording, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
