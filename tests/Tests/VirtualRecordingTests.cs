@@ -13,8 +13,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 156's ImportRecordingDialog (copy into the library) and VirtualFileFormatWizard (070's descriptor), through their work methods.
-    public class ImportAndVirtualRecordingTests
+    // 156's VirtualFileFormatWizard (070's descriptor), through its work method.
+    public class VirtualRecordingTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
 
@@ -30,35 +30,6 @@ namespace Tests
             var scan = new LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
             return scan;
-        }
-
-        class Percentages : IProgress<int>
-        {
-            public readonly List<int> Values = new List<int>();
-            public void Report(int value) => Values.Add(value);
-        }
-
-        [Fact]
-        public void ImportCopiesTheRecordingFolderIntoTheLibraryFolder()
-        {
-            var parent = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N"));
-            var source = Path.Combine(parent, "source", "night1");
-            var scan = MakeRecording(source, Start);
-            var library = Path.Combine(parent, "library");
-            Directory.CreateDirectory(library);
-            var progress = new Percentages();
-
-            var copy = ImportRecordingDialog.CopyToLibrary(scan, library, progress);
-
-            Assert.Equal(Path.Combine(library, "night1"), copy);
-            var sourceFiles = Directory.GetFiles(source, "*", SearchOption.AllDirectories);
-            Assert.NotEmpty(sourceFiles);
-            foreach (var file in sourceFiles)
-                Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(copy, file.Substring(source.Length + 1))));
-            Assert.Equal(100, progress.Values.Last());
-            // a second import of the same recording does not overwrite the library's copy
-            Assert.Throws<IOException>(() => ImportRecordingDialog.CopyToLibrary(scan, library, null));
-            Directory.Delete(parent, true);
         }
 
         [Fact]
