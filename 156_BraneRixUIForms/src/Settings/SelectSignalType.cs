@@ -89,7 +89,7 @@ namespace BraneRix.UI.Forms.Settings {
 
             if (string.IsNullOrEmpty(cbPrimary.Text.Trim()) == false) {
                 // Find matches for secondary and tertiary
-                SignalTypeInfo[] basicTypes = SignalTypeInfo.FindTypesMatching(cbPrimary.Text, types);
+                SignalTypeInfo[] basicTypes = SignalTypeInfo.FindFromMainType(cbPrimary.Text, types);
                 foreach (SignalTypeInfo info in basicTypes) {
                     // Both lists get the same subtypes, so the same subtype can be picked twice.
                     cbSecondary.Items.Add(info.Type.SubType);
@@ -99,7 +99,7 @@ namespace BraneRix.UI.Forms.Settings {
         }
 
         private void SelectSignalType_Load(object sender, EventArgs e) {
-            foreach (string primaryType in SignalTypeInfo.GetPrimaryTypes(types)) {
+            foreach (string primaryType in SignalTypeInfo.GetMainTypes(types)) {
                 cbPrimary.Items.Add(primaryType);
             }
 
