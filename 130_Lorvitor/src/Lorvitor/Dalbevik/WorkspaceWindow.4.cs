@@ -21,6 +21,7 @@ using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Lorvitor.Dalbevik.Dialogs;
+using BraneRix.Viewer;
 
 namespace Lorvitor.Dalbevik
 {
