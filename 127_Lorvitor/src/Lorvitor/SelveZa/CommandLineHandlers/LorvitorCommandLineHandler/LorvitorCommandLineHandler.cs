@@ -16,7 +16,9 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 
         public CommandlineActivation Activation
         {
-            get { return CommandlineActivation.SecondaryInstance; }
+            // SecondaryInstance is in no CommandlineActivation; the handler ignores the application it is given, builds its own
+            // and ends the run (a console run), which is Program's Immediate stage (null application, no UI after a handler ran)
+            get { return CommandlineActivation.Immediate; }
         }
 
         public bool CanHandle(string[] args)

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Application = BraneRix.UI.Core.Application;
+using CommandLineParser = BraneRix.Viewer.CommandLineParser;
 
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {

@@ -56,7 +56,8 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
         {
             // A device already found by an auto-detecting scan is reused only when it is an A1
             // portable device; any other device is rescanned from the configured device path.
-            var device = context.DownloadDeviceInformation is QuadeZo.QuadeZo.A1.A1PortableDeviceInformation
+            // (the A1 portable-device type is named by its full name: 098's A1PortableDeviceInformation is left out there)
+            var device = context.DownloadDeviceInformation?.GetType().FullName == "QuadeZo.QuadeZo.A1.A1PortableDeviceInformation"
                 ? context.DownloadDeviceInformation
                 : ConsoleDeviceUtilities.ScanDrive(context, context.Settings.DevicePath);
 
