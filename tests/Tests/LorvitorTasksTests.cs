@@ -190,6 +190,31 @@ namespace Tests
             Assert.StartsWith(FormattableString.Invariant($"{Start.AddSeconds(30)},{Start.AddSeconds(60)},{TimeSpan.FromSeconds(30)},{FullTypes.Sleep.S2}"), lines[2]);
         }
 
+        static LorvitorCommandLineTask NewTask(string name) => (LorvitorCommandLineTask)Activator.CreateInstance(
+            typeof(LorvitorExportSignalsTask).Assembly.GetType("Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler." + name, true), true);
+
+        [Fact]
+        public void DownloadAndExportRecording_CheckTheirInputsInOrder()
+        {
+            // /download: a destination, then a device (a folder with Device.ini)
+            var context = new Context();
+            Assert.False(NewTask("LorvitorDownloadTask").ExecuteWithOutput(context).Result);
+            context.Settings.BasePath = NewFolder();
+            context.Settings.DevicePath = NewFolder();
+            Assert.False(NewTask("LorvitorDownloadTask").ExecuteWithOutput(context).Result);
+            Assert.Equal(new[] { 100, 101 }, context.Errors);
+
+            // /export: a loaded recording, an .edf/.rec name, then an existing folder
+            var export = new Context();
+            Assert.False(NewTask("LorvitorExportRecordingTask").ExecuteWithOutput(export).Result);
+            export.Workspace = LoadedWorkspace.Of(null);
+            export.Settings.ExportRecordingPath = Path.Combine(NewFolder(), "night.txt");
+            Assert.False(NewTask("LorvitorExportRecordingTask").ExecuteWithOutput(export).Result);
+            export.Settings.ExportRecordingPath = Path.Combine(NewFolder(), "none", "night.EDF");
+            Assert.False(NewTask("LorvitorExportRecordingTask").ExecuteWithOutput(export).Result);
+            Assert.Equal(new[] { 1, 503, 502 }, export.Errors);
+        }
+
         [Fact]
         public void ArousalTool_ReportsEveryMissingInputTogether()
         {

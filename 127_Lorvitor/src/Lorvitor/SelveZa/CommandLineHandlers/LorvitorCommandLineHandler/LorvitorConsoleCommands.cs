@@ -178,7 +178,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 
             // Plugins are looked up here but added only after the built-in tasks. A null
             // application or plugin list gives an empty set.
-            var plugins = context.Application?.Plugins?.FindByType(PluginType.SelveZaLineTask) ?? System.Array.Empty<IPlugin>();
+            var plugins = context.Application?.Plugins?.FindByType(PluginType.CommandLineTask) ?? System.Array.Empty<IPlugin>();
 
             if (context.Settings.RunTxLinkAddCert)
             {

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
