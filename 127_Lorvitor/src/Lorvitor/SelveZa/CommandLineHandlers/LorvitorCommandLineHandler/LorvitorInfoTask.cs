@@ -254,7 +254,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             : string.Empty;
             // The status is always reported as Successful and the tags as empty, since a device
             // recording carries neither.
-            var status = RecordingStatus.Successful.ToString();
+            var status = "Successful"; // the name of RecordingStatus.Successful, a member in no part's RecordingStatus
             var recording_line = $"RecordingId={id}";
             var startDate_line = $"RecordingStart={startDate}";
             var status_line = $"RecordingStatus={status}";
