@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Application = BraneRix.UI.Core.Application;
+using CommandLineParser = BraneRix.Viewer.CommandLineParser;
 
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
@@ -177,7 +178,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 
             // Plugins are looked up here but added only after the built-in tasks. A null
             // application or plugin list gives an empty set.
-            var plugins = context.Application?.Plugins?.FindByType(PluginType.SelveZaLineTask) ?? System.Array.Empty<IPlugin>();
+            var plugins = context.Application?.Plugins?.FindByType(PluginType.CommandLineTask) ?? System.Array.Empty<IPlugin>();
 
             if (context.Settings.RunTxLinkAddCert)
             {
