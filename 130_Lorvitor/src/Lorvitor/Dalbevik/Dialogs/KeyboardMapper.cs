@@ -30,7 +30,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 		private TextBox _shortCutKeytextBox;
 		private Label _shortCutKeyLabel;
 		private Label _errorLabel;
-		private BraneRix.UI.Forms.SearchTextBox _findtextBox;
+		private BraneRix.UI.Forms.SearchBox _findtextBox;
 		private Button _assignKeyButton;
 		private LinkLabel _helpButton;
 		private FlowLayoutPanel flowLayoutPanel1;
@@ -375,7 +375,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 			this._errorLabel = new Label ();
 			this._assignKeyButton = new Button ();
 			this._helpButton = new LinkLabel ();
-			this._findtextBox = new BraneRix.UI.Forms.SearchTextBox ();
+			this._findtextBox = new BraneRix.UI.Forms.SearchBox ();
 			this._keyboardCommandsListView = new BraneRix.UI.Forms.ListViewX ();
 			this._labelColumn = new ColumnHeader ();
 			this._keyboardShortcutColumn = new ColumnHeader ();
