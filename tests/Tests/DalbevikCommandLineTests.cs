@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Security.Principal;
 using BraneRix.Data.Sqlite;
+using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Xunit;
@@ -12,8 +16,159 @@ namespace Tests
 {
     // Dalbevik.exe's command-line handlers (130). /upgrade runs in the real exe as a process: Program.Main runs the
     // Immediate handlers before the UI start (which stops at InitializeData under Mono) and ends when one handled the line.
+    // The others are made and called as Program.TestAndExecuteCommandline does (CanHandle, then Activate with the
+    // application); the application's own start can't run under Mono, so they get one that records what they call.
     public class DalbevikCommandLineTests
     {
+        static ICommandLineHandler Handler(string name) => (ICommandLineHandler)Activator.CreateInstance(
+            typeof(Lorvitor.Dalbevik.ApplicationUpgradeManager).Assembly.GetType("Lorvitor.Dalbevik.CommandLineHandlers." + name, true), true);
+
+        // Records every call ("Name(arg,...)") and answers from the given values (else null).
+        class Recording<T> : RealProxy
+        {
+            public readonly List<string> Calls = new List<string>();
+            readonly Dictionary<string, object> _answers;
+            Recording(Dictionary<string, object> answers) : base(typeof(T)) { _answers = answers; }
+            public static T Make(out List<string> calls, Dictionary<string, object> answers = null)
+            {
+                var proxy = new Recording<T>(answers ?? new Dictionary<string, object>());
+                calls = proxy.Calls;
+                return (T)proxy.GetTransparentProxy();
+            }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                Calls.Add(call.MethodName + "(" + string.Join(",", call.InArgs) + ")");
+                _answers.TryGetValue(call.MethodName, out var result);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static string NewDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "dalbevik-cmd-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void Admin_switch_sets_AdminMode_to_whether_the_user_is_in_the_Administrators_role()
+        {
+            var handler = Handler("AdminModeCommandLineHandler.AdminModeCommandLineHandler");
+            var isAdmin = new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
+            var saved = Lorvitor.ComponentModel.Constants.Settings.AdminMode;
+            try
+            {
+                Assert.Equal(CommandlineActivation.BeforeApplication, handler.Activation);
+                Assert.True(handler.CanHandle(new[] { "/ADMIN" }));
+                Assert.False(handler.CanHandle(new[] { "/administrator" }));
+                Assert.False(handler.CanHandle(new string[0]));
+
+                Lorvitor.ComponentModel.Constants.Settings.AdminMode = !isAdmin;
+                Assert.True(handler.Activate(null, null, "/admin").Result.Valid);
+                Assert.Equal(isAdmin, Lorvitor.ComponentModel.Constants.Settings.AdminMode);
+            }
+            finally { Lorvitor.ComponentModel.Constants.Settings.AdminMode = saved; }
+        }
+
+        [Fact]
+        public void Configure_switch_reads_the_recording_and_patient_from_a_json_file_and_refuses_a_wrong_unit()
+        {
+            var handler = new Lorvitor.Dalbevik.CommandLineHandlers.ConfigurePatientInfoCommandLineHandler.ConfigureRecordingCommandLineHandler();
+            var dir = NewDir();
+            var saved = Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration;
+            try
+            {
+                string Json(string heightUnit) => "{ \"Dalbevik\": { \"Configuration\": { \"RecordingID\": \"REC-17\" }, " +
+                    "\"Patient\": { \"ID\": \"P-4\", \"Name\": \"Anna B. Berg\", \"DOB\": \"19800131T000000\", \"Gender\": \"female\", " +
+                    "\"Height\": { \"_unit\": \"" + heightUnit + "\", \"__text\": 172 }, \"Weight\": { \"_unit\": \"kg\", \"__text\": 61.5 } }, " +
+                    "\"StudyTypes\": [ \"PSG\", \"HST\" ] } }";
+                var good = Path.Combine(dir, "good.json");
+                var bad = Path.Combine(dir, "bad.json");
+                File.WriteAllText(good, Json("cm"));
+                File.WriteAllText(bad, Json("in"));
+                Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration = null;
+
+                Assert.Equal(CommandlineActivation.Application, handler.Activation);
+                Assert.True(handler.CanHandle(new[] { "/Configure", good }));
+                var refused = handler.Activate(null, null, "/configure", bad).Result;
+                Assert.False(refused.Valid);
+                Assert.Contains("Height must be given in cm", refused.ErrorMessage);
+                Assert.False(handler.Activate(null, null, "/configure", Path.Combine(dir, "none.json")).Result.Valid);
+                Assert.False(handler.ContinueOnFailedActivation);
+                Assert.Null(Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration);
+
+                var accepted = handler.Activate(null, null, "/configure", good).Result;
+                Assert.True(accepted.Valid, accepted.ErrorMessage);
+                var configuration = Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration;
+                Assert.Equal(good, configuration.SourceFile);
+                Assert.Equal("REC-17", configuration.RecordingId);
+                Assert.Equal(new[] { "PSG", "HST" }, configuration.StudyTypes);
+                var subject = configuration.SubjectInfo;
+                Assert.Equal("P-4", subject.ID);
+                Assert.Equal(("Anna", "Berg"), (subject.FirstName, subject.LastName));
+                Assert.Equal(GenderType.Female, subject.Gender);
+                Assert.Equal(new DateTime(1980, 1, 31), subject.DateOfBirth);
+                Assert.Equal(1.72, subject.Height, 6);
+                Assert.Equal(61.5, subject.Weight, 6);
+            }
+            finally
+            {
+                Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration = saved;
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
+        [Fact]
+        public void Gdt_switch_sets_the_GDT_Switch_setting_of_the_application()
+        {
+            var handler = Handler("GDTCommandLineHandler.GDTCommandLineHandler");
+            var settings = Recording<IAppSettings>.Make(out var settingsCalls);
+            var application = Recording<IApplication>.Make(out _, new Dictionary<string, object> { ["get_Settings"] = settings });
+
+            Assert.Equal(CommandlineActivation.Application, handler.Activation);
+            Assert.True(handler.CanHandle(new[] { "/GDT" }));
+            Assert.False(handler.CanHandle(new[] { "/gdtx" }));
+            // without an application (the Immediate stage) it does nothing
+            Assert.True(handler.Activate(null, null, "/gdt").Result.Valid);
+            Assert.True(handler.Activate(application, null, "/gdt").Result.Valid);
+
+            Assert.Equal(new[] { "SetBoolValue(GDT.Switch,True)" }, settingsCalls);
+        }
+
+        [Fact]
+        public void A_bare_path_argument_opens_its_recording_folder_rejoining_a_path_split_at_spaces()
+        {
+            var handler = Handler("FileOpenCommandlLineHandler.FileOpenCommandLineHandler");
+            var dir = NewDir();
+            var cwd = Environment.CurrentDirectory;
+            try
+            {
+                var folder = Path.Combine(dir, "Night 1");
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, "night.edf"), "");
+                var application = Recording<IApplication>.Make(out var calls);
+                // the shell split "Night 1/night.edf" at its space; the path is relative, as a Unix absolute path starts with
+                // "/" and the handler leaves those to the switches' handlers
+                var args = new[] { "Night", "1" + Path.DirectorySeparatorChar + "night.edf" };
+                Environment.CurrentDirectory = dir;
+
+                Assert.Equal(CommandlineActivation.Application, handler.Activation);
+                Assert.True(handler.CanHandle(args));
+                Assert.False(handler.CanHandle(new[] { "/gdt" }));
+                Assert.False(handler.CanHandle(new[] { "dalbevik:open" }));
+                Assert.False(handler.CanHandle(new[] { "Night", "2" }));
+                Assert.True(handler.Activate(application, null, args).Result.Valid);
+
+                Assert.Equal(new[] { "Open(Night 1)" }, calls);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
         // out/tests/Tests.dll (its CodeBase: xunit runs a shadow copy) -> out/
         static readonly string OutDir = Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(DalbevikCommandLineTests).Assembly.CodeBase).LocalPath));
 
