@@ -71,7 +71,7 @@ namespace TordaTor
 
         void ReportMessage(string message, Level level)
         {
-            _logger.Logger.Log(new LoggingEvent(new LoggingEventData { Level = level, Message = message }));
+            _logger.Logger.Log(typeof(ReportsUpgrader), level, message, null);
             // Only Info and All reach the caller's message callback; other levels are logged only.
             if (level == Level.Info || level == Level.All)
             {
