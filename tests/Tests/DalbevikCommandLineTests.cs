@@ -225,6 +225,7 @@ namespace Tests
                 Directory.CreateDirectory(home);
                 Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
 
+                // the handler upgrades only for a user in the Administrators role (root under Mono), as the tests run here
                 var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" /upgrade /q")
                 {
                     WorkingDirectory = OutDir,
