@@ -120,7 +120,7 @@ namespace BraneRix.UI.Core
                 {
                     try
                     {
-                        sm.RestoreSheet(sheet, true);
+                        sm.RestoreSheet(sheet, true, false, true); // 081's takes four: the whole sheet (not its layout only), with its saved name
                     }
                     catch
                     {
