@@ -14,6 +14,7 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         None = 0,
         VolumeChange = 1,
-        Scan = 2
+        Scan = 2,
+        LocalDevices = 4, NetworkDevices = 8 // 098's device listener (local portable/removable devices, UPnP network devices); new bits
     }
 }

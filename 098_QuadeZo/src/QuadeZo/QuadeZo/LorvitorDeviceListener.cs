@@ -464,7 +464,7 @@ namespace QuadeZo.QuadeZo
               Id = A1Constants.ProductId,
               Name = description.DeviceFriendlyName,
               Serial = description.DeviceSerialNumber,
-              Category = DeviceCategory.DownloadDevice,
+              Category = DeviceCategory.DownloadRecorder, // DownloadDevice: 086 names it DownloadRecorder
               HardwareVersion = description.SpecVersion,
               ConnectionType = ConnectionType.Other,
               FirmwareVersion = description.DeviceModelName.Split('/').LastOrDefault()

@@ -50,7 +50,7 @@ namespace QuadeZo.QuadeZo.A1
         private void InitializeDeviceInfo()
         {
             // The same id is passed to SetupParser when the template is read from WOZSETUP.INI.
-            Id = typeof(LorvitorA1OnlineDevice).FullName;
+            Id = "QuadeZo.QuadeZo.A1.LorvitorA1OnlineDevice" /* typeof(LorvitorA1OnlineDevice).FullName: that class is left out */;
             Name = Strings.LorvitorA1;
             Category = DeviceCategory.Sensor;
             // Reading DeviceModel parses DEV_INFO.INI and stores it in Model when Model is null,
@@ -125,7 +125,7 @@ namespace QuadeZo.QuadeZo.A1
                 if (streamWozSetup != null)
                 {
                     var setupParser = new SetupParser();
-                    _template = setupParser.ToTemplate(streamWozSetup.ReadAllText(Encoding.UTF8), typeof(LorvitorA1OnlineDevice).FullName);
+                    _template = setupParser.ToTemplate(streamWozSetup.ReadAllText(Encoding.UTF8), "QuadeZo.QuadeZo.A1.LorvitorA1OnlineDevice" /* typeof(LorvitorA1OnlineDevice).FullName: that class is left out */);
                     streamWozSetup.Close();
                 }
 
@@ -166,7 +166,7 @@ namespace QuadeZo.QuadeZo.A1
 
                 if (stream != null)
                 {
-                    Model = ComponentModel.IniFile.IniFile.ParseTextContent(stream.ReadAllText());
+                    Model = Lorvitor.ComponentModel.IniFile.IniFile.ParseTextContent(stream.ReadAllText());
                     stream.Close();
                 }
 
@@ -411,5 +411,8 @@ namespace QuadeZo.QuadeZo.A1
         }
 
         public string PortableDeviceId => this.portableDevice.Id;
+
+        /// <summary>True when the (removed) device is this one: same device id (vendor, product and serial).</summary>
+        public bool DeviceMatches(Device device) => device != null && this.portableDevice != null && device.Id == this.portableDevice.Id;
     }
 }
