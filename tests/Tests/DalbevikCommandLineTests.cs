@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Security.Principal;
+using BraneRix.Data.Sqlite;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
+using Xunit;
+
+namespace Tests
+{
+    // Dalbevik.exe's command-line handlers (130). /upgrade runs in the real exe as a process: Program.Main runs the
+    // Immediate handlers before the UI start (which stops at InitializeData under Mono) and ends when one handled the line.
+    // The others are made and called as Program.TestAndExecuteCommandline does (CanHandle, then Activate with the
+    // application); the application's own start can't run under Mono, so they get one that records what they call.
+    public class DalbevikCommandLineTests
+    {
+        static ICommandLineHandler Handler(string name) => (ICommandLineHandler)Activator.CreateInstance(
+            typeof(Lorvitor.Dalbevik.ApplicationUpgradeManager).Assembly.GetType("Lorvitor.Dalbevik.CommandLineHandlers." + name, true), true);
+
+        // Records every call ("Name(arg,...)") and answers from the given values (else null).
+        class Recording<T> : RealProxy
+        {
+            public readonly List<string> Calls = new List<string>();
+            readonly Dictionary<string, object> _answers;
+            Recording(Dictionary<string, object> answers) : base(typeof(T)) { _answers = answers; }
+            public static T Make(out List<string> calls, Dictionary<string, object> answers = null)
+            {
+                var proxy = new Recording<T>(answers ?? new Dictionary<string, object>());
+                calls = proxy.Calls;
+                return (T)proxy.GetTransparentProxy();
+            }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                Calls.Add(call.MethodName + "(" + string.Join(",", call.InArgs) + ")");
+                _answers.TryGetValue(call.MethodName, out var result);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static string NewDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "dalbevik-cmd-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void Admin_switch_sets_AdminMode_to_whether_the_user_is_in_the_Administrators_role()
+        {
+            var handler = Handler("AdminModeCommandLineHandler.AdminModeCommandLineHandler");
+            var isAdmin = new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
+            var saved = Lorvitor.ComponentModel.Constants.Settings.AdminMode;
+            try
+            {
+                Assert.Equal(CommandlineActivation.BeforeApplication, handler.Activation);
+                Assert.True(handler.CanHandle(new[] { "/ADMIN" }));
+                Assert.False(handler.CanHandle(new[] { "/administrator" }));
+                Assert.False(handler.CanHandle(new string[0]));
+
+                Lorvitor.ComponentModel.Constants.Settings.AdminMode = !isAdmin;
+                Assert.True(handler.Activate(null, null, "/admin").Result.Valid);
+                Assert.Equal(isAdmin, Lorvitor.ComponentModel.Constants.Settings.AdminMode);
+            }
+            finally { Lorvitor.ComponentModel.Constants.Settings.AdminMode = saved; }
+        }
+
+        [Fact]
+        public void Configure_switch_reads_the_recording_and_patient_from_a_json_file_and_refuses_a_wrong_unit()
+        {
+            var handler = new Lorvitor.Dalbevik.CommandLineHandlers.ConfigurePatientInfoCommandLineHandler.ConfigureRecordingCommandLineHandler();
+            var dir = NewDir();
+            var saved = Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration;
+            try
+            {
+                string Json(string heightUnit) => "{ \"Dalbevik\": { \"Configuration\": { \"RecordingID\": \"REC-17\" }, " +
+                    "\"Patient\": { \"ID\": \"P-4\", \"Name\": \"Anna B. Berg\", \"DOB\": \"19800131T000000\", \"Gender\": \"female\", " +
+                    "\"Height\": { \"_unit\": \"" + heightUnit + "\", \"__text\": 172 }, \"Weight\": { \"_unit\": \"kg\", \"__text\": 61.5 } }, " +
+                    "\"StudyTypes\": [ \"PSG\", \"HST\" ] } }";
+                var good = Path.Combine(dir, "good.json");
+                var bad = Path.Combine(dir, "bad.json");
+                File.WriteAllText(good, Json("cm"));
+                File.WriteAllText(bad, Json("in"));
+                Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration = null;
+
+                Assert.Equal(CommandlineActivation.Application, handler.Activation);
+                Assert.True(handler.CanHandle(new[] { "/Configure", good }));
+                var refused = handler.Activate(null, null, "/configure", bad).Result;
+                Assert.False(refused.Valid);
+                Assert.Contains("Height must be given in cm", refused.ErrorMessage);
+                Assert.False(handler.Activate(null, null, "/configure", Path.Combine(dir, "none.json")).Result.Valid);
+                Assert.False(handler.ContinueOnFailedActivation);
+                Assert.Null(Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration);
+
+                var accepted = handler.Activate(null, null, "/configure", good).Result;
+                Assert.True(accepted.Valid, accepted.ErrorMessage);
+                var configuration = Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration;
+                Assert.Equal(good, configuration.SourceFile);
+                Assert.Equal("REC-17", configuration.RecordingId);
+                Assert.Equal(new[] { "PSG", "HST" }, configuration.StudyTypes);
+                var subject = configuration.SubjectInfo;
+                Assert.Equal("P-4", subject.ID);
+                Assert.Equal(("Anna", "Berg"), (subject.FirstName, subject.LastName));
+                Assert.Equal(GenderType.Female, subject.Gender);
+                Assert.Equal(new DateTime(1980, 1, 31), subject.DateOfBirth);
+                Assert.Equal(1.72, subject.Height, 6);
+                Assert.Equal(61.5, subject.Weight, 6);
+            }
+            finally
+            {
+                Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration = saved;
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
+        [Fact]
+        public void Gdt_switch_sets_the_GDT_Switch_setting_of_the_application()
+        {
+            var handler = Handler("GDTCommandLineHandler.GDTCommandLineHandler");
+            var settings = Recording<IAppSettings>.Make(out var settingsCalls);
+            var application = Recording<IApplication>.Make(out _, new Dictionary<string, object> { ["get_Settings"] = settings });
+
+            Assert.Equal(CommandlineActivation.Application, handler.Activation);
+            Assert.True(handler.CanHandle(new[] { "/GDT" }));
+            Assert.False(handler.CanHandle(new[] { "/gdtx" }));
+            // without an application (the Immediate stage) it does nothing
+            Assert.True(handler.Activate(null, null, "/gdt").Result.Valid);
+            Assert.True(handler.Activate(application, null, "/gdt").Result.Valid);
+
+            Assert.Equal(new[] { "SetBoolValue(GDT.Switch,True)" }, settingsCalls);
+        }
+
+        [Fact]
+        public void A_bare_path_argument_opens_its_recording_folder_rejoining_a_path_split_at_spaces()
+        {
+            var handler = Handler("FileOpenCommandlLineHandler.FileOpenCommandLineHandler");
+            var dir = NewDir();
+            var cwd = Environment.CurrentDirectory;
+            try
+            {
+                var folder = Path.Combine(dir, "Night 1");
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, "night.edf"), "");
+                var application = Recording<IApplication>.Make(out var calls);
+                // the shell split "Night 1/night.edf" at its space; the path is relative, as a Unix absolute path starts with
+                // "/" and the handler leaves those to the switches' handlers
+                var args = new[] { "Night", "1" + Path.DirectorySeparatorChar + "night.edf" };
+                Environment.CurrentDirectory = dir;
+
+                Assert.Equal(CommandlineActivation.Application, handler.Activation);
+                Assert.True(handler.CanHandle(args));
+                Assert.False(handler.CanHandle(new[] { "/gdt" }));
+                Assert.False(handler.CanHandle(new[] { "dalbevik:open" }));
+                Assert.False(handler.CanHandle(new[] { "Night", "2" }));
+                Assert.True(handler.Activate(application, null, args).Result.Valid);
+
+                Assert.Equal(new[] { "Open(Night 1)" }, calls);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
+        // out/tests/Tests.dll (its CodeBase: xunit runs a shadow copy) -> out/
+        static readonly string OutDir = Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(DalbevikCommandLineTests).Assembly.CodeBase).LocalPath));
+
+        static void MakeSettingsDb(string path, Version version, string powerbandsXml, string signalGroup)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (var db = DefaultData.Create(path))
+            {
+                db.WriteVersion(version);
+                SettingsPropertiesManager.SaveDirect(db, "Settings", "ApplicationSettings", "Powerbands", powerbandsXml, false);
+                SettingsPropertiesManager.SaveDirect(db, "SignalGroup", signalGroup, "Label", signalGroup + " label", false);
+            }
+        }
+
+        static void Write(string path, string text)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+        }
+
+        [Fact]
+        public void Upgrade_switch_run_by_the_exe_upgrades_the_older_settings_databases_and_reports_from_Incoming()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-upgrade-" + Guid.NewGuid().ToString("N"));
+            // PathInfo: all-users settings at %PROGRAMDATA%\TelmeTec\Dalbevik, user settings at %LOCALAPPDATA%\Lorvitor Medical\Dalbevik.
+            // Without MONO_IOMAP these are folders with backslashes in their names, for Mono and the native SQLite alike (with
+            // MONO_IOMAP Mono maps them, but SQLite is handed the unmapped name and can't open the database).
+            var programData = Path.Combine(root, "pd");
+            var localAppData = Path.Combine(root, "lad");
+            var home = Path.Combine(root, "home");
+            var global = programData + @"\TelmeTec\Dalbevik";
+            var user = localAppData + @"\Lorvitor Medical\Dalbevik";
+            var incoming = Path.Combine(global, "Incoming");
+            try
+            {
+                // installed, older layout (6.0): a band and a signal group of the user's own; a FingerLink device in the user database
+                MakeSettingsDb(Path.Combine(global, "Dalbevik.en.ndb"), new Version(6, 0, 0, 0),
+                    PowerbandDescription.ToXml(new[] { new PowerbandDescription { Name = "Gamma", LowerBounds = 30, UpperBounds = 45 } }), "MyGroup");
+                var userDb = Path.Combine(user, "Dalbevik.en.ndb");
+                Directory.CreateDirectory(user);
+                using (var db = DefaultData.Create(userDb))
+                {
+                    db.WriteVersion(new Version(6, 0, 0, 0));
+                    var rooms = new Lorvitor.LocalSettingsProviders.RoomAndDeviceLocalSettingsProvider(db);
+                    rooms.SaveDevice(new DeviceInformation { Guid = Guid.NewGuid(), Id = "TelmeTec.FingerLinkDevice", Name = "FL", Serial = "1" });
+                    rooms.SaveDevice(new DeviceInformation { Guid = Guid.NewGuid(), Id = "Other.Device", Name = "Amp", Serial = "2" });
+                }
+                Write(Path.Combine(global, "Reports-en", "PSG.docx"), "old PSG");
+                Write(Path.Combine(global, "Reports-en", "My report.docx"), "mine");
+                // the new version's files (7.1) in Incoming
+                MakeSettingsDb(Path.Combine(incoming, "DB", "Dalbevik.en.ndb"), new Version(7, 1, 0, 0),
+                    PowerbandDescription.ToXml(PowerbandDescription.StandardBands), "EEG");
+                Write(Path.Combine(incoming, "Reports-en", "PSG.docx"), "new PSG");
+                Directory.CreateDirectory(home);
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+
+                // the handler upgrades only for a user in the Administrators role (root under Mono), as the tests run here
+                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" /upgrade /q")
+                {
+                    WorkingDirectory = OutDir,
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                };
+                start.EnvironmentVariables["PROGRAMDATA"] = programData;
+                start.EnvironmentVariables["LOCALAPPDATA"] = localAppData;
+                start.EnvironmentVariables["HOME"] = home;
+                foreach (var name in new[] { "MONO_IOMAP", "NGENCOMMONCONFIGURATIONPATH", "NGENCONFIGURATIONPATH", "NGENRECORDINGLIBRARYPATH" })
+                    start.EnvironmentVariables.Remove(name);
+                string output;
+                using (var process = Process.Start(start))
+                {
+                    var stdout = process.StandardOutput.ReadToEndAsync();
+                    var stderr = process.StandardError.ReadToEndAsync();
+                    Assert.True(process.WaitForExit(120000), "Dalbevik.exe /upgrade did not end");
+                    var log = Path.Combine(localAppData, "Lorvitor", "Dalbevik", "Logs", "Dalbevik.log");
+                    output = stdout.Result + stderr.Result + (File.Exists(log) ? File.ReadAllText(log) : "");
+                    Assert.True(process.ExitCode == 0, output);
+                }
+
+                using (var db = DefaultData.Create(Path.Combine(global, "Dalbevik.en.ndb")))
+                {
+                    Assert.Equal(new Version(7, 1, 0, 0), db.Version());
+                    var props = SettingsPropertiesManager.LoadFromExternal(db, "Settings", string.Empty);
+                    props.Name = "ApplicationSettings";
+                    Assert.Equal(new[] { "Delta", "Theta", "Alpha", "Sigma", "Beta", "Gamma" },
+                        PowerbandDescription.FromXml(props.GetStringValue("Powerbands", "")).Select(b => b.Name));
+                    var groups = SettingsPropertiesManager.LoadFromExternal(db, "SignalGroup", string.Empty).GetNames();
+                    Assert.Contains("EEG", groups);
+                    Assert.Contains("MyGroup", groups);
+                }
+                using (var db = DefaultData.Create(userDb))
+                {
+                    Assert.Equal(new Version(7, 1, 0, 0), db.Version());
+                    Assert.Equal(new[] { "Amp" }, new Lorvitor.LocalSettingsProviders.RoomAndDeviceLocalSettingsProvider(db).GetDevices().Select(d => d.Name));
+                }
+                Assert.Equal("new PSG", File.ReadAllText(Path.Combine(global, "Reports-en", "PSG.docx")));
+                Assert.Equal("mine", File.ReadAllText(Path.Combine(global, "Reports-en", "My report.docx")));
+                Assert.False(Directory.Exists(incoming), output);
+                // the old global database is kept in the run's backup folder under the user's documents
+                var backup = Directory.GetFiles(Path.Combine(home, "DalbevikUpgrade"), "Dalbevik.en.ndb", SearchOption.AllDirectories)
+                    .Single(f => f.Contains(Path.Combine("DB", "global", "local")));
+                using (var db = DefaultData.Create(backup))
+                {
+                    Assert.Equal(new Version(6, 0, 0, 0), db.Version());
+                }
+            }
+            finally
+            {
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
+    }
+}
