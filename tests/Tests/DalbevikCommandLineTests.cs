@@ -282,5 +282,35 @@ namespace Tests
                 try { Directory.Delete(root, true); } catch (IOException) { }
             }
         }
+
+        // 127's /lorvitor handler (Immediate) run by the exe: with no task switch it says so and ends, before any
+        // application is made. (A task run, e.g. /exportsignals, can't be checked here: the console application's
+        // InitializeData stops under Mono at FileInfo.GetAccessControl, and no file-format plugin is built to open a recording.)
+        [Fact]
+        public void Lorvitor_switch_alone_run_by_the_exe_selects_no_task_and_ends()
+        {
+            var root = NewDir();
+            try
+            {
+                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" /lorvitor")
+                {
+                    WorkingDirectory = OutDir,
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                };
+                start.EnvironmentVariables["LOCALAPPDATA"] = root;
+                start.EnvironmentVariables["HOME"] = root;
+                using (var process = Process.Start(start))
+                {
+                    var stdout = process.StandardOutput.ReadToEndAsync();
+                    var stderr = process.StandardError.ReadToEndAsync();
+                    Assert.True(process.WaitForExit(120000), "Dalbevik.exe /lorvitor did not end");
+                    Assert.True(process.ExitCode == 0, stdout.Result + stderr.Result);
+                    Assert.Equal("No command option selected, exiting.", stdout.Result.Trim());
+                }
+            }
+            finally { try { Directory.Delete(root, true); } catch (IOException) { } }
+        }
     }
 }
