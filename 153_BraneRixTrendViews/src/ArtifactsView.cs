@@ -156,7 +156,7 @@ namespace BraneRix.TrendViews
         /// Recomputes each quality over the report period's analysis time and the device events
         /// over the visible axis period.
         /// </summary>
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             ISignal spO2Signal = SignalUtility.GetSaturationSignal(Info.Workspace);
             ISignal airflowSignal = SignalUtility.GetCannulaFlowSignal(Info.Workspace);

@@ -242,7 +242,7 @@ namespace BraneRix.TrendViews
             }
         }
 
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             if (_co2signal != null)
             {

@@ -1,8 +1,6 @@
 using System;
 using BraneRix.ComponentModel;
-using BraneRix.UI.WinForms;
 using BraneRix.UI.Core;
-using BraneRix.ApplicationModel;
 
 namespace BraneRix.TrendViews
 {

@@ -251,7 +251,7 @@ namespace BraneRix.TrendViews
         /// limited and 30 normal give 10/40 = 0.25. With no periods it is 0/0 = NaN, shown as a
         /// grey, empty label.
         /// </summary>
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             IStatistics statistics = reportPeriod.InBed;
 

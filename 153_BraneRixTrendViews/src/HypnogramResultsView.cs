@@ -130,7 +130,7 @@ namespace BraneRix.TrendViews
         /// Latencies come from the analysis statistics, not from the in-bed statistics used by the
         /// tooltip.
         /// </summary>
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             IStatistics stats = reportPeriod.InAnalysis;
             SleepStatistics sleepStats = new SleepStatistics(stats);

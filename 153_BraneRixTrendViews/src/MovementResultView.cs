@@ -129,7 +129,7 @@ namespace BraneRix.TrendViews
         /// Recomputes the badge texts and colors from the in-bed statistics. A NaN or zero result
         /// shows an empty gray badge instead of a value.
         /// </summary>
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             IStatistics stats = reportPeriod.InBed;
 

@@ -269,7 +269,7 @@ namespace BraneRix.TrendViews
 
 			smallFont.Dispose();
 		}
-		public override void UpdateResultValues(LorvitorStatistics.StatsInPeriod reportPeriod)
+		public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
 		{
 			IStatistics stats = reportPeriod.InBed;
 

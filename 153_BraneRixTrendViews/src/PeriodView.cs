@@ -1,10 +1,11 @@
 using System;
 using System.Text;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Forms;
 using System.Windows.Forms;
 using Lorvitor.ScoringEngine.Core;
+using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.TrendViews
 {
@@ -60,7 +61,7 @@ namespace BraneRix.TrendViews
 
                     using (Font font = new Font("Tahoma", 9, FontStyle.Regular, GraphicsUnit.Pixel))
                     {
-                        string str = ReportFormat.DurationSeconds(_longestMarker.Period.Duration) + "s";
+                        string str = ReportFormat.DurationSeconds(_longestMarker.Period.Duration, true) + "s";
                         Size textSize = TextRenderer.MeasureText(str, font);
                         // Midpoint of the longest marker; e.g. pixels 100 and 140 give 120, and
                         // the text is then centred on it.
@@ -114,7 +115,7 @@ namespace BraneRix.TrendViews
             CreateAndDrawToOffscreen();
         }
 
-        public override void UpdateResultValues(BraneRix.Statistics.StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             // Only rebuilds an existing buffer; before the first size change there is none and
             // this step does nothing.
@@ -330,7 +331,7 @@ namespace BraneRix.TrendViews
             builder.Append(marker.Period.From.ToLongTimeString());
             builder.Append(" , ");
             builder.Append(string.Format("{0}: ", BraneRix.CommonStrings.Strings.Duration));
-            builder.Append(Utilities.TimespanToFormatText(duration, true));
+            builder.Append(BraneRix.ComponentModel.Utilities.TimespanToFormatText(duration, true));
 
             if (showIntensity)
             {
@@ -343,7 +344,7 @@ namespace BraneRix.TrendViews
                     if (!double.IsNaN(peakToPeak))
                     {
                         builder.Append(", ");
-                        builder.Append(string.Format(BraneRix.CommonStrings.Strings.ValueB + " {0:G}{1}", peakToPeak, signal.Units));
+                        builder.Append(string.Format(BraneRix.CommonStrings.Strings.ValueB + " {0:G}{1}", peakToPeak, signal.Info.Unit));
                     }
                 }
             }

@@ -1,8 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
-using BraneRix.ParameterLibrary.Statistics;
+using Lorvitor.ComponentModel;
 using System.Drawing.Drawing2D;
 using Lorvitor.ScoringEngine.Core;
 using BraneRix.CommonStrings;
@@ -156,7 +155,7 @@ namespace BraneRix.TrendViews
 			DateTime from		= Info.TimeAxis.PixelToDate(pt.X-1);
 			DateTime to			= Info.TimeAxis.PixelToDate(pt.X+1);
 
-			IFindResult result	= this.Info.Workspace.Recording.Scorings.Active.Find(new BraneRix.ComponentModel.Period(from,to), Types.Position);
+			IFindResult result	= this.Info.Workspace.Recording.Scorings.Active.Find(new Period(from,to), Types.Position);
 
 			System.Text.StringBuilder builder = new System.Text.StringBuilder();
 
@@ -182,7 +181,7 @@ namespace BraneRix.TrendViews
 			base.MouseMove (pt);
 		}
 
-		private void CreateBasicInformationString( Marker marker, Marker lastMarker, ref System.Text.StringBuilder builder, BraneRix.ComponentModel.IEventType typeInfo )
+		private void CreateBasicInformationString( Marker marker, Marker lastMarker, ref System.Text.StringBuilder builder, IEventType typeInfo )
 		{
 			TimeSpan duration = marker.Period.Duration;
 
@@ -207,7 +206,7 @@ namespace BraneRix.TrendViews
 			builder.Append(" , ");
 
 			builder.Append(string.Format("{0}: ", Strings.Duration));
-			builder.Append( Utilities.TimespanToFormatText( duration, true ) );
+			builder.Append( BraneRix.ComponentModel.Utilities.TimespanToFormatText( duration, true ) );
 		}
 	}
 }

@@ -181,7 +181,7 @@ namespace BraneRix.TrendViews
 			}
 		}
 
-		public bool Visible
+		public virtual bool Visible
 		{
 			get { return _isVisible; }
 			set
@@ -309,9 +309,43 @@ namespace BraneRix.TrendViews
 				child.UpdateResultValues(reportPeriod);
 		}
 
-		public virtual Pair<string, Rectangle> GetResultToolTip(Point location)
+		// Results column and its tooltip (taken up by the views that override them): a parent draws
+		// its children's results; by default a view shows no results tooltip.
+		public virtual void DrawResults(Graphics canvas, int resultsWidth, bool isPrinting)
 		{
-			return new Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
+			foreach(var child in Children)
+				child.DrawResults(canvas, resultsWidth, isPrinting);
+		}
+
+		public virtual bool SupportsResultsToolTip
+		{
+			get { return false; }
+		}
+
+		public virtual Size ResultTooltipSize
+		{
+			get { return Size.Empty; }
+		}
+
+		public virtual void OnResultTooltipDraw(DrawToolTipEventArgs e)
+		{
+		}
+
+		// As in 145's copy of this class: the axis takes every move unless a view says otherwise.
+		public virtual bool AxisMouseMove(Point pt)
+		{
+			return true;
+		}
+
+		public virtual void Dispose()
+		{
+			foreach(var child in Children)
+				child.Dispose();
+		}
+
+		public virtual BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
+		{
+			return new BraneRix.ComponentModel.Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
 		}
 
 		public virtual void UpdateWithNewData()

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Core;
+using BraneRix.UI.Core.Polygons;
+using IWorkDone = Lorvitor.ComponentModel.UI.IWorkDone;
+using INotifyAsynchWorkDone = Lorvitor.ComponentModel.UI.INotifyAsynchWorkDone;
 
 using Drawing=System.Drawing;
 
@@ -105,7 +108,7 @@ namespace BraneRix.TrendViews
         {
             // The cache works in local pixel coordinates 0..width. DrawPolygonParts later
             // translates by bounds.X and Y.
-            _cache.SetScreenRange(new Range(0, bounds.Width));
+            _cache.SetScreenRange(new Range(0, bounds.Width), null);
             return _cache.GetPolygon(new Range(0, bounds.Width));
         }
 
@@ -180,7 +183,7 @@ namespace BraneRix.TrendViews
                         if (Info.TimeAxis.PixelToDate(part.Range.Start) >= signalStopTime)
                             break;
 
-                        _cache.UpdatePartWithNewData(part);
+                        _cache.UpdatePartWithNewData(part, null);
                     }
                 }
             }

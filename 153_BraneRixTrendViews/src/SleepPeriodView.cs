@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using System.Drawing.Drawing2D;
 
 namespace BraneRix.TrendViews
@@ -27,7 +27,7 @@ namespace BraneRix.TrendViews
 		private void DrawSleepPeriods( Graphics graphics, Rectangle bounds, bool isPrinting )
 		{
 			// Only the periods named Sleep in the report's analysis are drawn.
-			foreach( Period period in Info.ReportPeriod.InAnalysis[BraneRix.ParameterLibrary.Periods.NamedPeriods.Sleep].Periods.Content )
+			foreach( Period period in Info.ReportPeriod.InAnalysis[Lorvitor.ParameterLibrary.Periods.NamedPeriods.Sleep].Periods.Content )
 			{
 				if( !period.IsEmpty )
 				{

@@ -204,7 +204,7 @@ namespace BraneRix.TrendViews
 				DrawResultsLabel(canvas, averageDBLabel, db_label_bounds, isPrinting);
 			}
 		}
-		public override void UpdateResultValues(LorvitorStatistics.StatsInPeriod reportPeriod)
+		public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
 		{
 			IStatistics stats = reportPeriod.InBed;
 			// The share of in-bed time covered by snore-train periods; NaN leaves the box empty

@@ -322,7 +322,7 @@ namespace BraneRix.TrendViews
         /// A NaN rate, for example from zero time in bed, is mapped back to the "no value"
         /// sentinel, so the label draws grey and empty.
         /// </summary>
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             IStatistics statistics = reportPeriod.InBed;
 

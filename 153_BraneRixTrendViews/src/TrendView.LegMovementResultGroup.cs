@@ -142,7 +142,7 @@ namespace BraneRix.TrendViews
             DrawResultsLabel(canvas, lm2Title, rect2, isPrinting);
         }
 
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             IParameter lmIndexParameter = Info.Workspace.Application.Parameters.GetByName("LMIndex");
             IParameter lmInPLMIndexParameter = Info.Workspace.Application.Parameters.GetByName("LMinPLMIndex");

@@ -359,7 +359,7 @@ namespace BraneRix.TrendViews
         }
 
 
-        public override void UpdateResultValues(StatsInPeriod reportPeriod)
+        public override void UpdateResultValues(Lorvitor.ComponentModel.IStatsInPeriod reportPeriod)
         {
             if (_pulseSignal == null || _pulseSignal.Sessions.Count == 0)
             {
