@@ -85,14 +85,14 @@ namespace BraneRix.TrendViews
 			{ }
 
 			// First, add filter for EEG signals
-			eegSignal = new SignalDisplayFilter(eegSignal, HighPassFilterFrequency, LowPassFilterFrequency);
+			eegSignal = new SignalDisplayFilter(eegSignal, HighPassFilterFrequency, LowPassFilterFrequency, false, false, false, false);
 
 			// Without an ECG the EEG is shown with only the band-pass filter.
 			var ecgSignal = GetAvailableECG();
 			if (ecgSignal != null)
 			{
 				// Then, add filter for ECG signal
-				ecgSignal = new SignalDisplayFilter(ecgSignal, HighPassFilterFrequency, LowPassFilterFrequency);
+				ecgSignal = new SignalDisplayFilter(ecgSignal, HighPassFilterFrequency, LowPassFilterFrequency, false, false, false, false);
 
 				//Add the EcgAdaptiveFilter signal in order to create the bitmap with that filter.
 				//This is to create bitmaps with reduced EKG noise.
@@ -281,9 +281,9 @@ namespace BraneRix.TrendViews
 		/// <summary>
 		/// This view never shows a result tooltip.
 		/// </summary>
-		public override Pair<string, Rectangle> GetResultToolTip(Point location)
+		public override BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
 		{
-			return new Pair<string, Rectangle>(String.Empty, Rectangle.Empty);
+			return new BraneRix.ComponentModel.Pair<string, Rectangle>(String.Empty, Rectangle.Empty);
 		}
 
 		public override void DrawAxis(Graphics canvas, int axisWidth, bool isPrinting)
