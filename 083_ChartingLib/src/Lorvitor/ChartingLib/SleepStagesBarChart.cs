@@ -2,10 +2,8 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ParameterLibrary;
-using ScoringEngine.Core;
 using BraneRix.TrendViews;
 using BraneRix.UI.Forms;
-using BraneRix.UI.Forms.Charts;
 
 namespace Lorvitor.ChartingLib
 {
