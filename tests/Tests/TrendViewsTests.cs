@@ -1,5 +1,11 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using BraneRix.DataEngine;
+using BraneRix.Statistics;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using LorvitorUtilities = BraneRix.TrendViews.LorvitorUtilities;
 using BraneRix.TrendViews;
 using Lorvitor.ChartingLib.Settings;
 using Xunit;
@@ -44,6 +50,61 @@ namespace Tests
             Assert.Equal("Body", data.MarkerGroup);
             Assert.True(data.ShowXAxis);
             Assert.Null(method.Invoke(null, new object[] { "Position;1" }));
+        }
+
+        private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
+
+        /// <summary>150 s of a flat 1 Hz signal: the span the sleep period is sought in.</summary>
+        private sealed class FlatSession : Session
+        {
+            public FlatSession() : base(T0, 1, false) { }
+            public override DateTime StopTime => StartTime.AddSeconds(150);
+            public override long NumberOfSamples => 150;
+            public override double[] ReadSamples(long index, long length, ReadOptions options) => new double[Math.Max(0, Math.Min(150, index + length) - Math.Max(0, index))];
+        }
+
+        private sealed class FlatSignal : Signal
+        {
+            public FlatSignal() : base(new ChannelTemplate { Label = "SpO2", Type = new SignalType("SpO2"), SamplingRate = 1 })
+            {
+                Sessions.Add(new FlatSession());
+            }
+        }
+
+        [Fact]
+        public void SleepPeriodView_DrawsABarOverTheSleepPeriodOnly()
+        {
+            // Wake 0-30 s, N2 30-120 s, wake 120-150 s under a 150 s signal: the sleep period runs
+            // from the first sleep epoch to the end of the scoring (30-150 s), drawn at one pixel
+            // per second on the middle row of the view.
+            var t0 = T0;
+            var scorings = new Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, t0));
+            scoring.Add(new Marker(new Period(t0, TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));
+            for (int e = 1; e < 4; e++)
+                scoring.Add(new Marker(new Period(t0.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+            scoring.Add(new Marker(new Period(t0.AddSeconds(120), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));
+            var recording = new Recording(null, new Signals(new ISignal[] { new FlatSignal() }), scorings, null, null);
+            var whole = new Period(t0, TimeSpan.FromSeconds(150));
+            var statistics = new Statistics(scorings.Active, recording.Signals, recording.PeriodHandler, whole, null);
+
+            var axis = new BraneRix.UI.Core.TimeAxis();
+            axis.Initialize(t0, t0.AddSeconds(200), t0, TimeSpan.FromSeconds(200));
+            axis.SetAxisWidth(200, false);
+            var info = new SleepPlotInfo { ReportPeriod = new StatsInPeriod(statistics, whole), TimeAxis = axis };
+            var view = new SleepPeriodView(info, 20) { Bounds = new Rectangle(0, 0, 200, 20) };
+
+            using (var bitmap = new Bitmap(200, 20))
+            {
+                using (var g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.White);
+                    view.Render(g, true);
+                }
+                Assert.NotEqual(Color.White.ToArgb(), bitmap.GetPixel(75, 10).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(15, 10).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(180, 10).ToArgb());
+            }
         }
     }
 }
