@@ -2,6 +2,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using BraneRix.UI.Core;
 using BraneRix.ComponentModel;
+using Properties = BraneRix.TrendViews.Properties;
 
 namespace BraneRix.PelmeRel
 {

@@ -28,7 +28,7 @@ namespace BraneRix.TrendViews
 		/// <summary>
 		/// Negative, so the label under an icon is drawn one pixel up into the icon's bottom edge.
 		/// </summary>
-		private readonly int _textMargin = -1;
+		private int _textMargin = -1;
 		private int _axisFontSize = 7;
 		private bool _isVisible;
 
@@ -335,6 +335,55 @@ namespace BraneRix.TrendViews
 		public virtual bool AxisMouseMove(Point pt)
 		{
 			return true;
+		}
+
+		/// <summary>
+		/// Gap between the axis icon and its label (the Oximeter and Pulse views set their own).
+		/// </summary>
+		protected int TextMargin
+		{
+			get { return _textMargin; }
+			set { _textMargin = value; }
+		}
+
+		// Taken from 145's copy of this class.
+		/// <summary>
+		/// Returns the recording's signal of this type. Failing that, it returns the first other
+		/// member of the first group containing the type that the recording has. It returns null
+		/// when nothing is found or the workspace data is missing.
+		/// </summary>
+		protected ISignal CreateSignal(SignalType signalType)
+		{
+			if (Info?.Workspace?.Recording?.Signals == null)
+				return null;
+
+			var sig = Info.Workspace.Recording.Signals[signalType];
+			if (sig != null)
+				return sig;
+
+			if (Info?.Workspace?.Application?.SignalTypes?.Groups == null)
+				return null;
+
+			foreach (var group in Info.Workspace.Application.SignalTypes.Groups)
+			{
+				if (group.Contains(signalType))
+				{
+					foreach (var groupMemberSigType in group)
+					{
+						if (!groupMemberSigType.IsMatch(signalType))
+						{
+							sig = Info.Workspace.Recording.Signals[groupMemberSigType];
+							if (sig != null)
+								return sig;
+						}
+					}
+					// Only the first group that contains the type is searched. Later groups are
+					// never tried.
+					return null;
+				}
+			}
+
+			return sig;
 		}
 
 		public virtual void Dispose()

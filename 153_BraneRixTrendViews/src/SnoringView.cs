@@ -1,10 +1,11 @@
 using System;
 using System.Linq;
-using LorvitorComponentModel = BraneRix.ComponentModel;
+using LorvitorComponentModel = Lorvitor.ComponentModel;
 using LorvitorStatistics = BraneRix.Statistics;
 using System.Drawing;
 using BraneRix.UI;
-using BraneRix.ComponentModel;
+using BraneRix.PelmeRel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.TrendViews
 {
@@ -44,17 +45,17 @@ namespace BraneRix.TrendViews
 				_snoreSignalView = new SignalView(Color.FromArgb(120, 123, 171), signal, Info, 40);
 				// Only the decibel subtype turns on the threshold lines and the average-loudness
 				// box; every other code path keys off _dbTrace.
-				if (signal.Type.SubType == "Audio.dB")
+				if (signal.Info.Type.SubType == "Audio.dB")
 				{
 					_snoreSignalView.ValueAxis.SetLowHigh(55, 110);
 					_dbTrace = true;
 					AxisLabel += " dB";
 				}
-				else if (signal.Units.ToLower().Contains("bar"))
+				else if (signal.Info.Unit.ToLower().Contains("bar"))
 				{
 					_snoreSignalView.ValueAxis.SetLowHigh(0, 0.002);
 				}
-				else if (signal.Units.ToLower().Contains("snoring"))
+				else if (signal.Info.Unit.ToLower().Contains("snoring"))
 				{
 					_snoreSignalView.ValueAxis.SetLowHigh(-40, 40);
 				}
@@ -67,7 +68,7 @@ namespace BraneRix.TrendViews
 
 				AddChild(_snoreSignalView);
 
-				PeriodView snorePeriods = new PeriodView(Info, 4, Color.Green, BraneRix.ComponentModel.FullTypes.Snore.Train);
+				PeriodView snorePeriods = new PeriodView(Info, 4, Color.Green, FullTypes.Snore.Train);
 				_snoreSignalView.AddChild(snorePeriods);
 			}
 
@@ -227,7 +228,7 @@ namespace BraneRix.TrendViews
 					else
 					{
 						_averageDB = ((int)averageDB).ToString();
-						_averageDBColor = LorvitorComponentModel.ReportFormat.GetDecibelColor(averageDB, 255);
+						_averageDBColor = BraneRix.ComponentModel.ReportFormat.GetDecibelColor(averageDB, 255);
 					}
 				}
 			}
@@ -240,26 +241,26 @@ namespace BraneRix.TrendViews
 			else
 			{
 				_siValue = LorvitorComponentModel.ReportFormat.Percentage(snoreIndex, false);
-				_siColor = LorvitorComponentModel.ReportFormat.GetSnoreColor(snoreIndex, 255);
+				_siColor = BraneRix.ComponentModel.ReportFormat.GetSnoreColor(snoreIndex, 255);
 			}
 
 			base.UpdateResultValues(reportPeriod);
 		}
 
-		public override Pair<string, Rectangle> GetResultToolTip(Point location)
+		public override BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
 		{
 			if (_siBounds.Contains(location))
 			{
-				return new Pair<string, Rectangle>(Resources.Strings.DurationOfSnoreEpisodes, _siBounds);
+				return new BraneRix.ComponentModel.Pair<string, Rectangle>(Resources.Strings.DurationOfSnoreEpisodes, _siBounds);
 			}
 			// _adbBounds is laid out even when there is no decibel trace, so this check is reached
 			// only if the index box does not hold the point.
 			if (_adbBounds.Contains(location))
 			{
-				return new Pair<string, Rectangle>(BraneRix.CommonStrings.Strings.AverageDBExplained, _adbBounds);
+				return new BraneRix.ComponentModel.Pair<string, Rectangle>(BraneRix.CommonStrings.Strings.AverageDBExplained, _adbBounds);
 			}
 
-			return new Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
+			return new BraneRix.ComponentModel.Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
 		}
 	}
 }
