@@ -6,7 +6,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 using BraneRix.UI.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using BraneRix.PelmeRel;
 using BraneRix.Statistics;
 using NPlot;
 
@@ -48,11 +50,11 @@ namespace BraneRix.TrendViews
                 _leftLeftSignalView.ValueAxis.SetLowHigh(-0.002, 0.002);
                 // The periodic movement marks are the thicker line at top; the plain and twitch
                 // marks are thinner and sit 1 pixel lower.
-                PeriodView p1 = new PeriodView(info, 3, criteriaColor1, FullTypes.LimbMovements.Periodic & leftLegSignal.Type);
+                PeriodView p1 = new PeriodView(info, 3, criteriaColor1, FullTypes.LimbMovements.Periodic & leftLegSignal.Info.Type);
                 p1.PenHeight = 3;
                 p1.YMargin += 2;
                 _leftLeftSignalView.AddChild(p1);
-                PeriodView p2 = new PeriodView(info, 3, criteriaColor2, anyLimbCriteria & leftLegSignal.Type);
+                PeriodView p2 = new PeriodView(info, 3, criteriaColor2, anyLimbCriteria & leftLegSignal.Info.Type);
                 p2.PenHeight = 2;
                 p2.YMargin += 3;
                 _leftLeftSignalView.AddChild(p2);
@@ -65,11 +67,11 @@ namespace BraneRix.TrendViews
                     signalHeight = 55;
                 }
                 _rightLegSignalView = new SignalView(Color.FromArgb(93, 96, 153), rightLegSignal, info, signalHeight);
-                PeriodView p1 = new PeriodView(info, 3, criteriaColor1, FullTypes.LimbMovements.Periodic & rightLegSignal.Type);
+                PeriodView p1 = new PeriodView(info, 3, criteriaColor1, FullTypes.LimbMovements.Periodic & rightLegSignal.Info.Type);
                 p1.PenHeight = 3;
                 p1.YMargin += 2;
                 _rightLegSignalView.AddChild(p1);
-                PeriodView p2 = new PeriodView(info, 3, criteriaColor2, anyLimbCriteria & rightLegSignal.Type);
+                PeriodView p2 = new PeriodView(info, 3, criteriaColor2, anyLimbCriteria & rightLegSignal.Info.Type);
                 p2.PenHeight = 2;
                 p2.YMargin += 3;
                 _rightLegSignalView.AddChild(p2);
@@ -87,11 +89,11 @@ namespace BraneRix.TrendViews
             {
                 SignalView rightLegSignalView = new SignalView(Color.FromArgb(120, 123, 171), anyLegSignal, info, 55);
                 rightLegSignalView.ValueAxis.SetLowHigh(-0.002, 0.002);
-                PeriodView p1 = new PeriodView(info, 3, criteriaColor1, FullTypes.LimbMovements.Periodic & anyLegSignal.Type);
+                PeriodView p1 = new PeriodView(info, 3, criteriaColor1, FullTypes.LimbMovements.Periodic & anyLegSignal.Info.Type);
                 p1.PenHeight = 3;
                 p1.YMargin += 2;
                 rightLegSignalView.AddChild(p1);
-                PeriodView p2 = new PeriodView(info, 3, criteriaColor2, anyLimbCriteria & anyLegSignal.Type);
+                PeriodView p2 = new PeriodView(info, 3, criteriaColor2, anyLimbCriteria & anyLegSignal.Info.Type);
                 p2.PenHeight = 2;
                 p2.YMargin += 3;
                 rightLegSignalView.AddChild(p2);
@@ -161,7 +163,7 @@ namespace BraneRix.TrendViews
             else
             {
                 _limbMovementIndexValue = ReportFormat.Index(lmIndexInPLM, false);
-                _limbMovementIndexColor = ReportFormat.GetLMIColor(lmIndexInPLM, 255);
+                _limbMovementIndexColor = BraneRix.ComponentModel.ReportFormat.GetLMIColor(lmIndexInPLM, 255);
             }
             if (double.IsNaN(lmIndex))
             {
@@ -171,7 +173,7 @@ namespace BraneRix.TrendViews
             else
             {
                 _limbMovementIndexInPLMValue = ReportFormat.Index(lmIndex, false);
-                _limnMovementIndexInPLMColor = ReportFormat.GetLMIColor(lmIndex, 255);
+                _limnMovementIndexInPLMColor = BraneRix.ComponentModel.ReportFormat.GetLMIColor(lmIndex, 255);
             }
             base.UpdateResultValues(reportPeriod);
         }
