@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using BraneRix.UI.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using BraneRix.PelmeRel;
 using BraneRix.Statistics;
 using System.Windows.Forms;
 
@@ -267,8 +269,8 @@ namespace BraneRix.TrendViews
                     _etCO2AverageAll = stat.Average;
                     _etCO2MaxTime = stat.Max.Time;
                     _etCO2MaximumAll = stat.Max.Value;
-                    _etCO2AverageColor = ReportFormat.GetETCO2Color(_etCO2AverageAll, 255);
-                    _etCO2MaximumColor = ReportFormat.GetETCO2Color(_etCO2MaximumAll, 255);
+                    _etCO2AverageColor = BraneRix.ComponentModel.ReportFormat.GetETCO2Color(_etCO2AverageAll, 255);
+                    _etCO2MaximumColor = BraneRix.ComponentModel.ReportFormat.GetETCO2Color(_etCO2MaximumAll, 255);
                 }
                 else
                 {

@@ -8,7 +8,9 @@ using System.Drawing;
 using System.Drawing.Printing;
 using NPlot;
 using BraneRix.UI.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using BraneRix.PelmeRel;
 using BraneRix.Statistics;
 using Lorvitor.ScoringEngine.Core;
 
@@ -233,19 +235,19 @@ namespace BraneRix.TrendViews
             get { return true; }
         }
 
-        public override Pair<string, Rectangle> GetResultToolTip(Point location)
+        public override BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
         {
             if (_minBounds.Contains(location))
             {
-                return new Pair<string, Rectangle>(Resources.Strings.MinPulseValueTooltip, _minBounds);
+                return new BraneRix.ComponentModel.Pair<string, Rectangle>(Resources.Strings.MinPulseValueTooltip, _minBounds);
             }
             if (_maxBounds.Contains(location))
             {
-                return new Pair<string, Rectangle>(Resources.Strings.MaxPulseValueTooltip, _maxBounds);
+                return new BraneRix.ComponentModel.Pair<string, Rectangle>(Resources.Strings.MaxPulseValueTooltip, _maxBounds);
             }
             if (_averageBounds.Contains(location))
             {
-                return new Pair<string, Rectangle>(Resources.Strings.AveragePuseValueTooltip, _averageBounds);
+                return new BraneRix.ComponentModel.Pair<string, Rectangle>(Resources.Strings.AveragePuseValueTooltip, _averageBounds);
             }
             return base.GetResultToolTip(location);
         }

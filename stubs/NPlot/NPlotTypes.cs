@@ -3,7 +3,13 @@
 // PointD/RectangleD are double-precision world coordinates).
 namespace NPlot
 {
-    public class Axis { }
+    public class Axis
+    {
+        // Called by 153's trend-view histogram tooltips: the axis title and its world range.
+        public string Label { get; set; }
+        public double WorldMin { get; set; }
+        public double WorldMax { get; set; }
+    }
 
     public class PhysicalAxis { }
 
