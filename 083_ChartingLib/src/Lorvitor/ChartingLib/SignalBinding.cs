@@ -1,7 +1,7 @@
+// Written for this build: SignalBinding came with no part. From its one caller (SpectogramChart.FindInputSignal): a chart's
+// binding to its input signal, named by the signal group the input is found in (as the chart settings' InputSignalGroup).
 namespace Lorvitor.ChartingLib
 {
-	// Written for this build: the chart setting naming the signal group a chart reads (SpectogramChart's
-	// FindInputSignal takes it; the class is in no part). Only the member its caller reads.
 	public class SignalBinding
 	{
 		public string InputSignalGroup;

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace Lorvitor.Dalbevik.Commands
 {
@@ -15,7 +16,7 @@ namespace Lorvitor.Dalbevik.Commands
         protected override void UpdateUI(IWorkspace workspace)
         {
             // Only on-premise mode allows creating a workspace.
-            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.OnPremise;
+            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.None; // on premise: not in cloud mode
         }
 
         protected override Task Execute(IWorkspace workspace)
