@@ -28,7 +28,7 @@ namespace BraneRix.TrendViews
 		/// <summary>
 		/// Negative, so the label under an icon is drawn one pixel up into the icon's bottom edge.
 		/// </summary>
-		private readonly int _textMargin = -1;
+		private int _textMargin = -1;
 		private int _axisFontSize = 7;
 		private bool _isVisible;
 
@@ -181,7 +181,7 @@ namespace BraneRix.TrendViews
 			}
 		}
 
-		public bool Visible
+		public virtual bool Visible
 		{
 			get { return _isVisible; }
 			set
@@ -309,9 +309,92 @@ namespace BraneRix.TrendViews
 				child.UpdateResultValues(reportPeriod);
 		}
 
-		public virtual Pair<string, Rectangle> GetResultToolTip(Point location)
+		// Results column and its tooltip (taken up by the views that override them): a parent draws
+		// its children's results; by default a view shows no results tooltip.
+		public virtual void DrawResults(Graphics canvas, int resultsWidth, bool isPrinting)
 		{
-			return new Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
+			foreach(var child in Children)
+				child.DrawResults(canvas, resultsWidth, isPrinting);
+		}
+
+		public virtual bool SupportsResultsToolTip
+		{
+			get { return false; }
+		}
+
+		public virtual Size ResultTooltipSize
+		{
+			get { return Size.Empty; }
+		}
+
+		public virtual void OnResultTooltipDraw(DrawToolTipEventArgs e)
+		{
+		}
+
+		// As in 145's copy of this class: the axis takes every move unless a view says otherwise.
+		public virtual bool AxisMouseMove(Point pt)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Gap between the axis icon and its label (the Oximeter and Pulse views set their own).
+		/// </summary>
+		protected int TextMargin
+		{
+			get { return _textMargin; }
+			set { _textMargin = value; }
+		}
+
+		// Taken from 145's copy of this class.
+		/// <summary>
+		/// Returns the recording's signal of this type. Failing that, it returns the first other
+		/// member of the first group containing the type that the recording has. It returns null
+		/// when nothing is found or the workspace data is missing.
+		/// </summary>
+		protected ISignal CreateSignal(SignalType signalType)
+		{
+			if (Info?.Workspace?.Recording?.Signals == null)
+				return null;
+
+			var sig = Info.Workspace.Recording.Signals[signalType];
+			if (sig != null)
+				return sig;
+
+			if (Info?.Workspace?.Application?.SignalTypes?.Groups == null)
+				return null;
+
+			foreach (var group in Info.Workspace.Application.SignalTypes.Groups)
+			{
+				if (group.Contains(signalType))
+				{
+					foreach (var groupMemberSigType in group)
+					{
+						if (!groupMemberSigType.IsMatch(signalType))
+						{
+							sig = Info.Workspace.Recording.Signals[groupMemberSigType];
+							if (sig != null)
+								return sig;
+						}
+					}
+					// Only the first group that contains the type is searched. Later groups are
+					// never tried.
+					return null;
+				}
+			}
+
+			return sig;
+		}
+
+		public virtual void Dispose()
+		{
+			foreach(var child in Children)
+				child.Dispose();
+		}
+
+		public virtual BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
+		{
+			return new BraneRix.ComponentModel.Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
 		}
 
 		public virtual void UpdateWithNewData()
