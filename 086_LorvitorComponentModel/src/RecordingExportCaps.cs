@@ -20,6 +20,12 @@ namespace Lorvitor.ComponentModel
 		NoDerivedSignals = 1 << 7,
 		// named by 156's ExportProgressDialog: the exporter takes the active scoring's markers / markers filtered by type
 		ScoringMarkers = 1 << 8,
-		FilterTypes = 1 << 9
+		FilterTypes = 1 << 9,
+		// named by 110's LorvitorExportPlugin (".lorvitor" export): it can be exported, signals carry labels, several
+		// periods / several signals may be chosen for one export
+		Exportable = 1 << 10,
+		SignalLabeling = 1 << 11,
+		AllowsMultiplePeriods = 1 << 12,
+		AllowsMultipleSignals = 1 << 13
 	}
 }

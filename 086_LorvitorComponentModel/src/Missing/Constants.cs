@@ -61,6 +61,45 @@ namespace Lorvitor.ComponentModel.Constants
 	public static class Files
 	{
 		public const string BackupDatabaseFileName = "Backup.ndb";
+
+		// 110's LorvitorFileFormatScanner (native Dalbevik recordings) reads the following.
+		/// <summary>The data file 111's writer writes, one per channel (LorvitorFileFormat.CreateSignal: "&lt;label&gt;.bin";
+		/// 111's Legacy.File.Extension, the scan result's Type).</summary>
+		public const string HostApplicationFileExtension = ".bin";
+		/// <summary>The other data file extension 111's LorvitorScanResult reads headers from (Legacy.File.Extension_AS1,
+		/// 020's LorvitorDefs.LorvitorIntermediateFileExtension): the device's intermediate file.</summary>
+		public const string HostApplicationFileWoutR2Extension = ".nif";
+		/// <summary>A recording's workspace database: 086's RecordingStorage.OriginalWorkspacePath is "&lt;name&gt;.ndb".</summary>
+		public const string WorkspaceDataFilePattern = "*.ndb";
+		/// <summary>Chosen (no part gives it): the workspace's state database beside the header, matched by the pattern above.</summary>
+		public const string WorkspaceStateFile = "WorkspaceState.ndb";
+		/// <summary>Chosen (no part gives it): a study archived into one file, as 014's cloud connector keeps a study ("abc.zip").</summary>
+		public const string StudyArchive = ".zip";
+	}
+
+	/// <summary>File patterns of 110's LorvitorFileFormatScanner. The *FilePattern/*SimplifiedPattern members are regular
+	/// expressions for FileReader.FindFiles (matched against the file name); Pradition/SignalII are wildcards for
+	/// Directory.GetFiles. Values: the numbered forms follow the file names 020's DeviceFileUtilities parses, the plain
+	/// forms 111's writer ("&lt;label&gt;.bin", one recording); Pradition/SignalII are chosen (see each).</summary>
+	public static class Plugins
+	{
+		public static class Dalbevik
+		{
+			/// <summary>Data files split into numbered parts ("night_1.bin", "night_2.bin"), grouped by the scanner.</summary>
+			public const string HostApplicationDataFilePattern = @"_\d+\.bin$";
+			/// <summary>Second-generation device store files "07_ab12f.nif" (020 DeviceFileUtilities.GetIndexFromFileSecondGen).</summary>
+			public const string StreamingSampleStoreFilePattern = @"\d{2}_[a-f0-9]{5}\.nif$";
+			/// <summary>First-generation numbered store files "Data_1.nif"/"Data1.nif" (020 DeviceFileUtilities.GetIndexFromFile).</summary>
+			public const string StreamingSampleStoreFileSimplifiedPattern = @"^Data_?\d+\.nif$";
+			/// <summary>Fallback: any data file, as 111's writer writes them ("thorax.bin"); all form one recording.</summary>
+			public const string HostApplicationDataFileSimplifiedPattern = @"\.bin$";
+			/// <summary>Fallback: any intermediate store file.</summary>
+			public const string StreamingSampleStoreFileSimplifiedFilePattern = @"\.nif$";
+			/// <summary>Chosen: the extra data files 022's scanner adds to multi-part sets ("*.data*").</summary>
+			public const string PraditionDataFilePattern = "*.data*";
+			/// <summary>Chosen: the second-generation data files 022's scanner looks for (".lorvitor2").</summary>
+			public const string SignalIIDataFilePattern = "*.lorvitor2";
+		}
 	}
 
 	/// <summary>Windows' long-path prefixes: local \\?\C:\..., network \\?\UNC\server\share\....</summary>

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Linq;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // 110's file-format plugin (JaltaLia, build/Lorvitor) finds a recording written by 111's writer in its folder.
+    public class DalbevikFileFormatTests
+    {
+        [Fact]
+        public void JaltaLiasScannerFindsTheWrittenRecordingWithItsSignals()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lorvitor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var start = new DateTime(2024, 3, 1, 22, 0, 0);
+            foreach (var (type, label) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax"), (SignalTypes.AbdomenBeltAC, "Abdomen") })
+            {
+                var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = 10, Format = DataFormat.Int16, Scale = 1, HASH = "rec-1" };
+                var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
+                signal.CreateSession(start);
+                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, 50).Select(i => (double)i).ToArray()));
+                signal.ActiveSession.Close();
+                signal.Dispose();
+            }
+
+            var results = new BraneRix.DataEngine.LorvitorFileFormat.JaltaLia().CreateScanner().ScanPath(dir);
+
+            var scan = Assert.IsType<LorvitorScanResult>(Assert.Single(results));
+            Assert.Equal("rec-1", scan.Info.RecID);
+            Assert.Equal(2, scan.Files.Length);
+            var manager = new Lorvitor.DataManagement.LoadManager(scan, null, new LorvitorFileFormat(), null, false);
+            manager.Load(System.Threading.CancellationToken.None).Wait();
+            var signals = manager.Recording.Signals;
+            Assert.Equal(2, signals.Count);
+            Assert.Equal(Enumerable.Range(0, 50).Select(i => (double)i).ToArray(), signals[SignalTypes.AbdomenBeltAC].Sessions.Items.Single().ReadSamples(0, 50, ReadOptions.None));
+            foreach (var s in signals.OfType<IDisposable>()) s.Dispose();
+        }
+    }
+}
