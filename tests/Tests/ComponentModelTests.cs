@@ -11,50 +11,22 @@ namespace Tests
     [Collection("PluginLoader")] // PluginLoader's cache is process-wide: not in parallel with UICoreTests' AppPlugins test
     public class ComponentModelTests
     {
-        const string PluginSource = @"
-using System;
-using Lorvitor.ComponentModel;
-public class SamplePlugin : IPlugin
-{
-    public string ID => ""SAMPLE_PLUGIN"";
-    public string Name => ""Sample"";
-    public string Description => """";
-    public LicensingStatus Licensing => LicensingStatus.NoneRequired;
-    public PluginType Type => PluginType.Sheet;
-    public PluginStatus Status { get; set; }
-    public Version Version => new Version(1, 0);
-}
-public abstract class AbstractPlugin : IPlugin
-{
-    public abstract string ID { get; }
-    public string Name => """";
-    public string Description => """";
-    public LicensingStatus Licensing => LicensingStatus.NoneRequired;
-    public PluginType Type => PluginType.Sheet;
-    public PluginStatus Status { get; set; }
-    public Version Version => null;
-}
-public class NotAPlugin { }
-";
-
         [Fact]
-        public void PluginLoader_finds_the_exported_IPlugin_of_a_dll_in_the_Plugins_folder()
+        public void PluginLoader_finds_the_programs_file_format_and_export_plugins_in_a_Plugins_folder()
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            var options = new CompilerParameters { OutputAssembly = Path.Combine(plugins, "Sample.Plugin.dll") };
-            options.ReferencedAssemblies.Add("System.dll");
-            options.ReferencedAssemblies.Add(typeof(IPlugin).Assembly.Location);
-            var result = new CSharpCodeProvider().CompileAssemblyFromSource(options, PluginSource);
-            Assert.False(result.Errors.HasErrors, string.Join("\n", result.Errors.Cast<CompilerError>()));
+            // 110's plugin assembly (build/Lorvitor → out/Plugins/Lorvitor.dll), as the program's output folder holds it
+            var dll = new Uri(typeof(BraneRix.DataEngine.LorvitorFileFormat.JaltaLia).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
             File.WriteAllText(Path.Combine(plugins, "readme.txt"), "not a plugin");
 
             ForgetLoadedPlugins();
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler) null, plugins);
 
-            var plugin = Assert.Single(found);
-            Assert.Equal("SAMPLE_PLUGIN", plugin.ID);
-            Assert.Equal(PluginType.Sheet, plugin.Type);
+            Assert.Equal(new[] { "BraneRix.DataEngine.LorvitorFileFormat.JaltaLia", "Lorvitor.DalbevikFileFormat.LorvitorExportPlugin" },
+                found.Select(p => p.GetType().FullName).OrderBy(n => n));
+            Assert.Equal(PluginType.FileFormat, found.Single(p => p.ID == "E6162738-C1E7-11E0-B338-AFBC4924019B").Type);
         }
 
         // PluginLoader keeps the first load for the whole process; the tests of this class (run one by one) each load their own folder.
