@@ -6,6 +6,7 @@ namespace BraneRix.ComponentModel
     public enum AliasTypes
     {
         Signal,
-        Marker
+        Marker,
+        ByType // name 156's SignalMappingEditor uses (an alias found by the signal's source type)
     }
 }

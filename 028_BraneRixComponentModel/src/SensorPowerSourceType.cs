@@ -8,6 +8,7 @@ namespace BraneRix.ComponentModel
         /// <summary>AC is applied on the signal for sensor combustion.</summary>
         AC = 1,
         /// <summary>DC is applied on the signal for sensor combustion.</summary>
-        DC = 2
+        DC = 2,
+        ConstantCurrent, ConstantVoltage // names 156's AddEditSensorDialog uses (external power of a sensor)
     }
 }

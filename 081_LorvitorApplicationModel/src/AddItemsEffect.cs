@@ -8,6 +8,7 @@ namespace Lorvitor.ApplicationModel
 		None,
 		Copy,
 		Move,
-		Link
+		Link,
+		ShouldAddAsNew // name 156's AskUserAboutDragOperations uses (the drop handler wants the items added as new)
 	}
 }

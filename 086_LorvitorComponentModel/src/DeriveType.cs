@@ -9,6 +9,7 @@ namespace Lorvitor.ComponentModel
         Epoch = 2,
         Epoch3D = 3,
         Event = 4,
-        Custom = 5
+        Custom = 5,
+        PointByPoint, Integration, Filter, Analysis // names 156's CustomDerivedSignalBridge uses (its default derive types)
     }
 }

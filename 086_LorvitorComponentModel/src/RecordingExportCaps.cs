@@ -20,6 +20,7 @@ namespace Lorvitor.ComponentModel
 		NoDerivedSignals = 1 << 7,
 		// named by 156's ExportProgressDialog: the exporter takes the active scoring's markers / markers filtered by type
 		ScoringMarkers = 1 << 8,
-		FilterTypes = 1 << 9
+		FilterTypes = 1 << 9,
+		DerivedSignalsOnly = 1 << 10 // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
 	}
 }

@@ -189,7 +189,7 @@ namespace BraneRix.UI.Forms
             {
                 // Synchronized playback is switched off before the time axis is moved to the
                 // stored marker, and that marker is then selected on the sheet.
-                _workspace.SynchedPlaybackMode = PlayBackMode.None;
+                _workspace.SynchedPlaybackMode = PlayBackMode.Stopped;
                 _workspace.ActiveSignalSheet.TimeAxis.Center = _selectedItem.ScoredMarker.Period.Center;
                 _workspace.ActiveSignalSheet.SelectedMarker = _selectedItem.ScoredMarker;
                 return;
@@ -198,7 +198,7 @@ namespace BraneRix.UI.Forms
             // The marker goes at the center of the visible time axis, or at the current time while
             // a device is connected. It always covers one second.
             DateTime sms = _workspace.ActiveSignalSheet.TimeAxis.Center;
-            if (_workspace.DeviceStatus == DeviceStatus.Connected)
+            if (_workspace.DeviceStatus == DeviceStatus.Online)
                 sms = DateTime.Now;
 
             Period cp = new Period(sms, TimeSpan.FromSeconds(1));
@@ -212,7 +212,7 @@ namespace BraneRix.UI.Forms
 
             // Only one calibration marker is allowed inside the new one-second period. If one is
             // found, nothing is added and the selection does not advance.
-            IFindResult result = _workspace.Recording.Scorings.Active.Find(cp, Period.Relation.Inside, FullTypes.Technician.BioCal); 
+            IFindResult result = _workspace.Recording.Scorings.Active.Find(cp, Period.Relation.LiesWithin, FullTypes.Technician.BioCal); 
             if (result.Count > 0)
             {
                 MessageBoxEx.Show(Strings.AnotherBioCalibrationEventInPlace, Strings.BioCalibration, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -289,12 +289,12 @@ namespace BraneRix.UI.Forms
             BioCalItemControl newSelectedItem = null;
             // Markers already scored in the active period are matched to steps by stepid, so
             // reopening a procedure shows its progress.
-            IFindResult result = _workspace.Recording.Scorings.Active.Find(_workspace.Periods.Active, Period.Relation.Inside, FullTypes.Technician.BioCal);
+            IFindResult result = _workspace.Recording.Scorings.Active.Find(_workspace.Periods.Active, Period.Relation.LiesWithin, FullTypes.Technician.BioCal);
 
             // Items dock to the top, and each control added later ends up above the ones before
             // it, so adding the steps in reverse shows them in procedure order. The last one
             // added, the first step, is selected and has the highest index in Controls.
-            foreach (var step in _activeSteps.Reverse<BioCalibrationStep>())
+            foreach (var step in Enumerable.Reverse(_activeSteps))
             {
                 BioCalItemControl item = new BioCalItemControl(this, step);
                 item.Dock = DockStyle.Top;

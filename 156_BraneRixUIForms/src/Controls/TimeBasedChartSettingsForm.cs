@@ -27,29 +27,29 @@ namespace BraneRix.UI.Forms.Controls
 
             // Tags must be set before the switch below checks buttons, because each Checked change
             // runs RadioButtonsChanged, which unboxes Tag.
-            _showFixedTimeRadioButton.Tag = TimeAxisType.FixedDuration;
-            _showOnlyScoringTimeRadioButton.Tag = TimeAxisType.ScoringStartAndEnd;
-            _showRecordingTimeRadioButton.Tag = TimeAxisType.RecordingStartAndEnd;
+            _showFixedTimeRadioButton.Tag = TimeAxisType.ShowFixedTime;
+            _showOnlyScoringTimeRadioButton.Tag = TimeAxisType.ShowScoring;
+            _showRecordingTimeRadioButton.Tag = TimeAxisType.ShowWholeRecording;
 
             switch(TimeAxisType)
             {
-                case TimeAxisType.ScoringStartAndEnd :
+                case TimeAxisType.ShowScoring :
                 // AnalysisStartAndEnd has no button of its own and is shown as the scoring option.
-                case TimeAxisType.AnalysisStartAndEnd:
+                case TimeAxisType.ShowAnalysis:
                     _fixedTimeTextBox.Enabled = false;
                     _showOnlyScoringTimeRadioButton.Checked = true;
                     _showFixedTimeRadioButton.Checked = false;
                     _showRecordingTimeRadioButton.Checked = false;
                     break;
                     
-                case TimeAxisType.FixedDuration:
+                case TimeAxisType.ShowFixedTime:
                     _fixedTimeTextBox.Enabled = true;
                     _showOnlyScoringTimeRadioButton.Checked = false;
                     _showFixedTimeRadioButton.Checked = true;
                     _showRecordingTimeRadioButton.Checked = false;
                     break;
                 
-                case TimeAxisType.RecordingStartAndEnd:
+                case TimeAxisType.ShowWholeRecording:
                     _fixedTimeTextBox.Enabled = false;
                     _showOnlyScoringTimeRadioButton.Checked = false;
                     _showFixedTimeRadioButton.Checked = false;

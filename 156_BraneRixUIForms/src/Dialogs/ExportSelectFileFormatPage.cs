@@ -77,7 +77,7 @@ namespace BraneRix.UI.Forms.Dialogs
 			// For file exporters the directory is the parent of the typed path. For folder
 			// exporters the whole text is the directory. Example: "C:\out\rec.edf" gives directory
 			// "C:\out" and extension ".edf".
-			bool isfile = (plugin.Caps & ExportCapabilities.OutputWithFile) == ExportCapabilities.OutputWithFile;
+			bool isfile = (plugin.Caps & RecordingExportCaps.SingleFile) == RecordingExportCaps.SingleFile;
 			string directory = isfile ? (string.IsNullOrEmpty(path) ? string.Empty : System.IO.Path.GetDirectoryName(path)) : _outputDirectoryTextBox.Text;
 			bool directoryValid = string.IsNullOrEmpty(directory) == false && System.IO.Directory.Exists(directory);
 			string usedExtension = System.IO.Path.GetExtension(path);
@@ -119,10 +119,10 @@ namespace BraneRix.UI.Forms.Dialogs
 				IRecordingExportPlugin plugin = _fileformatsComboBox.SelectedItem as IRecordingExportPlugin;
 				if (plugin != null)
 				{
-					_supportsMarkersLabel.Text = ((plugin.Caps  & ExportCapabilities.Markers) == ExportCapabilities.Markers) ? Strings.Yes : Strings.No;
-					_supportsSignalsLabel.Text = ((plugin.Caps  & ExportCapabilities.Signals) == ExportCapabilities.Signals) ? Strings.Yes : Strings.No;
-					_supportsParametersLabal.Text = ((plugin.Caps  & ExportCapabilities.Parameters) == ExportCapabilities.Parameters) ? Strings.Yes : Strings.No;
-					_selectOutpuLabel.Text = ((plugin.Caps & ExportCapabilities.OutputWithFile) == ExportCapabilities.OutputWithFile) ? Strings.SelectFile + ":" : Strings.SelectOutputDirectory;
+					_supportsMarkersLabel.Text = ((plugin.Caps  & RecordingExportCaps.Markers) == RecordingExportCaps.Markers) ? Strings.Yes : Strings.No;
+					_supportsSignalsLabel.Text = ((plugin.Caps  & RecordingExportCaps.Signals) == RecordingExportCaps.Signals) ? Strings.Yes : Strings.No;
+					_supportsParametersLabal.Text = ((plugin.Caps  & RecordingExportCaps.Parameters) == RecordingExportCaps.Parameters) ? Strings.Yes : Strings.No;
+					_selectOutpuLabel.Text = ((plugin.Caps & RecordingExportCaps.SingleFile) == RecordingExportCaps.SingleFile) ? Strings.SelectFile + ":" : Strings.SelectOutputDirectory;
 				}
 				// The path is cleared because it was checked against the previous exporter's file
 				// or folder mode and extension.
@@ -179,7 +179,7 @@ namespace BraneRix.UI.Forms.Dialogs
 			if (_bridge.Export == null) return;
 
 			
-			if ((_bridge.Export.Caps & ExportCapabilities.OutputWithFile) == ExportCapabilities.OutputWithFile)
+			if ((_bridge.Export.Caps & RecordingExportCaps.SingleFile) == RecordingExportCaps.SingleFile)
 			{
 				SaveFileDialog dialog = new SaveFileDialog() 
 				{

@@ -154,13 +154,13 @@ namespace BraneRix.UI.Forms.Dialogs
         private void PopulateSignals()
         {
             // With DerivedSignalsOnly set, signals implementing IDerivedSignal are skipped.
-            bool signalExportOnly = ((_bridge.Export.Caps & ExportCapabilities.DerivedSignalsOnly) == ExportCapabilities.DerivedSignalsOnly);
+            bool signalExportOnly = ((_bridge.Export.Caps & RecordingExportCaps.DerivedSignalsOnly) == RecordingExportCaps.DerivedSignalsOnly);
             foreach (ISignal i in _workspace.Recording.Signals)
             {
                 SourceType sourceType=i.GetSource().Info.SourceType;
                 // Parameter-sourced signals are left to PopulateParameters. The two checks read
                 // different objects: the signal's own info and its source's info.
-                if (i.Info.SourceType == SourceType.Unknown || sourceType==SourceType.Parameter) continue;
+                if (i.Info.SourceType == SourceType.Unknown || sourceType==SourceType.Parameters) continue;
                 if (signalExportOnly == true && i is IDerivedSignal)  continue;
 
                 // pre-filter signal tupe if exporter specified a main-type
@@ -185,7 +185,7 @@ namespace BraneRix.UI.Forms.Dialogs
             foreach (ISignal i in _workspace.Recording.Signals)
             {
                 SourceType sourceType = i.GetSource().Info.SourceType;
-                if (i.Info.SourceType != SourceType.Unknown && sourceType==SourceType.Parameter)
+                if (i.Info.SourceType != SourceType.Unknown && sourceType==SourceType.Parameters)
                 {
                     System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem() { Text = i.Info.Label };
                     item.SubItems.Add(i.Info.Type.ToString());
@@ -263,9 +263,9 @@ namespace BraneRix.UI.Forms.Dialogs
                 _dataListView.BeginUpdate();
                 _dataListView.Items.Clear();
                 
-                if ((_bridge.Export.Caps & ExportCapabilities.Signals) == ExportCapabilities.Signals) PopulateSignals();
-                if ((_bridge.Export.Caps&ExportCapabilities.Parameters)==ExportCapabilities.Parameters) PopulateParameters();
-                if ((_bridge.Export.Caps&ExportCapabilities.Markers)==ExportCapabilities.Markers) PopulateMarkers();
+                if ((_bridge.Export.Caps & RecordingExportCaps.Signals) == RecordingExportCaps.Signals) PopulateSignals();
+                if ((_bridge.Export.Caps&RecordingExportCaps.Parameters)==RecordingExportCaps.Parameters) PopulateParameters();
+                if ((_bridge.Export.Caps&RecordingExportCaps.Markers)==RecordingExportCaps.Markers) PopulateMarkers();
 
                 _dataListView.EndUpdate();
             }

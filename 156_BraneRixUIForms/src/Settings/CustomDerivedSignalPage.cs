@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BraneRix.UI.Forms.Resources;
 using Lorvitor.SystemUI;
-using BraneRix.UI.Core.Options;
 
 namespace BraneRix.UI.Forms.Settings
 {

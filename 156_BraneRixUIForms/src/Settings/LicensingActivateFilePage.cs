@@ -640,7 +640,7 @@ namespace BraneRix.UI.Forms.Settings
         {
             // Disables the controls and shows the progress bar before the worker starts. The
             // worker's final SyncControls call re-enables them.
-            SyncControls(Networked.Status.Contacting);
+            SyncControls(Networked.Status.InProgress);
             new System.Threading.Thread(OnRetrieveLicenseFromServer) { IsBackground = true }.Start();
         }
 
@@ -658,13 +658,13 @@ namespace BraneRix.UI.Forms.Settings
                 System.IO.File.Delete(licenseTempPath);
             }
 
-            // If the fetch throws, this is replaced by ClientConnectionException.
-            Networked.Status status = Networked.Status.Connected;
+            // If the fetch throws, this is replaced by NoConnection.
+            Networked.Status status = Networked.Status.OK;
 
             try
             {
                 status = Networked.FetchAndWriteEVRALIXLicense(_licenseKeyText.Text, licenseTempPath);
-                if (status == Networked.Status.Connected && System.IO.File.Exists(licenseTempPath))
+                if (status == Networked.Status.OK && System.IO.File.Exists(licenseTempPath))
                 {
                     // Validation is started only when the server reported success and a file was
                     // actually written.
@@ -673,7 +673,7 @@ namespace BraneRix.UI.Forms.Settings
             }
             catch (Exception)
             {
-                status = Networked.Status.ClientConnectionException;
+                status = Networked.Status.NoConnection;
             }
 
             SyncControls(status);
@@ -696,7 +696,7 @@ namespace BraneRix.UI.Forms.Settings
                 SuspendLayout();
                 // Contacting locks every input until a final status arrives. Every other status
                 // unlocks them all again.
-                if (status == Networked.Status.Contacting)
+                if (status == Networked.Status.InProgress)
                 {
                     _licenseKeyText.Enabled = false;
                     _submitButton.Enabled = false;
@@ -715,7 +715,7 @@ namespace BraneRix.UI.Forms.Settings
                     _refreshButton.Enabled = true;
                     _progress.Visible = false;
 
-                    if (status == Networked.Status.ClientConnectionException)
+                    if (status == Networked.Status.NoConnection)
                     {
                         _contactLabel.Visible = true;
                         _contactLabel.Text = BraneRix.CommonStrings.Strings.ErrorCouldNotContactServer;
@@ -724,7 +724,7 @@ namespace BraneRix.UI.Forms.Settings
                     {
                         // Only a connection failure or an unknown identifier leaves a message on
                         // screen. Any other status hides the label.
-                        if (status == Networked.Status.IdentifierNotFound)
+                        if (status == Networked.Status.InvalidArgument)
                         {
                             _contactLabel.Visible = true;
                             _contactLabel.Text = BraneRix.CommonStrings.Strings.LicenceIdentifierNotFound;

@@ -10,6 +10,8 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.SystemUtilities;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.CommonImages;
 using BraneRix.Licensing;
 using Lorvitor.ParameterLibrary;
@@ -54,7 +56,7 @@ namespace BraneRix.UI.Forms.Settings
 			_genderGroupBox.Parent = _genderPanelx;
 
 			// only for Lorvitor.ComponentModel.Mode.CloudMode
-			if (Constants.Settings.CloudMode != Mode.CloudMode.Off)
+			if (Constants.Settings.CloudMode != Mode.CloudMode.None)
 			{
 				_idTextBox.ReadOnly = true;
 				_allowEditingOfID = false;
@@ -178,7 +180,7 @@ namespace BraneRix.UI.Forms.Settings
             _idTextBox.Text = subjectInfo.ID;
             // The ID stays locked in cloud mode, or when the subject marks its ID read-only and
             // the AllowEditingOfPatientID setting does not override it.
-            _idTextBox.ReadOnly = Constants.Settings.CloudMode != Mode.CloudMode.Off || (subjectInfo.IDIsReadOnly && !_allowEditingOfID);
+            _idTextBox.ReadOnly = Constants.Settings.CloudMode != Mode.CloudMode.None || (subjectInfo.IDIsReadOnly && !_allowEditingOfID);
             _socialSecurityNumberTextBox.Text = subjectInfo.SocialSecurity;
 
 			// Assigning a value outside the picker's MinDate and MaxDate range throws, and this

@@ -8,6 +8,7 @@ using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.UI.Forms.Settings;
 

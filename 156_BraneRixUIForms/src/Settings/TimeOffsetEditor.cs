@@ -319,7 +319,7 @@ namespace BraneRix.UI.Forms.Settings
             // 
             resources.ApplyResources(this._offsetDurationNumeric, "_offsetDurationNumeric");
             this._offsetDurationNumeric.Name = "_offsetDurationNumeric";
-            this._offsetDurationNumeric.Type = BraneRix.ComponentModel.ViewModels.NumericType.Numeric;
+            this._offsetDurationNumeric.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._offsetDurationNumeric.TextChanged += new System.EventHandler(this._offsetDurationNumeric_ValueChanged);
             // 
             // _cancelButton

@@ -308,7 +308,7 @@ namespace BraneRix.Devices
             // 
             resources.ApplyResources(this._powerSourceAmplitude, "_powerSourceAmplitude");
             this._powerSourceAmplitude.Name = "_powerSourceAmplitude";
-            this._powerSourceAmplitude.Type = BraneRix.ComponentModel.ViewModels.NumericType.Floating;
+            this._powerSourceAmplitude.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._powerSourceAmplitude.Validating += new System.ComponentModel.CancelEventHandler(this._powerSourceAmplitude_Validating);
             // 
             // label18
