@@ -15,6 +15,7 @@ namespace BraneRix.ComponentModel
         Impedance       = 1 << 2,
         Manage          = 1 << 3,
         Photic          = 1 << 4,
-        Templates       = 1 << 5
+        Templates       = 1 << 5,
+        UIDevicePlugin  = 1 << 6 // name 156's AddRecordingTemplateDialog uses (a device UI plugin that offers a device for templates)
     }
 }

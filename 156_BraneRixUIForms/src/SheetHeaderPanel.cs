@@ -3,7 +3,6 @@ using Lorvitor.ParameterLibrary;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Design;
-using Data.Engine;
 using Lorvitor.CommonStrings;
 namespace BraneRix.UI.Forms
 {

@@ -1,7 +1,7 @@
 #region Using statements...
 
-using Lorvitor.ApplicationModel.Helpers;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ParameterLibrary;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.RecordingLibrary;
 using Lorvitor.SystemUI;
 using Lorvitor.ApplicationModel.Settings;
-using ListViewX;
 using System.Linq;
 using System.IO;
 using BraneRix.UI.Forms.Dialogs;
@@ -208,7 +207,7 @@ namespace BraneRix.UI.Forms.Controls
             {
                 // Each dragged item's Tag must be a RecordingEntry, or the cast throws
                 // InvalidCastException.
-                var dragItemData = (DragItemData) e.Data.GetData(typeof(DragItemData).ToString());
+                var dragItemData = (ListViewX.DragItemData) e.Data.GetData(typeof(ListViewX.DragItemData).ToString());
                 var list = new List<RecordingEntry>();
 
                 foreach (ListViewItem item in dragItemData.DragItems)

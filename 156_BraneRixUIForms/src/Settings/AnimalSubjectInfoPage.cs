@@ -73,7 +73,7 @@ namespace BraneRix.UI.Forms.Settings
         /// </summary>
         /// <param name="tabGroup">Radio button click group</param>
         /// <returns></returns>
-        public override bool MatcesTabGroup(string tabGroup)
+        public override bool MatchesTabGroup(string tabGroup)
         {            
             // Matches either this page's own title or the animal subject group name.
             return tabGroup == (this.Text) || tabGroup == Strings.AnimalSubjectInfo; 

@@ -29,17 +29,17 @@ namespace BraneRix.UI.Forms.Settings
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( SubjectInfoAddressPage ) );
-            this._addressDivider = new SectionDivider();
+            this._addressDivider = new BraneRix.UI.Forms.Controls.SectionDivider();
             this._addressTextBox = new BorderedTextBox();
-            this._cityDivider = new SectionDivider();
+            this._cityDivider = new BraneRix.UI.Forms.Controls.SectionDivider();
             this._cityTextBox = new BorderedTextBox();
-            this._stateDivider = new SectionDivider();
+            this._stateDivider = new BraneRix.UI.Forms.Controls.SectionDivider();
             this._stateTextBox = new BorderedTextBox();
-            this._postalCodeDivider = new SectionDivider();
+            this._postalCodeDivider = new BraneRix.UI.Forms.Controls.SectionDivider();
             this._postalCodeTextBox = new BorderedTextBox();
-            this._phoneDivider = new SectionDivider();
+            this._phoneDivider = new BraneRix.UI.Forms.Controls.SectionDivider();
             this._phoneTextBox = new BorderedTextBox();
-            this._emailDivider = new SectionDivider();
+            this._emailDivider = new BraneRix.UI.Forms.Controls.SectionDivider();
             this._emailTextBox = new BorderedTextBox();
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel1.SuspendLayout();
@@ -168,17 +168,17 @@ namespace BraneRix.UI.Forms.Settings
 
         #endregion
 
-        private SectionDivider _addressDivider;
+        private BraneRix.UI.Forms.Controls.SectionDivider _addressDivider;
         private BorderedTextBox _addressTextBox;
-        private SectionDivider _cityDivider;
+        private BraneRix.UI.Forms.Controls.SectionDivider _cityDivider;
         private BorderedTextBox _cityTextBox;
-        private SectionDivider _stateDivider;
+        private BraneRix.UI.Forms.Controls.SectionDivider _stateDivider;
         private BorderedTextBox _stateTextBox;
-        private SectionDivider _postalCodeDivider;
+        private BraneRix.UI.Forms.Controls.SectionDivider _postalCodeDivider;
         private BorderedTextBox _postalCodeTextBox;
-        private SectionDivider _phoneDivider;
+        private BraneRix.UI.Forms.Controls.SectionDivider _phoneDivider;
         private BorderedTextBox _phoneTextBox;
-        private SectionDivider _emailDivider;
+        private BraneRix.UI.Forms.Controls.SectionDivider _emailDivider;
         private BorderedTextBox _emailTextBox;
         private System.Windows.Forms.Panel panel1;
     }

@@ -74,7 +74,7 @@ namespace BraneRix.UI.Forms.Settings {
         /// <summary>
         /// Also answers to the "Description" tab group, so that group opens this page.
         /// </summary>
-        public override bool MatcesTabGroup(string tabGroup) {
+        public override bool MatchesTabGroup(string tabGroup) {
             return tabGroup == this.Text || tabGroup == "Description";
         }
 

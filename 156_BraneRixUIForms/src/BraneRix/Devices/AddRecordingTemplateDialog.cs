@@ -5,6 +5,7 @@ using System.Windows.Forms;
 namespace BraneRix.Devices
 {
   using BraneRix.ComponentModel;
+  using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
   
   	/// <summary>
   	/// Modal picker for the device of a new template. When given a template to copy, it builds the
