@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using BraneRix.Statistics.ScoringEngine;
 using Lorvitor.ComponentModel;
 using Lorvitor.ScoringEngine.Core;
-using VideoUtilities.Video;
 
 namespace BraneRix.UI.Forms.Controls
 {
@@ -95,7 +93,7 @@ namespace BraneRix.UI.Forms.Controls
 
             foreach (var type in markerTypes)
             {
-                var entry = new MarkerEntry(type.Properties.Label, perspective.Find(periods, Period.Relation.Inside, type.Type).ToMarkers(), type.Properties.BackgroundColor);
+                var entry = new MarkerEntry(type.Properties.Label, perspective.Find(periods, Period.Relation.LiesWithin, type.Type).ToMarkers(), type.Properties.BackgroundColor);
 
                 list.Add(entry);
             }
@@ -125,7 +123,7 @@ namespace BraneRix.UI.Forms.Controls
             foreach (var typeName in namesToTypesToInfos.Keys)
             {
                 var expression = BuildExpression(namesToTypesToInfos[typeName]);
-                var query = perspective.Find(periods, Period.Relation.Inside, expression);
+                var query = perspective.Find(periods, Period.Relation.LiesWithin, expression);
 
                 if (query.Count > 0)
                 {

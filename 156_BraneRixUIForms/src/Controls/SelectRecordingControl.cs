@@ -1,13 +1,10 @@
 #region Using statements...
 
 using Lorvitor.ApplicationModel;
-using Lorvitor.ApplicationModel.Helpers;
-using Lorvitor.ApplicationModel.Displays;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ComponentModel.RecordingLibrary;
 using Lorvitor.DataManagement;
-using Lorvitor.VideoUtilities;
-using Lorvitor.VideoUtilities.Displays;
 using System;
 using System.ComponentModel;
 using System.Linq;

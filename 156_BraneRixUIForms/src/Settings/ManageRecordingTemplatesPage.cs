@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using BraneRix.CommonStrings;
 using BraneRix.ComponentModel;
+using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 
 namespace BraneRix.UI.Forms.Settings
 {  
