@@ -14,8 +14,9 @@ namespace Lorvitor.ComponentModel
 		Epoch3D,
 		UniPolarRaw,
 		Impedance,
-		Unknown = 0, // name 156's ExportSelectSignalsPage uses (a signal of no known source)
-		Derived, VideoMetaData, DerivedSignal = Derived, RawDevice = Raw, RawPlayback = Raw, TransformedSignal = Transform, BipolarRelative = Rereference // names 008/020 use: derived signals; raw signals from a device or a played-back file; transforms; bipolar derivations
+		Derived, VideoMetaData, DerivedSignal = Derived, RawDevice = Raw, RawPlayback = Raw, TransformedSignal = Transform, BipolarRelative = Rereference, // names 008/020 use: derived signals; raw signals from a device or a played-back file; transforms; bipolar derivations
+		Physical = 12, Artifical = 13, ExternalData = 14, // names 156's RecordingInformationEditor uses (the signals it lists: recorded, artificial, external data)
+		Unknown = 0 // name 156's ExportSelectSignalsPage uses (a signal of no known source)
 	}
 
 }

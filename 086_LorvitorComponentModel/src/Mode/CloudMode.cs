@@ -13,7 +13,7 @@ namespace Lorvitor.ComponentModel.Mode
         Cloud, // the program works on the cloud (130 sets it on opening a cloud recording; 117, 140 read it); appended
         OnlineMode, // name 130's ConnectionStatusCommand uses (online recording in cloud mode)
         Review, // name 130's WorkspaceWindow uses (a cloud recording opened for review only)
-        FullCloudMode, AirGapMode, // names 156's TechnicianInfoPage uses (the technician name is hidden in these modes)
-        PROD // name 130's ResetLibraryCommand uses (the library may be reset only in this mode)
+        PROD, // name 130's ResetLibraryCommand uses (the library may be reset only in this mode)
+        FullCloudMode, AirGapMode // names 156's TechnicianInfoPage uses (the technician name is hidden in these modes)
     }
 }

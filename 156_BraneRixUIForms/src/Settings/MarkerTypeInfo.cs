@@ -1,5 +1,4 @@
 using BraneRix.ComponentModel;
-using BraneRix.DataEngine.MarkerTypes;
 
 namespace BraneRix.UI.Forms.Settings {
     /// <summary>

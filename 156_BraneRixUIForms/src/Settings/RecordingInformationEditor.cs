@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using Mode = Lorvitor.ComponentModel.Mode;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.ComponentModel.Status;
 using Lorvitor.ApplicationModel;
 using Lorvitor.SystemUtilities;
@@ -170,19 +172,19 @@ namespace BraneRix.UI.Forms.Settings
                 switch (_statusCombo.SelectedIndex)
                 {
                     case 0:
-                        _workspace.Recording.Info.Status = RecordingStatus.New;
+                        _workspace.Recording.Info.Status = RecordingStatus.RecordingIsNew;
                         break;
                     case 1:
-                        _workspace.Recording.Info.Status = RecordingStatus.Invalid;
+                        _workspace.Recording.Info.Status = RecordingStatus.RecordingIsInvalid;
                         break;
                     case 2:
-                        _workspace.Recording.Info.Status = RecordingStatus.Scored;
+                        _workspace.Recording.Info.Status = RecordingStatus.RecordingIsScored;
                         break;
                     case 3:
-                        _workspace.Recording.Info.Status = RecordingStatus.Reviewed;
+                        _workspace.Recording.Info.Status = RecordingStatus.RecordingIsReviewed;
                         break;
                     case 4:
-                        _workspace.Recording.Info.Status = RecordingStatus.Done;
+                        _workspace.Recording.Info.Status = RecordingStatus.RecordingIsDone;
                         break;
                 }
             }
@@ -204,19 +206,19 @@ namespace BraneRix.UI.Forms.Settings
                 // A status outside these five leaves the combo's selection as it was.
                 switch (info.Status)
                 {
-                    case RecordingStatus.New:
+                    case RecordingStatus.RecordingIsNew:
                         _statusCombo.SelectedIndex = 0;
                         break;
-                    case RecordingStatus.Invalid:
+                    case RecordingStatus.RecordingIsInvalid:
                         _statusCombo.SelectedIndex = 1;
                         break;
-                    case RecordingStatus.Scored:
+                    case RecordingStatus.RecordingIsScored:
                         _statusCombo.SelectedIndex = 2;
                         break;
-                    case RecordingStatus.Reviewed:
+                    case RecordingStatus.RecordingIsReviewed:
                         _statusCombo.SelectedIndex = 3;
                         break;
-                    case RecordingStatus.Done:
+                    case RecordingStatus.RecordingIsDone:
                         _statusCombo.SelectedIndex = 4;
                         break;
                 }

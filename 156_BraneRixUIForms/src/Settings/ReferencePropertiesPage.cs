@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System;
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
-using Lorvitor.Statistics;
 
 namespace BraneRix.UI.Forms.Settings
 {
