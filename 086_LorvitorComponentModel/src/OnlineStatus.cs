@@ -37,6 +37,7 @@ namespace Lorvitor.ComponentModel
 		[EnumDescription("WARNING_ONLINE_STATUS", typeof(NsrStrings))]
 		Warning,
 		[EnumDescription("LOST_ONLINE_STATUS", typeof(NsrStrings))]
-		Lost // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
+		Lost, // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
+		Connecting, Complete // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
 	}
 }
