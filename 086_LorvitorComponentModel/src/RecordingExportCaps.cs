@@ -26,6 +26,7 @@ namespace Lorvitor.ComponentModel
 		Exportable = 1 << 10,
 		SignalLabeling = 1 << 11,
 		AllowsMultiplePeriods = 1 << 12,
-		AllowsMultipleSignals = 1 << 13
+		AllowsMultipleSignals = 1 << 13,
+		DerivedSignalsOnly = 1 << 14 // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
 	}
 }
