@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.Statistics.ScoringEngine;
 using Lorvitor.ComponentModel;
 using Lorvitor.ScoringEngine.Core;
-using VideoUtilities.Video;
 
 namespace BraneRix.UI.Forms.Controls
 {
