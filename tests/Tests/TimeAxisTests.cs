@@ -108,5 +108,25 @@ namespace Tests
                 Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(25 + 120, 40).ToArgb());
             }
         }
-    }
+    
+        [Fact]
+        public void MarkerValueControlDrawsAMarkerOnlyWhenItsValuesAreGiven()
+        {
+            var from = new DateTime(2024, 3, 1, 22, 0, 0);
+            var given = new Marker(new Period(from.AddHours(2), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake);
+            var notGiven = new Marker(new Period(from.AddHours(6), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake);
+            using (var control = new MarkerValueControl(new Period(from, from.AddHours(8)), 100.0, 0.0) { Size = new Size(427, 100) })
+            using (var bmp = new Bitmap(427, 100))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                control.AddMarker(null, new MarkerEntry("SpO2", new[] { given, notGiven }, Color.Red));
+                control.GetMarkerValues += (s, e) => { if (e.Marker == given) { e.LowValue = 0; e.HighValue = 50; } };
+                control.RenderTo(g);
+                // Plot at x 25, 400 px for 8 h: 00:00 is x 125, 04:00 is x 325; y 2..83 for 0..100,
+                // so the line from 0 to 50 covers y 62, and the marker without values is not drawn.
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(125, 62).ToArgb());
+                Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(325, 62).ToArgb());
+            }
+        }
+}
 }

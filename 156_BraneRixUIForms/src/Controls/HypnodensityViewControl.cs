@@ -133,13 +133,13 @@ namespace BraneRix.UI.Forms.Controls
             var infos = _workspace.Application.Events.Types;
             var stagesTypes = ScoringUtilities.GetMarkerTypesForPSGType(psgType, true);
             // The PSG type selects both the stage marker types and the confidence label set.
-            var dispStrings = psgType == PSGType.Sleep ? HypnodensityHelper.SleepTypeConfidenceStrings : HypnodensityHelper.SleepStageConfidenceStrings;
+            var dispStrings = psgType == PSGType.BodySleep ? HypnodensityHelper.SleepTypeConfidenceStrings : HypnodensityHelper.SleepStageConfidenceStrings;
             HypnodensityHelper.DrawDensity(canvas, bounds, XAxis, _markerResults.ToMarkers(), stagesTypes, dispStrings, infos);
             var plotHeight = 0.4f * bounds.Height;
             var plotWidth = plotHeight * (float)((1.0 + Math.Sqrt(5.0)) / 2.0); // golden ratio
-            // For a 100 px band, the key is about 64.7 px wide and 40 px high for Sleep. Other
+            // For a 100 px band, the key is about 64.7 px wide and 40 px high for BodySleep. Other
             // types scale the height by 1.6153846, to about 64.6 px.
-            HypnodensityHelper.DrawPlotKey(canvas, bounds, stagesTypes, infos, plotWidth, psgType == PSGType.Sleep ? plotHeight : 1.6153846f * plotHeight);
+            HypnodensityHelper.DrawPlotKey(canvas, bounds, stagesTypes, infos, plotWidth, psgType == PSGType.BodySleep ? plotHeight : 1.6153846f * plotHeight);
         }
 
         protected override void Dispose(bool disposing)

@@ -1,5 +1,4 @@
-using BraneRix.ComponentModel;
-using BraneRix.UI.Core.TimeGraph;
+using Lorvitor.ComponentModel;
 
 using System;
 using System.Collections.Generic;
