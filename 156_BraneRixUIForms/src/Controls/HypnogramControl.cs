@@ -24,7 +24,7 @@ namespace BraneRix.UI.Forms.Controls
 
 		private TimeAxis _timeAxis = null;
 
-		private TimeAxisType _timeAxisType = TimeAxisType.Period;
+		private TimeAxisType _timeAxisType = TimeAxisType.ShowWholeRecording;
 
 		private System.Drawing.Rectangle _selectionBounds;
 
@@ -288,7 +288,7 @@ namespace BraneRix.UI.Forms.Controls
 
 			// In Scoring mode the range is refreshed without moving Low, so the user's scroll
 			// position stays.
-			if (_timeAxisType == TimeAxisType.Scoring)
+			if (_timeAxisType == TimeAxisType.ShowScoring)
 				UpdateScoringAxisTime(false);
 
 			Refresh();
@@ -525,8 +525,8 @@ namespace BraneRix.UI.Forms.Controls
 
 				if (_drawDayNightIndicator)
 				{
-					HistogramHelper.DrawDayNightIndicators(canvas, viewBounds, _timeAxis, _nightTimeStart, _nightTimeStop, _sheet.Workspace.Application.Settings.GetStringValue("NightTimeFrom", Lorvitor.ComponentModel.Constants.Settings.DefaultNightTimeFrom),
-						_sheet.Workspace.Application.Settings.GetStringValue("NightTimeTo", Lorvitor.ComponentModel.Constants.Settings.DefaultNightTimeTo));
+					HistogramHelper.DrawDayNightIndicators(canvas, viewBounds, _timeAxis, _nightTimeStart, _nightTimeStop, _sheet.Workspace.Application.Settings.GetStringValue("NightTimeFrom", BraneRix.ComponentModel.Constants.Settings.DefaultNightTimeFrom),
+						_sheet.Workspace.Application.Settings.GetStringValue("NightTimeTo", BraneRix.ComponentModel.Constants.Settings.DefaultNightTimeTo));
 				}
 
 				_timeAxis.DrawGrid(canvas, viewBounds, System.Drawing.Color.WhiteSmoke);
@@ -911,12 +911,12 @@ namespace BraneRix.UI.Forms.Controls
 			{
 				switch (_timeAxisType)
 				{
-					case (TimeAxisType.Scoring):
-					case (TimeAxisType.WholeScoring):
+					case (TimeAxisType.ShowScoring):
+					case (TimeAxisType.ShowAnalysis):
 						UpdateScoringAxisTime(true);
 						break;
 
-					case (TimeAxisType.Period):
+					case (TimeAxisType.ShowWholeRecording):
 						{
 							var period = _workspace.Periods.Active;
 							_timeAxis.SetMinMax(period.From, period.To);
@@ -933,7 +933,7 @@ namespace BraneRix.UI.Forms.Controls
 						}
 						break;
 
-					case (TimeAxisType.FixedTime):
+					case (TimeAxisType.ShowFixedTime):
 						// With a period set through SetPeriod the axis is exactly that range;
 						// otherwise it covers the active period and starts half a fixed span
 						// before the reference Low, so the main view sits near the middle.
@@ -961,13 +961,13 @@ namespace BraneRix.UI.Forms.Controls
 		{
 			switch (_psgType)
 			{
-				case PSGType.Invalid:
+				case PSGType.SleepAwake:
 					return _workspace.Application.Events.Groups.FirstOrDefault(g => FullTypes.Sleep.SleepAwake.All(g.Contains));
 
-				case PSGType.Two:
+				case PSGType.BodySleep:
 					return _workspace.Application.Events.Groups.FirstOrDefault(g => FullTypes.Sleep.BodySleepGroup.All(g.Contains));
 
-				case PSGType.Unknown:
+				case PSGType.None:
 				default:
 					return _workspace.Application.Events.Groups.FirstOrDefault(g =>
 					{
@@ -1007,7 +1007,7 @@ namespace BraneRix.UI.Forms.Controls
 			_fromTime = from;
 			_fixedTime = to - from;
 			_maxTimeSpan = to - from;
-			_timeAxisType = TimeAxisType.FixedTime;
+			_timeAxisType = TimeAxisType.ShowFixedTime;
 			InitializeAxisTime();
 		}
 
@@ -1159,7 +1159,7 @@ namespace BraneRix.UI.Forms.Controls
 
 			// In Scoring mode the axis range depends on where markers lie, so it is recomputed on
 			// every change.
-			if (_timeAxisType == TimeAxisType.Scoring)
+			if (_timeAxisType == TimeAxisType.ShowScoring)
 				InitializeAxisTime();
 		}
 
@@ -1197,7 +1197,7 @@ namespace BraneRix.UI.Forms.Controls
 			// The query always covers the whole recording, not only the visible window, so
 			// scrolling needs no new query.
 			return _workspace.Recording.Scorings.Active.Find(
-				new Period(_workspace.Recording.StartTime, _workspace.Recording.StopTime), Period.Relation.Inside, MarkerGroup.ToExpression());
+				new Period(_workspace.Recording.StartTime, _workspace.Recording.StopTime), Period.Relation.LiesWithin, MarkerGroup.ToExpression());
 		}
 
 		private void _queryBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -1218,7 +1218,7 @@ namespace BraneRix.UI.Forms.Controls
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HypnogramControl));
-			this._ribbon = new BraneRix.UI.Forms.Controls.RibbonControl();
+			this._ribbon = new BraneRix.UI.Forms.RibbonControl();
 			this._hypnogramContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.propertiesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.informationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1235,8 +1235,8 @@ namespace BraneRix.UI.Forms.Controls
 			this._ribbon.BackColor = System.Drawing.Color.Transparent;
 			resources.ApplyResources(this._ribbon, "_ribbon");
 			this._ribbon.Name = "_ribbon";
-			this._ribbon.ItemClicked += new System.EventHandler<BraneRix.UI.Forms.Controls.RibbonItemEventArgs>(this._ribbon_ItemClicked);
-			this._ribbon.ItemHoover += new System.EventHandler<BraneRix.UI.Forms.Controls.RibbonItemEventArgs>(this._ribbon_ItemHoover);
+			this._ribbon.ItemClicked += new System.EventHandler<BraneRix.UI.Forms.RibbonItemEventArgs>(this._ribbon_ItemClicked);
+			this._ribbon.ItemHoover += new System.EventHandler<BraneRix.UI.Forms.RibbonItemEventArgs>(this._ribbon_ItemHoover);
 			// 
 			// _hypnogramContextMenu
 			// 
