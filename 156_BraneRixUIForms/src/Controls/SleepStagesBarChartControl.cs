@@ -173,20 +173,20 @@ namespace BraneRix.UI.Forms.Controls
 
         private bool HasBodySleepData
         {
-            get { return _psgType == PSGType.Five; }
+            get { return _psgType == PSGType.BodySleep; }
         }
 
         private IEventGroup SelectDefaultGroup()
         {
             switch (_psgType)
             {
-                case PSGType.Zero:
-                    // The default group depends on the PSG type: sleep/awake types for Zero, body
-                    // sleep types for Five, and otherwise the first group with scoring events.
+                case PSGType.SleepAwake:
+                    // The default group depends on the PSG type: sleep/awake types for SleepAwake, body
+                    // sleep types for BodySleep, and otherwise the first group with scoring events.
                     return _workspace.Application.Events.Groups.FirstOrDefault(g => FullTypes.Sleep.SleepAwake.All(t => g.Contains(t)));
-                case PSGType.Five:
+                case PSGType.BodySleep:
                     return _workspace.Application.Events.Groups.FirstOrDefault(g => FullTypes.Sleep.BodySleepGroup.All(t => g.Contains(t)));
-                case PSGType.Eight:
+                case PSGType.None:
                 default:
                     return _workspace.Application.Events.Groups.FirstOrDefault(g => g.HasScoringEvents);
             }
@@ -341,8 +341,8 @@ namespace BraneRix.UI.Forms.Controls
                     // again.
                     if (_nightTimeStart == null && _nightTimeStop == null)
                     {
-                        string fromSetting = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeFrom", Constants.Settings.DefaultNightTimeFrom);
-                        string toSetting = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeTo", Constants.Settings.DefaultNightTimeTo);
+                        string fromSetting = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeFrom", BraneRix.ComponentModel.Constants.Settings.DefaultNightTimeFrom);
+                        string toSetting = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeTo", BraneRix.ComponentModel.Constants.Settings.DefaultNightTimeTo);
 
                         _nightTimeStart = fromSetting.CompactISOAsDateTime();
                         _nightTimeStop = toSetting.CompactISOAsDateTime();
@@ -505,7 +505,7 @@ namespace BraneRix.UI.Forms.Controls
         {
             // The update timer is one-shot and turns itself off on each tick.
             _updateTimer.Enabled = false;
-            if (_timeAxisType == TimeAxisType.Scoring)
+            if (_timeAxisType == TimeAxisType.ShowScoring)
             {
                 UpdateScoringAxisTime(false);
             }
@@ -645,11 +645,11 @@ namespace BraneRix.UI.Forms.Controls
             {
                 switch (_timeAxisType)
                 {
-                    case TimeAxisType.Scoring:
-                    case TimeAxisType.ScoringIncludingMargins:
+                    case TimeAxisType.ShowScoring:
+                    case TimeAxisType.ShowAnalysis:
                         UpdateScoringAxisTime(true); break;
 
-                    case TimeAxisType.Period:
+                    case TimeAxisType.ShowWholeRecording:
                         {
                             var period = _workspace.Periods.Active;
                             _timeAxis.SetMinMax(period.From, period.To);
@@ -665,7 +665,7 @@ namespace BraneRix.UI.Forms.Controls
                         }
                         break;
 
-                    case TimeAxisType.Fixed:
+                    case TimeAxisType.ShowFixedTime:
                         // DateTime.MinValue marks a fixed start time that has not been set.
                         if (_fromTime != DateTime.MinValue)
                         {
@@ -1010,7 +1010,7 @@ namespace BraneRix.UI.Forms.Controls
         {
             // The whole recording is queried, not just the window, so scrolling and resizing
             // redraw from the cached result without a new query.
-            return _workspace.Recording.Scorings.Active.Find(new Period(_workspace.Recording.StartTime, _workspace.Recording.StopTime), Period.Relation.Contains, MarkerGroup.ToExpression());
+            return _workspace.Recording.Scorings.Active.Find(new Period(_workspace.Recording.StartTime, _workspace.Recording.StopTime), Period.Relation.LiesWithin, MarkerGroup.ToExpression());
         }
 
         protected override void Dispose(bool disposing)
