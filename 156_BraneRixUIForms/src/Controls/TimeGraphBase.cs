@@ -91,15 +91,27 @@ namespace BraneRix.UI.Forms.Controls
         /// <summary>
         /// The gap in pixels kept free at the plot's right edge (labels are trimmed by it).
         /// </summary>
-        protected new int Padding
-        {
-            get { return 2; }
-        }
+        public new int Padding { get; set; } = 2;
+
+        /// <summary>
+        /// 083's MarkersBarChart switches these off for report charts: the y axis strip (its
+        /// width goes to the plot when off), the y label written bottom to top in that strip,
+        /// the time and value grids and the plot's border.
+        /// </summary>
+        public bool ShowYAxis { get; set; } = true;
+
+        public bool ShowYLabel { get; set; }
+
+        public bool ShowTimeAxisGrid { get; set; } = true;
+
+        public bool ShowValueAxisGrid { get; set; } = true;
+
+        public bool DrawBorder { get; set; } = true;
 
         protected Rectangle ViewBounds
         {
             // A 300x100 control gives X = 25, Y = 2, width 273 and height 100 - 17 - 2 = 81.
-            get { return new Rectangle(_yAxisWidth, 2, Math.Max(1, Width - _yAxisWidth - Padding), Math.Max(1, Height - _xAxisHeight - 2)); }
+            get { int y = ShowYAxis ? _yAxisWidth : 0; return new Rectangle(y, 2, Math.Max(1, Width - y - Padding), Math.Max(1, Height - _xAxisHeight - 2)); }
         }
 
         protected abstract void OnDrawContent(Graphics canvas, Rectangle bounds);
@@ -120,12 +132,15 @@ namespace BraneRix.UI.Forms.Controls
             // the plot's bottom edge.
             if (_showXAxis)
                 OnDrawXAxis(canvas, new Rectangle(viewBounds.X, viewBounds.Bottom, viewBounds.Width, 0));
-            OnDrawYAxis(canvas, new Rectangle(0, viewBounds.Y, viewBounds.X, viewBounds.Height));
+            if (ShowYAxis)
+                OnDrawYAxis(canvas, new Rectangle(0, viewBounds.Y, viewBounds.X, viewBounds.Height));
 
             GraphicsState state = canvas.Save();
             canvas.SetClip(viewBounds);
-            _xAxis.DrawGrid(canvas, viewBounds, Color.WhiteSmoke);
-            DrawValueAxisGrid(canvas, viewBounds, _yAxis, Color.WhiteSmoke);
+            if (ShowTimeAxisGrid)
+                _xAxis.DrawGrid(canvas, viewBounds, Color.WhiteSmoke);
+            if (ShowValueAxisGrid)
+                DrawValueAxisGrid(canvas, viewBounds, _yAxis, Color.WhiteSmoke);
             OnDrawContent(canvas, viewBounds);
             string label = ContentLabel;
             if (!string.IsNullOrEmpty(label))
@@ -134,7 +149,8 @@ namespace BraneRix.UI.Forms.Controls
                 canvas.DrawString(label, _yAxis.MajorFont, Brushes.Gray, viewBounds.X + 2, viewBounds.Y + 1);
             }
             canvas.Restore(state);
-            canvas.DrawRectangle(Pens.LightGray, viewBounds);
+            if (DrawBorder)
+                canvas.DrawRectangle(Pens.LightGray, viewBounds);
         }
 
         /// <summary>
@@ -149,6 +165,16 @@ namespace BraneRix.UI.Forms.Controls
         {
             _yAxis.Height = bounds.Height;
             _yAxis.DrawAxis(canvas, bounds, 1.0, true, "");
+            if (ShowYLabel)
+            {
+                // Rotated 270 degrees about the strip's bottom left, so the text runs upwards.
+                GraphicsState state = canvas.Save();
+                canvas.TranslateTransform(0, bounds.Bottom);
+                canvas.RotateTransform(270);
+                using (var format = new StringFormat { Alignment = StringAlignment.Center })
+                    canvas.DrawString(CreateLabel(YAxisLabel, YAxisUnit, _yAxis.Magnitude), _yAxis.MajorFont, Brushes.Gray, new RectangleF(0, 0, bounds.Height, bounds.Width), format);
+                canvas.Restore(state);
+            }
         }
 
         /// <summary>
