@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Windows.Forms;
 
 using CommonImages = Lorvitor.CommonImages.Images;

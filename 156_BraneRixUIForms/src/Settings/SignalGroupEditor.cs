@@ -2,6 +2,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using BraneRix.UI.Forms.Dialogs;
 using System;
 using System.Collections.Generic;
