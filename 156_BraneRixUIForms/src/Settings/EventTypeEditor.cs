@@ -10,10 +10,10 @@ using Lorvitor.ComponentModel;
 using BraneRix.UI.Forms.Dialogs;
 
 using CommonImages = Lorvitor.CommonImages.Images;
-using CommonStrings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Settings
 {
+    using CommonStrings = Lorvitor.CommonStrings.Strings;
     public partial class EventTypeEditor : BaseListViewSettingsPage
     {
         /// <summary>
