@@ -11,7 +11,8 @@ namespace Lorvitor.ComponentModel
     Ticks,
     Text,
     Blob,
-    String = Text, Integer = Long, Int16 = Long, Int32 = Long, Boolean = Bool, Date = Ticks, DateTime = Ticks, Flag = Bool, SmallBlob = Blob // names 020 and 108 use for the same stored types
+    String = Text, Integer = Long, Int16 = Long, Int32 = Long, Boolean = Bool, Date = Ticks, DateTime = Ticks, Flag = Bool, SmallBlob = Blob, // names 020 and 108 use for the same stored types
+    TimeSpan // named by 156 AllSettingsPage (edited with the number dialog); no stored value has it
   };
 
   public static class FieldTypeExtensions
