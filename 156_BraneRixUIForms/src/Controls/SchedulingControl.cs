@@ -26,7 +26,7 @@ namespace BraneRix.UI.Forms.Controls
         /// Start on belt is offered only for these configuration generations, and further limited
         /// by the firmware cutoff below.
         /// </summary>
-        private readonly SetupParserVersion[] _supportedGens = new[] { SetupParserVersion.Gen2 };
+        private readonly SetupParserVersion[] _supportedGens = new[] { SetupParserVersion.SecondGen };
         private readonly Version _minSuppportedFwVersion = DeviceUtilities.SecondGenStartOnBeltsFwCutoff;
 
         public SchedulingControl()
@@ -166,17 +166,17 @@ namespace BraneRix.UI.Forms.Controls
             _startRecordingType = startRecording;
 
             _startOnBeltRadio.Checked = _startRecordingType == StartRecordingType.StartOnBelt;
-            _manualRecordingRadio.Checked = _startRecordingType == StartRecordingType.RecordingStartedManually;
-            _sheduledRecordingTimeRadio.Checked = _startRecordingType == StartRecordingType.ScheduleRecordingTime;
+            _manualRecordingRadio.Checked = _startRecordingType == StartRecordingType.Manual;
+            _sheduledRecordingTimeRadio.Checked = _startRecordingType == StartRecordingType.Scheduled;
 
             SetVisibilityStates(startRecording);
 
             // For any type other than scheduling, this clears a nights error left over from an
             // earlier scheduling choice.
-            if (_startRecordingType != StartRecordingType.ScheduleRecordingTime)
+            if (_startRecordingType != StartRecordingType.Scheduled)
                 UpdateNumberOfNightsError();
 
-            if (_startRecordingType == StartRecordingType.ScheduleRecordingTime)
+            if (_startRecordingType == StartRecordingType.Scheduled)
             {
                 // SetVisibilityStates has just disabled the unspecified option for scheduling, so
                 // a disabled radio must not stay selected.
@@ -206,7 +206,7 @@ namespace BraneRix.UI.Forms.Controls
 
         private void SetVisibilityStates(StartRecordingType startRecording)
         {
-            bool showMoreOptions = startRecording == StartRecordingType.ScheduleRecordingTime;
+            bool showMoreOptions = startRecording == StartRecordingType.Scheduled;
             _unspecifiedRecordingDurationRadio.Enabled = !showMoreOptions;
 
             _datePicker.Visible = showMoreOptions;
@@ -228,12 +228,12 @@ namespace BraneRix.UI.Forms.Controls
 
         private void OnManuallyStartRecordingChecked(object sender, EventArgs e)
         {
-            SetStartRecordingType(StartRecordingType.RecordingStartedManually);
+            SetStartRecordingType(StartRecordingType.Manual);
         }
 
         private void OnScheduleRecordingCheckedChanged(object sender, EventArgs e)
         {
-            SetStartRecordingType(StartRecordingType.ScheduleRecordingTime);
+            SetStartRecordingType(StartRecordingType.Scheduled);
         }
 
 
@@ -346,14 +346,14 @@ namespace BraneRix.UI.Forms.Controls
                         {
                             switch (startRecordingType)
                             {
-                                case StartRecordingType.RecordingStartedManually:
-                                    SetStartRecordingType(StartRecordingType.RecordingStartedManually);
+                                case StartRecordingType.Manual:
+                                    SetStartRecordingType(StartRecordingType.Manual);
                                     break;
                                 case StartRecordingType.StartOnBelt:
                                     SetStartOnBelts();
                                     break;
-                                case StartRecordingType.ScheduleRecordingTime:
-                                    SetStartRecordingType(StartRecordingType.ScheduleRecordingTime);
+                                case StartRecordingType.Scheduled:
+                                    SetStartRecordingType(StartRecordingType.Scheduled);
                                     
                                     break;
                             }
@@ -450,7 +450,7 @@ namespace BraneRix.UI.Forms.Controls
 
         private void UpdateNumberOfNightsError()
         {
-            if (_startRecordingType == StartRecordingType.ScheduleRecordingTime)
+            if (_startRecordingType == StartRecordingType.Scheduled)
             {
                 int numberOfNights;
                 if (!int.TryParse(_numberOfNightsCombo.Text, out numberOfNights))
