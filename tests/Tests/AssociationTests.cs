@@ -77,6 +77,9 @@ namespace Tests
         [Fact]
         public void Rule_manager_relabels_in_the_active_scoring_the_arousal_after_an_apnea_and_the_far_one_as_spontaneous()
         {
+            // the manager reads its automatic setting through the process-wide settings databases: none here
+            // (another test may have left them on a temp file it has deleted)
+            SettingsPropertiesManager.SetDatabases(null, null);
             var scorings = new Scorings();
             var key = new ScoringKey("tech", "auto", ScoringType.Automatic, T0);
             var adder = (IAddMarkers)scorings.New(key);
