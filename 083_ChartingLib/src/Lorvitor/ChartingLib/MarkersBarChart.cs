@@ -23,7 +23,7 @@ namespace Lorvitor.ChartingLib
         /// </summary>
         private static void DrawAsBar(Graphics graphics, MarkerViewData chartData, Size size, IWorkspace workspace)
         {
-            var activePeriod = workspace.Periods.Active;
+            Period activePeriod = workspace.Periods.Active;
 
             var statisticsInAnalysis = workspace.Statistics.Active.InAnalysis[activePeriod];
 
