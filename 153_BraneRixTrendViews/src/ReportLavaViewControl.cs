@@ -7,8 +7,6 @@ using Lorvitor.ComponentModel.Extensions;
 using BraneRix.DataEngine;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls;
-using BraneRix.UI.Forms.Controls.BaseClasses;
-using BraneRix.UI.Forms.Diagram3D.Extensions;
 using log4net;
 using Lorvitor.CommonStrings;
 using System.Windows.Forms;
@@ -37,7 +35,7 @@ namespace BraneRix.TrendViews
             if (eegSignal != null && periodogram != null)
             {
                 // Filters the EEG to 0.3–35 before the periodogram is derived from it.
-                eegSignal = new SignalDisplayFilter(eegSignal, 0.3, 35, false, false);
+                eegSignal = new SignalDisplayFilter(eegSignal, 0.3, 35, false, false, false, false);
                 if (_signalView == null)
                 {
                     SleepPlotInfo sleepPlotInfo = null;
