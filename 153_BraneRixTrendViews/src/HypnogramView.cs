@@ -3,11 +3,13 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.UI;
 using BraneRix.CommonStrings;
 using BraneRix.DataEngine;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms;
+using ITimeAxis = Lorvitor.ApplicationModel.ITimeAxis;
 
 namespace BraneRix.TrendViews
 {
@@ -52,10 +54,10 @@ namespace BraneRix.TrendViews
 		/// Types.Length and the last gets 1. A type not in the group runs off the end and returns
 		/// 0, which draws it one step below the bottom line.
 		/// </summary>
-		int GetMarkerTypeIndex( BraneRix.ComponentModel.MarkerType type )
+		int GetMarkerTypeIndex( MarkerType type )
 		{
 			int index = 0;
-			foreach( BraneRix.ComponentModel.IEventType mtype in _markerGroup.Types )
+			foreach( IEventType mtype in _markerGroup.Types )
 			{
 				if( mtype.Type.IsTheSameTypeAs( type ))
 					break;
@@ -67,11 +69,11 @@ namespace BraneRix.TrendViews
 		/// True only when the type is in the current group and its class is a scoring class;
 		/// returns false while no group is selected.
 		/// </summary>
-		bool IsPartOfGroup( BraneRix.ComponentModel.MarkerType type )
+		bool IsPartOfGroup( MarkerType type )
 		{
 			if( _markerGroup != null )
 			{
-				foreach( BraneRix.ComponentModel.IEventType mtype in _markerGroup.Types )
+				foreach( IEventType mtype in _markerGroup.Types )
 				{
 					if( mtype.Type.IsTheSameTypeAs( type ) && mtype.Class != null && mtype.Class.IsScoring )
 					{
@@ -138,7 +140,7 @@ namespace BraneRix.TrendViews
 						stringFormat.LineAlignment	= StringAlignment.Near;
 	
 						int typeIndex = 0;
-						foreach( BraneRix.ComponentModel.IEventType markerType in _markerGroup.Types )
+						foreach( IEventType markerType in _markerGroup.Types )
 						{
 							RectangleF layoutBounds		= axisBounds;
 							layoutBounds.X				= axisBounds.X;
