@@ -14,5 +14,6 @@ namespace BraneRix.UI.Core
         InResizeN,
         InResizeW,
         InResizeE,
+        InText, // appended: 156 PostitNoteControl names it (text area)
     }
 }

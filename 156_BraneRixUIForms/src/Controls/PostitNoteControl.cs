@@ -113,7 +113,7 @@ namespace BraneRix.UI.Forms.Controls
 
 		protected override void OnMouseLeave(EventArgs e)
 		{
-			_mouseHitTest = DragHitTest.outsideControl;
+			_mouseHitTest = DragHitTest.None;
 			Refresh();
 		}
 
@@ -249,7 +249,7 @@ namespace BraneRix.UI.Forms.Controls
 			// The drag origin is kept in screen coordinates because the control itself moves
 			// during the drag.
 			_dragStartPos = PointToScreen(_dragStartPos);
-			if (_dragHitTest == DragHitTest.insideControl)
+			if (_dragHitTest == DragHitTest.InContent)
 			{
 				Capture = true;
 			}
@@ -277,26 +277,26 @@ namespace BraneRix.UI.Forms.Controls
 
 				switch (_mouseHitTest)
 				{
-					case DragHitTest.headerBar:
+					case DragHitTest.InTitleBar:
 						return;
 
-					case DragHitTest.insideControl:
-					case DragHitTest.insideText:
-					case DragHitTest.outsideControl:
+					case DragHitTest.InContent:
+					case DragHitTest.InText:
+					case DragHitTest.None:
 						Cursor = Cursors.Arrow;
 						return;
 
-					case DragHitTest.sizingSE:
+					case DragHitTest.InResizeSE:
 						Cursor = Cursors.SizeNWSE;
 						break;
 
-					case DragHitTest.sizingN:
-					case DragHitTest.sizingS:
+					case DragHitTest.InResizeN:
+					case DragHitTest.InResizeS:
 						Cursor = Cursors.SizeNS;
 						break;
 
-					case DragHitTest.sizingW:
-					case DragHitTest.sizingE:
+					case DragHitTest.InResizeW:
+					case DragHitTest.InResizeE:
 						Cursor = Cursors.SizeWE;
 						break;
 				}
@@ -310,7 +310,7 @@ namespace BraneRix.UI.Forms.Controls
 
 			switch (_mouseHitTest)
 			{
-				case DragHitTest.insideControl:
+				case DragHitTest.InContent:
 				{
 					// Keeps the note at least 3 from the left and 20 from the top, and inside the
 					// parent's right and bottom edges. If the parent is too small, the right and
@@ -327,19 +327,19 @@ namespace BraneRix.UI.Forms.Controls
 					Location = newPt;
 				break;
 				}
-				case DragHitTest.sizingSE:
+				case DragHitTest.InResizeSE:
 				{
 					var newSz = new Size(_dragStartBounds.Width + deltaX, _dragStartBounds.Height + deltaY);
 					UpdateSize(newSz, true);
 				break;
 				}
-				case DragHitTest.sizingS:
+				case DragHitTest.InResizeS:
 				{
 					var newSz = new Size(_dragStartBounds.Width, _dragStartBounds.Height + deltaY);
 					UpdateSize(newSz, true);
 				break;
 				}
-				case DragHitTest.sizingN:
+				case DragHitTest.InResizeN:
 				{
 					var newSz = new Size(_dragStartBounds.Width, _dragStartBounds.Height - deltaY);
 					if (newSz != Size)
@@ -355,7 +355,7 @@ namespace BraneRix.UI.Forms.Controls
 					}
 				break;
 				}
-				case DragHitTest.sizingW:
+				case DragHitTest.InResizeW:
 				{
 					var newSz = new Size(_dragStartBounds.Width - deltaX, _dragStartBounds.Height);
 					if (newSz != Size)
@@ -368,15 +368,15 @@ namespace BraneRix.UI.Forms.Controls
 					}
 					break;
 				}
-				case DragHitTest.sizingE:
+				case DragHitTest.InResizeE:
 				{
 					var newSz = new Size(_dragStartBounds.Width + deltaX, _dragStartBounds.Height);
 					UpdateSize(newSz, true);
 				break;
 				}
-				case DragHitTest.insideText:
-				case DragHitTest.headerBar:
-				case DragHitTest.outsideControl:
+				case DragHitTest.InText:
+				case DragHitTest.InTitleBar:
+				case DragHitTest.None:
 					break;
 			}
 
