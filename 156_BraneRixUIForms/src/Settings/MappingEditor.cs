@@ -2,6 +2,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using BraneRix.UI.Forms.Controls;
 using System;
 using System.Collections.Generic;
@@ -259,7 +260,7 @@ namespace BraneRix.UI.Forms.Settings
           MappingInfo info = new MappingInfo();
          // The signal button builds a new signal mapping and the marker button a marker one, and
          // editing picks the matching dialog by MappingType.
-         info.Mapping.MappingType = MappingType.MappingTypeSignal;
+         info.Mapping.MappingType = MappingType.Signal;
 
          bool unitSupported = DoesSupportUnitMapping();
 
@@ -314,7 +315,7 @@ namespace BraneRix.UI.Forms.Settings
             MappingInfo mappingInfo = this._mappingsListView.SelectedItems[ 0 ].Tag as MappingInfo;
             if (mappingInfo != null)
             {
-               if( MappingType.MappingTypeMarker == mappingInfo.Mapping.MappingType )
+               if( MappingType.Marker == mappingInfo.Mapping.MappingType )
                {
                   using( AddEditMarkerMapping dialog = new AddEditMarkerMapping( _workspace, mappingInfo, true ) )
                   {
@@ -424,7 +425,7 @@ namespace BraneRix.UI.Forms.Settings
       private void _markerMappingButton_Click( object sender, EventArgs e )
       {
          MappingInfo mappingInfo = new MappingInfo();
-         mappingInfo.Mapping.MappingType = MappingType.MappingTypeMarker;
+         mappingInfo.Mapping.MappingType = MappingType.Marker;
 
          using( AddEditMarkerMapping dialog = new AddEditMarkerMapping( _workspace, mappingInfo, false ) )
          {
@@ -445,7 +446,7 @@ namespace BraneRix.UI.Forms.Settings
             // Shows the stored automatic-aliasing flag, with true as the default value passed in.
             _applicationSettingsProperties.SetControlValue( "ApplyAliasingAutomatically", true, this._automaticAliasingCheckbox, false );
 
-            foreach( IPlugin plugin in _workspace.Application.Plugins.FindByType( PluginType.FileFormatType ) )
+            foreach( IPlugin plugin in _workspace.Application.Plugins.FindByType( PluginType.FileFormat ) )
             {
                _categoryComboBox.Items.Add( plugin );
             }
