@@ -48,7 +48,7 @@ namespace BraneRix.UI.Forms.Controls
             {
                 // On failure the statistics stay null and the axes are never set. The draw methods
                 // check for null and then draw nothing.
-                _cumulativePressureStatistics = CumulativePressureStatisticsUtilities.PapPeriodsToCumulativePressureStatistics(papStatistics.CPapSummary, papStatistics.BPapCumulativeSummary);
+                _cumulativePressureStatistics = CumulativePressureStatisticsUtilities.PapPeriodsToCumulativePressureStatistics(papStatistics.CPapSummary, papStatistics.BPapSummary);
             }
             catch (Exception e)
             {
