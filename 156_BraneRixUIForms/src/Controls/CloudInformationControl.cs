@@ -74,6 +74,16 @@ namespace BraneRix.UI.Forms.Controls
             Initialize();
         }
 
+        /// <summary>
+        /// For derived controls (UserInformationControl, ConnectionInformationControl) that hold
+        /// their own values and call Initialize() themselves.
+        /// </summary>
+        protected CloudInformationControl()
+        {
+            InitializeComponent();
+            _controlHeight = Height;
+        }
+
         #endregion Constructors ...
 
         #region Event Handlers ...
@@ -100,7 +110,7 @@ namespace BraneRix.UI.Forms.Controls
         /// <summary>
         /// Sets the colors and images based on the CloudInformationType.
         /// </summary>
-        private void SetStyle()
+        protected virtual void SetStyle()
         {
             // A type not listed here keeps the designer colours and images, but the text is still
             // set below.

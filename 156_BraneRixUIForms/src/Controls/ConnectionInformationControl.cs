@@ -26,7 +26,7 @@ namespace BraneRix.UI.Forms.Controls
             {
                 // Warning states use black icons and font on yellow. The restored state uses white
                 // on green. Keep each pair together when changing a colour.
-                case ConnectionStatus.ErrorSaving:
+                case ConnectionStatus.RetryingFailed:
                     _closePictureBox.Image = Images.Black_X;
                     _connectionString.Text = Strings.ConnectionErrorSaving;
                     _connectionString.ForeColor = Colors.Cloud.BlackFont;
@@ -40,7 +40,7 @@ namespace BraneRix.UI.Forms.Controls
                     _statusPictureBox.Image = Images.Black_Warning;
                     BackColor = Colors.Cloud.Yellow;
                     break;
-                case ConnectionStatus.Restored:
+                case ConnectionStatus.Resumed:
                     _closePictureBox.Image = Images.White_X;
                     _connectionString.ForeColor = Colors.Cloud.WhiteFont;
                     _connectionString.Text = Strings.ConnectionRestored;
