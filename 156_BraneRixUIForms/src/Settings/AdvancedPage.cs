@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.SystemUI;
@@ -218,7 +219,7 @@ namespace BraneRix.UI.Forms.Settings
 
         private void GoToLocalSettingsLinkClick(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            FileSystemUtils.BrowseToFolder(path: PathInfo.UserSettingsPath);
+            FileSystemUtils.BrowseToFolder(folder: PathInfo.UserSettingsPath);
         }
 
         private void GoToGlobalSettingsLinkClick(object sender, LinkLabelLinkClickedEventArgs e)
