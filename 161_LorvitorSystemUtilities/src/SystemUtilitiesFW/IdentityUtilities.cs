@@ -9,17 +9,8 @@ namespace SystemUtilitiesFW
     /// </summary>
     public static class IdentityUtilities
     {
-        /// <summary>True when the current user is in the Windows Administrators role; false when that can't be read.</summary>
-        public static bool IsAnAdmin()
-        {
-            try
-            {
-                return new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
-            }
-            catch
-            {
-                return false;
-            }
-        }
+        /// <summary>True when the current user is in the Windows Administrators role.</summary>
+        public static bool IsAnAdmin() =>
+            new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
     }
 }

@@ -420,8 +420,8 @@ namespace Lorvitor.Dalbevik
 
 			switch (openStatus)
 			{
-				// Corrupted, RecordingOnReadOnlyMedia and Completed keep the sheets open and only
-				// inform the user; InvalidData, ReadOnly, Failed and any unlisted status close the
+				// OpenRecovered, OpenReadOnly and Finalized keep the sheets open and only
+				// inform the user; Corrupt, InUse, Failed and any unlisted status close the
 				// non-system sheets first.
 				case OpenStatus.OpenRecovered:
 					MessageBoxEx.Show(this, Strings.WorkspaceRecoveredContent + "!", Strings.WorkspaceRecoveredTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -276,8 +276,8 @@ namespace Lorvitor.Dalbevik
 			if (_workspace.ActiveSheet is IPlaybackSheet playBackSheet)
 			{
 				// Switching playback off and back to the saved mode makes the sheet restart
-				// playback under the new clock. If the mode was already Not, both assignments
-				// leave it at Not.
+				// playback under the new clock. If the mode was already Stopped, both assignments
+				// leave it at Stopped.
 				var mode = playBackSheet.PlayBackMode;
 				playBackSheet.PlayBackMode = PlayBackMode.Stopped;
 				playBackSheet.PlayBackMode = mode;
