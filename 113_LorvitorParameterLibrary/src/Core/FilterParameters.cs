@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Lorvitor.ComponentModel;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter; // 113's own ValuesFilter is left out
 
 namespace Lorvitor.ParameterLibrary.Core
 {
@@ -41,7 +42,7 @@ namespace Lorvitor.ParameterLibrary.Core
         string content = parameterMatch.Groups["content"].Value;
         parameters = new FilterParameters
         {
-          FilterExpression = TypeBasedFilter.ParseFilter(ref content),
+          FilterExpression = TypeBasedFilter.ExtractExpression(ref content),
           Condition = ValuesFilter.Parse(ref content)
         };
         // Cuts everything up to the match end, including any text before the bracket.

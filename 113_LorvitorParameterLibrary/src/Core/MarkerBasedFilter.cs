@@ -216,7 +216,7 @@ namespace Lorvitor.ParameterLibrary.Core
             var filters = new List<IFilterDef> {Types, Location, Values, SignalConditions};
             filters.AddRange(Epochs);
             filters.Add(Period);
-            return MethodDef.Mix(filters.ToArray());
+            return FilterParameters.ToDefinition(filters.ToArray());
         }
     }
 }

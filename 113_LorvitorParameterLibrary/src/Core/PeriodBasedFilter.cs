@@ -121,7 +121,7 @@ namespace Lorvitor.ParameterLibrary.Core
         public string AsFilterDefinition()
         {
             string period = BuildPeriod();
-            string types = MethodDef.Mix(Types);
+            string types = FilterParameters.ToDefinition(Types);
             if (!string.IsNullOrEmpty(types))
             {
                 // Type filters follow the braces after a space. If there is no period the result

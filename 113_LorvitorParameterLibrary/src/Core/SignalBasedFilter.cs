@@ -100,7 +100,7 @@ namespace Lorvitor.ParameterLibrary.Core
             components.AddRange(Values);
             components.Add(Epoch);
             components.Add(Period);
-            return FilterCache.AsString(components.ToArray());
+            return FilterParameters.ToDefinition(components.ToArray());
         }
 	}
 }

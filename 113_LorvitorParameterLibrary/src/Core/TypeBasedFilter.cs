@@ -179,7 +179,7 @@ namespace Lorvitor.ParameterLibrary.Core
 
       public static string AsFilterDefinition(IEnumerable<string[]> filterSets)
       {
-         return FilterCache.Combine(AsFilterDefinitions(filterSets));
+         return FilterParameters.ToDefinition(AsFilterDefinitions(filterSets));
       }
 
       public static string[] AsFilterDefinitions(IEnumerable<string[]> filterSets)

@@ -10,6 +10,12 @@ namespace Lorvitor.ParameterLibrary.Periods
     public static class NamedPeriods
     {
         /// <summary>
+        /// Written for this build (NameBasedFilter writes it before each named period): the "named:" prefix
+        /// that 113's StatsSchema reads (Keywords.NamedPrefix, ByPeriodFilter).
+        /// </summary>
+        public static readonly string PrefixForList = Lorvitor.ParameterLibrary.Core.StatsSchema.Keywords.NamedPrefix + ":";
+
+        /// <summary>
         /// Retorna el període corresponent a l'anàlisi.
         /// </summary>
         public static readonly NamedPeriod Analysis = new NamedPeriod("Analysis", null);
