@@ -61,16 +61,16 @@ namespace Lorvitor.ParameterLibrary.Core
                 switch ((Method)Enum.Parse(typeof(Method), match.Groups[CommonStrings.MethodNameGroup].Value))
                 {
                     case Method.Average:
-                        method = epoch => epoch.GetAverageValue();
+                        method = epoch => epoch.Average;
                         break;
                     case Method.Max:
-                        method = epoch => epoch.GetMaximumValue();
+                        method = epoch => epoch.Max;
                         break;
                     case Method.Min:
-                        method = epoch => epoch.GetMinimumValue();
+                        method = epoch => epoch.Min;
                         break;
                     case Method.PeakToPeak:
-                        method = epoch => epoch.GetPeakToPeak();
+                        method = epoch => epoch.PeakToPeak;
                         break;
                 }
                 // The selected epoch value extractor is added to the context before filtering so

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter; // 113's own ValuesFilter is left out
 
 namespace Lorvitor.ParameterLibrary.Core
 {
@@ -43,7 +44,7 @@ namespace Lorvitor.ParameterLibrary.Core
                 var epochAttribute = (EpochAttribute)Enum.Parse(typeof(EpochAttribute), match.Groups[CommonStrings.EpochAttributeGroupName].Value);
                 string epochMethodAttributeFilter = match.Groups[CommonStrings.EpochMethodAttributeGroupName].Value;                
                 string epochValueFilter = match.Groups[CommonStrings.EpochValueFilterGroupName].Value;
-                filters.Add(MapEpochAttribute(epochAttribute).FilterBy(epochMethodAttributeFilter, epochValueFilter));
+                filters.Add(Comparison.CreateEpochCondition(MapEpochAttribute(epochAttribute), epochMethodAttributeFilter, epochValueFilter));
                 // Everything up to the end of the current match is dropped, so conditions are
                 // consumed left to right and each adds one predicate in order; empty or unmatched
                 // input yields an empty array.
@@ -57,13 +58,13 @@ namespace Lorvitor.ParameterLibrary.Core
             switch (attribute)
             {
                 case EpochAttribute.Min:
-                    return epoch => epoch.GetMinimumValue();
+                    return epoch => epoch.Min;
                 case EpochAttribute.Max:
-                    return epoch => epoch.GetMaximumValue();
+                    return epoch => epoch.Max;
                 case EpochAttribute.Average:
-                    return epoch => epoch.GetAverageValue();
+                    return epoch => epoch.Average;
                 case EpochAttribute.PeakToPeak:
-                    return epoch => epoch.GetPeakToPeak();
+                    return epoch => epoch.PeakToPeak;
                 default:
                     // An unknown attribute gives a null extractor, which is passed on to FilterBy
                     // unchanged.
@@ -75,7 +76,7 @@ namespace Lorvitor.ParameterLibrary.Core
         {
             // Writes the placeholder pattern, attribute name, buffer method and comparison in that
             // order to match the parsing pattern.
-            return string.Format(CommonStrings.EpochBasedFilter, CommonStrings.DotCharactersRegexPattern, Attribute.ToString(), _filter.BufferMethod, _filter.Comparison);
+            return string.Format(CommonStrings.EpochBasedFilter, CommonStrings.DotCharactersRegexPattern, Attribute.ToString(), _filter.MethodPart, _filter.ValuePart);
         }        
     }
 }

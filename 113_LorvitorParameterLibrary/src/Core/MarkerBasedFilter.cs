@@ -77,13 +77,13 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         internal static IMarkerStatistics ApplyArrangement(IMarkerStatistics markers, string definition)
         {
-            IMarkerStatistics values = TypeBasedFilter.ApplyType(markers, ref definition);
+            IMarkerStatistics values = TypeBasedFilter.ApplyMarkerExpression(markers, ref definition);
             // Drops a leading "??" or "???" marker left over from the type section, together with
             // surrounding whitespace, so the next parser starts on its own section.
             definition = StripType(definition);
-            values = SignalConditionsFilter.ApplyConditions(values, ref definition);
+            values = SignalConditionsFilter.ApplyDefinition(values, ref definition);
             definition = StripType(definition);
-            Func<double, bool> compare = ValuesFilter.GetComparison(ref definition);
+            Func<double, bool> compare = ValuesFilter.ParseFirstCondition(ref definition);
             // A null comparison means the definition held no value condition, and the markers pass
             // through unfiltered.
             if (compare != null)
@@ -92,7 +92,7 @@ namespace Lorvitor.ParameterLibrary.Core
             }
             // Epoch filters are applied one after another, each one narrowing the result of the
             // one before; with no items the markers are returned unchanged.
-            return EpochBasedFilter.GetItems(definition).Aggregate(values, (current, item) => current.FilterWith(item));
+            return EpochBasedFilter.FilterBy(definition).Aggregate(values, (current, item) => current[item]);
         }
 
         private static string StripType(string definition)

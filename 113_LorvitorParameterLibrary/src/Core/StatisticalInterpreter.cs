@@ -225,18 +225,18 @@ namespace Lorvitor.ParameterLibrary.Core
          // Cuts everything up to the end of the signal match, not just a prefix, so text before
          // the match is dropped too.
          definition = definition.Substring(match.Index + match.Length);
-         FilterCache filter = FilterCache.Parse(ref definition);
+         FilterParameters filter = FilterParameters.ParseFrom(ref definition);
          if (filter != null)
          {
             // The filter expression narrows the signal before its periods are applied.
-            if (filter.GetExpression() != null) signal = signal[filter.GetExpression()];
-            if (filter.GetPeriods() != null) signal = signal[filter.GetPeriods()];
+            if (filter.FilterExpression != null) signal = signal[filter.FilterExpression];
+            if (filter.Condition != null) signal = signal[filter.Condition];
          }
 
          // Epoch and histogram forms are tried first. The generic signal interpreter comes next,
          // and reflection over the remaining tokens handles whatever that leaves as null.
-         if (EpochBased.IsMatch(definition)) return EpochBased.Interpret(definition, signal.Epochs);
-         if (HistogramSignalBased.IsMatch(definition)) return HistogramSignalBased.Interpret(definition, signal);
+         if (EpochBased.IsMatching(definition)) return EpochBased.FilterBy(definition, signal.Epochs);
+         if (HistogramSignalBased.IsMatching(definition)) return HistogramSignalBased.FilterBy(definition, signal);
          object result = SignalBased.Interpret(definition, signal);
          if (result != null) return result;
          return this.Evaluate(signal, definition);
@@ -251,7 +251,7 @@ namespace Lorvitor.ParameterLibrary.Core
       private object InterpretMarkers(IStatistics stats, string definition)
       {
          Match match = Regex.Match(definition, Patterns.MarkerStatistics);
-         IMarkerStatistics markers = MarkerBasedFilter.Apply(stats.Markers, match.Groups["Marker"].Value);
+         IMarkerStatistics markers = MarkerBasedFilter.ApplyArrangement(stats.Markers, match.Groups["Marker"].Value);
          string remainder = match.Groups["Marker"].Value;
          return this.Evaluate(markers, remainder);
       }
