@@ -147,6 +147,31 @@ namespace Tests
         }
 
         [Fact]
+        public void A_period_filter_writes_its_days_named_periods_and_types()
+        {
+            var filter = new Lorvitor.ParameterLibrary.Core.PeriodBasedFilter();
+            filter.ByDays(1, 4, 0);
+            filter.Names.By("Nap(2)");
+            filter.Types.By(new[] { "$,Apnea" });
+            Assert.Equal("{{1,4}-0|?named:Nap(2)} Restrict($,Apnea)", filter.AsFilterDefinition());
+        }
+
+        [Fact]
+        public void Filter_parameters_read_a_type_restriction_and_a_value_condition_block_by_block()
+        {
+            // FilterParameters is internal: reached through reflection.
+            var type = typeof(Lorvitor.ParameterLibrary.Core.TypeBasedFilter).Assembly.GetType("Lorvitor.ParameterLibrary.Core.FilterParameters");
+            var args = new object[] { "[Restrict($,Apnea)].[ByValues(GreaterThan(3))]" };
+            var types = type.GetMethod("ParseFrom").Invoke(null, args);
+            var values = type.GetMethod("ParseFrom").Invoke(null, args);
+
+            Assert.Equal(Lorvitor.ComponentModel.MarkerType.Parse("Apnea"), type.GetProperty("FilterExpression").GetValue(types));
+            var condition = (Func<double, bool>)type.GetProperty("Condition").GetValue(values);
+            Assert.Equal(new[] { 5d, 7d }, new[] { 1d, 3d, 5d, 7d }.Where(condition));
+            Assert.Equal(string.Empty, args[0]);
+        }
+
+        [Fact]
         public void Only_the_formats_that_cover_a_methods_output_apply_to_it()
         {
             var units = MethodFormats.ApplicableTo(MethodOutputType.Percentage).ToList();
