@@ -55,7 +55,7 @@ namespace Lorvitor.ParameterLibrary.Core
         public static ValuesFilter GreaterThan(double value)
         {
             // double.ToString() follows the current culture, so 1.5 may be stored as "1,5".
-            return new ValuesFilter(Operators.Comparison.Greater, value.ToString());
+            return new ValuesFilter(Comparison.GreaterThan, value.ToString());
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter GreaterOrEqual(double value)
         {
-            return new ValuesFilter(Operators.Comparison.GreaterEqual, value.ToString());
+            return new ValuesFilter(Comparison.GreaterOrEqual, value.ToString());
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter LessThan(double value)
         {
-            return new ValuesFilter(Operators.Comparison.Less, value.ToString());
+            return new ValuesFilter(Comparison.LessThan, value.ToString());
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter LessOrEqual(double value)
         {
-            return new ValuesFilter(Operators.Comparison.LessEqual, value.ToString());
+            return new ValuesFilter(Comparison.LessOrEqual, value.ToString());
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace Lorvitor.ParameterLibrary.Core
         {
             // Both bounds are stored as one operand, lower first; (1, 5) becomes "1",
             // FilterSeparator, "5".
-            return new ValuesFilter(Operators.Comparison.GreaterThanToLessThan, ConcateValuesIntoString(lower, higher));
+            return new ValuesFilter(Comparison.GreaterThanToLessThan, ConcateValuesIntoString(lower, higher));
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter GreaterThanToLessOrEqual(double lower, double higher)
         {
-            return new ValuesFilter(Operators.Comparison.GreaterThanToLessOrEqual, ConcateValuesIntoString(lower, higher));
+            return new ValuesFilter(Comparison.GreaterThanToLessOrEqual, ConcateValuesIntoString(lower, higher));
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter GreaterOrEqualToLessThan(double lower, double higher)
         {
-            return new ValuesFilter(Operators.Comparison.GreaterOrEqualToLessThan, ConcateValuesIntoString(lower, higher));
+            return new ValuesFilter(Comparison.GreaterOrEqualToLessThan, ConcateValuesIntoString(lower, higher));
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter GreaterOrEqualToLessOrEqual(double lower, double higher)
         {
-            return new ValuesFilter(Operators.Comparison.GreaterEqualToLessEqual, ConcateValuesIntoString(lower, higher));
+            return new ValuesFilter(Comparison.GreaterOrEqualToLessOrEqual, ConcateValuesIntoString(lower, higher));
         }
 
         private static string ConcateValuesIntoString(params double[] values)
@@ -124,7 +124,7 @@ namespace Lorvitor.ParameterLibrary.Core
         public Func<double, bool> AsFunction()
         {
             // The predicate is rebuilt from the stored operator and operand text on every call.
-            return RangePredicateFactory.AsCompareFunction(this.GetOperator(), this.GetOperand());
+            return Comparison.CreateCondition(this.GetOperator(), this.GetOperand());
         }
 
         internal static Func<double, bool> ParseConditions(ref string definition)
@@ -178,7 +178,7 @@ namespace Lorvitor.ParameterLibrary.Core
                 string comparison = match.Groups[Names.ValueComparison].Value;
                 string values = match.Groups[Names.Value].Value;
                 definition = definition.Substring(match.Length);
-                condition = RangePredicateFactory.AsCompareFunction(comparison, values);
+                condition = Comparison.CreateCondition(comparison, values);
             }
             return condition;
         }
