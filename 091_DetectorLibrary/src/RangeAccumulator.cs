@@ -25,7 +25,7 @@ internal sealed partial class RangeAccumulator
     }
 }
 
-internal sealed class RangePairTracker
+internal sealed partial class RangePairTracker
 {
     private EventHandler<EventArgs<DataIndexRange<double>>> rangeFound;
     private RangeAccumulator firstAccumulator;
