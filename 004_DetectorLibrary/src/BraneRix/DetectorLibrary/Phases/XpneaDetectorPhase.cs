@@ -52,7 +52,7 @@ namespace BraneRix.DetectorLibrary.Phases
             IStream activeSignalStream,
             XpneaInputProcessor inputProcessor)
         {
-            m_XpneaManager.ApneaSignalType = activeSignalStream.Source.Type;
+            m_XpneaManager.ApneaSignalType = activeSignalStream.Source.Info.Type;
             XpneaDetector apneaFinder = new XpneaDetector(
                                                       m_XpneaSettings.ApneaDropRatio,
                                                       m_XpneaSettings.ShortestApneaHypopneaDuration,
@@ -66,7 +66,7 @@ namespace BraneRix.DetectorLibrary.Phases
             IStream activeSignalStream, 
             XpneaInputProcessor inputProcessor)
         {
-            m_XpneaManager.HypopneaSignalType = activeSignalStream.Source.Type;
+            m_XpneaManager.HypopneaSignalType = activeSignalStream.Source.Info.Type;
             DualThresholdXpneaDetector hypopneaFinder = new DualThresholdXpneaDetector(
                                                                m_XpneaSettings.HypopneaDropRatio,
                                                                m_XpneaSettings.HypopneaDropRatioWhenSpO2Missing,
@@ -101,15 +101,15 @@ namespace BraneRix.DetectorLibrary.Phases
                 Streams.Open(m_ThermistorInputType);
                 var stream = Streams[m_ThermistorInputType];
                 m_XpneaManager.ApneaInputType = m_ThermistorInputType;
-                var processor = new XpneaInputProcessor(stream.Source.SamplingRate);
-                m_InputProcessorsBySignalType[stream.Source.Type] = new StreamInput(stream, processor);
+                var processor = new XpneaInputProcessor(stream.Source.Info.SamplingRate);
+                m_InputProcessorsBySignalType[stream.Source.Info.Type] = new StreamInput(stream, processor);
                 SetupApneaDetection(stream, processor);
 
                 Streams.Open(m_FlowInputType);
                 var activeStream = Streams[m_FlowInputType];
                 m_XpneaManager.HypopneaInputType = m_FlowInputType;
-                var inputProcessor = new XpneaInputProcessor(activeStream.Source.SamplingRate);
-                m_InputProcessorsBySignalType[activeStream.Source.Type] = new StreamInput(activeStream, inputProcessor);
+                var inputProcessor = new XpneaInputProcessor(activeStream.Source.Info.SamplingRate);
+                m_InputProcessorsBySignalType[activeStream.Source.Info.Type] = new StreamInput(activeStream, inputProcessor);
                 SetupHypopneaDetection(activeStream, inputProcessor);
 
                 success = true;
@@ -121,8 +121,8 @@ namespace BraneRix.DetectorLibrary.Phases
                 m_XpneaManager.HypopneaInputType = m_ThermistorInputType;
 
                 var stream = Streams[m_ThermistorInputType];
-                var processor = new XpneaInputProcessor(stream.Source.SamplingRate);
-                m_InputProcessorsBySignalType[stream.Source.Type] = new StreamInput(stream, processor);
+                var processor = new XpneaInputProcessor(stream.Source.Info.SamplingRate);
+                m_InputProcessorsBySignalType[stream.Source.Info.Type] = new StreamInput(stream, processor);
                 SetupApneaDetection(stream, processor);
                 SetupHypopneaDetection(stream, processor);
 
@@ -135,8 +135,8 @@ namespace BraneRix.DetectorLibrary.Phases
                 m_XpneaManager.HypopneaInputType = m_FlowInputType;
 
                 var stream = Streams[m_FlowInputType];
-                var processor = new XpneaInputProcessor(stream.Source.SamplingRate);
-                m_InputProcessorsBySignalType[stream.Source.Type] = new StreamInput(stream, processor);
+                var processor = new XpneaInputProcessor(stream.Source.Info.SamplingRate);
+                m_InputProcessorsBySignalType[stream.Source.Info.Type] = new StreamInput(stream, processor);
                 SetupApneaDetection(stream, processor);
                 SetupHypopneaDetection(stream, processor);
 

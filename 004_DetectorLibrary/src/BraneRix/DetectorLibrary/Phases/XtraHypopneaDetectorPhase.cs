@@ -27,12 +27,12 @@ namespace BraneRix.DetectorLibrary.Phases
         /// </summary>
         private void ConnectXtraHypopneaProcessor(IStream inputStream, XpneaInputProcessor inputProcessor)
         {
-            manager.HypopneaSignalType = inputStream.Source.Type;
+            manager.HypopneaSignalType = inputStream.Source.Info.Type;
             XtraHypopneaProcessor xtra_hypopnea = new XtraHypopneaProcessor(inputProcessor,
            settings.HypopneaDropRatio,
            settings.ShortestApneaHypopneaDuration,
            settings.LongestApneaHypopneaDuration,
-           inputStream.SamplingRate, p => inputStream.Source.TimestampToDateTimeOffset(p));
+           inputStream.SamplingRate, p => inputStream.PositionToTime(p));
 
             xtra_hypopnea.XtraHypopneasFound += manager.OnXtraHypopneasFound;
         }
@@ -53,7 +53,7 @@ namespace BraneRix.DetectorLibrary.Phases
             {
                 Streams.Open(flowInputType);
                 IStream flow = Streams[flowInputType];
-                XpneaInputProcessor inputProcessor = new XpneaInputProcessor(flow.Source.SamplingRate);
+                XpneaInputProcessor inputProcessor = new XpneaInputProcessor(flow.Source.Info.SamplingRate);
                 streamProcessor = new StreamProcessorPair(flow, inputProcessor);
 
                 ConnectXtraHypopneaProcessor(flow, inputProcessor);
@@ -63,7 +63,7 @@ namespace BraneRix.DetectorLibrary.Phases
             {
                 Streams.Open(thermistorInputType);
                 IStream thermistor = Streams[thermistorInputType];
-                XpneaInputProcessor inputProcessor = new XpneaInputProcessor(thermistor.Source.SamplingRate);
+                XpneaInputProcessor inputProcessor = new XpneaInputProcessor(thermistor.Source.Info.SamplingRate);
                 streamProcessor = new StreamProcessorPair(thermistor, inputProcessor);
 
                 ConnectXtraHypopneaProcessor(thermistor, inputProcessor);
