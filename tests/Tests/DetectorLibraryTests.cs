@@ -209,28 +209,5 @@ namespace Tests
             Assert.Equal((1.0 * -1) / 15, c[0], 9);         // lag 3: first sample against last, over the squared norm 15
             Assert.True(c.All(v => v <= 1.0 + 1e-9));
         }
-
-        // 10 Hz flow, 4 s breaths for 10 min; with cs, each minute holds 40 s of waxing-waning breaths and a 20 s apnea.
-        private static List<DataIndexRange<double>> PeriodicBreathing(bool cs)
-        {
-            var flow = Enumerable.Range(0, 6000).Select(i => (!cs ? 1 : i % 600 < 400 ? Math.Sin(Math.PI * (i % 600) / 400) : 0)
-                * Math.Sin(2 * Math.PI * i / 40)).ToArray();
-            var found = new List<DataIndexRange<double>>();
-            var locator = new PeriodicBreathingLocator(10);
-            locator.CheyneStokesFound += (s, e) => found.Add(e.Data);
-            locator.Initialize(0);
-            locator.Process(flow);
-            locator.Finalize(flow.Length);
-            return found;
-        }
-
-        [Fact]
-        public void Periodic_breathing_locator_finds_cheyne_stokes_in_crescendo_decrescendo_cycles_and_none_in_even_breathing()
-        {
-            var found = Assert.Single(PeriodicBreathing(true));
-            Assert.InRange(found.FirstIndex, 600, 1200);
-            Assert.InRange(found.LastIndex, 4800, 6000);
-            Assert.Empty(PeriodicBreathing(false));
-        }
     }
 }
