@@ -1,8 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
-using BraneRix.Viewer.Dialogs;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.Dalbevik.Commands;
+using Lorvitor.Dalbevik.Dialogs;
+using WorkspaceWindow = Lorvitor.Dalbevik.WorkspaceWindow;
 
 namespace BraneRix.Viewer
 {
@@ -35,7 +38,7 @@ namespace BraneRix.Viewer
             Enabled = true;
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             // The mapper is disposed when the dialog closes, and it is shown modally.
             using (KeyboardMapper m = new KeyboardMapper())
@@ -43,6 +46,7 @@ namespace BraneRix.Viewer
                 m.Initialize(_workspaceWindow);
                 m.ShowDialog();
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

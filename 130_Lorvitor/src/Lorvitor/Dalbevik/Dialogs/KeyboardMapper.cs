@@ -87,7 +87,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 			foreach (MapperEntry entry in _entries.Select (item => (MapperEntry)item.Tag).Where (x => x.KeySet))
 			{
 				entry.TypeInfo.Properties.ShortcutKey = (long)entry.NewKey;
-				SettingsPropertiesManager.Save ("EventType", entry.TypeInfo.Name, "ShortcutKey", (long)entry.NewKey);
+				SettingsPropertiesManager.Save ("EventType", entry.TypeInfo.Name, "ShortcutKey", (long)entry.NewKey, false);
 			}
 		}
 
@@ -204,7 +204,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 				return;
 			}
 
-			_shortCutKeytextBox.Text = shortcutKey.ParseKeyData ();
+			_shortCutKeytextBox.Text = AppUtilities.ParseKeyData (shortcutKey);
 		}
 
 		/// <summary>
@@ -268,7 +268,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 			if (_keyboardCommandsListView.SelectedItems.Count > 0)
 				_eventType = ((MapperEntry)_keyboardCommandsListView.SelectedItems[0].Tag).TypeInfo;
 
-			if (e.KeyCode.IsValidKeyCode())
+			if (SettingsUtilities.IsValidKeyCode (e.KeyCode))
 			{
 				keyCodeValid = true;
 
@@ -330,7 +330,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 			foreach (ListViewItem item in _keyboardCommandsListView.Items.Cast<ListViewItem> ().Where (
 				item => ((MapperEntry)item.Tag).TypeInfo == selectedType.TypeInfo))
 			{
-				item.SubItems [1].Text = selectedType.NewKey.ParseKeyData ();
+				item.SubItems [1].Text = AppUtilities.ParseKeyData (selectedType.NewKey);
 				return;
 			}
 		}
