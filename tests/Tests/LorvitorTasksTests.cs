@@ -331,5 +331,15 @@ namespace Tests
                 (Lorvitor.ComponentModel.Constants.Settings.SsiEnabled, Lorvitor.ComponentModel.Constants.Settings.SsiDuration) = settings;
             }
         }
+
+        [Fact]
+        public void The_built_handlers_switches_queue_their_tasks_in_the_handlers_order()
+        {
+            var settings = LorvitorConsoleCommands.ProcessCommandLine(new[] { "/lorvitor", "/sleeptool", "/indexer", "/details", "/arousaltool",
+                "/importsettings", "/exportsignals", "/exportevents", "night" });
+            var tasks = LorvitorConsoleCommands.InitializeTasks(new LorvitorCommandContext { Settings = settings });
+            Assert.Equal(new[] { "LorvitorExportEventsTask", "LorvitorImportSettingsTask", "LorvitorRunArousalToolTask", "LorvitorRecordingDetailsTask",
+                "LorvitorExportSignalsTask", "LorvitorRecordingIndexerTask", "LorvitorSleepTimeToolTask" }, tasks.Select(t => t.GetType().Name));
+        }
     }
 }
