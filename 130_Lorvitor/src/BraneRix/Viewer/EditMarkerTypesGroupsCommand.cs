@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 
 namespace BraneRix.Viewer
 {
@@ -19,7 +20,7 @@ namespace BraneRix.Viewer
             Enabled = true;
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             // The settings sheet plugin is looked up by name. If it is not found, nothing opens.
             ISheetPlugin settingsPlugin = workspace.Application.SheetPlugins.FindSheet("BraneRix.SettingsSheet");
@@ -33,6 +34,7 @@ namespace BraneRix.Viewer
 
             // The UI is refreshed against the manager's workspace, not the argument.
             UpdateUI(Manager.Workspace);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

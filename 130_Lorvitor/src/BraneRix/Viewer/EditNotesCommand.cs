@@ -1,6 +1,7 @@
 using System;
 using BraneRix.UI;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.Viewer.Properties;
 using BraneRix.Viewer;
 using System.Windows.Forms;
@@ -35,7 +36,7 @@ namespace BraneRix.Viewer
          _button.Click -= new EventHandler(OnButtonClick);
       }
 
-      protected override void Execute(IWorkspace workspace)
+      protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
       {
           // If the notes editor plugin is not registered, nothing happens beyond refreshing the UI
           // state.
@@ -45,6 +46,7 @@ namespace BraneRix.Viewer
               workspace.AddNewSheet(plugin, true);
           }
           UpdateUI(Manager.Workspace);
+          return System.Threading.Tasks.Task.CompletedTask;
       }
 
       private void OnToolDockStatusChanged(Object sender, EventArgs e)

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 
 namespace BraneRix.Viewer
 {
@@ -8,11 +9,12 @@ namespace BraneRix.Viewer
 		{
 		}
 
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
             // Only raises the dialog through the workspace by its ID; the menu item's state is
             // left to the base class.
-            workspace.Dialogs.Show(DialogID.EditPeriods);
+            workspace.Dialogs.Show(DialogID.Periods);
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 	}
 }

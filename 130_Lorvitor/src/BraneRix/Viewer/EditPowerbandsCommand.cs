@@ -1,5 +1,6 @@
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.Viewer.Properties;
 
 namespace BraneRix.Viewer
@@ -18,9 +19,10 @@ namespace BraneRix.Viewer
             Enabled = true;
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
-            workspace.Dialogs.Show(DialogID.EditPowerBands);
+            workspace.Dialogs.Show(DialogID.Powerbands);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 
 namespace BraneRix.Viewer
 {
@@ -12,8 +13,9 @@ namespace BraneRix.Viewer
         {
         }
 
-        protected override void Execute (IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute (IWorkspace workspace)
         {
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Core;
 using BraneRix.ScoringEngine;
 
@@ -38,7 +39,7 @@ namespace BraneRix.Viewer
         /// <summary>
         /// Invokes the command.
         /// </summary>
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             // The toggle uses the manager's workspace, not the argument.
             ISignalSheet signalsheet = Manager.Workspace.ActiveSignalSheet;
@@ -49,6 +50,7 @@ namespace BraneRix.Viewer
                 // value.
                 Manager.UpdateCommands();
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         private void OnAutoArrangeTracesChanged(object sender, EventArgs e)

@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using BraneRix.UI.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.Viewer.Properties;
 using BraneRix.UI.Forms;
 
@@ -22,13 +23,14 @@ namespace BraneRix.Viewer
         {
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             ISavableSheet sheet = workspace.ActiveSheet as ISavableSheet;
             if (sheet != null)
             {
                 sheet.Save();
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         protected override void UpdateUI(IWorkspace workspace)
@@ -50,7 +52,7 @@ namespace BraneRix.Viewer
 
         #region ISheetCommand Members
 
-        public override void ActiveDocumentChanged(BraneRix.ComponentModel.ISheet inNewSheet, BraneRix.ComponentModel.ISheet inOldSheet)
+        public override void ActiveDocumentChanged(ISheet inNewSheet, ISheet inOldSheet)
         {
 
             ISavableSheet newSheet = inNewSheet as ISavableSheet;

@@ -2,7 +2,8 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using System.Resources;
 using System.Threading;
 
@@ -38,7 +39,7 @@ namespace BraneRix.Viewer
 
 
 
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
 			// Uses the first two letters of the culture name, e.g. "de-DE" gives "de"; an
 			// invariant culture with an empty name would make Substring throw.
@@ -69,6 +70,7 @@ namespace BraneRix.Viewer
 
 				}
 			}
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 		public override void Close()
         {

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 
 namespace BraneRix.Viewer
 {
@@ -18,11 +19,12 @@ namespace BraneRix.Viewer
 		{
 		}
 
-		protected override void Execute(IWorkspace workspace)
+		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
             // The active signal sheet is passed to the properties dialog. UpdateUI keeps this item
             // disabled when there is none.
-            workspace.Dialogs.Show(DialogID.SignalSheetProperties, workspace.ActiveSignalSheet);
+            workspace.Dialogs.Show(DialogID.Properties, workspace.ActiveSignalSheet);
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 
 		protected override void UpdateUI(IWorkspace workspace)

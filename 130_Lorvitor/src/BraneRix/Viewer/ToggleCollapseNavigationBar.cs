@@ -1,5 +1,6 @@
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 
 namespace BraneRix.Viewer
 {
@@ -16,7 +17,7 @@ namespace BraneRix.Viewer
         /// <summary>
         /// Overrides Invoke and skips Execute, so the toggle runs even when the item is disabled.
         /// </summary>
-        public override void Invoke()
+        public override System.Threading.Tasks.Task Invoke()
         {
             IWorkspace workspace = Manager.Workspace;
             INavigationSheet sheet = workspace.ActiveSheet as INavigationSheet;
@@ -25,10 +26,12 @@ namespace BraneRix.Viewer
             {
                 sheet.NavigationBarCollapsed = !sheet.NavigationBarCollapsed;
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        protected override void Execute (IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute (IWorkspace workspace)
         {
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         protected override void UpdateUI (IWorkspace workspace)

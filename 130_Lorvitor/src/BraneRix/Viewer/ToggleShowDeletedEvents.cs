@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using BraneRix.UI.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Forms;
 
 namespace BraneRix.Viewer
@@ -14,7 +15,7 @@ namespace BraneRix.Viewer
         {
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             ISignalSheet sheet = Manager.Workspace.ActiveSignalSheet;
             sheet.ShowDeletedMarkers = !sheet.ShowDeletedMarkers;
@@ -23,6 +24,7 @@ namespace BraneRix.Viewer
             // The check mark is read back from the sheet, so it shows the value the sheet actually
             // kept.
             Checked = sheet.ShowDeletedMarkers;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         protected override void UpdateUI(IWorkspace workspace)

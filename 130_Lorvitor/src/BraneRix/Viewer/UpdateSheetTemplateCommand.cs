@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using BraneRix.UI.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Forms;
 using System.IO;
 using BraneRix.UI.Forms.Dialogs;
@@ -17,7 +18,7 @@ namespace BraneRix.Viewer
     public class UpdateSheetTemplateCommand : MenuCommand
     {
         public UpdateSheetTemplateCommand(ToolStripMenuItem menuItem) : base(menuItem) { }
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             ISignalSheet sheet = workspace.ActiveSignalSheet;
 
@@ -27,18 +28,17 @@ namespace BraneRix.Viewer
             }
             catch (UnauthorizedAccessException)
             {
-                AppUtilities.ErrorBox(null, global::BraneRix.CommonStrings.Strings.Error_UnauthorizedAccessException);
+                DialogUtils.ErrorBox(null, global::BraneRix.CommonStrings.Strings.Error_UnauthorizedAccessException);
             }
             catch (SecurityException)
             {
-                AppUtilities.ErrorBox(null, global::BraneRix.CommonStrings.Strings.Error_SecurityExceptionIsufficientPermission);
+                DialogUtils.ErrorBox(null, global::BraneRix.CommonStrings.Strings.Error_SecurityExceptionIsufficientPermission);
             }
             catch (IOException)
             {
-                AppUtilities.ErrorBox(null, global::BraneRix.CommonStrings.Strings.Error_CouldNotSaveSheetLayout);
+                DialogUtils.ErrorBox(null, global::BraneRix.CommonStrings.Strings.Error_CouldNotSaveSheetLayout);
             }
-            
-
+            return System.Threading.Tasks.Task.CompletedTask;
         }
         protected override void UpdateUI(IWorkspace workspace)
         {
