@@ -12,7 +12,7 @@ namespace BraneRix.Viewer
 	{
 		private ToolStripButton _command;
 
-		protected abstract override void Execute(BraneRix.ComponentModel.IWorkspace workspace);
+		protected abstract override System.Threading.Tasks.Task Execute(Lorvitor.ApplicationModel.IWorkspace workspace);
 
 		/// <summary>
 		/// The click handler is never removed here, so the button keeps this command alive for as
