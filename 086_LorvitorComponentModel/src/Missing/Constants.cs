@@ -38,6 +38,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int WatermarkOpacity = 40; // percent (151 BackgroundLayer's example value)
 		public static WatermarkVerticalLocation WatermarkLocation = WatermarkVerticalLocation.Center;
 		public static bool AllowedToOpenALockedRecording = false;
+		public static bool CopyRecordingLocally = false; // 156 AdvancedPage sets it from the "CopyRecordingToTemp" setting (used by: AdvancedPage)
 		public static System.Drawing.Color DefaultSelectionColor = System.Drawing.Color.Blue;
 		public static bool CalculateAndDisplaySingleBodySource = true;
 		public static bool RequireUserAuthentication = false;

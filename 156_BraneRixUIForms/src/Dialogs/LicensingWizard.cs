@@ -2,10 +2,9 @@ using System;
 using System.Windows.Forms;
 using BraneRix.UI.Forms.Settings;
 using BraneRix.Licensing;
-using CommonStrings = BraneRix.CommonStrings.Strings;
-
 namespace BraneRix.UI.Forms.Dialogs
 {
+    using CommonStrings = BraneRix.CommonStrings.Strings;
     /// <summary>
     /// A Wizard that lets users enter an activation code for non-demand applications
     /// </summary>

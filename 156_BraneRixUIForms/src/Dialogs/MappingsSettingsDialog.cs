@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ComponentModel = BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Forms.Settings;
 
 namespace BraneRix.UI.Forms.Dialogs
@@ -11,13 +12,14 @@ namespace BraneRix.UI.Forms.Dialogs
     /// </summary>
     public class MappingsSettingsDialog : SettingsDialog
     {
-        private ComponentModel.IWorkspace _workspace;
+        private IWorkspace _workspace;
+        private SettingsProperties _applicationSettingsProperties;
         private List<BraneRix.UI.Forms.Settings.AliasingInfo> _aliases = new List<AliasingInfo>();
 
         /// <summary>
         /// Creates new MappingsSettingsDialog instance.
         /// </summary>
-        public MappingsSettingsDialog(ComponentModel.IWorkspace workspace)
+        public MappingsSettingsDialog(IWorkspace workspace)
         {
             _workspace = workspace;
             // Pages are built on Load, not in the constructor.
@@ -27,7 +29,9 @@ namespace BraneRix.UI.Forms.Dialogs
         private void AliasingSettingsDialog_Load(object sender, EventArgs e)
         {
             Text = CommonStrings.EditAliasesCaption;
-            AddPage(new MappingEditor(_workspace));
+            // the settings the page reads and writes, loaded as the settings sheet loads them
+            _applicationSettingsProperties = SettingsPropertiesManager.Load("Settings", Lorvitor.ComponentModel.Constants.Settings.UserName);
+            AddPage(new MappingEditor(_workspace, _applicationSettingsProperties));
             SetActiveTab(0);
         }
 
@@ -36,21 +40,10 @@ namespace BraneRix.UI.Forms.Dialogs
         /// </summary>
         protected override void PersistData()
         {
-            // Recording aliases are saved only while a recording is open. Any failure there is
-            // swallowed, so the application aliases below are still saved.
-            if (_workspace.Recording != null)
-            {
-                try
-                {
-                    // The recording's alias list is rebuilt from its signals before saving, so the
-                    // file matches the current signal aliases.
-                    _workspace.Recording.Info.Aliases = ComponentModel.SignalUtility.AliasesFromRecording(_workspace.Recording);
-                    _workspace.Recording.Info.Save(_workspace.Data);
-                }
-                catch { }
-            }
-            // This runs with or without a recording.
-            _workspace.Application.Aliases.Save(_workspace.Application.LocalData, _workspace.Application.GlobalData);
+            // Mended toward the new API: the mappings (the new model's aliases) are saved by the
+            // MappingEditor page's own OnApply (Mappings.Save), which has no per-recording alias
+            // list to rebuild; what is left here is the page's automatic-aliasing setting.
+            SettingsPropertiesManager.Save(_applicationSettingsProperties);
         }
 
         private void InitializeComponent()

@@ -125,6 +125,13 @@ namespace BraneRix.UI.Forms.Properties {
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+        // blank placeholder icon (LicensingWizard's window icon): written for this build
+        internal static global::System.Drawing.Icon SignalWorkshop {
+            get {
+                object obj = ResourceManager.GetObject("SignalWorkshop", resourceCulture);
+                return ((global::System.Drawing.Icon)(obj));
+            }
+        }
     }
 #pragma warning restore CS0618
 #pragma warning restore CS1591

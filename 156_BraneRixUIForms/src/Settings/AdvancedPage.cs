@@ -165,12 +165,12 @@ namespace BraneRix.UI.Forms.Settings
                         return Task.CompletedTask;
                     try
                     {
-                        PathInfo.SetPath(pathInfoType: "AllUsersLocation", savedPath: _allUsersettingsPathTextBox.Text, useRegistry: true);
-                        PathInfo.SetPath(pathInfoType: "UserLocation", savedPath: _userSettingsPathTextBox.Text, true);
+                        PathInfo.SetPath(registryKey: "AllUsersLocation", path: _allUsersettingsPathTextBox.Text, allUserPath: true);
+                        PathInfo.SetPath(registryKey: "UserLocation", path: _userSettingsPathTextBox.Text, true);
                         // A recording library path that shlwapi reports as a network path is never
                         // saved. The old stored value stays and no message is shown.
                         if(!PathIsNetworkPath(_recordingLibraryPathTextBox.Text))
-                            PathInfo.SetPath(pathInfoType: "RecordingLibraryLocation", savedPath: _recordingLibraryPathTextBox.Text, true);
+                            PathInfo.SetPath(registryKey: "RecordingLibraryLocation", path: _recordingLibraryPathTextBox.Text, true);
                     }
                     catch (Exception e)
                     {
@@ -181,10 +181,10 @@ namespace BraneRix.UI.Forms.Settings
                 {
                     try
                     {
-                        PathInfo.SetPath(pathInfoType: "AllUsersLocation", savedPath: _allUsersettingsPathTextBox.Text, useRegistry: false);
-                        PathInfo.SetPath(pathInfoType: "UserLocation", savedPath: _userSettingsPathTextBox.Text, false);
+                        PathInfo.SetPath(registryKey: "AllUsersLocation", path: _allUsersettingsPathTextBox.Text, allUserPath: false);
+                        PathInfo.SetPath(registryKey: "UserLocation", path: _userSettingsPathTextBox.Text, false);
                         if (!PathIsNetworkPath(_recordingLibraryPathTextBox.Text))
-                            PathInfo.SetPath(pathInfoType: "RecordingLibraryLocation", savedPath: _recordingLibraryPathTextBox.Text, false);
+                            PathInfo.SetPath(registryKey: "RecordingLibraryLocation", path: _recordingLibraryPathTextBox.Text, false);
                     }
                     catch (Exception e)
                     {
@@ -273,7 +273,7 @@ namespace BraneRix.UI.Forms.Settings
                     // Write probe: a test value is written through the registry path, and any
                     // exception is taken to mean no write access. This value gates every
                     // machine-wide control on the page.
-                    PathInfo.SetPath(pathInfoType: "WriteAccessTest", savedPath: "OK", useRegistry: true);
+                    PathInfo.SetPath(registryKey: "WriteAccessTest", path: "OK", allUserPath: true);
                     _hasWriteAccess = true;
                 }
                 catch
@@ -316,11 +316,11 @@ namespace BraneRix.UI.Forms.Settings
 
         private void LoadPaths()
         {
-            _allUsersettingsPathTextBox.Text = PathInfo.GetPath(pathInfoType: "AllUsersLocation", defaultPath: PathInfo.DefaultAllUserSettingsPath, absolutePath: string.Empty, useRegistry: _applyLocationForAllUsersCheckBox.Checked);
-            _userSettingsPathTextBox.Text = PathInfo.GetPath(pathInfoType: "UserLocation", defaultPath: PathInfo.DefaultUserSettingsPath, absolutePath: string.Empty, useRegistry: _applyLocationForAllUsersCheckBox.Checked);
+            _allUsersettingsPathTextBox.Text = PathInfo.GetPath(registryKey: "AllUsersLocation", defaultValue: PathInfo.DefaultAllUserSettingsPath, environmentVariable: string.Empty, useAllUsersSettingsOnly: _applyLocationForAllUsersCheckBox.Checked);
+            _userSettingsPathTextBox.Text = PathInfo.GetPath(registryKey: "UserLocation", defaultValue: PathInfo.DefaultUserSettingsPath, environmentVariable: string.Empty, useAllUsersSettingsOnly: _applyLocationForAllUsersCheckBox.Checked);
             // The recording library falls back to the user settings folder, not to a folder of its
             // own. ResetPathsToDefault does the same.
-            _recordingLibraryPathTextBox.Text = PathInfo.GetPath(pathInfoType: "RecordingLibraryLocation", defaultPath: PathInfo.DefaultUserSettingsPath, absolutePath: string.Empty, useRegistry: _applyLocationForAllUsersCheckBox.Checked);
+            _recordingLibraryPathTextBox.Text = PathInfo.GetPath(registryKey: "RecordingLibraryLocation", defaultValue: PathInfo.DefaultUserSettingsPath, environmentVariable: string.Empty, useAllUsersSettingsOnly: _applyLocationForAllUsersCheckBox.Checked);
         }
 
         private void ResetPathsToDefault()

@@ -9,11 +9,11 @@ namespace BraneRix.UI.Forms.Settings
     /// </summary>
     public class OverviewTemplatesPage : SettingsPage
     {
-        private BraneRix.ComponentModel.IWorkspace _workspace;
+        private Lorvitor.ApplicationModel.IWorkspace _workspace;
         private SheetTemplatesListBox _templateListBox;
         private System.ComponentModel.IContainer components = null;
 
-        public OverviewTemplatesPage(BraneRix.ComponentModel.IWorkspace workspace)
+        public OverviewTemplatesPage(Lorvitor.ApplicationModel.IWorkspace workspace)
         {
             InitializeComponent();
             _workspace = workspace;
@@ -36,7 +36,7 @@ namespace BraneRix.UI.Forms.Settings
         {
         }
 
-        public BraneRix.ComponentModel.ISheetTemplate[] DeletedTemplates
+        public Lorvitor.ApplicationModel.ISheetTemplate[] DeletedTemplates
         {
             get { return _templateListBox.DeletedTemplates; }
         }
@@ -46,7 +46,7 @@ namespace BraneRix.UI.Forms.Settings
         {
             // Without a workspace the list stays empty.
             if (_workspace != null)
-                _templateListBox.SetTemplates(_workspace.Application.Templates.SheetTemplates, true, false);
+                _templateListBox.SetTemplates(_workspace.Application.Templates.SheetTemplates, true, false, null); // no layout check: the list box then lets every removal go ahead
         }
 
         /// <summary> 
