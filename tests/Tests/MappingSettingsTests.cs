@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
+using BraneRix.Data.Sqlite;
+using BraneRix.UI.Core;
+using BraneRix.UI.Forms.Dialogs;
+using BraneRix.UI.Forms.Settings;
+using Lorvitor.ComponentModel;
+using Lorvitor.DataManagementFW.EventTypes;
+using Lorvitor.DataManagementFW.Mapping;
+using Lorvitor.LocalSettingsProviders;
+using Xunit;
+
+namespace Tests
+{
+    // The mapping settings (156) under Xvfb through their own classes, on a made 090 MappingManager/EventManager.
+    public class MappingSettingsTests
+    {
+        public class EdfPlugin : FileFormatPlugin
+        {
+            public override string ID => "EDF File Format";
+            public override string Name => ID;
+            public override Version Version => new Version(1, 0);
+            public override IScanner CreateScanner() => null;
+            public override string FileType => "EDF";
+        }
+
+        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            private readonly Dictionary<string, object> _values;
+            private Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
+            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                _values.TryGetValue(call.MethodName, out object value);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        [Fact]
+        public void Mappings_dialog_lists_the_category_mappings_and_a_marker_mapping_added_through_its_dialog_is_stored_on_apply()
+        {
+            using (var local = DefaultData.CreateInMemory())
+            {
+                SettingsPropertiesManager.SetDatabases(local, null);
+                EventManager.SetDatabases(local);
+                try
+                {
+                    var provider = new MappingsLocalSettingsProvider(local, null);
+                    provider.SaveMapping(new MappingItem("EEG C3-A2", "C3", "EEG", "", MappingType.Signal, "uV") { Category = "EDF" });
+                    var mappings = new MappingManager(provider);
+                    mappings.Load();
+                    EventManager.SaveEventTypes(new List<IEventType> { EventUtilities.CreatePositionType("Apnea-Obstructive", "Apnea-Obstructive", Color.Red) }, local);
+                    var events = new EventManager();
+                    events.Load();
+                    var application = Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object>
+                    {
+                        ["get_Plugins"] = new AppPlugins(new IPlugin[] { new EdfPlugin() }), ["get_Mappings"] = mappings, ["get_Events"] = events,
+                    });
+                    var workspace = Answering<Lorvitor.ApplicationModel.IWorkspace>.Make(new Dictionary<string, object> { ["get_Application"] = application, ["get_IsLoaded"] = false });
+
+                    using (var dialog = new MappingsSettingsDialog(workspace))
+                    {
+                        dialog.Show();
+                        Application.DoEvents();
+                        var page = All(dialog).OfType<MappingEditor>().Single();
+                        var list = All(page).OfType<ListView>().Single();
+                        Assert.Equal(new[] { "EEG C3-A2", "EEG", "C3", MappingType.Signal.ToString() }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+
+                        // The marker mapping dialog is modal: a timer fills it in and presses OK.
+                        string[] offered = null;
+                        var timer = new Timer { Interval = 50 };
+                        timer.Tick += (s, e) =>
+                        {
+                            var form = Application.OpenForms.OfType<AddEditMarkerMapping>().FirstOrDefault();
+                            if (form == null) return;
+                            timer.Stop();
+                            var boxes = All(form).OfType<TextBox>().ToDictionary(b => b.Name);
+                            offered = boxes["_newTypeTextBox"].AutoCompleteCustomSource.Cast<string>().ToArray();
+                            boxes["_originalTypeTextBox"].Text = "Obstructive Apnea";
+                            boxes["_newTypeTextBox"].Text = offered[0];
+                            All(form).OfType<Button>().Single(b => b.Name == "_okButton").PerformClick();
+                        };
+                        timer.Start();
+                        All(page).OfType<Button>().Single(b => b.Name == "_markerMappingButton").PerformClick();
+                        timer.Dispose();
+
+                        Assert.Equal(new[] { MarkerType.Parse("Apnea", "Obstructive").ToString() }, offered);   // the made event type
+                        var added = list.Items.Cast<ListViewItem>().Single(i => i.Text == "Obstructive Apnea");
+                        Assert.Equal(Color.Blue, added.ForeColor);   // new, not yet stored
+                        page.OnApply();
+                        dialog.Close();
+                    }
+
+                    var reloaded = new MappingManager(provider);
+                    reloaded.Load();
+                    Assert.Equal(MarkerType.Parse("Apnea", "Obstructive").ToString(), reloaded.FindCategory("EDF").Find("Obstructive Apnea", MappingType.Marker).DestinationType);
+                }
+                finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); }
+            }
+        }
+    }
+}
