@@ -23,6 +23,30 @@ namespace Tests
             Assert.False(LicenseManager.IsValid(typeof(GuardedByBasicProvider)));
         }
 
+        [Fact]
+        public void Licensing_wizard_without_a_licence_file_starts_on_the_intro_page_and_activates_nothing_without_one()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            BasicLicenseProvider.Path = dir;
+
+            using (var wizard = new BraneRix.UI.Forms.Dialogs.LicensingWizard())
+            {
+                wizard.Show();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.Equal(BraneRix.CommonStrings.Strings.LicenseActivation, wizard.Text);
+                var pages = wizard.Wizard.WizardPages;
+                Assert.IsType<BraneRix.UI.Forms.Settings.LicensingStartActivationPage>(pages[0]);
+                Assert.IsType<BraneRix.UI.Forms.Settings.LorvitorLicensingActivateFilePage>(pages[1]);
+                wizard.Wizard.Next();
+                wizard.Wizard.Next();
+                Assert.Same(pages[1], wizard.Wizard.ActivePage);
+                Assert.False(pages[1].IsValid);           // no licence file chosen: nothing to finish with
+                Assert.False(wizard.LicenseActivated);
+                wizard.Close();
+            }
+        }
+
         [BraneRix.ComponentModel.ClassLicensing("7A1C-SCAN")]
         class ScannerPlugin { }
 
