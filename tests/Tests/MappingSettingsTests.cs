@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Application = System.Windows.Forms.Application;
 using BraneRix.Data.Sqlite;
 using BraneRix.UI.Core;
+using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Dialogs;
 using BraneRix.UI.Forms.Settings;
 using Lorvitor.ComponentModel;
@@ -103,6 +104,64 @@ namespace Tests
                     Assert.Equal(MarkerType.Parse("Apnea", "Obstructive").ToString(), reloaded.FindCategory("EDF").Find("Obstructive Apnea", MappingType.Marker).DestinationType);
                 }
                 finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); }
+            }
+        }
+
+        [Fact]
+        public void Advanced_page_shows_the_stored_application_settings_and_the_settings_locations()
+        {
+            var settings = new SettingsProperties("Settings", "tester");
+            settings.Name = "ApplicationSettings";
+            settings.SetValue("CopyRecordingToTemp", true);
+            settings.SetValue("AllowUsersToOpenALockedRecording", false);
+            var workspace = Answering<Lorvitor.ApplicationModel.IWorkspace>.Make(new Dictionary<string, object>());
+
+            using (var form = new Form { Size = new Size(640, 600) })
+            using (var page = new AdvancedPage(workspace, settings) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                var boxes = All(page).OfType<CheckBox>().ToDictionary(b => b.Name);
+                Assert.True(boxes["_copyRecordingLocallyChBox"].Checked);
+                Assert.False(boxes["_allowToOpenALockedRecording"].Checked);
+                Assert.True(boxes["_singleBodySourceCheckBox"].Checked);     // nothing stored: its default
+                Assert.Equal(Lorvitor.ApplicationModel.PathInfo.DefaultUserSettingsPath, All(page).OfType<TextBox>().Single(t => t.Name == "_userSettingsPathTextBox").Text);
+                form.Close();
+            }
+            // the page's write-access probe left a test value in the machine's registry
+            Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Lorvitor.ApplicationModel.PathInfo.RegistrySoftwarePath, true)?.DeleteValue("WriteAccessTest", false);
+        }
+
+        [Fact]
+        public void Overview_templates_page_lists_only_the_user_overview_templates_and_reports_a_deleted_one()
+        {
+            var templates = new Lorvitor.ApplicationModel.ISheetTemplate[]
+            {
+                new SignalSheetTemplate { Name = "Night overview", IsOverviewSheet = true },
+                new SignalSheetTemplate { Name = "Factory overview", IsOverviewSheet = true, IsSystem = true },
+                new SignalSheetTemplate { Name = "EEG page" },
+            };
+            var manager = Answering<Lorvitor.ApplicationModel.ITemplateManager>.Make(new Dictionary<string, object> { ["get_SheetTemplates"] = templates });
+            var application = Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object> { ["get_Templates"] = manager });
+            var workspace = Answering<Lorvitor.ApplicationModel.IWorkspace>.Make(new Dictionary<string, object> { ["get_Application"] = application });
+
+            using (var form = new Form { Size = new Size(480, 320) })
+            using (var page = new OverviewTemplatesPage(workspace) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                var item = Assert.Single(All(page).OfType<SheetTemplateControlItem>());
+                Assert.Same(templates[0], item.Template);
+                var delete = All(item).OfType<LinkLabel>().Single(l => l.Name == "_deleteTemplateLink");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(delete, new object[] { new LinkLabelLinkClickedEventArgs(delete.Links[0]) });
+                Assert.Equal(new[] { templates[0] }, page.DeletedTemplates);
+                Assert.Empty(All(page).OfType<SheetTemplateControlItem>());
+                form.Close();
             }
         }
     }
