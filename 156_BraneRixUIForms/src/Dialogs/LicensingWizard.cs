@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using BraneRix.UI.Forms.Settings;
 using BraneRix.Licensing;
+
 namespace BraneRix.UI.Forms.Dialogs
 {
     using CommonStrings = BraneRix.CommonStrings.Strings;
