@@ -5,7 +5,7 @@ namespace Lorvitor.ComponentModel
 	/// </summary>
 	public enum MappingType
 	{
-		Signal, Type = Signal, // Type, MarkerType: the names 020 uses
-		Marker, MarkerType = Marker
+		Signal,
+		Marker
 	}
 }

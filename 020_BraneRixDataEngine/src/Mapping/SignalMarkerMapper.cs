@@ -52,10 +52,10 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return key;
 
-            MappingItem markerMappingItem = category.Find(key.Type.ToString(), MappingType.MarkerType);
+            MappingItem markerMappingItem = category.Find(key.Type.ToString(), MappingType.Marker);
             // Type and location are mapped independently; a part without a match keeps its
             // original value in the new key.
-            MappingItem locationMappingItem = category.Find(key.Location.ToString(), MappingType.Type);
+            MappingItem locationMappingItem = category.Find(key.Location.ToString(), MappingType.Signal);
 
             if (markerMappingItem == null && locationMappingItem == null)
                 return key;
@@ -73,7 +73,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return null;
 
-            MappingItem markerMappingItem = category.Find(lookupText, MappingType.MarkerType);
+            MappingItem markerMappingItem = category.Find(lookupText, MappingType.Marker);
 
             if (markerMappingItem == null)
                 return null;
@@ -90,7 +90,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return type;
 
-            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Type);
+            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Signal);
             // A mapping with a blank destination counts as no mapping.
             if (mappingItem == null || mappingItem.DestinationType.IsNullOrWhiteSpace())
                 return type;
@@ -113,7 +113,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return null;
 
-            return category.Find(channelName, MappingType.Type);
+            return category.Find(channelName, MappingType.Signal);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace BraneRix.DataEngine.Mapping
             if (category == null)
                 return label;
 
-            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Type);
+            MappingItem mappingItem = category.Find(type.ToString(), MappingType.Signal);
             if (mappingItem == null || mappingItem.Label.IsNullOrWhiteSpace())
                 return label;
 
@@ -159,7 +159,7 @@ namespace BraneRix.DataEngine.Mapping
             }
 
             // Reverse lookup from the mapped label and type back to the imported source name.
-            MappingItem mappingItem = category.FindReverse(channel.Label, channel.Type, MappingType.Type);
+            MappingItem mappingItem = category.FindReverse(channel.Label, channel.Type, MappingType.Signal);
             if (mappingItem == null || mappingItem.SourceType.IsNullOrWhiteSpace())
             {
                 return channel.Label;
