@@ -104,8 +104,8 @@ namespace BraneRix.DataEngine
                     var firstRecording = recordings.FirstOrDefault();
                     var lastRecording = recordings.LastOrDefault();
 
-                    var analysisStart = firstRecording != null ? _scorings.Active.Find(recordings.Enclosing, Period.Relation.Surrounds, MTypes.Period.AnalysisStart).ToMarkers().FirstOrDefault()?.Period.From : null;
-                    var analysisStop = lastRecording != null ? _scorings.Active.Find(recordings.Enclosing, Period.Relation.Surrounds, MTypes.Period.AnalysisStop).ToMarkers().LastOrDefault()?.Period.From : null;
+                    var analysisStart = firstRecording != null ? _scorings.Active.Find(recordings.Enclosing, Period.Relation.LiesWithin, MTypes.Period.AnalysisStart).ToMarkers().FirstOrDefault()?.Period.From : null;
+                    var analysisStop = lastRecording != null ? _scorings.Active.Find(recordings.Enclosing, Period.Relation.LiesWithin, MTypes.Period.AnalysisStop).ToMarkers().LastOrDefault()?.Period.From : null;
 
                     // Without markers the period runs from MinValue to MaxValue and is cut back to
                     // the day by the intersection.
@@ -131,7 +131,7 @@ namespace BraneRix.DataEngine
                     return _invalidPeriods;
                 }
 
-                var invalidMarkers = _scorings.Active.Find(Period.Any, Period.Relation.Surrounds, MTypes.Signal.Invalid).ToMarkers();
+                var invalidMarkers = _scorings.Active.Find(Period.Any, Period.Relation.LiesWithin, MTypes.Signal.Invalid).ToMarkers();
                 var invalidPeriods = invalidMarkers.Any() ? invalidMarkers.ToPeriods() : Periods.Empty;
 
                 return (_invalidPeriods = invalidPeriods & AnalysisPeriods);
@@ -151,7 +151,7 @@ namespace BraneRix.DataEngine
         {
             var analysisStart = new Marker(new Period(currentAnalysisPeriod.From, currentAnalysisPeriod.From), MTypes.Period.AnalysisStart);
             var analysisStop = new Marker(new Period(currentAnalysisPeriod.To, currentAnalysisPeriod.To), MTypes.Period.AnalysisStop);
-            var analysisPeriodMarkers = _scorings.Active.Find((previousAnalysisPeriod | currentAnalysisPeriod).Enclosing, Period.Relation.Surrounds, MTypes.Period.AnalysisStart | MTypes.Period.AnalysisStop).ToMarkers();
+            var analysisPeriodMarkers = _scorings.Active.Find((previousAnalysisPeriod | currentAnalysisPeriod).Enclosing, Period.Relation.LiesWithin, MTypes.Period.AnalysisStart | MTypes.Period.AnalysisStop).ToMarkers();
 
             foreach (var analysisPeriodMarker in analysisPeriodMarkers)
             {
@@ -191,7 +191,7 @@ namespace BraneRix.DataEngine
                 MoveAnalysisPeriodStop(activePeriod, existingDay.To, newDay.To);
             }
 
-            var matches = _scorings.Active.Find(new Period(previousAnalysisPeriodStart, previousAnalysisPeriodStart), Period.Relation.Surrounds, MTypes.Period.AnalysisStart);
+            var matches = _scorings.Active.Find(new Period(previousAnalysisPeriodStart, previousAnalysisPeriodStart), Period.Relation.LiesWithin, MTypes.Period.AnalysisStart);
             // The old marker is removed only when exactly one matches; with several, all are kept
             // and the earliest still wins.
             if (matches.ToMarkers().Length == 1)
@@ -223,7 +223,7 @@ namespace BraneRix.DataEngine
                 MoveAnalysisPeriodStart(activePeriod, existingDay.From, newDay.From);
             }
 
-            var matches = _scorings.Active.Find(new Period(previousAnalysisPeriodStop, previousAnalysisPeriodStop), Period.Relation.Surrounds, MTypes.Period.AnalysisStop);
+            var matches = _scorings.Active.Find(new Period(previousAnalysisPeriodStop, previousAnalysisPeriodStop), Period.Relation.LiesWithin, MTypes.Period.AnalysisStop);
             if (matches.ToMarkers().Length == 1)
             {
                 _scorings.Active.Remove(matches.First);

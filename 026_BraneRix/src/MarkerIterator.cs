@@ -223,7 +223,7 @@ internal sealed class MarkerIterator : IMarkerIterator
 			// repeated reads cost no extra query.
 			if ( this.m_IsModified == true && this.m_Current != null )
 			{
-				IFindResult result = ( (IFinder)m_Markers ).Find( m_Current.Period, Period.Relation.Includes, m_Expression );
+				IFindResult result = ( (IFinder)m_Markers ).Find( m_Current.Period, Period.Relation.LiesWithin, m_Expression );
 				// The current marker counts as still present only if a marker comparing equal is
 				// found within its own period.
 				Boolean isFind = result.ToMarkers().Any( this.IsEqual );

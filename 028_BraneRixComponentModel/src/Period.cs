@@ -581,8 +581,7 @@ namespace BraneRix.ComponentModel
             /// <summary>
             /// Matches if the specified period's start or end matches any of the supplied period.
             /// </summary>
-            AttachedTo = AttachedToStart | AttachedToEnd,
-            Includes = LiesWithin // 026's MarkerIterator's name: the found period lies within the one asked about
+            AttachedTo = AttachedToStart | AttachedToEnd
         }
 
         /// <summary>

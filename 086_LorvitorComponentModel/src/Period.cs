@@ -407,7 +407,6 @@ namespace Lorvitor.ComponentModel {
 			/// </summary>
 			AttachedTo = AttachedToStart | AttachedToEnd,
 			StartsBefore = 25,
-			Surrounds = LiesWithin, // 020's name: the found period lies within the one asked about
 			END_IN_START = 128, START_IN_END = 256, END_BEFORE_START = 512, START_AFTER_END = 1024, // names 156's MarkerFilterDescriptionUI uses (which of its three bars are valid); no IsRelatedTo entry
 			Containing = 32, CoveringLeft = 64 // 001's rule tags (AssociatedRule: trigger extended right / window both sides); no IsRelatedTo entry
 		}
@@ -419,8 +418,7 @@ namespace Lorvitor.ComponentModel {
 			Any,
 			StartOf,
 			Center,
-			EndOf,
-			WithinNSeconds = Any // 001's name: with Near's before/after, Any keeps markers within N seconds of each other
+			EndOf
 		}
 		
 		/// <summary>

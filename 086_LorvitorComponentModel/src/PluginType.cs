@@ -127,6 +127,5 @@ namespace Lorvitor.ComponentModel
 		/// Append new plugin types after this one so the earlier ordinals stay the same.
 		/// </summary>
 		CommandLineTask,
-		DeviceType = Device, // 020's name for device plugins
 	}
 }

@@ -59,9 +59,7 @@ namespace Lorvitor.ComponentModel
         {
             None,
             CopyingData,
-            CopyingAudio,
-            Data = CopyingData, // 020's name for the same stage
-            Audio = CopyingAudio // 020's name for the same stage
+            CopyingAudio
         };
 
         private double _dataProgress, _audioProgress, _totalProgress;

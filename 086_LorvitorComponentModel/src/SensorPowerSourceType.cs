@@ -8,6 +8,5 @@ namespace Lorvitor.ComponentModel
 		None, 
 		AC, 
 		DC, 
-		Ac = AC, // 020's name (its SignalUtilities writes it as "AC")
 	}
 }

@@ -629,14 +629,14 @@ namespace Lorvitor.DynamicParameters
             Definition = "c2d762ff",
             Label = Strings.TotalSleepTimeAveraged_h_m,
             Category = Strings.CategorySleep,
-            Format = DynamicParameterFormat.Duration
+            Format = DynamicParameterFormat.HoursAndMinutes
          });
          parameters.Add(new StatisticsRecordingPeriodParameter((statistics, recording, manager) => SleepTimeActigraphieMinutes(statistics, recording, manager))
          {
             Definition = "c2d7634e",
             Label = Strings.TotalSleepTimeAveraged_m,
             Category = Strings.CategorySleep,
-            Format = DynamicParameterFormat.Double
+            Format = DynamicParameterFormat.Default
          });
          parameters.Add(new StatisticsParameter(statistics => TotalNbScoringEpoch(statistics))
          {

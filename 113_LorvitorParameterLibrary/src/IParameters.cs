@@ -17,15 +17,7 @@ namespace Lorvitor.ParameterLibrary
 		/// <summary>
 		/// hours and minutes format.
 		/// </summary>
-		HoursAndMinutes = 1,
-		/// <summary>
-		/// A duration shown in hours and minutes (same as HoursAndMinutes).
-		/// </summary>
-		Duration = HoursAndMinutes,
-		/// <summary>
-		/// A plain number, as the parameter gives it (same as Default).
-		/// </summary>
-		Double = Default
+		HoursAndMinutes = 1		
 	}
 
 	public interface IParameters:IEnumerable<IParameter>

@@ -88,13 +88,13 @@ namespace Associations.Core.Rules
                     if (this._periodFilter == null)
                     {
                         toChange = stats.Markers[this._targetExpression]
-                            .Near(this._triggerExpression, Period.LinkRelation.WithinNSeconds, this._duration, this._duration).Items.ToMarkers().ToList();
+                            .Near(this._triggerExpression, Period.LinkRelation.Any, this._duration, this._duration).Items.ToMarkers().ToList();
                     }
                     else
                     {
                         toChange = stats.Markers[this._targetExpression]
-                            .Near(this._triggerExpression, Period.LinkRelation.WithinNSeconds, this._duration, this._duration)
-                            .Near(this._periodFilter, Period.LinkRelation.WithinNSeconds, this._duration, this._duration).Items.ToMarkers().ToList();
+                            .Near(this._triggerExpression, Period.LinkRelation.Any, this._duration, this._duration)
+                            .Near(this._periodFilter, Period.LinkRelation.Any, this._duration, this._duration).Items.ToMarkers().ToList();
                     }
                 }
 

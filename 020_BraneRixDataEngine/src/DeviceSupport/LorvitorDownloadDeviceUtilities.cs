@@ -82,15 +82,15 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             if (ContainsStudy(path))
             {
-                return DownloadStatus.Study;
+                return DownloadStatus.ContainsStudy;
             }
             else if (IsRecordingPending(path))
             {
-                return DownloadStatus.Pending;
+                return DownloadStatus.ReadyToRecord;
             }
             else
             {
-                return DownloadStatus.Empty;
+                return DownloadStatus.Idle;
             }
         }
 

@@ -546,7 +546,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             {
                 // The empty field between the two semicolons keeps the power type in the seventh
                 // field. Any type other than Ac is written as DC.
-                builder.Append(";;" + (ct.ExternalPowerType == SensorPowerSourceType.Ac ? "AC" : "DC") + ";" +
+                builder.Append(";;" + (ct.ExternalPowerType == SensorPowerSourceType.AC ? "AC" : "DC") + ";" +
                                DoubleUtils.DoubleValueToString(ct.ExternalPowerValue));
             }
 

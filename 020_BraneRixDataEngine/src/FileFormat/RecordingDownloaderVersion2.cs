@@ -305,7 +305,7 @@ namespace BraneRix.DataEngine.FileFormat
                     if (!result.ContainsKey(sppTemplate.ChannelNumber))
                     {
                         var deviceType = PluginLoader
-                            .LoadPlugins(PluginType.DeviceType, null)
+                            .LoadPlugins(PluginType.Device, null)
                             .Cast<IDevicePlugin>()
                             .FirstOrDefault(p => p.ID == sppTemplate.DeviceID);
 
@@ -647,7 +647,7 @@ namespace BraneRix.DataEngine.FileFormat
                         memReader.Close();
                         reader.Close();
                     }
-                    RaiseProgressUpdate(RecordingDownloadEventArgs.CopyStatus.Data, validFile);
+                    RaiseProgressUpdate(RecordingDownloadEventArgs.CopyStatus.CopyingData, validFile);
                     if (_cancelDownload)
                     {
                         success = false;
@@ -788,7 +788,7 @@ namespace BraneRix.DataEngine.FileFormat
                     if (read <= 0)
                         break;
                         writableSignal.ActiveSession.Write(buffer, read);
-                    RaiseProgressUpdate(RecordingDownloadEventArgs.CopyStatus.Audio, file);
+                    RaiseProgressUpdate(RecordingDownloadEventArgs.CopyStatus.CopyingAudio, file);
                 }
             }
             }

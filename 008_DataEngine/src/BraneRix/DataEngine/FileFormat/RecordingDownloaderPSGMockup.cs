@@ -885,7 +885,7 @@ namespace BraneRix.DataEngine.FileFormat
                     packetReader.Close();
                     packetReader = null;
 
-                    NotifyRecDownEvent(RecordingDownloadEventArgs.CopyStatus.Data, fileName);
+                    NotifyRecDownEvent(RecordingDownloadEventArgs.CopyStatus.CopyingData, fileName);
 
                     if (isDownLoadCancelled)
                     {
