@@ -62,7 +62,7 @@ namespace BraneRix.Viewer.CommandLineHandlers
             _app = new BraneRix.UI.Core.Application();
             _app.InitializeData();
             _app.InitializeApplicationSettings();
-            _app.Initialize();
+            _app.Initialize(false); // 155's Application: no folder watchers for a command-line run (as LicenseCommand)
         }
 
         public void Finalize(ILogger logger)

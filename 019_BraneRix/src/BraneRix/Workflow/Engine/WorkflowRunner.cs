@@ -220,7 +220,7 @@ namespace BraneRix.Workflow.Engine
             {
                 foreach ( WorkflowTask step in _tasks )
                 {
-                    if (step.Status == TaskState.Paused)
+                    if (step.Status == TaskState.Waiting)
                     {
                         return step;
                     }
