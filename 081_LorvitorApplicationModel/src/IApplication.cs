@@ -108,6 +108,8 @@ namespace Lorvitor.ApplicationModel
 		IRecordingExports Exports { get; }
 		IReportManager ReportManager { get; }
 		ISnippetManager SnippetManager { get; }
+		IData LocalData { get; }  // the local and global settings databases: 156's TechNotePanel keeps its text snippets (Phrase) there, ToolsOptionsDialog/pages load settings from them
+		IData GlobalData { get; }
 
 		/// <summary>
 		/// The application parameters

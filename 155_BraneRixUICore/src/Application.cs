@@ -1275,6 +1275,9 @@ namespace BraneRix.UI.Core
             }
         }
 
+        public IData LocalData => _localData;   // 081 IApplication.LocalData/GlobalData (156's TechNotePanel)
+        public IData GlobalData => _globalData;
+
         public ISnippetManager SnippetManager
         {
             get

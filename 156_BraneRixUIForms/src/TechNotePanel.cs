@@ -5,7 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using BraneRix.UI.Core;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.Extensions;
 using System.IO;
 using System.Diagnostics;
 using BraneRix.UI.Forms.Properties;
@@ -138,19 +140,19 @@ namespace BraneRix.UI.Forms
             _txtToolstrip = new ToolStrip();
             _txtToolstrip.GripStyle = ToolStripGripStyle.Hidden;
 
-            _boldButton = new ToolStripButton(Resources.edit_bold);
-            _italicButton = new ToolStripButton(Resources.edit_italic);
-            _underlineButton = new ToolStripButton(Resources.edit_underline);
-            _colorButton = new ToolStripButton(Resources.edit_color);
-            _leftAlignmentButton = new ToolStripButton(Resources.edit_alignment);
-            _rightAlignmentButton = new ToolStripButton(Resources.edit_alignment_right);
-            _centerAlignmentButton = new ToolStripButton(Resources.edit_alignment_center);
+            _boldButton = new ToolStripButton(Properties.Resources.edit_bold);
+            _italicButton = new ToolStripButton(Properties.Resources.edit_italic);
+            _underlineButton = new ToolStripButton(Properties.Resources.edit_underline);
+            _colorButton = new ToolStripButton(Properties.Resources.edit_color);
+            _leftAlignmentButton = new ToolStripButton(Properties.Resources.edit_alignment);
+            _rightAlignmentButton = new ToolStripButton(Properties.Resources.edit_alignment_right);
+            _centerAlignmentButton = new ToolStripButton(Properties.Resources.edit_alignment_center);
 
             _toggleFieldPane = new ToolStripButton(">>");
             _toggleFieldPane.Click += new EventHandler(OnToggleFieldPane);
             _toggleFieldPane.Alignment = ToolStripItemAlignment.Right;
             
-            _listButton = new ToolStripButton(Resources.edit_list);
+            _listButton = new ToolStripButton(Properties.Resources.edit_list);
             _fontComboBox = new ToolStripComboBox();
             _fontSizeComboBox = new ToolStripComboBox();
             // These are the preset sizes. A size that isn't listed, such as 10.5, is put at the
@@ -354,7 +356,7 @@ namespace BraneRix.UI.Forms
                 if (_workspace != null)
                 {
                     _workspace.Recording.Info.InfoChanged -= new EventHandler(OnRecordingInfoChanged);
-                    _workspace.ActiveSheetChanged -= new EventHandler<ComponentModel.SheetChangedArgs>(OnWorkspaceActiveSheetChanged);
+                    _workspace.ActiveSheetChanged -= new EventHandler<SheetChangedArgs>(OnWorkspaceActiveSheetChanged);
                     _workspace.LoadingFinished -= new EventHandler<RecordingArgs>(OnWorkspaceLoadingFinished);
                 }
 
@@ -647,7 +649,7 @@ namespace BraneRix.UI.Forms
                 ListViewX.DragItemData itemData = (ListViewX.DragItemData)e.Data.GetData(t);
                 foreach (ListViewItem lvi in itemData.DragItems)
                 {
-                    IWorkspaceParameter param = (IWorkspaceParameter)lvi.Tag;
+                    IParameter param = (IParameter)lvi.Tag;
                     // The field is inserted as its visible label plus its parameter definition
                     // encoded as base64, which is what ReplaceFieldsWithValues later resolves.
                     _txtBox.InsertField(param.Label, EncodeTo64(((IParameter)param).Definition));
@@ -980,8 +982,8 @@ namespace BraneRix.UI.Forms
 
         private void OnParametersSelected(object sender, EventArgs e)
         {
-            IWorkspaceParameter[] selected = _parametersListView.SelectedParameters;
-            foreach (IWorkspaceParameter item in selected)
+            IParameter[] selected = _parametersListView.SelectedParameters;
+            foreach (IParameter item in selected)
             {
                 if (item != null)
                 {

@@ -19,6 +19,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static bool AdminMode = false;
 		public static IConsoleRecordingConfiguration ConsoleRecordingConfiguration; // set by the /configure command-line handler (130)
 		public static string UserName = string.Empty;
+		public static string[] FieldsHiddenInCloudServerMode = new string[0]; // names of fields not shown in cloud server mode; 156's ParametersControl copies it
 		public static string[] WakeCriticalMarkerDefinitions = new string[0]; // set from the "WakeCriticalMarkers" setting (155)
 		public static int DefaultEpochDuration = 30; // 028's values; 020 reads them
 		public static double PowerlineFilter = 50.0;

@@ -1,23 +1,23 @@
 using System.Windows.Forms;
-using ComponentModel = BraneRix.ComponentModel;
-using CommonStrings = BraneRix.CommonStrings.Strings;
+using Lorvitor.ApplicationModel;
+using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Dialogs
 {
     /// <summary>
-    /// A dialog for editing tech notes of the <see cref="BraneRix.ComponentModel.IRecording"/>
+    /// A dialog for editing tech notes of the <see cref="Lorvitor.ComponentModel.IRecording"/>
     /// </summary>
     public partial class TechNotesEditor : Form
     {
-        private ComponentModel.IWorkspace _workspace;
+        private IWorkspace _workspace;
         private TechNotePanel _techNotePanel;
 
-        public TechNotesEditor(ComponentModel.IWorkspace workspace)
+        public TechNotesEditor(IWorkspace workspace)
         {
             _workspace = workspace;
             InitializeComponent();
-            _okButton.Text = CommonStrings.OK;
-            _cancelButton.Text = CommonStrings.Cancel;
+            _okButton.Text = Strings.OK;
+            _cancelButton.Text = Strings.Cancel;
 
             // The panel is created in code after InitializeComponent and fills the editor area.
             _techNotePanel = new TechNotePanel(false, false);

@@ -1,7 +1,7 @@
 using System;
-using ComponentModel = BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Forms.Settings;
-using CommonStrings = BraneRix.CommonStrings.Strings;
 using System.Globalization;
 
 namespace BraneRix.UI.Forms.Dialogs
@@ -11,8 +11,8 @@ namespace BraneRix.UI.Forms.Dialogs
     /// </summary>
     public class ToolsOptionsDialog : SettingsDialogVertical
     {
-        private ComponentModel.SettingsProperties _applicationSettingsProperties;
-        private ComponentModel.IWorkspace _workspace;
+        private SettingsProperties _applicationSettingsProperties;
+        private IWorkspace _workspace;
         /// <summary>
         /// Defaults to 0, the first page.
         /// </summary>
@@ -21,7 +21,7 @@ namespace BraneRix.UI.Forms.Dialogs
         /// <summary>
         /// Creates new ToolsOptionsDialog instance.
         /// </summary>
-        public ToolsOptionsDialog(ComponentModel.IWorkspace workspace, object pageIdx)
+        public ToolsOptionsDialog(IWorkspace workspace, object pageIdx)
         {
             _workspace = workspace;
 
@@ -51,33 +51,33 @@ namespace BraneRix.UI.Forms.Dialogs
             // Without a workspace no pages are built and the settings object stays null.
             if (_workspace != null)
             {
-                Text = CommonStrings.ToolOptionsDialogCaption;
+                Text = BraneRix.CommonStrings.Strings.ToolOptionsDialogCaption;
                 // All built-in and plugin pages share this one settings object, and PersistData
                 // saves it once.
-                _applicationSettingsProperties = ComponentModel.SettingsProperties.Load(_workspace.Application.LocalData, _workspace.Application.GlobalData, "Settings", ComponentModel.Constants.Settings.UserName);
+                _applicationSettingsProperties = SettingsPropertiesManager.Load("Settings", Lorvitor.ComponentModel.Constants.Settings.UserName);
                 // Tab indexes follow this order: General is 0 and Data Exchange is 7. Plugin pages
                 // follow, and Advanced is always last.
                 AddPage(new GeneralPage(_workspace.Application, _applicationSettingsProperties));
                 AddPage(new UserAndCompanyPage(_workspace, _applicationSettingsProperties));
                 AddPage(new AutomationPage(_workspace, _applicationSettingsProperties));
-                AddPage(new PatientCustomPropertiesSettingsPage(_workspace));
+                AddPage(new PatientCustomPropertiesSettingsPage(_workspace, _applicationSettingsProperties));
                 AddPage(new AnalysisPage(_workspace, _applicationSettingsProperties));
-                AddPage(new BioCalibrationPage(_workspace));
+                AddPage(new BioCalibrationPage(_workspace.Application.BioCalibrationManager));
                 AddPage(new DeviceSettingsPage(_workspace.Application, _applicationSettingsProperties));
                 AddPage(new DataExchangePage(_workspace.Application, _applicationSettingsProperties));
                 // Add plugin options pages. If pages fail to be created, we still want to add all other option pages
                 // so we wrap the process in try catch block
 				
-                ComponentModel.IPlugin[] plugins = _workspace.Application.Plugins.FindByType(ComponentModel.PluginType.OptionsPage);
-                foreach (ComponentModel.IPlugin plugin in plugins)
+                IPlugin[] plugins = _workspace.Application.Plugins.FindByType(PluginType.Options);
+                foreach (IPlugin plugin in plugins)
                 {
                     // Each plugin is tried on its own, so one that throws does not stop the others
                     // or the Advanced page. A control that is not a SettingsPage is dropped.
                     try
                     {
-                        if (plugin is ComponentModel.OptionsPlugin)
+                        if (plugin is OptionsPlugin)
                         {
-                            ComponentModel.OptionsPlugin op = plugin as ComponentModel.OptionsPlugin;
+                            OptionsPlugin op = plugin as OptionsPlugin;
                             System.Windows.Forms.Control control = op.CreateUI(_workspace.Application, _applicationSettingsProperties);
                             if (control is SettingsPage)
                             {
@@ -100,7 +100,7 @@ namespace BraneRix.UI.Forms.Dialogs
         protected override void PersistData()
         {
             // Saved to both local and global data.
-            _applicationSettingsProperties.Save(_workspace.Application.LocalData, _workspace.Application.GlobalData);
+            SettingsPropertiesManager.Save(_applicationSettingsProperties);
         }
 
         private void InitializeComponent()

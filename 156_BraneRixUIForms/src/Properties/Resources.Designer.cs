@@ -49,6 +49,63 @@ namespace BraneRix.UI.Forms.Properties {
             }
         }
 
+        // TechNotePanel's toolbar images
+        internal static global::System.Drawing.Bitmap edit_bold {
+            get {
+                object obj = ResourceManager.GetObject("edit_bold", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap edit_italic {
+            get {
+                object obj = ResourceManager.GetObject("edit_italic", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap edit_underline {
+            get {
+                object obj = ResourceManager.GetObject("edit_underline", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap edit_color {
+            get {
+                object obj = ResourceManager.GetObject("edit_color", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap edit_alignment {
+            get {
+                object obj = ResourceManager.GetObject("edit_alignment", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap edit_alignment_right {
+            get {
+                object obj = ResourceManager.GetObject("edit_alignment_right", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap edit_alignment_center {
+            get {
+                object obj = ResourceManager.GetObject("edit_alignment_center", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap edit_list {
+            get {
+                object obj = ResourceManager.GetObject("edit_list", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
         internal static global::System.Drawing.Bitmap Properties_16_n_p {
             get {
                 object obj = ResourceManager.GetObject("Properties_16_n_p", resourceCulture);

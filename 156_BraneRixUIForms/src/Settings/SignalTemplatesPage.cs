@@ -1,8 +1,8 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
-using BraneRix.CommonStrings;
+using Lorvitor.ApplicationModel;
+using Lorvitor.CommonStrings;
 
 namespace BraneRix.UI.Forms.Settings
 {
@@ -62,7 +62,7 @@ namespace BraneRix.UI.Forms.Settings
       if (_workspace != null)
       {
         // Templates are loaded only when a workspace was supplied; otherwise the list stays empty.
-        _templateListBox.SetTemplates(_workspace.Application.Templates.SheetTemplates,false,false);
+        _templateListBox.SetTemplates(_workspace.Application.Templates.SheetTemplates,false,false,null);
       }
     }
     #endregion

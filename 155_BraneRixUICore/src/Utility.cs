@@ -1,0 +1,34 @@
+// Written for this build (from its callers: 156 TechNotePanel and InterpretationNotesEditor, 053's notes
+// sub-reports, 141 GDT and 048 VLink exports): replaces the parameter fields that TechNotePanel writes into
+// rich text ({\field{\*\fldinst{Base64 ASCII definition}}{\fldrslt{label}}}) with their values in a workspace.
+using System;
+using System.Text;
+using System.Text.RegularExpressions;
+using Lorvitor.ApplicationModel;
+
+namespace BraneRix.UI.Core
+{
+    public static class Utility
+    {
+        private static readonly Regex Field = new Regex(@"\{\\field\{\\\*\\fldinst\{(?<def>[^{}]*)\}\}\{\\fldrslt\{(?<label>(?:\\.|[^{}\\])*)\}\}\}");
+
+        /// <summary>
+        /// Without a workspace the text is returned as it is; a field whose definition is no known parameter keeps
+        /// its label.
+        /// </summary>
+        public static string ReplaceFieldsWithValues(this string rtf, IWorkspace workspace)
+        {
+            if (workspace == null || string.IsNullOrEmpty(rtf))
+                return rtf;
+            return Field.Replace(rtf, m =>
+            {
+                var definition = Encoding.ASCII.GetString(Convert.FromBase64String(m.Groups["def"].Value.Replace(@"\\", @"\")));
+                var parameter = workspace.Application.Parameters.Get(definition);
+                if (parameter == null)
+                    return m.Groups["label"].Value;
+                var value = ApplicationParameterTranslator.GetValueAsString(parameter, workspace) ?? string.Empty;
+                return value.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
+            });
+        }
+    }
+}
