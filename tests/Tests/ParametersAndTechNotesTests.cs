@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraneRix.Data.Sqlite;
+using BraneRix.UI.Forms.Controls;
+using BraneRix.UI.Forms.Dialogs;
+using BraneRix.UI.Forms.Settings;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ApplicationModel.ViewModels;
+using Lorvitor.ComponentModel;
+using Lorvitor.DynamicParameters;
+using Lorvitor.ParameterLibrary;
+using Xunit;
+
+namespace Tests
+{
+    // 156's parameter list, conditions control, tech-notes editor and signal-templates page shown under Xvfb with
+    // data made here; application, workspace and recording are answered by proxies (UndoTests.AnswerProxy).
+    public class ParametersAndTechNotesTests
+    {
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        private static T Answer<T>(Func<MethodInfo, object[], object> answer)
+        {
+            var proxy = DispatchProxy.Create<T, ArgsProxy>();
+            ((ArgsProxy)(object)proxy).Answer = answer;
+            return proxy;
+        }
+
+        public class ArgsProxy : DispatchProxy
+        {
+            public Func<MethodInfo, object[], object> Answer;
+            protected override object Invoke(MethodInfo method, object[] args) => Answer(method, args);
+        }
+
+        // A made set: the general parameters (103) registered in a list.
+        private sealed class Collected : List<IParameter>, IParameters
+        {
+            public event EventHandler Modified { add { } remove { } }
+            public IParameter GetByName(string name) => null;
+            public IParameter Get(string definition) => this.First(p => p.Definition == definition);
+            public IEnumerable<string> Categories => this.Select(p => p.Category).Distinct();
+            public IParameter Parse(string code) => null;
+            public void Initialize() { }
+            public void RaiseModifiedChanged() { }
+            public void SaveParameter(Lorvitor.ParameterLibrary.Models.CustomParameter parameter, Lorvitor.ParameterLibrary.Models.CustomParameter inputParameter) { }
+            public IList<Lorvitor.ParameterLibrary.Models.CustomParameter> GetExportableItems() => null;
+            void IParameters.Remove(IParameter parameter) => Remove(parameter);
+        }
+
+        private static IParameters MadeParameters()
+        {
+            var parameters = new Collected();
+            GeneralParameters.RegisterParameters(parameters);
+            return parameters;
+        }
+
+        [Fact]
+        public void Parameters_control_lists_a_made_set_by_category_and_narrows_it_by_the_search_text()
+        {
+            var parameters = MadeParameters();
+            using (var form = new Form { Width = 400, Height = 500 })
+            using (var control = new ParametersControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.SetParameters(parameters);
+                Application.DoEvents();
+
+                var list = All(control).OfType<ListView>().Single();
+                Assert.Equal(parameters.Count(), list.Items.Count);
+                Assert.Equal(parameters.Select(p => p.Category).Distinct().Count(), list.Groups.Count);
+                Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.Equal(((IParameter)i.Tag).Category, i.Group.Header));
+
+                var dob = parameters.Get("SubjectDOB");
+                All(control).OfType<TextBox>().First().Text = dob.Label;
+                control.GetType().GetMethod("PopulateListBox", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
+                Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Tag == dob);
+                Assert.True(list.Items.Count < parameters.Count());
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Tech_notes_editor_shows_the_recording_notes_and_the_parameter_fields_and_applies_the_edit()
+        {
+            var notes = "Slept well.";
+            var info = Answer<IRecordingInfo>((m, a) => { if (m.Name == "set_InterpretationNotes") notes = (string)a[0]; return m.Name == "get_InterpretationNotes" ? notes : null; });
+            var recording = Answer<IRecording>((m, a) => m.Name == "get_Info" ? info : null);
+            var parameters = MadeParameters();
+            using (var local = DefaultData.CreateInMemory())
+            {
+                var app = Answer<IApplication>((m, a) => m.Name == "get_Parameters" ? parameters : m.Name == "get_LocalData" ? (object)local : null);
+                var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_IsLoaded" ? true : m.Name == "get_Application" ? app : m.Name == "get_Recording" ? (object)recording : null);
+                using (var editor = new TechNotesEditor(workspace))
+                {
+                    editor.Show();
+                    Application.DoEvents();
+                    var box = All(editor).OfType<RichTextBox>().Single();
+                    Assert.Equal("Slept well.", box.Text);
+                    Assert.Equal(parameters.Count(), All(All(editor).OfType<ParametersControl>().Single()).OfType<ListView>().Single().Items.Count);
+
+                    box.Text = "Slept well. Snored.";
+                    Assert.Equal("Slept well.", notes);                 // the editor's panel does not write live
+                    editor.Apply();
+                    Assert.Contains("Snored.", notes);
+                    editor.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void Signal_templates_page_lists_the_user_signal_templates_and_records_a_deleted_one()
+        {
+            var mine = new BraneRix.UI.Core.SignalSheetTemplate { Name = "My EEG" };
+            var templates = new ISheetTemplate[]
+            {
+                mine,
+                new BraneRix.UI.Core.SignalSheetTemplate { Name = "System PSG", IsSystem = true },
+                new BraneRix.UI.Core.SignalSheetTemplate { Name = "Overview", IsOverviewSheet = true },
+                new BraneRix.UI.Core.SignalSheetTemplate { Name = "Grid", IsGridSheet = true },
+            };
+            var manager = Answer<ITemplateManager>((m, a) => m.Name == "get_SheetTemplates" ? templates : null);
+            var app = Answer<IApplication>((m, a) => m.Name == "get_Templates" ? manager : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Application" ? app : null);
+            using (var form = new Form { Width = 500, Height = 400 })
+            using (var page = new SignalTemplatesPage(workspace) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                var items = All(page).OfType<BraneRix.UI.Forms.SheetTemplateControlItem>().ToList();
+                Assert.Single(items);
+                Assert.Same(mine, items[0].Template);
+                items[0].GetType().GetMethod("_deleteTemplateLink_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(items[0], new object[] { null, null });       // its Delete link
+                Assert.Equal(new ISheetTemplate[] { mine }, page.DeletedTemplates);
+                Assert.Empty(All(page).OfType<BraneRix.UI.Forms.SheetTemplateControlItem>());
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Conditions_control_offers_the_method_conditions_and_moves_an_added_one_to_the_active_list()
+        {
+            var method = new Lorvitor.ParameterLibrary.Models.MethodModels().ListSorted().First(m => m.Conditions.Available.Any());
+            var vm = new SelectConditions(method, (text, args) => text);
+            using (var form = new Form { Width = 500, Height = 400 })
+            using (var control = new ParametersConditionsControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.GetType().GetMethod("Initialize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { vm });
+                Application.DoEvents();
+
+                var available = (ListBox)All(control).Single(c => c.Name == "_availableList");
+                var active = (ListBox)All(control).Single(c => c.Name == "_activeList");
+                Assert.Equal(method.Conditions.Available.Count(), available.Items.Count);
+                var before = active.Items.Count;
+                Assert.False(vm.Ok.CanExecute(null));
+
+                available.SelectedIndex = 0;
+                ((Button)All(control).Single(c => c.Name == "_addConditionButton")).PerformClick();
+                Assert.Equal(before + 1, active.Items.Count);
+                Assert.True(vm.Ok.CanExecute(null));                 // a new condition is a change to apply
+                form.Close();
+            }
+        }
+    }
+}
