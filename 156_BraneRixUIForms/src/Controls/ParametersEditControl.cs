@@ -1,13 +1,14 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Lorvitor.ApplicationModel.Registries;
 using Lorvitor.ApplicationModel.ViewModels;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary;
 using Lorvitor.ParameterLibrary.Models;
 using BraneRix.UI.Forms.Dialogs;
+using ValueSelection = BraneRix.ComponentModel.ViewModels.ValueSelection;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 
 namespace BraneRix.UI.Forms.Controls
 {
@@ -68,7 +69,7 @@ namespace BraneRix.UI.Forms.Controls
                         UpdateFormatsButtonState();
                         break;
 
-                    case nameof(CustomParameterVm.Example):
+                    case "Example":  // CustomParameterVm raises it for a new active method
                         UpdateExample();
                         break;
 
@@ -165,7 +166,7 @@ namespace BraneRix.UI.Forms.Controls
                 // at that moment, not when the dialog closes.
                 selectionVm.Applied += (s, args) =>
                 {
-                    var definitionArg = new MethodArgument(e.Data, MethodArgument.ArgType.SingleValue, new [] { args.Data });
+                    var definitionArg = new MethodArgument(e.Data, MethodArgument.ArgType.Signal, new [] { args.Data });
                     _vm.Active.Arguments.Set(definitionArg);
                 };
 
@@ -187,7 +188,7 @@ namespace BraneRix.UI.Forms.Controls
 
                 selectionVm.Applied += (s, args) =>
                 {
-                    var definitionArg = new MethodArgument(e.Data, MethodArgument.ArgType.Markers, args.Data);
+                    var definitionArg = new MethodArgument(e.Data, MethodArgument.ArgType.Marker, args.Data);
                     _vm.Active.Arguments.Set(definitionArg);
                 };
 
@@ -207,7 +208,7 @@ namespace BraneRix.UI.Forms.Controls
                 // at least one value.
                 var vm  = new ValueSelection(arg?.Values[0], Validators.Float, Converters.Float);
 
-                ActiveValueSelectionDialog(e.Data, vm, Strings.SelectDuration, Strings.DurationInSeconds, MethodArgument.ArgType.Duration);
+                ActiveValueSelectionDialog(e.Data, vm, Strings.SelectDuration, Strings.DurationInSeconds, MethodArgument.ArgType.Seconds);
             };
 
             _vm.Document.RequestPositiveValueSelection += (sender, e) =>
@@ -238,7 +239,7 @@ namespace BraneRix.UI.Forms.Controls
                 vm.Applied += (s, args) =>
                 {
                     // The period is stored as its string form, a single value.
-                    var definitionArg = new MethodArgument(e.Data, MethodArgument.ArgType.NamedPeriod, new [] { args.Data.ToString() });
+                    var definitionArg = new MethodArgument(e.Data, MethodArgument.ArgType.Period, new [] { args.Data.ToString() });
                     _vm.Active.Arguments.Set(definitionArg);
                 };
 
