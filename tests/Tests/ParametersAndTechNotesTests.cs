@@ -169,5 +169,39 @@ namespace Tests
                 form.Close();
             }
         }
+        [Fact]
+        public void Additional_device_pairs_the_typed_Bluetooth_address_and_sets_the_oximeter_to_Bluetooth_mode()
+        {
+            var mode = ActivationMode.SensorMode;
+            string setFor = null;
+            var device = Answer<IDownloadDevice>((m, a) =>
+            {
+                switch (m.Name)
+                {
+                    case "CheckAuxiliaryDeviceConnectionStatus": return System.Threading.Tasks.Task.FromResult(true);
+                    case "GetOximeterActivationMode": return System.Threading.Tasks.Task.FromResult(mode);
+                    case "SetOximeterActivationMode": mode = (ActivationMode)a[0]; setFor = (string)a[1]; return null;
+                    default: return null;
+                }
+            });
+            var template = new SPPTemplate { Name = "Oximeter", BluetoothID = "", PinNumber = "" };   // (Mono's MaskedTextBox takes no null text)
+            using (var form = new Form { Width = 500, Height = 200 })
+            using (var control = new BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice(DeviceIdentificationType.BDA, true, false, device,
+                template, "Oximeter", null, System.Threading.CancellationToken.None) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                All(control).Single(c => c.Name == "_bdaTextBox").Text = "00:1a:7d:da:71:13";
+                Assert.False(control.IsValid());                       // not paired yet
+
+                ((Button)All(control).Single(c => c.Name == "_pairButton")).PerformClick();
+                for (var i = 0; i < 100 && !control.IsValid(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.True(control.IsValid());
+                Assert.Equal(ActivationMode.BluetoothMode, mode);
+                Assert.Equal("00:1A:7D:DA:71:13", setFor);
+                Assert.True(((TextBoxBase)All(control).Single(c => c.Name == "_bdaTextBox")).ReadOnly);   // a paired address is locked
+                form.Close();
+            }
+        }
     }
 }
