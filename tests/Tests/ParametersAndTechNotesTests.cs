@@ -16,8 +16,9 @@ using Xunit;
 
 namespace Tests
 {
-    // 156's parameter list, conditions control, tech-notes editor and signal-templates page shown under Xvfb with
-    // data made here; application, workspace and recording are answered by proxies (UndoTests.AnswerProxy).
+    // 156's parameter list, conditions control, tech-notes editor, signal-templates page and additional-device
+    // pairing control shown under Xvfb with data made here; application, workspace, recording and device are
+    // answered by proxies (ArgsProxy, as UndoTests.AnswerProxy but seeing the arguments).
     public class ParametersAndTechNotesTests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
