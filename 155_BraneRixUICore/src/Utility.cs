@@ -12,6 +12,9 @@ namespace BraneRix.UI.Core
     {
         private static readonly Regex Field = new Regex(@"\{\\field\{\\\*\\fldinst\{(?<def>[^{}]*)\}\}\{\\fldrslt\{(?<label>(?:\\.|[^{}\\])*)\}\}\}");
 
+        private static readonly Regex ControlWord = new Regex(@"\\[a-z]+-?\d*\s?");
+        private static readonly Regex Base64 = new Regex(@"^(?:[A-Za-z0-9+/]{4})*(?:[A-Za-z0-9+/]{2}==|[A-Za-z0-9+/]{3}=)?$");
+
         /// <summary>
         /// Without a workspace the text is returned as it is; a field whose definition is no known parameter keeps
         /// its label.
@@ -22,7 +25,11 @@ namespace BraneRix.UI.Core
                 return rtf;
             return Field.Replace(rtf, m =>
             {
-                var definition = Encoding.ASCII.GetString(Convert.FromBase64String(m.Groups["def"].Value.Replace(@"\\", @"\")));
+                // The rich text box may put control words (and a space) before the Base64 text when it writes the field back.
+                var encoded = ControlWord.Replace(m.Groups["def"].Value, "").Trim();
+                if (!Base64.IsMatch(encoded))
+                    return m.Value;   // not a parameter field
+                var definition = Encoding.ASCII.GetString(Convert.FromBase64String(encoded));
                 var parameter = workspace.Application.Parameters.Get(definition);
                 if (parameter == null)
                     return m.Groups["label"].Value;
