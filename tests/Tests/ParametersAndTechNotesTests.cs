@@ -9,6 +9,7 @@ using BraneRix.UI.Forms.Dialogs;
 using BraneRix.UI.Forms.Settings;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ApplicationModel.ViewModels;
+using SelectConditions = BraneRix.ComponentModel.ViewModels.SelectConditions;
 using Lorvitor.ComponentModel;
 using Lorvitor.DynamicParameters;
 using Lorvitor.ParameterLibrary;

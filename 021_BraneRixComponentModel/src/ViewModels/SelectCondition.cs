@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ParameterLibrary.Models;
+using Lorvitor.ParameterLibrary.Models;
 
 namespace BraneRix.ComponentModel.ViewModels {
 	/// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using BraneRix.ParameterLibrary.Models;
+using Lorvitor.ParameterLibrary.Models;
 
 namespace BraneRix.ComponentModel.ViewModels
 {
@@ -138,7 +138,7 @@ namespace BraneRix.ComponentModel.ViewModels
 		/// Existing items keep their Uid; new items are activated on vm and contribute the Uid it
 		/// returns. New ones always come after existing ones, whatever their order in the list.
 		/// </summary>
-		public IEnumerable<string> CreateActiveUids(CustomParameterVm vm)
+		public IEnumerable<string> CreateActiveUids(Lorvitor.ApplicationModel.ViewModels.CustomParameterVm vm)
 		{
 			var newuids = new List<string>(
 				from item in ActiveConditions where !item.IsNew select item.Uid

@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel.ViewModels;
+using SelectConditions = BraneRix.ComponentModel.ViewModels.SelectConditions;
+using SelectCondition = BraneRix.ComponentModel.ViewModels.SelectCondition;
 using Lorvitor.ParameterLibrary.Models;
 
 namespace BraneRix.UI.Forms.Controls

@@ -9,6 +9,7 @@ using Lorvitor.ParameterLibrary.Models;
 using BraneRix.UI.Forms.Dialogs;
 using ValueSelection = BraneRix.ComponentModel.ViewModels.ValueSelection;
 using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
+using SelectConditions = BraneRix.ComponentModel.ViewModels.SelectConditions;
 
 namespace BraneRix.UI.Forms.Controls
 {

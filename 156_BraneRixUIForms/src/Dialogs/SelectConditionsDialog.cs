@@ -4,7 +4,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BraneRix.UI.Forms.Controls;
-using Lorvitor.ApplicationModel.ViewModels;
+using SelectConditions = BraneRix.ComponentModel.ViewModels.SelectConditions;
 using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Dialogs
