@@ -1,6 +1,6 @@
 using System;
 using BraneRix.UI.Forms.Settings;
-using ComponentModel = BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.UI.Forms.Dialogs
 {
@@ -9,13 +9,13 @@ namespace BraneRix.UI.Forms.Dialogs
     /// </summary>
     public class ToolsPluginsDialog : SettingsDialog
     {
-        private ComponentModel.IWorkspace _workspace;
+        private IWorkspace _workspace;
 
         /// <summary>
         /// Creates new ToolsPluginsDialog instance.
         /// </summary>
         /// <param name="workspace">IWorkspace instance.</param>
-        public ToolsPluginsDialog(ComponentModel.IWorkspace workspace)
+        public ToolsPluginsDialog(IWorkspace workspace)
         {
             this.Text = BraneRix.CommonStrings.Strings.Plugins;
             _workspace = workspace;

@@ -9,7 +9,6 @@ using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.UI.Forms.Dialogs;
 using BraneRix.UI.Forms.Properties;
-using SandDock;
 
 namespace BraneRix.UI.Forms.Settings
 {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 namespace BraneRix.UI.Forms.Settings
 {
   /// <summary>

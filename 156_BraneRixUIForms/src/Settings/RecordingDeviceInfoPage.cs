@@ -178,7 +178,7 @@ namespace BraneRix.UI.Forms.Settings
                 // the type out of the line.
                 if (bag.ValueExists("EventID") && Enum.TryParse((bag["EventID"] as string), out type ) )
                 {
-                    eventType = Utilities.GetDeviceEventTypeLabel(type);
+                    eventType = Lorvitor.ComponentModel.Utilities.GetDeviceEventTypeLabel(type);
                 }
 
                 if (bag.ValueExists("Comment"))

@@ -56,7 +56,7 @@ namespace BraneRix.UI.Forms.Settings
         public override void OnSetActive()
         {
             // Destination bridges get labels saying the fields may be left blank.
-            if ( _bridge.Type == SignalBridgeType.Destination )
+            if ( _bridge.Type == RereferencedSignalBridge.RereferenceType.Destination )
             {
                 _signalTypeLabel.Text= Strings.SignalTypeLeaveBlank;
                 _signalLabelLabel.Text = Strings.SignalLabelLeaveBlank;

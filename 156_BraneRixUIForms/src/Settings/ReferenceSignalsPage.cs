@@ -227,7 +227,9 @@ namespace BraneRix.UI.Forms.Settings
             /// <summary>
             /// Multi-signal average of signals 2-n are subtracted from Signal 1 
             /// </summary>
-            Baseline  
+            Baseline,
+            // ReferencePropertiesPage: a destination bridge, whose type and label may be left blank
+            Destination
         };
 
         /// <summary>

@@ -1,0 +1,48 @@
+// Written for this build (from its callers ImpedanceList and SensorView, which name ValueToSensorState(double, bool
+// isUnipolar) and FormatImpedanceValue(double, bool) giving a Pair (value, unit)); the class is in no part.
+// Impedances are in ohms (as the devices send them, e.g. 10 kOhm as 10000). Limits chosen here:
+//   unipolar sensors: Green below 5 kOhm, Yellow below 10 kOhm, Red from 10 kOhm;
+//   bipolar sensors (two electrodes in series): Green below 10 kOhm, Yellow below 20 kOhm, Red from 20 kOhm;
+//   no measurement (0, negative or NaN): Off.
+using System;
+using System.Globalization;
+using Lorvitor.ComponentModel;
+
+namespace BraneRix.UI.Core
+{
+    /// <summary>
+    /// Impedance limits of a sensor: the state a measured impedance gives, and its text.
+    /// </summary>
+    public class ImpedancePeriods
+    {
+        public const double UnipolarGreenLimit = 5000;
+        public const double UnipolarYellowLimit = 10000;
+        public const double BipolarGreenLimit = 10000;
+        public const double BipolarYellowLimit = 20000;
+
+        /// <summary>Green, Yellow or Red by the limits of the sensor kind; Off when nothing was measured.</summary>
+        public static SensorState ValueToSensorState(double impedance, bool isUnipolar)
+        {
+            if (double.IsNaN(impedance) || impedance <= 0)
+                return SensorState.Off;
+            double green = isUnipolar ? UnipolarGreenLimit : BipolarGreenLimit;
+            double yellow = isUnipolar ? UnipolarYellowLimit : BipolarYellowLimit;
+            if (impedance < green)
+                return SensorState.Green;
+            return impedance < yellow ? SensorState.Yellow : SensorState.Red;
+        }
+
+        /// <summary>
+        /// The value and its unit: below 1 kOhm in ohms ("850", "Ω"), above in kilo-ohms with one decimal ("4.7", "kΩ");
+        /// "-" and "" when nothing was measured.
+        /// </summary>
+        public static Pair<string, string> FormatImpedanceValue(double impedance, bool isUnipolar)
+        {
+            if (ValueToSensorState(impedance, isUnipolar) == SensorState.Off)
+                return new Pair<string, string>("-", "");
+            if (impedance < 1000)
+                return new Pair<string, string>(impedance.ToString("0", CultureInfo.CurrentCulture), "Ω");
+            return new Pair<string, string>((impedance / 1000).ToString("0.0", CultureInfo.CurrentCulture), "kΩ");
+        }
+    }
+}
