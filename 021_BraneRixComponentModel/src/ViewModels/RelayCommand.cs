@@ -31,6 +31,13 @@ namespace BraneRix.ComponentModel.ViewModels
                 _execute();
         }
 
+        // the name and parameterless calls 156's SelectFormattingDialog and SelectSignalDialog use
+        public event EventHandler RequerySuggested { add { CanExecuteChanged += value; } remove { CanExecuteChanged -= value; } }
+
+        public bool CanExecute() => CanExecute(null);
+
+        public void Execute() => Execute(null);
+
         public void RaiseRequerySuggested()
         {
             CanExecuteChanged?.Invoke(this, EventArgs.Empty);
