@@ -13,6 +13,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
 using BraneRix.UI.Forms.Controls;
 using Strings = Lorvitor.CommonStrings.Strings;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.UI.Forms.Settings
 {
