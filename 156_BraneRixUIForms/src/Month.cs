@@ -311,7 +311,7 @@ namespace BraneRix.UI.Forms
             int startDay = 0;
             int startCount = 0;
 
-            string[] weekdays = this.Calendar.Weekdays.Weekdays;
+            string[] weekdays = this.Calendar.Weekdays.Days;
             string dayName = this.calendar.CurrentInfo.GetDayName(this.monthStart.DayOfWeek);
 
             startDay = 0;
@@ -659,9 +659,9 @@ namespace BraneRix.UI.Forms
                 this.header.Draw(graphics);
             }
 
-            if (this.weekday.IntersectsWith(rectangle))
+            if (this.weekday.Contains(rectangle))
             {
-                this.weekday.Draw(graphics, this.month.DateFont);
+                this.weekday.Paint(graphics, this.month.DateFont);
             }
 
             if (this.month.IntersectsWith(rectangle))
@@ -792,7 +792,7 @@ namespace BraneRix.UI.Forms
             this.month.LayoutEx();
 
             this.header.Layout(header);
-            this.weekday.Layout(weekday);
+            this.weekday.Rectangle = weekday;
         }
 
         // Public Members

@@ -33,8 +33,8 @@ namespace BraneRix.UI.Forms {
                 int index = 0;
                 String[] days = new String[7];
                 days.Initialize();
-                int day1 = (int)calendar.DateFormat.FirstDayOfWeek;
-                String[] dayNames = calendar.DateFormat.DayNames;
+                int day1 = (int)calendar.CurrentInfo.FirstDayOfWeek;
+                String[] dayNames = calendar.CurrentInfo.DayNames;
                 for (int i = day1; i < days.Length; i++) {
                     days[index] = dayNames[i];
                     index++;
@@ -66,7 +66,7 @@ namespace BraneRix.UI.Forms {
             graphics.FillRectangle(back, 0, rect.Top, calendar.Width, rect.Height);
             graphics.DrawLine(Pens.LightGray, rect.X, rect.Bottom - 1, rect.Width, rect.Bottom - 1);
 
-            itemsize = (int)calendar.Month.Width;
+            itemsize = (int)calendar.Month.DW;
 
             for (int i = 0; i < 7; i++) {
                 rc.Y = rect.Y;
