@@ -182,6 +182,30 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void General_page_shows_the_stored_application_settings()
+        {
+            var properties = new SettingsProperties("ApplicationSettings", "tester");
+            properties.Name = "ApplicationSettings";
+            properties.SetValue("AutoSaveInterval", 25);
+            properties.SetValue("HalfPageFlip", false);
+            properties.SetValue("MouseWheelScrollMode", (int)MouseWheelScrollMode.OneEpoch);
+
+            using (var form = new Form { Size = new Size(700, 700) })
+            using (var page = new GeneralPage(null, properties) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                Control Find(string name) => All(page).Single(c => c.Name == name);
+                Assert.Equal("25", Find("_autoSaveDurationTextBox").Text);
+                Assert.True(((RadioButton)Find("_fullPageDefaultRadioButton")).Checked);
+                Assert.False(((RadioButton)Find("_halfPageDefaultRadioButton")).Checked);
+                Assert.True(((RadioButton)Find("_oneEpochMouseWheelScrollRadioButton")).Checked);
+            }
+        }
+
         private class Calendar : BraneRix.UI.Forms.MonthCalendar
         {
             public void Press(Keys key) => OnKeyDown(new KeyEventArgs(key));

@@ -102,6 +102,14 @@ namespace Lorvitor.ComponentModel.Constants
 		}
 	}
 
+	/// <summary>The "PowerLineFrequency" setting's values (081's AppUtilities.PowerlineAppSettingToFrequency: 0 is 50 Hz,
+	/// any other 60 Hz); 156's GeneralPage stores them. Written for this build.</summary>
+	public enum PowerlineFrequency
+	{
+		Freq50Hz,
+		Freq60Hz
+	}
+
 	/// <summary>Windows' long-path prefixes: local \\?\C:\..., network \\?\UNC\server\share\....</summary>
 	public static class LongPathAlternatives
 	{

@@ -141,7 +141,7 @@ namespace BraneRix.UI.Forms.Settings
             resources.ApplyResources(this._autoSaveDurationTextBox, "_autoSaveDurationTextBox");
             this._autoSaveDurationTextBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._autoSaveDurationTextBox.Name = "_autoSaveDurationTextBox";
-            this._autoSaveDurationTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.OnlyUnsigned;
+            this._autoSaveDurationTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Integer;
             this._autoSaveDurationTextBox.TextChanged += new System.EventHandler(this.OnValidatingTextChanged);
             // 
             // label1
@@ -159,7 +159,7 @@ namespace BraneRix.UI.Forms.Settings
             resources.ApplyResources(this._defaultEpochSizeDuration, "_defaultEpochSizeDuration");
             this._defaultEpochSizeDuration.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._defaultEpochSizeDuration.Name = "_defaultEpochSizeDuration";
-            this._defaultEpochSizeDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.OnlyUnsigned;
+            this._defaultEpochSizeDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Integer;
             this._defaultEpochSizeDuration.TextChanged += new System.EventHandler(this.OnValidatingTextChanged);
             // 
             // label3

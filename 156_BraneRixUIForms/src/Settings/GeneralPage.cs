@@ -18,6 +18,7 @@ using Lorvitor.SystemUtilities;
 using BraneRix.UI.Core.LanguageSupport;
 using BraneRix.UI.Forms.Dialogs;
 using EventArgs = System.EventArgs;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace BraneRix.UI.Forms.Settings
 {
@@ -85,7 +86,7 @@ namespace BraneRix.UI.Forms.Settings
             _properties.SetControlValue(nameof(ApplicationSettings.AutoSaveActive), true, _autoSaveWorkspacesCheckBox);
             _properties.SetControlValue(nameof(ApplicationSettings.AutoSaveInterval), 10, _autoSaveDurationTextBox);
             _properties.SetControlValue(nameof(ApplicationSettings.DefaultEpochSize), Lorvitor.ComponentModel.Constants.Settings.DefaultEpochDuration, _defaultEpochSizeDuration);
-            _properties.SetControlValue(nameof(ApplicationSettings.UnitSystem), (int) UnitSystem.Metric, _unitSystemComboBox);
+            _properties.SetControlValue(nameof(ApplicationSettings.UnitSystem), (int) SystemUnits.UnitSystem.Metric, _unitSystemComboBox);
             _properties.SetControlValue(nameof(ApplicationSettings.WatermarkLocation), (int) WatermarkVerticalLocation.Center, _watermarkLocationComboBox);
             _properties.SetControlValue(nameof(ApplicationSettings.WatermarkOpacity), Lorvitor.ComponentModel.Constants.Settings.WatermarkOpacity, _watermarkOpacityTrackBar);
 
@@ -173,7 +174,7 @@ namespace BraneRix.UI.Forms.Settings
                     _oneEpochMouseWheelScrollRadioButton.Checked = true;
                     break;
                 }
-                case MouseWheelScrollMode.FullPageFlip:
+                case MouseWheelScrollMode.FullPage:
                     _fullPageFlipMouseWheelScrollRadioButton.Checked = true;
                     break;
                 default:
@@ -279,7 +280,7 @@ namespace BraneRix.UI.Forms.Settings
             // If no radio button is checked, this resolves to TenthPage, matching the load-time
             // default.
             var scrollMode = _oneEpochMouseWheelScrollRadioButton.Checked ? MouseWheelScrollMode.OneEpoch :
-                             _fullPageFlipMouseWheelScrollRadioButton.Checked ? MouseWheelScrollMode.FullPageFlip : 
+                             _fullPageFlipMouseWheelScrollRadioButton.Checked ? MouseWheelScrollMode.FullPage : 
                              MouseWheelScrollMode.TenthPage;
             _properties.SetValue(nameof(ApplicationSettings.MouseWheelScrollMode), (int) scrollMode);
             Lorvitor.ComponentModel.Constants.Settings.MouseWheelScrollingMode = scrollMode;
