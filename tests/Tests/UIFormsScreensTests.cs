@@ -206,6 +206,36 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void Additional_device_control_pairs_the_typed_bluetooth_address_before_it_counts_as_valid()
+        {
+            var device = Answering<IDownloadDevice>.Make(new Dictionary<string, object>
+            {
+                ["CheckAuxiliaryDeviceConnectionStatus"] = System.Threading.Tasks.Task.FromResult(true),
+                ["GetOximeterActivationMode"] = System.Threading.Tasks.Task.FromResult(ActivationMode.BluetoothMode),
+            });
+            using (var form = new Form())
+            using (var control = new BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice(DeviceIdentificationType.BDA, true, false, device,
+                       new SPPTemplate { BluetoothID = "", PinNumber = "" }, "Oximeter", null, System.Threading.CancellationToken.None))
+            {
+                form.Controls.Add(control);
+                form.Show();
+                All(control).Single(c => c.Name == "_bdaTextBox").Text = "00:1a:7d:da:71:13";
+                Assert.False(control.IsValid());          // not paired yet
+
+                typeof(BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice).GetMethod("OnConnectButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(control, new object[] { null, EventArgs.Empty });
+                var until = DateTime.Now.AddSeconds(5);
+                while (!control.IsValid() && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.True(control.IsValid());
+                Assert.Equal("00:1A:7D:DA:71:13", control.BluetoothID);
+            }
+        }
+
         private class Calendar : BraneRix.UI.Forms.MonthCalendar
         {
             public void Press(Keys key) => OnKeyDown(new KeyEventArgs(key));

@@ -7,6 +7,7 @@ using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.DataManagementFW;
+using Lorvitor.SystemUtilities.Extensions;
 
 namespace BraneRix.Devices.AlsaVia.Common
 {
@@ -47,13 +48,13 @@ namespace BraneRix.Devices.AlsaVia.Common
             _pinLabel.Text = deviceName == Strings.Elratro3150Name ? "PIN:" : "SN:";
             // Only SPPPinConnection shows the PIN field and only BluetoothAddress shows the
             // address field; for any other type neither shows and IsValid returns false.
-            _pinLabel.Visible = _pinNumberTextBox.Visible = (_idType == DeviceIdentificationType.SPPPinConnection);
+            _pinLabel.Visible = _pinNumberTextBox.Visible = (_idType == DeviceIdentificationType.PIN);
             // One required-digit position per PIN character, e.g. PinSize 4 gives mask "0000".
             _pinNumberTextBox.Mask = new string('0', Template.PinSize);
             _pinNumberTextBox.Text = Template.PinNumber;
 
             // BDA
-            _bdaLabel.Visible = _bdaTextBox.Visible = (_idType == DeviceIdentificationType.BluetoothAddress);
+            _bdaLabel.Visible = _bdaTextBox.Visible = (_idType == DeviceIdentificationType.BDA);
             // Invariant culture keeps mask handling of the address independent of the user's
             // locale.
             _bdaTextBox.Culture = CultureInfo.InvariantCulture;
@@ -94,11 +95,11 @@ namespace BraneRix.Devices.AlsaVia.Common
 
             switch (_idType)
             {
-                case DeviceIdentificationType.SPPPinConnection:
+                case DeviceIdentificationType.PIN:
                     valid = _pinNumberTextBox.Text.Length == Template.PinSize;
                     break;
 
-                case DeviceIdentificationType.BluetoothAddress:
+                case DeviceIdentificationType.BDA:
                     valid = BluetoothAddress.IsValid(_bdaTextBox.Text);
                     break;
             }
