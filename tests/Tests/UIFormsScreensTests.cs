@@ -236,6 +236,30 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void Select_formatting_dialog_offers_the_formats_of_the_method_output_and_applies_the_chosen_one()
+        {
+            var method = new Lorvitor.ParameterLibrary.Models.Methods.MarkerCount();
+            var vm = new SelectFormatting(method);
+            string applied = null;
+            vm.Applied += (s, e) => applied = e.Data;
+
+            using (var dialog = new SelectFormattingDialog())
+            {
+                typeof(SelectFormattingDialog).GetMethod("Initialize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { vm });
+                dialog.Show();
+                var combo = All(dialog).OfType<ComboBox>().Single();
+                var formats = combo.Items.Cast<Lorvitor.ParameterLibrary.Models.MethodFormat>().Select(f => f.Uid).ToList();
+                Assert.Equal(Lorvitor.ParameterLibrary.Models.MethodFormats.ApplicableTo(method.OutputType).Select(f => f.Uid), formats);
+
+                combo.SelectedIndex = formats.Count - 1;
+                var ok = All(dialog).OfType<Button>().Single(b => b.Name == "_okButton");
+                Assert.True(ok.Enabled);
+                ok.PerformClick();
+                Assert.Equal(formats.Last(), applied);
+            }
+        }
+
         private class Calendar : BraneRix.UI.Forms.MonthCalendar
         {
             public void Press(Keys key) => OnKeyDown(new KeyEventArgs(key));
