@@ -260,6 +260,36 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void Recording_device_page_lists_the_recording_device_with_its_serial_and_firmware()
+        {
+            var deviceInfo = Answering<IDeviceInfo>.Make(new Dictionary<string, object>
+            {
+                ["get_Name"] = "T3", ["get_Serial"] = "T3-0042", ["get_FirmwareVersion"] = "2.1", ["get_OtherDevices"] = new IOtherDeviceInfo[0],
+            });
+            var info = Answering<IRecordingInfo>.Make(new Dictionary<string, object>
+            {
+                ["get_DeviceInfo"] = deviceInfo, ["get_Devices"] = new DeviceInformation[0], ["get_RecordingTemplates"] = new List<RecordingTemplate>(),
+            });
+            var deviceEvents = Answering<IDeviceEvents>.Make(new Dictionary<string, object> { ["Find"] = Answering<IFindResult>.Make(new Dictionary<string, object> { ["ToMarkers"] = new Marker[0] }) });
+            var recording = Answering<IRecording>.Make(new Dictionary<string, object>
+            {
+                ["get_Info"] = info, ["get_Scorings"] = Answering<IScorings>.Make(new Dictionary<string, object> { ["get_DeviceEvents"] = deviceEvents }),
+            });
+            var workspace = Answering<Lorvitor.ApplicationModel.IWorkspace>.Make(new Dictionary<string, object> { ["get_Recording"] = recording });
+
+            using (var form = new Form { Size = new Size(600, 400) })
+            using (var page = new RecordingDeviceInfoPage(workspace) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                var grid = All(page).OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "T3", "T3-0042", "2.1" }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Take(3).Select(c => c.FormattedValue));
+            }
+        }
+
         private class Calendar : BraneRix.UI.Forms.MonthCalendar
         {
             public void Press(Keys key) => OnKeyDown(new KeyEventArgs(key));
