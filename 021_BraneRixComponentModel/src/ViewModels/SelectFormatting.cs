@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ParameterLibrary.Models;
+using Lorvitor.ParameterLibrary.Models;
 
 namespace BraneRix.ComponentModel.ViewModels
 {

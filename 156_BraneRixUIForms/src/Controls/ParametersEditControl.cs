@@ -10,6 +10,7 @@ using BraneRix.UI.Forms.Dialogs;
 using ValueSelection = BraneRix.ComponentModel.ViewModels.ValueSelection;
 using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using SelectConditions = BraneRix.ComponentModel.ViewModels.SelectConditions;
+using SelectFormatting = BraneRix.ComponentModel.ViewModels.SelectFormatting;
 
 namespace BraneRix.UI.Forms.Controls
 {

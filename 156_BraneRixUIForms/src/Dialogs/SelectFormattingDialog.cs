@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel.ViewModels;
 using Lorvitor.ParameterLibrary.Models;
+using SelectFormatting = BraneRix.ComponentModel.ViewModels.SelectFormatting;
 
 namespace BraneRix.UI.Forms.Dialogs
 {

@@ -1,75 +1,43 @@
-// Written for this build (from its caller 156's SelectAndEditAdditionalDevice, whose Pair button calls it): the
-// newer model's device utilities, with only the member that caller uses. Its steps follow the same program's
-// WinUI helper (061 LorvitorAuxDeviceUtilitiesHelper, outside Core): connect to the auxiliary (Bluetooth) device,
-// then make sure the oximeter is in Bluetooth activation mode, reading the mode back to confirm.
+// Written for this build (from its caller SelectAndEditAdditionalDevice, which names
+// LorvitorDeviceUtilities.ConnectAndSetBLEDeviceActivationModeAsync(device, bluetoothId, cancelToken) under
+// `using Lorvitor.DataManagementFW;`): the steps follow the same-named helper of 061 (MiniUiCore, a WinUI app
+// outside Core) over 086's IDownloadDevice.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using log4net;
 using Lorvitor.ComponentModel;
 
 namespace Lorvitor.DataManagementFW
 {
     public static class LorvitorDeviceUtilities
     {
-        private static readonly ILog _logger = LogManager.GetLogger(typeof(LorvitorDeviceUtilities));
-
         /// <summary>
-        /// False when there is no device, when pairing fails or is cancelled, or when the activation mode does not
-        /// read back as Bluetooth after it was set.
+        /// Connects the device to the auxiliary (oximeter) device at the Bluetooth address and makes sure the
+        /// oximeter's activation mode is Bluetooth: connect, wait for the connection, read the mode, set it when it
+        /// differs and read it back. False for no device, a failed connection, a mode that did not stick, or any
+        /// error (cancellation included).
         /// </summary>
-        public static async Task<bool> ConnectAndSetBLEDeviceActivationModeAsync(IDownloadDevice device, string bdaAddress, CancellationToken ct)
+        public static async Task<bool> ConnectAndSetBLEDeviceActivationModeAsync(IDownloadDevice device, string bluetoothAddress, CancellationToken ct)
         {
             if (device == null)
                 return false;
-
-            if (!await ConnectToAuxiliaryDevice(device, bdaAddress, ct))
-                return false;
-
             try
             {
-                var activationMode = await device.GetOximeterActivationMode(bdaAddress);
-                if (activationMode == ActivationMode.BluetoothMode)
-                    return true;
-
-                // Not awaited: the mode is read back below instead.
-                device.SetOximeterActivationMode(ActivationMode.BluetoothMode, bdaAddress);
-                _logger.InfoFormat("Bluetooth activation set. Activation mode was: {0}", activationMode);
-
+                device.ConnectToAuxiliaryDevice(bluetoothAddress);
                 await Task.Delay(200, ct);
-                activationMode = await device.GetOximeterActivationMode(bdaAddress);
-                if (activationMode != ActivationMode.BluetoothMode)
-                {
-                    _logger.ErrorFormat("Failed to set activation mode to BluetoothMode, was: {0}", activationMode);
+                if (!await device.CheckAuxiliaryDeviceConnectionStatus(bluetoothAddress, ct))
                     return false;
-                }
+
+                if (await device.GetOximeterActivationMode(bluetoothAddress) == ActivationMode.BluetoothMode)
+                    return true;
+                device.SetOximeterActivationMode(ActivationMode.BluetoothMode, bluetoothAddress);
+                await Task.Delay(200, ct);
+                return await device.GetOximeterActivationMode(bluetoothAddress) == ActivationMode.BluetoothMode;
             }
-            catch (Exception exception)
+            catch (Exception)
             {
-                _logger.Error("Unhandled exception while setting oximeter activation mode", exception);
                 return false;
             }
-
-            return true;
-        }
-
-        private static async Task<bool> ConnectToAuxiliaryDevice(IDownloadDevice device, string bdaAddress, CancellationToken ct)
-        {
-            // The connect command is fire-and-forget; the status check decides.
-            device.ConnectToAuxiliaryDevice(bdaAddress);
-            try
-            {
-                await Task.Delay(200, ct);
-                var pairingSuccess = await device.CheckAuxiliaryDeviceConnectionStatus(bdaAddress, ct);
-                if (!pairingSuccess)
-                    _logger.Info("Pairing with oximeter failed.");
-                return pairingSuccess;
-            }
-            catch (Exception exception)
-            {
-                _logger.Error("Pairing with oximeter canceled.", exception);
-            }
-            return false;
         }
     }
 }
