@@ -1,5 +1,6 @@
 using System.Linq;
 using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions; // IData.Version
 using Lorvitor.DataManagement.EventTypes.Legacy;
 using Lorvitor.Upgrader.Helpers;
 
@@ -104,7 +105,7 @@ namespace TordaTor.UpgradeTasks
                 var showDurationExists = oldEventTypes.HasValue("ShowDuration");
                 
                 var shortcutKeyValue = oldEventTypes.GetLongValue("ShortcutKey", 0L);
-                var displayTypeValue = oldEventTypes.GetStringValue("DisplayType", EventDisplayType.SingleClick.ToString());
+                var displayTypeValue = oldEventTypes.GetStringValue("DisplayType", EventDisplayType.Bar.ToString() /* SingleClick: 086 names the default display type Bar */);
                 var showBackgroundValue = oldEventTypes.GetBoolValue("ShowBackground", false);
                 var showLabelValue = oldEventTypes.GetBoolValue("ShowLabel", true);
                 var showCaptionValue = oldEventTypes.GetBoolValue("ShowCaption", true);

@@ -15,15 +15,15 @@ namespace Lorvitor.Upgrader.UpgradeTasks.Default
 			SettingsProperties globalSettings;
 
 			// Read settings from app db
-			SettingsPropertiesManager.SetDatabases(this.OldDb);
-			localSettings = SettingsPropertiesManager.Load("Settings");
+			SettingsPropertiesManager.SetDatabases(this.OldDb, null);
+			localSettings = SettingsPropertiesManager.Load("Settings", string.Empty);
 			// Both sets are renamed ApplicationSettings so the values are read and written under
 			// the same name.
 			localSettings.Name = "ApplicationSettings";
 
 			// Save in user db
-			SettingsPropertiesManager.SetDatabases(this.NewDb);
-			globalSettings = SettingsPropertiesManager.Load("Settings");
+			SettingsPropertiesManager.SetDatabases(this.NewDb, null);
+			globalSettings = SettingsPropertiesManager.Load("Settings", string.Empty);
 			globalSettings.Name = "ApplicationSettings";
 
 			// Only listed keys that exist in the old settings are copied; keys missing from the
@@ -32,7 +32,7 @@ namespace Lorvitor.Upgrader.UpgradeTasks.Default
 			{
 				if (localSettings.ValueExists(setting))
 				{
-					var value = localSettings.GetValue(setting);
+					var value = localSettings.GetValue(setting, null);
 					globalSettings.SetValue(setting, value);
 				}
 			}
@@ -47,7 +47,7 @@ namespace Lorvitor.Upgrader.UpgradeTasks.Default
 				{
 					if (localSettings.ValueExists(setting))
 					{
-						var value = localSettings.GetValue(setting);
+						var value = localSettings.GetValue(setting, null);
 						globalSettings.SetValue(setting, value);
 					}
 				}

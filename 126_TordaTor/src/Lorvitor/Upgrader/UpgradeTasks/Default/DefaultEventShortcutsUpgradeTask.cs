@@ -23,13 +23,13 @@ namespace Lorvitor.Upgrader.UpgradeTasks.Default
 		private void MigrateSettingsFromCategory(string category)
 		{
 			// Read settings from app db
-			SettingsPropertiesManager.SetDatabases(this.OldDb);
-			var prevSettings = SettingsPropertiesManager.Load(category);
+			SettingsPropertiesManager.SetDatabases(this.OldDb, null);
+			var prevSettings = SettingsPropertiesManager.Load(category, string.Empty);
 			var prevNames = prevSettings.GetNames();
 
 			// Save in global db
-			SettingsPropertiesManager.SetDatabases(this.NewDb);
-			var newSettings = SettingsPropertiesManager.Load(category);
+			SettingsPropertiesManager.SetDatabases(this.NewDb, null);
+			var newSettings = SettingsPropertiesManager.Load(category, string.Empty);
 			var newNames = newSettings.GetNames();
 
 			// Only old entries whose names are not already in the new settings are added, ignoring

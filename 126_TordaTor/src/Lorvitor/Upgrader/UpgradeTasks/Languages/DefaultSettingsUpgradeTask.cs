@@ -12,8 +12,8 @@ namespace Lorvitor.Upgrader.UpgradeTasks.Languages
 		protected override void OnPerformUpgrade()
 		{
 			//Get the default Event type settings from DB
-			SettingsPropertiesManager.SetDatabases(this.NewDb);
-			var eventSettings = SettingsPropertiesManager.Load("EventType");
+			SettingsPropertiesManager.SetDatabases(this.NewDb, null);
+			var eventSettings = SettingsPropertiesManager.Load("EventType", string.Empty);
 
 			//Fix The Known Single Click Locations
 			UpgradeHelpers.FixKnownSingleClickLocationValues(eventSettings);
@@ -22,7 +22,7 @@ namespace Lorvitor.Upgrader.UpgradeTasks.Languages
 			SettingsPropertiesManager.Save(eventSettings);
 
 			//fix connection timeout from the default settings
-			var settings = SettingsPropertiesManager.Load("Settings");
+			var settings = SettingsPropertiesManager.Load("Settings", string.Empty);
 			// Renamed so the timeout is written under ApplicationSettings.
 			settings.Name = "ApplicationSettings";
 

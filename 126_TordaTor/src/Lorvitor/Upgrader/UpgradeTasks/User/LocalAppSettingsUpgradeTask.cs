@@ -14,12 +14,12 @@ namespace Lorvitor.Upgrader.UpgradeTasks.User
 			SettingsProperties localSettings;
 
 			// Load event types from app db
-			SettingsPropertiesManager.SetDatabases(this.OldDb);
-			SettingsPropertiesManager.Load("EventType");
+			SettingsPropertiesManager.SetDatabases(this.OldDb, null);
+			SettingsPropertiesManager.Load("EventType", string.Empty);
 
 			// Read settings from new db
-			SettingsPropertiesManager.SetDatabases(this.NewDb);
-			localSettings = SettingsPropertiesManager.Load("Settings");
+			SettingsPropertiesManager.SetDatabases(this.NewDb, null);
+			localSettings = SettingsPropertiesManager.Load("Settings", string.Empty);
 			// Renamed so the values land under the ApplicationSettings name rather than the
 			// Settings name they were loaded from.
 			localSettings.Name = "ApplicationSettings";
@@ -27,13 +27,13 @@ namespace Lorvitor.Upgrader.UpgradeTasks.User
 			// Save in user db
 			LocalAppSettings.Load();
 
-			LocalAppSettings.AppSettings.DeviceNetworkAdapter = localSettings.GetStringValue("DeviceNetworkAdapter");
+			LocalAppSettings.AppSettings.DeviceNetworkAdapter = localSettings.GetStringValue("DeviceNetworkAdapter", null);
 			// The stored integer is cast straight to FormWindowState with no range check.
-			LocalAppSettings.MainWindow.WindowState = (System.Windows.Forms.FormWindowState)localSettings.GetIntValue("WindowState");
-			LocalAppSettings.MainWindow.Width = localSettings.GetIntValue("Width");
-			LocalAppSettings.MainWindow.Height = localSettings.GetIntValue("Height");
-			LocalAppSettings.MainWindow.Top = localSettings.GetIntValue("Top");
-			LocalAppSettings.MainWindow.Left = localSettings.GetIntValue("Left");
+			LocalAppSettings.MainWindow.WindowState = (System.Windows.Forms.FormWindowState)localSettings.GetIntValue("WindowState", 0);
+			LocalAppSettings.MainWindow.Width = localSettings.GetIntValue("Width", 0);
+			LocalAppSettings.MainWindow.Height = localSettings.GetIntValue("Height", 0);
+			LocalAppSettings.MainWindow.Top = localSettings.GetIntValue("Top", 0);
+			LocalAppSettings.MainWindow.Left = localSettings.GetIntValue("Left", 0);
 
 			LocalAppSettings.Save();
 
