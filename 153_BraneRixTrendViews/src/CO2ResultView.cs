@@ -4,7 +4,6 @@ using System.Drawing;
 using BraneRix.UI.Forms;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
-using BraneRix.PelmeRel;
 using BraneRix.Statistics;
 using System.Windows.Forms;
 

@@ -2,13 +2,14 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using BraneRix.ApplicationModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 using BraneRix.SignalProcessing;
 using BraneRix.TrendViews.Properties;
+using BraneRix.UI.Core.Drawing.Enums;
 using Font = System.Drawing.Font;
 
 namespace BraneRix.TrendViews

@@ -2,16 +2,17 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using BraneRix.ApplicationModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
-using BraneRix.ParameterLibrary.Periods;
+using Lorvitor.ComponentModel;
+using Lorvitor.ParameterLibrary.Periods;
 using BraneRix.ReportEngine;
 using BraneRix.SignalProcessing;
 using BraneRix.Statistics;
 using BraneRix.TrendViews.Properties;
 using BraneRix.TrendViews.Resources;
 using BraneRix.UI.Core;
+using BraneRix.UI.Core.Drawing.Enums;
 using Font = System.Drawing.Font;
 using Strings = BraneRix.CommonStrings.Strings;
 
@@ -112,17 +113,17 @@ namespace BraneRix.TrendViews
         /// rectangles are filled in by DrawResults, so before the first draw they are empty and
         /// nothing matches.
         /// </summary>
-        public override Pair<String, Rectangle> GetResultToolTip(Point location)
+        public override BraneRix.ComponentModel.Pair<String, Rectangle> GetResultToolTip(Point location)
         {
             if (_sleepEffBounds.Contains(location))
             {
-                return new Pair<string, Rectangle>(Resources.Strings.DurationOfUninterruptedSleep, _sleepEffBounds);
+                return new BraneRix.ComponentModel.Pair<string, Rectangle>(Resources.Strings.DurationOfUninterruptedSleep, _sleepEffBounds);
             }
             if (_timeInBedBounds.Contains(location))
             {
-                return new Pair<string, Rectangle>(Resources.Strings.EstimatedSleepDuration, _timeInBedBounds);
+                return new BraneRix.ComponentModel.Pair<string, Rectangle>(Resources.Strings.EstimatedSleepDuration, _timeInBedBounds);
             }
-            return new Pair<string, Rectangle>(String.Empty, Rectangle.Empty);
+            return new BraneRix.ComponentModel.Pair<string, Rectangle>(String.Empty, Rectangle.Empty);
         }
 
         /// <summary>
@@ -160,7 +161,7 @@ namespace BraneRix.TrendViews
             {
 
                 _sleepEfficencyValue = ReportFormat.Percentage(sleepEfficiency, false);
-                _sleepEfficencyColor = ReportFormat.GetSleepEffeciencyColor(sleepEfficiency, 255);
+                _sleepEfficencyColor = BraneRix.ComponentModel.ReportFormat.GetSleepEffeciencyColor(sleepEfficiency, 255);
 
             }
 
@@ -191,8 +192,8 @@ namespace BraneRix.TrendViews
             }
             else
             {
-                _timeInBedValue = ReportFormat.Duration(TimeSpan.FromMinutes(totalMinutes), false);
-                _timeInBedColor = ReportFormat.GetSleepTimeInBedColor(totalMinutes, 255);
+                _timeInBedValue = BraneRix.ComponentModel.ReportFormat.Duration(TimeSpan.FromMinutes(totalMinutes), false);
+                _timeInBedColor = BraneRix.ComponentModel.ReportFormat.GetSleepTimeInBedColor(totalMinutes, 255);
                 // Shortens a localized hour unit to "h" so the text fits the 76 px badge.
                 if (_timeInBedValue.Contains("Std."))
                 {
@@ -345,7 +346,7 @@ namespace BraneRix.TrendViews
             }
 
             Color lineColor = backColor;
-            lineColor = lineColor.ModifySaturation(0.8);
+            lineColor = ColorHelper.ModifySaturation(lineColor, 0.8);
 
             canvas.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             using (Pen darkBorder = new System.Drawing.Pen(lineColor, 2.0f))

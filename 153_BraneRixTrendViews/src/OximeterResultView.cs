@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using BraneRix.UI;
 using LorvitorComponentModel = BraneRix.ComponentModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using BraneRix.UI.Core.Drawing.Enums;
 using LorvitorStatistics = BraneRix.Statistics;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
@@ -38,7 +40,7 @@ namespace BraneRix.TrendViews
 		public OximeterResultView(SleepPlotInfo info)
 			: base(info)
 		{
-			_desaturationSignal = LorvitorComponentModel.SignalUtility.GetSaturationSignal(Info.Workspace);
+			_desaturationSignal = SignalUtility.GetSaturationSignal(Info.Workspace);
 			if (_desaturationSignal != null)
 			{
 				AxisImage = Properties.Resources.O2;
@@ -278,7 +280,7 @@ namespace BraneRix.TrendViews
 			// otherwise it stays NaN and the box is blank.
 			if (SaturationExists(Info.ReportPeriod))
 			{
-				AHI = stats.Markers[LorvitorComponentModel.Types.OxygenSaturation].Periods.CountPerHour;
+				AHI = stats.Markers[Types.OxygenSaturation].Periods.CountPerHour;
 			}
 
 			if (double.IsNaN(AHI))
@@ -290,7 +292,7 @@ namespace BraneRix.TrendViews
 			{
 				_odiValue = LorvitorComponentModel.ReportFormat.Index(AHI, false);
 				// A subject with no recorded age is passed to the colour lookup as -1.
-				_odiColor = LorvitorComponentModel.ReportFormat.GetAHIColor(AHI, 255, Info.Workspace.Recording.Info.SubjectInfo.Age.HasValue ? Info.Workspace.Recording.Info.SubjectInfo.Age.Value : -1);
+				_odiColor = LorvitorComponentModel.ReportFormat.GetAHIColor(AHI, 255, Info.Workspace.Recording.Info.SubjectAge.HasValue ? Info.Workspace.Recording.Info.SubjectAge.Value : -1);
 			}
 
 			// Returning here skips base.UpdateResultValues and keeps the previous minimum and
@@ -331,9 +333,9 @@ namespace BraneRix.TrendViews
 
 			base.UpdateResultValues(reportPeriod);
 		}
-		private bool SaturationExists(LorvitorStatistics.StatsInPeriod period)
+		private bool SaturationExists(IStatsInPeriod period)
 		{
-			ISignal signal = LorvitorComponentModel.SignalUtility.GetSaturationSignal(Info.Workspace);
+			ISignal signal = SignalUtility.GetSaturationSignal(Info.Workspace);
 			if (signal == null)
 				return false;
 			Periods periods = signal.Sessions.ToPeriods();
@@ -378,7 +380,7 @@ namespace BraneRix.TrendViews
 				// range.
 				for (long o = session.DateToIndex(Info.ReportPeriod.InBed.Periods.From), end = session.DateToIndex(Info.ReportPeriod.InBed.Periods.To); o < end; o += 1000)
 				{
-					double[] s = session.ReadSamples(o, 1000, ReadOptions.EventsLikeSnoringAreAlwaysZero);
+					double[] s = session.ReadSamples(o, 1000, ReadOptions.ZeroFillInvalidData);
 					for (int i = 0; i < s.Length; i++)
 					{
 						if (s[i] > 50 && s[i] <= 100)
@@ -546,19 +548,19 @@ namespace BraneRix.TrendViews
 
 		}
 
-		public override Pair<string, Rectangle> GetResultToolTip(Point location)
+		public override LorvitorComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
 		{
 
 			if (_odiBounds.Contains(location))
-				return new Pair<string, Rectangle>(Resources.Strings.NumberOfSignificantOxygenDrops, _odiBounds);
+				return new LorvitorComponentModel.Pair<string, Rectangle>(Resources.Strings.NumberOfSignificantOxygenDrops, _odiBounds);
 
 			if (_minBounds.Contains(location))
-				return new Pair<string, Rectangle>("Shows the minimum oxygen saturation value", _minBounds);
+				return new LorvitorComponentModel.Pair<string, Rectangle>("Shows the minimum oxygen saturation value", _minBounds);
 
 			if (_averageBounds.Contains(location))
-				return new Pair<string, Rectangle>("Shows the average oxygen saturation value", _averageBounds);
+				return new LorvitorComponentModel.Pair<string, Rectangle>("Shows the average oxygen saturation value", _averageBounds);
 
-			return new Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
+			return new LorvitorComponentModel.Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
 
 
 		}

@@ -4,7 +4,6 @@ using LorvitorComponentModel = Lorvitor.ComponentModel;
 using LorvitorStatistics = BraneRix.Statistics;
 using System.Drawing;
 using BraneRix.UI;
-using BraneRix.PelmeRel;
 using Lorvitor.ComponentModel;
 
 namespace BraneRix.TrendViews

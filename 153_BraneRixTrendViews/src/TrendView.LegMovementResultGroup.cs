@@ -8,7 +8,6 @@ using System.Drawing.Printing;
 using BraneRix.UI.Forms;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
-using BraneRix.PelmeRel;
 using BraneRix.Statistics;
 using NPlot;
 

@@ -10,7 +10,6 @@ using NPlot;
 using BraneRix.UI.Forms;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
-using BraneRix.PelmeRel;
 using BraneRix.Statistics;
 using Lorvitor.ScoringEngine.Core;
 
