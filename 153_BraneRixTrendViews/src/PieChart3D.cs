@@ -66,10 +66,14 @@ namespace BraneRix.TrendViews
         private static float ToDrawAngle(double t, RectangleF ellipse)
         {
             double r = t * Math.PI / 180;
-            double a = Math.Atan2(ellipse.Height * Math.Sin(r), ellipse.Width * Math.Cos(r)) * 180 / Math.PI;
-            double turns = Math.Floor(t / 360) * 360;
-            if (a < 0) a += 360;
-            return (float)(a + turns);
+            return (float)(Math.Atan2(ellipse.Height * Math.Sin(r), ellipse.Width * Math.Cos(r)) * 180 / Math.PI);
+        }
+
+        /// <summary>The angles GDI+ takes for the part of the ellipse from parametric start over sweep.</summary>
+        private static void DrawAngles(RectangleF ellipse, double start, double sweep, out float from, out float span)
+        {
+            from = ToDrawAngle(start, ellipse);
+            span = sweep >= 360 ? 360 : ((ToDrawAngle(start + sweep, ellipse) - from) % 360 + 360) % 360;
         }
 
         private RectangleF Displaced(RectangleF ellipse, double start, double sweep)
@@ -82,12 +86,10 @@ namespace BraneRix.TrendViews
 
         private void FillSlice(Graphics g, Brush brush, RectangleF ellipse, double start, double sweep)
         {
-            float from = ToDrawAngle(start, ellipse);
-            float to = ToDrawAngle(start + sweep, ellipse);
-            if (to < from) to += 360;
-            if (sweep >= 360) to = from + 360;
-            if (to > from)
-                g.FillPie(brush, ellipse.X, ellipse.Y, ellipse.Width, ellipse.Height, from, to - from);
+            float from, span;
+            DrawAngles(ellipse, start, sweep, out from, out span);
+            if (span > 0)
+                g.FillPie(brush, ellipse.X, ellipse.Y, ellipse.Width, ellipse.Height, from, span);
         }
 
         private Color SliceColor(int i)
@@ -153,11 +155,10 @@ namespace BraneRix.TrendViews
                     FillSlice(g, brush, slice, start, sweep);
                 if (EdgeColorType != EdgeColorType.NoEdge && sweep > 0)
                 {
-                    float from = ToDrawAngle(start, slice);
-                    float to = ToDrawAngle(start + sweep, slice);
-                    if (to <= from) to += 360;
+                    float from, span;
+                    DrawAngles(slice, start, sweep, out from, out span);
                     using (Pen pen = new Pen(EdgeColor(SliceColor(i)), EdgeLineWidth))
-                        g.DrawPie(pen, slice.X, slice.Y, slice.Width, slice.Height, from, to - from);
+                        g.DrawPie(pen, slice.X, slice.Y, slice.Width, slice.Height, from, span);
                 }
             }
         }
