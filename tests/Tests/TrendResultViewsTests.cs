@@ -50,12 +50,12 @@ namespace Tests
         }
 
         /// <summary>A plot info over a made recording of the given signal and markers, 150 s at one pixel a second.</summary>
-        static SleepPlotInfo MadeInfo(ISignal signal, params Marker[] markers)
+        static SleepPlotInfo MadeInfo(ISignal signal, IApplication application, MarkerType[] stages, params Marker[] markers)
         {
             var scorings = new Scorings();
-            // Scored N2 throughout: in bed (the sleep period) is the whole 150 s.
-            for (int e = 0; e < 5; e++)
-                scorings.Active.Add(new Marker(new Period(T0.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+            // One 30 s epoch per stage given; in bed is the sleep period, from the first sleep epoch on.
+            for (int e = 0; e < stages.Length; e++)
+                scorings.Active.Add(new Marker(new Period(T0.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), stages[e]));
             foreach (var marker in markers)
                 scorings.Active.Add(marker);
             var recording = new Recording(null, new Signals(new[] { signal }), scorings, null, null);
@@ -66,11 +66,27 @@ namespace Tests
                 : m.Name == "get_StartTime" ? T0 : m.Name == "get_StopTime" ? (object)T0.AddSeconds(150) : m.Name == "get_PeriodHandler" ? recording.PeriodHandler : null);
             var manager = new StatisticsManager(new PeriodInfo());
             manager.Initialize(shown, null);
-            var workspace = Proxy<IWorkspace>(m => m.Name == "get_Recording" ? shown : m.Name == "get_Statistics" ? manager : m.Name == "get_IsSleepScoringAvailable" ? (object)false : null);
+            var workspace = Proxy<IWorkspace>(m => m.Name == "get_Recording" ? shown : m.Name == "get_Statistics" ? manager : m.Name == "get_Application" ? application : m.Name == "get_IsSleepScoringAvailable" ? (object)false : null);
             var axis = new BraneRix.UI.Core.TimeAxis();
             axis.Initialize(T0, T0.AddSeconds(150), T0, TimeSpan.FromSeconds(150));
             axis.SetAxisWidth(150, false);
             return new SleepPlotInfo { ReportPeriod = new StatsInPeriod(statistics, whole), TimeAxis = axis, Sheet = Proxy<ISheet>(m => m.Name == "get_Workspace" ? workspace : null) };
+        }
+
+        static readonly MarkerType[] N2Throughout = { FullTypes.Sleep.N2, FullTypes.Sleep.N2, FullTypes.Sleep.N2, FullTypes.Sleep.N2, FullTypes.Sleep.N2 };
+
+        /// <summary>A proxy that is given the call's arguments too.</summary>
+        public class ArgsProxy : DispatchProxy
+        {
+            public Func<MethodInfo, object[], object> Answer;
+            protected override object Invoke(MethodInfo method, object[] args) => Answer(method, args);
+        }
+
+        static T Proxy<T>(Func<MethodInfo, object[], object> answer)
+        {
+            var proxy = DispatchProxy.Create<T, ArgsProxy>();
+            ((ArgsProxy)(object)proxy).Answer = answer;
+            return proxy;
         }
 
         static Bitmap DrawResults(ResultView view)
@@ -92,7 +108,7 @@ namespace Tests
             for (int i = 0; i < samples.Length; i++)
                 samples[i] = i >= 60 && i < 70 ? 85 : 95;
             var signal = new MadeSignal(SignalTypeUtilities.GetSpO2SignalTypes()[0], samples);
-            var info = MadeInfo(signal,
+            var info = MadeInfo(signal, null, N2Throughout,
                 new Marker(new Period(T0.AddSeconds(58), TimeSpan.FromSeconds(14)), FullTypes.OxygenSaturation.Drop),
                 new Marker(new Period(T0.AddSeconds(100), TimeSpan.FromSeconds(12)), FullTypes.OxygenSaturation.Drop));
             var view = new OximeterResultView(info) { Bounds = new Rectangle(0, 0, 150, 80) };
@@ -113,7 +129,7 @@ namespace Tests
         {
             // Without sleep scoring the efficiency is in-bed time less movement: 30 s moving in 150 s gives 80 %.
             var signal = new MadeSignal(SignalType.Parse("Activity"), new double[150]);
-            var info = MadeInfo(signal, new Marker(new Period(T0.AddSeconds(60), TimeSpan.FromSeconds(30)), FullTypes.Activity.Movement));
+            var info = MadeInfo(signal, null, N2Throughout, new Marker(new Period(T0.AddSeconds(60), TimeSpan.FromSeconds(30)), FullTypes.Activity.Movement));
             var view = new MovementResultView(info) { Bounds = new Rectangle(0, 0, 150, 80) };
 
             view.UpdateResultValues(info.ReportPeriod);
@@ -124,6 +140,37 @@ namespace Tests
                     for (int y = 26; y < 53; y++)
                         if (bitmap.GetPixel(x, y).ToArgb() == colour) filled++;
             Assert.True(filled > 200);
+        }
+
+        [Fact]
+        public void HypnogramResultsView_tooltip_draws_each_stage_by_its_share_of_sleep()
+        {
+            // Wake, then N2 for 90 s and REM for 30 s: after sleep onset N2 holds three quarters, REM one. The
+            // application's event types give REM red and the other stages blue (no scoring group: the hypnogram stays empty).
+            var types = Proxy<IEventTypes>((m, a) => Proxy<IEventType>((n, b) => n.Name == "get_IsScoring" ? (object)false
+                : n.Name == "get_Properties" ? Proxy<IEventTemplate>((o, c) => o.Name == "get_CaptionColor" ? (object)(Equals(a[0], FullTypes.Sleep.REM) ? Color.Red : Color.Blue) : "stage") : null));
+            var groups = Proxy<IEventGroups>((m, a) => m.Name == "get_Count" ? (object)0 : null);
+            var events = Proxy<IEventManager>((m, a) => m.Name == "get_Types" ? types : m.Name == "get_Groups" ? (object)groups : null);
+            var application = Proxy<IApplication>((m, a) => m.Name == "get_Events" ? events : null);
+            var stages = new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.N2, FullTypes.Sleep.N2, FullTypes.Sleep.N2, FullTypes.Sleep.REM };
+            var info = MadeInfo(new MadeSignal(SignalType.Parse("Activity"), new double[150]), application, stages);
+            var above = new SleepPeriodView(info, 20);
+            var view = new HypnogramResultsView(info, above);
+
+            int red = 0, blue = 0;
+            using (var bitmap = new Bitmap(250, 250))
+            {
+                using (var g = Graphics.FromImage(bitmap))
+                    view.OnResultTooltipDraw(new System.Windows.Forms.DrawToolTipEventArgs(g, null, null, new Rectangle(0, 0, 250, 250), "", Color.White, Color.Black, SystemFonts.DefaultFont));
+                for (int x = 0; x < 250; x++)
+                    for (int y = 0; y < 250; y++)
+                    {
+                        Color c = bitmap.GetPixel(x, y);
+                        if (c.R > c.B + 60) red++;
+                        if (c.B > c.R + 60) blue++;
+                    }
+            }
+            Assert.InRange((double)blue / red, 2.2, 4);
         }
 
         [Fact]
