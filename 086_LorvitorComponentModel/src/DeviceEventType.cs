@@ -210,6 +210,13 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         ImpedanceCheckStarted = 600,
         ImpedanceCheckEnded = 601,
-        ImpedanceValue = 602
+        ImpedanceValue = 602,
+
+        // Written for this build (153's ArtifactsView flags these device-reported events; it reads
+        // NotSet for a marker without an EventID): respiratory and oxygen events, 3xx.
+        NotSet = -1,
+        ApneaCentral = 300, ApneaObstructive = 301, ApneaMixed = 302,
+        HypopneaCentral = 303, HypopneaObstructive = 304, HypopneaMixed = 305,
+        RespiratoryEffortRelatedArousal = 306, Desaturation = 307, ArousalSpO2 = 308, SnoreAndStopCondition = 309
     }
 }

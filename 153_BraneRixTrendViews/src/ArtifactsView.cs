@@ -2,10 +2,10 @@ using System;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.Statistics;
-using BraneRix.UI.WinForms;
+using BraneRix.PelmeRel;
 using BraneRix.TrendViews.Resources;
 using BraneRix.TrendViews.Properties;
 using Lorvitor.ScoringEngine.Core;
@@ -143,7 +143,7 @@ namespace BraneRix.TrendViews
                 color = Color.LightGray;
             else
             {
-                color = ReportFormat.GetSignalQualityColor(minimumQuality, SignalUnit.Percent);
+                color = BraneRix.ComponentModel.ReportFormat.GetSignalQualityColor(minimumQuality, 255);
                 value = ReportFormat.Percentage(minimumQuality, false);
             }
 
@@ -195,9 +195,9 @@ namespace BraneRix.TrendViews
             base.UpdateResultValues(reportPeriod);
         }
 
-        public override Pair<string, Rectangle> GetResultToolTip(Point location)
+        public override BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
         {
-            return new Pair<string,Rectangle>(Strings.SignalQualityTooltip,LayoutBounds);
+            return new BraneRix.ComponentModel.Pair<string,Rectangle>(Strings.SignalQualityTooltip,LayoutBounds);
         }
 
 
@@ -366,7 +366,7 @@ namespace BraneRix.TrendViews
                 if (!double.IsNaN(_spO2QualityValue))
                 {
                     val1 = ReportFormat.Percentage(_spO2QualityValue, false);
-                    color1 = ReportFormat.GetSignalQualityColor(_spO2QualityValue, SignalUnit.Percent);
+                    color1 = BraneRix.ComponentModel.ReportFormat.GetSignalQualityColor(_spO2QualityValue, 255);
                 }
 
                 Color color2 = Color.LightGray;
@@ -374,7 +374,7 @@ namespace BraneRix.TrendViews
                 if (!double.IsNaN(_airflowQualityValue))
                 {
                     val2 = ReportFormat.Percentage(_airflowQualityValue, false);
-                    color2 = ReportFormat.GetSignalQualityColor(_airflowQualityValue, SignalUnit.Percent);
+                    color2 = BraneRix.ComponentModel.ReportFormat.GetSignalQualityColor(_airflowQualityValue, 255);
                 }
 
                 Color color3 = Color.LightGray;
@@ -382,7 +382,7 @@ namespace BraneRix.TrendViews
                 if (!double.IsNaN(_abdomenQualityValue))
                 {
                     val3 = ReportFormat.Percentage(_abdomenQualityValue, false);
-                    color3 = ReportFormat.GetSignalQualityColor(_abdomenQualityValue, SignalUnit.Percent);
+                    color3 = BraneRix.ComponentModel.ReportFormat.GetSignalQualityColor(_abdomenQualityValue, 255);
                 }
 
                 Color color4 = Color.LightGray;
@@ -390,7 +390,7 @@ namespace BraneRix.TrendViews
                 if (!double.IsNaN(_thoraxQualityValue))
                 {
                     val4 = ReportFormat.Percentage(_thoraxQualityValue, false);
-                    color4 = ReportFormat.GetSignalQualityColor(_thoraxQualityValue, SignalUnit.Percent);
+                    color4 = BraneRix.ComponentModel.ReportFormat.GetSignalQualityColor(_thoraxQualityValue, 255);
                 }
 
 
