@@ -4,15 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Concurrent;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using BraneRix.UI.Core;
 using BraneRix.DataEngine;
-using II = BraneRix.ParameterLibrary.IndividualImage;
-using G = BraneRix.ParameterLibrary.Groups;
-using BraneRix.ApplicationModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.Statistics;
-
-using BraneRix.CommonStrings;
+using BraneRix.PelmeRel;
+using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.TrendViews
 {
@@ -44,7 +43,7 @@ namespace BraneRix.TrendViews
             if (Children.Length == 0)
                 Visible = false;
 
-            List<ColorMap> periodogramMaps = BraneRix.ComponentModel.ColorMap.PeriodogramMaps.ToList();
+            List<ColorMap> periodogramMaps = ColorMap.PeriodogramMaps.ToList();
             periodogramMaps.ForEach(a =>
                                         {
                                             // _signalView is null when there is no EEG. Without
@@ -62,7 +61,7 @@ namespace BraneRix.TrendViews
         /// </summary>
         private ISignal GetAvailableEEG()
         {
-            foreach (SignalType st in SignalUtility.GetStandardReferenceDerivations())
+            foreach (SignalType st in SignalTypeUtilities.GetStandardReferenceDerivations())
             {
                 if (String.Equals(st.MainType, "EEG", StringComparison.OrdinalIgnoreCase))
                 {
@@ -85,12 +84,12 @@ namespace BraneRix.TrendViews
             if (eegSignal != null)
             {
                 // Try to find plugin
-                DerivedSignalPlugin plugin = null;
+                IDerivedSignalPlugin plugin = null;
                 // Any failure to find or cast the periodogram plugin is swallowed, and plugin
                 // stays null. The view is then built and updated with a null plugin.
                 try
                 {
-                    plugin = (DerivedSignalPlugin)Info.Workspace.Application.Plugins.Find("BraneRix.Periodogram");
+                    plugin = (IDerivedSignalPlugin)Info.Workspace.Application.Plugins.Find("BraneRix.Periodogram");
                 }
                 catch (Exception)
                 {
@@ -104,16 +103,15 @@ namespace BraneRix.TrendViews
                     // The last two arguments are 60 and half the sampling rate, which is the
                     // Nyquist frequency. For example, a 256 Hz signal gives 128.
                     _signalView = new Signal3DView(
-                        Color.FromArgb(93, 96, 153),
-                        eegSignal, Info.TimeAxis, Info, plugin, 60, eegSignal.SamplingRate / 2);
+                        eegSignal, Info.TimeAxis, Info, plugin, 60, eegSignal.Info.SamplingRate / 2);
                     _signalView.YMargin += 6;
                     
-                    AxisLabel = Strings.Spectrogram + " (" + eegSignal.Label + ")";
+                    AxisLabel = Strings.Spectrogram + " (" + eegSignal.Info.Label + ")";
                     AddChild(_signalView);
                 }
                 else
                 {
-                    AxisLabel = Strings.Spectrogram + " (" + eegSignal.Label + ")";
+                    AxisLabel = Strings.Spectrogram + " (" + eegSignal.Info.Label + ")";
                     _signalView.SetSignal(eegSignal, plugin);
                     Info.RaiseViewNeedsRedraw(this);
                 }
@@ -166,14 +164,14 @@ namespace BraneRix.TrendViews
                 foreach (ISignal signal in Info.Workspace.Recording.Signals.FindByMainType("EEG"))
                 {
                     // Only bipolar EEG derivations are offered as channel choices.
-                    if (signal.IsBiPolar)
+                    if (signal.Info.IsBipolar)
                     {
-                        MenuItem menu2 = new MenuItem(signal.Label);
+                        MenuItem menu2 = new MenuItem(signal.Info.Label);
                         menu2.Tag = signal;
                         menu.MenuItems.Add(menu2);
                         
                         if (_signalView != null
-                            && _signalView.SourceSignal.Type == signal.Type)
+                            && _signalView.SourceSignal.Info.Type == signal.Info.Type)
                             menu2.Checked = true;
                         
                         menu2.Click += OnColorMapMenuItemClick;
@@ -182,7 +180,7 @@ namespace BraneRix.TrendViews
                 menu.MenuItems.Add("-");
 
                 // Add color maps
-                foreach (ColorMap colorMap in BraneRix.ComponentModel.ColorMap.PeriodogramMaps)
+                foreach (ColorMap colorMap in ColorMap.PeriodogramMaps)
                 {
                     MenuItem colorItem = new MenuItem(colorMap.Label);
                     colorItem.Tag = colorMap;
@@ -312,7 +310,7 @@ namespace BraneRix.TrendViews
             }
             else
             {
-                color = ReportFormat.GetArousalIndexColor(_aiValue, 255);
+                color = BraneRix.ComponentModel.ReportFormat.GetArousalIndexColor(_aiValue, 255);
                 text = ReportFormat.Index(_aiValue);
             }
             GelLabelRenderer.Draw(canvas, color, _aiBounds, text);
@@ -332,9 +330,9 @@ namespace BraneRix.TrendViews
                 _aiValue = double.MaxValue;
         }
 
-        public override Pair<string, Rectangle> GetResultToolTip(Point location)
+        public override BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
         {
-            return new Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
+            return new BraneRix.ComponentModel.Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
         }
 
         public override void DrawAxis(Graphics canvas, int axisWidth, bool isPrinting)
