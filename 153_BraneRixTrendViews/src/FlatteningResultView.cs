@@ -3,17 +3,18 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using BraneRix.ApplicationModel;
+using System.Drawing.PieChart;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Core;
+using BraneRix.UI.Core.Polygons;
 using Resources=BraneRix.TrendViews.Properties.Resources;
 using BraneRix.UI.Forms;
-using II = BraneRix.ParameterLibrary.IndividualImage;
-using G = BraneRix.ParameterLibrary.Groups;
-using Types = BraneRix.ComponentModel.FullTypes.Breath;
+using BraneRix.PelmeRel;
+using Types = Lorvitor.ComponentModel.FullTypes.Breath;
 using BraneRix.Statistics;
-using BraneRix.ParameterLibrary.Periods;
+using Lorvitor.ParameterLibrary.Periods;
 
 namespace BraneRix.TrendViews
 {
@@ -63,7 +64,7 @@ namespace BraneRix.TrendViews
                 // and axis labels below are placed inside it.
                 _flatteningView.ValueAxis.SetLowHigh(0.05, 0.35);
                 AddChild(_flatteningView);
-                _flatteningView.AxisImage = Resources.flattening;            }
+                _flatteningView.AxisImage = Properties.Resources.flattening;            }
         }
 
         /// <summary>
@@ -266,22 +267,22 @@ namespace BraneRix.TrendViews
             }
             else
             {
-                _flowLimitationIndex = ReportFormat.Percentage(flValue);
-                _flowLimitationColor = ReportFormat.GetFlatteningColor(flValue, 255);
+                _flowLimitationIndex = ReportFormat.Percentage(flValue, false);
+                _flowLimitationColor = BraneRix.ComponentModel.ReportFormat.GetFlatteningColor(flValue, 255);
             }
             base.UpdateResultValues(reportPeriod);
         }
 
-        public override Pair<string, Rectangle> GetResultToolTip(Point location)
+        public override BraneRix.ComponentModel.Pair<string, Rectangle> GetResultToolTip(Point location)
         {
             string explanation = Strings.FlatteningIndexExplained;
 
             // The explanation tooltip is offered only over the index label's rectangle, as placed
             // by the last DrawResults call.
             if (_flBounds.Contains(location))
-                return new Pair<string, Rectangle>(explanation, _flBounds);
+                return new BraneRix.ComponentModel.Pair<string, Rectangle>(explanation, _flBounds);
             
-            return new Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
+            return new BraneRix.ComponentModel.Pair<string, Rectangle>(string.Empty, Rectangle.Empty);
         }
     }
 }
