@@ -9,6 +9,8 @@ using LorvitorUtilities = BraneRix.TrendViews.LorvitorUtilities;
 using BraneRix.TrendViews;
 using Lorvitor.ChartingLib.Settings;
 using Xunit;
+using System.Collections.Generic;
+using System.Reflection;
 
 namespace Tests
 {
@@ -104,6 +106,64 @@ namespace Tests
                 Assert.NotEqual(Color.White.ToArgb(), bitmap.GetPixel(75, 10).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(15, 10).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(180, 10).ToArgb());
+            }
+        }
+            /// <summary>Answers a view's sheet/workspace calls by member name (test only).</summary>
+        public class Answers : DispatchProxy
+        {
+            private Dictionary<string, object> _map;
+            public static T Of<T>(Dictionary<string, object> map) { var p = Create<T, Answers>(); ((Answers)(object)p)._map = map; return p; }
+            protected override object Invoke(MethodInfo m, object[] a) => _map.TryGetValue(m.Name, out var r) ? r : (m.ReturnType.IsValueType && m.ReturnType != typeof(void) ? Activator.CreateInstance(m.ReturnType) : null);
+        }
+
+        private static SleepPlotInfo OnSheet(Recording recording, IStatsInPeriod period = null)
+        {
+            var axis = new BraneRix.UI.Core.TimeAxis();
+            axis.Initialize(T0, T0.AddSeconds(200), T0, TimeSpan.FromSeconds(200));
+            axis.SetAxisWidth(200, false);
+            var workspace = Answers.Of<Lorvitor.ApplicationModel.IWorkspace>(new Dictionary<string, object> { ["get_Recording"] = recording });
+            var sheet = Answers.Of<Lorvitor.ApplicationModel.ISheet>(new Dictionary<string, object> { ["get_Workspace"] = workspace });
+            return new SleepPlotInfo { Sheet = sheet, TimeAxis = axis, ReportPeriod = period };
+        }
+
+        [Fact]
+        public void ArtifactsView_TipsTheFlaggedDeviceEventUnderThePointerOnly()
+        {
+            // An obstructive apnea (red flag) at 50 s and a log entry (no flag) at 60 s, one pixel per
+            // second: pointing at the flag row at 55 s tips the apnea's time, not the log's.
+            var events = new InMemoryDeviceEvents(new[] { new DeviceEvent(T0.AddSeconds(50), DeviceEventType.ApneaObstructive), new DeviceEvent(T0.AddSeconds(60), DeviceEventType.Log) });
+            var info = OnSheet(new Recording(null, new Signals(new ISignal[0]), new Scorings(events), null, null));
+            var view = new ArtifactsView(info) { Bounds = new Rectangle(0, 0, 200, 42) };
+            view.UpdateResultValues(null);
+            view.MouseMove(new Point(55, 40));
+            Assert.Equal(T0.AddSeconds(50).ToLongTimeString() + " ", info.ToolTip);
+        }
+
+        [Fact]
+        public void SpectogramView_HidesWithoutEEGAndShowsTheInBedArousalIndex()
+        {
+            // Sleep from 30 s to the end at 150 s (in bed 120 s) with two arousals: 60 per hour, drawn
+            // in the arousal-index colour on the results gel; no EEG, so the spectrogram hides itself.
+            var scorings = new Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            scoring.Add(new Marker(new Period(T0, TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));
+            for (int e = 1; e < 5; e++)
+                scoring.Add(new Marker(new Period(T0.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+            scoring.Add(new Marker(new Period(T0.AddSeconds(40), TimeSpan.FromSeconds(5)), FullTypes.Arousal.Default));
+            scoring.Add(new Marker(new Period(T0.AddSeconds(90), TimeSpan.FromSeconds(5)), FullTypes.Arousal.Default));
+            var recording = new Recording(null, new Signals(new ISignal[] { new FlatSignal() }), scorings, null, null);
+            var whole = new Period(T0, TimeSpan.FromSeconds(150));
+            var info = OnSheet(recording, new StatsInPeriod(new Statistics(scorings.Active, recording.Signals, recording.PeriodHandler, whole, null), whole));
+            var view = new SpectogramView(info) { Bounds = new Rectangle(0, 0, 100, 60) };
+            Assert.False(view.Visible);
+
+            view.UpdateResultValues(info.ReportPeriod);
+            using (var bitmap = new Bitmap(100, 60))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                view.DrawResults(g, 100, false);
+                Assert.Equal(BraneRix.ComponentModel.ReportFormat.GetArousalIndexColor(60, 255).ToArgb(), bitmap.GetPixel(25, 36).ToArgb());
             }
         }
     }
