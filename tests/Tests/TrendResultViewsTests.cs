@@ -143,6 +143,27 @@ namespace Tests
         }
 
         [Fact]
+        public void FlatteningResultView_gives_the_share_of_flow_limited_breaths()
+        {
+            // One flow-limited breath period and three normal ones in bed: an index of 25 %, its box in that colour.
+            var signal = new MadeSignal(SignalType.Parse("Resp.Flattening", "Cannula.Nasal"), new double[150]);
+            var info = MadeInfo(signal, null, N2Throughout,
+                new Marker(new Period(T0.AddSeconds(10), TimeSpan.FromSeconds(5)), FullTypes.Breath.Limitation),
+                new Marker(new Period(T0.AddSeconds(30), TimeSpan.FromSeconds(5)), FullTypes.Breath.Normal),
+                new Marker(new Period(T0.AddSeconds(50), TimeSpan.FromSeconds(5)), FullTypes.Breath.Normal),
+                new Marker(new Period(T0.AddSeconds(70), TimeSpan.FromSeconds(5)), FullTypes.Breath.Normal));
+            var view = new FlatteningResultView(info) { Bounds = new Rectangle(0, 0, 150, 80) };
+
+            view.UpdateResultValues(info.ReportPeriod);
+            int filled = 0, colour = BraneRix.ComponentModel.ReportFormat.GetFlatteningColor(0.25, 255).ToArgb();
+            using (var bitmap = DrawResults(view))
+                for (int x = 114; x < 185; x++)
+                    for (int y = 11; y < 38; y++)
+                        if (bitmap.GetPixel(x, y).ToArgb() == colour) filled++;
+            Assert.True(filled > 200);
+        }
+
+        [Fact]
         public void HypnogramResultsView_tooltip_draws_each_stage_by_its_share_of_sleep()
         {
             // Wake, then N2 for 90 s and REM for 30 s: after sleep onset N2 holds three quarters, REM one. The
