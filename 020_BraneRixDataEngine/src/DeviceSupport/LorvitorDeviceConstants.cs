@@ -456,6 +456,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         public const string Battery_Alkaline = "Alkaline";
         public const string Battery_Lithium = "Lithium";
         public const string Battery_NiMH = "NiMH";
+        public const string OxConfig_SpO2Only = "Spo2", OxConfig_SpO2Pulse = "Pulse", OxConfig_All = "LRate"; // for 008's SpO2Configuration (p089): the oximeter line names 089's ASDBConfiguration passes it
 
 
         /// <summary>

@@ -161,7 +161,7 @@ namespace Lorvitor.DataManagement.DeviceSupport
 
 			if (OximeterConfiguration.RecordOximetry)
 			{
-				types.AddRange(_oximeterConfiguration.GetSignalTypes());
+				types.AddRange(_oximeterConfiguration.GetSignalTypeNames());
 			}
 
 			if (recordingVersion > 1 && EtCO2Configuration.RecordEtCO2)
@@ -439,18 +439,18 @@ namespace Lorvitor.DataManagement.DeviceSupport
 				case "Abdom":
 				case "Thora":
 				case "EtCO2":
-					LMConfiguration.SetLMConfiguration(cmd, config.LeftLMConfiguration);
+					LMConfiguration.ApplyConfigLine(cmd, config.LeftLMConfiguration);
 					break;
 				case "SetLMROn":
 				case "PosHe":
 				case "Heart":
 				case "HeaEC":
-					LMConfiguration.SetLMConfiguration(cmd, config.RightLMConfiguration);
+					LMConfiguration.ApplyConfigLine(cmd, config.RightLMConfiguration);
 					break;
 				case "Spo2":
 				case "LRate":
 				case "Pulse":
-					SpO2Configuration.SetConfiguration(cmd, config.OximeterConfiguration);
+					SpO2Configuration.ApplyArguments(cmd, config.OximeterConfiguration);
 					break;
 				case "SetEtCO2Config":
 				case "SetHaEnv":

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.DeviceSupport
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.DataEngine.DeviceSupport
