@@ -216,6 +216,42 @@ namespace Tests
         }
 
         [Fact]
+        public void ConfigureDevice_WritesSetupIniFromDeviceIniAndTheXml_AndGives602WithoutDeviceIni()
+        {
+            var device = NewFolder();
+            var xml = Path.Combine(NewFolder(), "config.xml");
+            var start = DateTime.Today.AddDays(1).AddHours(22);
+            File.WriteAllText(xml, "<Root><Configuration><RecordingID>REC-42</RecordingID><SnoreSound>1</SnoreSound><Pressure>0</Pressure>" +
+                "<Oximeter>ABC123</Oximeter><Channel><Number>1</Number><Label>C3</Label><Type>EEG-C3-M2</Type></Channel><Recording>" +
+                "<Duration>8</Duration><DateTime>" + start.ToString("yyyyMMdd'T'HHmmss") + "</DateTime><Nights>2</Nights></Recording>" +
+                "</Configuration><Patient><ID>P-1</ID><Name>Ann Lee</Name></Patient></Root>");
+            var settings = Answering<IAppSettings>.With(new Dictionary<string, object> { ["GetStringValue"] = "", ["SetStringValue"] = null, ["SaveSettings"] = null });
+            var context = new Context { Application = Answering<IApplication>.With(new Dictionary<string, object> { ["get_Settings"] = settings }) };
+            context.Settings.DevicePath = device;
+            context.Settings.ConfigureDevicePath = xml;
+
+            Assert.False(NewTask("LorvitorDeviceConfigurationTask").ExecuteWithOutput(context).Result);
+            Assert.Equal(new[] { 602 }, context.Errors);
+
+            // Device.ini as 020's DeviceIniParser reads it (CRLF lines): the firmware decides the setup's format version
+            File.WriteAllText(Path.Combine(device, "Device.ini"), "[DeviceInfo]\r\nType=T3\r\n[DigitalBoard]\r\nFirmware=1.6.1.4224\r\n");
+            File.WriteAllText(Path.Combine(device, "old.ndf"), "");
+            Assert.True(NewTask("LorvitorDeviceConfigurationTask").ExecuteWithOutput(context).Result);
+            Assert.Equal(new[] { 602 }, context.Errors);
+            Assert.False(File.Exists(Path.Combine(device, "old.ndf")));
+            Assert.True(File.Exists(Path.Combine(device, "PatientInfo.npf")));
+
+            var text = File.ReadAllText(Path.Combine(device, "Setup.ini"));
+            var setup = Lorvitor.DataManagement.DeviceSupport.ASDBConfiguration.FromString(text, new Version(1, 6, 1, 4224));
+            Assert.Equal(("REC-42", start, 2, 8 * 3600), (setup.Hash, setup.StartTime, setup.NumberOfNights, setup.RecordingDuration));
+            Assert.Equal(("C3", "EEG-C3-M2"), (setup.EXG1Config.Label, setup.EXG1Config.SignalType.ToString()));
+            var lines = text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Contains("SetAudioOn", lines);
+            Assert.Equal(4, lines.Count(l => l.StartsWith("Ox,") && l.EndsWith(";ABC123")));
+            Assert.Equal(7, lines.Count(l => l.StartsWith("SetStreamOn="))); // gravity x3, abdomen, thorax, snore envelope, nasal pressure
+        }
+
+        [Fact]
         public void ArousalTool_ReportsEveryMissingInputTogether()
         {
             var context = new Context();
