@@ -222,7 +222,7 @@ namespace Tests
             var xml = Path.Combine(NewFolder(), "config.xml");
             var start = DateTime.Today.AddDays(1).AddHours(22);
             File.WriteAllText(xml, "<Root><Configuration><RecordingID>REC-42</RecordingID><SnoreSound>1</SnoreSound><Pressure>0</Pressure>" +
-                "<Oximeter>ABC123</Oximeter><Channel><Number>1</Number><Label>C3</Label><Type>EEG-C3-M2</Type></Channel><Recording>" +
+                "<Oximeter>ABC123</Oximeter><EtCO2>CO2000042</EtCO2><Channel><Number>1</Number><Label>C3</Label><Type>EEG-C3-M2</Type></Channel><Recording>" +
                 "<Duration>8</Duration><DateTime>" + start.ToString("yyyyMMdd'T'HHmmss") + "</DateTime><Nights>2</Nights></Recording>" +
                 "</Configuration><Patient><ID>P-1</ID><Name>Ann Lee</Name></Patient></Root>");
             var settings = Answering<IAppSettings>.With(new Dictionary<string, object> { ["GetStringValue"] = "", ["SetStringValue"] = null, ["SaveSettings"] = null });
@@ -248,6 +248,7 @@ namespace Tests
             var lines = text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
             Assert.Contains("SetAudioOn", lines);
             Assert.Equal(4, lines.Count(l => l.StartsWith("Ox,") && l.EndsWith(";ABC123")));
+            Assert.Equal(2, lines.Count(l => l.StartsWith("SetEtCO2Config=") && l.EndsWith(";CO2000042")));
             Assert.Equal(7, lines.Count(l => l.StartsWith("SetStreamOn="))); // gravity x3, abdomen, thorax, snore envelope, nasal pressure
         }
 
