@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.UI.Forms.Settings;
 
 namespace BraneRix.UI.Forms.Dialogs

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using BraneRix.UI.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Dalbevik.Commands;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Dialogs;
 
@@ -21,7 +22,7 @@ namespace BraneRix.Viewer
             Visible = true;
         }
 
-        protected override void Execute(IWorkspace workspace)
+        protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
         {
             using (SheetTemplatesDialog dialog = new SheetTemplatesDialog(workspace))
             {
@@ -41,6 +42,7 @@ namespace BraneRix.Viewer
                     }
                 }
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }
