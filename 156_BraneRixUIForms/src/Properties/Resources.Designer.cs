@@ -134,6 +134,21 @@ namespace BraneRix.UI.Forms.Properties {
             }
         }
 
+        // AutomationPage's and InterpretationNotesEditor's page images (blank placeholders)
+        internal static global::System.Drawing.Bitmap Refresh_32_n_p {
+            get {
+                object obj = ResourceManager.GetObject("Refresh_32_n_p", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap Notes {
+            get {
+                object obj = ResourceManager.GetObject("Notes", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
         internal static global::System.Drawing.Bitmap Line_Graph_32_n_p {
             get {
                 object obj = ResourceManager.GetObject("Line_Graph_32_n_p", resourceCulture);

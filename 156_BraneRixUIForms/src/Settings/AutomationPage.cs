@@ -4,11 +4,13 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.UI.Forms.Dialogs;
 using BraneRix.UI.Forms.Properties;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.UI.Forms.Settings
 {
@@ -73,7 +75,7 @@ namespace BraneRix.UI.Forms.Settings
 
         public override Image Image
         {
-            get { return Resources.Refresh_32_n_p; }
+            get { return Properties.Resources.Refresh_32_n_p; }
         }
 
         public override async System.Threading.Tasks.Task OnApply()
@@ -87,7 +89,7 @@ namespace BraneRix.UI.Forms.Settings
             // In admin mode the path is kept only if IsNetworkPath accepts it. Otherwise any
             // non-empty text is kept. An empty box, or a rejected path in admin mode, leaves
             // networkDrive false, so the stored DataLocation is removed.
-            if (!Constants.Settings.AdminMode || Constants.Settings.AdminMode && Utilities.IsNetworkPath(_dataLocationTextBox.Text))
+            if (!Constants.Settings.AdminMode || Constants.Settings.AdminMode && AppUtilities.IsNetworkPath(_dataLocationTextBox.Text))
             {
                 networkDrive = !string.IsNullOrEmpty(_dataLocationTextBox.Text);
             }
@@ -100,7 +102,7 @@ namespace BraneRix.UI.Forms.Settings
                 if (_workspace.Application.Settings.DownloadFolder != _dataLocationTextBox.Text)
                 {
                     _applicationSettingsProperties.GetTextControlValue("DataLocation", _dataLocationTextBox);
-                    _workspace.Application.RecordingIndexer.SetDownloadFolder(_dataLocationTextBox.Text);
+                    _workspace.Application.RecordingIndexer.LibraryManager.SetDownloadFolder(_dataLocationTextBox.Text);
                 }
             }
             else
@@ -110,7 +112,7 @@ namespace BraneRix.UI.Forms.Settings
 
             // The study-type defaults are saved on every apply, whatever happened to the data
             // location.
-            _automationSettingsProperties.Save(_workspace.Application.LocalData, _workspace.Application.GlobalData);
+            SettingsPropertiesManager.Save(_automationSettingsProperties);
         }
 
         public override int HelpID
@@ -144,7 +146,7 @@ namespace BraneRix.UI.Forms.Settings
                 return;
             }
 
-            if (Constants.Settings.AdminMode && !Utilities.IsNetworkPath(_dataLocationTextBox.Text))
+            if (Constants.Settings.AdminMode && !AppUtilities.IsNetworkPath(_dataLocationTextBox.Text))
             {
                 _errorProvider.SetError(_dataLocationTextBox, Strings.AdminModeDownloadLocationWarning);
                 e.Cancel = true;
@@ -181,8 +183,8 @@ namespace BraneRix.UI.Forms.Settings
 
             // These are the per-user study-type entries, plus the built-in study types used to
             // fill in labels that are not stored.
-            _automationSettingsProperties = SettingsProperties.Load(_workspace.Application.LocalData, _workspace.Application.GlobalData, "StudyTypeDefaults", Constants.Settings.UserName);
-            _defaultStudyTypes = StudyTypeAndDefaults.Load(_workspace.Application.LocalData, _workspace.Application.GlobalData);
+            _automationSettingsProperties = SettingsPropertiesManager.Load("StudyTypeDefaults", Constants.Settings.UserName);
+            _defaultStudyTypes = StudyTypeAndDefaults.Load();
 
             PopulateStudyTypeDefaults();
 
@@ -247,7 +249,7 @@ namespace BraneRix.UI.Forms.Settings
             // The layout is stored as a perspective ID and compared as text, ignoring case. An
             // unknown ID shows as blank.
             var perspectiveName = _automationSettingsProperties.GetStringValue("DefaultWorkspaceLayout", string.Empty);
-            var perspective = _workspace.Application.WorkspacePerspectives.AllPerspectives.FirstOrDefault(
+            var perspective = _workspace.Application.WorkspaceLayoutManager.GetPerspectives().FirstOrDefault(
                     x => string.Equals(x.ID.ToString(), perspectiveName, StringComparison.OrdinalIgnoreCase));
 
             return perspective != null ? perspective.Label : string.Empty;
@@ -257,7 +259,7 @@ namespace BraneRix.UI.Forms.Settings
         {
             var reportName = _automationSettingsProperties.GetStringValue("DefaultReport", string.Empty);
             // A report that cannot be found shows as blank.
-            var report = _workspace.Application.ReportManager.FindAnyReport(reportName);
+            var report = _workspace.Application.ReportManager.FindReportEntries(reportName).FirstOrDefault();
             return report != null ? report.Name : string.Empty;
         }
 
@@ -266,8 +268,8 @@ namespace BraneRix.UI.Forms.Settings
             var analysisName = _automationSettingsProperties.GetStringValue("DefaultAnalysis", string.Empty);
             // The analysis is matched by name, ignoring case, and shown by its label. It is blank
             // when missing.
-            var analysis = _workspace.AnalysisProtocols.List().FirstOrDefault(x => string.Equals(analysisName, x.Info.Name, StringComparison.OrdinalIgnoreCase));
-            return analysis != null ? analysis.Info.Label : string.Empty;
+            var analysis = _workspace.Application.AnalysisProtocolManager.Protocols.List().FirstOrDefault(x => string.Equals(analysisName, x.Name, StringComparison.OrdinalIgnoreCase));
+            return analysis != null ? analysis.Name : string.Empty;
         }
 
         private void _deleteAnalysisLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
