@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Properties;
 using BraneRix.UI.Forms.Dialogs;
@@ -92,7 +92,7 @@ namespace BraneRix.UI.Forms.Settings
         /// </summary>
         public override Image Image
         {
-            get { return Resources.Notes; }
+            get { return Properties.Resources.Notes; }
         }
         #endregion
 
