@@ -16,7 +16,8 @@ namespace Lorvitor.ComponentModel
 		Impedance,
 		Derived, VideoMetaData, DerivedSignal = Derived, RawDevice = Raw, RawPlayback = Raw, TransformedSignal = Transform, BipolarRelative = Rereference, // names 008/020 use: derived signals; raw signals from a device or a played-back file; transforms; bipolar derivations
 		Physical = 12, Artifical = 13, ExternalData = 14, // names 156's RecordingInformationEditor uses (the signals it lists: recorded, artificial, external data)
-		Unknown = 0 // name 156's ExportSelectSignalsPage uses (a signal of no known source)
+		Unknown = 0, // name 156's ExportSelectSignalsPage uses (a signal of no known source)
+		ECG = 15, EMG = 16 // names 156's SleepHeadControl uses (signals it leaves off its impedance list)
 	}
 
 }

@@ -1,4 +1,4 @@
-// Written for this build (from its callers ImpedanceList and SensorView, which name ValueToSensorState(double, bool
+// Written for this build (from its callers ImpedanceList, SensorView and SleepHeadControl (GetImpedanceSignal), which name ValueToSensorState(double, bool
 // isUnipolar) and FormatImpedanceValue(double, bool) giving a Pair (value, unit)); the class is in no part.
 // Impedances are in ohms (as the devices send them, e.g. 10 kOhm as 10000). Limits chosen here:
 //   unipolar sensors: Green below 5 kOhm, Yellow below 10 kOhm, Red from 10 kOhm;
@@ -30,6 +30,16 @@ namespace BraneRix.UI.Core
             if (impedance < green)
                 return SensorState.Green;
             return impedance < yellow ? SensorState.Yellow : SensorState.Red;
+        }
+
+        /// <summary>
+        /// The impedance signal recorded for a signal of the given type: the one whose type is the type's
+        /// impedance type (086 SignalType.GetImpedanceType, "Imp." + the type, as the devices name them); null
+        /// when the recording has none. Written for 156's SleepHeadControl.
+        /// </summary>
+        public static ISignal GetImpedanceSignal(SignalType signalType, ISignals signals)
+        {
+            return signals[SignalType.GetImpedanceType(signalType.ToString())];
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 // The animation library's Transition (155 held only its interfaces ITransitionType / IManagedType):
-// written from its callers (130's two docking frameworks, 156's SleepHeadControl): properties of
+// written from its callers (130's two docking frameworks, 156's SleepHeadControl, whose runChain it has too): properties of
 // objects are moved from their current values to destination values over time, as the transition type
 // gives the percentage; a TransitionManager's timer drives it.
 using System;
@@ -65,6 +65,20 @@ namespace Transitions
 				property.Start = property.ManagedType.copy(property.Info.GetValue(property.Target, null));
 			_stopwatch.Restart();
 			manager.register(this);
+		}
+
+		/// <summary>
+		/// Runs the transitions one after another: each starts (taking its start values then) when the one before
+		/// it completes. Written for 156's SleepHeadControl (its wait, grow, shrink pulse).
+		/// </summary>
+		public static void runChain(TransitionManager manager, Transition[] transitions)
+		{
+			for (int i = 0; i < transitions.Length - 1; i++)
+			{
+				var next = transitions[i + 1];
+				transitions[i].TransitionCompletedEvent += (sender, e) => next.run(manager);
+			}
+			transitions[0].run(manager);
 		}
 
 		internal IList<Property> Properties => _properties;

@@ -408,7 +408,7 @@ namespace BraneRix.UI.Forms.Controls
                             if (session is object)
                             {
                                 long index = session.DateToIndex(now);
-                                var values = session.ReadSamples(index, 1);
+                                var values = session.ReadSamples(index, 1, ReadOptions.None);
                                 if (values.Length > 0)
                                 {
                                     sensor.Impedance = values[0];
@@ -520,7 +520,7 @@ namespace BraneRix.UI.Forms.Controls
             _animationUpdatePending = false;
             foreach (var sensor in this._sensors)
             {
-                if (sensor.Sensorstate == SensorState.Good)
+                if (sensor.Sensorstate == SensorState.Green)
                 {
                     if (transition0 == null)
                     {
@@ -539,7 +539,7 @@ namespace BraneRix.UI.Forms.Controls
                     transition1.add(sensor, "BorderWidth", 2f);
                 }
 
-                if (sensor.Sensorstate == SensorState.Blinking)
+                if (sensor.Sensorstate == SensorState.Yellow)
                 {
                     if (transition0 == null)
                     {
@@ -557,7 +557,7 @@ namespace BraneRix.UI.Forms.Controls
                     transition1.add(sensor, "BorderWidth", 2f);
                 }
 
-                if (sensor.Sensorstate == SensorState.Bad)
+                if (sensor.Sensorstate == SensorState.Red)
                 {
                     if (transition0 == null)
                     {
