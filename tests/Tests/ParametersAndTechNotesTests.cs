@@ -145,6 +145,66 @@ namespace Tests
             }
         }
 
+        // A made set with one user (custom, writable) parameter besides the general ones.
+        private static (IParameters, CustomWorkspaceParameter) MadeParametersWithCustom()
+        {
+            var parameters = (Collected)MadeParameters();
+            var custom = new Lorvitor.ParameterLibrary.Models.CustomParameter(new Lorvitor.ParameterLibrary.Models.MethodModels().ListSorted().First());
+            custom.Name.Value = "My index";
+            custom.Category.Value = "Mine";
+            custom.Description = "Counts what I count.";
+            var mine = new CustomWorkspaceParameter(custom, false);
+            parameters.Add(mine);
+            return (parameters, mine);
+        }
+
+        [Fact]
+        public void Parameter_management_lists_the_set_and_offers_edit_and_delete_only_for_a_selected_custom_parameter()
+        {
+            // (its Delete asks through MessageBoxEx, whose icon comes from Windows' shell32: not callable under Mono)
+            var (parameters, mine) = MadeParametersWithCustom();
+            var app = Answer<IApplication>((m, a) => m.Name == "get_Parameters" ? parameters : null);
+            using (var form = new Form { Width = 500, Height = 500 })
+            using (var control = new ParametersManagementControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.Initialize(app);
+                Application.DoEvents();
+                var list = All(control.ListControl).OfType<ListView>().Single();
+                Assert.Equal(parameters.Count(), list.Items.Count);
+                var edit = (LinkLabel)All(control).Single(c => c.Name == "_editFieldLink");
+                var delete = (LinkLabel)All(control).Single(c => c.Name == "_deleteFieldLink");
+                list.Items.Cast<ListViewItem>().First(i => i.Tag != mine).Selected = true;
+                Assert.False(delete.Enabled);                          // a general parameter is not the user's to change
+                Assert.False(edit.Enabled);
+                list.Items.Cast<ListViewItem>().Single(i => i.Tag == mine).Selected = true;
+                Assert.True(delete.Enabled);
+                Assert.True(edit.Enabled);
+                Assert.Equal("Counts what I count.", All(control).Single(c => c.Name == "_descriptionTextBox").Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Report_parameters_page_shows_the_application_parameters_in_its_management_list()
+        {
+            var (parameters, mine) = MadeParametersWithCustom();
+            var app = Answer<IApplication>((m, a) => m.Name == "get_Parameters" ? parameters : null);
+            using (var form = new Form { Width = 500, Height = 500 })
+            using (var page = new ReportParametersPage(app) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(Lorvitor.CommonStrings.Strings.ReportParameters, page.Heading);
+                var list = All(All(page).OfType<ParametersManagementControl>().Single().ListControl).OfType<ListView>().Single();
+                Assert.Equal(parameters.Count(), list.Items.Count);
+                Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Tag == mine && i.Group.Header == "Mine");
+                form.Close();
+            }
+        }
+
         [Fact]
         public void Conditions_control_offers_the_method_conditions_and_moves_an_added_one_to_the_active_list()
         {
