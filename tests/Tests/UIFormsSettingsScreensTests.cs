@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraneRix.Data.Sqlite;
+using BraneRix.UI.Forms;
+using BraneRix.UI.Forms.Controls;
+using BraneRix.UI.Forms.Dialogs;
+using BraneRix.UI.Forms.Settings;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.SettingsProviders;
+using Xunit;
+using Application = System.Windows.Forms.Application;
+
+namespace Tests
+{
+    // 156's sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control
+    // shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
+    public class UIFormsSettingsScreensTests
+    {
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        private static T Answer<T>(Func<MethodInfo, object[], object> answer)
+        {
+            var proxy = DispatchProxy.Create<T, ArgsProxy>();
+            ((ArgsProxy)(object)proxy).Answer = answer;
+            return proxy;
+        }
+
+        public class ArgsProxy : DispatchProxy
+        {
+            public Func<MethodInfo, object[], object> Answer;
+            protected override object Invoke(MethodInfo method, object[] args) => Answer(method, args);
+        }
+
+        [Fact]
+        public void Sheet_templates_dialog_shows_signal_overview_and_grid_pages_and_the_grid_page_lists_the_grid_templates()
+        {
+            var grid = new BraneRix.UI.Core.SignalSheetTemplate { Name = "Events table", IsGridSheet = true };
+            var templates = new ISheetTemplate[]
+            {
+                new BraneRix.UI.Core.SignalSheetTemplate { Name = "My EEG" },
+                new BraneRix.UI.Core.SignalSheetTemplate { Name = "Overview", IsOverviewSheet = true },
+                grid,
+                new BraneRix.UI.Core.SignalSheetTemplate { Name = "System grid", IsGridSheet = true, IsSystem = true },
+            };
+            var manager = Answer<ITemplateManager>((m, a) => m.Name == "get_SheetTemplates" ? templates : null);
+            var app = Answer<IApplication>((m, a) => m.Name == "get_Templates" ? manager : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Application" ? app : null);
+            using (var dialog = new SheetTemplatesDialog(workspace))
+            {
+                dialog.Show();
+                dialog.SetActiveTab(2);
+                Application.DoEvents();
+
+                var pages = All(dialog).OfType<SettingsPage>().ToList();
+                Assert.Equal(new[] { typeof(GridTemplatesPage), typeof(OverviewTemplatesPage), typeof(SignalTemplatesPage) }, pages.Select(p => p.GetType()).OrderBy(t => t.Name));
+                var item = All(pages.OfType<GridTemplatesPage>().Single()).OfType<SheetTemplateControlItem>().Single();
+                Assert.Same(grid, item.Template);
+                item.GetType().GetMethod("_deleteTemplateLink_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, new object[] { null, null });
+                Assert.Equal(new ISheetTemplate[] { grid }, dialog.DeletedTemplates);
+                dialog.Close();
+            }
+        }
+
+        [Fact]
+        public void Automation_page_lists_the_study_type_defaults_by_their_names_and_saves_a_deletion()
+        {
+            var layout = new WorkspacePerspective(Guid.NewGuid(), "Review layout");
+            var protocol = Answer<IAnalysisProtocol>((m, a) => m.Name == "get_Name" ? "AASM scoring" : null);
+            var protocols = Answer<IAnalysisProtocols>((m, a) => m.Name == "List" ? new[] { protocol } : null);
+            var analysis = Answer<IAnalysisProtocolManager>((m, a) => m.Name == "get_Protocols" ? protocols : null);
+            var reports = Answer<IReportManager>((m, a) => m.Name == "FindReportEntries" && (string)a[0] == "Sleep report"
+                ? new List<ReportTemplateEntry> { new ReportTemplateEntry("Sleep report", "PSG", false) } : new List<ReportTemplateEntry>());
+            var layouts = new WorkspaceLayoutManager(Answer<IWorkspaceLayoutSettingsProvider>((m, a) => m.Name == "GetPerspectives" ? new List<WorkspacePerspective> { layout } : null));
+            string downloadFolder = null;
+            var settings = Answer<IAppSettings>((m, a) => m.Name == "get_DownloadFolder" ? downloadFolder : null);
+            var app = Answer<IApplication>((m, a) => m.Name == "get_AnalysisProtocolManager" ? analysis : m.Name == "get_ReportManager" ? reports
+                : m.Name == "get_WorkspaceLayoutManager" ? layouts : m.Name == "get_Settings" ? (object)settings : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Application" ? app : null);
+            var user = Lorvitor.ComponentModel.Constants.Settings.UserName;
+            using (var local = DefaultData.CreateInMemory())
+            using (var global = DefaultData.CreateInMemory())
+            using (var form = new Form { Width = 600, Height = 500 })
+            using (var page = new AutomationPage(workspace, new SettingsProperties("Settings", user)) { Dock = DockStyle.Fill })
+            {
+                foreach (var value in new[] { ("StudyType", "PSG"), ("StudyTypeLabel", "Adult PSG"), ("DefaultAnalysis", "AASM scoring"), ("DefaultReport", "Sleep report"), ("DefaultWorkspaceLayout", layout.ID.ToString()) })
+                    SettingsPropertiesManager.SaveDirect(local, "StudyTypeDefaults", "PSG", value.Item1, value.Item2, false);
+                SettingsPropertiesManager.SetDatabases(local, global);
+                try
+                {
+                    form.Controls.Add(page);
+                    form.Show();
+                    Application.DoEvents();
+
+                    var list = All(page).OfType<ListView>().Single();
+                    Assert.Equal(new[] { "PSG", "Adult PSG", "AASM scoring", "Sleep report", "Review layout" },
+                        list.Items.Cast<ListViewItem>().Single().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+
+                    list.Items[0].Selected = true;
+                    page.GetType().GetMethod("_deleteAnalysisLink_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, null });
+                    Assert.Empty(list.Items);
+                    downloadFolder = All(page).Single(c => c.Name == "_dataLocationTextBox").Text;   // the folder is unchanged
+                    page.OnApply().Wait();
+                    Assert.Empty(SettingsPropertiesManager.Load("StudyTypeDefaults", user).GetNames());
+                }
+                finally
+                {
+                    SettingsPropertiesManager.SetDatabases(null, null);
+                }
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Interpretation_notes_page_shows_the_recording_notes_read_only_and_applies_them_back()
+        {
+            var notes = "Slept well.";
+            var info = Answer<IRecordingInfo>((m, a) => { if (m.Name == "set_InterpretationNotes") notes = (string)a[0]; return m.Name == "get_InterpretationNotes" ? notes : null; });
+            var recording = Answer<IRecording>((m, a) => m.Name == "get_Info" ? info : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Recording" ? recording : null);
+            using (var form = new Form { Width = 500, Height = 500 })
+            using (var page = new InterpretationNotesEditor(workspace))
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                var box = All(page).OfType<RichTextBox>().Single();
+                Assert.Equal("Slept well.", box.Text);
+                Assert.True(box.ReadOnly);
+                page.OnApply().Wait();
+                Assert.StartsWith("{\\rtf", notes);                    // written back as the box's RTF
+                Assert.Contains("Slept well.", notes);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Sleep_head_control_finds_a_sensors_impedance_signal_and_lists_its_impedance_and_state()
+        {
+            var options = new List<ReadOptions>();
+            var session = Answer<ISession>((m, a) =>
+            {
+                switch (m.Name)
+                {
+                    case "get_NumberOfSamples": return 10L;
+                    case "DateToIndex": return 4L;
+                    case "ReadSamples": options.Add((ReadOptions)a[2]); return new[] { 3200.0 };
+                    default: return null;
+                }
+            });
+            var sessions = Answer<ISessions>((m, a) => m.Name == "get_Count" ? 1 : m.Name == "get_Items" ? new[] { session } : m.Name == "FromTime" ? (object)session : null);
+            var impedance = Answer<ISignal>((m, a) => m.Name == "get_Sessions" ? sessions : null);
+            var c3Info = Answer<IChannelTemplate>((m, a) => m.Name == "get_Type" ? SignalTypes.EEG_C3 : m.Name == "get_SourceType" ? SourceType.UniPolarRaw
+                : m.Name == "get_ChannelNumber" ? 3 : (object)null);
+            var c3 = Answer<ISignal>((m, a) => m.Name == "get_Info" ? c3Info : null);
+            var signals = Answer<ISignals>((m, a) => m.Name != "get_Item" ? null
+                : a[0] is SignalType type && type.Equals(SignalTypes.EEG_C3) ? c3
+                : a[0] is string name && name == "Imp." + SignalTypes.EEG_C3 ? impedance : null);
+            var recording = Answer<IRecording>((m, a) => m.Name == "get_Signals" ? signals : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Recording" ? recording : m.Name == "get_SyncTime" ? (object)DateTime.Today : null);
+            using (var form = new Form { Width = 700, Height = 600 })
+            using (var control = new SleepHeadControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.Initialize(workspace, false, true);
+                Application.DoEvents();
+
+                Assert.Equal(ReadOptions.None, options.Single());        // the sample at the workspace time
+                var list = All(control).OfType<BraneRix.UI.Core.ImpedanceList>().Single();
+                var rows = list.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray();
+                Assert.Equal(new[] { "C3 3.2 OK" }, rows);
+                form.Close();
+            }
+        }
+    }
+}
