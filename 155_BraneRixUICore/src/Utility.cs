@@ -1,5 +1,5 @@
 // Written for this build (from its callers: 156 TechNotePanel and InterpretationNotesEditor, 053's notes
-// sub-reports, 141 GDT and 048 VLink exports): replaces the parameter fields that TechNotePanel writes into
+// sub-reports, 141 GDT and 048 VLink exports; LicensedToText from 130's older About box): replaces the parameter fields that TechNotePanel writes into
 // rich text ({\field{\*\fldinst{Base64 ASCII definition}}{\fldrslt{label}}}) with their values in a workspace.
 using System;
 using System.Text;
@@ -36,6 +36,20 @@ namespace BraneRix.UI.Core
                 var value = ApplicationParameterTranslator.GetValueAsString(parameter, workspace) ?? string.Empty;
                 return value.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
             });
+        }
+
+        /// <summary>
+        /// The "licensed to" line of the licence in force (012 LicenseReader.GetActiveLicense): its user, and its company
+        /// when it names one; empty when the licence names no user (none installed). Written for 130's older About box.
+        /// </summary>
+        public static string LicensedToText()
+        {
+            var info = BraneRix.Licensing.LicenseReader.GetActiveLicense().Info;
+            if (info == null || string.IsNullOrEmpty(info.UserName))
+                return string.Empty;
+            return string.IsNullOrEmpty(info.Company)
+                ? string.Format(BraneRix.CommonStrings.Strings.LicensedTo, info.UserName)
+                : string.Format(BraneRix.CommonStrings.Strings.LicensedToAtCompany, info.UserName, info.Company);
         }
     }
 }

@@ -16,8 +16,8 @@ using Application = System.Windows.Forms.Application;
 
 namespace Tests
 {
-    // 156's sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control
-    // shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
+    // 156's sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control,
+    // and 130's older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
     public class UIFormsSettingsScreensTests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -175,6 +175,23 @@ namespace Tests
                 var rows = list.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray();
                 Assert.Equal(new[] { "C3 3.2 OK" }, rows);
                 form.Close();
+            }
+        }
+        [Fact]
+        public void Older_about_box_shows_the_program_version_and_no_licensed_to_line_without_a_licence()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            System.IO.Directory.CreateDirectory(dir);
+            BraneRix.Licensing.BasicLicenseProvider.Path = dir;     // no licence installed there
+            BraneRix.Licensing.LicenseReader.Reset();
+            var v = new Version(Application.ProductVersion);                   // what the program's GetVersion reads
+            using (var dialog = new BraneRix.Viewer.AboutDialog())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                Assert.EndsWith(BraneRix.CommonStrings.Strings.Version + " " + $"{v.Major}.{v.Minor} - {v.Build}", All(dialog).Single(c => c.Name == "_nameAndVersionLabel").Text);
+                Assert.Equal("", All(dialog).Single(c => c.Name == "_licensedToLabel").Text);
+                dialog.Close();
             }
         }
     }

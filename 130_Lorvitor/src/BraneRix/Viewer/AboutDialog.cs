@@ -6,7 +6,8 @@ using TD.SandDock;
 using BraneRix.ComponentModel;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Dialogs;
-using BraneRix.Viewer.Dialogs;
+using Lorvitor.Dalbevik.Dialogs;
+using PathInfo = Lorvitor.ApplicationModel.PathInfo;
 
 namespace BraneRix.Viewer {
     public partial class AboutDialog : Form {
@@ -19,7 +20,7 @@ namespace BraneRix.Viewer {
         public AboutDialog() {
             InitializeComponent();
 
-            Version version = Program.GetVersion();
+            Version version = Lorvitor.Dalbevik.Program.GetVersion();
             // Only major, minor and build are shown, so revision changes never alter the label.
             _nameAndVersionLabel.Text = Constants.SupplierInfo.ApplicationNameWithVersion + BraneRix.CommonStrings.Strings.Version + " " + string.Format("{0}.{1} - {2}", version.Major, version.Minor, version.Build);
             
