@@ -194,5 +194,33 @@ namespace Tests
                 dialog.Close();
             }
         }
+        [Fact]
+        public void Tools_options_dialog_builds_its_pages_and_opens_on_the_asked_one()
+        {
+            var app = Answer<IApplication>((m, a) => m.Name == "get_Plugins" ? new BraneRix.UI.Core.AppPlugins(new IPlugin[0]) : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Application" ? app : null);
+            using (var local = DefaultData.CreateInMemory())
+            using (var global = DefaultData.CreateInMemory())
+            {
+                SettingsPropertiesManager.SetDatabases(local, global);
+                try
+                {
+                    using (var dialog = new ToolsOptionsDialog(workspace, 2))
+                    {
+                        dialog.Show();
+                        Application.DoEvents();
+                        var pages = All(dialog).OfType<SettingsPage>().ToList();
+                        Assert.Equal(9, pages.Count);
+                        Assert.True(pages.OfType<AutomationPage>().Single().Visible);         // tab 2: the automation page
+                        Assert.Equal(1, pages.Count(p => p.Visible));
+                        dialog.Close();
+                    }
+                }
+                finally
+                {
+                    SettingsPropertiesManager.SetDatabases(null, null);
+                }
+            }
+        }
     }
 }
