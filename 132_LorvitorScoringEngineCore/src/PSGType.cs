@@ -8,6 +8,7 @@ namespace Lorvitor.ScoringEngine.Core
         None,
         BodySleep,
         PSG,
-        SleepAwake
+        SleepAwake,
+        NAP, SEL, MWT // written for this build: the study kinds 081's SleepStagesUtilities switches on
     }
 }
