@@ -8,7 +8,6 @@ namespace Lorvitor.ScoringEngine.Core
         None,
         BodySleep,
         PSG,
-        SleepAwake,
-        NAP, SEL, MWT // written for this build: the study kinds 081's SleepStagesUtilities switches on
+        SleepAwake
     }
 }
