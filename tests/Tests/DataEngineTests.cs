@@ -159,5 +159,18 @@ namespace Tests
             // key, SET_TIME (0x0A), then 1,000,000 us as 8 bytes, low byte first.
             Assert.Equal(new byte[] { 3, 0x0A, 0x40, 0x42, 0x0F, 0, 0, 0, 0, 0 }, command.CreateCommand());
         }
+
+        [Fact]
+        public void StreamUploader_splits_a_file_into_PutFileCommands_of_250_bytes_closed_by_an_empty_one()
+        {
+            var uploader = new BraneRix.DataEngine.DeviceSupport.StreamUploader("a.txt");
+            uploader.Process(new string('x', 600));
+            var commands = uploader.GetCommands();
+
+            Assert.Equal(new[] { 17 + 250, 17 + 250, 17 + 100, 17 }, commands.Select(c => c.Size));
+            var bytes = commands[2].CreateCommand();   // key 0, PUT_FILE (6), chunk 2 low byte first, name, data
+            Assert.Equal(new byte[] { 0, 6, 2, 0, 0, 0, (byte)'a' }, bytes.Take(7));
+            Assert.Equal((byte)'x', bytes[2 + 17]);
+        }
     }
 }

@@ -1,4 +1,4 @@
-using BraneRix.ComponentModel.ExternalCommands;
+// using BraneRix.ComponentModel.ExternalCommands;  (a namespace in no part; nothing in this file used it)
 using System;
 using System.Text;
 
