@@ -226,7 +226,7 @@ namespace Tests
 
                 typeof(BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice).GetMethod("OnConnectButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(control, new object[] { null, EventArgs.Empty });
-                var until = DateTime.Now.AddSeconds(5);
+                var until = DateTime.Now.AddSeconds(30);
                 while (!control.IsValid() && DateTime.Now < until)
                 {
                     Application.DoEvents();

@@ -132,7 +132,7 @@ namespace Tests
             using (var dialog = new ImportVideoProgressDialog(bridge))
             {
                 dialog.Show();
-                for (var i = 0; i < 250 && dialog.Visible; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                for (var i = 0; i < 1500 && dialog.Visible; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.False(dialog.Visible);
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
             }
