@@ -2,27 +2,32 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.IniFile;
+using Lorvitor.DataManagement.DeviceSupport;
+using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.DataEngine;
-using BraneRix.DataEngine.DeviceSupport;
-using BraneRix.Viewer;
+using QuadeZo.QuadeZo.A1;
 
 using BraneRix.Cryptography;
 
-namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
+namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
+    /// <summary>
+    /// /configure: writes the XML configuration file's recording setup (Setup.ini, made through 089's ASDBConfiguration from
+    /// the firmware in the device's Device.ini) and patient (PatientInfo.npf) to the T3 device at /device, then syncs its clock.
+    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
+    /// </summary>
     internal class LorvitorDeviceConfigurationTask : LorvitorCommandLineTask
     {
-        public override string Name
-        {
-            get 
-            {
-                return "Configure Device";
-            }
-        }
+        public override string Name => "Configure Device";
+        public override string Description => "Configures a device from an XML configuration file";
+        public override string[] Usages => new[] { "/device <device_path> /configure <configuration.xml>" };
 
         #region Xml
         internal static class Schema
@@ -69,7 +74,12 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
         }
         #endregion
 
-        protected override bool Execute(LorvitorCommandContext context)
+        protected override Task<bool> Execute(ILorvitorCommandContext context)
+        {
+            return Task.FromResult(Configure(context));
+        }
+
+        private bool Configure(ILorvitorCommandContext context)
         {
             if (string.IsNullOrEmpty(context.Settings.DevicePath))
             {
@@ -93,7 +103,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             ASDBConfiguration configuration = null;
             try
             {
-                BraneRix.ComponentModel.IniModel ini = BraneRix.ComponentModel.IniFile.Open(path);
+                IniModel ini = IniFile.Open(path);
                 if (ini.Contains("DigitalBoard") && ini["DigitalBoard"].Contains("Firmware"))
                 {
                     string fwversion = ini["DigitalBoard"]["Firmware"].Value;
@@ -338,13 +348,11 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                     
                     try
                     {
-                        string path1 = BraneRix.ComponentModel.PathInfo.CreateTempPath();
-                        ConfigCommand command = new ConfigCommand(true);
+                        string path1 = PathInfo.CreateTempPath();
+                        // the scheduled start is in Setup.ini's header; the new API's config command carries the clock only
+                        A1ConfigCommand command = new A1ConfigCommand(DateTime.Now);
                         string filename = Path.Combine(path1, "command.ncf");
-                        command.DeviceClock = DateTime.Now;
-                        if (startTime != DateTime.MinValue)
-                            command.ScheduleRecording = startTime;
-                        File.WriteAllText(filename, command.ToString(), Encoding.ASCII);
+                        File.WriteAllText(filename, command.GetCommandString(), Encoding.ASCII);
                         string filenamecommand = Path.Combine(context.Settings.DevicePath, "command.ncf");
                         File.Copy(filename, filenamecommand, true);
                         System.Threading.Thread.Sleep(100);
@@ -373,7 +381,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
         List<string> _oximeterIDs = new List<string>();
         List<string> _etCO2IDs = new List<string>();
 
-        private void LoadOximeterIDs(LorvitorCommandContext context)
+        private void LoadOximeterIDs(ILorvitorCommandContext context)
         {
             string ids = context.Application.Settings.GetStringValue("LorvitorOximeterIDs", string.Empty);
             string[] parts = ids.Split(';');
@@ -386,7 +394,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             }
         }
 
-        private void LoadEtCO2IDs(LorvitorCommandContext context)
+        private void LoadEtCO2IDs(ILorvitorCommandContext context)
         {
             string ids = context.Application.Settings.GetStringValue("LorvitorEtCO2IDs", string.Empty);
             string[] parts = ids.Split(';');
@@ -399,7 +407,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             }
         }
 
-        private void SaveEtCO2IDs(LorvitorCommandContext context)
+        private void SaveEtCO2IDs(ILorvitorCommandContext context)
         {
             StringBuilder builder = new StringBuilder();
             foreach (string id in _etCO2IDs)
@@ -411,7 +419,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             context.Application.Settings.SaveSettings();
         }
 
-        private void SaveOximeterIDs(LorvitorCommandContext context)
+        private void SaveOximeterIDs(ILorvitorCommandContext context)
         {
             StringBuilder builder = new StringBuilder();
             foreach (string id in _oximeterIDs)
@@ -425,7 +433,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
 
         #endregion
 
-        private static bool ExportPatientinfo(XmlNode patientNode, string patientInfopath, string recID, LorvitorCommandContext context)
+        private static bool ExportPatientinfo(XmlNode patientNode, string patientInfopath, string recID, ILorvitorCommandContext context)
         {
             if (patientNode == null)
             {
