@@ -1,10 +1,13 @@
 using System.IO;
-using BraneRix.ComponentModel;
-using BraneRix.DataEngine.DeviceSupport;
-using BraneRix.Viewer;
+using System.Threading.Tasks;
+using Lorvitor.ApplicationModel;
 
-namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
+namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
+    /// <summary>
+    /// /download: copies the recording files of the device at /device into the /recording folder and opens it.
+    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
+    /// </summary>
     internal class LorvitorDownloadTask : LorvitorCommandLineTask
     {
         public override string Name
@@ -14,8 +17,10 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Download Recording";
             }
         }
+        public override string Description => "Downloads a recording from a device";
+        public override string[] Usages => new[] { "/device <device_path> /download " + ComponentModel.ArgumentStrings.OpenRecording };
 
-        protected override bool Execute(LorvitorCommandContext context)
+        protected override async Task<bool> Execute(ILorvitorCommandContext context)
         {
             if (string.IsNullOrEmpty(context.Settings.BasePath))
             {
@@ -38,7 +43,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 File.Copy(file, outputFile);
             }
             
-            context.OpenRecording();
+            await context.OpenRecording();
 
             context.WriteToConsole("Download complete from " + context.Settings.DevicePath);
             return true;
