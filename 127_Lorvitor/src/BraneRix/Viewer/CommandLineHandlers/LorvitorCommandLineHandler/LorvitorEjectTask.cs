@@ -1,9 +1,12 @@
-using BraneRix.ComponentModel;
-using BraneRix.DataEngine.DeviceSupport; 
-using BraneRix.Viewer;
+using System.Threading.Tasks;
+using Lorvitor.ApplicationModel;
 
-namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
+namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
+    /// <summary>
+    /// /eject: ejects the USB device at /device.
+    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
+    /// </summary>
     internal class LorvitorEjectTask : LorvitorCommandLineTask
     {
         public override string Name
@@ -13,18 +16,20 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Eject Device";
             }
         }
+        public override string Description => "Ejects a device";
+        public override string[] Usages => new[] { "/device <device_path> /eject" };
 
-        protected override bool Execute(LorvitorCommandContext context)
+        protected override Task<bool> Execute(ILorvitorCommandContext context)
         {
             if (string.IsNullOrEmpty(context.Settings.DevicePath))
-                return true;
+                return Task.FromResult(true);
 
             EjectUSBMedia usbMedia = new EjectUSBMedia(context.Settings.DevicePath);
             usbMedia.Eject();
 
             context.WriteToConsole("Device Ejected: " + context.Settings.DevicePath);
             
-            return true;
+            return Task.FromResult(true);
         }
     }
 }
