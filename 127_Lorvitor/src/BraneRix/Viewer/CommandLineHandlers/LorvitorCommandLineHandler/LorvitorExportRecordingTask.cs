@@ -1,11 +1,17 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
-using BraneRix.Viewer;
+using System.Threading.Tasks;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 
-namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
+namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
+    /// <summary>
+    /// /export: writes each night of the recording through the EDF (Alice) export plugin to &lt;name&gt;_&lt;night&gt;.edf|.rec.
+    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
+    /// </summary>
     internal class LorvitorExportRecordingTask : LorvitorCommandLineTask
     {
         public override string Name
@@ -15,8 +21,15 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Recording";
             }
         }
+        public override string Description => "Exports the recording to EDF";
+        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /export <output_file.edf>" };
 
-        protected override bool Execute(LorvitorCommandContext context)
+        protected override Task<bool> Execute(ILorvitorCommandContext context)
+        {
+            return Task.FromResult(Export(context));
+        }
+
+        private bool Export(ILorvitorCommandContext context)
         {
             if (context.Workspace == null || !context.Workspace.IsLoaded)
             {
@@ -40,7 +53,8 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             IRecordingExport export = context.Application.Exports.GetExport("BraneRix.EDFAliceExport");
             if (export != null)
             {
-                IEnumerable<Period> nightPeriods = context.GetNightPeriods();
+                // the older context's GetNightPeriods (the new context has none): the nights of the recording's signals in the active period
+                IEnumerable<Period> nightPeriods = context.Workspace.Recording.Signals.GetNightPeriods(context.Workspace.Periods.Active).Periods;
                 int nightCounter = 1;
                 foreach (Period nightPeriod in nightPeriods)
                 {
@@ -50,8 +64,8 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                     export.Export(outputPath,
                         context.Workspace.Recording.Info,
                         context.Workspace.Recording.Signals.ToArray(),
-                        ((IFinder)context.Workspace.Recording.Scorings.Active).Find(nightPeriod, Period.Relation.Intersects, Expression.All),
-                        new RecordingPeriod(nightPeriod, "Day " + nightPeriod));
+                        ((IFinder)context.Workspace.Recording.Scorings.Active).Find(nightPeriod, Period.Relation.Overlaps, Expression.All).ToMarkers(),
+                        new RecordingPeriod(nightPeriod, "Day " + nightPeriod), null);
                     nightCounter++;
                 }
             }
