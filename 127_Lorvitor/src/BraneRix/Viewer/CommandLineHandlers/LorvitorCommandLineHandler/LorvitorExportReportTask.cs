@@ -1,12 +1,18 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 
-using BraneRix.ComponentModel;
-using BraneRix.Viewer;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 
-namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
+namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
+    /// <summary>
+    /// /report: exports the named report template for each night to &lt;report&gt;_&lt;night&gt;.&lt;pdf|rtf|html|xls&gt; in the output folder.
+    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
+    /// </summary>
     internal class LorvitorExportReportTask : LorvitorCommandLineTask
     {
         public override string Name
@@ -16,8 +22,16 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Report";
             }
         }
+        public override string Description => "Exports a report for each night";
+        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /report <report_name> [pdf|rtf|html|xls] /output <output_path>" };
+        public override string OptionalArguments => "/logo <logo_path>";
 
-        protected override bool Execute(LorvitorCommandContext context)
+        protected override Task<bool> Execute(ILorvitorCommandContext context)
+        {
+            return Task.FromResult(Export(context));
+        }
+
+        private bool Export(ILorvitorCommandContext context)
         {
             if (context.Workspace == null || !context.Workspace.IsLoaded)
             {
@@ -31,7 +45,9 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return false;
             }
             
-            IReportDescription description = context.Application.ReportManager.FindAnyReport(context.Settings.ExportReportTemplate);
+            // the older FindAnyReport: the first template entry of that name
+            ReportTemplateEntry entry = context.Application.ReportManager.FindReportEntries(context.Settings.ExportReportTemplate).FirstOrDefault();
+            IReportDescription description = entry == null ? null : context.Application.ReportManager.GetReportTemplate(entry);
             if (description == null)
             {
                 context.WriteError(301, "Report template not found", string.Empty);
@@ -87,7 +103,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             return true;
         }
 
-        private void SetPeriodAndWait(RecordingPeriod period, LorvitorCommandContext context)
+        private void SetPeriodAndWait(RecordingPeriod period, ILorvitorCommandContext context)
         {
             context.Workspace.Periods.SetActivePeriod(period);
             Stopwatch timer = new Stopwatch();
