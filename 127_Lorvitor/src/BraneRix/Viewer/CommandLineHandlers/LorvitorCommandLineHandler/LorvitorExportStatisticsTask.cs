@@ -1,13 +1,18 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml;
-using BraneRix.ComponentModel;
-using BraneRix.ComponentModel.ParameterLibrary;
-using BraneRix.Viewer;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ParameterLibrary;
 
-namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
+namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
+    /// <summary>
+    /// /statistics: writes every application parameter's value for each night to ReportParameters_&lt;night&gt;.xml in the output folder.
+    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
+    /// </summary>
     internal class LorvitorExportStatisticsTask : LorvitorCommandLineTask
     {
         public override string Name
@@ -17,8 +22,15 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Statistics";
             }
         }
+        public override string Description => "Exports the parameters of each night";
+        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /statistics /output <output_path>" };
 
-        protected override bool Execute(LorvitorCommandContext context)
+        protected override Task<bool> Execute(ILorvitorCommandContext context)
+        {
+            return Task.FromResult(Export(context));
+        }
+
+        private bool Export(ILorvitorCommandContext context)
         {
             RecordingPeriod originalPeriod = context.Workspace.Periods.Active;
             RecordingPeriod[] periods = context.Workspace.Periods.DaysPeriods;
@@ -35,7 +47,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             return true;
         }
 
-        private static bool ExportStatistics(LorvitorCommandContext context, int nightNumber, RecordingPeriod period)
+        private static bool ExportStatistics(ILorvitorCommandContext context, int nightNumber, RecordingPeriod period)
         {
             string outputXmlPath = Path.Combine(context.Settings.GetOutputDirectory(), "ReportParameters_" + nightNumber.ToString() + ".xml");
 
@@ -48,13 +60,13 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 writer.WriteStartDocument();
                 writer.WriteStartElement("parameters");
 
-                foreach (IWorkspaceParameter parameter in context.Application.Parameters)
+                foreach (IParameter parameter in context.Application.Parameters)
                 {
                     try
                     {
                         if (parameter != null)
                         {
-                            string value = parameter.GetValueAsString(context.Workspace);
+                            string value = ApplicationParameterTranslator.GetValueAsString(parameter, context.Workspace);
                             string identifier = string.Empty;
                             CustomWorkspaceParameter custom = parameter as CustomWorkspaceParameter;
                             if (custom != null)
