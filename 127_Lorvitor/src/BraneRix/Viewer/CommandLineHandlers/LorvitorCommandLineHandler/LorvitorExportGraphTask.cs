@@ -2,14 +2,20 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Threading.Tasks;
 using System.Xml;
 
-using BraneRix.ComponentModel;
-using BraneRix.UI.Forms.Controls;
-using BraneRix.Viewer;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 
-namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
+namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
+    /// <summary>
+    /// /graph: renders the TrendOverview graphs of a report configuration file to PNG for each night.
+    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's). The graphs are drawn by
+    /// 156's TrendViewGenerator, left out there (it needs SignalViewControl, in no part): in this build no image is made, and
+    /// each graph gives the task's own error 402 (see ExportImage).
+    /// </summary>
     internal class LorvitorExportGraphTask : LorvitorCommandLineTask
     {
         public override string Name
@@ -19,8 +25,15 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Graph";
             }
         }
+        public override string Description => "Exports the trend graphs of a report configuration for each night";
+        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /graph <configuration_file> /output <output_path>" };
 
-        protected override bool Execute(LorvitorCommandContext context)
+        protected override Task<bool> Execute(ILorvitorCommandContext context)
+        {
+            return Task.FromResult(Export(context));
+        }
+
+        private bool Export(ILorvitorCommandContext context)
         {
             RecordingPeriod[] periods = context.Workspace.Periods.DaysPeriods;
             int nightCounter = 1;
@@ -49,15 +62,18 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             return true;
         }
 
-        private bool ExportImages(LorvitorCommandContext context, int nightCounter, BraneRix.ComponentModel.Period period)
+        private bool ExportImages(ILorvitorCommandContext context, int nightCounter, Period period)
         {
-            IReportDescription description = context.Application.ReportManager.FindAnyReport(context.Settings.ExportGraphTemplate);
+            // the new settings give /graph a configuration file holding the older report template's XML (ExportGraphConfigurationFile)
+            // where the older ones gave the template's name (ExportGraphTemplate, found through the old API's FindAnyReport; the new
+            // API's report templates are documents, not this XML)
+            string configurationFile = context.Settings.ExportGraphConfigurationFile;
 
-            if (description != null)
+            if (File.Exists(configurationFile))
             {
                 XmlDocument templateDocument = new XmlDocument();
                 templateDocument.XmlResolver = null;
-                templateDocument.LoadXml(description.Content);
+                templateDocument.Load(configurationFile);
                 XmlNodeList reportParts = templateDocument.DocumentElement.SelectNodes(".//ReportPart");
 
                 string name = string.Empty;
@@ -68,7 +84,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                         string componentID = reportPartNode["ID"].InnerText;
                         if (componentID == "BraneRix.ReportPart.Title" || componentID == "BraneRix.ReportPart.SimpleTitle")
                         {
-                            name = GetHeaderName(reportPartNode, description);
+                            name = GetHeaderName(reportPartNode, configurationFile);
                         }
                         else if (componentID == "BraneRix.ReportPart.TrendOverview")
                         {
@@ -80,23 +96,25 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
                 return true;
             }
 
-            context.WriteError(401, "Image report not located: " + context.Settings.ExportGraphTemplate, string.Empty);
+            context.WriteError(401, "Image report not located: " + configurationFile, string.Empty);
 
             return false;
         }
 
-        private void ExportImage(XmlNode reportPartNode, LorvitorCommandContext context, int nightCounter, Period period, string name)
+        private void ExportImage(XmlNode reportPartNode, ILorvitorCommandContext context, int nightCounter, Period period, string name)
         {
             XmlNodeList items = reportPartNode.SelectNodes(".//Item");
-            BraneRix.ComponentModel.Periods invalidPeriods = context.Workspace.Statistics.Active.Unfiltered[period][BraneRix.ComponentModel.FullTypes.Signal.Invalid].Periods.Content;
+            Periods invalidPeriods = context.Workspace.Statistics.Active.Unfiltered[period][FullTypes.Signal.Invalid].Periods.Content;
             
             foreach (XmlNode itemNode in items)
             {
                 if (itemNode["Key"] != null && itemNode["Key"].InnerText == "TrendOverview")
                 {
                     string canvasID = itemNode["Value"].InnerText;
-                    TrendViewGenerator generator = new TrendViewGenerator(context.Workspace);
-                    Image bitmap = generator.RenderGraph(canvasID, context.Settings.GraphWidth, period, invalidPeriods);
+                    // the graph is drawn by 156's TrendViewGenerator (new TrendViewGenerator(context.Workspace).RenderGraph(canvasID,
+                    // GraphWidth, period, invalidPeriods)), left out there: it needs SignalViewControl (in no part). No image is made,
+                    // so each graph gives error 402 below.
+                    Image bitmap = null;
                     if (bitmap != null)
                     {
                         name = string.IsNullOrEmpty(name) ? "Graph" : name;
@@ -111,14 +129,14 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
             }
         }
 
-        private string GetHeaderName(XmlNode reportPartNode, IReportDescription description)
+        private string GetHeaderName(XmlNode reportPartNode, string configurationFile)
         {
             XmlNode valueNode = reportPartNode.SelectSingleNode(".//Value");
             if (valueNode != null)
             {
                 return valueNode.InnerText;
             }
-            return description.Name;
+            return Path.GetFileNameWithoutExtension(configurationFile);
         }
     }
 }
