@@ -16,9 +16,9 @@ namespace Tests
     // and sheet are proxies answering only what the views ask, the recording and statistics are made (test only).
     public class TrendResultViewsTests
     {
-        static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
+        internal static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
 
-        static T Proxy<T>(Func<MethodInfo, object> answer)
+        internal static T Proxy<T>(Func<MethodInfo, object> answer)
         {
             var proxy = DispatchProxy.Create<T, UndoTests.AnswerProxy>();
             ((UndoTests.AnswerProxy)(object)proxy).Answer = answer;
@@ -41,7 +41,7 @@ namespace Tests
             }
         }
 
-        sealed class MadeSignal : Signal
+        internal sealed class MadeSignal : Signal
         {
             public MadeSignal(SignalType type, double[] samples) : base(new ChannelTemplate { Label = type.ToString(), Type = type, SamplingRate = 1 })
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Core;
 using IValueAxis = Lorvitor.ApplicationModel.IValueAxis;
 using ITimeAxis = Lorvitor.ApplicationModel.ITimeAxis;

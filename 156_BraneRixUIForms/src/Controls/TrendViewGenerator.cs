@@ -4,11 +4,14 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.Extensions;
+using Lorvitor.SystemUtilities.Extensions;
 using System.Drawing.Imaging;
-using qn = BraneRix.UI.Core.QualityName;
 using BraneRix.UI.Core;
 using BraneRix.CommonStrings;
+using Constants = BraneRix.ComponentModel.Constants;
 
 namespace BraneRix.UI.Forms.Controls
 {
