@@ -7,14 +7,14 @@ using System.Xml;
 
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using BraneRix.UI.Forms.Controls;
 
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
     /// /graph: renders the TrendOverview graphs of a report configuration file to PNG for each night.
     /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's). The graphs are drawn by
-    /// 156's TrendViewGenerator, left out there (it needs SignalViewControl, in no part): in this build no image is made, and
-    /// each graph gives the task's own error 402 (see ExportImage).
+    /// 156's TrendViewGenerator.
     /// </summary>
     internal class LorvitorExportGraphTask : LorvitorCommandLineTask
     {
@@ -111,10 +111,8 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 if (itemNode["Key"] != null && itemNode["Key"].InnerText == "TrendOverview")
                 {
                     string canvasID = itemNode["Value"].InnerText;
-                    // the graph is drawn by 156's TrendViewGenerator (new TrendViewGenerator(context.Workspace).RenderGraph(canvasID,
-                    // GraphWidth, period, invalidPeriods)), left out there: it needs SignalViewControl (in no part). No image is made,
-                    // so each graph gives error 402 below.
-                    Image bitmap = null;
+                    TrendViewGenerator generator = new TrendViewGenerator(context.Workspace);
+                    Image bitmap = generator.RenderGraph(canvasID, context.Settings.GraphWidth, period, invalidPeriods);
                     if (bitmap != null)
                     {
                         name = string.IsNullOrEmpty(name) ? "Graph" : name;
