@@ -1,5 +1,6 @@
 using System;
 using System.Security.Principal;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Cloud;
@@ -127,6 +128,9 @@ namespace Lorvitor.ApplicationModel
 		/// Whether the app should exit when the recording window closes
 		/// </summary>
 		bool ExitOnRecordingClose { get; set; }
+		Action DeleteLocalRecordingFiles { get; set; } // set by 130's /online handler (removes the recording's local folder at exit)
+		Func<IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; } // set by 130's /online handler (uploads the recording before exit)
+		Func<IWorkspace, bool> AskUserToUploadRecording { get; set; } // set by 130's /online handler (the close-time upload prompt)
 
 		IData CreateDBData(string path);
 		/// <summary>

@@ -13,6 +13,7 @@ namespace Lorvitor.ComponentModel
 		UploadError,
 		UploadComplete,
 		RecordingInProgress,
-		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry // later states 020's UploadEntryManager uses
+		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry, // later states 020's UploadEntryManager uses
+		LocalOnly // 130's /online handler logs an in-lab recording kept local with it
 	}
 }

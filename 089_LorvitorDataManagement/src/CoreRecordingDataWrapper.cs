@@ -58,6 +58,9 @@ namespace Lorvitor.DataManagement
 			return infos.ToList();
 		}
 
+		// added for 116's RecordingServerInLabScanResult (its caller): reads the type as 155's LocalRecordingDataWrapper does
+		public RecordingType GetRecordingType() => _data.TableExists<RecordingType>() ? _data.All<RecordingType>().ConvertTo<RecordingType>().FirstOrDefault() : null;
+
 		public IEnumerable<SingleBodySourcePeriodInfo> GetSingleBodySourcePeriodInfos()
 		{
 			var infos = _data.All<SingleBodySourcePeriodInfo>().ConvertTo<SingleBodySourcePeriodInfo>();

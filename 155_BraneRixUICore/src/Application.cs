@@ -1355,6 +1355,9 @@ namespace BraneRix.UI.Core
         }
 
         public bool ExitOnRecordingClose { get; set; }
+        public Action DeleteLocalRecordingFiles { get; set; } // set by 130's /online handler
+        public Func<System.Windows.Forms.IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; } // set by 130's /online handler
+        public Func<IWorkspace, bool> AskUserToUploadRecording { get; set; } // set by 130's /online handler
 
         void OnCustomFieldsChanged(object sender, EventArgs e)
         {

@@ -30,6 +30,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int UPnPTimeout = 3000; // milliseconds; set from the "UPnPTimeout" setting, default 3000 (155)
 		public static bool UseFolderContentHashForLocationScanning = false; // set from the application settings (155); 155's library scan reads it
 		public static int DirectoryExistsCheckTimeoutMilliseconds = 500; // set from the "DirectoryExistsCheckTimeoutMilliseconds" setting, default 500 (155)
+		public static string DefaultStartSheet = "Home"; // 028's value; 130's /online and /settings handlers set it
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
 		// set by 155's Application.InitializeApplicationSettings from the stored settings (defaults: 028's where it has them)
 		public static bool SynchronizeT3Time = true;

@@ -12,5 +12,6 @@ namespace Lorvitor.ComponentModel.Mode
         Viewing,
         Recording,
         Stopping,
+        Server, // 130's /online handler tells the server the recording stays local with it
     }
 }

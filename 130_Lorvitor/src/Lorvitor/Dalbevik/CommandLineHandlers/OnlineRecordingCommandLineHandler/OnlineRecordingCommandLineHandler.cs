@@ -16,6 +16,8 @@ using BraneRix.DataEngine;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms;
 using IWin32Window = System.Windows.Forms.IWin32Window;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Utilities = Lorvitor.ComponentModel.Utilities;
 
 namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandler
 {
@@ -65,7 +67,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
         private Task<Validation> _HandleValidArgument(ArgumentParseResult res, object state)
         {
             // launch in cloud mode
-            Constants.Settings.CloudMode = CloudMode.LorvitorCloud;
+            Constants.Settings.CloudMode = CloudMode.OnlineMode;
 
             // Expired in-lab recordings with no upload attempt are cleared before the new
             // recording's folder is looked up.
@@ -240,8 +242,8 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
                 var uploadFunction = await GetUploadFunction(_recordingId, _connection);
 
                 using var uploadDialog =
-                    new Dialogs.LorvitorCloudUploadRecordingDialog(medicalRecord, _connection.TargetPath, localFolderPath,
-                        uploadFunction);
+                    new BraneRix.UI.Forms.Dialogs.LorvitorCloudUploadRecordingDialog(new Lorvitor.ComponentModel.Cloud.UploadRecordingArgs(medicalRecord, _connection.TargetPath, localFolderPath,
+                        uploadFunction));
 
                 uploadDialog.StartPosition = FormStartPosition.CenterParent;
                 // ShowDialog blocks until the dialog closes, so UploadSuccessful is final when it
@@ -294,7 +296,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
                 DeviceSerialNumber = recording.Info?.DeviceInfo?.Serial,
                 RecordingState = state,
                 CreatedTimestamp = DateTime.UtcNow,
-                CompletedTimestamp = state == RecordingState.UploadSuccessful ? DateTime.UtcNow : DateTime.MinValue,
+                CompletedTimestamp = state == RecordingState.UploadComplete ? DateTime.UtcNow : DateTime.MinValue,
                 Deleted = false,
                 IsInLab = true
             };
