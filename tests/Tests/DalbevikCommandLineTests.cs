@@ -27,6 +27,7 @@ namespace Tests
         class Recording<T> : RealProxy
         {
             public readonly List<string> Calls = new List<string>();
+            public readonly List<object[]> Args = new List<object[]>(); // each call's arguments, beside Calls
             readonly Dictionary<string, object> _answers;
             Recording(Dictionary<string, object> answers) : base(typeof(T)) { _answers = answers; }
             public static T Make(out List<string> calls, Dictionary<string, object> answers = null)
@@ -35,9 +36,16 @@ namespace Tests
                 calls = proxy.Calls;
                 return (T)proxy.GetTransparentProxy();
             }
+            public static T Make(out List<string> calls, out List<object[]> args)
+            {
+                var proxy = new Recording<T>(new Dictionary<string, object>());
+                (calls, args) = (proxy.Calls, proxy.Args);
+                return (T)proxy.GetTransparentProxy();
+            }
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
+                Args.Add(call.InArgs);
                 Calls.Add(call.MethodName + "(" + string.Join(",", call.InArgs) + ")");
                 _answers.TryGetValue(call.MethodName, out var result);
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -167,6 +175,38 @@ namespace Tests
                 Environment.CurrentDirectory = cwd;
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
+        }
+
+        [Fact]
+        public void Online_link_is_parsed_into_its_server_and_recording_and_with_no_server_reachable_no_configuration_arrives()
+        {
+            var handler = new Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandler.OnlineRecordingCommandLineHandler();
+            var recordingId = "rec-" + Guid.NewGuid().ToString("N");
+            var link = "dalbevik://localhost/online?recordingid=" + recordingId + "&tenantId=t1";
+            var (savedMode, savedSheet) = (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
+            try
+            {
+                Assert.True(handler.CanHandle(new[] { "/online", link }));
+                Assert.False(handler.CanHandle(new[] { "/online" }));
+                Assert.False(handler.Activate(null, null, "/online", "dalbevik://localhost/online?tenantId=t1").Result.Valid); // no recording id
+
+                Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath); // the program's start makes it; the handler keeps its upload history there
+                var application = Recording<IApplication>.Make(out var calls, out var args);
+                Assert.True(handler.Activate(application, null, "/online", link).Result.Valid);
+                Assert.Equal(Lorvitor.ComponentModel.Mode.CloudMode.OnlineMode, Lorvitor.ComponentModel.Constants.Settings.CloudMode);
+                // no local copy of the recording: no scan is pending and the online start page is shown
+                Assert.Equal("BraneRix.OnlineStartPage", Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
+                Assert.Contains("SetPending()", calls);
+                Assert.Contains("set_ExitOnRecordingClose(True)", calls);
+
+                // the adapter handed to the application asks the server (localhost, none running) and reports that nothing came
+                var adapter = (IOnlineRecordingAdapter)args[calls.FindIndex(c => c.StartsWith("set_OnlineRecordingAdapter"))][0];
+                var failed = new System.Threading.ManualResetEventSlim();
+                adapter.ConfigurationInfoChanged += (_, data) => { if (data == null) failed.Set(); };
+                Assert.True(failed.Wait(TimeSpan.FromSeconds(15)));
+                Assert.Null(adapter.ConfigData);
+            }
+            finally { (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet) = (savedMode, savedSheet); }
         }
 
         // out/tests/Tests.dll (its CodeBase: xunit runs a shadow copy) -> out/
