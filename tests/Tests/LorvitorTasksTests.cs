@@ -18,7 +18,7 @@ namespace Tests
     // The /lorvitor tasks (127) run on a recording written through 111's LorvitorFileFormat and loaded through 089's
     // LoadManager. The handler's own context (LorvitorCommandContext) writes to the console and ErrorLog.xml and opens
     // recordings through 155's Application and Workspace, so the tasks get a context that records what they write, and a
-    // workspace that answers IsLoaded, Recording and Save only.
+    // workspace that answers IsLoaded, Recording and Save (and, for /graph, 152's Periods and Statistics of the recording) only.
     public class LorvitorTasksTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -367,6 +367,47 @@ namespace Tests
             {
                 (Lorvitor.ComponentModel.Constants.Settings.SsiEnabled, Lorvitor.ComponentModel.Constants.Settings.SsiDuration) = settings;
             }
+        }
+
+        [Fact]
+        public void ExportGraph_SavesEachNightsTrendOverviewAsPng_Gives402ForNoGraph_And401WithoutTheConfigurationFile()
+        {
+            var dir = NewFolder();
+            WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, Enumerable.Repeat(40.0, 600).ToArray());
+            var recording = Load(dir);
+            var statistics = new BraneRix.Statistics.StatisticsManager(new PeriodInfo());
+            statistics.Initialize(recording, null);
+            var periods = new BraneRix.Statistics.Periods.PeriodsManager(new PeriodInfo());
+            periods.Initialize(recording, statistics).Wait();
+            var context = new Context { Workspace = Answering<IWorkspace>.With(new Dictionary<string, object>
+                { ["get_Recording"] = recording, ["get_Periods"] = periods, ["get_Statistics"] = statistics }) };
+            context.Settings.OutputFolder = NewFolder();
+            // a report configuration: a title, then a TrendOverview part whose item holds the graphs' description
+            context.Settings.ExportGraphConfigurationFile = Path.Combine(dir, "report.xml");
+            bool Export(string graphs)
+            {
+                File.WriteAllText(context.Settings.ExportGraphConfigurationFile, "<Report><ReportPart><ID>BraneRix.ReportPart.Title</ID><Value>Trends</Value></ReportPart>"
+                    + "<ReportPart><ID>BraneRix.ReportPart.TrendOverview</ID><Items><Item><Key>TrendOverview</Key><Value>"
+                    + System.Security.SecurityElement.Escape("<TrendOverview>" + graphs + "</TrendOverview>") + "</Value></Item></Items></ReportPart></Report>");
+                return NewTask("LorvitorExportGraphTask").ExecuteWithOutput(context).Result;
+            }
+            string Property(string key, Type type, string value) => $"<Property><Key>{key}</Key><Type>{type.FullName}</Type><Value>{value}</Value></Property>";
+
+            // no graph described: the generator gives no image, 402 for the night
+            Assert.True(Export(""));
+            Assert.Equal(new[] { 402 }, context.Errors);
+            // a signal graph of the recording's signal: its image is saved as <title>_<night>.png. libgdiplus saves no Metafile at all
+            // (Image.Save gives InvalidParameter for any metafile, the generator's too), so under Mono the save throws and the task
+            // fails, with no further error; GDI+ on Windows writes the PNG.
+            bool saves = Type.GetType("Mono.Runtime") == null;
+            Assert.Equal(saves, Export("<Graph><Type>SignalGraph</Type><Properties><Bag>" + Property("UseSignalGroup", typeof(bool), "False")
+                + Property("InputSignalType", typeof(string), SignalTypes.ThoraxBeltAC.ToString()) + "</Bag></Properties></Graph>"));
+            Assert.Equal(saves, File.Exists(Path.Combine(context.Settings.OutputFolder, "Trends_1.png")));
+
+            File.Delete(context.Settings.ExportGraphConfigurationFile);
+            Assert.True(NewTask("LorvitorExportGraphTask").ExecuteWithOutput(context).Result);
+            Assert.Equal(new[] { 402, 401 }, context.Errors);
+            Dispose(recording);
         }
 
         [Fact]
