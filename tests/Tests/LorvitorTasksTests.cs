@@ -21,7 +21,7 @@ namespace Tests
     // workspace that answers IsLoaded, Recording and Save (and, for /graph, 152's Periods and Statistics of the recording) only.
     public class LorvitorTasksTests
     {
-        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
+        internal static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
 
         class Context : ILorvitorCommandContext
         {
@@ -62,14 +62,14 @@ namespace Tests
                 { ["get_IsLoaded"] = true, ["get_Recording"] = recording, ["Save"] = Task.FromResult(true) });
         }
 
-        static string NewFolder()
+        internal static string NewFolder()
         {
             var dir = Path.Combine(Path.GetTempPath(), "lorvitor-task-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
         }
 
-        static void WriteSignal(string dir, SignalType type, string label, double rate, double[] samples)
+        internal static void WriteSignal(string dir, SignalType type, string label, double rate, double[] samples)
         {
             var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
             var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
@@ -79,7 +79,7 @@ namespace Tests
             signal.Dispose();
         }
 
-        static IRecording Load(string dir)
+        internal static IRecording Load(string dir)
         {
             var scan = new LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));

@@ -208,6 +208,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Language_manager_lists_english_and_the_known_cultures_of_the_folders_with_satellite_assemblies()
+        {
+            // The general page offers these; it gives the program's folder. Upgrader assemblies and unknown names do not count.
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "languages-" + Guid.NewGuid().ToString("N"));
+            foreach (var (folder, file) in new[] { ("de", "Lorvitor.resources.dll"), ("fr", "Lorvitor.Upgrader.resources.dll"), ("sv", "readme.txt"), ("qqzzy", "Lorvitor.resources.dll") })
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, folder));
+                System.IO.File.WriteAllText(System.IO.Path.Combine(dir, folder, file), "");
+            }
+            var languages = new BraneRix.UI.Core.LanguageSupport.LanguageManager();
+            languages.Initialize(dir);
+            Assert.Equal(new[] { "en", "de" }, languages.Cultures.Select(c => c.Name));
+        }
+
+        [Fact]
         public void Additional_device_control_pairs_the_typed_bluetooth_address_before_it_counts_as_valid()
         {
             var device = Answering<IDownloadDevice>.Make(new Dictionary<string, object>
