@@ -8,20 +8,6 @@ namespace Tests
 {
     public class ParametersTests
     {
-        // Answers an interface's property getters from a table (null for the rest).
-        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
-        {
-            private readonly Dictionary<string, object> _values;
-            private Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
-            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-                _values.TryGetValue(call.MethodName, out object value);
-                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         static Parameters NewParameters() =>
             new Parameters(Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object>
             {

@@ -27,19 +27,6 @@ namespace Tests
     {
         private static readonly string ShotFolder = Path.Combine(Path.GetTempPath(), "rooms-recordingtypes-shots");
 
-        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
-        {
-            private readonly Dictionary<string, object> _values;
-            private Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
-            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-                _values.TryGetValue(call.MethodName, out object value);
-                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         // Runs the controller's modal dialog; once it shows, reads it, saves a screenshot from the screen and closes it.

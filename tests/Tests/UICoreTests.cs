@@ -106,20 +106,6 @@ public class ExcludedPlugin : IPlugin
 }
 ";
 
-        // Answers an interface's property getters from a table (null for the rest): the application and settings Scan reads.
-        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
-        {
-            private readonly Dictionary<string, object> _values;
-            public Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
-            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-                _values.TryGetValue(call.MethodName, out object value);
-                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         [Fact]
         public void AppPlugins_Scan_registers_the_plugins_of_a_Plugins_folder_and_skips_one_named_in_PluginExcludes()
         {

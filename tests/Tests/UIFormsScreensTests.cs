@@ -23,20 +23,6 @@ namespace Tests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        // An interface answered from a table of member names (get_X for properties).
-        private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy
-        {
-            private readonly Dictionary<string, object> _values;
-            private Answering(Dictionary<string, object> values) : base(typeof(T)) { _values = values; }
-            public static T Make(Dictionary<string, object> values) => (T)new Answering<T>(values).GetTransparentProxy();
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-                _values.TryGetValue(call.MethodName, out object value);
-                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         private class Plugin : IPlugin
         {
             public Plugin(string id) { ID = id; }
