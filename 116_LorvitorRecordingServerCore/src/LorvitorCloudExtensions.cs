@@ -10,6 +10,7 @@ using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Cloud;
 using Lorvitor.ComponentModel.Mode;
+using Lorvitor.ScoringEngine.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,7 @@ using ChannelTemplate = Lorvitor.ComponentModel.ChannelTemplate;
 using ConfigurationData = Lorvitor.ComponentModel.ConfigurationData;
 using DataFormat = Lorvitor.ComponentModel.DataFormat;
 using DeviceProfile = Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceConfig.DeviceProfile;
+using DeviceEvent = Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents.DeviceEvent;
 using AnalysisProtocol = Lorvitor.ComponentModel.AnalysisProtocol;
 using IAnalysisProtocol = Lorvitor.ComponentModel.IAnalysisProtocol;
 using Reference = Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceConfig.Reference;
@@ -229,9 +231,9 @@ namespace Lorvitor.RecordingServerCore
         {
             return protoCategory switch
             {
-                NoteCategory.General => RecordingNoteCategory.General,
-                NoteCategory.NoteForFake => RecordingNoteCategory.NoteForFake,
-                NoteCategory.AgencyToolNote => RecordingNoteCategory.AgencyTool,
+                NoteCategory.Patient => RecordingNoteCategory.Patient,
+                NoteCategory.Technician => RecordingNoteCategory.Technician,
+                NoteCategory.Interpretation => RecordingNoteCategory.Interpretation,
                 _ => RecordingNoteCategory.Unknown
             };
         }

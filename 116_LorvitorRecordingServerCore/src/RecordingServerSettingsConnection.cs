@@ -4,12 +4,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using log4net;
-using ScoringEngine.Core;
+using Lorvitor.ScoringEngine.Core;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.AnalysisProtocols;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceConfig;
 using Lorvitor.ComponentModel;
 using Lorvitor.RecordingServerGrpc;
-using Lorvitor.Utilities.FileFormat;
 using RecordingType = Lorvitor.ComponentModel.RecordingType;
 
 namespace Lorvitor.RecordingServerCore

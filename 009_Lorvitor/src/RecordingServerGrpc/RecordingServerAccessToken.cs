@@ -1,6 +1,5 @@
 using System;
 using Grpc.Core;
-using Lorvitor.Cache;
 
 namespace Lorvitor.RecordingServerGrpc;
 

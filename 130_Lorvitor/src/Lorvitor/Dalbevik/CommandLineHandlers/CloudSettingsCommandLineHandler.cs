@@ -6,6 +6,8 @@ using Lorvitor.ComponentModel.Cloud;
 using Lorvitor.RecordingServerCore;
 using Lorvitor.RecordingServerCore.Oidc;
 using OneOf;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace Lorvitor.Dalbevik.CommandLineHandlers
 {
@@ -56,7 +58,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
       {
          // Cloud mode and the start sheet are set before the ids are checked, so they stay changed
          // even when validation fails below.
-         Constants.Settings.CloudMode = Mode.CloudMode.ChangeSettings;
+         Constants.Settings.CloudMode = Mode.CloudMode.Settings;
          Constants.Settings.DefaultStartSheet =
             "BraneRix.OnlineSettingsStartPage";
 
