@@ -209,6 +209,36 @@ namespace Tests
             finally { (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet) = (savedMode, savedSheet); }
         }
 
+        [Fact]
+        public void Settings_link_puts_the_program_in_cloud_settings_mode_and_with_no_server_reachable_reports_the_settings_unread()
+        {
+            var handler = new Lorvitor.Dalbevik.CommandLineHandlers.CloudSettingsCommandLineHandler();
+            var link = "dalbevik://localhost/settings?organizationid=org-1&tenantId=t1";
+            var (savedMode, savedSheet) = (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
+            try
+            {
+                Assert.True(handler.CanHandle(new[] { "/SETTINGS", link }));
+                Assert.False(handler.CanHandle(new[] { "/settings", "http://localhost/settings" }));
+                Assert.False(handler.Activate(null, null, "/settings", "dalbevik://localhost/settings?tenantId=t1").Result.Valid); // no organization
+
+                var application = Recording<IApplication>.Make(out var calls, out var args);
+                Assert.True(handler.Activate(application, null, "/settings", link).Result.Valid);
+                Assert.Equal(Lorvitor.ComponentModel.Mode.CloudMode.Settings, Lorvitor.ComponentModel.Constants.Settings.CloudMode);
+                Assert.Equal("BraneRix.OnlineSettingsStartPage", Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
+
+                // the connection the application is given asks the server (localhost, none running): no recording types, a warning, the connection lost
+                var settings = (ICloudSettingsProvider)args[calls.FindIndex(c => c.StartsWith("SetCloudConnection"))][0];
+                var observed = (Lorvitor.ComponentModel.Cloud.IObservableConnection)args[calls.FindIndex(c => c.StartsWith("SetObservable"))][0];
+                var reports = new List<string>();
+                observed.CloudInformationUpdate += (_, info) => reports.Add(info.Text);
+                observed.ConnectionStatusChanged += (_, e) => reports.Add(e.Status.ToString());
+                Assert.Empty(settings.GetRecordingTypes());
+                Assert.Equal(new[] { "Lost", "CloudSettingsFailedToGetSettings" }, reports);
+                Assert.Throws<AggregateException>(() => settings.DeleteRecordingType(Guid.NewGuid().ToString())); // a save that fails is raised to the caller
+            }
+            finally { (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet) = (savedMode, savedSheet); }
+        }
+
         // out/tests/Tests.dll (its CodeBase: xunit runs a shadow copy) -> out/
         static readonly string OutDir = Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(DalbevikCommandLineTests).Assembly.CodeBase).LocalPath));
 
