@@ -1,4 +1,5 @@
-// Written for this build (from its callers: 009's GrpcDeviceConfigurationClient and 116's LorvitorCloudExtensions).
+// Written for this build (from its callers: 009's GrpcDeviceConfigurationClient and 116's LorvitorCloudExtensions and
+// Contract/ConfigurationInfo.cs).
 // The messages and the service client of device_config.proto, whose protoc output came with no part but its
 // DeviceConfigReflection and RecordingTypeUpdate (left out: their descriptor's type list needs every message of the
 // file as a protoc class). Plain classes with the fields the callers use (names and field order from the
@@ -113,6 +114,8 @@ namespace Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceConfig
         public bool HasStringValue => _value is string;
         public bool BoolValue { get => _value is bool b && b; set => _value = value; }
         public bool HasBoolValue => _value is bool;
+        public ValueOneofCase ValueCase => _value is string ? ValueOneofCase.StringValue : _value is bool ? ValueOneofCase.BoolValue : ValueOneofCase.None;
+        public enum ValueOneofCase { None = 0, StringValue = 1, BoolValue = 2 }
     }
 
     public class Channel

@@ -1,6 +1,6 @@
-// Written for this build (from its caller: 116's LorvitorCloudExtensions.ToDomain(PatientInfo)). The patient message
-// of the recording server's gRPC contract, whose protoc output came with no part: a plain class with the fields the
-// caller reads (the date of birth is protobuf's Timestamp, unset when null).
+// Written for this build (from its callers: 116's LorvitorCloudExtensions.ToDomain(PatientInfo) and Contract/PatientInfo.cs).
+// The patient message of the recording server's gRPC contract, whose protoc output came with no part: a plain class
+// with the fields the callers read (the date of birth is protobuf's Timestamp, unset when null).
 using Google.Protobuf.WellKnownTypes;
 
 namespace Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo
@@ -15,5 +15,7 @@ namespace Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo
         public double Height { get; set; }
         public double Weight { get; set; }
         public Timestamp DateOfBirth { get; set; }
+        public double Bmi { get; set; }
+        public string RecordingId { get; set; } = "";
     }
 }
