@@ -1,5 +1,5 @@
 // Written for this build (from its callers: 116's DeviceInfoExtensions.ToDomain(Devices) in ExtensionHelpers.cs and
-// 009's GrpcRecordingClient). The devices of a recording, a message of the recording server's gRPC contract whose
+// 009's GrpcRecordingClient, left out). The devices of a recording, a message of the recording server's gRPC contract whose
 // protoc output came with no part: plain classes with the fields the callers read; the firmware version is
 // optional, so it keeps protobuf's Has* meaning.
 using System;
