@@ -216,7 +216,7 @@ namespace Lorvitor.ParameterLibrary.Core
          if (match.Success)
          {
             filterDef = Regex.Replace(filterDef, pattern, string.Empty);
-            string methodDefExpr = match.Value; // ToExpression reads the restriction with its "Restrict(...)" around it (the inner text alone gave null; mended for FilterParameters)
+            string methodDefExpr = match.Value; // ToExpression reads the restriction with its "Restrict(...)" around it
             expression = TypeBasedFilter.ToExpression(type, ref methodDefExpr);
          }
 
