@@ -717,6 +717,11 @@ namespace Lorvitor.ApplicationModel
                         flag = true;
                     }
                 }
+                catch (PlatformNotSupportedException)
+                {
+                    // Mono: no access rules on this host; Windows reads them for an existing file
+                    flag = true;
+                }
             }
             return flag;
         }
