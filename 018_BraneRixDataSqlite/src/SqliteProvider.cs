@@ -4,9 +4,9 @@ using System.Runtime.CompilerServices;
 namespace BraneRix.Data.Sqlite
 {
     /// <summary>
-    /// Hands Microsoft.Data.Sqlite its native SQLite (e_sqlite3 from SQLitePCLRaw.lib.e_sqlite3) once,
+    /// Hands Microsoft.Data.Sqlite its native SQLite (sqlite3mc, SQLite with encryption, from SQLite3MC.PCLRaw.lib) once,
     /// when this assembly loads, as the SQLitePCLRaw "bundle" packages do; the bundle for .NET
-    /// Framework is not served, so the provider is set here.
+    /// Framework sets it only when Microsoft.Data.Sqlite first loads, so the provider is set here too.
     /// </summary>
     internal static class SqliteProvider
     {
@@ -17,7 +17,7 @@ namespace BraneRix.Data.Sqlite
             // every other class of this assembly.
             try
             {
-                SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_e_sqlite3());
+                SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_sqlite3mc());
             }
             catch (DllNotFoundException)
             {

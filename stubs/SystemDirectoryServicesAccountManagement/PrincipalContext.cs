@@ -1,5 +1,7 @@
 // Stand-in (Mono only) for System.DirectoryServices.AccountManagement: the members 130's UserValidator calls. No domain or
-// machine account store can be asked here, so a sign-in is never validated: ValidateCredentials always answers false.
+// machine account store can be asked here (a sign-in service, not rebuilt): ValidateCredentials accepts only the one user and
+// password that the environment variables DALBEVIK_SIGNIN_USER and DALBEVIK_SIGNIN_PASSWORD name, in any context, and
+// refuses every other sign-in (all of them when the variables are not set).
 using System;
 
 namespace System.DirectoryServices.AccountManagement
@@ -28,7 +30,13 @@ namespace System.DirectoryServices.AccountManagement
         {
         }
 
-        public bool ValidateCredentials(string userName, string password, ContextOptions options) => false;
+        public bool ValidateCredentials(string userName, string password, ContextOptions options)
+        {
+            string user = Environment.GetEnvironmentVariable("DALBEVIK_SIGNIN_USER");
+            string pass = Environment.GetEnvironmentVariable("DALBEVIK_SIGNIN_PASSWORD");
+            return !string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(pass)
+                && string.Equals(userName, user, StringComparison.OrdinalIgnoreCase) && password == pass;
+        }
 
         public void Dispose()
         {
