@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using BraneRix.DataEngine;
+using BraneRix.UI.Core;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.Dalbevik.Commands;
+using Lorvitor.PriraRa;
+using Lorvitor.ScoringEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The main window's commands (130's WorkspaceWindow creates them in its workspace setup and adds them to the workspace's
+    // CommandManager), run on the program's own Application (155) and Workspace as the manager runs them (Add, then Invoke).
+    // What the window or a plugin hands in (the recording browser, IAppService, dialogs, sheets) is a stand-in that logs
+    // every call (test only); a command that needs the window (IAppService) is checked up to that call.
+    public class MainWindowCommandsTests
+    {
+        // logs "Name(arg,...)" (a stand-in argument as "stand"), answers by name, casts to any interface
+        class Stand : RealProxy, IRemotingTypeInfo
+        {
+            readonly List<string> _log;
+            readonly Dictionary<string, object> _answers;
+            Stand(Type type, List<string> log, Dictionary<string, object> answers) : base(type) { _log = log; _answers = answers; }
+            public static T Of<T>(List<string> log, Dictionary<string, object> answers = null) =>
+                (T)new Stand(typeof(T), log, answers ?? new Dictionary<string, object>()).GetTransparentProxy();
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type type, object o) => type.IsInterface;
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                _log.Add(call.MethodName + "(" + string.Join(",", call.InArgs.Select(a => RemotingServices.IsTransparentProxy(a) ? "stand" : a)) + ")");
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                if (!_answers.TryGetValue(call.MethodName, out var result) && type.IsValueType && type != typeof(void))
+                    result = Activator.CreateInstance(type);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        // a recording written by the program's own writer (111), as its scanner finds it
+        static IScanResult Recording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "dalbevik-cmds-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, HASH = "rec-1" };
+            var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(Start);
+            signal.ActiveSession.Write(Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
+            signal.ActiveSession.Close();
+            signal.Dispose();
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            return scan;
+        }
+
+        // the window is the workspace's dispatcher (its BeginInvoke runs the commands' UpdateUI on the UI thread): here at once
+        class Dispatcher : IDispatcher
+        {
+            public object Invoke(Delegate method) => method.DynamicInvoke();
+            public object Invoke(Delegate method, object[] args) => method.DynamicInvoke(args);
+            public IAsyncResult BeginInvoke(Delegate method) { method.DynamicInvoke(); return null; }
+            public IAsyncResult BeginInvoke(Delegate method, object[] args) { method.DynamicInvoke(args); return null; }
+        }
+
+        static Workspace NewWorkspace()
+        {
+            var workspace = new Workspace(false, new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
+            workspace.AddService(typeof(IDispatcher), new Dispatcher());
+            return workspace;
+        }
+
+        static T Run<T>(Workspace workspace, T command) where T : Command
+        {
+            workspace.CommandManager.Add(command);
+            command.Invoke().Wait();
+            return command;
+        }
+
+        [Fact]
+        public void File_commands_open_a_browsed_recording_hand_its_export_to_the_dialog_and_close_through_the_window()
+        {
+            var log = new List<string>();
+            var workspace = NewWorkspace();
+            var scan = Recording();
+            workspace.AddService(typeof(IRecordingBrowser), Stand.Of<IRecordingBrowser>(log, new Dictionary<string, object> { ["BrowseForRecording"] = scan }));
+            Run(workspace, new OpenRecordingCommand(new ToolStripMenuItem()));
+            Assert.True(workspace.IsLoaded);
+            Assert.Equal("Thorax", workspace.Recording.Signals[0].Info.Label);
+
+            workspace.AddService(typeof(IDialogs), Stand.Of<IDialogs>(log, new Dictionary<string, object> { ["Show"] = DialogResult.Cancel }));
+            Run(workspace, new ExportRecordingCommand(new ToolStripMenuItem()));
+
+            workspace.AddService(typeof(IAppService), Stand.Of<IAppService>(log));
+            var close = new CloseRecordingCommand(new ToolStripMenuItem(), new ToolStripButton(), new ToolStripButton());
+            Run(workspace, close);
+            Assert.Equal(new[] { "BrowseForRecording()", "Show(RecordingExport,BraneRix.UI.Forms.Dialogs.ExportBridge)",
+                "AskUserForStudyType()", "get_ExitOnRecordingClose()", "CloseRecordingAndCreateNew()" }, log);
+            Assert.True(close.Enabled);
+
+            // import is offered only for a loaded recording with an open sheet (its dialogs are the window's)
+            var import = new ImportRecordingCommand(new ToolStripMenuItem());
+            workspace.CommandManager.Add(import);
+            import.UpdateUI();
+            Assert.False(import.Enabled);
+            workspace.ActiveSheet = Sheet(log);
+            import.UpdateUI();
+            Assert.True(import.Enabled);
+        }
+
+        // a signal sheet (a plugin's, in the program) that logs every call
+        static ISignalSheet Sheet(List<string> log, Dictionary<string, object> answers = null) => Stand.Of<ISignalSheet>(log, answers);
+
+        static Workspace WithSheet(List<string> log, Dictionary<string, object> answers)
+        {
+            var workspace = NewWorkspace();
+            workspace.AddService(typeof(IRecordingBrowser), Stand.Of<IRecordingBrowser>(new List<string>(), new Dictionary<string, object> { ["BrowseForRecording"] = Recording() }));
+            Run(workspace, new OpenRecordingCommand(new ToolStripMenuItem()));
+            answers = answers ?? new Dictionary<string, object>();
+            answers["get_Workspace"] = workspace;
+            answers["get_IsLoaded"] = true;
+            var sheet = Sheet(log, answers);
+            workspace.Sheets.Add(sheet, true);
+            workspace.ActiveSheet = sheet; // the window activates the sheet of the chosen tab
+            log.Clear();
+            return workspace;
+        }
+
+        // the menu opened on a shown window (as a user opens it), its item clicked, the menu closed
+        static Form Open(ToolStripDropDownItem menu)
+        {
+            var form = new Form();
+            var strip = new MenuStrip();
+            form.Controls.Add(strip);
+            strip.Items.Add(menu);
+            form.Show();
+            menu.ShowDropDown();
+            return form;
+        }
+
+        static void Choose(ToolStripDropDownItem menu, int item)
+        {
+            var form = Open(menu);
+            menu.DropDownItems[item].PerformClick();
+            menu.HideDropDown();
+            form.Close();
+        }
+
+        [Fact]
+        public void Sheet_commands_add_a_new_sheet_from_its_template_list_the_layouts_and_print()
+        {
+            var log = new List<string>();
+            var workspace = WithSheet(log, new Dictionary<string, object> { ["get_CanPrint"] = true });
+            var id = Guid.NewGuid();
+            var newSheet = Sheet(new List<string>());
+            workspace.Application.Templates.AddDefaultTemplate(Stand.Of<ISheetTemplate>(log, new Dictionary<string, object>
+                { ["get_IsSystem"] = true, ["get_ID"] = id, ["get_Name"] = "PSG", ["CreateSheet"] = newSheet }));
+            var menu = new ToolStripMenuItem();
+            Run(workspace, new NewSheetCommand(menu));
+            Choose(menu, 0);
+            Assert.Contains(workspace.Sheets, sheet => ReferenceEquals(sheet, newSheet));
+            Assert.Contains("CreateSheet(BraneRix.UI.Core.Workspace)", log);
+
+            log.Clear();
+            var layouts = new ToolStripDropDownButton();
+            Run(workspace, new LayoutDropDownCommand(layouts, new ToolStripSeparator()));
+            Open(layouts).Close();
+            Assert.Contains(log, c => c.StartsWith("AddContextMenuItems("));
+            Assert.True(layouts.Enabled);
+
+            Run(workspace, new PrintSheetCommand(new ToolStripMenuItem()));
+            Assert.Contains("Print()", log);
+        }
+
+        [Fact]
+        public void Scaling_commands_scale_the_signals_in_one_undo_step_and_change_the_active_signals_pen()
+        {
+            var log = new List<string>();
+            var canvas = Stand.Of<ISignalCanvas>(log, new Dictionary<string, object> { ["GetView"] = Stand.Of<ISignalView>(log) });
+            var signal = Stand.Of<ISignal>(new List<string>());
+            var workspace = WithSheet(log, new Dictionary<string, object> { ["get_SignalCanvas"] = canvas, ["get_ActiveSignal"] = signal, ["get_Signals"] = new[] { signal } });
+            var app = new List<string>();
+            workspace.AddService(typeof(IAppService), Stand.Of<IAppService>(app));
+            Run(workspace, new BraneRix.Viewer.ScaleSignalsCommand(new ToolStripMenuItem(), new ToolStripButton()));
+            Run(workspace, new IncreaseSignalScalingCommand(new ToolStripMenuItem()));
+            Run(workspace, new DecreaseSignalScalingCommand(new ToolStripMenuItem()));
+            Assert.Equal(new[] { "ScaleSignals()", "DecreasePenDeflation()", "IncresePenDeflation()" },
+                log.Where(c => c == "ScaleSignals()" || c.EndsWith("PenDeflation()")));
+            Assert.Equal(new[] { "ScaleAllSignalsInProgress(stand)" }, app);
+        }
+
+        [Fact]
+        public void Playback_commands_set_the_active_sheets_play_mode()
+        {
+            var log = new List<string>();
+            var workspace = WithSheet(log, null);
+            Run(workspace, new PlayFastCommand(workspace, new ToolStripButton()));
+            Run(workspace, new PlayRealTimeCommand(workspace, new ToolStripButton()));
+            Run(workspace, new StopPlayingCommand(workspace, new ToolStripMenuItem()));
+            Assert.Equal(new[] { "set_PlayBackMode(PlayFast)", "set_PlayBackMode(PlayRealTime)", "set_PlayBackMode(Stopped)" },
+                log.Where(c => c.StartsWith("set_PlayBackMode")));
+        }
+
+        [Fact]
+        public void Edit_commands_undo_and_redo_on_the_active_sheet_when_it_has_something_to_undo()
+        {
+            var log = new List<string>();
+            var workspace = WithSheet(log, new Dictionary<string, object> { ["get_UndoAvailable"] = true, ["get_RedoAvailable"] = false });
+            // a marker scored on the open recording is the undo step the action manager holds
+            ScoreActionWrapper.Add(workspace, new Marker(new Period(Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+            var undo = Run(workspace, new UndoCommand(new ToolStripMenuItem(), new ToolStripButton(), new ToolStripSeparator(), workspace));
+            var redo = Run(workspace, new RedoCommand(new ToolStripMenuItem(), new ToolStripButton(), workspace));
+            Assert.Contains("UndoAction()", log);
+            Assert.Contains("RedoAction()", log);
+            Assert.True(undo.Enabled);
+            Assert.EndsWith(" " + workspace.ActionManager.UndoDescription, undo.Text);
+            Assert.False(redo.Enabled);
+        }
+
+        [Fact]
+        public void Scoring_command_toggles_single_click_scoring_on_the_active_signal_sheet()
+        {
+            var log = new List<string>();
+            var workspace = WithSheet(log, null);
+            Run(workspace, new BraneRix.Viewer.SingleClickScoringCommand(new ToolStripButton()));
+            Assert.Contains("set_SingleClickScoring(True)", log);
+        }
+
+        [Fact]
+        public void Tools_menu_lists_the_applications_tool_plugins_and_runs_the_chosen_one_on_the_workspace()
+        {
+            // behind the licence check: the application's plugins hold a tool (unlicensed, Register would refuse it)
+            var log = new List<string>();
+            var tool = Stand.Of<IToolPlugin>(log, new Dictionary<string, object>
+                { ["get_Type"] = PluginType.Tool, ["get_Name"] = "Rescore", ["get_ID"] = "tool-1", ["get_Licensing"] = LicensingStatus.NoneRequired });
+            var app = Stand.Of<IApplication>(new List<string>(), new Dictionary<string, object> { ["get_Plugins"] = new AppPlugins(new IPlugin[] { tool }) });
+            var workspace = new Workspace(false, app);
+            workspace.AddService(typeof(IDispatcher), new Dispatcher());
+            var menu = new ToolStripMenuItem();
+            var anchor = new ToolStripSeparator();
+            menu.DropDownItems.Add(anchor);
+            Run(workspace, new BraneRix.Viewer.RunToolCommand(menu, anchor));
+            Choose(menu, 1);
+            Assert.Equal("Rescore", menu.DropDownItems[1].Text);
+            Assert.Contains("RunTool(BraneRix.UI.Core.Workspace,False)", log);
+        }
+    }
+}
