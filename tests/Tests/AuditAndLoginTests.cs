@@ -1,32 +1,52 @@
 using System;
 using System.IO;
-using System.Threading.Tasks;
+using System.Reflection;
+using System.Windows.Forms;
 using BraneRix.Viewer;
 using log4net;
 using log4net.Repository.Hierarchy;
 using Lorvitor.Dalbevik.Auditing;
+using Lorvitor.Dalbevik.Dialogs;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace Tests
 {
-    // The start's login (130's UserValidator, as UserLoginForm calls it) over the sign-in stand-in, and the audit log
+    // The start's login (130's UserLoginForm over its UserValidator, as Program.AuthenticateUser joins them) over the sign-in stand-in, and the audit log
     // (130's SqlAppender) in its password-protected SQLite file.
     public class AuditAndLoginTests
     {
+        // the login form signs in as the user types it, and answers as the program's start reads it (OK, else its error shown)
+        static bool SignIn(string user, string password)
+        {
+            var validator = new UserValidator();
+            var (domain, current) = validator.FindUserCandidate();
+            using (var form = new UserLoginForm(domain, current, validator.CheckUserCredentials))
+            {
+                T Field<T>(string name) => (T)typeof(UserLoginForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                form.Show();
+                Field<TextBox>("_userNameTextBox").Text = user ?? domain + @"\" + current;
+                Field<TextBox>("_passwordTextBox").Text = password;
+                Field<Button>("_signInButton").PerformClick();
+                var error = Field<Label>("_errorLabel");
+                for (var until = DateTime.Now.AddSeconds(20); form.DialogResult != DialogResult.OK && !error.Visible && DateTime.Now < until;)
+                    System.Windows.Forms.Application.DoEvents();
+                Assert.NotEqual(form.DialogResult == DialogResult.OK, error.Visible);
+                return form.DialogResult == DialogResult.OK;
+            }
+        }
+
         [Fact]
-        public async Task Login_accepts_the_stand_ins_user_and_refuses_a_wrong_password()
+        public void Login_accepts_the_stand_ins_user_and_refuses_a_wrong_password()
         {
             // the stand-in accepts the one user and password its variables name; the validator also wants the signed-in user
             Environment.SetEnvironmentVariable("DALBEVIK_SIGNIN_USER", Environment.UserName);
             Environment.SetEnvironmentVariable("DALBEVIK_SIGNIN_PASSWORD", "s3cret");
             try
             {
-                var validator = new UserValidator();
-                var (domain, user) = validator.FindUserCandidate();
-                Assert.True(await validator.CheckUserCredentials(domain + @"\" + user, "s3cret"));
-                Assert.False(await validator.CheckUserCredentials(domain + @"\" + user, "wrong"));
-                Assert.False(await validator.CheckUserCredentials(@"x\someone-else", "s3cret"));
+                Assert.True(SignIn(null, "s3cret"));
+                Assert.False(SignIn(null, "wrong"));
+                Assert.False(SignIn(@"x\someone-else", "s3cret"));
             }
             finally
             {
