@@ -5,7 +5,7 @@ namespace BraneRix.ComponentModel
 	/// <summary>
 	/// Represents a plugin that provides a signal export facility.
 	/// </summary>
-	public abstract class RecordingExportPlugin : IRecordingExportPlugin
+	public abstract class RecordingExportPlugin : IRecordingExportPlugin, Lorvitor.ComponentModel.IPlugin
 	{
 		/// <summary>
 		/// Backing store for Status; this base class only stores the value and never reads or
@@ -194,5 +194,11 @@ namespace BraneRix.ComponentModel
 			// Zero is the default when a derived plugin gives no size estimate.
 			return 0;
 		}
+
+		// The newer IPlugin (086), which the program's loader (PluginLoader) looks for: both status enums
+		// list the same names in the same order.
+		Lorvitor.ComponentModel.PluginType Lorvitor.ComponentModel.IPlugin.Type => Lorvitor.ComponentModel.PluginType.RecordingExport;
+		Lorvitor.ComponentModel.LicensingStatus Lorvitor.ComponentModel.IPlugin.Licensing => (Lorvitor.ComponentModel.LicensingStatus) Licensing;
+		Lorvitor.ComponentModel.PluginStatus Lorvitor.ComponentModel.IPlugin.Status { get => (Lorvitor.ComponentModel.PluginStatus) Status; set => Status = (PluginStatus) value; }
 	}
 }

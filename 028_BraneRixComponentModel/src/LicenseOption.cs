@@ -62,6 +62,11 @@ namespace BraneRix.ComponentModel
         Acquisition = 52,
 
         /// <summary>Marks that the license is valid for the research variant of the application (name 130's Program uses)</summary>
-        ApplicationResearchVariant = 53
+        ApplicationResearchVariant = 53,
+
+        /// <summary>EDF import, EDF export and the basic option (names 134's LicenseChecker uses; values chosen)</summary>
+        EdfImport = 60,
+        EdfExport = 61,
+        Basic = 62
     }
 }

@@ -27,6 +27,8 @@ namespace Lorvitor.ComponentModel
 		SignalLabeling = 1 << 11,
 		AllowsMultiplePeriods = 1 << 12,
 		AllowsMultipleSignals = 1 << 13,
-		DerivedSignalsOnly = 1 << 14 // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
+		DerivedSignalsOnly = 1 << 14, // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
+		Period = 1 << 15, // named by 134's EDF export plugins: the export takes a period
+		Subject = 1 << 16 // named by 134's EDF export plugins: the export writes the subject's details
 	}
 }

@@ -1,5 +1,4 @@
 using Lorvitor.ComponentModel;
-using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.DataEngine.EDFFileFormat;
 using System;
@@ -18,6 +17,18 @@ internal sealed class EdfAnnotationSignal : EDFSignalInfo
     private readonly double epochLengthInSeconds;    
 
     #endregion
+
+    /// <summary>
+    /// The EDF+ annotation signal ("EDF Annotations") of an export: its markers in time order, written record by
+    /// record from the recording's start, each record epochLengthInSeconds long.
+    /// </summary>
+    public EdfAnnotationSignal(Marker[] markers, DateTime recordingStartTime, double epochLengthInSeconds, int samplesPerRecord)
+        : base(EDFConstants.EdfAnnotationsLabel, string.Empty, string.Empty, -1, 1, -32768, 32767, string.Empty, samplesPerRecord, string.Empty, double.NaN, double.NaN)
+    {
+        arrayMarkers = markers;
+        this.recordingStartTime = recordingStartTime;
+        this.epochLengthInSeconds = epochLengthInSeconds;
+    }
 
     public int GetByteCapacity()
     {
@@ -59,8 +70,8 @@ internal sealed class EdfAnnotationSignal : EDFSignalInfo
 
     private string GetMarkerString(TimeSpan epochStartTimeSpan)
     {
-        // The record's onset followed by two char-20 separators.
-        return ToEdfSeconds(epochStartTimeSpan) + new string((char)20, 2);
+        // The record's onset followed by two char-20 separators, the list ended by a NUL.
+        return ToEdfSeconds(epochStartTimeSpan) + new string((char)20, 2) + EDFConstants.TalSeperator;
     }
 
     public TimeSpan? GetNextOnset()
@@ -106,8 +117,8 @@ internal sealed class EdfAnnotationSignal : EDFSignalInfo
             nextScoringString += (char)21 + scoringPeriod.TotalSeconds.ToString("F6").Replace(',', '.');
         }
 
-        // Onset, optional duration, then the key, each part closed by char 20.
-        return nextScoringString + (char)20 + nextScoring.Key.ToString() + (char)20;
+        // Onset, optional duration, then the key, each part closed by char 20, the list ended by a NUL.
+        return nextScoringString + (char)20 + nextScoring.Key.ToString() + (char)20 + EDFConstants.TalSeperator;
     }
 
     private Marker GetNextValidScoring()

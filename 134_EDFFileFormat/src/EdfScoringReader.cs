@@ -4,17 +4,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
-using Lorvitor.FileFormat;
 using Lorvitor.ScoringEngine.Core;
 using Lorvitor.ScoringEngine.Groups;
-using Lorvitor.SignalProcessing;
-using Lorvitor.SignalProcessing.Recordings;
 using Lorvitor.SystemUtilities;
-using Lorvitor.UnitConversion;
 using BraneRix.DataEngine.Mapping;
 using System.Xml.Serialization;
 using BraneRix.DataEngine.EDFFileFormat;
-using BraneRix.DataEngine.Properties;
+using BraneRix.DataEngine.EDFFileFormat.Properties;
 using log4net;
 
 /// <summary>
@@ -45,7 +41,7 @@ internal sealed class EdfScoringReader : IScoringReader
         var key = new ScoringKey(
             ScoringKeyProvider.GetPluginId(),
             "POS",
-            ScoringType.ManualStaging);
+            ScoringType.Manual);
 
         var container = new MarkerContainer();
         var results = new ScoringLoadResults();

@@ -1,5 +1,5 @@
 using System.IO;
-using BraneRix.DataEngine.Properties;
+using BraneRix.DataEngine.EDFFileFormat.Properties;
 using BraneRix.DataEngine.EDFFileFormat;
 using Lorvitor.SystemUtilities.Extensions;
 using Lorvitor.SystemUtilities;

@@ -392,7 +392,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
             {
                 return GenderType.Female;
             }
-            return GenderType.NotSet;
+            return GenderType.Unknown;
         }
 
         #endregion

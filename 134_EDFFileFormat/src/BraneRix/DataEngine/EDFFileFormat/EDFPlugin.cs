@@ -23,11 +23,11 @@ namespace BraneRix.DataEngine.EDFFileFormat
                 // handle license check and status
                 if (BraneRixConstants.IsEnabled == false)
                 {
-                    return LicensingStatus.NotLicensed;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
                 else
                 {
-                    return LicensingStatus.Licensed;
+                    return LicensingStatus.HasValidLicense;
                 }
             }
         }

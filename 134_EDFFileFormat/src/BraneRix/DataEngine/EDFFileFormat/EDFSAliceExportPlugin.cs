@@ -12,7 +12,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
     {
         public override RecordingExportCaps Caps
         {
-            get {return RecordingExportCaps.Signal | RecordingExportCaps.Period | RecordingExportCaps.Scorings | RecordingExportCaps.Subject;}
+            get {return RecordingExportCaps.Signals | RecordingExportCaps.Period | RecordingExportCaps.ScoringMarkers | RecordingExportCaps.Subject;}
         }
 
         public override IRecordingExport CreateExport()

@@ -7,7 +7,6 @@ using log4net;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using BraneRix.Licensing;
-using Lorvitor.SignalProcessing;
 using Lorvitor.SystemUtilities;
 using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.DataEngine.Mapping;
@@ -38,7 +37,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
         {
             AddFiles(filenames);
             // The score reader gets the full file list, so scorings from every part are read.
-            _scoreReader = new EDFScoreReader(filenames);
+            _scoreReader = new EdfScoringReader(filenames);
             // Blocks on the async loader inside the constructor. The file header is read now, so
             // RecordingStart is set before SetRecordingId runs.
             _recordingInfo.SubjectInfo = OnLoadSubjectInfo().Result;
@@ -163,7 +162,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
                     MergeSignals(signals, loadableSignals);
                 }
             }
-            scorings.Load(_scoreReader);
+            scorings.Load(_scoreReader, System.Threading.CancellationToken.None);
         }
 
         /// <summary>
@@ -223,7 +222,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
                     var type = SignalMarkerMapper.Instance.MapSignalType(st, Lorvitor.CommonStrings.LorvitorNames.Recodaq);
                     ChannelTemplate t = new ChannelTemplate()
                     {
-                        Format = DataFormat.ShortInt,
+                        Format = DataFormat.Int16,
                         Scale = info.UnitScaling * info.Gain,
                         Offset = 0d,
                         SamplingRate = header.Duration > 0 ? info.NumberOfSamplesInDataRecord / header.Duration : 0,
@@ -276,7 +275,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
                 return;
             }
 
-            _recordingInfo.RecID = _recordingInfo.Storage.RecordingName + "_" + fi.Length + Path.GetExtension(_recordingInfo.Storage.FullPath);
+            _recordingInfo.RecID = _recordingInfo.Storage.RecordingName + "_" + fi.Length + System.IO.Path.GetExtension(_recordingInfo.Storage.FullPath);
         }
     }
 }

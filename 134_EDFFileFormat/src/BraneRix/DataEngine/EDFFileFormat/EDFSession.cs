@@ -34,7 +34,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
 
         private readonly object _samplelock = new object();
 
-        public override double[] ReadSamples(long index, long length, ReadOptions options = null)
+        public override double[] ReadSamples(long index, long length, ReadOptions options = default)
         {
             lock (_samplelock)
             {

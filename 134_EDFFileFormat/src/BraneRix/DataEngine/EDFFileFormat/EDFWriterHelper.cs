@@ -50,6 +50,18 @@ namespace BraneRix.DataEngine.EDFFileFormat
         }
 
         /// <summary>
+        /// EDF header fields are plain ASCII: characters outside 32..126 become '_'.
+        /// </summary>
+        public static string SanitizeLabel(string label)
+        {
+            var chars = (label ?? string.Empty).ToCharArray();
+            for (int i = 0; i < chars.Length; i++)
+                if (chars[i] < ' ' || chars[i] > '~')
+                    chars[i] = '_';
+            return new string(chars);
+        }
+
+        /// <summary>
         /// Writes an empty string.
         /// </summary>
         /// <param name="writer">The writer.</param>
