@@ -1,3 +1,4 @@
+using Constants = Lorvitor.ComponentModel.Constants;
 using System;
 using Lorvitor.ComponentModel;
 using Lorvitor.DataManagement;

@@ -61,6 +61,13 @@ namespace Lorvitor.ComponentModel.Constants
 		SixHours = 6 * 3600
 	}
 
+	/// <summary>139's SqliteRecording.Type: a workspace database is the native format (028's NativeFileFormatName, which 020's
+	/// CompositeScanner drops when standalone natives are not allowed).</summary>
+	public static class Workspace
+	{
+		public const string DataType = "Native";
+	}
+
 	public static class Files
 	{
 		public const string BackupDatabaseFileName = "Backup.ndb";
@@ -74,6 +81,8 @@ namespace Lorvitor.ComponentModel.Constants
 		public const string HostApplicationFileWoutR2Extension = ".nif";
 		/// <summary>A recording's workspace database: 086's RecordingStorage.OriginalWorkspacePath is "&lt;name&gt;.ndb".</summary>
 		public const string WorkspaceDataFilePattern = "*.ndb";
+		/// <summary>The workspace database's extension (139's SqlitePlugin.FileType), as in the pattern above.</summary>
+		public const string WorkspaceDataExtension = ".ndb";
 		/// <summary>Chosen (no part gives it): the workspace's state database beside the header, matched by the pattern above.</summary>
 		public const string WorkspaceStateFile = "WorkspaceState.ndb";
 		/// <summary>Chosen (no part gives it): a study archived into one file, as 014's cloud connector keeps a study ("abc.zip").</summary>

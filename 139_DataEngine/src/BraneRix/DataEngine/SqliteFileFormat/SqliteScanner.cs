@@ -1,3 +1,4 @@
+using Constants = Lorvitor.ComponentModel.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +67,13 @@ namespace BraneRix.DataEngine.SqliteFileFormat
     public class SqliteScanner : IWorkspaceDataScanner
     {
         /// <summary>
+        /// Written for this build (the calls named it on IWorkspaceDataScanner, where net48 allows no static member):
+        /// keeps only main workspace files ("name.ndb"), not backup or temporary copies ("name.ndb.bak", "name.ndb.tmp").
+        /// </summary>
+        private static readonly System.Text.RegularExpressions.Regex WorkspaceDataFileRegex =
+            new System.Text.RegularExpressions.Regex(@"\.ndb$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        /// <summary>
         /// The scanner holds no state, so one instance can scan any number of paths.
         /// </summary>
         public SqliteScanner()
@@ -91,7 +99,7 @@ namespace BraneRix.DataEngine.SqliteFileFormat
             // This will filter out .back up workspace files and .tmp processing files
             // This is needed because multiple files will appear in the directory when exporting or using a temp workspace
             // Only the main .sqlite files should be scanned
-            filteredFiles.RemoveAll(filePath => !IWorkspaceDataScanner.WorkspaceDataFileRegex.IsMatch(filePath));
+            filteredFiles.RemoveAll(filePath => !WorkspaceDataFileRegex.IsMatch(filePath));
             // Each remaining file becomes its own recording, keyed by the scanned folder and the
             // file name without extension.
             foreach (string file in filteredFiles)
@@ -142,7 +150,7 @@ namespace BraneRix.DataEngine.SqliteFileFormat
             List<string> filteredFiles = Directory.GetFiles(directory, name + Constants.Files.WorkspaceDataExtension + "*").ToList();
             // The trailing wildcard also picks up backup and temp copies of the same recording,
             // and this drops them again.
-            filteredFiles.RemoveAll(filePath => !IWorkspaceDataScanner.WorkspaceDataFileRegex.IsMatch(filePath));
+            filteredFiles.RemoveAll(filePath => !WorkspaceDataFileRegex.IsMatch(filePath));
 
             // The file name is the recording name
             List<IScanResult> results = new List<IScanResult>();
