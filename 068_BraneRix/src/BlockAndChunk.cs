@@ -177,16 +177,12 @@ sealed class ChannelSegment : Garrezo.WaveformFile.TimeSegment
     /// <summary>
     /// Channel that this segment belongs to.
     /// </summary>
-    public long ChannelId
-    {
-        get { return channelId; }
-        set { channelId = value; }
-    }
+    public long ChannelId() => channelId;
 
-    public long DataOffset
-    {
-        get { return dataOffset; }
-        set { dataOffset = value; }
-    }
+    public void ChannelId(long value) => channelId = value;
+
+    public long DataOffset() => dataOffset;
+
+    public void DataOffset(long value) => dataOffset = value;
 
 }

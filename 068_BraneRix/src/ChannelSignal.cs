@@ -1,7 +1,7 @@
 using System;
 
 using BraneRix.DataEngine.Garrezo2FileFormat;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
 using Garrezo.WaveformFile;
 
@@ -23,7 +23,7 @@ sealed class ChannelSignal : Signal
     #endregion
 
     public ChannelSignal(long digitizerChannelId, ChannelSignalInfo channelInfo, object readLock)
-        : base(DataType.Continuous, channelInfo.Source, channelInfo.Name, channelInfo.TimeZone, (int)digitizerChannelId)
+        : base(new ChannelTemplate { Type = new SignalType(channelInfo.Name), Label = channelInfo.Name, Source = channelInfo.Source, Unit = channelInfo.Units, Scale = channelInfo.Scale })
     {
         _readLock = readLock;
         _channelId = digitizerChannelId;
@@ -69,7 +69,10 @@ sealed class ChannelSignal : Signal
 
     #region Overrides
 
-    public override string Name
+    // The old signal base took the channel id as the signal's Id (the scan result finds a channel's signal by it).
+    public long Id => _channelId;
+
+    public string Name
     {
         get
         {
@@ -77,12 +80,12 @@ sealed class ChannelSignal : Signal
         }
     }
 
-    public override double PhysicalMaximum
+    public double PhysicalMaximum
     {
         get { return _physicalMaximum; }
     }
 
-    public override double PhysicalMinimum
+    public double PhysicalMinimum
     {
         get { return _physicalMinimum; }
     }

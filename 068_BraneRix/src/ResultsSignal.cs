@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using BraneRix.DataEngine.Garrezo2FileFormat;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
 using Garrezo.WaveformFile;
 
@@ -13,7 +13,7 @@ sealed class ResultsSignal : Signal
     KeyValuePair<Period, float>[] _periods;
 
     public ResultsSignal(Garrezo2ResultsChannelContextInfo parameter, KeyValuePair<Period, float>[] periods, TimeZoneInfo timeZone)
-        : base(DataType.Continuous, string.Format("{0}:{1}", parameter.AlgorithmLabel, parameter.ParameterId), parameter.Label, String.Empty, (int)(1000 + parameter.ParameterId), float.MaxValue, float.MinValue)
+        : base(new ChannelTemplate { Type = new SignalType(string.Format("{0}:{1}", parameter.AlgorithmLabel, parameter.ParameterId)), Label = parameter.Label, Unit = String.Empty, SourceType = SourceType.Parameters, ChannelNumber = (int)(1000 + parameter.ParameterId) })
     {
         _periods = periods;
 
@@ -24,7 +24,7 @@ sealed class ResultsSignal : Signal
     /// Gets the name of the data source.
     /// </summary>
     /// <value>The name of the data source.</value>
-    public override string Name
+    public string Name
     {
         get
         {
@@ -37,11 +37,11 @@ sealed class ResultsSignal : Signal
     /// Signals that are defined as the same source type always follow the same rules for units and scale.
     /// </summary>
     /// <value>The type of the source.</value>
-    public override BraneRix.ComponentModel.SourceType SourceType
+    public SourceType SourceType
     {
         get
         {
-            return SourceType.Internal;
+            return SourceType.Parameters;
         }
     }
 

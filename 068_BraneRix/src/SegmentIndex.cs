@@ -91,7 +91,7 @@ class SegmentIndex
 
         if (EndIndex.TryGetValue(digitizerChannelId, out valueIndex))
         {
-            return valueIndex.Values[0].DataOffset;
+            return valueIndex.Values[0].DataOffset();
         }
 
         return -1L;
@@ -124,18 +124,18 @@ class SegmentIndex
     internal void AddSegment(ChannelSegment channelRange)
     {
         SortedList<DateTime, ChannelSegment> segments;
-        if (StartIndex.TryGetValue(channelRange.ChannelId, out segments) == false)
+        if (StartIndex.TryGetValue(channelRange.ChannelId(), out segments) == false)
         {
             segments = new SortedList<DateTime, ChannelSegment>();
-            StartIndex.Add(channelRange.ChannelId, segments);
+            StartIndex.Add(channelRange.ChannelId(), segments);
         }
         segments.Add(channelRange.Start, channelRange);
 
         segments = null;
-        if (EndIndex.TryGetValue(channelRange.ChannelId, out segments) == false)
+        if (EndIndex.TryGetValue(channelRange.ChannelId(), out segments) == false)
         {
             segments = new SortedList<DateTime, ChannelSegment>();
-            EndIndex.Add(channelRange.ChannelId, segments);
+            EndIndex.Add(channelRange.ChannelId(), segments);
         }
         segments.Add(channelRange.End, channelRange);
     }
@@ -200,12 +200,12 @@ class SegmentIndex
                     if (foundCurrentBlock)
                     {
                         yield return segment;
-                        nextBlock = segment.DataOffset;
+                        nextBlock = segment.DataOffset();
                         break;
                     }
                     else
                     {
-                        if (segment.DataOffset == nextBlock)
+                        if (segment.DataOffset() == nextBlock)
                         {
                             yield return segment;
                             foundCurrentBlock = true;

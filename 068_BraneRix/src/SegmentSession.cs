@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
 using Garrezo.WaveformFile;
 
@@ -18,7 +18,7 @@ sealed class SegmentSession : Session
     private double m_gain = 1.0;
 
     public SegmentSession(long waveformChannelId, TimeSegment timeSegment, TimeZoneInfo timeZone, WaveformFileReader reader, double frequency, double gain, object readLock)
-        : base(timeSegment.Start, frequency)
+        : base(timeSegment.Start, frequency, false)
     {
         m_readLock = readLock;
         m_reader = reader;
@@ -77,7 +77,7 @@ sealed class SegmentSession : Session
         for (int counter = 0; counter < actualCount; counter++)
         {
             double value = m_gain * buffer[counter];
-            if ((options == ReadOptions.ReplaceNaNWithZero) && (Double.IsNaN(value)))
+            if ((options == ReadOptions.ZeroFillInvalidData) && (Double.IsNaN(value)))
             {
                 value = 0.0d;
             }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
 
 /// <summary>
@@ -106,7 +106,7 @@ internal sealed class PeriodValueSession : Session
     /// Stop time starts equal to start time, so an empty session has zero samples and ReadSamples
     /// returns an empty array.
     /// </summary>
-    public PeriodValueSession(DateTime startTime) : base(startTime, 1)
+    public PeriodValueSession(DateTime startTime) : base(startTime, 1, false)
     {
         _stopTime = startTime;
     }

@@ -19,12 +19,17 @@ namespace Lorvitor.ComponentModel
 		}
 
 		/// <summary>
-		/// The property bag is not used. This overload only forwards to the three-argument
-		/// constructor.
+		/// The property bag is kept as Properties (068's Garrezo scan result reads the animal names from it).
 		/// </summary>
 		public MediaPart( string path, DateTime startTime, TimeSpan duration, PropertyBag propertyBag ) : this (path, startTime, duration)
 		{
+			Properties = propertyBag;
 		}
+
+		public PropertyBag Properties { get; }
+
+		/// <summary>The key 068's MediaInfoLoader puts a video's animal names under.</summary>
+		public const string SubjectNamesProperty = "AnimalIdsXml";
 
 		#endregion
 

@@ -237,61 +237,61 @@ namespace Garrezo.WaveformFile
                 throw new Exception(ResourceStrings.go(535117738));
             foreach (TagRecord chunk in SegmentTagParser.ReadTagSequence(m_inputFile, WaveformFileTag.HeaderBegin))
             {
-                if (chunk.Tag() == WaveformFileTag.FileVersion)
+                if (chunk.Tag == WaveformFileTag.FileVersion)
                 {
                     FileVersion = chunk.AsInt32();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.ChannelListPtr)
+                if (chunk.Tag == WaveformFileTag.ChannelListPtr)
                 {
-                    SetChannelListPosition(chunk.Offset());
+                    SetChannelListPosition(chunk.Offset);
                     SetChannelListOffset(chunk.AsInt64());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.BlockListPtr)
+                if (chunk.Tag == WaveformFileTag.BlockListPtr)
                 {
-                    SetBlockListPosition(chunk.Offset());
+                    SetBlockListPosition(chunk.Offset);
                     SetBlockListOffset(chunk.AsInt64());
                 }
-                if (chunk.Tag() == WaveformFileTag.SuperIndexPtr)
+                if (chunk.Tag == WaveformFileTag.SuperIndexPtr)
                 {
-                    SetSuperIndexPosition(chunk.Offset());
+                    SetSuperIndexPosition(chunk.Offset);
                     SetSuperIndexOffset(chunk.AsInt64());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.EarliestFileTime)
+                if (chunk.Tag == WaveformFileTag.EarliestFileTime)
                 {
-                    SetEarliestFileTimePosition(chunk.Offset());
+                    SetEarliestFileTimePosition(chunk.Offset);
                     SetEarliestFileTime(chunk.AsDateTime());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.LatestFileTime)
+                if (chunk.Tag == WaveformFileTag.LatestFileTime)
                 {
-                    SetLatestFileTimePosition(chunk.Offset());
+                    SetLatestFileTimePosition(chunk.Offset);
                     SetLatestFileTime(chunk.AsDateTime());
                 }
-                if (chunk.Tag() == WaveformFileTag.SubjectIdInt)
+                if (chunk.Tag == WaveformFileTag.SubjectIdInt)
                 {
                     SetSubjectId(chunk.AsInt32());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.SubjectId)
+                if (chunk.Tag == WaveformFileTag.SubjectId)
                 {
                     SetSubjectId(chunk.AsInt64());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.SubjectName)
+                if (chunk.Tag == WaveformFileTag.SubjectName)
                 {
                     SetSubjectName(chunk.AsString());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.LocalTimeZoneID)
+                if (chunk.Tag == WaveformFileTag.LocalTimeZoneID)
                 {
                     SetTimeZoneID(chunk.AsString());
                 }
-                if (chunk.Tag() == WaveformFileTag.AcqSuccessfullyCompleted)
+                if (chunk.Tag == WaveformFileTag.AcqSuccessfullyCompleted)
                 {
-                    SetAcquisitionCompletedPosition(chunk.Offset());
+                    SetAcquisitionCompletedPosition(chunk.Offset);
                     SetAcquisitionCount(chunk.AsInt32());
                 }
             }
@@ -320,41 +320,41 @@ namespace Garrezo.WaveformFile
             long endStorageInfo = (long)-1;
             foreach (TagRecord chunk in SegmentTagParser.ReadTagSequence(m_inputFile, WaveformFileTag.ChanListBegin))
             {
-                if (chunk.Tag() == WaveformFileTag.ChannelListPtr)
+                if (chunk.Tag == WaveformFileTag.ChannelListPtr)
                 {
                     nextChannelList = chunk.AsInt64();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.ChannelBegin)
+                if (chunk.Tag == WaveformFileTag.ChannelBegin)
                 {
                     chanDef = new ChannelDefinition();
                     chanDefEnd = chunk.AsInt64();
                 }
-                if (null != chanDef && chunk.Offset() <= chanDefEnd)
+                if (null != chanDef && chunk.Offset <= chanDefEnd)
                 {
-                    if (chunk.Tag() == WaveformFileTag.ChannelIdInt)
+                    if (chunk.Tag == WaveformFileTag.ChannelIdInt)
                     {
                         chanId = chunk.AsInt32();
                     }
 
-                    if (chunk.Tag() == WaveformFileTag.ChannelId)
+                    if (chunk.Tag == WaveformFileTag.ChannelId)
                     {
                         chanId = chunk.AsInt64();
                     }
 
-                    if (chunk.Tag() == WaveformFileTag.TicksPerSample)
+                    if (chunk.Tag == WaveformFileTag.TicksPerSample)
                     {
                         chanDef.InterSampleSpan = chunk.AsTimeSpan();
                     }
 
-                    if (chunk.Tag() == WaveformFileTag.StorageInfoBegin)
+                    if (chunk.Tag == WaveformFileTag.StorageInfoBegin)
                     {
                         scaledStorageInfo = chanDef.DataStorageInfo as ScaledShortStorageInfo;
                         endStorageInfo = chunk.AsInt64();
                     }
-                    if (null != scaledStorageInfo && chunk.Offset() <= endStorageInfo)
+                    if (null != scaledStorageInfo && chunk.Offset <= endStorageInfo)
                     {
-                        if (chunk.Tag() == WaveformFileTag.StorageInfoType)
+                        if (chunk.Tag == WaveformFileTag.StorageInfoType)
                         {
                             int storageType = chunk.AsInt32();
                             DataStorageMethod storageMethod = Enum.IsDefined(typeof(DataStorageMethod), storageType) ? (DataStorageMethod)storageType : default(DataStorageMethod);
@@ -364,34 +364,34 @@ namespace Garrezo.WaveformFile
                             }
                         }
 
-                        if (chunk.Tag() == WaveformFileTag.AdLow)
+                        if (chunk.Tag == WaveformFileTag.AdLow)
                         {
                             scaledStorageInfo.AdLow = chunk.AsInt16();
                         }
 
-                        if (chunk.Tag() == WaveformFileTag.AdHigh)
+                        if (chunk.Tag == WaveformFileTag.AdHigh)
                         {
                             scaledStorageInfo.AdHigh = chunk.AsInt16();
                         }
 
-                        if (chunk.Tag() == WaveformFileTag.LowScale)
+                        if (chunk.Tag == WaveformFileTag.LowScale)
                         {
                             scaledStorageInfo.LowScale = chunk.AsSingle();
                         }
 
-                        if (chunk.Tag() == WaveformFileTag.HighScale)
+                        if (chunk.Tag == WaveformFileTag.HighScale)
                         {
                             scaledStorageInfo.HighScale = chunk.AsSingle();
                         }
 
-                        if (chunk.Tag() == WaveformFileTag.StorageInfoEnd)
+                        if (chunk.Tag == WaveformFileTag.StorageInfoEnd)
                         {
                             scaledStorageInfo = null;
                             endStorageInfo = (long)-1;
                         }
                     }
 
-                    if (chunk.Tag() == WaveformFileTag.ChannelEnd)
+                    if (chunk.Tag == WaveformFileTag.ChannelEnd)
                     {
                         channelDefs.AddChannelDef(chanId, chanDef);
                         chanDef = null;
@@ -521,23 +521,23 @@ namespace Garrezo.WaveformFile
 
                 long index = this.m_inputFile.Position;
                 invoker = SegmentTagParser.ReadTagHeader(this.m_inputFile);
-                if (invoker.Offset() == this.m_inputFile.Length)
+                if (invoker.Offset == this.m_inputFile.Length)
                 {
                     return false;
                 }
                 this.m_inputFile.Position = invoker.AsInt64();
 
-                while (this.m_inputFile.Position < this.m_inputFile.Length && invoker.Tag() != WaveformFileTag.DataBlockBegin)
+                while (this.m_inputFile.Position < this.m_inputFile.Length && invoker.Tag != WaveformFileTag.DataBlockBegin)
                 {
                     index = this.m_inputFile.Position;
                     invoker = SegmentTagParser.ReadTagHeader(this.m_inputFile);
-                    if (invoker.Offset() == this.m_inputFile.Length)
+                    if (invoker.Offset == this.m_inputFile.Length)
                     {
                         return false;
                     }
                     this.m_inputFile.Position = invoker.AsInt64();
                 }
-                if (this.m_inputFile.Position >= this.m_inputFile.Length || invoker.Tag() != WaveformFileTag.DataBlockBegin)
+                if (this.m_inputFile.Position >= this.m_inputFile.Length || invoker.Tag != WaveformFileTag.DataBlockBegin)
                 {
                     return true;
                 }
@@ -606,45 +606,45 @@ namespace Garrezo.WaveformFile
             m_inputFile.Position = filePosition;
             foreach (TagRecord chunk in SegmentTagParser.ReadTagSequence(m_inputFile, WaveformFileTag.BlockListBegin))
             {
-                if (chunk.Tag() == WaveformFileTag.BlockListPtr)
+                if (chunk.Tag == WaveformFileTag.BlockListPtr)
                 {
                     nextBlockList = chunk.AsInt64();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.ChannelListPtr)
+                if (chunk.Tag == WaveformFileTag.ChannelListPtr)
                 {
                     chanlstPtr = chunk.AsInt64();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.BlockEntryBegin)
+                if (chunk.Tag == WaveformFileTag.BlockEntryBegin)
                 {
                     blockEnd = chunk.AsInt64();
                     blockInfo = new BlockEntryInfo();
                 }
                 if (null != blockInfo)
                 {
-                    if (chunk.Tag() == WaveformFileTag.ChannelIdInt)
+                    if (chunk.Tag == WaveformFileTag.ChannelIdInt)
                     {
                         blockInfo.ChannelId = chunk.AsInt32();
                     }
 
-                    if (chunk.Tag() == WaveformFileTag.ChannelId)
+                    if (chunk.Tag == WaveformFileTag.ChannelId)
                     {
                         blockInfo.ChannelId = chunk.AsInt64();
                     }
-                    if (chunk.Tag() == WaveformFileTag.BlockPtr)
+                    if (chunk.Tag == WaveformFileTag.BlockPtr)
                     {
                         blockInfo.FileLocation = chunk.AsInt64();
                     }
-                    if (chunk.Tag() == WaveformFileTag.StartTime)
+                    if (chunk.Tag == WaveformFileTag.StartTime)
                     {
                         blockInfo.BufferStartTime = chunk.AsDateTime();
                     }
-                    if (chunk.Tag() == WaveformFileTag.EndTime)
+                    if (chunk.Tag == WaveformFileTag.EndTime)
                     {
                         blockInfo.BufferEndTime = chunk.AsDateTime();
                     }
-                    if (chunk.Tag() == WaveformFileTag.BlockEntryEnd && chunk.Offset() <= blockEnd)
+                    if (chunk.Tag == WaveformFileTag.BlockEntryEnd && chunk.Offset <= blockEnd)
                     {
                         if (!this.m_blockList.ContainsKey(blockInfo.ChannelId))
                         {
@@ -680,32 +680,32 @@ namespace Garrezo.WaveformFile
                 return filePosition;
             }
             long blockPosition = filePosition;
-            while (SegmentTagParser.ReadTagHeader(m_inputFile).Tag() == WaveformFileTag.DataBlockBegin)
+            while (SegmentTagParser.ReadTagHeader(m_inputFile).Tag == WaveformFileTag.DataBlockBegin)
             {
                 m_inputFile.Position = filePosition;
                 BlockEntryInfo blockInfo = new BlockEntryInfo();
                 blockInfo.FileLocation = filePosition;
                 foreach (TagRecord chunk in SegmentTagParser.ReadTagSequence(m_inputFile, WaveformFileTag.DataBlockBegin))
                 {
-                    if (chunk.Tag() == WaveformFileTag.ChannelIdInt)
+                    if (chunk.Tag == WaveformFileTag.ChannelIdInt)
                     {
                         blockInfo.ChannelId = chunk.AsInt32();
                     }
 
-                    if (chunk.Tag() == WaveformFileTag.ChannelId)
+                    if (chunk.Tag == WaveformFileTag.ChannelId)
                     {
                         blockInfo.ChannelId = chunk.AsInt64();
                     }
 
-                    if (chunk.Tag() == WaveformFileTag.StartTime)
+                    if (chunk.Tag == WaveformFileTag.StartTime)
                     {
                         blockInfo.BufferStartTime = chunk.AsDateTime();
                     }
-                    if (chunk.Tag() == WaveformFileTag.EndTime)
+                    if (chunk.Tag == WaveformFileTag.EndTime)
                     {
                         blockInfo.BufferEndTime = chunk.AsDateTime();
                     }
-                    if (chunk.Tag() == WaveformFileTag.DataBlockBegin)
+                    if (chunk.Tag == WaveformFileTag.DataBlockBegin)
                     {
                         filePosition = chunk.AsInt64();
                     }
@@ -765,78 +765,78 @@ namespace Garrezo.WaveformFile
             m_inputFile.Position = filePosition;
             foreach (TagRecord chunk in SegmentTagParser.ReadTagSequence(m_inputFile, WaveformFileTag.SuperIndexBegin))
             {
-                if (chunk.Tag() == WaveformFileTag.SuperIndexPtr)
+                if (chunk.Tag == WaveformFileTag.SuperIndexPtr)
                 {
                     nextSuperBlock = chunk.AsInt64();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.SuperSegmentBegin)
+                if (chunk.Tag == WaveformFileTag.SuperSegmentBegin)
                 {
                     superBlockEnd = chunk.AsInt64();
                     superBlockInfo = new ChannelSegment();
                 }
-                if (chunk.Tag() == WaveformFileTag.ChannelIdInt && null != superBlockInfo)
+                if (chunk.Tag == WaveformFileTag.ChannelIdInt && null != superBlockInfo)
                 {
                     superBlockInfo.ChannelId(chunk.AsInt32());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.ChannelId && null != superBlockInfo)
+                if (chunk.Tag == WaveformFileTag.ChannelId && null != superBlockInfo)
                 {
                     superBlockInfo.ChannelId(chunk.AsInt64());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.TicksPerSample && null != superBlockInfo)
+                if (chunk.Tag == WaveformFileTag.TicksPerSample && null != superBlockInfo)
                 {
                     superBlockInfo.DataOffset(chunk.AsInt64());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.StartTime && null != superBlockInfo)
+                if (chunk.Tag == WaveformFileTag.StartTime && null != superBlockInfo)
                 {
                     superBlockInfo.Start = chunk.AsDateTime();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.EndTime && null != superBlockInfo)
+                if (chunk.Tag == WaveformFileTag.EndTime && null != superBlockInfo)
                 {
                     superBlockInfo.End = chunk.AsDateTime();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.SuperSegmentEnd && null != superBlockInfo && chunk.Offset() <= superBlockEnd)
+                if (chunk.Tag == WaveformFileTag.SuperSegmentEnd && null != superBlockInfo && chunk.Offset <= superBlockEnd)
                 {
                     superBlockVector.AddSegment(superBlockInfo);
                     superBlockInfo = null;
                     superBlockEnd = 0;
                 }
-                if (chunk.Tag() == WaveformFileTag.SuperEntryBegin)
+                if (chunk.Tag == WaveformFileTag.SuperEntryBegin)
                 {
                     superIndexEnd = chunk.AsInt64();
                     superIndex = new BlockEntryAccessor();
                 }
-                if (chunk.Tag() == WaveformFileTag.ChannelIdInt && null != superIndex)
+                if (chunk.Tag == WaveformFileTag.ChannelIdInt && null != superIndex)
                 {
                     superIndex.SetChannelId(chunk.AsInt32());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.ChannelId && null != superIndex)
+                if (chunk.Tag == WaveformFileTag.ChannelId && null != superIndex)
                 {
                     superIndex.SetChannelId(chunk.AsInt64());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.StartTime && null != superIndex)
+                if (chunk.Tag == WaveformFileTag.StartTime && null != superIndex)
                 {
                     superIndex.SetBufferStartTime(chunk.AsDateTime());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.EndTime && null != superIndex)
+                if (chunk.Tag == WaveformFileTag.EndTime && null != superIndex)
                 {
                     superIndex.SetBufferEndTime(chunk.AsDateTime());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.BlockListPtr && null != superIndex)
+                if (chunk.Tag == WaveformFileTag.BlockListPtr && null != superIndex)
                 {
                     superIndex.SetFileLocation(chunk.AsInt64());
                 }
 
-                if (chunk.Tag() == WaveformFileTag.SuperEntryEnd && null != superIndex && chunk.Offset() <= superIndexEnd)
+                if (chunk.Tag == WaveformFileTag.SuperEntryEnd && null != superIndex && chunk.Offset <= superIndexEnd)
                 {
                     superBlockVector.AddTag(superIndex);
                     superIndex = null;
@@ -935,8 +935,8 @@ namespace Garrezo.WaveformFile
                 }
 
                 int amount = sampleCount - samplesRetrieved;
-                int available = sampleBlock.Values().Length;
-                long position = (begin - sampleBlock.Start()).Ticks / spanTicks;
+                int available = sampleBlock.Values.Length;
+                long position = (begin - sampleBlock.Start).Ticks / spanTicks;
                 if (position < 0)
                 {
                     position = 0;
@@ -947,14 +947,14 @@ namespace Garrezo.WaveformFile
                 }
                 samplePosition = (int)position;
 
-                long blockSampleCount = Math.Min((sampleBlock.End() - sampleBlock.Start()).Ticks / spanTicks, (long)available);
+                long blockSampleCount = Math.Min((sampleBlock.End - sampleBlock.Start).Ticks / spanTicks, (long)available);
                 blockSampleCount = Math.Min(blockSampleCount, (long)samplePosition + amount);
                 if (blockSampleCount <= samplePosition)
                 {
                     break;
                 }
                 copied = (int)(blockSampleCount - samplePosition);
-                Marshal.Copy(sampleBlock.Values(), samplePosition, buffer + 4 * samplesRetrieved, copied);
+                Marshal.Copy(sampleBlock.Values, samplePosition, buffer + 4 * samplesRetrieved, copied);
                 begin += new TimeSpan(copied * spanTicks);
                 samplesRetrieved += copied;
             }
@@ -976,26 +976,26 @@ namespace Garrezo.WaveformFile
             m_inputFile.Position = blockInfo.FileLocation;
             foreach (TagRecord chunk in SegmentTagParser.ReadTagSequence(m_inputFile, WaveformFileTag.DataBlockBegin))
             {
-                if (chunk.Tag() == WaveformFileTag.ChannelIdInt && channelId != chunk.AsInt32())
+                if (chunk.Tag == WaveformFileTag.ChannelIdInt && channelId != chunk.AsInt32())
                 {
                     throw new Exception(ResourceStrings.go(535117344));
                 }
 
-                if (chunk.Tag() == WaveformFileTag.ChannelId && channelId != chunk.AsInt64())
+                if (chunk.Tag == WaveformFileTag.ChannelId && channelId != chunk.AsInt64())
                 {
                     throw new Exception(ResourceStrings.go(535117344));
                 }
-                if (chunk.Tag() == WaveformFileTag.StartTime)
+                if (chunk.Tag == WaveformFileTag.StartTime)
                 {
                     startTime = chunk.AsDateTime();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.EndTime)
+                if (chunk.Tag == WaveformFileTag.EndTime)
                 {
                     endTime = chunk.AsDateTime();
                 }
 
-                if (chunk.Tag() == WaveformFileTag.DataChunk)
+                if (chunk.Tag == WaveformFileTag.DataChunk)
                 {
                     compressedData = chunk.GetPayload();
                 }

@@ -268,7 +268,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("The specified channel id doesn't exist");
 
-            saveInfoDict[channelId].Definition().InterSampleSpan = ticksPerSample;
+            saveInfoDict[channelId].Definition.InterSampleSpan = ticksPerSample;
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("The specified channel id doesn't exist");
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("The channel's storage method description does not support setting low and high AD values");
@@ -303,7 +303,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("The specified channel id doesn't exist");
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("The channel's storage method description does not support setting low and high AD values");
@@ -346,7 +346,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("The specified channel id doesn't exist");
 
-            return saveInfoDict[channelId].Definition().InterSampleSpan;
+            return saveInfoDict[channelId].Definition.InterSampleSpan;
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("The specified channel id doesn't exist");
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("The channel's storage method description does not support setting low and high AD values");
@@ -377,7 +377,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("The specified channel id doesn't exist");
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("The channel's storage method description does not support setting low and high AD values");
@@ -427,7 +427,7 @@ namespace Garrezo.WaveformFile
                 {
                     // correct base time to reflect file start time
                     var newStartTime = value;
-                    var ticks = pair.Value.Definition().InterSampleSpan;
+                    var ticks = pair.Value.Definition.InterSampleSpan;
                     // Skips rounding for channels with no sample interval, which also avoids a
                     // modulo by zero.
                     if (ticks.Ticks > 0)
@@ -436,11 +436,11 @@ namespace Garrezo.WaveformFile
                         // interval. Example: an interval of 10 ticks and a value of 1003 ticks
                         // gives a remainder of 3, so 1003 - 3 + 10 = 1010. A value already on a
                         // multiple stays unchanged.
-                        long rem = value.Ticks % pair.Value.Definition().InterSampleSpan.Ticks;
+                        long rem = value.Ticks % pair.Value.Definition.InterSampleSpan.Ticks;
 
                         if (rem > 0)
                         {
-                            newStartTime = value - (new TimeSpan(rem)) + pair.Value.Definition().InterSampleSpan;
+                            newStartTime = value - (new TimeSpan(rem)) + pair.Value.Definition.InterSampleSpan;
                         }
                     }
                     var timeRecord = newStartTime;
@@ -448,7 +448,7 @@ namespace Garrezo.WaveformFile
                     // The rounded time only decides whether the channel's buffer must restart. A
                     // restart first writes out the samples buffered under the old start time, so
                     // they keep their own timestamps.
-                    if (timeRecord != pair.Value.StartTime())
+                    if (timeRecord != pair.Value.StartTime)
                     {
                         // write out data recorded prior to change
                         FlushChannelDataAtIndex(pair.Key);
@@ -469,7 +469,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("GetCurrentTimeForChannel() error, save info does not exist for this channelId");
 
-            return saveInfoDict[channelId].StartTime();
+            return saveInfoDict[channelId].StartTime;
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(chanIndex))
                 throw new Exception("The specified channel id doesn't exist");
 
-            var entryDescrip = (saveInfoDict[chanIndex].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[chanIndex].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("The channel's storage method description does not support adding floating point values");
@@ -606,7 +606,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("Error in UnscaleFloats, invalid channeId: " + channelId);
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("Error in UnscaleFloats: storage method description does not support scaling." + channelId);
@@ -633,7 +633,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("Error in UnscaleFloats, invalid channeId: " + channelId);
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("Error in UnscaleFloats: storage method description does not support scaling." + channelId);
@@ -665,7 +665,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("Error in ScaleShort, invalid channeId");
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("Error in ScaleShorts: storage method description does not support scaling.");
@@ -685,7 +685,7 @@ namespace Garrezo.WaveformFile
             if (!saveInfoDict.ContainsKey(channelId))
                 throw new Exception("Error in ScaleShorts, invalid channeId");
 
-            var entryDescrip = (saveInfoDict[channelId].Definition().DataStorageInfo as ScaledShortStorageInfo);
+            var entryDescrip = (saveInfoDict[channelId].Definition.DataStorageInfo as ScaledShortStorageInfo);
 
             if (entryDescrip == null)
                 throw new Exception("Error in ScaleShorts: storage method description does not support scaling.");
@@ -706,7 +706,7 @@ namespace Garrezo.WaveformFile
         /// <param name="length">The number of bytes to write from the buffer</param>
         private void PutMetadata(byte[] buf, int length)
         {
-            writer.Write((short)WaveformFileTag.Metadata);    // the tag
+            writer.Write((short)WaveformFileTag.DataChunk);    // the tag
             writer.Write(length);                             // the length
             writer.Write(buf, 0, length);                     // the buf
         }
@@ -798,7 +798,7 @@ namespace Garrezo.WaveformFile
             var fileSaveInfoEntry = saveInfoDict[channelId];
 
             //without this there is overhead writing data to chanel if not enough data has been listed
-            if (fileSaveInfoEntry.SampleCount() == 0)
+            if (fileSaveInfoEntry.SampleCount == 0)
                 return false;
 
             //all needed members are out of date, rewrite them and update where they are in the file..
@@ -820,11 +820,11 @@ namespace Garrezo.WaveformFile
             WriteFormatedDataTag(WaveformFileTag.ChannelId, channelId);
 
             //write out data packet
-            WriteFormatedDataTag(WaveformFileTag.StartTime, fileSaveInfoEntry.LastTime().Ticks);
+            WriteFormatedDataTag(WaveformFileTag.StartTime, fileSaveInfoEntry.LastTime.Ticks);
             WriteFormatedDataTag(WaveformFileTag.EndTime, fileSaveInfoEntry.EstimateEndTime().Ticks);
 
             // Two bytes per short sample. Example: 1000 samples give a 2000-byte payload.
-            PutMetadata(fileSaveInfoEntry.Buffer(), fileSaveInfoEntry.SampleCount() * 2);
+            PutMetadata(fileSaveInfoEntry.Buffer, fileSaveInfoEntry.SampleCount * 2);
 
             //close the data block..
             WriteFormatedDataTag(WaveformFileTag.DataBlockEnd);
@@ -835,10 +835,10 @@ namespace Garrezo.WaveformFile
 
             // The block is listed only after its end offset is filled in, so the list never points
             // to an open block.
-            AddToBlockList(channelId, saveInfoEntry.Definition().InterSampleSpan, saveInfoEntry.LastTime(), saveInfoEntry.EstimateEndTime(), packetStart);
+            AddToBlockList(channelId, saveInfoEntry.Definition.InterSampleSpan, saveInfoEntry.LastTime, saveInfoEntry.EstimateEndTime(), packetStart);
 
-            if (saveInfoEntry.LastTime() < EarliestFileTime)
-                EarliestFileTime = saveInfoEntry.LastTime();
+            if (saveInfoEntry.LastTime < EarliestFileTime)
+                EarliestFileTime = saveInfoEntry.LastTime;
 
             //tell file save info entry that its ok to keep writing out the data..
             saveInfoEntry.Reset();
@@ -1079,10 +1079,10 @@ namespace Garrezo.WaveformFile
 
                 WriteFormatedDataTag(WaveformFileTag.ChannelId, pair.Key);
 
-                WriteFormatedDataTag(WaveformFileTag.TicksPerSample, pair.Value.Definition().InterSampleSpan.Ticks);
+                WriteFormatedDataTag(WaveformFileTag.TicksPerSample, pair.Value.Definition.InterSampleSpan.Ticks);
 
                 //Now write out the data for the channel..
-                WriteStorageInfo(pair.Value.Definition().DataStorageInfo);
+                WriteStorageInfo(pair.Value.Definition.DataStorageInfo);
 
                 //write out the close save info entry
                 WriteFormatedDataTag(WaveformFileTag.ChannelEnd);
@@ -1124,7 +1124,7 @@ namespace Garrezo.WaveformFile
                 writer.BaseStream.Position = fileHdrSuperIndexPtr;
 
                 //move past the last written super index
-                writer.BaseStream.Position = SegmentTagParser.ReadTagHeader(writer.BaseStream).GetEndPosition();
+                writer.BaseStream.Position = SegmentTagParser.ReadTagHeader(writer.BaseStream).AsInt64();
             }
             else
             {
@@ -1417,7 +1417,7 @@ namespace Garrezo.WaveformFile
             {
                 // Two bytes per buffered sample plus an estimated tag overhead per channel.
                 // Example: 3 channels of 1000 samples each add 3 × (2000 + 50) = 6150 bytes.
-                currentFileSize += pair.Value.SampleCount() * 2 + 50;    //50 is a guess for the tags of a data block
+                currentFileSize += pair.Value.SampleCount * 2 + 50;    //50 is a guess for the tags of a data block
             }
 
             // Adds per-entry and fixed estimates for the index sections still to be written.

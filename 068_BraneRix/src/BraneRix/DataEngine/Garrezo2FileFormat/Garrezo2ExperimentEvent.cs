@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.Garrezo2FileFormat;
 
@@ -27,7 +27,7 @@ public class Garrezo2ExperimentEvent
     /// </summary>
     public Marker ToMarker(SignalType type)
     {
-        return new Marker(new Period(EventTime, EventTime.AddSeconds(1)), FullTypes.Technician.Note, type, EventName);
+        return new Marker(new Period(EventTime, EventTime.AddSeconds(1)), FullTypes.Technician.Note, type, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, EventName) })); // the old Marker kept its text as the legacy notes
     }
 
     #endregion

@@ -1,8 +1,11 @@
 using System;
+using Lorvitor.ScoringEngine.Core;
+using Lorvitor.ScoringEngine.Groups;
 using System.Collections.Generic;
 using System.Linq;
-using BraneRix.ComponentModel;
-using BraneRix.ScoringEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine.Core;
+using Lorvitor.ScoringEngine.Groups;
 
 
 namespace BraneRix.DataEngine.Garrezo2FileFormat
@@ -129,13 +132,13 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             // The type of the first signal is the fallback type; with no signals it stays null.
             SignalType signalType = null;
             if (signals.Count > 0)
-                signalType = signals[0].Type;
+                signalType = signals[0].Info.Type;
 
             Garrezo2BadMark[] badMarks = LoadBadMarks(connection, timeZone);
             // A bad mark takes the type of the signal whose Id matches its SubjectChannelId, or
             // the fallback type when no signal matches.
             foreach (Garrezo2BadMark badMark in badMarks)
-                markers.Add(badMark.ToMarker(signals.Where(signal => signal.Id == badMark.SubjectChannelId).Select(signal => signal.Type).FirstOrDefault() ?? signalType));
+                markers.Add(badMark.ToMarker(signals.OfType<ChannelSignal>().Where(signal => signal.Id == badMark.SubjectChannelId).Select(signal => signal.Info.Type).FirstOrDefault() ?? signalType));
 
             Garrezo2ExperimentEvent[] experimentEvents = LoadExperimentEvents(connection, timeZone);
             foreach (Garrezo2ExperimentEvent experimentEvent in experimentEvents)
@@ -149,11 +152,10 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                 "garrezo_badmark_events",
                 0,
                 "garrezo_badmark_events",
-                String.Empty,
-                null,
+                null, // the newer Revision takes comments by category where the old one took a text and its comments
                 signals.StartTime,
                 new ScoringKey[] { key },
-                null
+                false
                 ));
 
             // The scoring is only handed over after all markers and the revision have been added.

@@ -1,4 +1,4 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using System;
 
 namespace BraneRix.DataEngine.Garrezo2FileFormat

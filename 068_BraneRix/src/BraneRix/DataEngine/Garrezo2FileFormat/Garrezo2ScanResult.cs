@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using System.Linq;
 using System.IO;
 using log4net;
@@ -38,7 +37,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
         /// The group's files are registered before the recording info is filled, so the result
         /// lists every database even when a path is empty.
         /// </summary>
-        public Garrezo2ScanResult(Garrezo2FileGroup fileGroup, RecordingLocation location) :
+        public Garrezo2ScanResult(Garrezo2FileGroup fileGroup, IRecordingStorage location) :
             base(location)
         {
             AddFiles(fileGroup.DataFiles);
@@ -85,7 +84,6 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             var s = new SubjectInfo();
             s.FirstName = m_fileGroup.AnimalName;
             s.ID = m_fileGroup.AnimalName;
-            s.Experiment = m_fileGroup.Experiment;
             return s;
         }
 
@@ -93,7 +91,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
         /// Readers are opened and kept in m_readers until Dispose, because the signals load
         /// sessions from them.
         /// </summary>
-        protected override void OnLoadSignals(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadSignals(ref TemporaryScorings scorings, ref ISignals signals)
         {
             if (m_fileGroup == null) return;
             
@@ -129,7 +127,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                     {
                         // A channel already in signals, for example from another file of the same
                         // group, gets this reader's sessions appended instead of a second signal.
-                        var signal = signals.FirstOrDefault(s => s.Id == channelId) as ChannelSignal;
+                        var signal = signals.OfType<ChannelSignal>().FirstOrDefault(s => s.Id == channelId);
                         if (signal == null)
                         {
                             var descriptor = descriptors.FirstOrDefault(d => d.ChannelId == channelId);
@@ -172,7 +170,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
         /// Each channel parameter becomes a signal only when it has samples and at least one
         /// session is built from them.
         /// </summary>
-        protected override void OnLoadParameters(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadParameters(ref TemporaryScorings scorings, ref ISignals signals)
         {
             // This path may be an empty string when no results database was found; the failure is
             // then logged rather than thrown.
@@ -207,14 +205,14 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             }
         }
 
-        protected override void OnLoadMarkers(ref IScorings scorings, ref ISignals signals)
+        protected override System.Threading.Tasks.Task OnLoadMarkers(TemporaryScorings scorings, ISignals signals, System.Threading.CancellationToken cancellationToken)
         {
             var connection = new SQLiteConnection(string.Format(@"Data Source={0}", m_fileGroup.MarksDatabasePath));
 
             try
             {
                 connection.Open();
-                Garrezo2MarksLoader.LoadEvents(scorings, signals, connection, m_timeZoneInfo);
+                Garrezo2MarksLoader.LoadEvents(scorings.Source, signals, connection, m_timeZoneInfo);
             }
             catch (Exception ex)
             {
@@ -224,6 +222,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             {
                 connection.Close();
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         /// <summary>
@@ -232,7 +231,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
         protected override void OnLoadMedia(ref IMediaChannels mediaChannels)
         {
             var info = Info;
-            var dir = info.Location.Directory;
+            var dir = info.Storage.Directory;
 
             if (!Directory.Exists(dir)) return;
 
@@ -281,7 +280,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                         {
                             if (channel == null)
                             {
-                                channel = new MediaChannel(MediaType.Video);
+                                channel = new MediaChannel(MediaType.Video, 0);
                                 mediaChannels.Add(channel);
                                 _log.Info("Media channel added");
                             }

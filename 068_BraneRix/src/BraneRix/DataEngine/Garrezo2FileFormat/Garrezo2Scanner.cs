@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using System.Linq;
 using System.IO;
 using BraneRix.Licensing;
-using BraneRix.ApplicationModel;
 using System.Globalization;
 
 namespace BraneRix.DataEngine.Garrezo2FileFormat
@@ -35,7 +34,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             {
                 if (group.HasDataFiles())
                 {
-                    var recordingLocation = new RecordingLocation(path, group.RecordingName);
+                    var recordingLocation = new RecordingStorage(path, group.RecordingName);
 
                     scanResults.Add(new Garrezo2ScanResult(group, recordingLocation));
                 }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using log4net;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.Garrezo2FileFormat.Media;
 

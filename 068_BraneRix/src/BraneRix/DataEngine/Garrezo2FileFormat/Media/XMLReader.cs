@@ -4,7 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using log4net;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using SignalUtility = Lorvitor.ApplicationModel.SignalUtility;
 
 namespace BraneRix.DataEngine.Garrezo2FileFormat.Media;
 
