@@ -4,12 +4,17 @@ using System.Data;
 using System.Data.OleDb;
 using System.IO;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.GarrezoFileFormat.Properties;
-using BraneRix.ScoringEngine;
+using Lorvitor.ScoringEngine.Core;
+using Lorvitor.ScoringEngine.Groups;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
+    // the part's resources, and the older Utilities (Is64BitOS), over the names Core's namespaces also hold
+    using Resources = BraneRix.DataEngine.GarrezoFileFormat.Properties.Resources;
+    using Utilities = BraneRix.ComponentModel.Utilities;
+
     public static class GarrezoLoader
     {
         private const uint NewFormatFlag = 0xAA5555A5;
@@ -17,12 +22,12 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         internal static Header ReadHeader(BinaryReader reader, bool readContent)
         {
             uint magicID = reader.ReadUInt32();
-            if (!GarrezoUtilities.iw(magicID))
+            if (!GarrezoUtilities.IsBigEndianFormat(magicID))
             {
                 return null;
             }
 
-            if (GarrezoUtilities.ix(magicID))
+            if (GarrezoUtilities.IsExtendedFile(magicID))
             {
                 //PVPM4 file
                 return ReadPvpm4Header(reader, readContent);
@@ -42,19 +47,19 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             uint x = reader.ReadUInt32();
             uint y = reader.ReadUInt32();
 
-            returnPVPMFile.cl(GarrezoUtilities.iw(x, y));
+            returnPVPMFile.cl(GarrezoUtilities.QueryDateTime(x, y));
             returnPVPMFile.ec(reader.ReadUInt32());
-            returnPVPMFile.cl(GarrezoUtilities.iw(reader, 40));
+            returnPVPMFile.cl(GarrezoUtilities.ReadDotNetString(reader, 40));
 
-            returnPVPMFile.cm(GarrezoUtilities.iw(reader, 128));
+            returnPVPMFile.cm(GarrezoUtilities.ReadDotNetString(reader, 128));
 
-            if (GarrezoUtilities.ja(returnPVPMFile.cl()))
+            if (GarrezoUtilities.ValidateIfHasAnyFractionalPart(returnPVPMFile.cl()))
             {
                 returnPVPMFile.cl(reader.ReadSingle());
             }
             else
             {
-                returnPVPMFile.cl(GarrezoUtilities.iw(reader.ReadUInt16()));
+                returnPVPMFile.cl(GarrezoUtilities.GetSamplingRateFromSamplingRateDivider(reader.ReadUInt16()));
             }
             returnPVPMFile.cm(reader.ReadUInt16());
             // Fields read only to advance the stream, so the block headers that follow start at
@@ -62,7 +67,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             reader.ReadUInt16();
             reader.ReadByte();
 
-            returnPVPMFile.cl(GarrezoUtilities.ks(returnPVPMFile.cl()));
+            returnPVPMFile.cl(GarrezoUtilities.GetDigits(returnPVPMFile.cl()));
 
             if (readContent)
             {
@@ -91,9 +96,9 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             uint x = reader.ReadUInt32();
             uint y = reader.ReadUInt32();
 
-            returnPVPMFile.cl(GarrezoUtilities.iw(x, y));
+            returnPVPMFile.cl(GarrezoUtilities.QueryDateTime(x, y));
             returnPVPMFile.dg((long)reader.ReadUInt32());
-            returnPVPMFile.cl(GarrezoUtilities.iw(reader, 40));
+            returnPVPMFile.cl(GarrezoUtilities.ReadDotNetString(reader, 40));
             // When the flag bits are set, a 64-bit end offset replaces the 32-bit one read above.
             // The following text field is then 8 bytes shorter (116 instead of 124), so the
             // fixed-size header keeps its total length.
@@ -107,7 +112,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             {
                 z = 116;
             }
-            returnPVPMFile.cm(GarrezoUtilities.iw(reader, z));
+            returnPVPMFile.cm(GarrezoUtilities.ReadDotNetString(reader, z));
 
             returnPVPMFile.cl(reader.ReadSingle());
             // Field read only to advance the stream, so the block headers that follow start at the
@@ -214,12 +219,12 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                 groupHeader.HighAD = reader.ReadInt16();
                 groupHeader.LowAD = reader.ReadInt16();
                 groupHeader.Scale = reader.ReadSingle();
-                groupHeader.Label = GarrezoUtilities.iw(reader, 9); //Label
+                groupHeader.Label = GarrezoUtilities.ReadDotNetString(reader, 9); //Label
                 header.jv().Add(groupHeader);
             }
         }
 
-        internal static void CreateSignals(Data data, ref ISignals signals, SubSignalInfo[] subSignalInfos)
+        internal static void CreateSignals(GarrezoReader data, ref ISignals signals, SubSignalInfo[] subSignalInfos)
         {
             int i = 0;
             double scalar;
@@ -255,10 +260,10 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
                     // hf is indexed by the channel's Decimal byte; a value outside hf's range
                     // throws here.
-                    scalar = data.km().jv()[i].Scale * GarrezoConstants.hf[data.km().ju()[i].Decimal];
+                    scalar = data.km().jv()[i].Scale * GarrezoConstants.divis[data.km().ju()[i].Decimal];
                     // The AD offset is subtracted only for PVPM4 headers; for older files the low
                     // value is the low calibration value as is.
-                    int tmp = !GarrezoUtilities.ix(data.km().cl()) ? 0 : data.km().jv()[i].LowAD;
+                    int tmp = !GarrezoUtilities.IsExtendedFile(data.km().cl()) ? 0 : data.km().jv()[i].LowAD;
                     double tmp2 = tmp;
                     low = data.km().ju()[i].LowCalibrationValue - scalar * tmp2;
                     var unit = SIUnit.Parse(blockHeader.Unit);
@@ -272,7 +277,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     GarrezoSignal ps = new GarrezoSignal(s, unit.Unit, i, newLow, newHigh);
                     //Add session for each session in file
 
-                    foreach (Events day in data.km().jx())
+                    foreach (DataBlockCollection day in data.km().jx())
                     {
                         ps.Sessions.Add(new GarrezoSession(data, day, i, unit.ScaleFactor));
                     }
@@ -307,13 +312,13 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             try
             {
                 long sampleIndex = 0;
-                var info = new List<BlockInfo>();
+                var info = new List<DataBlock>();
                 DateTime lastTimeStamp = DateTime.MinValue;
                 bool firstTime = true;
                 // By default blocks are read up to the end of the stream. A positive end offset in
                 // a PVPM4 header limits the loop instead, so trailing data past it is ignored.
                 long endOfEvent = reader.BaseStream.Length;
-                if (GarrezoUtilities.ix(header.cl()))
+                if (GarrezoUtilities.IsExtendedFile(header.cl()))
                 {
                     var pvpm4Header = (PVPM4Header)header;
                     var end = pvpm4Header.dg();
@@ -330,7 +335,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     var startPosition = reader.BaseStream.Position;
                     var seconds = reader.ReadUInt32();
                     double msec = 0;
-                    if (GarrezoUtilities.ja(header.cl()))
+                    if (GarrezoUtilities.ValidateIfHasAnyFractionalPart(header.cl()))
                     {
                         msec = reader.ReadSingle();
                     }
@@ -339,7 +344,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                         msec = reader.ReadUInt32();
                     }
 
-                    if (GarrezoUtilities.iz(header.cl()))
+                    if (GarrezoUtilities.ValidateIfTimeOnlyHeader(header.cl()))
                     {
                         reader.ReadUInt64();
                     }
@@ -352,7 +357,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
                     DateTime startTime = header.jq().AddSeconds(seconds);
                     double usec = 0.0;
-                    if (GarrezoUtilities.ix(header.cl()))
+                    if (GarrezoUtilities.IsExtendedFile(header.cl()))
                     {
                         // The fractional timestamp is scaled by 1e-9 for PVPM4 headers and by 1e-4
                         // otherwise, so the same raw value maps to different sub-second offsets.
@@ -372,10 +377,10 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                         //Start a new session when the gap exceeds two sample periods
                         if (epochGap.TotalSeconds > (2.0 / header.js()))
                         {
-                            Events day = CreateEvents(sampleIndex, info);
+                            DataBlockCollection day = CreateEvents(sampleIndex, info);
                             header.jx().Add(day);
 
-                            info = new List<BlockInfo>();
+                            info = new List<DataBlock>();
                             // Sample indices restart at zero in each session, so BlockInfo offsets
                             // are relative to their own session.
                             sampleIndex = 0;
@@ -387,7 +392,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     // The count is truncated, not rounded. 9.9999 s at 500 Hz gives 4999 samples,
                     // so sampleIndex can drift below the exact total across many blocks.
                     int noOfSampleInEvent = (int)(duration * header.js());
-                    var biInfo = new BlockInfo(startPosition, dataBytes, startTime, endTime, noOfSampleInEvent, sampleIndex);
+                    var biInfo = new DataBlock(startPosition, dataBytes, startTime, endTime, noOfSampleInEvent, sampleIndex);
                     sampleIndex += noOfSampleInEvent;
                     info.Add(biInfo);
                     // Skip past the per-block header bytes and the sample data to land on the next
@@ -409,9 +414,9 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             }
         }
 
-        private static Events CreateEvents(long sampleCount, List<BlockInfo> blocks)
+        private static DataBlockCollection CreateEvents(long sampleCount, List<DataBlock> blocks)
         {
-            var events = new Events();
+            var events = new DataBlockCollection();
             events.aq(sampleCount);
             events.aq(blocks);
             return events;
@@ -425,11 +430,11 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             {
                 try
                 {
-                    reader = SignalUtility.GetFileReader(fileName);
+                    reader = Lorvitor.SystemUtilities.FileReader.GetFileReader(fileName);
 
                     uint magicID = reader.ReadUInt32();
 
-                    var magicIDCheck = GarrezoUtilities.iw(magicID);
+                    var magicIDCheck = GarrezoUtilities.IsBigEndianFormat(magicID);
                     return magicIDCheck;
                 }
                 finally
@@ -673,7 +678,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             var markers = new MarkerContainer();
             SignalType tType = null;
             if (signals.Count > 0)
-                tType = signals[0].Type;
+                tType = signals[0].Info.Type;
 
             foreach (DataRow row in table.Rows)
             {
@@ -693,19 +698,19 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                 else
                     matched = true;
 
-                if (matched && GarrezoUtilities.iw(ToText(row[Resources.String29]), out var timeStamp))
+                if (matched && GarrezoUtilities.ParseWithMultipleFormats(ToText(row[Resources.String29]), out var timeStamp))
                 {
                     var val = ToText(row[Resources.String30]);
                     // Each note becomes a one-second marker, typed after the first signal, or null
                     // when there are no signals.
                     markers.Add(new Marker(new Period(timeStamp, TimeSpan.FromSeconds(1.0)), FullTypes.Technician.Note, tType,
-                        string.IsNullOrEmpty(val) ? string.Empty : val.Trim()));
+                        new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, string.IsNullOrEmpty(val) ? string.Empty : val.Trim()) }))); // the old Marker kept its text as the legacy notes
                 }
             }
 
-            var key = new ScoringKey(Resources.String27, category, ScoringType.Technician);
+            var key = new ScoringKey(Resources.String27, category, ScoringType.Manual); // ScoringType.Technician is in no part: a technician's notes are manual scoring
             results.Add(key, markers);
-            results.Revisions.Add(new Revision(category, 0, Resources.String27, string.Empty, null, DateTime.Now, new[] { key }, null));
+            results.Revisions.Add(new Revision(category, 0, Resources.String27, null, DateTime.Now, new[] { key }, false)); // the newer Revision takes comments by category where the old one took a text and its comments
             scorings.Load(results);
         }
 
@@ -810,7 +815,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
             foreach (DataRow row in data.Tables[Resources.String34].Rows)
             {
-                if (!GarrezoUtilities.iw(ToText(row[Resources.String29]), out var timeStamp))
+                if (!GarrezoUtilities.ParseWithMultipleFormats(ToText(row[Resources.String29]), out var timeStamp))
                     continue;
 
                 foreach (var pair in parameterSignals)
@@ -819,7 +824,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     // Only double cells are taken; other numeric types and DBNull are ignored.
                     if (obj != null && obj is double)
                     {
-                        pair.Value.hu((double)obj, timeStamp);
+                        pair.Value.Add((double)obj, timeStamp);
                     }
                 }
             }

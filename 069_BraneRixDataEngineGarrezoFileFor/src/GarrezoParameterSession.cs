@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
@@ -24,7 +24,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// Initializes a new instance of the GarrezoParameterSession class.
         /// </summary>
         public GarrezoParameterSession(DateTime startTime)
-            : base(startTime, 1.0)
+            : base(startTime, 1.0, false)
         {
             // The session starts empty, with its end time equal to its start time, until the first
             // Add.

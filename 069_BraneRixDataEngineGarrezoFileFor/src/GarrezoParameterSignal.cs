@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
@@ -16,7 +16,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// </summary>
         /// <param name="info">Represents a parameter info.</param>
         public GarrezoParameterSignal(ParameterInfo info) :
-            base(DataType.Single, info.Type.ToString(), info.Parameter + " - " + info.Label + ")", string.Empty, info.Column)
+            base(new ChannelTemplate { Type = SignalType.Parse(info.Type.ToString()), Label = info.Parameter + " - " + info.Label + ")", Unit = string.Empty, ChannelNumber = info.Column, SourceType = SourceType.Parameters })
         {
             parameterInfo = info;
         }
@@ -24,12 +24,12 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// <summary>
         /// Gets the type of SourceType that this signal wraps.
         /// </summary>
-        public override SourceType SourceType
+        public SourceType SourceType
         {
-            get { return SourceType.Parameter; }
+            get { return SourceType.Parameters; }
         }
 
-        public override string Name
+        public string Name
         {
             // Name returns the file extension constant, not the parameter label.
             get { return GarrezoConstants.FileExtension; }

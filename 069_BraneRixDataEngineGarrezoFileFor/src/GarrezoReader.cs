@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.GarrezoFileFormat;
 
 /// <summary>
@@ -18,7 +18,7 @@ internal sealed class GarrezoReader
     private List<int> samplingRateDividers = new List<int>();
     private List<int> channelIndices = new List<int>();
     private BinaryReader reader;
-    private GarrezoFile file;
+    private Header file;
     private bool littleEndian;
     private int channelCount;
     private bool isOpen;
@@ -35,7 +35,7 @@ internal sealed class GarrezoReader
     }
     public bool Open(string path, bool fullLoad)
     {
-        reader = SignalUtility.GetFileReader(path);
+        reader = Lorvitor.SystemUtilities.FileReader.GetFileReader(path);
         if (reader == null)
         {
             return false;
@@ -45,19 +45,19 @@ internal sealed class GarrezoReader
             isOpen = true;
         }
 
-        reader = GarrezoUtilities.iw(reader, path);
+        reader = GarrezoUtilities.CreateReaderBasedOnSignature(reader, path);
         if (reader == null)
         {
             return false;
         }
-        file = GarrezoLoader.hi(reader, fullLoad);
+        file = GarrezoLoader.ReadHeader(reader, fullLoad);
         if (file == null)
         {
             return false;
         }
         unchecked
         {
-            littleEndian = GarrezoUtilities.ix(file.cl());
+            littleEndian = GarrezoUtilities.IsExtendedFile(file.cl());
         }
 
         channelCount = file.jw().Count;
@@ -67,7 +67,7 @@ internal sealed class GarrezoReader
         // with the wrong divider and channel.
         foreach (BlockHeader header in file.ju())
         {
-            if (GarrezoUtilities.iw(header.Type))
+            if (GarrezoUtilities.ValidateEvralixView(header.Type))
             {
                 samplingRateDividers.Add(header.SamplingRateDivider);
                 channelIndices.Add(header.ChannelIndex);
@@ -88,7 +88,7 @@ internal sealed class GarrezoReader
             reader = null;
         }
     }
-    public GarrezoFile GetFile()
+    public Header GetFile()
     {
         return file;
     }
@@ -111,7 +111,7 @@ internal sealed class GarrezoReader
             // channel. For example, kd() = 1000, 10 indices and co() = 100 give 100 samples.
             double[] samples = new double[(int)(block.kd() * ((double)indices.Length / (double)file.co()))];
             // This is the same test that sets littleEndian in Open.
-            if (GarrezoUtilities.ix(GetFile().cl()))
+            if (GarrezoUtilities.IsExtendedFile(GetFile().cl()))
             {
                 ConvertNative(samples, data, indices, block.kd(), scale, offset);
             }
@@ -139,7 +139,7 @@ internal sealed class GarrezoReader
     {
         // The size of the fixed header skipped before the counter table depends on the file
         // variant.
-        if (GarrezoUtilities.iz(file.cl()))
+        if (GarrezoUtilities.ValidateIfTimeOnlyHeader(file.cl()))
         {
             source.BaseStream.Seek(21, SeekOrigin.Current);
         }
@@ -156,7 +156,7 @@ internal sealed class GarrezoReader
                 // A counter is read for every header, even filtered ones, so the stream stays
                 // aligned with the table.
                 ushort counter = source.ReadUInt16();
-                if (GarrezoUtilities.iw(header.Type))
+                if (GarrezoUtilities.ValidateEvralixView(header.Type))
                 {
                     counters.Add(counter);
                 }
@@ -259,4 +259,9 @@ internal sealed class GarrezoReader
             }
         }
     }
+    // The readable names GarrezoSession and GarrezoScanResult call, and the obfuscated loader's km(), over the same
+    // header and the same read.
+    public Header Header => file;
+    internal Header km() => file;
+    internal double[] ReadData(DataBlock block, int[] indices, double scale, double offset, int channel) => ReadSamples(block, indices, scale, offset, channel);
 }

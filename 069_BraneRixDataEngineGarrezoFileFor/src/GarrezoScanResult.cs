@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using log4net;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.GarrezoFileFormat.Media;
 using BraneRix.WMVMediaEditor;
 
@@ -45,7 +45,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// <param name="filename">The name of the parent recording .LST file.</param>
         /// <param name="extrafile">The name of an associated file (.ACC or .EKG).</param>
         public GarrezoScanResult(string filename, string extrafile)
-            : base(RecordingLocation.FromFileName(filename))
+            : base(new RecordingStorage(System.IO.Path.GetDirectoryName(filename), filename, System.IO.Path.GetFileNameWithoutExtension(filename)))
         {
             this.filename = filename;
             // This constructor keeps no sub-signal split, so the loader gets null.
@@ -66,7 +66,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// <param name="signalInfos">The SignalInformationCollection structure containing the signal information.</param>
         /// <param name="extrafile">The file path and name of which the high frequency signal is stored.</param>
         public GarrezoScanResult(string filename, SubSignalInfo[] signalInfos, string extrafile)
-            : base(RecordingLocation.FromFileName(filename))
+            : base(new RecordingStorage(System.IO.Path.GetDirectoryName(filename), filename, System.IO.Path.GetFileNameWithoutExtension(filename)))
         {
             this.filename = filename;
             subSignalInfos = signalInfos;
@@ -82,7 +82,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// The recording name gets "_" and the group code added, so each group in one file becomes
         /// its own recording.
         /// </summary>
-        public GarrezoScanResult(string fileName, SubGroup subGroup, string extrafile) : base(new RecordingLocation(Path.GetDirectoryName(fileName), fileName, Path.GetFileNameWithoutExtension(fileName) + "_" + subGroup.Group))
+        public GarrezoScanResult(string fileName, SubGroup subGroup, string extrafile) : base(new RecordingStorage(System.IO.Path.GetDirectoryName(fileName), fileName, System.IO.Path.GetFileNameWithoutExtension(fileName) + "_" + subGroup.Group))
         {
             this.filename = fileName;
             groupCode = subGroup.Group;
@@ -133,7 +133,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
                 // The size is written as 8 hex digits inside the ID, so the ID changes whenever
                 // the .LST file size changes.
-                _recordingInfo.RecID = "." + Info.Location.RecordingName + ".{PID=" + fileSize.ToString("X8");
+                _recordingInfo.RecID = "." + Info.Storage.RecordingName + ".{PID=" + fileSize.ToString("X8");
                 _isInfoLoaded = true;
             }
         }
@@ -160,14 +160,16 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// <summary>
         /// Loads the markers from a file.
         /// </summary>
-        protected override void OnLoadMarkers(ref IScorings scorings, ref ISignals signals)
+        protected override System.Threading.Tasks.Task OnLoadMarkers(TemporaryScorings temporaryScorings, ISignals signals, System.Threading.CancellationToken cancellationToken)
         {
+            // the loader fills the scorings the temporary ones wrap
+            var scorings = temporaryScorings.Source;
             try
             {
-                base.OnLoadMarkers( ref scorings, ref signals );
+                base.OnLoadMarkers(temporaryScorings, signals, cancellationToken);
 
-                var dirName = Path.GetDirectoryName(Info.Location.FullPath);
-                var filenameOnly = Path.GetFileNameWithoutExtension(Info.Location.FullPath);
+                var dirName = System.IO.Path.GetDirectoryName(Info.Storage.FullPath);
+                var filenameOnly = System.IO.Path.GetFileNameWithoutExtension(Info.Storage.FullPath);
                 // The first match among the extended, HRV and TST files wins; the DAT file is
                 // tried only when none is found.
                 var files = QueryExtraFiles(dirName, filenameOnly, new[] { GarrezoConstants.ExtExacasFileExtension, GarrezoConstants.HrvFileExtension, GarrezoConstants.TstFileExtension });
@@ -176,19 +178,19 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     AddFile(files[0]);
                     // The group code limits the markers to this subgroup; it is null for results
                     // that are not split by group.
-                    GarrezoLoader.LoadMarkers(files[0], groupCode, ref scorings, signals);
+                    GarrezoLoader.LoadScorings(files[0], groupCode, ref scorings, signals);
                 }
                 else
                 {
-                    dirName = Path.GetDirectoryName(Info.Location.FullPath);
-                    filenameOnly = Path.GetFileNameWithoutExtension(Info.Location.FullPath);
+                    dirName = System.IO.Path.GetDirectoryName(Info.Storage.FullPath);
+                    filenameOnly = System.IO.Path.GetFileNameWithoutExtension(Info.Storage.FullPath);
 
                     files = QueryExtraFiles(dirName, filenameOnly, new[] { GarrezoConstants.DatFileExtension });
                     if ((files.Length > 0) && File.Exists(files[0]))
                     {
                         AddFile(files[0]);
 
-                        GarrezoLoader.LoadMarkers2(files[0], groupCode, ref scorings, signals);
+                        GarrezoLoader.LoadMdbScorings(files[0], groupCode, ref scorings, signals);
                     }
                 }
             }
@@ -198,6 +200,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                 // markers.
                 log.Error(Res.GarrezoScanResult_CannotLoadScoringMarkerInformation_, ex);
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         /// <summary>
@@ -213,7 +216,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                 var foundFiles = Directory.GetFiles(path, "*" + extension);
                 foreach(var file in foundFiles)
                 {
-                    if (Path.GetFileNameWithoutExtension(file).ToLower().StartsWith(prefix.ToLower()))
+                    if (System.IO.Path.GetFileNameWithoutExtension(file).ToLower().StartsWith(prefix.ToLower()))
                     {
                         result.Add(file);
                     }
@@ -228,14 +231,14 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// <summary>
         /// Loads the parameters from a file.
         /// </summary>
-        protected override void OnLoadParameters(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadParameters(ref TemporaryScorings scorings, ref ISignals signals)
         {
             base.OnLoadParameters(ref scorings, ref signals);
 
             try
             {
-                var dirName = Path.GetDirectoryName(Info.Location.FullPath);
-                var filenameOnly = Path.GetFileNameWithoutExtension(Info.Location.FullPath);
+                var dirName = System.IO.Path.GetDirectoryName(Info.Storage.FullPath);
+                var filenameOnly = System.IO.Path.GetFileNameWithoutExtension(Info.Storage.FullPath);
                 var files = QueryExtraFiles(dirName, filenameOnly, new[] { GarrezoConstants.ExtExacasFileExtension, GarrezoConstants.HrvFileExtension, GarrezoConstants.TstFileExtension });
 
                 if ((files.Length > 0) && File.Exists(files[0]))
@@ -243,19 +246,19 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     AddFile(files[0]);
                     // This picks the same file as the marker load, so markers and parameters come
                     // from one source.
-                    GarrezoLoader.LoadParameters(files[0], groupCode, ref signals);
+                    GarrezoLoader.LoadParameterSignals(files[0], groupCode, ref signals);
                 }
                 else
                 {
-                    dirName = Path.GetDirectoryName(Info.Location.FullPath);
-                    filenameOnly = Path.GetFileNameWithoutExtension(Info.Location.FullPath);
+                    dirName = System.IO.Path.GetDirectoryName(Info.Storage.FullPath);
+                    filenameOnly = System.IO.Path.GetFileNameWithoutExtension(Info.Storage.FullPath);
 
                     files = QueryExtraFiles(dirName, filenameOnly, new[] { GarrezoConstants.DatFileExtension });
 
                     if ((files.Length > 0) && File.Exists(files[0]))
                     {
                         AddFile(files[0]);
-                        GarrezoLoader.LoadParameters2(files[0], groupCode, ref signals);
+                        GarrezoLoader.LoadMdbParameterSignals(files[0], groupCode, ref signals);
                     }
                 }
             }
@@ -272,7 +275,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         protected override void OnLoadMedia(ref IMediaChannels mediaChannels)
         {
         	IRecordingInfo recordingInfo = Info;
-        	string path = recordingInfo.Location.Directory;
+        	string path = recordingInfo.Storage.Directory;
             // A missing folder means no media at all, rather than an exception.
             if (!Directory.Exists(path))
                 return;
@@ -327,7 +330,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                         {
                             if(channel == null)
                             {
-                                channel = new MediaChannel(MediaType.VideoStream);
+                                channel = new MediaChannel(MediaType.Video, 0);
                                 mediaChannels.Add(channel);
                                 log.Info("Created channel so we can add parts.");
                             }
@@ -378,7 +381,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                             {
                                 // Duration is read as ticks, and DateTime as a time_t value.
                                 var duration = TimeSpan.FromTicks(Convert.ToInt64(editor.GetAttributeByName("Duration")));
-                                var startTime = SignalUtility.Time_T2DateTime(Convert.ToUInt32(editor.GetAttributeByName("DateTime")));
+                                var startTime = Lorvitor.ApplicationModel.SignalUtility.Time_T2DateTime(Convert.ToUInt32(editor.GetAttributeByName("DateTime")));
 
                                 var mediaProperties = new PropertyBag();
 
@@ -408,7 +411,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
                                 if (channel == null)
                                 {
-                                    channel = new MediaChannel(MediaType.VideoStream);
+                                    channel = new MediaChannel(MediaType.Video, 0);
                                     mediaChannels.Add(channel);
                                 }
 
@@ -431,7 +434,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     catch (Exception e)
                     {
                         // A bad file is logged and skipped so the other files still load.
-                        log.Error("Error loading media metadata in folder: " + Path.GetFileName(fileName), e);
+                        log.Error("Error loading media metadata in folder: " + System.IO.Path.GetFileName(fileName), e);
                     }
                 }
             }
@@ -466,16 +469,16 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// <summary>
         /// Loads the signals from the file.
         /// </summary>
-        protected override void OnLoadSignals(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadSignals(ref TemporaryScorings scorings, ref ISignals signals)
         {
             base.OnLoadSignals( ref scorings, ref signals );
 
             try
             {
                 // An empty path gives no signals and no error.
-                if (!string.IsNullOrEmpty(Info.Location.FullPath))
+                if (!string.IsNullOrEmpty(Info.Storage.FullPath))
                 {
-                    LoadSignalsLst(Info.Location.FullPath, ref signals);
+                    LoadSignalsLst(Info.Storage.FullPath, ref signals);
                 }
             }
             catch (Exception e)
@@ -487,16 +490,16 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// <summary>
         /// Loads the raw subject information from a source.
         /// </summary>
-        protected override SubjectInfo OnLoadSubjectInfo()
+        protected override System.Threading.Tasks.Task<SubjectInfo> OnLoadSubjectInfo()
         {
-            var location = Info.Location;
+            var location = Info.Storage;
             if (!string.IsNullOrEmpty(location.RecordingName))
             {
                 var subjectInfo = new SubjectInfo();
 
                 var loader = new GarrezoReader();
                 // When Open fails, a SubjectInfo with no fields set is still returned.
-                if (loader.Open(Info.Location.FullPath, false))
+                if (loader.Open(Info.Storage.FullPath, false))
                 {
                     // The animal number wins; without it the ID falls back to the current first
                     // name.
@@ -515,10 +518,10 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     loader.Close();
                 }
 
-                return subjectInfo;
+                return System.Threading.Tasks.Task.FromResult(subjectInfo);
             }
 
-            return null;
+            return System.Threading.Tasks.Task.FromResult<SubjectInfo>(null);
         }
 
         /// <summary>
@@ -533,7 +536,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             // caught by OnLoadSignals.
             loader.Open(path);
 
-            GarrezoLoader.LoadSignals(loader, ref signals, subSignalInfos);
+            GarrezoLoader.CreateSignals(loader, ref signals, subSignalInfos);
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using log4net;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.Licensing;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
@@ -59,7 +59,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             {
                 foreach (var filename in files)
                 {
-                    if (GarrezoLoader.Supports(filename))
+                    if (GarrezoLoader.IsGarrezoFile(filename))
                     {
                         // we first search for the extended lst
                         var extfile = Path.ChangeExtension(filename, GarrezoConstants.ExtHydraFileExtension);
@@ -67,7 +67,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                         // group.
                         if (File.Exists(extfile))
                         {
-                            results.AddRange(GarrezoLoader.ReadExtendedHydraFile(extfile, filename));
+                            results.AddRange(GarrezoLoader.ScanTextFile(extfile, filename));
                         }
                         else
                         {
@@ -82,26 +82,26 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                                 // that exists is used and the rest are ignored.
                                 if (File.Exists(vhsFilename))
                                 {
-                                    results.AddRange(GarrezoLoader.ReadVhsFile(vhsFilename, filename));
+                                    results.AddRange(GarrezoLoader.ScanDatabase(vhsFilename, filename));
                                     continue;
                                 }
 
                                 if (File.Exists(tstFilename))
                                 {
-                                    results.AddRange(GarrezoLoader.ReadVhsFile(tstFilename, filename));
+                                    results.AddRange(GarrezoLoader.ScanDatabase(tstFilename, filename));
                                     continue;
                                 }
 
                                 if (File.Exists(hrvFilename))
                                 {
-                                    results.AddRange(GarrezoLoader.ReadVhsFile(hrvFilename, filename));
+                                    results.AddRange(GarrezoLoader.ScanDatabase(hrvFilename, filename));
                                     continue;
                                 }
 
                                 var datFilename = Path.ChangeExtension(filename, GarrezoConstants.DatFileExtension);
                                 if (File.Exists(datFilename))
                                 {
-                                    results.AddRange(GarrezoLoader.ReadDatFile(datFilename, filename));
+                                    results.AddRange(GarrezoLoader.ScanMdb(datFilename, filename));
                                     continue;
                                 }
                             }

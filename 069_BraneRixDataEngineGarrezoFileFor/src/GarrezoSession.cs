@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using log4net;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
@@ -59,7 +59,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// Initializes a new instance of the GarrezoSession class.
         /// </summary>
         internal GarrezoSession(GarrezoReader reader, DataBlockCollection view, int channel, double scaleFactor)
-            : base(view.StartTime, new TimeSpan(0), reader.Header.BlockSamples / reader.Header.Channels[channel].SamplingRateDivider)
+            : base(view.StartTime, new TimeSpan(0), reader.Header.BlockSamples / reader.Header.Channels[channel].SamplingRateDivider, false)
         {
             this.reader = reader;
             this.view = view;
@@ -80,7 +80,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             leads = leadsSelected.ToArray();
             // The slope combines the channel scale with the decimal factor; ND must have an entry
             // for each Decimal value.
-            slope = (reader.Header.AcqChannels[channel].Scale * GarrezoConstants.ND[reader.Header.Channels[channel].Decimal]);
+            slope = (reader.Header.AcqChannels[channel].Scale * GarrezoConstants.divis[reader.Header.Channels[channel].Decimal]);
 
             // The low AD value is used only for extended files; otherwise the intercept is the low
             // calibration value alone.

@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
@@ -9,10 +9,13 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     public class GarrezoSignal : Signal, IDisposable
     {
         internal GarrezoSignal(string label, string group, int channel, double scaleFactor, double baseline)
-            : base(DataType.Single, label, group, channel, scaleFactor, baseline)
+            // the data engine's channel template: the last two are the physical low and high (the loader's range around 0
+            // of the 16-bit counts), kept as the 16-bit scale and offset that give them
+            : base(new ChannelTemplate { Type = new SignalType(label), Label = label, Unit = group, ChannelNumber = channel, Format = DataFormat.Int16,
+                Scale = (baseline - scaleFactor) / (2.0 * short.MaxValue), Offset = (baseline + scaleFactor) / 2.0 })
         { }
 
-        public override string Name
+        public string Name
         {
             get { return GarrezoConstants.FileExtension; }
         }

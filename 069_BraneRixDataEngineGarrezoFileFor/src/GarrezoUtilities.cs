@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
@@ -32,7 +32,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         {
             // Extended files use the general file reader; all others use the big-endian reader.
             if (IsExtendedFile(signature))
-                return SignalUtility.GetFileReader(filename);
+                return Lorvitor.SystemUtilities.FileReader.GetFileReader(filename);
             
             return CreateReaderBasedOnSignature(filename);
         }

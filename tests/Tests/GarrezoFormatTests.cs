@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.Garrezo2FileFormat;
+using BraneRix.DataEngine.GarrezoFileFormat;
 using Garrezo.WaveformFile;
 using Lorvitor.ComponentModel;
 using Xunit;
@@ -28,7 +29,7 @@ namespace Tests
         {
             string plugins = Path.Combine(NewFolder(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(Garrezo2Plugin) })
+            foreach (var type in new[] { typeof(Garrezo2Plugin), typeof(GarrezoPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -37,7 +38,7 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.FileFormat, plugins);
 
-            Assert.Equal(new[] { "Garrezo2Plugin" }, found.Select(p => p.ID).OrderBy(id => id));
+            Assert.Equal(new[] { "925B5729-4F15-4c4c-BB53-EB6760043E1A", "Garrezo2Plugin" }, found.Select(p => p.ID).OrderBy(id => id));
         }
 
         // Two channels (100 Hz and 10 Hz, counts -1000..1000 scaled to -10..10) written by 068's own WaveformFileWriter
@@ -97,6 +98,99 @@ namespace Tests
             var error = Assert.Throws<Exception>(() => new WaveformFileReader().OpenWaveformFile(path));
             Assert.StartsWith("#", error.Message);
             Assert.Empty(CompositeScanner.CreateNew(new IPlugin[] { new Garrezo2Plugin() }).ScanPath(dir));
+        }
+    
+        // A .LST file of the extended (PVPM4, little-endian) variant as GarrezoLoader and GarrezoReader read it: the header
+        // (signature, date and time words, texts, base rate 10 kHz, 2 channels), block headers (dividers 100 and 200 of
+        // 0.1 ms: 100 Hz and 50 Hz), group headers (scale 0.01, labels), then two 1 s data blocks; in each, after the
+        // timestamps and the byte count, a counter per channel (its divider) and 50 acquisition cycles of 3 slots
+        // (EEG, EEG, EMG: the slots GarrezoReader's counters give).
+        static void WriteLstFile(string path)
+        {
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(0xAA555500u);
+                w.Write((uint) (31 | 1 << 8 | 2024 << 16));
+                w.Write((uint) (45 << 16 | 15 << 24));
+                w.Write(0u);
+                w.Write(new byte[40]);
+                var comment = new byte[124];
+                System.Text.Encoding.UTF8.GetBytes("Rat study").CopyTo(comment, 0);
+                w.Write(comment);
+                w.Write(10000f);
+                w.Write(0);
+                w.Write((ushort) 2);
+                w.Write((ushort) 1);
+                w.Write((byte) 0);
+                w.Write((ushort) 16);
+                foreach (short divider in new short[] { 100, 200 })
+                {
+                    w.Write((sbyte) 1); w.Write((sbyte) 0); w.Write(divider); w.Write(0f); w.Write(0f);
+                }
+                foreach (var label in new[] { "EEG", "EMG" })
+                {
+                    w.Write((short) 32767); w.Write((short) 0); w.Write(0.01f);
+                    var text = new byte[9];
+                    System.Text.Encoding.UTF8.GetBytes(label).CopyTo(text, 0);
+                    w.Write(text);
+                }
+                for (uint second = 0; second < 2; second++)
+                {
+                    w.Write(second); w.Write(0u); w.Write(300u);
+                    w.Write((byte) 0); w.Write((ushort) 100); w.Write((ushort) 200); w.Write((byte) 0);
+                    for (int cycle = 0; cycle < 50; cycle++)
+                    {
+                        int eeg = (int) second * 100 + cycle * 2;
+                        w.Write((short) eeg); w.Write((short) (eeg + 1)); w.Write((short) (-((int) second * 50 + cycle)));
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void Garrezo_LST_scanner_is_refused_without_a_licence()
+        {
+            var plugin = new GarrezoPlugin();
+
+            Assert.True(CompositeScanner.CreateNew(new IPlugin[] { plugin }).IsEmpty);
+            Assert.Equal(LicensingStatus.LicenseIsInvalid, ((IPlugin) plugin).Licensing);
+        }
+
+        // The scanner checks its licence in its constructor (no licence here): the test begins behind that check, with a
+        // scanner whose constructor has not run, added to the program's composite scanner.
+        static CompositeScanner LstScanner()
+        {
+            var scanner = new CompositeScanner();
+            scanner.Add((IScanner) System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(GarrezoScanner)));
+            return scanner;
+        }
+
+        [Fact]
+        public void Garrezo_LST_file_opens_through_the_composite_scanner_with_its_channels()
+        {
+            var dir = NewFolder();
+            WriteLstFile(Path.Combine(dir, "rat1.LST"));
+
+            var scan = Assert.Single(LstScanner().ScanPath(dir));
+            var recording = scan.LoadRecording(CancellationToken.None).Result;
+
+            Assert.Equal(Start, recording.Info.RecordingStart);
+            Assert.Equal("Rat study", recording.Info.SubjectInfo.Notes);
+            var eeg = recording.Signals.Single(s => s.Info.Label == "EEG").Sessions.Items.Single();
+            var emg = recording.Signals.Single(s => s.Info.Label == "EMG").Sessions.Items.Single();
+            Assert.Equal((100.0, 50.0), (eeg.SamplingRate, emg.SamplingRate));
+            Assert.Equal((Start, Start), (eeg.StartTime, emg.StartTime));
+            Assert.Equal(Enumerable.Range(0, 200).Select(i => Math.Round(i * 0.01, 4)), eeg.ReadSamples(0, 200, ReadOptions.None).Select(v => Math.Round(v, 4)));
+            Assert.Equal(Enumerable.Range(0, 100).Select(i => Math.Round(-i * 0.01, 4)), emg.ReadSamples(0, 100, ReadOptions.None).Select(v => Math.Round(v, 4)));
+        }
+
+        [Fact]
+        public void Garrezo_LST_scanner_skips_a_file_without_the_format_signature()
+        {
+            var dir = NewFolder();
+            File.WriteAllBytes(Path.Combine(dir, "bad.LST"), new byte[] { 0x12, 0x34, 0x56, 0x78, 0, 0, 0, 0 });
+
+            Assert.Empty(LstScanner().ScanPath(dir));
         }
     }
 }

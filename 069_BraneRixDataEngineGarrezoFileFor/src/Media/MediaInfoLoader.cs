@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using log4net;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat.Media
