@@ -28,7 +28,7 @@ namespace Lorvitor.ComponentModel
 
         protected void AddMarkerDescription(MarkerType type, string label,
                                                    Color captionColor, TimeSpan defaultDuration,
-                                                   bool showDuration, bool scoringType)
+                                                   bool showDuration = false, bool scoringType = true)
         {
             var md = new MarkerDescription(type, label,
                                            captionColor, defaultDuration, showDuration,

@@ -132,7 +132,29 @@ namespace Lorvitor.ComponentModel
             // This is the only key containing a hyphen. It names a referenced derivation rather
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
+
+            // The inputs the newer detectors (092, 106, 112, 115, 120) name and no entry above has: each is a
+            // stream of its own name, matched by a signal type of that name.
+            foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC, "ECG", "EEG1", "EEG2", "EOGL", "EOGR", "THX", "ABD",
+                "NasalPressure", "flow_press.flow_press", "effort.effort", "PositionIndex", "UprightActigraphy",
+                "PolysomnogramSelection", "PulseArtifactFinalSignal", "RipBreathingCorrected", "RipBreathingCorrectedThorax",
+                "RipExhalationStart", "Snores", "FineMovementDetectorNuisanceFlags", "CoarseMovementDetectorPositiveFlags",
+                "CoarseMovementDetectorNegativeFlags" })
+            {
+                string input = name;
+                if (!_inputCreators.ContainsKey(input))
+                    _inputCreators[input] = required => new InputSourceDescription(input, input, string.Empty, input, string.Empty, required);
+            }
         }
+
+        // Input names the newer detectors (092) ask for by member.
+        public const string ECG = "Heart Rate";
+        public const string SpO2 = "Saturation";
+        public const string LM = "LM";
+        public const string LM2 = "LM2";
+        public const string PLM = "PLM";
+        public const string AMG = "AMG";
+        public const string ACC = "ACC";
 
         /// <summary>
         /// Throws KeyNotFoundException for an unknown name and ArgumentNullException for a null

@@ -37,7 +37,7 @@ internal sealed partial class ActivityPhase : SignalAnalysisPhase
         // below one sample becomes 0.
         thresholdLocator = new StaticThresholdLocator(
             mySettings.Threshold, // action value
-            ThresholdOperator.GreaterThan, // operator for action value
+            ThresholdOperator.Greater, // operator for action value
             (long)(mySettings.MinimumDuration * fs), // min duration
             long.MaxValue, // max duration - no limit
             (long)(mySettings.JoinInterval * fs) // min gap between non-consecutive events

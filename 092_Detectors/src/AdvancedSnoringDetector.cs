@@ -129,7 +129,7 @@ internal sealed partial class SnoringDetectionPhase : SignalAnalysisPhase
             1, // action value
             1, // trigger value
             double.MaxValue,
-            ThresholdOperator.GreaterThanOrEqual, // operator for action value
+            ThresholdOperator.GreaterOrEqual, // operator for action value
             (long)(mySettings.ShortestDuration * fs), // min duration
             (long)(mySettings.LongestDuration * fs), // max duration
             (long)(fs / 2)); // min gap between non-consecutive events

@@ -28,13 +28,13 @@ internal sealed partial class CardiacRatePhase : SignalAnalysisPhase
         // from seconds to samples.
         bradyLocator = new StaticThresholdLocator(
             mySettings.BradyCardiaThreshold, // action value
-            ThresholdOperator.LessThan, // operator for action value
+            ThresholdOperator.Less, // operator for action value
             (long)(fs * mySettings.MinimumBradyCardiaDuration), // min duration
             long.MaxValue, // max duration - no limit
             (long)(fs * mySettings.MinimumBradyCardiaInterval)); // min gap between non-consecutive events
         tachyLocator = new StaticThresholdLocator(
             mySettings.TachyCardiaThreshold, // action value
-            ThresholdOperator.GreaterThan, // operator for action value
+            ThresholdOperator.Greater, // operator for action value
             (long)(fs * mySettings.MinimumTachyCardiaDuration), // min duration
             long.MaxValue, // max duration - no limit
             (long)(fs * mySettings.MinimumTachyCardiaInterval)); // min gap between non-consecutive events

@@ -39,7 +39,7 @@ internal sealed partial class LimbMovementDetector2
         LmLocator = new StaticOnsetOffsetThresholdLocator(2e-6 + settings.ManualOnsetThreshold,
             2e-6 + settings.ManualOffsetThreshold,
             settings.MaximumAllowedAmplitude,
-            ThresholdOperator.GreaterThan,
+            ThresholdOperator.Greater,
             (long)(settings.MinimumLMDuration * signal.SamplingRate),
             (long)(settings.MaximumLMDuration * signal.SamplingRate),
             (long)(settings.MinimumInterMovementInterval * signal.SamplingRate));

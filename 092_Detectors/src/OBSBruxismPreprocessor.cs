@@ -34,10 +34,10 @@ internal sealed partial class BruxismEventTracker
         SignalStream = signal;
         // Both locators start at a threshold of 1e10, which is never reached, until
         // CurrentThreshold is updated from the signal statistics.
-        PhasicLocator = new StaticThresholdLocator(1e10, ThresholdOperator.GreaterThan,
+        PhasicLocator = new StaticThresholdLocator(1e10, ThresholdOperator.Greater,
             (long)(settings.PhasicMinimumDuration * signal.SamplingRate),
             (long)(settings.PhasicMaximumDuration * signal.SamplingRate), (long)(.25 * signal.SamplingRate));
-        TonicLocator = new StaticThresholdLocator(1e10, ThresholdOperator.GreaterThan,
+        TonicLocator = new StaticThresholdLocator(1e10, ThresholdOperator.Greater,
             (long)(settings.TonicMinimumDuration * signal.SamplingRate),
             (long)(settings.TonicMaximumDuration * signal.SamplingRate), (long)(.25 * signal.SamplingRate));
 
@@ -97,7 +97,7 @@ internal sealed partial class ThresholdBaselinePhase : SignalAnalysisPhase
         // into the shared period store.
         thresholdLocator = new StaticThresholdLocator(
             0.2, // action value
-            ThresholdOperator.GreaterThan, // operator for action value
+            ThresholdOperator.Greater, // operator for action value
             (long)(3 * ActivityStream().SamplingRate), // min duration
             long.MaxValue, // max duration - no limit
             (long)(10 * ActivityStream().SamplingRate)); // min gap between non-consecutive events

@@ -30,7 +30,7 @@ internal sealed partial class PulseArtifactPhase : SignalAnalysisPhase
             mySettings.MinimumValue, // min value
             250, // max value
             1, // min duration
-            ThresholdRangeLocator.LocateOption.LocateBetweenThresholdsOnly);
+            ThresholdRangeLocator.LocateOption.WithinRange);
         thresholdLocator.PeriodFound += thresholdLocator_PeriodFound;
         ConnectSessionEvents();
         return true;

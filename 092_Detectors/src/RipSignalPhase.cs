@@ -22,7 +22,7 @@ internal sealed partial class RipSignalPhase : SignalAnalysisPhase
 
         // The third argument is five seconds expressed in samples and rounded up. At 25 Hz it is
         // 125; at 10.5 Hz, 52.5 becomes 53.
-        thresholding = new ThresholdRangeLocator(0, 0, (long)Math.Ceiling(5 * CurrentStream().SamplingRate), ThresholdRangeLocator.LocateOption.Inclusion);
+        thresholding = new ThresholdRangeLocator(0, 0, (long)Math.Ceiling(5 * CurrentStream().SamplingRate), ThresholdRangeLocator.LocateOption.WithinRange);
         thresholding.PeriodFound += Thresholding_PeriodFound;
 
         ConnectSessionEvents();

@@ -13,7 +13,7 @@ namespace Lorvitor.Detectors.ParadoxicalBreathingDetector
         {
             // The step is set never to fail the run, so problems in this analysis do not stop the
             // other steps.
-            FailCondition = FailCondition.AlwaysSucceed;
+            FailCondition = FailCondition.AllPhasesFail;
             AddPhase(new ParadoxicalBreathingDetectorPhase(Settings));
         }
     }

@@ -30,7 +30,7 @@ namespace Lorvitor.Detectors.ParadoxicalBreathingDetector
 
             // The second length is half MinimumDuration, clamped to 1–10 s. For example, 6 s at 10
             // Hz gives 3 s, or 30 samples, and a 60-sample minimum. The casts to long truncate.
-            _markerLocator = new StaticMinDurationThresholdLocator(_settings.Threshold, ThresholdOperator.GreaterThanOrEqualTo, (long)(Math.Min(Math.Max(1, (_settings.MinimumDuration / 2.0)), 10) * _samplingRate), (long)(_settings.MinimumDuration * _samplingRate), long.MaxValue, (long)(_settings.JoinInterval * _samplingRate));
+            _markerLocator = new StaticMinDurationThresholdLocator(_settings.Threshold, ThresholdOperator.GreaterOrEqual, (long)(Math.Min(Math.Max(1, (_settings.MinimumDuration / 2.0)), 10) * _samplingRate), (long)(_settings.MinimumDuration * _samplingRate), long.MaxValue, (long)(_settings.JoinInterval * _samplingRate));
 
             _markerLocator.PeriodFound += _markerLocator_MarkerFound;
 

@@ -43,7 +43,7 @@ internal sealed partial class PulseWaveThresholdPhase : SignalAnalysisPhase
 		// 12.
 		m_staticThresholdLocator = new StaticThresholdLocator(
 			0.2,
-			ThresholdOperator.LessThan,
+			ThresholdOperator.Less,
 			(int)samplingRate,
 			long.MaxValue,
 			(long)(30 * samplingRate));

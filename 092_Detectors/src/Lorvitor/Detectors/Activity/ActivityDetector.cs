@@ -8,7 +8,7 @@ namespace Lorvitor.Detectors.Activity
         protected override void Initialize()
         {
             // The only phase. It gets this detector's settings object.
-            AddPhase(new ActivityAnalysisPhase(Settings));
+            AddPhase(new ActivityPhase(Settings));
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Lorvitor.Detectors.ApneaHypopnea
         protected override void Initialize()
         {
             // The detector fails unless every declared input is present.
-            FailCondition = FailCondition.AllInputsMustExist;
+            FailCondition = FailCondition.SinglePhaseFails;
 
             // Created first, because the other phases take its managers. It is added last, after
             // all the phases that feed those managers.

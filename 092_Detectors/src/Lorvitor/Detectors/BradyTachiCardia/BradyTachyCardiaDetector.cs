@@ -8,7 +8,7 @@ namespace Lorvitor.Detectors.BradyTachiCardia
         protected override void Initialize()
         {
             // The only phase. It gets this detector's settings object.
-            AddPhase(new BradyTachyCardiaPhase(Settings));
+            AddPhase(new CardiacRatePhase(Settings));
         }
     }
 }

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.SettingsValidations;
-using Lorvitor.IO;
 
 namespace Lorvitor.Detectors.BradyTachiCardia
 {

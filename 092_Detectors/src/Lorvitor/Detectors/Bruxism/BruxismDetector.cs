@@ -19,7 +19,7 @@ namespace Lorvitor.Detectors.Bruxism
             PeriodStore context = new PeriodStore();
 
 
-            FailCondition = FailCondition.FailContinue;
+            FailCondition = FailCondition.AllPhasesFail;
             
             if (Settings.ExcludeMovement)
                 AddPhase(new ThresholdBaselinePhase(context));

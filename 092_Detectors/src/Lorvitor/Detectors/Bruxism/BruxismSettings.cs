@@ -1,6 +1,5 @@
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.IO;
 using System;
 using System.Drawing;
 using System.Text;

@@ -1,7 +1,6 @@
 using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Phases;
 using BraneRix.DetectorLibrary.Components;
-using Lorvitor.ComponentModel.SettingsValidations;
 using Lorvitor.Detectors;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.IO;
 using BraneRix.DetectorLibrary.Components;
 
 namespace Lorvitor.Detectors.Desaturation
@@ -53,10 +52,10 @@ namespace Lorvitor.Detectors.Desaturation
         {
             return new DesaturationSettings
                 (
-                minimumDrop: 3.0,
+                minimumFall: 3.0,
                 lowestSaturationValue: 50,
                 longestPlateauDuration: 45,
-                shortestDesaturationDuration: 3
+                shortestDesatDuration: 3
 
                 );
         }

@@ -1,6 +1,5 @@
 using System;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.SettingsValidations;
 using System.Linq;
 using Lorvitor.Detectors;
 
@@ -29,7 +28,7 @@ namespace Lorvitor.Detectors.LimbMovement
                 return;
             }
 
-            FailCondition = FailCondition.FailContinue;
+            FailCondition = FailCondition.AllPhasesFail;
             bool isMarkerStream = false;
             if (Streams.Contains("LM") == true)
             {

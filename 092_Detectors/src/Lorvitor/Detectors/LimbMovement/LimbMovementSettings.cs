@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Text;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.SettingsValidations;
-using Lorvitor.IO;
 
 namespace Lorvitor.Detectors.LimbMovement
 {

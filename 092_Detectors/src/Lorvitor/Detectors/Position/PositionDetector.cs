@@ -1,7 +1,6 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.Detectors;
 using Lorvitor.Detectors.ApneaHypopnea;
-using Lorvitor.IO;
 
 
 namespace Lorvitor.Detectors.Position

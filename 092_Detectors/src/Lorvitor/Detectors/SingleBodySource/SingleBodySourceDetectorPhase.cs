@@ -4,7 +4,6 @@ using System.Linq;
 
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Status;
-using Lorvitor.SignalProcessing;
 using BraneRix.DetectorLibrary.Components;
 
 namespace Lorvitor.Detectors.SingleBodySource
@@ -63,13 +62,13 @@ namespace Lorvitor.Detectors.SingleBodySource
             this.displayRate = this.Streams["PolysomnogramSelection"].SamplingRate;
             // Each stream gets the same 10 Hz low-pass filter before it is read, so the compared
             // signals are filtered alike.
-            this.Streams["PolysomnogramSelection"].ApplyButterworthFilter(highPass: null, lowPass: 10, flipState: false);
+            this.Streams["PolysomnogramSelection"].ApplyButterworthFilter(low: null, high: 10, applyPowerlineFilter: false);
             // The periods are the union of the sessions of every stream that is present.
             periods |= this.Streams["PolysomnogramSelection"].Source.Sessions.ToPeriods();
 
             if (this.Streams.Contains("RipBreathingCorrected"))
             {
-                this.Streams["RipBreathingCorrected"].ApplyButterworthFilter(highPass: null, lowPass: 10, flipState: false);
+                this.Streams["RipBreathingCorrected"].ApplyButterworthFilter(low: null, high: 10, applyPowerlineFilter: false);
                 // Add throws on a duplicate key, so Initialize must run only once per instance.
                 declaredRates.Add("RipBreathingCorrected", this.Streams["RipBreathingCorrected"].SamplingRate);
                 periods |= this.Streams["RipBreathingCorrected"].Source.Sessions.ToPeriods();
@@ -77,7 +76,7 @@ namespace Lorvitor.Detectors.SingleBodySource
 
             if (this.Streams.Contains("RipBreathingCorrectedThorax"))
             {
-                this.Streams["RipBreathingCorrectedThorax"].ApplyButterworthFilter(highPass: null, lowPass: 10, flipState: false);
+                this.Streams["RipBreathingCorrectedThorax"].ApplyButterworthFilter(low: null, high: 10, applyPowerlineFilter: false);
                 declaredRates.Add("RipBreathingCorrectedThorax", this.Streams["RipBreathingCorrectedThorax"].SamplingRate);
                 periods |= this.Streams["RipBreathingCorrectedThorax"].Source.Sessions.ToPeriods();
             }
@@ -128,8 +127,8 @@ namespace Lorvitor.Detectors.SingleBodySource
 
                     // Passes every selection epoch, plus the thorax epoch or null when there is
                     // none.
-                    singleBodySourceCalculator.Process(epochDatas.Where(_data => _data.Name == "PolysomnogramSelection").ToList(),
-                        epochDatas.FirstOrDefault(_data => _data.Name == "RipBreathingCorrectedThorax"));
+                    singleBodySourceCalculator.Process(epochDatas.Where(_data => _data.Label == "PolysomnogramSelection").ToList(),
+                        epochDatas.FirstOrDefault(_data => _data.Label == "RipBreathingCorrectedThorax"));
                 }
 
                 // Each day gets its own entry, with the status and the numeric certainty for that
@@ -138,7 +137,7 @@ namespace Lorvitor.Detectors.SingleBodySource
                 new SingleBodySourcePeriodInfo(
                     dayPeriod,
                     status: singleBodySourceCalculator.Result,
-                    positiveCertaintyValue: singleBodySourceCalculator.NumericalResult
+                    coherence: singleBodySourceCalculator.NumericalResult
                     ));
                 ++this.currentDayIndex;
 

@@ -12,7 +12,7 @@ namespace Lorvitor.Detectors.CheyneStokes
 
         protected override void Initialize()
         {
-            FailCondition = FailCondition.FileInvalid;
+            FailCondition = FailCondition.SinglePhaseFails;
             // The expert phase is built first because its ValidatedPeriods collection is shared
             // with the validation phase below.
             CheyneStokesExpertPhase csep = new CheyneStokesExpertPhase(Constants.BreathRateInputName);

@@ -16,7 +16,7 @@ namespace Lorvitor.Detectors.FlowLimitation
 
         protected override void Initialize()
         {
-            FailCondition = FailCondition.FileInvalid;
+            FailCondition = FailCondition.SinglePhaseFails;
             // The phase receives the same settings instance, so changes made before Initialize are
             // seen by the phase.
             AddPhase(new FlowLimitationPhase(Settings));

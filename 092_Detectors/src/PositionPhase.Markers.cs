@@ -1,0 +1,12 @@
+using System;
+using Lorvitor.ComponentModel;
+
+// The scoring half of PositionPhase (written for this build): the position held since startTime is scored up to end.
+internal sealed partial class PositionPhase
+{
+    private void OutputPosition(DateTime end)
+    {
+        if (end > startTime)
+            ScoreMarker(new Marker(new Period(startTime, end), lastPosition, positionSignalType));
+    }
+}
