@@ -9,7 +9,7 @@ internal static class Names
     {
         public const string Spo2Masimo = "Saturation";
         public const string CannulaPressure = "flow_press.flow_press";
-        public const string EffortBands = "effort.effort";
+        public const string EffortBands = "Thorax";
         public const string NasalPressure = "NasalPressure";
         public const string Thermistor = "Thermistor";
         // The activity signal: the activity detector and the snoring detector's movement exclusion read it.

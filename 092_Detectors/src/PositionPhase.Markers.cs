@@ -6,7 +6,6 @@ internal sealed partial class PositionPhase
 {
     private void OutputPosition(DateTime end)
     {
-        if (end > startTime)
-            ScoreMarker(new Marker(new Period(startTime, end), lastPosition, positionSignalType));
+        ScoreMarker(new Marker(new Period(startTime, end), lastPosition, positionSignalType));
     }
 }

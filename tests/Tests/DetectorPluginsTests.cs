@@ -30,11 +30,15 @@ namespace Tests
             }
         }
 
-        /// <summary>A signal whose label and type are the detector's input name.</summary>
+        /// <summary>The signal type of an input that a phase checks; any other input's signal type is its name.</summary>
+        private static SignalType TypeOf(string input) =>
+            input == "flow_press.flow_press" ? SignalTypes.CannulaFlow : new SignalType(input);
+
+        /// <summary>A signal labelled with the detector's input name, of that input's type.</summary>
         private sealed class MadeSignal : Signal
         {
             public MadeSignal(string input, double rate, double[] samples)
-                : base(new ChannelTemplate { Label = input, Type = new SignalType(input), SamplingRate = rate })
+                : base(new ChannelTemplate { Label = input, Type = TypeOf(input), SamplingRate = rate })
             {
                 Sessions.Add(new MadeSession(rate, samples));
             }
@@ -53,7 +57,7 @@ namespace Tests
             foreach (var input in settings.InputSources)
             {
                 input.ManualInputSelection = true;
-                input.Type = input.Name;
+                input.Type = TypeOf(input.Name).ToString();
             }
             var entry = new Lorvitor.ComponentModel.AnalysisProtocolEntry(plugin.ID, plugin.Version);
             entry.ApplySettings(settings);
@@ -135,6 +139,59 @@ namespace Tests
             AssertNear(T0.AddSeconds(43), movement.Period.To, 0.2);
 
             Assert.Empty(Run(new Lorvitor.Detectors.Activity.ActivityDetectorPlugin(), ("Activity", 10, Samples(1500, i => 0.05))));
+        }
+    
+        [Fact]
+        public void Pulse_artifact_and_RIP_detectors_mark_their_artifact_stretches_on_the_signal()
+        {
+            // Pleth amplitude at 10 Hz: 0, with 5 s in the artifact range (from the minimum 25 up to 250) at 30 s.
+            var pleth = Samples(900, i => i >= 300 && i < 350 ? 100 : 0);
+            var artifact = Assert.Single(Run(new Lorvitor.Detectors.PulseArtifact.PulseArtifactDetectorPlugin(), ("PulseArtifactFinalSignal", 10, pleth)));
+            Assert.Equal(FullTypes.Signal.Artifact, artifact.Key.Type);
+            Assert.Equal("PulseArtifactFinalSignal", artifact.Key.Location.ToString());
+            AssertNear(T0.AddSeconds(30), artifact.Period.From, 0.2);
+            Assert.Empty(Run(new Lorvitor.Detectors.PulseArtifact.PulseArtifactDetectorPlugin(), ("PulseArtifactFinalSignal", 10, Samples(900, i => 300))));
+
+            // Belts at 10 Hz breathing every 4 s; the thorax belt reads 0 for 10 s from 60 s (5 s at least is an artifact).
+            Func<int, double> breathing = i => Math.Sin(2 * Math.PI * 0.25 * i / 10.0 + 0.3);
+            var found = Run(new Lorvitor.Detectors.RIP.RipDetectorPlugin(),
+                ("RipBreathingCorrectedThorax", 10, Samples(1800, i => i >= 600 && i < 700 ? 0 : breathing(i))), ("RipBreathingCorrected", 10, Samples(1800, breathing)));
+            var flat = Assert.Single(found);
+            Assert.Equal("RipBreathingCorrectedThorax", flat.Key.Location.ToString());
+            AssertNear(T0.AddSeconds(60), flat.Period.From, 0.2);
+            AssertNear(T0.AddSeconds(70), flat.Period.To, 0.2);
+        }
+
+        [Fact]
+        public void Position_detector_scores_supine_then_left_from_the_body_angle()
+        {
+            // Body angle and gravity at 1 Hz: lying on the back (0°) for 60 s, then on the left side (90°) for 60 s.
+            var found = Run(new Lorvitor.Detectors.Position.PositionDetectorPlugin(),
+                ("PositionIndex", 1, Samples(120, i => i < 60 ? 0 : 90)), ("UprightActigraphy", 1, Samples(120, i => 0.1)))
+                .Where(m => m.Period.Duration > TimeSpan.Zero).ToArray();
+
+            Assert.Equal(new[] { FullTypes.Position.Supine, FullTypes.Position.Left }, found.Select(m => m.Key.Type));
+            AssertNear(T0.AddSeconds(60), found[1].Period.From, 5);
+            AssertNear(T0.AddSeconds(120), found[1].Period.To, 5);
+        }
+
+        [Fact]
+        public void Apnea_hypopnea_detector_scores_a_pause_in_the_flow()
+        {
+            // 10 min at 10 Hz of 4 s breaths; the flow sensors stop from 150 s to 170 s while the thorax belt goes on.
+            Func<int, double> breathing = i => Math.Sin(2 * Math.PI * i / 40.0);
+            Func<int, double> paused = i => i >= 1500 && i < 1700 ? 0 : breathing(i);
+            var found = Run(new Lorvitor.Detectors.ApneaHypopnea.XpneaDetectorPlugin(),
+                ("Saturation", 1, Samples(600, i => 96)), ("flow_press.flow_press", 10, Samples(6000, paused)), ("Thorax", 10, Samples(6000, breathing)),
+                ("NasalPressure", 10, Samples(6000, paused)), ("Thermistor", 10, Samples(6000, paused)));
+            var apnea = Assert.Single(found);
+            Assert.Equal(FullTypes.Apnea.Obstructive, apnea.Key.Type);   // the thorax belt goes on moving
+            AssertNear(T0.AddSeconds(150), apnea.Period.From, 2);
+            AssertNear(T0.AddSeconds(170), apnea.Period.To, 2);
+
+            Assert.Empty(Run(new Lorvitor.Detectors.ApneaHypopnea.XpneaDetectorPlugin(),
+                ("Saturation", 1, Samples(600, i => 96)), ("flow_press.flow_press", 10, Samples(6000, breathing)), ("Thorax", 10, Samples(6000, breathing)),
+                ("NasalPressure", 10, Samples(6000, breathing)), ("Thermistor", 10, Samples(6000, breathing))));
         }
     }
 }
