@@ -7569,5 +7569,65 @@ namespace Lorvitor.CommonStrings {
                 return ResourceManager.GetString("seconds", resourceCulture);
             }
         }
+        
+        public static string PlethChannel {
+            get {
+                return ResourceManager.GetString("PlethChannel", resourceCulture);
+            }
+        }
+        
+        public static string PulseWaveThresholdingSignalChannel {
+            get {
+                return ResourceManager.GetString("PulseWaveThresholdingSignalChannel", resourceCulture);
+            }
+        }
+        
+        public static string PlethSignalTypeChannel {
+            get {
+                return ResourceManager.GetString("PlethSignalTypeChannel", resourceCulture);
+            }
+        }
+        
+        public static string MinimumDropSetting {
+            get {
+                return ResourceManager.GetString("MinimumDropSetting", resourceCulture);
+            }
+        }
+        
+        public static string MinimumRecoverySetting {
+            get {
+                return ResourceManager.GetString("MinimumRecoverySetting", resourceCulture);
+            }
+        }
+        
+        public static string MinimumEventDurationSetting {
+            get {
+                return ResourceManager.GetString("MinimumEventDurationSetting", resourceCulture);
+            }
+        }
+        
+        public static string MaximumEventDurationSetting {
+            get {
+                return ResourceManager.GetString("MaximumEventDurationSetting", resourceCulture);
+            }
+        }
+        
+        public static string MaximunmPulseWaveDurationSetting {
+            get {
+                return ResourceManager.GetString("MaximunmPulseWaveDurationSetting", resourceCulture);
+            }
+        }
+        
+        public static string MinimumIntervalBetweenPulseWavesSetting {
+            get {
+                return ResourceManager.GetString("MinimumIntervalBetweenPulseWavesSetting", resourceCulture);
+            }
+        }
+        
+        public static string ExcludeDuringMovementSetting {
+            get {
+                return ResourceManager.GetString("ExcludeDuringMovementSetting", resourceCulture);
+            }
+        }
     }
 }

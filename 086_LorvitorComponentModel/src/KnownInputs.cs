@@ -139,7 +139,7 @@ namespace Lorvitor.ComponentModel
                 "NasalPressure", "flow_press.flow_press", "effort.effort", "PositionIndex", "UprightActigraphy",
                 "PolysomnogramSelection", "PulseArtifactFinalSignal", "RipBreathingCorrected", "RipBreathingCorrectedThorax",
                 "RipExhalationStart", "Snores", "FineMovementDetectorNuisanceFlags", "CoarseMovementDetectorPositiveFlags",
-                "CoarseMovementDetectorNegativeFlags" })
+                "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel" })
             {
                 string input = name;
                 if (!_inputCreators.ContainsKey(input))

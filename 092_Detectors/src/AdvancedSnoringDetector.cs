@@ -30,7 +30,7 @@ internal sealed partial class BreathRateMonitorPhase : SignalAnalysisPhase
         Streams.Open("Flow");
 
         // Breaths are accepted only when they have both inspiratory and expiratory cycles.
-        myDetector = new BreathLocator(BreathLocator.ValidationRule.InspiratoryAndExpiratoryCycles,
+        myDetector = new BreathLocator(BreathLocator.ValidationRule.ExcludeTooShortLong,
             Streams["Flow"].SamplingRate, 0.25, 6, 1);
         myDetector.SamplesInRangeFound += myDetector_SamplesInRangeFound;
         ConnectSessionEvents();

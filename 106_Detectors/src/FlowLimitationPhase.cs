@@ -2,11 +2,7 @@ using System;
 using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.Detectors.FlowLimitation;
-using BraneRix.Utility;
-using BraneRix.DetectorLibrary.ValueObjects;
 using BraneRix.DetectorLibrary.Components;
-using BraneRix.DetectorLibrary.Interfaces;
-using BraneRix.DetectorLibrary.Utility;
 using BraneRix.DetectorLibrary.Phases;
 
 sealed partial class FlowLimitationPhase : SignalAnalysisPhase
@@ -38,7 +34,7 @@ sealed partial class FlowLimitationPhase : SignalAnalysisPhase
 
         // The locator must exist before ConnectSessionEvents below, because the session handlers
         // call Initialize and Finalize on it.
-        breathLocator = new BreathLocator(BreathLocator.ValidationRule.WaveToCrest,
+        breathLocator = new BreathLocator(BreathLocator.ValidationRule.ExcludeTooShortLong,
             Streams[Constants.BreathRateInputName].SamplingRate,
             0.25, 6.0, 1.0);
         // Each located breath range is handed to ProcessRange as soon as the locator reports it,

@@ -12,4 +12,30 @@ internal sealed class PeriodBuffer
 	public PeriodBuffer()
 	{
 	}
+
+	// The members its phases call (written for this build, as 010's PeriodOverlapChecker, the older form of this
+	// buffer): periods are added in time order and asked about in time order, so the start index only moves forward.
+	public void AddPeriod(Period period)
+	{
+		m_PwPeriodFinder.Add(period);
+	}
+
+	public bool OverlapsAnyPeriod(Period range)
+	{
+		for (int x = m_Count; x < m_PwPeriodFinder.Count; x++)
+		{
+			Period period = m_PwPeriodFinder[x];
+			if (period.From > range.To)
+			{
+				m_Count = x;
+				break;
+			}
+			if (range.Overlaps(period))
+			{
+				m_Count = x;
+				return true;
+			}
+		}
+		return false;
+	}
 }

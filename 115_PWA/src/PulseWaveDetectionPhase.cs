@@ -14,7 +14,7 @@ internal sealed partial class PulseWaveDetectionPhase : SignalAnalysisPhase
 	PulseWaveLocator locator;
 	readonly PulseWaveSettings m_settings;
 	readonly PeriodBuffer m_PeriodFinder;
-	SignalType m_plethSignalType = SignalTypes.Pleth;
+	SignalType m_plethSignalType = Lorvitor.ComponentModel.SignalTypes.Pleth;
 	Period m_dataIndexRange = Period.Empty;
 
 	public PulseWaveDetectionPhase(PulseWaveSettings settings, PeriodBuffer periodFinder)

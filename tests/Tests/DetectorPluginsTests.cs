@@ -83,7 +83,8 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(Lorvitor.Detectors.Activity.ActivityDetectorPlugin) })
+            foreach (var type in new[] { typeof(Lorvitor.Detectors.Activity.ActivityDetectorPlugin), typeof(Lorvitor.Detectors.CheyneStokes.CheyneStokesDetectorPlugin),
+                typeof(Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin), typeof(Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -92,8 +93,10 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.Detector, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "ActivityDetectorPlugin", "BradyTachiCardiaDetectorPlugin", "DesaturationDetectorPlugin", "PositionDetectorPlugin",
-                "PulseArtifactDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin", "XpneaDetectorPlugin" }, found);
+            Assert.Equal(new[] { "ActivityDetectorPlugin", "BradyTachiCardiaDetectorPlugin", "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin",
+                "FlowLimitationDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
+                "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin",
+                "XpneaDetectorPlugin" }, found);
         }
 
         [Fact]
@@ -192,6 +195,71 @@ namespace Tests
             Assert.Empty(Run(new Lorvitor.Detectors.ApneaHypopnea.XpneaDetectorPlugin(),
                 ("Saturation", 1, Samples(600, i => 96)), ("flow_press.flow_press", 10, Samples(6000, breathing)), ("Thorax", 10, Samples(6000, breathing)),
                 ("NasalPressure", 10, Samples(6000, breathing)), ("Thermistor", 10, Samples(6000, breathing))));
+        }
+    
+        private static readonly Func<int, double> Breathing = i => Math.Sin(2 * Math.PI * i / 40.0);   // 4 s breaths at 10 Hz
+
+        [Fact]
+        public void Cheyne_Stokes_and_flow_limitation_detectors_score_their_breathing_patterns_in_the_cannula_flow()
+        {
+            // 10 min of cycles of 40 s of waxing-waning breaths and a 20 s pause: one Cheyne-Stokes period.
+            var cycles = Samples(6000, i => (i % 600 < 400 ? Math.Sin(Math.PI * (i % 600) / 400.0) : 0) * Breathing(i));
+            var cs = Assert.Single(Run(new Lorvitor.Detectors.CheyneStokes.CheyneStokesDetectorPlugin(), ("CannulaFlow", 10, cycles)));
+            Assert.Equal(FullTypes.Breathing.CheyneStokes, cs.Key.Type);
+            Assert.InRange((cs.Period.From - T0).TotalSeconds, 60, 120);
+            Assert.Empty(Run(new Lorvitor.Detectors.CheyneStokes.CheyneStokesDetectorPlugin(), ("CannulaFlow", 10, Samples(6000, Breathing))));
+
+            // Round breaths for 60 s, then breaths whose inspiration is cut flat at 0.3.
+            var breaths = Run(new Lorvitor.Detectors.FlowLimitation.FlowLimitationDetectorPlugin(),
+                ("CannulaFlow", 10, Samples(1200, i => i < 600 ? Breathing(i) : Math.Min(0.3, Breathing(i)))));
+            Assert.All(breaths.Where(m => m.Period.From < T0.AddSeconds(60)), m => Assert.Equal(FullTypes.Breath.Normal, m.Key.Type));
+            Assert.Equal(15, breaths.Count(m => m.Period.From < T0.AddSeconds(60)));
+            Assert.True(breaths.Count(m => FullTypes.Breath.Limitation.Equals(m.Key.Type)) >= 3);
+            Assert.DoesNotContain(breaths, m => m.Period.From > T0.AddSeconds(60) && FullTypes.Breath.Normal.Equals(m.Key.Type));
+        }
+
+        [Fact]
+        public void Manual_position_and_PTT_drops_detectors_score_from_their_signals_values()
+        {
+            // Position index at 1 Hz: 3250 (the supine range) for 60 s, then 2450 (the left range).
+            var positions = Run(new Lorvitor.Detectors.Position.ManualPositionDetectorPlugin(), ("Position", 1, Samples(120, i => i < 60 ? 3250 : 2450)))
+                .Where(m => m.Period.Duration > TimeSpan.Zero).ToArray();
+            Assert.Equal(new[] { FullTypes.Position.Supine, FullTypes.Position.Left }, positions.Select(m => m.Key.Type));
+            AssertNear(T0.AddSeconds(59), positions[1].Period.From, 1);
+
+            // PTT at 10 Hz: 250 ms, 20 ms shorter for 8 s from 60 s (a drop of 10 ms at least, 4 s to 20 s long).
+            var drop = Assert.Single(Run(new Lorvitor.Detectors.PTT.PTTDropsDetectorPlugin(), ("PTT", 10, Samples(1200, i => i >= 600 && i < 680 ? 0.23 : 0.25))));
+            Assert.Equal(FullTypes.PTT.PTTDrop, drop.Key.Type);
+            Assert.InRange((drop.Period.From - T0).TotalSeconds, 60, 68);
+            Assert.Empty(Run(new Lorvitor.Detectors.PTT.PTTDropsDetectorPlugin(), ("PTT", 10, Samples(1200, i => i >= 600 && i < 680 ? 0.245 : 0.25))));
+        }
+
+        [Fact]
+        public void Paradoxical_breathing_detector_scores_a_long_stretch_of_out_of_phase_belts()
+        {
+            // Thorax/abdomen phase angle at 1 Hz: 120° for 60 s from 100 s (40° and 30 s at least), 10° elsewhere.
+            var found = Assert.Single(Run(new Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin(),
+                ("Phase", 1, Samples(300, i => i >= 100 && i < 160 ? 120 : 10))));
+            Assert.Equal(FullTypes.Breathing.Paradoxical, found.Key.Type);
+            AssertNear(T0.AddSeconds(100), found.Period.From, 1);
+            AssertNear(T0.AddSeconds(160), found.Period.To, 1);
+            Assert.Empty(Run(new Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin(),
+                ("Phase", 1, Samples(300, i => i >= 100 && i < 120 ? 120 : 10))));
+        }
+
+        [Fact]
+        public void Pulse_wave_detector_scores_an_amplitude_drop_unless_it_falls_in_movement()
+        {
+            // Pulse-wave amplitude at 10 Hz: 100, falling to 50 over 3 s from 60 s, 4 s low, back up over 3 s.
+            var pleth = Samples(1200, i => i < 600 || i >= 700 ? 100 : i < 630 ? 100 - (i - 600) * 50.0 / 30 : i < 670 ? 50 : 50 + (i - 670) * 50.0 / 30);
+            var drop = Assert.Single(Run(new Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin(),
+                ("PlethChannel", 10, pleth), ("PulseWaveThresholdingSignalChannel", 10, Samples(1200, i => 1))));
+            Assert.Equal(FullTypes.PulseWave.Drop, drop.Key.Type);
+            AssertNear(T0.AddSeconds(60), drop.Period.From, 1);
+
+            // The thresholding signal under 0.2 from 55 s to 75 s marks movement: the drop there is not scored.
+            Assert.Empty(Run(new Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin(),
+                ("PlethChannel", 10, pleth), ("PulseWaveThresholdingSignalChannel", 10, Samples(1200, i => i >= 550 && i < 750 ? 0.1 : 1))));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Phases;
 using Lorvitor.CommonStrings;
-using Lorvitor.Events;
 
 namespace Lorvitor.Detectors.CheyneStokes
 {

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Lorvitor.ComponentModel;
-using BraneRix.DetectorLibrary.Utility;
 using Lorvitor.CommonStrings;
 
 namespace Lorvitor.Detectors.FlowLimitation

@@ -1,7 +1,6 @@
 using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Phases;
 using Lorvitor.CommonStrings;
-using Lorvitor.Events;
 
 namespace Lorvitor.Detectors.Position
 {
