@@ -30,7 +30,7 @@ internal sealed partial class BreathRateMonitorPhase : SignalAnalysisPhase
         Streams.Open("Flow");
 
         // Breaths are accepted only when they have both inspiratory and expiratory cycles.
-        myDetector = new BreathLocator(BreathLocator.ValidationRule.InspiratoryAndExpiratoryCycles,
+        myDetector = new BreathLocator(BreathLocator.ValidationRule.ExcludeTooShortLong,
             Streams["Flow"].SamplingRate, 0.25, 6, 1);
         myDetector.SamplesInRangeFound += myDetector_SamplesInRangeFound;
         ConnectSessionEvents();
@@ -129,7 +129,7 @@ internal sealed partial class SnoringDetectionPhase : SignalAnalysisPhase
             1, // action value
             1, // trigger value
             double.MaxValue,
-            ThresholdOperator.GreaterThanOrEqual, // operator for action value
+            ThresholdOperator.GreaterOrEqual, // operator for action value
             (long)(mySettings.ShortestDuration * fs), // min duration
             (long)(mySettings.LongestDuration * fs), // max duration
             (long)(fs / 2)); // min gap between non-consecutive events

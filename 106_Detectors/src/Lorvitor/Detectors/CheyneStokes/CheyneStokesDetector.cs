@@ -2,7 +2,6 @@ using System;
 using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Phases;
 using Lorvitor.CommonStrings;
-using Lorvitor.Events;
 
 namespace Lorvitor.Detectors.CheyneStokes
 {
@@ -12,7 +11,7 @@ namespace Lorvitor.Detectors.CheyneStokes
 
         protected override void Initialize()
         {
-            FailCondition = FailCondition.FileInvalid;
+            FailCondition = FailCondition.SinglePhaseFails;
             // The expert phase is built first because its ValidatedPeriods collection is shared
             // with the validation phase below.
             CheyneStokesExpertPhase csep = new CheyneStokesExpertPhase(Constants.BreathRateInputName);
