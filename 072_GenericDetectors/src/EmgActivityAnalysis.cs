@@ -1,5 +1,7 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.GenericDetectors;
 using BraneRix.SignalProcessing;
@@ -46,6 +48,7 @@ private void ProcessEnvelope(DoubleVector buffer)
 		}
 	}
 	private EMGActivitySettings Settings;
+	public override Expression ScoredMarkers => FullTypes.Activity.Movement;
 	public EmgActivityAnalysis(EMGActivitySettings settings) : base() { this.Settings = settings; }
 
 	public override bool Initialize()
@@ -59,31 +62,31 @@ private void ProcessEnvelope(DoubleVector buffer)
 		level_blocks = new BlockLine((int)block_rate);
 		if (this.Settings.HighpassFilterData)
 		{
-			base.Streams[StringLookup.DecodeString(-289112552)].SetHPFilter(10);
+			base.Streams[StringLookup.DecodeString(-289112552)].ApplyButterworthFilter(10, null, false);
 		}
 
 		// MinimumDuration and JoinInterval are passed unscaled because this locator counts blocks;
 		// at one block per second they read as seconds.
 		ThresholdLocator = new StaticThresholdLocator(
 			this.Settings.ActivityAmplitude, 
-			ThresholdOperator.GreaterThan, 
+			ThresholdOperator.Greater, 
 			((long)Settings.MinimumDuration), 
 			Int32.MaxValue, 
 			((long)Settings.JoinInterval)
 			);
-		ThresholdLocator.PeriodFound += new NewPeriodHandler(ProcessEnvelope_PeriodFound);
+		ThresholdLocator.PeriodFound += ProcessEnvelope_PeriodFound;
 
 		base.ConnectSessionEvents();
 		return true;
 	}
-	void ProcessEnvelope_PeriodFound(object sender, IndexPeriodEventArgs e)
+	void ProcessEnvelope_PeriodFound(object sender, EventArgs<IndexRange> e)
 	{
 		// Converts a block index back to a sample position: block 12 at 200 Hz becomes sample
 		// 2400.
-		DateTime mark_start = base.Streams[StringLookup.DecodeString(-289112552)].PositionToTime((long)(e.Marker.FirstIndex * block_rate));
-		DateTime mark_end = base.Streams[StringLookup.DecodeString(-289112552)].PositionToTime((long)(e.Marker.LastIndex * block_rate));
+		DateTime mark_start = base.Streams[StringLookup.DecodeString(-289112552)].PositionToTime((long)(e.Data.FirstIndex * block_rate));
+		DateTime mark_end = base.Streams[StringLookup.DecodeString(-289112552)].PositionToTime((long)(e.Data.LastIndex * block_rate));
 
-		this.ScoreMarker(mark_start, mark_end, FullTypes.Activity.Movement, base.Streams[StringLookup.DecodeString(-289112552)].Type, TimeSpan.FromSeconds(1));
+		this.ScoreMarker(new Marker(new Period(mark_start, mark_end + TimeSpan.FromSeconds(1)), FullTypes.Activity.Movement, base.Streams[StringLookup.DecodeString(-289112552)].Type));
 	}
 	public override bool Process()
 	{

@@ -1,5 +1,7 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.GenericDetectors;
 using BraneRix.SignalProcessing;
@@ -12,6 +14,8 @@ internal sealed class GenericAmplitudeAnalysis : SignalAnalysisPhase {
 private double sampling_rate;
 
 private GenericAmplitudeDetectorSettings settings;
+
+	public override Expression ScoredMarkers => MarkerType.Parse(this.settings.MarkerType);
 
 private string stream_name;private TimeSpan prepend_duration = TimeSpan.Zero;private TimeSpan append_duration = TimeSpan.Zero;
 	
@@ -43,7 +47,7 @@ threshold_locator =
 				(long)(settings.JoinInterval * sampling_rate))
 				;
 
-threshold_locator.PeriodFound += new NewPeriodHandler(low_level_start_found);
+threshold_locator.PeriodFound += low_level_start_found;
 	base.ConnectSessionEvents();
 	prepend_duration = TimeSpan.FromSeconds(this.settings.PrependDuration);
 	append_duration = TimeSpan.FromSeconds(this.settings.AppendDuration);
@@ -77,13 +81,13 @@ public override string Message {
 		}
 	}
 	
-		private void low_level_start_found(object sender, IndexPeriodEventArgs e) {
+		private void low_level_start_found(object sender, EventArgs<IndexRange> e) {
 		// Padding is added only to the marker times; the locator's own run lengths and joins don't
 		// include it.
-		DateTime mark_start = base.Streams[stream_name].PositionToTime(e.Marker.FirstIndex) - prepend_duration;
-		DateTime mark_end = base.Streams[stream_name].PositionToTime(e.Marker.LastIndex) + append_duration;
+		DateTime mark_start = base.Streams[stream_name].PositionToTime(e.Data.FirstIndex) - prepend_duration;
+		DateTime mark_end = base.Streams[stream_name].PositionToTime(e.Data.LastIndex) + append_duration;
 		// Resolution is one sample period, matching the sample-level indices.
-		base.ScoreMarker(mark_start, mark_end, MarkerType.Parse(this.settings.MarkerType), base.Streams[stream_name].Type, TimeSpan.FromSeconds(1.0/sampling_rate));
+		base.ScoreMarker(new Marker(new Period(mark_start, mark_end + TimeSpan.FromSeconds(1.0/sampling_rate)), MarkerType.Parse(this.settings.MarkerType), base.Streams[stream_name].Type));
 		
 	}
 	protected override void StartSession(object sender, StreamEventArgs e) {

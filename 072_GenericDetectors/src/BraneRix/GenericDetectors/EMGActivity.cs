@@ -3,7 +3,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Lorvitor.SystemUtilities;
 using System.Text;
 
 namespace BraneRix.GenericDetectors
@@ -21,7 +24,7 @@ namespace BraneRix.GenericDetectors
 
         protected override void Initialize()
         {
-            AddPhase(new EmgActivityPhase(Settings));
+            AddPhase(new EmgActivityAnalysis(Settings));
         }
 
     }
@@ -46,7 +49,7 @@ namespace BraneRix.GenericDetectors
             get { return 1702; }
         }
 
-        public override Image Image
+        public Image Image
         {
             get { return ResourceStrings.GetResourceBitmap(); }
         }
@@ -125,13 +128,13 @@ namespace BraneRix.GenericDetectors
             {
                 // A value that fails to parse leaves the stored setting unchanged rather than
                 // resetting it to a default.
-                if (Utilities.TryParseInvariant(this.minActivityDurationBox.Text, out value))
+                if (DoubleUtils.TryParseInvariant(this.minActivityDurationBox.Text, out value))
                     settings.MinimumDuration = value;
 
-                if (Utilities.TryParseInvariant(this.joinIntervalBox.Text, out value))
+                if (DoubleUtils.TryParseInvariant(this.joinIntervalBox.Text, out value))
                     settings.JoinInterval = value;
 
-                if (Utilities.TryParseInvariant(this.activityAmplitudeTextBox.Text, out value))
+                if (DoubleUtils.TryParseInvariant(this.activityAmplitudeTextBox.Text, out value))
                     settings.ActivityAmplitude = value * 1E-6;
 
                 settings.HighpassFilterData = this.activityChannelHighpassCheckBox.Checked;
@@ -180,6 +183,8 @@ namespace BraneRix.GenericDetectors
 
         public bool CanClose { get { return true; } }
         public bool HasInfo { get { return true; } }
+        public bool ShowNumber => true;
+        public bool CanCollapse => true;
         public int HelpID { get { return 1702; } }
 
         void InitializeUI()
@@ -447,23 +452,23 @@ namespace BraneRix.GenericDetectors
         /// Each key missing from storage falls back to its default, so older saved settings still
         /// load.
         /// </summary>
-        protected override void Load()
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
-            activityAmplitude = LoadIfExists("ActivityAmplitude", DEFAULT_ACTIVITY_AMPLITUDE);
-            minActivityDuration = LoadIfExists("MinActivityDuration", DEFAULT_ACTIVITY_DURATION);
-            joinInterval = LoadIfExists("JoinInterval", DEFAULT_JOIN_INTERVAL);
-            highpassFilterData = LoadIfExists("HighpassFilterData", true);
+            activityAmplitude = settingsDescription.LoadIfExists("ActivityAmplitude", DEFAULT_ACTIVITY_AMPLITUDE);
+            minActivityDuration = settingsDescription.LoadIfExists("MinActivityDuration", DEFAULT_ACTIVITY_DURATION);
+            joinInterval = settingsDescription.LoadIfExists("JoinInterval", DEFAULT_JOIN_INTERVAL);
+            highpassFilterData = settingsDescription.LoadIfExists("HighpassFilterData", true);
         }
 
         /// <summary>
         /// Passing the default lets a value equal to it be left out of storage.
         /// </summary>
-        protected override void Save()
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
-            SaveIfDirty("ActivityAmplitude", activityAmplitude, DEFAULT_ACTIVITY_AMPLITUDE);
-            SaveIfDirty("MinActivityDuration", minActivityDuration, DEFAULT_ACTIVITY_DURATION);
-            SaveIfDirty("JoinInterval", joinInterval, DEFAULT_JOIN_INTERVAL);
-            SaveIfDirty("HighpassFilterData", highpassFilterData, true);
+            settingsDescription.Add("ActivityAmplitude", activityAmplitude);
+            settingsDescription.Add("MinActivityDuration", minActivityDuration);
+            settingsDescription.Add("JoinInterval", joinInterval);
+            settingsDescription.Add("HighpassFilterData", highpassFilterData);
         }
 
         protected override string GetSettingsSummary()
@@ -485,7 +490,7 @@ namespace BraneRix.GenericDetectors
         protected override void CreateInputSources()
         {
             // The second argument, 60.0, is passed with the channel variance input as given.
-            base.AddInputSource(BraneRix.ComponentModel.KnownInputs.Describe("ChannelVariance", true), 60.0);
+            base.AddInputSource(Lorvitor.ComponentModel.KnownInputs.Describe("ChannelVariance", true), 60.0);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 
 namespace BraneRix.GenericDetectors
@@ -18,14 +19,14 @@ namespace BraneRix.GenericDetectors
 
         protected override void Initialize()
         {
-            AddPhase(new GenericAmplitudePhase("Input1", Settings));
+            AddPhase(new GenericAmplitudeAnalysis("Input", Settings));
 
-            if (Streams.Contains("Input2"))
-                AddPhase(new GenericAmplitudePhase("Input2", Settings));
-            if (Streams.Contains("Input3"))
-                AddPhase(new GenericAmplitudePhase("Input3", Settings));
-            if (Streams.Contains("Input4"))
-                AddPhase(new GenericAmplitudePhase("Input4", Settings));
+            if (Streams.Contains("InputExcluded"))
+                AddPhase(new GenericAmplitudeAnalysis("InputExcluded", Settings));
+            if (Streams.Contains("RequireExam"))
+                AddPhase(new GenericAmplitudeAnalysis("RequireExam", Settings));
+            if (Streams.Contains("RequireDiffField"))
+                AddPhase(new GenericAmplitudeAnalysis("RequireDiffField", Settings));
 
         }
     }

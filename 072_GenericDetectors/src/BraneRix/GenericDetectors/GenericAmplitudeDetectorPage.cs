@@ -1,6 +1,9 @@
 namespace BraneRix.GenericDetectors
 {
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
+    using Lorvitor.ComponentModel.UI;
+    using Lorvitor.SystemUtilities;
     using BraneRix.DetectorLibrary.Components;
     using BraneRix.UI.Forms.Controls;
     using System;
@@ -73,30 +76,30 @@ namespace BraneRix.GenericDetectors
             double result;
             if (this.settings != null)
             {
-                if (Utilities.TryParseInvariant(this.MinimumDurationText.Text, out result))
+                if (DoubleUtils.TryParseInvariant(this.MinimumDurationText.Text, out result))
                 {
                     this.settings.MinimumDuration = result;
                 }
-                if (Utilities.TryParseInvariant(this.MaximumDurationText.Text, out result))
+                if (DoubleUtils.TryParseInvariant(this.MaximumDurationText.Text, out result))
                 {
                     this.settings.MaximumDuration = result;
                 }
-                if (Utilities.TryParseInvariant(this.JoinIntervalText.Text, out result))
+                if (DoubleUtils.TryParseInvariant(this.JoinIntervalText.Text, out result))
                 {
                     this.settings.JoinInterval = result;
                 }
-                if (Utilities.TryParseInvariant(this.ThresholdText.Text, out result))
+                if (DoubleUtils.TryParseInvariant(this.ThresholdText.Text, out result))
                 {
                     this.settings.Threshold = result;
                 }
-                if (Utilities.TryParseInvariant(this.RequireDiffFieldText.Text, out result))
+                if (DoubleUtils.TryParseInvariant(this.RequireDiffFieldText.Text, out result))
                 {
                     // The prepend field maps to PrependDuration and the exam field to
                     // AppendDuration; these pairings must match UpdateUI or values swap on a round
                     // trip.
                     this.settings.PrependDuration = result;
                 }
-                if (Utilities.TryParseInvariant(this.RequireExamText.Text, out result))
+                if (DoubleUtils.TryParseInvariant(this.RequireExamText.Text, out result))
                 {
                     this.settings.AppendDuration = result;
                 }
@@ -162,6 +165,10 @@ namespace BraneRix.GenericDetectors
             }
         }
 
+        public bool ShowNumber => true;
+
+        public bool CanCollapse => true;
+
         public bool HasInfo
         {
             get
@@ -198,8 +205,8 @@ namespace BraneRix.GenericDetectors
                 if (this.workspace != null)
                 {
                     this.MarkerTypeCombo.Items.Clear();
-                    foreach (IMarkerTypeInfo info in 
-                         this.workspace.Application.MarkerTypes.Types)
+                    foreach (IEventType info in 
+                         this.workspace.Application.Events.Types)
                     {
                         this.MarkerTypeCombo.Items.Add(info.Type.ToString());
                     }

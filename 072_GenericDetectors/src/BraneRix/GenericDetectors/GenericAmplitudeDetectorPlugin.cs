@@ -1,6 +1,7 @@
 namespace BraneRix.GenericDetectors
 {
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using System;
     using System.Drawing;
     using System.Windows.Forms;
@@ -39,7 +40,7 @@ namespace BraneRix.GenericDetectors
             }
         }
 
-        public override Image Image
+        public Image Image
         {
             get
             {

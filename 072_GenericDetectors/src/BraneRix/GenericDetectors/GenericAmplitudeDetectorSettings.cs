@@ -1,6 +1,7 @@
 namespace BraneRix.GenericDetectors
 {
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using BraneRix.DetectorLibrary.Components;
     using System;
     using System.Text;
@@ -148,41 +149,40 @@ namespace BraneRix.GenericDetectors
         /// <summary>
         /// Reads each value or falls back to the same defaults as the field initialisers.
         /// </summary>
-        protected override void Load()
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
-            this.threshold = this.LoadIfExists("Threshold", 1.0);
-            this.processAbsoluteData = this.LoadIfExists("ProcessAbsoluteData", false);
-            this.minimumDuration = this.LoadIfExists("MinimumDuration", 1.0);
-            this.maximumDuration = this.LoadIfExists("MaximumDuration", 100.0);
-            this.joinInterval = this.LoadIfExists("JoinInterval", 20.0);
-            this.markerType = this.LoadIfExists("MarkerType", this.defaultMarkerType);
+            this.threshold = settingsDescription.LoadIfExists("Threshold", 1.0);
+            this.processAbsoluteData = settingsDescription.LoadIfExists("ProcessAbsoluteData", false);
+            this.minimumDuration = settingsDescription.LoadIfExists("MinimumDuration", 1.0);
+            this.maximumDuration = settingsDescription.LoadIfExists("MaximumDuration", 100.0);
+            this.joinInterval = settingsDescription.LoadIfExists("JoinInterval", 20.0);
+            this.markerType = settingsDescription.LoadIfExists("MarkerType", this.defaultMarkerType);
             // Storage keys differ from the property names: RequireExamDelta holds AppendDuration
             // and RequireDiffFieldDelta holds PrependDuration. Renaming a key loses saved values.
-            this.appendDuration = this.LoadIfExists("RequireExamDelta", 0.0);
+            this.appendDuration = settingsDescription.LoadIfExists("RequireExamDelta", 0.0);
 
-            this.prependDuration = this.LoadIfExists("RequireDiffFieldDelta", 0.0);
+            this.prependDuration = settingsDescription.LoadIfExists("RequireDiffFieldDelta", 0.0);
             // The operator is stored by name, so renaming an enum member makes Enum.Parse throw on
             // older saved settings.
             this.thresholdOperator = (ThresholdOperator) Enum.Parse(typeof(ThresholdOperator), 
-                this.LoadIfExists("Operator", ThresholdOperator.Greater.ToString()));
+                settingsDescription.LoadIfExists("Operator", ThresholdOperator.Greater.ToString()));
         }
 
         /// <summary>
         /// Each default passed here must equal the one in Load, so unsaved values come back
         /// unchanged.
         /// </summary>
-        protected override void Save()
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
-            this.SaveIfDirty("Threshold", this.threshold, 1.0);
-            this.SaveIfDirty("ProcessAbsoluteData", this.processAbsoluteData, false);
-            this.SaveIfDirty("MinimumDuration", this.minimumDuration, 1.0);
-            this.SaveIfDirty("MaximumDuration", this.maximumDuration, 100.0);
-            this.SaveIfDirty("JoinInterval", this.joinInterval, 20.0);
-            this.SaveIfDirty("MarkerType", this.markerType, this.defaultMarkerType);
-            this.SaveIfDirty("Operator", this.thresholdOperator.ToString(), 
-                ThresholdOperator.Greater.ToString());
-            this.SaveIfDirty("RequireExamDelta", this.appendDuration, 0.0);
-            this.SaveIfDirty("RequireDiffFieldDelta", this.prependDuration, 0.0);
+            settingsDescription.Add("Threshold", this.threshold);
+            settingsDescription.Add("ProcessAbsoluteData", this.processAbsoluteData);
+            settingsDescription.Add("MinimumDuration", this.minimumDuration);
+            settingsDescription.Add("MaximumDuration", this.maximumDuration);
+            settingsDescription.Add("JoinInterval", this.joinInterval);
+            settingsDescription.Add("MarkerType", this.markerType);
+            settingsDescription.Add("Operator", this.thresholdOperator.ToString());
+            settingsDescription.Add("RequireExamDelta", this.appendDuration);
+            settingsDescription.Add("RequireDiffFieldDelta", this.prependDuration);
         }
 
         /// <summary>

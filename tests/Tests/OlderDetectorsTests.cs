@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BraneRix.AnalysisEngine;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.SignalTyping;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The detectors of the older model (010, 040, 042, 072, 073, 075, 076), run through the program's loader and analysis engine.</summary>
+    [Collection("PluginLoader")]
+    public class OlderDetectorsTests
+    {
+        private static readonly DateTime T0 = new DateTime(2020, 1, 1);
+
+        private sealed class MadeSession : Session
+        {
+            private readonly double[] _samples;
+            public MadeSession(double rate, double[] samples) : base(T0, rate, false) { _samples = samples; }
+            public override DateTime StopTime => StartTime.AddSeconds(_samples.Length / SamplingRate);
+            public override long NumberOfSamples => _samples.Length;
+            public override double[] ReadSamples(long index, long length, ReadOptions options)
+            {
+                long from = Math.Max(0, index), to = Math.Min(_samples.Length, index + length);
+                return to <= from ? new double[0] : _samples.Skip((int)from).Take((int)(to - from)).ToArray();
+            }
+        }
+
+        private sealed class MadeSignal : Signal
+        {
+            public MadeSignal(string type, double rate, double[] samples)
+                : base(new ChannelTemplate { Label = type, Type = new SignalType(type), SamplingRate = rate })
+            {
+                Sessions.Add(new MadeSession(rate, samples));
+            }
+        }
+
+        /// <summary>Made samples: <paramref name="seconds"/> of <paramref name="wave"/>(t) at <paramref name="rate"/> Hz.</summary>
+        internal static double[] Samples(double rate, double seconds, Func<double, double> wave) =>
+            Enumerable.Range(0, (int)(rate * seconds)).Select(i => wave(i / rate)).ToArray();
+
+        /// <summary>
+        /// Runs one detector plugin through the analysis engine over a made recording: each input source named in
+        /// <paramref name="inputs"/> is given its made signal (as a user picks it), then the markers of the detector's scoring come back.
+        /// </summary>
+        internal static Marker[] Run(IDetectorPlugin plugin, Dictionary<string, (string type, double rate, double[] samples)> inputs,
+            Action<DetectorSettingsDescription> settings = null)
+        {
+            var signals = inputs.ToDictionary(i => i.Key, i => (ISignal)new MadeSignal(i.Value.type, i.Value.rate, i.Value.samples));
+            var scorings = new Scorings();
+            var recording = new Recording(null, new Signals(signals.Values.ToArray()), scorings, null, null);
+            var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Older") { AllowDetectorFailures = true };
+            protocol.AddDetector(plugin);
+            var description = plugin.CreateSettings().GetDetectorSettingsDescription();
+            foreach (var source in description.InputSourceSettings)
+            {
+                source.UseInput = signals.ContainsKey(source.Name);
+                source.ManualInputSelection = source.UseInput;
+                source.Signal = source.UseInput ? signals[source.Name] : null;
+            }
+            settings?.Invoke(description);
+            protocol.Items[0].SettingsDescription = description;
+            var length = signals.Values.Max(s => s.Sessions[0].StopTime - T0);
+            var analysis = new Analysis(recording, new SignalTypeManager(), new IPlugin[] { plugin }, false);
+            analysis.Start(protocol, TimeSpan.FromSeconds(30), new Period(T0, length), true);
+            Assert.Equal(AnalysisEngineStatus.Succeeded, analysis.Status);
+            return scorings.Keys.Where(k => k.Type == ScoringType.Automatic)
+                .SelectMany(k => scorings.Queries.Open(k).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
+                .OrderBy(m => m.Period.From).ToArray();
+        }
+
+        [Fact]
+        public void The_programs_loader_lists_the_older_detector_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var type in new[] { typeof(BraneRix.GenericDetectors.GenericAmplitudeDetectorPlugin) })
+            {
+                var dll = new Uri(type.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            }
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).ToArray();
+
+            Assert.Subset(new HashSet<string>(found), new HashSet<string> {
+                "GenericAmplitudeDetectorPlugin", "EMGActivityDetectorPlugin" });
+        }
+
+        [Fact]
+        public void Generic_amplitude_detector_marks_a_burst_above_its_threshold()
+        {
+            var plugin = new BraneRix.GenericDetectors.GenericAmplitudeDetectorPlugin();
+            Marker[] Detect(double burst) => Run(plugin, new Dictionary<string, (string, double, double[])> {
+                ["Input"] = ("EMG", 10, Samples(10, 120, t => t >= 30 && t < 35 ? burst : 0.1)) });
+
+            var found = Assert.Single(Detect(5.0));
+            Assert.Equal(FullTypes.Signal.Elevated.ToString(), found.Key.Type.ToString());
+            Assert.InRange((found.Period.From - T0).TotalSeconds, 29.9, 30.1);
+            Assert.InRange((found.Period.To - T0).TotalSeconds, 34.9, 35.2);
+            Assert.Empty(Detect(0.5));
+        }
+    }
+}
