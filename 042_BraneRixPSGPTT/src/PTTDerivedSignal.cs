@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.DerivedSignals;
 using BraneRix.DetectorLibrary.Components;
@@ -41,24 +42,25 @@ namespace BraneRix.PSGPTT
         private double _plethTimeOffset;
         private DateTime _currentStartTime;
         private double _lastDiff;
+        private ISession _sourceSession;
 
         public override String GetSignalID()
         {
             return "BraneRix.PTTDerivedSignal";
         }
 
-        public override double PhysicalMaximum
+        public double PhysicalMaximum
         {
             get { return 10; }
         }
 
-        public override double PhysicalMinimum
+        public double PhysicalMinimum
         {
             get { return -10; }
         }
 
         //保存配置信息
-        protected override void PopulateProperties(PropertyBag properties)
+        protected void PopulateProperties(PropertyBag properties)
         {
             if (properties == null)
                 return;
@@ -70,7 +72,7 @@ namespace BraneRix.PSGPTT
             properties["PlethTimeOffset"] = _plethTimeOffset;
         }
 
-        protected override void ApplyProperties(PropertyBag properties)
+        protected void ApplyProperties(PropertyBag properties)
         {
             if (properties == null)
                 return;
@@ -103,19 +105,30 @@ namespace BraneRix.PSGPTT
             return id;
         }
 
-        public override SignalType Type
+        public PropertyBag Properties
+        {
+            get
+            {
+                var properties = new PropertyBag();
+                PopulateProperties(properties);
+                return properties;
+            }
+            set { ApplyProperties(value); }
+        }
+
+        public SignalType Type
         {
             get { return SignalTypes.PTT; }
             set { }
         }
 
-        public override String Label
+        public String Label
         {
             get { return "PTT"; }
             set { }
         }
 
-        public override string Units
+        public string Units
         {
             get { return Resources.Second; }
         }
@@ -157,10 +170,15 @@ namespace BraneRix.PSGPTT
 
         protected override bool OnInitialize()
         {
-            SetSourceType(SourceType.Calculated);
+            SetSourceType(SourceType.Derived);
             // Output samples are written at the pleth rate, so the indexes in ProcessTimeStamps
             // use this rate.
-            SetSamplingRate(_plethSignal.SamplingRate);
+            SetSamplingRate(_plethSignal.Info.SamplingRate);
+            // the newer base keeps the type, label, unit and range in its channel template (a copy of the first source's)
+            var info = (ChannelTemplate)Info;
+            info.Type = Type;
+            info.Label = Label;
+            info.Unit = Units;
             return true;
         }
 
@@ -172,16 +190,17 @@ namespace BraneRix.PSGPTT
         protected override void ProcessSession(ISession session)
         {
             _lastTimeStamp = session.StartTime;
+            _sourceSession = session;
             _currentStartTime = session.StartTime;
             var startOffset = session.StartTime;
             var ekgTimeOffset = TimeSpan.Zero;
             var isDone = true;
 
-            var rTopLocator = new RTopLocator(_ekgSignal.SamplingRate, 0, 5e-05);
+            var rTopLocator = new RTopLocator(_ekgSignal.Info.SamplingRate, 0, 5e-05);
             var plethLocator = new PlethLocator(_plethThreshold, 0, true);
             var ekgTimeStamps = new List<DateTime>();
             var plethTimeStamps = new List<DateTime>();
-            var windowFilter = FIRWindowFilterDesigner.LowPass(_plethSignal.SamplingRate, 1, WindowType.Hamming, 200);
+            var windowFilter = FIRWindowFilterDesigner.LowPass(_plethSignal.Info.SamplingRate, 1, WindowType.Hamming, 200);
             var sampleDropper = new SampleDropper(100);
 
             // R peak offsets are taken from the session start, the same base used for the pleth
@@ -307,11 +326,11 @@ namespace BraneRix.PSGPTT
                     if (diff.TotalSeconds > _minimumDifference && diff.TotalSeconds < _maximumDifference)
                     {
                         var startSpan = ekgTimeStamp - _currentStartTime;
-                        var startIndex = (long)(startSpan.TotalSeconds * SamplingRate);
-                        var originalStartIndex = (long)((_lastTimeStamp - _currentStartTime).TotalSeconds * SamplingRate);
+                        var startIndex = (long)(startSpan.TotalSeconds * Info.SamplingRate);
+                        var originalStartIndex = (long)((_lastTimeStamp - _currentStartTime).TotalSeconds * Info.SamplingRate);
                         // Example: with SamplingRate 100 and _lastTimeStamp 12.345 s after the
                         // start, the index is 1234 and writing begins at 12.34 s.
-                        var originalTime = _currentStartTime.AddSeconds(originalStartIndex / SamplingRate);
+                        var originalTime = _currentStartTime.AddSeconds(originalStartIndex / Info.SamplingRate);
                         var sampleCount = startIndex - originalStartIndex;
                         // Zero or negative counts occur when the peak does not advance past the
                         // last written sample, and no samples are written then.
@@ -319,7 +338,7 @@ namespace BraneRix.PSGPTT
                         {
                             // The filter and dropper keep state across calls, so the output is
                             // continuous across blocks and sessions.
-                            WriteSamples(originalTime, dropper.Process(filter.Process(new DoubleVector((int)sampleCount, _lastDiff))));
+                            WriteSamplesIfNoneOverlapActive(originalTime, dropper.Process(filter.Process(new DoubleVector((int)sampleCount, _lastDiff))), _sourceSession);
                         }
 
                         _lastTimeStamp = ekgTimeStamp;

@@ -5,11 +5,13 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.DerivedSignals;
 using BraneRix.PSGPTT.Properties;
 using BraneRix.UI.Forms.Controls;
+using DoubleUtils = Lorvitor.SystemUtilities.DoubleUtils;
 
 namespace BraneRix.PSGPTT
 {
@@ -89,23 +91,23 @@ namespace BraneRix.PSGPTT
             // Text boxes hold milliseconds and percent while the fields hold seconds and
             // fractions, e.g. "800" becomes 0.8 s and "50" becomes 0.5. If a parse fails, TryParse
             // has already set the field to 0 and the division is skipped, so 0 is what gets saved.
-            if (Utilities.TryParseInvariant(_minimumPTTTextBox.Text, out _minimumPTT))
+            if (DoubleUtils.TryParseInvariant(_minimumPTTTextBox.Text, out _minimumPTT))
             {
                 _minimumPTT /= 1000;
             }
-            if (Utilities.TryParseInvariant(_maximumPTTTextBox.Text, out _maximumPTT))
+            if (DoubleUtils.TryParseInvariant(_maximumPTTTextBox.Text, out _maximumPTT))
             {
                 _maximumPTT /= 1000;
             }
-            if (Utilities.TryParseInvariant(_maximumPTTChangeText.Text, out _maximumPTTChange))
+            if (DoubleUtils.TryParseInvariant(_maximumPTTChangeText.Text, out _maximumPTTChange))
             {
                 _maximumPTTChange /= 1000;
             }
-            if (Utilities.TryParseInvariant(_plethThresholdTextBox.Text, out _plethThreshold))
+            if (DoubleUtils.TryParseInvariant(_plethThresholdTextBox.Text, out _plethThreshold))
             {
                 _plethThreshold /= 100;
             }
-            if (Utilities.TryParseInvariant(_plethTimeOffsetTExtBox.Text, out _plethTimeOffset))
+            if (DoubleUtils.TryParseInvariant(_plethTimeOffsetTExtBox.Text, out _plethTimeOffset))
             {
                 _plethTimeOffset /= 1000;
             }
@@ -124,7 +126,7 @@ namespace BraneRix.PSGPTT
         {
             if (_plethSignal != null)
             {
-                _plethTextBox.Text = string.Format(Resources.HzLabel, _plethSignal.Label, _plethSignal.SamplingRate);
+                _plethTextBox.Text = string.Format(Resources.HzLabel, _plethSignal.Info.Label, _plethSignal.Info.SamplingRate);
             }
             else
             {
@@ -133,7 +135,7 @@ namespace BraneRix.PSGPTT
 
             if (_ekgSignal != null)
             {
-                _ekgTextBox.Text = string.Format(Resources.HzLabel, _ekgSignal.Label, _ekgSignal.SamplingRate);
+                _ekgTextBox.Text = string.Format(Resources.HzLabel, _ekgSignal.Info.Label, _ekgSignal.Info.SamplingRate);
             }
             else
             {
@@ -200,7 +202,7 @@ namespace BraneRix.PSGPTT
         {
             double value;
 
-            if (Utilities.TryParseInvariant(textBox.Text, out value))
+            if (DoubleUtils.TryParseInvariant(textBox.Text, out value))
             {
                 if (value >= minValue && value <= maxValue)
                 {
@@ -238,7 +240,7 @@ namespace BraneRix.PSGPTT
             double value;
             double min = 10;
             double max = 90;
-            if (Utilities.TryParseInvariant(_plethThresholdTextBox.Text, out value))
+            if (DoubleUtils.TryParseInvariant(_plethThresholdTextBox.Text, out value))
             {
                 if (value >= min && value <= max)
                 {
@@ -324,7 +326,7 @@ namespace BraneRix.PSGPTT
                             ((IDisposable)ptt).Dispose();
                         }
 
-                        RecordingLocation location = _workspace.Recording.Info.Location;
+                        IRecordingStorage location = _workspace.Recording.Info.Storage;
                         // The replaced signal's data file is assumed to be PTT.ndf in the
                         // recording folder. A failed delete only warns, and the new signal is
                         // still written.
@@ -355,10 +357,10 @@ namespace BraneRix.PSGPTT
                         if (lorviTorFileFormat != null && lorviTorFileFormat is IWriteableFileFormat)
                         {
                             RecordingTemplate recordingTemplate = new RecordingTemplate();
-                            ChannelTemplate channelTemplate = new ChannelTemplate(derivedSignal);
+                            ChannelTemplate channelTemplate = (ChannelTemplate)derivedSignal.Info;
                             recordingTemplate.Channels.Add(channelTemplate);
 
-                            ISignals signals = ((IWriteableFileFormat)lorviTorFileFormat).CreateSignals(_workspace.Recording.Info.Location.Directory, recordingTemplate, true, false);
+                            ISignals signals = ((IWriteableFileFormat)lorviTorFileFormat).CreateSignals(_workspace.Recording.Info.Storage.Directory, recordingTemplate, true, false);
 
                             if (signals.Count > 0)
                             {

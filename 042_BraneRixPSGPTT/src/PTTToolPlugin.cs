@@ -1,7 +1,9 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGPTT.Properties;
 using BraneRix.DataEngine;
 using BraneRix.Statistics;
@@ -25,7 +27,7 @@ namespace BraneRix.PSGPTT
         /// Derived from the plug-in framework with the task of creating a PTT signal.
         /// </summary>
         /// <param name="workspace">The current workspace context.</param>
-        public override void RunTool(IWorkspace workspace)
+        public override void RunTool(IWorkspace workspace, bool supressUI = false)
         {
             // The host window, if the workspace supplies one, becomes the dialog's owner.
             IWin32Window owner = (IWin32Window)workspace.GetService(typeof(IWin32Window));
@@ -66,12 +68,12 @@ namespace BraneRix.PSGPTT
                 {
                     using (PTTToolDialog dialog = new PTTToolDialog(null))
                     {
-                        return LicensingStatus.Licensed;
+                        return LicensingStatus.HasValidLicense;
                     }
                 }
                 catch (LicenseException)
                 {
-                    return LicensingStatus.Unlicensed;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
             }
         }

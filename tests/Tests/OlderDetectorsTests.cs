@@ -32,8 +32,9 @@ namespace Tests
 
         private sealed class MadeSignal : Signal
         {
-            public MadeSignal(string type, double rate, double[] samples)
-                : base(new ChannelTemplate { Label = type, Type = new SignalType(type), SamplingRate = rate })
+            public MadeSignal(string type, double rate, double[] samples) : this(new SignalType(type), rate, samples) { }
+            public MadeSignal(SignalType type, double rate, double[] samples, double scale = 1)
+                : base(new ChannelTemplate { Label = type.ToString(), Type = type, SamplingRate = rate, Scale = scale })
             {
                 Sessions.Add(new MadeSession(rate, samples));
             }
@@ -78,7 +79,7 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(BraneRix.GenericDetectors.GenericAmplitudeDetectorPlugin) })
+            foreach (var type in new[] { typeof(BraneRix.GenericDetectors.GenericAmplitudeDetectorPlugin), typeof(BraneRix.PSGPTT.PTTToolPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -88,7 +89,57 @@ namespace Tests
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).ToArray();
 
             Assert.Subset(new HashSet<string>(found), new HashSet<string> {
-                "GenericAmplitudeDetectorPlugin", "EMGActivityDetectorPlugin" });
+                "GenericAmplitudeDetectorPlugin", "EMGActivityDetectorPlugin", "PTTToolPlugin" });
+        }
+
+        /// <summary>Answers each Get…Value(name, default) with its default, and nothing else.</summary>
+        private sealed class Defaults<T> : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            private Defaults() : base(typeof(T)) { }
+            public static T Make() => (T)new Defaults<T>().GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                object value = call.MethodName.StartsWith("Get") && call.ArgCount == 2 ? call.GetArg(1) : null;
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static void Click(object form, string handler) =>
+            form.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+        [Fact]
+        public void PTT_tool_makes_a_PTT_signal_from_an_ECG_and_pleth_pair()
+        {
+            // R peaks each second (at k + 0.5 s, an S wave after each); the pleth rises over 0.1 s from 0.75 s after each, so it is half-way up 0.3 s after the peak
+            var ecg = new MadeSignal(SignalTypes.EKG, 250, Samples(250, 120, t =>
+                1e-3 * Math.Exp(-Math.Pow((t % 1 - 0.5) / 0.01, 2)) - 0.4e-3 * Math.Exp(-Math.Pow((t % 1 - 0.53) / 0.012, 2)) + 2e-6 * Math.Sin(2 * Math.PI * 1.3 * t)),
+                1e-8);   // a resolution of 10 nV: the display filter zeroes what lies below half of it
+            var pleth = new MadeSignal(SignalTypes.Pleth, 100, Samples(100, 120, t =>
+            {
+                double p = (t - 0.75 + 10) % 1;
+                return p < 0.1 ? 0.5 - 0.5 * Math.Cos(Math.PI * p / 0.1) : 0.5 + 0.5 * Math.Cos(Math.PI * (p - 0.1) / 0.9);
+            }));
+            var recording = new Recording(new RecordingInfo { Type = "EDF" }, new Signals(new ISignal[] { ecg, pleth }), new Scorings(), null, null);
+            var workspace = Answering<Lorvitor.ApplicationModel.IWorkspace>.Make(new Dictionary<string, object> {
+                ["get_IsLoaded"] = true, ["get_Recording"] = recording,
+                ["get_Properties"] = Defaults<Lorvitor.ComponentModel.IWorkspaceProperties>.Make(),
+                ["get_Application"] = Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object> {
+                    ["get_Settings"] = Defaults<Lorvitor.ComponentModel.IAppSettings>.Make() }) });
+            Assert.Equal(LicensingStatus.HasValidLicense, new BraneRix.PSGPTT.PTTToolPlugin().Licensing);
+
+            using (var dialog = new BraneRix.PSGPTT.PTTToolDialog(workspace))
+            {
+                Click(dialog, "PTTToolDialog_Load");
+                Click(dialog, "_okButton_Click");   // OK: the signal is computed behind the progress dialog and added
+            }
+
+            var ptt = recording.Signals[SignalTypes.PTT];
+            Assert.NotNull(ptt);
+            var session = ptt.Sessions.Items.Last();
+            var settled = session.ReadSamples(session.NumberOfSamples / 2, session.NumberOfSamples / 4, ReadOptions.None);
+            Assert.True(settled.Length > 100);
+            Assert.InRange(settled.Average(), 0.27, 0.33);
         }
 
         [Fact]
