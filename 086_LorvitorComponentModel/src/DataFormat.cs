@@ -25,6 +25,7 @@ namespace Lorvitor.ComponentModel
         /// Non-numeric payload, used for video samples.
         /// </summary>
         Struct, // Used mainly for video data
-        Device, Descriptive // 020's device packets (LorvitorPacketChannelData): bytes handed on as they are
+        Device, Descriptive, // 020's device packets (LorvitorPacketChannelData): bytes handed on as they are
+        Float32 = Float, DataFormatSingle = Float // names 123's belt signals use for 4-byte floats
     }
 }

@@ -10,6 +10,8 @@ namespace Lorvitor.ComponentModel
         Epoch3D = 3,
         Event = 4,
         Custom = 5,
-        PointByPoint, Integration, Filter, Analysis // names 156's CustomDerivedSignalBridge uses (its default derive types)
+        PointByPoint, Integration, Filter, Analysis, // names 156's CustomDerivedSignalBridge uses (its default derive types)
+        PlugIn, DerivedSignal, DeriveYTime, Standard, // names 123's standard derived signals use
+        Energy, EpochBased, Frequency, IntervalBased, MultipleInputSignal, PerEpoch, Power, Slow, Spectrum // names 043's custom derived signals use
     }
 }

@@ -10,6 +10,7 @@ namespace Lorvitor.ComponentModel
 		/// When set, invalid data is filled with zeros in what is read.
 		/// </summary>
 		ZeroFillInvalidData = 1 << 0,
+		Default = None, // name 123's pulse-wave amplitude signal reads with
 		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3 // flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
 	}
 }

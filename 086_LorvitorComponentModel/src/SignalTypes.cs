@@ -371,5 +371,38 @@ namespace Lorvitor.ComponentModel
 			{ SignalTypes.EKG, SignalTypes.EKGLegacy },
 			{ SignalTypes.EKGLegacy, SignalTypes.EKG }
 		};
+			// Names 123's standard derived signals use (no part gives their values; chosen after the types above).
+		public const string GroupPressure = "Resp.Pressure";
+		public const string GroupEmg = "EMG.Temporalis";
+		public const string GroupSummary = "Resp.Flattening";
+		public const string SET_PRESSURE_NAME = "Set Pressure";
+		public static readonly SignalType Flow = SignalType.Parse("Resp.Flow");
+		public static readonly SignalType Pressure = SignalType.Parse("Resp.Pressure");
+		public static readonly Named RESPIRATIONRATE = new Named("Resp.Rate.RIP", "Resp.Rate.RIP");
+		public static readonly Named RIPThorax = new Named("Resp.Movement.Thorax", "Resp.Movement.Thorax");
+		public static readonly Named TRANSCUTANEOUS_O2_PASCAL = new Named("O2.Transcutaneous.Pascal", "TcO2 (Pa)");
+		public static readonly Named TRANSCUTANEOUS_CO2_PASCAL = new Named("CO2.Transcutaneous.Pascal", "TcCO2 (Pa)");
+		public static readonly Named RIP_FLOW_CALIBRATED = new Named("Resp.FlowCal", "RIP Flow Calibrated");
+		public static readonly Named RIPSum_CALIBRATED = new Named("Resp.SumCal", "RIP Sum Calibrated");
+		public static readonly Named BREATH_EFFORT_ABDOMEN = new Named("Resp.MovementCal", "Abdomen Calibrated");
+		public static readonly Named THORAX_INDUCTANCE_BUFFERED = new Named("Resp.Inductance.Thorax", "Resp.Inductance.Thorax");
+		public static readonly Named ABDOMEN_INDUCTANCE_BUFFERED = new Named("Resp.Inductance.Abdomen", "Resp.Inductance.Abdomen");
+
+		/// <summary>A signal name with the id of the plugin that derives it.</summary>
+		public sealed class Named
+		{
+			public Named(string pluginId, string text) { PluginId = pluginId; Text = text; }
+			public string PluginId { get; }
+			public string Text { get; }
+		}
+
+		/// <summary>Reference names of the groups above.</summary>
+		public static class NameValue
+		{
+			public const string Tracheal = "Tracheal";
+			public const string Flattening = "Cannula.Nasal";
+			public const string EMGTemporalisLeft = "Left";
+			public const string EMGTemporalisRight = "Right";
+		}
 	}
 }

@@ -17,7 +17,9 @@ namespace Lorvitor.ComponentModel
 		Derived, VideoMetaData, DerivedSignal = Derived, RawDevice = Raw, RawPlayback = Raw, TransformedSignal = Transform, BipolarRelative = Rereference, // names 008/020 use: derived signals; raw signals from a device or a played-back file; transforms; bipolar derivations
 		Physical = 12, Artifical = 13, ExternalData = 14, // names 156's RecordingInformationEditor uses (the signals it lists: recorded, artificial, external data)
 		Unknown = 0, // name 156's ExportSelectSignalsPage uses (a signal of no known source)
-		ECG = 15, EMG = 16 // names 156's SleepHeadControl uses (signals it leaves off its impedance list)
+		ECG = 15, EMG = 16, // names 156's SleepHeadControl uses (signals it leaves off its impedance list)
+		OnlineSingleSource = 17, Block, Sampled, Computed, // names 123's standard derived signals use
+		AnySingleChannel, EpochBasedSpectral, FloatSingleChannel, IndependentBlock, Inverted, LiveSourceEpochs, LiveSourceProcessEntireRecord, Normal, Spectral, Spectrum // names 043's custom derived signals use
 	}
 
 }

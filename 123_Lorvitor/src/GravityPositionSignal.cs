@@ -1,7 +1,6 @@
 using System;
 using Lorvitor.DerivedSignals.StandardDerivedSignals;
 using Lorvitor.ComponentModel;
-using Lorvitor.Core;
 using BraneRix.DataEngine.DerivedSignals;
 using Lorvitor.CommonStrings;
 

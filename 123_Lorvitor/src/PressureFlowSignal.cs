@@ -1,4 +1,3 @@
-using Lorvitor.Core;
 using Lorvitor.ComponentModel;
 using Lorvitor.DerivedSignals.StandardDerivedSignals;
 using BraneRix.DataEngine.DerivedSignals;

@@ -1,5 +1,4 @@
 using System;
-using Lorvitor.Core;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.CommonStrings;

@@ -50,7 +50,7 @@ internal sealed class SnoreSignal : CachedFileMultipleInputSignal
                     {
                         // A high-pass FIR filter keeps the fast pressure oscillations and removes
                         // the slow pressure level.
-                        _fir = new FIRFilterSignal(pre, FIRFilterSignal.FilterType.HP, 5);
+                        _fir = new FIRFilterSignal(pre, FIRFilterSignal.FilterType.HighPass, 5);
                         Add(_fir);
                         return (_fir != null);
                     }

@@ -242,7 +242,9 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// <summary>
         /// Gets the template for this signal.
         /// </summary>
-        public IChannelTemplate Info => _info;
+        public ChannelTemplate Info => _info;
+
+        IChannelTemplate ISignal.Info => _info;
 
         public Version Version
         {

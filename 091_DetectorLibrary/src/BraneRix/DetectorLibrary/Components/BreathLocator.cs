@@ -13,7 +13,8 @@ namespace BraneRix.DetectorLibrary.Components
         {
             ExcludeTooShort = 1,
             ExcludeTooLong,
-            ExcludeTooShortLong
+            ExcludeTooShortLong,
+            InspiratorySign, MinimumPeakTimeDifference // names 123's and 057's flattening signals use; no rule of their own here, every breath is kept
         }
 
         private delegate bool RangeRule(LengthClass result);

@@ -13,7 +13,8 @@ namespace BraneRix.DetectorLibrary.Components
         public enum OutputType
         {
             Rate,
-            Variability
+            Variability,
+            BpmMedianMinus, Frequency // names 123's and 057's heart-rate signals use: beats per minute, as Rate
         }
 
         private delegate double VariabilityTransform(double raw);

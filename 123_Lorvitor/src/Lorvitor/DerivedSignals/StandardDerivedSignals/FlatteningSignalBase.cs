@@ -7,7 +7,6 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
     using Lorvitor.ComponentModel;
     using BraneRix.DataEngine.DerivedSignals;
     using BraneRix.DetectorLibrary.Components;
-    using BraneRix.SignalProcessing.DataTypes;
     using BraneRix.SignalProcessing;
     using Strings = Lorvitor.CommonStrings.Strings;
     using System.Threading;

@@ -71,7 +71,7 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 
 		private void reset()
 		{
-			breathFinder.Initialize();
+			breathFinder.Initialize(0);
 		}
 
 		/// <summary>

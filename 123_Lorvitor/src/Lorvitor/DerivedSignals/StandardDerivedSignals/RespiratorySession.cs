@@ -134,7 +134,7 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 			{
 				long num2 = num - index;
 				double[] samples = inputSession.ReadSamples(0L, num2);
-				highpassFilter.Train(Downsample(samples.Reverse().ToArray(), downsamplingFactor));
+				highpassFilter.Train(Downsample(Enumerable.Reverse(samples).ToArray(), downsamplingFactor));
 				num = (int)index;
 			}
 			double[] data = inputSession.ReadSamples(index - num, num);

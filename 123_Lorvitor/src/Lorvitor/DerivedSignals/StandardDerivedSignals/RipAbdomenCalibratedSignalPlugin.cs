@@ -1,7 +1,6 @@
 using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.DerivedSignals;
-using BraneRix.SignalFormats;
 using Lorvitor.CommonStrings;
 using Lorvitor.DerivedSignal;
 using System;

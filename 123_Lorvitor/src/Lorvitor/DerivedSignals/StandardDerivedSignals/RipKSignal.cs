@@ -1,13 +1,10 @@
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.DerivedSignals;
-using BraneRix.DataEngine.SignalSource;
 using BraneRix.DetectorLibrary;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.PSGDerivedSignals;
-using BraneRix.SignalFormats;
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Base;
-using BraneRix.SignalProcessing.DataTypes;
 using Lorvitor.ComponentModel;
 using System;
 using System.Linq;
@@ -125,7 +122,7 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 			}
 			// Each processed session gets a new output session and fresh filter state, so no
 			// history carries over.
-			CreateSession(session.StartTime, copyAttributes: false, session);
+			CreateSession(session.StartTime, isPreview: false, session);
 			createFilters(session.SamplingRate);
 			while (flag)
 			{

@@ -1,5 +1,4 @@
 using BraneRix.DataEngine.DerivedSignals;
-using BraneRix.SignalFormats;
 using Lorvitor.ComponentModel;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using System;
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.DerivedSignal;
-using Lorvitor.IO.Base.Filters;
 using BraneRix.DataEngine.DerivedSignals;
 
 namespace Lorvitor.DerivedSignals.StandardDerivedSignals

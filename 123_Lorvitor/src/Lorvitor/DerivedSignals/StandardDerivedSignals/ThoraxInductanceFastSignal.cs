@@ -3,7 +3,6 @@ using System.Linq;
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.DerivedSignal;
-using Lorvitor.IO.Base.Filters;
 using BraneRix.DataEngine.DerivedSignals;
 
 namespace Lorvitor.DerivedSignals.StandardDerivedSignals
