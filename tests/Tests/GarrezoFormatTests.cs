@@ -87,6 +87,46 @@ namespace Tests
             ((IDisposable) scan).Dispose();
         }
 
+        static void Sql(string path, string sql)
+        {
+            using (var connection = new System.Data.SQLite.SQLiteConnection("Data Source=" + path))
+            {
+                connection.Open();
+                new System.Data.SQLite.SQLiteCommand(sql, connection).ExecuteNonQuery();
+            }
+        }
+
+        // The per-animal databases beside the waveform file, with the tables and columns 068's loaders query (times in
+        // UTC ticks): a results parameter of two 10 s values, and a bad-data mark and an experiment event.
+        [Fact]
+        public void Garrezo2_results_and_marks_databases_load_as_a_parameter_signal_and_markers()
+        {
+            var dir = NewFolder();
+            WriteWaveformFile(dir);
+            long T(int seconds) => Start.AddSeconds(seconds).Ticks;
+            Sql(Path.Combine(dir, "Exp.Rat1_ResultsDB.sqlite"),
+                "create table CreationInfo(SchemaVersion integer); insert into CreationInfo values(4);" +
+                "create table Parameters(Id integer, AlgorithmRevisionHistoryId integer, ParameterName text); insert into Parameters values(5, 1, 'Heart rate');" +
+                "create table ChannelParameters(ParameterId integer, ParameterSignalId integer, SubjectChannelId integer); insert into ChannelParameters values(5, 9, 1);" +
+                "create table AlgorithmRevisionHistories(AlgorithmRevisionHistoryId integer, AlgorithmId integer); insert into AlgorithmRevisionHistories values(1, 2);" +
+                "create table Algorithms(AlgorithmId integer, AlgorithmLabel text); insert into Algorithms values(2, 'ECG');" +
+                $"create table Samples(SampleId integer, ChannelParameterId integer, StartTime integer, EndTime integer, Value real); insert into Samples values(1, 5, {T(0)}, {T(10)}, 60.5), (2, 5, {T(10)}, {T(20)}, 62.0);");
+            Sql(Path.Combine(dir, "Exp.Rat1_MarksDB.sqlite"),
+                $"create table BadDataMarks(BadDataMarkId integer, SubjectChannelId integer, StartTime integer, EndTime integer); insert into BadDataMarks values(1, 1, {T(1)}, {T(2)});" +
+                $"create table ExperimentEvents(EventId integer, SubjectId integer, EventIndex integer, EventName text, EventTime integer); insert into ExperimentEvents values(1, 7, 1, 'Dosed', {T(3)});");
+
+            var scan = Assert.Single(CompositeScanner.CreateNew(new IPlugin[] { new Garrezo2Plugin() }).ScanPath(dir));
+            var recording = scan.LoadRecording(LoadOptions.Signals | LoadOptions.Parameters | LoadOptions.Markers, CancellationToken.None).Result;
+
+            var parameter = recording.Signals.Single(s => s.Info.Label == "Heart rate - ECG").Sessions.Items.Single();
+            Assert.Equal(Start, parameter.StartTime);
+            Assert.Equal(new[] { 60.5, 60.5, 62.0 }, new[] { 0, 9, 10 }.Select(i => parameter.ReadSamples(i, 1, ReadOptions.None)[0]));
+            var key = Assert.Single(recording.Scorings.Keys);
+            var markers = recording.Scorings.Queries.Open(key).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers().OrderBy(m => m.Period.From).ToArray();
+            Assert.Equal(new[] { Start.AddSeconds(1), Start.AddSeconds(3) }, markers.Select(m => m.Period.From));
+            ((IDisposable) scan).Dispose();
+        }
+
         [Fact]
         public void Garrezo2_reader_refuses_a_file_without_the_waveform_signature_and_the_scanner_skips_it()
         {
