@@ -61,7 +61,7 @@ namespace BraneRix.DataEngine.MIT_BIH_Format16Plugin
 
 		#region Methods
 
-		public override ulong GetExportedSize ( ISignal[] signals, RecordingPeriod period )
+		public override ulong GetExportedSize ( ISignal[] signals, Period period )
 		{
 			ulong size = 0;
 

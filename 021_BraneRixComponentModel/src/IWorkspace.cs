@@ -58,7 +58,12 @@ namespace BraneRix.ComponentModel
         AsyncExport = 8,
         SingleFile = 16,
         Progress = 32,
-        AllMarkers = 64
+        AllMarkers = 64,
+        // named by 017's MIT-BIH export plugin
+        ExportRange = 128,
+        SupportMultipleSignals = 256,
+        ExportWithAnnotations = 512,
+        SupportMultipleSignalSources = 1024
     }
 
     /// <summary>

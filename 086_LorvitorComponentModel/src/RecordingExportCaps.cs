@@ -29,6 +29,7 @@ namespace Lorvitor.ComponentModel
 		AllowsMultipleSignals = 1 << 13,
 		DerivedSignalsOnly = 1 << 14, // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
 		Period = 1 << 15, // named by 134's EDF export plugins: the export takes a period
-		Subject = 1 << 16 // named by 134's EDF export plugins: the export writes the subject's details
+		Subject = 1 << 16, // named by 134's EDF export plugins: the export writes the subject's details
+		ExportScale = 1 << 17, ExportResponse = 1 << 18 // named by 136's ISHNE export plugin: it writes each lead's scale and frequency response
 	}
 }

@@ -206,7 +206,7 @@ internal static class FileHeaderReader
     {
         Lorvitor.ComponentModel.ChannelTemplate ch = new Lorvitor.ComponentModel.ChannelTemplate()
         {
-            Format = Lorvitor.ComponentModel.DataFormat.SortedSingleFrame,
+            Format = Lorvitor.ComponentModel.DataFormat.Int16,
             Type = Lorvitor.ComponentModel.SignalType.Parse(GetSignalTypeName(thisIshne, index)),
             Label = GetSignalSubTypeName(thisIshne, index),
             Unit = StringResolver.GetString(1924112099),

@@ -68,15 +68,16 @@ namespace Tests
         {
             string plugins = Path.Combine(NewFolder(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(EDFPlugin),
+            foreach (var type in new[] { typeof(EDFPlugin), typeof(BraneRix.DataEngine.ISHNEFileFormat.ISHNEExportPlugin), typeof(BraneRix.DataEngine.MIT_BIH_Format16Plugin.MITBIHFormat16ExportPlugin),
                 typeof(BraneRix.DataDecryption.LorvitorT3DataDecryption.LorvitorDataDecrypterPlugin) })
                 File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
 
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
 
-            Assert.Equal(new[] { "EDFPlugin", "EDFPlusExportPlugin", "EDFSAliceExportPlugin", "EDFSomnoStarExportPlugin", "LorvitorDataDecrypterPlugin" },
+            Assert.Equal(new[] { "EDFPlugin", "EDFPlusExportPlugin", "EDFSAliceExportPlugin", "EDFSomnoStarExportPlugin", "ISHNEExportPlugin", "LorvitorDataDecrypterPlugin", "MITBIHFormat16ExportPlugin" },
                 found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(PluginType.RecordingExport, found.Single(p => p.GetType().Name == "MITBIHFormat16ExportPlugin").Type);
             // no licence here: the EDF plugin answers unlicensed, and the T3 decrypter refuses to be made
             Assert.Equal(LicensingStatus.LicenseIsInvalid, found.Single(p => p.GetType().Name == "EDFPlugin").Licensing);
             var decrypter = (DataDecrypterPlugin)found.Single(p => p.GetType().Name == "LorvitorDataDecrypterPlugin");

@@ -144,7 +144,7 @@ namespace BraneRix.DataEngine.ISHNEFileFormat
 						ISession session = sessions[0];
 						fromIndex = session.DateToIndex(sessionStart);
 						readingsCount = session.DateToIndex(sessionStop) - fromIndex;
-						values = session.ReadSamples(fromIndex, readingsCount, ReadOptions.Calibrated);
+						values = session.ReadSamples(fromIndex, readingsCount, ReadOptions.None);
 
 						bufferedSignalSamples.Add(values);
 					}

@@ -20,7 +20,7 @@ namespace BraneRix.DataEngine.ISHNEFileFormat
         {
             get
             {
-                return RecordingExportCaps.ExportRecordingInfo | RecordingExportCaps.ExportScale | RecordingExportCaps.ExportResponse | RecordingExportCaps.ExportMarkers;
+                return RecordingExportCaps.Subject | RecordingExportCaps.ExportScale | RecordingExportCaps.ExportResponse | RecordingExportCaps.Markers;
             }
         }
         #endregion
