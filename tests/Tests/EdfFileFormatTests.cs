@@ -54,7 +54,8 @@ namespace Tests
             var info = new RecordingInfo(new RecordingStorage(Path.GetDirectoryName(path), "rec")) { RecID = "rec-1" };
             info.SubjectInfo = new SubjectInfo { ID = "P7", Gender = GenderType.Female, DateOfBirth = new DateTime(1970, 5, 4) };
             info.SubjectInfo.SetFullName("Ann Lee");
-            var export = plugin.CreateExport();
+            // through the program's registry of exporters, as its export command takes them
+            var export = new BraneRix.UI.Core.RecordingExports(new IPlugin[] { plugin }).GetExport(plugin.ID);
             string error = null;
             export.ExportError += (s, e) => error = e.ErrorMessage;
             export.Export(path, info, signals, markers, new Period(Start, Start.AddSeconds(20)), null);

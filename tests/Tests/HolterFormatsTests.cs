@@ -43,7 +43,8 @@ namespace Tests
             var path = Path.Combine(dir, "holter.ecg");
             var info = new RecordingInfo(new RecordingStorage(dir, "holter")) { RecID = "rec-1" };
             info.SubjectInfo = new SubjectInfo { FirstName = "Ann", LastName = "Lee", ID = "P7", Gender = GenderType.Female, Notes = "none" };
-            var export = new ISHNEExportPlugin().CreateExport();
+            var plugin = new ISHNEExportPlugin();
+            var export = new BraneRix.UI.Core.RecordingExports(new IPlugin[] { plugin }).GetExport(plugin.ID);
             string error = null;
             export.ExportError += (s, e) => error = e.ErrorMessage;
             export.Export(path, info, signals, null, new Period(EdfFileFormatTests.Start, EdfFileFormatTests.Start.AddSeconds(20)), null);
