@@ -10,6 +10,6 @@ namespace Lorvitor.ComponentModel
 		/// When set, invalid data is filled with zeros in what is read.
 		/// </summary>
 		ZeroFillInvalidData = 1 << 0,
-		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3 // flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
+		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3, Position = 1 << 4 // Position: named by 135's EBMExport (no reader tests it); flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
 	}
 }

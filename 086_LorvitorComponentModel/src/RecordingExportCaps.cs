@@ -27,6 +27,10 @@ namespace Lorvitor.ComponentModel
 		SignalLabeling = 1 << 11,
 		AllowsMultiplePeriods = 1 << 12,
 		AllowsMultipleSignals = 1 << 13,
-		DerivedSignalsOnly = 1 << 14 // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
+		DerivedSignalsOnly = 1 << 14, // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
+		// named by 135's EBMExportPlugin: only a dated backup may change the date, the format is continuous, the period may be restricted
+		ChangeDateBackupOnly = 1 << 15,
+		ContinuousFormat = 1 << 16,
+		RestrictedPeriod = 1 << 17
 	}
 }

@@ -230,7 +230,8 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 				//Read header
 				headerBytes = reader.ReadBytes(15);
 				headerstring = System.Text.Encoding.ASCII.GetString(headerBytes);
-				if(string.Compare(headerstring, "Brarovan Data File") == 0) {
+				// The 15-byte field holds the mark's first 15 characters (compared whole, the 18-character mark never matched).
+				if(string.Compare(headerstring, "Brarovan Data File".Substring(0, 15)) == 0) {
 					// Skips two bytes after the signature before the 31-byte sub-version field.
 					reader.BaseStream.Seek(1, SeekOrigin.Current);
 					reader.ReadByte();

@@ -24,7 +24,7 @@ namespace Tests
             return dir;
         }
 
-        static IPlugin[] LoadPlugins(params Type[] pluginTypes)
+        internal static IPlugin[] LoadPlugins(params Type[] pluginTypes)
         {
             var plugins = NewFolder("Plugins");
             foreach (var t in pluginTypes)
