@@ -27,7 +27,7 @@ namespace Tests
         static void Text(BinaryWriter w, uint id, string text) => Chunk(w, id, Encoding.UTF8.GetBytes(text + "\0"));
 
         // the layout of EBMExport: 48-byte header, version, subject, signal description, then a time and a data chunk
-        static void WriteEbm(string file, SignalType type, string label, double rate, short[] raw, uint unitGain, bool truncate = false)
+        static void WriteEbm(string file, SignalType type, string label, double rate, short[] raw, uint unitGain, string unit = "V", bool truncate = false)
         {
             using (var w = new BinaryWriter(File.Create(file)))
             {
@@ -38,7 +38,7 @@ namespace Tests
                 if (truncate) { w.Write(EBMDefs.BrarovanSubjectName); w.Write((ushort)7); return; }
                 Text(w, EBMDefs.BrarovanSubjectName, "Anna Berg");
                 Text(w, EBMDefs.BrarovanSubjectID, "S-17");
-                Text(w, EBMDefs.BrarovanCalibrationUnit, "V");
+                Text(w, EBMDefs.BrarovanCalibrationUnit, unit);
                 Text(w, EBMDefs.InputMainType, type.MainType);
                 Text(w, EBMDefs.InputSubType, type.SubType);
                 Text(w, EBMDefs.InputReference, type.Reference);
@@ -57,7 +57,7 @@ namespace Tests
             var thorax = Enumerable.Range(0, 50).Select(i => (short)(i * 100)).ToArray();
             var abdomen = Enumerable.Range(0, 25).Select(i => (short)(-i * 40)).ToArray();
             WriteEbm(Path.Combine(dir, "thorax.ebm"), SignalTypes.ThoraxBeltAC, "Thorax", 10, thorax, 1000000); // gain 1e-3
-            WriteEbm(Path.Combine(dir, "abdomen.ebm"), SignalTypes.AbdomenBeltAC, "Abdomen", 5, abdomen, 2000000);
+            WriteEbm(Path.Combine(dir, "abdomen.ebm"), SignalTypes.AbdomenBeltAC, "Abdomen", 5, abdomen, 2000000, "mV"); // the prefix folds into the gain
             var plugins = NativeSqliteFileFormatTests.LoadPlugins(typeof(EBMPlugin));
             Assert.Equal(new[] { "BraneRix.DataEngine.BrarovanFileFormat.EBMExportPlugin", "BraneRix.DataEngine.BrarovanFileFormat.EBMPlugin" },
                 plugins.Select(p => p.GetType().FullName).OrderBy(n => n));
@@ -74,7 +74,8 @@ namespace Tests
             var abd = signals[SignalTypes.AbdomenBeltAC].Sessions.Items.Single();
             Assert.Equal(5, abd.SamplingRate);
             Assert.Equal(Start, abd.StartTime);
-            Assert.Equal(abdomen.Take(24).Select(v => v * 2e-3), abd.ReadSamples(0, 24, ReadOptions.None), new ToleranceComparer());
+            Assert.Equal("V", signals[SignalTypes.AbdomenBeltAC].Info.Unit);
+            Assert.Equal(abdomen.Take(24).Select(v => v * 2e-6), abd.ReadSamples(0, 24, ReadOptions.None), new ToleranceComparer());
             var tho = signals[SignalTypes.ThoraxBeltAC].Sessions.Items.Single();
             Assert.Equal(10, tho.SamplingRate);
             Assert.Equal(thorax.Take(49).Select(v => v * 1e-3), tho.ReadSamples(0, 49, ReadOptions.None), new ToleranceComparer());
