@@ -11,6 +11,6 @@ namespace Lorvitor.ComponentModel
 		/// </summary>
 		ZeroFillInvalidData = 1 << 0,
 		Default = None, // name 123's pulse-wave amplitude signal reads with
-		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3 // flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
+		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3, Position = 1 << 4 // Position: named by 135's EBMExport (no reader tests it); flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
 	}
 }
