@@ -1,0 +1,44 @@
+/* stubs/Win32: a native stand-in, for Mono only, of the Windows DLL functions the program's start calls
+   and that need real work done (Mono maps them here through the <dllmap> entries in Core.dll.config).
+   Built by build/Dalbevik with gcc, linked to libgdiplus (Mono's System.Drawing), into out/libWin32.so.
+   - SHGetStockIconInfo (shell32): gives a blank 32x32 icon for any stock icon. Under Mono an icon handle is a
+     libgdiplus bitmap (Icon.FromHandle takes one), so the icon is a new transparent 32bpp ARGB bitmap.
+   - DestroyIcon (user32): frees that bitmap. */
+#include <stdint.h>
+#include <string.h>
+
+extern int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, unsigned char *scan0, void **bitmap);
+extern int GdipDisposeImage(void *image);
+
+#define PixelFormat32bppARGB 0x0026200A
+#define S_OK 0
+#define E_FAIL ((int32_t)0x80004005)
+#define E_INVALIDARG ((int32_t)0x80070057)
+#define SHGSI_ICON 0x100
+
+/* the layout of Windows' SHSTOCKICONINFO (Unicode) */
+typedef struct {
+	uint32_t cbSize;
+	void *hIcon;
+	int32_t iSysIconIndex;
+	int32_t iIcon;
+	uint16_t szPath[260];
+} SHSTOCKICONINFO;
+
+int32_t SHGetStockIconInfo(int32_t siid, uint32_t uFlags, SHSTOCKICONINFO *psii)
+{
+	if (psii == NULL || psii->cbSize != sizeof(SHSTOCKICONINFO))
+		return E_INVALIDARG;
+	psii->hIcon = NULL;
+	psii->iSysIconIndex = 0;
+	psii->iIcon = siid;
+	memset(psii->szPath, 0, sizeof(psii->szPath));
+	if ((uFlags & SHGSI_ICON) && GdipCreateBitmapFromScan0(32, 32, 0, PixelFormat32bppARGB, NULL, &psii->hIcon) != 0)
+		return E_FAIL;
+	return S_OK;
+}
+
+int32_t DestroyIcon(void *hIcon)
+{
+	return hIcon != NULL && GdipDisposeImage(hIcon) == 0;
+}
