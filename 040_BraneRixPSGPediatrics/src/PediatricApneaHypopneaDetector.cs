@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Phases;
 using BraneRix.PSGPediatrics.Properties;
@@ -54,7 +55,7 @@ namespace BraneRix.PSGPediatrics
 			   if (!String.IsNullOrEmpty(_expert.XpneaManager.ApneaInputType))
 			   {
 			       // Ratios are shown as percentages, so 0.90 appears as 90.
-			       builder.AppendFormat(Resources.Strings.PedApneaAnalysisDescriptionFormat, settings.ApneaDropRatio * 100, Streams[_expert.XpneaManager.ApneaInputType].Source.Label,
+			       builder.AppendFormat(Resources.Strings.PedApneaAnalysisDescriptionFormat, settings.ApneaDropRatio * 100, Streams[_expert.XpneaManager.ApneaInputType].Source.Info.Label,
 			           settings.MinimumNumberOfMissedBreaths, settings.LongestDuration.TotalSeconds);
 
 			       // The most specific combinations are tested first. Reordering these branches
@@ -96,11 +97,11 @@ namespace BraneRix.PSGPediatrics
 			       if (!settings.LinkToDesat)
 			       {
 			           builder.AppendFormat(Resources.Strings.PedHypopneaStandAloneAnalysisDescriptionFormat, settings.HypopneaDropRatio * 100,
-			               Streams[_expert.XpneaManager.HypopneaInputType].Source.Label, settings.MinimumNumberOfMissedBreaths, settings.LongestDuration.TotalSeconds);
+			               Streams[_expert.XpneaManager.HypopneaInputType].Source.Info.Label, settings.MinimumNumberOfMissedBreaths, settings.LongestDuration.TotalSeconds);
 			       }
 			       else
 			       {
-			           builder.AppendFormat(Resources.Strings.PedHypopneaAnalysisDescriptionFormat, settings.HypopneaDropRatio * 100, Streams[_expert.XpneaManager.HypopneaInputType].Source.Label,
+			           builder.AppendFormat(Resources.Strings.PedHypopneaAnalysisDescriptionFormat, settings.HypopneaDropRatio * 100, Streams[_expert.XpneaManager.HypopneaInputType].Source.Info.Label,
 			               settings.MinimumNumberOfMissedBreaths, settings.LongestDuration.TotalSeconds, settings.DesatDrop);
 			       }
 			   }

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Components;
 using System;
 
@@ -16,7 +17,7 @@ namespace BraneRix.PSGPediatrics
         /// If Load has not run, this lazily uses the library defaults. The percentage properties
         /// read the field directly, so the page reads Values before them.
         /// </summary>
-        internal object Values
+        internal DetectorLibrary.Components.PediatricApneaHypopneaSettings Values
         {
             get
             {
@@ -53,22 +54,22 @@ namespace BraneRix.PSGPediatrics
         /// Drops are stored as percentages and durations as seconds. They are converted back to
         /// ratios (divided by 100) when the library object is built.
         /// </summary>
-        protected override void Load()
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
             var defaultSettings = DetectorLibrary.Components.PediatricApneaHypopneaSettings.Default;
-            var minimumNumberOfMissedBreathsValue = LoadIfExists(SettingsSchema.MinimumNumberOfMissedBreaths, defaultSettings.MinimumNumberOfMissedBreaths);
-            var longestDurationValue = LoadIfExists(SettingsSchema.LongestDuration, defaultSettings.LongestDuration.TotalSeconds);
-            var apneaDropValue = LoadIfExists(SettingsSchema.ApneaDrop, RatioToPercentage(defaultSettings.ApneaDropRatio));
-            var hypopneaDropValue = LoadIfExists(SettingsSchema.HypopneaDrop, RatioToPercentage(defaultSettings.HypopneaDropRatio));
-            var desatForHypopneaDropValue = LoadIfExists(SettingsSchema.DesatDropForHypopnea, defaultSettings.DesatDrop);
+            var minimumNumberOfMissedBreathsValue = (int)settingsDescription.LoadIfExists(SettingsSchema.MinimumNumberOfMissedBreaths, defaultSettings.MinimumNumberOfMissedBreaths);
+            var longestDurationValue = settingsDescription.LoadIfExists(SettingsSchema.LongestDuration, defaultSettings.LongestDuration.TotalSeconds);
+            var apneaDropValue = settingsDescription.LoadIfExists(SettingsSchema.ApneaDrop, RatioToPercentage(defaultSettings.ApneaDropRatio));
+            var hypopneaDropValue = settingsDescription.LoadIfExists(SettingsSchema.HypopneaDrop, RatioToPercentage(defaultSettings.HypopneaDropRatio));
+            var desatForHypopneaDropValue = settingsDescription.LoadIfExists(SettingsSchema.DesatDropForHypopnea, defaultSettings.DesatDrop);
             // The lowest saturation falls back to 50 rather than to a library default. Save
             // compares against the same 50, so the two must be changed together.
-            var lowestSatValue = LoadIfExists(SettingsSchema.LowestSaturationValue, 50.0);
-            var centralHasMinDurationValue = LoadIfExists(SettingsSchema.CentralHasMinimumDuration, defaultSettings.CentralHasMinimumDuration);
-            var shortestCentralDurationValue = LoadIfExists(SettingsSchema.ShortestCentralDuration, defaultSettings.ShortestCentralDuration.TotalSeconds);
-            var linkToArousalValue = LoadIfExists(SettingsSchema.LinkToArousal, defaultSettings.LinkToArousal);
-            var linkToDesatValue = LoadIfExists(SettingsSchema.LinkToDesat, defaultSettings.LinkToDesat);
-            var scoreDuringMovement = LoadIfExists(SettingsSchema.ScoreDuringMovement, defaultSettings.ScoreDuringMovement);
+            var lowestSatValue = settingsDescription.LoadIfExists(SettingsSchema.LowestSaturationValue, 50.0);
+            var centralHasMinDurationValue = settingsDescription.LoadIfExists(SettingsSchema.CentralHasMinimumDuration, defaultSettings.CentralHasMinimumDuration);
+            var shortestCentralDurationValue = settingsDescription.LoadIfExists(SettingsSchema.ShortestCentralDuration, defaultSettings.ShortestCentralDuration.TotalSeconds);
+            var linkToArousalValue = settingsDescription.LoadIfExists(SettingsSchema.LinkToArousal, defaultSettings.LinkToArousal);
+            var linkToDesatValue = settingsDescription.LoadIfExists(SettingsSchema.LinkToDesat, defaultSettings.LinkToDesat);
+            var scoreDuringMovement = settingsDescription.LoadIfExists(SettingsSchema.ScoreDuringMovement, defaultSettings.ScoreDuringMovement);
 
             _settings = new DetectorLibrary.Components.PediatricApneaHypopneaSettings(minimumNumberOfMissedBreathsValue,
                 longestDurationValue, apneaDropValue / 100.0, hypopneaDropValue / 100.0, 
@@ -81,7 +82,7 @@ namespace BraneRix.PSGPediatrics
         /// identical to the one Load uses, or values equal to the default will behave
         /// inconsistently.
         /// </summary>
-        protected override void Save()
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
             if (_settings == null)
             {
@@ -89,19 +90,19 @@ namespace BraneRix.PSGPediatrics
             }
 
             var defaultSettings = DetectorLibrary.Components.PediatricApneaHypopneaSettings.Default;
-            SaveIfDirty(SettingsSchema.MinimumNumberOfMissedBreaths, _settings.MinimumNumberOfMissedBreaths, defaultSettings.MinimumNumberOfMissedBreaths);
-            SaveIfDirty(SettingsSchema.LongestDuration, _settings.LongestDuration.TotalSeconds, defaultSettings.LongestDuration.TotalSeconds);
+            settingsDescription.Add(SettingsSchema.MinimumNumberOfMissedBreaths, _settings.MinimumNumberOfMissedBreaths);
+            settingsDescription.Add(SettingsSchema.LongestDuration, _settings.LongestDuration.TotalSeconds);
             // Ratios are compared after rounding to percent, so differences below half a percent
             // are not treated as changes.
-            SaveIfDirty(SettingsSchema.ApneaDrop, RatioToPercentage(_settings.ApneaDropRatio), RatioToPercentage(defaultSettings.ApneaDropRatio));
-            SaveIfDirty(SettingsSchema.HypopneaDrop, RatioToPercentage(_settings.HypopneaDropRatio), RatioToPercentage(defaultSettings.HypopneaDropRatio));
-            SaveIfDirty(SettingsSchema.DesatDropForHypopnea, _settings.DesatDrop, defaultSettings.DesatDrop);
-            SaveIfDirty(SettingsSchema.LowestSaturationValue, _settings.LowestSaturationValue, 50.0);
-            SaveIfDirty(SettingsSchema.CentralHasMinimumDuration, _settings.CentralHasMinimumDuration, defaultSettings.CentralHasMinimumDuration);
-            SaveIfDirty(SettingsSchema.ShortestCentralDuration, _settings.ShortestCentralDuration.TotalSeconds, defaultSettings.ShortestCentralDuration.TotalSeconds);
-            SaveIfDirty(SettingsSchema.LinkToDesat, _settings.LinkToDesat, defaultSettings.LinkToDesat);
-            SaveIfDirty(SettingsSchema.LinkToArousal, _settings.LinkToArousal, defaultSettings.LinkToArousal);
-            SaveIfDirty(SettingsSchema.ScoreDuringMovement, _settings.ScoreDuringMovement, defaultSettings.ScoreDuringMovement);
+            settingsDescription.Add(SettingsSchema.ApneaDrop, RatioToPercentage(_settings.ApneaDropRatio));
+            settingsDescription.Add(SettingsSchema.HypopneaDrop, RatioToPercentage(_settings.HypopneaDropRatio));
+            settingsDescription.Add(SettingsSchema.DesatDropForHypopnea, _settings.DesatDrop);
+            settingsDescription.Add(SettingsSchema.LowestSaturationValue, _settings.LowestSaturationValue);
+            settingsDescription.Add(SettingsSchema.CentralHasMinimumDuration, _settings.CentralHasMinimumDuration);
+            settingsDescription.Add(SettingsSchema.ShortestCentralDuration, _settings.ShortestCentralDuration.TotalSeconds);
+            settingsDescription.Add(SettingsSchema.LinkToDesat, _settings.LinkToDesat);
+            settingsDescription.Add(SettingsSchema.LinkToArousal, _settings.LinkToArousal);
+            settingsDescription.Add(SettingsSchema.ScoreDuringMovement, _settings.ScoreDuringMovement);
         }
 
         protected override void CreateMarkerDescriptions()

@@ -1,7 +1,8 @@
 using System;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Phases;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.PSGPediatrics
 {

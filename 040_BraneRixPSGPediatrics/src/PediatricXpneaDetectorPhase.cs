@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Phases;
 using System.Collections.Generic;
@@ -12,6 +13,8 @@ namespace BraneRix.PSGPediatrics
     public class PediatricXpneaDetectorPhase : SignalAnalysisPhase
     {
         private readonly string FlowInputType;
+        // Finds apnea and hypopnea candidates for the expert phase; scores none itself.
+        public override Expression ScoredMarkers => null;
         private readonly string ThermistorInputType;
         private readonly Dictionary<SignalType, Processor> _signalsToProcessors;
         private DetectorLibrary.Components.PediatricApneaHypopneaSettings _settings;
@@ -33,7 +36,7 @@ namespace BraneRix.PSGPediatrics
 
         private void CreateAndWireApneaProcessor(IStream stream, XpneaInputProcessor preProcessor)
         {
-            _manager.ApneaSignalType = stream.Source.Type;
+            _manager.ApneaSignalType = stream.Source.Info.Type;
             var processor = new PediatricApneaProcessor(_settings.ApneaDropRatio, _settings.MinimumNumberOfMissedBreaths,
                 _settings.LongestDuration, _breathManager, new XpneaReferenceProcessor(preProcessor, stream.SamplingRate),
                 stream.PositionToTime);
@@ -42,7 +45,7 @@ namespace BraneRix.PSGPediatrics
 
         private void CreateAndWireHypopneaProcessor(IStream stream, XpneaInputProcessor preProcessor)
         {
-            _manager.HypopneaSignalType = stream.Source.Type;
+            _manager.HypopneaSignalType = stream.Source.Info.Type;
             var processor = new PediatricHypopneaProcessor(_settings.HypopneaDropRatio, _settings.MinimumNumberOfMissedBreaths,
                 _settings.LongestDuration, _breathManager, new XpneaReferenceProcessor(preProcessor, stream.SamplingRate),
                 stream.PositionToTime);
@@ -62,17 +65,17 @@ namespace BraneRix.PSGPediatrics
                 Streams.Open(ThermistorInputType);
                 var thermistor = Streams[ThermistorInputType];
                 _manager.ApneaInputType = ThermistorInputType;
-                var thermistorPreProcessor = new XpneaInputProcessor(thermistor.Source.SamplingRate);
+                var thermistorPreProcessor = new XpneaInputProcessor(thermistor.Source.Info.SamplingRate);
                 // Processors are keyed by signal type. If two streams reported the same type, the
                 // second would replace the first.
-                _signalsToProcessors[thermistor.Source.Type] = new Processor(thermistor, thermistorPreProcessor);
+                _signalsToProcessors[thermistor.Source.Info.Type] = new Processor(thermistor, thermistorPreProcessor);
                 CreateAndWireApneaProcessor(thermistor, thermistorPreProcessor);
 
                 Streams.Open(FlowInputType);
                 var cannulaFlow = Streams[FlowInputType];
                 _manager.HypopneaInputType = FlowInputType;
-                var cannulaPreProcessor = new XpneaInputProcessor(cannulaFlow.Source.SamplingRate);
-                _signalsToProcessors[cannulaFlow.Source.Type] = new Processor(cannulaFlow, cannulaPreProcessor);
+                var cannulaPreProcessor = new XpneaInputProcessor(cannulaFlow.Source.Info.SamplingRate);
+                _signalsToProcessors[cannulaFlow.Source.Info.Type] = new Processor(cannulaFlow, cannulaPreProcessor);
                 CreateAndWireHypopneaProcessor(cannulaFlow, cannulaPreProcessor);
 
                 success = true;
@@ -84,8 +87,8 @@ namespace BraneRix.PSGPediatrics
                 _manager.ApneaInputType = ThermistorInputType;
                 _manager.HypopneaInputType = ThermistorInputType;
 
-                var thermistorPreProcessor = new XpneaInputProcessor(thermistor.Source.SamplingRate);
-                _signalsToProcessors[thermistor.Source.Type] = new Processor(thermistor, thermistorPreProcessor);
+                var thermistorPreProcessor = new XpneaInputProcessor(thermistor.Source.Info.SamplingRate);
+                _signalsToProcessors[thermistor.Source.Info.Type] = new Processor(thermistor, thermistorPreProcessor);
                 CreateAndWireApneaProcessor(thermistor, thermistorPreProcessor);
                 CreateAndWireHypopneaProcessor(thermistor, thermistorPreProcessor);
 
@@ -97,8 +100,8 @@ namespace BraneRix.PSGPediatrics
                 var cannulaFlow = Streams[FlowInputType];
                 _manager.ApneaInputType = FlowInputType;
                 _manager.HypopneaInputType = FlowInputType;
-                var cannulaPreProcessor = new XpneaInputProcessor(cannulaFlow.Source.SamplingRate);
-                _signalsToProcessors[cannulaFlow.Source.Type] = new Processor(cannulaFlow, cannulaPreProcessor);
+                var cannulaPreProcessor = new XpneaInputProcessor(cannulaFlow.Source.Info.SamplingRate);
+                _signalsToProcessors[cannulaFlow.Source.Info.Type] = new Processor(cannulaFlow, cannulaPreProcessor);
                 CreateAndWireApneaProcessor(cannulaFlow, cannulaPreProcessor);
                 CreateAndWireHypopneaProcessor(cannulaFlow, cannulaPreProcessor);
 

@@ -104,7 +104,7 @@ namespace BraneRix.PSGPediatrics
             // 
             resources.ApplyResources(this._lowestSaturationInput, "_lowestSaturationInput");
             this._lowestSaturationInput.Name = "_lowestSaturationInput";
-            this._lowestSaturationInput.Type = BraneRix.ComponentModel.ViewModels.NumericType.Float;
+            this._lowestSaturationInput.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // _lowestSatLabel
             // 
@@ -115,7 +115,7 @@ namespace BraneRix.PSGPediatrics
             // 
             resources.ApplyResources(this._hypopneaDropInput, "_hypopneaDropInput");
             this._hypopneaDropInput.Name = "_hypopneaDropInput";
-            this._hypopneaDropInput.Type = BraneRix.ComponentModel.ViewModels.NumericType.Float;
+            this._hypopneaDropInput.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._hypopneaDropInput.TextChanged += new System.EventHandler(this.OnInputChanged);
             // 
             // label1
@@ -145,14 +145,14 @@ namespace BraneRix.PSGPediatrics
             // 
             resources.ApplyResources(this._longest, "_longest");
             this._longest.Name = "_longest";
-            this._longest.Type = BraneRix.ComponentModel.ViewModels.NumericType.Float;
+            this._longest.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._longest.TextChanged += new System.EventHandler(this.OnInputChanged);
             // 
             // _apneaDropInput
             // 
             resources.ApplyResources(this._apneaDropInput, "_apneaDropInput");
             this._apneaDropInput.Name = "_apneaDropInput";
-            this._apneaDropInput.Type = BraneRix.ComponentModel.ViewModels.NumericType.Float;
+            this._apneaDropInput.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._apneaDropInput.TextChanged += new System.EventHandler(this.OnInputChanged);
             // 
             // label4
@@ -171,7 +171,7 @@ namespace BraneRix.PSGPediatrics
             // 
             resources.ApplyResources(this._desaturationDropInput, "_desaturationDropInput");
             this._desaturationDropInput.Name = "_desaturationDropInput";
-            this._desaturationDropInput.Type = BraneRix.ComponentModel.ViewModels.NumericType.Float;
+            this._desaturationDropInput.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._desaturationDropInput.TextChanged += new System.EventHandler(this.OnInputChanged);
             // 
             // _desatDropLabel
@@ -183,7 +183,7 @@ namespace BraneRix.PSGPediatrics
             // 
             resources.ApplyResources(this._centralMinDurationInput, "_centralMinDurationInput");
             this._centralMinDurationInput.Name = "_centralMinDurationInput";
-            this._centralMinDurationInput.Type = BraneRix.ComponentModel.ViewModels.NumericType.Float;
+            this._centralMinDurationInput.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._centralMinDurationInput.TextChanged += new System.EventHandler(this.OnInputChanged);
             // 
             // _minCentralDurationLabel

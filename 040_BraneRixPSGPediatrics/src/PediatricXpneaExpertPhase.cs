@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DetectorLibrary.Phases;
 
@@ -9,6 +11,8 @@ namespace BraneRix.PSGPediatrics
     public class PediatricXpneaExpertPhase : AnalysisPhase
     {
         private const int MaxAtATime = 50;
+        // Scores apneas (by type), hypopneas and periodic breathing.
+        public override Expression ScoredMarkers => FullTypes.Apnea.Any | FullTypes.Hypopnea.Default | FullTypes.Breathing.Periodic;
         readonly PediatricApneaHypopneaSettings _settings;
         private long _unlinkedCounter = 0;
         private long _totalCount = -1;
@@ -102,7 +106,7 @@ namespace BraneRix.PSGPediatrics
 
         private void OnPeriodicFound(object sender, EventArgs<Marker> e)
         {
-            Scoring.Add(e.Data);
+            ScoreMarker(e.Data);
         }
 
         private void ScorePendingHypopneas()
@@ -126,7 +130,7 @@ namespace BraneRix.PSGPediatrics
 
             foreach (var xpnea in unscored)
             {
-                var isRelated = xpnea.Display.IsRelatedTo(desat, Period.Relation.ContainedWithin);
+                var isRelated = xpnea.Display.IsRelatedTo(desat, Period.Relation.LiesWithin);
                 if (isRelated)
                 {
                     ScoreLinkedXpnea(xpnea);
@@ -210,7 +214,7 @@ namespace BraneRix.PSGPediatrics
             return i != MaxAtATime;
         }
 
-        private MarkerType Classify(Xpnea current)
+        private MarkerType Classify(Apnea2 current)
         {
             MarkerType classType;
             switch (EffortManager.ClassifyApnea(current))
@@ -233,7 +237,7 @@ namespace BraneRix.PSGPediatrics
 
         private void Score(Marker marker)
         {
-            Scoring.Add(marker);
+            ScoreMarker(marker);
             XpneaManager.AddScoredXpnea(marker);
         }
 
@@ -242,7 +246,7 @@ namespace BraneRix.PSGPediatrics
             return ScoreLinkedXpnea(xpnea, xpnea.Type);
         }
 
-        private bool ScoreLinkedXpnea(Xpnea xpnea, XpneaWithType.XpneaType xpneaType)
+        private bool ScoreLinkedXpnea(Apnea2 xpnea, XpneaWithType.XpneaType xpneaType)
         {
             var window = xpnea.Display;
 
@@ -295,7 +299,7 @@ namespace BraneRix.PSGPediatrics
             _scored = new Periods();
             _periodicCandidates = new List<Marker>();
 
-            Apneas = new Queue<Xpnea>();
+            Apneas = new Queue<Apnea2>();
             HypopneaCandidates = new List<XpneaWithType>();
             CentralApneaCandidates = new List<XpneaWithType>();
         }
@@ -309,7 +313,7 @@ namespace BraneRix.PSGPediatrics
         public SignalType ApneaSignalType { get; set; }
         public SignalType HypopneaSignalType { get; set; }
 
-        public Queue<Xpnea> Apneas { get; private set; }
+        public Queue<Apnea2> Apneas { get; private set; }
         internal List<XpneaWithType> CentralApneaCandidates { get; private set; }
         internal List<XpneaWithType> HypopneaCandidates { get; private set; }
 
@@ -413,7 +417,7 @@ namespace BraneRix.PSGPediatrics
 
         public bool ScoredXpneasOverlap(Period period)
         {
-            return _scored.AnyIsRelatedTo(Period.Relation.Overlap, period);
+            return _scored.AnyIsRelatedTo(Period.Relation.Overlaps, period);
         }
 
         public void OnHypopneaFound(object sender, XpneaEventArgs e)
@@ -427,7 +431,7 @@ namespace BraneRix.PSGPediatrics
         }
     }
 
-    class XpneaWithType : Xpnea
+    class XpneaWithType : Apnea2
     {
         public enum XpneaType
         {
@@ -435,7 +439,7 @@ namespace BraneRix.PSGPediatrics
             Hypopnea
         }
 
-        public XpneaWithType(XpneaType type, Xpnea xpnea)
+        public XpneaWithType(XpneaType type, Apnea2 xpnea)
             : base(xpnea)
         {
             Type = type;

@@ -13,6 +13,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// All phases must fail for the epoch to finalize as failed
         /// </summary>
-        AllPhasesFail
+        AllPhasesFail,
+        FailOnEmptyScoringResults // 040's pediatric detector names it; DetectorBase treats it as AllPhasesFail (no base checks the results)
     }
 }

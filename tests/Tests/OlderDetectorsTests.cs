@@ -79,7 +79,7 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(BraneRix.GenericDetectors.GenericAmplitudeDetectorPlugin), typeof(BraneRix.PSGPTT.PTTToolPlugin) })
+            foreach (var type in new[] { typeof(BraneRix.GenericDetectors.GenericAmplitudeDetectorPlugin), typeof(BraneRix.PSGPTT.PTTToolPlugin), typeof(BraneRix.PSGPediatrics.PediatricApneaHypopneaDetectorPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -89,7 +89,7 @@ namespace Tests
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).ToArray();
 
             Assert.Subset(new HashSet<string>(found), new HashSet<string> {
-                "GenericAmplitudeDetectorPlugin", "EMGActivityDetectorPlugin", "PTTToolPlugin" });
+                "GenericAmplitudeDetectorPlugin", "EMGActivityDetectorPlugin", "PTTToolPlugin", "PediatricApneaHypopneaDetectorPlugin" });
         }
 
         /// <summary>Answers each Get…Value(name, default) with its default, and nothing else.</summary>
@@ -154,6 +154,28 @@ namespace Tests
             Assert.InRange((found.Period.From - T0).TotalSeconds, 29.9, 30.1);
             Assert.InRange((found.Period.To - T0).TotalSeconds, 34.9, 35.2);
             Assert.Empty(Detect(0.5));
+        }
+    
+        [Fact]
+        public void Pediatric_detector_scores_an_apnea_where_the_flow_stops_and_the_effort_goes_on()
+        {
+            // A child's breathing every 2.5 s; the airflow (cannula and thermistor) stops from 60 to 75 s, the effort goes on
+            Marker[] Detect(bool pause)
+            {
+                Func<double, double> flow = t => (pause && t >= 60 && t < 75 ? 0.01 : 1) * Math.Sin(2 * Math.PI * t / 2.5);
+                Func<double, double> effort = t => Math.Sin(2 * Math.PI * t / 2.5);
+                return Run(new BraneRix.PSGPediatrics.PediatricApneaHypopneaDetectorPlugin(), new Dictionary<string, (string, double, double[])> {
+                    ["Saturation"] = ("SpO2", 1, Samples(1, 180, t => 97)),
+                    ["CannulaFlow"] = ("Flow", 25, Samples(25, 180, flow)),
+                    ["Thermistor"] = ("Thermistor", 25, Samples(25, 180, flow)),
+                    ["Abdomen"] = ("Abdomen", 25, Samples(25, 180, effort)),
+                    ["Thorax"] = ("Thorax", 25, Samples(25, 180, effort)) });
+            }
+
+            var apnea = Assert.Single(Detect(true), m => FullTypes.Apnea.Any.Matches(m.Key));
+            Assert.InRange((apnea.Period.From - T0).TotalSeconds, 57, 63);
+            Assert.InRange((apnea.Period.To - T0).TotalSeconds, 72, 78);
+            Assert.DoesNotContain(Detect(false), m => FullTypes.Apnea.Any.Matches(m.Key));
         }
     }
 }

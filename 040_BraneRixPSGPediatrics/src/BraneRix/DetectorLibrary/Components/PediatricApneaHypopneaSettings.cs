@@ -1,6 +1,7 @@
 using System;
-using BraneRix.ComponentModel;
-using Period = BraneRix.ComponentModel.Period;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Period = Lorvitor.ComponentModel.Period;
 
 namespace BraneRix.DetectorLibrary.Components
 {
