@@ -1,7 +1,8 @@
 using System;
 using System.Reflection;
 using System.IO;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGDetectors;
 
 /// <summary>

@@ -1,7 +1,8 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Components;
-using FullTypes = BraneRix.ComponentModel.FullTypes;
+using FullTypes = Lorvitor.ComponentModel.FullTypes;
 
 /// <summary>
 /// Contains the periods calculated by the clip signal contour phase for soft reject of

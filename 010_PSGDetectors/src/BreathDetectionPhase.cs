@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 using Lorvitor.ScoringEngine.Core;
@@ -12,6 +13,8 @@ using BraneRix.PSGDetectors;
 /// </summary>
 internal sealed class BreathDetectionPhase : SignalAnalysisPhase
 {
+    // Scores normal and flow-limited breaths.
+    public override Expression ScoredMarkers => FullTypes.Breath.Normal | FullTypes.Breath.Limitation;
     private BreathLocator m_BreathLocator;
     private readonly BreathDetectorSettings m_Settings;
     private FlatteningIndexCalculator m_FlatteningIndexCalc;
@@ -95,11 +98,11 @@ internal sealed class BreathDetectionPhase : SignalAnalysisPhase
         // Above 0.15 the breath is marked normal; 0.15 or below is marked as flow-limited.
         if (flatteningIndex > 0.15)
         {
-            Scoring.Add(new Marker(period, FullTypes.Breath.Normal, isfAirFlow.Type, null));
+            ScoreMarker(new Marker(period, FullTypes.Breath.Normal, isfAirFlow.Type, null));
         }
         else
         {
-            Scoring.Add(new Marker(period, FullTypes.Breath.Limitation, isfAirFlow.Type, null));
+            ScoreMarker(new Marker(period, FullTypes.Breath.Limitation, isfAirFlow.Type, null));
         }
     }
 

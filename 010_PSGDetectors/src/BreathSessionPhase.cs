@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using Lorvitor.ScoringEngine.Core;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.PSGDetectors;

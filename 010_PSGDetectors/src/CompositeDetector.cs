@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 /// <summary>
 /// Runs the spectral feature, sleep scoring and sleep stage marker phases on a shared epoch store

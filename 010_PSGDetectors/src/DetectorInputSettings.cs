@@ -1,5 +1,6 @@
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 
 /// <summary>
@@ -17,12 +18,12 @@ internal sealed class DetectorInputSettings : DetectorSettings
         AddInputSource(KnownInputs.Describe(KnownStreamNames.Channels.Azimuth, true));
     }
     /// <summary>Load settings from persistent storage</summary>
-    protected override void Load()
+    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
 
     }
     /// <summary>Save settings to persistent storage</summary>
-    protected override void Save()
+    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
 
     }

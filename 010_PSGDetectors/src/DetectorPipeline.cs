@@ -1,6 +1,8 @@
 using System;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
 
 /// <summary>
 /// The phases run in the order they are added and share one buffer: features are filled first, then

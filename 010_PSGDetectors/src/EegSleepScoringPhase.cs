@@ -1,8 +1,11 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGDetectors;
 
 internal sealed class EegSleepScoringPhase : SignalAnalysisPhase
 {
+    // Scores nothing itself.
+    public override Expression ScoredMarkers => null;
     private readonly EEGSleepScoringDetectorSettings settings;
 
     public EegSleepScoringPhase(EEGSleepScoringDetectorSettings settings)

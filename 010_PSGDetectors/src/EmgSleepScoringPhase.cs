@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGDetectors;
-using FullTypes = BraneRix.ComponentModel.FullTypes;
+using FullTypes = Lorvitor.ComponentModel.FullTypes;
 
 /// <summary>
 /// Performs EMG epoch scoring using thresholds settings in setup
 /// </summary>
 sealed class EmgSleepScoringPhase : SignalAnalysisPhase
 {
+    // Scores each epoch as slow-wave sleep or wake.
+    public override Expression ScoredMarkers => FullTypes.Sleep.SWS | FullTypes.Sleep.Wake;
     private SynchronousStreamReader m_syncStreamReader = null;
     private readonly EMGSleepScoringSettings m_settings = null;
 
@@ -75,6 +78,6 @@ sealed class EmgSleepScoringPhase : SignalAnalysisPhase
 
     private void GenerateScoringEpoch(MarkerType markerType, DateTime startTime)
     {
-        Scoring.Add(new Marker(new Period(startTime, startTime + m_settings.EpochDuration), markerType));
+        ScoreMarker(new Marker(new Period(startTime, startTime + m_settings.EpochDuration), markerType));
     }
 }

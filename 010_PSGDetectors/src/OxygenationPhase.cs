@@ -1,5 +1,7 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 
 /// <summary>
@@ -7,6 +9,8 @@ using BraneRix.DetectorLibrary.Components;
 /// </summary>
 internal sealed class OxygenationPhase : SignalAnalysisPhase
 {
+    // Scores oxygenation rises.
+    public override Expression ScoredMarkers => FullTypes.Oxygenation.Rise;
     internal OxygenationPhase(TimedRangeSettings oxygenation)
     {
         oOxygenationParameters = oxygenation;

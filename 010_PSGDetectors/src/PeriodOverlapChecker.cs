@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 /// <summary>
 /// Answers overlap queries against periods that are added in time order. Queries must also come in

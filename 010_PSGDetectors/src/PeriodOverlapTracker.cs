@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 /// <summary>
 /// Holds two sorted period lists with separate forward-only indices. Periods must be added in time

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ScoringEngine.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.PSGDetectors;
 

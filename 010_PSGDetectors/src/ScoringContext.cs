@@ -1,12 +1,13 @@
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 /// <summary>
 /// Holds the periods, scoring and signal type shared between phases.
 /// </summary>
 sealed class ScoringContext
 {
-    BraneRix.ComponentModel.IScoring m_scoring;
+    Lorvitor.ComponentModel.IScoring m_scoring;
     SignalType m_streamType;
     Periods m_addedArtifactRanges = new Periods();
     List<Period> m_contextRange = new List<Period>();
@@ -39,12 +40,12 @@ sealed class ScoringContext
         return m_contextRange;
     }
 
-    public BraneRix.ComponentModel.IScoring GetScoring()
+    public Lorvitor.ComponentModel.IScoring GetScoring()
     {
         return m_scoring;
     }
 
-    public void SetScoring(BraneRix.ComponentModel.IScoring scoring)
+    public void SetScoring(Lorvitor.ComponentModel.IScoring scoring)
     {
         m_scoring = scoring;
     }

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 /// <summary>
 /// Settings for the sleep scoring detector.
@@ -12,11 +13,11 @@ sealed class SleepScoringDetectorSettings : AppDetectorSettings
      {
      }
 
-    protected override void Load()
+    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
     }
 
-    protected override void Save()
+    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
     }
 

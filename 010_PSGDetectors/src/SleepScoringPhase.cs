@@ -1,7 +1,8 @@
 using System;
 using System.Reflection;
 using System.IO;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGDetectors;
 
 /// <summary>
@@ -9,6 +10,8 @@ using BraneRix.PSGDetectors;
 /// </summary>
 sealed class SleepScoringPhase : AnalysisPhase
 {
+    // Stages the epochs into the store; the marker phase scores them.
+    public override Expression ScoredMarkers => null;
     private readonly SleepScoringDetectorSettings m_settings = null;
     private EpochStore m_epochScores = null;
     private double m_progress = 0;
@@ -41,7 +44,7 @@ sealed class SleepScoringPhase : AnalysisPhase
         Stream resourceStream = selfAssembly.GetManifestResourceStream(StringResolver.DecryptString(-1696388604));
         if (resourceStream == null)
         {
-            LogWarning(StringResolver.DecryptString(-1696388560), null);
+            LogWarning(StringResolver.DecryptString(-1696388560));
             return false;
         }
 

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.PSGDetectors;
 using System;
@@ -10,6 +11,8 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class SleepStageMarkerPhase : AnalysisPhase
 {
+	// Scores the staged epochs.
+	public override Expression ScoredMarkers => FullTypes.Sleep.Wake | FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3 | FullTypes.Sleep.REM;
 	private readonly SleepScoringDetectorSettings settings;
 	private EpochStore epochStore;
 
@@ -121,7 +124,7 @@ internal sealed class SleepStageMarkerPhase : AnalysisPhase
 
 		Marker marker = new Marker(new Period(spot, settings.EpochDuration), type);
 		marker.Properties.Add(StringResolver.DecryptString(-1696388476), Strings.Confidence, confidense.ToString(StringResolver.DecryptString(-1696388459)));
-		base.Scoring.Add(marker);
+		base.ScoreMarker(marker);
 	}
 
 	public override void Finalizing()

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.SignalProcessing;
 using BraneRix.CommonStrings;
 using BraneRix.SignalProcessing.Spectral;

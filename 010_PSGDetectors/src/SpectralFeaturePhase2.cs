@@ -4,7 +4,8 @@ using System.Diagnostics;
 using System.Linq;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Spectral;
 using BraneRix.SignalProcessing.Windowing;
@@ -17,6 +18,8 @@ using Lorvitor.ScoringEngine.Core;
 /// </summary>
 internal sealed class SpectralFeaturePhase2 : SignalAnalysisPhase
 {
+    // Computes the epochs' features into the store; scores nothing.
+    public override Expression ScoredMarkers => null;
     SynchronousStreamReader reader;
     private readonly SleepScoringDetectorSettings settings;
     private EpochStore epochStore;
@@ -198,7 +201,7 @@ internal sealed class SpectralFeaturePhase2 : SignalAnalysisPhase
     {
         if( Streams.Contains(stream) )
         {
-            Streams[stream].SetBPFilter( low, high, true, false );
+            Streams[stream].ApplyButterworthFilter( low, high, true );
         }
     }
 
@@ -378,14 +381,12 @@ internal sealed class SpectralFeaturePhase2 : SignalAnalysisPhase
 
         count = 0;
 
-        var welch = new Welch( WindowType.Hann );
-
         foreach( string stream in streams )
         {
             if( values.ContainsKey( stream ) )
             {
                 double sampFreq = Streams[stream].SamplingRate;
-                spectrum = welch.Calculate( values[stream], sampFreq );
+                spectrum = Welch.Calculate( values[stream], sampFreq, WindowType.Hanning );
 
                 // Zeroes the first ceil(0.25 * sampling rate) bins, e.g. 64 bins at 256 Hz, so
                 // they add nothing to the total or the cumulative sum.
@@ -464,8 +465,6 @@ internal sealed class SpectralFeaturePhase2 : SignalAnalysisPhase
 
         var buffer = new List<double[]>();
 
-        var welch = new Welch( WindowType.Hann );
-
         foreach( string stream in streams )
         {
             if( values.ContainsKey( stream ) )
@@ -473,7 +472,7 @@ internal sealed class SpectralFeaturePhase2 : SignalAnalysisPhase
                 var powers = new DoubleVector( powerbands.Count + 2, 0 );
 
                 double samplingRate = Streams[stream].SamplingRate;
-                var spectrum = welch.Calculate( values[stream], samplingRate );
+                var spectrum = Welch.Calculate( values[stream], samplingRate, WindowType.Hanning );
 
                 for( bandIndex = 0; bandIndex < powerbands.Count; bandIndex++ )
                 {

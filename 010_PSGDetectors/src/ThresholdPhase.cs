@@ -2,7 +2,8 @@ using System;
 using System.Linq;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 

@@ -24,5 +24,6 @@ namespace Lorvitor.ComponentModel
 		/// Exactly 5 minutes.
 		/// </summary>
 		Long,
+		Variable, Unbounded, // names 010's sleep-staging phases use; DetectorBase weighs them as Normal
 	}
 }

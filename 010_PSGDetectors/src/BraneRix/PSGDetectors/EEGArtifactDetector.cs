@@ -1,5 +1,5 @@
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary.Phases;
 
 

@@ -1,7 +1,8 @@
 using System;
 using System.Drawing;
-using BraneRix.ComponentModel;
-using BraneRix.ComponentModel.FullTypes;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using static Lorvitor.ComponentModel.FullTypes;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.PSGDetectors
@@ -25,20 +26,20 @@ namespace BraneRix.PSGDetectors
         /// <summary>
         /// The Load defaults must equal the field initializers and the defaults passed in Save.
         /// </summary>
-        protected override void Load()
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
             // The page displays this value times 1,000,000, so the default 0.001 appears there as
             // 1000.
-            threshold = this.LoadIfExists("Threshold", 0.001);
-            joinInterval = this.LoadIfExists("JoinInterval", 10.0);
-            minimumDuration = this.LoadIfExists("MinimumDuration", 1.0);
+            threshold = settingsDescription.LoadIfExists("Threshold", 0.001);
+            joinInterval = settingsDescription.LoadIfExists("JoinInterval", 10.0);
+            minimumDuration = settingsDescription.LoadIfExists("MinimumDuration", 1.0);
         }
 
-        protected override void Save()
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
-            this.SaveIfDirty("Threshold", threshold, 0.001);
-            this.SaveIfDirty("JoinInterval", joinInterval, 10.0);
-            this.SaveIfDirty("MinimumDuration", minimumDuration, 1.0);
+            settingsDescription.Add("Threshold", threshold);
+            settingsDescription.Add("JoinInterval", joinInterval);
+            settingsDescription.Add("MinimumDuration", minimumDuration);
         }
 
         public double Threshold

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using System.Drawing.Design;
 namespace BraneRix.PSGDetectors
@@ -12,11 +13,11 @@ namespace BraneRix.PSGDetectors
         public EEGSleepScoringDetectorSettings()
         {
         }
-        protected override void Load()
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
             // not used
         }
-        protected override void Save()
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
             // not used
         }

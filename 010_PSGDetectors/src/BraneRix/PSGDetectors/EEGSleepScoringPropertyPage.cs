@@ -5,7 +5,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using BraneRix.UI.Forms.Controls;
 
 #endregion
@@ -150,7 +152,7 @@ namespace BraneRix.PSGDetectors
         private void txtThreshold_Validating(object sender, CancelEventArgs e)
         {
             double count;
-            if (!Utilities.TryParseInvariant(txtThreshold.Text, out count))
+            if (!Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(txtThreshold.Text, out count))
             {
                 errorProvider.SetError(txtThreshold, Strings.InvalidValue);
                 e.Cancel = true;
@@ -168,7 +170,7 @@ namespace BraneRix.PSGDetectors
         private void txtRatio_Validating(object sender, CancelEventArgs e)
         {
             double ratio;
-            if (Utilities.TryParseInvariant(txtRatio.Text, out ratio))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(txtRatio.Text, out ratio))
             {
                 if (ratio > 100 || ratio < 0)
                 {

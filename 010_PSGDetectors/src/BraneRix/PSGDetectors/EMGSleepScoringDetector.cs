@@ -1,6 +1,8 @@
 #region Using Directives
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
 
 #endregion
 

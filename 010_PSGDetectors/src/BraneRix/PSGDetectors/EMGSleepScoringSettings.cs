@@ -1,7 +1,8 @@
 #region Using Directives
 
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 #endregion
 
@@ -25,20 +26,20 @@ namespace BraneRix.PSGDetectors
 
         // Protected Methods (2) 
 
-        protected override void Load()
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
             // Missing keys fall back to 0.001 and 0.5, not to the field initialisers of 1.0 and
             // 0.5.
-            threshold = LoadIfExists("Threshold", .001);
-            minimumRatio = LoadIfExists("MinimumRatio", 0.5);
+            threshold = settingsDescription.LoadIfExists("Threshold", .001);
+            minimumRatio = settingsDescription.LoadIfExists("MinimumRatio", 0.5);
         }
 
-        protected override void Save()
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
             // The defaults passed here are 0.001 and 1.0; the ratio default differs from the 0.5
             // used on load.
-            SaveIfDirty("Threshold", threshold, 0.001);
-            SaveIfDirty("MinimumRatio", minimumRatio, 1.0);
+            settingsDescription.Add("Threshold", threshold);
+            settingsDescription.Add("MinimumRatio", minimumRatio);
         }
 
         #endregion Methods 

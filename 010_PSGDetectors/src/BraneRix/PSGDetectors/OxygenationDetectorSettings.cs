@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.PSGDetectors.Properties;
 
@@ -51,12 +52,12 @@ namespace BraneRix.PSGDetectors
     /// <summary>
     /// Loads the settings from the underlying storage.
     /// </summary>
-    protected override void Load()
+    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
       // Each value falls back to its default when nothing is stored under that key.
-      double threshold = LoadIfExists(Resources.OxygenationThreshold, 4.0);
-      double slopeDuration = LoadIfExists(Resources.OxygenationSlopeDuration, 25.0);
-      double hysteresis = LoadIfExists(Resources.OxygenationHysteresis, 3.0);
+      double threshold = settingsDescription.LoadIfExists(Resources.OxygenationThreshold, 4.0);
+      double slopeDuration = settingsDescription.LoadIfExists(Resources.OxygenationSlopeDuration, 25.0);
+      double hysteresis = settingsDescription.LoadIfExists(Resources.OxygenationHysteresis, 3.0);
 
       this.oxygenationDetectorSerializationData = new TimedRangeSettings(threshold, slopeDuration, hysteresis);
     }
@@ -64,16 +65,16 @@ namespace BraneRix.PSGDetectors
     /// <summary>
     /// Saves the settings to the underlying storage.
     /// </summary>
-    protected override void Save()
+    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
       if (this.oxygenationDetectorSerializationData != null)
       {
         // A fresh defaults object is used so that SaveIfDirty can compare each value with its
         // default.
         TimedRangeSettings defaults = CreateSerializationData();
-        SaveIfDirty(Resources.OxygenationThreshold, this.oxygenationDetectorSerializationData.GetFirstValue(), defaults.GetFirstValue());
-        SaveIfDirty(Resources.OxygenationSlopeDuration, this.oxygenationDetectorSerializationData.GetSecondValue(), defaults.GetSecondValue());
-        SaveIfDirty(Resources.OxygenationHysteresis, this.oxygenationDetectorSerializationData.GetThirdValue(), defaults.GetThirdValue());
+        settingsDescription.Add(Resources.OxygenationThreshold, this.oxygenationDetectorSerializationData.GetFirstValue());
+        settingsDescription.Add(Resources.OxygenationSlopeDuration, this.oxygenationDetectorSerializationData.GetSecondValue());
+        settingsDescription.Add(Resources.OxygenationHysteresis, this.oxygenationDetectorSerializationData.GetThirdValue());
       }
     }
 

@@ -2,7 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.DetectorLibrary.Components;
 
@@ -32,7 +34,7 @@ namespace BraneRix.PSGDetectors
         /// Runs this tool.
         /// </summary>
         /// <param name="workspace">The workspace the tool is running in. This is required if this tool is a workspace tool.</param>
-        public override void RunTool(IWorkspace workspace)
+        public override void RunTool(IWorkspace workspace, bool supressUI = false)
         {
             // bail out if there's no workspace loaded (therefore no recording)
             if (workspace == null || !workspace.IsLoaded)
