@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.RodentEEGDetectors;
@@ -14,6 +16,9 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
     List<Period> noAnalysisPeriods;
 
     SpikeTrainDetectorSettings settings;
+
+    // Scores spike trains and, when asked to, each spike.
+    public override Expression ScoredMarkers => FullTypes.Spikes.Train | FullTypes.Spikes.Spike;
 
     StaticThresholdLocator spikesUpLocator;
     StaticThresholdLocator spikesDownLocator;
@@ -53,7 +58,7 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
         Streams.Open(settings.Channel);
 
         if (settings.UseHPFilter)
-            Streams[settings.Channel].SetHPFilter(2);
+            Streams[settings.Channel].ApplyButterworthFilter(2, null, false);
 
         #endregion
 
@@ -67,25 +72,25 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
         #region Configure extracting period locators
         spikesUpLocator = new StaticThresholdLocator(
             settings.UseFixedThreshold ? -settings.FixedThreshold : -settings.DynamicMinimumValue,
-            ThresholdOperator.LessThan,
+            ThresholdOperator.Less,
             (long)((int)(settings.MinimumSpikeDuration * samplingRate)),
             (long)((int)(settings.MaximumSpikeDuration * samplingRate)),
             (long)((int)(settings.MinimumSpikeDuration * samplingRate)));
 
         spikesUpLocator.MaximumThreshold = Double.NaN;
 
-        spikesUpLocator.PeriodFound += new NewPeriodHandler(spikesLocator_PeriodFound);
+        spikesUpLocator.PeriodFound += spikesLocator_PeriodFound;
 
         spikesDownLocator = new StaticThresholdLocator(
             settings.UseFixedThreshold ? settings.FixedThreshold : settings.DynamicMinimumValue,
-            ThresholdOperator.GreaterThan,
+            ThresholdOperator.Greater,
             (long)((int)(settings.MinimumSpikeDuration * samplingRate)),
             (long)((int)(settings.MaximumSpikeDuration * samplingRate)),
             (long)((int)(settings.MinimumSpikeDuration * samplingRate)));
 
         spikesDownLocator.MaximumThreshold = Double.NaN;
 
-        spikesDownLocator.PeriodFound += new NewPeriodHandler(spikesLocator_PeriodFound);
+        spikesDownLocator.PeriodFound += spikesLocator_PeriodFound;
 
         // Spikes pass through two stages: markersLocator groups them into candidates, and
         // mergeLocator joins nearby candidates into trains before they are marked.
@@ -257,8 +262,8 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
     void spikesLocator_PeriodFound(object sender, PeriodEventArgs e)
     {
         //mark the period
-        ScoreMarker(e.Period.From, e.Period.To, FullTypes.Spikes.Train,
-            Streams[settings.Channel].Type, TimeSpan.FromSeconds(1.0 / Streams[settings.Channel].SamplingRate));
+        ScoreMarker(new Marker(new Period(e.Period.From, e.Period.To + TimeSpan.FromSeconds(1.0 / Streams[settings.Channel].SamplingRate)),
+            FullTypes.Spikes.Train, Streams[settings.Channel].Type));
     }
 
     void MarkersLocator_PeriodFound(object sender, PeriodEventArgs e)
@@ -266,14 +271,14 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
         mergeLocator.Process(e.Period);
     }
 
-    void spikesLocator_PeriodFound(object sender, IndexPeriodEventArgs e)
+    void spikesLocator_PeriodFound(object sender, EventArgs<IndexRange> e)
     {
         // Spikes from both locators are keyed by start time; a second spike with the same start is
         // dropped.
-        DateTime t1 = Streams[settings.Channel].PositionToTime(e.Marker.FirstIndex);
-        DateTime t2 = Streams[settings.Channel].PositionToTime(e.Marker.LastIndex);
+        DateTime t1 = Streams[settings.Channel].PositionToTime(e.Data.FirstIndex);
+        DateTime t2 = Streams[settings.Channel].PositionToTime(e.Data.LastIndex);
 
-        MarkedPeriod period = new MarkedPeriod(t1, t2, e.Marker.IsValid);
+        MarkedPeriod period = new MarkedPeriod(t1, t2, true);   // the newer locators report only the periods they accept
         try
         {
             if (!sortedMarkers.ContainsKey(t1))
@@ -289,8 +294,8 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
     {
         if (settings.MarkIndividualSpikes)
             //mark the period
-            this.ScoreMarker(e.Period.From, e.Period.To, FullTypes.Spikes.Spike,
-            Streams[settings.Channel].Type, TimeSpan.FromSeconds(1.0 / Streams[settings.Channel].SamplingRate));
+            this.ScoreMarker(new Marker(new Period(e.Period.From, e.Period.To + TimeSpan.FromSeconds(1.0 / Streams[settings.Channel].SamplingRate)),
+            FullTypes.Spikes.Spike, Streams[settings.Channel].Type));
 
         //process spikes for trains
         markersLocator.Process(e.Period);

@@ -323,6 +323,12 @@ namespace Lorvitor.ComponentModel
          public static readonly MarkerType Train = MarkerType.Parse("Snore-Train");
       }
 
+      public sealed class Spikes // 076's spike-train detector names it (028's FullTypes.Spike/SpikeSingle in the older form)
+      {
+         public static readonly MarkerType Train = MarkerType.Parse("Spikes-Train");
+         public static readonly MarkerType Spike = MarkerType.Parse("Spikes-Spike");
+      }
+
       public sealed class Technician
       {
          public static readonly MarkerType OutOfRoom =

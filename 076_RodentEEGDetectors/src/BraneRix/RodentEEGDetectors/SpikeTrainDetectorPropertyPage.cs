@@ -2,7 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using BraneRix.UI.Forms.Controls;
 
 
@@ -99,57 +101,57 @@ namespace BraneRix.RodentEEGDetectors
 
                 _detectorSettings.UseHPFilter = this._highPassFilter.Checked;
 
-                if (Utilities.TryParseInvariant(this._spikeDurationMin.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._spikeDurationMin.Text, out d))
                 {
                     _detectorSettings.MinimumSpikeDuration = d / 1000.0;
                 }
 
-                if (Utilities.TryParseInvariant(this._spikeDurationMax.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._spikeDurationMax.Text, out d))
                 {
                     _detectorSettings.MaximumSpikeDuration = d / 1000.0;
                 }
 
-                if (Utilities.TryParseInvariant(this._spikeIntervalMin.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._spikeIntervalMin.Text, out d))
                 {
                     _detectorSettings.MinimumSpikeInterval = d;
                 }
 
-                if (Utilities.TryParseInvariant(this._spikeIntervalMax.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._spikeIntervalMax.Text, out d))
                 {
                     _detectorSettings.MaximumSpikeInterval = d;
                 }
 
-                if (Utilities.TryParseInvariant(this._thresholdAmplitude.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._thresholdAmplitude.Text, out d))
                 {
                     _detectorSettings.DynamicThreshold = d;
                 }
 
-                if (Utilities.TryParseInvariant(this._thresholdFixedValue.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._thresholdFixedValue.Text, out d))
                 {
                     _detectorSettings.FixedThreshold = d / 1000000.0;
                 }
 
-                if (Utilities.TryParseInvariant(this._spikeMinimum.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._spikeMinimum.Text, out d))
                 {
                     _detectorSettings.DynamicMinimumValue = d / 1000000.0;
                 }
 
-                if (Utilities.TryParseInvariant(this._amplitudeMax.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._amplitudeMax.Text, out d))
                 {
                     _detectorSettings.DynamicMaximum = d;
                 }
 
-                if (Utilities.TryParseInvariant(this._amplitudeFixedValue.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._amplitudeFixedValue.Text, out d))
                 {
                     _detectorSettings.FixedMaximum = d / 1000000.0;
                 }
 
-                if (Utilities.TryParseInvariant(this._minimumTrainDuration.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._minimumTrainDuration.Text, out d))
                 {
                     _detectorSettings.MinimumTrainDuration = d;
                 }
 
-                if (Utilities.TryParseInvariant(this._trainJoinMax.Text, ref d))
+                if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this._trainJoinMax.Text, out d))
                 {
                     _detectorSettings.TrainJoinInterval = d;
                 }
@@ -203,12 +205,16 @@ namespace BraneRix.RodentEEGDetectors
             }
         }
 
-        public BraneRix.ComponentModel.IWorkspace Workspace
+        public Lorvitor.ApplicationModel.IWorkspace Workspace
         {
             get;
             set;
 
         }
+
+        public bool ShowNumber => true;
+
+        public bool CanCollapse => true;
 
         public int HelpID
         {
@@ -253,7 +259,7 @@ namespace BraneRix.RodentEEGDetectors
         private bool ValidateTextbox(TextBox textbox, double min, double max)
         {
             double d = 0.0;
-            if (!Utilities.TryParseInvariant(textbox.Text, ref d))
+            if (!Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(textbox.Text, out d))
             {
                 this.errorProvider1.SetError(textbox, UiResources.GetCaptionText());
                 return true;

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary;
 
 namespace BraneRix.RodentEEGDetectors {
@@ -156,6 +157,11 @@ namespace BraneRix.RodentEEGDetectors {
             set { minimumNumberOfSpikes = value; }
         }
 
+        /// <summary>
+        /// The name of the one input source, which the phase opens as its stream
+        /// </summary>
+        public string Channel => InputSources[0].Name;
+
         public bool UseHPFilter {
             get { return useHpFilter; }
             set { useHpFilter = value; }
@@ -167,26 +173,26 @@ namespace BraneRix.RodentEEGDetectors {
         /// property at the same value a new instance starts with. Changing a default means changing
         /// the field, Load and Save together.
         /// </summary>
-        protected override void Load() {
-            MinimumSpikeDuration = LoadIfExists(StringResolver.ResolveString(2092187530), 0.001);
-            MaximumSpikeDuration = LoadIfExists(StringResolver.ResolveString(2092187567), 0.1);
-            MinimumSpikeInterval = LoadIfExists(StringResolver.ResolveString(2092187572), 0.05);
-            MaximumSpikeInterval = LoadIfExists(StringResolver.ResolveString(2092187481), 0.3);
-            UseFixedThreshold = LoadIfExists(StringResolver.ResolveString(2092187518), false);
-            FixedThreshold = LoadIfExists(StringResolver.ResolveString(2092187398), 0.0002);
-            MarkIndividualSpikes = LoadIfExists(StringResolver.ResolveString(2092187409), true);
-            FixedMaximum = LoadIfExists(StringResolver.ResolveString(2092187446), 0.001);
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription) {
+            MinimumSpikeDuration = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187530), 0.001);
+            MaximumSpikeDuration = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187567), 0.1);
+            MinimumSpikeInterval = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187572), 0.05);
+            MaximumSpikeInterval = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187481), 0.3);
+            UseFixedThreshold = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187518), false);
+            FixedThreshold = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187398), 0.0002);
+            MarkIndividualSpikes = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187409), true);
+            FixedMaximum = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187446), 0.001);
             // The 3d, 20d and 1d suffixes make these literals doubles; a plain 3 would be an int
             // and would not match the double property.
-            DynamicThreshold = LoadIfExists(StringResolver.ResolveString(2092187331), 3d);
-            DynamicMaximum = LoadIfExists(StringResolver.ResolveString(2092187372), 20d);
-            DynamicMinimumValue = LoadIfExists(StringResolver.ResolveString(2092187383), 0.0001);
-			MinimumTrainDuration = LoadIfExists(StringResolver.ResolveString(2092187293), 0.5);
-			TrainJoinInterval = LoadIfExists(StringResolver.ResolveString(2092187298), 1d);
+            DynamicThreshold = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187331), 3d);
+            DynamicMaximum = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187372), 20d);
+            DynamicMinimumValue = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187383), 0.0001);
+			MinimumTrainDuration = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187293), 0.5);
+			TrainJoinInterval = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187298), 1d);
 			// The number of spikes is loaded as an int, so the default must stay an integer
 			// literal to select that overload.
-			MinimumNumberOfSpikes = LoadIfExists(StringResolver.ResolveString(2092187210), 4);
-			UseHPFilter = LoadIfExists(StringResolver.ResolveString(2092187246), false);
+			MinimumNumberOfSpikes = (int)settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187210), 4);
+			UseHPFilter = settingsDescription.LoadIfExists(StringResolver.ResolveString(2092187246), false);
 		}
 
         /// <summary>
@@ -194,22 +200,22 @@ namespace BraneRix.RodentEEGDetectors {
         /// default differs, a value equal to one side's default could be skipped on save and then
         /// read back as the other default.
         /// </summary>
-        protected override void Save() {
-            SaveIfDirty(StringResolver.ResolveString(2092187530), MinimumSpikeDuration, 0.001);
-            SaveIfDirty(StringResolver.ResolveString(2092187567), MaximumSpikeDuration, 0.1);
-            SaveIfDirty(StringResolver.ResolveString(2092187572), MinimumSpikeInterval, 0.05);
-            SaveIfDirty(StringResolver.ResolveString(2092187481), MaximumSpikeInterval, 0.3);
-            SaveIfDirty(StringResolver.ResolveString(2092187518), UseFixedThreshold, false);
-            SaveIfDirty(StringResolver.ResolveString(2092187398), FixedThreshold, 0.0002);
-			SaveIfDirty(StringResolver.ResolveString(2092187409), MarkIndividualSpikes, true);
-            SaveIfDirty(StringResolver.ResolveString(2092187446), FixedMaximum, 0.001);
-            SaveIfDirty(StringResolver.ResolveString(2092187331), DynamicThreshold, 3d);
-            SaveIfDirty(StringResolver.ResolveString(2092187372), DynamicMaximum, 20d);
-            SaveIfDirty(StringResolver.ResolveString(2092187383), DynamicMinimumValue, 0.0001);
-            SaveIfDirty(StringResolver.ResolveString(2092187293), MinimumTrainDuration, 0.5);
-            SaveIfDirty(StringResolver.ResolveString(2092187298), TrainJoinInterval, 1d);
-            SaveIfDirty(StringResolver.ResolveString(2092187210), MinimumNumberOfSpikes, 4);
-            SaveIfDirty(StringResolver.ResolveString(2092187246), UseHPFilter, false);
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription) {
+            settingsDescription.Add(StringResolver.ResolveString(2092187530), MinimumSpikeDuration);
+            settingsDescription.Add(StringResolver.ResolveString(2092187567), MaximumSpikeDuration);
+            settingsDescription.Add(StringResolver.ResolveString(2092187572), MinimumSpikeInterval);
+            settingsDescription.Add(StringResolver.ResolveString(2092187481), MaximumSpikeInterval);
+            settingsDescription.Add(StringResolver.ResolveString(2092187518), UseFixedThreshold);
+            settingsDescription.Add(StringResolver.ResolveString(2092187398), FixedThreshold);
+			settingsDescription.Add(StringResolver.ResolveString(2092187409), MarkIndividualSpikes);
+            settingsDescription.Add(StringResolver.ResolveString(2092187446), FixedMaximum);
+            settingsDescription.Add(StringResolver.ResolveString(2092187331), DynamicThreshold);
+            settingsDescription.Add(StringResolver.ResolveString(2092187372), DynamicMaximum);
+            settingsDescription.Add(StringResolver.ResolveString(2092187383), DynamicMinimumValue);
+            settingsDescription.Add(StringResolver.ResolveString(2092187293), MinimumTrainDuration);
+            settingsDescription.Add(StringResolver.ResolveString(2092187298), TrainJoinInterval);
+            settingsDescription.Add(StringResolver.ResolveString(2092187210), MinimumNumberOfSpikes);
+            settingsDescription.Add(StringResolver.ResolveString(2092187246), UseHPFilter);
 		}
 
         /// <summary>

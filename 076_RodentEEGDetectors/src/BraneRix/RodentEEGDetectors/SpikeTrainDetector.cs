@@ -1,0 +1,13 @@
+// Written for this build (no part holds it): the spike-train detector, one SpikeTrainAnalysisPhase over its settings.
+using System;
+using Lorvitor.ComponentModel;
+
+namespace BraneRix.RodentEEGDetectors
+{
+    public sealed class SpikeTrainDetector : DetectorBase<SpikeTrainDetectorSettings>, IDisposable
+    {
+        protected override void Initialize() => AddPhase(new SpikeTrainAnalysisPhase(Settings));
+
+        public void Dispose() { }
+    }
+}
