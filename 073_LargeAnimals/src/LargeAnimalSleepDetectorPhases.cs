@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.LargeAnimals.Analysis;
 using BraneRix.SignalProcessing.Spectral;
 using BraneRix.SignalProcessing;
@@ -14,6 +15,10 @@ internal sealed class SleepScoringPhase : AnalysisPhase {
 	private SleepRecording recording;
 
 	private ScoringRulesEngine rulesEngine = new ScoringRulesEngine();
+
+	// Scores the epochs' stages, as staged and merged before it.
+	public override Expression ScoredMarkers => FullTypes.Sleep.Wake | FullTypes.Sleep.ActiveWake | FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3
+		| FullTypes.Sleep.REM | FullTypes.Sleep.Artifact | FullTypes.Sleep.Paradoxical | FullTypes.Sleep.SWS1 | FullTypes.Sleep.SWS2;
 	private int iteration;
 
 	// ====================================================================
@@ -51,7 +56,7 @@ internal sealed class SleepScoringPhase : AnalysisPhase {
 	}
 
 	private void ProcessMarkers( Marker marker ) {
-		((IAddRemoveMarkers)Scoring).Add( marker );
+		ScoreMarker( marker );
 	}
 
 	public override double Progress {
@@ -107,6 +112,9 @@ internal sealed class PowerbandAnalysisPhase : SignalAnalysisPhase {
 	#region -=ooP=-
 	// ====================================================================
 	private SynchronousStreamReader reader;
+
+	// Measures the power bands into the shared recording; scores nothing.
+	public override Expression ScoredMarkers => null;
 	private LargeAnimalSleepDetectorSettings settings;
 	private PeriodogramPowerbands pow;
 	private SleepRecording recording;
@@ -131,9 +139,9 @@ internal sealed class PowerbandAnalysisPhase : SignalAnalysisPhase {
 
 		// The high-pass filters are set before the reader is created so every read epoch is
 		// already filtered.
-		Streams[Signals.ChannelEEG].SetHPFilter( 1.0 );
+		Streams[Signals.ChannelEEG].ApplyButterworthFilter( 1.0, null, false );
 		if( Streams.Contains( Signals.ChannelEMG ) )
-			Streams[Signals.ChannelEMG].SetHPFilter( 10.0 );
+			Streams[Signals.ChannelEMG].ApplyButterworthFilter( 10.0, null, false );
 		if( Period != null )
 			reader = SynchronousStreamReader.CreateFromStreams( Streams, settings.EpochDuration, Period.From, Period.To );
 		else
@@ -141,7 +149,7 @@ internal sealed class PowerbandAnalysisPhase : SignalAnalysisPhase {
 
 		// Bands are searched from 0.5 Hz up to the Nyquist frequency of the EEG channel, so all
 		// four bands below need a sampling rate above 32 Hz to lie inside it.
-		pow = new PeriodogramPowerbands( 10, 0.5, Streams[Signals.ChannelEEG].SamplingRate / 2.0, WindowType.Hanning, false );
+		pow = new PeriodogramPowerbands( 10, 0.5, Streams[Signals.ChannelEEG].SamplingRate / 2.0, WindowType.Hanning );
 		PowerbandInfo p = new PowerbandInfo(); p.Low = 0.5; p.High = 4.0; p.Name = "delta";
 		PowerbandInfo t = new PowerbandInfo(); t.Low = 4; t.High = 8.0; t.Name = "theta";
 		PowerbandInfo spindle = new PowerbandInfo(); spindle.Low = 8; spindle.High = 12.0; spindle.Name = "spindle";

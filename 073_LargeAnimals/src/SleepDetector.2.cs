@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Statistics;
 using BraneRix.LargeAnimals.Analysis;
@@ -10,6 +12,9 @@ internal sealed class SleepStaging : AnalysisPhase
 {
     private LargeAnimalSleepDetectorSettings m_Settings;
     private SleepRecording m_ChannelAnalyzer;
+
+    // Stages the epochs into the shared recording; the scoring phase scores them.
+    public override Expression ScoredMarkers => null;
     private int m_EpochIndex;
     private int m_StreamCount;
 
@@ -133,7 +138,7 @@ internal sealed class SleepStaging : AnalysisPhase
                     // The position of the largest weighted score picks the stage. DetermineType
                     // maps it, so the order of the six scores must match TranslateToIndex.
                     Int32 max_index = 0;
-                    Maths.Max(decision, ref max_index);
+                    max_index = Array.IndexOf(decision, Maths.Max(decision));   // the first largest, as 029's Max(vector, out index) gave it
 
                     MarkerType type = DetermineType(max_index);
                     AppendMark(DetermineType(max_index));

@@ -2,7 +2,8 @@
 
 using System;
 using System.ComponentModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.LargeAnimals.Analysis;
 using BraneRix.Licensing;
 

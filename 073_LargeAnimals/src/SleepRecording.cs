@@ -2,7 +2,8 @@
 
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.SignalProcessing;
 
 #endregion

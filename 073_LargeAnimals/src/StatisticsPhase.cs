@@ -1,7 +1,8 @@
 #region
 
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.LargeAnimals.Analysis;
 
 #endregion
@@ -13,6 +14,8 @@ using BraneRix.LargeAnimals.Analysis;
 /// </summary>
 internal sealed class StatisticsPhase : AnalysisPhase
 {
+	// Builds the reference levels from the shared recording; scores nothing.
+	public override Expression ScoredMarkers => null;
 	#region Fields
 
 	private LargeAnimalSleepDetectorSettings _settings;

@@ -25,5 +25,6 @@ namespace Lorvitor.ComponentModel
 		/// </summary>
 		Long,
 		Variable, Unbounded, // names 010's sleep-staging phases use; DetectorBase weighs them as Normal
+		MultipleLoop, Singular, Instantaneous, // names 073's large-animal phases use; DetectorBase weighs them as Normal
 	}
 }

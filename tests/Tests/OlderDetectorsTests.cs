@@ -81,7 +81,8 @@ namespace Tests
             Directory.CreateDirectory(plugins);
             foreach (var type in new[] { typeof(BraneRix.GenericDetectors.GenericAmplitudeDetectorPlugin), typeof(BraneRix.PSGPTT.PTTToolPlugin), typeof(BraneRix.PSGPediatrics.PediatricApneaHypopneaDetectorPlugin),
                 typeof(BraneRix.PSGDetectors.SleepScoringDetectorPlugin),
-                typeof(BraneRix.RodentEEGDetectors.SpikeTrainDetectorPlugin) })
+                typeof(BraneRix.RodentEEGDetectors.SpikeTrainDetectorPlugin),
+                typeof(BraneRix.LargeAnimals.Analysis.LargeAnimalSleepDetectorPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -91,7 +92,7 @@ namespace Tests
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).ToArray();
 
             Assert.Subset(new HashSet<string>(found), new HashSet<string> {
-                "GenericAmplitudeDetectorPlugin", "EMGActivityDetectorPlugin", "PTTToolPlugin", "PediatricApneaHypopneaDetectorPlugin", "SleepScoringDetectorPlugin", "SpikeTrainDetectorPlugin" });
+                "GenericAmplitudeDetectorPlugin", "EMGActivityDetectorPlugin", "PTTToolPlugin", "PediatricApneaHypopneaDetectorPlugin", "SleepScoringDetectorPlugin", "SpikeTrainDetectorPlugin", "LargeAnimalSleepDetectorPlugin" });
         }
 
         /// <summary>Answers each Get…Value(name, default) with its default, and nothing else.</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.LargeAnimals.Analysis {
     public partial class AdvancedSettingsDialog : Form
@@ -57,62 +58,62 @@ namespace BraneRix.LargeAnimals.Analysis {
 
             // An entry that fails to parse is skipped silently and the earlier value is kept, so a
             // blank or malformed box leaves its setting unchanged.
-            if (Utilities.TryParseInvariant(numericTextBoxPismaltronMaxBehaviorHoldTime.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPismaltronMaxBehaviorHoldTime.Text, out value))
             {
                 settings.LightSleepThreshold = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPismaltronMinSleepTime.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPismaltronMinSleepTime.Text, out value))
             {
                 settings.DeepSleepThreshold = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPismaltronTwitchOff.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPismaltronTwitchOff.Text, out value))
             {
                 settings.WakeWeight = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxCageEquilibrium.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxCageEquilibrium.Text, out value))
             {
                 settings.ArtifactThreshold = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxRecompute.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxRecompute.Text, out value))
             {
                 settings.WakeThreshold = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPismFreq.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPismFreq.Text, out value))
             {
                 settings.ParadoxicalThreshold = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxRemThreshold.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxRemThreshold.Text, out value))
             {
                 settings.RemThreshold = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPadsBreath.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPadsBreath.Text, out value))
             {
                 settings.SwsWeight = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPadsBreathFreq.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPadsBreathFreq.Text, out value))
             {
                 settings.RemWeight = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPismaltronIterations.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPismaltronIterations.Text, out value))
             {
                 settings.ArtifactWeight = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPismaltronMotionLevel.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPismaltronMotionLevel.Text, out value))
             {
                 settings.ParadoxWeight = value;
             }
 
-            if (Utilities.TryParseInvariant(numericTextBoxPismaltronIterationTime.Text, out value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(numericTextBoxPismaltronIterationTime.Text, out value))
             {
                 settings.ScoreCutoff = value;
             }

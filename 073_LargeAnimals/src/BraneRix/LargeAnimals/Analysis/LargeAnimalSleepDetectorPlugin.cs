@@ -1,7 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.LargeAnimals.Analysis
 {
@@ -42,7 +43,7 @@ namespace BraneRix.LargeAnimals.Analysis
             get { return "Analysis"; }
         }
 
-        public override Image Image
+        public Image Image
         {
             // No icon is supplied; the host must accept a null image.
             get { return null; }

@@ -1,7 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
+
+using Lorvitor.ComponentModel.UI;
 
 namespace BraneRix.LargeAnimals.Analysis
   {
@@ -88,15 +92,15 @@ namespace BraneRix.LargeAnimals.Analysis
 
       if ( settings != null )
         {
-        if ( Utilities.TryParseInvariant( this.m_MinAmplitude.Text, out value ) )
+        if ( Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant( this.m_MinAmplitude.Text, out value ) )
           settings.BaseDuration = value;
         // Dividing by 1000 undoes the scaling in FromSettings. Both places must change together,
         // or each save and reload cycle will drift the value by a factor of 1000.
-        if ( Utilities.TryParseInvariant( this.m_MinSlope.Text, out value ) )
+        if ( Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant( this.m_MinSlope.Text, out value ) )
           settings.LowFrequency = value / 1000.0;
-        if ( Utilities.TryParseInvariant( this.m_MinRelativeSlope.Text, out value ) )
+        if ( Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant( this.m_MinRelativeSlope.Text, out value ) )
           settings.HighFrequency = value / 1000.0;
-        if ( Utilities.TryParseInvariant( this.m_MinExclusivePeakToPeakAmplitude.Text, out value ) )
+        if ( Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant( this.m_MinExclusivePeakToPeakAmplitude.Text, out value ) )
           settings.MidFrequency = value / 1000.0;
 
         settings.UseFirstFlag = this.m_AnalyzeREM.Checked;
@@ -152,6 +156,10 @@ namespace BraneRix.LargeAnimals.Analysis
       get { return true; }
       }
 
+    public bool ShowNumber => true;
+
+    public bool CanCollapse => true;
+
     public bool HasInfo
       {
       get { return false; }
@@ -184,7 +192,7 @@ namespace BraneRix.LargeAnimals.Analysis
     private bool Validate( UI.Forms.Controls.NumericTextBox edit, double minValue, double maxValue )
       {
       double value;
-      if ( Utilities.TryParseInvariant( edit.Text, out value ) )
+      if ( Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant( edit.Text, out value ) )
         {
         if ( value >= minValue && value <= maxValue )
           {

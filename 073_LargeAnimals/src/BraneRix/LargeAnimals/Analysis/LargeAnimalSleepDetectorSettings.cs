@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Text;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.LargeAnimals.Analysis
   {
@@ -219,70 +221,70 @@ namespace BraneRix.LargeAnimals.Analysis
     /// absent. Mode values are stored as int and cast back, so an unknown stored int becomes an
     /// undefined AnalysisMode rather than failing.
     /// </summary>
-    protected override void Load()
+    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
       {
-      this.mMinAmplitude = base.LoadIfExists( "MinAmplitude", 1.0 );
-      this.mMinSlope = base.LoadIfExists( "MinSlope", 0.0002 );
-      this.mMinRelativeSlope = base.LoadIfExists( "MinRelativeSlope", 0.001 );
-      this.mMinArtifactAmplitude = base.LoadIfExists( "MinArtifactAmplitude", 0.001 );
+      this.mMinAmplitude = settingsDescription.LoadIfExists( "MinAmplitude", 1.0 );
+      this.mMinSlope = settingsDescription.LoadIfExists( "MinSlope", 0.0002 );
+      this.mMinRelativeSlope = settingsDescription.LoadIfExists( "MinRelativeSlope", 0.001 );
+      this.mMinArtifactAmplitude = settingsDescription.LoadIfExists( "MinArtifactAmplitude", 0.001 );
       // The enum is persisted by its numeric value. Renumbering AnalysisMode changes what existing
       // saved settings mean.
-      this.mMinAmplitudeMethod = (AnalysisMode)base.LoadIfExists( "AmplitudeMinMethod", (int)AnalysisMode.Absolute );
-      this.mMinSlopeMethod = (AnalysisMode)base.LoadIfExists( "SlopeMinMethod", (int)AnalysisMode.Absolute );
-      this.mMinArtifactMethod = (AnalysisMode)base.LoadIfExists( "ArtifactMinMethod", (int)AnalysisMode.Absolute );
-      this.mAnalyzeN2 = base.LoadIfExists( "AnalyzeN2", false );
-      this.mAnalyzeREM = base.LoadIfExists( "AnalyzeREM", false );
-      this.mUseStage1Method = base.LoadIfExists( "UseStage1", false );
+      this.mMinAmplitudeMethod = (AnalysisMode)settingsDescription.LoadIfExists( "AmplitudeMinMethod", (int)AnalysisMode.Absolute );
+      this.mMinSlopeMethod = (AnalysisMode)settingsDescription.LoadIfExists( "SlopeMinMethod", (int)AnalysisMode.Absolute );
+      this.mMinArtifactMethod = (AnalysisMode)settingsDescription.LoadIfExists( "ArtifactMinMethod", (int)AnalysisMode.Absolute );
+      this.mAnalyzeN2 = settingsDescription.LoadIfExists( "AnalyzeN2", false );
+      this.mAnalyzeREM = settingsDescription.LoadIfExists( "AnalyzeREM", false );
+      this.mUseStage1Method = settingsDescription.LoadIfExists( "UseStage1", false );
 
-      this.mIsIntensitySelected = base.LoadIfExists( "TickoffIntensityMethod", true );
-      this.mIsRoughnessSelected = base.LoadIfExists( "TickoffRoughnessMethod", true );
-      this.mIsComplexitySelected = base.LoadIfExists( "TickoffComplexityMethod", true );
-      this.mMinIntensity = base.LoadIfExists( "IntensityMinimum", 0.05 );
-      this.mHighIntensity = base.LoadIfExists( "IntensityHighHitUV", 0.2 );
-      this.mVeryHighIntensity = base.LoadIfExists( "IntensityVeryHighHitUV", 0.4 );
-      this.mExtremeIntensity = base.LoadIfExists( "IntensityExtremeHitUV", 0.6 );
-      this.mMinComplexity = base.LoadIfExists( "ComplexityMinHitUV", 0.3 );
-      this.mMaxComplexity = base.LoadIfExists( "ComplexityMaxHitUV", 0.5 );
-      this.mMinIntensityComplexity = base.LoadIfExists( "IntensComplMinLevelUV", 1.0 );
-      this.mMinCombinationIntensity = base.LoadIfExists( "IntensUVCompMinIntens", 1.0 );
-      this.mHighCombinationIntensity = base.LoadIfExists( "IntensUVComplHighIntens", 2.0 );
-      this.mMinRoughness = base.LoadIfExists( "RoughnessMinHitUV", 1.0 );
-      this.mHighRoughness = base.LoadIfExists( "RoughnessHighHitUV", 1.0 );
-      this.mHighComplexityRoughness = base.LoadIfExists( "RoughnessUVComplexHighHitUV", 0.6 );
+      this.mIsIntensitySelected = settingsDescription.LoadIfExists( "TickoffIntensityMethod", true );
+      this.mIsRoughnessSelected = settingsDescription.LoadIfExists( "TickoffRoughnessMethod", true );
+      this.mIsComplexitySelected = settingsDescription.LoadIfExists( "TickoffComplexityMethod", true );
+      this.mMinIntensity = settingsDescription.LoadIfExists( "IntensityMinimum", 0.05 );
+      this.mHighIntensity = settingsDescription.LoadIfExists( "IntensityHighHitUV", 0.2 );
+      this.mVeryHighIntensity = settingsDescription.LoadIfExists( "IntensityVeryHighHitUV", 0.4 );
+      this.mExtremeIntensity = settingsDescription.LoadIfExists( "IntensityExtremeHitUV", 0.6 );
+      this.mMinComplexity = settingsDescription.LoadIfExists( "ComplexityMinHitUV", 0.3 );
+      this.mMaxComplexity = settingsDescription.LoadIfExists( "ComplexityMaxHitUV", 0.5 );
+      this.mMinIntensityComplexity = settingsDescription.LoadIfExists( "IntensComplMinLevelUV", 1.0 );
+      this.mMinCombinationIntensity = settingsDescription.LoadIfExists( "IntensUVCompMinIntens", 1.0 );
+      this.mHighCombinationIntensity = settingsDescription.LoadIfExists( "IntensUVComplHighIntens", 2.0 );
+      this.mMinRoughness = settingsDescription.LoadIfExists( "RoughnessMinHitUV", 1.0 );
+      this.mHighRoughness = settingsDescription.LoadIfExists( "RoughnessHighHitUV", 1.0 );
+      this.mHighComplexityRoughness = settingsDescription.LoadIfExists( "RoughnessUVComplexHighHitUV", 0.6 );
       }
 
     /// <summary>
     /// Keys and defaults must stay identical to those in Load. A value equal to its default is
     /// passed alongside it, so SaveIfDirty can compare the two.
     /// </summary>
-    protected override void Save()
+    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
       {
-      base.SaveIfDirty( "MinAmplitude", this.mMinAmplitude, 1.0 );
-      base.SaveIfDirty( "MinSlope", this.mMinSlope, 0.0002 );
-      base.SaveIfDirty( "MinRelativeSlope", this.mMinRelativeSlope, 0.001 );
-      base.SaveIfDirty( "MinArtifactAmplitude", this.mMinArtifactAmplitude, 0.001 );
-      base.SaveIfDirty( "AmplitudeMinMethod", (int)this.mMinAmplitudeMethod, (int)AnalysisMode.Absolute );
-      base.SaveIfDirty( "SlopeMinMethod", (int)this.mMinSlopeMethod, (int)AnalysisMode.Absolute );
-      base.SaveIfDirty( "ArtifactMinMethod", (int)this.mMinArtifactMethod, (int)AnalysisMode.Absolute );
-      base.SaveIfDirty( "AnalyzeN2", this.mAnalyzeN2, false );
-      base.SaveIfDirty( "AnalyzeREM", this.mAnalyzeREM, false );
-      base.SaveIfDirty( "UseStage1", this.mUseStage1Method, false );
+      settingsDescription.Add("MinAmplitude", this.mMinAmplitude);
+      settingsDescription.Add("MinSlope", this.mMinSlope);
+      settingsDescription.Add("MinRelativeSlope", this.mMinRelativeSlope);
+      settingsDescription.Add("MinArtifactAmplitude", this.mMinArtifactAmplitude);
+      settingsDescription.Add("AmplitudeMinMethod", (int)this.mMinAmplitudeMethod);
+      settingsDescription.Add("SlopeMinMethod", (int)this.mMinSlopeMethod);
+      settingsDescription.Add("ArtifactMinMethod", (int)this.mMinArtifactMethod);
+      settingsDescription.Add("AnalyzeN2", this.mAnalyzeN2);
+      settingsDescription.Add("AnalyzeREM", this.mAnalyzeREM);
+      settingsDescription.Add("UseStage1", this.mUseStage1Method);
 
-      base.SaveIfDirty( "TickoffIntensityMethod", this.mIsIntensitySelected, true );
-      base.SaveIfDirty( "TickoffRoughnessMethod", this.mIsRoughnessSelected, true );
-      base.SaveIfDirty( "TickoffComplexityMethod", this.mIsComplexitySelected, true );
-      base.SaveIfDirty( "IntensityMinimum", this.mMinIntensity, 0.05 );
-      base.SaveIfDirty( "IntensityHighHitUV", this.mHighIntensity, 0.2 );
-      base.SaveIfDirty( "IntensityVeryHighHitUV", this.mVeryHighIntensity, 0.4 );
-      base.SaveIfDirty( "IntensityExtremeHitUV", this.mExtremeIntensity, 0.6 );
-      base.SaveIfDirty( "ComplexityMinHitUV", this.mMinComplexity, 0.3 );
-      base.SaveIfDirty( "ComplexityMaxHitUV", this.mMaxComplexity, 0.5 );
-      base.SaveIfDirty( "IntensComplMinLevelUV", this.mMinIntensityComplexity, 1.0 );
-      base.SaveIfDirty( "IntensUVCompMinIntens", this.mMinCombinationIntensity, 1.0 );
-      base.SaveIfDirty( "IntensUVComplHighIntens", this.mHighCombinationIntensity, 2.0 );
-      base.SaveIfDirty( "RoughnessMinHitUV", this.mMinRoughness, 1.0 );
-      base.SaveIfDirty( "RoughnessHighHitUV", this.mHighRoughness, 1.0 );
-      base.SaveIfDirty( "RoughnessUVComplexHighHitUV", this.mHighComplexityRoughness, 0.6 );
+      settingsDescription.Add("TickoffIntensityMethod", this.mIsIntensitySelected);
+      settingsDescription.Add("TickoffRoughnessMethod", this.mIsRoughnessSelected);
+      settingsDescription.Add("TickoffComplexityMethod", this.mIsComplexitySelected);
+      settingsDescription.Add("IntensityMinimum", this.mMinIntensity);
+      settingsDescription.Add("IntensityHighHitUV", this.mHighIntensity);
+      settingsDescription.Add("IntensityVeryHighHitUV", this.mVeryHighIntensity);
+      settingsDescription.Add("IntensityExtremeHitUV", this.mExtremeIntensity);
+      settingsDescription.Add("ComplexityMinHitUV", this.mMinComplexity);
+      settingsDescription.Add("ComplexityMaxHitUV", this.mMaxComplexity);
+      settingsDescription.Add("IntensComplMinLevelUV", this.mMinIntensityComplexity);
+      settingsDescription.Add("IntensUVCompMinIntens", this.mMinCombinationIntensity);
+      settingsDescription.Add("IntensUVComplHighIntens", this.mHighCombinationIntensity);
+      settingsDescription.Add("RoughnessMinHitUV", this.mMinRoughness);
+      settingsDescription.Add("RoughnessHighHitUV", this.mHighRoughness);
+      settingsDescription.Add("RoughnessUVComplexHighHitUV", this.mHighComplexityRoughness);
       }
 
     /// <summary>
