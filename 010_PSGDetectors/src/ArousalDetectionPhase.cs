@@ -1,8 +1,7 @@
 using System;
 using System.Reflection;
 using System.IO;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.PSGDetectors;
 
 /// <summary>

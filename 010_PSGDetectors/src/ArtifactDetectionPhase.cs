@@ -1,8 +1,7 @@
 using System;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
-using FullTypes = Lorvitor.ComponentModel.FullTypes;
+using FullTypes = BraneRix.ComponentModel.FullTypes;
 
 /// <summary>
 /// Contains the periods calculated by the clip signal contour phase for soft reject of

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 using Lorvitor.ScoringEngine.Core;
@@ -13,8 +12,6 @@ using BraneRix.PSGDetectors;
 /// </summary>
 internal sealed class BreathDetectionPhase : SignalAnalysisPhase
 {
-    // Scores normal and flow-limited breaths.
-    public override Expression ScoredMarkers => FullTypes.Breath.Normal | FullTypes.Breath.Limitation;
     private BreathLocator m_BreathLocator;
     private readonly BreathDetectorSettings m_Settings;
     private FlatteningIndexCalculator m_FlatteningIndexCalc;
@@ -98,11 +95,11 @@ internal sealed class BreathDetectionPhase : SignalAnalysisPhase
         // Above 0.15 the breath is marked normal; 0.15 or below is marked as flow-limited.
         if (flatteningIndex > 0.15)
         {
-            ScoreMarker(new Marker(period, FullTypes.Breath.Normal, isfAirFlow.Type, null));
+            Scoring.Add(new Marker(period, FullTypes.Breath.Normal, isfAirFlow.Type, null));
         }
         else
         {
-            ScoreMarker(new Marker(period, FullTypes.Breath.Limitation, isfAirFlow.Type, null));
+            Scoring.Add(new Marker(period, FullTypes.Breath.Limitation, isfAirFlow.Type, null));
         }
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using Lorvitor.ScoringEngine.Core;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.PSGDetectors;

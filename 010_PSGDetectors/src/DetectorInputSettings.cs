@@ -1,6 +1,5 @@
 using System.Linq;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.CommonStrings;
 
 /// <summary>
@@ -18,12 +17,12 @@ internal sealed class DetectorInputSettings : DetectorSettings
         AddInputSource(KnownInputs.Describe(KnownStreamNames.Channels.Azimuth, true));
     }
     /// <summary>Load settings from persistent storage</summary>
-    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Load()
     {
 
     }
     /// <summary>Save settings to persistent storage</summary>
-    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Save()
     {
 
     }

@@ -1,8 +1,6 @@
 using System;
 
-using Lorvitor.ComponentModel;
-
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 /// <summary>
 /// The phases run in the order they are added and share one buffer: features are filled first, then

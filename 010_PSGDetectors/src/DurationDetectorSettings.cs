@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.CommonStrings;
 
 /// <summary>
@@ -28,23 +27,23 @@ internal sealed class DurationDetectorSettings : AppDetectorSettings
     }
 
     /// <summary>Load settings from persistent storage</summary>
-    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Load()
     {
-        SetInitialDuration(TimeSpan.FromSeconds(settingsDescription.LoadIfExists("", 1.0)));
-        SetSecondDuration(TimeSpan.FromSeconds(settingsDescription.LoadIfExists("", 2.0)));
-        SetThirdDuration(TimeSpan.FromSeconds(settingsDescription.LoadIfExists("", 3.0)));
-        SetLongDuration(TimeSpan.FromSeconds(settingsDescription.LoadIfExists("", 30.0)));
-        SetRatio(settingsDescription.LoadIfExists("", 2.0));
+        SetInitialDuration(TimeSpan.FromSeconds(LoadIfExists("", 1.0)));
+        SetSecondDuration(TimeSpan.FromSeconds(LoadIfExists("", 2.0)));
+        SetThirdDuration(TimeSpan.FromSeconds(LoadIfExists("", 3.0)));
+        SetLongDuration(TimeSpan.FromSeconds(LoadIfExists("", 30.0)));
+        SetRatio(LoadIfExists("", 2.0));
     }
     /// <summary>Save settings to persistent storage</summary>
-    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Save()
     {
         // The third argument is the default, so a value equal to it is not written.
-        settingsDescription.Add("", GetInitialDuration().TotalSeconds);
-        settingsDescription.Add("", GetSecondDuration().TotalSeconds);
-        settingsDescription.Add("", GetThirdDuration().TotalSeconds);
-        settingsDescription.Add("", GetLongDuration().TotalSeconds);
-        settingsDescription.Add("", GetRatio());
+        SaveIfDirty("", GetInitialDuration().TotalSeconds, 1.0);
+        SaveIfDirty("", GetSecondDuration().TotalSeconds, 2.0);
+        SaveIfDirty("", GetThirdDuration().TotalSeconds, 3.0);
+        SaveIfDirty("", GetLongDuration().TotalSeconds, 30.0);
+        SaveIfDirty("", GetRatio(), 2.0);
     }
     /// <summary>Create the marker descriptions used in reporting</summary>
     protected override void CreateMarkerDescriptions()

@@ -1,6 +1,5 @@
 using System;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 /// <summary>
 /// Adds the detected markers whose duration lies within the configured limits.

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
-using Lorvitor.SystemUtilities;
+using BraneRix.ComponentModel;
 using BraneRix.CommonStrings;
 using BraneRix.SignalProcessing;
 using BraneRix.DetectorLibrary.Components;
@@ -13,8 +11,6 @@ using BraneRix.PSGDetectors;
 /// </summary>
 internal sealed class EegArtifactPhase : SignalAnalysisPhase
 {
-    // Scores EEG artifacts.
-    public override Expression ScoredMarkers => FullTypes.Signal.Artifact;
     /// <summary>
     /// Counts scored artifact markers for the end-of-run log message.
     /// </summary>
@@ -96,7 +92,7 @@ internal sealed class EegArtifactPhase : SignalAnalysisPhase
         DateTime start = Streams[KnownStreamNames.Channels.EEGPrefix].PositionToTime(args.Data.FirstIndex);
         DateTime end = Streams[KnownStreamNames.Channels.EEGPrefix].PositionToTime(args.Data.LastIndex);
         Period period = new Period(start, end);
-        ScoreMarker(new Marker(period, FullTypes.Signal.Artifact, Streams[KnownStreamNames.Channels.EEGPrefix].Type));
+        Scoring.Add(new Marker(period, FullTypes.Signal.Artifact, Streams[KnownStreamNames.Channels.EEGPrefix].Type));
         ++count;
     }
 }

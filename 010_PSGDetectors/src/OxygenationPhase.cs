@@ -1,7 +1,5 @@
 using System;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
-using Lorvitor.SystemUtilities;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 
 /// <summary>
@@ -9,8 +7,6 @@ using BraneRix.DetectorLibrary.Components;
 /// </summary>
 internal sealed class OxygenationPhase : SignalAnalysisPhase
 {
-    // Scores oxygenation rises.
-    public override Expression ScoredMarkers => FullTypes.Oxygenation.Rise;
     internal OxygenationPhase(TimedRangeSettings oxygenation)
     {
         oOxygenationParameters = oxygenation;

@@ -1,5 +1,4 @@
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 /// <summary>
 /// Collects periods and reports whether a new one stands apart from all collected ones.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 /// <summary>
 /// Answers overlap queries against periods that are added in time order. Queries must also come in

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 /// <summary>
 /// Holds two sorted period lists with separate forward-only indices. Periods must be added in time

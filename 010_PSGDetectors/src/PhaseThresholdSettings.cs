@@ -1,5 +1,4 @@
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 /// <summary>
 /// Holds the threshold detector settings; the constructor, Load and Save all use the same default
@@ -33,34 +32,34 @@ internal sealed class PhaseThresholdSettings : AppDetectorSettings
         RejectArtifacts = true;
     }
 
-    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Load()
     {
         // Each key is read with its default as fallback, so a missing entry leaves the constructor
         // value in place.
-        LowThreshold = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696396859), 5.0);
-        HighThreshold = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696396820), 65.0);
-        Delay = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696396812), 0);
-        Ratio = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696395776), 0.2);
-        Factor = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696395733), 2.0);
-        Window = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696395723), 3);
-        Enabled = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696395687), true);
-        MergeShortEvents = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696395651), true);
-        RejectArtifacts = settingsDescription.LoadIfExists(StringResolver.DecryptString(-1696395619), true);
+        LowThreshold = LoadIfExists(StringResolver.DecryptString(-1696396859), 5.0);
+        HighThreshold = LoadIfExists(StringResolver.DecryptString(-1696396820), 65.0);
+        Delay = LoadIfExists(StringResolver.DecryptString(-1696396812), 0);
+        Ratio = LoadIfExists(StringResolver.DecryptString(-1696395776), 0.2);
+        Factor = LoadIfExists(StringResolver.DecryptString(-1696395733), 2.0);
+        Window = LoadIfExists(StringResolver.DecryptString(-1696395723), 3);
+        Enabled = LoadIfExists(StringResolver.DecryptString(-1696395687), true);
+        MergeShortEvents = LoadIfExists(StringResolver.DecryptString(-1696395651), true);
+        RejectArtifacts = LoadIfExists(StringResolver.DecryptString(-1696395619), true);
     }
 
-    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Save()
     {
         // Each key is paired with the same default as in Load; changing one without the other
         // makes saved and loaded values disagree.
-        settingsDescription.Add(StringResolver.DecryptString(-1696396859), LowThreshold);
-        settingsDescription.Add(StringResolver.DecryptString(-1696396820), HighThreshold);
-        settingsDescription.Add(StringResolver.DecryptString(-1696396812), Delay);
-        settingsDescription.Add(StringResolver.DecryptString(-1696395776), Ratio);
-        settingsDescription.Add(StringResolver.DecryptString(-1696395733), Factor);
-        settingsDescription.Add(StringResolver.DecryptString(-1696395723), Window);
-        settingsDescription.Add(StringResolver.DecryptString(-1696395687), Enabled);
-        settingsDescription.Add(StringResolver.DecryptString(-1696395651), MergeShortEvents);
-        settingsDescription.Add(StringResolver.DecryptString(-1696395619), RejectArtifacts);
+        SaveIfDirty(StringResolver.DecryptString(-1696396859), LowThreshold, 5.0);
+        SaveIfDirty(StringResolver.DecryptString(-1696396820), HighThreshold, 65.0);
+        SaveIfDirty(StringResolver.DecryptString(-1696396812), Delay, 0);
+        SaveIfDirty(StringResolver.DecryptString(-1696395776), Ratio, 0.2);
+        SaveIfDirty(StringResolver.DecryptString(-1696395733), Factor, 2.0);
+        SaveIfDirty(StringResolver.DecryptString(-1696395723), Window, 3);
+        SaveIfDirty(StringResolver.DecryptString(-1696395687), Enabled, true);
+        SaveIfDirty(StringResolver.DecryptString(-1696395651), MergeShortEvents, true);
+        SaveIfDirty(StringResolver.DecryptString(-1696395619), RejectArtifacts, true);
     }
 
     public double LowThreshold
@@ -128,10 +127,10 @@ internal sealed class PhaseThresholdSettings : AppDetectorSettings
     protected override void CreateInputSources()
     {
         // Only the first input source is passed true; the other four are passed false.
-        AddInputSource(Lorvitor.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396339), true));
-        AddInputSource(Lorvitor.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396351), false));
-        AddInputSource(Lorvitor.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396384), false));
-        AddInputSource(Lorvitor.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396790), false));
-        AddInputSource(Lorvitor.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396398), false));                      
+        AddInputSource(BraneRix.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396339), true));
+        AddInputSource(BraneRix.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396351), false));
+        AddInputSource(BraneRix.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396384), false));
+        AddInputSource(BraneRix.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396790), false));
+        AddInputSource(BraneRix.ComponentModel.KnownInputs.Describe(StringResolver.DecryptString(-1696396398), false));                      
     }
 }

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvitor.ScoringEngine.Core;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.PSGDetectors;
 

@@ -1,13 +1,12 @@
 using System.Collections.Generic;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 /// <summary>
 /// Holds the periods, scoring and signal type shared between phases.
 /// </summary>
 sealed class ScoringContext
 {
-    Lorvitor.ComponentModel.IScoring m_scoring;
+    BraneRix.ComponentModel.IScoring m_scoring;
     SignalType m_streamType;
     Periods m_addedArtifactRanges = new Periods();
     List<Period> m_contextRange = new List<Period>();
@@ -40,12 +39,12 @@ sealed class ScoringContext
         return m_contextRange;
     }
 
-    public Lorvitor.ComponentModel.IScoring GetScoring()
+    public BraneRix.ComponentModel.IScoring GetScoring()
     {
         return m_scoring;
     }
 
-    public void SetScoring(Lorvitor.ComponentModel.IScoring scoring)
+    public void SetScoring(BraneRix.ComponentModel.IScoring scoring)
     {
         m_scoring = scoring;
     }

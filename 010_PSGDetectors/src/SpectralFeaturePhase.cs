@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.SignalProcessing;
 using BraneRix.CommonStrings;
 using BraneRix.SignalProcessing.Spectral;

@@ -1,6 +1,5 @@
 using System;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 
 sealed class ThresholdLocatorPhase : SignalAnalysisPhase

@@ -2,8 +2,7 @@ using System;
 using System.Linq;
 
 using BraneRix.CommonStrings;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.SignalProcessing;
 

@@ -2,10 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Lorvitor.ComponentModel;
-
-using Lorvitor.ApplicationModel;
-using Lorvitor.ComponentModel.ViewModels;
+using BraneRix.ComponentModel;
+using BraneRix.ComponentModel.ViewModels;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Forms.Controls;
 
@@ -15,14 +13,14 @@ namespace BraneRix.PSGDetectors
 	/// Options page for a duration-based detector: shows the second, third and long durations in
 	/// seconds plus a ratio, and writes them back on Apply.
 	/// </summary>
-	public class ArousalDetectorPropertyPage : System.Windows.Forms.UserControl, Lorvitor.ComponentModel.ITaskControl, Lorvitor.ComponentModel.ITaskPaneActions
+	public class ArousalDetectorPropertyPage : System.Windows.Forms.UserControl, BraneRix.ComponentModel.ITaskControl, BraneRix.ComponentModel.ITaskPaneActions
 	{
 		/// <summary>
 		/// Stays null when DataSource is given anything other than a DurationDetectorSettings;
 		/// every method then leaves the screen and settings untouched.
 		/// </summary>
 		private DurationDetectorSettings m_settings =null;
-		private Lorvitor.ComponentModel.IWorkspace m_workspace = null;
+		private BraneRix.ComponentModel.IWorkspace m_workspace = null;
 
 		private System.ComponentModel.IContainer components;
 		private Label label_longDuration;
@@ -124,7 +122,7 @@ namespace BraneRix.PSGDetectors
 		/// <summary>
 		/// The workspace for the task.
 		/// </summary>
-		public Lorvitor.ComponentModel.IWorkspace Workspace
+		public BraneRix.ComponentModel.IWorkspace Workspace
 		{
 			get
 			{

@@ -1,5 +1,4 @@
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.SignalProcessing;
 

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
-using Lorvitor.ComponentModel.UI;
+using BraneRix.ComponentModel;
 using BraneRix.UI.Forms.Controls;
 
 namespace BraneRix.PSGDetectors

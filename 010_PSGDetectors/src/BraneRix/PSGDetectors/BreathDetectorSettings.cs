@@ -1,5 +1,4 @@
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary;
 
 namespace BraneRix.PSGDetectors
@@ -30,26 +29,26 @@ namespace BraneRix.PSGDetectors
         /// Populates the current settings object from values stored in the database
         /// if such values exist.
         /// </summary>
-        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+        protected override void Load()
         {
             // Each missing key falls back to the same default the constructor sets, so a fresh
             // database yields a 0 to 6 range with a join interval of 1.
-            shortestDuration = settingsDescription.LoadIfExists("ShortestDuration", 0.0);
-            longestDuration = settingsDescription.LoadIfExists("LongestDuration", 6.0);
-            joinInterval = settingsDescription.LoadIfExists("JoinInterval", 1.0);
+            shortestDuration = LoadIfExists("ShortestDuration", 0.0);
+            longestDuration = LoadIfExists("LongestDuration", 6.0);
+            joinInterval = LoadIfExists("JoinInterval", 1.0);
         }
 
         /// <summary>
         /// Stores current settings in the database if they have changed since
         /// the last save.
         /// </summary>
-        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+        protected override void Save()
         {
             // The third argument matches the default used by Load, so a value is stored only when
             // it differs from what Load would fall back to.
-            settingsDescription.Add("ShortestDuration", shortestDuration);
-            settingsDescription.Add("LongestDuration", longestDuration);
-            settingsDescription.Add("JoinInterval", joinInterval);
+            SaveIfDirty("ShortestDuration", shortestDuration, 0.0);
+            SaveIfDirty("LongestDuration", longestDuration, 6.0);
+            SaveIfDirty("JoinInterval", joinInterval, 1.0);
         }
 
         #endregion

@@ -1,5 +1,5 @@
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary.Phases;
 
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
-using Lorvitor.ComponentModel.UI;
+using BraneRix.ComponentModel;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.CommonStrings;
 

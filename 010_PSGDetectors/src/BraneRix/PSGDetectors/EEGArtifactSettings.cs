@@ -1,8 +1,7 @@
 using System;
 using System.Drawing;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
-using static Lorvitor.ComponentModel.FullTypes;
+using BraneRix.ComponentModel;
+using BraneRix.ComponentModel.FullTypes;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.PSGDetectors
@@ -26,20 +25,20 @@ namespace BraneRix.PSGDetectors
         /// <summary>
         /// The Load defaults must equal the field initializers and the defaults passed in Save.
         /// </summary>
-        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+        protected override void Load()
         {
             // The page displays this value times 1,000,000, so the default 0.001 appears there as
             // 1000.
-            threshold = settingsDescription.LoadIfExists("Threshold", 0.001);
-            joinInterval = settingsDescription.LoadIfExists("JoinInterval", 10.0);
-            minimumDuration = settingsDescription.LoadIfExists("MinimumDuration", 1.0);
+            threshold = this.LoadIfExists("Threshold", 0.001);
+            joinInterval = this.LoadIfExists("JoinInterval", 10.0);
+            minimumDuration = this.LoadIfExists("MinimumDuration", 1.0);
         }
 
-        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+        protected override void Save()
         {
-            settingsDescription.Add("Threshold", threshold);
-            settingsDescription.Add("JoinInterval", joinInterval);
-            settingsDescription.Add("MinimumDuration", minimumDuration);
+            this.SaveIfDirty("Threshold", threshold, 0.001);
+            this.SaveIfDirty("JoinInterval", joinInterval, 10.0);
+            this.SaveIfDirty("MinimumDuration", minimumDuration, 1.0);
         }
 
         public double Threshold

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 
 namespace BraneRix.PSGDetectors
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
-using Lorvitor.ComponentModel.UI;
+using BraneRix.ComponentModel;
 
 namespace BraneRix.PSGDetectors
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
-using Lorvitor.ComponentModel;
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.CommonStrings;
 using BraneRix.PSGDetectors.Properties;
 
@@ -52,12 +51,12 @@ namespace BraneRix.PSGDetectors
     /// <summary>
     /// Loads the settings from the underlying storage.
     /// </summary>
-    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Load()
     {
       // Each value falls back to its default when nothing is stored under that key.
-      double threshold = settingsDescription.LoadIfExists(Resources.OxygenationThreshold, 4.0);
-      double slopeDuration = settingsDescription.LoadIfExists(Resources.OxygenationSlopeDuration, 25.0);
-      double hysteresis = settingsDescription.LoadIfExists(Resources.OxygenationHysteresis, 3.0);
+      double threshold = LoadIfExists(Resources.OxygenationThreshold, 4.0);
+      double slopeDuration = LoadIfExists(Resources.OxygenationSlopeDuration, 25.0);
+      double hysteresis = LoadIfExists(Resources.OxygenationHysteresis, 3.0);
 
       this.oxygenationDetectorSerializationData = new TimedRangeSettings(threshold, slopeDuration, hysteresis);
     }
@@ -65,16 +64,16 @@ namespace BraneRix.PSGDetectors
     /// <summary>
     /// Saves the settings to the underlying storage.
     /// </summary>
-    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
+    protected override void Save()
     {
       if (this.oxygenationDetectorSerializationData != null)
       {
         // A fresh defaults object is used so that SaveIfDirty can compare each value with its
         // default.
         TimedRangeSettings defaults = CreateSerializationData();
-        settingsDescription.Add(Resources.OxygenationThreshold, this.oxygenationDetectorSerializationData.GetFirstValue());
-        settingsDescription.Add(Resources.OxygenationSlopeDuration, this.oxygenationDetectorSerializationData.GetSecondValue());
-        settingsDescription.Add(Resources.OxygenationHysteresis, this.oxygenationDetectorSerializationData.GetThirdValue());
+        SaveIfDirty(Resources.OxygenationThreshold, this.oxygenationDetectorSerializationData.GetFirstValue(), defaults.GetFirstValue());
+        SaveIfDirty(Resources.OxygenationSlopeDuration, this.oxygenationDetectorSerializationData.GetSecondValue(), defaults.GetSecondValue());
+        SaveIfDirty(Resources.OxygenationHysteresis, this.oxygenationDetectorSerializationData.GetThirdValue(), defaults.GetThirdValue());
       }
     }
 

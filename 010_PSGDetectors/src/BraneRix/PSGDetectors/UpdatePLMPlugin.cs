@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using Lorvitor.ComponentModel;
-
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.DetectorLibrary.Components;
 
@@ -34,7 +32,7 @@ namespace BraneRix.PSGDetectors
         /// Runs this tool.
         /// </summary>
         /// <param name="workspace">The workspace the tool is running in. This is required if this tool is a workspace tool.</param>
-        public override void RunTool(IWorkspace workspace, bool supressUI = false)
+        public override void RunTool(IWorkspace workspace)
         {
             // bail out if there's no workspace loaded (therefore no recording)
             if (workspace == null || !workspace.IsLoaded)

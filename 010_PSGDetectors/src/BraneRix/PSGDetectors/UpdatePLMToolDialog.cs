@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Lorvitor.ComponentModel;
-
-using Lorvitor.ApplicationModel;
+using BraneRix.ComponentModel;
 using BraneRix.UI.Forms.Controls;
 
 namespace BraneRix.PSGDetectors
