@@ -132,6 +132,11 @@ namespace Lorvitor.ComponentModel
             // This is the only key containing a hyphen. It names a referenced derivation rather
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
+
+            // Names the older detectors ask for that no description came with (072's EMG activity, 073's large-animal
+            // staging): a source of that name and label, of no fixed type or group, whose signal the user picks.
+            foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel" })
+                _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, string.Empty, string.Empty, required);
         }
 
         /// <summary>

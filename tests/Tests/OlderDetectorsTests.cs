@@ -180,5 +180,14 @@ namespace Tests
             Assert.InRange((apnea.Period.To - T0).TotalSeconds, 72, 78);
             Assert.DoesNotContain(Detect(false), m => FullTypes.Apnea.Any.Matches(m.Key));
         }
+    
+        [Fact]
+        public void Large_animal_sleep_staging_stays_behind_its_licence_check()
+        {
+            var plugin = new BraneRix.LargeAnimals.Analysis.LargeAnimalSleepDetectorPlugin();
+
+            Assert.Throws<System.ComponentModel.LicenseException>(() => plugin.CreateDetector());
+            Assert.Equal(LicensingStatus.LicenseIsInvalid, plugin.Licensing);
+        }
     }
 }
