@@ -145,6 +145,11 @@ namespace Lorvitor.ComponentModel
                 if (!_inputCreators.ContainsKey(input))
                     _inputCreators[input] = required => new InputSourceDescription(input, input, string.Empty, input, string.Empty, required);
             }
+
+            // Names the older detectors ask for that no description came with (072's EMG activity, 073's large-animal
+            // staging): a source of that name and label, of no fixed type or group, whose signal the user picks.
+            foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel" })
+                _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, string.Empty, string.Empty, required);
         }
 
         // Input names the newer detectors (092) ask for by member.
