@@ -1,6 +1,5 @@
 using System;
 using BraneRix.DataEngine.DerivedSignals;
-using BraneRix.DataEngine.Services;
 using Lorvitor.ComponentModel;
 using Lorvitor.DerivedSignals.CustomDerivedSignals.Resources;
 using Lorvitor.SystemUtilities;

@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.Xml;
 
 using BraneRix.DataEngine.DerivedSignals;
-using BraneRix.DataEngine.Plugins.Drawing;
 using BraneRix.SignalProcessing.Spectral;
 using BraneRix.SignalProcessing.Windowing;
 

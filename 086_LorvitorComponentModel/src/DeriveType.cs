@@ -11,7 +11,9 @@ namespace Lorvitor.ComponentModel
         Event = 4,
         Custom = 5,
         PointByPoint, Integration, Filter, Analysis, // names 156's CustomDerivedSignalBridge uses (its default derive types)
-        PlugIn, DerivedSignal, DeriveYTime, Standard, // names 123's standard derived signals use
-        Energy, EpochBased, Frequency, IntervalBased, MultipleInputSignal, PerEpoch, Power, Slow, Spectrum // names 043's custom derived signals use
+        PlugIn, DerivedSignal, DeriveYTime, MultipleInputSignal, // names 123's standard derived signals use
+        // names 043's custom derived signals use, each one of the four kinds 156's derived-signal dialog lists (chosen)
+        Standard = Filter, IntervalBased = PointByPoint, Frequency = Integration, Slow = Integration, PerEpoch = Integration,
+        Energy = Analysis, EpochBased = Analysis, Power = Analysis, Spectrum = Analysis
     }
 }

@@ -11,6 +11,7 @@ namespace Lorvitor.ComponentModel
 		/// </summary>
 		ZeroFillInvalidData = 1 << 0,
 		Default = None, // name 123's pulse-wave amplitude signal reads with
+		OmitMissingValues = 1 << 4, // flag 043's power-ratio session reads with (0 in place of a missing epoch)
 		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3 // flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
 	}
 }

@@ -18,6 +18,8 @@ namespace Lorvitor.ComponentModel
         public double UpperBounds { get; set; } = 1.0;
 
         public static PowerbandDescription Delta => new PowerbandDescription { Name = "Delta", LowerBounds = 0.5, UpperBounds = 4.0, ForeColor = Color.Red };
+        public static PowerbandDescription Delta1 => new PowerbandDescription { Name = "Delta1", LowerBounds = 0.5, UpperBounds = 2.0, ForeColor = Color.Maroon }; // 021's DataDescription values; 043 names them
+        public static PowerbandDescription Delta2 => new PowerbandDescription { Name = "Delta2", LowerBounds = 2.0, UpperBounds = 4.0, ForeColor = Color.LightCoral };
         public static PowerbandDescription Theta => new PowerbandDescription { Name = "Theta", LowerBounds = 4, UpperBounds = 8, ForeColor = Color.Blue };
         public static PowerbandDescription Alpha => new PowerbandDescription { Name = "Alpha", LowerBounds = 8, UpperBounds = 12, ForeColor = Color.Green };
         public static PowerbandDescription Sigma => new PowerbandDescription { Name = "Sigma", LowerBounds = 12, UpperBounds = 16, ForeColor = Color.Purple };
@@ -26,6 +28,20 @@ namespace Lorvitor.ComponentModel
         public static PowerbandDescription[] StandardBands => new[] { Delta, Theta, Alpha, Sigma, Beta };
 
         /// <summary>A "Powerbands" element with one "PowerBand" per band; null entries are skipped.</summary>
+        /// <summary>As 021's DataDescription.CompareTo (043's editors find a band by it): the name ignoring case, then the bounds within 0.001 Hz.</summary>
+        public int CompareTo(PowerbandDescription other)
+        {
+            int result = string.Compare(other.Name, Name, System.StringComparison.CurrentCultureIgnoreCase);
+            if (result != 0) return result;
+            double weight = other.LowerBounds - LowerBounds;
+            if (weight > 0.001) return -1;
+            if (weight < -0.001) return 1;
+            weight = other.UpperBounds - UpperBounds;
+            if (weight > 0.001) return 1;
+            if (weight < -0.001) return -1;
+            return 0;
+        }
+
         public static string ToXml(PowerbandDescription[] descriptions)
         {
             var str = new StringWriter();

@@ -4,7 +4,9 @@ using System.Linq;
 using System.Threading;
 using BraneRix.DataEngine;
 using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 using Lorvitor.DerivedSignals.StandardDerivedSignals;
+using BraneRix.DataEngine.DerivedSignals;
 using Xunit;
 
 namespace Tests
@@ -49,21 +51,26 @@ namespace Tests
         }
 
         [Fact]
-        public void The_programs_loader_lists_the_32_standard_derived_signals_from_the_Plugins_folder()
+        public void The_programs_loader_lists_the_standard_and_user_configurable_derived_signals_from_the_Plugins_folder()
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            var dll = new Uri(typeof(StandardDerivedSignalPlugins).Assembly.CodeBase).LocalPath;
-            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            foreach (var assembly in new[] { typeof(StandardDerivedSignalPlugins).Assembly, typeof(CustomDerivedSignalPlugin).Assembly })
+            {
+                var dll = new Uri(assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            }
             var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             cache.SetValue(null, null);
-            IPlugin[] found;
-            try { found = PluginLoader.LoadPlugins(PluginType.DerivedSignal, plugins); }
+            IDerivedSignalPlugin[] found;
+            try { found = PluginLoader.LoadPlugins(PluginType.DerivedSignal, plugins).Cast<IDerivedSignalPlugin>().ToArray(); }
             finally { cache.SetValue(null, null); }
 
-            Assert.Equal(32, found.Length);
-            Assert.Equal(StandardDerivedSignalPlugins.GetAll().Select(p => p.ID).OrderBy(i => i), found.Select(p => p.ID).OrderBy(i => i));
-            Assert.All(found.Cast<IDerivedSignalPlugin>(), p => Assert.True(p.IsAutomatic));
+            var standard = found.Where(p => p.IsAutomatic).ToArray();
+            Assert.Equal(StandardDerivedSignalPlugins.GetAll().Select(p => p.ID).OrderBy(i => i), standard.Select(p => p.ID).OrderBy(i => i));
+            var custom = found.Except(standard).ToArray();
+            Assert.Equal(24, custom.Length);
+            Assert.All(custom, p => Assert.IsAssignableFrom<Lorvitor.ApplicationModel.ICustomDerivedSignalPlugin>(p));
         }
 
         [Fact]
@@ -125,5 +132,116 @@ namespace Tests
             Assert.Equal(new double[] { 0, 2, 4, 6 }, sum.Sessions.Items.First().ReadSamples(0, 4, ReadOptions.None));
             foreach (var s in signals.OfType<IDisposable>()) s.Dispose();
         }
+
+        /// <summary>Derives a user-configurable signal from one made input as the derived-signal dialog does (4 s epochs), and reads its first session.</summary>
+        static double[] Custom(IDerivedSignalPlugin plugin, ISignal input, Action<ISignal> settings = null)
+        {
+            var signal = (DerivedSignalBase)plugin.CreateSignal();
+            if (signal is IEpochSignal epochs) epochs.EpochDuration = TimeSpan.FromSeconds(4);
+            settings?.Invoke(signal);
+            signal.Add(input);
+            Assert.True(signal.Initialize());
+            var session = signal.Sessions.Items.FirstOrDefault();
+            return session?.ReadSamples(0, session.NumberOfSamples, ReadOptions.None);
+        }
+
+        /// <summary>16 s at 256 Hz of a 10 Hz sine of amplitude 1 (no sample at a zero crossing), raised by the offset in its second half.</summary>
+        static MadeSignal Eeg(double secondHalfOffset) => new MadeSignal(SignalType.Parse("EEG", "C3"), 256,
+            Enumerable.Range(0, 4096).Select(i => Math.Sin(2 * Math.PI * 10 * i / 256.0 + 0.3) + (i < 2048 ? 0 : secondHalfOffset)).ToArray());
+
+        static double[] Round(double[] values) => values.Select(v => Math.Round(v, 2)).ToArray();
+
+        [Fact]
+        public void The_epoch_statistics_summarise_each_4_s_epoch()
+        {
+            var eeg = Eeg(3);
+            Assert.Equal(new double[] { 0, 0, 3, 3 }, Round(Custom(new MeanSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { 0, 0, 3, 3 }, Round(Custom(new MedianSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { 1, 1, 4, 4 }, Round(Custom(new MaxSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { -1, -1, 2, 2 }, Round(Custom(new MinSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { 2, 2, 2, 2 }, Round(Custom(new PeakToPeakSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { 0.71, 0.71, 0.71, 0.71 }, Round(Custom(new StdSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { 0.5, 0.5, 0.5, 0.5 }, Round(Custom(new VarianceSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { 0.71, 0.71, 3.08, 3.08 }, Round(Custom(new RMSSignalPlugin(), eeg)));
+            Assert.Equal(new double[] { 0, 0, 3072, 3072 }, Round(Custom(new SumSignalPlugin(), eeg)));        // 1024 samples an epoch
+            Assert.Equal(new double[] { 0, 0, 12, 12 }, Round(Custom(new IntegralSignalPlugin(), eeg)));       // mean x 4 s
+            Assert.Equal(new double[] { 80, 80, 0, 0 }, Round(Custom(new ZeroCrossingsSignalPlugin(), eeg)));
+        }
+
+        [Fact]
+        public void Derivative_inversion_formula_and_moving_average_work_sample_by_sample()
+        {
+            var ramp = new MadeSignal(SignalType.Parse("EEG", "C3"), 10, Enumerable.Range(0, 300).Select(i => 0.5 * i).ToArray());
+            Assert.All(Custom(new DerivativeSignalPlugin(), ramp), v => Assert.Equal(5, v, 9));            // 0.5 a sample at 10 Hz
+            Assert.Equal(new[] { 0, -0.5, -1 }, Custom(new InvertedSignalPlugin(), ramp).Take(3));
+            Assert.Equal(new[] { 1.0, 2, 3 }, Custom(new TransformSignalPlugin(), ramp, s => ((TransformSignal)s).Expression = "2*x+1").Take(3));
+            var level = new MadeSignal(SignalType.Parse("EEG", "C3"), 10, Enumerable.Repeat(2.0, 300).ToArray());
+            Assert.All(Custom(new MovingAverageSignalPlugin(), level).Skip(100), v => Assert.Equal(2, v, 6));   // after its 10 s window
+
+            // a malformed formula does not compile: the signal gets no session
+            Assert.Null(Custom(new TransformSignalPlugin(), ramp, s => ((TransformSignal)s).Expression = "2*x+"));
+        }
+
+        [Fact]
+        public void The_filters_remove_the_mains_hum_and_the_fast_waves()
+        {
+            var hum = new MadeSignal(SignalType.Parse("EEG", "C3"), 256, Enumerable.Range(0, 4096).Select(i => 1 + Math.Sin(2 * Math.PI * 60 * i / 256.0)).ToArray());
+            Assert.All(Custom(new PowerlineFilterSignalPlugin(), hum).Skip(1024).Take(2048), v => Assert.InRange(v, 0.95, 1.05));
+            Assert.All(Custom(new FIRFilterSignalPlugin(), Eeg(0)).Skip(1024).Take(2048), v => Assert.InRange(v, -0.05, 0.05));
+        }
+
+        [Fact]
+        public void The_spectra_of_a_10_Hz_sine_peak_in_the_alpha_band()
+        {
+            var eeg = Eeg(0);
+            static int Peak(double[] values) => Array.IndexOf(values, values.Max());
+
+            var periodogram = Custom(new PeriodogramSignalPlugin(), eeg);
+            Assert.Equal(40, Peak(periodogram.Take(periodogram.Length / 4).ToArray()));        // 0.25 Hz bins
+            Assert.InRange(Peak(Custom(new ARSpectrumSignalPlugin(), eeg).Take(200).ToArray()), 15, 16);   // 200 bins to 128 Hz
+            Assert.Equal(2, Peak(Custom(new PeriodogramPowerbandsSignalPlugin(), eeg).Take(4).ToArray()));  // delta, theta, alpha, beta
+
+            double Band(IDerivedSignalPlugin plugin, double low, double high) => Custom(plugin, eeg, s =>
+            {
+                if (s is PeriodogramPowerbandSignal p) { p.Low = low; p.High = high; }
+                if (s is DFTPowerbandSignal d) { d.Low = low; d.High = high; }
+            })[0];
+            Assert.True(Band(new PeriodogramPowerbandSignalPlugin(), 8, 12) > 100 * Band(new PeriodogramPowerbandSignalPlugin(), 0.5, 4));
+            Assert.True(Band(new DFTPowerbandSignalPlugin(), 8, 12) > 100 * Band(new DFTPowerbandSignalPlugin(), 0.5, 4));
+
+            var ratio = Custom(new PowerRatioSignalPlugin(), eeg, s =>
+            {
+                var r = (PowerRatioSignal)s;
+                r.NumeratorLow = 8; r.NumeratorHigh = 12; r.DenumeratorLow = 0.5; r.DenumeratorHigh = 4;
+            });
+            Assert.All(ratio, v => Assert.True(v > 100));
+            Assert.All(Custom(new ZRatioSignalPlugin(), eeg), v => Assert.InRange(v, -1, -0.95));   // (delta + theta - alpha - beta) / all
+        }
+
+        [Fact]
+        public void The_derived_signal_dialog_lists_the_24_and_opens_the_epoch_editor_on_the_mean()
+        {
+            var plugins = new Lorvitor.DataManagementFW.CustomDerivedSignalsManager(StandardDerivedSignalPlugins.GetAll()
+                .Concat(typeof(CustomDerivedSignalPlugin).Assembly.GetExportedTypes().Where(t => t.IsSealed && typeof(CustomDerivedSignalPlugin).IsAssignableFrom(t))
+                .Select(t => (IPlugin)Activator.CreateInstance(t))).ToArray());
+            var settings = Answering<IAppSettings>.Make(new System.Collections.Generic.Dictionary<string, object> { ["get_Powerbands"] = PowerbandDescription.StandardBands });
+            var bridge = new BraneRix.UI.Forms.Settings.CustomDerivedSignalBridge { EpochSize = TimeSpan.FromSeconds(30), InputSignals = new ISignal[] { Eeg(0) } };
+            using (var form = new System.Windows.Forms.Form())
+            using (var page = new BraneRix.UI.Forms.Settings.CustomDerivedSignalPage(settings, plugins, bridge))
+            {
+                form.Controls.Add(page);
+                form.Show();
+                page.OnSetActive();
+                System.Windows.Forms.Application.DoEvents();
+
+                var list = All(page).OfType<System.Windows.Forms.ListView>().Single();
+                Assert.Equal(24, list.Items.Count);
+                Assert.Equal("BraneRix.MeanSignal", bridge.Plugin.ID);
+                Assert.Single(All(page).OfType<Lorvitor.DerivedSignals.CustomDerivedSignals.UI.GeneralEpochSignalEditor>());
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
+            parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }

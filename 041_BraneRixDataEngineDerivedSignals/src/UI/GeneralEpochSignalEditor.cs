@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
-using Constants = BraneRix.DataEngine.DerivedSignals.Constants;
-using BraneRix.DataEngine.DerivedSignals.Resources;
-using ISignal = BraneRix.ComponentModel.ISignal;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Lorvitor.DerivedSignals.CustomDerivedSignals.Resources;
 
-namespace BraneRix.DataEngine.DerivedSignals.UI
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 {
     // Inherits from UserControl so that the controls can be used in a plugin
     [DesignTimeVisible(false)]
@@ -104,7 +105,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
         /// </summary>
         public void Initialize()
         {
-            _epochDurationCombobox.Text = ComponentModel.Utilities.TimespanToFormatText(_epochDuration, true);
+            _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(_epochDuration, true);
             _synchronizeEpochsCheckBox.Checked = _synchronizeEpochs;
 
             // With a fixed duration the stored value is kept even when the signals hold another
@@ -116,7 +117,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                 if (epochSignal != null)
                 {
                     TimeSpan epochDuration = epochSignal.EpochDuration;
-                    _epochDurationCombobox.Text = ComponentModel.Utilities.TimespanToFormatText(epochDuration, true);
+                    _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(epochDuration, true);
                 }
             }
         }
@@ -153,7 +154,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             {
                 // Text that cannot be parsed becomes zero, so the same positive-value check below
                 // rejects it.
-                _epochDuration = ComponentModel.Utilities.TextToTimeSpan(_epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
+                _epochDuration = TimeSpanUtils.TextToTimeSpan(_epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
 
                 // Zero and negative durations are refused, and the signals keep their last valid
                 // duration.

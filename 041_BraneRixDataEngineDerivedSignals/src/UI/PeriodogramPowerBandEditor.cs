@@ -2,12 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.SignalProcessing.DSPPipelineSegments;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.UI.Forms.Controls;
-using BraneRix.UI.Forms.Extensions;
 
-namespace BraneRix.DataEngine.DerivedSignals.UI
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 {
 	[DesignTimeVisible(false)]
     public partial class PeriodogramPowerBandEditor : UserControl, IDerivedSignalEditor
@@ -19,14 +19,14 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 		
 		private ISignal[] _signals;
 		private bool     _isFixedEpochDuration;
-        private IWorkspace _workspace;
+        private PowerbandDescription[] _powerbands;
 
 		#endregion
 
-		public PeriodogramPowerBandEditor(IWorkspace workspace)
+		public PeriodogramPowerBandEditor(PowerbandDescription[] powerbands)
 		{
 			InitializeComponent();
-            _workspace = workspace;
+            _powerbands = powerbands;
 		}
 
 		private void DFTPowerBandEditor_Load(object sender, EventArgs e)
@@ -36,7 +36,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 	_epochDurationCombobox.Enabled = !_isFixedEpochDuration;
 	_synchronizeEpochsCheckBox.Enabled = !_isFixedEpochDuration;
 
-    // Initialize reads _workspace.Application.Settings.Powerbands, so the workspace passed to the
+    // Initialize reads _powerbands, so the workspace passed to the
     // constructor must not be null by the time the control loads.
     Initialize();
 }
@@ -47,7 +47,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
         private void UpdateFFTOrderLabel(int order)
         {
             // The order is an exponent of two, so an order of 10 shows a size of 1024.
-            _fftSampleSizeLabel.Text = string.Format(BraneRix.DataEngine.DerivedSignals.Resources.Strings.FFTSize, Math.Pow(2.0, order));
+            _fftSampleSizeLabel.Text = string.Format(Resources.Strings.FFTSize, Math.Pow(2.0, order));
         }
 
 		/// <summary>
@@ -59,7 +59,7 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 	{
 		// Text that cannot be parsed falls back to zero, which the positive-duration check then
 		// rejects.
-		_epochDuration = Utilities.TextToTimeSpan( _epochDurationCombobox.Text, TimeSpan.FromSeconds( 0 ) );
+		_epochDuration = TimeSpanUtils.TextToTimeSpan( _epochDurationCombobox.Text, TimeSpan.FromSeconds( 0 ) );
 		// Zero or negative durations set e.Cancel, which keeps focus in the combo until a valid
 		// value is entered.
 		if (_epochDuration.TotalSeconds > 0 )
@@ -162,13 +162,13 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 		public void Initialize()
 		{
 			// Show the epoch duration in day (not in seconds)
-			_epochDurationCombobox.Text = Utilities.TimespanToFormatText( _epochDuration, true );
+			_epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText( _epochDuration, true );
 			_synchronizeEpochsCheckBox.Checked = _synchronizeEpochs;
 
             // The list is cleared first so that repeated calls to Initialize do not add the preset
             // bands twice.
             _bandNameComboBox.Items.Clear();
-            foreach( DataDescription dataDescription in _workspace.Application.Settings.Powerbands )
+            foreach( PowerbandDescription dataDescription in _powerbands )
             {
                 _bandNameComboBox.Items.Add( dataDescription );
             }
@@ -182,7 +182,7 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 					// Show the epoch duration in day (not in seconds)
 					if (!_isFixedEpochDuration)
 					{
-                        _epochDurationCombobox.Text = Utilities.TimespanToFormatText( signal.EpochDuration, true );
+                        _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText( signal.EpochDuration, true );
 						_synchronizeEpochsCheckBox.Checked = signal.Synchronize;
 					}
 
@@ -239,7 +239,7 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 		private void _lowTextBox_Validating(object sender, CancelEventArgs e)
 		{
 			double low;
-			if (Utilities.TryParseInvariant( _lowTextBox.Text, out low ))
+			if (DoubleUtils.TryParseInvariant( _lowTextBox.Text, out low ))
 			{
 				// Only negative limits are rejected. Nothing checks that Low is below High, so an
 				// inverted band reaches the signals.
@@ -275,7 +275,7 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 		private void _highTextBox_Validating(object sender, CancelEventArgs e)
 		{
 			double high;
-			if (Utilities.TryParseInvariant( _highTextBox.Text, out high ))
+			if (DoubleUtils.TryParseInvariant( _highTextBox.Text, out high ))
 			{
 				if (high < 0)
 				{
@@ -363,7 +363,7 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 		private void _overlapTextBox_Validating(object sender, CancelEventArgs e)
 		{
 			double overlap;
-			if (Utilities.TryParseInvariant( _overlapTextBox.Text, out overlap ))
+			if (DoubleUtils.TryParseInvariant( _overlapTextBox.Text, out overlap ))
 			{
 				// Overlap is accepted from 0 to 90 percent inclusive. Values above 90 are rejected
 				// along with negatives and leave every signal untouched.
@@ -400,7 +400,7 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
         {
             if (_bandNameComboBox.SelectedItem != null)
             {
-                DataDescription dataDescription = _bandNameComboBox.SelectedItem as DataDescription;
+                PowerbandDescription dataDescription = _bandNameComboBox.SelectedItem as PowerbandDescription;
                 if( dataDescription != null )
                 {
                     // Filling the text boxes alone does not update the signals, because Validating

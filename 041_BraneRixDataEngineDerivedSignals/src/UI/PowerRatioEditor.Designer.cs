@@ -1,4 +1,4 @@
-namespace BraneRix.DataEngine.DerivedSignals.UI
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 {
 	partial class PowerRatioEditor
 	{

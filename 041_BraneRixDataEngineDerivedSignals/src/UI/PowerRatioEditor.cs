@@ -1,10 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
-using BraneRix.DataEngine.DerivedSignals.Resources;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Lorvitor.SystemUtilities;
+using Lorvitor.DerivedSignals.CustomDerivedSignals.Resources;
 
-namespace BraneRix.DataEngine.DerivedSignals.UI
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 {
 	/// <summary>
 	/// DFT DerivedSignalEditor.
@@ -21,17 +24,17 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 		private ISignal[] _signals;
 		private bool _synchronizeEpochs = true;
 		private bool _isFixedEpochDuration;
-		private IWorkspace _workspace;
+		private PowerbandDescription[] _powerbands;
 		#endregion
 
 		#region Constructor
 		/// <summary>
 		/// Creates a new PowerRatioEditor instance.
 		/// </summary>
-		public PowerRatioEditor(IWorkspace workspace)
+		public PowerRatioEditor(PowerbandDescription[] powerbands)
 		{
 			InitializeComponent();
-			_workspace = workspace;
+			_powerbands = powerbands;
 		}
 		#endregion
 
@@ -42,12 +45,12 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 			// These six items must stay in the same order as the WindowType values, because the
 			// SelectedIndexChanged handler and Initialize convert between index and enum with a
 			// plain cast.
-			_spectralWindowComboBox.Items.Add(SignalProcessing.Windowing.WindowType.Rectangular);
-			_spectralWindowComboBox.Items.Add(SignalProcessing.Windowing.WindowType.Hanning);
-			_spectralWindowComboBox.Items.Add(SignalProcessing.Windowing.WindowType.Hamming);
-			_spectralWindowComboBox.Items.Add(SignalProcessing.Windowing.WindowType.Triangular);
-			_spectralWindowComboBox.Items.Add(SignalProcessing.Windowing.WindowType.Blackman);
-			_spectralWindowComboBox.Items.Add(SignalProcessing.Windowing.WindowType.FlatTop);
+			_spectralWindowComboBox.Items.Add(BraneRix.SignalProcessing.Windowing.WindowType.Rectangular);
+			_spectralWindowComboBox.Items.Add(BraneRix.SignalProcessing.Windowing.WindowType.Hanning);
+			_spectralWindowComboBox.Items.Add(BraneRix.SignalProcessing.Windowing.WindowType.Hamming);
+			_spectralWindowComboBox.Items.Add(BraneRix.SignalProcessing.Windowing.WindowType.Triangular);
+			_spectralWindowComboBox.Items.Add(BraneRix.SignalProcessing.Windowing.WindowType.Blackman);
+			_spectralWindowComboBox.Items.Add(BraneRix.SignalProcessing.Windowing.WindowType.FlatTop);
 			// The fixed flag is only read here on Load, so IsFixedEpochDuration must be set before
 			// the control is first shown to take effect.
 			_epochDurationCombobox.Enabled = !_isFixedEpochDuration;
@@ -64,7 +67,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             {
                 // Text that cannot be read falls back to zero seconds, so it is rejected with the
                 // same error as a zero or negative duration.
-                _epochDuration = Utilities.TextToTimeSpan(_epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
+                _epochDuration = TimeSpanUtils.TextToTimeSpan(_epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
                 if (_epochDuration.TotalSeconds > 0)
                 {
                     _errorProvider.Clear();
@@ -174,13 +177,13 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 		/// </summary>
 		public void Initialize()
 		{
-			_epochDurationCombobox.Text = Utilities.TimespanToFormatText(_epochDuration, true);
+			_epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(_epochDuration, true);
 			_synchronizeEpochsCheckBox.Checked = _synchronizeEpochs;
 
 			// Only the numerator list is cleared, so calling Initialize again appends a second
 			// copy of the presets to the denominator list.
 			_numeratorComboBox.Items.Clear();
-			foreach (DataDescription info in _workspace.Application.Settings.Powerbands)
+			foreach (PowerbandDescription info in _powerbands)
 			{
 				_numeratorComboBox.Items.Add(info);
 				_denumeratorComboBox.Items.Add(info);
@@ -195,7 +198,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 				// _synchronizeEpochs set above, not the values stored in the signal.
 				if (!_isFixedEpochDuration)
 				{
-					_epochDurationCombobox.Text = Utilities.TimespanToFormatText(powerrSignal.EpochDuration, true);
+					_epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(powerrSignal.EpochDuration, true);
 					_synchronizeEpochsCheckBox.Checked = powerrSignal.Synchronize;
 				}
 
@@ -223,7 +226,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 			if (_signals != null && _signals.Length > 0 )
 				foreach (ISignal s in _signals)
 					if (s is PowerRatioSignal)
-						((PowerRatioSignal)s).SignalWindow = (SignalProcessing.Windowing.WindowType)_spectralWindowComboBox.SelectedIndex;
+						((PowerRatioSignal)s).SignalWindow = (BraneRix.SignalProcessing.Windowing.WindowType)_spectralWindowComboBox.SelectedIndex;
 
 		}
 
@@ -234,7 +237,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 		private void _lowTextBox_Validating(object sender, CancelEventArgs e)
 		{
             double d;
-            if (Utilities.TryParseInvariant(_numeratorLowTextBox.Text, out d))
+            if (DoubleUtils.TryParseInvariant(_numeratorLowTextBox.Text, out d))
             {
                 // Negative frequencies are rejected and focus stays in the box; zero is allowed.
                 if (d < 0)
@@ -270,7 +273,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 		private void _highTextBox_Validating(object sender, CancelEventArgs e)
 		{
             double d;
-            if (Utilities.TryParseInvariant(_numeratorHighTextBox.Text, out d))
+            if (DoubleUtils.TryParseInvariant(_numeratorHighTextBox.Text, out d))
             {
 
                 if (d < 0)
@@ -304,7 +307,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 		{
 			if (_numeratorComboBox.SelectedIndex >= 0)
 			{
-				DataDescription band = _numeratorComboBox.SelectedItem as DataDescription;
+				PowerbandDescription band = _numeratorComboBox.SelectedItem as PowerbandDescription;
                 if (band != null)
                 {
                     _numeratorLowTextBox.Text = band.LowerBounds.ToString();
@@ -364,7 +367,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 		{
 			if (_denumeratorComboBox.SelectedIndex >= 0)
 			{
-				DataDescription band = _denumeratorComboBox.SelectedItem as DataDescription;
+				PowerbandDescription band = _denumeratorComboBox.SelectedItem as PowerbandDescription;
                 if (band != null)
                 {
                     _denumeratorLowTextBox.Text = band.LowerBounds.ToString();
@@ -420,7 +423,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 	    private void _denumeratorLowTextBox_Validating(object sender, CancelEventArgs e)
 		{
 		    double d;
-            if (Utilities.TryParseInvariant(_denumeratorLowTextBox.Text, out d))
+            if (DoubleUtils.TryParseInvariant(_denumeratorLowTextBox.Text, out d))
             {
                 if (d < 0)
                 {
@@ -452,7 +455,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
         private void _denumeratorHighTextBox_Validating(object sender, CancelEventArgs e)
 		{
 		    double d;
-            if (Utilities.TryParseInvariant(_denumeratorHighTextBox.Text, out d))
+            if (DoubleUtils.TryParseInvariant(_denumeratorHighTextBox.Text, out d))
             {
                 if (d < 0)
                 {

@@ -1,9 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 
-namespace BraneRix.DataEngine.DerivedSignals.UI
+namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 {
     /// <summary>
     /// Editor for choosing the mains frequency that a PowerlineFilterSignal removes.

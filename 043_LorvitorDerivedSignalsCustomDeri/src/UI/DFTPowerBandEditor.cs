@@ -7,6 +7,7 @@ using BraneRix.SignalProcessing.Windowing;
 using BraneRix.UI.Forms.Controls;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.SystemUtilities;
 using Lorvitor.DerivedSignals.CustomDerivedSignals.Resources;
 
@@ -213,7 +214,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
         {
             // Editor defaults are shown first and replaced from the first signal when one is
             // available.
-            _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(_epochDuration, skipEmptyParts: true);
+            _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(_epochDuration, true);
             _synchronizeEpochsCheckBox.Checked = _synchronizeEpochs;
             // Cleared so that calling Initialize again does not duplicate the band entries.
             _bandNameComboBox.Items.Clear();
@@ -240,7 +241,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             // than the signal's.
             if (!_isFixedEpochDuration)
             {
-                _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(first.EpochDuration, skipEmptyParts: true);
+                _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(first.EpochDuration, true);
                 _synchronizeEpochsCheckBox.Checked = first.Synchronize;
             }
 

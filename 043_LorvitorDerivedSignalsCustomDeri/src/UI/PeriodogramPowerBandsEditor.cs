@@ -6,11 +6,11 @@ using System.Resources;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.DerivedSignals.CustomDerivedSignals.Resources;
-using Lorvitor.SignalProcessing;
 using BraneRix.UI.Forms.Dialogs;
 using BraneRix.UI.Forms.Controls;
 using Lorvitor.CommonImages;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.SystemUtilities;
 
 namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI

@@ -15,7 +15,9 @@ namespace BraneRix.SignalProcessing.Windowing
 		Rectangular,
 		Kaiser,
 		Welch, // parabolic window 091's FlatteningIndexCalculator weights breaths with
-		Cosine // sine-shaped window 091's SleepScoringFeatureCalculator and 041's ZRatioSession take spectra with
+		Cosine, // sine-shaped window 091's SleepScoringFeatureCalculator and 041's ZRatioSession take spectra with
+		Flattop, Gaussian, // windows 043's spectrum and filter editors offer
+		Rectangle = Rectangular, None = Rectangular, Barlett = Bartlett, Triangle = Bartlett, Hann = Hanning, HammingWindow = Hamming, Triangular = Bartlett, FlatTop = Flattop // names 043 and 041 use
 	}
 
 	/// <summary>
@@ -94,6 +96,19 @@ namespace BraneRix.SignalProcessing.Windowing
 					windowdata = new double[data.Length];
 					for (int n = 0; n < data.Length; n++)
 						windowdata[n] = data[n] * (data.Length == 1 ? 1 : Math.Sin(Math.PI * n / (data.Length - 1)));
+					break;
+
+				case WindowType.Flattop:
+				case WindowType.Gaussian:
+					// Flat top: the 5-term sum of cosines; Gaussian: exp(-((n - c) / (0.4 c))^2 / 2), c = (N - 1) / 2.
+					windowdata = new double[data.Length];
+					for (int n = 0; n < data.Length; n++)
+					{
+						double x = data.Length == 1 ? 0 : 2 * Math.PI * n / (data.Length - 1), h = (data.Length - 1) / 2.0;
+						windowdata[n] = data[n] * (type == WindowType.Flattop
+							? 0.21557895 - 0.41663158 * Math.Cos(x) + 0.277263158 * Math.Cos(2 * x) - 0.083578947 * Math.Cos(3 * x) + 0.006947368 * Math.Cos(4 * x)
+							: (h == 0 ? 1 : Math.Exp(-0.5 * Math.Pow((n - h) / (0.4 * h), 2))));
+					}
 					break;
 			}
 			// A type with no matching case leaves this null.
