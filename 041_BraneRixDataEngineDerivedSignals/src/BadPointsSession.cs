@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Design;
 using BraneRix.DataEngine.DerivedSignals.Resources;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 namespace BraneRix.DataEngine.DerivedSignals {
   /// <summary>

@@ -3,7 +3,9 @@ using System.Xml;
 using System.ComponentModel;
 using System.Drawing.Design;
 using BraneRix.DataEngine.DerivedSignals.Resources;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 namespace BraneRix.DataEngine.DerivedSignals {
   /// <summary>
@@ -18,9 +20,10 @@ namespace BraneRix.DataEngine.DerivedSignals {
       CreateSignalType("BadPoints");
       CreateLabel(Strings.BadPointsLabel);
 
-      _name = "Bad Points - Derived Signal";
+      ((ChannelTemplate)Info).Name = "Bad Points - Derived Signal";
       SetSourceType(SourceType.DecompositionFilter);
 
+      Info.Unit = Units; // the new model's template holds the unit
       return base.Initialize();
     }
 
@@ -39,7 +42,7 @@ namespace BraneRix.DataEngine.DerivedSignals {
     /// <summary>
     /// "#" for an absolute count; the percentage string when Relative is set.
     /// </summary>
-    public override string Units {
+    public string Units {
       get {
         string retVal = "#";
         if (_relative) {

@@ -2,12 +2,14 @@ namespace BraneRix.DataEngine.DerivedSignals
 {
 	using System;
 	using System.Windows.Forms;
-	using BraneRix.ComponentModel;
+	using Lorvitor.ApplicationModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 	/// <summary>
 	/// 坏点信号插件
 	/// </summary>
-	public sealed class BadPointsSignalPlugin : DerivedSignalPlugin
+	public sealed class BadPointsSignalPlugin : CustomDerivedSignalPlugin
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="BadPointsSignalPlugin"/> class.
@@ -100,7 +102,7 @@ namespace BraneRix.DataEngine.DerivedSignals
 		/// </summary>
 		/// <param name="workspace">Workspace to create edit control.</param>
 		/// <returns>An edit control.</returns>
-		public override Control CreateEditControl(IWorkspace workspace)
+		public override Control CreateEditControl(PowerbandDescription[] powerbands)
 		{
 			// The same PointsEditor is shared with the good-points and total-points plugins, so a
 			// change to that editor affects all three count signals.

@@ -4,7 +4,9 @@ using System.ComponentModel;
 using System.Resources;
 using System.Xml.Serialization;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 using BraneRix.DataEngine.DerivedSignals.UI;
 using BraneRix.DataEngine.DerivedSignals.Resources;
 
@@ -32,12 +34,13 @@ namespace BraneRix.DataEngine.DerivedSignals
             base.ValidateInputSource();
             base.CreateSignalType("GoodPoints");
             base.CreateLabel(Strings.GoodPointsLabel);
-            _name = "Good Points - Derived Signal";
+            ((ChannelTemplate)Info).Name = "Good Points - Derived Signal";
 
-            SetSourceType(ComponentModel.SourceType.Custom);
+            SetSourceType(SourceType.Custom);
 
             // The base initializer runs last, after the signal type, label and name above are set.
-            return base.Initialize();
+            Info.Unit = Units; // the new model's template holds the unit
+      return base.Initialize();
         }
 
         /// <summary>
@@ -53,7 +56,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// <summary>
         /// Returns the units
         /// </summary>
-        public override string Units
+        public string Units
         {
             // The units follow Relative, so changing Relative also changes the units shown for
             // existing data.
@@ -69,7 +72,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// </summary>
         /// <param name="session"></param>
         /// <returns></returns>
-        protected override BraneRix.ComponentModel.ISession InitializeSession(BraneRix.ComponentModel.ISession session)
+        protected override ISession InitializeSession(ISession session)
         {
             GoodPointsSession goodpoints;
             // The session copies the epoch length, the Relative flag and HasInvalidSamples when it

@@ -2,12 +2,14 @@ namespace BraneRix.DataEngine.DerivedSignals
 {
 	using System;
 	using System.Windows.Forms;
-	using BraneRix.ComponentModel;
+	using Lorvitor.ApplicationModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 	/// <summary>
 	/// 合格点数插件
 	/// </summary>
-	public sealed class GoodPointsSignalPlugin : DerivedSignalPlugin
+	public sealed class GoodPointsSignalPlugin : CustomDerivedSignalPlugin
 	{
 		/// <summary>
 		/// Initializes a new instance of the GoodPointsSignalPlugin class.
@@ -99,7 +101,7 @@ namespace BraneRix.DataEngine.DerivedSignals
 		/// </summary>
 		/// <param name="workspace">Workspace to create edit control.</param>
 		/// <returns>An edit control.</returns>
-		public override Control CreateEditControl(IWorkspace workspace)
+		public override Control CreateEditControl(PowerbandDescription[] powerbands)
 		{
 			// PointsEditor is shared with the bad-points and total-points plugins, so a change to
 			// that editor affects all three.

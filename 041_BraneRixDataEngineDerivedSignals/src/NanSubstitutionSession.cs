@@ -3,7 +3,9 @@ using System.Resources;
 using System.Xml.Serialization;
 
 using BraneRix.DataEngine.DerivedSignals.Resources;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 namespace BraneRix.DataEngine.DerivedSignals
 {
@@ -12,7 +14,7 @@ namespace BraneRix.DataEngine.DerivedSignals
     /// session was built. The interpolation lists are instance fields, so one instance must not be
     /// read from two threads at once.
     /// </summary>
-    public class NanSubstitutionSession : DerivedSession
+    public class NanSubstitutionSession : CustomDerivedSession
     {
         NanSubstitutionSignal.NanSubstitutionType _type = default(NanSubstitutionSignal.NanSubstitutionType);
 
@@ -61,7 +63,7 @@ namespace BraneRix.DataEngine.DerivedSignals
                     break;
                 default:
                     // An unknown type returns the raw samples, NaNs included.
-                    result = this.Session.ReadSamples(index, length, ReadOptions.None);
+                    result = this.SourceSession.ReadSamples(index, length, ReadOptions.None);
                     break;
             }
             return result;
@@ -74,7 +76,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// <param name="options"></param>
         private double[] ReplaceValueSubstitution(long index, long length, ReadOptions options)
         {
-            double[] result = this.Session.ReadSamples(index, length, ReadOptions.None);
+            double[] result = this.SourceSession.ReadSamples(index, length, ReadOptions.None);
             if (result.Length == 0) return result;
 
             for (int i = 0; i < result.Length;i++ )
@@ -90,7 +92,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// <param name="options"></param>
         private double[] PreviousValueSustitution(long index, long length, ReadOptions options)
         {
-            double[] result = this.Session.ReadSamples(index, length,ReadOptions.None);
+            double[] result = this.SourceSession.ReadSamples(index, length,ReadOptions.None);
             if (result.Length == 0) return result;
 
             // A gap at the very start is filled from the last valid value found up to 100 samples
@@ -103,7 +105,7 @@ namespace BraneRix.DataEngine.DerivedSignals
                 prevValue=0;
 
                 // Use the previous data point as the subsitute if not NAN
-                double[] previous = this.Session.ReadSamples(index - 100, 100, ReadOptions.None);
+                double[] previous = this.SourceSession.ReadSamples(index - 100, 100, ReadOptions.None);
                 for (int i = previous.Length - 1; i >= 0; i--)
                     if (!double.IsNaN(previous[i]))
                     {
@@ -129,7 +131,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// <param name="options"></param>
         private double[] NextValueSubstitution(long index, long length, ReadOptions options)
         {
-            double[] result = this.Session.ReadSamples(index, length, ReadOptions.None);
+            double[] result = this.SourceSession.ReadSamples(index, length, ReadOptions.None);
             if (result.Length == 0) return result;
 
             // Get the last point in the range
@@ -141,7 +143,7 @@ namespace BraneRix.DataEngine.DerivedSignals
                 nextValue=0;
 
                 // Use the next data point as the subsitute
-                double[] next = this.Session.ReadSamples(index + length, 100, ReadOptions.None);
+                double[] next = this.SourceSession.ReadSamples(index + length, 100, ReadOptions.None);
                 for (int i=0; i < next.Length; i++)
                     if (!double.IsNaN(next[i]))
                     {
@@ -169,7 +171,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// <param name="options"></param>
         private double[] Interpolation(long index, long length, ReadOptions options)
         {
-            double[] result = this.Session.ReadSamples(index, length, ReadOptions.None);
+            double[] result = this.SourceSession.ReadSamples(index, length, ReadOptions.None);
             if (result.Length == 0) return result;
 
             double prevValue = result[0];
@@ -186,7 +188,7 @@ namespace BraneRix.DataEngine.DerivedSignals
 
                 // Find the previous point that is not NAN
                 long sindex = index;
-                double[] previous = this.Session.ReadSamples(index - 100, 100, ReadOptions.None);
+                double[] previous = this.SourceSession.ReadSamples(index - 100, 100, ReadOptions.None);
                 for (int i = previous.Length - 1; i >= 0; i--)
                 {
                     // sindex follows previous[i], so the first valid sample found gives the real
@@ -230,7 +232,7 @@ namespace BraneRix.DataEngine.DerivedSignals
             {
                 // A trailing gap looks for its end point in the 100 samples after the range; if
                 // none is found, its start has no matching stop entry.
-                double[] next = this.Session.ReadSamples(index + length, 100, ReadOptions.None);
+                double[] next = this.SourceSession.ReadSamples(index + length, 100, ReadOptions.None);
                 for (int i = 0; i < next.Length;i++ )
                     if (!double.IsNaN(next[i]))
                     {

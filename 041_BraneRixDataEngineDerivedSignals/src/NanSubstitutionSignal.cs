@@ -6,14 +6,17 @@ using System.Xml.Serialization;
 
 using BraneRix.DataEngine.DerivedSignals.UI;
 using BraneRix.DataEngine.DerivedSignals.Resources;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 namespace BraneRix.DataEngine.DerivedSignals
 {
     /// <summary>
     /// Nan substitution derived signal wrapper
     /// </summary>
-    public class NanSubstitutionSignal : DerivedSignal
+    public class NanSubstitutionSignal : CustomDerivedSignal
     {
         /// <summary>
         /// Specifies the substitution method
@@ -57,7 +60,8 @@ namespace BraneRix.DataEngine.DerivedSignals
         {
             // Exactly one source is required; zero sources also throws here.
             if (Sources.Length != 1) throw new ArgumentOutOfRangeException(Exceptions.TooManyInputDataSources);
-            SetSourceType(ComponentModel.SourceType.Waveform);
+            SetSourceType(SourceType.Waveform);
+            Info.Label = Label;
         }
         protected override ISession OnCreateSession(ISession session)
         {
@@ -80,14 +84,14 @@ namespace BraneRix.DataEngine.DerivedSignals
                 _substitutionValue = (double)properties[Schema.Value];
         }
         [Browsable(false)]
-        public override string Label
+        public string Label
         {
             // The label is always computed from the source and the method, so the setter ignores
             // assigned values.
             get
             {
                 if (Sources.Length > 0)
-                    return string.Format("{0} ({1})", Sources[0].Label, GetLabelExtension());
+                    return string.Format("{0} ({1})", Sources[0].Info.Label, GetLabelExtension());
                 return string.Format("{0}", Strings.NanSub);
             }
             set { }
@@ -127,14 +131,14 @@ namespace BraneRix.DataEngine.DerivedSignals
                 _type = (NanSubstitutionType)Enum.Parse(typeof(NanSubstitutionType),node[Schema.Type].InnerText);
             // Element text is converted with the Utilities helpers, so saving and loading use the
             // same number format.
-            if (node[Schema.Value] != null) _substitutionValue = Utilities.DoubleStringToValue(node[Schema.Value].InnerText);
+            if (node[Schema.Value] != null) _substitutionValue = DoubleUtils.DoubleStringToValue(node[Schema.Value].InnerText);
         }
         protected override void SaveSignalProperties(XmlWriter writer)
         {
             base.SaveSignalProperties(writer);
 
             writer.WriteElementString(Schema.Type, _type.ToString());
-            writer.WriteElementString(Schema.Value, Utilities.DoubleValueToString(_substitutionValue));
+            writer.WriteElementString(Schema.Value, DoubleUtils.DoubleValueToString(_substitutionValue));
         }
 
         #endregion

@@ -4,7 +4,10 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 
 using BraneRix.DetectorLibrary.Components;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 namespace BraneRix.DataEngine.DerivedSignals
 {

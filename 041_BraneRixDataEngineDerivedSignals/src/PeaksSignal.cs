@@ -7,7 +7,10 @@ using System.Xml.Serialization;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.DataEngine.DerivedSignals.UI;
 using BraneRix.DataEngine.DerivedSignals.Resources;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 namespace BraneRix.DataEngine.DerivedSignals
 {
@@ -34,14 +37,15 @@ namespace BraneRix.DataEngine.DerivedSignals
             // Because the label includes DisplayAs, DisplayAs must be set before Initialize to
             // show in the label.
             base.CreateLabel(Strings.PeaksName + "-" + _displayAs);
-            _name = "Peaks - Derived Signal";
+            ((ChannelTemplate)Info).Name = "Peaks - Derived Signal";
 
-            SetSourceType(ComponentModel.SourceType.Custom);
+            SetSourceType(SourceType.Custom);
 
-            return base.Initialize();
+            Info.Unit = Units; // the new model's template holds the unit
+      return base.Initialize();
         }
 
-        public override string Units
+        public string Units
         {
             get 
             {
@@ -122,7 +126,7 @@ namespace BraneRix.DataEngine.DerivedSignals
             base.LoadSignalProperties(node);
             // Threshold is converted with the Utilities helpers, so it is read back in the same
             // format it was saved in.
-            if (node["Threshold"] != null) _threshold = Utilities.DoubleStringToValue(node["Threshold"].InnerText);
+            if (node["Threshold"] != null) _threshold = DoubleUtils.DoubleStringToValue(node["Threshold"].InnerText);
             if (node["Operator"] != null)
             {
                 _operator = (ThresholdOperator)Enum.Parse(typeof(ThresholdOperator), node["Operator"].InnerText);
@@ -135,7 +139,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         protected override void SaveSignalProperties(XmlWriter writer)
         {
             base.SaveSignalProperties(writer);
-            writer.WriteElementString("Threshold", Utilities.DoubleValueToString(_threshold));
+            writer.WriteElementString("Threshold", DoubleUtils.DoubleValueToString(_threshold));
             writer.WriteElementString("Operator", _operator.ToString());
             writer.WriteElementString("DisplayAs", _displayAs.ToString());
         }

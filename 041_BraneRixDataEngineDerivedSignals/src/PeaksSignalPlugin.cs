@@ -2,12 +2,14 @@ namespace BraneRix.DataEngine.DerivedSignals
 {
 	using System;
 	using System.Windows.Forms;
-	using BraneRix.ComponentModel;
+	using Lorvitor.ApplicationModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 	/// <summary>
 	/// 峰信号插件
 	/// </summary>
-	public sealed class PeaksSignalPlugin : DerivedSignalPlugin
+	public sealed class PeaksSignalPlugin : CustomDerivedSignalPlugin
 	{
 		/// <summary>
 		/// Initializes a new instance of the PeaksSignalPlugin class.
@@ -98,7 +100,7 @@ namespace BraneRix.DataEngine.DerivedSignals
 		/// </summary>
 		/// <param name="workspace">Workspace to create edit control.</param>
 		/// <returns>An edit control.</returns>
-		public override Control CreateEditControl(IWorkspace workspace)
+		public override Control CreateEditControl(PowerbandDescription[] powerbands)
 		{
 			// Uses its own PeaksEditor rather than the shared PointsEditor.
 			return new UI.PeaksEditor();

@@ -1,4 +1,6 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 using System.Collections.Generic;
 
 namespace BraneRix.DataEngine.DerivedSignals

@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Xml;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 using BraneRix.DataEngine.DerivedSignals.Resources;
 
 namespace BraneRix.DataEngine.DerivedSignals
@@ -26,11 +28,12 @@ namespace BraneRix.DataEngine.DerivedSignals
             CreateSignalType("TotalPoints");
             CreateLabel(Strings.TotalPointsLabel);
 
-            _name = "Total Points - Derived Signal";
+            ((ChannelTemplate)Info).Name = "Total Points - Derived Signal";
 
             SetSourceType(SourceType.Spectral);
 
-            return base.Initialize();
+            Info.Unit = Units; // the new model's template holds the unit
+      return base.Initialize();
         }
 
         /// <summary>
@@ -50,7 +53,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// Gets the units for the signal.
         /// </summary>
         /// <value>The units for the signal.</value>
-        public override string Units
+        public string Units
         {
             get
             {

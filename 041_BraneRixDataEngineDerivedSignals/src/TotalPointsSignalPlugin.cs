@@ -2,12 +2,14 @@ namespace BraneRix.DataEngine.DerivedSignals
 {
 	using System;
 	using System.Windows.Forms;
-	using BraneRix.ComponentModel;
+	using Lorvitor.ApplicationModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.DerivedSignals.CustomDerivedSignals;
 
 	/// <summary>
 	/// 总点数插件
 	/// </summary>
-	public sealed class TotalPointsSignalPlugin : DerivedSignalPlugin
+	public sealed class TotalPointsSignalPlugin : CustomDerivedSignalPlugin
 	{
 		/// <summary>
 		/// Initializes a new instance of the TotalPointsSignalPlugin class.
@@ -97,7 +99,7 @@ namespace BraneRix.DataEngine.DerivedSignals
 		/// </summary>
 		/// <param name="workspace">Workspace to create edit control.</param>
 		/// <returns>An edit control.</returns>
-		public override Control CreateEditControl(IWorkspace workspace)
+		public override Control CreateEditControl(PowerbandDescription[] powerbands)
 		{
 			// PointsEditor is shared with the good-points and bad-points plugins, so a change to
 			// that editor affects all three.

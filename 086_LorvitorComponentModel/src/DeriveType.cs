@@ -14,6 +14,7 @@ namespace Lorvitor.ComponentModel
         PlugIn, DerivedSignal, DeriveYTime, MultipleInputSignal, // names 123's standard derived signals use
         // names 043's custom derived signals use, each one of the four kinds 156's derived-signal dialog lists (chosen)
         Standard = Filter, IntervalBased = PointByPoint, Frequency = Integration, Slow = Integration, PerEpoch = Integration,
-        Energy = Analysis, EpochBased = Analysis, Power = Analysis, Spectrum = Analysis
+        Energy = Analysis, EpochBased = Analysis, Power = Analysis, Spectrum = Analysis,
+        DataAcquisition = Integration, Preprocessing = Filter // names 041's signals use (the same choice)
     }
 }

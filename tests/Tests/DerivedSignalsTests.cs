@@ -69,7 +69,7 @@ namespace Tests
             var standard = found.Where(p => p.IsAutomatic).ToArray();
             Assert.Equal(StandardDerivedSignalPlugins.GetAll().Select(p => p.ID).OrderBy(i => i), standard.Select(p => p.ID).OrderBy(i => i));
             var custom = found.Except(standard).ToArray();
-            Assert.Equal(24, custom.Length);
+            Assert.Equal(29, custom.Length);   // 043's 24 and the 5 only 041 has
             Assert.All(custom, p => Assert.IsAssignableFrom<Lorvitor.ApplicationModel.ICustomDerivedSignalPlugin>(p));
         }
 
@@ -219,10 +219,24 @@ namespace Tests
         }
 
         [Fact]
-        public void The_derived_signal_dialog_lists_the_24_and_opens_the_epoch_editor_on_the_mean()
+        public void The_older_twins_point_counts_peaks_and_missing_sample_substitution()
+        {
+            // 16 s at 10 Hz with 4 missing samples in the first 4 s epoch
+            var samples = Enumerable.Range(0, 160).Select(i => i % 10 == 3 && i < 40 ? double.NaN : 1.0).ToArray();
+            var gaps = new MadeSignal(SignalType.Parse("EEG", "C3"), 10, samples);
+            Assert.Equal(new double[] { 4, 0, 0, 0 }, Custom(new BadPointsSignalPlugin(), gaps));
+            Assert.Equal(new double[] { 36, 40, 40, 40 }, Custom(new GoodPointsSignalPlugin(), gaps));
+            Assert.Equal(new double[] { 40, 40, 40, 40 }, Custom(new TotalPointsSignalPlugin(), gaps));
+            Assert.Equal(new[] { 1, 1, 1, 7.5, 1 }, Custom(new NanSubstitutionSignalPlugin(), gaps, s => ((NanSubstitutionSignal)s).SubstitutionValue = 7.5).Take(5));
+
+            Assert.Equal(new double[] { 41, 41, 41, 41 }, Custom(new PeaksSignalPlugin(), Eeg(0)));   // the sine's positive half-waves: 39 whole, and one cut at each epoch edge
+        }
+
+        [Fact]
+        public void The_derived_signal_dialog_lists_the_29_and_opens_the_epoch_editor_on_the_mean()
         {
             var plugins = new Lorvitor.DataManagementFW.CustomDerivedSignalsManager(StandardDerivedSignalPlugins.GetAll()
-                .Concat(typeof(CustomDerivedSignalPlugin).Assembly.GetExportedTypes().Where(t => t.IsSealed && typeof(CustomDerivedSignalPlugin).IsAssignableFrom(t))
+                .Concat(typeof(CustomDerivedSignalPlugin).Assembly.GetExportedTypes().Where(t => !t.IsAbstract && typeof(CustomDerivedSignalPlugin).IsAssignableFrom(t))
                 .Select(t => (IPlugin)Activator.CreateInstance(t))).ToArray());
             var settings = Answering<IAppSettings>.Make(new System.Collections.Generic.Dictionary<string, object> { ["get_Powerbands"] = PowerbandDescription.StandardBands });
             var bridge = new BraneRix.UI.Forms.Settings.CustomDerivedSignalBridge { EpochSize = TimeSpan.FromSeconds(30), InputSignals = new ISignal[] { Eeg(0) } };
@@ -235,7 +249,7 @@ namespace Tests
                 System.Windows.Forms.Application.DoEvents();
 
                 var list = All(page).OfType<System.Windows.Forms.ListView>().Single();
-                Assert.Equal(24, list.Items.Count);
+                Assert.Equal(29, list.Items.Count);
                 Assert.Equal("BraneRix.MeanSignal", bridge.Plugin.ID);
                 Assert.Single(All(page).OfType<Lorvitor.DerivedSignals.CustomDerivedSignals.UI.GeneralEpochSignalEditor>());
             }

@@ -1,7 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 using BraneRix.DataEngine.DerivedSignals.Resources;
 using BraneRix.DetectorLibrary.Components;
 using BraneRix.UI.Forms.Controls;
@@ -94,7 +97,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
         {
             // These defaults from the setters are overwritten below when the first signal is a
             // PeaksSignal and the epoch is not fixed.
-            _epochDurationCombobox.Text = Utilities.TimespanToFormatText(_epochDuration, true);
+            _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(_epochDuration, true);
             _synchronizeEpochsCheckBox.Checked = _synchronizeEpochs;
 
             // Only the first signal sets what is shown. Edits still go to all of them.
@@ -105,12 +108,12 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                 if (!_isFixedEpochDuration)
                 {
                     TimeSpan ed = ((PeaksSignal)_signals[0]).EpochDuration;
-                    _epochDurationCombobox.Text = Utilities.TimespanToFormatText(ed, true);
+                    _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(ed, true);
                     _synchronizeEpochsCheckBox.Checked = ((PeaksSignal)_signals[0]).Synchronize;
                 }
                 // The enum value is used directly as the item index. This only holds while the
                 // items added in Load follow the enum's numeric order.
-                _operatorComboBox.SelectedIndex = (int)((PeaksSignal)_signals[0]).Operator;
+                _operatorComboBox.SelectedItem = ((PeaksSignal)_signals[0]).Operator;
                 _displayAsComboBox.SelectedIndex = (int)((PeaksSignal)_signals[0]).DisplayAs;
                 _thresholdTextBox.Text = 1.ToString();
             }
@@ -118,7 +121,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             if (_inputSignals != null && _inputSignals.Length > 0)
             {
                 // The unit shown beside the threshold comes from the first input signal only.
-                _unitLabel.Text = _inputSignals[0].Units;
+                _unitLabel.Text = _inputSignals[0].Info.Unit;
             }
         }
         #endregion IDerivedSignalEditor implementation
@@ -153,7 +156,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             if (!string.IsNullOrEmpty(_epochDurationCombobox.Text))
             {
                 // An unparsable entry falls back to zero, so it lands in the invalid branch below.
-                _epochDuration = Utilities.TextToTimeSpan(_epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
+                _epochDuration = TimeSpanUtils.TextToTimeSpan(_epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
                 // Zero and negative durations are both rejected.
                 if (_epochDuration.TotalSeconds > 0)
                 {
@@ -201,7 +204,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             var text = _thresholdTextBox.Text;
             // The parse is culture-invariant, so the decimal separator does not depend on the
             // user's locale.
-            bool ok = Utilities.TryParseInvariant(text, out num);
+            bool ok = DoubleUtils.TryParseInvariant(text, out num);
             if (ok)
             {
                 if (_signals != null)
@@ -233,7 +236,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                         var ss = (PeaksSignal)s;
                         // The combo index is cast straight to the enum, so this relies on the item
                         // order set in Load.
-                        ss.Operator = (ThresholdOperator)_operatorComboBox.SelectedIndex;          
+                        ss.Operator = (ThresholdOperator)_operatorComboBox.SelectedItem;          
                     }
                 }
             }

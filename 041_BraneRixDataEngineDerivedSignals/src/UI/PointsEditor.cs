@@ -1,6 +1,10 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Lorvitor.SystemUtilities;
+using Lorvitor.DerivedSignals.CustomDerivedSignals;
 using BraneRix.DataEngine.DerivedSignals.Resources;
 
 namespace BraneRix.DataEngine.DerivedSignals.UI
@@ -38,7 +42,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             {
                 // Text that cannot be parsed falls back to zero, so the check below rejects it
                 // along with zero and negative durations.
-                this._epochDuration = Utilities.TextToTimeSpan(this._epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
+                this._epochDuration = TimeSpanUtils.TextToTimeSpan(this._epochDurationCombobox.Text, TimeSpan.FromSeconds(0));
                 if (this._epochDuration.TotalSeconds > 0)
                 {
                     this._errorProvider.Clear();
@@ -135,7 +139,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
         {
             // This shows the stored duration first; it is overwritten below when the first signal
             // carries its own epoch duration.
-            this._epochDurationCombobox.Text = Utilities.TimespanToFormatText(this._epochDuration, true);
+            this._epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(this._epochDuration, true);
             this._synchronizeEpochsCheckBox.Checked = this._synchronizeEpochs;
 
             if (this._signals != null && this._signals.Length > 0)
@@ -145,7 +149,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                 if (!this._isFixedEpochDuration && this._signals[0] is IEpochSignal)
                 {
                     TimeSpan span = ((IEpochSignal)this._signals[0]).EpochDuration;
-                    this._epochDurationCombobox.Text = Utilities.TimespanToFormatText(span, true);
+                    this._epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(span, true);
                 }
 
                 // Only the first signal is read, and its Relative flag stands for all edited

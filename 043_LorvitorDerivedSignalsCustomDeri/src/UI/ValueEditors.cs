@@ -1,4 +1,4 @@
-// Written for this build: the editors 043's moving-average and AR-spectrum plugins create, which no part holds.
+// Written for this build: the editors 043's moving-average and AR-spectrum plugins and 041's NaN-substitution plugin create, which no part holds.
 // Worked out from their signals' public settings: the moving average's window size (seconds), and the AR
 // spectrum's model order with the epoch duration of the general epoch editor (041's, built here).
 using System;
@@ -57,5 +57,27 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
         public override bool IsFixedEpochDuration { set => _epoch.IsFixedEpochDuration = value; }
         public override void Initialize() { base.Initialize(); _epoch.Initialize(); }
         public override void Apply() { base.Apply(); _epoch.Apply(); }
+    }
+}
+
+namespace BraneRix.DataEngine.DerivedSignals.UI
+{
+    /// <summary>041's NaN-substitution editor: how a missing sample is replaced, and the value for "replace by a value".</summary>
+    public class NanSubstitutionEditor : Lorvitor.DerivedSignals.CustomDerivedSignals.UI.ValueEditor<NanSubstitutionSignal>
+    {
+        private readonly ComboBox _type = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+
+        public NanSubstitutionEditor() : base("Value", -10000)
+        {
+            _type.Items.AddRange(Enum.GetValues(typeof(NanSubstitutionSignal.NanSubstitutionType)).Cast<object>().ToArray());
+            _type.SelectedIndex = 0;
+            Controls.Add(_type);
+        }
+        protected override decimal Read(NanSubstitutionSignal signal) { _type.SelectedItem = signal.SubstitutionType; return (decimal)signal.SubstitutionValue; }
+        protected override void Write(NanSubstitutionSignal signal, decimal value)
+        {
+            signal.SubstitutionType = (NanSubstitutionSignal.NanSubstitutionType)_type.SelectedItem;
+            signal.SubstitutionValue = (double)value;
+        }
     }
 }

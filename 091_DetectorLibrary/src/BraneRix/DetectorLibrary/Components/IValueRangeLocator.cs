@@ -54,6 +54,8 @@ namespace BraneRix.DetectorLibrary.Components
         /// <summary>
         /// An "A &lt;= B". type test.
         /// </summary>
-        LessOrEqual
+        LessOrEqual,
+
+        GreaterThan = Greater, GreaterThanOrEqual = GreaterOrEqual, LessThan = Less, LessThanOrEqual = LessOrEqual // names 041's peaks editor uses
     }
 }
