@@ -31,8 +31,8 @@ namespace Tests
 
         private sealed class MadeSignal : Signal
         {
-            public MadeSignal(SignalType type, double rate, double[] samples, string unit = "")
-                : base(new ChannelTemplate { Label = type.ToString(), Type = type, SamplingRate = rate, Unit = unit, Scale = 1 })
+            public MadeSignal(SignalType type, double rate, double[] samples, string unit = "", string name = null)
+                : base(new ChannelTemplate { Label = type.ToString(), Name = name ?? type.ToString(), Type = type, SamplingRate = rate, Unit = unit, Scale = 1 })
             {
                 Sessions.Add(new MadeSession(samples, rate));
             }
@@ -80,6 +80,84 @@ namespace Tests
             var chest = new MadeSignal(SignalType.Parse("Chest", "Belt"), 10, new double[] { 10, 20, 30, 40, 50, 60 });
 
             Assert.Equal(new double[] { 11, 22, 33, 44, 55 }, Derive(new RipBeltSumSignalPlugin(), abdomen, chest));
+        }
+
+        static double[] Breathing(double rate, double amplitude, double offset = 0) =>
+            Enumerable.Range(0, (int)(rate * 60)).Select(i => offset + amplitude * Math.Sin(2 * Math.PI * 0.25 * i / rate)).ToArray();   // 15 breaths a minute for 60 s
+
+        static int Crossings(double[] values) => values.Zip(values.Skip(1), (a, b) => a < 0 != b < 0 ? 1 : 0).Sum();
+
+        [Fact]
+        public void The_belt_signals_follow_the_raw_inductance_at_their_rates()
+        {
+            foreach (var (raw, plugins) in new[]
+            {
+                (SignalTypes.ThoraxBeltRaw, new IDerivedSignalPlugin[] { new ThoraxAcSignalPlugin(), new ThoraxFastSignalPlugin(), new ThoraxDcSignalPlugin(), new ThoraxInductanceFastSignalPlugin() }),
+                (SignalTypes.AbdomenBeltRaw, new IDerivedSignalPlugin[] { new AbdomenAcSignalPlugin(), new AbdomenFastSignalPlugin(), new AbdomenDcSignalPlugin(), new AbdomenInductanceFastSignalPlugin() }),
+            })
+            {
+                var belt = new MadeSignal(raw, 200, Breathing(200, 1e-8, 2e-6));
+                var ac = Derive(plugins[0], belt);
+                var fast = Derive(plugins[1], belt);
+                Assert.Equal(60 * 25, ac.Length);                     // a quarter of a second's 8 samples each
+                Assert.Equal(60 * 200, fast.Length);
+                Assert.InRange(Crossings(ac.Skip(100).ToArray()), 26, 28);     // movement: around zero, twice a breath
+                Assert.InRange(Crossings(fast.Skip(800).ToArray()), 26, 28);
+                foreach (var dc in new[] { Derive(plugins[2], belt), Derive(plugins[3], belt) })
+                    Assert.All(dc, v => Assert.True(v > 0));               // inductance: a level that never crosses zero
+            }
+        }
+
+        [Fact]
+        public void Pressure_derivations_split_level_and_swing_and_take_the_set_pressure()
+        {
+            var raw = new MadeSignal(SignalTypes.RawPressure, 100, Breathing(100, 1, 1));
+            Assert.Equal(Breathing(100, 1, 1), Derive(new PressureDcSignalPlugin(), raw));
+            var ac = Derive(new PressureAcSignalPlugin(), raw);
+            Assert.InRange(ac.Skip(1000).Average(), -0.05, 0.05);
+            Assert.Equal(new double[] { 8, 8, 8 }, Derive(new SetPressureSignalPlugin(), new MadeSignal(SignalTypes.MaskPressure, 10, Enumerable.Repeat(8.0, 600).ToArray())).Take(3));
+
+            var flattening = Derive(new FlatteningSignalPlugin(), new MadeSignal(SignalType.Parse("Resp.Pressure", "Tracheal"), 25, Breathing(25, 1)));
+            Assert.All(flattening, v => Assert.InRange(v, 0, 1));
+            var flow = Derive(new PressureFlowSignalPlugin(), new MadeSignal(SignalType.Parse("Resp.Pressure"), 25, Breathing(25, 1), "", "Pressure"));
+            Assert.InRange(Crossings(flow.Skip(100).ToArray()), 26, 28);
+        }
+
+        [Fact]
+        public void Units_angles_and_differences_of_made_channels()
+        {
+            Assert.Equal(9999.18, Math.Round(Derive(new TcO2PascalSignalPlugin(), new MadeSignal(SignalTypes.TcO2, 1, Enumerable.Repeat(75.0, 60).ToArray(), "mmHg"))[0], 2));
+            Assert.Equal(5332.89, Math.Round(Derive(new TcCO2PascalSignalPlugin(), new MadeSignal(SignalTypes.TcCO2, 1, Enumerable.Repeat(40.0, 60).ToArray(), "mmHg"))[0], 2));
+            Assert.False(((ISignalsProvider)new TcO2PascalSignalPlugin().CreateSignal()).SetSignals(new Signals(new ISignal[] { new MadeSignal(SignalTypes.TcO2, 1, new double[60], "kPa") })));
+
+            var x = new MadeSignal(SignalType.Parse("Acceleration.3", "X"), 10, new double[600]);
+            var y = new MadeSignal(SignalType.Parse("Acceleration.3", "Y"), 10, Enumerable.Repeat(1.0, 600).ToArray());
+            Assert.All(Derive(new GravityPositionSignalPlugin(), x, y), v => Assert.Equal(180, v, 6));
+            var still = new ISignal[] { new MadeSignal(SignalType.Parse("Accel", "X"), 10, new double[600]), new MadeSignal(SignalType.Parse("Accel", "Y"), 10, new double[600]),
+                new MadeSignal(SignalType.Parse("Accel", "Z"), 10, Enumerable.Repeat(1.0, 600).ToArray()) };
+            Assert.All(Derive(new GravityActivitySignalPlugin(), still), v => Assert.Equal(0, v, 6));
+
+            var e1 = new MadeSignal(SignalTypes.EOG_E1, 100, Enumerable.Repeat(3.0, 600).ToArray());
+            var e3 = new MadeSignal(SignalTypes.EOG_E3, 100, Enumerable.Repeat(1.0, 600).ToArray());
+            Assert.All(Derive(new EmgTemporalisLeftSignalPlugin(), e1, e3), v => Assert.Equal(2, v, 6));
+            var pleth = new MadeSignal(SignalTypes.Pleth, 100, Enumerable.Range(0, 6000).Select(i => Math.Sin(2 * Math.PI * i / 100.0)).ToArray());
+            Assert.All(Derive(new PWASignalPlugin(), pleth).Skip(300), v => Assert.Equal(2, v, 2));   // pulse amplitude: peak to trough
+        }
+
+        [Fact]
+        public void The_RIP_rate_phase_and_calibrated_belts()
+        {
+            Assert.All(Derive(new RespRateSignalPlugin(), new MadeSignal(SignalTypes.RIPSum, 25, Breathing(25, 1))), v => Assert.Equal(15, v, 6));
+            var abdomen = new MadeSignal(SignalType.Parse("AbdomenCal"), 25, Breathing(25, 1));
+            Assert.All(Derive(new RipBeltPhaseSignalPlugin(), abdomen, new MadeSignal(SignalType.Parse("ThoraxCal"), 25, Breathing(25, -1))), v => Assert.Equal(180, v, 6));
+            Assert.All(Derive(new RipBeltPhaseSignalPlugin(), abdomen, new MadeSignal(SignalType.Parse("ThoraxCal"), 25, Breathing(25, 2))), v => Assert.Equal(0, v, 6));
+
+            var ramp = Enumerable.Range(0, 100).Select(i => 0.5 * i).ToArray();
+            var belt = new MadeSignal(SignalType.Parse("Abdomen", "Belt"), 10, ramp);
+            Assert.Equal(new[] { 1, 1.5, 2 }, Derive(new RipSumCalibratedSignalPlugin(), belt, new MadeSignal(SignalTypes.AbdomenCal, 10, Enumerable.Repeat(1.0, 100).ToArray())).Take(3));
+            Assert.All(Derive(new RipFlowCalibratedSignalPlugin(), new MadeSignal(SignalTypes.RIPSumCal, 10, ramp)).Skip(20).Take(50), v => Assert.Equal(5, v, 2));   // low-passed at 2 Hz first: away from the edges
+            Assert.Equal(new[] { 0, 1, 2.0 }, Derive(new RipAbdomenCalibratedSignalPlugin(), new MadeSignal(SignalTypes.K, 10, Enumerable.Repeat(2.0, 100).ToArray()),
+                new MadeSignal(SignalType.Parse("ThoraxCal"), 10, ramp)).Take(3));
         }
 
         [Fact]
