@@ -121,6 +121,12 @@ namespace Tests
             Assert.All(flattening, v => Assert.InRange(v, 0, 1));
             var flow = Derive(new PressureFlowSignalPlugin(), new MadeSignal(SignalType.Parse("Resp.Pressure"), 25, Breathing(25, 1), "", "Pressure"));
             Assert.InRange(Crossings(flow.Skip(100).ToArray()), 26, 28);
+
+            // snore: the raw pressure's fast vibration (30 Hz) passes the 5 Hz high-pass, its level does not
+            var vibration = Enumerable.Range(0, 6000).Select(i => 5 + Math.Sin(2 * Math.PI * 30 * i / 100.0)).ToArray();
+            var snore = Derive(new PressureSnoreSignalPlugin(), new MadeSignal(SignalType.Parse("PressurePlugIn", "RawPressureLeft"), 100, vibration, "", "OneChannelIPAPFilterPlugInName"));
+            Assert.InRange(snore.Skip(1000).Take(4000).Max(), 0.95, 1.05);
+            Assert.InRange(snore.Skip(1000).Take(4000).Average(), -0.05, 0.05);
         }
 
         [Fact]
