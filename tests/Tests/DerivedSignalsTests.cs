@@ -142,6 +142,10 @@ namespace Tests
             var still = new ISignal[] { new MadeSignal(SignalType.Parse("Accel", "X"), 10, new double[600]), new MadeSignal(SignalType.Parse("Accel", "Y"), 10, new double[600]),
                 new MadeSignal(SignalType.Parse("Accel", "Z"), 10, Enumerable.Repeat(1.0, 600).ToArray()) };
             Assert.All(Derive(new GravityActivitySignalPlugin(), still), v => Assert.Equal(0, v, 6));
+            Assert.All(Derive(new GravityElevationSignalPlugin(), still), v => Assert.Equal(1, v, 6));       // the Z axis
+            var moving = new ISignal[] { new MadeSignal(SignalType.Parse("Accel", "X"), 10, new double[] { 3, 6, 6 }), new MadeSignal(SignalType.Parse("Accel", "Y"), 10, new double[] { 4, 8, 8 }),
+                new MadeSignal(SignalType.Parse("Accel", "Z"), 10, new double[3]) };
+            Assert.Equal(new double[] { 50, 0 }, Derive(new GravityActivitySignalPlugin(), moving));       // 10 x the change of |(x, y)|
 
             var e1 = new MadeSignal(SignalTypes.EOG_E1, 100, Enumerable.Repeat(3.0, 600).ToArray());
             var e3 = new MadeSignal(SignalTypes.EOG_E3, 100, Enumerable.Repeat(1.0, 600).ToArray());
@@ -162,6 +166,11 @@ namespace Tests
             var belt = new MadeSignal(SignalType.Parse("Abdomen", "Belt"), 10, ramp);
             Assert.Equal(new[] { 1, 1.5, 2 }, Derive(new RipSumCalibratedSignalPlugin(), belt, new MadeSignal(SignalTypes.AbdomenCal, 10, Enumerable.Repeat(1.0, 100).ToArray())).Take(3));
             Assert.All(Derive(new RipFlowCalibratedSignalPlugin(), new MadeSignal(SignalTypes.RIPSumCal, 10, ramp)).Skip(20).Take(50), v => Assert.Equal(5, v, 2));   // low-passed at 2 Hz first: away from the edges
+            // RIP flow: the weighted (0.7 / 0.3) belt derivative, scaled by the K target: 2 x (0.7 x 1 + 0.3 x 2) per second
+            var flow = Derive(new RipBeltFlowSignalPlugin(), new MadeSignal(SignalType.Parse("Abdomen", "Belt"), 25, Enumerable.Range(0, 1500).Select(i => i / 25.0).ToArray()),
+                new MadeSignal(SignalType.Parse("Chest", "Belt"), 25, Enumerable.Range(0, 1500).Select(i => 2 * i / 25.0).ToArray()),
+                new MadeSignal(SignalType.Parse("RIPSum", "Target"), 1, Enumerable.Repeat(2.0, 60).ToArray()));
+            Assert.All(flow.Skip(200).Take(1000), v => Assert.Equal(2.6, v, 2));
             Assert.Equal(new[] { 0, 1, 2.0 }, Derive(new RipAbdomenCalibratedSignalPlugin(), new MadeSignal(SignalTypes.K, 10, Enumerable.Repeat(2.0, 100).ToArray()),
                 new MadeSignal(SignalType.Parse("ThoraxCal"), 10, ramp)).Take(3));
         }
@@ -336,6 +345,19 @@ namespace Tests
                 Assert.Equal(29, list.Items.Count);
                 Assert.Equal("BraneRix.MeanSignal", bridge.Plugin.ID);
                 Assert.Single(All(page).OfType<Lorvitor.DerivedSignals.CustomDerivedSignals.UI.GeneralEpochSignalEditor>());
+                // every plugin's editor control opens on the page (its resources load), shows and applies its signal's settings
+                foreach (var plugin in plugins.CustomDerivedSignals)
+                    using (var editor = plugin.CreateEditControl(PowerbandDescription.StandardBands))
+                    {
+                        var edit = Assert.IsAssignableFrom<Lorvitor.ApplicationModel.IDerivedSignalEditor>(editor);
+                        edit.DerivedSignals = new[] { plugin.CreateSignal() };
+                        edit.InputSignals = new ISignal[] { Eeg(0) };
+                        edit.EpochDuration = TimeSpan.FromSeconds(30);
+                        form.Controls.Add(editor);
+                        System.Windows.Forms.Application.DoEvents();
+                        edit.Initialize();
+                        edit.Apply();
+                    }
             }
         }
 
