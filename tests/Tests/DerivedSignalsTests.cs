@@ -171,6 +171,10 @@ namespace Tests
                 new MadeSignal(SignalType.Parse("Chest", "Belt"), 25, Enumerable.Range(0, 1500).Select(i => 2 * i / 25.0).ToArray()),
                 new MadeSignal(SignalType.Parse("RIPSum", "Target"), 1, Enumerable.Repeat(2.0, 60).ToArray()));
             Assert.All(flow.Skip(200).Take(1000), v => Assert.Equal(2.6, v, 2));
+            // K: the thorax-to-abdomen gain at which belts moving against each other cancel (here thorax = -2 x abdomen)
+            var k = Derive(new RipKSignalPlugin(), new MadeSignal(SignalTypes.ThoraxBeltAC, 25, Enumerable.Range(0, 25 * 180).Select(i => -2 * Math.Sin(2 * Math.PI * 0.25 * i / 25)).ToArray()),
+                new MadeSignal(SignalTypes.AbdomenBeltAC, 25, Enumerable.Range(0, 25 * 180).Select(i => Math.Sin(2 * Math.PI * 0.25 * i / 25)).ToArray()));
+            Assert.InRange(k.Last(), 1.9, 2.1);
             Assert.Equal(new[] { 0, 1, 2.0 }, Derive(new RipAbdomenCalibratedSignalPlugin(), new MadeSignal(SignalTypes.K, 10, Enumerable.Repeat(2.0, 100).ToArray()),
                 new MadeSignal(SignalType.Parse("ThoraxCal"), 10, ramp)).Take(3));
         }
