@@ -371,7 +371,8 @@ namespace Lorvitor.ComponentModel
 			{ SignalTypes.EKG, SignalTypes.EKGLegacy },
 			{ SignalTypes.EKGLegacy, SignalTypes.EKG }
 		};
-			// Names 123's standard derived signals use (no part gives their values; chosen after the types above).
+
+		// Names 123's standard derived signals use (no part gives their values; chosen after the types above).
 		public const string GroupPressure = "Resp.Pressure";
 		public const string GroupEmg = "EMG.Temporalis";
 		public const string GroupSummary = "Resp.Flattening";

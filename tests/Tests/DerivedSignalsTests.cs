@@ -354,13 +354,17 @@ namespace Tests
                     using (var editor = plugin.CreateEditControl(PowerbandDescription.StandardBands))
                     {
                         var edit = Assert.IsAssignableFrom<Lorvitor.ApplicationModel.IDerivedSignalEditor>(editor);
-                        edit.DerivedSignals = new[] { plugin.CreateSignal() };
+                        var signal = plugin.CreateSignal();
+                        if (signal is PeriodogramSignal periodogram) periodogram.SignalWindow = BraneRix.SignalProcessing.Windowing.WindowType.Welch;
+                        edit.DerivedSignals = new[] { signal };
                         edit.InputSignals = new ISignal[] { Eeg(0) };
                         edit.EpochDuration = TimeSpan.FromSeconds(30);
                         form.Controls.Add(editor);
                         System.Windows.Forms.Application.DoEvents();
                         edit.Initialize();
                         edit.Apply();
+                        if (signal is PeriodogramSignal shown)   // the list's window is the signal's own, both ways
+                            Assert.Equal(BraneRix.SignalProcessing.Windowing.WindowType.Welch, shown.SignalWindow);
                     }
             }
         }

@@ -111,8 +111,6 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                     _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(ed, true);
                     _synchronizeEpochsCheckBox.Checked = ((PeaksSignal)_signals[0]).Synchronize;
                 }
-                // The enum value is used directly as the item index. This only holds while the
-                // items added in Load follow the enum's numeric order.
                 _operatorComboBox.SelectedItem = ((PeaksSignal)_signals[0]).Operator;
                 _displayAsComboBox.SelectedIndex = (int)((PeaksSignal)_signals[0]).DisplayAs;
                 _thresholdTextBox.Text = 1.ToString();
@@ -134,8 +132,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             _epochDurationCombobox.Enabled = !_isFixedEpochDuration;
             _synchronizeEpochsCheckBox.Enabled = !_isFixedEpochDuration;
 
-            // The order here must match the ThresholdOperator values, because the index is cast to
-            // and from the enum.
+            // The items are ThresholdOperator values: the selected item is the operator.
             _operatorComboBox.Items.Add(ThresholdOperator.GreaterThanOrEqual);
             _operatorComboBox.Items.Add(ThresholdOperator.GreaterThan); 
             _operatorComboBox.Items.Add(ThresholdOperator.LessThanOrEqual);
@@ -234,8 +231,6 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                     if (s is PeaksSignal)
                     {
                         var ss = (PeaksSignal)s;
-                        // The combo index is cast straight to the enum, so this relies on the item
-                        // order set in Load.
                         ss.Operator = (ThresholdOperator)_operatorComboBox.SelectedItem;          
                     }
                 }

@@ -210,11 +210,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 				_denumeratorHighTextBox.Text = powerrSignal.DenumeratorHigh.ToString();
 				_denumeratorComboBox.Text = powerrSignal.DenumeratorName;
 
-				// The window list is filled in enum order on Load (Rectangular, Hanning, Hamming,
-				// Triangular, Blackman, FlatTop), so the combo index is cast straight to and from
-				// WindowType; adding or reordering items here or in the enum breaks that mapping
-				// both ways.
-				_spectralWindowComboBox.SelectedIndex = (int)powerrSignal.SignalWindow;
+				// The window list (filled on Load) holds WindowType values: the selected item is the window.
+				_spectralWindowComboBox.SelectedItem = powerrSignal.SignalWindow;
 
 			}
 		}
@@ -226,7 +223,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 			if (_signals != null && _signals.Length > 0 )
 				foreach (ISignal s in _signals)
 					if (s is PowerRatioSignal)
-						((PowerRatioSignal)s).SignalWindow = (BraneRix.SignalProcessing.Windowing.WindowType)_spectralWindowComboBox.SelectedIndex;
+						((PowerRatioSignal)s).SignalWindow = (BraneRix.SignalProcessing.Windowing.WindowType)_spectralWindowComboBox.SelectedItem;
 
 		}
 

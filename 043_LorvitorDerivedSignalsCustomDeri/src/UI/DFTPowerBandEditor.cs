@@ -251,9 +251,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             _highTextBox.Text = first.High.ToString();
             // Setting Text shows the stored name even when it matches no predefined band.
             _bandNameComboBox.Text = first.PowerbandName;
-            // The index is cast to WindowType here and cast back in the SelectedIndexChanged
-            // handler, so the items added in Load must stay in WindowType's numeric order.
-            _spectralWindowComboBox.SelectedIndex = (int)first.SignalWindow;
+            // The items are WindowType values: the selection is the window itself, in any order.
+            _spectralWindowComboBox.SelectedItem = first.SignalWindow;
             _relativeCheckBox.Checked = first.Relative;
         }
 
@@ -270,7 +269,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
                 {
                     // Also raised by the SelectedIndex assignment in Initialize, which writes the
                     // same window back to the signals.
-                    powerbandSignal.SignalWindow = (WindowType)_spectralWindowComboBox.SelectedIndex;
+                    powerbandSignal.SignalWindow = (WindowType)_spectralWindowComboBox.SelectedItem;
                 }
             }
         }

@@ -112,7 +112,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             _tapsTextBox.Text = ((FIRFilterCustomDerivedSignal)_derivedSignals[0]).FilterSize.ToString();
             // The combo index is used directly as the WindowType value, so the item order in Load
             // must follow the enum's numeric order.
-            _signalWindowComboBox.SelectedIndex = (int)((FIRFilterCustomDerivedSignal)_derivedSignals[0]).SignalWindow;
+            _signalWindowComboBox.SelectedItem = ((FIRFilterCustomDerivedSignal)_derivedSignals[0]).SignalWindow;
             // Shows the accepted range from 0 to Nyquist; at 500 Hz sampling this reads "0-250
             // Hz".
             _freqRangeLabel.Text = string.Format("{0:G5}-{1:G5} {2}", 0, _samplingRate / 2, Strings.Hz);
@@ -333,7 +333,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             foreach (ISignal ds in _derivedSignals)
             {
                 if (ds is FIRFilterCustomDerivedSignal)
-                    ((FIRFilterCustomDerivedSignal) ds).SignalWindow = (WindowType) _signalWindowComboBox.SelectedIndex;
+                    ((FIRFilterCustomDerivedSignal) ds).SignalWindow = (WindowType)_signalWindowComboBox.SelectedItem;
             }
         }
 

@@ -23,8 +23,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 
         private void DFTPowerBandEditor_Load(object sender, EventArgs e)
         {
-            // The selected index is cast straight to WindowType, so these items must be added in
-            // the order of the enum's numeric values.
+            // The items are WindowType values: the selected item is the window, whatever their order.
             _spectralWindowComboBox.Items.Add(WindowType.Rectangle);
             _spectralWindowComboBox.Items.Add(WindowType.Hamming);
             _spectralWindowComboBox.Items.Add(WindowType.Hanning);
@@ -165,7 +164,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             // Overlap is stored as a fraction and shown as a percentage, e.g. 0.25 shows as 25.
             _overlapTextBox.Text = (100 * periodogramDerivedSignal.Overlap).ToString();
             _fftOrderTextBox.Text = periodogramDerivedSignal.FFTOrder.ToString();
-            _spectralWindowComboBox.SelectedIndex = (int)periodogramDerivedSignal.SignalWindow;
+            _spectralWindowComboBox.SelectedItem = periodogramDerivedSignal.SignalWindow;
             UpdateFFTOrderLabel(periodogramDerivedSignal.FFTOrder);
         }
         #endregion
@@ -179,7 +178,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 				if (signal is PeriodogramSignal)
 				{
 					PeriodogramSignal periodogramSignal = signal as PeriodogramSignal;
-					periodogramSignal.SignalWindow = (WindowType)_spectralWindowComboBox.SelectedIndex;
+					periodogramSignal.SignalWindow = (WindowType)_spectralWindowComboBox.SelectedItem;
 				}
 			}
         }
