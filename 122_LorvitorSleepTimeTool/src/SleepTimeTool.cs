@@ -64,12 +64,12 @@ namespace Lorvitor.SleepTimeTool
 
 		public bool IsEpochWake( Period epoch )
 		{
-			var position = m_scoring.Find( epoch, Period.Relation.None, FullTypes.Position.Upright );
+			var position = m_scoring.Find( epoch, Period.Relation.Overlaps, FullTypes.Position.Upright );
 			// An epoch with no upright markers counts as sleep.
 			if ( position == null || position.IsEmpty ) return false;
 			// Durations are summed as milliseconds; the comparison is strict, so exactly half an
 			// epoch upright counts as sleep.
-			return TimeSpan.FromMilliseconds( position.ToMarkers().Sum( m => m.Duration ) ) > m_cutoff;
+			return TimeSpan.FromMilliseconds( position.ToMarkers().Sum( m => m.Period.Duration.TotalMilliseconds ) ) > m_cutoff;
 		}
 
 		#endregion
@@ -79,7 +79,7 @@ namespace Lorvitor.SleepTimeTool
 		private void RemoveMarkersInStudy()
 		{
 			// Remove all the sleep markers currently existing.
-			foreach ( var marker in m_scoring.Find( Period.Any, Period.Relation.None, FullTypes.Sleep.AllSleep | Standing() | Sit() ).ToMarkers() ) {
+			foreach ( var marker in m_scoring.Find( Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllSleep | Standing() | Sit() ).ToMarkers() ) {
 				m_scoring.Remove( marker );
 			}
 		}

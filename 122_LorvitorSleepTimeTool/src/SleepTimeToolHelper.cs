@@ -38,7 +38,7 @@ namespace Lorvitor.SleepTimeTool
 				var epoch = new Period( fromDate, epochTimeSpan );
 
 				// See if the current epoch intersects the start of the period
-				if ( epoch.IsRelatedTo( period, Period.Relation.Intersect ) ) {
+				if ( epoch.IsRelatedTo( period, Period.Relation.Overlaps ) ) {
 					result.Add( epoch );
 				}
 
@@ -56,7 +56,7 @@ namespace Lorvitor.SleepTimeTool
 
 				// The last epoch may extend past the period end and is kept only if it overlaps
 				// it.
-				if ( toDate.IsRelatedTo( period, Period.Relation.Intersect ) ) {
+				if ( toDate.IsRelatedTo( period, Period.Relation.Overlaps ) ) {
 					result.Add( toDate );
 				}
 			}

@@ -26,7 +26,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
         {
             // The plugin is optional; when it is absent the task reports error 641 and does
             // nothing.
-            IToolPlugin sleepPlugin = context.Application.Plugins.Find("Lorvitor.SleepTimeToolPlugin") as IToolPlugin;
+            IToolPlugin sleepPlugin = context.Application.Plugins.Find("8a2af449-5de2-43d1-822f-9042dddf9e03") as IToolPlugin;
             if (sleepPlugin == null)
             {
                 context.WriteError(641, "Total sleep time is not supported on this version", "");

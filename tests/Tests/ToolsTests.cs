@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using BraneRix.DataEngine;
+using BraneRix.UI.Core;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler;
+using Xunit;
+
+namespace Tests
+{
+    // The tool plugins (122 sleep-time tool, 105 arousal tool, 077 spectrum export, 150/104 settings import/export) run
+    // on the program's own Workspace (155) over a recording written by its own writer (111).
+    public class ToolsTests
+    {
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        internal static Workspace Open(double seconds, double rate = 10, Func<int, double> sample = null)
+        {
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", rate,
+                Enumerable.Range(0, (int)(seconds * rate)).Select(sample ?? (i => 0.5 * (i % 20))).ToArray());
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new Workspace(false, new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            return workspace;
+        }
+
+        [Fact]
+        public void The_programs_loader_lists_the_tool_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin) })
+            {
+                var dll = new Uri(type.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            }
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins(PluginType.Tool, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "SleepTimePlugin" }, found);
+        }
+
+        [Fact]
+        public void Sleep_time_tool_scores_epochs_mostly_upright_as_wake_and_the_rest_as_sleep()
+        {
+            var workspace = Open(120);
+            var scoring = workspace.Recording.Scorings.Active;
+            scoring.Add(new Marker(new Period(Start, TimeSpan.FromSeconds(20)), FullTypes.Position.Upright));             // epoch 0: 20 s upright
+            scoring.Add(new Marker(new Period(Start.AddSeconds(30), TimeSpan.FromSeconds(15)), FullTypes.Position.Upright)); // epoch 1: exactly half
+            scoring.Add(new Marker(new Period(Start.AddSeconds(60), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));       // old scoring, replaced
+
+            // as /lorvitor … /sleeptool runs it: the task finds the plugin among the application's plugins by its ID
+            var application = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_Plugins"
+                ? new AppPlugins(new IPlugin[] { new Lorvitor.SleepTimeTool.SleepTimePlugin() }) : null);
+            var context = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.ILorvitorCommandContext>(m => m.Name == "get_Application" ? application : m.Name == "get_Workspace" ? (object)workspace : null);
+            Assert.True(new LorvitorSleepTimeToolTask().ExecuteWithOutput(context).Result);
+
+            var stages = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllSleep | FullTypes.Sleep.SleepType | FullTypes.Sleep.Wake)
+                .ToMarkers().OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
+            Assert.Equal(new[] { "0:sleep-wake", "30:sleep-sleep", "60:sleep-sleep", "90:sleep-sleep" }, stages);
+            workspace.Close().Wait();
+        }
+    }
+}
