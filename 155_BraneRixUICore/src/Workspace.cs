@@ -685,6 +685,22 @@ namespace BraneRix.UI.Core
         public ITaskWindows TaskWindows { get; }
         public PeriodsManager Periods { get; }
         public StatisticsManager Statistics { get; }
+        // The arousal rules of the loaded recording (105's arousal tool reads them): one manager per recording, none without one.
+        private Associations.Engine.AssociationRuleManager _arousalManager;
+        private IRecording _arousalRecording;
+        public Associations.Engine.AssociationRuleManager ArousalManager
+        {
+            get
+            {
+                if (Recording != null && Recording != _arousalRecording)
+                {
+                    _arousalManager?.Dispose();
+                    _arousalManager = new Associations.Engine.AssociationRuleManager(Statistics.Active.Unfiltered, Recording.Scorings);
+                    _arousalRecording = Recording;
+                }
+                return Recording == null ? null : _arousalManager;
+            }
+        }
         public bool RaiseClose { get; set; } = true;
         public bool HasBeenArchived { get; set; }
         public bool RecordingOpenedFromFileSystem { get; set; }

@@ -33,14 +33,14 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin) })
+            foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin), typeof(Lorvitor.Framework.Associations.Arousals.ArousalToolPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.Tool, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "SleepTimePlugin" }, found);
+            Assert.Equal(new[] { "ArousalToolPlugin", "SleepTimePlugin" }, found);
         }
 
         [Fact]
@@ -61,6 +61,26 @@ namespace Tests
             var stages = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllSleep | FullTypes.Sleep.SleepType | FullTypes.Sleep.Wake)
                 .ToMarkers().OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
             Assert.Equal(new[] { "0:sleep-wake", "30:sleep-sleep", "60:sleep-sleep", "90:sleep-sleep" }, stages);
+            workspace.Close().Wait();
+        }
+    
+
+        [Fact]
+        public void Arousal_tools_rules_relabel_an_arousal_after_an_apnea_in_the_workspaces_scoring()
+        {
+            var workspace = Open(300);
+            var scoring = workspace.Recording.Scorings.Active;
+            scoring.Add(new Marker(new Period(Start.AddSeconds(100), TimeSpan.FromSeconds(20)), FullTypes.Apnea.Obstructive));
+            scoring.Add(new Marker(new Period(Start.AddSeconds(123), TimeSpan.FromSeconds(5)), FullTypes.Arousal.Default));
+            scoring.Add(new Marker(new Period(Start.AddSeconds(200), TimeSpan.FromSeconds(5)), FullTypes.Arousal.Default));
+
+            // the manager the tool's wizard runs (its results page calls RunBatchProcess)
+            var results = workspace.ArousalManager.RunBatchProcess();
+
+            Assert.Contains(results, r => r.Changes == 1);
+            var arousals = scoring.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers()
+                .Where(m => m.Key.Type.ToString().StartsWith("arousal")).OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
+            Assert.Equal(new[] { "123:" + FullTypes.Arousal.Respiratory, "200:" + FullTypes.Arousal.Spontaneous }, arousals);
             workspace.Close().Wait();
         }
     }

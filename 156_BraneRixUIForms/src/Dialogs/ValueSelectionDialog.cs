@@ -33,7 +33,7 @@ namespace BraneRix.UI.Forms.Dialogs
         }
 
         /// <summary>The box starts with the current value; text that the validator refuses leaves the value unchanged.</summary>
-        internal void Initialize(ValueSelection vm, string title, string selection)
+        public void Initialize(ValueSelection vm, string title, string selection)
         {
             _vm = vm;
             Text = title;

@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.CommonStrings;
+using ValueSelection = BraneRix.ComponentModel.ViewModels.ValueSelection;
 
 namespace Lorvitor.Framework.Associations.Arousals
 {
@@ -111,7 +112,7 @@ namespace Lorvitor.Framework.Associations.Arousals
             // The text from Tag is validated as a positive float and converted to a float.
             var selection = new ValueSelection((string) label2.Tag, Validators.PositiveFloat, Converters.Float);
             ShowValueSelection(Rule.GetRuleSettings().UID, selection, Strings.SelectDuration,
-                Strings.DurationInSeconds, MethodArgument.ArgType.Float);
+                Strings.DurationInSeconds, MethodArgument.ArgType.PositiveValue);
         }
 
         private void ShowValueSelection(string id, ValueSelection selection, string title, string description,
