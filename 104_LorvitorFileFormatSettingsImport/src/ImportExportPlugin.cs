@@ -45,7 +45,7 @@ namespace Lorvitor.FileFormatSettingsImportExportPlugin
 
                 foreach (IMappingCategory category in application.Mappings.Categories)
                 {
-                    rootNode.AddChild(category.ID, category.ID);
+                    rootNode.AddChild(category.ID, category.ID, false);
                 }
 
                 return rootNode;
@@ -76,7 +76,7 @@ namespace Lorvitor.FileFormatSettingsImportExportPlugin
                 // its mappings.
                 foreach (string category in MappingsLocalSettingsProvider.GetMappingsFromExternal(importDatabase).Select(item => item.Category).Distinct())
                 {
-                    rootNode.AddChild(category, category);
+                    rootNode.AddChild(category, category, false);
                 }
 
                 return rootNode;
@@ -98,15 +98,14 @@ namespace Lorvitor.FileFormatSettingsImportExportPlugin
                 // Export walks every child node without checking Checked, unlike Import.
                 nodes.Children.ForEach(category =>
                 {
-                    IMappingCategory mappingCategory = application.Mappings.GetCategory(category.ID);
+                    IMappingCategory mappingCategory = application.Mappings.FindCategory(category.ID);
 
                     // Each exported category is preceded by a header item with empty fields that
-                    // carries only the category ID and display name, so the store keeps categories
-                    // that have no mappings.
+                    // carries only the category ID, so the store keeps categories that have no mappings.
                     result.Add(
-                        new MappingItem(string.Empty, string.Empty, string.Empty, string.Empty, mappingCategory.ID, mappingCategory.DisplayName, true, false));
+                        new MappingItem { SourceType = string.Empty, Label = string.Empty, DestinationType = string.Empty, Location = string.Empty, Category = mappingCategory.ID });
 
-                    result.AddRange(mappingCategory.ToList());
+                    result.AddRange(mappingCategory.Mappings);
                 });
 
                 MappingsLocalSettingsProvider.SaveMappingsToExternal(exportDatabase, result);
@@ -136,7 +135,7 @@ namespace Lorvitor.FileFormatSettingsImportExportPlugin
                     // AddCategory returns.
                     IMappingCategory mappingCategory = mappings.AddCategory(category.ID);
 
-                    loadedItems.Where(i => i.Category == category.ID).ToList().ForEach(i => mappingCategory.Add(i));
+                    loadedItems.Where(i => i.Category == category.ID).ToList().ForEach(i => mappingCategory.AddMapping(i));
 
                     // Saving after each category keeps categories imported before a later failure.
                     mappings.Save();

@@ -12,6 +12,7 @@ using Lorvitor.SystemUI;
 using BraneRix.Data.Sqlite;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Settings;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.SettingsImportExport
 {
@@ -64,7 +65,7 @@ namespace BraneRix.SettingsImportExport
 		/// </summary>
 		private void InitializeExportableItems()
 		{
-			foreach (var plugin in _application.Plugins.FindByType(PluginType.SettingsImportExport).OfType<IImportExportSettingsPlugin>())
+			foreach (var plugin in _application.Plugins.FindByType(PluginType.ImportExportSettings).OfType<IImportExportSettingsPlugin>())
 			{
 				var node = plugin.GetExportableItems(_application);
 				if (node == null)

@@ -11,6 +11,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
 using BraneRix.Data.Sqlite;
 using BraneRix.UI.Forms.Settings;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.SettingsImportExport
 {
@@ -79,7 +80,7 @@ namespace BraneRix.SettingsImportExport
 						// The new file is assigned over any earlier _data without disposing it
 						// first.
 						_data = DefaultData.Create(openFileDialog.FileName);
-						var plugins = _application.Plugins.FindByType(PluginType.SettingsImportExport);
+						var plugins = _application.Plugins.FindByType(PluginType.ImportExportSettings);
 
 						_inUpdate = true;
 						_importableItemsListView.BeginUpdate();

@@ -33,14 +33,15 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin), typeof(Lorvitor.Framework.Associations.Arousals.ArousalToolPlugin) })
+            foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin), typeof(Lorvitor.Framework.Associations.Arousals.ArousalToolPlugin),
+                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            var found = PluginLoader.LoadPlugins(PluginType.Tool, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "ArousalToolPlugin", "SleepTimePlugin" }, found);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin" }, found);
         }
 
         [Fact]
@@ -82,6 +83,54 @@ namespace Tests
                 .Where(m => m.Key.Type.ToString().StartsWith("arousal")).OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
             Assert.Equal(new[] { "123:" + FullTypes.Arousal.Respiratory, "200:" + FullTypes.Arousal.Spontaneous }, arousals);
             workspace.Close().Wait();
+        }
+    
+
+        // an application answering its plugins and file-format mappings (a MappingManager over the given settings databases)
+        static Lorvitor.ApplicationModel.IApplication SettingsApplication(IData local, IData global, IPlugin plugin, out IMappingManager mappings)
+        {
+            Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(local);   // the mappings' load reads the event types
+            var manager = new Lorvitor.DataManagementFW.Mapping.MappingManager(new Lorvitor.LocalSettingsProviders.MappingsLocalSettingsProvider(local, global));
+            manager.Load();
+            mappings = manager;
+            return WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_Plugins" ? new AppPlugins(new[] { plugin })
+                : m.Name == "get_Mappings" ? (object)manager : null);
+        }
+
+        [Fact]
+        public void Settings_exported_by_the_settings_dialog_import_back_into_a_fresh_settings_database()
+        {
+            var plugin = new Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin();
+            var file = Path.Combine(LorvitorTasksTests.NewFolder(), "settings.ndb");
+            using (var local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            using (var global = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            {
+                var application = SettingsApplication(local, global, plugin, out var mappings);
+                mappings.AddCategory("EDF").AddSignalMapping("EEG C3-A2", "C3", "EEG", "uV");
+                mappings.Save();
+                mappings.Load();   // as the program starts: the mapping with its stored id
+
+                // 150's export page: its items listed from the settings plugins, all ticked, written to the file
+                var page = new BraneRix.SettingsImportExport.ExportSettingsPage(application);
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                ((System.Threading.Tasks.Task)typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetMethod("InitializeSettings", flags).Invoke(page, null)).Wait();
+                ((System.Windows.Forms.CheckBox)typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetField("_selectAllCheckBox", flags).GetValue(page)).Checked = true;
+                typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetMethod("ExportCheckedItems", flags).Invoke(page, new object[] { file });
+            }
+
+            using (var local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            using (var global = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            {
+                var application = SettingsApplication(local, global, plugin, out _);
+                var context = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.ILorvitorCommandContext>(m => m.Name == "get_Application" ? (object)application
+                    : m.Name == "get_Settings" ? new LorvitorCommandLineSettings { ImportDatabase = file, ImportPluginId = plugin.ID } : null);
+                Assert.True(new LorvitorImportSettingsTask().ExecuteWithOutput(context).Result);
+
+                SettingsApplication(local, global, plugin, out var reloaded);
+                var mapping = reloaded.FindCategory("EDF").Mappings.Single(m => m.SourceType != "");
+                Assert.Equal(new[] { "EEG C3-A2", "C3", "EEG", "uV" }, new[] { mapping.SourceType, mapping.Label, mapping.DestinationType, mapping.Unit });
+                Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(null);
+            }
         }
     }
 }
