@@ -608,7 +608,7 @@ internal sealed class PlmSettingsPage : WizardPage
         this._minimalNumberTB.Size = new Size(59, 20);
         this._minimalNumberTB.TabIndex = 1;
         this._minimalNumberTB.TextAlign = HorizontalAlignment.Right;
-        this._minimalNumberTB.Type = NumericType.Double;
+        this._minimalNumberTB.Type = NumericType.Floating;
         this._minimalNumberTB.Validating += new CancelEventHandler(this.ValidateMininalNumber);
         //
         // _minimalIntervalTB
@@ -619,7 +619,7 @@ internal sealed class PlmSettingsPage : WizardPage
         this._minimalIntervalTB.Size = new Size(59, 20);
         this._minimalIntervalTB.TabIndex = 3;
         this._minimalIntervalTB.TextAlign = HorizontalAlignment.Right;
-        this._minimalIntervalTB.Type = NumericType.Double;
+        this._minimalIntervalTB.Type = NumericType.Floating;
         this._minimalIntervalTB.Validating += new CancelEventHandler(this.ValidateMinimalInterval);
         //
         // _maximumIntervalTB
@@ -630,7 +630,7 @@ internal sealed class PlmSettingsPage : WizardPage
         this._maximumIntervalTB.Size = new Size(59, 20);
         this._maximumIntervalTB.TabIndex = 6;
         this._maximumIntervalTB.TextAlign = HorizontalAlignment.Right;
-        this._maximumIntervalTB.Type = NumericType.Double;
+        this._maximumIntervalTB.Type = NumericType.Floating;
         this._maximumIntervalTB.Validating += new CancelEventHandler(this.ValidateMaximalInterval);
         //
         // _minMovementIntervalTB
@@ -641,7 +641,7 @@ internal sealed class PlmSettingsPage : WizardPage
         this._minMovementIntervalTB.Size = new Size(59, 20);
         this._minMovementIntervalTB.TabIndex = 14;
         this._minMovementIntervalTB.TextAlign = HorizontalAlignment.Right;
-        this._minMovementIntervalTB.Type = NumericType.Double;
+        this._minMovementIntervalTB.Type = NumericType.Floating;
         //
         // PlmSettingsPage
         //

@@ -701,6 +701,9 @@ namespace BraneRix.UI.Core
                 return Recording == null ? null : _arousalManager;
             }
         }
+        // The PLM tool's manager (105 reads it): the loaded recording's active scoring and signals, the user's PLM settings.
+        public Associations.Engine.PLMAssociationManager PLMManager => Recording == null ? null : new Associations.Engine.PLMAssociationManager(
+            Recording.Scorings.Active, Enumerable.Range(0, Recording.Signals.Count).Select(i => Recording.Signals[i]), PLMToolSettings.Default);
         public bool RaiseClose { get; set; } = true;
         public bool HasBeenArchived { get; set; }
         public bool RecordingOpenedFromFileSystem { get; set; }

@@ -34,14 +34,14 @@ namespace Tests
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
             foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin), typeof(Lorvitor.Framework.Associations.Arousals.ArousalToolPlugin),
-                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin) })
+                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.Framework.Associations.LimbMovement.UpdatePLMPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
-                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin" }, found);
+            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin" }, found);
         }
 
         [Fact]
@@ -85,6 +85,24 @@ namespace Tests
             workspace.Close().Wait();
         }
     
+
+        [Fact]
+        public void PLM_tool_scores_a_series_of_four_limb_movements_20_s_apart_as_periodic_and_not_two()
+        {
+            var workspace = Open(300);
+            var scoring = workspace.Recording.Scorings.Active;
+            foreach (var at in new[] { 10, 30, 50, 70, 200, 220 })
+                scoring.Add(new Marker(new Period(Start.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.LimbMovement.Default, SignalTypes.LimbMovement));
+
+            // the manager the tool's wizard runs on the chosen signals (here the recording's one signal, as a leg)
+            var leg = WorkspaceTests.Answers.Of<ISignal>(m => m.Name == "get_Info" ? WorkspaceTests.Answers.Of<IChannelTemplate>(i => i.Name == "get_Type" ? SignalTypes.LimbMovement : null) : null);
+            workspace.PLMManager.Run(new System.Collections.Generic.List<ISignal> { leg }, null);
+
+            var plm = Assert.Single(scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovements.Periodic).ToMarkers());
+            Assert.Equal(Start.AddSeconds(10), plm.Period.From);
+            Assert.Equal(Start.AddSeconds(72), plm.Period.To);
+            workspace.Close().Wait();
+        }
 
         // an application answering its plugins and file-format mappings (a MappingManager over the given settings databases)
         static Lorvitor.ApplicationModel.IApplication SettingsApplication(IData local, IData global, IPlugin plugin, out IMappingManager mappings)

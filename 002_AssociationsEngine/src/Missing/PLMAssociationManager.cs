@@ -1,4 +1,4 @@
-// Written for this build: PLMAssociationManager is in no part. Worked out from its callers (105's PLM wizard pages):
+// Written for this build: PLMAssociationManager is in no part. Worked out from its callers (105's PLM wizard pages and tool):
 // the tool's settings, the leg signals offered, and a run that scores periodic limb movements on each chosen signal
 // through 091's PLMLocator.
 using System;
