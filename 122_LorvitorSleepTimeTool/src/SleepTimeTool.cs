@@ -67,9 +67,9 @@ namespace Lorvitor.SleepTimeTool
 			var position = m_scoring.Find( epoch, Period.Relation.Overlaps, FullTypes.Position.Upright );
 			// An epoch with no upright markers counts as sleep.
 			if ( position == null || position.IsEmpty ) return false;
-			// Durations are summed as milliseconds; the comparison is strict, so exactly half an
-			// epoch upright counts as sleep.
-			return TimeSpan.FromMilliseconds( position.ToMarkers().Sum( m => m.Period.Duration.TotalMilliseconds ) ) > m_cutoff;
+			// Durations within the epoch are summed as milliseconds; the comparison is strict, so
+			// exactly half an epoch upright counts as sleep.
+			return TimeSpan.FromMilliseconds( position.ToMarkers().Sum( m => ( m.Period & epoch ).Duration.TotalMilliseconds ) ) > m_cutoff;
 		}
 
 		#endregion

@@ -51,7 +51,8 @@ namespace Tests
             var scoring = workspace.Recording.Scorings.Active;
             scoring.Add(new Marker(new Period(Start, TimeSpan.FromSeconds(20)), FullTypes.Position.Upright));             // epoch 0: 20 s upright
             scoring.Add(new Marker(new Period(Start.AddSeconds(30), TimeSpan.FromSeconds(15)), FullTypes.Position.Upright)); // epoch 1: exactly half
-            scoring.Add(new Marker(new Period(Start.AddSeconds(60), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));       // old scoring, replaced
+            scoring.Add(new Marker(new Period(Start.AddSeconds(70), TimeSpan.FromSeconds(30)), FullTypes.Position.Upright)); // 20 s in epoch 2, 10 s in 3
+            scoring.Add(new Marker(new Period(Start.AddSeconds(90), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));       // old scoring, replaced
 
             // as /lorvitor … /sleeptool runs it: the task finds the plugin among the application's plugins by its ID
             var application = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_Plugins"
@@ -61,7 +62,7 @@ namespace Tests
 
             var stages = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllSleep | FullTypes.Sleep.SleepType | FullTypes.Sleep.Wake)
                 .ToMarkers().OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
-            Assert.Equal(new[] { "0:sleep-wake", "30:sleep-sleep", "60:sleep-sleep", "90:sleep-sleep" }, stages);
+            Assert.Equal(new[] { "0:sleep-wake", "30:sleep-sleep", "60:sleep-wake", "90:sleep-sleep" }, stages);
             workspace.Close().Wait();
         }
     
