@@ -685,6 +685,25 @@ namespace BraneRix.UI.Core
         public ITaskWindows TaskWindows { get; }
         public PeriodsManager Periods { get; }
         public StatisticsManager Statistics { get; }
+        // The arousal rules of the loaded recording (105's arousal tool reads them): one manager per recording, none without one.
+        private Associations.Engine.AssociationRuleManager _arousalManager;
+        private IRecording _arousalRecording;
+        public Associations.Engine.AssociationRuleManager ArousalManager
+        {
+            get
+            {
+                if (Recording != null && Recording != _arousalRecording)
+                {
+                    _arousalManager?.Dispose();
+                    _arousalManager = new Associations.Engine.AssociationRuleManager(Statistics.Active.Unfiltered, Recording.Scorings);
+                    _arousalRecording = Recording;
+                }
+                return Recording == null ? null : _arousalManager;
+            }
+        }
+        // The PLM tool's manager (105 reads it): the loaded recording's active scoring and signals, the user's PLM settings.
+        public Associations.Engine.PLMAssociationManager PLMManager => Recording == null ? null : new Associations.Engine.PLMAssociationManager(
+            Recording.Scorings.Active, Enumerable.Range(0, Recording.Signals.Count).Select(i => Recording.Signals[i]), PLMToolSettings.Default);
         public bool RaiseClose { get; set; } = true;
         public bool HasBeenArchived { get; set; }
         public bool RecordingOpenedFromFileSystem { get; set; }
