@@ -4,8 +4,10 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 
-using BraneRix.ComponentModel;
-using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities.Extensions;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace BraneRix.DataEngine.VirtualFileFormat
 {
@@ -24,7 +26,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 		private List<IScanResult> _scanResults;
 		protected bool _isInfoLoaded;
 
-		public VirtualFileFormatScanResult(string filename, RecordingLocation location, IPlugin[] plugins)
+		public VirtualFileFormatScanResult(string filename, IRecordingStorage location, IPlugin[] plugins)
 		{
             _plugins = plugins;
 			_filename = filename;
@@ -58,7 +60,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 
                 if (xdoc.DocumentElement["started"] != null)
                 {
-                    _info.RecordingStart = Utilities.CompactISOTimeToTime(xdoc.DocumentElement["started"].InnerText);
+                    _info.RecordingStart = xdoc.DocumentElement["started"].InnerText.CompactISOAsDateTime();
                 }
 
 				XmlNode subjectNode = xdoc.DocumentElement.SelectSingleNode("information");
@@ -102,11 +104,6 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 		{
 		}
 
-		public IRecordingDownload RecordingDownload
-		{
-			get { return null; }
-		}
-
 		public event EventHandler LoadComplete;
 
 		public string[] Files
@@ -126,17 +123,24 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 			}
 		}
 
+		// The newer IScanResult's members the old one did not have: a virtual recording holds no data files of its own.
+		public string[] DataFiles => Files;
+		public string ScoringOwner { get; set; } = "";
+		public string StoragePath => _info.Storage.StoragePath;
+		public bool HasALocalDatabase => false;
+		public bool IsLocked { get; set; }
+
 		public IRecordingInfo Info
 		{
 			get { return _info; }
 		}
 
-		public void LoadData(ref ISignals signals, ref IScorings scorings, ref IMediaChannels mediaChannels, ref List<DeviceEvent> deviceEvents)
+		public Task LoadData(ISignals signals, TemporaryScorings scorings, IMediaChannels mediaChannels, IDeviceEvents deviceEvents, CancellationToken cancellationToken)
 		{
-			LoadData(LoadOptions.All, ref signals, ref scorings, ref mediaChannels, ref deviceEvents);
+			return LoadData(LoadOptions.All, signals, scorings, mediaChannels, deviceEvents, cancellationToken);
 		}
 
-		public void LoadData(LoadOptions options, ref ISignals signals, ref IScorings scorings, ref IMediaChannels mediaChannels, ref List<DeviceEvent> deviceEvents)
+		public async Task LoadData(LoadOptions options, ISignals signals, TemporaryScorings scorings, IMediaChannels mediaChannels, IDeviceEvents deviceEvents, CancellationToken cancellationToken)
 		{
 			// Loading runs once per instance; later calls return without touching the passed
 			// collections.
@@ -144,7 +148,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 			{
 				LogAction("Loading Virtual File Format file for " + Type + " events...");
 
-				LoadXml(options, signals, scorings, mediaChannels, deviceEvents);
+				await LoadXml(options, signals, scorings, mediaChannels, deviceEvents, cancellationToken);
 
 				_isLoaded = true;
 
@@ -156,7 +160,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 			}
 		}
 
-		private void LoadXml(LoadOptions options, ISignals signals, IScorings scorings, IMediaChannels mediaChannels, List<DeviceEvent> deviceEvents)
+		private async Task LoadXml(LoadOptions options, ISignals signals, TemporaryScorings scorings, IMediaChannels mediaChannels, IDeviceEvents deviceEvents, CancellationToken cancellationToken)
 		{
 			XmlDocument xdoc = new XmlDocument();
 			xdoc.XmlResolver = null;
@@ -188,7 +192,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 
 							// Sources are matched by folder name to a recording name; the filename
 							// element must exist but is not used for matching.
-							IScanResult result = resultsList.Find(r => r.RecordingName == folder);
+							IScanResult result = resultsList.Find(r => r.Info.Storage.RecordingName == folder);
 							if (result != null)
 							{
 								try
@@ -196,10 +200,10 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 									result.LoadLogger = _loadLogger;
 									// Each source gets a throwaway scorings set, so source
 									// scorings never reach the caller's scorings.
-									IScorings result2 = new BraneRix.ScoringEngine.Scorings();
+									var result2 = new TemporaryScorings(new Lorvitor.ScoringEngine.Scorings(deviceEvents, scoringOwner: ""));
 									// Signals, media and events from every source accumulate in
 									// the shared collections.
-									result.LoadData (options, ref signals, ref result2, ref mediaChannels, ref deviceEvents);
+									await result.LoadData(options, signals, result2, mediaChannels, deviceEvents, cancellationToken);
 																	}
 								catch {}
 								// Every signal loaded so far is visited, but only those without a
@@ -207,11 +211,11 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 								// that added it.
 								foreach (ISignal signal in signals)
 								{
-									if (signal is Signal)
+									if (signal.Info is ChannelTemplate channel)
 									{
-										if (string.IsNullOrEmpty(((Signal)signal).Source))
+										if (string.IsNullOrEmpty(channel.Source))
 										{
-											((Signal)signal).Source = result.Info.Location.RecordingName;
+											channel.Source = result.Info.Storage.RecordingName;
 										}
 									}
 								}
@@ -224,32 +228,32 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 			}
 		}
 
-		public IRecording LoadRecording()
+		public Task<IRecording> LoadRecording(CancellationToken cancellationToken)
 		{	
-			return LoadRecording(LoadOptions.All);
+			return LoadRecording(LoadOptions.All, cancellationToken);
 		}
 
-		public IRecording LoadRecording(LoadOptions options)
+		public async Task<IRecording> LoadRecording(LoadOptions options, CancellationToken cancellationToken)
 		{
+			IDeviceEvents deviceEvents = new WritableDeviceEvents();
 			ISignals signals = new Signals();
-			IScorings scorings = new BraneRix.ScoringEngine.Scorings();
+			var scorings = new TemporaryScorings(new Lorvitor.ScoringEngine.Scorings(deviceEvents, scoringOwner: ""));
 			IMediaChannels mediaChannels = new MediaChannels();
-			List<DeviceEvent> deviceEvents = new List<DeviceEvent>();
 
-			LoadData(options, ref signals, ref scorings, ref mediaChannels, ref deviceEvents);
-			IRecording recording = new Recording(_info, signals, scorings, mediaChannels, deviceEvents, Files);
+			await LoadData(options, signals, scorings, mediaChannels, deviceEvents, cancellationToken);
+			IRecording recording = new Recording(_info, signals, scorings.Source, mediaChannels, Files);
             
 			return recording;
 		}
 
 		public string Path
 		{
-			get { return _info.Location.Directory; }
+			get { return _info.Storage.Directory; }
 		}
 
 		public string RecordingName
 		{
-			get { return _info.Location.RecordingName; }
+			get { return _info.Storage.RecordingName; }
 		}
 
 		public string ScanType
@@ -323,12 +327,12 @@ namespace BraneRix.DataEngine.VirtualFileFormat
             template.HASH = Info.RecID;
             // Files is always empty, so this name always reads "VFF 1 files".
             template.Name = "VFF " + (this.Files.Length + 1).ToString() + " files";
-            template.Type = "VirtualFile";
+            template.DeviceType = "VirtualFile"; // the newer template names the old one's Type DeviceType
             // _scanResults is never filled here, so no channels are added.
             foreach (IScanResult result in _scanResults)
             {
                 RecordingTemplate t = result.GetRecordingTemplate();
-                template.AddChannels(t.Channels);
+                template.Channels.AddRange(t.Channels);
             }
             return template;
         }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.ComponentModel;
 using System.IO;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.Licensing;
 
 namespace BraneRix.DataEngine.VirtualFileFormat
@@ -35,12 +35,12 @@ namespace BraneRix.DataEngine.VirtualFileFormat
             // scan.
             if (files.Length > 0)
             {
-                plugins = AppUtilities.LoadPlugins(PluginType.DataEngines);
+                plugins = PluginLoader.LoadPlugins(PluginType.FileFormat);
             }
 
 			foreach (string file in files)
 			{
-                results.Add(new VirtualFileFormatScanResult(file, new RecordingLocation(Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file)), plugins));
+                results.Add(new VirtualFileFormatScanResult(file, new RecordingStorage(Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file)), plugins));
 			}
 
 			return results.ToArray();
