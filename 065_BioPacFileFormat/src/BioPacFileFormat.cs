@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 internal sealed class ChannelInfo
 {
@@ -243,7 +243,7 @@ internal static class FileParser
             channelHeader.Unit = Encoding.ASCII.GetString(cUnitBytes, 0, GetCStringLength(cUnitBytes));
 
             // Adjust to standard unit scaling.
-            BraneRix.ComponentModel.SIUnit siUnit = BraneRix.ComponentModel.SIUnit.Parse(channelHeader.Unit);
+            Lorvitor.ComponentModel.SIUnit siUnit = Lorvitor.ComponentModel.SIUnit.Parse(channelHeader.Unit);
             channelHeader.Unit = siUnit.Unit;
             
             channelHeader.ByteCount = binaryReader.ReadInt32();
@@ -534,6 +534,8 @@ internal sealed class SignalReader
                 int blockStart = (int)(offset / length);
                 int blockEnd = (int)((offset + count) / length) + 1;
                 int pointsStored = 0;
+                // The first block read also holds the samples before offset: they are skipped.
+                long skip = offset - (long)blockStart * length;
 
                 // 8-byte samples are returned exactly as stored. Scale and Offset are applied only
                 // to the 2-byte path below.
@@ -549,6 +551,7 @@ internal sealed class SignalReader
                         {
                             foreach (double value in fileData)
                             {
+                                if (skip > 0) { skip--; continue; }
                                 dataPoints.Add(value);
                                 pointsStored++;
                                 if (pointsStored >= count) break; // at count
@@ -572,6 +575,7 @@ internal sealed class SignalReader
                         {
                             foreach(short value in fileData)
                             {
+                                if (skip > 0) { skip--; continue; }
                                 dataPoints.Add((double)value * gainFactor + dcOffset);
                                 pointsStored++;
                                 if (pointsStored >= count) break; // at count

@@ -4,7 +4,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
     /// Plugin entry point; it only hands out a scanner, and all file parsing happens in the scan
     /// result and signal classes.
     /// </summary>
-    public sealed class BioPacPlugin : BraneRix.ComponentModel.FileFormatPlugin
+    public sealed class BioPacPlugin : Lorvitor.ComponentModel.FileFormatPlugin
     {
         public BioPacPlugin()
         {
@@ -16,7 +16,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
         
         public override System.Version Version { get { return new System.Version( 2, 0, 0 ); } }
 
-        public override BraneRix.ComponentModel.IScanner CreateScanner()
+        public override Lorvitor.ComponentModel.IScanner CreateScanner()
         {
             return new BioPacScanner();
         }

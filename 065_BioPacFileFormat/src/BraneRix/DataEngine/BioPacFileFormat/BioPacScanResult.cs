@@ -1,10 +1,13 @@
 using System;
 using System.IO;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+using Lorvitor.SystemUtilities.Extensions;
+using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.DataEngine.BioPacFileFormat
 {
-    public class BioPacScanResult : BraneRix.ComponentModel.ScanResult
+    public class BioPacScanResult : ScanResult
     {
         private readonly string _mainFilename;
         private readonly string _cacheFileName = null;
@@ -17,13 +20,13 @@ namespace BraneRix.DataEngine.BioPacFileFormat
         /// Every recording lives in a folder that shares one user information file, so the cache
         /// path is derived from the directory, not the file name.
         /// </summary>
-        public BioPacScanResult(string filename, RecordingLocation info) : base(info)
+        public BioPacScanResult(string filename, IRecordingStorage info) : base(info)
         {
             base.AddFile(filename);
 
             _mainFilename = filename;
 
-            _cacheFileName = Path.Combine(Path.GetDirectoryName(_mainFilename),
+            _cacheFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(_mainFilename), // ScanResult.Path hides System.IO.Path here
                                           "DAQ User Information.txt");
 
             LoadInformation();     
@@ -51,7 +54,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
 
                 // The hex file length distinguishes recordings of the same name, e.g. a 4096 byte
                 // file gives "BioPac(name)(1000)".
-                _recordingInfo.RecID = "BioPac(" + Info.Location.RecordingName + ")(" +
+                _recordingInfo.RecID = "BioPac(" + Info.Storage.RecordingName + ")(" +
                                        fileLength.ToString("X") + ")";
 
                 _isInfoLoaded = true;
@@ -68,7 +71,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
             }
         }
 
-        protected override void OnLoadSignals(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadSignals(ref TemporaryScorings scorings, ref ISignals signals)
         {
             base.OnLoadSignals(ref scorings, ref signals);
 
@@ -76,7 +79,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
             {
                 bool bBigEndian = false;
 
-                BinaryReader reader = SignalUtility.GetFileReader(_mainFilename);
+                BinaryReader reader = FileReader.GetFileReader(_mainFilename);
 
                 FileHeader layout_reader = FileParser.ReadHeader(reader, false);
 
@@ -129,7 +132,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
                          }
 
                          // recording start time
-                         DateTime dt = Utilities.CompactISOTimeToTime(line);
+                         DateTime dt = line.CompactISOAsDateTime();
                          if (dt != DateTime.MinValue)
                          {
                              _startTime = dt;
@@ -155,7 +158,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
                         writer.WriteLine(ResourceStrings.GetMessage06());
                         writer.WriteLine(ResourceStrings.GetMessage07());
                         writer.WriteLine(ResourceStrings.GetMessage09());
-                        writer.WriteLine(Utilities.TimeToCompactISOTime(_startTime, false));
+                        writer.WriteLine(_startTime.ToCompactISOString(false));
                     }
                 }
                 catch
@@ -169,7 +172,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
         {
             BioPacSignal s;
 
-            foreach (ChannelInfo physiology in provider.GetHeader().Channels())
+            foreach (ChannelInfo physiology in provider.GetHeader().Channels)
             {
                 s = new BioPacSignal(physiology, provider, _startTime);
 
@@ -203,7 +206,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
                 BinaryReader reader = null;
                 try
                 {
-                    reader = SignalUtility.GetFileReader(_mainFilename);
+                    reader = FileReader.GetFileReader(_mainFilename);
 
                     FileHeader layout_reader = FileParser.ReadHeader(reader, false);
 
@@ -223,21 +226,21 @@ namespace BraneRix.DataEngine.BioPacFileFormat
                         template = new RecordingTemplate();
 
                         template.Name = "BioPac File Format";
-                        template.ID = "CAED4706-56F3-11D4-9EAC-00001C22C5FB";
-                        foreach (ChannelInfo physiology in layout_reader.Channels())
+                        template.RecordingID = "CAED4706-56F3-11D4-9EAC-00001C22C5FB";
+                        foreach (ChannelInfo physiology in layout_reader.Channels)
                         {
                             t = new ChannelTemplate();
-                            t.ChannelNumber = physiology.Kind();
+                            t.ChannelNumber = physiology.Kind;
                             t.Format = GetFormat(physiology);
-                            t.Label = physiology.Name();
-                            t.Type = SignalType.Parse(physiology.Name());
-                            t.Offset = physiology.Offset();
-                            t.Scale = physiology.Scale();
+                            t.Label = physiology.Name;
+                            t.Type = SignalType.Parse(physiology.Name);
+                            t.Offset = physiology.Offset;
+                            t.Scale = physiology.Scale;
                             // output sampling rate
-                            t.SamplingRate = 1.0 / (layout_reader.TimeStep() * 0.001 *
-                                                   physiology.Repeat());
-                            t.Unit = physiology.Unit();
-                            template.AddChannel(t);
+                            t.SamplingRate = 1.0 / (layout_reader.TimeStep * 0.001 *
+                                                   physiology.Repeat);
+                            t.Unit = physiology.Unit;
+                            template.Channels.Add(t);
                         }
                     }
                 }
@@ -262,34 +265,34 @@ namespace BraneRix.DataEngine.BioPacFileFormat
         /// <summary>
         /// Any step or element size not listed, including 2 byte integers, falls back to Integer16.
         /// </summary>
-        private ChannelTemplate.DataFormat GetFormat(ChannelInfo physiology)
+        private DataFormat GetFormat(ChannelInfo physiology)
         {
-            ChannelTemplate.DataFormat format = ChannelTemplate.DataFormat.Integer16;
+            DataFormat format = DataFormat.Int16;
 
-            if (physiology.Step() == 1 /* IEEE float */ )
+            if (physiology.Step == 1 /* IEEE float */ )
             {
-                if (physiology.ElementSize() == 4)
+                if (physiology.ElementSize == 4)
                 {
-                    format = ChannelTemplate.DataFormat.Float;
+                    format = DataFormat.Float;
                 }
-                else if (physiology.ElementSize() == 8)
+                else if (physiology.ElementSize == 8)
                 {
-                    format = ChannelTemplate.DataFormat.Double;
+                    format = DataFormat.Double;
                 }
             }
-            else if (physiology.Step() == 2 /* signed integer */ )
+            else if (physiology.Step == 2 /* signed integer */ )
             {
-                if (physiology.ElementSize() == 1)
+                if (physiology.ElementSize == 1)
                 {
-                    format = ChannelTemplate.DataFormat.Integer8;
+                    format = DataFormat.Byte;
                 }
-                else if (physiology.ElementSize() == 4)
+                else if (physiology.ElementSize == 4)
                 {
-                    format = ChannelTemplate.DataFormat.Integer32;
+                    format = DataFormat.Int32;
                 }
-                else if (physiology.ElementSize() == 8)
+                else if (physiology.ElementSize == 8)
                 {
-                    format = ChannelTemplate.DataFormat.Integer64;
+                    format = DataFormat.Int64;
                 }
             }
             return format;

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.ComponentModel;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.BioPacFileFormat
 {
@@ -53,7 +53,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
                     // The recording name is the file name without extension, which also feeds the
                     // RecID.
                     BioPacScanResult rd =
-                        new BioPacScanResult(filename, new RecordingLocation(Path.GetDirectoryName(filename), 
+                        new BioPacScanResult(filename, new RecordingStorage(Path.GetDirectoryName(filename), 
                                                                              Path.GetFileNameWithoutExtension(filename)));
                     results.Add(rd);
                 }

@@ -1,14 +1,14 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.BioPacFileFormat
 {
-    public class BioPacSession : BraneRix.ComponentModel.Session
+    public class BioPacSession : Session
     {
         private readonly ChannelInfo _physiology;
         private readonly SignalReader _provider;
 
-        internal BioPacSession(ChannelInfo physiology, SignalReader provider, DateTime startTime, double samplingRate) : base (startTime, samplingRate)
+        internal BioPacSession(ChannelInfo physiology, SignalReader provider, DateTime startTime, double samplingRate) : base (startTime, samplingRate, false)
         {
             _physiology = physiology;
             _provider = provider;
@@ -37,7 +37,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
 
         public override long NumberOfSamples
         {
-            get { return _physiology.ByteCount(); }
+            get { return _physiology.SampleCount; } // the header's byte count over the sample size (the byte count itself was read as the count)
         }
     }
 }

@@ -1,9 +1,9 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.BioPacFileFormat
 {
-    public class BioPacSignal : BraneRix.ComponentModel.Signal, IDisposable
+    public class BioPacSignal : Signal, IDisposable
     {
         private readonly ChannelInfo _physiology;
         private readonly SignalReader _provider;
@@ -13,20 +13,19 @@ namespace BraneRix.DataEngine.BioPacFileFormat
         /// The value range is the full Int16 range times the channel scale, whatever the stored
         /// element format.
         /// </summary>
-        internal BioPacSignal(ChannelInfo physiology, SignalReader provider, DateTime startTime) : base(DataType.Integer16,
-                physiology.Name(),
-                physiology.Unit(),
-                physiology.Kind(), 
-                // raw min and max
-                Int16.MinValue * physiology.Scale(),
-                Int16.MaxValue * physiology.Scale())
+        internal BioPacSignal(ChannelInfo physiology, SignalReader provider, DateTime startTime) : base(new ChannelTemplate { Format = DataFormat.Int16,
+                Label = physiology.Name, Type = SignalType.Parse(physiology.Name),
+                Unit = physiology.Unit,
+                ChannelNumber = physiology.Kind,
+                // raw min and max: the Int16 range times the scale (ChannelTemplate's PhysicalMinimum/Maximum)
+                Scale = physiology.Scale })
         {
             _provider = provider;
             _physiology = physiology;
             _startTime = startTime;
 
             // sampling rate
-            double hz = 1.0 / ( _provider.GetHeader().TimeStep() * 0.001 *_physiology.Repeat() );
+            double hz = 1.0 / ( _provider.GetHeader().TimeStep * 0.001 *_physiology.Repeat );
 
             // sanity check
             if (hz > 1000000.0) 
@@ -39,7 +38,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
                 
         #region ISignal Implementation
 
-        public override string Name
+        public string Name
         {
             get
             {
