@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.CedSonFileFormat.Channels;
 using BraneRix.DataEngine.CedSonFileFormat.SONLibrary;
-using BraneRix.ScoringEngine;
+using Lorvitor.ScoringEngine;
 
 
 namespace BraneRix.DataEngine.CedSonFileFormat
@@ -32,7 +32,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
         #region Constructors
 
         public SonScanResult(string[] fileNames, string path)
-            : base(new RecordingLocation(path, StringResolver.GetString(1549765089)))
+            : base(new RecordingStorage(path, StringResolver.GetString(1549765089)))
         {
             //locals
             this.AddFiles(fileNames);
@@ -56,7 +56,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
                     } catch{
                     }
                 }
-                this._recordingInfo.RecID = StringResolver.GetString(1549765105) + this.Info.Location.RecordingName + StringResolver.GetString(1549764868) + fileSize.ToString(StringResolver.GetString(1549764892));
+                this._recordingInfo.RecID = StringResolver.GetString(1549765105) + this.Info.Storage.RecordingName + StringResolver.GetString(1549764868) + fileSize.ToString(StringResolver.GetString(1549764892));
                 this._isInfoLoaded = true;
             }
         }
@@ -73,7 +73,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
             get { return StringResolver.GetString(1549765103); }
         }
 
-        protected override void OnLoadSignals(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadSignals(ref TemporaryScorings scorings, ref ISignals signals)
         {
             if (this.Files != null && this.Files.Length > 0){
                 foreach (string file in this.Files){
@@ -85,14 +85,15 @@ namespace BraneRix.DataEngine.CedSonFileFormat
             AddSignals(signals);
         }
 
-        protected override void OnLoadMarkers(ref IScorings scorings, ref ISignals signals)
+        protected override System.Threading.Tasks.Task OnLoadMarkers(TemporaryScorings scorings, ISignals signals, System.Threading.CancellationToken cancellationToken)
         {
             // Null when no marker channel had any markers.
-            if (this._markerChannel == null) return;
+            if (this._markerChannel == null) return System.Threading.Tasks.Task.CompletedTask;
 
             ScoringLoadResults output = new ScoringLoadResults();
             output.Add(this._markerChannel.Key, this._markerChannel.Markers);
-            scorings.Load(output);
+            scorings.Source.Load(output);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         private void EnsureChannelAdded(SonFile sonFile)
@@ -117,7 +118,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
 
                     // The key is created lazily, only once a channel actually has markers.
                     if (this._markerChannel == null && markers.Length > 0){
-                        ScoringKey key = new ScoringKey(string.Empty, StringResolver.GetString(1549765103), ScoringType.NonStagingScoring);
+                        ScoringKey key = new ScoringKey(string.Empty, StringResolver.GetString(1549765103), ScoringType.Imported); // NonStagingScoring is in neither 028's nor 086's ScoringType: markers imported from the file
                         this._markerChannel = new KeyToMarkers(key);
                     }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 
 namespace BraneRix.DataEngine.CedSonFileFormat

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.CedSonFileFormat.Channels;
 
 
@@ -23,7 +23,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
         #region Constructors
 
         public SonSession(WaveformChannel channel)
-            : base(channel.StartTime, channel.SamplingRate)
+            : base(channel.StartTime, channel.SamplingRate, false)
         {
             this.channels.Add(channel);
         }

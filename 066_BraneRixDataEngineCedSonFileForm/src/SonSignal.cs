@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.CedSonFileFormat.Channels;
 
 
@@ -22,7 +22,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
         #region Constructors
 
         public SonSignal(string title, string unit, double physicalMinimum, double physicalMaximum, int channelIndex)
-            : base(DataType.Time, title, title, unit, channelIndex, physicalMinimum, physicalMaximum)
+            : base(new ChannelTemplate { Label = title, Type = new SignalType(title), Unit = unit, ChannelNumber = channelIndex }) // the old base took the physical range, which 020's Signal does not hold
         {
         }
 
@@ -31,7 +31,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
 
         #region Implementation
 
-        public override string Name {
+        public string Name {
             get { return StringResolver.GetString(1549765103); }
         }
         

@@ -1,6 +1,6 @@
 using System;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.CedSonFileFormat;
 using BraneRix.DataEngine.CedSonFileFormat.SONLibrary;
 

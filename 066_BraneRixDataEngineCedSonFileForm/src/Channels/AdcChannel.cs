@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using BraneRix.DataEngine.CedSonFileFormat.SONLibrary;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.CedSonFileFormat.Channels
 {

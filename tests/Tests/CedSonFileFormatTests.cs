@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using BraneRix.DataEngine.CedSonFileFormat;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    // 066: CED SON recordings, read through CED's son32.dll (here the stand-in stubs/Son32, which opens no file).
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    public class CedSonFileFormatTests
+    {
+        [Fact]
+        public void PluginLoader_lists_the_CED_SON_plugin()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "son-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var dll = new Uri(typeof(SonPlugin).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            var found = PluginLoader.LoadPlugins(PluginType.FileFormat, plugins);
+            cache.SetValue(null, null);
+
+            Assert.Equal(typeof(SonPlugin).FullName, Assert.Single(found).GetType().FullName);
+        }
+
+        [Fact]
+        public void A_file_son32_does_not_open_is_refused_with_the_format_error()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "son-" + Guid.NewGuid().ToString("N") + ".smr");
+            File.WriteAllBytes(path, new byte[] { 1, 2, 3, 4 });
+
+            // xunit runs a shadow copy of the plugin: the stand-in goes beside it, as it lies beside the plugin in Plugins/
+            var plugin = typeof(SonFile).Assembly;
+            File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(plugin.CodeBase).LocalPath), "libson32.so"), Path.Combine(Path.GetDirectoryName(plugin.Location), "libson32.so"), true);
+            Assert.Throws<FileLoadException>(() => new SonFile(path).Open());
+        }
+    }
+}
