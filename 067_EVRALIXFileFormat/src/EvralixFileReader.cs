@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using BraneRix.DataEngine;
 using System.IO;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.EVRALIXFileFormat;
 
 /// <summary>
@@ -44,7 +44,7 @@ internal sealed class EvralixFileReader
         foreach (string f in files)
         {
             sessionCount = 0;
-            br = SignalUtility.GetFileReader(f);
+            br = Lorvitor.SystemUtilities.FileReader.GetFileReader(f);
             if (br != null)
             {
                 frames = new SortedList<long, long>();
@@ -270,7 +270,7 @@ internal sealed class EvralixFileReader
         for (i = 0; i < nbins; i++)
         {
             EVRALIXBin bin = ReadBin(br, ref bytesRead);
-            tridef.Bins.dm(bin);
+            tridef.Bins.Add(bin); // called as dm, EVRALIXBins' Add
         }
         if (loadReserved)
         {
@@ -447,7 +447,7 @@ internal sealed class EvralixFileReader
                                 // the signal rejects, is dropped without stopping the record.
                                 try
                                 {
-                                    parameters[j].ee(sampleTime);
+                                    parameters[j].CheckSampleGap(sampleTime); // called as ee, the signal's gap check
                                     parameters[j].AddParameter(values[j], sampleTime, recordTime);
                                 }
                                 catch
@@ -462,7 +462,7 @@ internal sealed class EvralixFileReader
                                 float value = br.ReadSingle();
                                 try
                                 {
-                                    parameters[k].ee(sampleTime);
+                                    parameters[k].CheckSampleGap(sampleTime);
                                     parameters[k].AddParameter(value, sampleTime, recordTime);
                                 }
                                 catch

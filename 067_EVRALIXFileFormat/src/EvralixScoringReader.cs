@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Resources;
 using System.IO;
-using BraneRix.ComponentModel;
-using BraneRix.ScoringEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Lorvitor.ScoringEngine.Groups;
 using log4net;
 using BraneRix.DataEngine.EVRALIXFileFormat;
 
@@ -28,7 +29,7 @@ internal sealed class EvralixScoringReader : IScoringReader
 		timeOffset = offset;
 	}
 	
-	ScoringLoadResults IScoringReader.Load()
+	System.Threading.Tasks.Task<ScoringLoadResults> IScoringReader.Load(System.Threading.CancellationToken cancellationToken)
 	{
 		ScoringLoadResults results = new ScoringLoadResults();
 		FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
@@ -90,7 +91,7 @@ internal sealed class EvralixScoringReader : IScoringReader
 					markerType = FullTypes.Technician.Note;
 				}
 				// Every marker spans exactly ten seconds from the shifted timestamp.
-				key.Markers.Add(new Marker(new Period(dateOnly, dateOnly + TimeSpan.FromSeconds(10.0)), markerType, signalType, technicianNote));
+				key.Markers.Add(new Marker(new Period(dateOnly, dateOnly + TimeSpan.FromSeconds(10.0)), markerType, signalType, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, technicianNote) }))); // the old Marker kept its text as the legacy notes
 			}
 		}
 		catch (Exception exception)
@@ -107,8 +108,8 @@ internal sealed class EvralixScoringReader : IScoringReader
 				results.Add(value.Key, value.Markers);
 				keys.Add(value.Key);
 			}
-			results.Revisions.Add(new Revision(ResourceStrings.GetTitleText(), 0, string.Empty, string.Empty, null, DateTime.Now, keys, null));
+			results.Revisions.Add(new Revision(ResourceStrings.GetTitleText(), 0, string.Empty, null, DateTime.Now, keys)); // the newer Revision takes comments by category where the old one took a text and its comments
 		}
-		return results;
+		return System.Threading.Tasks.Task.FromResult(results);
 	}
 }

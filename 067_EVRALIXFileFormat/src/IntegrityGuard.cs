@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.EVRALIXFileFormat;
-using BraneRix.ScoringEngine;
+using Lorvitor.ScoringEngine;
 using System.Reflection;
-using BraneRix.ApplicationModel;
+using Lorvitor.ApplicationModel;
 using System.Runtime.CompilerServices;
 using System.Diagnostics;
 

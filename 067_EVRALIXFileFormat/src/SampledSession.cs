@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BraneRix.DataEngine;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.EVRALIXFileFormat;
-using BraneRix.ApplicationModel;
+using Lorvitor.ApplicationModel;
 
 /// <summary>
 /// Represents a session of timed samples
@@ -19,7 +19,7 @@ internal sealed class SampledSession : Session, IDSISignal
     private TimeSpan gapSize;
 
     public SampledSession(DateTime startTime, TimeSpan gapSize, TimeSpan maxGap) :
-        base(startTime, double.NaN)
+        base(startTime, double.NaN, false)
     {
         samples = new List<double>();
         sessionTimes = new List<DateTime>();

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 /// <summary>
 /// Keeps one open file for repeated reads. The lock keeps each seek and read together.
@@ -83,7 +83,7 @@ internal sealed class SignalSampleReader
                 reader.Close();
                 reader = null;
             }
-            reader = SignalUtility.GetFileReader(fileName);
+            reader = Lorvitor.SystemUtilities.FileReader.GetFileReader(fileName);
             this.fileName = fileName;
         }
     }

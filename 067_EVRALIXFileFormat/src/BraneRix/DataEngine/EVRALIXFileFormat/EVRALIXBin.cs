@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine.EVRALIXFileFormat;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat

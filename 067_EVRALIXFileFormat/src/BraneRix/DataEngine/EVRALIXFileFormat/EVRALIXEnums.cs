@@ -49,5 +49,16 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 		public const string EVRALIXName = "EVRALIX";
 		
 		public const byte DefaultSeed = 170;
+
+		/// <summary>
+		/// The header IDs the reader accepts (named by its callers; written for this build from the IDs above, the
+		/// history being the event log that the scoring reader opens through the same header reader).
+		/// </summary>
+		public static class DataFileType
+		{
+			public const string Waveform = WaveformFileID;
+			public const string Parameter = ParameterFileID;
+			public const string History = EventLogFileID;
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy; // the older model's interface (028), in no newer form
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {

@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy; // the older model's interface (028), in no newer form
 using BraneRix.DataEngine.EVRALIXFileFormat;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
@@ -19,7 +20,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 		
 		private System.TimeSpan sampleInterval;
 		
-		internal EVRALIXParameterSignal(EVRALIXBin bin) : base(DataType.Float, bin.DataType, bin.Units)
+		internal EVRALIXParameterSignal(EVRALIXBin bin) : base(new ChannelTemplate { Format = DataFormat.Float, Label = bin.DataType, Type = new SignalType(bin.DataType), Unit = bin.Units })
 		{
 			session = null;
 			// Start inverted so the first sample sets both limits; with no samples the limits stay
@@ -65,13 +66,13 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 			session = null;
 		}
 		
-		public override string Name => global::StringDecoder.LookUpString(2056493156);
+		public string Name => global::StringDecoder.LookUpString(2056493156);
 		
-		public override SourceType SourceType
+		public SourceType SourceType
 		{
 			get
 			{
-				return SourceType.WaveformBased;
+				return SourceType.Parameters; // WaveformBased is in neither SourceType: a parameter signal
 			}
 		}
 		
@@ -84,9 +85,9 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 			}
 		}
 		
-		public override double PhysicalMaximum => maximum;
+		public double PhysicalMaximum => maximum;
 		
-		public override double PhysicalMinimum => minimum;
+		public double PhysicalMinimum => minimum;
 		
 		public TimeSpan TimeZoneOffset
 		{

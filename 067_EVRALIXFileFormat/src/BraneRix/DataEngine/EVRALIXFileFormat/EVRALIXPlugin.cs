@@ -3,7 +3,7 @@ using System.IO;
 
 using log4net;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {

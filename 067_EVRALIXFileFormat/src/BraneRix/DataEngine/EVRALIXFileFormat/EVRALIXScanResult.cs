@@ -4,7 +4,8 @@ using System.IO;
 
 using log4net;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 using BraneRix.WMVMediaEditor;
 
 
@@ -41,7 +42,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         /// <summary>
         /// Default constructor.
         /// </summary>
-        public EVRALIXScanResult(RecordingLocation info, string fileName) : base(info) 
+        public EVRALIXScanResult(IRecordingStorage info, string fileName) : base(info) 
         { 
             _initialized = true;
             InitFileData(fileName);
@@ -54,7 +55,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         /// <param name="info"></param>
         /// <param name="fileName"></param>
         /// <param name="files"></param>
-        public EVRALIXScanResult(RecordingLocation info, string fileName, string[] files)
+        public EVRALIXScanResult(IRecordingStorage info, string fileName, string[] files)
             : base(info) 
         {
             _initialized = true;
@@ -83,20 +84,21 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             get { return Strings.EVRALIX_SHORTDESCRIPTION; }
         }
 
-        protected override void OnLoadMarkers(ref IScorings scorings, ref ISignals signals)
+        protected override System.Threading.Tasks.Task OnLoadMarkers(TemporaryScorings scorings, ISignals signals, System.Threading.CancellationToken cancellationToken)
         {
-            base.OnLoadMarkers(ref scorings, ref signals);
-            LoadMarkers(ref scorings, ref signals);
+            var source = scorings.Source;
+            LoadMarkers(ref source, ref signals);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        protected override void OnLoadSignals(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadSignals(ref TemporaryScorings scorings, ref ISignals signals)
         {
             base.OnLoadSignals(ref scorings, ref signals);
 
             LoadWaveforms(ref signals);
         }
 
-        protected override void OnLoadParameters(ref IScorings scorings, ref ISignals signals)
+        protected override void OnLoadParameters(ref TemporaryScorings scorings, ref ISignals signals)
         {
             base.OnLoadParameters(ref scorings, ref signals);
             LoadParameters(ref signals);
@@ -117,10 +119,10 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 
             IRecordingInfo info = this.Info;
 
-            RecordingLocation location = info.Location;
+            IRecordingStorage location = info.Storage;
             // Video clips live in sub-folders of a VIDEO folder beside the recording; files
             // directly inside VIDEO are not searched.
-            string videoFolder = Path.Combine(location.Directory, "VIDEO");
+            string videoFolder = System.IO.Path.Combine(location.Directory, "VIDEO");
 
             if (Directory.Exists(videoFolder))
             {
@@ -142,7 +144,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                             {
                                 // Only clips whose TITLE attribute equals the recording name,
                                 // ignoring case, are taken.
-                                if (LoadVideoAttribute(Info.Location.RecordingName, editor))
+                                if (LoadVideoAttribute(Info.Storage.RecordingName, editor))
                                 {                               
                                     TimeSpan duration = TimeSpan.FromTicks(Convert.ToInt64(editor.GetAttributeByName("DURATION")));
                                     // E.g. 12.7 s becomes 12 s; a duration of one second or less
@@ -187,7 +189,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 
                                     if (channel == null)
                                     {
-                                        channel = new MediaChannel(BraneRix.ComponentModel.MediaType.Video);
+                                        channel = new MediaChannel(Lorvitor.ComponentModel.MediaType.Video, 0);
                                         mediaChannels.Add(channel);
                                     }
 
@@ -209,7 +211,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                         {
                             // A clip that fails to read is logged and skipped without stopping the
                             // other clips.
-                            _refLog.Error("Error loading video file: " + Path.GetFileName(filename), ex);
+                            _refLog.Error("Error loading video file: " + System.IO.Path.GetFileName(filename), ex);
                         }
                     }
                     
@@ -221,7 +223,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         {
             for (int idx = 0; idx < editor.Count; idx++)
             {
-                VideoAttribute attribute = editor[idx];
+                MetadataAttribute attribute = editor[idx]; // the metadata editor's attribute type (VideoAttribute in no part)
                 if (attribute != null)
                 {
                     if (String.Compare(attribute.Name, "TITLE", StringComparison.CurrentCultureIgnoreCase) == 0)
@@ -243,12 +245,12 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         /// </summary>
         /// <param name="scorings">Collection of scorings to add any scorings to.</param>
         /// <param name="signals">Collection of loaded signals.</param>
-        public void LoadMarkers(ref IScorings scorings, ref BraneRix.ComponentModel.ISignals signals)
+        public void LoadMarkers(ref IScorings scorings, ref ISignals signals)
         {
             string[] filenames;
             // The first loaded signal's type is handed to the marker reader; with no signals it
             // gets SignalType.Empty.
-            SignalType sensor = (signals.Count > 0) ? signals[0].Type : SignalType.Empty;
+            SignalType sensor = (signals.Count > 0) ? signals[0].Info.Type : SignalType.Empty;
             IRecordingInfo info = this.Info;
 
             // Load marker files
@@ -264,7 +266,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                         // Markers use _timeOffset, so they must load after waveforms or parameters
                         // have set it.
                         EvralixScoringReader reader = new EvralixScoringReader(filename, sensor, _timeOffset);
-                        scorings.Load(reader);
+                        scorings.Load(reader, System.Threading.CancellationToken.None).Wait();
                         this.AddFile(filename);
                     }
                     catch (Exception ex)
@@ -279,7 +281,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         /// Load any parameters from the raw data files of this recording.
         /// </summary>
         /// <param name="signals">Collection of signals to load.</param>
-        public void LoadParameters(ref BraneRix.ComponentModel.ISignals signals)
+        public void LoadParameters(ref ISignals signals)
         {
             string[] filenames;
             bool bSetStart = false;
@@ -309,7 +311,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                     }
                     catch (Exception)
                     {
-                        _refLog.Error(Strings.EVRALIX_FILEREADER + Path.GetFileName(filename));
+                        _refLog.Error(Strings.EVRALIX_FILEREADER + System.IO.Path.GetFileName(filename));
                     }
                 }
                 foreach (Signal sp in signalParams)
@@ -326,7 +328,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             UpdateLocalTime(ref signals);
         }
 
-        public void LoadWaveforms(ref BraneRix.ComponentModel.ISignals signals)
+        public void LoadWaveforms(ref ISignals signals)
         {
             IRecordingInfo info = this.Info;
 
@@ -386,8 +388,8 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             // grouped by suffix before name.
             for (int i = 2; i <= 6; i++)
             {
-                string path = StringDecoder.LookUpString(2056493803) + info.Location.RecordingName + "*" + extension + StringDecoder.LookUpString(2056493721) + i.ToString() + "*.*";
-                names = SignalUtility.FindFiles(info.Location.Directory, path);
+                string path = StringDecoder.LookUpString(2056493803) + info.Storage.RecordingName + "*" + extension + StringDecoder.LookUpString(2056493721) + i.ToString() + "*.*";
+                names = FileReader.FindFiles(info.Storage.Directory, path);
                 Array.Sort(names);
                 results.AddRange(names);
             }
@@ -439,7 +441,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                             else
                                 return false;
                         }
-                        reader = SignalUtility.GetFileReader(filename);
+                        reader = FileReader.GetFileReader(filename);
 
                         // Files under 20 bytes are rejected before their header is parsed.
                         if (reader.BaseStream.Length < 20) // even an empty parameter file will be larger than this.
@@ -504,7 +506,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                 BinaryReader reader = null;
                 try
                 {
-                    reader = SignalUtility.GetFileReader(filename);
+                    reader = FileReader.GetFileReader(filename);
 
                     long index = 0;
                     // The header gives the version used to decode the Tri-Define record with the
@@ -541,19 +543,19 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         {
             string fullpath;
 
-            RecordingLocation info = _recordingInfo.Location;
+            IRecordingStorage info = _recordingInfo.Storage;
             fullpath = info.FullPath;
 
             try
             {
-                RecordingLocation location = _recordingInfo.Location;
+                IRecordingStorage location = _recordingInfo.Storage;
                 // On failure the full path is kept as the second half of the ID.
-                fullpath = Path.GetFileNameWithoutExtension(location.FullPath);
+                fullpath = System.IO.Path.GetFileNameWithoutExtension(location.FullPath);
             }
             catch { }
 
             // ID is the recording name, a dash, then the base file name, e.g. "R1-R1".
-            _recordingInfo.RecID = _recordingInfo.Location.RecordingName + "-" + fullpath;
+            _recordingInfo.RecID = _recordingInfo.Storage.RecordingName + "-" + fullpath;
 
             _isInfoLoaded = true;            
         }

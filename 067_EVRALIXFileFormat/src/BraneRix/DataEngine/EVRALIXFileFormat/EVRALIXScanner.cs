@@ -4,7 +4,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using BraneRix.Licensing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {
@@ -39,7 +40,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             //
             // get all the files in this folder.
             //
-            filenames.AddRange(SignalUtility.FindFiles(path, Strings.EVRALIX_FULLDESCPTION));
+            filenames.AddRange(FileReader.FindFiles(path, Strings.EVRALIX_FULLDESCPTION));
             // Sorting makes the first file seen for each name the alphabetically first one, which
             // becomes the file its start time is read from.
             filenames.Sort();
@@ -93,7 +94,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                         if (recordings.ContainsKey(recName))
                         {
                             zfilenames = GetZNumFiles(recName, filenames);
-                            r1 = new EVRALIXScanResult(new RecordingLocation(path, recName),
+                            r1 = new EVRALIXScanResult(new RecordingStorage(path, recName),
                                 recordings[recName], zfilenames);
                             // Only results whose start time was set are returned; a file whose
                             // header fails to read leaves it unset and the recording is dropped.
@@ -106,7 +107,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                     {
                         zfilenames = GetZNumFiles(recName, filenames);
                         r2 = new EVRALIXScanResult(
-                            new RecordingLocation(path, recName),
+                            new RecordingStorage(path, recName),
                             recordings[recName], 
                             zfilenames);
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {
@@ -63,7 +63,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         public static DateTime TimeStampToDateTime(uint timeStamp, int version)
         {
             // Hardware version < 3.0
-            DateTime time = SignalUtility.Time_T2DateTime(timeStamp);
+            DateTime time = Lorvitor.ApplicationModel.SignalUtility.Time_T2DateTime(timeStamp);
             if (version <= 2)
                 time -= TimeSpan.FromHours(4);
             

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {
@@ -24,7 +24,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 
         #region Constructors
         internal EVRALIXWaveformSession(double samplingFrequency, DateTime time, double calibration, bool mono, TimeSpan timeZoneOffset)
-            : base(time, samplingFrequency)
+            : base(time, samplingFrequency, false)
         {
             this._isMono = mono;
             this.numberOfSamples = 0;
@@ -85,7 +85,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
                 long pos = 0;
 
                 // Missing samples read as 0 with ZeroFill, otherwise as NaN.
-                bool blank = (options & ReadOptions.ZeroFill) == ReadOptions.ZeroFill;
+                bool blank = (options & ReadOptions.ZeroFillInvalidData) == ReadOptions.ZeroFillInvalidData;
                 double blankValue = blank ? 0 : Double.NaN;
 
                 byte compression;

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy; // the older model's interface (028), in no newer form
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {
@@ -27,7 +28,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             bool mono,
             int id,
             double range)
-            : base(DataType.GENERAL, dataType, units, id, -range, range)
+            : base(new ChannelTemplate { Label = dataType, Type = new SignalType(dataType), Unit = units, ChannelNumber = id }) // the old base also took the range, which 020's Signal does not hold
         {
             this._mono = mono;
             this.session = null;
@@ -35,7 +36,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         }
 
         internal EVRALIXWaveformSignal(EVRALIXBin bin, bool mono, int id, double range)
-            : base(DataType.GENERAL, bin.DataType, bin.Units, id, -range * bin.UnitScalingFactor, range * bin.UnitScalingFactor)
+            : base(new ChannelTemplate { Label = bin.DataType, Type = new SignalType(bin.DataType), Unit = bin.Units, ChannelNumber = id })
         {
             _mono = mono;
             session = null;
@@ -64,7 +65,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             get { return true; }
         }
 
-        public override string Name
+        public string Name
         {
             get { return Strings.EVRALIX_SHORTDESCRIPTION; }
         }
