@@ -92,28 +92,28 @@ namespace Lorvitor.DetectorUI.Position
             // 
             resources.ApplyResources(this.proneLower, StringResolver.Get(650417121));
             this.proneLower.Name = StringResolver.Get(650417121);
-            this.proneLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.proneLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.proneLower.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // leftLower
             // 
             resources.ApplyResources(this.leftLower, StringResolver.Get(650417114));
             this.leftLower.Name = StringResolver.Get(650417114);
-            this.leftLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.leftLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.leftLower.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // rightLower
             // 
             resources.ApplyResources(this.rightLower, StringResolver.Get(650417078));
             this.rightLower.Name = StringResolver.Get(650417078);
-            this.rightLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.rightLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.rightLower.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // UprightLowerTextBox
             // 
             resources.ApplyResources(this.UprightLowerTextBox, StringResolver.Get(650417059));
             this.UprightLowerTextBox.Name = StringResolver.Get(650417059);
-            this.UprightLowerTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.UprightLowerTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.UprightLowerTextBox.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // proneLowerLabel
@@ -145,42 +145,42 @@ namespace Lorvitor.DetectorUI.Position
             // 
             resources.ApplyResources(this.supineLower, StringResolver.Get(650416240));
             this.supineLower.Name = StringResolver.Get(650416240);
-            this.supineLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.supineLower.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.supineLower.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // supineHigher
             // 
             resources.ApplyResources(this.supineHigher, StringResolver.Get(650416234));
             this.supineHigher.Name = StringResolver.Get(650416234);
-            this.supineHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.supineHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.supineHigher.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // proneHigher
             // 
             resources.ApplyResources(this.proneHigher, StringResolver.Get(650416197));
             this.proneHigher.Name = StringResolver.Get(650416197);
-            this.proneHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.proneHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.proneHigher.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // leftHigher
             // 
             resources.ApplyResources(this.leftHigher, StringResolver.Get(650416191));
             this.leftHigher.Name = StringResolver.Get(650416191);
-            this.leftHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.leftHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.leftHigher.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // rightHigher
             // 
             resources.ApplyResources(this.rightHigher, StringResolver.Get(650416168));
             this.rightHigher.Name = StringResolver.Get(650416168);
-            this.rightHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.rightHigher.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.rightHigher.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // UprightHigherTextBox
             // 
             resources.ApplyResources(this.UprightHigherTextBox, StringResolver.Get(650416130));
             this.UprightHigherTextBox.Name = StringResolver.Get(650416130);
-            this.UprightHigherTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this.UprightHigherTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.UprightHigherTextBox.TextChanged += new System.EventHandler(this.InputWindowControl_Changed);
             // 
             // proneHigherLabel

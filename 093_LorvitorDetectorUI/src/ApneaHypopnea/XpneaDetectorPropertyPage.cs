@@ -312,7 +312,7 @@ namespace Lorvitor.DetectorUI.ApneaHypopnea
             this.txtShortestDuration.Name = "txtShortestDuration";
             this.txtShortestDuration.Size = new System.Drawing.Size(100, 20);
             this.txtShortestDuration.TabIndex = 1;
-            this.txtShortestDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.RealPositive;
+            this.txtShortestDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.txtShortestDuration.TextChanged += new System.EventHandler(this.Control_Changed);
             // 
             // label1
@@ -333,7 +333,7 @@ namespace Lorvitor.DetectorUI.ApneaHypopnea
             this.txtLongestDuration.Name = "txtLongestDuration";
             this.txtLongestDuration.Size = new System.Drawing.Size(100, 20);
             this.txtLongestDuration.TabIndex = 3;
-            this.txtLongestDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.RealPositive;
+            this.txtLongestDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.txtLongestDuration.TextChanged += new System.EventHandler(this.Control_Changed);
             // 
             // label2
@@ -407,7 +407,7 @@ namespace Lorvitor.DetectorUI.ApneaHypopnea
             this.txtLowestSaturationValue.Name = "txtLowestSaturationValue";
             this.txtLowestSaturationValue.Size = new System.Drawing.Size(100, 20);
             this.txtLowestSaturationValue.TabIndex = 14;
-            this.txtLowestSaturationValue.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.RealPositive;
+            this.txtLowestSaturationValue.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // txtScoreHypopneaDrop
             // 
@@ -416,7 +416,7 @@ namespace Lorvitor.DetectorUI.ApneaHypopnea
             this.txtScoreHypopneaDrop.Name = "txtScoreHypopneaDrop";
             this.txtScoreHypopneaDrop.Size = new System.Drawing.Size(100, 20);
             this.txtScoreHypopneaDrop.TabIndex = 13;
-            this.txtScoreHypopneaDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.RealPositive;
+            this.txtScoreHypopneaDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.txtScoreHypopneaDrop.TextChanged += new System.EventHandler(this.Control_Changed);
             // 
             // txtScoreHyponearDrop
@@ -426,7 +426,7 @@ namespace Lorvitor.DetectorUI.ApneaHypopnea
             this.txtScoreHyponearDrop.Name = "txtScoreHyponearDrop";
             this.txtScoreHyponearDrop.Size = new System.Drawing.Size(100, 20);
             this.txtScoreHyponearDrop.TabIndex = 7;
-            this.txtScoreHyponearDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.RealPositive;
+            this.txtScoreHyponearDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.txtScoreHyponearDrop.TextChanged += new System.EventHandler(this.Control_Changed);
             // 
             // txtScoreApneaDrop
@@ -436,7 +436,7 @@ namespace Lorvitor.DetectorUI.ApneaHypopnea
             this.txtScoreApneaDrop.Name = "txtScoreApneaDrop";
             this.txtScoreApneaDrop.Size = new System.Drawing.Size(100, 20);
             this.txtScoreApneaDrop.TabIndex = 5;
-            this.txtScoreApneaDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.RealPositive;
+            this.txtScoreApneaDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.txtScoreApneaDrop.TextChanged += new System.EventHandler(this.Control_Changed);
             // 
             // label3
@@ -470,7 +470,7 @@ namespace Lorvitor.DetectorUI.ApneaHypopnea
             this.txtScoreDesatDrop.Name = "txtScoreDesatDrop";
             this.txtScoreDesatDrop.Size = new System.Drawing.Size(100, 20);
             this.txtScoreDesatDrop.TabIndex = 10;
-            this.txtScoreDesatDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.RealPositive;
+            this.txtScoreDesatDrop.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.txtScoreDesatDrop.TextChanged += new System.EventHandler(this.Control_Changed);
             // 
             // lblHypopneaDrop

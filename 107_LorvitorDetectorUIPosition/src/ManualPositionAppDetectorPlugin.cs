@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+
+namespace Lorvitor.DetectorUI.Position
+{
+    /// <summary>
+    /// The manual-position detector plugin with its settings page (written for this build, as 093's wrappers of 092's
+    /// plugins are: this part holds the page and no plugin that hands it out).
+    /// </summary>
+    public sealed class ManualPositionAppDetectorPlugin : Lorvitor.Detectors.Position.ManualPositionDetectorPlugin, IAppDetectorPlugin
+    {
+        /// <summary>A new page on every call; the caller owns it.</summary>
+        public Control CreateUI()
+        {
+            return new ManualPositionDetectorSettingsPage();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Accessor of this part's hidden strings (the settings page's control names and texts; written for this build: the
+/// obfuscator's decoder is in no part). It decodes nothing: each key gives back a placeholder made from the key alone,
+/// as Core's StringDecoder does.
+/// </summary>
+internal static class StringResolver
+{
+    internal static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+}

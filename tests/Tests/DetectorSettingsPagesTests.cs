@@ -1,0 +1,79 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+using Lorvitor.Detectors.BradyTachiCardia;
+using Lorvitor.Detectors.Position;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The detectors' settings pages (093, 107), handed out by their detector plugins and shown under Xvfb.</summary>
+    public class DetectorSettingsPagesTests
+    {
+        private static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>Shows the plugin's page bound to the settings, lets the test edit it, saves a picture of it and gives back its settings.</summary>
+        private static object ShowPage(IAppDetectorPlugin plugin, object settings, string picture, System.Action<TextBox[]> edit)
+        {
+            using (var form = new Form { Size = new Size(720, 320), Text = plugin.Name })
+            using (var page = plugin.CreateUI())
+            {
+                page.Dock = DockStyle.Fill;
+                form.Controls.Add(page);
+                ((ITaskControl)page).DataSource = settings;
+                form.Show();
+                form.Refresh();
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                edit(All(page).OfType<TextBox>().ToArray());
+
+                // A picture of the screen under the form (Mono's DrawToBitmap leaves the child controls out).
+                using (var bmp = new Bitmap(form.Width, form.Height))
+                {
+                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), picture), ImageFormat.Png);
+                }
+                var applied = ((ITaskControl)page).DataSource;
+                form.Close();
+                return applied;
+            }
+        }
+
+        [Fact]
+        public void Brady_tachycardia_page_shows_the_detectors_settings_and_applies_an_edit()
+        {
+            var plugin = new Lorvitor.DetectorUI.BradyTachyCardia.BradyTachyCardiaAppDetectorPlugin();
+            var settings = (BradyTachyCardiaSettings)plugin.CreateSettings();
+            settings.BradyCardiaThreshold = 45;
+
+            var applied = (BradyTachyCardiaSettings)ShowPage(plugin, settings, "brady-tachycardia-page.png", boxes =>
+            {
+                Assert.Equal(new[] { "1", "1", "30", "30", "45", "90" }, boxes.Select(b => b.Text).OrderBy(t => t.Length).ThenBy(t => t));
+                boxes.Single(b => b.Text == "90").Text = "110";
+            });
+
+            Assert.Same(settings, applied);
+            Assert.Equal(110, applied.TachyCardiaThreshold);
+            Assert.Equal(45, applied.BradyCardiaThreshold);
+        }
+
+        [Fact]
+        public void Manual_position_page_shows_the_position_ranges_and_keeps_a_limit_that_does_not_parse()
+        {
+            var plugin = new Lorvitor.DetectorUI.Position.ManualPositionAppDetectorPlugin();
+            var settings = (ManualPositionDetectorSettings)plugin.CreateSettings();
+
+            var applied = (ManualPositionDetectorSettings)ShowPage(plugin, settings, "manual-position-page.png", boxes =>
+            {
+                Assert.Contains(boxes, b => b.Text == "3200");
+                boxes.Single(b => b.Text == "2400").Text = "2350";
+                boxes.Single(b => b.Text == "1700").Text = "abc";
+            });
+
+            Assert.Equal(2350, applied.LeftLowValue);
+            Assert.Equal(1700, applied.RightHighValue);
+        }
+    }
+}
