@@ -93,7 +93,7 @@ internal sealed partial class SnoringDetectionPhase : SignalAnalysisPhase
 
         // The Energy2 stream is used only in manual mode; otherwise, or when it is absent, the
         // phase falls back to Energy1 and stops if that is absent too.
-        if (mySettings.ThresholdType == AdvancedSnoringDetectorSettings.DetectionMethod.Manual &&
+        if (mySettings.ThresholdType == SnoringThresholdType.Absolute &&
             Streams.Contains(Canonical.Snore.Energy2))
             snoringSignal = Streams.Open(Canonical.Snore.Energy2);
 
@@ -144,11 +144,11 @@ internal sealed partial class SnoringDetectionPhase : SignalAnalysisPhase
             1,
             10,
             mySettings.MinimumNumberOfSnores,
-            MarkerPeriodLocator.PeriodLocationMethod.MaintainInterval);
+            MarkerPeriodLocator.PeriodLocationMethod.OnsetToOnset);
 
         trainLocator.PeriodFound += thresholdLocator_PeriodFound;
 
-        if (mySettings.ThresholdType == AdvancedSnoringDetectorSettings.DetectionMethod.Manual)
+        if (mySettings.ThresholdType == SnoringThresholdType.Absolute)
         {
             // Hysteresis: an event starts at the full threshold and may continue down to 95% of
             // it.
@@ -166,7 +166,7 @@ internal sealed partial class SnoringDetectionPhase : SignalAnalysisPhase
 
         totalAmplitudeWindow.AddData(inputBlock);
 
-        if (mySettings.ThresholdType != AdvancedSnoringDetectorSettings.DetectionMethod.Manual)
+        if (mySettings.ThresholdType != SnoringThresholdType.Absolute)
         {
             while (totalAmplitudeWindow.IsBlockReady)
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Lorvitor.ComponentModel;
 using Lorvitor.Detectors.LimbMovement;
@@ -123,4 +124,57 @@ internal sealed class PeriodBuffers
     List<Period> posOne = new List<Period>();
     int ptIndex;
     int ptLength;
+
+    // The members the snoring phases call (written for this build, as 010's PeriodOverlapTracker, the older form of
+    // these buffers): the breaths (first periods) and the movements (second periods), each added in time order and
+    // asked about in time order, so each index only moves forward.
+    public void AddFirstPeriod(Period range)
+    {
+        backupThreshold.Add(range);
+    }
+
+    /// <summary>The fraction of the range that the breaths cover.</summary>
+    public double GetOverlapFraction(Period range)
+    {
+        TimeSpan total = TimeSpan.Zero;
+        for (int x = ptIndex; x < backupThreshold.Count; x++)
+        {
+            Period period = backupThreshold[x];
+            if (period.From > range.To)
+            {
+                ptIndex = x;
+                break;
+            }
+            if (range.Overlaps(period))
+            {
+                ptIndex = x;
+                total += (range & period).Duration;
+            }
+        }
+        return total.TotalSeconds / range.Duration.TotalSeconds;
+    }
+
+    public void AddSecondPeriod(Period range)
+    {
+        posOne.Add(range);
+    }
+
+    public bool OverlapsSecondPeriod(Period range)
+    {
+        for (int x = ptLength; x < posOne.Count; x++)
+        {
+            Period period = posOne[x];
+            if (period.From > range.To)
+            {
+                ptLength = x;
+                break;
+            }
+            if (range.Overlaps(period))
+            {
+                ptLength = x;
+                return true;
+            }
+        }
+        return false;
+    }
 }

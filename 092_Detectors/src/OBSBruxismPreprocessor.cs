@@ -48,7 +48,7 @@ internal sealed partial class BruxismEventTracker
         // spacing lies between the minimum and maximum interval.
         LocatePhasicBursts =
             new MarkerPeriodLocator(settings.PhasicMinimumDuration, -1, settings.PhasicMinimumInterval, settings.PhasicMaximumInterval, settings.PhasicMinimumNumberOfEvents,
-            MarkerPeriodLocator.PeriodLocationMethod.MaintainInterval);
+            MarkerPeriodLocator.PeriodLocationMethod.OnsetToOnset);
         LocatePhasicBursts.Initialize();
         LocatePhasicBursts.PeriodFound += PhasicBursts_IntervalFound;
 

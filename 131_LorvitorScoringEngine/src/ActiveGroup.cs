@@ -10,7 +10,7 @@ namespace Lorvitor.ScoringEngine
     /// Presents the current scoring group as one group, query and scoring. It forwards marker
     /// events from the group's query, device events and sticky notes under its own name as sender.
     /// </summary>
-    public class ActiveGroup : IScoringGroup, IMarkers
+    public class ActiveGroup : IScoringGroup, IMarkers, IAddMarkers
     {
         private readonly Scorings _scorings;
 

@@ -48,7 +48,10 @@ namespace Tests
         /// Runs the plugin's detector over a recording of the given signals as a protocol entry does: its settings'
         /// inputs are each given the signal type of their own name, as a user picks the signal for an input.
         /// </summary>
-        private static Marker[] Run(DetectorPlugin plugin, params (string input, double rate, double[] samples)[] signals)
+        private static Marker[] Run(DetectorPlugin plugin, params (string input, double rate, double[] samples)[] signals) =>
+            Run(plugin, null, signals);
+
+        private static Marker[] Run(DetectorPlugin plugin, Action<DetectorSettings> configure, params (string input, double rate, double[] samples)[] signals)
         {
             var scorings = new Scorings();
             var recording = new Recording(null, new Signals(signals.Select(s => (ISignal)new MadeSignal(s.input, s.rate, s.samples)).ToArray()),
@@ -59,16 +62,19 @@ namespace Tests
                 input.ManualInputSelection = true;
                 input.Type = TypeOf(input.Name).ToString();
             }
+            configure?.Invoke(settings);
             var entry = new Lorvitor.ComponentModel.AnalysisProtocolEntry(plugin.ID, plugin.Version);
             entry.ApplySettings(settings);
             var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Detectors");
             protocol.AddDetector(entry);
 
             var analysis = new Analysis(recording, new SignalTypeManager(), new IPlugin[] { plugin }, false);
-            double seconds = signals.Max(s => s.samples.Length / s.rate);
+            // The period stops a second short of the recording's end: 020's ECG artifact filter (the limb-movement phase's)
+            // reads its reference 50 ms behind the signal and fails on a read that runs to the end.
+            double seconds = signals.Max(s => s.samples.Length / s.rate) - 1;
             analysis.Start(protocol, TimeSpan.FromSeconds(30), new Period(T0, TimeSpan.FromSeconds(seconds)), true);
             Assert.Equal(AnalysisEngineStatus.Succeeded, analysis.Status);
-            return scorings.Keys.Where(k => k.Type == ScoringType.Automatic)
+            return scorings.Keys
                 .SelectMany(k => scorings.Queries.Open(k).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
                 .OrderBy(m => m.Period.From).ToArray();
         }
@@ -84,7 +90,8 @@ namespace Tests
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
             foreach (var type in new[] { typeof(Lorvitor.Detectors.Activity.ActivityDetectorPlugin), typeof(Lorvitor.Detectors.CheyneStokes.CheyneStokesDetectorPlugin),
-                typeof(Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin), typeof(Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin) })
+                typeof(Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin), typeof(Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin),
+                typeof(Lorvitor.DetectorUI.BradyTachyCardia.BradyTachyCardiaAppDetectorPlugin), typeof(Lorvitor.DetectorUI.Position.ManualPositionAppDetectorPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -93,10 +100,11 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.Detector, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "ActivityDetectorPlugin", "BradyTachiCardiaDetectorPlugin", "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin",
-                "FlowLimitationDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
+            Assert.Equal(new[] { "ActivityDetectorPlugin", "AdvancedSnoringDetectorPlugin", "BradyTachiCardiaDetectorPlugin", "BradyTachyCardiaAppDetectorPlugin",
+                "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin", "FlowLimitationDetectorPlugin", "LimbMovementDetectorPlugin",
+                "ManualPositionAppDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
                 "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin",
-                "XpneaDetectorPlugin" }, found);
+                "XpneaDetectorPlugin" }.OrderBy(n => n), found);
         }
 
         [Fact]
@@ -260,6 +268,25 @@ namespace Tests
             // The thresholding signal under 0.2 from 55 s to 75 s marks movement: the drop there is not scored.
             Assert.Empty(Run(new Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin(),
                 ("PlethChannel", 10, pleth), ("PulseWaveThresholdingSignalChannel", 10, Samples(1200, i => i >= 550 && i < 750 ? 0.1 : 1))));
+        }
+    
+        [Fact]
+        public void Snoring_detector_scores_snores_and_their_train_against_a_relative_or_an_absolute_threshold()
+        {
+            // Snore envelope at 100 Hz: 1, with 1 s snores of 20 every 4 s from 32 s to 49 s. Movement exclusion and
+            // inhalation sync read streams (Activity, Flow) that the detector's settings do not declare: turned off.
+            var snores = Samples(9000, i => { double t = i / 100.0; return t >= 32 && t < 50 && t % 4 < 1 ? 20 : 1; });
+            Action<DetectorSettings> alone = s => { var a = (Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorSettings)s; a.ExcludeDuringMovement = false; a.SynchronizeWithInhalation = false; };
+            var found = Run(new Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorPlugin(), alone, ("Snores", 100, snores), ("FineMovementDetectorNuisanceFlags", 100, snores));
+
+            Assert.Equal(new[] { 32.0, 36, 40, 44, 48 }, found.Where(m => FullTypes.SnoreBreath.Breath.Equals(m.Key.Type)).Select(m => Math.Round((m.Period.From - T0).TotalSeconds)));
+            var train = Assert.Single(found, m => FullTypes.Snore.Train.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(32), train.Period.From, 0.1);
+            AssertNear(T0.AddSeconds(49), train.Period.To, 0.1);
+
+            // The absolute threshold (65 by default) is above these snores.
+            Action<DetectorSettings> absolute = s => { alone(s); ((Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorSettings)s).ThresholdType = Lorvitor.Detectors.Snoring.SnoringThresholdType.Absolute; };
+            Assert.Empty(Run(new Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorPlugin(), absolute, ("Snores", 100, snores), ("FineMovementDetectorNuisanceFlags", 100, snores)));
         }
     }
 }

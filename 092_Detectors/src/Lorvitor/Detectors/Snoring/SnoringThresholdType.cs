@@ -1,0 +1,13 @@
+namespace Lorvitor.Detectors.Snoring
+{
+    /// <summary>
+    /// The values of AdvancedSnoringDetectorSettings.ThresholdType (written for this build: in no part; 092's snoring
+    /// phase also named the absolute one DetectionMethod.Manual): relative to the quiet baseline, the default, or an
+    /// absolute level.
+    /// </summary>
+    public static class SnoringThresholdType
+    {
+        public const int Relative = 0;
+        public const int Absolute = 1;
+    }
+}
