@@ -100,7 +100,8 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.Detector, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "ActivityDetectorPlugin", "AdvancedSnoringDetectorPlugin", "BradyTachiCardiaDetectorPlugin", "BradyTachyCardiaAppDetectorPlugin",
+            Assert.Equal(new[] { "ActivityDetectorPlugin", "AdvancedSnoringAppDetectorPlugin", "AdvancedSnoringDetectorPlugin", "BradyTachiCardiaDetectorPlugin",
+                "BradyTachyCardiaAppDetectorPlugin", "LimbMovementAppDetectorPlugin",
                 "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin", "FlowLimitationDetectorPlugin", "LimbMovementDetectorPlugin",
                 "ManualPositionAppDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
                 "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin",

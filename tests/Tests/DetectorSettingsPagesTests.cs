@@ -35,6 +35,7 @@ namespace Tests
                     using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(form.Location, Point.Empty, form.Size);
                     bmp.Save(Path.Combine(Path.GetTempPath(), picture), ImageFormat.Png);
                 }
+                ((ITaskControl)page).Apply();
                 var applied = ((ITaskControl)page).DataSource;
                 form.Close();
                 return applied;
@@ -74,6 +75,27 @@ namespace Tests
 
             Assert.Equal(2350, applied.LeftLowValue);
             Assert.Equal(1700, applied.RightHighValue);
+        }
+    
+        [Fact]
+        public void Snoring_and_limb_movement_pages_show_their_detectors_settings_and_apply_edits()
+        {
+            var snoring = new Lorvitor.DetectorUI.Snoring.AdvancedSnoringAppDetectorPlugin();
+            var snore = (Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorSettings)ShowPage(snoring, snoring.CreateSettings(), "snoring-page.png", boxes =>
+            {
+                Assert.Equal(new[] { "0.2", "5", "2", "65", "3" }, boxes.Select(b => b.Text));
+                boxes[0].Text = "0.3";
+            });
+            Assert.Equal(0.3, snore.ShortestDuration);
+
+            // The limb-movement page shows the largest amplitude in µV and stores it in volts.
+            var limbs = new Lorvitor.DetectorUI.LimbMovement.LimbMovementAppDetectorPlugin();
+            var lm = (Lorvitor.Detectors.LimbMovement.LimbMovementSettings)ShowPage(limbs, limbs.CreateSettings(), "limb-movement-page.png", boxes =>
+            {
+                Assert.Contains(boxes, b => b.Text == "90");
+                boxes.Single(b => b.Text == "300").Text = "250";
+            });
+            Assert.Equal(2.5e-4, lm.MaximumAllowedAmplitude, 10);
         }
     }
 }

@@ -894,7 +894,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxAutoOffsetThreshold.TabIndex = 6;
             this.textBoxAutoOffsetThreshold.TextAlign = HorizontalAlignment.Right;
             this.textBoxAutoOffsetThreshold.TextChanged += new EventHandler(this.OnValuesChanged);
-            this.textBoxAutoOffsetThreshold.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxAutoOffsetThreshold.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // labelRespInterInterval
             // 
@@ -917,7 +917,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxLMThreshold.TabIndex = 3;
             this.textBoxLMThreshold.TextAlign = HorizontalAlignment.Right;
             this.textBoxLMThreshold.TextChanged += new EventHandler(this.OnValuesChanged);
-            this.textBoxLMThreshold.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxLMThreshold.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // textBoxMinLMDuration
             // 
@@ -928,7 +928,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxMinLMDuration.TabIndex = 1;
             this.textBoxMinLMDuration.TextAlign = HorizontalAlignment.Right;
             this.textBoxMinLMDuration.TextChanged += new EventHandler(this.OnValuesChanged);
-            this.textBoxMinLMDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxMinLMDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // textBoxMaxLMDuration
             // 
@@ -939,7 +939,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxMaxLMDuration.TabIndex = 4;
             this.textBoxMaxLMDuration.TextAlign = HorizontalAlignment.Right;
             this.textBoxMaxLMDuration.TextChanged += new EventHandler(this.OnValuesChanged);
-            this.textBoxMaxLMDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxMaxLMDuration.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // textBoxMaxAmplitude
             // 
@@ -950,7 +950,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxMaxAmplitude.TabIndex = 6;
             this.textBoxMaxAmplitude.TextAlign = HorizontalAlignment.Right;
             this.textBoxMaxAmplitude.TextChanged += new EventHandler(this.OnValuesChanged);
-            this.textBoxMaxAmplitude.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxMaxAmplitude.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             // 
             // textBoxInterMovementInterval
             // 
@@ -959,7 +959,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxInterMovementInterval.Size = new System.Drawing.Size(51, 20);
             this.textBoxInterMovementInterval.TabIndex = 9;
             this.textBoxInterMovementInterval.TextAlign = HorizontalAlignment.Right;
-            this.textBoxInterMovementInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxInterMovementInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.textBoxInterMovementInterval.TextChanged += new EventHandler(this.OnValuesChanged);
             // 
             // textBoxMaxPLMInterval
@@ -970,7 +970,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxMaxPLMInterval.Size = new System.Drawing.Size(51, 20);
             this.textBoxMaxPLMInterval.TabIndex = 6;
             this.textBoxMaxPLMInterval.TextAlign = HorizontalAlignment.Right;
-            this.textBoxMaxPLMInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxMaxPLMInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.textBoxMaxPLMInterval.TextChanged += new EventHandler(this.OnValuesChanged);
             // 
             // textBoxMinLMs
@@ -981,7 +981,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxMinLMs.Size = new System.Drawing.Size(51, 20);
             this.textBoxMinLMs.TabIndex = 1;
             this.textBoxMinLMs.TextAlign = HorizontalAlignment.Right;
-            this.textBoxMinLMs.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxMinLMs.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.textBoxMinLMs.TextChanged += new EventHandler(this.OnValuesChanged);
             // 
             // textBoxMinPLMInterval
@@ -992,7 +992,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxMinPLMInterval.Size = new System.Drawing.Size(51, 20);
             this.textBoxMinPLMInterval.TabIndex = 3;
             this.textBoxMinPLMInterval.TextAlign = HorizontalAlignment.Right;
-            this.textBoxMinPLMInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxMinPLMInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.textBoxMinPLMInterval.TextChanged += new EventHandler(this.OnValuesChanged);
             // 
             // textBoxRespInterInterval
@@ -1003,7 +1003,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
             this.textBoxRespInterInterval.Size = new System.Drawing.Size(51, 20);
             this.textBoxRespInterInterval.TabIndex = 1;
             this.textBoxRespInterInterval.TextAlign = HorizontalAlignment.Right;
-            this.textBoxRespInterInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.FloatingPoint;
+            this.textBoxRespInterInterval.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this.textBoxRespInterInterval.TextChanged += new EventHandler(this.OnValuesChanged);
             // 
             // labelExcludeLMEvents

@@ -207,7 +207,7 @@ namespace Lorvitor.DetectorUI.Snoring
             this.tbShortestSnoreDuration.Name = "tbShortestSnoreDuration";
             this.tbShortestSnoreDuration.Size = new System.Drawing.Size(55, 20);
             this.tbShortestSnoreDuration.TabIndex = 1;
-            this.tbShortestSnoreDuration.Type = NumericType.Double;
+            this.tbShortestSnoreDuration.Type = NumericType.Floating;
             this.tbShortestSnoreDuration.TextChanged += new System.EventHandler(this.OnTextChanged);
             // 
             // tbxDynamicThreshold
@@ -218,7 +218,7 @@ namespace Lorvitor.DetectorUI.Snoring
             this.tbxDynamicThreshold.Name = "tbxDynamicThreshold";
             this.tbxDynamicThreshold.Size = new System.Drawing.Size(55, 20);
             this.tbxDynamicThreshold.TabIndex = 10;
-            this.tbxDynamicThreshold.Type = NumericType.Double;
+            this.tbxDynamicThreshold.Type = NumericType.Floating;
             this.tbxDynamicThreshold.TextChanged += new System.EventHandler(this.OnTextChanged);
             // 
             // tbLongestSnoreDuration
@@ -228,7 +228,7 @@ namespace Lorvitor.DetectorUI.Snoring
             this.tbLongestSnoreDuration.Name = "tbLongestSnoreDuration";
             this.tbLongestSnoreDuration.Size = new System.Drawing.Size(55, 20);
             this.tbLongestSnoreDuration.TabIndex = 4;
-            this.tbLongestSnoreDuration.Type = NumericType.Double;
+            this.tbLongestSnoreDuration.Type = NumericType.Floating;
             this.tbLongestSnoreDuration.TextChanged += new System.EventHandler(this.OnTextChanged);
             // 
             // tbxAbsoluteThreshold
@@ -239,7 +239,7 @@ namespace Lorvitor.DetectorUI.Snoring
             this.tbxAbsoluteThreshold.Name = "tbxAbsoluteThreshold";
             this.tbxAbsoluteThreshold.Size = new System.Drawing.Size(55, 20);
             this.tbxAbsoluteThreshold.TabIndex = 7;
-            this.tbxAbsoluteThreshold.Type = NumericType.Double;
+            this.tbxAbsoluteThreshold.Type = NumericType.Floating;
             this.tbxAbsoluteThreshold.TextChanged += new System.EventHandler(this.OnTextChanged);
             // 
             // lblAbsoluteThresholdUnit
@@ -327,7 +327,7 @@ namespace Lorvitor.DetectorUI.Snoring
             this.tbxMinimumNumberOfSnores.Name = "tbxMinimumNumberOfSnores";
             this.tbxMinimumNumberOfSnores.Size = new System.Drawing.Size(85, 20);
             this.tbxMinimumNumberOfSnores.TabIndex = 1;
-            this.tbxMinimumNumberOfSnores.Type = NumericType.Double;
+            this.tbxMinimumNumberOfSnores.Type = NumericType.Floating;
             this.tbxMinimumNumberOfSnores.TextChanged += new System.EventHandler(this.OnTextChanged);
             // 
             // tlSettings
