@@ -49,11 +49,13 @@ internal sealed partial class LimbMovementDetector2
     }
 
     /// <summary>
-    /// Scores this channel's periodic movements when the channels are not joined into one series (the scoring
+    /// Closes the last movement, then scores this channel's periodic movements when the channels are not joined into one series (the scoring
     /// phase does that for joined channels).
     /// </summary>
     public void Finish()
     {
+        // The locator holds the last movement until the next one or the end.
+        LmLocator.Finalize(SignalStream.Position);
         if (PlmLocator == null)
             return;
         PlmLocator.Initialize(LastPlmEvents, SignalStream.Type, LMarkers);

@@ -138,4 +138,13 @@ internal sealed partial class ThresholdBaselinePhase : SignalAnalysisPhase
 internal sealed class PeriodStore
 {
     private Periods periods = new Periods();
+
+    // The members the bruxism phases call (written for this build, as the older twin's exclusion store): movement
+    // periods are added, and a burst counts when it touches none of them.
+    public void Add(Period period)
+    {
+        periods.Add(period);
+    }
+
+    public bool IsUnrelated(Period period) => !periods.Overlap(period);
 }

@@ -40,6 +40,12 @@ namespace Tests
             public MadeSignal(string input, double rate, double[] samples)
                 : base(new ChannelTemplate { Label = input, Type = TypeOf(input), SamplingRate = rate })
             {
+                // An EMG channel in volts stored as 16-bit samples of 10 nV: the display filter zeroes what is under half a step.
+                if (input == "AMG" || input == "LM")
+                {
+                    ((ChannelTemplate)Info).Format = DataFormat.Int16;
+                    ((ChannelTemplate)Info).Scale = 1e-8;
+                }
                 Sessions.Add(new MadeSession(rate, samples));
             }
         }
@@ -101,7 +107,7 @@ namespace Tests
             var found = PluginLoader.LoadPlugins(PluginType.Detector, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
             Assert.Equal(new[] { "ActivityDetectorPlugin", "AdvancedSnoringAppDetectorPlugin", "AdvancedSnoringDetectorPlugin", "BradyTachiCardiaDetectorPlugin",
-                "BradyTachyCardiaAppDetectorPlugin", "LimbMovementAppDetectorPlugin",
+                "BradyTachyCardiaAppDetectorPlugin", "LimbMovementAppDetectorPlugin", "BruxismDetectorPlugin",
                 "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin", "FlowLimitationDetectorPlugin", "LimbMovementDetectorPlugin",
                 "ManualPositionAppDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
                 "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin",
@@ -288,6 +294,44 @@ namespace Tests
             // The absolute threshold (65 by default) is above these snores.
             Action<DetectorSettings> absolute = s => { alone(s); ((Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorSettings)s).ThresholdType = Lorvitor.Detectors.Snoring.SnoringThresholdType.Absolute; };
             Assert.Empty(Run(new Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorPlugin(), absolute, ("Snores", 100, snores), ("FineMovementDetectorNuisanceFlags", 100, snores)));
+        }
+    
+        // EMG at 200 Hz in volts: 30 Hz activity of 2 µV, and of 20 µV (or `burst`) where `active` holds.
+        private static double[] Emg(int seconds, Func<double, bool> active, double burst = 20e-6) =>
+            Samples(seconds * 200, i => { double t = i / 200.0; return (active(t) ? burst : 2e-6) * Math.Sin(2 * Math.PI * 30 * t); });
+
+        [Fact]
+        public void Limb_movement_detector_scores_leg_EMG_bursts_and_joins_a_series_into_a_PLM()
+        {
+            // 1.5 s bursts every 20 s from 30 s to 110 s (a series of five) and one alone at 250 s.
+            var leg = Emg(300, t => new[] { 30, 50, 70, 90, 110, 250 }.Any(b => t >= b && t < b + 1.5), 50e-6);
+            var found = Run(new Lorvitor.Detectors.LimbMovement.LimbMovementDetectorPlugin(), ("LM", 200, leg));
+
+            var plm = Assert.Single(found, m => FullTypes.LimbMovements.Periodic.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(30), plm.Period.From, 0.2);
+            AssertNear(T0.AddSeconds(111.5), plm.Period.To, 0.2);
+            Assert.Equal(new[] { 30.0, 50, 70, 90, 110 }, found.Where(m => FullTypes.LimbMovement.PeriodicTwitch.Equals(m.Key.Type)).Select(m => Math.Round((m.Period.From - T0).TotalSeconds)));
+            var alone = Assert.Single(found, m => FullTypes.LimbMovement.Twitch.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(250), alone.Period.From, 0.2);
+
+            Assert.Empty(Run(new Lorvitor.Detectors.LimbMovement.LimbMovementDetectorPlugin(), ("LM", 200, Emg(300, t => false))));
+        }
+
+        [Fact]
+        public void Bruxism_detector_scores_phasic_bursts_as_an_episode_and_a_long_burst_as_tonic()
+        {
+            // Chin EMG: 0.5 s bursts every 2 s from 150 s to 157 s, and a 5 s burst at 200 s.
+            var chin = Emg(240, t => t >= 150 && t < 158 && (t - 150) % 2 < 0.5 || t >= 200 && t < 205);
+            var found = Run(new Lorvitor.Detectors.Bruxism.BruxismDetectorPlugin(), ("AMG", 200, chin));
+
+            Assert.Equal(new[] { 150.0, 152, 154, 156, 200 }, found.Where(m => FullTypes.BruxismBurst.Burst.Equals(m.Key.Type)).Select(m => Math.Round((m.Period.From - T0).TotalSeconds)));
+            var phasic = Assert.Single(found, m => FullTypes.Bruxism.Phasic.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(150), phasic.Period.From, 0.2);
+            AssertNear(T0.AddSeconds(156.5), phasic.Period.To, 0.2);
+            var tonic = Assert.Single(found, m => FullTypes.Bruxism.Tonic.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(205), tonic.Period.To, 0.2);
+
+            Assert.Empty(Run(new Lorvitor.Detectors.Bruxism.BruxismDetectorPlugin(), ("AMG", 200, Emg(240, t => false))));
         }
     }
 }
