@@ -57,10 +57,13 @@ namespace Tests
         private static Marker[] Run(DetectorPlugin plugin, params (string input, double rate, double[] samples)[] signals) =>
             Run(plugin, null, signals);
 
-        private static Marker[] Run(DetectorPlugin plugin, Action<DetectorSettings> configure, params (string input, double rate, double[] samples)[] signals)
+        private static Marker[] Run(DetectorPlugin plugin, Action<DetectorSettings> configure, params (string input, double rate, double[] samples)[] signals) =>
+            Run(plugin, configure, null, signals);
+
+        private static Marker[] Run(DetectorPlugin plugin, Action<DetectorSettings> configure, IRecordingInfo info, params (string input, double rate, double[] samples)[] signals)
         {
             var scorings = new Scorings();
-            var recording = new Recording(null, new Signals(signals.Select(s => (ISignal)new MadeSignal(s.input, s.rate, s.samples)).ToArray()),
+            var recording = new Recording(info, new Signals(signals.Select(s => (ISignal)new MadeSignal(s.input, s.rate, s.samples)).ToArray()),
                 scorings, null, null);
             var settings = plugin.CreateSettings();
             foreach (var input in settings.InputSources)
@@ -84,6 +87,8 @@ namespace Tests
                 .SelectMany(k => scorings.Queries.Open(k).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
                 .OrderBy(m => m.Period.From).ToArray();
         }
+
+        private static readonly Random Noise = new Random(7);
 
         private static double[] Samples(int count, Func<int, double> value) => Enumerable.Range(0, count).Select(value).ToArray();
 
@@ -332,6 +337,29 @@ namespace Tests
             AssertNear(T0.AddSeconds(205), tonic.Period.To, 0.2);
 
             Assert.Empty(Run(new Lorvitor.Detectors.Bruxism.BruxismDetectorPlugin(), ("AMG", 200, Emg(240, t => false))));
+        }
+
+        [Fact]
+        public void Single_body_source_detector_tells_the_recording_whether_belt_and_PSG_breathe_together()
+        {
+            // 34 min (16 epochs of 120 s, 15 needed): the thorax belt at 10 Hz and the PSG selection at 20 Hz, both breathing every 4 s.
+            Func<double, double[]> breathing = rate => Samples((int)(2040 * rate), i => Math.Sin(2 * Math.PI * 0.25 * i / rate));
+            var info = new RecordingInfo();
+            Assert.Empty(Run(new Lorvitor.Detectors.SingleBodySource.SingleBodySourceDetectorPlugin(), null, info,
+                ("RipBreathingCorrectedThorax", 10, breathing(10)), ("PolysomnogramSelection", 20, breathing(20))));
+            var day = Assert.Single(info.SingleBodySourceInfo);
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.SameBody, day.Status);
+
+            // A PSG signal of irregular noise, unrelated to the belt, is another body's.
+            var other = new RecordingInfo();
+            Run(new Lorvitor.Detectors.SingleBodySource.SingleBodySourceDetectorPlugin(), null, other,
+                ("RipBreathingCorrectedThorax", 10, breathing(10)), ("PolysomnogramSelection", 20, Samples(40800, i => Noise.NextDouble() * 2 - 1)));
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.DifferentBody, Assert.Single(other.SingleBodySourceInfo).Status);
+
+            // Without a belt the recording is told the inputs are missing.
+            var none = new RecordingInfo();
+            Run(new Lorvitor.Detectors.SingleBodySource.SingleBodySourceDetectorPlugin(), null, none, ("PolysomnogramSelection", 20, breathing(20)));
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.InsufficeintInputStreams, Assert.Single(none.SingleBodySourceInfo).Status);
         }
     }
 }

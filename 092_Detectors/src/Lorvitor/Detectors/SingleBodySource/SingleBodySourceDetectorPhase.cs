@@ -125,10 +125,10 @@ namespace Lorvitor.Detectors.SingleBodySource
                         }
                     }
 
-                    // Passes every selection epoch, plus the thorax epoch or null when there is
-                    // none.
-                    singleBodySourceCalculator.Process(epochDatas.Where(_data => _data.Label == "PolysomnogramSelection").ToList(),
-                        epochDatas.FirstOrDefault(_data => _data.Label == "RipBreathingCorrectedThorax"));
+                    // Passes the belt epochs (the calculator's rates are keyed by the belt streams) and the
+                    // selection epoch, or null when there is none, as the pulse-side signal.
+                    singleBodySourceCalculator.Process(epochDatas.Where(_data => _data.Label != "PolysomnogramSelection").ToList(),
+                        epochDatas.FirstOrDefault(_data => _data.Label == "PolysomnogramSelection"));
                 }
 
                 // Each day gets its own entry, with the status and the numeric certainty for that
