@@ -133,10 +133,10 @@ namespace Lorvitor.ComponentModel
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
 
-            // The inputs the newer detectors (092, 106, 112, 115, 120) name and no entry above has: each is a
-            // stream of its own name, matched by a signal type of that name.
-            foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC, "ECG", "EEG1", "EEG2", "EOGL", "EOGR", "THX", "ABD",
-                "NasalPressure", "flow_press.flow_press", "effort.effort", "PositionIndex", "UprightActigraphy",
+            // The inputs the newer detectors (092, 115) name and no entry above has: each is a stream of its own
+            // name, matched by a signal type of that name.
+            foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC,
+                "NasalPressure", "flow_press.flow_press", "PositionIndex", "UprightActigraphy",
                 "PolysomnogramSelection", "PulseArtifactFinalSignal", "RipBreathingCorrected", "RipBreathingCorrectedThorax",
                 "RipExhalationStart", "Snores", "FineMovementDetectorNuisanceFlags", "CoarseMovementDetectorPositiveFlags",
                 "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel" })

@@ -52,7 +52,7 @@ namespace Tests
 
         /// <summary>
         /// Runs the plugin's detector over a recording of the given signals as a protocol entry does: its settings'
-        /// inputs are each given the signal type of their own name, as a user picks the signal for an input.
+        /// inputs are each given the signal type of their own name, as a user sets an input's signal type.
         /// </summary>
         private static Marker[] Run(DetectorPlugin plugin, params (string input, double rate, double[] samples)[] signals) =>
             Run(plugin, null, signals);
@@ -67,10 +67,7 @@ namespace Tests
                 scorings, null, null);
             var settings = plugin.CreateSettings();
             foreach (var input in settings.InputSources)
-            {
-                input.ManualInputSelection = true;
                 input.Type = TypeOf(input.Name).ToString();
-            }
             configure?.Invoke(settings);
             var entry = new Lorvitor.ComponentModel.AnalysisProtocolEntry(plugin.ID, plugin.Version);
             entry.ApplySettings(settings);
