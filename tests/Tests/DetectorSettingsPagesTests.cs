@@ -16,10 +16,13 @@ namespace Tests
         private static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         /// <summary>Shows the plugin's page bound to the settings, lets the test edit it, saves a picture of it and gives back its settings.</summary>
-        private static object ShowPage(IAppDetectorPlugin plugin, object settings, string picture, System.Action<TextBox[]> edit)
+        private static object ShowPage(IAppDetectorPlugin plugin, object settings, string picture, System.Action<TextBox[]> edit) =>
+            ShowPage(plugin.CreateUI(), plugin.Name, settings, picture, edit);
+
+        private static object ShowPage(Control created, string title, object settings, string picture, System.Action<TextBox[]> edit)
         {
-            using (var form = new Form { Size = new Size(720, 320), Text = plugin.Name })
-            using (var page = plugin.CreateUI())
+            using (var form = new Form { Size = new Size(720, 320), Text = title })
+            using (var page = created)
             {
                 page.Dock = DockStyle.Fill;
                 form.Controls.Add(page);
@@ -96,6 +99,19 @@ namespace Tests
                 boxes.Single(b => b.Text == "300").Text = "250";
             });
             Assert.Equal(2.5e-4, lm.MaximumAllowedAmplitude, 10);
+        }
+
+        [Fact]
+        public void Desaturation_and_apnea_pages_that_no_plugin_hands_out_show_their_detectors_settings()
+        {
+            var desaturation = new Lorvitor.Detectors.Desaturation.DesaturationDetectorPlugin();
+            var drop = (Lorvitor.Detectors.Desaturation.DesaturationDetectorSettings)ShowPage(new Lorvitor.DetectorUI.Desaturation.DesaturationDetectorPropertyPage(),
+                desaturation.Name, desaturation.CreateSettings(), "desaturation-page.png", boxes => Assert.Contains(boxes, b => b.Text == "3"));
+            Assert.Equal(3, drop.Values.MinimumDrop);
+
+            var apnea = new Lorvitor.Detectors.ApneaHypopnea.XpneaDetectorPlugin();
+            ShowPage(new Lorvitor.DetectorUI.ApneaHypopnea.XpneaDetectorPropertyPage(), apnea.Name, apnea.CreateSettings(), "apnea-page.png",
+                boxes => Assert.Contains(boxes, b => b.Text == "120"));   // the longest apnea, in seconds
         }
     }
 }
