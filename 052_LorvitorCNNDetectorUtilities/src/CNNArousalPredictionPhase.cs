@@ -217,7 +217,7 @@ namespace Lorvitor.CNNDetectorUtilities
 
         public override double Progress => _progress;
 
-        public override PhaseDuration Duration => PhaseDuration.Full;
+        public override PhaseDuration Duration => PhaseDuration.Long;
 
         public override Expression ScoredMarkers => FullTypes.Arousal.Default;
     }

@@ -365,7 +365,7 @@ namespace Lorvitor.CNNDetectorUtilities
 
         public override double Progress => _progress;
 
-        public override PhaseDuration Duration => PhaseDuration.Full;
+        public override PhaseDuration Duration => PhaseDuration.Long;
 
         /// <summary>
         /// Reports every stage type as scored by combining them into one expression.

@@ -133,13 +133,14 @@ namespace Lorvitor.ComponentModel
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
 
-            // The inputs the newer detectors (092, 115) name and no entry above has: each is a stream of its own
-            // name, matched by a signal type of that name.
+            // The inputs the newer detectors (092, 115, 121) name and no entry above has: each is a stream of its
+            // own name, matched by a signal type of that name.
             foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC,
                 "NasalPressure", "flow_press.flow_press", "PositionIndex", "UprightActigraphy",
                 "PolysomnogramSelection", "PulseArtifactFinalSignal", "RipBreathingCorrected", "RipBreathingCorrectedThorax",
                 "RipExhalationStart", "Snores", "FineMovementDetectorNuisanceFlags", "CoarseMovementDetectorPositiveFlags",
-                "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel" })
+                "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel",
+                "EKG", "EOGx", "EOGy", "ECG", "Thermal", "AUX", "MIC", "C3-A2", "C3-LER", "C3-M2", "C4-A1" })
             {
                 string input = name;
                 if (!_inputCreators.ContainsKey(input))

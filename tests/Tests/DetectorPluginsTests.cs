@@ -99,7 +99,8 @@ namespace Tests
             Directory.CreateDirectory(plugins);
             foreach (var type in new[] { typeof(Lorvitor.Detectors.Activity.ActivityDetectorPlugin), typeof(Lorvitor.Detectors.CheyneStokes.CheyneStokesDetectorPlugin),
                 typeof(Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin), typeof(Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin),
-                typeof(Lorvitor.DetectorUI.BradyTachyCardia.BradyTachyCardiaAppDetectorPlugin), typeof(Lorvitor.DetectorUI.Position.ManualPositionAppDetectorPlugin) })
+                typeof(Lorvitor.DetectorUI.BradyTachyCardia.BradyTachyCardiaAppDetectorPlugin), typeof(Lorvitor.DetectorUI.Position.ManualPositionAppDetectorPlugin),
+                typeof(Lorvitor.PSGSleepStageDetector.SleepScoringDetectorPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -112,7 +113,7 @@ namespace Tests
                 "BradyTachyCardiaAppDetectorPlugin", "LimbMovementAppDetectorPlugin", "BruxismDetectorPlugin",
                 "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin", "FlowLimitationDetectorPlugin", "LimbMovementDetectorPlugin",
                 "ManualPositionAppDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
-                "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin",
+                "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin", "SleepScoringDetectorPlugin",
                 "XpneaDetectorPlugin" }.OrderBy(n => n), found);
         }
 
@@ -357,6 +358,28 @@ namespace Tests
             var none = new RecordingInfo();
             Run(new Lorvitor.Detectors.SingleBodySource.SingleBodySourceDetectorPlugin(), null, none, ("PolysomnogramSelection", 20, breathing(20)));
             Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.InsufficeintInputStreams, Assert.Single(none.SingleBodySourceInfo).Status);
+        }
+
+        [Fact]
+        public void PSG_sleep_staging_scores_each_30_s_epoch_and_no_epoch_whose_model_window_lacks_a_channel()
+        {
+            // The plugin's 13 channels at 200 Hz for 5 min. The model is the stand-in (stubs/MicrosoftMLTensorFlow), which
+            // scores the five stages alike: the first, Wake, is each epoch's stage.
+            var channels = new[] { "EKG", "EMG", "EOGx", "EOGy", "EOG", "ECG", "Thermal", "AUX", "MIC", "C3-A2", "C3-LER", "C3-M2", "C4-A1" };
+            Func<string, int, double, (string, double, double[])> channel = (name, seconds, rate) => (name, rate, Samples((int)(seconds * rate), i => Math.Sin(i / 20.0)));
+            var plugin = new Lorvitor.PSGSleepStageDetector.SleepScoringDetectorPlugin();
+
+            var stages = Run(plugin, channels.Select(c => channel(c, 301, 200)).ToArray());
+            Assert.Equal(Enumerable.Range(0, 10).Select(e => T0.AddSeconds(30 * e)), stages.Select(m => m.Period.From));
+            Assert.All(stages, m => Assert.Equal(FullTypes.Sleep.Wake, m.Key.Type));
+            Assert.Equal("0.20", stages[0].Properties.Last().Value);   // the confidence of the last stage
+
+            // MIC stops at 150 s: an epoch whose 5-epoch model window holds a failed read gets no stage.
+            stages = Run(plugin, channels.Select(c => channel(c, c == "MIC" ? 150 : 301, 200)).ToArray());
+            Assert.Equal(new[] { 0.0, 30, 60 }, stages.Select(m => (m.Period.From - T0).TotalSeconds));
+
+            // An EEG sampled at 100 Hz, not the model's 200 Hz: the detector does not run.
+            Assert.Empty(Run(plugin, channels.Select(c => channel(c, 301, c == "C3-A2" ? 100 : 200)).ToArray()));
         }
     }
 }
