@@ -133,14 +133,16 @@ namespace Lorvitor.ComponentModel
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
 
-            // The inputs the newer detectors (092, 115, 121) name and no entry above has: each is a stream of its
+            // The inputs the newer detectors (092, 115, 118, 121) name and no entry above has: each is a stream of its
             // own name, matched by a signal type of that name.
             foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC,
                 "NasalPressure", "flow_press.flow_press", "PositionIndex", "UprightActigraphy",
                 "PolysomnogramSelection", "PulseArtifactFinalSignal", "RipBreathingCorrected", "RipBreathingCorrectedThorax",
                 "RipExhalationStart", "Snores", "FineMovementDetectorNuisanceFlags", "CoarseMovementDetectorPositiveFlags",
                 "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel",
-                "EKG", "EOGx", "EOGy", "ECG", "Thermal", "AUX", "MIC", "C3-A2", "C3-LER", "C3-M2", "C4-A1" })
+                "EKG", "EOGx", "EOGy", "ECG", "Thermal", "AUX", "MIC", "C3-A2", "C3-LER", "C3-M2", "C4-A1",
+                "Chest RIP AC", "Chest RIP DC", "Abdomen RIP AC", "Abdomen RIP DC", "Inductance AC", "Inductance DC",
+                "Nasal pressure AC", "Nasal pressure DC" })
             {
                 string input = name;
                 if (!_inputCreators.ContainsKey(input))

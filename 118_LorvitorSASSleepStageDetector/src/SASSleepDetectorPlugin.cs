@@ -50,7 +50,7 @@ namespace Lorvitor.SASSleepStageDetector
 
             // GetExecutingAssembly runs inside this plugin's code, so resource names are looked up
             // in this assembly's embedded resources.
-            return new CNNDetectorSettings(channelNames, window: SASHSettings.Window, referenceLocations: signalTypes, thisAssembly: SASHSettings.Assembly, epochsInTruthFiles: true, minDigit: 5, maxDigit: 2, getManifestResourceStream: s => Assembly.GetExecutingAssembly().GetManifestResourceStream(s));
+            return new CNNDetectorSettings(channelNames, defaultScoringLocationGroup: SASHSettings.Window, modelFilesTmp: signalTypes, transitionMatrixPath: SASHSettings.Assembly, runSmoothing: true, numberOfEpochsForInput: 5, indexOfPredictedEpoch: 2, getResourceStream: s => Assembly.GetExecutingAssembly().GetManifestResourceStream(s));
         }
     }
 }

@@ -100,7 +100,7 @@ namespace Tests
             foreach (var type in new[] { typeof(Lorvitor.Detectors.Activity.ActivityDetectorPlugin), typeof(Lorvitor.Detectors.CheyneStokes.CheyneStokesDetectorPlugin),
                 typeof(Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin), typeof(Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin),
                 typeof(Lorvitor.DetectorUI.BradyTachyCardia.BradyTachyCardiaAppDetectorPlugin), typeof(Lorvitor.DetectorUI.Position.ManualPositionAppDetectorPlugin),
-                typeof(Lorvitor.PSGSleepStageDetector.SleepScoringDetectorPlugin) })
+                typeof(Lorvitor.PSGSleepStageDetector.SleepScoringDetectorPlugin), typeof(Lorvitor.SASSleepStageDetector.SASSleepDetectorPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -113,7 +113,7 @@ namespace Tests
                 "BradyTachyCardiaAppDetectorPlugin", "LimbMovementAppDetectorPlugin", "BruxismDetectorPlugin",
                 "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin", "FlowLimitationDetectorPlugin", "LimbMovementDetectorPlugin",
                 "ManualPositionAppDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
-                "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin", "SleepScoringDetectorPlugin",
+                "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SASSleepDetectorPlugin", "SingleBodySourceDetectorPlugin", "SleepScoringDetectorPlugin",
                 "XpneaDetectorPlugin" }.OrderBy(n => n), found);
         }
 
@@ -361,7 +361,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PSG_sleep_staging_scores_each_30_s_epoch_and_no_epoch_whose_model_window_lacks_a_channel()
+        public void CNN_sleep_staging_scores_each_30_s_epoch_and_no_epoch_whose_model_window_lacks_a_channel()
         {
             // The plugin's 13 channels at 200 Hz for 5 min. The model is the stand-in (stubs/MicrosoftMLTensorFlow), which
             // scores the five stages alike: the first, Wake, is each epoch's stage.
@@ -380,6 +380,11 @@ namespace Tests
 
             // An EEG sampled at 100 Hz, not the model's 200 Hz: the detector does not run.
             Assert.Empty(Run(plugin, channels.Select(c => channel(c, 301, c == "C3-A2" ? 100 : 200)).ToArray()));
+
+            // The home-test (SAS) plugin stages the same way from its 8 belt and nasal-pressure channels.
+            var sas = new[] { "Chest RIP AC", "Chest RIP DC", "Abdomen RIP AC", "Abdomen RIP DC", "Inductance AC", "Inductance DC", "Nasal pressure AC", "Nasal pressure DC" };
+            Assert.Equal(10, Run(new Lorvitor.SASSleepStageDetector.SASSleepDetectorPlugin(), sas.Select(c => channel(c, 301, 200)).ToArray())
+                .Count(m => FullTypes.Sleep.Wake.Equals(m.Key.Type)));
         }
     }
 }
