@@ -1,0 +1,88 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    // Dalbevik.exe's command-line handlers run as a user runs them: out/Dalbevik.exe as a process on a fresh machine (the
+    // build's default settings database installed from Incoming by /upgrade, as the README's start does), on input made here.
+    // Only what the handlers' own tests (DalbevikCommandLineTests, LorvitorTasksTests) don't already run through their classes.
+    public class ExeHandlersTests
+    {
+        static readonly string OutDir = Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(ExeHandlersTests).Assembly.CodeBase).LocalPath));
+
+        // runs the exe in the working folder; its console output (the program's paths are the README's: LOCALAPPDATA and
+        // PROGRAMDATA under HOME)
+        static string Run(string root, string work, string args)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" " + args)
+            {
+                WorkingDirectory = work,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["HOME"] = root;
+            start.EnvironmentVariables["LOCALAPPDATA"] = start.EnvironmentVariables["PROGRAMDATA"] = Path.Combine(root, ".local", "share");
+            foreach (var name in new[] { "MONO_IOMAP", "NGENCOMMONCONFIGURATIONPATH", "NGENCONFIGURATIONPATH", "NGENRECORDINGLIBRARYPATH" })
+                start.EnvironmentVariables.Remove(name);
+            using (var process = Process.Start(start))
+            {
+                var stdout = process.StandardOutput.ReadToEndAsync();
+                var stderr = process.StandardError.ReadToEndAsync();
+                Assert.True(process.WaitForExit(180000), "Dalbevik.exe " + args + " did not end");
+                Assert.True(process.ExitCode == 0, stdout.Result + stderr.Result);
+                return stdout.Result;
+            }
+        }
+
+        // the installer's part: the build's databases into Incoming under the all-users settings folder, then /upgrade
+        static void Install(string root)
+        {
+            var incoming = Path.Combine(root, ".local", "share") + @"\TelmeTec\Dalbevik" + "/Incoming";
+            foreach (var file in Directory.GetFiles(Path.Combine(OutDir, "Incoming"), "*", SearchOption.AllDirectories))
+            {
+                var to = Path.Combine(incoming, file.Substring(Path.Combine(OutDir, "Incoming").Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            Run(root, OutDir, "/upgrade /q");
+        }
+
+        [Fact]
+        public void Lorvitor_tasks_run_by_the_exe_open_a_recording_and_write_its_details_signals_and_statistics()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-exe-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Install(root);
+                // a recording written by the program's own writer; paths relative to the working folder (a Linux path's
+                // leading '/' reads as a switch)
+                var work = Path.Combine(root, "work");
+                LorvitorTasksTests.WriteSignal(Directory.CreateDirectory(Path.Combine(work, "rec")).FullName, SignalTypes.ThoraxBeltAC, "Thorax", 10,
+                    Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
+                Directory.CreateDirectory(Path.Combine(work, "out"));
+
+                var printed = Run(root, work, "/lorvitor /preferences /scan /eject /recording rec /statistics /details /exportsignals /signals " +
+                    SignalTypes.ThoraxBeltAC + " /output out");
+
+                Assert.Equal(new[] { "Task: Preferences", "Task: Scan for Devices", "Task: Open Recording", "Task: Export Statistics",
+                    "Task: Eject Device", "Task: Recording Details", "Task: Export Signals" },
+                    printed.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("Task: ")));
+                Assert.DoesNotContain("Fail", printed);
+                Assert.Contains("ApplicationName=Dalbevik", printed);
+                var details = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(work, "out", "details.json")));
+                Assert.Equal(600, (long)details["SignalInfoList"].Single()["Sessions"].Single()["NumberOfSamples"]);
+                Assert.Equal(600, File.ReadAllLines(Path.Combine(work, "out", SignalTypes.ThoraxBeltAC + ".txt")).Length);
+                Assert.StartsWith("<parameters>", System.Xml.Linq.XDocument.Load(Path.Combine(work, "out", "ReportParameters_1.xml")).Root.ToString());
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
+    }
+}
