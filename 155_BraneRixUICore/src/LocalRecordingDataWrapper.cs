@@ -175,6 +175,9 @@ namespace BraneRix.UI.Core
 
         public IScoringWriter ScoringWriter => _scoringWriter ?? (_scoringWriter = new SqliteScoringWriter(_data));
 
+        /// <summary>The recording's saved scorings, as ScoringWriter stores them.</summary>
+        public IScoringReader ScoringReader => new SqliteScoringReader(_data);
+
         public IWorkspaceProperties WorkspaceProperties => _workspaceProperties ?? (_workspaceProperties = new WorkspaceProperties(_data));
 
         public void BackupDatabase(string destination)

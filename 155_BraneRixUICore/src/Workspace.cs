@@ -134,6 +134,9 @@ namespace BraneRix.UI.Core
                 };
                 await loadManager.Load(CancellationToken.None);
                 loadManager.Validate();
+                // a local recording's scorings, saved to its own database (ScoringWriter), come back with it
+                if (_dataWrapper is LocalRecordingDataWrapper local)
+                    await loadManager.Recording.Scorings.Load(local.ScoringReader, CancellationToken.None);
                 await EndLoad(loadManager.Recording);
             }
             catch (Exception ex) when (!(ex is LicenseException))

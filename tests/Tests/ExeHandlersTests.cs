@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
 using Xunit;
 
 namespace Tests
@@ -53,7 +54,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Lorvitor_tasks_run_by_the_exe_open_a_recording_and_write_its_details_signals_and_statistics()
+        public void Lorvitor_tasks_run_by_the_exe_open_a_recording_with_its_scoring_and_write_its_details_signals_events_and_statistics()
         {
             var root = Path.Combine(Path.GetTempPath(), "dalbevik-exe-" + Guid.NewGuid().ToString("N"));
             try
@@ -64,19 +65,32 @@ namespace Tests
                 var work = Path.Combine(root, "work");
                 LorvitorTasksTests.WriteSignal(Directory.CreateDirectory(Path.Combine(work, "rec")).FullName, SignalTypes.ThoraxBeltAC, "Thorax", 10,
                     Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
+                // its scoring "night", saved to the recording's own database as the program saves it (ScoringsController)
+                var start = LorvitorTasksTests.Start;
+                using (var data = BraneRix.Data.Sqlite.DefaultData.Create(Path.Combine(work, "rec", "ExternalData.ndb")))
+                {
+                    var controller = new BraneRix.DataEngine.ScoringsController(new Scorings(), new BraneRix.DataEngine.Sqlite.SqliteScoringWriter(data), "rec");
+                    var key = new ScoringKey("tech", "manual", ScoringType.Manual, start);
+                    controller.New(key);
+                    ((IAddMarkers)controller.Scorings[key]).Add(new Marker(new Period(start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+                    Assert.True(controller.SaveActiveGroupAs("night"));
+                }
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
                 Directory.CreateDirectory(Path.Combine(work, "out"));
 
                 var printed = Run(root, work, "/lorvitor /preferences /scan /eject /recording rec /statistics /details /exportsignals /signals " +
-                    SignalTypes.ThoraxBeltAC + " /output out");
+                    SignalTypes.ThoraxBeltAC + " /exportevents night /output out");
 
-                Assert.Equal(new[] { "Task: Preferences", "Task: Scan for Devices", "Task: Open Recording", "Task: Export Statistics",
-                    "Task: Eject Device", "Task: Recording Details", "Task: Export Signals" },
+                Assert.Equal(new[] { "Task: Preferences", "Task: Scan for Devices", "Task: Open Recording",
+                    "Task: Export Events", "Task: Export Statistics", "Task: Eject Device", "Task: Recording Details", "Task: Export Signals" },
                     printed.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("Task: ")));
                 Assert.DoesNotContain("Fail", printed);
                 Assert.Contains("ApplicationName=Dalbevik", printed);
                 var details = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(work, "out", "details.json")));
                 Assert.Equal(600, (long)details["SignalInfoList"].Single()["Sessions"].Single()["NumberOfSamples"]);
                 Assert.Equal(600, File.ReadAllLines(Path.Combine(work, "out", SignalTypes.ThoraxBeltAC + ".txt")).Length);
+                Assert.StartsWith(FormattableString.Invariant($"{start},{start.AddSeconds(30)},{TimeSpan.FromSeconds(30)},{FullTypes.Sleep.S2}"),
+                    File.ReadAllLines(Path.Combine(work, "out", "night_events.csv"))[1]);
                 Assert.StartsWith("<parameters>", System.Xml.Linq.XDocument.Load(Path.Combine(work, "out", "ReportParameters_1.xml")).Root.ToString());
             }
             finally
