@@ -135,24 +135,21 @@ namespace Tests
             return workspace;
         }
 
-        // the menu opened on a shown window (as a user opens it), its item clicked, the menu closed
-        static Form Open(ToolStripDropDownItem menu)
+        // the menu opened on a shown window (as a user opens it), then (when given) its item clicked, and the menu closed
+        static void Open(ToolStripDropDownItem menu, int? item = null)
         {
-            var form = new Form();
-            var strip = new MenuStrip();
-            form.Controls.Add(strip);
-            strip.Items.Add(menu);
-            form.Show();
-            menu.ShowDropDown();
-            return form;
-        }
-
-        static void Choose(ToolStripDropDownItem menu, int item)
-        {
-            var form = Open(menu);
-            menu.DropDownItems[item].PerformClick();
-            menu.HideDropDown();
-            form.Close();
+            using (var form = new Form())
+            {
+                var strip = new MenuStrip();
+                form.Controls.Add(strip);
+                strip.Items.Add(menu);
+                form.Show();
+                menu.ShowDropDown();
+                if (item != null)
+                    menu.DropDownItems[item.Value].PerformClick();
+                menu.HideDropDown();
+                form.Close();
+            }
         }
 
         [Fact]
@@ -166,14 +163,14 @@ namespace Tests
                 { ["get_IsSystem"] = true, ["get_ID"] = id, ["get_Name"] = "PSG", ["CreateSheet"] = newSheet }));
             var menu = new ToolStripMenuItem();
             Run(workspace, new NewSheetCommand(menu));
-            Choose(menu, 0);
+            Open(menu, 0);
             Assert.Contains(workspace.Sheets, sheet => ReferenceEquals(sheet, newSheet));
             Assert.Contains("CreateSheet(BraneRix.UI.Core.Workspace)", log);
 
             log.Clear();
             var layouts = new ToolStripDropDownButton();
             Run(workspace, new LayoutDropDownCommand(layouts, new ToolStripSeparator()));
-            Open(layouts).Close();
+            Open(layouts);
             Assert.Contains(log, c => c.StartsWith("AddContextMenuItems("));
             Assert.True(layouts.Enabled);
 
@@ -249,7 +246,7 @@ namespace Tests
             var anchor = new ToolStripSeparator();
             menu.DropDownItems.Add(anchor);
             Run(workspace, new BraneRix.Viewer.RunToolCommand(menu, anchor));
-            Choose(menu, 1);
+            Open(menu, 1);
             Assert.Equal("Rescore", menu.DropDownItems[1].Text);
             Assert.Contains("RunTool(BraneRix.UI.Core.Workspace,False)", log);
         }
