@@ -45,19 +45,11 @@ namespace Tests
             }
         }
 
-        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
-
         // a recording written by the program's own writer (111), as its scanner finds it
         static IScanResult Recording()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "dalbevik-cmds-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, HASH = "rec-1" };
-            var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
-            signal.CreateSession(Start);
-            signal.ActiveSession.Write(Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
-            signal.ActiveSession.Close();
-            signal.Dispose();
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
             var scan = new LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
             return scan;
@@ -213,7 +205,7 @@ namespace Tests
             var log = new List<string>();
             var workspace = WithSheet(log, new Dictionary<string, object> { ["get_UndoAvailable"] = true, ["get_RedoAvailable"] = false });
             // a marker scored on the open recording is the undo step the action manager holds
-            ScoreActionWrapper.Add(workspace, new Marker(new Period(Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+            ScoreActionWrapper.Add(workspace, new Marker(new Period(LorvitorTasksTests.Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
             var undo = Run(workspace, new UndoCommand(new ToolStripMenuItem(), new ToolStripButton(), new ToolStripSeparator(), workspace));
             var redo = Run(workspace, new RedoCommand(new ToolStripMenuItem(), new ToolStripButton(), workspace));
             Assert.Contains("UndoAction()", log);
