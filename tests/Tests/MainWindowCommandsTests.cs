@@ -45,19 +45,11 @@ namespace Tests
             }
         }
 
-        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
-
         // a recording written by the program's own writer (111), as its scanner finds it
         static IScanResult Recording()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "dalbevik-cmds-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, HASH = "rec-1" };
-            var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
-            signal.CreateSession(Start);
-            signal.ActiveSession.Write(Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
-            signal.ActiveSession.Close();
-            signal.Dispose();
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
             var scan = new LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
             return scan;
@@ -135,24 +127,21 @@ namespace Tests
             return workspace;
         }
 
-        // the menu opened on a shown window (as a user opens it), its item clicked, the menu closed
-        static Form Open(ToolStripDropDownItem menu)
+        // the menu opened on a shown window (as a user opens it), then (when given) its item clicked, and the menu closed
+        static void Open(ToolStripDropDownItem menu, int? item = null)
         {
-            var form = new Form();
-            var strip = new MenuStrip();
-            form.Controls.Add(strip);
-            strip.Items.Add(menu);
-            form.Show();
-            menu.ShowDropDown();
-            return form;
-        }
-
-        static void Choose(ToolStripDropDownItem menu, int item)
-        {
-            var form = Open(menu);
-            menu.DropDownItems[item].PerformClick();
-            menu.HideDropDown();
-            form.Close();
+            using (var form = new Form())
+            {
+                var strip = new MenuStrip();
+                form.Controls.Add(strip);
+                strip.Items.Add(menu);
+                form.Show();
+                menu.ShowDropDown();
+                if (item != null)
+                    menu.DropDownItems[item.Value].PerformClick();
+                menu.HideDropDown();
+                form.Close();
+            }
         }
 
         [Fact]
@@ -166,14 +155,14 @@ namespace Tests
                 { ["get_IsSystem"] = true, ["get_ID"] = id, ["get_Name"] = "PSG", ["CreateSheet"] = newSheet }));
             var menu = new ToolStripMenuItem();
             Run(workspace, new NewSheetCommand(menu));
-            Choose(menu, 0);
+            Open(menu, 0);
             Assert.Contains(workspace.Sheets, sheet => ReferenceEquals(sheet, newSheet));
             Assert.Contains("CreateSheet(BraneRix.UI.Core.Workspace)", log);
 
             log.Clear();
             var layouts = new ToolStripDropDownButton();
             Run(workspace, new LayoutDropDownCommand(layouts, new ToolStripSeparator()));
-            Open(layouts).Close();
+            Open(layouts);
             Assert.Contains(log, c => c.StartsWith("AddContextMenuItems("));
             Assert.True(layouts.Enabled);
 
@@ -216,7 +205,7 @@ namespace Tests
             var log = new List<string>();
             var workspace = WithSheet(log, new Dictionary<string, object> { ["get_UndoAvailable"] = true, ["get_RedoAvailable"] = false });
             // a marker scored on the open recording is the undo step the action manager holds
-            ScoreActionWrapper.Add(workspace, new Marker(new Period(Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+            ScoreActionWrapper.Add(workspace, new Marker(new Period(LorvitorTasksTests.Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
             var undo = Run(workspace, new UndoCommand(new ToolStripMenuItem(), new ToolStripButton(), new ToolStripSeparator(), workspace));
             var redo = Run(workspace, new RedoCommand(new ToolStripMenuItem(), new ToolStripButton(), workspace));
             Assert.Contains("UndoAction()", log);
@@ -249,7 +238,7 @@ namespace Tests
             var anchor = new ToolStripSeparator();
             menu.DropDownItems.Add(anchor);
             Run(workspace, new BraneRix.Viewer.RunToolCommand(menu, anchor));
-            Choose(menu, 1);
+            Open(menu, 1);
             Assert.Equal("Rescore", menu.DropDownItems[1].Text);
             Assert.Contains("RunTool(BraneRix.UI.Core.Workspace,False)", log);
         }
