@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel; // the new API: TechNotePanel takes its IWorkspace
 using BraneRix.UI.Forms;
 
 namespace BraneRix.NotesEditorSheet

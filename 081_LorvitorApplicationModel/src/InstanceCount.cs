@@ -6,6 +6,7 @@ namespace Lorvitor.ApplicationModel
     public enum InstanceCount
     {
         AllowMany,
-        OnlyOne
+        OnlyOne,
+        Multiple = AllowMany // name 056's NotesSheetPlugin uses
     }
 }

@@ -1,0 +1,99 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraneRix.DataEngine;
+using Workspace = BraneRix.UI.Core.Workspace;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // The sheet plugins (issue 18): each listed by the program's loader, and each sheet created through its plugin by
+    // 155's Workspace holding a recording written by 111's writer, shown under Xvfb (a PNG of each in the temp folder).
+    [Collection("PluginLoader")]
+    public class SheetsTests
+    {
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        // the application (a proxy, test only) answers WorkspaceTests' values and its local settings database
+        public class AppProxy : WorkspaceTests.ApplicationProxy
+        {
+            internal static readonly IData Local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory();
+            protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_LocalData" ? Local : base.Invoke(method, args);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        internal static Workspace OpenRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "sheets-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) })
+            {
+                var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+                var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
+                signal.CreateSession(Start);
+                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 120)).Select(i => 100 * Math.Sin(i / rate)).ToArray()));
+                signal.ActiveSession.Close();
+                signal.Dispose();
+            }
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new Workspace(true, DispatchProxy.Create<IApplication, AppProxy>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            return workspace;
+        }
+
+        /// <summary>Shows the sheet's control in a form and saves a picture of it.</summary>
+        internal static void Show(ISheet sheet, string png, Action<Control> check)
+        {
+            var control = sheet.CreateUI();
+            using (var form = new Form { Width = 1000, Height = 600 })
+            {
+                control.Dock = DockStyle.Fill;
+                form.Controls.Add(control);
+                form.Show();
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                check(control);
+                using (var bmp = new Bitmap(form.Width, form.Height))
+                {
+                    // Mono's DrawToBitmap leaves the child controls out: a picture of the screen under the form
+                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), png), ImageFormat.Png);
+                }
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void The_program_loader_lists_the_sheet_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "sheets-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var type in new[] { typeof(BraneRix.NotesEditorSheet.NotesSheetPlugin) })
+                File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
+
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+
+            Assert.Equal(new[] { "NotesSheetPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.All(found, p => Assert.Equal(PluginType.Sheet, p.Type));
+        }
+
+        [Fact]
+        public void The_notes_sheet_shows_the_recording_notes()
+        {
+            var workspace = OpenRecording();
+            workspace.Recording.Info.InterpretationNotes = "Slept well. Snored in the first hour.";
+            var sheet = workspace.AddNewSheet(new BraneRix.NotesEditorSheet.NotesSheetPlugin(), true);
+            Assert.Same(sheet, workspace.ActiveSheet);
+            Show(sheet, "notes-sheet.png", c => Assert.Equal("Slept well. Snored in the first hour.", All(c).OfType<RichTextBox>().Single().Text));
+        }
+    }
+}
