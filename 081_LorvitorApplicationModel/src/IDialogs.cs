@@ -19,7 +19,8 @@ namespace Lorvitor.ApplicationModel
 		RecordingExport,
         Powerbands,
         UploadRecording,
-        SignalDownload
+        SignalDownload,
+		ColumnProperties // name 142's MarkerGridSheetControl uses (a grid column's formatting dialog)
 	}
 
 	public interface IDialogs

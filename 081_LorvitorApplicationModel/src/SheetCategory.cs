@@ -15,6 +15,7 @@ namespace Lorvitor.ApplicationModel
         ScoringEditor, // name 130's CloseSheetCommand uses
         Graph, Hypnogram, Analysis, // names 130's UpdateSignalStatusBarCommand uses (sheets that show the recording-period drop-down)
         Data, WorkspaceGlobal, CustomSheet, // names 155's WorkspaceModel uses (sheets whose models a saved workspace keeps); CustomSheet also 078's StartPageSheet
-        Validation // name 056's NotesSheetPlugin uses
+        Validation, // name 056's NotesSheetPlugin uses
+        Statistics // name 142's MarkerGridSheetPlugin uses
     }
 }

@@ -19,7 +19,8 @@ namespace Lorvitor.ComponentModel
 		Unknown = 0, // name 156's ExportSelectSignalsPage uses (a signal of no known source)
 		ECG = 15, EMG = 16, // names 156's SleepHeadControl uses (signals it leaves off its impedance list)
 		OnlineSingleSource = 17, Block, Sampled, Computed, // names 123's standard derived signals use
-		AnySingleChannel, EpochBasedSpectral, FloatSingleChannel, IndependentBlock, Inverted, LiveSourceEpochs, LiveSourceProcessEntireRecord, Normal, Spectral, Spectrum // names 043's custom derived signals use
+		AnySingleChannel, EpochBasedSpectral, FloatSingleChannel, IndependentBlock, Inverted, LiveSourceEpochs, LiveSourceProcessEntireRecord, Normal, Spectral, Spectrum, // names 043's custom derived signals use
+		Marker // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
 	}
 
 }

@@ -154,7 +154,7 @@ namespace BraneRix.MarkerGridSheet
 			}
 			var calc = new CalcQuick();
 			// Function names are listed in lower case with "()" appended; the list box sorts them.
-			foreach (var func in calc.Engine.LibraryFunctions.Keys)
+			foreach (string func in calc.Engine.LibraryFunctions.Keys)
 			{
 				_functionListBox.Items.Add(func.ToLower() + "()");
 			}

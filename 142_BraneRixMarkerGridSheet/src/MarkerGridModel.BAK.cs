@@ -1,4 +1,5 @@
 using System;
+using Constants = BraneRix.ComponentModel.Constants; // the sheets' ids (028)
 using System.Collections.Generic;
 
 using Lorvitor.ApplicationModel;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
@@ -88,6 +90,44 @@ namespace BraneRix.MarkerGridSheet
     {
       if (_markers != null)
         RaiseMarkerStatsChanged();
+    }
+
+    /// <summary>
+    /// Gathers the rows: the markers of the chosen types (of every type when none is chosen) in the active scoring over
+    /// the whole recording, in time order; with MergeMarkers, markers that overlap are joined into one. (Written for
+    /// this build from its callers, the sheet and its control, in no part.)
+    /// </summary>
+    internal void InitializeStatistics()
+    {
+      var markers = new Marker[0];
+      var recording = _workspace?.Recording;
+      if (recording?.Scorings?.Active != null)
+      {
+        var expression = _markerTypes.Length > 0 ? _markerTypes.ToExpression() : Expression.All;
+        markers = recording.Scorings.Active.Find(new Period(recording.StartTime, recording.StopTime), Period.Relation.Overlaps, expression)
+                           .ToMarkers().OrderBy(m => m.Period.From).ToArray();
+      }
+      if (_mergeMarkers)
+      {
+        var merged = new List<Marker>();
+        foreach (var marker in markers)
+        {
+          var last = merged.LastOrDefault();
+          if (last != null && marker.Period.From <= last.Period.To)
+          {
+            if (marker.Period.To > last.Period.To)
+              last.Period = new Period(last.Period.From, marker.Period.To);
+          }
+          else
+            merged.Add(new Marker(marker));
+        }
+        markers = merged.ToArray();
+      }
+      lock (_lockObject)
+      {
+        _markers = markers;
+      }
+      RaiseMarkerStatsChanged();
     }
 
     private void RaiseMarkerStatsChanged()

@@ -6,8 +6,6 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using BraneRix.MarkerGridSheet.Resources;
 using Lorvitor.SystemUtilities;
-using BraneRix.UI.Forms.Controls.Converters;
-using LorvitorResources=Lorvitor.CommonStrings.Properties;
 using UIResources = BraneRix.UI.Core.Resources;
 
 

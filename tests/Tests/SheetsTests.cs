@@ -25,10 +25,24 @@ namespace Tests
         public class AppProxy : WorkspaceTests.ApplicationProxy
         {
             internal static readonly IData Local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory();
-            protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_LocalData" ? Local : base.Invoke(method, args);
+            // the event types: each labelled "<type> label"
+            static readonly IEventManager Events = Answer<IEventManager>((m, a) => m.Name == "get_Types" ? Answer<IEventTypes>((n, b) =>
+                Answer<IEventType>((o, c) => o.Name == "get_Properties" ? Answer<IEventTemplate>((q, d) => q.Name == "get_Label" ? b[0] + " label" : null) : null)) : null);
+            protected override object Invoke(MethodInfo method, object[] args) =>
+                method.Name == "get_LocalData" ? Local : method.Name == "get_Events" ? Events : base.Invoke(method, args);
+        }
+
+        static T Answer<T>(Func<MethodInfo, object[], object> answer)
+        {
+            var proxy = DispatchProxy.Create<T, ParametersAndTechNotesTests.ArgsProxy>();
+            ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = answer;
+            return proxy;
         }
 
         static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        // the made recording's markers: start (s from the recording's start), duration (s), type
+        internal static readonly (int, int, MarkerType)[] Markers = { (10, 12, FullTypes.Apnea.Obstructive), (40, 15, FullTypes.Hypopnea.Default), (70, 20, FullTypes.Apnea.Central) };
 
         internal static Workspace OpenRecording()
         {
@@ -47,6 +61,8 @@ namespace Tests
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
             var workspace = new Workspace(true, DispatchProxy.Create<IApplication, AppProxy>()) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
+            foreach (var (from, seconds, type) in Markers)
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(new Period(Start.AddSeconds(from), TimeSpan.FromSeconds(seconds)), type)));
             return workspace;
         }
 
@@ -61,6 +77,7 @@ namespace Tests
                 form.Show();
                 for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 check(control);
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 using (var bmp = new Bitmap(form.Width, form.Height))
                 {
                     // Mono's DrawToBitmap leaves the child controls out: a picture of the screen under the form
@@ -76,13 +93,13 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), "sheets-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(BraneRix.NotesEditorSheet.NotesSheetPlugin) })
+            foreach (var type in new[] { typeof(BraneRix.NotesEditorSheet.NotesSheetPlugin), typeof(BraneRix.MarkerGridSheet.MarkerGridSheetPlugin) })
                 File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
 
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
 
-            Assert.Equal(new[] { "NotesSheetPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(new[] { "MarkerGridSheetPlugin", "NotesSheetPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
             Assert.All(found, p => Assert.Equal(PluginType.Sheet, p.Type));
         }
 
@@ -94,6 +111,55 @@ namespace Tests
             var sheet = workspace.AddNewSheet(new BraneRix.NotesEditorSheet.NotesSheetPlugin(), true);
             Assert.Same(sheet, workspace.ActiveSheet);
             Show(sheet, "notes-sheet.png", c => Assert.Equal("Slept well. Snored in the first hour.", All(c).OfType<RichTextBox>().Single().Text));
+        }
+    
+
+        [Fact]
+        public void The_marker_grid_shows_a_row_per_marker_and_its_excel_export_holds_them()
+        {
+            var workspace = OpenRecording();
+            var sheet = (BraneRix.MarkerGridSheet.MarkerGridSheet)workspace.AddNewSheet(new BraneRix.MarkerGridSheet.MarkerGridSheetPlugin(), true);
+            Show(sheet, "marker-grid.png", c =>
+            {
+                // columns as the program's column dialogs add them (IColumnSheet)
+                foreach (var type in new[] { "MarkerGrid.MarkerInfoColumn", "MarkerGrid.MarkerStartTimeColumn", "MarkerGrid.MarkerDurationColumn" })
+                    sheet.Add(sheet.Create(type, sheet.GetDefaultColumnProperties(type)));
+                Assert.Equal(Markers.Length, sheet.Model.MarkerCount);
+            });
+
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            sheet.Export(path);
+            using (var document = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(path, false))
+            {
+                var rows = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
+                    .Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.CellValue?.Text ?? c.InnerText).ToArray()).ToList();
+                Assert.Equal(2 + Markers.Length, rows.Count); // labels, units, one row per marker
+                for (var i = 0; i < Markers.Length; i++)
+                {
+                    var (from, seconds, _) = Markers[i];
+                    Assert.Equal(Start.AddSeconds(from).ToOADate(), double.Parse(rows[2 + i][1], System.Globalization.CultureInfo.InvariantCulture), 6);
+                    Assert.Equal(Markers[i].Item3 + " label", rows[2 + i][0]);
+                    Assert.Equal(seconds, double.Parse(rows[2 + i][2], System.Globalization.CultureInfo.InvariantCulture), 6);
+                }
+            }
+        }
+    
+
+        [Fact]
+        public void The_marker_grid_formula_page_refuses_a_malformed_formula_and_an_unknown_column()
+        {
+            var workspace = OpenRecording();
+            var sheet = (BraneRix.MarkerGridSheet.MarkerGridSheet)workspace.AddNewSheet(new BraneRix.MarkerGridSheet.MarkerGridSheetPlugin(), true);
+            var duration = sheet.Create("MarkerGrid.MarkerDurationColumn", sheet.GetDefaultColumnProperties("MarkerGrid.MarkerDurationColumn"));
+            sheet.Add(duration);
+            using (var page = new BraneRix.MarkerGridSheet.MarkerFormualEditorWizardPage(sheet.Model))
+            {
+                var box = All(page).OfType<TextBox>().Single();
+                bool Valid(string formula) { box.Text = formula; return page.IsValid; }
+                Assert.True(Valid("[" + duration.Name + "] * 2 + 1"));
+                Assert.False(Valid("([" + duration.Name + "] * 2"));
+                Assert.False(Valid("[nosuchcolumn] + 1"));
+            }
         }
     }
 }

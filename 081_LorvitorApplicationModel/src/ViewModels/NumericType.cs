@@ -6,6 +6,7 @@ namespace Lorvitor.ApplicationModel.ViewModels
     public enum NumericType
     {
         Integer,
-        Floating
+        Floating,
+        Double = Floating // name 142's MarkerSelectionDialog uses
     }
 }

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
-using Lorvitor.Math;
-using Lorvitor.Math.Stats;
 using Lorvitor.ComponentModel;
 using BraneRix.MarkerGridSheet;
 using Lorvitor.ComponentModel.Extensions;

@@ -2,13 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Linq;
 using Lorvitor.ApplicationModel;
-using Lorvitor.Math;
-using Lorvitor.Math.Stats;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.SystemUI;
 using BraneRix.SignalProcessing.FunctionParsing;
-using BraneRix.MarkerGridSheet.FormulaParsing;
 using BraneRix.MarkerGridSheet.Resources;
 
 namespace BraneRix.MarkerGridSheet.Formats

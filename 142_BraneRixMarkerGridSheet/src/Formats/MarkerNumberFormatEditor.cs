@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
-using Lorvitor.Win32.PropertyEditors;
 
 namespace BraneRix.MarkerGridSheet.Formats
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.SIUnit;
+using static Lorvitor.ComponentModel.SIUnit;
 
 namespace BraneRix.MarkerGridSheet.Formats
 {

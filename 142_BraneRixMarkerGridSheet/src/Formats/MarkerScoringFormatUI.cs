@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
-using Lorvitor.Math;
-using Lorvitor.Math.Stats;
 using Lorvitor.ComponentModel;
 using BraneRix.MarkerGridSheet;
 using Lorvitor.ComponentModel.Extensions;

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Linq;
 using Lorvitor.ApplicationModel;
-using Lorvitor.Math;
-using Lorvitor.Math.Stats;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 

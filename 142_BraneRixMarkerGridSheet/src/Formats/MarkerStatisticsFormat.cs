@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using Lorvitor;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.MarkerGridSheet.Formats

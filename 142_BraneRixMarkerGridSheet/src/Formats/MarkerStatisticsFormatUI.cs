@@ -1,6 +1,5 @@
 using Lorvitor.ApplicationModel;
-using Lorvitor.ComponentModel.Period;
-using Lorvitor.Win32.TypeConverters;
+using static Lorvitor.ComponentModel.Period;
 using System.Windows.Forms;
 
 namespace BraneRix.MarkerGridSheet.Formats

@@ -1,6 +1,4 @@
 using Lorvitor.ApplicationModel;
-using Lorvitor.Win32;
-using Lorvitor.Win32.PropertyEditors;
 using System.Windows.Forms;
 
 namespace BraneRix.MarkerGridSheet.Formats

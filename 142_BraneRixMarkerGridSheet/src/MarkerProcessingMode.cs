@@ -1,0 +1,18 @@
+// Written for this build: 047's MarkerProcessingMode (the same values) in 142's namespace, where its statistics columns look for it.
+namespace BraneRix.MarkerGridSheet
+{
+	/// <summary>
+	/// How markers are summarised into a cell value.
+	/// </summary>
+	public enum MarkerProcessingMode
+	{
+		Count,
+		Index,
+		Duration,
+		Coverage,
+		AverageDuration,
+		MinimumDuration,
+		MaximumDuration,
+		SDDuration
+	}
+}
