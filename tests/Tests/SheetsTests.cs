@@ -28,8 +28,13 @@ namespace Tests
             // the event types: each labelled "<type> label"
             static readonly IEventManager Events = Answer<IEventManager>((m, a) => m.Name == "get_Types" ? Answer<IEventTypes>((n, b) =>
                 Answer<IEventType>((o, c) => o.Name == "get_Properties" ? Answer<IEventTemplate>((q, d) => q.Name == "get_Label" ? b[0] + " label" : null) : null)) : null);
+            // the protocols' detectors: two detector plugins of build/Detectors
+            internal static readonly IDetectorPlugin[] Detectors = { new Lorvitor.Detectors.Desaturation.DesaturationDetectorPlugin(), new Lorvitor.Detectors.BradyTachiCardia.BradyTachiCardiaDetectorPlugin() };
+            static readonly IAnalysisProtocolManager Protocols = Answer<IAnalysisProtocolManager>((m, a) => m.Name == "get_Detectors" ? Detectors
+                : m.Name == "FindDetector" ? Detectors.FirstOrDefault(d => d.ID == (string)a[0]) : m.Name == "IsLicensed" ? (object)true
+                : m.Name == "get_Protocols" ? Answer<IAnalysisProtocols>((n, b) => n.Name == "List" ? new IAnalysisProtocol[0] : null) : null);
             protected override object Invoke(MethodInfo method, object[] args) =>
-                method.Name == "get_LocalData" ? Local : method.Name == "get_Events" ? Events : base.Invoke(method, args);
+                method.Name == "get_LocalData" ? Local : method.Name == "get_Events" ? Events : method.Name == "get_AnalysisProtocolManager" ? Protocols : base.Invoke(method, args);
         }
 
         static T Answer<T>(Func<MethodInfo, object[], object> answer)
@@ -93,14 +98,15 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), "sheets-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(BraneRix.NotesEditorSheet.NotesSheetPlugin), typeof(BraneRix.MarkerGridSheet.MarkerGridSheetPlugin) })
+            foreach (var type in new[] { typeof(BraneRix.NotesEditorSheet.NotesSheetPlugin), typeof(BraneRix.MarkerGridSheet.MarkerGridSheetPlugin), typeof(BraneRix.AnalysisProtocolSheet.AnalysisProtocolSheetPlugin) })
                 File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
 
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
 
-            Assert.Equal(new[] { "MarkerGridSheetPlugin", "NotesSheetPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.All(found, p => Assert.Equal(PluginType.Sheet, p.Type));
+            Assert.Equal(new[] { "AnalysisConsolePlugin", "AnalysisProtocolSheetPlugin", "ImportExportAnalysisPlugin", "MarkerGridSheetPlugin", "NotesSheetPlugin" },
+                found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.All(found.Where(p => p.GetType().Name.EndsWith("SheetPlugin")), p => Assert.Equal(PluginType.Sheet, p.Type));
         }
 
         [Fact]
@@ -160,6 +166,28 @@ namespace Tests
                 Assert.False(Valid("([" + duration.Name + "] * 2"));
                 Assert.False(Valid("[nosuchcolumn] + 1"));
             }
+        }
+    
+
+        [Fact]
+        public void The_protocol_sheet_edits_a_protocol_showing_its_steps()
+        {
+            var workspace = OpenRecording();
+            var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Night");
+            foreach (var detector in AppProxy.Detectors)
+                protocol.AddDetector(detector);
+            var sheet = (BraneRix.AnalysisProtocolSheet.AnalysisProtocolSheet)workspace.AddNewSheet(new BraneRix.AnalysisProtocolSheet.AnalysisProtocolSheetPlugin(), true);
+            sheet.Action = BraneRix.AnalysisProtocolSheet.AnalysisProtocolSheet.EditAction.Edit;
+            sheet.Protocol = protocol;
+            Assert.Equal("Night", sheet.Name);
+            Show(sheet, "protocol-sheet.png", c =>
+            {
+                var edited = ((BraneRix.AnalysisProtocolSheet.AnalysisProtocolManager)c).ActiveProtocol; // a working copy
+                Assert.Equal("Night", edited.Name);
+                Assert.Equal(protocol.DetectorEntries.Select(d => d.Name), edited.DetectorEntries.Select(d => d.Name));
+                // a pane per step: the protocol's properties, then each detector
+                Assert.Equal(new[] { "BradyTachyDetectorname", "Desaturation" }, All(c).OfType<BraneRix.AnalysisProtocolSheet.AnalysisTaskContainer>().Select(p => p.Title).OrderBy(t => t));
+            });
         }
     }
 }
