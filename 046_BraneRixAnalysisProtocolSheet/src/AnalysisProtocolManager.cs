@@ -177,7 +177,7 @@ namespace BraneRix.AnalysisProtocolSheet
                         IDetectorPlugin plugin = FindDetectorFromID(entry.Name);
                         if (plugin != null)
                         {
-                            if (plugin.Licensing != LicensingStatus.Unlicensed)
+                            if (plugin.Licensing != LicensingStatus.LicenseIsInvalid)
                             {
                                 AddDetectorToTaskList(plugin, false);
                             }
@@ -384,7 +384,7 @@ namespace BraneRix.AnalysisProtocolSheet
         {
             try
             {
-                if (plugin.Licensing == LicensingStatus.Unlicensed)
+                if (plugin.Licensing == LicensingStatus.LicenseIsInvalid)
                 {
                     return;
                 }

@@ -216,7 +216,7 @@ namespace BraneRix.AnalysisProtocolSheet
                 var detectorIdsInThisProtocol = protocol.DetectorEntries.Select(d => d.Name);
                 var detectorNamesInThisProtocol = availableDetectorIdsAndNames.Where(d => detectorIdsInThisProtocol.Contains(d.ID)).Select(n => n.Name);
                 var detectorsAlreadyRun = _workspace.Recording.Scorings.Active.Group.ScoringKeys
-                    .Where(s => s.Type == ScoringType.DetectorResult)
+                    .Where(s => s.Type == ScoringType.Automatic)
                     .Where(d => detectorNamesInThisProtocol.ContainsSameOrSimilar(d.Name));
 
                 // detectorsAlreadyRun is a lazy query, run again on every enumeration; if removal

@@ -171,7 +171,7 @@ namespace BraneRix.AnalysisProtocolSheet
             // 
             resources.ApplyResources(this._highHzFilterTextBox, "_highHzFilterTextBox");
             this._highHzFilterTextBox.Name = "_highHzFilterTextBox";
-            this._highHzFilterTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this._highHzFilterTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._highHzFilterTextBox.TextChanged += new System.EventHandler(this.OnImmedateUpdate);
             this._highHzFilterTextBox.Validating += new System.ComponentModel.CancelEventHandler(this._highHzFilterTextBox_Validating);
             // 
@@ -179,7 +179,7 @@ namespace BraneRix.AnalysisProtocolSheet
             // 
             resources.ApplyResources(this._lowHzFilterTextBox, "_lowHzFilterTextBox");
             this._lowHzFilterTextBox.Name = "_lowHzFilterTextBox";
-            this._lowHzFilterTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Double;
+            this._lowHzFilterTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._lowHzFilterTextBox.TextChanged += new System.EventHandler(this.OnImmedateUpdate);
             this._lowHzFilterTextBox.Validating += new System.ComponentModel.CancelEventHandler(this._lowHzFilterTextBox_Validating);
             // 

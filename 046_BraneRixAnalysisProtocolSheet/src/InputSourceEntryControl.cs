@@ -77,8 +77,8 @@ namespace BraneRix.AnalysisProtocolSheet
                 // empty box back into NaN.
                 _lowHzFilterTextBox.Text = double.IsNaN(_description.LowSamplingRate) ? string.Empty : _description.LowSamplingRate.ToString(CultureInfo.CurrentCulture);
                 _highHzFilterTextBox.Text = double.IsNaN(_description.HighSamplingRate) ? string.Empty : _description.HighSamplingRate.ToString(CultureInfo.CurrentCulture);
-                _removeArtifactsCheckBox.Checked = (_description.Constraints & SessionConstraints.RemoveArtifacts) == SessionConstraints.RemoveArtifacts;
-                _removeInvalidDataSectionsCheckBox.Checked = (_description.Constraints & SessionConstraints.RemoveInvalidSections) == SessionConstraints.RemoveInvalidSections;
+                _removeArtifactsCheckBox.Checked = (_description.Constraints & SessionConstraints.Artifact) == SessionConstraints.Artifact;
+                _removeInvalidDataSectionsCheckBox.Checked = (_description.Constraints & SessionConstraints.InvalidData) == SessionConstraints.InvalidData;
 
                 //if this source is mandatory, don't allow it to be disabled
                 if (_description.RequiredInput)
@@ -153,8 +153,8 @@ namespace BraneRix.AnalysisProtocolSheet
             var constraints = SessionConstraints.None;
             // Constraints is rebuilt from these two boxes alone, so any other flag it held is
             // dropped.
-            if(_removeArtifactsCheckBox.Checked) constraints |= SessionConstraints.RemoveArtifacts;
-            if (_removeInvalidDataSectionsCheckBox.Checked) constraints |= SessionConstraints.RemoveInvalidSections;
+            if(_removeArtifactsCheckBox.Checked) constraints |= SessionConstraints.Artifact;
+            if (_removeInvalidDataSectionsCheckBox.Checked) constraints |= SessionConstraints.InvalidData;
 
             _description.Constraints = constraints;
             

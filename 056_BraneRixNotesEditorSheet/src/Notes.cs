@@ -137,7 +137,7 @@ namespace BraneRix.NotesEditorSheet
 			get
 			{
 				// Multiple lets a workspace hold several notes tabs at once.
-				return InstanceCount.Multiple;
+				return InstanceCount.AllowMany;
 			}
 		}
 

@@ -6,7 +6,6 @@ namespace Lorvitor.ApplicationModel
     public enum InstanceCount
     {
         AllowMany,
-        OnlyOne,
-        Multiple = AllowMany // name 056's NotesSheetPlugin uses
+        OnlyOne
     }
 }

@@ -24,6 +24,5 @@ namespace Lorvitor.ComponentModel
 		/// The plugin's licensing was tampered with (155's Application registers no such decrypter).
 		/// </summary>
 		Tamper,
-		Unlicensed = LicenseIsInvalid, // name 046's AnalysisProtocolManager uses
 	}
 }

@@ -23,7 +23,6 @@ namespace Lorvitor.ComponentModel
 
 		Device,
 
-		Undefined, Range, Point, Detector, Film, Basic, Objective, // Range..Film: kinds 131/132 sort and guard on; Basic, Objective: kinds 020 uses (added after Undefined, values unchanged)
-		DetectorResult = Automatic // name 046's AnalysisProtocolSheetPlugin uses (scorings a detector wrote: 080 makes them Automatic)
+		Undefined, Range, Point, Detector, Film, Basic, Objective // Range..Film: kinds 131/132 sort and guard on; Basic, Objective: kinds 020 uses (added after Undefined, values unchanged)
 	}
 }

@@ -15,7 +15,6 @@ namespace Lorvitor.ComponentModel
 		Artifact = 1 << 0,
 		InvalidData = 1 << 1,
 		NanPeriods = 1 << 2,
-		RemoveArtifacts = Artifact, RemoveInvalidSections = InvalidData, // names 046's InputSourceEntryControl uses
 		Gap = 1 << 3, ArtifactStartStop = 1 << 4 // 080's SignalStream: start a new range at gap markers / artifact starts and stops
 	}
 }

@@ -163,7 +163,7 @@ namespace BraneRix.MarkerGridSheet
       // 
       resources.ApplyResources(this._beforeTextBox, "_beforeTextBox");
       this._beforeTextBox.Name = "_beforeTextBox";
-      this._beforeTextBox.Type = NumericType.Double;
+      this._beforeTextBox.Type = NumericType.Floating;
       this._beforeTextBox.Validating += new System.ComponentModel.CancelEventHandler(this._beforeTextBox_Validating);
       // 
       // _expandLabel2
@@ -175,7 +175,7 @@ namespace BraneRix.MarkerGridSheet
       // 
       resources.ApplyResources(this._afterTextBox, "_afterTextBox");
       this._afterTextBox.Name = "_afterTextBox";
-      this._afterTextBox.Type = NumericType.Double;
+      this._afterTextBox.Type = NumericType.Floating;
       this._afterTextBox.Validating += new System.ComponentModel.CancelEventHandler(this._afterTextBox_Validating);
       // 
       // _expandLabel3

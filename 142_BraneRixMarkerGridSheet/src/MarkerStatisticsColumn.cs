@@ -90,13 +90,13 @@ namespace BraneRix.MarkerGridSheet {
                         // Each delegate picks which related set of markers is counted. Any other
                         // relation throws and falls to the catch below, giving NaN.
                         switch (_markerFormat.Relation) {
-                        case Period.Relation.Overlapping:
+                        case Period.Relation.Overlaps:
                              relatedFunction = delegate(IMarkerStatistics m) { return m.OverlappingReference; };
                             break;
-                        case Period.Relation.Starting:
+                        case Period.Relation.StartsIn:
                             relatedFunction = delegate(IMarkerStatistics m) { return m.StartingInReference; };
                             break;
-                        case Period.Relation.Ending:
+                        case Period.Relation.EndsIn:
                             relatedFunction = delegate(IMarkerStatistics m) { return m.EndingInReference; };
                             break;
                         default:

@@ -6,7 +6,6 @@ namespace Lorvitor.ApplicationModel.ViewModels
     public enum NumericType
     {
         Integer,
-        Floating,
-        Double = Floating // name 142's MarkerSelectionDialog uses
+        Floating
     }
 }
