@@ -20,7 +20,8 @@ namespace Lorvitor.ComponentModel
 		ECG = 15, EMG = 16, // names 156's SleepHeadControl uses (signals it leaves off its impedance list)
 		OnlineSingleSource = 17, Block, Sampled, Computed, // names 123's standard derived signals use
 		AnySingleChannel, EpochBasedSpectral, FloatSingleChannel, IndependentBlock, Inverted, LiveSourceEpochs, LiveSourceProcessEntireRecord, Normal, Spectral, Spectrum, // names 043's custom derived signals use
-		Waveform, DecompositionFilter, Custom // names 041's signals use
+		Waveform, DecompositionFilter, Custom, // names 041's signals use
+		Marker // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
 	}
 
 }
