@@ -75,7 +75,7 @@ namespace Tests
         internal static void Show(ISheet sheet, string png, Action<Control> check)
         {
             var control = sheet.CreateUI();
-            using (var form = new Form { Width = 1000, Height = 600 })
+            using (var form = new Form { Width = 640, Height = 480, StartPosition = FormStartPosition.Manual, Location = Point.Empty }) // xvfb-run's screen is 640x480
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);

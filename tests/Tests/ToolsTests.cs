@@ -18,6 +18,7 @@ namespace Tests
 
         internal static Workspace Open(double seconds, double rate = 10, Func<int, double> sample = null)
         {
+            SettingsPropertiesManager.SetDatabases(null, null);   // process-wide: an earlier test's databases may be gone
             var dir = LorvitorTasksTests.NewFolder();
             LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", rate,
                 Enumerable.Range(0, (int)(seconds * rate)).Select(sample ?? (i => 0.5 * (i % 20))).ToArray());
@@ -108,6 +109,7 @@ namespace Tests
         // an application answering its plugins and file-format mappings (a MappingManager over the given settings databases)
         static Lorvitor.ApplicationModel.IApplication SettingsApplication(IData local, IData global, IPlugin plugin, out IMappingManager mappings)
         {
+            SettingsPropertiesManager.SetDatabases(local, global);
             Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(local);   // the mappings' load reads the event types
             var manager = new Lorvitor.DataManagementFW.Mapping.MappingManager(new Lorvitor.LocalSettingsProviders.MappingsLocalSettingsProvider(local, global));
             manager.Load();
@@ -149,6 +151,7 @@ namespace Tests
                 var mapping = reloaded.FindCategory("EDF").Mappings.Single(m => m.SourceType != "");
                 Assert.Equal(new[] { "EEG C3-A2", "C3", "EEG", "uV" }, new[] { mapping.SourceType, mapping.Label, mapping.DestinationType, mapping.Unit });
                 Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(null);
+                SettingsPropertiesManager.SetDatabases(null, null);
             }
         }
     }
