@@ -1,13 +1,14 @@
 using System.Linq;
 using DataDynamics.ActiveReports;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.Statistics;
 using DataPoint = DataDynamics.ActiveReports.Chart.DataPoint;
 using DoubleArray = DataDynamics.ActiveReports.Chart.DoubleArray;
 using Tick = DataDynamics.ActiveReports.Chart.Tick;
 using Label = DataDynamics.ActiveReports.Label;
-using Utils = BraneRix.ReportEngine.Utils;
+using Utils = BraneRix.PSGReportParts.Utils;
 
 
 namespace BraneRix.PSGReportParts {
@@ -34,7 +35,7 @@ namespace BraneRix.PSGReportParts {
 		}
 
 		private void CalculateDesatValues() {
-			ISignal spO2Signal = Context.Workspace.GetSaturationSignal();
+			ISignal spO2Signal = SignalUtility.GetSaturationSignal(Context.Workspace);
 			if (spO2Signal != null) {
 				IStatistics statsInBed = StatsInPeriod.InBed;
 				IStatistics tst = StatsInPeriod.InBed;
@@ -64,8 +65,8 @@ namespace BraneRix.PSGReportParts {
 				_averageDesatSupine.Text =
 					ReportFormat.Value(spO2Supine.Epochs.Average(x => x.PeakToPeak));
 
-				spO2All = tst.Signal(spO2Signal.Type);
-				spO2Supine = tstSupine.Signal(spO2Signal.Type);
+				spO2All = tst.Signal(spO2Signal.Info.Type);
+				spO2Supine = tstSupine.Signal(spO2Signal.Info.Type);
 
 				if(spO2All != null) {
 					// The per-hour rates below divide by this duration in hours. With no time in
@@ -79,7 +80,7 @@ namespace BraneRix.PSGReportParts {
 						foreach(Marker marker in markerStats[FullTypes.OxygenSaturation.Drop].Items.ToMarkers()) {
 							ISignalStatistics spO2 = spO2All[marker.Period];
 							double peakToPeak = spO2.PeakToPeak;
-							double min = (double) spO2.Min;
+							double min = spO2.Min.Value;
 
 							// The largest drop starts at 0, so a night with no drops shows 0.
 							if(peakToPeak > largestAll) {
@@ -127,7 +128,7 @@ namespace BraneRix.PSGReportParts {
 					foreach(Marker marker in markerStatsSupine[FullTypes.OxygenSaturation.Drop].Items.ToMarkers()) {
 						ISignalStatistics spO2 = spO2Supine[marker.Period];
 						double peakToPeak = spO2.PeakToPeak;
-						double min = (double)spO2.Min;
+						double min = spO2.Min.Value;
 
 						if(peakToPeak > largestSupine) {
 							largestSupine = peakToPeak;
@@ -173,7 +174,7 @@ namespace BraneRix.PSGReportParts {
 		}
 
 		private void CalculateSpO2Values() {
-			var spO2Signal = Context.Workspace.GetSaturationSignal();
+			var spO2Signal = SignalUtility.GetSaturationSignal(Context.Workspace);
 			if (spO2Signal != null) {
 				// The 1-wide bins drive the average, the minimum, the time-below values and the
 				// line chart. The 5-wide bins feed the bar chart's per-bin percentages.
@@ -195,23 +196,23 @@ namespace BraneRix.PSGReportParts {
 				
 					// Sample count divided by sampling rate gives seconds. For example, 3600
 					// samples at 1 per second is 60 minutes.
-					var tt = System.TimeSpan.FromSeconds(histogram.TotalCount / spO2Signal.SamplingRate);
-					var t = System.TimeSpan.FromSeconds(histogram.CountBelow(70) / spO2Signal.SamplingRate);
+					var tt = System.TimeSpan.FromSeconds(histogram.TotalCount / spO2Signal.Info.SamplingRate);
+					var t = System.TimeSpan.FromSeconds(histogram.CountBelow(70) / spO2Signal.Info.SamplingRate);
 					spO2Below70MinutesAll.Text = FormatSpO2Values(t, tt);
 
-					t = System.TimeSpan.FromSeconds(histogram.CountBelow(75) / spO2Signal.SamplingRate);
+					t = System.TimeSpan.FromSeconds(histogram.CountBelow(75) / spO2Signal.Info.SamplingRate);
 					spO2Below75MinutesAll.Text = FormatSpO2Values(t, tt);
 				
-					t = System.TimeSpan.FromSeconds(histogram.CountBelow(80) / spO2Signal.SamplingRate);
+					t = System.TimeSpan.FromSeconds(histogram.CountBelow(80) / spO2Signal.Info.SamplingRate);
 					spO2Below80MinutesAll.Text = FormatSpO2Values(t, tt);
 				
-					t = System.TimeSpan.FromSeconds(histogram.CountBelow(85) / spO2Signal.SamplingRate);
+					t = System.TimeSpan.FromSeconds(histogram.CountBelow(85) / spO2Signal.Info.SamplingRate);
 					spO2Below85MinutesAll.Text = FormatSpO2Values(t, tt);
 				
-					t = System.TimeSpan.FromSeconds(histogram.CountBelow(90) / spO2Signal.SamplingRate);
+					t = System.TimeSpan.FromSeconds(histogram.CountBelow(90) / spO2Signal.Info.SamplingRate);
 					spO2Below90MinutesAll.Text = FormatSpO2Values(t, tt);
 				
-					t = System.TimeSpan.FromSeconds(histogram.CountBelow(95) / spO2Signal.SamplingRate);
+					t = System.TimeSpan.FromSeconds(histogram.CountBelow(95) / spO2Signal.Info.SamplingRate);
 					spO2Below95MinutesAll.Text = FormatSpO2Values(t, tt);
 				}
 
@@ -236,23 +237,23 @@ namespace BraneRix.PSGReportParts {
 						spO2AverageSupine.Text = ReportFormat.Value(supineHistogram.Average);
 						spO2MinimumSupine.Text = ReportFormat.Value(supineHistogram.FirstNonEmpty.Range.Low);
 				
-						var tt = System.TimeSpan.FromSeconds(supineHistogram.TotalCount / spO2Signal.SamplingRate);
-						var t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(70) / spO2Signal.SamplingRate);
+						var tt = System.TimeSpan.FromSeconds(supineHistogram.TotalCount / spO2Signal.Info.SamplingRate);
+						var t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(70) / spO2Signal.Info.SamplingRate);
 						spO2Below70MinutesSupine.Text = FormatSpO2Values(t, tt);
 
-						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(75) / spO2Signal.SamplingRate);
+						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(75) / spO2Signal.Info.SamplingRate);
 						spO2Below75MinutesSupine.Text = FormatSpO2Values(t, tt);
 				
-						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(80) / spO2Signal.SamplingRate);
+						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(80) / spO2Signal.Info.SamplingRate);
 						spO2Below80MinutesSupine.Text = FormatSpO2Values(t, tt);
 				
-						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(85) / spO2Signal.SamplingRate);
+						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(85) / spO2Signal.Info.SamplingRate);
 						spO2Below85MinutesSupine.Text = FormatSpO2Values(t, tt);
 				
-						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(90) / spO2Signal.SamplingRate);
+						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(90) / spO2Signal.Info.SamplingRate);
 						spO2Below90MinutesSupine.Text = FormatSpO2Values(t, tt);
 				
-						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(95) / spO2Signal.SamplingRate);
+						t = System.TimeSpan.FromSeconds(supineHistogram.CountBelow(95) / spO2Signal.Info.SamplingRate);
 						spO2Below95MinutesSupine.Text = FormatSpO2Values(t, tt);
 					}
 				}

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using DataDynamics.ActiveReports;
 
 namespace BraneRix.PSGReportParts

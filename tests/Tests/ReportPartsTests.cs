@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BraneRix.DataEngine;
+using BraneRix.ReportEngine;
+using BraneRix.Statistics;
+using BraneRix.Statistics.Periods;
+using DataDynamics.ActiveReports;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ParameterLibrary.Periods;
+using Lorvitor.ScoringEngine;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("PluginLoader")]
+    public class ReportPartsTests
+    {
+        private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
+        private const int Seconds = 7200; // two hours of sleep
+
+        /// <summary>SpO2 at 1 Hz: 95 %, down to 84 % in each of the made desaturations.</summary>
+        private sealed class SpO2Session : Session
+        {
+            private readonly Func<int, double> _at;
+            public SpO2Session(Func<int, double> at) : base(T0, 1, false) { _at = at; }
+            public override DateTime StopTime => StartTime.AddSeconds(Seconds);
+            public override long NumberOfSamples => Seconds;
+            public override double[] ReadSamples(long index, long length, ReadOptions options)
+            {
+                long from = Math.Max(0, index), to = Math.Min(Seconds, index + length);
+                return Enumerable.Range((int)from, (int)Math.Max(0, to - from)).Select(_at).ToArray();
+            }
+        }
+
+        private sealed class SpO2Signal : Signal
+        {
+            public SpO2Signal(Func<int, double> at) : base(new ChannelTemplate { Label = "SpO2", Type = new SignalType("SpO2"), SamplingRate = 1 })
+            {
+                Sessions.Add(new SpO2Session(at));
+            }
+        }
+
+        /// <summary>
+        /// A made recording: two hours of N2 sleep, supine the first hour; 10 apneas and 10 desaturations (20 s each,
+        /// every 12 minutes, the first five while supine), the SpO2 dropping to 84 % in each.
+        /// </summary>
+        internal static IWorkspace MadeNight()
+        {
+            var scorings = new Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            for (int e = 0; e < Seconds / 30; e++)
+                scoring.Add(new Marker(new Period(T0.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), FullTypes.Sleep.N2));
+            scoring.Add(new Marker(new Period(T0, TimeSpan.FromHours(1)), FullTypes.Position.Supine));
+            scoring.Add(new Marker(new Period(T0.AddHours(1), TimeSpan.FromHours(1)), FullTypes.Position.Left));
+            var drops = Enumerable.Range(0, 10).Select(i => 60 + 720 * i).ToArray();
+            foreach (int at in drops)
+            {
+                scoring.Add(new Marker(new Period(T0.AddSeconds(at - 20), TimeSpan.FromSeconds(20)), FullTypes.Apnea.Obstructive));
+                scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(20)), FullTypes.OxygenSaturation.Drop));
+            }
+            var spo2 = new SpO2Signal(s => drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
+            var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { spo2 }), scorings, null, null);
+
+            var active = new PeriodInfo(new Period(T0, TimeSpan.FromSeconds(Seconds)), null);
+            var statistics = new StatisticsManager(active);
+            statistics.Initialize(recording, location => spo2);
+            var periods = new PeriodsManager(active);
+            periods.Initialize(recording, statistics).Wait();
+            return Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_IsLoaded"] = true, ["get_Recording"] = recording, ["get_Statistics"] = statistics, ["get_Periods"] = periods,
+            });
+        }
+
+        /// <summary>Creates the part through its plugin and runs it as the report sheet does for a recording.</summary>
+        private static ActiveReport Generate(ReportPartPlugin plugin, IWorkspace workspace)
+        {
+            IReportPart part = plugin.CreateReportPart(workspace);
+            if (part is IReportPeriodsProvider provider)
+                provider.StatsInPeriod = (StatsInPeriod)workspace.Statistics.Active;
+            part.Context = new ReportContext(workspace, RecordingPeriod.Recording(workspace.Recording), new PropertyBag());
+            var report = (ActiveReport)part;
+            report.Run();
+            return report;
+        }
+
+        private static string Field(ActiveReport report, string name) =>
+            report.Sections.SelectMany(s => s.Controls).OfType<DataDynamics.ActiveReports.Label>().Single(c => c.Name == name).Text;
+
+        [Fact]
+        public void The_programs_loader_lists_the_report_part_plugins_from_the_Plugins_folder()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var type in new[] { typeof(BraneRix.PSGReportParts.DesaturationReportPartPlugin) })
+            {
+                var dll = new Uri(type.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            }
+
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+
+            Assert.Equal(new[] { "DesaturationReportPartPlugin" }, found);
+        }
+
+        [Fact]
+        public void Desaturation_part_gives_the_index_counts_and_SpO2_of_a_made_night()
+        {
+            var report = Generate(new BraneRix.PSGReportParts.DesaturationReportPartPlugin(), MadeNight());
+
+            Assert.Equal("5.0", Field(report, "desatIndexAll"));
+            Assert.Equal("10", Field(report, "desatCountAll"));
+            Assert.Equal("5.0", Field(report, "desatIndexSupine"));   // 5 in the supine hour
+            Assert.Equal("5.0 (10)", Field(report, "desatCountBelow90All"));
+            Assert.Equal("11", Field(report, "desatLargestDropAll"));
+        }
+    }
+}
