@@ -1,7 +1,8 @@
 namespace BraneRix.PSGReportParts
 {
     using System;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using System.Drawing;
     using System.Windows.Forms;
 

@@ -1,14 +1,16 @@
 using System;
 using System.Resources;
 using DataDynamics.ActiveReports;
-using BraneRix.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.PSGReportParts
 {
-	public class BruxismSummaryReportPart : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
+	public class BruxismSummaryReportPart : DataDynamics.ActiveReports.ActiveReport, IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
 	{
-		private BraneRix.ComponentModel.IReportContext _context;
+		private IReportContext _context;
 		private Detail detail;
 		private System.ComponentModel.IContainer components;
 		private Field field1;
@@ -61,21 +63,21 @@ namespace BraneRix.PSGReportParts
 			{
 				// All four indices are rates per hour of the in-bed period, not of total recording
 				// time.
-				BraneRix.ComponentModel.IStatistics stats = StatsInPeriod.InBed;
+				IStatistics stats = StatsInPeriod.InBed;
 
-				_BEI.Text = BraneRix.ComponentModel.ReportFormat.Index(stats.Markers[BraneRix.ComponentModel.Types.Bruxism].Periods.CountPerHour, false);
+				_BEI.Text = BraneRix.ComponentModel.ReportFormat.Index(stats.Markers[Types.Bruxism].Periods.CountPerHour, false);
 				// The burst index counts burst markers under the bruxism reference, so bursts
 				// outside bruxism episodes are not included.
-				_BBI.Text = BraneRix.ComponentModel.ReportFormat.Index(stats.AsReference()[BraneRix.ComponentModel.Types.Bruxism].Markers[BraneRix.ComponentModel.FullTypes.BruxismBurst.Burst].Periods.CountPerHour, false);
+				_BBI.Text = BraneRix.ComponentModel.ReportFormat.Index(stats.AsReference()[Types.Bruxism].Markers[FullTypes.BruxismBurst.Burst].Periods.CountPerHour, false);
 
-				BraneRix.ComponentModel.IMarkerStatistics tempMStats;
+				IMarkerStatistics tempMStats;
 
 				// Each apnea period is widened by ten seconds, and only bruxism episodes ending
 				// inside a widened period are counted. A bruxism episode ending five seconds after
 				// an apnea ends still counts.
-				tempMStats = stats.AsReference()[BraneRix.ComponentModel.Types.Apnea].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(10)).Markers[BraneRix.ComponentModel.Types.Bruxism].EndingInReference;
+				tempMStats = stats.AsReference()[Types.Apnea].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(10)).Markers[Types.Bruxism].EndingInReference;
 				_ABI.Text = BraneRix.ComponentModel.ReportFormat.Index(tempMStats.Periods.CountPerHour, false);
-				tempMStats = stats.AsReference()[BraneRix.ComponentModel.Types.Arousal].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(10)).Markers[BraneRix.ComponentModel.Types.Bruxism].EndingInReference;
+				tempMStats = stats.AsReference()[Types.Arousal].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(10)).Markers[Types.Bruxism].EndingInReference;
 				_ArBI.Text = BraneRix.ComponentModel.ReportFormat.Index(tempMStats.Periods.CountPerHour, false);
 
 			}
@@ -88,7 +90,7 @@ namespace BraneRix.PSGReportParts
         {
             get; set;
         }
-        public BraneRix.ComponentModel.IReportContext Context
+        public IReportContext Context
         {
             get
             {

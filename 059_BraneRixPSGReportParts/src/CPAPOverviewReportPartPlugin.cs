@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.PSGReportParts
 {
@@ -7,7 +8,7 @@ namespace BraneRix.PSGReportParts
     /// Plugin entry that lists the overview part under the flow generator category; it only builds
     /// the part and supplies no settings or preview of its own.
     /// </summary>
-    public sealed class CPAPOverviewReportPartPlugin : BraneRix.ComponentModel.ReportPartPlugin
+    public sealed class CPAPOverviewReportPartPlugin : ReportPartPlugin
     {
         public override string Category
         {
@@ -25,7 +26,7 @@ namespace BraneRix.PSGReportParts
         /// <summary>
         /// The workspace is not used; every call returns a new part.
         /// </summary>
-        public override BraneRix.ComponentModel.IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override IReportPart CreateReportPart(IWorkspace workspace)
         {
             CPAPOverviewReportPart part = new CPAPOverviewReportPart();
 

@@ -2,6 +2,7 @@ using System.Linq;
 using DataDynamics.ActiveReports;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.DetectorLibrary;
 using BraneRix.Statistics;
 using DataPoint = DataDynamics.ActiveReports.Chart.DataPoint;

@@ -6,7 +6,10 @@ using System.Data;
 using System.Threading;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ApplicationModel.Extensions;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using BraneRix.SignalProcessing;
 using DataDynamics.ActiveReports.Document;
@@ -68,7 +71,7 @@ namespace BraneRix.PSGReportParts {
                 if (inBedPeriods.Count > 0) {
                     foreach (var day in Context.Workspace.GetDays()) {
 
-                        StatsInPeriod stats = Context.Workspace.Statistics.In(day);
+                        IStatsInPeriod stats = Context.Workspace.Statistics.In(day);
                         // Enclosing spans from the day's first in-bed start to its last end, so
                         // gaps within a day do not show in the start and end columns.
                         var inbedPeriodsForDay = stats.InBed.Periods.Content.Enclosing;
@@ -82,7 +85,7 @@ namespace BraneRix.PSGReportParts {
                     _toobTextBox.Text = toobTexts.Trim(new char[] { ',', ' ' });
                     // Shows the formatted duration followed by minutes with one decimal. For
                     // example, 7 h 30 min ends in "(450.0m)".
-                    _dibTextBox.Text = string.Format("{0} ({1:F1}m)",Utilities.TimespanToFormatText(tibPeriods.Duration, false), tibPeriods.Duration.TotalMinutes);
+                    _dibTextBox.Text = string.Format("{0} ({1:F1}m)",Lorvitor.SystemUtilities.TimeSpanUtils.TimespanToFormatText(tibPeriods.Duration, false), tibPeriods.Duration.TotalMinutes);
                 }
 
 
@@ -105,7 +108,7 @@ namespace BraneRix.PSGReportParts {
             set;
         }
 
-        public BraneRix.ComponentModel.IReportContext Context {
+        public IReportContext Context {
             get { return _context; }
             set { _context = value; }
         }

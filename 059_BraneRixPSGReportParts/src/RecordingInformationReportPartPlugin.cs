@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using System.Drawing;
 using BraneRix.UI.Forms;
 

@@ -1,4 +1,5 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.SignalProcessing;
 using BraneRix.Statistics;
 using System;

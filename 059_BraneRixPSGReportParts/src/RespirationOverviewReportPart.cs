@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 using BraneRix.PSGReportParts;
@@ -53,7 +55,7 @@ namespace BraneRix.PSGReportParts
             Expression ahiExpr = Types.Apnea | Types.Hypopnea;
             var ahiHoursCount = stats.Markers[ahiExpr].Periods.CountPerHour;
             // When the subject's age is unknown, −1 is passed.
-            _ahiShape.BackColor = ReportFormat.GetAHIColor(ahiHoursCount, 150, Context.Workspace.Recording.Info.SubjectInfo.Age.HasValue ? Context.Workspace.Recording.Info.SubjectInfo.Age.Value : -1);
+            _ahiShape.BackColor = ReportFormat.GetAHIColor(ahiHoursCount, 150, Context.Workspace.Recording.Info.SubjectInfo.GetAgeAt(DateTime.Today).HasValue ? Context.Workspace.Recording.Info.SubjectInfo.GetAgeAt(DateTime.Today).Value : -1);
             _ahiTextBox.Text = ReportFormat.Index(ahiHoursCount, false);
 
             // Oxygen Desaturation
@@ -64,7 +66,7 @@ namespace BraneRix.PSGReportParts
 
                 var odiCount = stats.Markers[odiExpr].Periods.CountPerHour;
 
-                _odiShape.BackColor = ReportFormat.GetAHIColor(odiCount, 150, Context.Workspace.Recording.Info.SubjectInfo.Age.HasValue ? Context.Workspace.Recording.Info.SubjectInfo.Age.Value : -1);
+                _odiShape.BackColor = ReportFormat.GetAHIColor(odiCount, 150, Context.Workspace.Recording.Info.SubjectInfo.GetAgeAt(DateTime.Today).HasValue ? Context.Workspace.Recording.Info.SubjectInfo.GetAgeAt(DateTime.Today).Value : -1);
                 _odiTextBox.Text = ReportFormat.Index(odiCount, false);
             }
             else
@@ -144,7 +146,7 @@ namespace BraneRix.PSGReportParts
 
         public BraneRix.Statistics.StatsInPeriod StatsInPeriod { get; set; }
 
-        public BraneRix.ComponentModel.IReportContext Context
+        public IReportContext Context
         {
             get
             {
@@ -461,7 +463,7 @@ namespace BraneRix.PSGReportParts
         }
         #endregion
 
-        private BraneRix.ComponentModel.IReportContext _context;
+        private IReportContext _context;
         private Label label1;
         private Label label2;
         private Label label3;

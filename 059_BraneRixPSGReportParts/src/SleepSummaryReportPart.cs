@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using DataDynamics.ActiveReports;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;

@@ -1,7 +1,8 @@
 namespace BraneRix.PSGReportParts
 {
     using BraneRix.CommonStrings;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using BraneRix.PSGReportParts.Properties;
     using System;
     using System.Drawing;

@@ -155,14 +155,6 @@ namespace Lorvitor.ComponentModel
 		}
 
 		/// <summary>
-		/// Formats the specified report value in seconds, with fractions (the report parts' one-argument form).
-		/// </summary>
-		public static string DurationSeconds(TimeSpan duration)
-		{
-			return DurationSeconds(duration, true);
-		}
-
-		/// <summary>
 		/// Formats the specified report value in seconds.
 		/// </summary>
 		/// <param name="duration">The duration.</param>

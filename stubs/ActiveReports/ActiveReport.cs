@@ -50,6 +50,7 @@ namespace DataDynamics.ActiveReports
         public Border Border { get; } = new Border();
         public PointF Location { get => new PointF(Left, Top); set { Left = value.X; Top = value.Y; } }
         public SizeF Size { get => new SizeF(Width, Height); set { Width = value.Width; Height = value.Height; } }
+        public RectangleF Bounds => new RectangleF(Left, Top, Width, Height);
         public Section Parent { get; internal set; }
         public void BeginInit() { }
         public void EndInit() { }
@@ -66,7 +67,7 @@ namespace DataDynamics.ActiveReports
         public VerticalTextAlignment VerticalAlignment { get; set; }
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
-        public Font Font { get; set; }
+        public Font Font { get; set; } = new Font("Arial", 10f);
         public string ClassName { get; set; }
     }
 

@@ -21,11 +21,11 @@ namespace Tests
         private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
         private const int Seconds = 7200; // two hours of sleep
 
-        /// <summary>SpO2 at 1 Hz: 95 %, down to 84 % in each of the made desaturations.</summary>
-        private sealed class SpO2Session : Session
+        /// <summary>A made signal at 1 Hz, its samples given by the second.</summary>
+        private sealed class MadeSession : Session
         {
             private readonly Func<int, double> _at;
-            public SpO2Session(Func<int, double> at) : base(T0, 1, false) { _at = at; }
+            public MadeSession(Func<int, double> at) : base(T0, 1, false) { _at = at; }
             public override DateTime StopTime => StartTime.AddSeconds(Seconds);
             public override long NumberOfSamples => Seconds;
             public override double[] ReadSamples(long index, long length, ReadOptions options)
@@ -35,17 +35,18 @@ namespace Tests
             }
         }
 
-        private sealed class SpO2Signal : Signal
+        private sealed class MadeSignal : Signal
         {
-            public SpO2Signal(Func<int, double> at) : base(new ChannelTemplate { Label = "SpO2", Type = new SignalType("SpO2"), SamplingRate = 1 })
+            public MadeSignal(string label, SignalType type, Func<int, double> at) : base(new ChannelTemplate { Label = label, Type = type, SamplingRate = 1 })
             {
-                Sessions.Add(new SpO2Session(at));
+                Sessions.Add(new MadeSession(at));
             }
         }
 
         /// <summary>
         /// A made recording: two hours of N2 sleep, supine the first hour; 10 apneas and 10 desaturations (20 s each,
-        /// every 12 minutes, the first five while supine), the SpO2 dropping to 84 % in each.
+        /// every 12 minutes, the first five while supine), the SpO2 dropping to 84 % in each; 4 bruxism episodes; a CPAP
+        /// mask pressure of 8 cmH2O the first hour and 12 the second.
         /// </summary>
         internal static IWorkspace MadeNight()
         {
@@ -61,8 +62,11 @@ namespace Tests
                 scoring.Add(new Marker(new Period(T0.AddSeconds(at - 20), TimeSpan.FromSeconds(20)), FullTypes.Apnea.Obstructive));
                 scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(20)), FullTypes.OxygenSaturation.Drop));
             }
-            var spo2 = new SpO2Signal(s => drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
-            var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { spo2 }), scorings, null, null);
+            foreach (int at in new[] { 600, 2400, 4200, 6000 })
+                scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(10)), FullTypes.Bruxism.Phasic));
+            var spo2 = new MadeSignal("SpO2", new SignalType("SpO2"), s => drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
+            var pressure = new MadeSignal("Mask", SignalTypes.MaskPressure, s => s < 3600 ? 8.0 : 12.0);
+            var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { spo2, pressure }), scorings, null, null);
 
             var active = new PeriodInfo(new Period(T0, TimeSpan.FromSeconds(Seconds)), null);
             var statistics = new StatisticsManager(active);
@@ -72,6 +76,7 @@ namespace Tests
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_IsLoaded"] = true, ["get_Recording"] = recording, ["get_Statistics"] = statistics, ["get_Periods"] = periods,
+                ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
             });
         }
 
@@ -83,6 +88,8 @@ namespace Tests
                 provider.StatsInPeriod = (StatsInPeriod)workspace.Statistics.Active;
             part.Context = new ReportContext(workspace, RecordingPeriod.Recording(workspace.Recording), new PropertyBag());
             var report = (ActiveReport)part;
+            // a user's UI culture has a name (the recording-information part reads its language from it)
+            System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
             report.Run();
             return report;
         }
@@ -104,7 +111,8 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "DesaturationReportPartPlugin" }, found);
+            Assert.Equal(new[] { "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
+                "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin", "SleepSummaryReportPartPlugin" }, found);
         }
 
         [Fact]
@@ -117,6 +125,32 @@ namespace Tests
             Assert.Equal("5.0", Field(report, "desatIndexSupine"));   // 5 in the supine hour
             Assert.Equal("5.0 (10)", Field(report, "desatCountBelow90All"));
             Assert.Equal("11", Field(report, "desatLargestDropAll"));
+        }
+    
+
+        [Fact]
+        public void Summary_parts_give_the_indices_stages_and_pressures_of_a_made_night()
+        {
+            var night = MadeNight();
+
+            var overview = Generate(new BraneRix.PSGReportParts.RespirationOverviewPartPlugin(), night);
+            Assert.Equal("5.0", Field(overview, "_ahiTextBox"));     // 10 apneas in 2 hours
+            Assert.Equal("5.0", Field(overview, "_odiTextBox"));
+
+            var sleep = Generate(new BraneRix.PSGReportParts.SleepSummaryReportPartPlugin(), night);
+            Assert.Equal("240", Field(sleep, "_epochsTST"));
+            Assert.Equal("120.0", Field(sleep, "_minutesN2"));
+
+            var bruxism = Generate(new BraneRix.PSGReportParts.BruxismSummaryPartPlugin(), night);
+            Assert.Equal("2.0", Field(bruxism, "_BEI"));             // 4 episodes in 2 hours
+
+            var cpap = Generate(new BraneRix.PSGReportParts.CPAPOverviewReportPartPlugin(), night);
+            Assert.Equal("10.0", Field(cpap, "_averagePressure"));
+            Assert.Equal("12.0", Field(cpap, "_maximumPressure"));
+
+            var info = Generate(new BraneRix.PSGReportParts.RecordingInformationReportPartPlugin(), night);
+            Assert.Equal(T0.ToShortDateString(), Field(info, "_recordingDateTextBox"));
+            Assert.Equal("2h (120.0m)", Field(info, "_dibTextBox"));   // time in bed
         }
     }
 }
