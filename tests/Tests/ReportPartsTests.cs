@@ -46,7 +46,7 @@ namespace Tests
         /// <summary>
         /// A made recording: two hours of N2 sleep, supine the first hour; 10 apneas and 10 desaturations (20 s each,
         /// every 12 minutes, the first five while supine), the SpO2 dropping to 84 % in each; 4 bruxism episodes; a CPAP
-        /// mask pressure of 8 cmH2O the first hour and 12 the second.
+        /// mask pressure of 8 cmH2O the first hour and 12 the second; 6 spontaneous arousals (3 supine); 2 bradycardias.
         /// </summary>
         internal static IWorkspace MadeNight()
         {
@@ -64,6 +64,10 @@ namespace Tests
             }
             foreach (int at in new[] { 600, 2400, 4200, 6000 })
                 scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(10)), FullTypes.Bruxism.Phasic));
+            foreach (int at in new[] { 300, 1500, 2700, 3900, 5100, 6300 })
+                scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(5)), FullTypes.Arousal.Spontaneous));
+            foreach (int at in new[] { 1000, 5000 })
+                scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(30)), FullTypes.Arrhythmia.Bradycardia));
             var spo2 = new MadeSignal("SpO2", new SignalType("SpO2"), s => drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
             var pressure = new MadeSignal("Mask", SignalTypes.MaskPressure, s => s < 3600 ? 8.0 : 12.0);
             var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { spo2, pressure }), scorings, null, null);
@@ -73,8 +77,12 @@ namespace Tests
             statistics.Initialize(recording, location => spo2);
             var periods = new PeriodsManager(active);
             periods.Initialize(recording, statistics).Wait();
+            // the application's signal types: no configured signal groups, so signals are found by their types
+            var signalTypes = Answering<ISignalTypeManager>.Make(new Dictionary<string, object> { ["get_Groups"] = Answering<ISignalGroups>.Make(new Dictionary<string, object>()) });
+            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = signalTypes });
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
+                ["get_Application"] = application,
                 ["get_IsLoaded"] = true, ["get_Recording"] = recording, ["get_Statistics"] = statistics, ["get_Periods"] = periods,
                 ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
             });
@@ -111,7 +119,7 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
+            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
                 "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin", "SleepSummaryReportPartPlugin" }, found);
         }
 
@@ -151,6 +159,22 @@ namespace Tests
             var info = Generate(new BraneRix.PSGReportParts.RecordingInformationReportPartPlugin(), night);
             Assert.Equal(T0.ToShortDateString(), Field(info, "_recordingDateTextBox"));
             Assert.Equal("2h (120.0m)", Field(info, "_dibTextBox"));   // time in bed
+        }
+    
+
+        [Fact]
+        public void AASM_event_tables_count_arousals_and_arrhythmias_of_a_made_night()
+        {
+            var night = MadeNight();
+
+            var arousals = Generate(new BraneRix.PSGReportParts.AASM.AasmArousalEventsPlugin(), night);
+            Assert.Equal("6", Field(arousals, "_spontaneousCount"));
+            Assert.Equal("3", Field(arousals, "_spontaneousCountSup"));
+            Assert.Equal("3.0", Field(arousals, "_totalIndex"));
+
+            var cardiac = Generate(new BraneRix.PSGReportParts.AASM.AasmCardiacEventsPlugin(), night);
+            Assert.Equal("2", Field(cardiac, "_bradycardiaCount"));
+            Assert.Equal("0", Field(cardiac, "_asystoleCount"));
         }
     }
 }

@@ -1,4 +1,6 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 using System;
