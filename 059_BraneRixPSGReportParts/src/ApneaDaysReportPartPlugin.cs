@@ -1,6 +1,8 @@
 using System;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.PSGReportParts.Properties;
 
 namespace BraneRix.PSGReportParts

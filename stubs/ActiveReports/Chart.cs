@@ -26,7 +26,7 @@ namespace DataDynamics.ActiveReports.Chart
 {
     public enum Alignment { TopLeft, TopCenter, TopRight, Left, Center, Right, LowerLeft, LowerCenter, LowerRight, Bottom, Top }
     public enum ArrowType { None, Filled, Normal }
-    public enum AxisType { Numerical, Categorical, Category, Logarithmic }
+    public enum AxisType { Numerical, Categorical, Category, Logarithmic, Axis }
     public enum BarType { Regular, Absolute, Cylinder }
     public enum ChartType { Line, Column, Bar, LineAndBar, Area, Scatter, StackedBar, StackedArea, Pie, Doughnut, Bar2D, Line2D, Area2D, Bar3D, StackedBar3D, Line3D }
     public enum ColorPalette { None, Medium, Default, Springtime, Iceberg, Cascade, Confetti }
@@ -149,6 +149,7 @@ namespace DataDynamics.ActiveReports.Chart
     public class DataPointCollection : List<DataPoint>
     {
         public DataPoint AddXY(object x, params double[] y) { var p = new DataPoint(x, new DoubleArray(y), false); Add(p); return p; }
+        public DataPoint AddY(params double[] y) { var p = new DataPoint(Count, new DoubleArray(y), false); Add(p); return p; }
     }
 
     public class Series
@@ -160,6 +161,7 @@ namespace DataDynamics.ActiveReports.Chart
         public object ChartArea { get; set; }
         public object Legend { get; set; }
         public string LegendText { get; set; }
+        public bool DisplayInLegend { get; set; } = true;
         public CustomProperties Properties { get; set; } = new CustomProperties();
         public ChartType Type { get; set; }
         public string ValueMemberX { get; set; }
@@ -176,11 +178,12 @@ namespace DataDynamics.ActiveReports.Chart
 
 namespace DataDynamics.ActiveReports.Chart.Graphics
 {
-    public enum AntiAliasMode { SystemDefault, Graphics, None }
+    public enum AntiAliasMode { SystemDefault, Graphics, None, High }
     public enum BackdropStyle { None, Solid, Transparent, Gradient, Pattern, Picture }
     public enum GradientType { Diagonal, BackwardDiagonal, Vertical, Horizontal, Radial }
     public enum LineStyle { None, Solid, Dash, Dot, DashDot, Inset, Outset }
     public enum PicturePutStyle { Stretched, Tiled, Centered }
+    public enum ProjectionType { Orthogonal, Orthographic, Identical, Perspective }
     public class Line { public Line(params object[] args) { } public Color Color { get; set; } public int Weight { get; set; } public LineStyle Style { get; set; } }
     public class Backdrop { public Backdrop(params object[] args) { } public Color Color { get; set; } public Color Color2 { get; set; } }
     public class Point3d { public Point3d(float x, float y, float z) { } }

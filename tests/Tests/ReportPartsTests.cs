@@ -119,7 +119,8 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
+            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
+                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
                 "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin", "SleepSummaryReportPartPlugin" }, found);
         }
 
@@ -151,6 +152,15 @@ namespace Tests
 
             var bruxism = Generate(new BraneRix.PSGReportParts.BruxismSummaryPartPlugin(), night);
             Assert.Equal("2.0", Field(bruxism, "_BEI"));             // 4 episodes in 2 hours
+            var episodes = Generate(new BraneRix.PSGReportParts.BruxismOverviewPartPlugin(), night);
+            Assert.Equal("4", Field(episodes, "_episodesPhasicCount"));
+            Assert.Equal("10.0", Field(episodes, "_episodesPhasicLongest"));
+            var association = Generate(new BraneRix.PSGReportParts.BruxismAssociationPartPlugin(), night);
+            Assert.Equal("0", Field(association, "_arousalAssociationCount"));   // no episode near an arousal
+
+            var days = Generate(new BraneRix.PSGReportParts.ApneaDaysReportPartPlugin(), night);
+            Assert.Equal("10", Field(days, "_obstructiveCountDay1"));
+            Assert.Equal("5.0", Field(days, "_obstructiveIndexDay1"));
 
             var cpap = Generate(new BraneRix.PSGReportParts.CPAPOverviewReportPartPlugin(), night);
             Assert.Equal("10.0", Field(cpap, "_averagePressure"));
