@@ -1,11 +1,14 @@
 using System;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 
 namespace BraneRix.PSGReportParts
 {
 	/// <summary>
 	/// Summary description for PSGSummarySubReport.
 	/// </summary>
-	public class PSGSummarySubReport : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
+	public class PSGSummarySubReport : DataDynamics.ActiveReports.ActiveReport, IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
 	{
 		private DataDynamics.ActiveReports.Detail detail;
 		private DataDynamics.ActiveReports.Label label1;
@@ -88,7 +91,7 @@ namespace BraneRix.PSGReportParts
 
         #region IReportPart Members
 
-        public BraneRix.ComponentModel.IReportContext Context
+        public IReportContext Context
         {
             get;
             set;
@@ -122,43 +125,43 @@ namespace BraneRix.PSGReportParts
 
         void RenderRespiratoryStatistics()
         {
-            BraneRix.ComponentModel.IStatistics statistic = StatsInPeriod.InBed;
+            Lorvitor.ComponentModel.IStatistics statistic = StatsInPeriod.InBed;
 
-            _ah.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[(BraneRix.ComponentModel.Expression)BraneRix.ComponentModel.Types.Apnea | (BraneRix.ComponentModel.Expression)BraneRix.ComponentModel.Types.Hypopnea].Periods.Count);
-            _ahI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[(BraneRix.ComponentModel.Expression)BraneRix.ComponentModel.Types.Apnea | (BraneRix.ComponentModel.Expression)BraneRix.ComponentModel.Types.Hypopnea].Periods.CountPerHour, true);
+            _ah.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[(Lorvitor.ComponentModel.Expression)Lorvitor.ComponentModel.Types.Apnea | (Lorvitor.ComponentModel.Expression)Lorvitor.ComponentModel.Types.Hypopnea].Periods.Count);
+            _ahI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[(Lorvitor.ComponentModel.Expression)Lorvitor.ComponentModel.Types.Apnea | (Lorvitor.ComponentModel.Expression)Lorvitor.ComponentModel.Types.Hypopnea].Periods.CountPerHour, true);
 
-            _a.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.Types.Apnea].Periods.Count);
-            _aI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.Types.Apnea].Periods.CountPerHour, true);
+            _a.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.Types.Apnea].Periods.Count);
+            _aI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.Types.Apnea].Periods.CountPerHour, true);
 
-            _oa.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.FullTypes.Apnea.Obstructive].Periods.Count);
-            _oaI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.FullTypes.Apnea.Obstructive].Periods.CountPerHour, true);
+            _oa.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Apnea.Obstructive].Periods.Count);
+            _oaI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Apnea.Obstructive].Periods.CountPerHour, true);
 
-            _ma.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.FullTypes.Apnea.Mixed].Periods.Count);
-            _maI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.FullTypes.Apnea.Mixed].Periods.CountPerHour, true);
+            _ma.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Apnea.Mixed].Periods.Count);
+            _maI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Apnea.Mixed].Periods.CountPerHour, true);
 
-            _ca.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.FullTypes.Apnea.Central].Periods.Count);
-            _caI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.FullTypes.Apnea.Central].Periods.CountPerHour, true);
+            _ca.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Apnea.Central].Periods.Count);
+            _caI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Apnea.Central].Periods.CountPerHour, true);
 
-            _h.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.Types.Hypopnea].Periods.Count);
-            _hI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.Types.Hypopnea].Periods.CountPerHour, true);
+            _h.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.Types.Hypopnea].Periods.Count);
+            _hI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.Types.Hypopnea].Periods.CountPerHour, true);
 
-            _arousal.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.Types.Arousal].Periods.Count);
-            _arousalI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.Types.Arousal].Periods.CountPerHour, true);
+            _arousal.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.Types.Arousal].Periods.Count);
+            _arousalI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.Types.Arousal].Periods.CountPerHour, true);
 
-            _rera.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.Types.RERA].Periods.Count);
-            _reraI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.Types.RERA].Periods.CountPerHour, true);
+            _rera.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.Types.RERA].Periods.Count);
+            _reraI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.Types.RERA].Periods.CountPerHour, true);
 
-            _desat.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.FullTypes.OxygenSaturation.Drop].Periods.Count);
-            _odi.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.FullTypes.OxygenSaturation.Drop].Periods.CountPerHour, true);
+            _desat.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.FullTypes.OxygenSaturation.Drop].Periods.Count);
+            _odi.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.FullTypes.OxygenSaturation.Drop].Periods.CountPerHour, true);
 
-            _snoreDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(statistic.Markers[BraneRix.ComponentModel.FullTypes.Snore.Train].Periods.TotalDuration));
-            _snorePercentageTST.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(statistic.Markers[BraneRix.ComponentModel.FullTypes.Snore.Train].Periods.DurationPercentage));
+            _snoreDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Snore.Train].Periods.TotalDuration));
+            _snorePercentageTST.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(statistic.Markers[Lorvitor.ComponentModel.FullTypes.Snore.Train].Periods.DurationPercentage));
 
-            _plm.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[BraneRix.ComponentModel.FullTypes.LimbMovement.Periodic].Periods.Count);
-            _plmI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[BraneRix.ComponentModel.FullTypes.LimbMovement.Periodic].Periods.CountPerHour, true);
+            _plm.Text = BraneRix.ComponentModel.ReportFormat.Count(statistic.Markers[Lorvitor.ComponentModel.FullTypes.LimbMovement.Periodic].Periods.Count);
+            _plmI.Text = BraneRix.ComponentModel.ReportFormat.Index(statistic.Markers[Lorvitor.ComponentModel.FullTypes.LimbMovement.Periodic].Periods.CountPerHour, true);
 
-            _csDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(statistic[BraneRix.ComponentModel.Types.Sleep][!(BraneRix.ComponentModel.Expression)BraneRix.ComponentModel.FullTypes.Sleep.Wake].Markers[BraneRix.ComponentModel.FullTypes.Breathing.CheyneStokes].Periods.TotalDuration));
-            _csPercentageTST.Text = BraneRix.ComponentModel.ReportFormat.Percentage(statistic[BraneRix.ComponentModel.Types.Sleep][!(BraneRix.ComponentModel.Expression)BraneRix.ComponentModel.FullTypes.Sleep.Wake].Markers[BraneRix.ComponentModel.FullTypes.Breathing.CheyneStokes].Periods.DurationPercentage, true);
+            _csDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(statistic[Lorvitor.ComponentModel.Types.Sleep][!(Lorvitor.ComponentModel.Expression)Lorvitor.ComponentModel.FullTypes.Sleep.Wake].Markers[Lorvitor.ComponentModel.FullTypes.Breathing.CheyneStokes].Periods.TotalDuration));
+            _csPercentageTST.Text = BraneRix.ComponentModel.ReportFormat.Percentage(statistic[Lorvitor.ComponentModel.Types.Sleep][!(Lorvitor.ComponentModel.Expression)Lorvitor.ComponentModel.FullTypes.Sleep.Wake].Markers[Lorvitor.ComponentModel.FullTypes.Breathing.CheyneStokes].Periods.DurationPercentage, true);
         }
 
         void RenderSleepStatistics()
@@ -186,22 +189,22 @@ namespace BraneRix.PSGReportParts
         {
             BraneRix.ReportEngine.SleepStatistics stat = new BraneRix.ReportEngine.SleepStatistics(Context.Statistics);
 
-            _wakeDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(BraneRix.ComponentModel.FullTypes.Sleep.Wake)));
-            _remDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(BraneRix.ComponentModel.FullTypes.Sleep.REM)));
-            _n1Duration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(BraneRix.ComponentModel.FullTypes.Sleep.N1)));
-            _n2Duration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(BraneRix.ComponentModel.FullTypes.Sleep.N2)));
-            _n3Duration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(BraneRix.ComponentModel.FullTypes.Sleep.N3)));
+            _wakeDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(Lorvitor.ComponentModel.FullTypes.Sleep.Wake)));
+            _remDuration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(Lorvitor.ComponentModel.FullTypes.Sleep.REM)));
+            _n1Duration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(Lorvitor.ComponentModel.FullTypes.Sleep.N1)));
+            _n2Duration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(Lorvitor.ComponentModel.FullTypes.Sleep.N2)));
+            _n3Duration.Text = string.Format("{0}m", BraneRix.ComponentModel.ReportFormat.DurationMinutes(stat.GetDuration(Lorvitor.ComponentModel.FullTypes.Sleep.N3)));
 
-            _wakePercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(BraneRix.ComponentModel.FullTypes.Sleep.Wake)));
-            _remPercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(BraneRix.ComponentModel.FullTypes.Sleep.REM)));
-            _n1PercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(BraneRix.ComponentModel.FullTypes.Sleep.N1)));
-            _n2PercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(BraneRix.ComponentModel.FullTypes.Sleep.N2)));
-            _n3PercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(BraneRix.ComponentModel.FullTypes.Sleep.N3)));
+            _wakePercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(Lorvitor.ComponentModel.FullTypes.Sleep.Wake)));
+            _remPercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(Lorvitor.ComponentModel.FullTypes.Sleep.REM)));
+            _n1PercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(Lorvitor.ComponentModel.FullTypes.Sleep.N1)));
+            _n2PercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(Lorvitor.ComponentModel.FullTypes.Sleep.N2)));
+            _n3PercentageTrt.Text = string.Format("{0}% TRT", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTRT(Lorvitor.ComponentModel.FullTypes.Sleep.N3)));
 
-            _remPercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(BraneRix.ComponentModel.FullTypes.Sleep.REM)));
-            _n1PercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(BraneRix.ComponentModel.FullTypes.Sleep.N1)));
-            _n2PercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(BraneRix.ComponentModel.FullTypes.Sleep.N2)));
-            _n3PercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(BraneRix.ComponentModel.FullTypes.Sleep.N3)));
+            _remPercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(Lorvitor.ComponentModel.FullTypes.Sleep.REM)));
+            _n1PercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(Lorvitor.ComponentModel.FullTypes.Sleep.N1)));
+            _n2PercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(Lorvitor.ComponentModel.FullTypes.Sleep.N2)));
+            _n3PercentageTst.Text = string.Format("{0}% TST", BraneRix.ComponentModel.ReportFormat.PercentageCell(stat.GetPercentageTST(Lorvitor.ComponentModel.FullTypes.Sleep.N3)));
         }
 
 		/// <summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Resources;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
@@ -41,14 +43,14 @@ namespace BraneRix.PSGReportParts
         _dateOfBirthTextBox.Value = info.SubjectInfo.DateOfBirth.Value;
       // Age is written only when both the recording start and the age are known; otherwise the box
       // keeps its designer default of null text.
-      if ((info.RecordingStart != null) && (info.SubjectInfo.Age != null))
-        _ageTextBox.Value = info.SubjectInfo.Age.Value;
+      if ((info.RecordingStart != null) && (info.SubjectInfo.GetAgeAt(DateTime.Today) != null))
+        _ageTextBox.Value = info.SubjectInfo.GetAgeAt(DateTime.Today).Value;
 
 
       SystemUnits units = new SystemUnits();
       // Falls back to metric when no unit system has been saved; the stored integer is cast
       // straight to the enum.
-      units.System = (SystemUnits.UnitSystem)Context.Workspace.Application.Settings.GetIntValue(Schema.UnitSystem, (int)(SystemUnits.UnitSystem.METRIC));
+      units.System = (SystemUnits.UnitSystem)Context.Workspace.Application.Settings.GetIntValue(Schema.UnitSystem, (int)(SystemUnits.UnitSystem.Metric));
 
       _genderTextBox.Text = Utilities.GenderToString(info.SubjectInfo.Gender);
       // A height of zero or below counts as not entered and leaves the box empty, as does weight

@@ -1,5 +1,7 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.CommonStrings;
 using System.Drawing;
 using System.Windows.Forms;

@@ -70,7 +70,8 @@ namespace Tests
                 scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(30)), FullTypes.Arrhythmia.Bradycardia));
             var spo2 = new MadeSignal("SpO2", new SignalType("SpO2"), s => drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
             var pressure = new MadeSignal("Mask", SignalTypes.MaskPressure, s => s < 3600 ? 8.0 : 12.0);
-            var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { spo2, pressure }), scorings, null, null);
+            var info = new RecordingInfo { SubjectInfo = new SubjectInfo { FirstName = "Ada", LastName = "Lovelace", ID = "S-1" } };
+            var recording = new Recording(info, new Signals(new ISignal[] { spo2, pressure }), scorings, null, null);
 
             var active = new PeriodInfo(new Period(T0, TimeSpan.FromSeconds(Seconds)), null);
             var statistics = new StatisticsManager(active);
@@ -79,7 +80,8 @@ namespace Tests
             periods.Initialize(recording, statistics).Wait();
             // the application's signal types: no configured signal groups, so signals are found by their types
             var signalTypes = Answering<ISignalTypeManager>.Make(new Dictionary<string, object> { ["get_Groups"] = Answering<ISignalGroups>.Make(new Dictionary<string, object>()) });
-            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = signalTypes });
+            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0 });   // metric units
+            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = signalTypes, ["get_Settings"] = settings });
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = application,
@@ -121,7 +123,8 @@ namespace Tests
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
-                "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin", "SleepSummaryReportPartPlugin" }, found);
+                "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
+                "SleepSummaryReportPartPlugin" }, found);
         }
 
         [Fact]
@@ -141,6 +144,13 @@ namespace Tests
         public void Summary_parts_give_the_indices_stages_and_pressures_of_a_made_night()
         {
             var night = MadeNight();
+
+            var psg = Generate(new BraneRix.PSGReportParts.PSGSummaryPlugin(), night);
+            Assert.Equal("10", Field(psg, "_oa"));
+            Assert.Equal("5.0/h", Field(psg, "_oaI"));
+
+            var patient = Generate(new BraneRix.PSGReportParts.PatientInfoSubReportPlugin(), night);
+            Assert.Equal("S-1", Field(patient, "_idTextBox"));
 
             var overview = Generate(new BraneRix.PSGReportParts.RespirationOverviewPartPlugin(), night);
             Assert.Equal("5.0", Field(overview, "_ahiTextBox"));     // 10 apneas in 2 hours
