@@ -119,7 +119,10 @@ namespace Tests
             }
 
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            var found = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
+            var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            // the report editor lists each part with its thumbnail (four plugins give none)
+            Assert.Equal(9, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
