@@ -6,17 +6,19 @@ using System.Windows.Forms;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using DataDynamics.ActiveReports.Chart;
-using DataDynamics.ActiveReports.Chart.SubSeriesCreators;
-using DataDynamics.ActiveReports.ChartInterfaces;
-using ASM=DataDynamics.ActiveReports.Chart.Appearance;
 
 
-using BraneRix.ComponentModel;
-using BraneRix.ComponentModel.SystemUnits;
+using Lorvitor.ComponentModel;
+
+
+using Lorvitor.ApplicationModel;
+
+
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
+using UnitSystem = Lorvitor.ComponentModel.SystemUnits.UnitSystem;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 
-using RES = BraneRix.CommonStrings.Resources;
 
 #endregion
 
@@ -63,9 +65,9 @@ namespace BraneRix.PSGReportParts
 			_lastNameLabel.Text = info.SubjectInfo.LastName;
 			_firstNameLabel.Text = info.SubjectInfo.FirstName;
 			_dobLabel.Text = info.SubjectInfo.DateOfBirth == null ? BraneRix.ComponentModel.ReportFormat.Empty : info.SubjectInfo.DateOfBirth.Value.ToShortDateString();
-			// The stored setting is an int cast to UnitSystem; when no setting exists, English
+			// The stored setting is an int cast to UnitSystem; when no setting exists, US (English)
 			// units are used.
-			UnitSystem unitSystem = (UnitSystem)_context.Workspace.Application.Settings.GetIntValue("UnitSystem", (int)UnitSystem.English);
+			UnitSystem unitSystem = (UnitSystem)_context.Workspace.Application.Settings.GetIntValue("UnitSystem", (int)UnitSystem.US);
 			SystemUnits units = new SystemUnits(unitSystem);
 			// Height and weight of zero or below are treated as not entered, and their labels keep
 			// whatever text they already had.
@@ -83,7 +85,7 @@ namespace BraneRix.PSGReportParts
 			_ageLabel.Text = BraneRix.ComponentModel.ReportFormat.Empty;
 			if (start != null)
 			{
-				int? age = info.SubjectInfo.Age;
+				int? age = info.SubjectInfo.GetAgeAt(DateTime.Today);
 				if (age != null)
 				{
 					_ageLabel.Text = age.Value.ToString();

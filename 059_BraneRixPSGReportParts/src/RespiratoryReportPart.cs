@@ -7,7 +7,9 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Chart;
 using DataDynamics.ActiveReports.Document;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 using BraneRix.SignalProcessing;
@@ -257,7 +259,7 @@ namespace BraneRix.PSGReportParts
         /// </summary>
         private void UpdateCount(IFindResult results, DoubleVector count)
         {
-            foreach (BraneRix.ComponentModel.Marker marker in results.ToMarkers())
+            foreach (Lorvitor.ComponentModel.Marker marker in results.ToMarkers())
             {
                 double duration = marker.Period.Duration.TotalSeconds;
                 if (duration < 20)
@@ -377,7 +379,7 @@ namespace BraneRix.PSGReportParts
 
             if (s != null)
             {
-                Double value = inbed.AsReference()[FullTypes.Signal.Artifact & s.Type].Periods.DurationPercentage;
+                Double value = inbed.AsReference()[FullTypes.Signal.Artifact & s.Info.Type].Periods.DurationPercentage;
                 _artifactualA.Text = value.PercentageCell0();
                 _artifactualH.Text = value.PercentageCell0();
                 _artifactualAH.Text = value.PercentageCell0();

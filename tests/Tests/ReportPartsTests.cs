@@ -122,12 +122,12 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (four plugins give none)
-            Assert.Equal(9, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(10, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
                 "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
-                "SleepSummaryReportPartPlugin" }, found);
+                "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin" }, found);
         }
 
         [Fact]
@@ -147,6 +147,13 @@ namespace Tests
         public void Summary_parts_give_the_indices_stages_and_pressures_of_a_made_night()
         {
             var night = MadeNight();
+
+            var respiratory = Generate(new BraneRix.PSGReportParts.ApneaScreen.RespiratoryReportPartPlugin(), night);
+            Assert.Equal("10", Field(respiratory, "_totalEventsA"));
+            Assert.Equal("5", Field(respiratory, "_indexA"));         // whole events per hour
+            Assert.Equal("(10/0/0)", Field(respiratory, "_totalEventsOMC"));
+            Assert.Equal("20", Field(respiratory, "_longestEventA"));
+            Assert.Equal("Lovelace", Field(respiratory, "_lastNameLabel"));
 
             var psg = Generate(new BraneRix.PSGReportParts.PSGSummaryPlugin(), night);
             Assert.Equal("10", Field(psg, "_oa"));

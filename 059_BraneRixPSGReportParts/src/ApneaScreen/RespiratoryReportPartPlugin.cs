@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using System.Drawing;
 using BraneRix.PSGReportParts.Properties;
 using BraneRix.DetectorLibrary;
