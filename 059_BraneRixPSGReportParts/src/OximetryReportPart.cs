@@ -4,8 +4,9 @@ using System.Linq;
 
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using Expression = BraneRix.ComponentModel.Expression;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.PSGReportParts;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
@@ -16,7 +17,7 @@ namespace BraneRix.PSGReportParts
     /// <summary>
     /// Summary description for OximetryReportPart.
     /// </summary>
-    public partial class OximetryReportPart : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
+    public partial class OximetryReportPart : DataDynamics.ActiveReports.ActiveReport, IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
     {
         private IReportContext _context;
         private Expression _pulseMarkers;
@@ -205,7 +206,7 @@ namespace BraneRix.PSGReportParts
                 // Matches markers on the pulse signal that are bradycardia or tachycardia. This
                 // stays null when no pulse signal exists, and the heart figures are then skipped.
                 _pulseMarkers =
-                    (Expression)pulseSignal.Type &
+                    (Expression)pulseSignal.Info.Type &
                     ((Expression)FullTypes.Arrhythmia.Bradycardia |
                      (Expression)FullTypes.Arrhythmia.Tachycardia);
             }
@@ -260,7 +261,7 @@ namespace BraneRix.PSGReportParts
             {
                 // Artifact share of the saturation signal over in-bed time. The heart column
                 // repeats this same value.
-                _artifactualDesats.Text = ReportFormat.PercentageCell0(statsInBed.AsReference()[(Expression)FullTypes.Signal.Artifact & (Expression)signal.Type].Periods.DurationPercentage);
+                _artifactualDesats.Text = ReportFormat.PercentageCell0(statsInBed.AsReference()[(Expression)FullTypes.Signal.Artifact & (Expression)signal.Info.Type].Periods.DurationPercentage);
                 _artifactualHeart.Text = _artifactualDesats.Text;
             }
 
@@ -363,7 +364,7 @@ namespace BraneRix.PSGReportParts
 
             // Unit system index defaults to 0 when the setting is absent.
             SystemUnits.UnitSystem units = (SystemUnits.UnitSystem)Context.Workspace.Application.Settings.GetIntValue("UnitSystem", 0);
-            SystemUnits currentUnits = new BraneRix.ComponentModel.SystemUnits(units);
+            SystemUnits currentUnits = new SystemUnits(units);
 
             // Height and weight are converted to the configured unit system and shown only when
             // positive; otherwise the designer text stays.
@@ -381,9 +382,9 @@ namespace BraneRix.PSGReportParts
             // label is blank.
             if (recordingInfo.RecordingStart.HasValue == true)
             {
-                if (recordingInfo.SubjectInfo.Age.HasValue == true)
+                if (recordingInfo.SubjectInfo.GetAgeAt(DateTime.Today).HasValue == true)
                 {
-                    _ageLabel.Text = recordingInfo.SubjectInfo.Age.Value.ToString();
+                    _ageLabel.Text = recordingInfo.SubjectInfo.GetAgeAt(DateTime.Today).Value.ToString();
                 }
             }
 
@@ -419,7 +420,7 @@ namespace BraneRix.PSGReportParts
         /// <summary>
         /// Must be set before formatting; detail_Format reads its workspace first.
         /// </summary>
-        public BraneRix.ComponentModel.IReportContext Context
+        public IReportContext Context
         {
             get { return _context; }
             set { _context = value; }

@@ -122,16 +122,16 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (four plugins give none)
-            Assert.Equal(10, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(11, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
-                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin",
+                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "OximetryReportPartPlugin",
                 "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin" }, found);
         }
 
         [Fact]
-        public void Desaturation_part_gives_the_index_counts_and_SpO2_of_a_made_night()
+        public void Oximetry_parts_give_the_desaturation_index_counts_and_SpO2_of_a_made_night()
         {
             var report = Generate(new BraneRix.PSGReportParts.DesaturationReportPartPlugin(), MadeNight());
 
@@ -140,6 +140,11 @@ namespace Tests
             Assert.Equal("5.0", Field(report, "desatIndexSupine"));   // 5 in the supine hour
             Assert.Equal("5.0 (10)", Field(report, "desatCountBelow90All"));
             Assert.Equal("11", Field(report, "desatLargestDropAll"));
+
+            var oximetry = Generate(new BraneRix.PSGReportParts.ApneaScreen.OximetryReportPartPlugin(), MadeNight());
+            Assert.Equal("10", Field(oximetry, "_totalEventsDesat"));
+            Assert.Equal("5", Field(oximetry, "_indexDesats"));
+            Assert.Equal("84", Field(oximetry, "_oximetryMinimumO2"));
         }
     
 

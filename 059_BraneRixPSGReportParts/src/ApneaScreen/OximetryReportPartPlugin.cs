@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGReportParts.Properties;
 using BraneRix.UI.Forms;
 using BraneRix.ParameterLibrary;
