@@ -124,7 +124,7 @@ namespace Tests
             // the report editor lists each part with its thumbnail (four plugins give none)
             Assert.Equal(11, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
-            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
+            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "OximetryReportPartPlugin",
                 "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin" }, found);
@@ -198,9 +198,14 @@ namespace Tests
     
 
         [Fact]
-        public void AASM_event_tables_count_arousals_and_arrhythmias_of_a_made_night()
+        public void AASM_event_tables_count_apneas_arousals_and_arrhythmias_of_a_made_night()
         {
             var night = MadeNight();
+
+            var respiratory = Generate(new BraneRix.PSGReportParts.AASM.AasmRespiratoryEventsReportPartPlugin(), night);
+            Assert.Equal("10", Field(respiratory, "_aCount"));
+            Assert.Equal("5", Field(respiratory, "_aCountSup"));
+            Assert.Equal("5.0/h", Field(respiratory, "_ahIndex"));
 
             var arousals = Generate(new BraneRix.PSGReportParts.AASM.AasmArousalEventsPlugin(), night);
             Assert.Equal("6", Field(arousals, "_spontaneousCount"));

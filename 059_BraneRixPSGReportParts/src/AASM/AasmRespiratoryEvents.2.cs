@@ -2,7 +2,10 @@ using System;
 using System.Windows.Forms;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ApplicationModel.Extensions;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using CommonStrings = BraneRix.CommonStrings.Strings;
 
@@ -207,8 +210,8 @@ namespace BraneRix.PSGReportParts.AASM
                 var bedSpo2 = stats.Signal(spo2);
                 // Samples marked as artifact are excluded, so the mean and the minimum come from
                 // the same sample set.
-                _meanOxygenSaturation.Text = ReportFormat.Value(bedSpo2[!FullTypes.Signal.Artifact].Average) + CommonStrings.Percent;
-                _minOxygenSaturation.Text = ReportFormat.Value(bedSpo2[!FullTypes.Signal.Artifact].Min.Value) + CommonStrings.Percent;
+                _meanOxygenSaturation.Text = ReportFormat.Value(bedSpo2[!FullTypes.Signal.Artifact].Average) + CommonStrings.Strings.Percent;
+                _minOxygenSaturation.Text = ReportFormat.Value(bedSpo2[!FullTypes.Signal.Artifact].Min.Value) + CommonStrings.Strings.Percent;
 
                 // The drop bands start from StatsInPeriod.InBed again rather than from the local
                 // stats, then narrow it to the drop markers and read the saturation signal inside

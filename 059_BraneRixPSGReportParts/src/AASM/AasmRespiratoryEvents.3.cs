@@ -1,10 +1,10 @@
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
-using BraneRix.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.PSGReportParts.Properties;
 using BraneRix.ParameterLibrary;
 using BraneRix.ReportEngine;
-using BraneRix.PSGReportParts.Statistics;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Forms;
 namespace BraneRix.PSGReportParts.AASM

@@ -4,7 +4,11 @@ using System.Collections.Generic;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
+
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 
 namespace BraneRix.PSGReportParts.AASM

@@ -1,5 +1,6 @@
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.DetectorLibrary;
 using BraneRix.ParameterLibrary;
 using BraneRix.ReportEngine;

@@ -2,7 +2,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 
 namespace BraneRix.PSGReportParts.AASM
 {
