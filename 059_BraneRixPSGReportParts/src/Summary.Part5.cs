@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using DataDynamics.ActiveReports;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using DataDynamics.ActiveReports.Document;
 
 namespace BraneRix.PSGReportParts
@@ -8,7 +10,7 @@ namespace BraneRix.PSGReportParts
 	/// <summary>
 	/// Summary report
 	/// </summary>
-	public partial class SummaryReportPart : ActiveReport, BraneRix.ComponentModel.IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
+	public partial class SummaryReportPart : ActiveReport, IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
 	{
 		/// <summary>
 		/// Sizes are in inches; EndInit calls come last, after every control is configured.

@@ -3,7 +3,11 @@ using System.ComponentModel;
 
 using DataDynamics.ActiveReports;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+
+using Lorvitor.ApplicationModel;
+
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 
 namespace BraneRix.PSGReportParts
@@ -46,8 +50,8 @@ namespace BraneRix.PSGReportParts
 			DateTime? subjectDateOfBirth = recording.RecordingStart;
 			_ageLabel.Text = ReportFormat.Empty;
 			if (subjectDateOfBirth != null)
-				if (recording.SubjectInfo.Age != null)
-					_ageLabel.Text = recording.SubjectInfo.Age.Value.ToString();
+				if (recording.SubjectInfo.GetAgeAt(DateTime.Today) != null)
+					_ageLabel.Text = recording.SubjectInfo.GetAgeAt(DateTime.Today).Value.ToString();
 			_bmiLabel.Text = ReportFormat.Value(recording.SubjectInfo.BMI);
 
 			_idNumberLabel.Text = recording.SubjectInfo.ID;
@@ -82,7 +86,7 @@ namespace BraneRix.PSGReportParts
 			_timeInEventsDesats.Text = ReportFormat.DurationMinutes(inBed.Markers[FullTypes.OxygenSaturation.Drop].Periods.TotalDuration);
 			// Snoring time is shown as a share of in-bed time rather than in minutes, unlike the
 			// other rows.
-			_timeInEventsSnores.Text = ReportFormat.Percentage(inBed.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage);
+			_timeInEventsSnores.Text = ReportFormat.Percentage(inBed.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage, true);
 			if (_pulseMarkers != null)
 			    _timeInEventsPulse.Text = ReportFormat.DurationMinutes(inBed.Markers[_pulseMarkers].Periods.TotalDuration);
 			if (_heartMarkers != null)
@@ -111,11 +115,11 @@ namespace BraneRix.PSGReportParts
 			// keeps its designer text. The artifact marker is combined with this signal's type, so
 			// artifact on other channels is not counted.
 			if (airflow != null)
-				_artifactualAandH.Text = ReportFormat.PercentageCell0(inBed.AsReference()[FullTypes.Signal.Artifact & airflow.Type].Periods.DurationPercentage);
+				_artifactualAandH.Text = ReportFormat.PercentageCell0(inBed.AsReference()[FullTypes.Signal.Artifact & airflow.Info.Type].Periods.DurationPercentage);
 			ISignal saturation = SignalUtility.GetSaturationSignal(_context.Workspace);
 			// This works the same as the airflow cell, but for the saturation channel.
 			if (saturation != null)
-				_artifactualDesats.Text = ReportFormat.PercentageCell0(inBed.AsReference()[FullTypes.Signal.Artifact & saturation.Type].Periods.DurationPercentage);
+				_artifactualDesats.Text = ReportFormat.PercentageCell0(inBed.AsReference()[FullTypes.Signal.Artifact & saturation.Info.Type].Periods.DurationPercentage);
 
 			// Everything in the adjusted column below is read from this view, which leaves out
 			// time flagged as signal artifact. Its per-hour rates therefore use a shorter base

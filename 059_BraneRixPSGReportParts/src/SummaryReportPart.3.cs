@@ -3,12 +3,14 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using DataDynamics.ActiveReports;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using DataDynamics.ActiveReports.Document;
 
 
 namespace BraneRix.PSGReportParts
 {
-	public partial class SummaryReportPart : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
+	public partial class SummaryReportPart : DataDynamics.ActiveReports.ActiveReport, IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
 	{
 		/// <summary>
 		/// Value fields reset Text after ApplyResources, so only caption labels keep resource text.

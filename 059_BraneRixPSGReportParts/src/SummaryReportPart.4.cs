@@ -1,10 +1,10 @@
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.DetectorLibrary;
 using BraneRix.ReportEngine;
-using BraneRix.ReportEngine.ThirdParty;
 using BraneRix.CommonStrings;
 
 

@@ -1,6 +1,7 @@
+using Lorvitor.ApplicationModel;
 namespace BraneRix.PSGReportParts
 {
-    public partial class SummaryReportPart : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
+    public partial class SummaryReportPart : DataDynamics.ActiveReports.ActiveReport, IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
     {
         private void InitializeComponent()
         {

@@ -1,7 +1,8 @@
 using System;
 using DataDynamics.ActiveReports;
-using BraneRix.ComponentModel;
-using BraneRix.ComponentModel.Arithmetics;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 using DataDynamics.ActiveReports.Document;
@@ -259,15 +260,15 @@ namespace BraneRix.PSGReportParts
       {
         // Only the bradycardia and tachycardia bits of the signal's type are kept. A null signal
         // leaves the expression null, and the pulse columns are then not filled.
-        _pulseMarkers = pulseSignal.Type & (FullTypes.Arrhythmia.Bradycardia | FullTypes.Arrhythmia.Tachycardia);
+        _pulseMarkers = pulseSignal.Info.Type & (FullTypes.Arrhythmia.Bradycardia | FullTypes.Arrhythmia.Tachycardia);
       }
 
       // The heart signal is looked up by type directly on the recording, while the pulse signal
       // goes through the utility helper. Either may be null and is handled the same way.
-      ISignal heartSignal = _context.Workspace.Recording.Signals[SignalUtility.GetHeartRateSignalTypes()];
+      ISignal heartSignal = _context.Workspace.Recording.Signals[SignalTypeUtilities.GetHeartRateSignalTypes()];
       if (heartSignal != null)
       {
-        _heartMarkers = heartSignal.Type & (FullTypes.Arrhythmia.Bradycardia | FullTypes.Arrhythmia.Tachycardia);
+        _heartMarkers = heartSignal.Info.Type & (FullTypes.Arrhythmia.Bradycardia | FullTypes.Arrhythmia.Tachycardia);
       }
     }
 

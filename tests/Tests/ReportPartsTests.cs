@@ -122,12 +122,12 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (four plugins give none)
-            Assert.Equal(11, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(12, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "OximetryReportPartPlugin",
                 "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
-                "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin" }, found);
+                "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }
 
         [Fact]
@@ -159,6 +159,11 @@ namespace Tests
             Assert.Equal("(10/0/0)", Field(respiratory, "_totalEventsOMC"));
             Assert.Equal("20", Field(respiratory, "_longestEventA"));
             Assert.Equal("Lovelace", Field(respiratory, "_lastNameLabel"));
+
+            var screen = Generate(new BraneRix.PSGReportParts.ApneaScreen.SummaryReportPartPlugin(), night);
+            Assert.Equal("(10/0)", Field(screen, "_totalEventsAorH"));
+            Assert.Equal("10", Field(screen, "_totalEventsDesat"));
+            Assert.Equal("5", Field(screen, "_indexAandH"));
 
             var psg = Generate(new BraneRix.PSGReportParts.PSGSummaryPlugin(), night);
             Assert.Equal("10", Field(psg, "_oa"));

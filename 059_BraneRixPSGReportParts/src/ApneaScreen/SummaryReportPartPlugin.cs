@@ -5,7 +5,9 @@ namespace BraneRix.PSGReportParts.ApneaScreen
     using System.Windows.Forms;
 
     using BraneRix.CommonStrings;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
+    using ReportFormat = BraneRix.ComponentModel.ReportFormat;
     using BraneRix.PSGReportParts.Properties;
 
     /// <summary>
