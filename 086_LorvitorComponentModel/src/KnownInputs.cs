@@ -133,18 +133,26 @@ namespace Lorvitor.ComponentModel
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
 
-            // The inputs the newer detectors (092, 106, 112, 115, 120) name and no entry above has: each is a
-            // stream of its own name, matched by a signal type of that name.
-            foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC, "ECG", "EEG1", "EEG2", "EOGL", "EOGR", "THX", "ABD",
-                "NasalPressure", "flow_press.flow_press", "effort.effort", "PositionIndex", "UprightActigraphy",
+            // The inputs the newer detectors (092, 115, 118, 121) name and no entry above has: each is a stream of its
+            // own name, matched by a signal type of that name.
+            foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC,
+                "NasalPressure", "flow_press.flow_press", "PositionIndex", "UprightActigraphy",
                 "PolysomnogramSelection", "PulseArtifactFinalSignal", "RipBreathingCorrected", "RipBreathingCorrectedThorax",
                 "RipExhalationStart", "Snores", "FineMovementDetectorNuisanceFlags", "CoarseMovementDetectorPositiveFlags",
-                "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel" })
+                "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel",
+                "EKG", "EOGx", "EOGy", "ECG", "Thermal", "AUX", "MIC", "C3-A2", "C3-LER", "C3-M2", "C4-A1",
+                "Chest RIP AC", "Chest RIP DC", "Abdomen RIP AC", "Abdomen RIP DC", "Inductance AC", "Inductance DC",
+                "Nasal pressure AC", "Nasal pressure DC" })
             {
                 string input = name;
                 if (!_inputCreators.ContainsKey(input))
                     _inputCreators[input] = required => new InputSourceDescription(input, input, string.Empty, input, string.Empty, required);
             }
+
+            // Names the older detectors ask for that no description came with (072's EMG activity, 073's large-animal
+            // staging): a source of that name and label, of no fixed type or group, whose signal the user picks.
+            foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel" })
+                _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, string.Empty, string.Empty, required);
         }
 
         // Input names the newer detectors (092) ask for by member.

@@ -24,5 +24,7 @@ namespace Lorvitor.ComponentModel
 		/// Exactly 5 minutes.
 		/// </summary>
 		Long,
+		Variable, Unbounded, // names 010's sleep-staging phases use; DetectorBase weighs them as Normal
+		MultipleLoop, Singular, Instantaneous, // names 073's large-animal phases use; DetectorBase weighs them as Normal
 	}
 }

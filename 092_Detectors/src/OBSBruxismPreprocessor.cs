@@ -48,7 +48,7 @@ internal sealed partial class BruxismEventTracker
         // spacing lies between the minimum and maximum interval.
         LocatePhasicBursts =
             new MarkerPeriodLocator(settings.PhasicMinimumDuration, -1, settings.PhasicMinimumInterval, settings.PhasicMaximumInterval, settings.PhasicMinimumNumberOfEvents,
-            MarkerPeriodLocator.PeriodLocationMethod.MaintainInterval);
+            MarkerPeriodLocator.PeriodLocationMethod.OnsetToOnset);
         LocatePhasicBursts.Initialize();
         LocatePhasicBursts.PeriodFound += PhasicBursts_IntervalFound;
 
@@ -138,4 +138,13 @@ internal sealed partial class ThresholdBaselinePhase : SignalAnalysisPhase
 internal sealed class PeriodStore
 {
     private Periods periods = new Periods();
+
+    // The members the bruxism phases call (written for this build, as the older twin's exclusion store): movement
+    // periods are added, and a burst counts when it touches none of them.
+    public void Add(Period period)
+    {
+        periods.Add(period);
+    }
+
+    public bool IsUnrelated(Period period) => !periods.Overlap(period);
 }

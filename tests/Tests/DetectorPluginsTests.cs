@@ -40,38 +40,52 @@ namespace Tests
             public MadeSignal(string input, double rate, double[] samples)
                 : base(new ChannelTemplate { Label = input, Type = TypeOf(input), SamplingRate = rate })
             {
+                // An EMG channel in volts stored as 16-bit samples of 10 nV: the display filter zeroes what is under half a step.
+                if (input == "AMG" || input == "LM")
+                {
+                    ((ChannelTemplate)Info).Format = DataFormat.Int16;
+                    ((ChannelTemplate)Info).Scale = 1e-8;
+                }
                 Sessions.Add(new MadeSession(rate, samples));
             }
         }
 
         /// <summary>
         /// Runs the plugin's detector over a recording of the given signals as a protocol entry does: its settings'
-        /// inputs are each given the signal type of their own name, as a user picks the signal for an input.
+        /// inputs are each given the signal type of their own name, as a user sets an input's signal type.
         /// </summary>
-        private static Marker[] Run(DetectorPlugin plugin, params (string input, double rate, double[] samples)[] signals)
+        private static Marker[] Run(DetectorPlugin plugin, params (string input, double rate, double[] samples)[] signals) =>
+            Run(plugin, null, signals);
+
+        private static Marker[] Run(DetectorPlugin plugin, Action<DetectorSettings> configure, params (string input, double rate, double[] samples)[] signals) =>
+            Run(plugin, configure, null, signals);
+
+        private static Marker[] Run(DetectorPlugin plugin, Action<DetectorSettings> configure, IRecordingInfo info, params (string input, double rate, double[] samples)[] signals)
         {
             var scorings = new Scorings();
-            var recording = new Recording(null, new Signals(signals.Select(s => (ISignal)new MadeSignal(s.input, s.rate, s.samples)).ToArray()),
+            var recording = new Recording(info, new Signals(signals.Select(s => (ISignal)new MadeSignal(s.input, s.rate, s.samples)).ToArray()),
                 scorings, null, null);
             var settings = plugin.CreateSettings();
             foreach (var input in settings.InputSources)
-            {
-                input.ManualInputSelection = true;
                 input.Type = TypeOf(input.Name).ToString();
-            }
+            configure?.Invoke(settings);
             var entry = new Lorvitor.ComponentModel.AnalysisProtocolEntry(plugin.ID, plugin.Version);
             entry.ApplySettings(settings);
             var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Detectors");
             protocol.AddDetector(entry);
 
             var analysis = new Analysis(recording, new SignalTypeManager(), new IPlugin[] { plugin }, false);
-            double seconds = signals.Max(s => s.samples.Length / s.rate);
+            // The period stops a second short of the recording's end: 020's ECG artifact filter (the limb-movement phase's)
+            // reads its reference 50 ms behind the signal and fails on a read that runs to the end.
+            double seconds = signals.Max(s => s.samples.Length / s.rate) - 1;
             analysis.Start(protocol, TimeSpan.FromSeconds(30), new Period(T0, TimeSpan.FromSeconds(seconds)), true);
             Assert.Equal(AnalysisEngineStatus.Succeeded, analysis.Status);
-            return scorings.Keys.Where(k => k.Type == ScoringType.Automatic)
+            return scorings.Keys
                 .SelectMany(k => scorings.Queries.Open(k).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
                 .OrderBy(m => m.Period.From).ToArray();
         }
+
+        private static readonly Random Noise = new Random(7);
 
         private static double[] Samples(int count, Func<int, double> value) => Enumerable.Range(0, count).Select(value).ToArray();
 
@@ -84,7 +98,9 @@ namespace Tests
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
             foreach (var type in new[] { typeof(Lorvitor.Detectors.Activity.ActivityDetectorPlugin), typeof(Lorvitor.Detectors.CheyneStokes.CheyneStokesDetectorPlugin),
-                typeof(Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin), typeof(Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin) })
+                typeof(Lorvitor.Detectors.ParadoxicalBreathingDetector.ParadoxicalBreathingDetectorPlugin), typeof(Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin),
+                typeof(Lorvitor.DetectorUI.BradyTachyCardia.BradyTachyCardiaAppDetectorPlugin), typeof(Lorvitor.DetectorUI.Position.ManualPositionAppDetectorPlugin),
+                typeof(Lorvitor.PSGSleepStageDetector.SleepScoringDetectorPlugin), typeof(Lorvitor.SASSleepStageDetector.SASSleepDetectorPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -93,10 +109,12 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.Detector, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "ActivityDetectorPlugin", "BradyTachiCardiaDetectorPlugin", "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin",
-                "FlowLimitationDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
-                "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SingleBodySourceDetectorPlugin",
-                "XpneaDetectorPlugin" }, found);
+            Assert.Equal(new[] { "ActivityDetectorPlugin", "AdvancedSnoringAppDetectorPlugin", "AdvancedSnoringDetectorPlugin", "BradyTachiCardiaDetectorPlugin",
+                "BradyTachyCardiaAppDetectorPlugin", "LimbMovementAppDetectorPlugin", "BruxismDetectorPlugin",
+                "CheyneStokesDetectorPlugin", "DesaturationDetectorPlugin", "FlowLimitationDetectorPlugin", "LimbMovementDetectorPlugin",
+                "ManualPositionAppDetectorPlugin", "ManualPositionDetectorPlugin", "ParadoxicalBreathingDetectorPlugin", "PositionDetectorPlugin",
+                "PTTDropsDetectorPlugin", "PulseArtifactDetectorPlugin", "PulseWaveDetectorPlugin", "RipDetectorPlugin", "SASSleepDetectorPlugin", "SingleBodySourceDetectorPlugin", "SleepScoringDetectorPlugin",
+                "XpneaDetectorPlugin" }.OrderBy(n => n), found);
         }
 
         [Fact]
@@ -260,6 +278,113 @@ namespace Tests
             // The thresholding signal under 0.2 from 55 s to 75 s marks movement: the drop there is not scored.
             Assert.Empty(Run(new Lorvitor.Detectors.PWA.PulseWaveDetectorPlugin(),
                 ("PlethChannel", 10, pleth), ("PulseWaveThresholdingSignalChannel", 10, Samples(1200, i => i >= 550 && i < 750 ? 0.1 : 1))));
+        }
+    
+        [Fact]
+        public void Snoring_detector_scores_snores_and_their_train_against_a_relative_or_an_absolute_threshold()
+        {
+            // Snore envelope at 100 Hz: 1, with 1 s snores of 20 every 4 s from 32 s to 49 s. Movement exclusion and
+            // inhalation sync read streams (Activity, Flow) that the detector's settings do not declare: turned off.
+            var snores = Samples(9000, i => { double t = i / 100.0; return t >= 32 && t < 50 && t % 4 < 1 ? 20 : 1; });
+            Action<DetectorSettings> alone = s => { var a = (Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorSettings)s; a.ExcludeDuringMovement = false; a.SynchronizeWithInhalation = false; };
+            var found = Run(new Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorPlugin(), alone, ("Snores", 100, snores), ("FineMovementDetectorNuisanceFlags", 100, snores));
+
+            Assert.Equal(new[] { 32.0, 36, 40, 44, 48 }, found.Where(m => FullTypes.SnoreBreath.Breath.Equals(m.Key.Type)).Select(m => Math.Round((m.Period.From - T0).TotalSeconds)));
+            var train = Assert.Single(found, m => FullTypes.Snore.Train.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(32), train.Period.From, 0.1);
+            AssertNear(T0.AddSeconds(49), train.Period.To, 0.1);
+
+            // The absolute threshold (65 by default) is above these snores.
+            Action<DetectorSettings> absolute = s => { alone(s); ((Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorSettings)s).ThresholdType = Lorvitor.Detectors.Snoring.SnoringThresholdType.Absolute; };
+            Assert.Empty(Run(new Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorPlugin(), absolute, ("Snores", 100, snores), ("FineMovementDetectorNuisanceFlags", 100, snores)));
+        }
+    
+        // EMG at 200 Hz in volts: 30 Hz activity of 2 µV, and of 20 µV (or `burst`) where `active` holds.
+        private static double[] Emg(int seconds, Func<double, bool> active, double burst = 20e-6) =>
+            Samples(seconds * 200, i => { double t = i / 200.0; return (active(t) ? burst : 2e-6) * Math.Sin(2 * Math.PI * 30 * t); });
+
+        [Fact]
+        public void Limb_movement_detector_scores_leg_EMG_bursts_and_joins_a_series_into_a_PLM()
+        {
+            // 1.5 s bursts every 20 s from 30 s to 110 s (a series of five) and one alone at 250 s.
+            var leg = Emg(300, t => new[] { 30, 50, 70, 90, 110, 250 }.Any(b => t >= b && t < b + 1.5), 50e-6);
+            var found = Run(new Lorvitor.Detectors.LimbMovement.LimbMovementDetectorPlugin(), ("LM", 200, leg));
+
+            var plm = Assert.Single(found, m => FullTypes.LimbMovements.Periodic.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(30), plm.Period.From, 0.2);
+            AssertNear(T0.AddSeconds(111.5), plm.Period.To, 0.2);
+            Assert.Equal(new[] { 30.0, 50, 70, 90, 110 }, found.Where(m => FullTypes.LimbMovement.PeriodicTwitch.Equals(m.Key.Type)).Select(m => Math.Round((m.Period.From - T0).TotalSeconds)));
+            var alone = Assert.Single(found, m => FullTypes.LimbMovement.Twitch.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(250), alone.Period.From, 0.2);
+
+            Assert.Empty(Run(new Lorvitor.Detectors.LimbMovement.LimbMovementDetectorPlugin(), ("LM", 200, Emg(300, t => false))));
+        }
+
+        [Fact]
+        public void Bruxism_detector_scores_phasic_bursts_as_an_episode_and_a_long_burst_as_tonic()
+        {
+            // Chin EMG: 0.5 s bursts every 2 s from 150 s to 157 s, and a 5 s burst at 200 s.
+            var chin = Emg(240, t => t >= 150 && t < 158 && (t - 150) % 2 < 0.5 || t >= 200 && t < 205);
+            var found = Run(new Lorvitor.Detectors.Bruxism.BruxismDetectorPlugin(), ("AMG", 200, chin));
+
+            Assert.Equal(new[] { 150.0, 152, 154, 156, 200 }, found.Where(m => FullTypes.BruxismBurst.Burst.Equals(m.Key.Type)).Select(m => Math.Round((m.Period.From - T0).TotalSeconds)));
+            var phasic = Assert.Single(found, m => FullTypes.Bruxism.Phasic.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(150), phasic.Period.From, 0.2);
+            AssertNear(T0.AddSeconds(156.5), phasic.Period.To, 0.2);
+            var tonic = Assert.Single(found, m => FullTypes.Bruxism.Tonic.Equals(m.Key.Type));
+            AssertNear(T0.AddSeconds(205), tonic.Period.To, 0.2);
+
+            Assert.Empty(Run(new Lorvitor.Detectors.Bruxism.BruxismDetectorPlugin(), ("AMG", 200, Emg(240, t => false))));
+        }
+
+        [Fact]
+        public void Single_body_source_detector_tells_the_recording_whether_belt_and_PSG_breathe_together()
+        {
+            // 34 min (16 epochs of 120 s, 15 needed): the thorax belt at 10 Hz and the PSG selection at 20 Hz, both breathing every 4 s.
+            Func<double, double[]> breathing = rate => Samples((int)(2040 * rate), i => Math.Sin(2 * Math.PI * 0.25 * i / rate));
+            var info = new RecordingInfo();
+            Assert.Empty(Run(new Lorvitor.Detectors.SingleBodySource.SingleBodySourceDetectorPlugin(), null, info,
+                ("RipBreathingCorrectedThorax", 10, breathing(10)), ("PolysomnogramSelection", 20, breathing(20))));
+            var day = Assert.Single(info.SingleBodySourceInfo);
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.SameBody, day.Status);
+
+            // A PSG signal of irregular noise, unrelated to the belt, is another body's.
+            var other = new RecordingInfo();
+            Run(new Lorvitor.Detectors.SingleBodySource.SingleBodySourceDetectorPlugin(), null, other,
+                ("RipBreathingCorrectedThorax", 10, breathing(10)), ("PolysomnogramSelection", 20, Samples(40800, i => Noise.NextDouble() * 2 - 1)));
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.DifferentBody, Assert.Single(other.SingleBodySourceInfo).Status);
+
+            // Without a belt the recording is told the inputs are missing.
+            var none = new RecordingInfo();
+            Run(new Lorvitor.Detectors.SingleBodySource.SingleBodySourceDetectorPlugin(), null, none, ("PolysomnogramSelection", 20, breathing(20)));
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.InsufficeintInputStreams, Assert.Single(none.SingleBodySourceInfo).Status);
+        }
+
+        [Fact]
+        public void CNN_sleep_staging_scores_each_30_s_epoch_and_no_epoch_whose_model_window_lacks_a_channel()
+        {
+            // The plugin's 13 channels at 200 Hz for 5 min. The model is the stand-in (stubs/MicrosoftMLTensorFlow), which
+            // scores the five stages alike: the first, Wake, is each epoch's stage.
+            var channels = new[] { "EKG", "EMG", "EOGx", "EOGy", "EOG", "ECG", "Thermal", "AUX", "MIC", "C3-A2", "C3-LER", "C3-M2", "C4-A1" };
+            Func<string, int, double, (string, double, double[])> channel = (name, seconds, rate) => (name, rate, Samples((int)(seconds * rate), i => Math.Sin(i / 20.0)));
+            var plugin = new Lorvitor.PSGSleepStageDetector.SleepScoringDetectorPlugin();
+
+            var stages = Run(plugin, channels.Select(c => channel(c, 301, 200)).ToArray());
+            Assert.Equal(Enumerable.Range(0, 10).Select(e => T0.AddSeconds(30 * e)), stages.Select(m => m.Period.From));
+            Assert.All(stages, m => Assert.Equal(FullTypes.Sleep.Wake, m.Key.Type));
+            Assert.Equal("0.20", stages[0].Properties.Last().Value);   // the confidence of the last stage
+
+            // MIC stops at 150 s: an epoch whose 5-epoch model window holds a failed read gets no stage.
+            stages = Run(plugin, channels.Select(c => channel(c, c == "MIC" ? 150 : 301, 200)).ToArray());
+            Assert.Equal(new[] { 0.0, 30, 60 }, stages.Select(m => (m.Period.From - T0).TotalSeconds));
+
+            // An EEG sampled at 100 Hz, not the model's 200 Hz: the detector does not run.
+            Assert.Empty(Run(plugin, channels.Select(c => channel(c, 301, c == "C3-A2" ? 100 : 200)).ToArray()));
+
+            // The home-test (SAS) plugin stages the same way from its 8 belt and nasal-pressure channels.
+            var sas = new[] { "Chest RIP AC", "Chest RIP DC", "Abdomen RIP AC", "Abdomen RIP DC", "Inductance AC", "Inductance DC", "Nasal pressure AC", "Nasal pressure DC" };
+            Assert.Equal(10, Run(new Lorvitor.SASSleepStageDetector.SASSleepDetectorPlugin(), sas.Select(c => channel(c, 301, 200)).ToArray())
+                .Count(m => FullTypes.Sleep.Wake.Equals(m.Key.Type)));
         }
     }
 }

@@ -7,6 +7,7 @@ using BraneRix.SignalProcessing.Windowing;
 using BraneRix.UI.Forms.Controls;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.SystemUtilities;
 using Lorvitor.DerivedSignals.CustomDerivedSignals.Resources;
 
@@ -213,7 +214,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
         {
             // Editor defaults are shown first and replaced from the first signal when one is
             // available.
-            _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(_epochDuration, skipEmptyParts: true);
+            _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(_epochDuration, true);
             _synchronizeEpochsCheckBox.Checked = _synchronizeEpochs;
             // Cleared so that calling Initialize again does not duplicate the band entries.
             _bandNameComboBox.Items.Clear();
@@ -240,7 +241,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             // than the signal's.
             if (!_isFixedEpochDuration)
             {
-                _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(first.EpochDuration, skipEmptyParts: true);
+                _epochDurationCombobox.Text = TimeSpanUtils.TimespanToFormatText(first.EpochDuration, true);
                 _synchronizeEpochsCheckBox.Checked = first.Synchronize;
             }
 
@@ -250,9 +251,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             _highTextBox.Text = first.High.ToString();
             // Setting Text shows the stored name even when it matches no predefined band.
             _bandNameComboBox.Text = first.PowerbandName;
-            // The index is cast to WindowType here and cast back in the SelectedIndexChanged
-            // handler, so the items added in Load must stay in WindowType's numeric order.
-            _spectralWindowComboBox.SelectedIndex = (int)first.SignalWindow;
+            // The items are WindowType values: the selection is the window itself, in any order.
+            _spectralWindowComboBox.SelectedItem = first.SignalWindow;
             _relativeCheckBox.Checked = first.Relative;
         }
 
@@ -269,7 +269,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
                 {
                     // Also raised by the SelectedIndex assignment in Initialize, which writes the
                     // same window back to the signals.
-                    powerbandSignal.SignalWindow = (WindowType)_spectralWindowComboBox.SelectedIndex;
+                    powerbandSignal.SignalWindow = (WindowType)_spectralWindowComboBox.SelectedItem;
                 }
             }
         }

@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using BraneRix.DataEngine;
+using BraneRix.UI.Core;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler;
+using Xunit;
+
+namespace Tests
+{
+    // The tool plugins (122 sleep-time tool, 105 arousal tool, 077 spectrum export, 150/104 settings import/export) run
+    // on the program's own Workspace (155) over a recording written by its own writer (111).
+    public class ToolsTests
+    {
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        internal static Workspace Open(double seconds, double rate = 10, Func<int, double> sample = null)
+        {
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", rate,
+                Enumerable.Range(0, (int)(seconds * rate)).Select(sample ?? (i => 0.5 * (i % 20))).ToArray());
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new Workspace(false, new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            return workspace;
+        }
+
+        [Fact]
+        public void The_programs_loader_lists_the_tool_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin), typeof(Lorvitor.Framework.Associations.Arousals.ArousalToolPlugin),
+                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.Framework.Associations.LimbMovement.UpdatePLMPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin) })
+            {
+                var dll = new Uri(type.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin" }, found);
+        }
+
+        [Fact]
+        public void Sleep_time_tool_scores_epochs_mostly_upright_as_wake_and_the_rest_as_sleep()
+        {
+            var workspace = Open(120);
+            var scoring = workspace.Recording.Scorings.Active;
+            scoring.Add(new Marker(new Period(Start, TimeSpan.FromSeconds(20)), FullTypes.Position.Upright));             // epoch 0: 20 s upright
+            scoring.Add(new Marker(new Period(Start.AddSeconds(30), TimeSpan.FromSeconds(15)), FullTypes.Position.Upright)); // epoch 1: exactly half
+            scoring.Add(new Marker(new Period(Start.AddSeconds(70), TimeSpan.FromSeconds(30)), FullTypes.Position.Upright)); // 20 s in epoch 2, 10 s in 3
+            scoring.Add(new Marker(new Period(Start.AddSeconds(90), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));       // old scoring, replaced
+
+            // as /lorvitor … /sleeptool runs it: the task finds the plugin among the application's plugins by its ID
+            var application = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_Plugins"
+                ? new AppPlugins(new IPlugin[] { new Lorvitor.SleepTimeTool.SleepTimePlugin() }) : null);
+            var context = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.ILorvitorCommandContext>(m => m.Name == "get_Application" ? application : m.Name == "get_Workspace" ? (object)workspace : null);
+            Assert.True(new LorvitorSleepTimeToolTask().ExecuteWithOutput(context).Result);
+
+            var stages = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllSleep | FullTypes.Sleep.SleepType | FullTypes.Sleep.Wake)
+                .ToMarkers().OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
+            Assert.Equal(new[] { "0:sleep-wake", "30:sleep-sleep", "60:sleep-wake", "90:sleep-sleep" }, stages);
+            workspace.Close().Wait();
+        }
+    
+
+        [Fact]
+        public void Arousal_tools_rules_relabel_an_arousal_after_an_apnea_in_the_workspaces_scoring()
+        {
+            var workspace = Open(300);
+            var scoring = workspace.Recording.Scorings.Active;
+            scoring.Add(new Marker(new Period(Start.AddSeconds(100), TimeSpan.FromSeconds(20)), FullTypes.Apnea.Obstructive));
+            scoring.Add(new Marker(new Period(Start.AddSeconds(123), TimeSpan.FromSeconds(5)), FullTypes.Arousal.Default));
+            scoring.Add(new Marker(new Period(Start.AddSeconds(200), TimeSpan.FromSeconds(5)), FullTypes.Arousal.Default));
+
+            // the manager the tool's wizard runs (its results page calls RunBatchProcess)
+            var results = workspace.ArousalManager.RunBatchProcess();
+
+            Assert.Contains(results, r => r.Changes == 1);
+            var arousals = scoring.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers()
+                .Where(m => m.Key.Type.ToString().StartsWith("arousal")).OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
+            Assert.Equal(new[] { "123:" + FullTypes.Arousal.Respiratory, "200:" + FullTypes.Arousal.Spontaneous }, arousals);
+            workspace.Close().Wait();
+        }
+    
+
+        [Fact]
+        public void PLM_tool_scores_a_series_of_four_limb_movements_20_s_apart_as_periodic_and_not_two()
+        {
+            var workspace = Open(300);
+            var scoring = workspace.Recording.Scorings.Active;
+            foreach (var at in new[] { 10, 30, 50, 70, 200, 220 })
+                scoring.Add(new Marker(new Period(Start.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.LimbMovement.Default, SignalTypes.LimbMovement));
+
+            // the manager the tool's wizard runs on the chosen signals (here the recording's one signal, as a leg)
+            var leg = WorkspaceTests.Answers.Of<ISignal>(m => m.Name == "get_Info" ? WorkspaceTests.Answers.Of<IChannelTemplate>(i => i.Name == "get_Type" ? SignalTypes.LimbMovement : null) : null);
+            workspace.PLMManager.Run(new System.Collections.Generic.List<ISignal> { leg }, null);
+
+            var plm = Assert.Single(scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovements.Periodic).ToMarkers());
+            Assert.Equal(Start.AddSeconds(10), plm.Period.From);
+            Assert.Equal(Start.AddSeconds(72), plm.Period.To);
+            workspace.Close().Wait();
+        }
+
+        // an application answering its plugins and file-format mappings (a MappingManager over the given settings databases)
+        static Lorvitor.ApplicationModel.IApplication SettingsApplication(IData local, IData global, IPlugin plugin, out IMappingManager mappings)
+        {
+            Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(local);   // the mappings' load reads the event types
+            var manager = new Lorvitor.DataManagementFW.Mapping.MappingManager(new Lorvitor.LocalSettingsProviders.MappingsLocalSettingsProvider(local, global));
+            manager.Load();
+            mappings = manager;
+            return WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_Plugins" ? new AppPlugins(new[] { plugin })
+                : m.Name == "get_Mappings" ? (object)manager : null);
+        }
+
+        [Fact]
+        public void Settings_exported_by_the_settings_dialog_import_back_into_a_fresh_settings_database()
+        {
+            var plugin = new Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin();
+            var file = Path.Combine(LorvitorTasksTests.NewFolder(), "settings.ndb");
+            using (var local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            using (var global = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            {
+                var application = SettingsApplication(local, global, plugin, out var mappings);
+                mappings.AddCategory("EDF").AddSignalMapping("EEG C3-A2", "C3", "EEG", "uV");
+                mappings.Save();
+                mappings.Load();   // as the program starts: the mapping with its stored id
+
+                // 150's export page: its items listed from the settings plugins, all ticked, written to the file
+                var page = new BraneRix.SettingsImportExport.ExportSettingsPage(application);
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                ((System.Threading.Tasks.Task)typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetMethod("InitializeSettings", flags).Invoke(page, null)).Wait();
+                ((System.Windows.Forms.CheckBox)typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetField("_selectAllCheckBox", flags).GetValue(page)).Checked = true;
+                typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetMethod("ExportCheckedItems", flags).Invoke(page, new object[] { file });
+            }
+
+            using (var local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            using (var global = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            {
+                var application = SettingsApplication(local, global, plugin, out _);
+                var context = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.ILorvitorCommandContext>(m => m.Name == "get_Application" ? (object)application
+                    : m.Name == "get_Settings" ? new LorvitorCommandLineSettings { ImportDatabase = file, ImportPluginId = plugin.ID } : null);
+                Assert.True(new LorvitorImportSettingsTask().ExecuteWithOutput(context).Result);
+
+                SettingsApplication(local, global, plugin, out var reloaded);
+                var mapping = reloaded.FindCategory("EDF").Mappings.Single(m => m.SourceType != "");
+                Assert.Equal(new[] { "EEG C3-A2", "C3", "EEG", "uV" }, new[] { mapping.SourceType, mapping.Label, mapping.DestinationType, mapping.Unit });
+                Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(null);
+            }
+        }
+    }
+}
