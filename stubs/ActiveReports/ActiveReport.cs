@@ -327,3 +327,9 @@ namespace DDCssLib
         public string Parent { get; }
     }
 }
+
+namespace DataDynamics.ActiveReports
+{
+    /// <summary>The report base of the library's later version: the same report.</summary>
+    public class ActiveReport3 : ActiveReport { }
+}

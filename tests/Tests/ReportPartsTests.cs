@@ -112,7 +112,7 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var type in new[] { typeof(BraneRix.PSGReportParts.DesaturationReportPartPlugin) })
+            foreach (var type in new[] { typeof(BraneRix.PSGReportParts.DesaturationReportPartPlugin), typeof(BraneRix.LargeAnimals.Reports.LargeAnimalSleepSummaryReportPartPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
@@ -122,10 +122,10 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (four plugins give none)
-            Assert.Equal(12, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(13, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
-                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "OximetryReportPartPlugin",
+                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "OximetryReportPartPlugin",
                 "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }
@@ -179,6 +179,9 @@ namespace Tests
             var sleep = Generate(new BraneRix.PSGReportParts.SleepSummaryReportPartPlugin(), night);
             Assert.Equal("240", Field(sleep, "_epochsTST"));
             Assert.Equal("120.0", Field(sleep, "_minutesN2"));
+            var animal = Generate(new BraneRix.LargeAnimals.Reports.LargeAnimalSleepSummaryReportPartPlugin(), night);
+            Assert.Equal("240", Field(animal, "_tbTotalSleepTimeEpochs"));
+            Assert.Equal("240", Field(animal, "_tbN2Epochs"));
 
             var bruxism = Generate(new BraneRix.PSGReportParts.BruxismSummaryPartPlugin(), night);
             Assert.Equal("2.0", Field(bruxism, "_BEI"));             // 4 episodes in 2 hours

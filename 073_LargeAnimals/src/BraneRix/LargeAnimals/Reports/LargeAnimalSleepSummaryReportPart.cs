@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 
 namespace BraneRix.LargeAnimals.Reports
@@ -39,8 +41,8 @@ namespace BraneRix.LargeAnimals.Reports
 				// All values are read once up front so that the epochs, minutes and percentage
 				// columns of one row come from the same numbers.
 				TimeSpan totalScoringDuration = stats.TotalScoringDuration,
-				         sleepPeriodDuration = stats.SleepPeriodDuration,
-				         totalSleepDuration = stats.TotalSleepDuration,
+				         sleepPeriodDuration = stats.PeriodAfterSleepOnsetDuration,
+				         totalSleepDuration = stats.SleepDuration,
 				         wakeTimeAfterSleepOnsetDuration = stats.WakeTimeAfterSleepOnsetDuration,
 				         wakeTimeAfterFinalAwakening = stats.WakeTimeAfterFinalAwakening,
 				         N1Duration =

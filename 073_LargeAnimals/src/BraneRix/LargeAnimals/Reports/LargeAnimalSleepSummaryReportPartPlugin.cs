@@ -1,6 +1,8 @@
 namespace BraneRix.LargeAnimals.Reports {
 	using System;
-	using BraneRix.ComponentModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.ApplicationModel;
+	using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 	using System.Windows.Forms;
 	using System.Drawing;
 	using System.ComponentModel;
