@@ -99,8 +99,10 @@ namespace Tests
             part.Context = new ReportContext(workspace, RecordingPeriod.Recording(workspace.Recording), new PropertyBag());
             var report = (ActiveReport)part;
             // a user's UI culture has a name (the recording-information part reads its language from it)
+            var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
-            report.Run();
+            try { report.Run(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentUICulture = culture; }
             return report;
         }
 
@@ -121,7 +123,7 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            // the report editor lists each part with its thumbnail (four plugins give none)
+            // the report editor lists each part with its thumbnail (five plugins give none)
             Assert.Equal(13, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
@@ -146,7 +148,6 @@ namespace Tests
             Assert.Equal("5", Field(oximetry, "_indexDesats"));
             Assert.Equal("84", Field(oximetry, "_oximetryMinimumO2"));
         }
-    
 
         [Fact]
         public void Summary_parts_give_the_indices_stages_and_pressures_of_a_made_night()
@@ -203,7 +204,6 @@ namespace Tests
             Assert.Equal(T0.ToShortDateString(), Field(info, "_recordingDateTextBox"));
             Assert.Equal("2h (120.0m)", Field(info, "_dibTextBox"));   // time in bed
         }
-    
 
         [Fact]
         public void AASM_event_tables_count_apneas_arousals_and_arrhythmias_of_a_made_night()
