@@ -2,6 +2,7 @@ using Microsoft.Extensions.Configuration;
 using MiniUi.Core.Models;
 using Lorvitor.ComponentModel;
 using System.Globalization;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace MiniUi.Core.Helpers
 {

@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.RecordingServerCore.Contract;
+using RecordingType = Lorvitor.RecordingServerCore.Contract.RecordingType;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -1,5 +1,6 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.RecordingServerCore.Contract;
+using RecordingType = Lorvitor.RecordingServerCore.Contract.RecordingType;
 
 namespace MiniUi.Core.ViewModels;
 

@@ -5,7 +5,6 @@ namespace MiniUi.Core.Contracts.Services;
 /// <summary>
 /// Excluded from coverage because it only wraps a platform dialog.
 /// </summary>
-[ExcludeFromCodeCoverage]
 public interface IMessageDialogService
 {
     /// <summary>
