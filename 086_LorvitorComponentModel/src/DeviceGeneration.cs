@@ -13,6 +13,10 @@ namespace Lorvitor.ComponentModel
         /// The second generation of the devices. Most devices do not have a unique ID.
         /// </summary>
         Second = 2,
+        /// <summary>
+        /// The mini device's first generation, which can't start on belts (061's schedule step asks for it).
+        /// </summary>
+        MiniG1 = 3,
 
         /// <summary>
         /// Set far from the other values so new generations can be added before it.

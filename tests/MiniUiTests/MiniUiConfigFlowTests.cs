@@ -4,6 +4,7 @@ using MiniUi.Core.Helpers;
 using MiniUi.Core.Models;
 using MiniUi.Core.Models.Enums;
 using MiniUi.Core.Services;
+using MiniUi.Core.ViewModels;
 using Xunit;
 
 namespace MiniUiTests;
@@ -39,22 +40,33 @@ public class MiniUiConfigFlowTests
     }
 
     [Fact]
-    public void Validator_TakesTheScheduleOfTheContext()
+    public void ScheduleStep_WritesTheContextAtFinish_AndTheValidatorTakesIt()
     {
-        var start = DateTime.Now.AddDays(1);
-        var context = new ConfigureContext
-        {
-            RecordingId = "R-1",
-            StartTime = start.ToString("yyyyMMdd'T'HHmmss"),
-            Duration = "8",
-            NumberOfNights = "2",
-        };
+        var manager = new ConfigFlowViewStateManager();
+        var context = new ConfigureContext { RecordingId = "R-1" };
+        var schedule = new ConfigFlowScheduleViewModel(NullLogger<ConfigFlowScheduleViewModel>.Instance, null, context);
+        manager.Subscribe(schedule);
+        manager.UpdateViewStep(ConfigFlowViewStepEnum.Schedule);
 
+        var tomorrow = DateTime.Today.AddDays(1);
+        schedule.IsScheduledStart = true;
+        schedule.StartDate = new DateTimeOffset(tomorrow);
+        schedule.StartTime = new TimeSpan(22, 30, 0);
+        schedule.IsDurationUnknown = false;
+        schedule.IsDuration8 = true;
+        schedule.AddNightCommand.Execute(null);
+        Assert.True(schedule.CanSchedule);
+        schedule.StartDate = new DateTimeOffset(DateTime.Today.AddDays(-1));
+        Assert.False(schedule.CanSchedule);
+        schedule.StartDate = new DateTimeOffset(tomorrow);
+
+        manager.UpdateViewStep(ConfigFlowViewStepEnum.Finish);
+
+        Assert.Equal(tomorrow.ToString("yyyyMMdd") + "T223000", context.StartTime);
         var validator = new ConfigurationContextValidator(context);
-
         Assert.False(validator.HasError);
         Assert.Equal("R-1", validator.RecordingId);
-        Assert.Equal(start.ToString("yyyyMMddHHmm"), validator.RecordingSchedule.RecordingStart.Value.ToString("yyyyMMddHHmm"));
+        Assert.Equal(tomorrow.AddHours(22.5), validator.RecordingSchedule.RecordingStart);
         Assert.Equal(8f, validator.RecordingSchedule.DurationHours);
         Assert.Equal(2, validator.RecordingSchedule.NumberOfNights);
     }

@@ -15,7 +15,7 @@ namespace Lorvitor.ComponentModel.Extensions
             return properties.ValueExists(key, typeof(bool)) ? (bool) properties[key] : defaultValue;
         }
 
-        public static int GetInt(this PropertyBag properties, string key, int defaultValue)
+        public static int GetInt(this PropertyBag properties, string key, int defaultValue = 0) // 0: none, as 061's schedule step reads it
         {
             return properties.ValueExists(key, typeof(int)) ? (int)properties[key] : defaultValue;
         }
