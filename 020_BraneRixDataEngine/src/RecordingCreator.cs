@@ -40,6 +40,7 @@ namespace BraneRix.DataEngine
             recording.Signals.Factory = new SignalManager(calculateDerivedAfterDownload);
             recording.Signals.Factory.SetWritableFileFormat(fileFormat, path);
             recording.Signals.Factory.SetDerivedSignalPlugins(derivedSignalPlugins ?? new IPlugin[0]);
+            recording.FileFormat = fileFormat; // RecordingWriter makes the signals of a recorded channel in it
             return recording;
         }
 

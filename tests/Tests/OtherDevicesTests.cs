@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // 109, 146, 100, 149, 143: recording devices of other makers. No device is here: each test hands the driver the
+    // bytes its transport would deliver and reads back what it wrote into a recording through 020's RecordingWriter.
+    [Collection("PluginLoader")] // PluginLoader's cache and DeviceClock's mock clock are process-wide
+    public class OtherDevicesTests
+    {
+        static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        /// <summary>The placeholder the parts' hidden-string accessors give for a key.</summary>
+        static string Hidden(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+
+        /// <summary>An empty recording in the program's own format, being written by 020's RecordingWriter.</summary>
+        static (IRecording recording, RecordingWriter writer) NewRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            return (recording, new RecordingWriter(recording));
+        }
+
+        /// <summary>The samples written to the signal of the type (its first session).</summary>
+        static double[] Samples(IRecording recording, SignalType type)
+        {
+            var session = recording.Signals.Single(s => s.Info.Type.CompareTo(type) == 0).Sessions.Items.First();
+            return session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 3)).ToArray();
+        }
+
+        static void At(DateTime time) { DeviceClock.UseMockClock = true; DeviceClock.MockClock = time; }
+
+        [Fact]
+        public void PluginLoader_lists_the_device_plugins_of_other_makers()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin) };
+            foreach (var t in types)
+            {
+                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            var found = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.GetType().FullName).ToArray();
+            cache.SetValue(null, null);
+            foreach (var t in types) Assert.Contains(t.FullName, found);
+        }
+
+        [Fact]
+        public void Radical7_registers_its_channels_and_drops_lines_whose_time_culture_is_hidden()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new QuadeZo.MasimoDevices.MasimoRadical7Device();
+            device.SetWriter(writer);
+            Assert.Equal(new[] { SignalTypes.Saturation, SignalTypes.Pulse, SignalTypes.PulsationIndex_SpO2 }.Select(t => t.FullType),
+                recording.Signals.Select(s => s.Info.Type.FullType));
+            // date, time, key=value fields; the keys, the line end, the time format and its culture name are hidden: the
+            // placeholder culture is refused, so the line is logged and dropped, and the device stays where it was
+            var line = $"03/01/24 22:00:00 {Hidden(-1607956843)}=97 {Hidden(-1607956850)}=61 {Hidden(-1607956864)}=1{Hidden(-1607956894)}";
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(line), DeviceClock.Now));
+            Assert.Equal(OnlineStatus.Unknown, device.Status);
+            writer.Dispose();
+            Assert.All(recording.Signals, s => Assert.Empty(s.Sessions.Items));
+        }
+    }
+}
