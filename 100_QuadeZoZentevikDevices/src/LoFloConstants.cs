@@ -19,7 +19,7 @@ namespace QuadeZo.ZentevikDevices
         /// index and a test on that byte, so an entry only fires for responses with that DPI and a
         /// long enough payload.
         /// </summary>
-        public static QuadeZo.ZentevikDevices.Models.LoFloError[] SupportedLoFloErrors = new[]
+        public static global::QuadeZo.ZentevikDevices.Models.LoFloError[] SupportedLoFloErrors = new[]
         {
             LoFloError.Prioritized(1, ErrorType.Hardware, Strings.LoFloSensorOverTemperatureTitle, Strings.LoFloSensorOverTemperatureMessage),
             LoFloError.Prioritized(2, ErrorType.Hardware, Strings.LoFloSensorFaultyTitle, Strings.LoFloSensorFaultyMessage),
