@@ -26,6 +26,7 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         Struct, // Used mainly for video data
         Device, Descriptive, // 020's device packets (LorvitorPacketChannelData): bytes handed on as they are
+        float32 = Float, // 146's templates
         Float32 = Float, DataFormatSingle = Float // names 123's belt signals use for 4-byte floats
     }
 }

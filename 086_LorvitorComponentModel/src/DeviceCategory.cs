@@ -17,6 +17,8 @@ namespace Lorvitor.ComponentModel
         RecordingStation = 11, // 155's Devices keeps recording stations out of its scanned list
         LorvitorDevice = 10, // 020's download-device utilities name the program's own recorders so
         Sensor = 13, // 098's A1 portable device (028's DeviceCategory has it); a new number
+        MIFI = 14, VitalSign = 15, SPP_OTHERS = 16, AcquisitionDevice = 17, // 146's TCM4/TCM40 (written for another version of the model); new numbers
+        Waveform = 18, // 100's LoFlo capnograph; a new number
         Dongle = 12 // 055's RoomController: a room may hold several (exempt from its one-device-per-type rule); a new number
     }
 }

@@ -7,6 +7,7 @@ namespace Lorvitor.ComponentModel
     {
         None = 0,
         PIN = 1,
+        ByChannel = 3, SerialPort = 4, // 146's TCM40 and TCM4 (written for another version of the model); new numbers
         BDA = 2
     }
 }

@@ -9,6 +9,8 @@ namespace Lorvitor.ComponentModel
         A1Ambulatory,
         T3Ambulatory,
         Remote, // 126 keeps devices of remote recording types; appended, so the stored numbers of the others stay
-        UNKNOWN // name 130's RecordSignalsCommand uses for a recording of no known type
+        UNKNOWN, // name 130's RecordSignalsCommand uses for a recording of no known type
+        Analogue, ClinicalRecording, // 146's TCM40 and TCM4 (written for another version of the model); appended
+        ECG // 100's LoFlo capnograph; appended
     }
 }

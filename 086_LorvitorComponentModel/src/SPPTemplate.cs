@@ -23,7 +23,8 @@ namespace Lorvitor.ComponentModel {
     public enum FlowControl {
       Off,
       Software,
-      Hardware
+      Hardware,
+      Rtscts = Hardware // 146's templates: RTS/CTS is the hardware flow control
     }
 
     /// <summary>

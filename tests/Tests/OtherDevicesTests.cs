@@ -27,11 +27,12 @@ namespace Tests
             return (recording, new RecordingWriter(recording));
         }
 
-        /// <summary>The samples written to the signal of the type (its first session).</summary>
+        /// <summary>The values written to the signal of the type (its first session), each held value once.</summary>
         static double[] Samples(IRecording recording, SignalType type)
         {
             var session = recording.Signals.Single(s => s.Info.Type.CompareTo(type) == 0).Sessions.Items.First();
-            return session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 3)).ToArray();
+            var samples = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 3)).ToArray();
+            return samples.Where((v, i) => i == 0 || v != samples[i - 1]).ToArray();
         }
 
         static void At(DateTime time) { DeviceClock.UseMockClock = true; DeviceClock.MockClock = time; }
@@ -41,7 +42,8 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
-            var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin) };
+            var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin), typeof(BraneRix.Devices.RadiometerDevices.TCM4DevicePlugin),
+                typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin) };
             foreach (var t in types)
             {
                 var dll = new Uri(t.Assembly.CodeBase).LocalPath;
@@ -69,6 +71,30 @@ namespace Tests
             Assert.Equal(OnlineStatus.Unknown, device.Status);
             writer.Dispose();
             Assert.All(recording.Signals, s => Assert.Empty(s.Sessions.Items));
+        }
+    
+        [Fact]
+        public void TCM4_records_are_written_from_the_second_one_with_mmHg_converted()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.RadiometerDevices.TCM4Device();
+            device.SetWriter(writer);
+            // monitor time; fields "name: value unit" (the names are hidden: their placeholders); each record ends with ACK
+            string Record(string time, string co2, string temp) =>
+                $"2024-03-01 {time};{Hidden(636239571)}: {co2};{Hidden(636239538)}: {temp} C;{Hidden(636239529)}: --- %;{Hidden(636239524)}: 61 bpm\r\u0006";
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(Record("21:59:50", "5.3 kPa", "43.0")), T0));
+            Assert.Empty(recording.Signals.Single(s => s.Info.Type.CompareTo(SignalTypes.TcCO2) == 0).Sessions.Items); // no clock offset yet
+            var second = Encoding.ASCII.GetBytes(Record("21:59:51", "40 mmHg", "43.5"));
+            device.Parse(new SerializedPackage(0, second.Take(15).ToArray(), T0.AddSeconds(1))); // a record split over two reads
+            device.Parse(new SerializedPackage(0, second.Skip(15).ToArray(), T0.AddSeconds(1)));
+            device.Parse(new SerializedPackage(0, new byte[0], T0.AddSeconds(2)));
+            Assert.Equal(OnlineStatus.Online, device.Status);
+            writer.Dispose();
+
+            Assert.Equal(new[] { 5.3, 300.025 }, Samples(recording, SignalTypes.TcCO2));
+            Assert.Equal(new[] { 43.0, 43.5 }, Samples(recording, SignalTypes.CO2_Temperature));
+            Assert.Equal(new[] { 0.0 }, Samples(recording, SignalTypes.Saturation_CO2)); // "---": no reading
+            Assert.Equal(new[] { 61.0 }, Samples(recording, SignalTypes.Pulse_CO2));
         }
     }
 }

@@ -295,7 +295,7 @@ namespace BraneRix.Devices.RadiometerDevices
         private void Add(string key, SignalType signalType)
         {
             var template = TemplateFactory.CreateTcm4xRecording(_deviceType, _deviceID, _deviceSerialNumber);
-            var channel = template.Channels.FirstOrDefault(ch => ch.SignalType == signalType);
+            var channel = template.Channels.FirstOrDefault(ch => ch.TypeIs(signalType));
             if (channel != null && !_idDictionary.ContainsKey(key))
             {
                 // A gap of 30 s starts a new sample-and-hold session, and data within 5 s can
