@@ -9,7 +9,7 @@ namespace QuadeZo.ZentevikDevices
     /// Settings, commands, error codes and recorded channel templates for the LoFlo capnography
     /// sensor.
     /// </summary>
-    public static class LoFloConstants
+    public static partial class LoFloConstants
     {
         public const string LoFloName = "LoFlo EtCO2";
         public const int DefaultBarometricPressure = 760;
@@ -122,7 +122,10 @@ namespace QuadeZo.ZentevikDevices
             GetSoftwareRevision = 0xCA,
             SensorCapabilities = 0xCB,
             ResetNoBreathsDetectedFlag = 0xCC,
-            ResetCapnostatZeroFlag = 0xF8
+            ResetCapnostatZeroFlag = 0xF8,
+            // the names LoFloDevice sends under (one command, two names)
+            Stop = StopContinuousMode, StartWaveformResponse = CO2WaveformDataMode, BarometricPressure = SensorSettings,
+            StopAndReprogramZeroConfigParams = CapostatZero
         }
     }
 }

@@ -6,7 +6,7 @@ namespace QuadeZo.ZentevikDevices
     using Models;
     using Models.Responses;
 
-    public static class LoFloDeviceHelper
+    public static partial class LoFloDeviceHelper
     {
         public static readonly byte[] DefaultGasCompensation = { 11, 0, 0, 0, 0 };
 

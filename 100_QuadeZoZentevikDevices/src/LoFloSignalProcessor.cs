@@ -24,8 +24,8 @@ namespace QuadeZo.ZentevikDevices {
             this.recordingWriter = recordingWriter;
             // Both channels are registered once here; the indexes stay fixed for the life of the
             // processor.
-            co2ChannelIndex = this.recordingWriter.WriteChannelInfo(LoFloConstants.Co2ChannelTemplate);
-            etCo2ChannelIndex = this.recordingWriter.WriteChannelInfo(LoFloConstants.EtCo2ChannelTemplate);
+            co2ChannelIndex = this.recordingWriter.WriteChannelInfo(LoFloConstants.Co2ChannelTemplate, true);
+            etCo2ChannelIndex = this.recordingWriter.WriteChannelInfo(LoFloConstants.EtCo2ChannelTemplate, true);
         }
 
         public void Process(ILoFloWaveformResponse response) {
@@ -48,7 +48,7 @@ namespace QuadeZo.ZentevikDevices {
             }
             // EtCO2 arrives sparsely, so its session breaks on a gap of more than one second
             // instead of on the sync counter.
-            var createNewEtCo2Session = recordingWriter.NeedsNewSession(etCo2ChannelIndex, r.TimeStamp, maxGap: TimeSpan.FromSeconds(1));
+            var createNewEtCo2Session = recordingWriter.NeedsNewSession(etCo2ChannelIndex, r.TimeStamp, tolerance: TimeSpan.FromSeconds(1));
             HandleValue(etCo2ChannelIndex, r.EtCo2.Value, createNewEtCo2Session, r.TimeStamp);
         }
 

@@ -5,6 +5,7 @@ using System.Text;
 using BraneRix.DataEngine;
 using Lorvitor.ComponentModel;
 using Lorvitor.PriraRa;
+using QuadeZo.ZentevikDevices;
 using Xunit;
 
 namespace Tests
@@ -43,7 +44,7 @@ namespace Tests
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
             var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin), typeof(BraneRix.Devices.RadiometerDevices.TCM4DevicePlugin),
-                typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin) };
+                typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin), typeof(LoFloDevicePlugin) };
             foreach (var t in types)
             {
                 var dll = new Uri(t.Assembly.CodeBase).LocalPath;
@@ -95,6 +96,42 @@ namespace Tests
             Assert.Equal(new[] { 43.0, 43.5 }, Samples(recording, SignalTypes.CO2_Temperature));
             Assert.Equal(new[] { 0.0 }, Samples(recording, SignalTypes.Saturation_CO2)); // "---": no reading
             Assert.Equal(new[] { 61.0 }, Samples(recording, SignalTypes.Pulse_CO2));
+        }
+    
+        [Fact]
+        public void LoFlo_is_initialised_by_a_peer_and_its_waveform_packets_are_written()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new QuadeZo.ZentevikDevices.LoFloDevice();
+            device.SetWriter(writer);
+            byte[] Frame(LoFloConstants.Command command, params byte[] data) => LoFloDeviceHelper.CreateCommand(command, data);
+            var sent = new System.Collections.Concurrent.ConcurrentQueue<byte>();
+            // the stand-in sensor on the serial line: it answers Stop, and the start of the waveform mode with three packets
+            device.SendToDevice += (o, e) =>
+            {
+                sent.Enqueue(e.Data[0]);
+                if (e.Data[0] == (byte)LoFloConstants.Command.StopContinuousMode)
+                    device.Parse(new SerializedPackage(0, Frame(LoFloConstants.Command.StopContinuousMode), DateTime.Now));
+                if (e.Data[0] == (byte)LoFloConstants.Command.CO2WaveformDataMode && sent.Count(b => b == e.Data[0]) == 1)
+                {
+                    var packets = Frame(LoFloConstants.Command.CO2WaveformDataMode, 1, 10, 20) // sync 1, CO2 3.0
+                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 2, 8, 0)) // CO2 0.24
+                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 3, 9, 0, 2, 1, 44)).ToArray(); // CO2 1.52, DPI 2: EtCO2 17.2
+                    device.Parse(new SerializedPackage(0, packets.Take(7).ToArray(), T0)); // split across reads
+                    device.Parse(new SerializedPackage(0, packets.Skip(7).ToArray(), T0));
+                }
+            };
+            device.Start();
+            for (int i = 0; i < 100 && !(device.IsInitialized && device.Status == OnlineStatus.OK); i++) System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(300);
+            device.Stop();
+            writer.Dispose();
+
+            Assert.Equal(OnlineStatus.OK, device.Status);
+            // Stop first, then the three settings (barometric pressure), the zero, the start of the waveform mode
+            Assert.Equal(new byte[] { 0xC9, 0x84, 0x84, 0x84, 0x82, 0x80 }, sent.Take(6).ToArray());
+            Assert.Equal(new[] { 3.0, 0.24, 1.52 }, Samples(recording, SignalTypes.EtCO2_Waveform));
+            Assert.Equal(new[] { 17.2 }, Samples(recording, SignalTypes.EtCO2));
         }
     }
 }
