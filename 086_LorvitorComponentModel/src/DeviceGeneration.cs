@@ -17,6 +17,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Set far from the other values so new generations can be added before it.
         /// </summary>
+        Third = 3, // 143's Elratro BLE oximeter (ThirdGen); a new number
         Unknown = 999
     }
 }

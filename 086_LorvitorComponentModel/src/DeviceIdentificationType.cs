@@ -8,6 +8,7 @@ namespace Lorvitor.ComponentModel
         None = 0,
         PIN = 1,
         ByChannel = 3, SerialPort = 4, // 146's TCM40 and TCM4 (written for another version of the model); new numbers
+        ParentDevice = 5, SelfIdentification = 6, Pear = 7, Passive = 8, // 143's Elratro plugins; new numbers
         BDA = 2
     }
 }

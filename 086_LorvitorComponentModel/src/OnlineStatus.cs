@@ -38,6 +38,7 @@ namespace Lorvitor.ComponentModel
 		Warning,
 		[EnumDescription("LOST_ONLINE_STATUS", typeof(NsrStrings))]
 		Lost, // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
+		Disconnected, // named by 143's Elratro 3150 (its serial link is gone)
 		Online, // named by 109's Radical-7 device (data arrives)
 		Connecting, Complete // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
 	}

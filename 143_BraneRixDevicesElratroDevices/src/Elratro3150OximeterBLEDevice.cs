@@ -77,7 +77,7 @@ namespace BraneRix.Devices.ElratroDevices
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Vital; }
+            get { return DeviceCategory.Oximeter; }
         }
         
         public string StatusMessage

@@ -25,7 +25,7 @@ namespace BraneRix.Devices.ElratroDevices
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Vital; }
+            get { return DeviceCategory.Oximeter; }
         }
 
         public override DeviceIdentificationType IdentificationType(string parentDeviceId)
@@ -44,12 +44,12 @@ namespace BraneRix.Devices.ElratroDevices
 
         public override DeviceGeneration Generation
         {
-            get { return DeviceGeneration.ThirdGen; }
+            get { return DeviceGeneration.Third; }
         }
 
         public override DeviceFamily Family
         {
-            get { return DeviceFamily.Elratro; }
+            get { return DeviceFamily.ElratroOximeter; }
         }
 
         public override IDevice CreateDevice(DeviceInformation deviceInfo)

@@ -104,7 +104,7 @@ namespace BraneRix.Devices.ElratroDevices
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Vital; }
+            get { return DeviceCategory.Oximeter; }
         }
 
         #region Overridden Device Base Properties

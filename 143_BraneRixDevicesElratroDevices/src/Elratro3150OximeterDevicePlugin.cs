@@ -28,12 +28,12 @@ namespace BraneRix.Devices.ElratroDevices
 
         public override DeviceGeneration Generation
         {
-            get { return DeviceGeneration.FirstGen; }
+            get { return DeviceGeneration.First; }
         }
 
         public override DeviceFamily Family
         {
-            get { return DeviceFamily.Elratro; }
+            get { return DeviceFamily.ElratroOximeter; }
         }
 
         public override SPPTemplates SppChannels
@@ -58,7 +58,7 @@ namespace BraneRix.Devices.ElratroDevices
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Vital; }
+            get { return DeviceCategory.Oximeter; }
         }
 
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)

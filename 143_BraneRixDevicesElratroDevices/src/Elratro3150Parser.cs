@@ -69,7 +69,7 @@ namespace BraneRix.Devices.ElratroDevices
                     position += toRead;
                     mTempCount += toRead;
                     mTempIndex += toRead;
-                    mTempIndex = Utilities.PositiveMod(mTempIndex, 5);
+                    mTempIndex = Lorvitor.SystemUtilities.Utilities.PositiveMod(mTempIndex, 5);
 
                     if (mTempCount != 5)
                     {
@@ -167,10 +167,10 @@ namespace BraneRix.Devices.ElratroDevices
             var sum = 0;
             for (int i = 0; i < 4; i++)
             {
-                sum += mTempData[Utilities.PositiveMod(mTempIndex - 5 + i, 5)];
+                sum += mTempData[Lorvitor.SystemUtilities.Utilities.PositiveMod(mTempIndex - 5 + i, 5)];
             }
             // The last written byte is the checksum; the four before it are summed.
-            return sum%256 == mTempData[Utilities.PositiveMod(mTempIndex - 1, 5)];
+            return sum%256 == mTempData[Lorvitor.SystemUtilities.Utilities.PositiveMod(mTempIndex - 1, 5)];
         }
     }
 }

@@ -61,7 +61,7 @@ namespace BraneRix.Devices.ElratroDevices
 
         public string Name
         {
-            get { return SignalTypes.Saturation; }
+            get { return SignalTypes.Saturation.FullType; }
         }
 
         private void SetupChannel(int index, ChannelTemplate channelTemplate)

@@ -340,7 +340,7 @@ namespace BraneRix.Devices.ElratroDevices
                 // fires once.
                 if (mBatteryLowTransitionCount > 10)
                 {
-                    AddDeviceEvent(FullTypes.Device.Warning, DeviceEventType.BatteryLow, Strings.BatteryLow, mLastSampleTimestamp);
+                    AddDeviceEvent(FullTypes.Device.Warning, DeviceEventType.OximeterBatteryLow, Strings.BatteryLow, mLastSampleTimestamp);
                     mBatteryLowTransitionCount = 0;
                     mBatteryLowEventSent = true;
                 }
@@ -353,7 +353,7 @@ namespace BraneRix.Devices.ElratroDevices
             // Sensor Disconnected
             if (packet.SensorDisconnected && !mSensorDisconnectSent)
             {
-                AddDeviceEvent(FullTypes.Device.Warning, DeviceEventType.ProbeOff, Strings.ProbeNotOnFinger, mLastSampleTimestamp);
+                AddDeviceEvent(FullTypes.Device.Warning, DeviceEventType.OximeterProbeNotOnFinger, Strings.ProbeNotOnFinger, mLastSampleTimestamp);
                 mSensorDisconnectSent = true;
             }
 
@@ -361,7 +361,7 @@ namespace BraneRix.Devices.ElratroDevices
             if (packet.SensorFault && !mSensorFaultSent)
             {
                 // A sensor fault is reported as probe off, with its own once-only flag.
-                AddDeviceEvent(FullTypes.Device.Warning, DeviceEventType.ProbeOff, Strings.ProbeNotOnFinger, mLastSampleTimestamp);
+                AddDeviceEvent(FullTypes.Device.Warning, DeviceEventType.OximeterProbeNotOnFinger, Strings.ProbeNotOnFinger, mLastSampleTimestamp);
                 mSensorFaultSent = true;
             }
         }

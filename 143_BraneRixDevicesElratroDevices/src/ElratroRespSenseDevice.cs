@@ -98,7 +98,7 @@ namespace BraneRix.Devices.ElratroDevices
 		{
 			get
 			{
-				return DeviceCategory.Capnometer;
+				return DeviceCategory.CO2;
 			}
 		}
 		protected override void OnLoadSettings(PropertyBag properties)
@@ -191,7 +191,7 @@ namespace BraneRix.Devices.ElratroDevices
 		{
 			// The device reports OnLine before the decoder exists. Parse relies on
 			// m_SerialDecoder, so SetWriter must run before the first package arrives.
-			this.SetStatus(OnlineStatus.OnLine, string.Empty);
+			this.SetStatus(OnlineStatus.Online, string.Empty);
 			this.m_SerialDecoder = new ElratroRespSenseSerialDecoder(writer, this.TypeID, base.Serial);
 		}
 		public object CreateSerialDecoder(IRecordingWriter writer)

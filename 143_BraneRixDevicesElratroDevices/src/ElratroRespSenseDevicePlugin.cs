@@ -48,13 +48,13 @@ namespace BraneRix.Devices.ElratroDevices
 		{
 			get
 			{
-				return DeviceCategory.Capnometer;
+				return DeviceCategory.CO2;
 			}
 		}
 		public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
 		{
 			// Only realtime recordings can use this device.
-			return recordingType == RecordingTypeEnum.Realtime;
+			return recordingType == RecordingTypeEnum.Online;
 		}
 		public override SPPTemplates SppChannels
 		{

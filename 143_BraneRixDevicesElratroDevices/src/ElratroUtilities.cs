@@ -26,7 +26,7 @@ namespace BraneRix.Devices.ElratroDevices
                 DeviceSerial = deviceSerial,
                 PinSize = pinSize,
                 BaudRate = 9600,
-                Flowcontrol = SPPTemplate.FlowControl.NONE
+                Flowcontrol = SPPTemplate.FlowControl.Off
             };
             result.Add(template);
             return result;
@@ -67,6 +67,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = 3,
                 Format = DataFormat.Int16,
                 Label = Strings.Label_SpO2,
+                Name = "SpO2", // the name ElratroOximeterSerialDecoder finds the channel by
                 Type = SignalTypes.Saturation,
                 Scale = 0.1,
                 Offset = 0,
@@ -84,6 +85,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = 3,
                 Format = DataFormat.Int16,
                 Label = "SpO2BB",
+                Name = "SpO2_BB", // the name ElratroOximeterSerialDecoder finds the channel by
                 Type = SignalTypes.SaturationBB,
                 Scale = 0.1,
                 Offset = 0,
@@ -101,6 +103,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = 3,
                 Format = DataFormat.Int16,
                 Label = Strings.Label_Pulse,
+                Name = "Pulse", // the name ElratroOximeterSerialDecoder finds the channel by
                 Type = SignalTypes.Pulse,
                 Scale = 0.1,
                 Offset = 0,
@@ -118,6 +121,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = FrameRate,
                 Format = DataFormat.Int16,
                 Label = Strings.PulseWave,
+                Name = "Pleth.Elratro", // the name ElratroOximeterSerialDecoder finds the channel by
                 Type = SignalTypes.Pleth,
                 Scale = 1.0,
                 Offset = 0,

@@ -44,7 +44,8 @@ namespace Tests
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
             var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin), typeof(BraneRix.Devices.RadiometerDevices.TCM4DevicePlugin),
-                typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin), typeof(LoFloDevicePlugin) };
+                typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin), typeof(LoFloDevicePlugin),
+                typeof(BraneRix.Devices.ElratroDevices.Elratro3150OximeterDevicePlugin), typeof(BraneRix.Devices.ElratroDevices.ElratroRespSenseDevicePlugin) };
             foreach (var t in types)
             {
                 var dll = new Uri(t.Assembly.CodeBase).LocalPath;
@@ -132,6 +133,41 @@ namespace Tests
             Assert.Equal(new byte[] { 0xC9, 0x84, 0x84, 0x84, 0x82, 0x80 }, sent.Take(6).ToArray());
             Assert.Equal(new[] { 3.0, 0.24, 1.52 }, Samples(recording, SignalTypes.EtCO2_Waveform));
             Assert.Equal(new[] { 17.2 }, Samples(recording, SignalTypes.EtCO2));
+        }
+    
+        /// <summary>One Elratro 3150 packet: 25 five-byte frames (status with the sync bit on the first, pleth, data, checksum).</summary>
+        static byte[] ElratroPacket(uint timeCounter, byte spo2, byte pulse, byte spo2BeatBeat)
+        {
+            var data = new byte[25];
+            data[0] = (byte)(pulse >> 7); data[1] = (byte)(pulse & 127); data[2] = spo2; data[3] = 1;
+            data[5] = (byte)(timeCounter >> 7); data[6] = (byte)(timeCounter & 127); data[10] = spo2BeatBeat;
+            return Enumerable.Range(0, 25).SelectMany(i =>
+            {
+                int pleth = 30000 + 10 * i;
+                var frame = new byte[] { (byte)(i == 0 ? 0x81 : 0x80), (byte)(pleth >> 8), (byte)pleth, data[i], 0 };
+                frame[4] = (byte)(frame.Take(4).Sum(b => b) % 256);
+                return frame;
+            }).ToArray();
+        }
+
+        [Fact]
+        public void Elratro3150_frames_over_the_serial_link_are_written_as_SpO2_pulse_and_pleth()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ElratroDevices.Elratro3150OximeterDevice();
+            device.SetWriter(writer);
+            // three packets a second; the first read only sets the channels up (its packets find none yet)
+            var first = Enumerable.Range(1, 3).SelectMany(k => ElratroPacket((uint)k, (byte)(90 + k), 72, 99)).ToArray();
+            var second = Enumerable.Range(4, 3).SelectMany(k => ElratroPacket((uint)k, (byte)(90 + k), 72, 99)).ToArray();
+            device.Parse(new SerializedPackage(0, new byte[] { 0x12, 0x34 }.Concat(first).ToArray(), T0)); // noise before the first frame
+            device.Parse(new SerializedPackage(0, second.Take(100).ToArray(), T0.AddSeconds(1)));
+            device.Parse(new SerializedPackage(0, second.Skip(100).ToArray(), T0.AddSeconds(1.1)));
+            writer.Dispose();
+
+            Assert.Equal(new[] { 94.0, 95, 96 }, Samples(recording, SignalTypes.Saturation));
+            Assert.Equal(new[] { 72.0 }, Samples(recording, SignalTypes.Pulse));
+            Assert.Equal(new[] { 99.0 }, Samples(recording, SignalTypes.SaturationBB));
+            Assert.Equal(Enumerable.Range(0, 25).Select(i => 10.0 * i), Samples(recording, SignalTypes.Pleth).Take(25));
         }
     }
 }
