@@ -14,6 +14,7 @@ namespace Lorvitor.ApplicationModel
 		Impedance = 4,
 		Manage = 8,
 		Photic = 16,
-		Templates = 32
+		Templates = 32,
+		AddNew = 64 // 101's LoFlo UI plugin (it adds new devices); a new flag
 	}
 }

@@ -45,7 +45,8 @@ namespace Tests
             Directory.CreateDirectory(plugins);
             var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin), typeof(BraneRix.Devices.RadiometerDevices.TCM4DevicePlugin),
                 typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin), typeof(LoFloDevicePlugin),
-                typeof(BraneRix.Devices.ElratroDevices.Elratro3150OximeterDevicePlugin), typeof(BraneRix.Devices.ElratroDevices.ElratroRespSenseDevicePlugin) };
+                typeof(BraneRix.Devices.ElratroDevices.Elratro3150OximeterDevicePlugin), typeof(BraneRix.Devices.ElratroDevices.ElratroRespSenseDevicePlugin),
+                typeof(QuadeZo.ZentevikDevicesUI.LoFloDeviceUIPlugin) };
             foreach (var t in types)
             {
                 var dll = new Uri(t.Assembly.CodeBase).LocalPath;
@@ -53,7 +54,9 @@ namespace Tests
             }
             var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             cache.SetValue(null, null);
-            var found = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.GetType().FullName).ToArray();
+            var found = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.GetType().FullName).ToList();
+            cache.SetValue(null, null);
+            found.AddRange(PluginLoader.LoadPlugins(PluginType.DeviceUI, plugins).Select(p => p.GetType().FullName));
             cache.SetValue(null, null);
             foreach (var t in types) Assert.Contains(t.FullName, found);
         }
@@ -168,6 +171,21 @@ namespace Tests
             Assert.Equal(new[] { 72.0 }, Samples(recording, SignalTypes.Pulse));
             Assert.Equal(new[] { 99.0 }, Samples(recording, SignalTypes.SaturationBB));
             Assert.Equal(Enumerable.Range(0, 25).Select(i => 10.0 * i), Samples(recording, SignalTypes.Pleth).Take(25));
+        }
+    
+        [Fact]
+        public void LoFlo_settings_page_shows_the_stored_pressure_and_checks_its_range()
+        {
+            var page = new QuadeZo.ZentevikDevicesUI.LoFloDeviceSettingsControl();
+            Assert.False(page.IsBarometricPressureValid); // "0" until a device's pressure is shown
+            var info = new DeviceInformation();
+            info.Properties["BarometricPressure"] = 760;
+            page.PopulateFromDeviceInformation(info);
+            Assert.Equal(760, page.BarometricPressure);
+            Assert.True(page.IsBarometricPressureValid);
+            info.Properties["BarometricPressure"] = "300";
+            page.PopulateFromDeviceInformation(info);
+            Assert.False(page.IsBarometricPressureValid); // outside 400-850 mmHg
         }
     }
 }

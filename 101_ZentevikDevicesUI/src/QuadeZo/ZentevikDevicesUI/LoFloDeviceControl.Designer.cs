@@ -20,7 +20,7 @@ namespace QuadeZo.ZentevikDevicesUI
 
         private void InitializeComponent()
         {
-            this.loFloDeviceSettingsControl = new QuadeZo.ZentevikDevicesUI.LoFloDeviceSettingsControl();
+            this.loFloDeviceSettingsControl = new global::QuadeZo.ZentevikDevicesUI.LoFloDeviceSettingsControl();
             this.SuspendLayout();
             // 
             // loFloDeviceSettingsControl

@@ -42,7 +42,7 @@ namespace QuadeZo.ZentevikDevicesUI
         {
             // With no properties the field keeps "0", and the error shown by the constructor stays
             // visible.
-            if (deviceInformation?.Properties == null || !deviceInformation.Properties.Items.Any()) return;
+            if (deviceInformation?.Properties == null || !deviceInformation.Properties.Keys.Any()) return;
 
             var pressure = deviceInformation?.Properties["BarometricPressure"];
             if (pressure != null)
