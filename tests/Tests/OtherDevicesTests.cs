@@ -187,5 +187,23 @@ namespace Tests
             page.PopulateFromDeviceInformation(info);
             Assert.False(page.IsBarometricPressureValid); // outside 400-850 mmHg
         }
+    
+        [Fact]
+        public void Elratro3150_connection_page_saves_the_bluetooth_address_as_the_device_serial()
+        {
+            var info = new DeviceInformation();
+            info.Properties["BluetoothAddress"] = "00:80:98:AA:BB:CC";
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var page = new BraneRix.Devices.ElratroDevicesUI.Elratro3150OximeterConnectionControl(info);
+                form.Controls.Add(page);
+                form.CreateControl();
+                Assert.True(page.DataValid());
+                page.Save();
+            }
+            Assert.Equal("00:80:98:AA:BB:CC", info.Serial);
+            Assert.Equal(ConnectionType.Bluetooth, info.ConnectionType);
+            Assert.Equal("00:80:98:AA:BB:CC", info.Properties["BluetoothAddress"]);
+        }
     }
 }
