@@ -12,7 +12,7 @@ namespace Tests
 {
     // 109, 146, 100, 149, 143: recording devices of other makers. No device is here: each test hands the driver the
     // bytes its transport would deliver and reads back what it wrote into a recording through 020's RecordingWriter.
-    [Collection("PluginLoader")] // PluginLoader's cache and DeviceClock's mock clock are process-wide
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
     public class OtherDevicesTests
     {
         static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -35,8 +35,6 @@ namespace Tests
             var samples = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 3)).ToArray();
             return samples.Where((v, i) => i == 0 || v != samples[i - 1]).ToArray();
         }
-
-        static void At(DateTime time) { DeviceClock.UseMockClock = true; DeviceClock.MockClock = time; }
 
         [Fact]
         public void PluginLoader_lists_the_device_plugins_of_other_makers()
