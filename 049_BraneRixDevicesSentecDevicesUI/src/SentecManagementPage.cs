@@ -121,7 +121,7 @@ namespace BraneRix.Devices.SentecDevicesUI
             // 
             resources.ApplyResources(this._portNumberTextBox, "_portNumberTextBox");
             this._portNumberTextBox.Name = "_portNumberTextBox";
-            this._portNumberTextBox.Type = BraneRix.ComponentModel.ViewModels.NumericType.Integer;
+            this._portNumberTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Integer;
             // 
             // label2
             // 

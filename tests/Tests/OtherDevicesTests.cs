@@ -203,5 +203,29 @@ namespace Tests
             Assert.Equal(ConnectionType.Bluetooth, info.ConnectionType);
             Assert.Equal("00:80:98:AA:BB:CC", info.Properties["BluetoothAddress"]);
         }
+    
+        [Fact]
+        public void The_older_loader_lists_the_SenTec_device_UI_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var dll = new Uri(typeof(BraneRix.Devices.SentecDevicesUI.SentecOnlineDevicesUIPlugin).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            var setPluginsPath = typeof(BraneRix.ComponentModel.PathInfo).GetMethod("SetPluginsPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var cache = typeof(BraneRix.ComponentModel.AppUtilities).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            string pluginsPath = BraneRix.ComponentModel.PathInfo.PluginsPath;
+            setPluginsPath.Invoke(null, new object[] { plugins });
+            cache.SetValue(null, null);
+            try
+            {
+                var found = BraneRix.ComponentModel.AppUtilities.LoadPlugins(null, BraneRix.ComponentModel.PluginType.DeviceUI).Select(p => p.ID).OrderBy(id => id);
+                Assert.Equal(new[] { "TelmeTec.SenTecSDMOnlineUI", "TelmeTec.SenTecSDMOnlineUIManual" }, found);
+            }
+            finally
+            {
+                setPluginsPath.Invoke(null, new object[] { pluginsPath });
+                cache.SetValue(null, null);
+            }
+        }
     }
 }
