@@ -54,7 +54,7 @@ namespace BraneRix.Devices.ResMedDevicesUI
 
         public override DeviceUICaps Caps
         {
-            get { return DeviceUICaps.CapDeviceManager; }
+            get { return DeviceUICaps.Manage; }
         }
 
         /// <summary>

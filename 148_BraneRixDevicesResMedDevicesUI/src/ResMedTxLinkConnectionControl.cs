@@ -72,7 +72,7 @@ namespace BraneRix.Devices.ResMedDevicesUI
 
         private void InitializeUi()
         {
-            _connectionTypeCtrl.Initialize(new List<ConnectionType> { ConnectionType.TCPNetwork }, ConnectionType.TCPNetwork, _deviceInformation.Properties);
+            _connectionTypeCtrl.Initialize(new List<ConnectionType> { ConnectionType.Lan }, ConnectionType.Lan, _deviceInformation.Properties);
 
             // A stored leak option wins and must be a bool, or the cast throws. A new TxLink2
             // defaults to checked; other devices without a stored value keep the designer default.
@@ -173,7 +173,7 @@ namespace BraneRix.Devices.ResMedDevicesUI
                             return;
                         }
 
-                        _deviceInformation.CertificateStatus = CertificateStatus.OK;
+                        _deviceInformation.CertificateStatus = CertificateStatus.Installed;
                         _logger.Debug(installResult.Result);
                     }
                 }

@@ -44,7 +44,8 @@ namespace Tests
             var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin), typeof(BraneRix.Devices.RadiometerDevices.TCM4DevicePlugin),
                 typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin), typeof(LoFloDevicePlugin),
                 typeof(BraneRix.Devices.ElratroDevices.Elratro3150OximeterDevicePlugin), typeof(BraneRix.Devices.ElratroDevices.ElratroRespSenseDevicePlugin),
-                typeof(QuadeZo.ZentevikDevicesUI.LoFloDeviceUIPlugin) };
+                typeof(QuadeZo.ZentevikDevicesUI.LoFloDeviceUIPlugin), typeof(BraneRix.Devices.ResMedDevicesUI.ResMedTxLink2DeviceUIPlugin),
+                typeof(BraneRix.Devices.ResMedDevicesUI.ResMedSerialDevicesUIPlugin) };
             foreach (var t in types)
             {
                 var dll = new Uri(t.Assembly.CodeBase).LocalPath;

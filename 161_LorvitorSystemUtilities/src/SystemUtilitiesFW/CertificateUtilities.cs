@@ -3,11 +3,28 @@ using System.Security.Cryptography.X509Certificates;
 namespace SystemUtilitiesFW
 {
     /// <summary>
-    /// The machine's certificate stores. Written for this build (the class came with no part) from its built caller (127's
-    /// /txlinkaddrootcert task): only the member it calls.
+    /// The machine's certificate stores. Written for this build (the class came with no part) from its built callers (127's
+    /// /txlinkaddrootcert task, 060's installer, 148's TxLink page): only the members they call.
     /// </summary>
     public static class CertificateUtilities
     {
+        /// <summary>
+        /// Whether the local machine's trusted root store holds a certificate whose subject names the text (148's TxLink
+        /// page asks with a query "name=1"; the name before '=' is looked for).
+        /// </summary>
+        public static bool CertificateExists(string query)
+        {
+            var name = query.Split('=')[0];
+            using (var store = new X509Store(StoreName.Root, StoreLocation.LocalMachine))
+            {
+                store.Open(OpenFlags.ReadOnly);
+                foreach (var certificate in store.Certificates)
+                    if (certificate.Subject.IndexOf(name, System.StringComparison.OrdinalIgnoreCase) >= 0)
+                        return true;
+            }
+            return false;
+        }
+
         /// <summary>Adds the certificate (its raw bytes) to the local machine's trusted root store.</summary>
         public static void AddCertificateToRootStore(byte[] certificate)
         {
