@@ -1,0 +1,232 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using QuadeZo.ZentevikDevices;
+using Xunit;
+
+namespace Tests
+{
+    // 109, 146, 100, 149, 143: recording devices of other makers. No device is here: each test hands the driver the
+    // bytes its transport would deliver and reads back what it wrote into a recording through 020's RecordingWriter.
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    public class OtherDevicesTests
+    {
+        static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        /// <summary>The placeholder the parts' hidden-string accessors give for a key.</summary>
+        static string Hidden(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+
+        /// <summary>An empty recording in the program's own format, being written by 020's RecordingWriter.</summary>
+        static (IRecording recording, RecordingWriter writer) NewRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            return (recording, new RecordingWriter(recording));
+        }
+
+        /// <summary>The values written to the signal of the type (its first session), each held value once.</summary>
+        static double[] Samples(IRecording recording, SignalType type)
+        {
+            var session = recording.Signals.Single(s => s.Info.Type.CompareTo(type) == 0).Sessions.Items.First();
+            var samples = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 3)).ToArray();
+            return samples.Where((v, i) => i == 0 || v != samples[i - 1]).ToArray();
+        }
+
+        [Fact]
+        public void PluginLoader_lists_the_device_plugins_of_other_makers()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var types = new[] { typeof(QuadeZo.MasimoDevices.MasimoRadical7DevicePlugin), typeof(BraneRix.Devices.RadiometerDevices.TCM4DevicePlugin),
+                typeof(BraneRix.Devices.RadiometerDevices.TCM40DevicePlugin), typeof(LoFloDevicePlugin),
+                typeof(BraneRix.Devices.ElratroDevices.Elratro3150OximeterDevicePlugin), typeof(BraneRix.Devices.ElratroDevices.ElratroRespSenseDevicePlugin),
+                typeof(QuadeZo.ZentevikDevicesUI.LoFloDeviceUIPlugin), typeof(BraneRix.Devices.ResMedDevicesUI.ResMedTxLink2DeviceUIPlugin),
+                typeof(BraneRix.Devices.ResMedDevicesUI.ResMedSerialDevicesUIPlugin) };
+            foreach (var t in types)
+            {
+                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            var found = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.GetType().FullName).ToList();
+            cache.SetValue(null, null);
+            found.AddRange(PluginLoader.LoadPlugins(PluginType.DeviceUI, plugins).Select(p => p.GetType().FullName));
+            cache.SetValue(null, null);
+            foreach (var t in types) Assert.Contains(t.FullName, found);
+        }
+
+        [Fact]
+        public void Radical7_registers_its_channels_and_drops_lines_whose_time_culture_is_hidden()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new QuadeZo.MasimoDevices.MasimoRadical7Device();
+            device.SetWriter(writer);
+            Assert.Equal(new[] { SignalTypes.Saturation, SignalTypes.Pulse, SignalTypes.PulsationIndex_SpO2 }.Select(t => t.FullType),
+                recording.Signals.Select(s => s.Info.Type.FullType));
+            // date, time, key=value fields; the keys, the line end, the time format and its culture name are hidden: the
+            // placeholder culture is refused, so the line is logged and dropped, and the device stays where it was
+            var line = $"03/01/24 22:00:00 {Hidden(-1607956843)}=97 {Hidden(-1607956850)}=61 {Hidden(-1607956864)}=1{Hidden(-1607956894)}";
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(line), DeviceClock.Now));
+            Assert.Equal(OnlineStatus.Unknown, device.Status);
+            writer.Dispose();
+            Assert.All(recording.Signals, s => Assert.Empty(s.Sessions.Items));
+        }
+    
+        [Fact]
+        public void TCM4_records_are_written_from_the_second_one_with_mmHg_converted()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.RadiometerDevices.TCM4Device();
+            device.SetWriter(writer);
+            // monitor time; fields "name: value unit" (the names are hidden: their placeholders); each record ends with ACK
+            string Record(string time, string co2, string temp) =>
+                $"2024-03-01 {time};{Hidden(636239571)}: {co2};{Hidden(636239538)}: {temp} C;{Hidden(636239529)}: --- %;{Hidden(636239524)}: 61 bpm\r\u0006";
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(Record("21:59:50", "5.3 kPa", "43.0")), T0));
+            Assert.Empty(recording.Signals.Single(s => s.Info.Type.CompareTo(SignalTypes.TcCO2) == 0).Sessions.Items); // no clock offset yet
+            var second = Encoding.ASCII.GetBytes(Record("21:59:51", "40 mmHg", "43.5"));
+            device.Parse(new SerializedPackage(0, second.Take(15).ToArray(), T0.AddSeconds(1))); // a record split over two reads
+            device.Parse(new SerializedPackage(0, second.Skip(15).ToArray(), T0.AddSeconds(1)));
+            device.Parse(new SerializedPackage(0, new byte[0], T0.AddSeconds(2)));
+            Assert.Equal(OnlineStatus.Online, device.Status);
+            writer.Dispose();
+
+            Assert.Equal(new[] { 5.3, 300.025 }, Samples(recording, SignalTypes.TcCO2));
+            Assert.Equal(new[] { 43.0, 43.5 }, Samples(recording, SignalTypes.CO2_Temperature));
+            Assert.Equal(new[] { 0.0 }, Samples(recording, SignalTypes.Saturation_CO2)); // "---": no reading
+            Assert.Equal(new[] { 61.0 }, Samples(recording, SignalTypes.Pulse_CO2));
+        }
+    
+        [Fact]
+        public void LoFlo_is_initialised_by_a_peer_and_its_waveform_packets_are_written()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new QuadeZo.ZentevikDevices.LoFloDevice();
+            device.SetWriter(writer);
+            byte[] Frame(LoFloConstants.Command command, params byte[] data) => LoFloDeviceHelper.CreateCommand(command, data);
+            var sent = new System.Collections.Concurrent.ConcurrentQueue<byte>();
+            // the stand-in sensor on the serial line: it answers Stop, and the start of the waveform mode with three packets
+            device.SendToDevice += (o, e) =>
+            {
+                sent.Enqueue(e.Data[0]);
+                if (e.Data[0] == (byte)LoFloConstants.Command.StopContinuousMode)
+                    device.Parse(new SerializedPackage(0, Frame(LoFloConstants.Command.StopContinuousMode), DateTime.Now));
+                if (e.Data[0] == (byte)LoFloConstants.Command.CO2WaveformDataMode && sent.Count(b => b == e.Data[0]) == 1)
+                {
+                    var packets = Frame(LoFloConstants.Command.CO2WaveformDataMode, 1, 10, 20) // sync 1, CO2 3.0
+                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 2, 8, 0)) // CO2 0.24
+                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 3, 9, 0, 2, 1, 44)).ToArray(); // CO2 1.52, DPI 2: EtCO2 17.2
+                    device.Parse(new SerializedPackage(0, packets.Take(7).ToArray(), T0)); // split across reads
+                    device.Parse(new SerializedPackage(0, packets.Skip(7).ToArray(), T0));
+                }
+            };
+            device.Start();
+            for (int i = 0; i < 100 && !(device.IsInitialized && device.Status == OnlineStatus.OK); i++) System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(300);
+            device.Stop();
+            writer.Dispose();
+
+            Assert.Equal(OnlineStatus.OK, device.Status);
+            // Stop first, then the three settings (barometric pressure), the zero, the start of the waveform mode
+            Assert.Equal(new byte[] { 0xC9, 0x84, 0x84, 0x84, 0x82, 0x80 }, sent.Take(6).ToArray());
+            Assert.Equal(new[] { 3.0, 0.24, 1.52 }, Samples(recording, SignalTypes.EtCO2_Waveform));
+            Assert.Equal(new[] { 17.2 }, Samples(recording, SignalTypes.EtCO2));
+        }
+    
+        /// <summary>One Elratro 3150 packet: 25 five-byte frames (status with the sync bit on the first, pleth, data, checksum).</summary>
+        static byte[] ElratroPacket(uint timeCounter, byte spo2, byte pulse, byte spo2BeatBeat)
+        {
+            var data = new byte[25];
+            data[0] = (byte)(pulse >> 7); data[1] = (byte)(pulse & 127); data[2] = spo2; data[3] = 1;
+            data[5] = (byte)(timeCounter >> 7); data[6] = (byte)(timeCounter & 127); data[10] = spo2BeatBeat;
+            return Enumerable.Range(0, 25).SelectMany(i =>
+            {
+                int pleth = 30000 + 10 * i;
+                var frame = new byte[] { (byte)(i == 0 ? 0x81 : 0x80), (byte)(pleth >> 8), (byte)pleth, data[i], 0 };
+                frame[4] = (byte)(frame.Take(4).Sum(b => b) % 256);
+                return frame;
+            }).ToArray();
+        }
+
+        [Fact]
+        public void Elratro3150_frames_over_the_serial_link_are_written_as_SpO2_pulse_and_pleth()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ElratroDevices.Elratro3150OximeterDevice();
+            device.SetWriter(writer);
+            // three packets a second; the first read only sets the channels up (its packets find none yet)
+            var first = Enumerable.Range(1, 3).SelectMany(k => ElratroPacket((uint)k, (byte)(90 + k), 72, 99)).ToArray();
+            var second = Enumerable.Range(4, 3).SelectMany(k => ElratroPacket((uint)k, (byte)(90 + k), 72, 99)).ToArray();
+            device.Parse(new SerializedPackage(0, new byte[] { 0x12, 0x34 }.Concat(first).ToArray(), T0)); // noise before the first frame
+            device.Parse(new SerializedPackage(0, second.Take(100).ToArray(), T0.AddSeconds(1)));
+            device.Parse(new SerializedPackage(0, second.Skip(100).ToArray(), T0.AddSeconds(1.1)));
+            writer.Dispose();
+
+            Assert.Equal(new[] { 94.0, 95, 96 }, Samples(recording, SignalTypes.Saturation));
+            Assert.Equal(new[] { 72.0 }, Samples(recording, SignalTypes.Pulse));
+            Assert.Equal(new[] { 99.0 }, Samples(recording, SignalTypes.SaturationBB));
+            Assert.Equal(Enumerable.Range(0, 25).Select(i => 10.0 * i), Samples(recording, SignalTypes.Pleth).Take(25));
+        }
+    
+        [Fact]
+        public void LoFlo_settings_page_shows_the_stored_pressure_and_checks_its_range()
+        {
+            var page = new QuadeZo.ZentevikDevicesUI.LoFloDeviceSettingsControl();
+            Assert.False(page.IsBarometricPressureValid); // "0" until a device's pressure is shown
+            var info = new DeviceInformation();
+            info.Properties["BarometricPressure"] = 760;
+            page.PopulateFromDeviceInformation(info);
+            Assert.Equal(760, page.BarometricPressure);
+            Assert.True(page.IsBarometricPressureValid);
+            info.Properties["BarometricPressure"] = "300";
+            page.PopulateFromDeviceInformation(info);
+            Assert.False(page.IsBarometricPressureValid); // outside 400-850 mmHg
+        }
+    
+        [Fact]
+        public void Elratro3150_connection_page_saves_the_bluetooth_address_as_the_device_serial()
+        {
+            var info = new DeviceInformation();
+            info.Properties["BluetoothAddress"] = "00:80:98:AA:BB:CC";
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var page = new BraneRix.Devices.ElratroDevicesUI.Elratro3150OximeterConnectionControl(info);
+                form.Controls.Add(page);
+                form.CreateControl();
+                Assert.True(page.DataValid());
+                page.Save();
+            }
+            Assert.Equal("00:80:98:AA:BB:CC", info.Serial);
+            Assert.Equal(ConnectionType.Bluetooth, info.ConnectionType);
+            Assert.Equal("00:80:98:AA:BB:CC", info.Properties["BluetoothAddress"]);
+        }
+    
+        [Fact]
+        public void The_older_loader_lists_the_SenTec_device_UI_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var dll = new Uri(typeof(BraneRix.Devices.SentecDevicesUI.SentecOnlineDevicesUIPlugin).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            var setPluginsPath = typeof(BraneRix.ComponentModel.PathInfo).GetMethod("SetPluginsPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var cache = typeof(BraneRix.ComponentModel.AppUtilities).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            string pluginsPath = BraneRix.ComponentModel.PathInfo.PluginsPath;
+            setPluginsPath.Invoke(null, new object[] { plugins });
+            cache.SetValue(null, null);
+            try
+            {
+                var found = BraneRix.ComponentModel.AppUtilities.LoadPlugins(null, BraneRix.ComponentModel.PluginType.DeviceUI).Select(p => p.ID).OrderBy(id => id);
+                Assert.Equal(new[] { "TelmeTec.SenTecSDMOnlineUI", "TelmeTec.SenTecSDMOnlineUIManual" }, found);
+            }
+            finally
+            {
+                setPluginsPath.Invoke(null, new object[] { pluginsPath });
+                cache.SetValue(null, null);
+            }
+        }
+    }
+}
