@@ -26,7 +26,7 @@ namespace BraneRix.DataEngine
             var info = new RecordingInfo(new RecordingStorage(path, "Data")) { SubjectInfo = subjectInfo ?? new SubjectInfo() };
             var signals = fileFormat.CreateSignals(path, template, true, false);
             var files = signals.OfType<IWritableSignal>().Select(s => s.Path).ToArray();
-            return new Recording(info, signals, new Lorvitor.ScoringEngine.Scorings(), new MediaChannels(), files);
+            return new Recording(info, signals, new Lorvitor.ScoringEngine.Scorings(new WritableDeviceEvents()), new MediaChannels(), files) { FileFormat = fileFormat };
         }
 
         /// <summary>
@@ -36,7 +36,8 @@ namespace BraneRix.DataEngine
         public static IRecording CreateEmpty(string path, IWriteableFileFormat fileFormat, IRecordingInfo info, IPlugin[] derivedSignalPlugins, bool calculateDerivedAfterDownload = false)
         {
             Directory.CreateDirectory(path);
-            var recording = new Recording(info, new Signals(), new Lorvitor.ScoringEngine.Scorings(), new MediaChannels(), null);
+            var recording = new Recording(info, new Signals(), new Lorvitor.ScoringEngine.Scorings(new WritableDeviceEvents()), new MediaChannels(), null);
+            recording.FileFormat = fileFormat; // the format RecordingWriter makes new signals in
             recording.Signals.Factory = new SignalManager(calculateDerivedAfterDownload);
             recording.Signals.Factory.SetWritableFileFormat(fileFormat, path);
             recording.Signals.Factory.SetDerivedSignalPlugins(derivedSignalPlugins ?? new IPlugin[0]);

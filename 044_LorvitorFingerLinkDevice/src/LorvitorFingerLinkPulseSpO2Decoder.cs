@@ -83,8 +83,8 @@ namespace Lorvitor.FingerLinkDevice
                 NewSessionPending = false;
             }
 
-            // Written as a single byte even though the channel template declares Float.
-            RecordingWriter.WriteChannelData(channelId, new byte[] { value });
+            // Written as a value (the writer stores it in the channel's Float format).
+            RecordingWriter.WriteChannelData(channelId, new double[] { value });
         }
 
         /// <summary>

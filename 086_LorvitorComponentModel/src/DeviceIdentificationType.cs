@@ -7,6 +7,7 @@ namespace Lorvitor.ComponentModel
     {
         None = 0,
         PIN = 1,
-        BDA = 2
+        BDA = 2,
+        DeviceName = 3 // 044's FingerLink: told apart by its device name
     }
 }

@@ -38,6 +38,7 @@ namespace Lorvitor.ComponentModel
 		Warning,
 		[EnumDescription("LOST_ONLINE_STATUS", typeof(NsrStrings))]
 		Lost, // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
-		Connecting, Complete // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
+		Connecting, Complete, // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
+		Started, Connected, Stopped // named by 044's FingerLink device (its writer set / data arriving / stopped)
 	}
 }

@@ -23,7 +23,8 @@ namespace Lorvitor.ComponentModel {
     public enum FlowControl {
       Off,
       Software,
-      Hardware
+      Hardware,
+      None = Off // 044 names it so
     }
 
     /// <summary>
