@@ -39,6 +39,7 @@ namespace Lorvitor.ComponentModel
 		[EnumDescription("LOST_ONLINE_STATUS", typeof(NsrStrings))]
 		Lost, // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
 		Connecting, Complete, // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
+		Online, Online_only_devices, Stopping, // named by 094's Dispatcher (online / only its devices online / stopping)
 		Started, Connected, Stopped // named by 044's FingerLink device (its writer set / data arriving / stopped)
 	}
 }

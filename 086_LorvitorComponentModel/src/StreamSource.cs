@@ -12,6 +12,7 @@ namespace Lorvitor.ComponentModel
 		/// <summary>
 		/// Represents a stream that returns an id of the channel, and the corresponding state or action taken by the ILorvitorDevice
 		/// </summary>
-		Command
+		Command,
+		DataProducing, CommandChannel // named by 094's DoubleChannelDatapump (its data and command streams)
 	}
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using BraneRix.DataEngine;
 using Lorvitor.ComponentModel;
+using Lorvitor.DeviceFrameworkCore;
 using Lorvitor.FingerLinkDevice;
 using Lorvitor.PriraRa;
 using Xunit;
@@ -68,6 +69,44 @@ namespace Tests
             Assert.Equal(new double[] { 60, 61, 62 }, recording.Signals[SignalTypes.Pulse].Sessions.Items.Single().ReadSamples(0, 3, ReadOptions.None));
             Assert.Equal(start.AddSeconds(3), marker.Period.From);
             foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
+        }
+    
+        [Fact]
+        public void The_dispatcher_hands_the_bytes_a_data_pump_reads_from_a_TCP_peer_to_the_device_and_the_pump_writes_back()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new System.Net.Sockets.TcpClient();
+            client.Connect(System.Net.IPAddress.Loopback, ((System.Net.IPEndPoint)listener.LocalEndpoint).Port);
+            var peer = listener.AcceptTcpClient().GetStream();
+            var recording = RecordingCreator.Create(NewFolder("dispatch"), new LorvitorFileFormat(), new RecordingTemplate(), null);
+            var info = new DeviceInformation { Properties = new PropertyBag() };
+            info.Properties["SerialNumber"] = "FL-8";
+            var device = (LorvitorFingerLinkDevice)new LorvitorFingerLinkDevicePlugin().CreateDevice(info);
+            var connected = new System.Threading.ManualResetEventSlim();
+            device.StatusChanged += (s, e) => { if (e.Status == OnlineStatus.Connected) connected.Set(); };
+            var dispatcher = new Dispatcher(new RecordingWriter(recording));
+            var pump = new DataPump(device.Name, device.ID, client.GetStream());
+            try
+            {
+                dispatcher.AddDevice(pump, device);
+                dispatcher.Start();
+                Assert.Equal(OnlineStatus.Started, device.Status);
+                peer.Write(new byte[] { 1, 2, 3 }, 0, 3);
+                Assert.True(connected.Wait(TimeSpan.FromSeconds(10)));
+
+                pump.Write(new byte[] { 9, 8 });
+                var back = new byte[2];
+                peer.ReadTimeout = 10000;
+                Assert.Equal(2, peer.Read(back, 0, 2));
+                Assert.Equal(new byte[] { 9, 8 }, back);
+            }
+            finally
+            {
+                dispatcher.Stop();
+                client.Close();
+                listener.Stop();
+            }
         }
     }
 }

@@ -1,0 +1,23 @@
+namespace Lorvitor.DeviceFrameworkCore
+{
+    /// <summary>
+    /// The part's hidden-string accessor. It decodes nothing: each key gives back a placeholder made from it
+    /// ('#' and the key's low 24 bits in hex), as the README says for the other parts' accessors.
+    /// </summary>
+    internal static class StringCache
+    {
+        public static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("x6");
+    }
+
+    /// <summary>
+    /// The framework's settings that DataPump reads: DumpData (record the raw traffic of each pump to a local store);
+    /// off unless set.
+    /// </summary>
+    internal static class Constants
+    {
+        internal static class Settings
+        {
+            internal static bool DumpData { get; set; }
+        }
+    }
+}
