@@ -84,7 +84,7 @@ namespace Lorvitor.DeviceFrameworkFW
             IDevice device = null;
 
             // Throws if the list was never populated or injected.
-            IDevicePlugin plugin = _possibleDevices.FirstOrDefault(p => p.DeviceId == roomDevice.DeviceId);
+            IDevicePlugin plugin = _possibleDevices.FirstOrDefault(p => p.ID == roomDevice.DeviceId); // a device plugin's ID is the device id (IPlugin.ID)
             
             if(plugin != null)
             {

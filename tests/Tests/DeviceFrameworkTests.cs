@@ -4,6 +4,7 @@ using System.Linq;
 using BraneRix.DataEngine;
 using Lorvitor.ComponentModel;
 using Lorvitor.DeviceFrameworkCore;
+using Lorvitor.DeviceFrameworkFW;
 using Lorvitor.FingerLinkDevice;
 using Lorvitor.PriraRa;
 using Xunit;
@@ -37,9 +38,8 @@ namespace Tests
         }
 
         // The FingerLink's SpO2/pulse frame: [counter hi][counter lo][time hi][time lo][status][-][spo2][pulse]
-        static SerializedPackage SpO2Frame(ushort counter, byte status, byte spo2, byte pulse) =>
-            new SerializedPackage(1, PackageTypes.PulseSpO2DataPackageDataFormat, new byte[] { (byte)(counter >> 8), (byte)counter, 0, 0, status, 0, spo2, pulse });
-
+        static SerializedPackage SpO2Frame(ushort counter, byte status, byte spo2, byte pulse, int id = 1) =>
+            new SerializedPackage(id, PackageTypes.PulseSpO2DataPackageDataFormat, new byte[] { (byte)(counter >> 8), (byte)counter, 0, 0, status, 0, spo2, pulse });
         [Fact]
         public void A_FingerLink_SpO2_frame_relayed_by_the_dock_is_written_as_saturation_and_pulse_with_a_probe_off_marker()
         {
@@ -107,6 +107,39 @@ namespace Tests
                 client.Close();
                 listener.Stop();
             }
+        }
+    
+        [Fact]
+        public void DeviceFactory_builds_a_rooms_device_tree_whose_root_dispatches_the_recordings_packets_to_its_devices()
+        {
+            DeviceFactory.InjectPossibleDevice(new LorvitorFingerLinkDevicePlugin());
+            var room = new Room { Name = "Room 1" };
+            var info = new DeviceInformation { Id = DeviceIds.LorvitorFingerLinkID, Properties = new PropertyBag() };
+            info.Properties["SerialNumber"] = "FL-9";
+            room.Devices.Add(new RoomDevice(info));
+            room.Devices.Add(new RoomDevice(new DeviceInformation { Id = "no-such-plugin" }));
+
+            var root = DeviceFactory.GetRootDevices(room);
+            var device = (LorvitorFingerLinkDevice)Assert.Single(root.GetAllOnlineDevices());
+            Assert.Equal("FL-9", device.Serial);
+
+            var recording = RecordingCreator.Create(NewFolder("root"), new LorvitorFileFormat(), new RecordingTemplate(), null);
+            root.Start(new RecordingWriter(recording));
+            try
+            {
+                Assert.Equal(OnlineStatus.Recording, root.Status);
+                Assert.Equal(OnlineStatus.Started, device.Status);
+                var start = new DateTime(2024, 3, 1, 22, 0, 0);
+                root.Parse(SpO2Frame(0, 0, 99, 70, device.ID));
+                root.Parse(new SerializedPackage(device.ID, PackageTypes.PulseSpO2DataPackageDataFormat, start));
+                root.Parse(SpO2Frame(256, 0, 94, 58, device.ID));
+                Assert.Equal(new double[] { 94 }, recording.Signals[SignalTypes.Saturation].Sessions.Items.Single().ReadSamples(0, 1, ReadOptions.None));
+            }
+            finally
+            {
+                root.Stop();
+            }
+            Assert.Equal(OnlineStatus.Offline, root.Status);
         }
     }
 }
