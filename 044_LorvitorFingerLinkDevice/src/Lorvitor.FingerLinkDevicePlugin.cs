@@ -82,7 +82,7 @@ namespace Lorvitor.FingerLinkDevice
                     BluetoothID = string.Empty,
                     DeviceSerial = string.Empty,
                     BaudRate = 9600,
-                    Flowcontrol = SPPTemplate.FlowControl.None
+                    Flowcontrol = SPPTemplate.FlowControl.Off
                 };
                 templates.Add(template);
                 return templates;

@@ -149,7 +149,7 @@ namespace Lorvitor.FingerLinkDevice
 
         private Marker CreateSensorOffMarker(DateTime markerTimeStamp)
         {
-            return CreateFingerLinkMarker(FullTypes.Device.Warning, DeviceEventType.ProbeOff, Strings.ProbeNotOnFinger, markerTimeStamp);
+            return CreateFingerLinkMarker(FullTypes.Device.Warning, DeviceEventType.OximeterProbeNotOnFinger, Strings.ProbeNotOnFinger, markerTimeStamp);
         }
 
         private Marker SensorOffMarkerFactory(DateTime timeStamp)

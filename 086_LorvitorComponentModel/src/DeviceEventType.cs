@@ -129,8 +129,6 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Oximeter sensor fault (min/max event) event.
         /// </summary>
-        ProbeOff = OximeterProbeNotOnFinger, // 044's FingerLink names it so
-
         OximeterSensorFault = 211,
 
         /// <summary>

@@ -23,8 +23,7 @@ namespace Lorvitor.ComponentModel {
     public enum FlowControl {
       Off,
       Software,
-      Hardware,
-      None = Off // 044 names it so
+      Hardware
     }
 
     /// <summary>

@@ -27,14 +27,15 @@ namespace Tests
         {
             var plugins = Path.Combine(NewFolder("devplugins"), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var t in new[] { typeof(LorvitorFingerLinkDevicePlugin) })
+            foreach (var t in new[] { typeof(LorvitorFingerLinkDevicePlugin), typeof(QuadeZo.LorvitorDevicePlugins.LorvitorDeviceListenerPlugin) })
             {
                 var dll = new Uri(t.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            var found = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "LorvitorFingerLinkDevicePlugin" }, found);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "A1AmbulatoryRecordingTypeFamilyPlugin", "LorvitorDeviceListenerPlugin", "LorvitorFingerLinkDevicePlugin",
+                "OnlineRecordingTypeFamilyPlugin", "T3AmbulatoryRecordingTypeFamilyPlugin" }, found);
         }
 
         // The FingerLink's SpO2/pulse frame: [counter hi][counter lo][time hi][time lo][status][-][spo2][pulse]

@@ -20,6 +20,6 @@ namespace QuadeZo.LorvitorDevicePlugins.RecordingTypeFamilyPlugins
         /// <summary>
         /// Gets the RecordingType family
         /// </summary>
-        public override RecordingTypeEnum RecordingTypeFamily => RecordingTypeEnum.Holter;
+        public override RecordingTypeEnum RecordingTypeFamily => RecordingTypeEnum.T3Ambulatory;
     }
 }
