@@ -142,5 +142,34 @@ namespace Tests
             }
             Assert.Equal(OnlineStatus.Offline, root.Status);
         }
+    
+        [Fact]
+        public void The_device_listener_finds_an_A1_that_the_portable_device_setting_presents_with_its_files()
+        {
+            var devices = NewFolder("portable");
+            var a1 = Directory.CreateDirectory(Path.Combine(devices, "Lorvitor#A1-0042")).FullName;
+            File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0042\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
+            Directory.CreateDirectory(Path.Combine(a1, "Data"));
+            File.WriteAllBytes(Path.Combine(a1, "Data", "WOZ.INI.SIGNAL.DAT"), new byte[] { 1, 2, 3, 4 });
+            Directory.CreateDirectory(Path.Combine(devices, "not-a-device"));
+            var listener = new QuadeZo.LorvitorDevicePlugins.LorvitorDeviceListenerPlugin().CreateListener(null);
+            DeviceInformation found = null;
+            listener.DeviceAdded += (s, e) => found = e.Device;
+            Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, devices);
+            try
+            {
+                ((QuadeZo.QuadeZo.LorvitorDeviceListener)listener).Scan();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, null);
+            }
+            var info = Assert.IsType<QuadeZo.QuadeZo.A1.A1PortableDeviceInformation>(found);
+            Assert.Equal("A1-0042", info.Serial);
+            Assert.Equal("2.1", info.FirmwareVersion);
+            Assert.Equal(new[] { "DEV_INFO.INI", "WOZ.INI.SIGNAL.DAT" }, info.FilesOnDevice.OrderBy(n => n));
+            Assert.Equal(DownloadStatus.Downloaded, info.DownloadStatus);
+            Assert.Equal(4, info.GetFileStreamLength("WOZ.INI.SIGNAL.DAT"));
+        }
     }
 }

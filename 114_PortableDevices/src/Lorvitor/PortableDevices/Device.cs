@@ -1,6 +1,7 @@
 // Stand-in for the Windows Portable Devices (WPD/MTP) wrapper's device, which reads and writes a
 // device's objects through the Windows-only PortableDeviceApi COM library (not available here).
-// DeviceManager (stand-in) finds no device, so no Device is ever made; its members are the ones callers use.
+// Here a device is a folder (see DeviceManager): its objects are the folder's files and subfolders,
+// an object's id is its full path, and "/" is the folder itself.
 using System;
 using System.IO;
 
@@ -8,16 +9,32 @@ namespace Lorvitor.PortableDevices
 {
     public class Device : IDisposable
     {
-        private Device() { }
+        private readonly string _folder;
 
-        /// <summary>The device's WPD id (an id such as "\\?\usb#vid_xxxx#serial#...").</summary>
+        internal Device(string folder)
+        {
+            _folder = folder;
+            Id = @"\\?\usb#" + Path.GetFileName(folder);
+        }
+
+        /// <summary>The device's WPD id (an id such as "\\?\usb#vendor#serial").</summary>
         public string Id { get; }
 
-        public DeviceObject GetRootStorageObjectFromPath(string path) => throw new PlatformNotSupportedException();
+        /// <summary>The folder object at the path ("/", "/Data"), or null when the device has none.</summary>
+        public DeviceObject GetRootStorageObjectFromPath(string path)
+        {
+            var full = Path.Combine(_folder, path.Trim('/'));
+            return Directory.Exists(full) ? new DeviceObject(full) : null;
+        }
 
-        public Stream OpenReadObject(string objectId) => throw new PlatformNotSupportedException();
+        public Stream OpenReadObject(string objectId) => File.OpenRead(objectId);
 
-        public Stream OpenWrite(string path, long length, bool allowOverwrite) => throw new PlatformNotSupportedException();
+        public Stream OpenWrite(string path, long length, bool allowOverwrite)
+        {
+            var full = Path.Combine(_folder, path.Trim('/'));
+            Directory.CreateDirectory(Path.GetDirectoryName(full));
+            return new FileStream(full, allowOverwrite ? FileMode.Create : FileMode.CreateNew, FileAccess.Write);
+        }
 
         public void Dispose() { }
     }
