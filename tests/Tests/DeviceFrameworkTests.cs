@@ -69,6 +69,18 @@ namespace Tests
             Assert.Equal(new double[] { 97, 96, 95 }, session.ReadSamples(0, 3, ReadOptions.None));
             Assert.Equal(new double[] { 60, 61, 62 }, recording.Signals[SignalTypes.Pulse].Sessions.Items.Single().ReadSamples(0, 3, ReadOptions.None));
             Assert.Equal(start.AddSeconds(3), marker.Period.From);
+
+            // a lost frame (the counter jumps two frames) resets the timing: nothing is written until the next time stamp,
+            // and writing goes on in a new session
+            var later = start.AddMinutes(5);
+            device.Parse(SpO2Frame(1536, 0, 90, 70));
+            device.Parse(SpO2Frame(1792, 0, 91, 71));
+            device.Parse(new SerializedPackage(1, PackageTypes.PulseSpO2DataPackageDataFormat, later));
+            device.Parse(SpO2Frame(2048, 0, 92, 72));
+            var second = spo2.Sessions.Items.Last();
+            Assert.Equal(2, spo2.Sessions.Items.Count());
+            Assert.Equal(later.AddSeconds(1), second.StartTime);
+            Assert.Equal(new double[] { 92 }, second.ReadSamples(0, 1, ReadOptions.None));
             foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
         }
     
