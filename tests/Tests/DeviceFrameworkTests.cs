@@ -5,6 +5,8 @@ using BraneRix.DataEngine;
 using Lorvitor.ComponentModel;
 using Lorvitor.DeviceFrameworkCore;
 using Lorvitor.DeviceFrameworkFW;
+using Lorvitor.DeviceFrameworkFW.DataPumps;
+using Lorvitor.DeviceFrameworkFW.Models;
 using Lorvitor.FingerLinkDevice;
 using Lorvitor.PriraRa;
 using Xunit;
@@ -182,6 +184,54 @@ namespace Tests
             Assert.Equal(new[] { "DEV_INFO.INI", "WOZ.INI.SIGNAL.DAT" }, info.FilesOnDevice.OrderBy(n => n));
             Assert.Equal(DownloadStatus.Downloaded, info.DownloadStatus);
             Assert.Equal(4, info.GetFileStreamLength("WOZ.INI.SIGNAL.DAT"));
+        }
+    
+        [Fact]
+        public void The_UDP_polling_pump_polls_a_loopback_peer_hands_its_replies_on_and_reports_a_lost_connection_when_they_stop()
+        {
+            var peer = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0));
+            var replies = 3;
+            var polls = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var peerTask = System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var from = new System.Net.IPEndPoint(System.Net.IPAddress.Any, 0);
+                        polls.Enqueue(System.Text.Encoding.ASCII.GetString(peer.Receive(ref from)));
+                        if (System.Threading.Interlocked.Decrement(ref replies) >= 0)
+                            peer.Send(new byte[] { 7, 7 }, 2, from);
+                    }
+                }
+                catch (Exception) { } // closed
+            });
+            var info = new DeviceInformation { Properties = new PropertyBag() };
+            info.Properties["SerialNumber"] = "FL-U";
+            var device = (LorvitorFingerLinkDevice)new LorvitorFingerLinkDevicePlugin().CreateDevice(info);
+            var connected = new System.Threading.ManualResetEventSlim();
+            device.StatusChanged += (s, e) => { if (e.Status == OnlineStatus.Connected) connected.Set(); };
+            var port = ((System.Net.IPEndPoint)peer.Client.LocalEndPoint).Port;
+            var pump = new UDPDataPollingPump(device.ID, new UDPSettings("127.0.0.1", port, TimeSpan.FromMilliseconds(100), "POLL"))
+            {
+                DataTimeout = TimeSpan.FromMilliseconds(700)
+            };
+            var lost = new System.Threading.ManualResetEventSlim();
+            pump.ConnectionLost += (s, e) => lost.Set();
+            var dispatcher = new Dispatcher(new RecordingWriter(RecordingCreator.Create(NewFolder("udp"), new LorvitorFileFormat(), new RecordingTemplate(), null)));
+            try
+            {
+                dispatcher.AddDevice(pump, device);
+                dispatcher.Start();
+                Assert.True(connected.Wait(TimeSpan.FromSeconds(10)));
+                Assert.True(lost.Wait(TimeSpan.FromSeconds(10)));
+                Assert.All(polls, p => Assert.Equal("POLL", p));
+            }
+            finally
+            {
+                dispatcher.Stop();
+                peer.Close();
+            }
         }
     }
 }
