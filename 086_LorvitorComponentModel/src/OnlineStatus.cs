@@ -40,6 +40,8 @@ namespace Lorvitor.ComponentModel
 		Lost, // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
 		Disconnected, // named by 143's Elratro 3150 (its serial link is gone)
 		Online, // named by 109's Radical-7 device (data arrives)
-		Connecting, Complete // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
+		Connecting, Complete, // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
+		Online_only_devices, Stopping, // named by 094's Dispatcher (online / only its devices online / stopping)
+		Started, Connected, Stopped // named by 044's FingerLink device (its writer set / data arriving / stopped)
 	}
 }
