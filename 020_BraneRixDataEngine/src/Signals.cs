@@ -594,11 +594,12 @@ namespace BraneRix.DataEngine
                     return DateTime.MinValue;
                 }
 
-                if (!_startTime.HasValue || _startTime == DateTime.MaxValue)
+                var startTime = _startTime; // read once: another thread may reset it (null) meanwhile
+                if (!startTime.HasValue || startTime == DateTime.MaxValue)
                 {
-                    _startTime = CalculateStartTime();
+                    _startTime = startTime = CalculateStartTime();
                 }
-                return _startTime.Value;
+                return startTime.Value;
             }
         }
 
