@@ -36,6 +36,7 @@ namespace Lorvitor.ComponentModel
         LocalSubnet = 12, // 090: a device found on the local subnet; a new number
         Discovered = 13, // 090: a device found by a scan; a new number
         Other = 15, // 098's device listener: an A1 found by UPnP; a new number
+        Network = 16, // 157's generic video listener: an IP camera found by UPnP; a new number
         Original = 14 // 055's RoomCreator: a device on its own connection to the PC (a room's tree root: C1 access point, A1 online); a new number
     }
 }

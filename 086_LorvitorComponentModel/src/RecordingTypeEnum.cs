@@ -9,6 +9,7 @@ namespace Lorvitor.ComponentModel
         A1Ambulatory,
         T3Ambulatory,
         Remote, // 126 keeps devices of remote recording types; appended, so the stored numbers of the others stay
-        UNKNOWN // name 130's RecordSignalsCommand uses for a recording of no known type
+        UNKNOWN, // name 130's RecordSignalsCommand uses for a recording of no known type
+        SingleFile // 157's generic video device is offered for it; appended
     }
 }

@@ -29,6 +29,12 @@ namespace Lorvitor.ComponentModel
 		/// </summary>
 		None,
 		RealTime,
-		Online
+		Online,
+		// 159's video pane and renderers name the modes so: Off (no rendering), a still frame sought to the time, playing,
+		// the live camera
+		Off,
+		SeekFrames = None, Unknown = None,
+		Realtime = RealTime, Recording = RealTime,
+		Live = Online, Url = Online
 	}
 }

@@ -849,7 +849,7 @@ namespace BraneRix.VideoPlayer
 			// overlay preview text
 			_videoGrabber.TextOverlay_Selector = 0;
 			_videoGrabber.TextOverlay_Shadow = false;
-			_videoGrabber.TextOverlay_String = CommonStrings.Preview;
+			_videoGrabber.TextOverlay_String = Lorvitor.CommonStrings.Strings.Preview;
 			// Text height is a quarter of the grabber height, e.g. 400 px gives 100.
 			_videoGrabber.TextOverlay_FontSize = fontSize / 4;
 			// Drops the alpha byte and keeps only the 24-bit RGB value.

@@ -146,7 +146,7 @@ namespace BraneRix.VideoPlayer
             {
                 mode = RenderingMode.Live;
             }
-            else if (_sheet.PlayBackMode == PlayBackMode.Play)
+            else if (_sheet.PlayBackMode == PlayBackMode.PlayRealTime)
             {
                 mode = RenderingMode.Recording;
             }
@@ -196,9 +196,9 @@ namespace BraneRix.VideoPlayer
                 }
                 catch (LicenseException)
                 {
-                    return LicensingStatus.Revoked;
+                    return LicensingStatus.LicenseIsInvalid;
                 }
-                return LicensingStatus.Valid;
+                return LicensingStatus.HasValidLicense;
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for VidGrab's form control VideoGrabber (namespace VidGrab): no video device or codec here,
 // so it is a plain control that shows and does nothing. Only the members 035's and 156's ImportVideoProgressDialog
 // designers set (156's takes the newer enum names) (its properties keep the values set; nothing reads them here) and the enums they take.
+using System;
 using System.Windows.Forms;
 
 namespace VidGrab
@@ -8,7 +9,7 @@ namespace VidGrab
     public enum TAero { ae_Default }
     public enum TApplicationPriority { ap_default }
     public enum TASFDeinterlaceMode { adm_NotInterlaced }
-    public enum TASFProfileVersion { apv_ProfileVersion_8 }
+    public enum TASFProfileVersion { apv_ProfileVersion_8, apv_ProfileVersion_9 }
     public enum TAudioChannelRenderMode { acrm_Normal }
     public enum TAudioFormat { af_default }
     public enum TAudioSource { as_Default }
@@ -17,7 +18,7 @@ namespace VidGrab
     public enum TCursors { cr_HourGlass, cr_Default, crHourGlass, crDefault }
     public enum TCompressionMode { cm_NoCompression }
     public enum TCompressionType { ct_Video }
-    public enum TAspectRatio { ar_Stretch }
+    public enum TAspectRatio { ar_Stretch, arBox, ar_Box }
     public enum TDVVideoFormat { dvf_DVSD }
     public enum TDVSize { dv_Full }
     public enum TDVVideoStandard { dvs_Default }
@@ -46,11 +47,13 @@ namespace VidGrab
     public enum TVideoRotation { rt_0_deg }
     public enum TVideoRenderer { vr_AutoSelect }
     public enum TVideoRendererExternal { vre_None }
-    public enum TVideoSource { vs_VideoCaptureDevice }
+    public enum TVideoSource { vs_VideoCaptureDevice, vs_IPCamera, vsWebCam, vsScreenRecording, vsVideoFile, vsIPCamera }
+    public enum TAuthenticationType { at_StreamingUrl, atUserPassword_URLFile, atUserPassword_IPCamera }
+    public enum TIPCameraSetting { ipcs_ReconnectOnFailure }
     public enum TVuMeter { vu_Disabled }
     public enum TWebcamStillCaptureButton { wb_Disabled }
 
-    public class VideoGrabber : Control
+    public partial class VideoGrabber : Control
     {
         public object OwnerObject { get; set; }
         public bool AdjustOverlayAspectRatio { get; set; }
@@ -377,5 +380,22 @@ namespace VidGrab
         public int ZoomCoeff { get; set; }
         public int ZoomXCenter { get; set; }
         public int ZoomYCenter { get; set; }
+
+        // 157's cameras: the login a stream would use (no camera is dialled here).
+        public void SetAuthentication(TAuthenticationType type, string user, string password) { }
+        public void SetIPCameraSetting(TIPCameraSetting setting, int value) { }
+
+        // 157's generic device: the capture devices found (none here: an empty CRLF list) and a name's index in such a list (-1 when absent).
+        public string VideoDevicesId => "";
+        public int FindIndexInListByName(string list, string name, bool isSubString, bool ignoreCase)
+        {
+            var items = list.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < items.Length; i++)
+                if (isSubString ? items[i].IndexOf(name, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) >= 0
+                                : string.Equals(items[i], name, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal))
+                    return i;
+            return -1;
+        }
+        public bool SetWindowRecordingByName(string name, bool exactMatch) => false;
     }
 }

@@ -1,5 +1,5 @@
 // Written for this build: the members of Lorvitor.VideoUtilitiesFW.VideoUtilities (a library in no part; 111 holds its
-// LoadVideoIndexFile) that 156's video import calls. They are 035's BraneRix.DEBUG.VideoUtilities (its old-API form) over
+// LoadVideoIndexFile) that 156's video import and 159's online renderer call. They are 035's BraneRix.DEBUG.VideoUtilities (its old-API form) over
 // the Lorvitor types: reading a file's video info and re-indexing go through 035's (VidGrab, a stand-in here: no codec, so
 // no info is read), the index file and the part file names are written as 035 writes them.
 using System.IO;
@@ -22,6 +22,18 @@ namespace Lorvitor.VideoUtilitiesFW
         public static string GetVideoFileName(string path, IMediaChannel channel)
         {
             return Path.Combine(path, string.Format(@"Video_{0:D2}_{1:D3}.wmv", channel.ChannelNumber, channel.Parts.Count));
+        }
+
+        /// <summary>
+        /// 159's online renderer: the part being recorded into fileName from startTime (it grows with the clock) is added to
+        /// the channel, and the index rewritten so that it lists the file being recorded (as 035's form does).
+        /// </summary>
+        public static IMediaPart CreateAndAddNewOnlineMediaPart(string fileName, IRecording recording, IMediaChannel channel, System.DateTime startTime)
+        {
+            var part = new MediaRealtimePart(fileName, startTime);
+            channel.Parts.Add(part);
+            UpdateVideoIndexFile(recording);
+            return part;
         }
 
         /// <summary>

@@ -1,9 +1,10 @@
 namespace BraneRix.Devices.AxisIPCameraDevice {
     using System;
     using System.Text;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ComponentModel.Extensions;
     using BraneRix.DataEngine;
-    using BraneRix.DataEngine.Multimedia.Video;
+    using BraneRix.DataEngine.DeviceSupport;
     using BraneRix.Devices.Common;
 
     /// <summary>
@@ -86,7 +87,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// <summary>
         /// Gets the plugin's unique identifier.
         /// </summary>
-        public override string ID {
+        public override string TypeID {
             // Must match the ID of Axis_M1144_L_IPCameraDevicePlugin.
             get { return "TelmeTec.AxisM1144L"; }
         } // Property ID
@@ -106,7 +107,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         } // Property Version
 
         public override DeviceCategory Category {
-            get { return DeviceCategory.Acquisition; }
+            get { return DeviceCategory.VideoDevice; }
         } // Property Category
         #endregion // IDevice Members
 
@@ -115,9 +116,9 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         protected override void OnPopulateDeviceInfo(IDeviceInfo info) {
             info = new DeviceInfo();
             info.Serial = this.SerialNumber;
-            info.Category = DeviceCategory.Acquisition;
+            info.Category = DeviceCategory.VideoDevice;
 
-            info.FirwareVersion = AppVersion;
+            info.FirmwareVersion = AppVersion;
             info.Version = SystemVersion;
             info.Name = Name;
         } // protected void OnPopulateDeviceInfo

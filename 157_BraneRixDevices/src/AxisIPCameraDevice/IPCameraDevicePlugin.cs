@@ -1,6 +1,7 @@
 namespace BraneRix.Devices.AxisIPCameraDevice {
     using System;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using BraneRix.Devices.Common;
     using CommonStrings = BraneRix.CommonStrings.Strings;
     using System.Collections.Generic;
     using System.Net;
@@ -30,7 +31,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// <summary>
         /// Gets whether the device can be created.
         /// </summary>
-        public override bool CanCreate {
+        public bool CanCreate {
             get { return false; }
         } // Property CanCreate
 
@@ -44,14 +45,23 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// <summary>
         /// Create an instance of the device.
         /// </summary>
-        public override ComponentModel.IDevice CreateDevice() {
+        public override IDevice CreateDevice() {
             return new Axis_P3364_IPCameraDevice(string.Empty);
+        }
+
+        // The newer base: the camera made from its stored information, offered for online recordings.
+        public override IDevice CreateDevice(DeviceInformation deviceInformation) {
+            return VideoDevice.FromInformation(new Axis_P3364_IPCameraDevice(deviceInformation.Name), deviceInformation);
+        }
+
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) {
+            return recordingType == RecordingTypeEnum.Online;
         } // method CreateDevice
 
         /// <summary>
         /// Create a discovery listenter.
         /// </summary>
-        public override IDeviceListener CreateListener() {
+        public IDeviceListener CreateListener() {
             // No listener comes from here. Discovery for all three models runs through the
             // listener of Axis_M1144_L_IPCameraDevicePlugin.
             return null;
@@ -61,7 +71,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// Gets whether this device plays a certain role in acquiring or playing back a signal.
         /// </summary>
         public override DeviceCategory Category {
-            get { return DeviceCategory.Acquisition; }
+            get { return DeviceCategory.VideoDevice; }
         } // Property Category
         #endregion // IDevicePlugin Members
     } // class Axis_P3364_IPCameraDevicePlugin
@@ -90,7 +100,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// <summary>
         /// Gets whether the device can be created.
         /// </summary>
-        public override bool CanCreate {
+        public bool CanCreate {
             get { return false; }
         } // Property CanCreate
 
@@ -104,14 +114,23 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// <summary>
         /// Create an instance of the device.
         /// </summary>
-        public override ComponentModel.IDevice CreateDevice() {
+        public override IDevice CreateDevice() {
             return new Axis_P5534_IPCameraDevice(string.Empty);
+        }
+
+        // The newer base: the camera made from its stored information, offered for online recordings.
+        public override IDevice CreateDevice(DeviceInformation deviceInformation) {
+            return VideoDevice.FromInformation(new Axis_P5534_IPCameraDevice(deviceInformation.Name), deviceInformation);
+        }
+
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) {
+            return recordingType == RecordingTypeEnum.Online;
         } // method CreateDevice
 
         /// <summary>
         /// Create a discovery listenter.
         /// </summary>
-        public override IDeviceListener CreateListener() {
+        public IDeviceListener CreateListener() {
             // Discovery for this model runs through the listener of
             // Axis_M1144_L_IPCameraDevicePlugin.
             return null;
@@ -121,7 +140,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// Gets whether this device plays a certain role in acquiring or playing back a signal.
         /// </summary>
         public override DeviceCategory Category {
-            get { return DeviceCategory.Acquisition; }
+            get { return DeviceCategory.VideoDevice; }
         } // Property Category
         #endregion // IDevicePlugin Members
     } // class Axis_P5534_IPCameraDevicePlugin
@@ -149,7 +168,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// <summary>
         /// Gets whether the device can be created.
         /// </summary>
-        public override bool CanCreate {
+        public bool CanCreate {
             get { return false; }
         } // Property CanCreate
 
@@ -163,14 +182,23 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// <summary>
         /// Create an instance of the device.
         /// </summary>
-        public override ComponentModel.IDevice CreateDevice() {
+        public override IDevice CreateDevice() {
             return new Axis_M1144_L_IPCameraDevice(string.Empty);
+        }
+
+        // The newer base: the camera made from its stored information, offered for online recordings.
+        public override IDevice CreateDevice(DeviceInformation deviceInformation) {
+            return VideoDevice.FromInformation(new Axis_M1144_L_IPCameraDevice(deviceInformation.Name), deviceInformation);
+        }
+
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) {
+            return recordingType == RecordingTypeEnum.Online;
         } // method CreateDevice
 
         /// <summary>
         /// Create a discovery listenter.
         /// </summary>
-        public override IDeviceListener CreateListener() {
+        public IDeviceListener CreateListener() {
             // Each call builds a new listener with its own model table.
             return new AxisIPCameraDeviceListener();
         } // method CreateListener
@@ -179,7 +207,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// Gets whether this device plays a certain role in acquiring or playing back a signal.
         /// </summary>
         public override DeviceCategory Category {
-            get { return DeviceCategory.Acquisition; }
+            get { return DeviceCategory.VideoDevice; }
         } // Property Category
         #endregion // IDevicePlugin Members
     } // class Axis_M1144_L_IPCameraDevicePlugin
@@ -227,14 +255,18 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         public void Scan() {
         } // method Scan
 
-        public event EventHandler<DeviceEventArgs> DeviceAdded;
+        public event EventHandler<DeviceInformationEventArgs> DeviceAdded;
 
-        public event EventHandler<DeviceEventArgs> DeviceRemoved;
+        public event EventHandler<DeviceInformationEventArgs> DeviceRemoved;
 
         /// <summary>
         /// Removal is not tracked and DeviceRemoved is never raised here.
         /// </summary>
-        public void OnDeviceRemoved(IDevice device) {
+        public IEnumerable<DeviceInformation> GetConnectedRecordingDevices() {
+            return new List<DeviceInformation>();
+        }
+
+        public void OnDeviceRemoved(DeviceInformation deviceInfo) {
         } // method OnDeviceRemoved
         #endregion // IDeviceListener Members
 
@@ -248,7 +280,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
                 if (device != null) {
                     // Without any subscribers the created device is discarded.
                     if (DeviceAdded != null) {
-                        DeviceAdded(this, new DeviceEventArgs(device));
+                        DeviceAdded(this, new DeviceInformationEventArgs(((VideoDevice)device).ToDeviceInformation()));
                     }
                 }
             }

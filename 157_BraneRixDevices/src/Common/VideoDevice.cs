@@ -182,6 +182,24 @@ namespace BraneRix.Devices.Common
     TimeSpan? IOnlineDevice.DataTimeout => DataTimeout;
     #endregion
 
+    /// <summary>
+    /// The newer base's listeners hand on a DeviceInformation, not the device: the camera's type, name,
+    /// serial and address; FromInformation makes a camera from it again.
+    /// </summary>
+    public DeviceInformation ToDeviceInformation()
+    {
+      var info = new DeviceInformation { Id = TypeID, Name = Name, TypeName = Name, Serial = Serial, Category = Category, ConnectionType = ConnectionType.Network };
+      info.Properties["IPAddress"] = IPAddress;
+      return info;
+    }
+
+    public static IDevice FromInformation(VideoDevice device, DeviceInformation info)
+    {
+      device.LoadProperties(info.Properties);
+      device.IPAddress = info.Properties.ValueExists("IPAddress", typeof(string)) ? (string)info.Properties["IPAddress"] : null;
+      return device;
+    }
+
     public virtual TimeSpan VideoDelay
     {
       get { return TimeSpan.Zero; }

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using BraneRix.DataEngine;
 using BraneRix.CommonStrings;
 
@@ -34,7 +35,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             get { if (!string.IsNullOrEmpty(_name)) return _name; return Strings.DLink6113CameraName; }
         }
 
-        public override string ID
+        public override string TypeID
         {
             get { return "TelmeTec.DLinkDCS6113"; }
         }
@@ -52,20 +53,20 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Video; }
+            get { return DeviceCategory.VideoDevice; }
         }
 
         /// <summary>
         /// The parameter is replaced by a new object, so these assignments never reach the caller's
         /// info.
         /// </summary>
-        protected override void OnPopulateDeviceInfo(BraneRix.ComponentModel.IDeviceInfo info)
+        protected override void OnPopulateDeviceInfo(IDeviceInfo info)
         {
             info = new DeviceInfo();
 
             info.Serial = SerialNumber;
-            info.Category = DeviceCategory.Video;
-            info.FirwareVersion = AppVersion;
+            info.Category = DeviceCategory.VideoDevice;
+            info.FirmwareVersion = AppVersion;
             info.Version = SystemVersion;            
             info.Name = Name;
         }

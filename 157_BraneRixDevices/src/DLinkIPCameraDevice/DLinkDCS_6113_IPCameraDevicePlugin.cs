@@ -1,5 +1,6 @@
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using BraneRix.Devices.Common;
 
 namespace BraneRix.Devices.DLinkIPCameraDevice
 {
@@ -19,7 +20,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             get { return Strings.DLink6113CameraName; }
         }
 
-        public override bool CanCreate
+        public bool CanCreate
         {
             get { return false; }
         }
@@ -34,17 +35,26 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             return new DLinkDCS_6113_IPCameraDevice(string.Empty);
         }
 
+        // The newer base: the camera made from its stored information, offered for online recordings.
+        public override IDevice CreateDevice(DeviceInformation deviceInformation) {
+            return VideoDevice.FromInformation(new DLinkDCS_6113_IPCameraDevice(deviceInformation.Name), deviceInformation);
+        }
+
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) {
+            return recordingType == RecordingTypeEnum.Online;
+        }
+
         /// <summary>
         /// A new listener per call; it reports DCS-6113, DCS-942L and DCS-2132L devices.
         /// </summary>
-        public override IDeviceListener CreateListener()
+        public IDeviceListener CreateListener()
         {
             return new DLinkIPCameraDeviceListener();
         }
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Video; }
+            get { return DeviceCategory.VideoDevice; }
         }
     }
 

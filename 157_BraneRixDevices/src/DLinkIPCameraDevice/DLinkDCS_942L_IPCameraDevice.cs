@@ -1,9 +1,10 @@
 namespace BraneRix.Devices.DLinkIPCameraDevice {
     using System;
     using System.Text;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ComponentModel.Extensions;
     using BraneRix.DataEngine;
-    using BraneRix.DataEngine.Multimedia.Video;
+    using BraneRix.DataEngine.DeviceSupport;
     using BraneRix.Devices.Common;
     using BraneRix.CommonStrings;
 
@@ -88,7 +89,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice {
         /// <summary>
         /// Gets the plugin's unique identifier.
         /// </summary>
-        public override string ID {
+        public override string TypeID {
             // Device ID that saved settings refer to.
             get { return "TelmeTec.DLinkDCS942L"; }
         } // Property ID
@@ -108,7 +109,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice {
         } // Property Version
 
         public override DeviceCategory Category {
-            get { return DeviceCategory.Acquisition; }
+            get { return DeviceCategory.VideoDevice; }
         } // Property Category
         #endregion // IDevice Members
 
@@ -117,9 +118,9 @@ namespace BraneRix.Devices.DLinkIPCameraDevice {
         protected override void OnPopulateDeviceInfo(IDeviceInfo info) {
             info = new DeviceInfo();
             info.Serial = this.SerialNumber;
-            info.Category = DeviceCategory.Acquisition;
+            info.Category = DeviceCategory.VideoDevice;
 
-            info.FirwareVersion = AppVersion;
+            info.FirmwareVersion = AppVersion;
             info.Version = SystemVersion;
             info.Name = Name;
         } // protected void OnPopulateDeviceInfo

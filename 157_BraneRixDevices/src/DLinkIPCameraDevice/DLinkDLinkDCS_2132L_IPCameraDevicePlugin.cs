@@ -1,5 +1,6 @@
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using BraneRix.Devices.Common;
 
 namespace BraneRix.Devices.DLinkIPCameraDevice
 {
@@ -19,7 +20,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             get { return Strings.DLinkDCS2132LIPCamera; }
         }
 
-        public override bool CanCreate
+        public bool CanCreate
         {
             get { return false; }
         }
@@ -35,7 +36,18 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             return new DLinkDCS_2132L_IPCameraDevice(string.Empty);
         }
 
-        public override IDeviceListener CreateListener()
+        // The newer base: the camera made from its stored information, offered for online recordings.
+        public override IDevice CreateDevice(DeviceInformation deviceInformation)
+        {
+            return VideoDevice.FromInformation(new DLinkDCS_2132L_IPCameraDevice(deviceInformation.Name), deviceInformation);
+        }
+
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
+        {
+            return recordingType == RecordingTypeEnum.Online;
+        }
+
+        public IDeviceListener CreateListener()
         {
             // *** NEVER represent a device to the user.
             return null;
@@ -43,7 +55,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Video; }
+            get { return DeviceCategory.VideoDevice; }
         }
     }
 }

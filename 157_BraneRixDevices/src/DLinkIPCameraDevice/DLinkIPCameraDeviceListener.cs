@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Threading;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using BraneRix.Devices.Common;
 using BraneRix.DataEngine.Network;
+using Constants = Lorvitor.ComponentModel.Constants;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 
@@ -85,7 +88,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
                             continue;
 
                         // Six bytes from offset 6 become a 12-character hex serial.
-                        string serial = HexString.BytesToHex(read_buffer, 6, 6, "");
+                        string serial = BraneRix.ComponentModel.HexString.BytesToHex(read_buffer, 6, 6, "");
                         // These slices end at byte 214; a shorter reply throws, and the catch
                         // skips it.
                         string firmwareVersion = this.GetStringFromData(read_buffer, 22, 64);
@@ -103,7 +106,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
                             // "firmwareVersion"; the parameters are used as they stand.
                             IDevice device = CreateCameraFromName(model, senderAddress, serial, producer, appVersion, firmwareVersion);
                             if (device != null)
-                                DeviceAdded(this, new DeviceEventArgs(device));
+                                DeviceAdded(this, new DeviceInformationEventArgs(((VideoDevice)device).ToDeviceInformation()));
                         }
 
                     }
@@ -173,7 +176,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
         private string GetHttpParameter(IPAddress senderAddress, string parameterName)
         {
             string url = string.Format("http://{0}/cgi-bin/admin/getparam.cgi?{1}", senderAddress, parameterName);
-            string html = HTTPUtilities.HTTPRequestBasic(url, "admin", "");
+            string html = BraneRix.ComponentModel.HTTPUtilities.HTTPRequestBasic(url, "admin", "");
             if (!string.IsNullOrEmpty(html))
             {
                 int algoValue = html.IndexOf("=");
@@ -232,9 +235,9 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             return header;
         }
 
-        public event EventHandler<DeviceEventArgs> DeviceAdded;
+        public event EventHandler<DeviceInformationEventArgs> DeviceAdded;
 
-        public event EventHandler<DeviceEventArgs> DeviceRemoved;
+        public event EventHandler<DeviceInformationEventArgs> DeviceRemoved;
 
         #endregion
 
@@ -257,7 +260,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             // "1.0" stands in for the version, which UPnP does not report.
             IDevice device = CreateCameraFromName(description.DeviceModelName, address, serial, "1.0", description.DeviceModelName, description.DeviceManufacturer);
             if (device != null && DeviceAdded != null)
-                DeviceAdded(this, new DeviceEventArgs(device));
+                DeviceAdded(this, new DeviceInformationEventArgs(((VideoDevice)device).ToDeviceInformation()));
         }
 
         #endregion
@@ -268,7 +271,12 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
         /// <summary>
         /// Nothing is tracked per device, so there is nothing to release.
         /// </summary>
-        public void OnDeviceRemoved(IDevice device)
+        public IEnumerable<DeviceInformation> GetConnectedRecordingDevices()
+        {
+            return new List<DeviceInformation>();
+        }
+
+        public void OnDeviceRemoved(DeviceInformation deviceInfo)
         {
         }
 

@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.CommonStrings;
 using BraneRix.Devices.VideoDevicesUI.Common;
 
@@ -39,9 +40,13 @@ namespace BraneRix.Devices.VideoDevicesUI.Axis
         /// <summary>
         /// Firmware upgrades are never offered, whatever the device.
         /// </summary>
-        public override bool FirmwareUpgradeAvailable(IDevice device)
+        public override bool FirmwareUpgradeAvailable(DeviceInformation deviceInfo)
         {
             return false;
+        }
+
+        public override void UpgradeFirmware(IWorkspace workspace, IDevice device)
+        {
         }
 
         public override string ID
@@ -58,7 +63,7 @@ namespace BraneRix.Devices.VideoDevicesUI.Axis
         {
             get 
             {
-                return DeviceUICaps.ManagedDevice;
+                return DeviceUICaps.Manage;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.CommonStrings;
 using BraneRix.Devices.VideoDevicesUI.Common;
 
@@ -35,9 +36,13 @@ namespace BraneRix.Devices.VideoDevicesUI.Axis
             get { return "TelmeTec.AxisP3364"; }
         }
 
-        public override bool FirmwareUpgradeAvailable(IDevice device)
+        public override bool FirmwareUpgradeAvailable(DeviceInformation deviceInfo)
         {
             return false;
+        }
+
+        public override void UpgradeFirmware(IWorkspace workspace, IDevice device)
+        {
         }
 
         public override string ID
@@ -54,7 +59,7 @@ namespace BraneRix.Devices.VideoDevicesUI.Axis
         {
             get 
             {
-                return DeviceUICaps.ManagedDevice;
+                return DeviceUICaps.Manage;
             }
         }
 

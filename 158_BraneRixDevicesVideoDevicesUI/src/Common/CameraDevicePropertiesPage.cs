@@ -2,10 +2,11 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using BraneRix.UI.Forms;
-using BraneRix.UI.Components;
 using BraneRix.WMediaEditor;
 using System.IO;
 using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
+using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.Devices.VideoDevicesUI.Common

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DataEngine;
 using BraneRix.CommonStrings;
 

@@ -2,7 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.CommonStrings;
 
 using BraneRix.Devices.VideoDevicesUI.Common;
@@ -40,10 +41,14 @@ namespace BraneRix.Devices.VideoDevicesUI.DLink
             get { return "TelmeTec.DLinkDCS6113"; }
         }
 
-        public override bool FirmwareUpgradeAvailable(IDevice device)
+        public override bool FirmwareUpgradeAvailable(DeviceInformation deviceInfo)
         {
             // No firmware upgrade is ever offered for this model, whatever device is passed.
             return false;
+        }
+
+        public override void UpgradeFirmware(IWorkspace workspace, IDevice device)
+        {
         }
 
         public override string ID
@@ -60,7 +65,7 @@ namespace BraneRix.Devices.VideoDevicesUI.DLink
         {
             // Matches the two handlers registered in RegisterUIHandlers: management and recording
             // templates.
-            get { return DeviceUICaps.Management | DeviceUICaps.Template; }
+            get { return DeviceUICaps.Manage | DeviceUICaps.Templates; }
         }
 
 		#region Internal Methods

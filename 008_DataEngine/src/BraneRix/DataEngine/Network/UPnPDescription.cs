@@ -7,7 +7,9 @@ namespace BraneRix.DataEngine.Network
     /// <summary>
     /// This representes a UPnPDescription Response
     /// </summary>
-    public class UPnPDescription : IUPnPDescription
+    // Also the newer base's IUPnPDescription, which 157's camera listeners take (089's newer parser reads its element
+    // names through hidden strings); PresentationUrl and IPAddress are the two members only the newer one has.
+    public class UPnPDescription : IUPnPDescription, Lorvitor.ComponentModel.IUPnPDescription
     {
         #region Variables
 
@@ -151,6 +153,10 @@ namespace BraneRix.DataEngine.Network
         /// <summary>Parses a raw UPnPDescription response string.</summary>
         /// <param name="description">The raw Response received from the device.</param>
         /// <returns>IUPnPDescription Instance</returns>
+        public Uri PresentationUrl { get; set; }
+
+        public System.Net.IPAddress IPAddress { get; set; }
+
         public static IUPnPDescription Parse(string description)
         {
             // Disabling the resolver keeps LoadXml from fetching external DTDs or entities named
@@ -170,10 +176,10 @@ namespace BraneRix.DataEngine.Network
             {
                 XmlElement specChildElement = xmlDoc.DocumentElement["specVersion"];
 
-                // Builds "major.version" from the child elements named major and version. A
+                // Builds "major.minor" from the child elements named major and minor (UPnP's specVersion). A
                 // missing child inserts Names.UnknownString, and Version.Parse throws if the
                 // result is not a valid version.
-                desc.SpecVersion = Version.Parse(GetStringFromXmlElement(specChildElement, "major", Names.UnknownString) + "." + GetStringFromXmlElement(specChildElement, "version", Names.UnknownString));
+                desc.SpecVersion = Version.Parse(GetStringFromXmlElement(specChildElement, "major", Names.UnknownString) + "." + GetStringFromXmlElement(specChildElement, "minor", Names.UnknownString));
             }
             
             if (xmlDoc.DocumentElement["device"] != null)

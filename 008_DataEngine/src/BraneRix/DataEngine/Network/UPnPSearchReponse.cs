@@ -6,7 +6,8 @@ namespace BraneRix.DataEngine.Network
     /// <summary>
     /// This representes a UPnPSearchResponse Response
     /// </summary>
-    public class UPnPSearchReponse : IUPnPSearchResponse
+    // Also the newer base's IUPnPSearchResponse (the same members), which 157's camera listeners take.
+    public class UPnPSearchReponse : IUPnPSearchResponse, Lorvitor.ComponentModel.IUPnPSearchResponse
     {
         #region Variables
 

@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.Network;
+using BraneRix.Devices.AxisIPCameraDevice;
+using BraneRix.Devices.VideoDevicesUI.Axis;
+using BraneRix.UI.Core;
+using BraneRix.VideoPlayer;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Tests
+{
+    // 157 (camera drivers and their UPnP listener), 158 (camera UI plugins, template wizard), 159 (the synchronised video
+    // pane). No camera is here: VidGrab is the stand-in (a player that opens a file at a position and shows no frames).
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    public class VideoTests
+    {
+        readonly ITestOutputHelper _out;
+        public VideoTests(ITestOutputHelper output) { _out = output; }
+
+        static string NewFolder()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "video-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void PluginLoader_lists_the_camera_device_UI_and_video_pane_plugins()
+        {
+            string plugins = Path.Combine(NewFolder(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var type in new[] { typeof(Axis_M1144_L_IPCameraDevicePlugin), typeof(Axis_M1144_L_IPCameraDeviceUIPlugin), typeof(VideoPlayerView2) })
+            {
+                var dll = new Uri(type.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            }
+
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            var ids = PluginLoader.LoadPlugins(null, plugins).Select(p => p.ID).ToList();
+            cache.SetValue(null, null);
+
+            Assert.Contains("TelmeTec.AxisM1144L", ids);
+            Assert.Contains("TelmeTec.AxisP3364", ids);
+            Assert.Contains("TelmeTec.DLinkDCS942L", ids);
+            Assert.Contains("TelmeTec.AxisM1144LUI", ids);
+            Assert.Contains("TelmeTec.DLinkDCS6113UI", ids);
+            Assert.Contains("BraneRix.VideoPlayer2", ids);
+        }
+
+        // A camera's UPnP description served over HTTP on loopback; the SSDP answer points at it, as a camera's would.
+        static string Description(string modelName, string modelNumber) =>
+            "<?xml version=\"1.0\"?><root xmlns=\"urn:schemas-upnp-org:device-1-0\"><specVersion><major>1</major><minor>0</minor></specVersion>" +
+            "<device><deviceType>urn:schemas-upnp-org:device:Basic:1</deviceType><friendlyName>Ward camera</friendlyName>" +
+            "<manufacturer>AXIS</manufacturer><modelName>" + modelName + "</modelName><modelNumber>" + modelNumber + "</modelNumber>" +
+            "<serialNumber>00408C123456</serialNumber><UDN>uuid:Upnp-BasicDevice-1_0-00408C123456</UDN></device></root>";
+
+        static DeviceInformation Discover(string description)
+        {
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            var serving = new Thread(() =>
+            {
+                using (var client = server.AcceptTcpClient())
+                using (var stream = client.GetStream())
+                {
+                    var buffer = new byte[4096];
+                    stream.Read(buffer, 0, buffer.Length);
+                    var body = Encoding.UTF8.GetBytes(description);
+                    var head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(body, 0, body.Length);
+                }
+            });
+            serving.Start();
+            try
+            {
+                var ssdp = "HTTP/1.1 200 OK\r\nCACHE-CONTROL: max-age=1800\r\nEXT:\r\nLOCATION: http://127.0.0.1:" + port + "/rootdesc1.xml\r\n" +
+                           "SERVER: Linux/2.6 UPnP/1.0 camera\r\nST: upnp:rootdevice\r\nUSN: uuid:Upnp-BasicDevice-1_0-00408C123456::upnp:rootdevice\r\n\r\n";
+                var response = (Lorvitor.ComponentModel.IUPnPSearchResponse)UPnPSearchReponse.Parse(ssdp);
+                var parsed = (Lorvitor.ComponentModel.IUPnPDescription)UPnPDescription.Parse(HTTPUtilities.HTTPRequest(response.Location, 5000));
+
+                var listener = new Axis_M1144_L_IPCameraDevicePlugin().CreateListener();
+                DeviceInformation found = null;
+                listener.DeviceAdded += (s, e) => found = e.Device;
+                ((IDeviceUPnPListener)listener).OnUPnPDeviceFound(NetworkUtilities.IPAddressFromURL(response.Location), parsed, response);
+                return found;
+            }
+            finally
+            {
+                serving.Join(5000);
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void The_Axis_listener_turns_a_served_UPnP_description_into_a_camera()
+        {
+            var camera = Discover(Description("AXIS P3364-LVE", "P3364-LVE"));
+            Assert.NotNull(camera);
+            Assert.Equal("TelmeTec.AxisP3364", camera.Id);
+            Assert.Equal("00408C123456", camera.Serial);
+            Assert.Equal("127.0.0.1", camera.Properties["IPAddress"]);
+            Assert.Equal(DeviceCategory.VideoDevice, camera.Category);
+
+            // the M1145 variants are made as the M1144-L; a model number not in the table, or a maker other than AXIS, is dropped
+            Assert.Equal("TelmeTec.AxisM1144L", Discover(Description("AXIS M1145-L", "M1145-L")).Id);
+            Assert.Null(Discover(Description("AXIS Q1615", "Q1615")));
+            Assert.Null(Discover(Description("Acme P3364", "P3364")));
+        }
+
+        class Dispatcher : IDispatcher
+        {
+            public object Invoke(Delegate method) => method.DynamicInvoke();
+            public object Invoke(Delegate method, object[] args) => method.DynamicInvoke(args);
+            public IAsyncResult BeginInvoke(Delegate method) { method.DynamicInvoke(); return null; }
+            public IAsyncResult BeginInvoke(Delegate method, object[] args) { method.DynamicInvoke(args); return null; }
+        }
+
+        static readonly DateTime Start = new DateTime(2024, 3, 4, 22, 0, 0);
+
+        // a recording made by the program's own writer (one belt signal, 60 s), opened in a workspace, with a video channel
+        // whose one part (a file in the recording's folder) starts 10 s into the recording and lasts 40 s
+        static Workspace RecordingWithVideo(out string videoFile)
+        {
+            var dir = NewFolder();
+            var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, HASH = "rec-v" };
+            var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(Start);
+            signal.ActiveSession.Write(Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
+            signal.ActiveSession.Close();
+            signal.Dispose();
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+
+            var workspace = new Workspace(false, new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
+            workspace.AddService(typeof(IDispatcher), new Dispatcher());
+            // awaited off the test thread: once a control is made there, WinForms' synchronisation context would wait for a message loop
+            Assert.True(System.Threading.Tasks.Task.Run(() => workspace.Open(scan)).Result);
+
+            videoFile = Path.Combine(dir, "Video_00_000.wmv");
+            File.WriteAllBytes(videoFile, new byte[16]);
+            var channel = new MediaChannel(MediaType.Video, 0);
+            channel.Parts.Add(new MediaPart(videoFile, Start.AddSeconds(10), TimeSpan.FromSeconds(40)));
+            workspace.Recording.MediaChannels.Add(channel);
+            return workspace;
+        }
+
+        // the pane's time from the sheet's time axis (VideoPlayerView2 hands Low + TimeMarker on), off the test thread as above
+        static void Sync(VideoControl pane, DateTime time) => System.Threading.Tasks.Task.Run(() => pane.Renderers.SetSyncTimeAsync(time)).Wait();
+
+        [Fact]
+        public void The_video_pane_plays_the_part_that_covers_a_signal_time_at_its_offset()
+        {
+            var workspace = RecordingWithVideo(out var videoFile);
+            var view = new VideoPlayerView2();
+            var pane = (VideoControl)view.CreateUI(workspace);
+            var renderer = (PlaybackVideoRenderer)Assert.Single(pane.Renderers.Items);
+            var player = (VidGrab.VideoGrabber)renderer.Source;
+
+            // before the part: nothing is opened
+            Sync(pane, Start.AddSeconds(5));
+            Assert.Null(renderer.ActivePart);
+
+            // 25 s into the recording is 15 s into the part
+            Sync(pane, Start.AddSeconds(25));
+            Assert.Equal(videoFile, renderer.ActivePart.Path);
+            Assert.Equal(videoFile, player.PlayerFileName);
+            Assert.Equal(TimeSpan.FromSeconds(15).Ticks, player.PlayerTimePosition);
+
+            // the part paused on its frame follows the time marker: first reopened at the time, then sought
+            Sync(pane, Start.AddSeconds(31.5));
+            Assert.Equal(TimeSpan.FromSeconds(21.5).Ticks, player.PlayerTimePosition);
+            Sync(pane, Start.AddSeconds(40));
+            Assert.Equal(TimeSpan.FromSeconds(30).Ticks, player.PlayerTimePosition);
+
+            // the part's stop time belongs to no part: the player stays where it was
+            Sync(pane, Start.AddSeconds(50));
+            Assert.Equal(TimeSpan.FromSeconds(30).Ticks, player.PlayerTimePosition);
+            pane.Dispose();
+        }
+
+        string Screenshot(Form form, string name)
+        {
+            form.Show();
+            form.Refresh();
+            for (var i = 0; i < 20; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(20); }
+            var path = Path.Combine(Path.GetTempPath(), name + ".png");
+            using (var bmp = new Bitmap(form.Width, form.Height))
+            {
+                using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                bmp.Save(path, ImageFormat.Png);
+            }
+            _out.WriteLine(path);
+            return path;
+        }
+
+        [Fact]
+        public void The_camera_template_wizard_and_the_video_pane_open()
+        {
+            var plugin = new Axis_M1144_L_IPCameraDeviceUIPlugin();
+            var asm = plugin.GetType().Assembly;
+            var context = Activator.CreateInstance(asm.GetType("BraneRix.Devices.VideoDevicesUI.Common.CameraPropertiesContext"), true);
+            var template = new RecordingTemplate();
+            foreach (var (name, value) in new (string, object)[] { ("CameraTitle", plugin.Name), ("WizardTitle", "Camera template"),
+                ("DeviceType", plugin.ID), ("DeviceID", plugin.DeviceID), ("Template", template), ("CameraImage", plugin.LargeImage) })
+                context.GetType().GetProperty(name).SetValue(context, value);
+            using (var wizard = (Form)Activator.CreateInstance(asm.GetType("BraneRix.Devices.VideoDevicesUI.Common.CameraTemplateWizard"),
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new[] { context }, null))
+            {
+                wizard.StartPosition = FormStartPosition.Manual;
+                wizard.Location = new Point(0, 0);
+                Assert.True(File.Exists(Screenshot(wizard, "video-camera-template-wizard")));
+            }
+
+            var workspace = RecordingWithVideo(out _);
+            using (var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(500, 300) })
+            {
+                var pane = new VideoPlayerView2().CreateUI(workspace);
+                pane.Dock = DockStyle.Fill;
+                form.Controls.Add(pane);
+                Assert.True(File.Exists(Screenshot(form, "video-pane")));
+            }
+        }
+    }
+}
