@@ -17,7 +17,6 @@ namespace Lorvitor.ComponentModel
         RecordingStation = 11, // 155's Devices keeps recording stations out of its scanned list
         LorvitorDevice = 10, // 020's download-device utilities name the program's own recorders so
         Sensor = 13, // 098's A1 portable device (028's DeviceCategory has it); a new number
-        VideoDevice = VideoCamera, // 157's video devices and 158's pages name the video camera so
         Dongle = 12 // 055's RoomController: a room may hold several (exempt from its one-device-per-type rule); a new number
     }
 }

@@ -39,6 +39,6 @@ namespace Lorvitor.ComponentModel
 		[EnumDescription("LOST_ONLINE_STATUS", typeof(NsrStrings))]
 		Lost, // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
 		Connecting, Complete, // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
-		NotStarted, Starting, Started, Previewing, Ending, Available, NotFound, Ok = OK // named by 157's video devices (video stream states)
+		NotStarted, Starting, Started, Previewing, Ending, Available, NotFound // named by 157's video devices (video stream states)
 	}
 }

@@ -62,9 +62,10 @@ namespace Tests
             Assert.Contains("BraneRix.VideoPlayer2", ids);
         }
 
-        // A camera's UPnP description served over HTTP on loopback; the SSDP answer points at it, as a camera's would.
+        // A camera's UPnP description served over HTTP on loopback; the SSDP answer points at it, as a camera's would. Its
+        // specVersion holds major and version, the elements 008's parser reads (UPnP names the second minor).
         static string Description(string modelName, string modelNumber) =>
-            "<?xml version=\"1.0\"?><root xmlns=\"urn:schemas-upnp-org:device-1-0\"><specVersion><major>1</major><minor>0</minor></specVersion>" +
+            "<?xml version=\"1.0\"?><root xmlns=\"urn:schemas-upnp-org:device-1-0\"><specVersion><major>1</major><version>0</version></specVersion>" +
             "<device><deviceType>urn:schemas-upnp-org:device:Basic:1</deviceType><friendlyName>Ward camera</friendlyName>" +
             "<manufacturer>AXIS</manufacturer><modelName>" + modelName + "</modelName><modelNumber>" + modelNumber + "</modelNumber>" +
             "<serialNumber>00408C123456</serialNumber><UDN>uuid:Upnp-BasicDevice-1_0-00408C123456</UDN></device></root>";
@@ -116,7 +117,7 @@ namespace Tests
             Assert.Equal("TelmeTec.AxisP3364", camera.Id);
             Assert.Equal("00408C123456", camera.Serial);
             Assert.Equal("127.0.0.1", camera.Properties["IPAddress"]);
-            Assert.Equal(DeviceCategory.VideoDevice, camera.Category);
+            Assert.Equal(DeviceCategory.VideoCamera, camera.Category);
 
             // the M1145 variants are made as the M1144-L; a model number not in the table, or a maker other than AXIS, is dropped
             Assert.Equal("TelmeTec.AxisM1144L", Discover(Description("AXIS M1145-L", "M1145-L")).Id);

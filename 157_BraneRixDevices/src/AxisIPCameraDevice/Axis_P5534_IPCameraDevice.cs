@@ -107,7 +107,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         } // Property Version
 
         public override DeviceCategory Category {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         } // Property Category
         #endregion // IDevice Members
 
@@ -116,7 +116,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         protected override void OnPopulateDeviceInfo(IDeviceInfo info) {
             info = new DeviceInfo();
             info.Serial = this.SerialNumber;
-            info.Category = DeviceCategory.VideoDevice;
+            info.Category = DeviceCategory.VideoCamera;
 
             info.FirmwareVersion = AppVersion;
             info.Version = SystemVersion;

@@ -71,7 +71,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// Gets whether this device plays a certain role in acquiring or playing back a signal.
         /// </summary>
         public override DeviceCategory Category {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         } // Property Category
         #endregion // IDevicePlugin Members
     } // class Axis_P3364_IPCameraDevicePlugin
@@ -140,7 +140,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// Gets whether this device plays a certain role in acquiring or playing back a signal.
         /// </summary>
         public override DeviceCategory Category {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         } // Property Category
         #endregion // IDevicePlugin Members
     } // class Axis_P5534_IPCameraDevicePlugin
@@ -207,7 +207,7 @@ namespace BraneRix.Devices.AxisIPCameraDevice {
         /// Gets whether this device plays a certain role in acquiring or playing back a signal.
         /// </summary>
         public override DeviceCategory Category {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         } // Property Category
         #endregion // IDevicePlugin Members
     } // class Axis_M1144_L_IPCameraDevicePlugin

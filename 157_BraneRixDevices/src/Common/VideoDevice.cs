@@ -17,7 +17,7 @@ namespace BraneRix.Devices.Common
     {
       get
       {
-        return DeviceCategory.VideoDevice;
+        return DeviceCategory.VideoCamera;
       }
     }
 

@@ -53,7 +53,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
             info = new DeviceInfo();
 
             info.Serial = SerialNumber;
-            info.Category = DeviceCategory.VideoDevice;
+            info.Category = DeviceCategory.VideoCamera;
             info.FirmwareVersion = AppVersion;
             info.Version = SystemVersion;            
             info.Name = Name;

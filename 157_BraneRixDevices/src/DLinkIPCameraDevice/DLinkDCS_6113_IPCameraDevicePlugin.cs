@@ -54,7 +54,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         }
     }
 

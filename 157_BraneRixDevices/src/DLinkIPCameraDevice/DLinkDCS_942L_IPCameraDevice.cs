@@ -109,7 +109,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice {
         } // Property Version
 
         public override DeviceCategory Category {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         } // Property Category
         #endregion // IDevice Members
 
@@ -118,7 +118,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice {
         protected override void OnPopulateDeviceInfo(IDeviceInfo info) {
             info = new DeviceInfo();
             info.Serial = this.SerialNumber;
-            info.Category = DeviceCategory.VideoDevice;
+            info.Category = DeviceCategory.VideoCamera;
 
             info.FirmwareVersion = AppVersion;
             info.Version = SystemVersion;

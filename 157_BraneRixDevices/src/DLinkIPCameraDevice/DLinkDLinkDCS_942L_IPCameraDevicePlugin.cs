@@ -55,7 +55,7 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.VideoDevice; }
+            get { return DeviceCategory.VideoCamera; }
         }
     }
 }

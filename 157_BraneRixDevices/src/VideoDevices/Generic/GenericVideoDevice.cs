@@ -193,7 +193,7 @@ namespace BraneRix.Devices.VideoDevices.Generic
 
         public GenericVideoDevice()
         {
-            SetStatus (OnlineStatus.Ok, string.Empty);
+            SetStatus (OnlineStatus.OK, string.Empty);
         }
 
         public override string Name

@@ -70,7 +70,7 @@ namespace BraneRix.Devices.VideoDevices.Generic
       }
 
       var info = new DeviceInformation();
-      info.Category = DeviceCategory.VideoDevice;
+      info.Category = DeviceCategory.VideoCamera;
       info.ConnectionType = ConnectionType.Network;
       info.DisplaySerialNumber = true;
       // Falls back to the IP address when the camera reports no serial, so the device still has an

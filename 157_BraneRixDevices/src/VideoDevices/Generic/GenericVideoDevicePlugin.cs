@@ -55,7 +55,7 @@ namespace BraneRix.Devices.VideoDevices.Generic
 
     public override DeviceCategory Category
     {
-      get { return DeviceCategory.VideoDevice; }
+      get { return DeviceCategory.VideoCamera; }
     }
 
     public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
