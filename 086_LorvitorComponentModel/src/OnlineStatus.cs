@@ -42,6 +42,7 @@ namespace Lorvitor.ComponentModel
 		Online, // named by 109's Radical-7 device (data arrives)
 		Connecting, Complete, // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
 		Online_only_devices, Stopping, // named by 094's Dispatcher (online / only its devices online / stopping)
-		Started, Connected, Stopped // named by 044's FingerLink device (its writer set / data arriving / stopped)
+		Started, Connected, Stopped, // named by 044's FingerLink device (its writer set / data arriving / stopped); Started also by 157
+		NotStarted, Starting, Previewing, Ending, Available, NotFound // named by 157's video devices (video stream states)
 	}
 }

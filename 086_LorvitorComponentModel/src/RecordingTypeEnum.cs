@@ -11,6 +11,7 @@ namespace Lorvitor.ComponentModel
         Remote, // 126 keeps devices of remote recording types; appended, so the stored numbers of the others stay
         UNKNOWN, // name 130's RecordSignalsCommand uses for a recording of no known type
         Analogue, ClinicalRecording, // 146's TCM40 and TCM4 (written for another version of the model); appended
-        ECG // 100's LoFlo capnograph; appended
+        ECG, // 100's LoFlo capnograph; appended
+        SingleFile // 157's generic video device is offered for it; appended
     }
 }
