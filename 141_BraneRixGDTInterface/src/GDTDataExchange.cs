@@ -516,7 +516,7 @@ namespace BraneRix.GDTInterface
             {
                 file.AddEntry(103, ApplicationConstants.ApplicationInfo.DisplayNameWithExtension);
                 file.AddEntry(102, "Example Vendor");
-                file.AddEntry(132, $"Version {Application.ProductVersion}");
+                file.AddEntry(132, $"Version {System.Windows.Forms.Application.ProductVersion}");
             }
         }
 
@@ -530,9 +530,9 @@ namespace BraneRix.GDTInterface
                 file.AddEntry(6200, recordingInfo.RecordingStart.Value.ToString("ddMMyyyy"));
                 // "hh" is a 12-hour format, so an afternoon start time is written without its PM
                 // distinction.
-                file.AddEntry(6201, recordingInfo.RecordingStart.Value.ToString("hhmmss"));
+                file.AddEntry(6201, recordingInfo.RecordingStart.Value.ToString("HHmmss"));
                 file.AddEntry(8432, recordingInfo.RecordingStart.Value.ToString("ddMMyyyy"));
-                file.AddEntry(8439, recordingInfo.RecordingStart.Value.ToString("hhmmss"));
+                file.AddEntry(8439, recordingInfo.RecordingStart.Value.ToString("HHmmss"));
             }
 
             if (exportTechnicianNotes)

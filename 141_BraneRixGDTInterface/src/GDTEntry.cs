@@ -65,7 +65,7 @@ namespace BraneRix.GDTInterface
             StringBuilder sb = new StringBuilder();
             sb.Append(size.ToString("D3"));
             sb.Append(_id.ToString("D4"));
-            sb.AppendLine(_data);
+            sb.Append(_data).Append("\r\n"); // GDT lines end in CR LF on every host (AppendLine gave Mono's bare LF)
             return sb.ToString();
         }
 

@@ -57,7 +57,7 @@ namespace BraneRix.GDTInterface
             	/// </summary>
             	public override System.Drawing.Image Image
             	{
-            		get { return Resources.dataExchangeGroup; }
+            		get { return Properties.Resources.dataExchangeGroup; }
             	}
             
             	/// <summary>

@@ -1,12 +1,11 @@
 using System;
 using System.Linq;
 using System.Text;
-using BraneRix.UI.Forms.Params;
 using System.Collections.Generic;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
-using Lorvitor.ComponentModel.FullTypes;
+using static Lorvitor.ComponentModel.FullTypes;
 
 namespace BraneRix.GDTInterface
 {

@@ -1,11 +1,9 @@
 using System.Text;
-using BraneRix.UI.Forms.Params;
 using System.Collections.Generic;
-using Lorvitor.Resources;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
-using Lorvitor.ComponentModel.FullTypes;
+using static Lorvitor.ComponentModel.FullTypes;
 
 namespace BraneRix.GDTInterface
 {

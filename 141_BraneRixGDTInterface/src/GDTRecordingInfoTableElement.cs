@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using BraneRix.UI.Forms.Params;
 using Lorvitor.ParameterLibrary;
 using Lorvitor.ParameterLibrary.Periods;
 using Lorvitor.ComponentModel;

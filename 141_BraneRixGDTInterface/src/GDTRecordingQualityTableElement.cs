@@ -1,15 +1,13 @@
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using BraneRix.UI.Forms.Params;
 using System.Collections.Generic;
-using Lorvitor.Resources;
 using Lorvitor.ParameterLibrary;
 using Lorvitor.ParameterLibrary.Periods;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
-using Lorvitor.ComponentModel.FullTypes;
+using static Lorvitor.ComponentModel.FullTypes;
 
 namespace BraneRix.GDTInterface
 {

@@ -1,8 +1,7 @@
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.AHI;
-using Lorvitor.ComponentModel.FullTypes;
+using static Lorvitor.ComponentModel.FullTypes;
 using BraneRix.DataEngine;
 using System.Collections.Generic;
 using System.Linq;

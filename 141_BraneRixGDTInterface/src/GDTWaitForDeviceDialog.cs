@@ -173,7 +173,7 @@ namespace BraneRix.GDTInterface
 			// pictureBox1
 			// 
 			pictureBox1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			pictureBox1.Image = Resources.ConnectToT3;
+			pictureBox1.Image = Properties.Resources.ConnectToT3;
 			pictureBox1.Location = new Point(13, 58);
 			pictureBox1.Name = "pictureBox1";
 			pictureBox1.Size = new Size(259, 115);
