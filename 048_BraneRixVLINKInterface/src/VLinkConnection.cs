@@ -16,7 +16,7 @@ namespace BraneRix.VLINKInterface
         /// </summary>
         internal static VLinkConnection CreateConnection(VLinkSettings _settings)
         {
-            if(_settings.Connection == VLinkSettings.ConnectionType.dBase)
+            if(_settings.Connection == VLinkSettings.ConnectionType.dBase_Connection)
             {
                 if (AppUtilities.Is64BitOS)
                     return new VLinkdBase64Connection (_settings.DatabaseLocation);

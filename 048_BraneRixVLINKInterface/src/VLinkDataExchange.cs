@@ -139,6 +139,22 @@ namespace BraneRix.VLINKInterface
             }
         }
 
+        // Written for this build (called by PublishResults, in no part): each chosen report sheet is exported as a PDF
+        // into the report location (the output folder when none is set), named by the reports' file-name pattern with
+        // [ReportTitle] as the sheet's name, and its path kept for the parameter file's ReportFile/ReportID entries.
+        private void ExportReports(ISheet[] reports, VLinkSettings settings, IWorkspace workspace)
+        {
+            string folder = string.IsNullOrEmpty(settings.ReportLocation) ? settings.OutputFolder : settings.ReportLocation;
+            foreach (var report in reports.OfType<IReportSheet>())
+            {
+                string pattern = (settings.ReportsFileName ?? string.Empty).Replace("[ReportTitle]", ((ISheet)report).DisplayName);
+                string path = GetValidFileName(folder, Lorvitor.SystemUtilities.FileSystemUtils.GetValidFileName(new TextFieldParser().ProcessString(pattern, workspace), "_"));
+                if (string.IsNullOrEmpty(path)) continue;
+                report.Export(path);
+                settings.AddReportPath(path);
+            }
+        }
+
         private void ExportParameters(VLinkSettings settings, IWorkspace workspace)
         {
             string outputFolder = settings.OutputFolder;

@@ -597,7 +597,7 @@ namespace BraneRix.VLINKInterface
 
         private void _ConnectionTypeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_ConnectionTypeComboBox.SelectedIndex == (int)VLinkSettings.ConnectionType.ODBC)
+            if (_ConnectionTypeComboBox.SelectedIndex == (int)VLinkSettings.ConnectionType.ODBC_Connection)
             {
                 _connectionLabel.Text = Strings.VLink_ConnectionString;
             }
