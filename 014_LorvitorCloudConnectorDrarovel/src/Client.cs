@@ -106,7 +106,7 @@ namespace Lorvitor.CloudConnector.Drarovel
             foreach (var item in data.items)
             {
                 StudyTaskListItem task = new StudyTaskListItem(item);
-                if (task.Type != StudyTaskListItem.StudyTaskType.None)
+                if (task.Type != StudyTaskListItem.StudyTaskType.Undefined)
                 {
                     result.Add(task);
                 }

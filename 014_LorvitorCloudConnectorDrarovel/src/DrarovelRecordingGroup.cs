@@ -294,7 +294,7 @@ namespace Lorvitor.CloudConnector.Drarovel
                 }
                 else
                 {
-                    result.Info.SubjectInfo.Gender = GenderType.Unspecified;
+                    result.Info.SubjectInfo.Gender = GenderType.Unknown;
                 }
             }
 
@@ -586,7 +586,7 @@ namespace Lorvitor.CloudConnector.Drarovel
                 }
                 else
                 {
-                    dispatcher.Invoke(new Action<LoginRequiredEventArgs>(PerformLogin), e);
+                    dispatcher.Invoke(new Action<LoginRequiredEventArgs>(PerformLogin), new object[] { e });
                 }
             }
         }

@@ -90,7 +90,7 @@ namespace Lorvitor.CloudConnector.Drarovel
 		{
 			string message = "";
 
-			if (responce == ConnectionCode.OK)
+			if (responce == ConnectionCode.Ok)
 				message = Strings.AuthenticationSuccessfull;
 			else if (responce == ConnectionCode.AuthenticationFailure)
 				message = Strings.DRAROVELAuthenticationFailed;
@@ -144,7 +144,7 @@ namespace Lorvitor.CloudConnector.Drarovel
 				DialogResult = DialogResult.None;
 
 				var code = TestConnection(ServerURL, User, Password);
-				if (code != ConnectionCode.OK)
+				if (code != ConnectionCode.Ok)
 				{
 					string responce = GetAuthenticationMessage(code);
 					MessageBox.Show(this, responce, Strings.Authentication, MessageBoxButtons.OK);
