@@ -20,6 +20,8 @@ namespace Lorvitor.RecordingServerCore
 		protected ConnectionBase(string uri, string recordingId, string scoringId, string userId)
 		{
 			ServerPath = uri;
+			RecordingId = recordingId;
+			ScoringId = scoringId;
 			Monitor = new ConnectionMonitor(() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Resumed),
 				() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Lost));
 		}
@@ -38,6 +40,10 @@ namespace Lorvitor.RecordingServerCore
 		public event EventHandler ScoringIsOutOfSync;
 		public event EventHandler<ConnectionChangedEventArgs> ConnectionStatusChanged;
 		public event EventHandler<ICloudInformationEventArgs> CloudInformationUpdate;
+
+		/// <summary>The recording and scoring this connection works on.</summary>
+		public string RecordingId { get; }
+		public string ScoringId { get; }
 
 		/// <summary>The server as the link named it.</summary>
 		public string ServerPath { get; }

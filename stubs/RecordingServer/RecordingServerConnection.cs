@@ -1,14 +1,15 @@
 // Written for this build (from its callers: ConnectionLayer, LorvitorCloudOnlineRecordingAdapter,
-// RecordingServerInLabScanResult and the exe's /online and /recording handlers). STAND-IN: the client connection to one
-// recording on the recording server. The server is not rebuilt, and the gRPC contract it speaks (the protoc output
-// 009's Grpc*Client wrappers call) came with no part, so this connection reaches no server: every call to the server
-// fails with gRPC's Unavailable status, as a connection to a server that cannot be reached does. Only the members
-// its built callers use.
+// RecordingServerInLabScanResult and the exe's /online and /recording handlers): the client connection to one recording
+// on the recording server. The patient info is fetched for real over gRPC (009's GrpcPatientInfoClient on the contract's
+// patient_info.proto, compiled with Grpc.Tools) from the server address it is given. STAND-IN for the rest: the other
+// services' contract is not written yet, so their calls fail with gRPC's Unavailable status, as a connection to a
+// server that cannot be reached does. Only the members its built callers use.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using BraneRix.DataEngine;
 using Grpc.Core;
+using Lorvitor.RecordingServerGrpc;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Mode;
 
@@ -44,6 +45,10 @@ namespace Lorvitor.RecordingServerCore
 
 		public Task<ConfigurationData> GetConfigurationInfoAsync() => Unreachable<ConfigurationData>();
 
-		public Task<SubjectInfo> GetPatientInfoAsync() => Unreachable<SubjectInfo>();
+		public async Task<SubjectInfo> GetPatientInfoAsync()
+		{
+			var info = await new GrpcPatientInfoClient(TargetPath).GetPatientInfo(RecordingId, await GetValidAccessToken());
+			return info.ToDomain();
+		}
 	}
 }

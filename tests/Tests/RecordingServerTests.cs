@@ -1,0 +1,62 @@
+extern alias server;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading.Tasks;
+using Grpc.Core;
+using Lorvitor.ComponentModel;
+using Lorvitor.RecordingServerCore;
+using Xunit;
+using ServerPatientInfo = server::Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo.PatientInfo;
+
+namespace Tests
+{
+    // 116's RecordingServerConnection fetches a recording's patient info over gRPC (009's GrpcPatientInfoClient on the
+    // contract's patient_info.proto) from the recording server's stand-in on loopback (stubs/RecordingServer/Server),
+    // over TLS with a certificate made here, which gRPC is told to trust through GRPC_DEFAULT_SSL_ROOTS_FILE_PATH.
+    public class RecordingServerTests
+    {
+        static server::RecordingServer.Server Start()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "rs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var openssl = Process.Start(new ProcessStartInfo("openssl",
+                $"req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=localhost -addext subjectAltName=DNS:localhost " +
+                $"-keyout \"{dir}/key.pem\" -out \"{dir}/cert.pem\"") { UseShellExecute = false, RedirectStandardError = true });
+            openssl.StandardError.ReadToEnd();
+            openssl.WaitForExit();
+            Environment.SetEnvironmentVariable("GRPC_DEFAULT_SSL_ROOTS_FILE_PATH", Path.Combine(dir, "cert.pem"));
+            return new server::RecordingServer.Server(File.ReadAllText(Path.Combine(dir, "cert.pem")), File.ReadAllText(Path.Combine(dir, "key.pem")));
+        }
+
+        [Fact]
+        public async Task The_patient_info_of_a_recording_comes_from_the_server_and_an_unknown_recording_is_not_found()
+        {
+            var recordingServer = Start();
+            try
+            {
+                recordingServer.PutPatientInfo(new ServerPatientInfo
+                {
+                    RecordingId = "rec-1", Id = "P-31", FirstName = "Mira", LastName = "Tal", SexAtBirth = "Female", AgeAtRecording = 47,
+                    Height = 1.68, Weight = 61, DateOfBirth = Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(new DateTime(1979, 5, 4, 0, 0, 0, DateTimeKind.Utc))
+                });
+                var address = "localhost:" + recordingServer.Port;
+
+                var subject = await new RecordingServerConnection(address, "rec-1", "sc-1").GetPatientInfoAsync();
+                Assert.Equal("P-31", subject.ID);
+                Assert.Equal("Tal", subject.LastName);
+                Assert.Equal(GenderType.Female, subject.Gender);
+                Assert.Equal(47, subject.AgeAtTimeOfRecording);
+                Assert.Equal(new DateTime(1979, 5, 4), subject.DateOfBirth);
+                Assert.StartsWith("Bearer", recordingServer.Authorizations[0]);
+
+                var missing = await Assert.ThrowsAsync<RpcException>(() => new RecordingServerConnection(address, "rec-2", "sc-1").GetPatientInfoAsync());
+                Assert.Equal(StatusCode.NotFound, missing.StatusCode);
+            }
+            finally
+            {
+                await recordingServer.StopAsync();
+            }
+        }
+    }
+}
