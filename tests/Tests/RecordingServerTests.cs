@@ -2,6 +2,7 @@ extern alias server;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Grpc.Core;
 using Lorvitor.ComponentModel;
@@ -16,7 +17,8 @@ namespace Tests
     // over TLS with a certificate made here, which gRPC is told to trust through GRPC_DEFAULT_SSL_ROOTS_FILE_PATH.
     public class RecordingServerTests
     {
-        static server::RecordingServer.Server Start()
+        // gRPC reads the trusted roots once a process, so all servers here share one certificate
+        static readonly Lazy<string> Certificates = new Lazy<string>(() =>
         {
             var dir = Path.Combine(Path.GetTempPath(), "rs-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -26,7 +28,46 @@ namespace Tests
             openssl.StandardError.ReadToEnd();
             openssl.WaitForExit();
             Environment.SetEnvironmentVariable("GRPC_DEFAULT_SSL_ROOTS_FILE_PATH", Path.Combine(dir, "cert.pem"));
+            return dir;
+        });
+
+        static server::RecordingServer.Server Start()
+        {
+            var dir = Certificates.Value;
             return new server::RecordingServer.Server(File.ReadAllText(Path.Combine(dir, "cert.pem")), File.ReadAllText(Path.Combine(dir, "key.pem")));
+        }
+
+        [Fact]
+        public async Task An_organizations_recording_types_are_saved_read_back_and_deleted_through_the_settings_connection()
+        {
+            var recordingServer = Start();
+            try
+            {
+                var address = "localhost:" + recordingServer.Port;
+                var settings = new RecordingServerSettingsConnection(address, "org-1", "tenant-1", "user-1");
+                var failures = 0;
+                settings.CloudInformationUpdate += (s, e) => failures++;
+                var id = Guid.NewGuid();
+                var type = new RecordingType { Id = id, Name = "Home PSG", Description = "two nights", Type = RecordingTypeEnum.A1Ambulatory, AnalysisProtocolId = "ap-3" };
+                type.DeviceAndTemplateIds["A1"] = "tpl-9";
+                settings.SaveRecordingType(type);
+
+                var read = settings.GetRecordingTypes().Single();
+                Assert.Equal(id, read.Id);
+                Assert.Equal("Home PSG", read.Name);
+                Assert.Equal(RecordingTypeEnum.A1Ambulatory, read.Type);
+                Assert.Equal("tpl-9", read.DeviceAndTemplateIds["A1"]);
+                Assert.Empty(new RecordingServerSettingsConnection(address, "org-2", "tenant-1", "user-1").GetRecordingTypes());
+
+                settings.DeleteRecordingType(id.ToString());
+                Assert.Empty(settings.GetRecordingTypes());
+                Assert.ThrowsAny<Exception>(() => settings.DeleteRecordingType(id.ToString())); // not there: the save failure is raised
+                Assert.Equal(1, failures);
+            }
+            finally
+            {
+                await recordingServer.StopAsync();
+            }
         }
 
         [Fact]

@@ -1,11 +1,13 @@
 // Stand-in for the recording server (the cloud server the program's recording-server client talks to, which can't be
-// had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info), over
+// had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info, device
+// configuration: DeviceConfigStore.cs), over
 // TLS like the real one (the client dials with SSL credentials; it trusts this server's certificate through gRPC's
-// GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps the patient info of each recording it holds and answers from that.
+// GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Grpc.Core;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceConfig;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo;
 
 namespace RecordingServer
@@ -20,7 +22,7 @@ namespace RecordingServer
         {
             _server = new Grpc.Core.Server
             {
-                Services = { PatientInfoService.BindService(new PatientInfoImpl(this)) },
+                Services = { PatientInfoService.BindService(new PatientInfoImpl(this)), DeviceConfigService.BindService(new DeviceConfigStore()) },
                 Ports = { new ServerPort("127.0.0.1", 0, new SslServerCredentials(new[] { new KeyCertificatePair(certificatePem, keyPem) })) }
             };
             _server.Start();
