@@ -1,7 +1,8 @@
 // Written for this build (from its callers: ConnectionLayer, LorvitorCloudOnlineRecordingAdapter,
 // RecordingServerInLabScanResult and the exe's /online and /recording handlers): the client connection to one recording
-// on the recording server. The patient info is fetched for real over gRPC (009's GrpcPatientInfoClient on the contract's
-// patient_info.proto, compiled with Grpc.Tools) from the server address it is given. STAND-IN for the rest: the other
+// on the recording server. The patient info and the recording's device configuration are fetched for real over gRPC
+// (009's GrpcPatientInfoClient and GrpcDeviceConfigurationClient on the contract's patient_info.proto and
+// device_config.proto, compiled with Grpc.Tools) from the server address it is given. STAND-IN for the rest: the other
 // services' contract is not written yet, so their calls fail with gRPC's Unavailable status, as a connection to a
 // server that cannot be reached does. Only the members its built callers use.
 using System;
@@ -43,7 +44,11 @@ namespace Lorvitor.RecordingServerCore
 
 		public Task NotifyOnlineRecordingClosed() => Unreachable<bool>();
 
-		public Task<ConfigurationData> GetConfigurationInfoAsync() => Unreachable<ConfigurationData>();
+		public async Task<ConfigurationData> GetConfigurationInfoAsync()
+		{
+			var info = await new GrpcDeviceConfigurationClient(TargetPath).GetDeviceConfig(RecordingId, await GetValidAccessToken());
+			return info.ToDomain();
+		}
 
 		public async Task<SubjectInfo> GetPatientInfoAsync()
 		{

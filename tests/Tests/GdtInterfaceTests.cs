@@ -62,6 +62,10 @@ namespace Tests
             var workspace = WorkspaceTests.Answers.Of<IWorkspace>(m =>
                 m.Name == "get_Recording" ? recording : m.Name == "get_Sheets" ? sheets :
                 m.Name == "get_Properties" ? WorkspaceTests.Answers.Of<IWorkspaceProperties>(p => null) : (object)null);
+            // Mono: MessageBoxEx's icon comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
+            var core = typeof(MessageBoxExForm).Assembly;
+            var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
+            if (!File.Exists(lib)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
             string told = null;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>

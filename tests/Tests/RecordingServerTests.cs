@@ -71,6 +71,35 @@ namespace Tests
         }
 
         [Fact]
+        public async Task An_online_recording_gets_its_configuration_and_patient_from_the_server()
+        {
+            var recordingServer = Start();
+            try
+            {
+                var address = "localhost:" + recordingServer.Port;
+                var typeId = Guid.NewGuid();
+                new RecordingServerSettingsConnection(address, "org-1", "tenant-1", "user-1").SaveRecordingType(
+                    new RecordingType { Id = typeId, Name = "Lab PSG", Description = "", Type = RecordingTypeEnum.Online, AnalysisProtocolId = "" });
+                await new Lorvitor.RecordingServerGrpc.GrpcDeviceConfigurationClient(address).SetDeviceConfig("rec-7", new Lorvitor.RecordingServerGrpc.RecordingServerAccessToken(),
+                    "dev-1", typeId.ToString(), "tpl-1", new System.Collections.Generic.Dictionary<string, string> { ["setup.xml"] = "<setup/>" });
+                recordingServer.PutPatientInfo(new ServerPatientInfo { RecordingId = "rec-7", Id = "P-7", LastName = "Berg", SexAtBirth = "Male" });
+
+                var changed = new System.Threading.SemaphoreSlim(0);
+                var adapter = new LorvitorCloudOnlineRecordingAdapter(new RecordingServerConnection(address, "rec-7", "sc-7"), "rec-7", "sc-7", Task.CompletedTask);
+                adapter.ConfigurationInfoChanged += (s, e) => changed.Release();
+                Assert.True(await changed.WaitAsync(20000));
+
+                Assert.Equal("Lab PSG", adapter.ConfigData.PreferredRecordingType.Name);
+                Assert.Equal(typeId, adapter.ConfigData.PreferredRecordingType.Id);
+                Assert.Equal("Berg", adapter.SubjectInfo.LastName);
+            }
+            finally
+            {
+                await recordingServer.StopAsync();
+            }
+        }
+
+        [Fact]
         public async Task The_patient_info_of_a_recording_comes_from_the_server_and_an_unknown_recording_is_not_found()
         {
             var recordingServer = Start();
