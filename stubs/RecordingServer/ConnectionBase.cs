@@ -1,9 +1,8 @@
 // Written for this build (from its callers: RecordingServerConnection, RecordingServerSettingsConnection,
 // RecordingServiceSettingsConnection and the exe's /online, /recording and /settings handlers). STAND-IN: the base of the
-// connections to the recording server. The recording server and the OIDC sign-in service are not rebuilt here, so this
-// base signs in to nothing: UpdateAccessTokenAsync reports the connection as lost (ConnectionStatusChanged) and returns
-// without a token. It keeps the server address it is given and raises the connection events the application observes.
-// For the settings connections it also gives the token they send (none: no sign-in service), the monitor their calls
+// connections to the recording server. The OIDC sign-in service is not rebuilt here: UpdateAccessTokenAsync signs in
+// to its stand-in (SignInService.cs), keeps the token it hands back for the calls and raises AuthenticationComplete. It keeps the server address it is given and raises the connection events the application observes.
+// For the settings connections it also gives the token they send, the monitor their calls
 // go through (ConnectionMonitor: a failed call reports the connection lost, a later good one resumed) and the
 // warnings that settings could not be read or saved (SettingsConnectionEventArgs through CloudInformationUpdate).
 using System;
@@ -17,8 +16,11 @@ namespace Lorvitor.RecordingServerCore
 	{
 		readonly RecordingServerAccessToken _accessToken = new RecordingServerAccessToken();
 
+		readonly string _userId;
+
 		protected ConnectionBase(string uri, string recordingId, string scoringId, string userId)
 		{
+			_userId = userId;
 			ServerPath = uri;
 			RecordingId = recordingId;
 			ScoringId = scoringId;
@@ -29,7 +31,7 @@ namespace Lorvitor.RecordingServerCore
 		/// <summary>Watches the calls to the server and reports the connection lost or resumed.</summary>
 		protected ConnectionMonitor Monitor { get; }
 
-		/// <summary>Stand-in: the token as the sign-in left it; with no sign-in service it holds no token string.</summary>
+		/// <summary>The token as the last sign-in left it (no string before the first).</summary>
 		protected Task<RecordingServerAccessToken> GetValidAccessToken() => Task.FromResult(_accessToken);
 
 		protected void OnFailedToGetSettings() => InvokeCloudInformationUpdate(SettingsConnectionEventArgs.FailedToGetSettingsEventArgs);
@@ -51,10 +53,11 @@ namespace Lorvitor.RecordingServerCore
 		/// <summary>The address the gRPC clients are given.</summary>
 		public string TargetPath => ServerPath;
 
-		/// <summary>Stand-in: no sign-in service, so no token; the connection is reported lost.</summary>
+		/// <summary>Signs in (to the sign-in service's stand-in) and keeps the token for the calls that follow.</summary>
 		public Task UpdateAccessTokenAsync()
 		{
-			ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Lost);
+			_accessToken.String = SignInService.SignIn(ServerPath, _userId);
+			AuthenticationComplete?.Invoke(this, EventArgs.Empty);
 			return Task.CompletedTask;
 		}
 

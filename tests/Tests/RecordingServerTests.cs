@@ -112,13 +112,18 @@ namespace Tests
                 });
                 var address = "localhost:" + recordingServer.Port;
 
-                var subject = await new RecordingServerConnection(address, "rec-1", "sc-1").GetPatientInfoAsync();
+                var connection = new RecordingServerConnection(address, "rec-1", "sc-1");
+                var signedIn = false;
+                connection.AuthenticationComplete += (s, e) => signedIn = true;
+                await connection.UpdateAccessTokenAsync(); // the sign-in's stand-in hands a token
+                Assert.True(signedIn);
+                var subject = await connection.GetPatientInfoAsync();
                 Assert.Equal("P-31", subject.ID);
                 Assert.Equal("Tal", subject.LastName);
                 Assert.Equal(GenderType.Female, subject.Gender);
                 Assert.Equal(47, subject.AgeAtTimeOfRecording);
                 Assert.Equal(new DateTime(1979, 5, 4), subject.DateOfBirth);
-                Assert.StartsWith("Bearer", recordingServer.Authorizations[0]);
+                Assert.Matches("^Bearer .+", recordingServer.Authorizations[0]);
 
                 var missing = await Assert.ThrowsAsync<RpcException>(() => new RecordingServerConnection(address, "rec-2", "sc-1").GetPatientInfoAsync());
                 Assert.Equal(StatusCode.NotFound, missing.StatusCode);
