@@ -13,8 +13,14 @@ using Xunit;
 
 namespace Tests
 {
+    // Publishing shows a modal MessageBoxEx, which other tests' timers (looking for any open MessageBoxExForm) would
+    // take for theirs: this class runs apart from them.
+    [CollectionDefinition("GDT message box", DisableParallelization = true)]
+    public class GdtMessageBoxCollection { }
+
     // 141's GDT exchange: a request file a practice system leaves in the input folder becomes a scheduled subject, and
     // publishing a recording writes a result file in the output folder whose fields carry the subject and recording.
+    [Collection("GDT message box")]
     public class GdtInterfaceTests
     {
         static string Line(int id, string data) => $"{3 + 4 + data.Length + 2:000}{id}{data}\r\n";
@@ -66,21 +72,20 @@ namespace Tests
             var core = typeof(MessageBoxExForm).Assembly;
             var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
             if (!File.Exists(lib)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
-            string told = null;
+            var done = Lorvitor.CommonStrings.Strings.GDT_StudyResultsPublishedSuccessfully; // closes only its own message (other tests run beside it)
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<MessageBoxExForm>().FirstOrDefault();
+                var form = Application.OpenForms.OfType<MessageBoxExForm>().FirstOrDefault(f => f.Controls.Find("textBox1", true).Single().Text == done);
                 if (form == null) return;
                 timer.Stop();
-                told = form.Controls.Find("textBox1", true).Single().Text;
                 form.Close();
             };
             timer.Start();
 
             exchange.PublishResults(workspace);
+            timer.Stop();
 
-            Assert.Equal(Lorvitor.CommonStrings.Strings.GDT_StudyResultsPublishedSuccessfully, told);
             var result = new GDTFile();
             Assert.True(result.Open(Path.Combine(output, "lorvitor2gdt.gdt"), 2));
             string Field(int id) => result.Entries.First(e => e.ID == id).Data;

@@ -37,7 +37,7 @@ namespace Tests
         public void Each_action_of_a_link_starts_its_program_with_the_right_arguments()
         {
             var root = Path.Combine(Path.GetTempPath(), "elrilin-" + Guid.NewGuid().ToString("N"));
-            var built = Path.Combine(Path.GetDirectoryName(typeof(LauncherTests).Assembly.Location), "..", "ElriLin");
+            var built = Path.Combine(Path.GetDirectoryName(new Uri(typeof(LauncherTests).Assembly.CodeBase).LocalPath), "..", "ElriLin"); // out/ElriLin (xunit runs a shadow copy)
             Directory.CreateDirectory(Path.Combine(root, "ElriLin"));
             foreach (var f in Directory.GetFiles(built)) File.Copy(f, Path.Combine(root, "ElriLin", Path.GetFileName(f)));
             var dalbevik = Path.Combine(root, "Dalbevik.exe");

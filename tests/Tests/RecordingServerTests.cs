@@ -10,15 +10,22 @@ using Lorvitor.RecordingServerCore;
 using Xunit;
 using ServerPatientInfo = server::Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo.PatientInfo;
 
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute { }
+}
+
 namespace Tests
 {
-    // 116's RecordingServerConnection fetches a recording's patient info over gRPC (009's GrpcPatientInfoClient on the
-    // contract's patient_info.proto) from the recording server's stand-in on loopback (stubs/RecordingServer/Server),
-    // over TLS with a certificate made here, which gRPC is told to trust through GRPC_DEFAULT_SSL_ROOTS_FILE_PATH.
-    public class RecordingServerTests
+    // gRPC reads its trusted roots (GRPC_DEFAULT_SSL_ROOTS_FILE_PATH) once a process, at the first secure channel, which
+    // other tests open too: the recording server's certificate is made, and gRPC pointed at it, when the tests load.
+    internal static class RecordingServerCertificate
     {
-        // gRPC reads the trusted roots once a process, so all servers here share one certificate
-        static readonly Lazy<string> Certificates = new Lazy<string>(() =>
+        public static string Folder { get; private set; }
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Make()
         {
             var dir = Path.Combine(Path.GetTempPath(), "rs-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -28,12 +35,18 @@ namespace Tests
             openssl.StandardError.ReadToEnd();
             openssl.WaitForExit();
             Environment.SetEnvironmentVariable("GRPC_DEFAULT_SSL_ROOTS_FILE_PATH", Path.Combine(dir, "cert.pem"));
-            return dir;
-        });
+            Folder = dir;
+        }
+    }
 
+    // 116's RecordingServerConnection fetches a recording's patient info over gRPC (009's GrpcPatientInfoClient on the
+    // contract's patient_info.proto) from the recording server's stand-in on loopback (stubs/RecordingServer/Server),
+    // over TLS with a certificate made here, which gRPC is told to trust through GRPC_DEFAULT_SSL_ROOTS_FILE_PATH.
+    public class RecordingServerTests
+    {
         static server::RecordingServer.Server Start()
         {
-            var dir = Certificates.Value;
+            var dir = RecordingServerCertificate.Folder;
             return new server::RecordingServer.Server(File.ReadAllText(Path.Combine(dir, "cert.pem")), File.ReadAllText(Path.Combine(dir, "key.pem")));
         }
 
@@ -87,7 +100,7 @@ namespace Tests
                 var changed = new System.Threading.SemaphoreSlim(0);
                 var adapter = new LorvitorCloudOnlineRecordingAdapter(new RecordingServerConnection(address, "rec-7", "sc-7"), "rec-7", "sc-7", Task.CompletedTask);
                 adapter.ConfigurationInfoChanged += (s, e) => changed.Release();
-                Assert.True(await changed.WaitAsync(20000));
+                for (int i = 0; i < 4 && adapter.ConfigData == null; i++) Assert.True(await changed.WaitAsync(20000)); // it retries every 5 s after a failed try
 
                 Assert.Equal("Lab PSG", adapter.ConfigData.PreferredRecordingType.Name);
                 Assert.Equal(typeId, adapter.ConfigData.PreferredRecordingType.Id);
