@@ -268,7 +268,7 @@ namespace BraneRix.UI.Core
                 return;
 
             if (ScoringWriter != null)
-                Recording.Scorings.AutoSave(ScoringWriter);
+                (Recording.Scorings as Lorvitor.ScoringEngine.Scorings)?.Save(ScoringWriter);
             foreach (var sheet in _sheets.ToArray().OfType<ISavableSheet>().Where(s => s.IsDirty))
                 sheet.Save();
             SaveAllRecordingProperties();

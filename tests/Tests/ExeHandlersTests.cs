@@ -53,30 +53,55 @@ namespace Tests
             Run(root, OutDir, "/upgrade /q");
         }
 
+        // the install, then a recording written by the program's own writer with its scoring "night" (an S2 epoch), saved to the
+        // recording's own database as the program saves it (ScoringsController); paths relative to the working folder (a Linux
+        // path's leading '/' reads as a switch)
+        static string MakeRecording(string root)
+        {
+            Install(root);
+            var work = Path.Combine(root, "work");
+            LorvitorTasksTests.WriteSignal(Directory.CreateDirectory(Path.Combine(work, "rec")).FullName, SignalTypes.ThoraxBeltAC, "Thorax", 10,
+                Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
+            var start = LorvitorTasksTests.Start;
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(Path.Combine(work, "rec", "ExternalData.ndb")))
+            {
+                var controller = new BraneRix.DataEngine.ScoringsController(new Scorings(), new BraneRix.DataEngine.Sqlite.SqliteScoringWriter(data), "rec");
+                var key = new ScoringKey("tech", "manual", ScoringType.Manual, start);
+                controller.New(key);
+                ((IAddMarkers)controller.Scorings[key]).Add(new Marker(new Period(start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+                Assert.True(controller.SaveActiveGroupAs("night"));
+            }
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            Directory.CreateDirectory(Path.Combine(work, "out"));
+            return work;
+        }
+
+        [Fact]
+        public void Sleep_time_tool_run_by_the_exe_saves_its_epochs_to_the_recordings_scoring()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-exe-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var work = MakeRecording(root);
+                // /exportevents night makes "night" the active scoring, which the tool then scores (no upright position: all sleep)
+                Assert.DoesNotContain("Fail", Run(root, work, "/lorvitor /recording rec /exportevents night /sleeptool /output out"));
+                Run(root, work, "/lorvitor /recording rec /exportevents night /output out");
+                Assert.Contains("sleep-sleep", File.ReadAllLines(Path.Combine(work, "out", "night_events.csv")).Skip(1).Select(l => l.Split(',')[3]));
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
+
         [Fact]
         public void Lorvitor_tasks_run_by_the_exe_open_a_recording_with_its_scoring_and_write_its_details_signals_events_and_statistics()
         {
             var root = Path.Combine(Path.GetTempPath(), "dalbevik-exe-" + Guid.NewGuid().ToString("N"));
             try
             {
-                Install(root);
-                // a recording written by the program's own writer; paths relative to the working folder (a Linux path's
-                // leading '/' reads as a switch)
-                var work = Path.Combine(root, "work");
-                LorvitorTasksTests.WriteSignal(Directory.CreateDirectory(Path.Combine(work, "rec")).FullName, SignalTypes.ThoraxBeltAC, "Thorax", 10,
-                    Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
-                // its scoring "night", saved to the recording's own database as the program saves it (ScoringsController)
+                var work = MakeRecording(root);
                 var start = LorvitorTasksTests.Start;
-                using (var data = BraneRix.Data.Sqlite.DefaultData.Create(Path.Combine(work, "rec", "ExternalData.ndb")))
-                {
-                    var controller = new BraneRix.DataEngine.ScoringsController(new Scorings(), new BraneRix.DataEngine.Sqlite.SqliteScoringWriter(data), "rec");
-                    var key = new ScoringKey("tech", "manual", ScoringType.Manual, start);
-                    controller.New(key);
-                    ((IAddMarkers)controller.Scorings[key]).Add(new Marker(new Period(start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
-                    Assert.True(controller.SaveActiveGroupAs("night"));
-                }
-                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-                Directory.CreateDirectory(Path.Combine(work, "out"));
 
                 var printed = Run(root, work, "/lorvitor /preferences /scan /eject /recording rec /statistics /details /exportsignals /signals " +
                     SignalTypes.ThoraxBeltAC + " /exportevents night /output out");
