@@ -15,9 +15,9 @@ using Xunit;
 namespace Tests
 {
     // Dalbevik.exe's command-line handlers (130). /upgrade runs in the real exe as a process: Program.Main runs the
-    // Immediate handlers before the UI start (which stops at InitializeData under Mono) and ends when one handled the line.
+    // Immediate handlers before the UI start and ends when one handled the line.
     // The others are made and called as Program.TestAndExecuteCommandline does (CanHandle, then Activate with the
-    // application); the application's own start can't run under Mono, so they get one that records what they call.
+    // application); they get one that records what they call (the start itself stops at the licence check).
     public class DalbevikCommandLineTests
     {
         static ICommandLineHandler Handler(string name) => (ICommandLineHandler)Activator.CreateInstance(
@@ -354,8 +354,7 @@ namespace Tests
         }
 
         // 127's /lorvitor handler (Immediate) run by the exe: with no task switch it says so and ends, before any
-        // application is made. (A task run, e.g. /exportsignals, can't be checked here: the console application's
-        // InitializeData stops under Mono at FileInfo.GetAccessControl, and no file-format plugin is built to open a recording.)
+        // application is made. (Task runs from the exe: ExeHandlersTests.)
         [Fact]
         public void Lorvitor_switch_alone_run_by_the_exe_selects_no_task_and_ends()
         {
