@@ -133,7 +133,7 @@ namespace Lorvitor.ComponentModel
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
 
-            // The inputs the newer detectors (092, 115, 118, 121) name and no entry above has: each is a stream of its
+            // The inputs the newer detectors (082, 092, 115, 118, 121) name and no entry above has: each is a stream of its
             // own name, matched by a signal type of that name.
             foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC,
                 "NasalPressure", "flow_press.flow_press", "PositionIndex", "UprightActigraphy",
@@ -142,7 +142,11 @@ namespace Lorvitor.ComponentModel
                 "CoarseMovementDetectorNegativeFlags", "PlethChannel", "PulseWaveThresholdingSignalChannel", "PlethSignalTypeChannel",
                 "EKG", "EOGx", "EOGy", "ECG", "Thermal", "AUX", "MIC", "C3-A2", "C3-LER", "C3-M2", "C4-A1",
                 "Chest RIP AC", "Chest RIP DC", "Abdomen RIP AC", "Abdomen RIP DC", "Inductance AC", "Inductance DC",
-                "Nasal pressure AC", "Nasal pressure DC" })
+                "Nasal pressure AC", "Nasal pressure DC",
+                "FREQUENCY_EEG_MUSCLE", "FREQUENCY_ECG_MUSCLE", "FREQUENCY_MENTALIS", "FREQUENCY_INTERCOSTAL_LEFT_LOWER",
+                "FREQUENCY_INTERCOSTAL_LEFT_UPPER", "FREQUENCY_INTERCOSTAL_RIGHT_LOWER", "FREQUENCY_INTERCOSTAL_RIGHT_UPPER",
+                "FREQUENCY_AIRFLOW_ORAL", "FREQUENCY_AIRFLOW_NASAL", "FREQUENCY_SNORE", "FREQUENCY_INTERCOSTAL_RIGHT",
+                "FREQUENCY_INTERCOSTAL_LEFT", "FREQUENCY_SPO2" })
             {
                 string input = name;
                 if (!_inputCreators.ContainsKey(input))
