@@ -83,9 +83,9 @@ namespace Lorvitor.BodySleepDetectorV1_2
 				var pipeline = InitializeModel();
 				_tensorFlowModel = pipeline.Fit(loadedData);
 
-				// With reuseRowObject the engine may return the same output object each time, so a
-				// caller has to read the scores before the next call.
-				_predictionEngine = _mLContext.Model.CreatePredictionEngine<TensorData, OutputScores>(_tensorFlowModel, reuseRowObject: true);
+				// The engine may return the same output object each time, so a caller has to read the
+				// scores before the next call. (ML.NET's second parameter is ignoreMissingColumns.)
+				_predictionEngine = _mLContext.Model.CreatePredictionEngine<TensorData, OutputScores>(_tensorFlowModel, true);
 			}
 
 			var prediction = _predictionEngine.Predict(tensorData);

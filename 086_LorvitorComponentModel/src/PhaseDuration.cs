@@ -26,5 +26,6 @@ namespace Lorvitor.ComponentModel
 		Long,
 		Variable, Unbounded, // names 010's sleep-staging phases use; DetectorBase weighs them as Normal
 		MultipleLoop, Singular, Instantaneous, // names 073's large-animal phases use; DetectorBase weighs them as Normal
+		Continuous, // the name 023's body-sleep phase uses; DetectorBase weighs it as Normal
 	}
 }

@@ -70,13 +70,16 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            var dll = new Uri(typeof(Lorvitor.PSGArousalDetector.PSGArousalDetectorPlugin).Assembly.CodeBase).LocalPath;
-            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            foreach (var type in new[] { typeof(Lorvitor.PSGArousalDetector.PSGArousalDetectorPlugin), typeof(Lorvitor.BodySleepDetectorV1_2.BodySleepDetectorPlugin) })
+            {
+                var dll = new Uri(type.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            }
 
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.Detector, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
 
-            Assert.Equal(new[] { "PSGArousalDetectorPlugin" }, found);
+            Assert.Equal(new[] { "BodySleepDetectorPlugin", "PSGArousalDetectorPlugin" }, found);
         }
 
         [Fact]
