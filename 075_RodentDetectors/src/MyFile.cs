@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using BraneRix.SignalProcessing;
 using BraneRix.DetectorLibrary;
 using BraneRix.ComponentModel;
-using BraneRix.ApplicationModel;
 using BraneRix.RodentDetectors;
 using BraneRix.UI.Forms;
 
@@ -353,7 +352,7 @@ internal sealed class SleepScorer : AnalysisPhase
             }
             else
             {
-                Maths.Max((DoubleVector) counts, ref stage);
+                Maths.Max((DoubleVector) counts, out stage);
             }
         }
         if (stage == 2 && settings.ShowMovementNote)

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 
 using BraneRix.ComponentModel;
-using BraneRix.ComponentModel.FullTypes;
+using static BraneRix.ComponentModel.FullTypes;
 
 /// <summary>
 /// Settings for the sleep stage detector.

@@ -510,6 +510,17 @@ namespace BraneRix.SignalProcessing
         }
 
         /// <summary>
+        /// Returns the maximum element of a Vector object and its index (029's copy has it; 075 calls it).
+        /// </summary>
+        static public double Max(DoubleVector vector, out int index)
+        {
+            if (vector.Length == 0)
+                throw new ArgumentException(StringHelper.GetString(Maths_D.CtrlId, 307, "The length of the vector must be greater than zero"));
+
+            return IPP.Statistics.Max((double[])vector, out index);
+        }
+
+        /// <summary>
         /// Returns the minimum element of a Vector object.
         /// </summary>
         /// <param name="vector">The Vector object</param>

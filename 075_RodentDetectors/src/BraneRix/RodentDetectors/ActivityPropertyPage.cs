@@ -190,6 +190,8 @@ namespace BraneRix.RodentDetectors
             get { return true; }
         }
 
+        public bool ShowNumber => true;
+        public bool CanCollapse => true;
         public bool HasInfo
         {
             get { return true; }

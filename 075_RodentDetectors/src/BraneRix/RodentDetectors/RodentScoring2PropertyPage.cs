@@ -270,6 +270,8 @@ namespace BraneRix.RodentDetectors
       }
     }
 
+    public bool ShowNumber => true;
+    public bool CanCollapse => true;
     public bool HasInfo
     {
       get

@@ -242,6 +242,8 @@ namespace BraneRix.RodentDetectors
       }
     }
 
+    public bool ShowNumber => true;
+    public bool CanCollapse => true;
     public bool HasInfo
     {
       get

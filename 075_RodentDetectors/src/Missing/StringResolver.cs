@@ -1,0 +1,8 @@
+/// <summary>
+/// Accessor of the strings that this part hides (written for this build: the part came without it). It decodes
+/// nothing: each key gives back a placeholder made from the key alone, the same key the same placeholder.
+/// </summary>
+internal static class StringResolver
+{
+    internal static string GetString(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+}
