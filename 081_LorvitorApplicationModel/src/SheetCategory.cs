@@ -17,5 +17,6 @@ namespace Lorvitor.ApplicationModel
         Data, WorkspaceGlobal, CustomSheet, // names 155's WorkspaceModel uses (sheets whose models a saved workspace keeps); CustomSheet also 078's StartPageSheet
         Validation, // name 056's NotesSheetPlugin uses
         Statistics // name 142's MarkerGridSheetPlugin uses
+        , None, Intro // names 145's start page plugins use
     }
 }

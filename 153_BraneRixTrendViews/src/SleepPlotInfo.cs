@@ -111,6 +111,24 @@ namespace BraneRix.TrendViews
 			ViewVisibleStateChanged?.Invoke(view, EventArgs.Empty);
 		}
 
+		// the statistics' interpreter and parameters, and whether the scoring holds sleep stages: 145's views and
+		// parameter managers read them
+		public IInterpreter Interpreter { get; private set; }
+		public Lorvitor.ParameterLibrary.IParameters Parameters { get; private set; }
+
+		public void SetStats(IInterpreter interpreter, Lorvitor.ParameterLibrary.IParameters parameters, IStatsInPeriod reportPeriod)
+		{
+			Interpreter = interpreter;
+			Parameters = parameters;
+			ReportPeriod = reportPeriod;
+		}
+
+		public bool ContainsSleepStages()
+		{
+			IMarkers scorings = Workspace?.Recording?.Scorings?.Active;
+			return scorings != null && Lorvitor.ScoringEngine.Core.ScoringExtensions.FindPSGType(scorings) != Lorvitor.ScoringEngine.Core.PSGType.None; // 132's "no stages" value (145 names it Unknown)
+		}
+
 		public bool IsVisible
 		{
 			// False when no sheet is set.

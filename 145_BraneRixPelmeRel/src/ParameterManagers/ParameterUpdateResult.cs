@@ -1,5 +1,4 @@
 using System;
-using BraneRix.PelmeRel.ViewModels.Parameter;
 
 namespace BraneRix.PelmeRel.ParameterManagers
 {

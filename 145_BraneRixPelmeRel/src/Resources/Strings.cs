@@ -238,6 +238,87 @@ namespace BraneRix.PelmeRel.Resources
             }
         }
 
+        internal static string StartPage // name 145's OnlineSettingsStartPageSheet uses
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("StartPage", Strings.resourceCulture);
+            }
+        }
+
+        // names 145's parameter managers use
+        internal static string AverageSpO2
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("AverageSpO2", Strings.resourceCulture);
+            }
+        }
+
+        internal static string MinSpO2
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("MinSpO2", Strings.resourceCulture);
+            }
+        }
+
+        internal static string AveragePulse
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("AveragePulse", Strings.resourceCulture);
+            }
+        }
+
+        internal static string AveragePulseValueTooltip
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("AveragePulseValueTooltip", Strings.resourceCulture);
+            }
+        }
+
+        internal static string MaxPulse
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("MaxPulse", Strings.resourceCulture);
+            }
+        }
+
+        internal static string MaxPulseValueTooltip
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("MaxPulseValueTooltip", Strings.resourceCulture);
+            }
+        }
+
+        internal static string MinPulse
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("MinPulse", Strings.resourceCulture);
+            }
+        }
+
+        internal static string MinPulseValueTooltip
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("MinPulseValueTooltip", Strings.resourceCulture);
+            }
+        }
+
+        internal static string LegMovementPeriodicLegMovementIndex
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("LegMovementPeriodicLegMovementIndex", Strings.resourceCulture);
+            }
+        }
+
         internal Strings()
         {
         }

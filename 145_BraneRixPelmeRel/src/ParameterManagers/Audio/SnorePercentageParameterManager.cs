@@ -34,7 +34,7 @@ namespace BraneRix.PelmeRel.ParameterManagers.Audio
             return !double.IsNaN(value) ? $"{value:F0}%" : "0%";
         }
         
-        protected override (Color foreground, Color background) GetColors(string value)
+        protected override (Color Text, Color Background) GetColors(string value)
         {
             Color color = ParameterUtilities.TrafficLightColor(value);
             return (color, color);

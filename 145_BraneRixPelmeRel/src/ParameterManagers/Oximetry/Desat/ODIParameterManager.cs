@@ -46,7 +46,7 @@ namespace BraneRix.PelmeRel.ParameterManagers.Oximetry.Desat
         }
         
 
-        protected override (Color foreground, Color background) GetColors(string value)
+        protected override (Color Text, Color Background) GetColors(string value)
         {
             Color color = ParameterUtilities.TrafficLightColor(value);
             return (color, color);

@@ -1,0 +1,75 @@
+using System.Globalization;
+using System.Resources;
+
+namespace BraneRix.PelmeRel.Properties
+{
+    /// <summary>
+    /// Written for this build (no part held it): the part's Properties resources, with the texts its built files ask
+    /// for, read from Properties/Resources.resx (each text its name).
+    /// </summary>
+    internal class Resources
+    {
+        private static ResourceManager resourceMan;
+        private static CultureInfo resourceCulture;
+
+        internal static ResourceManager ResourceManager
+        {
+            get { return resourceMan ?? (resourceMan = new ResourceManager("BraneRix.PelmeRel.Properties.Resources", typeof(Resources).Assembly)); }
+        }
+
+        internal static string AHILateral
+        {
+            get { return ResourceManager.GetString("AHILateral", resourceCulture); }
+        }
+
+        internal static string AHINonRem
+        {
+            get { return ResourceManager.GetString("AHINonRem", resourceCulture); }
+        }
+
+        internal static string AHIRem
+        {
+            get { return ResourceManager.GetString("AHIRem", resourceCulture); }
+        }
+
+        internal static string AHISupine
+        {
+            get { return ResourceManager.GetString("AHISupine", resourceCulture); }
+        }
+
+        internal static string ApneaHypopneaIndex
+        {
+            get { return ResourceManager.GetString("ApneaHypopneaIndex", resourceCulture); }
+        }
+
+        internal static string ApneaIndex
+        {
+            get { return ResourceManager.GetString("ApneaIndex", resourceCulture); }
+        }
+
+        internal static string CAI
+        {
+            get { return ResourceManager.GetString("CAI", resourceCulture); }
+        }
+
+        internal static string CO2Average
+        {
+            get { return ResourceManager.GetString("CO2Average", resourceCulture); }
+        }
+
+        internal static string CO2Maximum
+        {
+            get { return ResourceManager.GetString("CO2Maximum", resourceCulture); }
+        }
+
+        internal static string HypopneaIndex
+        {
+            get { return ResourceManager.GetString("HypopneaIndex", resourceCulture); }
+        }
+
+        internal static string RDI
+        {
+            get { return ResourceManager.GetString("RDI", resourceCulture); }
+        }
+    }
+}
