@@ -97,10 +97,9 @@ namespace Tests
                     "dev-1", typeId.ToString(), "tpl-1", new System.Collections.Generic.Dictionary<string, string> { ["setup.xml"] = "<setup/>" });
                 recordingServer.PutPatientInfo(new ServerPatientInfo { RecordingId = "rec-7", Id = "P-7", LastName = "Berg", SexAtBirth = "Male" });
 
-                var changed = new System.Threading.SemaphoreSlim(0);
                 var adapter = new LorvitorCloudOnlineRecordingAdapter(new RecordingServerConnection(address, "rec-7", "sc-7"), "rec-7", "sc-7", Task.CompletedTask);
-                adapter.ConfigurationInfoChanged += (s, e) => changed.Release();
-                for (int i = 0; i < 4 && adapter.ConfigData == null; i++) Assert.True(await changed.WaitAsync(20000)); // it retries every 5 s after a failed try
+                // it retries every 5 s after a failed try; the configuration and the patient come in separately
+                for (int i = 0; i < 600 && (adapter.ConfigData?.PreferredRecordingType == null || adapter.SubjectInfo?.LastName == null); i++) await Task.Delay(100);
 
                 Assert.Equal("Lab PSG", adapter.ConfigData.PreferredRecordingType.Name);
                 Assert.Equal(typeId, adapter.ConfigData.PreferredRecordingType.Id);
