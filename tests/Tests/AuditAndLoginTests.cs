@@ -21,6 +21,7 @@ namespace Tests
         {
             var validator = new UserValidator();
             var (domain, current) = validator.FindUserCandidate();
+            using (new FormsContext())
             using (var form = new UserLoginForm(domain, current, validator.CheckUserCredentials))
             {
                 T Field<T>(string name) => (T)typeof(UserLoginForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

@@ -247,6 +247,7 @@ namespace Tests
                 }
             });
             var template = new SPPTemplate { Name = "Oximeter", BluetoothID = "", PinNumber = "" };   // (Mono's MaskedTextBox takes no null text)
+            using (new FormsContext())
             using (var form = new Form { Width = 500, Height = 200 })
             using (var control = new BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice(DeviceIdentificationType.BDA, true, false, device,
                 template, "Oximeter", null, System.Threading.CancellationToken.None) { Dock = DockStyle.Fill })

@@ -216,6 +216,7 @@ namespace Tests
                 ["CheckAuxiliaryDeviceConnectionStatus"] = System.Threading.Tasks.Task.FromResult(true),
                 ["GetOximeterActivationMode"] = System.Threading.Tasks.Task.FromResult(ActivationMode.BluetoothMode),
             });
+            using (new FormsContext())
             using (var form = new Form())
             using (var control = new BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice(DeviceIdentificationType.BDA, true, false, device,
                        new SPPTemplate { BluetoothID = "", PinNumber = "" }, "Oximeter", null, System.Threading.CancellationToken.None))

@@ -116,6 +116,7 @@ namespace Tests
                 VideoInfo = new BraneRix.DEBUG.VideoInfo { Duration = TimeSpan.FromSeconds(10) },
             });
 
+            using (new FormsContext())
             using (var dialog = new ImportVideoProgressDialog(bridge))
             {
                 dialog.Show();
