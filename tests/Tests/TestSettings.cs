@@ -7,8 +7,14 @@ namespace Tests
     {
         // Tests that run device pumps, servers and analyses leave pool threads busy while later tests wait on the pool
         // (Mono adds a pool thread only every half second): start with enough threads
+        // Mono's Control constructor puts its WindowsFormsSynchronizationContext in place of any other (Windows keeps a
+        // context already set), and that context posts to the thread that made the first one, not to the test's thread
         [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void Start() => System.Threading.ThreadPool.SetMinThreads(64, 64);
+        internal static void Start()
+        {
+            System.Threading.ThreadPool.SetMinThreads(64, 64);
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+        }
     }
 }
 
@@ -16,8 +22,7 @@ namespace Tests
 namespace Tests
 {
     // A form's async handlers resume on the context that was current when they awaited; xunit's own context runs them on
-    // its worker threads, off the form's thread and unpumped (and Mono's WindowsFormsSynchronizationContext posts to the
-    // thread that first made one): post them to this thread's queue, pumped by the test's DoEvents
+    // its worker threads, off the form's thread: post them to this thread's queue, pumped by the test's DoEvents
     internal sealed class FormsContext : System.Threading.SynchronizationContext, System.IDisposable
     {
         readonly System.Threading.SynchronizationContext previous = Current;
