@@ -5,7 +5,11 @@ using System.Linq;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
+using Utils = BraneRix.PSGReportParts.Utils;
+using BraneRix.PSGPediatrics.Properties;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 using BraneRix.UI;
@@ -237,7 +241,7 @@ namespace BraneRix.PSGPediatrics
 				// Each drop is first widened by 20 seconds, so the recovery and lead-in around a
 				// drop do not count as baseline. Inverting within the enclosing in-bed span leaves
 				// only the stretches between the widened drops.
-				BraneRix.ComponentModel.Periods baselineAllPeriods =
+				Periods baselineAllPeriods =
 					inBed[FullTypes.OxygenSaturation.Drop].ExpandMarkerPeriodsBy(
 						TimeSpan.FromSeconds(20)).Periods.Content.Inverted(inBed.Periods.Content.Enclosing);
 				ISignalStatistics baselineInBedStatsAll = inBed[baselineAllPeriods].Signal(saturationSignal)[
@@ -247,8 +251,8 @@ namespace BraneRix.PSGPediatrics
 					delegate(double x) { return x > 50 && x <= 100; }];
 				_spO2BaselineSupine.Text = ReportFormat.Value(baselineInBedStatsAll.Average);
 				// Min is cast to double before formatting with Value0.
-				_lowestSpO2All.Text = ReportFormat.Value0((double) inBedStatsAllCopy.Min);
-				_lowestSpO2Supine.Text = ReportFormat.Value0((double) inBedStatsInSupine.Min);
+				_lowestSpO2All.Text = ReportFormat.Value0(inBedStatsAllCopy.Min.Value);
+				_lowestSpO2Supine.Text = ReportFormat.Value0(inBedStatsInSupine.Min.Value);
 				// Time below a threshold is measured against the time in bed for the same
 				// position, so the whole-night and supine columns each use their own denominator.
 				_spO2Time92All.Text =

@@ -1,5 +1,8 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
+using Utils = BraneRix.PSGReportParts.Utils;
 using DataDynamics.ActiveReports;
 using System.Windows.Forms;
 using BraneRix.UI.Forms;

@@ -9,6 +9,10 @@ namespace BraneRix.PSGPediatrics.Properties
             private static readonly System.Resources.ResourceManager Manager =
                 new System.Resources.ResourceManager("BraneRix.PSGPediatrics.Properties.Resources.Strings", typeof(Strings).Assembly);
 
+            internal static string Desaturation0F0 => Manager.GetString("Desaturation0F0");
+            internal static string SpO2Time0F0 => Manager.GetString("SpO2Time0F0");
+            internal static string PulseTimeHT => Manager.GetString("PulseTimeHT");
+            internal static string PulseTimeLT => Manager.GetString("PulseTimeLT");
             internal static string PedApneaAnalysisDescriptionFormat => Manager.GetString("PedApneaAnalysisDescriptionFormat");
             internal static string PedCentArousal => Manager.GetString("PedCentArousal");
             internal static string PedCentDesatArousal => Manager.GetString("PedCentDesatArousal");

@@ -1,0 +1,27 @@
+// Written for this build: no plugin registers the part's report part (a part that nothing registers); this one
+// registers it, as 059's plugins register theirs.
+using System;
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+using BraneRix.CommonStrings;
+
+namespace BraneRix.PSGPTT
+{
+    /// <summary>Registers the pulse-transit-time section (PTT drops near respiratory events, desaturations and limb movements; PTT values).</summary>
+    public sealed class PTTReportPartPlugin : ReportPartPlugin
+    {
+        public override string Category => Strings.CategoryRespiratory;
+
+        public override System.Drawing.Image Thumbnail => null;
+
+        public override IReportPart CreateReportPart(IWorkspace workspace) => new PTTReportPart();
+
+        public override string ID => "BraneRix.ReportPart.PTT";
+
+        public override string Name => "PTT Summary";
+
+        public override Version Version => new Version(1, 0, 0);
+
+        public override Control CreateEditor() => null;
+    }
+}
