@@ -5,7 +5,9 @@ using System.Data;
 using System.ComponentModel;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.TordeRex
 {
     /// <summary>
@@ -63,7 +65,7 @@ namespace BraneRix.TordeRex
             // Every state row reads from this one trimmed, merged set, so all rows describe the
             // same span of the recording. The indexer is called without a null check, so a missing
             // sleep entry throws here.
-            IMarkerStatistics stats = Context.Statistics.Markers[Types.Sleep].Merged.Trimmed;
+            IMarkerStatistics stats = Context.Statistics.Markers[Types.Sleep].Merged;
 
             // The order of this array is the order of the rows in the printed table. Adding a
             // state here adds a row, and no layout change is needed since the detail section
@@ -72,24 +74,24 @@ namespace BraneRix.TordeRex
             {
                 // The displayed state name comes from the application's marker type registry
                 // rather than from the enum, so a relabelled type shows its current label.
-                IMarkerTypeInfo typeInfo = Context.Workspace.Application.MarkerTypes.FindType(stateType);
+                IEventType typeInfo = Context.Workspace.Application.Events.Types[stateType];
                 // An unregistered type still gets a row, with an empty name but its statistics
                 // intact.
                 string name = typeInfo != null ? typeInfo.Properties.Label : string.Empty;
                 // The result is dereferenced in the Rows.Add call without a check, so the
                 // statistics must return an entry for every state in the array.
-                IMarkerStatistics stateStats = stats[stateType];
+                PeriodStatistics stateStats = stats[stateType].Periods.Trimmed;
 
                 // The SWS1 row reports the combined SWS | SWS1 flags instead of SWS1 alone.
                 // Episodes marked plain SWS are therefore counted in this row, while the SWS2 row
                 // stays separate.
                 if (stateType == FullTypes.Sleep.SWS1)
-                    stateStats = stats[FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1];
+                    stateStats = stats[FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1].Periods.Trimmed;
 
                 // Count goes through Count formatting and the four duration figures through
                 // DurationSeconds, which matches the "Duration (Seconds)" heading over the last
                 // four columns.
-                dt.Rows.Add(name, ReportFormat.Count(stateStats.Count), ReportFormat.DurationSeconds(stateStats.Duration.Mean), ReportFormat.DurationSeconds(stateStats.Duration.StandardDeviation), ReportFormat.DurationSeconds(stateStats.Duration.Shortest), ReportFormat.DurationSeconds(stateStats.Duration.Longest));
+                dt.Rows.Add(name, ReportFormat.Count(stateStats.Count), ReportFormat.DurationSeconds(stateStats.AverageDuration), ReportFormat.DurationSeconds(stateStats.StandardDevOfDurations), ReportFormat.DurationSeconds(stateStats.ShortestDuration), ReportFormat.DurationSeconds(stateStats.LongestDuration));
             }
 
             // The report binds to a DataSet plus a DataMember, so the single table is wrapped and
@@ -165,7 +167,7 @@ namespace BraneRix.TordeRex
         /// </summary>
         private void InitializeReport()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RodentSleepEpisodeSummary));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RodentSleepEpisodeSummary2));
             this.Detail = new DataDynamics.ActiveReports.Detail();
             this.txtState = new DataDynamics.ActiveReports.TextBox();
             this.txtNumber = new DataDynamics.ActiveReports.TextBox();

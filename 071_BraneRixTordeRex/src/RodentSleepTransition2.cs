@@ -9,10 +9,11 @@ using System.Resources;
 
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using DataDynamics.ActiveReports.Viewer;
 
-using EE = BraneRix.ComponentModel.Expression;
-using BraneRix.ComponentModel;
+using EE = Lorvitor.ComponentModel.Expression;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.UI.Forms;
 
 #endregion
@@ -85,7 +86,7 @@ namespace BraneRix.TordeRex
 					// A state cannot follow itself, so the diagonal shows the undefined marker.
 					// This also replaces the "XXX" text the designer places in those cells.
 					if (i != j) 
-						lbl[i,j].Text = ReportFormat.Count(p.Markers.Transition[states[i],states[j]].Count);
+						lbl[i,j].Text = ReportFormat.Count(p.Markers.TransitionCount(states[i],states[j]));
 					else
 						lbl[i,j].Text = ReportFormat.Undefined;
 				}

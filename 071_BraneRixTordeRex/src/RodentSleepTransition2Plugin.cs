@@ -1,8 +1,9 @@
 using System;
 using System.Windows.Forms;
-
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
+using static BraneRix.TordeRex.Strings;
 
 namespace BraneRix.TordeRex
 {
@@ -32,7 +33,7 @@ namespace BraneRix.TordeRex
 		/// <summary>
 		/// Create a new report part using this plugin.
 		/// </summary>
-		public override ComponentModel.IReportPart CreateReportPart (IWorkspace workspace)
+		public override IReportPart CreateReportPart (IWorkspace workspace)
 		{
 			// The workspace argument is not used; every call returns a new, independent report
 			// part.

@@ -266,6 +266,7 @@ namespace DataDynamics.ActiveReports
         public bool MasterReport { get; set; }
         public Document.Document Document { get; private set; }
         public object DataSource { get; set; }
+        public string DataMember { get; set; }
         public string Name { get; set; }
         public string ScriptLanguage { get; set; }
         public string Script { get; set; }
