@@ -66,6 +66,17 @@ namespace Lorvitor.DynamicParameters
          // Without a recording, this and the other recording-based parameters return an empty string.
          Add(parameters, new RecordingParameter(r => r == null ? string.Empty : r.Info.TechnicianInfo.FullName),
             "TechnicianName", Strings.Parameter_TechnicianName, Strings.ParameterCategoryTechnicianInformation);
+         // The technician info's notes, then one "<time> - <notes>" line per technician-note marker of the unfiltered
+         // active statistics (filtering does not hide them).
+         Add(parameters, new RecordingStatisticsParameter((r, statistics) =>
+         {
+            if (r == null) return string.Empty;
+            var builder = new StringBuilder();
+            if (!string.IsNullOrEmpty(r.Info.TechnicianInfo.Notes)) builder.AppendLine(r.Info.TechnicianInfo.Notes);
+            foreach (Marker note in statistics.Active.Unfiltered.Markers[FullTypes.Technician.Note].Items.ToMarkers())
+               builder.AppendLine(string.Format("{0} - {1}", BraneRix.ComponentModel.ReportFormat.Time(note.Period.From), note.Properties["notes"].Value));
+            return builder.ToString();
+         }), "TechnicianNotes", Strings.TechnicianNotes, Strings.ParameterCategoryTechnicianInformation);
          // Belongs in the Recording category, though registered beside the technician parameters.
          Add(parameters, new RecordingParameter(r => r == null ? string.Empty : r.Info.InterpretationNotes),
             "InterpretationNotes", Strings.InterpertationNotes, Strings.ParameterCategoryRecording);
@@ -91,6 +102,7 @@ namespace Lorvitor.DynamicParameters
       private static void RegisterRecording(IParameters parameters)
       {
          var category = Strings.ParameterCategoryRecording;
+         Add(parameters, new PeriodsParameter(periods => periods.Active), "ActivePeriod", Strings.RecordingPeriod, category, description: Strings.RecordingPeriodDescription);
          Add(parameters, new RecordingParameter(r => r != null ? Path.GetFileName(r.Info.Storage.Directory) : string.Empty),
             "FolderName", Strings.FolderName, category, description: Strings.FolderNameDescription);
          // Session length from signal start to stop, gaps included (unlike RecordingDuration).

@@ -146,5 +146,23 @@ namespace Tests
 
             Assert.Equal(new[] { "PediatricReportPartPlugin", "PTTReportPartPlugin", "RodentSleepEpisodeSummary2Plugin", "RodentSleepTransition2Plugin" }, found);
         }
+
+        [Fact]
+        public void General_parameters_give_the_technician_notes_and_the_active_period()
+        {
+            var at = T0.AddMinutes(30);
+            var night = ReportPartsTests.MadeNight(scoring =>
+            {
+                var properties = new MarkerProperties();
+                properties.Add("notes", "loud snoring");
+                scoring.Add(new Marker(new Period(at, TimeSpan.FromSeconds(1)), FullTypes.Technician.Note, null, properties));
+            });
+            var parameters = new Parameters(Answering<IApplication>.Make(new Dictionary<string, object>()), null);
+            Lorvitor.DynamicParameters.GeneralParameters.RegisterParameters(parameters);
+
+            string notes = ApplicationParameterTranslator.GetValueAsString(parameters.Get("TechnicianNotes"), night, null, null);
+            Assert.Equal(BraneRix.ComponentModel.ReportFormat.Time(at) + " - loud snoring", notes.Trim());
+            Assert.Equal(night.Periods.Active, ApplicationParameterTranslator.GetValue(parameters.Get("ActivePeriod"), night, null, null));
+        }
     }
 }
