@@ -22,6 +22,8 @@ namespace Tests
 
         private static (Grid, CalcEngine) Sheet()
         {
+            // the separators are the process's: a formula column made under a culture with a decimal comma sets ',' and ';'
+            (CalcEngine.ParseDecimalSeparator, CalcEngine.ParseArgumentSeparator) = ('.', ',');
             var grid = new Grid();
             grid.Cells[(1, 1)] = "3";   // A1
             grid.Cells[(1, 2)] = "4";   // B1
