@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Microsoft.ML;
 using Microsoft.ML.Data;
 using Microsoft.ML.Transforms;
@@ -59,13 +60,14 @@ namespace Lorvitor.BodySleepDetectorV1_2
 
 		private TensorFlowEstimator InitializeModel()
 		{
-			ModelLocation = CopyModelFiles(_modelFilePathPairs, _streamFactory);
+			// 052's CopyModelFiles takes (file in the copy, piece to read); the list names the piece first.
+			ModelLocation = CopyModelFiles(_modelFilePathPairs.Select(p => (p.localLocation, p.modelPiece)).ToList(), _streamFactory);
 
 			// Loading is deferred to the first Predict call so that the model files are copied
 			// only when data is actually scored.
-			_loadedModel = new MLContext().Model.LoadTensorFlowModel(ModelLocation);
+			_loadedModel = new MLContext().Model.LoadTensorFlowModel(Path.Combine(ModelLocation, Path.GetDirectoryName(_modelFilePathPairs[0].localLocation)));
 
-			return _loadedModel.ScoreTensorFlowModel(new[] { "serving_default_input_1" }, new[] { "StatefulPartitionedCall:0", "StatefulPartitionedCall:1" }, false);
+			return _loadedModel.ScoreTensorFlowModel(new[] { "StatefulPartitionedCall" }, new[] { "serving_default_input_1", "serving_default_input_2" }, false);
 		}
 
 		public OutputScores Predict(ModelDataBuffer buffer)
@@ -96,8 +98,7 @@ namespace Lorvitor.BodySleepDetectorV1_2
 		{
 			("Models/BodySleepDetector/trained_sleep_models/saved_model_1-2/saved_model.pb", "TempModel/trained_model_1-2/saved_model.pb"),
 			("Models/BodySleepDetector/trained_sleep_models/saved_model_1-2/variables/variables.data-00000-of-00001", "TempModel/trained_model_1-2/variables/variables.data-00000-of-00001"),
-			("Models/BodySleepDetector/trained_sleep_models/saved_model_1-2/variables/variables.index", "TempModel/trained_model_1-2/variables/variables.index"),
-			("MODEL_PIECE_4", "LOCAL_MODEL_PIECE_4")
+			("Models/BodySleepDetector/trained_sleep_models/saved_model_1-2/variables/variables.index", "TempModel/trained_model_1-2/variables/variables.index")
 		};
 
 		public void CleanUp()

@@ -298,14 +298,15 @@ namespace Lorvitor.CNNDetectorUtilities
 
         public static string CopyModelFiles(List<(string file, string path)> modelFiles, Func<string, Stream> getResourceStreamDelegate)
         {
-            // The returned path is the random parent folder. Model files land there, and the
-            // "variables" subfolder is only created.
+            // The returned path is the random parent folder. Model files land there, each in its
+            // own subfolder where its name gives one ("variables" is always created).
             var tempPath = CreateTempPathWithSubfolder("variables");
 
             foreach (var modelFile in modelFiles)
             {
                 var (modelFileName, modelFilePath) = modelFile;
                 var destination = Path.Combine(tempPath, modelFileName);
+                Directory.CreateDirectory(Path.GetDirectoryName(destination));
                 using (var stream = getResourceStreamDelegate(modelFilePath))
                 {
                     if (stream == null)

@@ -1,7 +1,7 @@
 // Stand-in for ML.NET's TensorFlow component (Microsoft.ML.TensorFlow): no TensorFlow runtime or SavedModel can be had
 // here, so no graph is run. A model folder holds the plugin's stand-in model file: text whose line `outputs N` gives the
-// length of the model's output vector (lines starting with # are comments). Scoring maps the input column to an output
-// column of N equal scores (1/N each), through ML.NET's own CustomMapping, so ML.NET's PredictionEngine and the
+// length of the model's output vector (lines starting with # are comments). Scoring maps the (first) input column to an
+// output column of N equal scores (1/N each), through ML.NET's own CustomMapping, so ML.NET's PredictionEngine and the
 // callers' pre- and post-processing run for real.
 using System;
 using System.IO;
@@ -45,7 +45,7 @@ namespace Microsoft.ML.Transforms
         public string ModelPath { get; }
 
         public TensorFlowEstimator ScoreTensorFlowModel(string[] outputColumnNames, string[] inputColumnNames, bool addBatchDimensionInput) =>
-            new TensorFlowEstimator(_context, inputColumnNames.Single(), outputColumnNames.Single(), _outputs);
+            new TensorFlowEstimator(_context, inputColumnNames.First(), outputColumnNames.Single(), _outputs);
 
         public void Dispose() { }
     }

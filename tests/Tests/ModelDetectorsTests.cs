@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BraneRix.AnalysisEngine;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.SignalTyping;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Model-driven detectors (023 body sleep, 120 sleep scoring V1) run by the analysis engine as a protocol names them.</summary>
+    public class ModelDetectorsTests
+    {
+        private static readonly DateTime T0 = new DateTime(2026, 1, 1, 22, 0, 0);
+
+        private sealed class MadeSession : Session
+        {
+            private readonly double[] _samples;
+            public MadeSession(double rate, double[] samples) : base(T0, rate, false) { _samples = samples; }
+            public override DateTime StopTime => StartTime.AddSeconds(_samples.Length / SamplingRate);
+            public override long NumberOfSamples => _samples.Length;
+            public override double[] ReadSamples(long index, long length, ReadOptions options)
+            {
+                long from = Math.Max(0, index), to = Math.Min(_samples.Length, index + length);
+                return to <= from ? new double[0] : _samples.Skip((int)from).Take((int)(to - from)).ToArray();
+            }
+        }
+
+        private sealed class MadeSignal : Signal
+        {
+            public MadeSignal(string input, double rate, double[] samples)
+                : base(new ChannelTemplate { Label = input, Type = new SignalType(input), SamplingRate = rate }) =>
+                Sessions.Add(new MadeSession(rate, samples));
+        }
+
+        /// <summary>Runs the plugin's detector over a recording of the given signals (label = type = input name, rate,
+        /// seconds) as a protocol entry does, and returns the markers it scored.</summary>
+        private static Marker[] Run(DetectorPlugin plugin, IEnumerable<(string input, double rate, int seconds, Func<double, double> wave)> made, int seconds)
+        {
+            var scorings = new Scorings();
+            var signals = made.Select(m => (ISignal)new MadeSignal(m.input, m.rate,
+                Enumerable.Range(0, (int)(m.seconds * m.rate)).Select(i => m.wave(i / m.rate)).ToArray())).ToArray();
+            var settings = plugin.CreateSettings();
+            foreach (var input in settings.InputSources)
+                input.Type = input.Name;
+            var entry = new Lorvitor.ComponentModel.AnalysisProtocolEntry(plugin.ID, plugin.Version);
+            entry.ApplySettings(settings);
+            var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Detectors");
+            protocol.AddDetector(entry);
+            var analysis = new Analysis(new Recording(null, new Signals(signals), scorings, null, null), new SignalTypeManager(), new IPlugin[] { plugin }, false);
+            analysis.Start(protocol, TimeSpan.FromSeconds(30), new Period(T0, TimeSpan.FromSeconds(seconds)), true);
+            Assert.Equal(AnalysisEngineStatus.Succeeded, analysis.Status);
+            Assert.Equal(DetectorStatus.Finished, analysis.Entries.Single().Status);
+            return scorings.Keys.SelectMany(k => scorings.Queries.Open(k).Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
+                .OrderBy(m => m.Period.From).ToArray();
+        }
+
+        [Fact]
+        public void Body_sleep_scores_a_stage_for_each_epoch_with_all_five_channels_and_none_where_an_axis_stops()
+        {
+            // Belts breathing at 15/min (25 Hz), the three accelerometer axes still (20 Hz), 5 min. The model is the
+            // stand-in (stubs/MicrosoftMLTensorFlow): its 3 scores are alike, so each epoch is its first stage, Wake.
+            Func<double, double> breath = t => Math.Sin(2 * Math.PI * t / 4), still = t => 0.01;
+            var plugin = new Lorvitor.BodySleepDetectorV1_2.BodySleepDetectorPlugin();
+            (string, double, int, Func<double, double>)[] Made(int zSeconds) => new[]
+            {
+                ("Abdomen", 25.0, 300, breath), ("Thorax", 25.0, 300, breath),
+                ("X", 20.0, 300, still), ("Y", 20.0, 300, still), ("Z", 20.0, zSeconds, still),
+            };
+            var stages = Run(plugin, Made(300), 300);
+            Assert.Equal(Enumerable.Range(0, 10).Select(i => T0.AddSeconds(30 * i)), stages.Select(m => m.Period.From));
+            Assert.All(stages, m => Assert.Equal(FullTypes.Sleep.Wake, m.Key.Type));
+
+            // Z stops after 2 min: from there the model's 5-epoch window can't be filled, and the epochs it would have
+            // covered get no stage: only the first two are scored.
+            Assert.Equal(new[] { T0, T0.AddSeconds(30) }, Run(plugin, Made(120), 300).Select(m => m.Period.From));
+        }
+    }
+}
