@@ -80,7 +80,7 @@ internal sealed partial class FeatureExtractionPhase : SignalAnalysisPhase
             reader = SynchronousStreamReader.CreateFromStreams(Streams, settings.EpochDuration, DateTime.MinValue, DateTime.MaxValue);
         }
 
-        var durationsInSeconds = Streams.Names.ToDictionary(n => n, n => Streams.GetDuration(n));
+        var durationsInSeconds = Streams.Names.ToDictionary(n => n, n => Streams[n].SamplingRate); // the calculator takes sampling rates
         calculator = new SleepScoringFeatureCalculator(durationsInSeconds, featuresNames, 1);
 
         ConnectSessionEvents();
@@ -139,7 +139,7 @@ internal sealed partial class FeatureExtractionPhase : SignalAnalysisPhase
     {
         // Normalization runs over every extracted epoch, so it must happen after all reading is
         // done and before the store receives the features.
-        calculator.NormalizeFeatures(extractedFeatures);
+        extractedFeatures = calculator.NormalizeFeatures(extractedFeatures);
         stageStore.SetFeatures(extractedFeatures);
     }
 

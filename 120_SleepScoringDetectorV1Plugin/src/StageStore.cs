@@ -5,7 +5,7 @@ using Lorvitor.SleepScoringDetectorV1Plugin;
 /// <summary>
 /// One instance is shared by all three phases of a single detector run.
 /// </summary>
-internal sealed class StageStore
+internal sealed partial class StageStore
 {
     SortedList<int, StageEntry> currentSegment;
     DateTime startTime;
