@@ -155,7 +155,7 @@ namespace Lorvitor.ComponentModel
 
             // Names the older detectors ask for that no description came with (072's EMG activity, 073's large-animal
             // staging): a source of that name and label, of no fixed type or group, whose signal the user picks.
-            foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel" })
+            foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel", "Sample 1" /* 075 */ })
                 _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, string.Empty, string.Empty, required);
         }
 

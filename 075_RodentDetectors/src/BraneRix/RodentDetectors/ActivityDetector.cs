@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 
 using BraneRix.SignalProcessing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.Licensing;
 
 namespace BraneRix.RodentDetectors

@@ -2,7 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.RodentDetectors
 {
@@ -19,18 +20,18 @@ namespace BraneRix.RodentDetectors
 		{
 		}
 
-		public override string Category { get { return TextResources.LocalizedText04(); } }
+		public override string Category { get { return TextResources.LocalizedText04; } }
         public override string ID { get { return AssemblyConstants.ID; } }
         /// <summary>
         /// Help topic number used by the host's help reference.
         /// </summary>
         public override int HelpID { get { return 1701; } }
-        public override Image Image { get { return TextResources.GetBitmap(); } }
+        public Image Image { get { return TextResources.GetBitmap(); } }
         /// <summary>
         /// Version reported to the host for this detector.
         /// </summary>
         public override Version Version { get { return new Version(2, 0, 0); } }
-        public override string Name { get { return TextResources.LocalizedText02(); } }
+        public override string Name { get { return TextResources.LocalizedText02; } }
 
         /// <summary>
         /// The settings, page and detector are new instances on each call.
@@ -45,7 +46,7 @@ namespace BraneRix.RodentDetectors
 
         public override string Description
         {
-            get { return TextResources.LocalizedText01(); }
+            get { return TextResources.LocalizedText01; }
         }
     }
 }

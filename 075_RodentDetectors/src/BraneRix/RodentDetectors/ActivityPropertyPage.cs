@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Lorvitor.SystemUtilities;
 
 namespace BraneRix.RodentDetectors
 {
@@ -75,13 +78,13 @@ namespace BraneRix.RodentDetectors
 
             if (settings != null)
             {
-                if (Utilities.TryParseInvariant(minimumDuration.Text, out value))
+                if (DoubleUtils.TryParseInvariant(minimumDuration.Text, out value))
                     settings.MinimumDuration = value;
 
-                if (Utilities.TryParseInvariant(joinInterval.Text, out value))
+                if (DoubleUtils.TryParseInvariant(joinInterval.Text, out value))
                     settings.JoinInterval = value;
 
-                if (Utilities.TryParseInvariant(activityAmplitude.Text, out value))
+                if (DoubleUtils.TryParseInvariant(activityAmplitude.Text, out value))
                     settings.ActivityAmplitude = value;
             }
         }

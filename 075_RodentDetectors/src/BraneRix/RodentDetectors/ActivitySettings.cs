@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.SignalProcessing;
 
 namespace BraneRix.RodentDetectors
@@ -38,22 +38,22 @@ namespace BraneRix.RodentDetectors
         /// The defaults here must match the field initializers and the defaults passed to Save, or
         /// an unsaved value will load differently from a fresh instance.
         /// </summary>
-        protected override void Load()
+        protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
-            amplitude = LoadIfExists("ActivityRatio", 2.0);
-            delay = LoadIfExists("ActivityDelay", 1.0);
-            join = LoadIfExists("ActivityJoin", 20.0);
+            amplitude = settingsDescription.LoadIfExists("ActivityRatio", 2.0);
+            delay = settingsDescription.LoadIfExists("ActivityDelay", 1.0);
+            join = settingsDescription.LoadIfExists("ActivityJoin", 20.0);
         }
 
         /// <summary>
         /// The third argument is passed as the default value; Save and Load use the same defaults,
         /// so the pairs must be changed together.
         /// </summary>
-        protected override void Save()
+        protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
         {
-            SaveIfDirty("ActivityRatio", amplitude, 2.0);
-            SaveIfDirty("ActivityDelay", delay, 1.0);
-            SaveIfDirty("ActivityJoin", join, 20.0);
+            settingsDescription.Add("ActivityRatio", amplitude);
+            settingsDescription.Add("ActivityDelay", delay);
+            settingsDescription.Add("ActivityJoin", join);
         }
 
         protected override string GetSettingsSummary()
