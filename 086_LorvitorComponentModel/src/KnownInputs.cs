@@ -146,7 +146,7 @@ namespace Lorvitor.ComponentModel
                 "FREQUENCY_EEG_MUSCLE", "FREQUENCY_ECG_MUSCLE", "FREQUENCY_MENTALIS", "FREQUENCY_INTERCOSTAL_LEFT_LOWER",
                 "FREQUENCY_INTERCOSTAL_LEFT_UPPER", "FREQUENCY_INTERCOSTAL_RIGHT_LOWER", "FREQUENCY_INTERCOSTAL_RIGHT_UPPER",
                 "FREQUENCY_AIRFLOW_ORAL", "FREQUENCY_AIRFLOW_NASAL", "FREQUENCY_SNORE", "FREQUENCY_INTERCOSTAL_RIGHT",
-                "FREQUENCY_INTERCOSTAL_LEFT", "FREQUENCY_SPO2" })
+                "FREQUENCY_INTERCOSTAL_LEFT", "FREQUENCY_SPO2", "EOGR", "EOGL", "EEG1", "EEG2", "THX", "ABD" /* 120 */ })
             {
                 string input = name;
                 if (!_inputCreators.ContainsKey(input))
@@ -155,7 +155,7 @@ namespace Lorvitor.ComponentModel
 
             // Names the older detectors ask for that no description came with (072's EMG activity, 073's large-animal
             // staging): a source of that name and label, of no fixed type or group, whose signal the user picks.
-            foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel" })
+            foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel", "Sample 1" /* 075 */ })
                 _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, string.Empty, string.Empty, required);
         }
 
