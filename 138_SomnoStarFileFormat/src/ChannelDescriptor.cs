@@ -15,35 +15,26 @@ internal sealed class ChannelDescriptor
     /// </summary>
     public ChannelDescriptor()
     {
-        Name(string.Empty);
-        Unit(string.Empty);
-        Type(string.Empty);
-        Format(string.Empty);
-        Description(string.Empty);
+        Name = string.Empty;
+        Unit = string.Empty;
+        Type = string.Empty;
+        Format = string.Empty;
+        Description = string.Empty;
 
-        Minimum(-1);
-        Maximum(-1);
-        Step(-1);
-        Precision(-1);
+        Minimum = -1;
+        Maximum = -1;
+        Step = -1;
+        Precision = -1;
     }
 
-    public string Name() { return name; }
-    public void Name(string value) { name = value; }
-    public string Unit() { return unit; }
-    public void Unit(string value) { unit = value; }
-    public string Type() { return type; }
-    public void Type(string value) { type = value; }
-    public string Format() { return format; }
-    public void Format(string value) { format = value; }
-    public string Description() { return description; }
-    public void Description(string value) { description = value; }
+    public string Name { get { return name; } set { name = value; } }
+    public string Unit { get { return unit; } set { unit = value; } }
+    public string Type { get { return type; } set { type = value; } }
+    public string Format { get { return format; } set { format = value; } }
+    public string Description { get { return description; } set { description = value; } }
 
-    public int Minimum() { return minimum; }
-    public void Minimum(int value) { minimum = value; }
-    public int Maximum() { return maximum; }
-    public void Maximum(int value) { maximum = value; }
-    public int Step() { return step; }
-    public void Step(int value) { step = value; }
-    public int Precision() { return precision; }
-    public void Precision(int value) { precision = value; }
+    public int Minimum { get { return minimum; } set { minimum = value; } }
+    public int Maximum { get { return maximum; } set { maximum = value; } }
+    public int Step { get { return step; } set { step = value; } }
+    public int Precision { get { return precision; } set { precision = value; } }
 }

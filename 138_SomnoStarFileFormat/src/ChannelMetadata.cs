@@ -11,21 +11,15 @@ internal sealed class ChannelMetadata
     private string comment;
     private string notes;
 
-    public string Title() { return title; }
-    public void Title(string value) { title = value; }
+    public string Title { get { return title; } set { title = value; } }
 
-    public int Identifier() { return identifier; }
-    public void Identifier(int value) { identifier = value; }
+    public int Identifier { get { return identifier; } set { identifier = value; } }
 
-    public int Depth() { return depth; }
-    public void Depth(int value) { depth = value; }
+    public int Depth { get { return depth; } set { depth = value; } }
 
-    public int Level() { return level; }
-    public void Level(int value) { level = value; }
+    public int Level { get { return level; } set { level = value; } }
 
-    public string Comment() { return comment; }
-    public void Comment(string value) { comment = value; }
+    public string Comment { get { return comment; } set { comment = value; } }
 
-    public string Notes() { return notes; }
-    public void Notes(string value) { notes = value; }
+    public string Notes { get { return notes; } set { notes = value; } }
 }

@@ -17,50 +17,39 @@ internal sealed class ScalingParameters
     /// </summary>
     public ScalingParameters()
     {
-        Label(string.Empty);
-        Index(-1);
-        IsEnabled(false);
-        IsVisible(false);
-        Group(-1);
-        Offset(double.NaN);
-        Channel(-1);
-        Gain(double.NaN);
-        Order(-1);
-        IsLocked(false);
+        Label = string.Empty;
+        Index = -1;
+        IsEnabled = false;
+        IsVisible = false;
+        Group = -1;
+        Offset = double.NaN;
+        Channel = -1;
+        Gain = double.NaN;
+        Order = -1;
+        IsLocked = false;
     }
 
-    public string Label() { return label; }
-    public void Label(string value) { label = value; }
+    public string Label { get { return label; } set { label = value; } }
 
-    public int Index() { return index; }
-    public void Index(int value) { index = value; }
+    public int Index { get { return index; } set { index = value; } }
 
-    public bool IsEnabled() { return isEnabled; }
-    public void IsEnabled(bool value) { isEnabled = value; }
+    public bool IsEnabled { get { return isEnabled; } set { isEnabled = value; } }
 
-    public bool IsVisible() { return isVisible; }
-    public void IsVisible(bool value) { isVisible = value; }
+    public bool IsVisible { get { return isVisible; } set { isVisible = value; } }
 
-    public int Group() { return group; }
-    public void Group(int value) { group = value; }
+    public int Group { get { return group; } set { group = value; } }
 
-    public double Offset() { return offset; }
-    public void Offset(double value) { offset = value; }
+    public double Offset { get { return offset; } set { offset = value; } }
 
-    public bool IsLocked() { return isLocked; }
-    public void IsLocked(bool value) { isLocked = value; }
+    public bool IsLocked { get { return isLocked; } set { isLocked = value; } }
 
-    public int Channel() { return channel; }
-    public void Channel(int value) { channel = value; }
+    public int Channel { get { return channel; } set { channel = value; } }
 
-    public double Gain() { return gain; }
-    public void Gain(double value) { gain = value; }
+    public double Gain { get { return gain; } set { gain = value; } }
 
-    public int Order() { return order; }
-    public void Order(int value) { order = value; }
+    public int Order { get { return order; } set { order = value; } }
 
-    public int Rank() { return rank; }
-    public void Rank(int value) { rank = value; }
+    public int Rank { get { return rank; } set { rank = value; } }
 
     /// <summary>
     /// Three channel ids use fixed scales. Others use Gain * Order * 0.000001, so gain 2 and order
@@ -68,16 +57,16 @@ internal sealed class ScalingParameters
     /// </summary>
     public double ComputeScale()
     {
-        if (Channel() == 13112207)
+        if (Channel == 13112207)
             return 0.001526;
-        if (Channel() == 13112208)
+        if (Channel == 13112208)
             return 0.001526;
-        if (Channel() == 13112209)
+        if (Channel == 13112209)
             return 1;
 
-        return Gain() * Order() * 0.000001;
+        return Gain * Order * 0.000001;
     }
 
-    public double DefaultOffset()
+    public double DefaultOffset
         => 0;
 }

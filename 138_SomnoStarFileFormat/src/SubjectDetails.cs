@@ -14,30 +14,21 @@ internal sealed class SubjectDetails
     private string firmware;
     private int version;
 
-    public string Identifier() { return identifier; }
-    public void Identifier(string value) { identifier = value; }
+    public string Identifier { get { return identifier; } set { identifier = value; } }
 
-    public string Prefix() { return prefix; }
-    public void Prefix(string value) { prefix = value; }
+    public string Prefix { get { return prefix; } set { prefix = value; } }
 
-    public string Label() { return label; }
-    public void Label(string value) { label = value; }
+    public string Label { get { return label; } set { label = value; } }
 
-    public string Description() { return description; }
-    public void Description(string value) { description = value; }
+    public string Description { get { return description; } set { description = value; } }
 
-    public string Manufacturer() { return manufacturer; }
-    public void Manufacturer(string value) { manufacturer = value; }
+    public string Manufacturer { get { return manufacturer; } set { manufacturer = value; } }
 
-    public string Model() { return model; }
-    public void Model(string value) { model = value; }
+    public string Model { get { return model; } set { model = value; } }
 
-    public string SerialNumber() { return serialNumber; }
-    public void SerialNumber(string value) { serialNumber = value; }
+    public string SerialNumber { get { return serialNumber; } set { serialNumber = value; } }
 
-    public string Firmware() { return firmware; }
-    public void Firmware(string value) { firmware = value; }
+    public string Firmware { get { return firmware; } set { firmware = value; } }
 
-    public int Version() { return version; }
-    public void Version(int value) { version = value; }
+    public int Version { get { return version; } set { version = value; } }
 }

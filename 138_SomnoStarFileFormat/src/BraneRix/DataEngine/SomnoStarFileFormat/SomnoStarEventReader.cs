@@ -2,10 +2,9 @@ using BraneRix.DataEngine.Mapping;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 using Lorvitor.CommonStrings;
-using ScoringEngine.Core;
+using Lorvitor.ScoringEngine.Core;
 using Lorvitor.ScoringEngine;
 using Lorvitor.ScoringEngine.Groups;
-using ScoringEngine.Core.Revisions;
 using log4net;
 using System;
 using System.IO;
@@ -200,7 +199,7 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 		internal static void LoadScoring(string somnoStarDir, string uuid, IScorings scorings, ISignals signals, DateTime startTime)
 		{
 			var loadResults = new ScoringLoadResults();
-			ScoringKey mickeyKey = new ScoringKey(ResourceText.GetLabelText(), string.Format(ResourceText.GetDescriptionText(), uuid), ScoringType.MarkerScoring);
+			ScoringKey mickeyKey = new ScoringKey(ResourceText.GetLabelText(), string.Format(ResourceText.GetDescriptionText(), uuid), ScoringType.Imported);
 			KeyToMarkers mickey = new KeyToMarkers(mickeyKey);
 			// The mixer file is loaded first; all three files add to the same marker container.
 			LoadMixerFile(Path.Combine(somnoStarDir, "Mixer_" + uuid + ".bin"), mickey, signals, startTime);

@@ -112,7 +112,7 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
               channelTemplate.IsBipolar = labelItem.IsEnabled;
               channelTemplate.IsDC = labelItem.IsVisible;
               channelTemplate.Name = "Unsorted";
-              channelTemplate.Format = DataFormat.SignedInt;
+              channelTemplate.Format = DataFormat.Int16;
 
               SetPhysicalChannelUnits(labelItem, channelTemplate);
               channelTemplate.CustomProperties["TechGain"] = refItem.Comment;
@@ -506,7 +506,7 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
       // An aliased EEG label wins over the montage group unless the channel is bipolar.
       if (BipolarAliases.Contains(template.Label.Trim().ToLower()) && template.IsBipolar == false)
       {
-        template.Type = SignalType.Parse(FullTypes.EEG.Unsorted, template.Label);
+        template.Type = SignalType.Parse("EEG", template.Label);
         return;
       }
 
