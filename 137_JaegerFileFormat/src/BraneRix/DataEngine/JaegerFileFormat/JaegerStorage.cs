@@ -111,9 +111,9 @@ internal sealed class JaegerScanResult : ScanResult
 
 		// The data file has no extension. The header is <name>.jdf and the recording file is
 		// <name>.hea.
-		var dataName = Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName);
-		var headerName = Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName + ".jdf");
-		var recordingName = Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName + ".hea");
+		var dataName = System.IO.Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName);
+		var headerName = System.IO.Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName + ".jdf");
+		var recordingName = System.IO.Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName + ".hea");
 
 		fileReader = null;
 		try
@@ -147,21 +147,21 @@ internal sealed class JaegerScanResult : ScanResult
 						// 35 gives a 0.5 to 35 bandpass. With neither set, only ChannelKind 4 or
 						// 10 gets a default lowpass and other kinds stay unfiltered.
 						if( ch.Threshold > 0 && ch.Ceiling > 0 )
-						    signal = new SignalFilter(signal, SignalFilter.FilterType.Bandpass, Math.Max(0.5, ch.Threshold), ch.Ceiling, 512);
+						    signal = new SignalFilter(signal, SignalFilter.FilterType.BandPass, Math.Max(0.5, ch.Threshold), ch.Ceiling, 512);
 						else if( ch.Threshold > 0 && ch.Ceiling == 0 )
-						    signal = new SignalFilter(signal, SignalFilter.FilterType.Highpass, ch.Threshold, ch.Threshold, 256);
+						    signal = new SignalFilter(signal, SignalFilter.FilterType.HighPass, ch.Threshold, ch.Threshold, 256);
 						else if( ch.Threshold == 0 && ch.Ceiling > 0 )
-						    signal = new SignalFilter(signal, SignalFilter.FilterType.Lowpass, ch.Ceiling, ch.Ceiling, 256);
+						    signal = new SignalFilter(signal, SignalFilter.FilterType.LowPass, ch.Ceiling, ch.Ceiling, 256);
 						else
 						{
 						    // make an attempt (or two) on the standard fror the lowpass
 						    switch( ch.ChannelKind )
 						    {
 						        case 4:
-						            signal = new SignalFilter(signal, SignalFilter.FilterType.Lowpass, 2.0, 2.0, 256);
+						            signal = new SignalFilter(signal, SignalFilter.FilterType.LowPass, 2.0, 2.0, 256);
 						            break;
 						        case 10:
-						            signal = new SignalFilter(signal, SignalFilter.FilterType.Lowpass, 1.5, 1.5, 256);
+						            signal = new SignalFilter(signal, SignalFilter.FilterType.LowPass, 1.5, 1.5, 256);
 						            break;
 						    }
 						}
@@ -169,7 +169,7 @@ internal sealed class JaegerScanResult : ScanResult
 					    // The notch is added only when Bias is exactly 50.0 or 60.0, and it wraps
 					    // any band filter chosen above.
 					    if (ch.Bias == 50.0 || ch.Bias == 60.0)
-						    signal = new SignalFilter(signal, SignalFilter.FilterType.NotchByGain, ch.Bias, 0.92 );
+						    signal = new SignalFilter(signal, SignalFilter.FilterType.Powerline, ch.Bias, 0.92 );
 
 					    signals.Add(signal);
 					}
@@ -201,7 +201,7 @@ internal sealed class JaegerScanResult : ScanResult
 
 	protected override async Task<SubjectInfo> OnLoadSubjectInfo()
 	{
-		var ofr = Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName + ".ofr");
+		var ofr = System.IO.Path.Combine(_recordingInfo.Storage.Directory, Info.Storage.RecordingName + ".ofr");
 
 		SubjectInfo subjectInfo = null;
 
@@ -309,15 +309,15 @@ internal sealed class JaegerScanResult : ScanResult
 
 	protected override RecordingInfo OnLoadRecordingInfo(IRecordingStorage folder)
 	{
-		var headerName = Path.Combine(folder.Directory, folder.RecordingName + ".jdf");
-		var recordingName = Path.Combine(folder.Directory, folder.RecordingName + ".hea");
+		var headerName = System.IO.Path.Combine(folder.Directory, folder.RecordingName + ".jdf");
+		var recordingName = System.IO.Path.Combine(folder.Directory, folder.RecordingName + ".hea");
 
 		_jaegerInfo = RecordingLoader.LoadRecording(headerName, recordingName);
 		if (_jaegerInfo == null) return null;
 
 	    var recordingInfo = new RecordingInfo(folder)
 	    {
-            RecID = Path.GetFileNameWithoutExtension(headerName) + "_NeuroVirtual_" + _jaegerInfo.StartTime.ToCompactISOString(false),
+            RecID = System.IO.Path.GetFileNameWithoutExtension(headerName) + "_NeuroVirtual_" + _jaegerInfo.StartTime.ToCompactISOString(false),
 			RecordingStart = _jaegerInfo.StartTime
 		};
 
