@@ -34,6 +34,8 @@ namespace Lorvitor.ComponentModel
 		// named by 135's EBMExportPlugin: only a dated backup may change the date, the format is continuous, the period may be restricted
 		ChangeDateBackupOnly = 1 << 19,
 		ContinuousFormat = 1 << 20,
-		RestrictedPeriod = 1 << 21
+		RestrictedPeriod = 1 << 21,
+		// named by 037's WatermarkExportPlugin (the older names of Markers, Signals, Exportable; ReadOnly: it writes no recording back)
+		ExportEvents = Markers, ExportSignals = Signals, IsChoosableForExport = Exportable, ReadOnly = 1 << 22
 	}
 }

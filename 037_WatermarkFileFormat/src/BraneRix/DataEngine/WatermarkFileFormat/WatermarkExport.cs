@@ -4,9 +4,12 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Xml;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using BraneRix.DataEngine;
-using SignalTypes = BraneRix.ComponentModel.SignalTypes;
+using IWorkspaceProvider = BraneRix.ComponentModel.IWorkspaceProvider;
+using IWorkspace = BraneRix.ComponentModel.IWorkspace;
+using SignalTypes = Lorvitor.ComponentModel.SignalTypes;
 
 namespace BraneRix.DataEngine.WatermarkFileFormat
 {
@@ -57,7 +60,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             _signalsList.Add(new ChannelOptions(SignalTypes.AudioVolume, true, 0, 0.001, true, StringDecoder.DecodeString(-687189580), 0.000001));
         }
 
-        protected override void ExportData(string path, IRecordingInfo info, ISignal[] signals, IFindResult markers, Period period)
+        protected override void ExportData(string path, IRecordingInfo info, ISignal[] signals, Marker[] markers, Period period, IProgress<double> progress, System.Threading.CancellationToken token)
         {
             Signals xSignals = new Signals();
             xSignals.AddRange(signals);
@@ -136,7 +139,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
         /// </summary>
         private ChannelOptions _getSignalInfo(ISignal signal)
         {
-            return _signalsList.Find(s => s.SType.Value == signal.Type.Value);
+            return _signalsList.Find(s => s.SType.CompareTo(signal.Info.Type) == 0);
         }
 
         private void _writeSignal(ISignal signal, string path, ChannelStorage destination)
@@ -175,7 +178,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
                     long nSampleStop = reader.DateToSampleIndex(start + period);
                     // FillGaps keeps the output contiguous, so the file stays a flat array whose
                     // byte offset is sample index times two.
-                    double[] data = reader.ReadSamples(nSampleStart, (int)(nSampleStop - nSampleStart), ReadOptions.FillGaps);
+                    double[] data = reader.ReadSamples(nSampleStart, (int)(nSampleStop - nSampleStart), ReadOptions.ZeroFillInvalidData);
                     
                     _saveSignalData(fs, data, signal);
                     
@@ -207,7 +210,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             // Scale maps PhysicalMaximum to 32767, e.g. maximum 100 gives 0.00305 per count, so 50
             // is written as 16383. Values beyond the maximum overflow the short cast instead of
             // being clamped.
-            double signalCoeff = signal.PhysicalMaximum / 32767;
+            double signalCoeff = signal.Info.PhysicalMaximum / 32767;
 
             int i;
             for (i = 0; i < buffer.Length; i++)
@@ -226,13 +229,13 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
         private void _writeTracktable(ISignal signal, string path, ChannelStorage destination)
         {
             StringBuilder sb = new StringBuilder("XTemp5d coeff=0d label=");
-            sb.AppendLine(signal.Type.ToString());
+            sb.AppendLine(signal.Info.Type.ToString());
             sb.Append(StringDecoder.DecodeString(-687189611));
-            sb.AppendLine(_getCorrectLabel(signal.Label));
+            sb.AppendLine(_getCorrectLabel(signal.Info.Label));
             sb.Append("units=");
-            sb.AppendLine(signal.Units.Replace("°", "deg"));
+            sb.AppendLine(signal.Info.Unit.Replace("°", "deg"));
             sb.Append("rate=");
-            sb.AppendLine(Utilities.DoubleValueToString(signal.SamplingRate));
+            sb.AppendLine(BraneRix.ComponentModel.Utilities.DoubleValueToString(signal.Info.SamplingRate));
             sb.Append("length=");
             // Length is duration times rate, e.g. 8 hours at 10 Hz gives 288000, and can differ
             // from the samples actually written.
@@ -244,13 +247,13 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             sb.Append(" max=");
             sb.AppendLine(short.MaxValue.ToString());
             sb.Append(" v0=");
-            sb.AppendLine(Utilities.DoubleValueToString(signal.PhysicalMinimum));
+            sb.AppendLine(BraneRix.ComponentModel.Utilities.DoubleValueToString(signal.Info.PhysicalMinimum));
             sb.Append("v1=");
-            sb.AppendLine(Utilities.DoubleValueToString(signal.PhysicalMaximum));
+            sb.AppendLine(BraneRix.ComponentModel.Utilities.DoubleValueToString(signal.Info.PhysicalMaximum));
             sb.Append("v2=");
-            sb.AppendLine(Utilities.DoubleValueToString(_getMinForLabel(signal)));
+            sb.AppendLine(BraneRix.ComponentModel.Utilities.DoubleValueToString(_getMinForLabel(signal)));
             sb.Append("v3=");
-            sb.AppendLine(Utilities.DoubleValueToString(_getMaxForLabel(signal)));
+            sb.AppendLine(BraneRix.ComponentModel.Utilities.DoubleValueToString(_getMaxForLabel(signal)));
             sb.Append("filter=");
             sb.AppendLine(_getFilterForLabel(signal));
             sb.Append("smooth=");
@@ -266,7 +269,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             sb.Append("t0=");
             sb.AppendLine(destination.GetPeriod().From.ToString(@"yyyyMMddHHmmss.ffffff"));
             // Only the discrete position channel gets the level and score tables.
-            if (signal.Type.IsMatch(SignalTypes.PositionDiscrete))
+            if (signal.Info.Type.IsMatch(SignalTypes.PositionDiscrete))
             {
                 sb.AppendLine("levelCodes=1,0,1,2,3,4,5,28,39,40,41,51");
                 sb.AppendLine("levelDesc=started,wake,n1,n2,n3,rem,supine,lside,lback,rside,rback,prone");
@@ -317,11 +320,11 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             {
                 // Converts a physical limit to counts with the same scale as the sample file, e.g.
                 // limit 70 with maximum 100 gives 22937.
-                double dRet = signalInfo.GetLowLimit() / signal.PhysicalMaximum * 32767;
-                return Utilities.DoubleValueToString(Math.Round(dRet));
+                double dRet = signalInfo.GetLowLimit() / signal.Info.PhysicalMaximum * 32767;
+                return BraneRix.ComponentModel.Utilities.DoubleValueToString(Math.Round(dRet));
             }
 
-            return Utilities.DoubleValueToString(1);
+            return BraneRix.ComponentModel.Utilities.DoubleValueToString(1);
         }
 
         private string _getFilterForLabel(ISignal signal)
@@ -340,12 +343,12 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             double dRet = 0;
             if (signalInfo != null)
             {
-                dRet = signalInfo.GetHighLimit() / signal.PhysicalMaximum * 32767;
+                dRet = signalInfo.GetHighLimit() / signal.Info.PhysicalMaximum * 32767;
             }
             else
             {
                 // For unlisted signals above 80 Hz the range is one tenth of full scale.
-                if (signal.SamplingRate > 80)
+                if (signal.Info.SamplingRate > 80)
                 {
                     dRet = 3276.7;
                 }
@@ -365,11 +368,11 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             if (signalInfo != null)
             {
                 // Divides by PhysicalMinimum, so a zero minimum gives an infinite or NaN result.
-                dRet = signalInfo.GetOffset() / signal.PhysicalMinimum * -32768;
+                dRet = signalInfo.GetOffset() / signal.Info.PhysicalMinimum * -32768;
             }
             else
             {
-                if (signal.SamplingRate > 80)
+                if (signal.Info.SamplingRate > 80)
                 {
                     dRet = -3276.8;
                 }
@@ -384,10 +387,10 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
 
         private long _getLength(ISignal signal, Period period)
         {
-            return (long)(period.Duration.TotalSeconds * signal.SamplingRate);
+            return (long)(period.Duration.TotalSeconds * signal.Info.SamplingRate);
         }
 
-        private void _saveMarkers(IFindResult result, ISignal[] signals)
+        private void _saveMarkers(Marker[] result, ISignal[] signals)
         {
             foreach (ChannelStorage destination in _destinations)
             {
@@ -434,7 +437,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
                     }
                     catch { }
 
-                    foreach (Marker marker in result.ToMarkers())
+                    foreach (Marker marker in result)
                     {
                         // Markers that only partly overlap the night are written too; their times
                         // are clamped by _toMS at the start but not at the end.
@@ -514,14 +517,14 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
         {
             writer.WriteStartElement("Epoch");
             writer.WriteElementString("EpochLocation", marker.Key.Location.ToString());
-            string type = Constants.MarkerTypesToCode.TypeToCode(marker.Key.Type.ToString());
+            string type = BraneRix.ComponentModel.Constants.MarkerTypesToCode.TypeToCode(marker.Key.Type.ToString());
             writer.WriteElementString("EpochLabel", type);
             writer.WriteElementString("EpochFrom", _toMS(marker.Period.From, destination.GetPeriod().From).ToString());
             writer.WriteElementString("EpochTo", _toMS(marker.Period.To, destination.GetPeriod().From).ToString());
             string unit = "";
             if (type == "Event")
             {
-                unit = Constants.AttributeToType.TypeToAttribute(marker.Key.Location);
+                unit = BraneRix.ComponentModel.Constants.AttributeToType.TypeToAttribute(BraneRix.ComponentModel.SignalType.Parse(marker.Key.Location.ToString()));
             }
             writer.WriteElementString("EpochUnit", unit);
             writer.WriteElementString("EpochComment", "");

@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.WatermarkFileFormat
 {
