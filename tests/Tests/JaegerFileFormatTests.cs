@@ -68,5 +68,16 @@ namespace Tests
             Assert.Equal(("Ann", "Lee", new DateTime(1970, 5, 4), 1.8, GenderType.Male), (subject.FirstName, subject.LastName, subject.DateOfBirth, subject.Height, subject.Gender));
             foreach (IDisposable s in recording.Signals) s.Dispose();
         }
+
+        [Fact]
+        public void A_folder_with_two_jdf_headers_is_not_taken()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "jaeger-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Ini(Path.Combine(dir, "a.jdf"), "[EEG]", "Rate=4");
+            Ini(Path.Combine(dir, "b.jdf"), "[EEG]", "Rate=4");
+            Ini(Path.Combine(dir, "a.hea"), "[Recording]", "Start=2024-03-01T22:00:00");
+            Assert.Empty(CompositeScanner.CreateNew(new IPlugin[] { new JaegerPlugin() }).ScanPath(dir));
+        }
     }
 }
