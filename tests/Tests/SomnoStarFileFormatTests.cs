@@ -55,10 +55,10 @@ namespace Tests
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "Project.xml"),
                 "<Project Uuid=\"u1\" Time=\"22:15:30\"><Patient>patient.dat</Patient><StorageMontage>storage.ini</StorageMontage>" +
-                "<DisplayMontage>display.ini</DisplayMontage><Channel>ch0.raw</Channel><Channel>ch1.raw</Channel></Project>");
+                "<DisplayMontage>display.ini</DisplayMontage><Channel>ch0.raw</Channel><Channel>ch1.raw</Channel><Channel>ch1.raw</Channel></Project>");
             File.WriteAllBytes(Path.Combine(dir, "patient.dat"), Patient());
-            Ini(Path.Combine(dir, "storage.ini"), "[General]", "Value=PSG", "[RecordingSampleFrequency]", "0=10Hz", "1=5 Hz",
-                "[RecordSignalType]", "0=Thorax", "1=Flow", "[ElectrodeLabels]", "Value=Master",
+            Ini(Path.Combine(dir, "storage.ini"), "[General]", "Value=PSG", "[RecordingSampleFrequency]", "0=10Hz", "1=5 Hz", "2=128",
+                "[RecordSignalType]", "0=Thorax", "1=Flow", "2=Snore", "[ElectrodeLabels]", "Value=Master",
                 "[Master]", "SignalType0Value=Thorax_10_", "SignalType0ScaleHistory=1/2", "SignalType0SequenceNumber=2010",
                 "SignalType1Value=Flow_5_", "SignalType1Unit_Type=13112209");
             Ini(Path.Combine(dir, "display.ini"), "[General]", "Value=Display");
@@ -94,6 +94,8 @@ namespace Tests
             Assert.Equal(Start, scan.Info.RecordingStart);
             var recording = scan.LoadRecording(LoadOptions.Signals | LoadOptions.Markers, CancellationToken.None).Result;
 
+            // the third channel's rate has no unit, so the montage drops it
+            Assert.Equal(2, recording.Signals.Count);
             var t = recording.Signals.Single(s => s.Info.Label == "Thorax");
             var f = recording.Signals.Single(s => s.Info.Label == "Flow");
             Assert.Equal((10.0, 5.0), (t.Info.SamplingRate, f.Info.SamplingRate));
