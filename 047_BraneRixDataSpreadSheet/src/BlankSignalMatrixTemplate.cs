@@ -28,7 +28,7 @@ namespace BraneRix.DataSpreadSheet
         /// </summary>
         public override System.Guid ID
         {
-            get { return Lorvitor.ComponentModel.Constants.Sheets.BlankSignalGridID; }
+            get { return BraneRix.ComponentModel.Constants.Sheets.BlankSignalGridID; }
             set { }
         }
 

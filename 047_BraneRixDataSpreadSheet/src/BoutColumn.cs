@@ -152,13 +152,13 @@ namespace BraneRix.DataSpreadSheet
                     RelatedDelegate relationFunction = null;
                     switch (_boutFormat.Relation)
                     {
-                        case Period.Relation.Overlap:
+                        case Period.Relation.Overlaps:
                             relationFunction = m => m.OverlappingReference;
                             break;
-                        case Period.Relation.Start:
+                        case Period.Relation.StartsIn:
                             relationFunction = m => m.StartingInReference;
                             break;
-                        case Period.Relation.End:
+                        case Period.Relation.EndsIn:
                             relationFunction = m => m.EndingInReference;
                             break;
                         default:

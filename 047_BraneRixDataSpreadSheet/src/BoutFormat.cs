@@ -1,6 +1,6 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using System;
 using System.Collections.Generic;
 using System.Xml;

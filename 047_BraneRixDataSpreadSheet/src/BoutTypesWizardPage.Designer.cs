@@ -119,7 +119,7 @@ namespace BraneRix.DataSpreadSheet
             resources.ApplyResources(this._markerFilterDescriptionUI, "_markerFilterDescriptionUI");
             this._markerFilterDescriptionUI.Label = "Events:";
             this._markerFilterDescriptionUI.Name = "_markerFilterDescriptionUI";
-            this._markerFilterDescriptionUI.Relation = Lorvitor.ComponentModel.Period.Relation.RelationOverlaps;
+            this._markerFilterDescriptionUI.Relation = Lorvitor.ComponentModel.Period.Relation.Overlaps;
             // 
             // BoutTypesWizardPage
             // 

@@ -55,19 +55,19 @@ namespace BraneRix.DataSpreadSheet
         {
             if (_endsinCheckBox.Checked)
             {
-                return Lorvitor.ComponentModel.Period.Relation.RelationEndsIn;
+                return Lorvitor.ComponentModel.Period.Relation.EndsIn;
             }
             else if (_overlapsIntervalButton.Checked)
             {
-                return Lorvitor.ComponentModel.Period.Relation.RelationOverlaps;
+                return Lorvitor.ComponentModel.Period.Relation.Overlaps;
             }
             else if (_liesInCheckBox.Checked)
             {
-                return Lorvitor.ComponentModel.Period.Relation.RelationLiesIn;
+                return Lorvitor.ComponentModel.Period.Relation.LiesWithin;
             }
             else
             {
-                return Lorvitor.ComponentModel.Period.Relation.RelationStartsIn;
+                return Lorvitor.ComponentModel.Period.Relation.StartsIn;
             }
         }
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
-using Lorvitor.ComponentModel.Common;
 using System;
 
 namespace BraneRix.DataSpreadSheet

@@ -85,7 +85,7 @@ namespace BraneRix.DataSpreadSheet
             var templateSheet = sourceSheet as ITemplateSheet;
             // Template must parse as a GUID, since new Guid throws on other text. The blank grid
             // id is not recorded as a base sheet.
-            if (templateSheet != null && !string.IsNullOrEmpty(Template) && new Guid(Template) != Constants.Sheets.BlankSignalGridID)
+            if (templateSheet != null && !string.IsNullOrEmpty(Template) && new Guid(Template) != BraneRix.ComponentModel.Constants.Sheets.BlankSignalGridID)
             {
                 templateSheet.BasedOnSheet = new Guid(Template);
             }

@@ -1,7 +1,5 @@
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Design;
-using Lorvitor.SignalProcessing;
 using BraneRix.DataSpreadSheet.Resources;
 using System;
 using System.Drawing;

@@ -104,7 +104,7 @@ namespace BraneRix.DataSpreadSheet
 					_columnListBox.Items.Add( column.Name );
 
 			var quickCalc = new CalcQuick();
-			foreach( var function in quickCalc.Engine.LibraryFunctions.Keys )
+			foreach( string function in quickCalc.Engine.LibraryFunctions.Keys )
 				_functionListBox.Items.Add( function.ToLower()+"()" );
 
 			_operatorListBox.Items.Add( "+" );

@@ -15,7 +15,7 @@ namespace BraneRix.DataSpreadSheet
 		    _page = new FormualEditorWizardPage(model);
 			Wizard.AddWizardPage(_page);
 			SetFinishButtonLabel(Strings.OK);
-			Text = DataSpreadSheet.Resources.Strings.FormulaColumnWizard;
+			Text = Resources.Strings.FormulaColumnWizard;
 		}
 
 		/// <summary>

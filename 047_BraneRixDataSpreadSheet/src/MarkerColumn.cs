@@ -145,9 +145,9 @@ namespace BraneRix.DataSpreadSheet
                 // With any other relation, the unfiltered statistics for the expression are used.
                 switch (_markerFormat.Relation)
                 {
-                    case Period.Relation.Overlapping: markerStatistics = markerStatistics.OverlappingReference; break;
-                    case Period.Relation.StartingIn:  markerStatistics = markerStatistics.StartingInReference ; break;
-                    case Period.Relation.EndingIn:    markerStatistics = markerStatistics.EndingInReference   ; break;
+                    case Period.Relation.Overlaps: markerStatistics = markerStatistics.OverlappingReference; break;
+                    case Period.Relation.StartsIn:  markerStatistics = markerStatistics.StartingInReference ; break;
+                    case Period.Relation.EndsIn:    markerStatistics = markerStatistics.EndingInReference   ; break;
                 }
 
                 if (_markerFormat.Trim)

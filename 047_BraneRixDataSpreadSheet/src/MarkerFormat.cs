@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.DataSpreadSheet
@@ -25,7 +25,7 @@ namespace BraneRix.DataSpreadSheet
             _trim = false;
             _expression = null;
             _markerTypes = new List<MarkerType>();
-            _relation = Relation.Intersects;
+            _relation = Relation.Overlaps;
             _processingMode = MarkerProcessingMode.Count;
         }
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 using BraneRix.DataSpreadSheet.Resources;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
@@ -63,13 +63,13 @@ namespace BraneRix.DataSpreadSheet
 			if( _overlapsCheckbox.Checked )
 				return Relation.Overlaps;
 			if( _startsinCheckBox.Checked )
-				return Relation.StartsWithin;
+				return Relation.StartsIn;
 			if( _endsinCheckBox.Checked )
-				return Relation.EndsWithin;
+				return Relation.EndsIn;
 			if( _lieswithingCheckbox.Checked )
-				return Relation.ContainedIn;
+				return Relation.LiesWithin;
 
-			return Relation.Touching;
+			return Relation.Touches;
 		}
 
 		public override bool IsValid

@@ -14,7 +14,7 @@ namespace BraneRix.DataSpreadSheet
         /// <summary>
         /// The defaults give the format string "g4".
         /// </summary>
-        public NumberFormat() : this(4, SIUnit.Scale.None, NumberFormats.General)
+        public NumberFormat() : this(4, SIUnit.Scale.none, NumberFormats.General)
         {
         }
 

@@ -2,7 +2,6 @@ using Lorvitor.ComponentModel;
 using System;
 using System.Drawing;
 using System.Xml;
-using Lorvitor.ComponentModel.Common;
 using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.DataSpreadSheet

@@ -175,7 +175,7 @@ namespace BraneRix.DataSpreadSheet
             if (_workspace.Recording != null && _markerTypes != null)
             {
                 Period epoch = new Period(start, start + Manager.EpochDuration);
-                Marker[] markers = _workspace.Recording.Scorings.Active.Find(epoch, Period.Relation.Overlapping, _markerTypes).ToMarkers();
+                Marker[] markers = _workspace.Recording.Scorings.Active.Find(epoch, Period.Relation.Overlaps, _markerTypes).ToMarkers();
 
                 if (markers.Length > 0)
                 {

@@ -1,10 +1,8 @@
 using Lorvitor.ApplicationModel;
-using Lorvitor.Collections;
 using BraneRix.DataSpreadSheet.Resources;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Lorvitor.ComponentModel;
-using Lorvitor.SignalProcessing;
 
 namespace BraneRix.DataSpreadSheet
 {

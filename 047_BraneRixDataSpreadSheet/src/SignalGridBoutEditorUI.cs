@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Period;
+using static Lorvitor.ComponentModel.Period;
 
 namespace BraneRix.DataSpreadSheet
 {
@@ -122,7 +122,7 @@ namespace BraneRix.DataSpreadSheet
                 case Relation.EndsIn:
                     index = 2;
                     break;
-                case Relation.WithinBounds:
+                case Relation.LiesWithin:
                     index = 3;
                     break;
             }
@@ -142,7 +142,7 @@ namespace BraneRix.DataSpreadSheet
                 if (_filterMethodComnoBox.SelectedIndex >= 0)
                 {
                     // Index 0 keeps this default, so the cases must mirror RelationToIndex.
-                    Relation relation = Relation.Intersects;
+                    Relation relation = Relation.Overlaps;
                     switch (_filterMethodComnoBox.SelectedIndex)
                     {
                         case 1:
@@ -154,7 +154,7 @@ namespace BraneRix.DataSpreadSheet
                             break;
 
                         case 3:
-                            relation = Relation.WithinBounds;
+                            relation = Relation.LiesWithin;
                             break;
                     }
 

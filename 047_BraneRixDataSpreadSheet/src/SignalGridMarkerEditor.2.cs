@@ -95,6 +95,7 @@ namespace BraneRix.DataSpreadSheet
         }
     }
 
+#if BOUT_MARKER_EDITOR // one copy: SignalGridMarkerEditor.cs is built (its MarkerFormat is what the UI above edits)
       /// <summary>
       /// Editor page shown only for columns that carry a BoutFormat.
       /// </summary>
@@ -134,4 +135,5 @@ namespace BraneRix.DataSpreadSheet
             _control.ApplyChanges();
         }
     }
+#endif
 }

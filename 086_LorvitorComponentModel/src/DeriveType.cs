@@ -15,6 +15,7 @@ namespace Lorvitor.ComponentModel
         // names 043's custom derived signals use, each one of the four kinds 156's derived-signal dialog lists (chosen)
         Standard = Filter, IntervalBased = PointByPoint, Frequency = Integration, Slow = Integration, PerEpoch = Integration,
         Energy = Analysis, EpochBased = Analysis, Power = Analysis, Spectrum = Analysis,
-        DataAcquisition = Integration, Preprocessing = Filter // names 041's signals use (the same choice)
+        DataAcquisition = Integration, Preprocessing = Filter, // names 041's signals use (the same choice)
+        Band = 16, Ratio // names 047's SignalGridWizard offers (band and ratio signals)
     }
 }

@@ -21,7 +21,8 @@ namespace Lorvitor.ComponentModel
 		OnlineSingleSource = 17, Block, Sampled, Computed, // names 123's standard derived signals use
 		AnySingleChannel, EpochBasedSpectral, FloatSingleChannel, IndependentBlock, Inverted, LiveSourceEpochs, LiveSourceProcessEntireRecord, Normal, Spectral, Spectrum, // names 043's custom derived signals use
 		Waveform, DecompositionFilter, Custom, // names 041's signals use
-		Marker // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
+		Marker, // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
+		NumericalSpectralAveragedDerived, CoherenceData // names 047's signal grid uses (spectral signals it exports and reads per band)
 	}
 
 }

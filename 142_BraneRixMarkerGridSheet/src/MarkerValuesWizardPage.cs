@@ -5,6 +5,7 @@ using BraneRix.UI.Forms;
 using BraneRix.MarkerGridSheet.Formats;
 using BraneRix.MarkerGridSheet.Resources;
 
+using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode; // one copy: 047's (142's written copy is left out)
 namespace BraneRix.MarkerGridSheet
 {
     public partial class MarkerValuesWizardPage : WizardPage

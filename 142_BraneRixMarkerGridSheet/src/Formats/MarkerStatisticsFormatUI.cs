@@ -2,6 +2,7 @@ using Lorvitor.ApplicationModel;
 using static Lorvitor.ComponentModel.Period;
 using System.Windows.Forms;
 
+using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode; // one copy: 047's (142's written copy is left out)
 namespace BraneRix.MarkerGridSheet.Formats
 {
     public partial class MarkerStatisticsFormatUI : UserControl
