@@ -19,6 +19,6 @@ namespace BraneRix.ComponentModel
 
         void Close();
 
-        ILogEntry[] Logs (IData data);
+        ILogEntry[] Logs (Lorvitor.ComponentModel.IData data); // the data 006's DbLogger writes the entries to
     }
 }

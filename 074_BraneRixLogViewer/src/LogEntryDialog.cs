@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ILogEntry = BraneRix.ComponentModel.ILogEntry; // the log entries (028)
 using BraneRix.ComponentModel.Resources;
 
 namespace BraneRix.LogViewer
@@ -10,7 +11,7 @@ namespace BraneRix.LogViewer
     /// Read-only dialog that shows every field of one log entry. It keeps the entry it was given
     /// and only fills its text boxes on Load.
     /// </summary>
-    public class LogEntryDialog : Form
+    public partial class LogEntryDialog : Form
     {
         readonly ILogEntry _entry = null;
 

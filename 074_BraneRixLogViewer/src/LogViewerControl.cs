@@ -4,12 +4,14 @@ using System.Text;
 using System.Drawing.Printing;
 
 using BraneRix.UI.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ILogEntry = BraneRix.ComponentModel.ILogEntry; // the log entries (028)
+using Utilities = BraneRix.ComponentModel.Utilities;
 using BraneRix.ComponentModel.Resources;
 
 namespace BraneRix.LogViewer
 {	
-	public class LogViewerControl : UserControl
+	public partial class LogViewerControl : UserControl
 	{
 		readonly IWorkspace _workspace = null;
 		readonly ISheet _sheet = null;
@@ -71,7 +73,7 @@ namespace BraneRix.LogViewer
 			if( _workspace == null )
 				return;
 
-			ILogEntry[] logs = _workspace.LogManager.Logs( _workspace.Application.Data );
+			ILogEntry[] logs = _workspace.LogManager.Logs( _workspace.Application.LocalData ); // the older IApplication.Data: the newer one's local database
 			foreach( ILogEntry entry in logs )
 				Insert( entry, _appListView );
 		}
@@ -113,7 +115,7 @@ namespace BraneRix.LogViewer
 				}
 				catch( Exception exc )
 				{
-					Utilities.LogException( exc, _workspace.Application.Logger, "Error printing log." );
+					Utilities.LogException( exc, _workspace.LogManager.Logger, "Error printing log." ); // the newer IApplication has no such logger: the log manager's
 					MessageBox.Show( this, string.Format( Resource.Print_Error, Application.ProductName, exc.Message ), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
 				}
 			}
@@ -167,7 +169,7 @@ namespace BraneRix.LogViewer
 		private void _helpLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			if( _sheet != null )
-				AppUtilities.ShowHelp( _sheet.HelpID, this );
+				AppUtilities.ShowHelp( this ); // the newer base's help takes no topic
 		}
 
 		private void _dataListView_DoubleClick(object sender, EventArgs e)

@@ -1,4 +1,4 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.ComponentModel.Resources;
 using BraneRix.UI.Forms;
 
@@ -46,6 +46,9 @@ namespace BraneRix.LogViewer
             // A new plugin instance is returned on every call.
             get { return new LogViewerSheetPlugin(); }
         }
+
+        // the newer base's sheet group (the older base had none): its plugin's
+        public override int GroupCategory => new LogViewerSheetPlugin().GroupCategory;
 
         public override int HelpID
         {

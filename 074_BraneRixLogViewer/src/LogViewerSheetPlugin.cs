@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.UI.Forms;
 
 namespace BraneRix.LogViewer

@@ -18,5 +18,6 @@ namespace Lorvitor.ApplicationModel
         Validation, // name 056's NotesSheetPlugin uses
         Statistics // name 142's MarkerGridSheetPlugin uses
         , None, Intro // names 145's start page plugins use
+        , Logs // name 074's LogViewerSheetPlugin uses
     }
 }

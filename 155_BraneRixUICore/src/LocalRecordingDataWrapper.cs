@@ -26,6 +26,8 @@ namespace BraneRix.UI.Core
             _isReadOnly = isReadOnly;
         }
 
+        public IData Data => _data; // the recording's database (155's Workspace.Data)
+
         public void SaveAllProperties(IRecordingInfo info)
         {
             SaveRecordingInfo(info);

@@ -680,6 +680,8 @@ namespace BraneRix.UI.Core
         public long MarkerChangeID => Interlocked.Read(ref _markerChangeId);
         public object Tag { get; set; }
         public ILoadLogger LoadLogger { get; set; }
+        BraneRix.ComponentModel.ILogManager IWorkspace.LogManager { get; } = new BraneRix.Logging.LogManager(); // explicit: log4net's LogManager keeps its name here
+        public IData Data => (_dataWrapper as LocalRecordingDataWrapper)?.Data;
         public IActionManager ActionManager { get; }
         public CommandManager CommandManager { get; }
         public bool ActivateLoadedSheets { get; set; } = true;

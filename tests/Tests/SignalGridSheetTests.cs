@@ -42,6 +42,21 @@ namespace Tests
         }
 
         [Fact]
+        public void The_program_loader_lists_the_signal_grid_and_log_viewer_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "sheets-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var type in new[] { typeof(DataSpreadSheetPlugin), typeof(BraneRix.LogViewer.LogViewerSheetPlugin) })
+                File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
+
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+
+            Assert.Equal(new[] { "DataSpreadSheetPlugin", "LogViewerSheetPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.All(found, p => Assert.Equal(PluginType.Sheet, p.Type));
+        }
+
+        [Fact]
         public void The_signal_grid_shows_an_epoch_row_and_its_exports_hold_them()
         {
             var sheet = OpenGrid(out var markers);
@@ -87,5 +102,52 @@ namespace Tests
         }
 
         static System.Collections.Generic.IEnumerable<Control> SheetsTestsAll(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(SheetsTestsAll(x)));
+    
+        // the application as SheetsTests' proxy, its recording databases as the program makes them (in memory)
+        public class RecordingDataAppProxy : SheetsTests.AppProxy
+        {
+            internal static Lorvitor.ComponentModel.IData RecordingData;
+            protected override object Invoke(System.Reflection.MethodInfo method, object[] args) => method.Name == "CreateLocalRecordingDataWrapper"
+                ? new BraneRix.UI.Core.LocalRecordingDataWrapper(RecordingData = BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), false) : base.Invoke(method, args);
+        }
+
+        [Fact]
+        public void The_log_viewer_lists_the_recording_and_application_log_entries()
+        {
+            // a recording written by 111's writer, opened by 155's Workspace
+            var dir = Path.Combine(Path.GetTempPath(), "log-viewer-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+            var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(Start);
+            Assert.True(signal.ActiveSession.Write(new double[600]));
+            signal.ActiveSession.Close();
+            signal.Dispose();
+            var scan = new Lorvitor.PriraRa.LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new BraneRix.UI.Core.Workspace(true, System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, RecordingDataAppProxy>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+
+            // entries written through the program's database logger (006) into the recording's and the application's databases
+            var logs = ((Lorvitor.ApplicationModel.IWorkspace)workspace).LogManager;
+            Assert.Same(RecordingDataAppProxy.RecordingData, ((Lorvitor.ApplicationModel.IWorkspace)workspace).Data);
+            foreach (var (id, data, message) in new[] { ("recording", RecordingDataAppProxy.RecordingData, "Recording scored"), ("application", SheetsTests.AppProxy.Local, "Settings saved " + dir) })
+            {
+                var logger = new BraneRix.Logging.Loggers.DbLogger(data, null);
+                logger.Open();
+                Assert.True(logs.RegisterLogger(id, logger));
+                logs.Logger.Warning(message, "tests");
+                Assert.True(logs.UnregisterLogger(id, true));
+            }
+
+            var sheet = workspace.AddNewSheet(new BraneRix.LogViewer.LogViewerSheetPlugin(), true);
+            SheetsTests.Show(sheet, "log-viewer.png", c =>
+            {
+                var lists = SheetsTestsAll(c).OfType<ListView>().ToArray();
+                Assert.Equal(2, lists.Length);
+                Assert.Equal(new[] { "Recording scored" }, lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
+                Assert.Contains("Settings saved " + dir, lists[1].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
+            });
+        }
     }
 }
