@@ -16,6 +16,7 @@ namespace Lorvitor.ApplicationModel
 		Photic = 16,
 		Templates = 32,
 		CapNetworkDevice = 128, // 148's TxLink UI plugins (a device reached over the network); a new flag
-		AddNew = 64 // 101's LoFlo UI plugin (it adds new devices); a new flag
+		AddNew = 64, // 101's LoFlo UI plugin (it adds new devices); a new flag
+		Edit = 256 // 011's R40 UI plugin (editing only); a new flag
 	}
 }

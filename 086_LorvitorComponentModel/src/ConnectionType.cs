@@ -37,6 +37,7 @@ namespace Lorvitor.ComponentModel
         Discovered = 13, // 090: a device found by a scan; a new number
         Other = 15, // 098's device listener: an A1 found by UPnP; a new number
         Network = 16, // 157's generic video listener: an IP camera found by UPnP; a new number
+        WiFi = Wireless, // 096's R40 amplifier (its Wi-Fi link)
         Original = 14 // 055's RoomCreator: a device on its own connection to the PC (a room's tree root: C1 access point, A1 online); a new number
     }
 }

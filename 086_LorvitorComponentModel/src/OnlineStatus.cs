@@ -43,6 +43,7 @@ namespace Lorvitor.ComponentModel
 		Connecting, Complete, // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
 		Online_only_devices, Stopping, // named by 094's Dispatcher (online / only its devices online / stopping)
 		Started, Connected, Stopped, // named by 044's FingerLink device (its writer set / data arriving / stopped); Started also by 157
-		NotStarted, Starting, Previewing, Ending, Available, NotFound // named by 157's video devices (video stream states)
+		NotStarted, Starting, Previewing, Ending, Available, NotFound, // named by 157's video devices (video stream states)
+		Configuring, DeviceNotConnected, ReceiveingRecordingData // named by 096's R40 amplifier (configuring / heartbeat lost / data arriving)
 	}
 }

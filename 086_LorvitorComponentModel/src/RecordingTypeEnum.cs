@@ -12,6 +12,7 @@ namespace Lorvitor.ComponentModel
         UNKNOWN, // name 130's RecordSignalsCommand uses for a recording of no known type
         Analogue, ClinicalRecording, // 146's TCM40 and TCM4 (written for another version of the model); appended
         ECG, // 100's LoFlo capnograph; appended
-        SingleFile // 157's generic video device is offered for it; appended
+        SingleFile, // 157's generic video device is offered for it; appended
+        FW // 096's R40 amplifier is offered only for it; appended
     }
 }

@@ -9,7 +9,7 @@ using log4net;
 
 using Lorvitor.ComponentModel;
 using QuadeZo.ObtaVo.Models;
-using QuadeZo.ObtaVo.Models.Requests.ImpedanceRequests;
+using static QuadeZo.ObtaVo.Models.Requests.ImpedanceRequests;
 using QuadeZo.ObtaVo.Models.Utilities;
 
 using BraneRix.DataEngine.DeviceSupport;

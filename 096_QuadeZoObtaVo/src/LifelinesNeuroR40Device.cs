@@ -178,7 +178,7 @@ namespace QuadeZo.ObtaVo
 
                 SetStatus(OnlineStatus.Configuring, Strings.Initializing);
 
-                var header = e.bd(250);
+                var header = R40ChannelLayout.CreateEdfHeader(250);
                 if (configManager == null)
                 {
                     configManager = new LifelinesNeuroR40ConfigManager(header, WriteToDevice, packetProcessor, successCts.Token);
@@ -314,12 +314,12 @@ namespace QuadeZo.ObtaVo
             // Maps the sample rate to a device rate code: 2000 gives 0, 1000 gives 2, 500 gives 1,
             // and any other value gives 0. With 250 none of the listed rates match, so code 0 is
             // sent.
-            WriteToDevice(new CommandPacket((ushort)(250 == 2000 ? 0 : 250 == 1000 ? 2 : 250 == 500 ? 1 : 0), TrackitRecordingResolution.Bit23).PacketBytes);
+            WriteToDevice(new RecordingResolutionRequestPacket((ushort)(250 == 2000 ? 0 : 250 == 1000 ? 2 : 250 == 500 ? 1 : 0), TrackitRecordingResolution.Bit23).PacketBytes);
         }
 
         private void StopStreaming()
         {
-            WriteToDevice(new CommandPacket(0, TrackitRecordingResolution.Off).PacketBytes);
+            WriteToDevice(new RecordingResolutionRequestPacket(0, TrackitRecordingResolution.Off).PacketBytes);
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace QuadeZo.ObtaVo.Models
     /// doc = Trackit_Ambulatory_Monitoring_System_Programming_Guide_V2_0.pdf
     /// page 21
     /// </summary>
-    public class Channel
+    public partial class Channel
     {
         public const int SignalDescriptorSize = 16;
         public const int RefChannelCount = 32;   // per doc = 32

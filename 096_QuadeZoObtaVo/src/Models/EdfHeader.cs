@@ -14,7 +14,7 @@ namespace QuadeZo.ObtaVo.Models
     /// that is strung together with a collection of Channels describing the
     /// signals captured in the study. 
     /// </summary>
-    public class EdfHeader : StudyHeader
+    public partial class EdfHeader : StudyHeader
     {
         private readonly ILogger log;
 

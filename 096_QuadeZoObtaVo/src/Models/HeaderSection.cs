@@ -13,6 +13,7 @@ namespace QuadeZo.ObtaVo.Models
         Prefilter,
         SamplesPerSec,
         Reserved2,
-        All
+        All,
+        None = Header // the fixed header alone (the name ToString reads; the write request sets Header)
     }
 }

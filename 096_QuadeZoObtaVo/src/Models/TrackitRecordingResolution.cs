@@ -15,6 +15,7 @@ namespace QuadeZo.ObtaVo.Models
         Bit6Gain16 = 5,
         Bit7 = 6,
         Bit7Gain16 = 7,
-        Bit23 = 8
+        Bit23 = 8,
+        Bit8 = 9 // named by DataResponse (not supported for its data types)
     }
 }

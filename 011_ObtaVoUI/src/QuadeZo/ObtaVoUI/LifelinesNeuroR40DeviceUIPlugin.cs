@@ -5,6 +5,7 @@ using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls.DeviceManager;
 using System.Drawing;
 using System.Windows.Forms;
+using QuadeZo.ObtaVo;
 
 namespace QuadeZo.ObtaVoUI
 {

@@ -85,7 +85,7 @@ namespace QuadeZo.ObtaVo.Models.Utilities
 
             byte result = 0;
 
-            bits = bits.Reverse().ToArray();
+            bits = Enumerable.Reverse(bits).ToArray();
             for (int i = 0; i < bits.Length; i++)
             {
                 if (bits[i])

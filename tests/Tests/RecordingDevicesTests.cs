@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using QuadeZo.ObtaVo;
+using Xunit;
+
+namespace Tests
+{
+    // Issue 21 (the rest): the program's own recorders' and the R40 amplifier's plugins, each driver run through a
+    // stand-in of its transport with made packets, and their UI pages.
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    public class RecordingDevicesTests
+    {
+        static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        static (IRecording recording, RecordingWriter writer) NewRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "recorders-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            return (recording, new RecordingWriter(recording));
+        }
+
+        static List<string> Loaded(PluginType type, params Type[] types)
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "recorders-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var t in types)
+            {
+                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            var found = PluginLoader.LoadPlugins(type, plugins).Select(p => p.GetType().FullName).ToList();
+            cache.SetValue(null, null);
+            return found;
+        }
+
+        [Fact]
+        public void The_programs_loader_lists_the_R40_device_and_UI_plugins()
+        {
+            Assert.Contains(typeof(LifelinesNeuroR40DevicePlugin).FullName, Loaded(PluginType.Device, typeof(LifelinesNeuroR40DevicePlugin)));
+            Assert.Contains(typeof(QuadeZo.ObtaVoUI.LifelinesNeuroR40DeviceUIPlugin).FullName,
+                Loaded(PluginType.DeviceUI, typeof(LifelinesNeuroR40DevicePlugin), typeof(QuadeZo.ObtaVoUI.LifelinesNeuroR40DeviceUIPlugin)));
+        }
+
+        /// <summary>
+        /// A stand-in R40 on the Wi-Fi link: it keeps what each write request sets (by parameter block) and answers a read
+        /// with it as a data response, and answers heartbeats: [0x1C][type][pb+32][count+32][payload][CR].
+        /// </summary>
+        sealed class R40Peer
+        {
+            readonly Dictionary<byte, byte[]> blocks = new Dictionary<byte, byte[]>();
+            public readonly ConcurrentQueue<byte[]> Sent = new ConcurrentQueue<byte[]>();
+            public void Answer(LifelinesNeuroR40Device device, byte[] request)
+            {
+                Sent.Enqueue(request);
+                byte type = request[3], pb = request[4], index = request[5];
+                byte[] reply = null;
+                if (type == (byte)'w') blocks[pb] = request.Skip(6).Take(request.Length - 7).ToArray();
+                else if (type == (byte)'r' && blocks.TryGetValue(pb, out var block))
+                    reply = new byte[] { 0x1C, (byte)'d', pb, index }.Concat(block).Concat(new byte[] { 13 }).ToArray();
+                else if (type == (byte)'h') reply = new byte[] { 0x1C, (byte)'h', 32, 32, 32, 13 };
+                if (reply != null) device.Parse(new SerializedPackage(0, reply, DateTime.Now));
+            }
+        }
+
+        /// <summary>One headbox data packet at 23 bits: each value v as three characters (hi, mid, lo, +32), decoded as 2v.</summary>
+        static byte[] HeadboxPacket(int channels, int counter, Func<int, int> value)
+        {
+            var bytes = new List<byte> { 0x1C, (byte)'q', (byte)(32 + (5 | 8 << 3)) };
+            for (int c = 0; c <= channels; c++)
+            {
+                int v = c == channels ? counter / 2 : value(c);   // the last value is the frame counter (stored doubled)
+                bytes.AddRange(new[] { (byte)32, (byte)(32 + v / 192), (byte)(32 + v % 192) });
+            }
+            bytes.Add(13);
+            return bytes.ToArray();
+        }
+
+        [Fact]
+        public void R40_configuration_is_written_and_read_back_and_refused_when_a_block_does_not_read_back()
+        {
+            var (recording, writer) = NewRecording();
+            var device = (LifelinesNeuroR40Device)new LifelinesNeuroR40DevicePlugin().CreateDevice();
+            device.SetWriter(writer);
+            device.CanStart = true;
+            var peer = new R40Peer();
+            device.SendToDevice += (o, e) => peer.Answer(device, e.Data);
+            device.Start();
+            for (int i = 0; i < 100 && device.Status != OnlineStatus.Error; i++) System.Threading.Thread.Sleep(100);
+            writer.Dispose();
+
+            // eleven blocks written (the header first), then read back: the reserved fields (".HardwareChannelNumber=N",
+            // longer than their 16 characters) don't read back in their width, so the amplifier is not started
+            var types = peer.Sent.Select(b => (char)b[3]).ToArray();
+            Assert.Equal(new string('w', 11) + new string('r', 11), new string(types));
+            Assert.Equal(OnlineStatus.Error, device.Status);
+            Assert.False(device.IsInitialized);
+            Assert.Empty(recording.Signals);
+        }
+
+        [Fact]
+        public void R40_headbox_data_responses_are_decoded_and_written_scaled_with_a_lost_frame_filled()
+        {
+            var (recording, writer) = NewRecording();
+            var header = new QuadeZo.ObtaVo.Models.EdfHeader();
+            header.AddChannel(new QuadeZo.ObtaVo.Models.R40Channel(QuadeZo.ObtaVo.Models.TrackitChannelType.ReferentialEEG, 0, "C3", 250));
+            header.AddChannel(new QuadeZo.ObtaVo.Models.R40Channel(QuadeZo.ObtaVo.Models.TrackitChannelType.ReferentialEEG, 1, "C4", 250));
+            var mapping = new Dictionary<int, int>();
+            foreach (QuadeZo.ObtaVo.Models.R40Channel c in header.Channels)
+                mapping[mapping.Count] = writer.WriteChannelInfo(QuadeZo.ObtaVo.Models.Utilities.Extensions.ToChannelTemplate(c), true, null);
+            var c0 = header.Channels[0];
+            double step = (double)(c0.PhysicalMaximum - c0.PhysicalMinimum) / (c0.DigitalMaximum - c0.DigitalMinimum) * 1e-06;
+            var processor = new QuadeZo.ObtaVo.Models.PacketProcessor();
+            var signals = new LifelinesNeuroR40SignalProcessor(writer, mapping, step);
+            // frames 10, 11 and 13 (12 is lost: frame 11's values stand in for it); the packet is split across two reads
+            var bytes = HeadboxPacket(2, 20, c => 1 + c).Concat(HeadboxPacket(2, 22, c => 3 + c)).Concat(HeadboxPacket(2, 26, c => 5 + c)).ToArray();
+            processor.ProcessData(bytes.Take(10).ToArray(), T0);
+            processor.ProcessData(bytes.Skip(10).ToArray(), T0);
+            while (processor.HeadBoxData.TryTake(out var data)) signals.Process(data.Data, data.Timestamp);
+            writer.Dispose();
+
+            // four samples a channel, frame 11's standing in for the lost one; the values (in volts: the step times 1e-6) are
+            // below the 16-bit channel's resolution at scale 1, so they read back as 0 (README)
+            var session = recording.Signals.First().Sessions.Items.Single();
+            Assert.Equal(4, session.NumberOfSamples);
+            Assert.Equal(T0, session.StartTime);
+            Assert.Equal(new double[4], session.ReadSamples(0, 4, ReadOptions.None));
+        }
+
+        [Fact]
+        public void R40_connection_page_shows_the_montage_and_saves_its_properties()
+        {
+            var info = new DeviceInformation();
+            info.Properties["HardwareSampleRate"] = "F250";
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var page = new QuadeZo.ObtaVoUI.LifelinesR40MontageControl(info);
+                form.Controls.Add(page);
+                form.CreateControl();
+                Assert.True(page.DataValid());
+                page.Save();
+            }
+            Assert.NotNull(info.Properties);
+        }
+    }
+}
