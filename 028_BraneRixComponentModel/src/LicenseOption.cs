@@ -67,6 +67,7 @@ namespace BraneRix.ComponentModel
         /// <summary>EDF import, EDF export and the basic option (names 134's LicenseChecker uses; values chosen)</summary>
         EdfImport = 60,
         EdfExport = 61,
-        Basic = 62
+        Basic = 62,
+        RTPS = 70, SurveillanceVideo = 71, Unlimited = 72 // 140's video licence names them; new numbers
     }
 }

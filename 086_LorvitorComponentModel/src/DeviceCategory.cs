@@ -20,6 +20,7 @@ namespace Lorvitor.ComponentModel
         MIFI = 14, VitalSign = 15, SPP_OTHERS = 16, AcquisitionDevice = 17, // 146's TCM4/TCM40 (written for another version of the model); new numbers
         Waveform = 18, // 100's LoFlo capnograph; a new number
         Bluetooth = 19, // 044's FingerLink (a device the dock relays over Bluetooth); a new number
+        Virtual = 23, // 099's virtual A1 SAS device entry; a new number
         SleepProMeasurementDevice = 20, Polysomnography = 21, Polysomnography1 = 22, // 096's R40 amplifier (device, plugin, device information); new numbers
         Dongle = 12 // 055's RoomController: a room may hold several (exempt from its one-device-per-type rule); a new number
     }

@@ -15,6 +15,7 @@ namespace Lorvitor.ComponentModel
         ElratroOximeter,
         Unknown,
         TheE4, // 081's AppUtilities lists every plugin of this family (020 names it TripleO)
-        TripleO = TheE4
+        TripleO = TheE4,
+        LorvitorSAS = A1SAS // 099's virtual A1 SAS device names the family so
     }
 }

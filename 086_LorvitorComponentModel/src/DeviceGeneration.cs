@@ -22,6 +22,7 @@ namespace Lorvitor.ComponentModel
         /// Set far from the other values so new generations can be added before it.
         /// </summary>
         Third = 3, // 143's Elratro BLE oximeter (ThirdGen); a new number
+        LorvitorSASA1 = 4, // 099's virtual A1 SAS device; a new number
         Unknown = 999
     }
 }

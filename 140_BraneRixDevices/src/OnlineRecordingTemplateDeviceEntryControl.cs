@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using IServiceProvider = System.IServiceProvider;
 using BraneRix.CommonStrings;
 using BraneRix.ComponentModel;
+using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 
 namespace BraneRix.Devices
 {

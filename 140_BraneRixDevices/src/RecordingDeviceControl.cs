@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using BraneRix.Devices.Properties;
 using BraneRix.UI.Forms.Controls.DeviceManager;
+using BraneRix.UI.Forms.Controls;
 using Lorvitor.CommonImages;
 using Lorvitor.ComponentModel;
 

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace BraneRix.Devices
 {
-    public partial class RecordingDevicesControl : BraneRix.UI.Forms.Controls.DeviceManager.RoundedCornerControl
+    public partial class RecordingDevicesControl : BraneRix.UI.Forms.Controls.RoundedCornerControl
     {
         #region Events
 

@@ -150,5 +150,46 @@ namespace Tests
             }
             Assert.NotNull(info.Properties);
         }
+
+        [Fact]
+        public void The_programs_loader_lists_the_virtual_A1_SAS_device_and_the_device_settings_import_export_plugins()
+        {
+            Assert.Contains(typeof(QuadeZo.LorvitorDevicePlugins.LorvitorA1SASVirtualDevicePlugin).FullName,
+                Loaded(PluginType.Device, typeof(QuadeZo.LorvitorDevicePlugins.LorvitorA1SASVirtualDevicePlugin)));
+            var found = Loaded(PluginType.ImportExportSettings, typeof(BraneRix.Devices.ImportExport.ImportExportSensorsPlugin));
+            Assert.Equal(new[] { "ImportExportMediaProfilesPlugin", "ImportExportRecordingTemplatesPlugin", "ImportExportRecordingTypesPlugin",
+                "ImportExportSensorsPlugin" }, found.Select(n => n.Split('.').Last()).OrderBy(n => n));
+        }
+
+        static Lorvitor.ApplicationModel.IApplication SensorsApplication(params string[] names)
+        {
+            var sensors = new Lorvitor.DataManagement.DeviceSupport.Sensors(WorkspaceTests.Answers.Of<Lorvitor.ComponentModel.SettingsProviders.ISensorSettingsProvider>(m => null));
+            foreach (var name in names) sensors.Add(new Sensor { Name = name, Label = name, MainType = "EEG", Category = "EEG" });
+            var devices = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IDeviceManager>(m => m.Name == "get_Sensors" ? sensors : null);
+            return WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_DeviceManager" ? devices : null);
+        }
+
+        [Fact]
+        public void Sensors_exported_to_a_settings_file_import_under_a_free_name()
+        {
+            var plugin = new BraneRix.Devices.ImportExport.ImportExportSensorsPlugin();
+            var file = Path.Combine(Path.GetTempPath(), "recorders-" + Guid.NewGuid().ToString("N") + ".ndb");
+            var source = SensorsApplication("Cup", "Belt");
+            var export = plugin.GetExportableItems(source);
+            export.Children.Single(c => c.ID == "Cup").Checked = true;
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(file)) plugin.Export(source, export, data);
+
+            var target = SensorsApplication("Cup");
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(file))
+            {
+                var import = plugin.GetImportableItems(data);
+                Assert.Equal(new[] { "Cup" }, import.Children.Select(c => c.ID));
+                foreach (var c in import.Children) c.Checked = true;
+                plugin.Import(target, import, data);
+            }
+            // the name is taken: the imported one is labelled "Cup (1)" and named without spaces and brackets
+            var imported = target.DeviceManager.Sensors.Items.Last();
+            Assert.Equal(("Cup1", "Cup (1)"), (imported.Name, imported.Label));
+        }
     }
 }

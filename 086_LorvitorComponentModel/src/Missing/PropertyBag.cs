@@ -286,7 +286,7 @@ namespace Lorvitor.ComponentModel
             // fetched.
             doc.XmlResolver = null;
             doc.LoadXml(xml);
-            this.ReadXml(doc.DocumentElement);
+            this.ReadXml((XmlNode)doc); // the node above Bag (ReadXml(XmlNode) reads Bag/Property below it)
         }
 
         /// <summary>

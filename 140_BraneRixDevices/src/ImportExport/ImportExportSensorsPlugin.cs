@@ -7,7 +7,7 @@ using Lorvitor.LocalSettingsProviders;
 
 namespace BraneRix.Devices.ImportExport
 {
-    public class ImportExportSensorsPlugin : ImportExportSettingsPlugin
+    public partial class ImportExportSensorsPlugin : ImportExportSettingsPlugin
     {
         public override SettingsExportNode GetExportableItems(IApplication application)
         {
