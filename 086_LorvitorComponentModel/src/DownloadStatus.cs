@@ -9,6 +9,7 @@ namespace Lorvitor.ComponentModel
         ReadyToRecord,
         ContainsStudy,
         Error,
-        Downloaded = 4, NotDownloaded = 5, Resume = 6 // 098's A1 portable device: its study downloaded, not yet, or partly (to resume); new numbers
+        Downloaded = 4, NotDownloaded = 5, Resume = 6, // 098's A1 portable device: its study downloaded, not yet, or partly (to resume); new numbers
+        Valid = ContainsStudy // 144's DeviceUiUtilities: a device holding a study
     }
 }

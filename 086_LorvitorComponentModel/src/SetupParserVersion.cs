@@ -11,6 +11,7 @@ namespace Lorvitor.ComponentModel
 		NewLegacy,
 		FirstGen,
 		SecondGen,
-		T3PSG = 666
+		T3PSG = 666,
+		Unknown = Undefined, Latest = SecondGen // names 144's T3 and C1 template wizards give their device UI context
 	}
 }

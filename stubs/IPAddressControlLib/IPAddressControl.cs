@@ -38,6 +38,10 @@ namespace IPAddressControlLib
             }
         }
 
+        /// <summary>True while all four fields are empty (144's C1 network page: no address given).</summary>
+        [Browsable(false)]
+        public bool Blank => _box.Text.Replace(".", "").Trim().Length == 0;
+
         /// <summary>The address entered; blank fields count as 0, as in the real control.</summary>
         [Browsable(false)]
         public IPAddress IPAddress

@@ -191,5 +191,36 @@ namespace Tests
             var imported = target.DeviceManager.Sensors.Items.Last();
             Assert.Equal(("Cup1", "Cup (1)"), (imported.Name, imported.Label));
         }
+
+        [Fact]
+        public void The_programs_loader_lists_the_device_options_page_plugin()
+        {
+            Assert.Contains(typeof(BraneRix.Devices.AlsaVia.ToolsOptions.DeviceOptionsPlugin).FullName,
+                Loaded(PluginType.Options, typeof(BraneRix.Devices.AlsaVia.T3.LorvitorT3RecordingTemplateWizard), typeof(BraneRix.Devices.AlsaVia.ToolsOptions.DeviceOptionsPlugin)));
+        }
+
+        [Fact]
+        public void T3_recording_template_wizard_opens_on_the_template_and_offers_its_three_pages()
+        {
+            var application = SensorsApplication("Cup");
+            var workspace = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IWorkspace>(m => m.Name == "get_Application" ? application : null);
+            var template = new RecordingTemplate { Name = "Night T3" };
+            using (var wizard = new BraneRix.Devices.AlsaVia.T3.LorvitorT3RecordingTemplateWizard(workspace, template, false, (a, b) => true))
+            {
+                wizard.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+                wizard.Location = new System.Drawing.Point(0, 0);
+                wizard.Show();
+                for (var i = 0; i < 20; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                // a picture of the screen under the wizard (Mono's DrawToBitmap leaves the child controls out)
+                using (var bmp = new System.Drawing.Bitmap(wizard.Width, wizard.Height))
+                {
+                    using (var g = System.Drawing.Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, System.Drawing.Point.Empty, wizard.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), "t3-template-wizard.png"), System.Drawing.Imaging.ImageFormat.Png);
+                }
+                Assert.Equal("Night T3", wizard.RecordingTemplate.Name);
+                Assert.Equal(3, wizard.Wizard.WizardPages.Length);
+                wizard.Close();
+            }
+        }
     }
 }

@@ -58,7 +58,8 @@ namespace Lorvitor.ComponentModel.Constants
 	{
 		NoCustomDuration = 0,
 		FourHours = 4 * 3600,
-		SixHours = 6 * 3600
+		SixHours = 6 * 3600,
+		Six = SixHours, Default = NoCustomDuration // the names 144's device options page sets
 	}
 
 	/// <summary>139's SqliteRecording.Type: a workspace database is the native format (028's NativeFileFormatName, which 020's

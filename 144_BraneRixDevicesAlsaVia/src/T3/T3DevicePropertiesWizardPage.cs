@@ -5,6 +5,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using BraneRix.DataEngine.DeviceSupport;
+using Sensor = Lorvitor.ComponentModel.Sensor;
 
 namespace BraneRix.Devices.AlsaVia.T3
 {
@@ -275,7 +276,7 @@ namespace BraneRix.Devices.AlsaVia.T3
                 {
                     recordingTemplate.Channels.Add(SignalUtilities.CreateExGChannel(
                         1, sensor.Label, sensor.Unit, SignalType.Parse(sensor.MainType, sensor.SubType), 200, 5.7363E-07, !sensor.IsRespiratory,
-                        externalPowerType: sensor.ExternalPowerType, externalPowerValue: sensor.ExternalPowerValue));
+                        powerType: sensor.ExternalPowerType, externalPowerValue: sensor.ExternalPowerValue));
                 }
             }
 
@@ -286,7 +287,7 @@ namespace BraneRix.Devices.AlsaVia.T3
                 {
                     recordingTemplate.Channels.Add(SignalUtilities.CreateExGChannel(
                         2, sensor.Label, sensor.Unit, SignalType.Parse(sensor.MainType, sensor.SubType), 200, 5.7363E-07, !sensor.IsRespiratory,
-                        externalPowerType: sensor.ExternalPowerType, externalPowerValue: sensor.ExternalPowerValue));
+                        powerType: sensor.ExternalPowerType, externalPowerValue: sensor.ExternalPowerValue));
                 }
             }
         }
