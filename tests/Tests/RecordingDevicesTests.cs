@@ -140,6 +140,7 @@ namespace Tests
         {
             var info = new DeviceInformation();
             info.Properties["HardwareSampleRate"] = "F250";
+            info.Properties["EEGMontage"] = MontageType.MonopolarReferencial;
             using (var form = new System.Windows.Forms.Form())
             {
                 var page = new QuadeZo.ObtaVoUI.LifelinesR40MontageControl(info);
@@ -148,7 +149,9 @@ namespace Tests
                 Assert.True(page.DataValid());
                 page.Save();
             }
-            Assert.NotNull(info.Properties);
+            // the page edits the device's own properties: the montage shown is the stored one, the others stay
+            Assert.Equal(MontageType.MonopolarReferencial, info.Properties["EEGMontage"]);
+            Assert.Equal("F250", info.Properties["HardwareSampleRate"]);
         }
 
         [Fact]
