@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using QuadeZo.ObtaVo;
+using Xunit;
+
+namespace Tests
+{
+    // Issue 21 (the rest): the program's own recorders' and the R40 amplifier's plugins, each driver run through a
+    // stand-in of its transport with made packets, and their UI pages.
+    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    public class RecordingDevicesTests
+    {
+        static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        static (IRecording recording, RecordingWriter writer) NewRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "recorders-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            return (recording, new RecordingWriter(recording));
+        }
+
+        static List<string> Loaded(PluginType type, params Type[] types)
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "recorders-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var t in types)
+            {
+                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            var found = PluginLoader.LoadPlugins(type, plugins).Select(p => p.GetType().FullName).ToList();
+            cache.SetValue(null, null);
+            return found;
+        }
+
+        [Fact]
+        public void The_programs_loader_lists_the_R40_device_and_UI_plugins()
+        {
+            Assert.Contains(typeof(LifelinesNeuroR40DevicePlugin).FullName, Loaded(PluginType.Device, typeof(LifelinesNeuroR40DevicePlugin)));
+            Assert.Contains(typeof(QuadeZo.ObtaVoUI.LifelinesNeuroR40DeviceUIPlugin).FullName,
+                Loaded(PluginType.DeviceUI, typeof(LifelinesNeuroR40DevicePlugin), typeof(QuadeZo.ObtaVoUI.LifelinesNeuroR40DeviceUIPlugin)));
+        }
+
+        /// <summary>
+        /// A stand-in R40 on the Wi-Fi link: it keeps what each write request sets (by parameter block) and answers a read
+        /// with it as a data response, and answers heartbeats: [0x1C][type][pb+32][count+32][payload][CR].
+        /// </summary>
+        sealed class R40Peer
+        {
+            readonly Dictionary<byte, byte[]> blocks = new Dictionary<byte, byte[]>();
+            public readonly ConcurrentQueue<byte[]> Sent = new ConcurrentQueue<byte[]>();
+            public void Answer(LifelinesNeuroR40Device device, byte[] request)
+            {
+                Sent.Enqueue(request);
+                byte type = request[3], pb = request[4], index = request[5];
+                byte[] reply = null;
+                if (type == (byte)'w') blocks[pb] = request.Skip(6).Take(request.Length - 7).ToArray();
+                else if (type == (byte)'r' && blocks.TryGetValue(pb, out var block))
+                    reply = new byte[] { 0x1C, (byte)'d', pb, index }.Concat(block).Concat(new byte[] { 13 }).ToArray();
+                else if (type == (byte)'h') reply = new byte[] { 0x1C, (byte)'h', 32, 32, 32, 13 };
+                if (reply != null) device.Parse(new SerializedPackage(0, reply, DateTime.Now));
+            }
+        }
+
+        /// <summary>One headbox data packet at 23 bits: each value v as three characters (hi, mid, lo, +32), decoded as 2v.</summary>
+        static byte[] HeadboxPacket(int channels, int counter, Func<int, int> value)
+        {
+            var bytes = new List<byte> { 0x1C, (byte)'q', (byte)(32 + (5 | 8 << 3)) };
+            for (int c = 0; c <= channels; c++)
+            {
+                int v = c == channels ? counter / 2 : value(c);   // the last value is the frame counter (stored doubled)
+                bytes.AddRange(new[] { (byte)32, (byte)(32 + v / 192), (byte)(32 + v % 192) });
+            }
+            bytes.Add(13);
+            return bytes.ToArray();
+        }
+
+        [Fact]
+        public void R40_configuration_is_written_and_read_back_and_refused_when_a_block_does_not_read_back()
+        {
+            var (recording, writer) = NewRecording();
+            var device = (LifelinesNeuroR40Device)new LifelinesNeuroR40DevicePlugin().CreateDevice();
+            device.SetWriter(writer);
+            device.CanStart = true;
+            var peer = new R40Peer();
+            device.SendToDevice += (o, e) => peer.Answer(device, e.Data);
+            device.Start();
+            for (int i = 0; i < 100 && device.Status != OnlineStatus.Error; i++) System.Threading.Thread.Sleep(100);
+            writer.Dispose();
+
+            // eleven blocks written (the header first), then read back: the reserved fields (".HardwareChannelNumber=N",
+            // longer than their 16 characters) don't read back in their width, so the amplifier is not started
+            var types = peer.Sent.Select(b => (char)b[3]).ToArray();
+            Assert.Equal(new string('w', 11) + new string('r', 11), new string(types));
+            Assert.Equal(OnlineStatus.Error, device.Status);
+            Assert.False(device.IsInitialized);
+            Assert.Empty(recording.Signals);
+        }
+
+        [Fact]
+        public void R40_headbox_data_responses_are_decoded_and_written_scaled_with_a_lost_frame_filled()
+        {
+            var (recording, writer) = NewRecording();
+            var header = new QuadeZo.ObtaVo.Models.EdfHeader();
+            header.AddChannel(new QuadeZo.ObtaVo.Models.R40Channel(QuadeZo.ObtaVo.Models.TrackitChannelType.ReferentialEEG, 0, "C3", 250));
+            header.AddChannel(new QuadeZo.ObtaVo.Models.R40Channel(QuadeZo.ObtaVo.Models.TrackitChannelType.ReferentialEEG, 1, "C4", 250));
+            var mapping = new Dictionary<int, int>();
+            foreach (QuadeZo.ObtaVo.Models.R40Channel c in header.Channels)
+                mapping[mapping.Count] = writer.WriteChannelInfo(QuadeZo.ObtaVo.Models.Utilities.Extensions.ToChannelTemplate(c), true, null);
+            var c0 = header.Channels[0];
+            double step = (double)(c0.PhysicalMaximum - c0.PhysicalMinimum) / (c0.DigitalMaximum - c0.DigitalMinimum) * 1e-06;
+            var processor = new QuadeZo.ObtaVo.Models.PacketProcessor();
+            var signals = new LifelinesNeuroR40SignalProcessor(writer, mapping, step);
+            // frames 10, 11 and 13 (12 is lost: frame 11's values stand in for it); the packet is split across two reads
+            var bytes = HeadboxPacket(2, 20, c => 1 + c).Concat(HeadboxPacket(2, 22, c => 3 + c)).Concat(HeadboxPacket(2, 26, c => 5 + c)).ToArray();
+            processor.ProcessData(bytes.Take(10).ToArray(), T0);
+            processor.ProcessData(bytes.Skip(10).ToArray(), T0);
+            while (processor.HeadBoxData.TryTake(out var data)) signals.Process(data.Data, data.Timestamp);
+            writer.Dispose();
+
+            // four samples a channel, frame 11's standing in for the lost one; the values (in volts: the step times 1e-6) are
+            // below the 16-bit channel's resolution at scale 1, so they read back as 0 (README)
+            var session = recording.Signals.First().Sessions.Items.Single();
+            Assert.Equal(4, session.NumberOfSamples);
+            Assert.Equal(T0, session.StartTime);
+            Assert.Equal(new double[4], session.ReadSamples(0, 4, ReadOptions.None));
+        }
+
+        [Fact]
+        public void R40_connection_page_shows_the_montage_and_saves_its_properties()
+        {
+            var info = new DeviceInformation();
+            info.Properties["HardwareSampleRate"] = "F250";
+            info.Properties["EEGMontage"] = MontageType.MonopolarReferencial;
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var page = new QuadeZo.ObtaVoUI.LifelinesR40MontageControl(info);
+                form.Controls.Add(page);
+                form.CreateControl();
+                Assert.True(page.DataValid());
+                page.Save();
+            }
+            // the page edits the device's own properties: the montage shown is the stored one, the others stay
+            Assert.Equal(MontageType.MonopolarReferencial, info.Properties["EEGMontage"]);
+            Assert.Equal("F250", info.Properties["HardwareSampleRate"]);
+        }
+
+        [Fact]
+        public void The_programs_loader_lists_the_virtual_A1_SAS_device_and_the_device_settings_import_export_plugins()
+        {
+            Assert.Contains(typeof(QuadeZo.LorvitorDevicePlugins.LorvitorA1SASVirtualDevicePlugin).FullName,
+                Loaded(PluginType.Device, typeof(QuadeZo.LorvitorDevicePlugins.LorvitorA1SASVirtualDevicePlugin)));
+            var found = Loaded(PluginType.ImportExportSettings, typeof(BraneRix.Devices.ImportExport.ImportExportSensorsPlugin));
+            Assert.Equal(new[] { "ImportExportMediaProfilesPlugin", "ImportExportRecordingTemplatesPlugin", "ImportExportRecordingTypesPlugin",
+                "ImportExportSensorsPlugin" }, found.Select(n => n.Split('.').Last()).OrderBy(n => n));
+        }
+
+        static Lorvitor.ApplicationModel.IApplication SensorsApplication(params string[] names)
+        {
+            var sensors = new Lorvitor.DataManagement.DeviceSupport.Sensors(WorkspaceTests.Answers.Of<Lorvitor.ComponentModel.SettingsProviders.ISensorSettingsProvider>(m => null));
+            foreach (var name in names) sensors.Add(new Sensor { Name = name, Label = name, MainType = "EEG", Category = "EEG" });
+            var devices = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IDeviceManager>(m => m.Name == "get_Sensors" ? sensors : null);
+            return WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_DeviceManager" ? devices : null);
+        }
+
+        [Fact]
+        public void Sensors_exported_to_a_settings_file_import_under_a_free_name()
+        {
+            var plugin = new BraneRix.Devices.ImportExport.ImportExportSensorsPlugin();
+            var file = Path.Combine(Path.GetTempPath(), "recorders-" + Guid.NewGuid().ToString("N") + ".ndb");
+            var source = SensorsApplication("Cup", "Belt");
+            var export = plugin.GetExportableItems(source);
+            export.Children.Single(c => c.ID == "Cup").Checked = true;
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(file)) plugin.Export(source, export, data);
+
+            var target = SensorsApplication("Cup");
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(file))
+            {
+                var import = plugin.GetImportableItems(data);
+                Assert.Equal(new[] { "Cup" }, import.Children.Select(c => c.ID));
+                foreach (var c in import.Children) c.Checked = true;
+                plugin.Import(target, import, data);
+            }
+            // the name is taken: the imported one is labelled "Cup (1)" and named without spaces and brackets
+            var imported = target.DeviceManager.Sensors.Items.Last();
+            Assert.Equal(("Cup1", "Cup (1)"), (imported.Name, imported.Label));
+        }
+
+        [Fact]
+        public void The_programs_loader_lists_the_device_options_page_plugin()
+        {
+            Assert.Contains(typeof(BraneRix.Devices.AlsaVia.ToolsOptions.DeviceOptionsPlugin).FullName,
+                Loaded(PluginType.Options, typeof(BraneRix.Devices.AlsaVia.T3.LorvitorT3RecordingTemplateWizard), typeof(BraneRix.Devices.AlsaVia.ToolsOptions.DeviceOptionsPlugin)));
+        }
+
+        [Fact]
+        public void T3_recording_template_wizard_opens_on_the_template_and_offers_its_three_pages()
+        {
+            var application = SensorsApplication("Cup");
+            var workspace = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IWorkspace>(m => m.Name == "get_Application" ? application : null);
+            var template = new RecordingTemplate { Name = "Night T3" };
+            using (var wizard = new BraneRix.Devices.AlsaVia.T3.LorvitorT3RecordingTemplateWizard(workspace, template, false, (a, b) => true))
+            {
+                wizard.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+                wizard.Location = new System.Drawing.Point(0, 0);
+                wizard.Show();
+                for (var i = 0; i < 20; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                // a picture of the screen under the wizard (Mono's DrawToBitmap leaves the child controls out)
+                using (var bmp = new System.Drawing.Bitmap(wizard.Width, wizard.Height))
+                {
+                    using (var g = System.Drawing.Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, System.Drawing.Point.Empty, wizard.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), "t3-template-wizard.png"), System.Drawing.Imaging.ImageFormat.Png);
+                }
+                Assert.Equal("Night T3", wizard.RecordingTemplate.Name);
+                Assert.Equal(3, wizard.Wizard.WizardPages.Length);
+                wizard.Close();
+            }
+        }
+    }
+}
