@@ -14,12 +14,9 @@ using log4net;
 using Lorvitor.ComponentModel.Cloud;
 using Lorvitor.ComponentModel.Mode;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import;
-using Lorvitor.Contracts.Rpc.Integration.Dalbevik.OnlineRecording;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording;
 using ImportService = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import.ImportService.ImportServiceClient;
-using OnlineRecordingService = Lorvitor.Contracts.Rpc.Integration.Dalbevik.OnlineRecording.OnlineRecordingService.OnlineRecordingServiceClient;
-using RecordingService = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingService.RecordingServiceClient;
 
 namespace Lorvitor.RecordingServerGrpc
 {

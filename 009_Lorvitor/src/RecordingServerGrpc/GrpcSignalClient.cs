@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Grpc.Core;
-using Lorvitor.Cache;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Signals;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Signals.V2;
 

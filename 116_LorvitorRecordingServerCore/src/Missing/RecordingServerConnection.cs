@@ -2,7 +2,8 @@
 // RecordingServerInLabScanResult and the exe's /online and /recording handlers): the client connection to one recording
 // on the recording server. The patient info and the recording's device configuration are fetched for real over gRPC
 // (009's GrpcPatientInfoClient and GrpcDeviceConfigurationClient on the contract's patient_info.proto and
-// device_config.proto, compiled with Grpc.Tools) from the server address it is given. STAND-IN for the rest: the other
+// device_config.proto, compiled with Grpc.Tools) from the server address it is given, and so are a recording's upload
+// (009's GrpcImportClient, import.proto) and the list of its signal files to download (GrpcSignalClient, signals_v2.proto). STAND-IN for the rest: the other
 // services' contract is not written yet, so their calls fail with gRPC's Unavailable status, as a connection to a
 // server that cannot be reached does. Only the members its built callers use.
 using System;
@@ -38,7 +39,16 @@ namespace Lorvitor.RecordingServerCore
 
 		public Task<bool> HasRecordingBeenUploadedAsync(string recordingId) => Unreachable<bool>();
 
-		public Task<bool> UploadRecordingAsync(string localFolderPath, IProgress<double> progress) => Unreachable<bool>();
+		public async Task<bool> UploadRecordingAsync(string localFolderPath, IProgress<double> progress) =>
+			await new GrpcImportClient(TargetPath).ImportFiles(RecordingId, await GetValidAccessToken(), localFolderPath, progress,
+				GetValidAccessToken, new System.Net.Http.HttpClientHandler());
+
+		/// <summary>Lists the recording's signal files on the server; the downloader fetches them into <paramref name="folder"/>.</summary>
+		public async Task<RecordingServerSignalDownloader> GetDownloader(string folder)
+		{
+			var (signals, videos) = await new GrpcSignalClient(TargetPath).GetSignalsWithVideoAsync(RecordingId, await GetValidAccessToken());
+			return new RecordingServerSignalDownloader(folder, signals, videos);
+		}
 
 		public Task NotifyOnlineRecordingModeChanged(OnlineRecordingMode mode, string roomName) => Unreachable<bool>();
 
