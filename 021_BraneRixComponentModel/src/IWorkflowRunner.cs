@@ -21,13 +21,13 @@ namespace BraneRix.ComponentModel
         Guid ProtocolID { get; }
 
         String Name { get; }
-        IWorkspace Workspace { get; }
+        Lorvitor.ApplicationModel.IWorkspace Workspace { get; } // the program's (new API) workspace: 155's Workspace runs the workflows
 
         String ExportPath { get; set; }
 
         WorkflowTask[] Tasks { get; }
 
-        void Start(IWorkspace workspace);
+        void Start(Lorvitor.ApplicationModel.IWorkspace workspace);
         void Stop();
         /// <summary>
         /// Returns the runner to its first task so it can be started again.

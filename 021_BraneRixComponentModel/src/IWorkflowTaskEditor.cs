@@ -5,7 +5,7 @@ namespace BraneRix.ComponentModel
         /// <summary>
         /// Workspace, required for performing some operations
         /// </summary>
-        IWorkspace Workspace { set; }
+        Lorvitor.ApplicationModel.IWorkspace Workspace { set; }
 
         /// <summary>
         /// The workflow task displaying its values in this editor

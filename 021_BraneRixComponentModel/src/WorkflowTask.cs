@@ -77,7 +77,7 @@ namespace BraneRix.ComponentModel
             // through _instance.
             _instance = instance;
 
-			instance.Workspace.Logger.Info(string.Format("Starting task: {0}", TrimmedLabel));
+			instance.Logger.Info(string.Format("Starting task: {0}", TrimmedLabel));
 
 			// Calling Run on a task already Running only records the runner and logs; the start
 			// steps are skipped.
@@ -99,7 +99,7 @@ namespace BraneRix.ComponentModel
 				catch(Exception x)
 				{
                     string message = string.Format("({0}) {1} failed to execute: {2}", _instance.Workspace.SubjectInfo.ID, Label, x.Message);
-                    _instance.Workspace.Logger.Error(message);
+                    _instance.Logger.Error(message);
 				    // The error is logged with the subject ID and rethrown, so the state stays
 				    // Running after a failure.
 				    throw;
@@ -289,7 +289,7 @@ namespace BraneRix.ComponentModel
 			    // Load reads _instance, which is only set by Run, so a task loaded before running
 			    // has no runner here.
 			    if (_instance.Workspace != null)
-					Utilities.LogException(x, _instance.Workspace.Logger, "workspace");
+					Utilities.LogException(x, _instance.Logger, "workspace");
 			}
 		}
 

@@ -9,7 +9,7 @@ namespace BraneRix.ComponentModel
     /// </summary>
     public abstract class WorkflowTaskPlugin : IWorkflowTaskPlugin
     {
-        private PluginStatus _status;
+        private Lorvitor.ComponentModel.PluginStatus _status;
 
         /// <summary>
         /// Must be set to the name of the file, NOT containing the "BraneRix." prefix.
@@ -35,7 +35,7 @@ namespace BraneRix.ComponentModel
             }
         }
 
-        public LicensingStatus Licensing
+        public Lorvitor.ComponentModel.LicensingStatus Licensing
         {
             get
             {
@@ -44,26 +44,26 @@ namespace BraneRix.ComponentModel
                 try
                 {
                     CreateTask();
-                    return LicensingStatus.HasValidLicense;
+                    return Lorvitor.ComponentModel.LicensingStatus.HasValidLicense;
                 }
                 catch (LicenseException)
                 {
-                    return LicensingStatus.LicenseIsInvalid;
+                    return Lorvitor.ComponentModel.LicensingStatus.LicenseIsInvalid;
                 }
             }
         }
 
         public abstract Version Version { get; }
 
-        public PluginType Type
+        public Lorvitor.ComponentModel.PluginType Type
         {
             get
             {
-                return PluginType.WorkflowTask;
+                return Lorvitor.ComponentModel.PluginType.WorkflowTask;
             }
         }
 
-        public PluginStatus Status
+        public Lorvitor.ComponentModel.PluginStatus Status
         {
             get
             {

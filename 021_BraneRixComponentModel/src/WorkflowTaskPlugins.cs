@@ -11,13 +11,13 @@ namespace BraneRix.ComponentModel
         /// <summary>
         /// A null array gives an empty set; entries that are not workflow plugins are dropped.
         /// </summary>
-        public static WorkflowTaskPlugins FilterFrom(IPlugin[] plugins)
+        public static WorkflowTaskPlugins FilterFrom(Lorvitor.ComponentModel.IPlugin[] plugins)
         {
             List<IWorkflowTaskPlugin> list = new List<IWorkflowTaskPlugin>();
 
             if (plugins != null)
             {
-                foreach (IPlugin plugin in plugins)
+                foreach (Lorvitor.ComponentModel.IPlugin plugin in plugins)
                 {
                     if (plugin is IWorkflowTaskPlugin)
                         list.Add(plugin as IWorkflowTaskPlugin);

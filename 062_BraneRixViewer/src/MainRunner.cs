@@ -11,7 +11,7 @@ namespace BraneRix.Viewer
     /// Entry logic: prints help or dispatches arguments to every matching command handler, with a
     /// console progress ticker.
     /// </summary>
-    internal class MainRunner
+    public class MainRunner // started by the exe's Program.Main (130) for its console handlers
     {
         private string[] _args;
         private bool _running;
@@ -62,6 +62,10 @@ namespace BraneRix.Viewer
             }
             catch { }
         }
+
+        // whether one of the console handlers takes the arguments (Program.Main asks before its own start)
+        public static bool CanHandle(string[] args) =>
+            System.Linq.Enumerable.Any(GetCommandLineHandlers(), h => h.Activation == CommandlineActivation.Compiled && h.CanHandle(args));
 
         private static void PrintSpecificHelp(string[] args)
         {

@@ -17,7 +17,7 @@ namespace Tests
 
         // runs the exe in the working folder; its console output (the program's paths are the README's: LOCALAPPDATA and
         // PROGRAMDATA under HOME)
-        static string Run(string root, string work, string args)
+        internal static string Run(string root, string work, string args)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" " + args)
             {
@@ -41,7 +41,7 @@ namespace Tests
         }
 
         // the installer's part: the build's databases into Incoming under the all-users settings folder, then /upgrade
-        static void Install(string root)
+        internal static void Install(string root)
         {
             var incoming = Path.Combine(root, ".local", "share") + @"\TelmeTec\Dalbevik" + "/Incoming";
             foreach (var file in Directory.GetFiles(Path.Combine(OutDir, "Incoming"), "*", SearchOption.AllDirectories))

@@ -6,6 +6,13 @@ using System.Windows.Forms;
 using BraneRix.ComponentModel;
 using BraneRix.Workflow.Engine;
 using Xunit;
+using IApplication = Lorvitor.ApplicationModel.IApplication;
+using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
+using IScanResult = Lorvitor.ComponentModel.IScanResult;
+using IRecordingInfo = Lorvitor.ComponentModel.IRecordingInfo;
+using IRecording = Lorvitor.ComponentModel.IRecording;
+using ISubjectInfo = Lorvitor.ComponentModel.ISubjectInfo;
+using IPlugin = Lorvitor.ComponentModel.IPlugin;
 
 namespace Tests
 {
@@ -13,9 +20,9 @@ namespace Tests
     // through a task plugin by the stored ID), its batch runner runs the workflow over the recordings the application's
     // recursive scan finds under the /datapath location whose subject is one of the /ids, on the SmartThreadPool stand-in,
     // and once the runs are done exports the tasks' results as CSV written by CsvWriter. (One run only: concurrent runs race
-    // on BatchWorkflowRunner's unlocked list of exportables, as its own comment says.) Nothing in the build implements the old API's
-    // IApplication/IWorkspace (155's are the new API's) and no workflow task plugin (079) is built: the application, its
-    // workspaces (proxies) and the task are test-only.
+    // on BatchWorkflowRunner's unlocked list of exportables, as its own comment says.) The engine runs on the program's (new API)
+    // IApplication/IWorkspace; no workflow task plugin (079) is built: the application, its workspaces (proxies) and the task
+    // are test-only (WorkflowCommandTests runs the exe's `wfl` on the real ones).
     public class WorkflowEngineTests
     {
         class Rows : IExportableItem
@@ -40,7 +47,7 @@ namespace Tests
             public override WorkflowTask Clone() => new ListTask();
             protected override bool OnStarted()
             {
-                _rows = new Rows(Instance.ExportPath, Instance.Workspace.SubjectInfo.ID, Instance.Workspace.Recording.Location.RecordingName);
+                _rows = new Rows(Instance.ExportPath, Instance.Workspace.SubjectInfo.ID, Instance.Workspace.Recording.Storage.RecordingName);
                 return true;
             }
             public override IExportableItem[] ExportableItems => new IExportableItem[] { _rows };
@@ -79,7 +86,7 @@ namespace Tests
         {
             var subject = Fake.Of<ISubjectInfo>((m, a) => m == "get_ID" ? "S-" + Path.GetFileName(folder) : null);
             var info = Fake.Of<IRecordingInfo>((m, a) => m == "get_SubjectInfo" ? subject
-                : m == "get_Location" ? (object)new RecordingLocation(Path.GetDirectoryName(folder), folder, Path.GetFileName(folder)) : null);
+                : m == "get_Storage" ? (object)new Lorvitor.ComponentModel.RecordingStorage(folder, Path.GetFileName(folder)) : null);
             return Fake.Of<IScanResult>((m, a) => m == "get_Info" ? info : null);
         }
 
@@ -87,10 +94,11 @@ namespace Tests
         static IWorkspace NewWorkspace(ILogger logger)
         {
             IScanResult opened = null;
-            var recording = Fake.Of<IRecording>((m, a) => m == "get_Location" ? (object)opened.Info.Location : null);
+            var recording = Fake.Of<IRecording>((m, a) => m == "get_Storage" ? (object)opened.Info.Storage : null);
             return Fake.Of<IWorkspace>((m, a) =>
             {
-                if (m == "Open") { opened = (IScanResult)a[0]; return true; }
+                if (m == "Open") { opened = (IScanResult)a[0]; return System.Threading.Tasks.Task.FromResult(true); }
+                if (m == "Close") return System.Threading.Tasks.Task.FromResult(true);
                 return m == "get_IsLoaded" ? opened != null : m == "get_Recording" ? recording
                     : m == "get_SubjectInfo" ? opened.Info.SubjectInfo : m == "get_Logger" ? (object)logger : null;
             });

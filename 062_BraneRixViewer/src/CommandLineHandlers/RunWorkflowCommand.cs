@@ -67,7 +67,7 @@ namespace BraneRix.Viewer.CommandLineHandlers
 
         public void Finalize(ILogger logger)
         {
-            _app.Close();
+            _app.Close().Wait(); // 155's Application closes asynchronously
         }
 
         public void Activate(object state, CommandActivationInfo info, params string[] args)

@@ -109,6 +109,13 @@ namespace Lorvitor.Dalbevik
 				return;
 			}
 
+			// 062's console handlers (CommandlineActivation.Compiled: `wfl`, `license-upgrade`) run through its MainRunner
+			if (BraneRix.Viewer.MainRunner.CanHandle( _args ))
+			{
+				new BraneRix.Viewer.MainRunner( _args ).Run();
+				return;
+			}
+
 			// Runs before data initialization. Its result is ignored, so startup continues even if
 			// a handler ran.
 			TestAndExecuteCommandline( _args, _application, CommandlineActivation.BeforeApplication );

@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using BraneRix.ComponentModel;
+// the program's (new API) application, workspaces, scan results and plugins: 155's Application and Workspace run the workflows
+using IApplication = Lorvitor.ApplicationModel.IApplication;
+using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
+using IScanResult = Lorvitor.ComponentModel.IScanResult;
+using IPlugin = Lorvitor.ComponentModel.IPlugin;
 using Amib.Threading;
 
 namespace BraneRix.Workflow.Engine
@@ -105,7 +110,7 @@ namespace BraneRix.Workflow.Engine
                             _workItems.QueueWorkItem(Start, result);
                         }
                     }
-                    else if (result.Info.Location.RecordingName == location.RecordingName || location.RecordingName == "all" )
+                    else if (result.Info.Storage.RecordingName == location.RecordingName || location.RecordingName == "all" )
                     {
                         _workItems.QueueWorkItem(Start, result);
                     }
@@ -167,17 +172,17 @@ namespace BraneRix.Workflow.Engine
                 
             if (this.StartingWorkflow != null)
             {
-                this.StartingWorkflow(input.Info.Location, new WorkflowRunArgs(runner));
+                this.StartingWorkflow(input.Info.Storage, new WorkflowRunArgs(runner));
             }
             // If the recording fails to load, this is null and RunWorkspace does nothing. The
             // start and stop events are raised anyway.
             IWorkspace workspace = OpenWorkspace(input);
-            string recordingName = string.IsNullOrEmpty(input.Info.Location.RecordingName) ? string.Empty : input.Info.Location.RecordingName; 
+            string recordingName = string.IsNullOrEmpty(input.Info.Storage.RecordingName) ? string.Empty : input.Info.Storage.RecordingName; 
             
             this.RunWorkspace(workspace, runner, recordingName);
             if (this.StoppingWorkflow != null)
             {
-                this.StoppingWorkflow(input.Info.Location, new WorkflowRunArgs(runner));
+                this.StoppingWorkflow(input.Info.Storage, new WorkflowRunArgs(runner));
             }
 
             runner = null;
@@ -204,7 +209,7 @@ namespace BraneRix.Workflow.Engine
                 finally
                 {
                     // The workspace is closed even if the run or the collection throws.
-                    workspace.Close();
+                    workspace.Close().Wait(); // 155's workspace closes asynchronously
                 }
             }
         }
@@ -239,7 +244,7 @@ namespace BraneRix.Workflow.Engine
             if (result != null)
             {
                 IWorkspace workspace = _application.NewWorkspace(true);
-                workspace.Open(result);
+                workspace.Open(result).Wait(); // 155's workspace opens asynchronously
                 // A workspace that opened but did not load counts as no workspace.
                 return (workspace != null && workspace.IsLoaded) ? workspace : null;
             }

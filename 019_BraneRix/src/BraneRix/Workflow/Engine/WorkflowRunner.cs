@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using BraneRix.ComponentModel;
+// the program's (new API) application, workspaces, scan results and plugins: 155's Application and Workspace run the workflows
+using IApplication = Lorvitor.ApplicationModel.IApplication;
+using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
+using IScanResult = Lorvitor.ComponentModel.IScanResult;
+using IPlugin = Lorvitor.ComponentModel.IPlugin;
 using Strings = BraneRix.Workflow.Engine.Resources.Strings;
 using Properties = BraneRix.Workflow.Engine.Properties;
 
@@ -96,7 +101,7 @@ namespace BraneRix.Workflow.Engine
                 // needs a workspace, so reading this property before Start throws.
                 if (string.IsNullOrEmpty(_exportPath))
                 {
-                    return this._workspace.Recording.Location.Directory;
+                    return this._workspace.Recording.Storage.Directory;
                 }
                 return _exportPath; 
             }
@@ -262,7 +267,7 @@ namespace BraneRix.Workflow.Engine
             _workspace = workspace;
             // From here on, log messages carry the recording name. Reset, Stop and Done log
             // through this wrapper too.
-            _logger = new RecordingLogger(_logger, _workspace.Recording.Location.RecordingName);
+            _logger = new RecordingLogger(_logger, _workspace.Recording.Storage.RecordingName);
             Start();
         }
         /// <summary>
