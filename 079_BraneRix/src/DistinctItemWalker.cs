@@ -20,9 +20,9 @@ sealed class DistinctItemWalker
         {
             return candidate == item;
         });
-        // A match absorbs the new item through fu and the list does not grow; otherwise the item
+        // A match absorbs the new item through Merge and the list does not grow; otherwise the item
         // is appended in arrival order.
-        if (existing != null) existing.fu(item);
+        if (existing != null) existing.Merge(item);
         else items.Add(item);
     }
 
@@ -94,7 +94,7 @@ sealed class DistinctItemWalker
                 // header.
                 foreach (string name in this.ColumnNames())
                 {
-                    if (item.aqb(name))
+                    if (item.HasKey(name))
                     {
                         DataDynamics.SpreadBuilder.Cells.DDCell cell = sheet.Cell(row, column);
                         value = item[name];

@@ -21,7 +21,7 @@ sealed class RecordCollection
         {
             return candidate == item;
         });
-        if (existing != null) existing.lm(item);
+        if (existing != null) existing.Merge(item);
         else records.Add(item);
     }
 
@@ -103,7 +103,7 @@ sealed class RecordCollection
                     {
                         // Only fields the record has become columns, so each row may list a
                         // different set.
-                        if (record.aqg(column))
+                        if (record.HasKey(column))
                         {
                             columns.Append(' ');
                             columns.Append(column);

@@ -54,7 +54,7 @@ namespace BraneRix.Workflow.Tasks
         {
             // Names with no matching workspace parameter are dropped silently, so the export may
             // hold fewer entries than Parameters.
-            return (from name in this.Parameters select base.Instance.Workspace.Application.Parameters.Find(name) into p where p != null select p).ToArray();
+            return (from name in this.Parameters select base.Instance.Workspace.Application.Parameters.GetByName(name) into p where p != null select p).ToArray();
         }
 
         public override string Label

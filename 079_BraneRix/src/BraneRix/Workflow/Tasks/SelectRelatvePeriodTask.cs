@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using BraneRix.ApplicationModel;
@@ -77,9 +78,11 @@ namespace BraneRix.Workflow.Tasks {
                 // Offset and duration are added as they stand: offset 2 h and duration 6 h on a
                 // 23:00 start give 01:00 to 07:00.
                 DateTime start = recording.StartTime + _timeOffset;
-                RecordingPeriod period = new RecordingPeriod(start, start + _duration, Resources2.SelectPeriodTask_1);
-                Instance.Workspace.ActivePeriod = period;
-                Instance.Workspace.Logger.Info(Resources2.SelectRelativePeriodTask_2 + period.From.ToString() + Resources2.SelectDayPeriodTask_4 + period.To.ToString());
+                RecordingPeriod period = new RecordingPeriod(new Period(start, start + _duration), Resources2.SelectPeriodTask_1);
+                // the program's workspace activates only periods its PeriodsManager lists: the period joins its fixed periods
+                Instance.Workspace.Periods.FixedPeriods = Instance.Workspace.Periods.FixedPeriods.Concat(new[] { period }).ToArray();
+                Instance.Workspace.Periods.SetActivePeriod(period);
+                Instance.Logger.Info(Resources2.SelectRelativePeriodTask_2 + period.From.ToString() + Resources2.SelectDayPeriodTask_4 + period.To.ToString());
             } catch {
                 throw new ArgumentException(Resources2.SelectPeriodTask_0);
             }

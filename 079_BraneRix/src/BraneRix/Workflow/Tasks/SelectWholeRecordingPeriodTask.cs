@@ -54,9 +54,8 @@ namespace BraneRix.Workflow.Tasks {
         /// Always succeeds; the period follows the recording at run time, so no times are saved.
         /// </summary>
         protected override bool OnStarted() {
-            IRecording recording = Instance.Workspace.Recording;
-            RecordingPeriod period = new WholeRecordingPeriod(recording, Resources.RecordingPeriod);
-            Instance.Workspace.ActivePeriod = period;
+            // the program's workspace makes the whole-recording period itself (152's PeriodsManager) and sets it active
+            Instance.Workspace.Periods.SetWholeRecordingPeriod();
             return true;
         }
         protected override void OnCompleted() {}

@@ -12,7 +12,7 @@ namespace BraneRix.Workflow.Tasks {
     public class SetEpochSizeTask : WorkflowTask {
         #region Members
 
-        private TimeSpan _epochSize = TimeSpan.FromSeconds(Constants.Settings.DefaultEpochDuration);
+        private TimeSpan _epochSize = TimeSpan.FromSeconds(BraneRix.ComponentModel.Constants.Settings.DefaultEpochDuration);
 
         #endregion
 

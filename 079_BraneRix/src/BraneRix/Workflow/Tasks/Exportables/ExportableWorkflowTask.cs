@@ -196,7 +196,7 @@ namespace BraneRix.Workflow.Tasks.Exportables
             {
                 if (parameter != null)
                 {
-                    value = parameter.GetValue(Instance.Workspace);
+                    value = ApplicationParameterTranslator.GetValue(parameter, Instance.Workspace);
                     groupField = Group;
                     if (!string.IsNullOrEmpty(groupField))
                     {
@@ -238,7 +238,7 @@ namespace BraneRix.Workflow.Tasks.Exportables
             {
                 if (parameter != null)
                 {
-                    value = parameter.GetValue(Instance.Workspace);
+                    value = ApplicationParameterTranslator.GetValue(parameter, Instance.Workspace);
                     groupField = Group;
                     if (!string.IsNullOrEmpty(groupField))
                     {
@@ -251,11 +251,11 @@ namespace BraneRix.Workflow.Tasks.Exportables
                     {
                         IEnumerable<NamedValue> namedValues = value as IEnumerable<NamedValue>;
                         foreach (NamedValue nv in namedValues)
-                            values.Add(nv.Label, nv.Value);
+                            values.Set(nv.Label, nv.Value);
                     }
                     else
                     {
-                        values.Add(key, value);
+                        values.Set(key, value);
                     }
                 }
             }
@@ -276,17 +276,17 @@ namespace BraneRix.Workflow.Tasks.Exportables
             {
                 if (parameter != null)
                 {
-                    value = parameter.GetValue(Instance.Workspace);
+                    value = ApplicationParameterTranslator.GetValue(parameter, Instance.Workspace);
 
                     if (value is IEnumerable<NamedValue>)
                     {
                         IEnumerable<NamedValue> namedValues = value as IEnumerable<NamedValue>;
                         foreach (NamedValue nv in namedValues)
-                            values.Add(nv.Label, nv.Value);
+                            values.Set(nv.Label, nv.Value);
                     }
                     else
                     {
-                        values.Add(parameter.Name, value);
+                        values.Set(parameter.GetName(), value);
                     }
                 }
 
@@ -304,7 +304,7 @@ namespace BraneRix.Workflow.Tasks.Exportables
             {
                 if (parameter != null)
                 {
-                    value = parameter.GetValue(Instance.Workspace);
+                    value = ApplicationParameterTranslator.GetValue(parameter, Instance.Workspace);
 
                     if (value is IEnumerable<NamedValue>)
                     {
@@ -314,7 +314,7 @@ namespace BraneRix.Workflow.Tasks.Exportables
                     }
                     else
                     {
-                        values.SetValue(parameter.Name, value);
+                        values.SetValue(parameter.GetName(), value);
                     }
                 }
 

@@ -75,6 +75,10 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             get { return 0; }
         }
 
+        // 028's ITaskPaneActions' later members, answered as the other task pages answer them
+        public bool ShowNumber => true;
+        public bool CanCollapse => true;
+
         public bool Closing()
         {
             return true;
@@ -127,7 +131,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
                 // Names no longer found in the new parameter set are skipped rather than failing.
                 foreach (string paramName in _task.Parameters)
                 {
-                    IWorkspaceParameter p = value.Find(paramName);
+                    IWorkspaceParameter p = value.GetByName(paramName);
                     if (p != null)
                     {
                         selected.Add(p);
@@ -141,7 +145,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             }
         }
 
-        void pcSelection_ParameterSelectionChanged(object sender, UI.Forms.Controls.ParametersControl.SelectedParamterEventArgs e)
+        void pcSelection_ParameterSelectionChanged(object sender, UI.Forms.Controls.ParametersControl.SelectedParameterStateEventArgs e)
         {
             // Ticks raised while Parameters is being applied, or before Load, are ignored. Load
             // rebuilds the list from _task.Parameters, so ticks made before that are not lost from
@@ -190,7 +194,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             // Names that no longer resolve in the workspace are dropped from the view. The next
             // FillParameters then removes them from the task too.
             IEnumerable<IWorkspaceParameter> selected = _task.Parameters
-                .Select(x => _workspace.Application.Parameters.Find(x))
+                .Select(x => _workspace.Application.Parameters.GetByName(x))
                 .Where(x => x != null);
 
             foreach (IWorkspaceParameter param in selected)
@@ -262,7 +266,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             // or x.Name throws on the null from the cast.
             _task.Parameters = lvwSelection.Items.OfType<ListViewItem>()
                 .Select(x => x.Tag as IWorkspaceParameter)
-                .Select(x => x.Name)
+                .Select(x => x.GetName())
                 .ToArray();
         }
 
@@ -395,7 +399,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             this.pcSelection.SelectedParameters = new IWorkspaceParameter[0];
             this.pcSelection.Size = new System.Drawing.Size(816, 296);
             this.pcSelection.TabIndex = 0;
-            this.pcSelection.ParameterSelectionChanged += new System.EventHandler<ParametersControl.SelectedParamterEventArgs>(this.pcSelection_ParameterSelectionChanged);
+            this.pcSelection.ParameterCheckChanged += new System.EventHandler<ParametersControl.SelectedParameterStateEventArgs>(this.pcSelection_ParameterSelectionChanged);
             this.pcSelection.SelectedParametersChanged += new System.EventHandler(this.pcSelection_SelectedParametersChanged);
             // 
             // tpSelected

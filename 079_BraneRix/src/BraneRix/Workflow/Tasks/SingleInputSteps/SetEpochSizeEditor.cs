@@ -36,6 +36,10 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             get { return 0; }
         }
 
+        // 028's ITaskPaneActions' later members, answered as the other task pages answer them
+        public bool ShowNumber => true;
+        public bool CanCollapse => true;
+
         public bool Closing()
         {
             return true;
@@ -69,7 +73,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             }
         }
 
-        public BraneRix.ComponentModel.IWorkspace Workspace
+        public IWorkspace Workspace
         {
             set
             {

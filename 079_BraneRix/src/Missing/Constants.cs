@@ -1,0 +1,29 @@
+namespace BraneRix.Workflow.Tasks
+{
+    /// <summary>
+    /// The constants 079's steps name (Constants.Xml, .Plugins, .LabelNames: in no part; 028's Constants has none of them),
+    /// written for this build: the XML element names a step saves into its *.wfl entry and reads back (each its own name),
+    /// the steps' plugin IDs (chosen GUIDs, as the export step's own ID) and the whole-recording step's description.
+    /// </summary>
+    internal static class Constants
+    {
+        internal static class Xml
+        {
+            internal const string EpochSize = "EpochSize";
+            internal const string WindowDuration = "WindowDuration";
+            internal const string WindowStart = "WindowStart";
+        }
+
+        internal static class Plugins
+        {
+            internal const string SelectRelatvePeriodTaskID = "{4d2e8f3a-6b1c-4f0e-9a57-2c8b1d3e6f40}";
+            internal const string SelectWholeRecordingPeriodTasksID = "{9b0c7e21-3d4f-4a8b-b6e5-71f2a0c9d843}";
+            internal const string SetEpochSizeTaskID = "{e7a3c5d9-1f2b-4c6e-8d0a-5b9f3e7c1a26}";
+        }
+
+        internal static class LabelNames
+        {
+            internal const string UseEntirePeriod = "UseEntirePeriod";
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System.Drawing;
+
+// Written for this build from their callers: the accessors of the texts and images that 079 keeps out of its files (its
+// hidden strings and resources, not among the part's files). They decode nothing: a named text is its name, a hidden
+// one a placeholder made from its key, a string-table entry a placeholder from its number; an image is a blank one.
+
+internal static class LabelStrings
+{
+    internal static string SetEpochSizeEditor_14() => "#SetEpochSizeEditor_14";
+    internal static string SetEpochSizeTaskPlugin_0() => "#SetEpochSizeTaskPlugin_0";
+    internal static string SetEpochSizeTask_8() => "#SetEpochSizeTask_8";
+    internal static string OutputCategory => "OutputCategory";
+    internal static string SaveWorkspaceTask => "SaveWorkspaceTask";
+    internal static string SetEpochSizeEditor => "SetEpochSizeEditor";
+    internal static string SetEpochSizeTask => "SetEpochSizeTask";
+    internal static string SetEpochSizeTaskPlugin => "SetEpochSizeTaskPlugin";
+    internal static string WorkspaceCategory => "WorkspaceCategory";
+    internal static string gn() => "#gn";
+    internal static string gp() => "#gp";
+    internal static string gr() => "#gr";
+    internal static string gu() => "#gu";
+    internal static string gv() => "#gv";
+    internal static string gw() => "#gw";
+    internal static string he() => "#he";
+    internal static string hf() => "#hf";
+}
+
+internal static class Resources2
+{
+    internal static string SelectDayPeriodTaskPlugin_0 => "SelectDayPeriodTaskPlugin_0";
+    internal static string SelectDayPeriodTask_4 => "SelectDayPeriodTask_4";
+    internal static string SelectPeriodTask_0 => "SelectPeriodTask_0";
+    internal static string SelectPeriodTask_1 => "SelectPeriodTask_1";
+    internal static string SelectRelativePeriodTaskPlugin_1 => "SelectRelativePeriodTaskPlugin_1";
+    internal static string SelectRelativePeriodTask_2 => "SelectRelativePeriodTask_2";
+    internal static string SelectRelativePeriodTask_3 => "SelectRelativePeriodTask_3";
+    internal static string SelectRelativePeriodTask_5 => "SelectRelativePeriodTask_5";
+    internal static string SelectScoringTask_0 => "SelectScoringTask_0";
+    internal static string SelectScoringTask_1 => "SelectScoringTask_1";
+    internal static string SelectScoringTask_2 => "SelectScoringTask_2";
+    internal static string SelectScoringTask_3 => "SelectScoringTask_3";
+    internal static string SelectScoringTask_4 => "SelectScoringTask_4";
+    internal static string SelectWholeRecordingPeriodTaskPlugin_0 => "SelectWholeRecordingPeriodTaskPlugin_0";
+    internal static string SetEpochSizeTask_5 => "SetEpochSizeTask_5";
+    internal static string SetEpochSizeTask_6 => "SetEpochSizeTask_6";
+}
+
+internal static class AssetResources
+{
+    internal static Image aqq() => new Bitmap(16, 16);
+    internal static Image uo() => new Bitmap(16, 16);
+}
+
+internal static class StringTable
+{
+    internal static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string GetString(int key) => Get(key);
+}
+
+internal static class StringLookup
+{
+    internal static string tz(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+}
