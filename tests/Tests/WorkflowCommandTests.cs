@@ -62,6 +62,11 @@ namespace Tests
                 // 600 samples at 10 Hz: a minute, in minutes
                 Assert.Equal(new[] { "night1", "night2" }, csv.Skip(1).Select(l => l.Split(',')[0]).OrderBy(n => n));
                 Assert.All(csv.Skip(1), l => Assert.Equal(1.0, double.Parse(l.Split(',')[1], System.Globalization.CultureInfo.InvariantCulture), 3));
+
+                // a data folder that is not there stops the handler at its input check (its error goes to stderr): nothing starts
+                var refused = ExeHandlersTests.Run(root, work, "wfl durations.wfl /datapath nowhere /outputpath out2");
+                Assert.Equal("Validating Inputs", refused.Trim());
+                Assert.False(Directory.Exists(Path.Combine(work, "out2")));
             }
             finally
             {

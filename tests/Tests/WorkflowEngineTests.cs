@@ -19,8 +19,8 @@ namespace Tests
     // 019's workflow engine, run as 062's `wfl` handler runs it: WorkflowEngine loads a made .wfl file (its task found
     // through a task plugin by the stored ID), its batch runner runs the workflow over the recordings the application's
     // recursive scan finds under the /datapath location whose subject is one of the /ids, on the SmartThreadPool stand-in,
-    // and once the runs are done exports the tasks' results as CSV written by CsvWriter. (One run only: concurrent runs race
-    // on BatchWorkflowRunner's unlocked list of exportables, as its own comment says.) The engine runs on the program's (new API)
+    // and once the runs are done exports the tasks' results as CSV written by CsvWriter. (One run here;
+    // WorkflowCommandTests runs two at once.) The engine runs on the program's (new API)
     // IApplication/IWorkspace; no workflow task plugin (079) is built: the application, its workspaces (proxies) and the task
     // are test-only (WorkflowCommandTests runs the exe's `wfl` on the real ones).
     public class WorkflowEngineTests

@@ -163,9 +163,8 @@ namespace BraneRix.Workflow.Engine
         private void Run(IScanResult input)
         {
             IWorkflowRunner runner = _engine.CreateRunner(this._workflow, this._logger, true);
-            // The increment is not atomic, and runs execute concurrently, so two runners can end
-            // up with the same index.
-            runner.RunnerIdx = ++_runnerIdxCount;
+            // Runs execute concurrently: the increment is atomic, so each runner gets its own index.
+            runner.RunnerIdx = System.Threading.Interlocked.Increment(ref _runnerIdxCount);
             // This is read when each run starts, so the path must be set before StartAsynch to
             // reach every runner.
             runner.ExportPath = _exportPath;
@@ -215,10 +214,12 @@ namespace BraneRix.Workflow.Engine
         }
         /// <summary>
         /// An item that some already collected item accepts through Join is merged into it instead
-        /// of being added. This list is shared by concurrent runs and is not locked.
+        /// of being added. This list is shared by concurrent runs: it is locked (unlocked, two runs lost a
+        /// run's rows or wrote the CSV header twice).
         /// </summary>
         private void CollectExportablesFrom(WorkflowTask task )
         {
+            lock (_exportables)
             foreach (IExportableItem item in task.ExportableItems)
             {
                 bool skip = false;
