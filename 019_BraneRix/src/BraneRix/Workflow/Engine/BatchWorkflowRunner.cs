@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using BraneRix.ComponentModel;
+// the program's (new API) application, workspaces, scan results and plugins: 155's Application and Workspace run the workflows
+using IApplication = Lorvitor.ApplicationModel.IApplication;
+using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
+using IScanResult = Lorvitor.ComponentModel.IScanResult;
+using IPlugin = Lorvitor.ComponentModel.IPlugin;
 using Amib.Threading;
 
 namespace BraneRix.Workflow.Engine
@@ -105,7 +110,7 @@ namespace BraneRix.Workflow.Engine
                             _workItems.QueueWorkItem(Start, result);
                         }
                     }
-                    else if (result.Info.Location.RecordingName == location.RecordingName || location.RecordingName == "all" )
+                    else if (result.Info.Storage.RecordingName == location.RecordingName || location.RecordingName == "all" )
                     {
                         _workItems.QueueWorkItem(Start, result);
                     }
@@ -158,26 +163,25 @@ namespace BraneRix.Workflow.Engine
         private void Run(IScanResult input)
         {
             IWorkflowRunner runner = _engine.CreateRunner(this._workflow, this._logger, true);
-            // The increment is not atomic, and runs execute concurrently, so two runners can end
-            // up with the same index.
-            runner.RunnerIdx = ++_runnerIdxCount;
+            // Runs execute concurrently: the increment is atomic, so each runner gets its own index.
+            runner.RunnerIdx = System.Threading.Interlocked.Increment(ref _runnerIdxCount);
             // This is read when each run starts, so the path must be set before StartAsynch to
             // reach every runner.
             runner.ExportPath = _exportPath;
                 
             if (this.StartingWorkflow != null)
             {
-                this.StartingWorkflow(input.Info.Location, new WorkflowRunArgs(runner));
+                this.StartingWorkflow(input.Info.Storage, new WorkflowRunArgs(runner));
             }
             // If the recording fails to load, this is null and RunWorkspace does nothing. The
             // start and stop events are raised anyway.
             IWorkspace workspace = OpenWorkspace(input);
-            string recordingName = string.IsNullOrEmpty(input.Info.Location.RecordingName) ? string.Empty : input.Info.Location.RecordingName; 
+            string recordingName = string.IsNullOrEmpty(input.Info.Storage.RecordingName) ? string.Empty : input.Info.Storage.RecordingName; 
             
             this.RunWorkspace(workspace, runner, recordingName);
             if (this.StoppingWorkflow != null)
             {
-                this.StoppingWorkflow(input.Info.Location, new WorkflowRunArgs(runner));
+                this.StoppingWorkflow(input.Info.Storage, new WorkflowRunArgs(runner));
             }
 
             runner = null;
@@ -204,16 +208,18 @@ namespace BraneRix.Workflow.Engine
                 finally
                 {
                     // The workspace is closed even if the run or the collection throws.
-                    workspace.Close();
+                    workspace.Close().Wait(); // 155's workspace closes asynchronously
                 }
             }
         }
         /// <summary>
         /// An item that some already collected item accepts through Join is merged into it instead
-        /// of being added. This list is shared by concurrent runs and is not locked.
+        /// of being added. This list is shared by concurrent runs: it is locked (unlocked, two runs lost a
+        /// run's rows or wrote the CSV header twice).
         /// </summary>
         private void CollectExportablesFrom(WorkflowTask task )
         {
+            lock (_exportables)
             foreach (IExportableItem item in task.ExportableItems)
             {
                 bool skip = false;
@@ -239,7 +245,7 @@ namespace BraneRix.Workflow.Engine
             if (result != null)
             {
                 IWorkspace workspace = _application.NewWorkspace(true);
-                workspace.Open(result);
+                workspace.Open(result).Wait(); // 155's workspace opens asynchronously
                 // A workspace that opened but did not load counts as no workspace.
                 return (workspace != null && workspace.IsLoaded) ? workspace : null;
             }
