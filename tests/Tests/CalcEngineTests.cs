@@ -22,8 +22,9 @@ namespace Tests
 
         private static (Grid, CalcEngine) Sheet()
         {
-            // the separators are the process's: a formula column made under a culture with a decimal comma sets ',' and ';'
-            (CalcEngine.ParseDecimalSeparator, CalcEngine.ParseArgumentSeparator) = ('.', ',');
+            // the separators are the process's (a formula column made under a culture with a decimal comma sets ',' and ';'),
+            // the formula character the thread's: each caller sets it, as the formula columns do
+            (CalcEngine.ParseDecimalSeparator, CalcEngine.ParseArgumentSeparator, CalcEngine.FormulaCharacter) = ('.', ',', '=');
             var grid = new Grid();
             grid.Cells[(1, 1)] = "3";   // A1
             grid.Cells[(1, 2)] = "4";   // B1
