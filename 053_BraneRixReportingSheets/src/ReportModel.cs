@@ -2,7 +2,8 @@ using System;
 
 using System.IO;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.ReportEngine;
 
 namespace BraneRix.ReportingSheets {

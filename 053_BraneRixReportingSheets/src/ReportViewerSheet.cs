@@ -9,7 +9,8 @@ using DataDynamics.ActiveReports.Export.Html;
 using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Rtf;
 using DataDynamics.ActiveReports.Export.Xls;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.ReportEngine;
 
@@ -131,7 +132,7 @@ namespace BraneRix.ReportingSheets
                 // report already built.
                 if (!_isInitialized)
                 {
-                    _report = new Report(Workspace);
+                    _report = new Report2 { Workspace = Workspace };
                     _report.Document.Load(stream);
                     // Assumes CreateUI has already created the viewer control.
                     _reportControl.Document = _report.Document;
@@ -266,7 +267,7 @@ namespace BraneRix.ReportingSheets
         /// <summary>
         /// <see cref="IReportSheet.Run"/>
         /// </summary>
-        public string Run()
+        public byte[] Run()
         {
             // If the report is not initialized, we actually run the report
             if (!_isInitialized)
@@ -283,8 +284,10 @@ namespace BraneRix.ReportingSheets
                     RunCompleted(this, EventArgs.Empty);
                 _isCompleted = true;
             }
-            // No error
-            return string.Empty;
+            // the new API's Run hands back the report's content: its document
+            var content = new MemoryStream();
+            _report.Document.Save(content);
+            return content.ToArray();
         }
 
         protected Report2 CreateReport()
@@ -295,10 +298,10 @@ namespace BraneRix.ReportingSheets
             if (_reportDescription == null)
                 // NOTE: This for loop will always catch the report if it's selected from the ReportManager dialog box
                 // But if clicking on the ReportViewerSheet in the tab, it will not catch again
-                foreach (var desc in Workspace.Application.ReportManager.AllReports)
+                foreach (var desc in Workspace.Application.ReportManager.Reports)
                     if (this.Name.StartsWith(desc.Name))
                     {
-                        _reportDescription = desc;
+                        _reportDescription = Workspace.Application.ReportManager.GetReportTemplate(desc);
                         break;
                     }
 
@@ -345,7 +348,7 @@ namespace BraneRix.ReportingSheets
                 // Each report has its parts. Some reports may have two parts.
                 // For each part, we should create it and make it a subreport of this report.
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(_reportDescription.Content);
+                doc.Load(new MemoryStream(_reportDescription.Content));
 
                 if (doc.DocumentElement != null)
                 {
@@ -371,7 +374,7 @@ namespace BraneRix.ReportingSheets
                                 }
 
                                 if (rpart is IReportPeriodsProvider)
-                                    ((IReportPeriodsProvider)rpart).StatsInPeriod = Workspace.Statistics.Active;
+                                    ((IReportPeriodsProvider)rpart).StatsInPeriod = (BraneRix.Statistics.StatsInPeriod)Workspace.Statistics.Active;
 
                                 PropertyBag props = new PropertyBag();                              
 
@@ -542,7 +545,7 @@ namespace BraneRix.ReportingSheets
             // falling back to the user's documents folder.
             if (Workspace.Application.Settings.GetBoolValue("Report.SaveToRecordingLocation", true))
             {
-                return Workspace.Recording.Location.Directory;
+                return Workspace.Recording.Storage.Directory;
             }
             else
             {
@@ -660,7 +663,7 @@ namespace BraneRix.ReportingSheets
             exporter.ImageQuality = ImageQuality.Highest;
             exporter.ImageResolution = 600;
             // Metafiles are converted to PNG only on Vista.
-            if (Utilities.IsWindowsVista())
+            if (BraneRix.ComponentModel.Utilities.IsWindowsVista())
                 exporter.ConvertMetaToPng = true;
             else
                 exporter.ConvertMetaToPng = false;

@@ -1,10 +1,13 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
-using CommonStrings = BraneRix.CommonStrings.Strings;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.ReportingSheets
 {
+    // inside the namespace: BraneRix.CommonStrings (the namespace) would hide an alias given outside it
+    using CommonStrings = BraneRix.CommonStrings.Strings;
+
     /// <summary>
     /// dialog to select a scoring to use in scoring comparison report
     /// </summary>

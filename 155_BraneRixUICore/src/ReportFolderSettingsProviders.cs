@@ -11,11 +11,12 @@ namespace BraneRix.UI.Core
     /// Report templates as word-processing files in the report folders Application sets up (PathInfo.UserReportsPath,
     /// the user's; PathInfo.AllUsersReportsPath, shared and read as global): a template's category is the sub-folder
     /// it lies in ("" for the folder itself), its name the file name; read through 038's FileReportDescription.
-    /// Saved content goes to the user's folder as .rtf when it is RTF, else as .docx.
+    /// Saved content goes to the user's folder as .rtf when it is RTF, else as .docx. An .xml file is a template of 053's report
+    /// viewer sheet (its report parts by ID), read as it is.
     /// </summary>
     public class ReportFolderSettingsProvider : IReportTemplateSettingsProvider
     {
-        private static readonly string[] Extensions = { ".rtf", ".doc", ".dot", ".docx" };
+        private static readonly string[] Extensions = { ".rtf", ".doc", ".dot", ".docx", ".xml" };
         private readonly string _localFolder;
         private readonly string _globalFolder;
 

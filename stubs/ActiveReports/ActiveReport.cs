@@ -1,11 +1,13 @@
 // Stand-in for ActiveReports (DataDynamics.ActiveReports), which is not served here: the report, its sections and
 // controls as far as the built report parts call them. Run() lays out the report: it raises ReportStart, then each
 // section's Format event in order (a sub-report's own report runs within its section), so a part's code fills its
-// controls; the values are read back from the controls. No document is rendered: Document holds no pages.
+// controls; the values are read back from the controls. No page is rendered: Document keeps the laid-out texts, line by
+// line, which its printer and the exports (Export.cs) write out.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 
 namespace DataDynamics.ActiveReports
 {
@@ -71,6 +73,12 @@ namespace DataDynamics.ActiveReports
         public string ClassName { get; set; }
     }
 
+    /// <summary>Page information ("{PageNumber} / {PageCount}"): no pages are laid out, so it shows no text.</summary>
+    public class ReportInfo : Label
+    {
+        public string FormatString { get; set; }
+    }
+
     public class TextBox : Label
     {
         public bool CanGrow { get; set; }
@@ -125,6 +133,7 @@ namespace DataDynamics.ActiveReports
     public class Picture : ARControl
     {
         public Image Image { get; set; }
+        public object ImageData { get; set; }
         public SizeModes SizeMode { get; set; }
         public PictureAlignment PictureAlignment { get; set; }
         public float LineWeight { get; set; }
@@ -195,13 +204,20 @@ namespace DataDynamics.ActiveReports
         public event EventHandler AfterPrint;
 
         /// <summary>Raises Format (the part fills its controls), runs the sub-reports laid out here, then the print events.</summary>
-        internal void Run()
+        internal void Run(Document.Document document)
         {
             Format?.Invoke(this, EventArgs.Empty);
             foreach (var sub in Controls)
                 if (sub is SubReport s && s.Report != null) s.Report.Run();
             BeforePrint?.Invoke(this, EventArgs.Empty);
             AfterPrint?.Invoke(this, EventArgs.Empty);
+            // the section's texts in their order on it (top, then left); a sub-report's lines where it stands
+            foreach (var control in Controls.Where(c => c.Visible).OrderBy(c => c.Top).ThenBy(c => c.Left))
+            {
+                if (control is SubReport s && s.Report != null) document.Lines.AddRange(s.Report.Document.Lines);
+                var text = control is Label l ? l.Text : control is RichTextBox r ? r.Text : null;
+                if (!string.IsNullOrEmpty(text)) document.Lines.Add(text);
+            }
         }
     }
 
@@ -244,6 +260,7 @@ namespace DataDynamics.ActiveReports
         public PageOrientation Orientation { get; set; }
         public string PaperName { get; set; }
         public bool DefaultPaperSize { get; set; }
+        public bool DefaultPaperSource { get; set; }
     }
     public class PageMargins { public float Top { get; set; } = 1; public float Bottom { get; set; } = 1; public float Left { get; set; } = 1; public float Right { get; set; } = 1; }
     public enum PageOrientation { Default, Portrait, Landscape }
@@ -285,8 +302,9 @@ namespace DataDynamics.ActiveReports
             ReportStart?.Invoke(this, EventArgs.Empty);
             DataInitialize?.Invoke(this, EventArgs.Empty);
             FetchData?.Invoke(this, new FetchEventArgs());
+            Document.Lines.Clear();
             foreach (var section in Sections.ToArray())
-                if (section.Visible) section.Run();
+                if (section.Visible) section.Run(Document);
             ReportEnd?.Invoke(this, EventArgs.Empty);
         }
 
@@ -301,16 +319,42 @@ namespace DataDynamics.ActiveReports
 
 namespace DataDynamics.ActiveReports.Document
 {
-    /// <summary>The laid-out document: this stand-in renders none, so it holds no pages.</summary>
+    /// <summary>The laid-out document: no page is rendered; it keeps the report's texts line by line (Lines), which
+    /// its printer prints and Save/Load keep.</summary>
     public class Document : System.ComponentModel.Component
     {
+        public Document() { Printer = new TextPrinter(this); }
         public PagesCollection Pages { get; } = new PagesCollection();
+        public System.Collections.Generic.List<string> Lines { get; } = new System.Collections.Generic.List<string>();
+        public System.Collections.Generic.List<object> Bookmarks { get; } = new System.Collections.Generic.List<object>();
+        public System.Drawing.Printing.PrintDocument Printer { get; }
         public string Name { get; set; }
-        public void Print(bool showPrintDialog, bool showPrintProgressDialog) { }
-        public bool Print(bool showPrintDialog, bool showPrintProgressDialog, bool usePrintingThread) => false;
-        public void Save(System.IO.Stream stream) { }
-        public void Save(string fileName) { }
-        public void Load(System.IO.Stream stream) { }
+        public bool Print() { Printer.Print(); return true; }
+        public void Print(bool showPrintDialog, bool showPrintProgressDialog) => Print();
+        public bool Print(bool showPrintDialog, bool showPrintProgressDialog, bool usePrintingThread) => Print();
+        public void Save(System.IO.Stream stream) { var w = new System.IO.StreamWriter(stream); foreach (var l in Lines) w.WriteLine(l.Replace("\n", " ")); w.Flush(); }
+        public void Save(string fileName) { using (var f = System.IO.File.Create(fileName)) Save(f); }
+        public void Load(System.IO.Stream stream) { Lines.Clear(); var r = new System.IO.StreamReader(stream); string l; while ((l = r.ReadLine()) != null) Lines.Add(l); }
+
+        /// <summary>Prints the lines top to bottom, a page at a time.</summary>
+        private class TextPrinter : System.Drawing.Printing.PrintDocument
+        {
+            private readonly Document _document;
+            private int _next;
+            public TextPrinter(Document document) { _document = document; }
+            protected override void OnBeginPrint(System.Drawing.Printing.PrintEventArgs e) { _next = 0; base.OnBeginPrint(e); }
+            protected override void OnPrintPage(System.Drawing.Printing.PrintPageEventArgs e)
+            {
+                using (var font = new System.Drawing.Font("Arial", 10f))
+                {
+                    float y = e.MarginBounds.Top;
+                    for (; _next < _document.Lines.Count && y + font.GetHeight(e.Graphics) <= e.MarginBounds.Bottom; _next++, y += font.GetHeight(e.Graphics))
+                        e.Graphics.DrawString(_document.Lines[_next], font, System.Drawing.Brushes.Black, e.MarginBounds.Left, y);
+                }
+                e.HasMorePages = _next < _document.Lines.Count;
+                base.OnPrintPage(e);
+            }
+        }
     }
     public class Page { }
     public class PagesCollection : System.Collections.Generic.List<Page> { }

@@ -17,7 +17,7 @@ namespace Tests
 
         // runs the exe in the working folder; its console output (the program's paths are the README's: LOCALAPPDATA and
         // PROGRAMDATA under HOME)
-        static string Run(string root, string work, string args)
+        internal static string Run(string root, string work, string args)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" " + args)
             {
@@ -56,7 +56,7 @@ namespace Tests
         // the install, then a recording written by the program's own writer with its scoring "night" (an S2 epoch), saved to the
         // recording's own database as the program saves it (ScoringsController); paths relative to the working folder (a Linux
         // path's leading '/' reads as a switch)
-        static string MakeRecording(string root)
+        internal static string MakeRecording(string root)
         {
             Install(root);
             var work = Path.Combine(root, "work");

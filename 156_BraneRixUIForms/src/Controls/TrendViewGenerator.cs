@@ -120,7 +120,8 @@ namespace BraneRix.UI.Forms.Controls
             // valid until the image is released below.
             Graphics graphics = ctl.CreateGraphics();
             IntPtr grHdc = graphics.GetHdc();
-            Metafile img = new Metafile(grHdc, EmfType.EmfOnly);
+            // Mono: libgdiplus records nothing into a metafile and saves none; a bitmap of the graphs' size takes the drawing
+            Image img = Type.GetType("Mono.Runtime") == null ? (Image)new Metafile(grHdc, EmfType.EmfOnly) : new Bitmap((int)width, (int)Math.Ceiling(heigth));
 
             using (Graphics g2 = Graphics.FromImage(img))
             {

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    // 053's report viewer sheet and the /graph task, run by the exe as a user runs them (ExeHandlersTests' install and
+    // recording: a Thorax belt signal from 22:00 on 2024-03-01, its scoring "night" with one S2 epoch).
+    public class ReportingSheetsTests
+    {
+        [Fact]
+        public void Report_task_run_by_the_exe_writes_the_report_viewers_report_in_each_format()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-report-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var work = ExeHandlersTests.MakeRecording(root);
+                // a report viewer template in the user's report folder: the recording-information and sleep-summary parts of 059
+                var reports = Path.Combine(Path.Combine(root, ".local", "share") + @"\Lorvitor Medical\Dalbevik", "Reports-en");
+                Directory.CreateDirectory(reports);
+                File.WriteAllText(Path.Combine(reports, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.LorvitorRecordingInformation</ID></ReportPart>" +
+                    "<ReportPart><ID>BraneRix.ReportPart.LorvitorSleepSummary</ID></ReportPart></Report>");
+
+                // the report parts read the UI culture's name (a Windows user always has one; Mono's comes from LANG)
+                Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+                foreach (var format in new[] { "pdf", "rtf", "html", "xls" })
+                    Assert.DoesNotContain("Fail", ExeHandlersTests.Run(root, work, "/lorvitor /recording rec /exportevents night /report Night " + format + " /output out"));
+
+                var html = WebUtility.HtmlDecode(File.ReadAllText(Path.Combine(work, "out", "Night_1.html")));
+                Assert.Contains("<p>Recording Date</p>\n<p>" + LorvitorTasksTests.Start.ToString("d", new System.Globalization.CultureInfo("en-US")) + "</p>", html);
+                Assert.Contains("<p>Recording Duration</p>\n<p>60s</p>", html);
+                Assert.StartsWith("%PDF-1.4", File.ReadAllText(Path.Combine(work, "out", "Night_1.pdf")));
+                Assert.Contains(@"\par", File.ReadAllText(Path.Combine(work, "out", "Night_1.rtf")));
+                Assert.Contains("urn:schemas-microsoft-com:office:spreadsheet", File.ReadAllText(Path.Combine(work, "out", "Night_1.xls")));
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
+
+        [Fact]
+        public void Graph_task_run_by_the_exe_writes_the_configurations_trend_graph_as_a_png()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-graph-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var work = ExeHandlersTests.MakeRecording(root);
+                string Property(string key, Type type, string value) =>
+                    $"<Property><Key>{key}</Key><Type>{type.FullName}</Type><Value>{value}</Value></Property>";
+                string graph = "<TrendOverview><Graph><Type>SignalGraph</Type><Properties><Bag>"
+                    + Property("UseSignalGroup", typeof(bool), "False") + Property("InputSignalType", typeof(string), SignalTypes.ThoraxBeltAC.ToString())
+                    + Property("SignalColor", typeof(string), "#FF0000") + Property("AutoScale", typeof(bool), "True") + Property("GraphHeight", typeof(int), "100")
+                    + "</Bag></Properties></Graph></TrendOverview>";
+                File.WriteAllText(Path.Combine(work, "graph.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.TrendOverview</ID><Properties><Item><Key>TrendOverview</Key><Value>"
+                    + WebUtility.HtmlEncode(graph) + "</Value></Item></Properties></ReportPart></Report>");
+
+                Assert.DoesNotContain("Fail", ExeHandlersTests.Run(root, work, "/lorvitor /recording rec /graph graph.xml /output out"));
+
+                using (var png = new System.Drawing.Bitmap(Path.Combine(work, "out", "Graph_1.png")))
+                {
+                    Assert.Equal(700, png.Width);   // the task's default width
+                    Assert.Contains(Enumerable.Range(0, png.Width * png.Height), i => png.GetPixel(i % png.Width, i / png.Width).ToArgb() == System.Drawing.Color.Red.ToArgb());
+                }
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
+    }
+}
