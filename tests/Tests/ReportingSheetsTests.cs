@@ -1,7 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
 using System.Net;
+using System.Text;
+using System.Windows.Forms;
+using BraneRix.ReportingSheets;
+using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Xunit;
 
@@ -9,6 +14,7 @@ namespace Tests
 {
     // 053's report viewer sheet and the /graph task, run by the exe as a user runs them (ExeHandlersTests' install and
     // recording: a Thorax belt signal from 22:00 on 2024-03-01, its scoring "night" with one S2 epoch).
+    [Collection("PluginLoader")]
     public class ReportingSheetsTests
     {
         [Fact]
@@ -40,6 +46,40 @@ namespace Tests
             {
                 try { Directory.Delete(root, true); } catch (IOException) { }
             }
+        }
+
+        // the viewer sheet on ReportPartsTests' made night (its application also answering the report part plugins), shown
+        // under Xvfb (report-viewer-sheet.png in the temp folder), then printed
+        [Fact]
+        public void Report_viewer_sheet_shows_its_generated_report_and_prints_it()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = new IPlugin[] { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin() } });
+            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
+            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = night.Application.SignalTypes, ["get_Settings"] = settings, ["get_Plugins"] = plugins });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = application, ["get_IsLoaded"] = true, ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics,
+                ["get_Periods"] = night.Periods, ["get_IsClosing"] = false, ["get_IsAutomatic"] = false, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
+            });
+            var template = new ReportDescription("Respiration", "", Encoding.UTF8.GetBytes("<Report><ReportPart><ID>BraneRix.ReportPart.LorvitorRespirationOverview</ID></ReportPart></Report>"));
+            var sheet = (ReportViewerSheet)new ReportViewerSheetPlugin().CreateSheet(workspace, "", template);
+
+            var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                SheetsTests.Show(sheet, "report-viewer-sheet.png", control =>
+                {
+                    sheet.IsVisible = true;   // the workspace shows it: the report is generated in the background
+                    for (var i = 0; i < 100 && control.Controls.OfType<ListBox>().Single().Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                    Assert.Contains("5.0", control.Controls.OfType<ListBox>().Single().Items.Cast<string>());   // AHI: 10 apneas in 2 hours
+                });
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentUICulture = culture; }
+
+            // printing hands the document to its printer: this machine has none, which Mono's printing answers
+            Assert.Throws<System.Drawing.Printing.InvalidPrinterException>(() => sheet.Print());
         }
 
         [Fact]
