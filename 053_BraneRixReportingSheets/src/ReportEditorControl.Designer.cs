@@ -40,7 +40,7 @@ namespace BraneRix.ReportingSheets
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.panel2 = new System.Windows.Forms.Panel();
             this.infoPanel1 = new BraneRix.UI.Forms.InfoPanel();
-            this._findReportSectionTextBox = new BraneRix.UI.Forms.SearchTextBox();
+            this._findReportSectionTextBox = new BraneRix.UI.Forms.SearchBox();
             this._searchTimer = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
@@ -205,7 +205,7 @@ namespace BraneRix.ReportingSheets
         private System.Windows.Forms.ListView _availableReportPartsListView;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.Panel panel2;
-        private BraneRix.UI.Forms.SearchTextBox _findReportSectionTextBox;
+        private BraneRix.UI.Forms.SearchBox _findReportSectionTextBox;
         private System.Windows.Forms.Timer _searchTimer;
     }
 }

@@ -7,7 +7,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 
 using Lorvitor.ScoringEngine.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Forms;
 using BraneRix.ReportingSheets.Properties;
@@ -216,7 +217,7 @@ namespace BraneRix.ReportingSheets
 
         private bool ReportNameUsed()
         {
-            return _workspace != null && _workspace.Application.ReportManager.NameUsed(_sheet.ReportDescription.Name);
+            return _workspace != null && _workspace.Application.ReportManager.ReportExists(_sheet.ReportDescription.Name, _sheet.ReportDescription.Category);
         }
         private void OnDirtyChanged(object sender, EventArgs e)
         {
@@ -240,10 +241,10 @@ namespace BraneRix.ReportingSheets
             bool keepDirty = true;
             // Content without a name means a template loaded from a file; the user must choose a
             // name and category, or the sheet is closed.
-            if (!string.IsNullOrEmpty(_sheet.ReportDescription.Content) && string.IsNullOrEmpty(_sheet.ReportDescription.Name))
+            if (_sheet.ReportDescription.Content != null && _sheet.ReportDescription.Content.Length > 0 && string.IsNullOrEmpty(_sheet.ReportDescription.Name))
             {
                 // New template, so clear the name and let the user fix it because it doesn't match the file name
-                using (RenameReportTemplateDialog dlg = new RenameReportTemplateDialog(_sheet.ReportDescription.Name, _sheet.ReportDescription.Category, _workspace.Application.ReportManager.AllReports))
+                using (RenameReportTemplateDialog dlg = new RenameReportTemplateDialog(_sheet.ReportDescription.Name, _sheet.ReportDescription.Category, _workspace.Application.ReportManager))
                 {
                     if (dlg.ShowDialog(this) == DialogResult.OK)
                     {
@@ -301,7 +302,7 @@ namespace BraneRix.ReportingSheets
                 _availableReportPartsListView.Items.Clear();
                 foreach (IPlugin plugin in plugins)
                 {
-                    if (plugin is IReportPartPlugin && plugin.Licensing != LicensingStatus.Invalid)
+                    if (plugin is IReportPartPlugin && plugin.Licensing != LicensingStatus.LicenseIsInvalid)
                     {
                         if (string.IsNullOrEmpty(_findReportSectionTextBox.Text)
                             || plugin.Name.ToLower().Contains(_findReportSectionTextBox.Text.ToLower()))
@@ -324,14 +325,14 @@ namespace BraneRix.ReportingSheets
         /// </summary>
         private void PopulateReportParts()
         {
-            if (string.IsNullOrEmpty(_sheet.ReportDescription.Content))
+            if (_sheet.ReportDescription.Content == null || _sheet.ReportDescription.Content.Length == 0)
             {
                 return;
             }
             XmlDocument doc = new XmlDocument();
             // With no resolver, loading never fetches external DTDs or entities.
             doc.XmlResolver = null;
-            doc.LoadXml(_sheet.ReportDescription.Content);
+            doc.Load(new MemoryStream(_sheet.ReportDescription.Content));
             if (doc.DocumentElement != null)
             {
                 XmlNodeList partNodes = doc.DocumentElement.SelectNodes(Schema.ReportPartXPathSearch);
@@ -561,7 +562,7 @@ namespace BraneRix.ReportingSheets
                 }
             }
             xmlWriter.WriteEndElement();
-            _sheet.ReportDescription.Content = sw.ToString();
+            _sheet.ReportDescription.Content = System.Text.Encoding.UTF8.GetBytes(sw.ToString());
             sw.Close();
 
         }

@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.ReportEngine;
 
@@ -181,7 +183,7 @@ namespace BraneRix.ReportingSheets
         {
           // The dialog receives all existing templates so it can check the chosen name against
           // them.
-          using (var dialog = new NameReportTemplateDialog(Workspace.Application.ReportManager.AllReports))
+          using (var dialog = new NameReportTemplateDialog(Workspace.Application.ReportManager.Reports.Select(Workspace.Application.ReportManager.GetReportTemplate).ToArray()))
           {
             dialog.Name = _reportDescription.Name;
             if (dialog.ShowDialog(Control) == DialogResult.OK)
@@ -204,8 +206,8 @@ namespace BraneRix.ReportingSheets
     /// </summary>
     private void SaveTemplate()
     {
-      Workspace.Application.ReportManager.Remove(_reportDescription);
-      Workspace.Application.ReportManager.Add(_reportDescription);
+      // the new manager saves under the template's name and category, replacing the one stored there
+      Workspace.Application.ReportManager.Save(_reportDescription);
       _reportDescription = new ReportDescription(_reportDescription);
     }
 

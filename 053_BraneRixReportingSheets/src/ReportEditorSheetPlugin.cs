@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.ReportingSheets {
@@ -58,7 +59,7 @@ namespace BraneRix.ReportingSheets {
 
         public override SheetCategory Category
         {
-            get { return SheetCategory.Reports; }
+            get { return SheetCategory.Report; }
         }
 
         /// <summary>

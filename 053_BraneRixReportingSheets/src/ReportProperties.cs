@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using BraneRix.ReportingSheets.Properties;
 
 namespace BraneRix.ReportingSheets
@@ -103,7 +105,7 @@ namespace BraneRix.ReportingSheets
             }
         }
 
-        public BraneRix.ComponentModel.IWorkspace Workspace
+        public IWorkspace Workspace
         {
             get{return _workspace;}
             set{_workspace = value;}
@@ -145,7 +147,7 @@ namespace BraneRix.ReportingSheets
             if( _workspace == null )
                 return false;
 
-            return _workspace.Application.ReportManager.NameUsed( _nameTextBox.Text );
+            return _workspace.Application.ReportManager.ReportExists( _nameTextBox.Text, _categoryTextBox.Text );
         }
 
         private void _nameTextBox_Validating( object sender, CancelEventArgs e )

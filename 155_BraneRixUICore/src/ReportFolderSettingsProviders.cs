@@ -11,8 +11,8 @@ namespace BraneRix.UI.Core
     /// Report templates as word-processing files in the report folders Application sets up (PathInfo.UserReportsPath,
     /// the user's; PathInfo.AllUsersReportsPath, shared and read as global): a template's category is the sub-folder
     /// it lies in ("" for the folder itself), its name the file name; read through 038's FileReportDescription.
-    /// Saved content goes to the user's folder as .rtf when it is RTF, else as .docx. An .xml file is a template of 053's report
-    /// viewer sheet (its report parts by ID), read as it is.
+    /// Saved content goes to the user's folder as .rtf when it is RTF, as .xml when it is XML, else as .docx. An .xml file is a
+    /// template of 053's report viewer sheet (its report parts by ID), read as it is.
     /// </summary>
     public class ReportFolderSettingsProvider : IReportTemplateSettingsProvider
     {
@@ -43,7 +43,7 @@ namespace BraneRix.UI.Core
         {
             var folder = Path.Combine(_localFolder, reportTemplateEntry.Category ?? string.Empty);
             Directory.CreateDirectory(folder);
-            var file = Path.Combine(folder, reportTemplateEntry.Name + (reportTemplateEntry.Content.IsRichTextFormat() ? ".rtf" : ".docx"));
+            var file = Path.Combine(folder, reportTemplateEntry.Name + (reportTemplateEntry.Content.IsRichTextFormat() ? ".rtf" : reportTemplateEntry.Content[0] == '<' ? ".xml" : ".docx"));
             File.WriteAllBytes(file, reportTemplateEntry.Content);
             var old = toUpdate == null || toUpdate.IsGlobal ? null : FileOf(toUpdate);
             if (old != null && !string.Equals(Path.GetFullPath(old), Path.GetFullPath(file), System.StringComparison.OrdinalIgnoreCase))

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
+using BraneRix.ReportEngine;
 using BraneRix.ReportingSheets;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
@@ -48,20 +49,56 @@ namespace Tests
             }
         }
 
-        // the viewer sheet on ReportPartsTests' made night (its application also answering the report part plugins), shown
-        // under Xvfb (report-viewer-sheet.png in the temp folder), then printed
-        [Fact]
-        public void Report_viewer_sheet_shows_its_generated_report_and_prints_it()
+        static readonly IPlugin[] Parts = { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin(), new BraneRix.PSGReportParts.RecordingInformationReportPartPlugin() };
+
+        // ReportPartsTests' made night, its application also answering the report part plugins and the report manager
+        static IWorkspace MadeNight(IReportManager reports)
         {
             var night = ReportPartsTests.MadeNight();
-            var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = new IPlugin[] { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin() } });
+            var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = Parts });
             var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
-            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = night.Application.SignalTypes, ["get_Settings"] = settings, ["get_Plugins"] = plugins });
-            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = night.Application.SignalTypes, ["get_Settings"] = settings,
+                ["get_Plugins"] = plugins, ["get_ReportManager"] = reports });
+            return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = application, ["get_IsLoaded"] = true, ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics,
                 ["get_Periods"] = night.Periods, ["get_IsClosing"] = false, ["get_IsAutomatic"] = false, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
             });
+        }
+
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        // the template editor on a template of the report folder: a part added from the available ones and saved into it
+        [Fact]
+        public void Template_editor_sheet_adds_a_report_part_and_saves_the_template()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "dalbevik-reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.LorvitorRespirationOverview</ID></ReportPart></Report>");
+            var reports = new ReportManager(new BraneRix.UI.Core.ReportFolderSettingsProvider(folder, null));
+            var template = reports.GetReportTemplate(reports.FindReportEntries("Night").Single());
+            var sheet = new ReportEditorSheet(MadeNight(reports), "Night", template) { Action = ReportEditorSheet.EditAction.Edit };
+
+            SheetsTests.Show(sheet, "report-editor-sheet.png", control =>
+            {
+                var available = All(control).OfType<ListView>().Single(l => l.Name == "_availableReportPartsListView");
+                Assert.Equal(Parts.Select(p => p.Name).OrderBy(n => n), available.Items.Cast<ListViewItem>().Select(i => i.Text));
+                available.Items.Cast<ListViewItem>().Single(i => i.Tag == Parts[1]).Selected = true;
+                // a double click on the selected part adds it
+                control.GetType().GetMethod("_availableReportPartsListView_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { available, EventArgs.Empty });
+                All(control).OfType<Button>().Single(b => b.Name == "_saveButton").PerformClick();
+            });
+
+            Assert.Equal(new[] { "BraneRix.ReportPart.LorvitorRespirationOverview", "BraneRix.ReportPart.LorvitorRecordingInformation" },
+                System.Xml.Linq.XDocument.Load(Path.Combine(folder, "Night.xml")).Root.Elements("ReportPart").Select(e => (string)e.Element("ID")));
+        }
+
+        // the viewer sheet on the made night, shown
+        // under Xvfb (report-viewer-sheet.png in the temp folder), then printed
+        [Fact]
+        public void Report_viewer_sheet_shows_its_generated_report_and_prints_it()
+        {
+            var workspace = MadeNight(null);
             var template = new ReportDescription("Respiration", "", Encoding.UTF8.GetBytes("<Report><ReportPart><ID>BraneRix.ReportPart.LorvitorRespirationOverview</ID></ReportPart></Report>"));
             var sheet = (ReportViewerSheet)new ReportViewerSheetPlugin().CreateSheet(workspace, "", template);
 

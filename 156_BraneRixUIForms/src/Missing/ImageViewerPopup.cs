@@ -1,0 +1,32 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace BraneRix.UI.Forms
+{
+    /// <summary>
+    /// A borderless popup showing one image (053's template editor keeps one for a report part's thumbnail and hides it).
+    /// Written for this build from its callers (in no part).
+    /// </summary>
+    public class ImageViewerPopup : Form
+    {
+        public ImageViewerPopup(Image image)
+        {
+            FormBorderStyle = FormBorderStyle.None;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.Manual;
+            BackgroundImageLayout = ImageLayout.Zoom;
+            Image = image;
+        }
+
+        /// <summary>The image shown; the popup takes its size.</summary>
+        public Image Image
+        {
+            get => BackgroundImage;
+            set
+            {
+                BackgroundImage = value;
+                if (value != null) ClientSize = value.Size;
+            }
+        }
+    }
+}
