@@ -49,6 +49,17 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void The_programs_loader_lists_the_report_sheet_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "dalbevik-sheets-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            File.Copy(typeof(ReportViewerSheetPlugin).Assembly.Location, Path.Combine(plugins, Path.GetFileName(typeof(ReportViewerSheetPlugin).Assembly.Location)));
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+            Assert.Equal(new[] { "BraneRix.ReportEditorSheet", "BraneRix.ReportViewer" }, found.Select(p => p.ID).OrderBy(n => n, StringComparer.Ordinal));
+        }
+
         static readonly IPlugin[] Parts = { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin(), new BraneRix.PSGReportParts.RecordingInformationReportPartPlugin() };
 
         // ReportPartsTests' made night, its application also answering the report part plugins and the report manager
