@@ -396,13 +396,11 @@ namespace Tests
             // no graph described: the generator gives no image, 402 for the night
             Assert.True(Export(""));
             Assert.Equal(new[] { 402 }, context.Errors);
-            // a signal graph of the recording's signal: its image is saved as <title>_<night>.png. libgdiplus saves no Metafile at all
-            // (Image.Save gives InvalidParameter for any metafile, the generator's too), so under Mono the save throws and the task
-            // fails, with no further error; GDI+ on Windows writes the PNG.
-            bool saves = Type.GetType("Mono.Runtime") == null;
-            Assert.Equal(saves, Export("<Graph><Type>SignalGraph</Type><Properties><Bag>" + Property("UseSignalGroup", typeof(bool), "False")
+            // a signal graph of the recording's signal: its image is saved as <title>_<night>.png (under Mono the generator draws
+            // into a bitmap: libgdiplus saves no metafile)
+            Assert.True(Export("<Graph><Type>SignalGraph</Type><Properties><Bag>" + Property("UseSignalGroup", typeof(bool), "False")
                 + Property("InputSignalType", typeof(string), SignalTypes.ThoraxBeltAC.ToString()) + "</Bag></Properties></Graph>"));
-            Assert.Equal(saves, File.Exists(Path.Combine(context.Settings.OutputFolder, "Trends_1.png")));
+            Assert.True(File.Exists(Path.Combine(context.Settings.OutputFolder, "Trends_1.png")));
 
             File.Delete(context.Settings.ExportGraphConfigurationFile);
             Assert.True(NewTask("LorvitorExportGraphTask").ExecuteWithOutput(context).Result);
