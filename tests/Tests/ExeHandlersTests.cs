@@ -56,7 +56,7 @@ namespace Tests
         // the install, then a recording written by the program's own writer with its scoring "night" (an S2 epoch), saved to the
         // recording's own database as the program saves it (ScoringsController); paths relative to the working folder (a Linux
         // path's leading '/' reads as a switch)
-        static string MakeRecording(string root)
+        internal static string MakeRecording(string root)
         {
             Install(root);
             var work = Path.Combine(root, "work");
