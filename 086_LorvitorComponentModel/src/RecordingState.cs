@@ -14,6 +14,7 @@ namespace Lorvitor.ComponentModel
 		UploadComplete,
 		RecordingInProgress,
 		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry, // later states 020's UploadEntryManager uses
-		LocalOnly // 130's /online handler logs an in-lab recording kept local with it
+		LocalOnly, // 130's /online handler logs an in-lab recording kept local with it
+		New, Pending, Available, InProgress, ImportFailed, Uploaded, UploadFailed, RemovedFromDatabase, RemovedFromDevice, CannotRemove // 163's upload models and managers use these
 	}
 }

@@ -1,6 +1,8 @@
 using Microsoft.Extensions.Logging;
 using Lorvitor.RecordingServerCore.Contract;
 using Lorvitor.RecordingServerGrpc;
+using RecordingService = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingService;
+using GetRecordingRequest = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.GetRecordingRequest;
 using Polly;
 using Polly.Retry;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
@@ -101,6 +103,17 @@ public class RecordingServerConfigConnection : RecordingServerConnection, IConfi
                                                                                                                                     deviceProfileId,
                                                                                                                                     configurationFiles);
                                                                                             }));
+    }
+
+    public async Task<RecordingStatus> GetRecordingStatusAsync(string? recordingId = null)
+    {
+        return await ExecuteGetWithRetriesAsync(async () =>
+        {
+            var client = new RecordingService.RecordingServiceClient(ChannelFactory.GetChannel(Address));
+            RecordingServerAccessToken accessToken = await GetValidAccessToken();
+            return await client.GetRecordingAsync(new GetRecordingRequest { RecordingId = recordingId ?? RecordingId },
+                accessToken.GenerateMetadataFromAccessToken()).ResponseAsync.ToContract();
+        });
     }
 
     private AsyncRetryPolicy GetCascadingRetryPolicy()

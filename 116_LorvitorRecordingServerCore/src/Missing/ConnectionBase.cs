@@ -25,7 +25,7 @@ namespace Lorvitor.RecordingServerCore
 			RecordingId = recordingId;
 			ScoringId = scoringId;
 			Monitor = new ConnectionMonitor(() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Resumed),
-				() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Lost));
+				() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Lost), () => { }, () => { }); // no saving/saved watcher here
 		}
 
 		/// <summary>Watches the calls to the server and reports the connection lost or resumed.</summary>

@@ -4,12 +4,17 @@
 // (009's GrpcPatientInfoClient and GrpcDeviceConfigurationClient on the contract's patient_info.proto and
 // device_config.proto, compiled with Grpc.Tools) from the server address it is given. STAND-IN for the rest: the other
 // services' contract is not written yet, so their calls fail with gRPC's Unavailable status, as a connection to a
-// server that cannot be reached does. Only the members its built callers use.
+// server that cannot be reached does. Only the members its built callers use. For the mini programs' connections
+// (RecordingServerConfigConnection, RecordingServerUploadConnection) it gives the retry policies of their calls: gRPC's
+// Unavailable and DeadlineExceeded are retried, other failures are not.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using BraneRix.DataEngine;
 using Grpc.Core;
+using Microsoft.Extensions.Logging;
+using Polly;
+using Polly.Retry;
 using Lorvitor.RecordingServerGrpc;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Mode;
@@ -24,6 +29,28 @@ namespace Lorvitor.RecordingServerCore
 		}
 
 		public bool ScoringIsFinalized { get; private set; }
+
+		protected RecordingServerConnection(string uri, string recordingId, string scoringId, string userId, ILogger logger)
+			: this(uri, recordingId, scoringId, userId)
+		{
+		}
+
+		protected virtual ILogger GetLogger() => null;
+
+		/// <summary>No retries unless a connection gives its own policy.</summary>
+		protected virtual AsyncRetryPolicy GetBasicRetryPolicy() => CreateRetryPolicy(IsBasicRetryRpcStatus, 0, _ => TimeSpan.Zero, (_, n) => "");
+
+		protected static bool IsBasicRetryRpcStatus(StatusCode status) => status == StatusCode.Unavailable || status == StatusCode.DeadlineExceeded;
+
+		protected static bool IsInnerBasicRetryException(Exception e) =>
+			e is RpcException rpc && IsBasicRetryRpcStatus(rpc.StatusCode) || e.InnerException is RpcException inner && IsBasicRetryRpcStatus(inner.StatusCode);
+
+		protected AsyncRetryPolicy CreateRetryPolicy(Func<StatusCode, bool> retryOn, int retries, Func<int, TimeSpan> wait, Func<Exception, int, string> message) =>
+			Policy.Handle<RpcException>(e => retryOn(e.StatusCode))
+				.WaitAndRetryAsync(retries, wait, (e, _, n, _) => GetLogger()?.LogWarning(e, message(e, n)));
+
+		/// <summary>A read through the connection monitor, retried by the basic policy.</summary>
+		protected Task<T> ExecuteGetWithRetriesAsync<T>(Func<Task<T>> get) => Monitor.ExecuteGetAsync(() => GetBasicRetryPolicy().ExecuteAsync(get));
 
 		static Task<T> Unreachable<T>() =>
 			Task.FromException<T>(new RpcException(new Status(StatusCode.Unavailable, "No recording server can be reached (stand-in connection)")));

@@ -1,6 +1,6 @@
 // Stand-in for the recording server (the cloud server the program's recording-server client talks to, which can't be
 // had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info, device
-// configuration: DeviceConfigStore.cs), over
+// configuration: DeviceConfigStore.cs; recordings and their upload: ImportStore.cs), over
 // TLS like the real one (the client dials with SSL credentials; it trusts this server's certificate through gRPC's
 // GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
 using System.Collections.Generic;
@@ -9,12 +9,15 @@ using System.Threading.Tasks;
 using Grpc.Core;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceConfig;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording;
 
 namespace RecordingServer
 {
     public class Server
     {
         private readonly Grpc.Core.Server _server;
+        private readonly ImportStore _imports = new ImportStore();
         private readonly Dictionary<string, PatientInfo> _patients = new Dictionary<string, PatientInfo>();
 
         /// <summary>Starts on a free loopback port with the given certificate chain and key (PEM).</summary>
@@ -22,7 +25,8 @@ namespace RecordingServer
         {
             _server = new Grpc.Core.Server
             {
-                Services = { PatientInfoService.BindService(new PatientInfoImpl(this)), DeviceConfigService.BindService(new DeviceConfigStore()) },
+                Services = { PatientInfoService.BindService(new PatientInfoImpl(this)), DeviceConfigService.BindService(new DeviceConfigStore()),
+                    ImportService.BindService(_imports), RecordingService.BindService(new ImportStore.RecordingStatusService(_imports)) },
                 Ports = { new ServerPort("127.0.0.1", 0, new SslServerCredentials(new[] { new KeyCertificatePair(certificatePem, keyPem) })) }
             };
             _server.Start();
@@ -39,7 +43,14 @@ namespace RecordingServer
             lock (_patients) _patients[info.RecordingId] = info.Clone();
         }
 
-        public Task StopAsync() => _server.ShutdownAsync();
+        /// <summary>The files of each recording that was uploaded (by file name).</summary>
+        public Dictionary<string, Dictionary<string, byte[]>> UploadedRecordings => _imports.Recordings;
+
+        public Task StopAsync()
+        {
+            _imports.Stop();
+            return _server.ShutdownAsync();
+        }
 
         private class PatientInfoImpl : PatientInfoService.PatientInfoServiceBase
         {

@@ -8,5 +8,6 @@ public enum DeviceState
     NotConnected,
     ReadyToImport,
     Importing,
-    Done
+    Done,
+    Empty, Connected, NotUploaded // 163's device models and manager use these
 }

@@ -1,0 +1,41 @@
+// Written for this build (in no part; from its callers: 061's ConnectionFactory and RecordingImportService, through
+// IUploadConnection): the mini programs' connection that uploads a recording's files to the recording server. It hands
+// the folder to 009's GrpcImportClient (the contract's import service, then an HTTP PUT of each chunk), signing in again
+// for the fresh token the import asks for before it completes.
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Lorvitor.RecordingServerCore.Contract;
+using Lorvitor.RecordingServerGrpc;
+using Microsoft.Extensions.Logging;
+
+namespace Lorvitor.RecordingServerCore
+{
+	public class RecordingServerUploadConnection : RecordingServerConnection, IUploadConnection
+	{
+		public RecordingServerUploadConnection(string uri, string recordingId, string scoringId, string userId, ILogger logger = null)
+			: base(uri, recordingId, scoringId, userId, logger)
+		{
+		}
+
+		public Task<bool> UploadFilesAsync(string recordingId, string directory, IProgress<double> progress) =>
+			Monitor.ExecuteSaveAsync(async () => await new GrpcImportClient(TargetPath).ImportFiles(recordingId,
+				await GetValidAccessToken(), directory, progress,
+				async () => { await UpdateAccessTokenAsync(); return await GetValidAccessToken(); },
+				new HttpClientHandler()));
+
+		/// <summary>True when the server's channel connects within five seconds.</summary>
+		public async Task<bool> TestConnection()
+		{
+			try
+			{
+				await ChannelFactory.GetChannel(TargetPath).ConnectAsync(DateTime.UtcNow.AddSeconds(5));
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+	}
+}

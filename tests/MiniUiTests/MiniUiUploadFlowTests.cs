@@ -1,0 +1,142 @@
+extern alias server;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.RecordingServerCore;
+using Microsoft.Extensions.Logging.Abstractions;
+using MiniUi.Core.Contracts.Abstractions;
+using MiniUi.Core.Models;
+using MiniUi.Core.Models.Enums;
+using MiniUi.Core.Services;
+using UploadMiniUi.Helpers;
+using UploadMiniUi.Managers;
+using UploadMiniUi.ViewModels;
+using Xunit;
+
+namespace MiniUiTests;
+
+/// <summary>
+/// The upload mini program's flow (163's managers and transfer helper over 061's services): a device's import copies its
+/// recording to temporary storage and uploads it over gRPC to the recording server's stand-in on loopback (TLS, with a
+/// certificate made here). The download device is a stand-in (no download device is built): it streams the files of
+/// its folder in the portable-device stand-in's layout (`<vendor id>#<serial>`).
+/// </summary>
+public class MiniUiUploadFlowTests
+{
+    private static readonly string CertificateFolder = MakeCertificate();
+
+    [DllImport("libc")]
+    private static extern int setenv(string name, string value, int overwrite);
+
+    private static string MakeCertificate()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "rs-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        var openssl = Process.Start(new ProcessStartInfo("openssl",
+            $"req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=localhost -addext subjectAltName=DNS:localhost " +
+            $"-keyout \"{dir}/key.pem\" -out \"{dir}/cert.pem\"") { UseShellExecute = false, RedirectStandardError = true })!;
+        openssl.StandardError.ReadToEnd();
+        openssl.WaitForExit();
+        setenv("GRPC_DEFAULT_SSL_ROOTS_FILE_PATH", Path.Combine(dir, "cert.pem"), 1); // gRPC's native side reads the process's own environment
+
+        return dir;
+    }
+
+    public interface IStandInDownloadDevice : IDevice, IDownloadDevice { }
+
+    /// <summary>Answers each call by name from a table (the stand-in device and its plugin).</summary>
+    public class Answering<T> : DispatchProxy where T : class
+    {
+        public Dictionary<string, Func<object?[]?, object?>> Answers = new();
+        public static T Make(Dictionary<string, Func<object?[]?, object?>> answers)
+        {
+            var proxy = Create<T, Answering<T>>();
+            ((Answering<T>)(object)proxy).Answers = answers;
+            return proxy;
+        }
+        protected override object? Invoke(MethodInfo? method, object?[]? args) =>
+            Answers.TryGetValue(method!.Name, out var answer) ? answer(args) : null;
+    }
+
+    private sealed class Dispatcher : IDispatcherQueue
+    {
+        public Task EnqueueAsync(Func<Task> action) => action();
+    }
+
+    private static readonly string DeviceFolder = MakeDevice();
+
+    private static string MakeDevice()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "pd-" + Guid.NewGuid().ToString("N"), "A1#SN4711");
+        Directory.CreateDirectory(folder);
+        File.WriteAllBytes(Path.Combine(folder, "REC0001.DAT"), Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray());
+        File.WriteAllText(Path.Combine(folder, "SETUP.INI"), "[Recording]\nId=rec-42\n");
+        File.WriteAllText(Path.Combine(folder, "OLD.BAK"), "not uploaded");
+        var device = Answering<IStandInDownloadDevice>.Make(new()
+        {
+            ["StreamFilesFromDevice"] = a =>
+            {
+                foreach (var file in Directory.GetFiles(folder))
+                    File.Copy(file, Path.Combine((string)a![0]!, Path.GetFileName(file)), true);
+                ((IProgress<double>)a![1]!).Report(1);
+                return true;
+            }
+        });
+        PluginLoader.RegisterPlugins(new IPlugin[]
+        {
+            Answering<IDevicePlugin>.Make(new()
+            {
+                ["get_Type"] = _ => PluginType.Device, ["get_Family"] = _ => DeviceFamily.Unknown, ["get_ID"] = _ => "TelmeTec.A1DownloadDevice", ["CreateDevice"] = _ => device
+            })
+        });
+        return folder;
+    }
+
+    [Fact]
+    public async Task Import_CopiesTheDevicesRecording_AndUploadsIt_ThenTheServerHoldsIt()
+    {
+        var recordingServer = new server::RecordingServer.Server(File.ReadAllText(Path.Combine(CertificateFolder, "cert.pem")),
+            File.ReadAllText(Path.Combine(CertificateFolder, "key.pem")));
+        try
+        {
+            var address = "localhost:" + recordingServer.Port;
+            var info = new RecordingInfoService(new RecordingServerConfigConnection(address, "rec-42", null, "user-1"), NullLogger<RecordingInfoService>.Instance);
+            var upload = new RecordingServerUploadConnection(address, "rec-42", null, "user-1");
+            await upload.UpdateAccessTokenAsync();
+            FileTransferHelper.Initialize(NullLogger<FileTransferHelper>.Instance, new System.IO.Abstractions.FileSystem(), info,
+                new RecordingImportService(upload, NullLogger<RecordingImportService>.Instance));
+            var transactions = new ModelTransactionManager();
+            var entries = new UploadEntryManager();
+            var recordings = new RecordingModelManager(info, transactions, entries, new Dispatcher(),
+                Answering<ICommandLineArgWrapper>.Make(new()), NullLogger<RecordingModelManager>.Instance);
+            recordings.Initialize();
+            var states = new List<RecordingState>();
+            transactions.RecordingStateChanged += (_, e) => states.Add(e.NewRecordingState);
+
+            var deviceModel = new DeviceModel(new DownloadDeviceInformation { Id = "TelmeTec.A1DownloadDevice", Serial = "SN4711", RecordingID = "rec-42" },
+                DeviceState.Connected);
+            transactions.NotifyImportFromDevice(deviceModel);
+            var model = recordings.RecordingModels.Single();
+            for (var i = 0; i < 300 && model.CurrentRecordingState is not (RecordingState.Uploaded or RecordingState.UploadFailed); i++)
+                await Task.Delay(100);
+
+            Assert.Equal(new[] { RecordingState.InProgress, RecordingState.ImportComplete, RecordingState.Uploading, RecordingState.Uploaded }, states);
+            var held = recordingServer.UploadedRecordings["rec-42"];
+            Assert.Equal(new[] { "REC0001.DAT", "SETUP.INI" }, held.Keys.OrderBy(k => k));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(DeviceFolder, "REC0001.DAT")), held["REC0001.DAT"]);
+            Assert.False(Directory.Exists(deviceModel.TemporaryStoragePath)); // removed after the upload
+            Assert.Equal(100, model.ProgressValue);
+            Assert.Equal(RecordingState.Uploaded, entries.LatestEntries.Single(e => e.RecordingId == "rec-42").RecordingState);
+
+            // an uploaded recording is not uploaded again: the server's status says so
+            Assert.True(await FileTransferHelper.UploadFilesFromTempStorageToServer("rec-42", "/nonexistent", new Progress<double>()));
+            Assert.False(await FileTransferHelper.UploadFilesFromTempStorageToServer("rec-43", "/nonexistent", new Progress<double>()));
+        }
+        finally
+        {
+            await recordingServer.StopAsync();
+        }
+    }
+}
