@@ -94,45 +94,91 @@ public class MiniUiUploadFlowTests
         return folder;
     }
 
+    private static server::RecordingServer.Server StartServer() =>
+        new(File.ReadAllText(Path.Combine(CertificateFolder, "cert.pem")), File.ReadAllText(Path.Combine(CertificateFolder, "key.pem")));
+
+    /// <summary>Points 163's transfer helper at a recording server, as the program's start does.</summary>
+    private static async Task<RecordingInfoService> Connect(string address, string recordingId)
+    {
+        var info = new RecordingInfoService(new RecordingServerConfigConnection(address, recordingId, null, "user-1"), NullLogger<RecordingInfoService>.Instance);
+        var upload = new RecordingServerUploadConnection(address, recordingId, null, "user-1");
+        await upload.UpdateAccessTokenAsync();
+        FileTransferHelper.Initialize(NullLogger<FileTransferHelper>.Instance, new System.IO.Abstractions.FileSystem(), info,
+            new RecordingImportService(upload, NullLogger<RecordingImportService>.Instance));
+        return info;
+    }
+
+    /// <summary>Starts an import of the stand-in device's recording and waits until its upload ends.</summary>
+    private static async Task<(RecordingModel, DeviceModel, List<RecordingState>, UploadEntryManager)> Import(RecordingInfoService info, string recordingId)
+    {
+        var transactions = new ModelTransactionManager();
+        var entries = new UploadEntryManager();
+        var recordings = new RecordingModelManager(info, transactions, entries, new Dispatcher(),
+            Answering<ICommandLineArgWrapper>.Make(new()), NullLogger<RecordingModelManager>.Instance);
+        recordings.Initialize();
+        var states = new List<RecordingState>();
+        transactions.RecordingStateChanged += (_, e) => states.Add(e.NewRecordingState);
+        var deviceModel = new DeviceModel(new DownloadDeviceInformation { Id = "TelmeTec.A1DownloadDevice", Serial = "SN4711", RecordingID = recordingId },
+            DeviceState.Connected);
+        transactions.NotifyImportFromDevice(deviceModel);
+        var model = recordings.RecordingModels.Single(m => m.RecordingId == recordingId);
+        await UploadEnded(model);
+        return (model, deviceModel, states, entries);
+    }
+
+    private static async Task UploadEnded(RecordingModel model)
+    {
+        await Task.Delay(200);
+        for (var i = 0; i < 300 && model.CurrentRecordingState is not (RecordingState.Uploaded or RecordingState.UploadFailed); i++)
+            await Task.Delay(100);
+    }
+
     [Fact]
     public async Task Import_CopiesTheDevicesRecording_AndUploadsIt_ThenTheServerHoldsIt()
     {
-        var recordingServer = new server::RecordingServer.Server(File.ReadAllText(Path.Combine(CertificateFolder, "cert.pem")),
-            File.ReadAllText(Path.Combine(CertificateFolder, "key.pem")));
+        var recordingServer = StartServer();
         try
         {
-            var address = "localhost:" + recordingServer.Port;
-            var info = new RecordingInfoService(new RecordingServerConfigConnection(address, "rec-42", null, "user-1"), NullLogger<RecordingInfoService>.Instance);
-            var upload = new RecordingServerUploadConnection(address, "rec-42", null, "user-1");
-            await upload.UpdateAccessTokenAsync();
-            FileTransferHelper.Initialize(NullLogger<FileTransferHelper>.Instance, new System.IO.Abstractions.FileSystem(), info,
-                new RecordingImportService(upload, NullLogger<RecordingImportService>.Instance));
-            var transactions = new ModelTransactionManager();
-            var entries = new UploadEntryManager();
-            var recordings = new RecordingModelManager(info, transactions, entries, new Dispatcher(),
-                Answering<ICommandLineArgWrapper>.Make(new()), NullLogger<RecordingModelManager>.Instance);
-            recordings.Initialize();
-            var states = new List<RecordingState>();
-            transactions.RecordingStateChanged += (_, e) => states.Add(e.NewRecordingState);
-
-            var deviceModel = new DeviceModel(new DownloadDeviceInformation { Id = "TelmeTec.A1DownloadDevice", Serial = "SN4711", RecordingID = "rec-42" },
-                DeviceState.Connected);
-            transactions.NotifyImportFromDevice(deviceModel);
-            var model = recordings.RecordingModels.Single();
-            for (var i = 0; i < 300 && model.CurrentRecordingState is not (RecordingState.Uploaded or RecordingState.UploadFailed); i++)
-                await Task.Delay(100);
+            var id = "rec-" + Guid.NewGuid().ToString("N");
+            var (model, deviceModel, states, entries) = await Import(await Connect("localhost:" + recordingServer.Port, id), id);
 
             Assert.Equal(new[] { RecordingState.InProgress, RecordingState.ImportComplete, RecordingState.Uploading, RecordingState.Uploaded }, states);
-            var held = recordingServer.UploadedRecordings["rec-42"];
+            var held = recordingServer.UploadedRecordings[id];
             Assert.Equal(new[] { "REC0001.DAT", "SETUP.INI" }, held.Keys.OrderBy(k => k));
             Assert.Equal(File.ReadAllBytes(Path.Combine(DeviceFolder, "REC0001.DAT")), held["REC0001.DAT"]);
             Assert.False(Directory.Exists(deviceModel.TemporaryStoragePath)); // removed after the upload
             Assert.Equal(100, model.ProgressValue);
-            Assert.Equal(RecordingState.Uploaded, entries.LatestEntries.Single(e => e.RecordingId == "rec-42").RecordingState);
+            Assert.Equal(RecordingState.Uploaded, entries.LatestEntries.Single(e => e.RecordingId == id).RecordingState);
 
             // an uploaded recording is not uploaded again: the server's status says so
-            Assert.True(await FileTransferHelper.UploadFilesFromTempStorageToServer("rec-42", "/nonexistent", new Progress<double>()));
-            Assert.False(await FileTransferHelper.UploadFilesFromTempStorageToServer("rec-43", "/nonexistent", new Progress<double>()));
+            Assert.True(await FileTransferHelper.UploadFilesFromTempStorageToServer(id, "/nonexistent", new Progress<double>()));
+            Assert.False(await FileTransferHelper.UploadFilesFromTempStorageToServer(id + "-other", "/nonexistent", new Progress<double>()));
+        }
+        finally
+        {
+            await recordingServer.StopAsync();
+        }
+    }
+
+    [Fact]
+    public async Task FailedUpload_KeepsTheCopiedFiles_AndRetryUploadsThem()
+    {
+        var recordingServer = StartServer();
+        try
+        {
+            var id = "rec-" + Guid.NewGuid().ToString("N");
+            var (model, deviceModel, states, _) = await Import(await Connect("localhost:1", id), id); // no server there
+
+            Assert.Equal(new[] { RecordingState.InProgress, RecordingState.ImportComplete, RecordingState.Uploading, RecordingState.UploadFailed }, states);
+            Assert.True(File.Exists(Path.Combine(deviceModel.TemporaryStoragePath, "REC0001.DAT")));
+
+            await Connect("localhost:" + recordingServer.Port, id);
+            model.RetryIconCommand.Execute(null);
+            await UploadEnded(model);
+
+            Assert.Equal(RecordingState.Uploaded, model.CurrentRecordingState);
+            Assert.True(recordingServer.UploadedRecordings.ContainsKey(id));
+            Assert.False(Directory.Exists(deviceModel.TemporaryStoragePath));
         }
         finally
         {
