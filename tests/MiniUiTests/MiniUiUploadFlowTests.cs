@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using BraneRix.DataEngine;
+using Lorvitor.PriraRa;
 using Lorvitor.ComponentModel;
 using Lorvitor.RecordingServerCore;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -69,9 +70,15 @@ public class MiniUiUploadFlowTests
 
     private static string MakeDevice()
     {
-        var folder = Path.Combine(Path.GetTempPath(), "pd-" + Guid.NewGuid().ToString("N"), "A1#SN4711");
+        var folder = Path.Combine(Path.GetTempPath(), "pd-" + Guid.NewGuid().ToString("N"), "a1#sn4711"); // the writer lower-cases its file paths
         Directory.CreateDirectory(folder);
-        File.WriteAllBytes(Path.Combine(folder, "REC0001.DAT"), Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray());
+        // a signal written by the program's own writer (111's LorvitorFileFormat)
+        var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+        var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(folder, template, true, false);
+        signal.CreateSession(new DateTime(2024, 3, 1, 22, 0, 0));
+        signal.ActiveSession.Write(Enumerable.Range(0, 36000).Select(i => 0.5 * (i % 200)).ToArray());
+        signal.ActiveSession.Close();
+        signal.Dispose();
         File.WriteAllText(Path.Combine(folder, "SETUP.INI"), "[Recording]\nId=rec-42\n");
         File.WriteAllText(Path.Combine(folder, "OLD.BAK"), "not uploaded");
         var device = Answering<IStandInDownloadDevice>.Make(new()
@@ -144,8 +151,12 @@ public class MiniUiUploadFlowTests
 
             Assert.Equal(new[] { RecordingState.InProgress, RecordingState.ImportComplete, RecordingState.Uploading, RecordingState.Uploaded }, states);
             var held = recordingServer.UploadedRecordings[id];
-            Assert.Equal(new[] { "REC0001.DAT", "SETUP.INI" }, held.Keys.OrderBy(k => k));
-            Assert.Equal(File.ReadAllBytes(Path.Combine(DeviceFolder, "REC0001.DAT")), held["REC0001.DAT"]);
+            var written = Directory.GetFiles(DeviceFolder).Select(Path.GetFileName).Where(n => n != "OLD.BAK").OrderBy(n => n).ToArray();
+            Assert.Contains("SETUP.INI", written);
+            Assert.True(written.Length > 1);
+            Assert.Equal(written, held.Keys.OrderBy(k => k));
+            foreach (var name in written)
+                Assert.Equal(File.ReadAllBytes(Path.Combine(DeviceFolder, name)), held[name]);
             Assert.False(Directory.Exists(deviceModel.TemporaryStoragePath)); // removed after the upload
             Assert.Equal(100, model.ProgressValue);
             Assert.Equal(RecordingState.Uploaded, entries.LatestEntries.Single(e => e.RecordingId == id).RecordingState);
@@ -170,7 +181,7 @@ public class MiniUiUploadFlowTests
             var (model, deviceModel, states, _) = await Import(await Connect("localhost:1", id), id); // no server there
 
             Assert.Equal(new[] { RecordingState.InProgress, RecordingState.ImportComplete, RecordingState.Uploading, RecordingState.UploadFailed }, states);
-            Assert.True(File.Exists(Path.Combine(deviceModel.TemporaryStoragePath, "REC0001.DAT")));
+            Assert.True(File.Exists(Path.Combine(deviceModel.TemporaryStoragePath, "SETUP.INI")));
 
             await Connect("localhost:" + recordingServer.Port, id);
             model.RetryIconCommand.Execute(null);
