@@ -1,7 +1,8 @@
 // Part of the recording server's stand-in (see RecordingServer.cs): the import of a recording's files and the signal
 // service that hands them back. An import lists its files; each file's bytes come in as HTTP PUTs of chunks to URLs on
 // a loopback HTTP listener (as the real server hands out storage URLs); CompleteUpload checks each file's SHA-256 and
-// keeps the files under the recording; the import's status stream then reports Succeeded (or Failed). GetSignals lists
+// keeps the files under the recording; the import's status stream then reports Succeeded (or Failed), and the recording
+// service reports the recording Uploaded. GetSignals lists
 // the recording's signal files with download URLs on the same listener.
 using System;
 using System.Collections.Generic;
@@ -49,6 +50,9 @@ namespace RecordingServer
         }
 
         public SignalImpl Signals => new SignalImpl(this);
+
+        /// <summary>The files of each recording whose import succeeded.</summary>
+        public Dictionary<string, Dictionary<string, byte[]>> Recordings => _recordings;
 
         public void Stop() => _http.Close();
 
@@ -158,6 +162,25 @@ namespace RecordingServer
                 foreach (var f in files.Where(f => new[] { ".ndf", ".bin" }.Contains(Path.GetExtension(f.Key).ToLowerInvariant())))
                     response.NdfSignals.Add(new NdfSignal { Name = Path.ChangeExtension(f.Key, ".ndf"), Size = f.Value.LongLength, DownloadUrl = $"{_store._baseUrl}recordings/{Uri.EscapeDataString(request.RecordingId)}/{Uri.EscapeDataString(f.Key)}" });
                 return Task.FromResult(response);
+            }
+        }
+
+        /// <summary>The recording service: a recording is Uploaded once an import of it has succeeded.</summary>
+        internal class RecordingStatusService : Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingService.RecordingServiceBase
+        {
+            private readonly ImportStore _store;
+            public RecordingStatusService(ImportStore store) { _store = store; }
+
+            public override Task<Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Recording> GetRecording(
+                Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.GetRecordingRequest request, ServerCallContext context)
+            {
+                lock (_store._recordings)
+                    return Task.FromResult(new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Recording
+                    {
+                        RecordingId = request.RecordingId,
+                        RecordingStatus = _store._recordings.ContainsKey(request.RecordingId)
+                            ? Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingStatus.Uploaded : Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingStatus.Unknown
+                    });
             }
         }
     }
