@@ -18,6 +18,10 @@ namespace Tests
     // Immediate handlers before the UI start and ends when one handled the line.
     // The others are made and called as Program.TestAndExecuteCommandline does (CanHandle, then Activate with the
     // application); they get one that records what they call (the start itself stops at the licence check).
+    // The cloud links set the process-wide Constants.Settings.CloudMode for their span; under it LoadManager drops a
+    // recording's non-video signals, so no other test may open a recording meanwhile: this class runs alone.
+    [CollectionDefinition("Cloud mode", DisableParallelization = true)] public class CloudModeCollection { }
+    [Collection("Cloud mode")]
     public class DalbevikCommandLineTests
     {
         static ICommandLineHandler Handler(string name) => (ICommandLineHandler)Activator.CreateInstance(
