@@ -18,7 +18,8 @@ namespace VidGrab
     public enum TCursors { cr_HourGlass, cr_Default, crHourGlass, crDefault }
     public enum TCompressionMode { cm_NoCompression }
     public enum TCompressionType { ct_Video }
-    public enum TAspectRatio { ar_Stretch, arBox, ar_Box }
+    public enum TAspectRatio { ar_Stretch, arBox, ar_Box, arFitIn }
+    public enum TDialog { dlgVideoSource }
     public enum TDVVideoFormat { dvf_DVSD }
     public enum TDVSize { dv_Full }
     public enum TDVVideoStandard { dvs_Default }
@@ -47,8 +48,8 @@ namespace VidGrab
     public enum TVideoRotation { rt_0_deg }
     public enum TVideoRenderer { vr_AutoSelect }
     public enum TVideoRendererExternal { vre_None }
-    public enum TVideoSource { vs_VideoCaptureDevice, vs_IPCamera, vsWebCam, vsScreenRecording, vsVideoFile, vsIPCamera }
-    public enum TAuthenticationType { at_StreamingUrl, atUserPassword_URLFile, atUserPassword_IPCamera }
+    public enum TVideoSource { vs_VideoCaptureDevice, vs_IPCamera, vsWebCam, vsScreenRecording, vsVideoFile, vsIPCamera, vsvfw, vsFile }
+    public enum TAuthenticationType { at_StreamingUrl, atUserPassword_URLFile, atUserPassword_IPCamera, atFileAccess, atHTTP }
     public enum TIPCameraSetting { ipcs_ReconnectOnFailure }
     public enum TVuMeter { vu_Disabled }
     public enum TWebcamStillCaptureButton { wb_Disabled }
@@ -397,5 +398,20 @@ namespace VidGrab
             return -1;
         }
         public bool SetWindowRecordingByName(string name, bool exactMatch) => false;
+
+        // 158's generic video page: the names of the devices found and the selected device's inputs, standards, sizes and
+        // subtypes (none: empty CRLF lists), an item of such a list by index ("" when out of range); no device, so no dialog.
+        public string VideoDevices => "";
+        public string VideoInputs => "";
+        public string AnalogVideoStandards => "";
+        public string VideoSizes => "";
+        public string VideoSubtypes => "";
+        public string GetItemNameFromList(string list, int index)
+        {
+            var items = list.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            return index >= 0 && index < items.Length ? items[index] : "";
+        }
+        public bool ShowDialog(TDialog dialog) => false;
+        public void SetParentWindow(IntPtr handle) { }
     }
 }

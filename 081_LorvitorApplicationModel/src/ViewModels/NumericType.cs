@@ -6,6 +6,7 @@ namespace Lorvitor.ApplicationModel.ViewModels
     public enum NumericType
     {
         Integer,
-        Floating
+        Floating,
+        Double = Floating, FractionalNumber = Floating // 158's video pages' names for it
     }
 }

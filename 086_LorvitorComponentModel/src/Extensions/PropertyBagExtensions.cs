@@ -2,7 +2,7 @@ namespace Lorvitor.ComponentModel.Extensions
 {
     public static class PropertyBagExtensions
     {
-        public static string GetString(this PropertyBag properties, string key, string defaultValue)
+        public static string GetString(this PropertyBag properties, string key, string defaultValue = null) // null: what a missing value gives 158's video page
         {
             // Returns null when the value exists but is not a string.
             return properties.ValueExists(key) ? properties[key] as string : defaultValue;
