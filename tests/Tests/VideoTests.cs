@@ -59,6 +59,7 @@ namespace Tests
             Assert.Contains("TelmeTec.DLinkDCS942L", ids);
             Assert.Contains("TelmeTec.AxisM1144LUI", ids);
             Assert.Contains("TelmeTec.DLinkDCS6113UI", ids);
+            Assert.Contains("TelmeTec.GenericVideoUI", ids);
             Assert.Contains("BraneRix.VideoPlayer2", ids);
         }
 
