@@ -54,7 +54,9 @@ namespace BraneRix.Devices.VideoDevicesUI.Generic
 						while (true)
 						{
 							var response = UPnPSearchResponse.Parse(Encoding.UTF8.GetString(buffer, 0, socket.Receive(buffer)));
-							var description = response == null ? null : UPnPDescription.Parse(HTTPUtilities.HTTPRequest(response.Location, 3000));
+							IUPnPDescription description = null;
+							try { description = response == null ? null : UPnPDescription.Parse(HTTPUtilities.HTTPRequest(response.Location, 3000)); }
+							catch (Exception) { } // a device whose description can't be read is skipped, as 155's Devices does
 							if (description == null)
 								continue;
 							description.IPAddress = NetworkUtilities.IPAddressFromURL(response.Location);
