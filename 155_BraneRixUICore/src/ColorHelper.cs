@@ -5,17 +5,17 @@ namespace BraneRix.UI.Core
 {
     public class ColorHelper
     {
-        internal static bool EqualRGB(Color color1, Color color2)
+        public static bool EqualRGB(Color color1, Color color2)
         {
             return OpaqueColor(color1) == OpaqueColor(color2);
         }
 
-        internal static float GetOpacity(Color c)
+        public static float GetOpacity(Color c)
         {
             return (float)c.A / 255.0F;
         }
 
-        internal static float GetOpacity(Color color1, Color color2)
+        public static float GetOpacity(Color color1, Color color2)
         {
             if (color1.A <= color2.A)
                 return GetOpacity(color2);
@@ -45,12 +45,12 @@ namespace BraneRix.UI.Core
             return alpha;
         }
 
-        internal static Color OpaqueColor(Color c)
+        public static Color OpaqueColor(Color c)
         {
             return Color.FromArgb(255, c);
         }
 
-        internal static bool SetOpacity(ref Color color1, ref Color color2, float opacity)
+        public static bool SetOpacity(ref Color color1, ref Color color2, float opacity)
         {
             // Returns false without change when the stronger alpha already matches the requested
             // opacity; the compare is exact float equality.
@@ -79,7 +79,7 @@ namespace BraneRix.UI.Core
         /// <summary>
         /// Returns whether the alpha actually changed; RGB is kept.
         /// </summary>
-        internal static bool SetOpacity(ref Color color, float opacity)
+        public static bool SetOpacity(ref Color color, float opacity)
         {
             int alpha = OpacityToAlpha(opacity);
             if (color.A == alpha)

@@ -25,6 +25,7 @@ using BraneRix.UI.Core.Extensions;
 using BraneRix.UI.Core.Polygons;
 using BraneRix.UI.Forms.Controls;
 using ISheetView = Lorvitor.ApplicationModel.ISheetView;
+using View = BraneRix.SignalSheets.Drawing.View;
 
 namespace BraneRix.SignalSheets.Core {
 	/// <summary>

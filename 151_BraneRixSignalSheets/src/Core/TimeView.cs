@@ -54,6 +54,10 @@ namespace BraneRix.SignalSheets.Core
 
         public event EventHandler SignalGroupChanged;
 
+        public event EventHandler<SettingsTabRequestedEventArgs> SettingsTabRequested;
+
+        public virtual void OnSettingsTabRequested(object sender, SettingsTabRequestedEventArgs e) => SettingsTabRequested?.Invoke(sender, e);
+
         #region ISheetView Members
 
         public SignalCanvas StudyCanvas => (SignalCanvas)Canvas;

@@ -2,14 +2,6 @@ using System;
 
 namespace BraneRix.SignalSheets.Drawing
 {
-    public enum StyleChange
-    {
-        Changed,
-        Remove,
-        Raise,
-        Lower,
-        Replace
-    }
     public abstract class BaseStyle : ICloneable, IDisposable
     {
         private IStyleParent _parent;

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using BraneRix.UI.Core;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 

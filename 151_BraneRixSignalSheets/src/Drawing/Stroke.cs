@@ -1,4 +1,5 @@
 using System;
+using BraneRix.UI.Core;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
