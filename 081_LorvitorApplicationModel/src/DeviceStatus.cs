@@ -10,6 +10,7 @@ namespace Lorvitor.ApplicationModel
 		Downloading,
 		// names 130's commands use: the workspace records from a device / plays a file back
 		Recording,
-		Playback
+		Playback,
+	    Running, InUse, Acquiring // names 151's signal sheet uses
 	}
 }

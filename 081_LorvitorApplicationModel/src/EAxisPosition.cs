@@ -7,6 +7,7 @@ namespace Lorvitor.ApplicationModel
 	{
 		LowValue,
 		HighValue,
-		CenterValue
+		CenterValue,
+	    North, South, East, West // names 151's signal sheet uses
 	}
 }

@@ -20,7 +20,8 @@ namespace Lorvitor.ApplicationModel
         Powerbands,
         UploadRecording,
         SignalDownload,
-		ColumnProperties // name 142's MarkerGridSheetControl uses (a grid column's formatting dialog)
+		ColumnProperties, // name 142's MarkerGridSheetControl uses (a grid column's formatting dialog)
+	    SignalProperties, SheetProperties, SignalSheetPropertiesDialog, ReferencedSignal, ManageSignals, AddDerivedSignal // names 151's signal sheet uses
 	}
 
 	public interface IDialogs

@@ -10,6 +10,7 @@ namespace Lorvitor.ApplicationModel
         PlayHalfPage,
         PlayFast,
         PlayWithSwipe,
-        Disconnected // name 130's CloseRecordingCommand uses: the device behind the sheet stopped recording
+        Disconnected, // name 130's CloseRecordingCommand uses: the device behind the sheet stopped recording
+        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd // names 151's signal sheet uses
     }
 }

@@ -6,6 +6,7 @@ namespace Lorvitor.ApplicationModel
     public enum RecordingVariant
     {
         SAS,
-        Other
+        Other,
+        Byte, Lorvitor // names 151's SignalSheet uses (a recording with all the byte device's signal types, or not)
     }
 }

@@ -23,6 +23,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Creates a label with it's name at the start of the event
         /// </summary>
-        Label
+        Label,
+        Ellipse, Auxiliary, Image, ExtendedLog, TextBookmark // names 151's signal sheet uses
     }
 }

@@ -23,7 +23,7 @@ namespace Lorvitor.ComponentModel
         /// <param name="index">The index to start read from..</param>
         /// <param name="length">The number of sample to read.</param>
         /// <param name="options">Sampling options.</param>
-        double[] ReadSamples(long index, long length, ReadOptions options);
+        double[] ReadSamples(long index, long length, ReadOptions options = ReadOptions.None);
 
         /// <summary>
         ///  Gets the sampling rate.

@@ -24,5 +24,7 @@ namespace Lorvitor.ComponentModel
 		/// The plugin's licensing was tampered with (155's Application registers no such decrypter).
 		/// </summary>
 		Tamper,
+
+		Disabled, // name 151's AddViewsControl uses (tool views it does not offer)
 	}
 }

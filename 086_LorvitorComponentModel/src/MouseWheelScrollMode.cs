@@ -7,6 +7,7 @@ namespace Lorvitor.ComponentModel
 	{
 		TenthPage,
 		OneEpoch,
-		FullPage
+		FullPage,
+	    Page, SingleTenthPage // names 151's signal sheet uses
 	}
 }

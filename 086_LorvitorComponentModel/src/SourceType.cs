@@ -21,7 +21,8 @@ namespace Lorvitor.ComponentModel
 		OnlineSingleSource = 17, Block, Sampled, Computed, // names 123's standard derived signals use
 		AnySingleChannel, EpochBasedSpectral, FloatSingleChannel, IndependentBlock, Inverted, LiveSourceEpochs, LiveSourceProcessEntireRecord, Normal, Spectral, Spectrum, // names 043's custom derived signals use
 		Waveform, DecompositionFilter, Custom, // names 041's signals use
-		Marker // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
+		Marker, // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
+	    Vector, Reduced, ScorerOutput, Parameter, ManualScored, Imported, Filtered, DerivedParameter, AutoScored, Acquired // names 151's signal sheet uses
 	}
 
 }

@@ -15,5 +15,6 @@ namespace BraneRix.UI.Core
         InResizeW,
         InResizeE,
         InText, // appended: 156 PostitNoteControl names it (text area)
+        Move, Title, Content, ScaleN, ScaleS, ScaleE, ScaleW, ScaleSE // names 151's signal sheet uses
     }
 }

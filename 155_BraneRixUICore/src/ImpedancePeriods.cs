@@ -20,6 +20,29 @@ namespace BraneRix.UI.Core
         public const double BipolarGreenLimit = 10000;
         public const double BipolarYellowLimit = 20000;
 
+        // Per trace (151's SignalView): the state of the trace's impedance signal at the sheet's time marker.
+        private readonly ISignal _impedanceSignal;
+        private readonly bool _isUnipolar;
+
+        public ImpedancePeriods(ISignal impedanceSignal, bool isUnipolar)
+        {
+            _impedanceSignal = impedanceSignal;
+            _isUnipolar = isUnipolar;
+        }
+
+        /// <summary>Green when the trace has no impedance signal.</summary>
+        public SensorState TimeMarkerSensorState { get; private set; } = SensorState.Green;
+
+        /// <summary>Reads the impedance at the time marker; Off where no session covers it.</summary>
+        public void TimeMarkerChanged(DateTime time)
+        {
+            if (_impedanceSignal == null)
+                return;
+            ISession[] sessions = _impedanceSignal.Sessions.InPeriod(time, time);
+            double[] values = sessions.Length > 0 ? sessions[0].ReadSamples(sessions[0].DateToIndex(time), 1, ReadOptions.ReturnFewerSamples) : null;
+            TimeMarkerSensorState = values != null && values.Length > 0 ? ValueToSensorState(values[0], _isUnipolar) : SensorState.Off;
+        }
+
         /// <summary>Green, Yellow or Red by the limits of the sensor kind; Off when nothing was measured.</summary>
         public static SensorState ValueToSensorState(double impedance, bool isUnipolar)
         {

@@ -17,6 +17,9 @@ namespace Lorvitor.ComponentModel
         public double LowerBounds { get; set; } = 0.5;
         public double UpperBounds { get; set; } = 1.0;
 
+        /// <summary>"Name (low-high unit)", as 151's Signal3DView lists the bands.</summary>
+        public string ToString(string unit) => string.Format("{0} ({1}-{2} {3})", Name, LowerBounds, UpperBounds, unit);
+
         public static PowerbandDescription Delta => new PowerbandDescription { Name = "Delta", LowerBounds = 0.5, UpperBounds = 4.0, ForeColor = Color.Red };
         public static PowerbandDescription Delta1 => new PowerbandDescription { Name = "Delta1", LowerBounds = 0.5, UpperBounds = 2.0, ForeColor = Color.Maroon }; // 021's DataDescription values; 043 names them
         public static PowerbandDescription Delta2 => new PowerbandDescription { Name = "Delta2", LowerBounds = 2.0, UpperBounds = 4.0, ForeColor = Color.LightCoral };

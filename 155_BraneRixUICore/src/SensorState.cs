@@ -9,6 +9,8 @@ namespace BraneRix.UI.Core
 		Green,
 		Yellow,
 		Red,
-		Off
+		Off,
+		Disconnected,
+		PoorConnection
 	}
 }

@@ -39,7 +39,8 @@ namespace BraneRix.UI.Core
 		public enum AxisOrientation
 		{
 			Horizontal,
-			Vertical
+			Vertical,
+			Bottom = Horizontal, Left = Vertical // names 151's Signal3DView uses
 		}
 		#endregion
 
@@ -373,6 +374,9 @@ namespace BraneRix.UI.Core
 		{
 			return GetValueAsString(value, this._decimalPlaces, includeUnit);
 		}
+
+		// name 151's Signal3DView uses: the axis without a number suffix
+		public int DrawAxis(Graphics canvas, Rectangle bounds, double opacity, bool uiRendering) => DrawAxis(canvas, bounds, opacity, uiRendering, string.Empty);
 
 		public int DrawAxis(Graphics canvas, Rectangle bounds, double opacity, bool uiRendering, string numberSuffix)
 		{

@@ -688,6 +688,7 @@ namespace BraneRix.UI.Core
         public ITaskWindows TaskWindows { get; }
         public PeriodsManager Periods { get; }
         public StatisticsManager Statistics { get; }
+        public ColorPalettes ColorPalettes { get; } = new ColorPalettes(); // 151's signal sheet colours its traces from it
         // The arousal rules of the loaded recording (105's arousal tool reads them): one manager per recording, none without one.
         private Associations.Engine.AssociationRuleManager _arousalManager;
         private IRecording _arousalRecording;

@@ -22,11 +22,11 @@ namespace BraneRix.UI.Forms
         private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
         /// <summary>Stops the control from redrawing until ResumeControlPainting.</summary>
-        public static void SuspendControlPainting(Control control) =>
+        public static void SuspendControlPainting(this Control control) =>
             SendMessage(control.Handle, WM_SETREDRAW, IntPtr.Zero, IntPtr.Zero);
 
         /// <summary>Lets the control redraw again (it is not repainted until invalidated).</summary>
-        public static void ResumeControlPainting(Control control) =>
+        public static void ResumeControlPainting(this Control control) =>
             SendMessage(control.Handle, WM_SETREDRAW, (IntPtr)1, IntPtr.Zero);
 
         /// <summary>Lifts every suspension of the control's redrawing.</summary>

@@ -529,7 +529,7 @@ namespace Lorvitor.ComponentModel.Extensions
             }
         }
 
-        public static double GetPeakToPeakValue(this ISignal signal, Marker marker, int maxNumberOfSamplesAllowed)
+        public static double GetPeakToPeakValue(this ISignal signal, Marker marker, int maxNumberOfSamplesAllowed = int.MaxValue)
         {
             var result = double.NaN;
             if (signal == null || marker == null) return result;

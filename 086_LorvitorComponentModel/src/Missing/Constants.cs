@@ -11,6 +11,14 @@ namespace Lorvitor.ComponentModel.Constants
 		public const string BareApplicationName = "Dalbevik";
 	}
 
+	public static class Sheets
+	{
+		// ids of 151's two default signal-sheet templates (chosen: no part gives them)
+		public static readonly Guid BlankTemplateID = new Guid("51510000-0000-0000-0000-000000000001");
+		public static readonly Guid AllSignalsTemplateID = new Guid("51510000-0000-0000-0000-000000000002");
+		public static readonly Guid BlankTrendTemplateID = new Guid("51510000-0000-0000-0000-000000000003");
+	}
+
 	public static class Settings
 	{
 		/// <summary>Mutable process-wide defaults, as in the old API.</summary>
@@ -37,6 +45,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int DownloadFolderOption = 0;
 		public static bool HalfPageFlip = true;
 		public static MouseWheelScrollMode MouseWheelScrollingMode = MouseWheelScrollMode.FullPage;
+		public static string DefaultMarkerGroup = "Default"; // the event group 151's hypnogram and position views show when none is set
 		public static int WatermarkOpacity = 40; // percent (151 BackgroundLayer's example value)
 		public static WatermarkVerticalLocation WatermarkLocation = WatermarkVerticalLocation.Center;
 		public static bool AllowedToOpenALockedRecording = false;

@@ -10,6 +10,8 @@ using Lorvitor.CommonStrings;
 using BraneRix.SignalSheets;
 using Lorvitor.SystemUtilities;
 
+using Utilities = Lorvitor.ComponentModel.Utilities;
+
 namespace BraneRix.SignalSheets.Controls
 {
     [DesignTimeVisible(false)]

@@ -19,7 +19,6 @@ using BraneRix.SignalSheets.Core;
 using Lorvitor.SystemUI;
 using BraneRix.UI.Forms.Dialogs;
 using BraneRix.UI.Forms.Controls;
-using LocalSettingsProvider=Lorvitor.ApplicationModel.LocalSettingsProvider;
 using BraneRix.Statistics.Core;
 
 namespace BraneRix.SignalSheets.Controls
@@ -184,7 +183,7 @@ namespace BraneRix.SignalSheets.Controls
             if (_mainSheet.Workspace.Recording != null && _mainSheet.Workspace.Recording.MediaChannels.Count > 0)
             {
                 IMediaChannel mediaChannel = _mainSheet.Workspace.Recording.MediaChannels[0];
-                if ((mediaChannel.Type & MediaChannelType.AUDIO) == MediaChannelType.AUDIO)
+                if ((mediaChannel.Type & MediaType.Audio) == MediaType.Audio)
                 {
                     _timeInfoPanel.SetMediaChannel(mediaChannel);
                 }
@@ -481,7 +480,7 @@ namespace BraneRix.SignalSheets.Controls
         void AddOverView(IToolViewPlugin toolView, Control control, string title, bool isNew)
         {
             control.Tag = toolView;
-            TabPage tabPage = _viewDockManager.AddControl(toolView, control, isNew);
+            var tabPage = _viewDockManager.AddControl(toolView, control, isNew);
             tabPage.Text = title;
         }
 

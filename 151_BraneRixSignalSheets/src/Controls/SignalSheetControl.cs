@@ -9,7 +9,6 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.SignalProcessing;
-using BraneRix.SignalSheets.Canvas;
 using BraneRix.SignalSheets.Core;
 using BraneRix.SignalSheets.Drawing;
 
@@ -102,6 +101,20 @@ public class SignalSheetControl : CanvasControl
     {
         // The instruction panel update is deferred to the next idle so it runs on the UI thread.
         Application.Idle += OnApplicationIdle;
+    }
+
+    /// <summary>
+    /// Shows the sheet: the canvas takes it, the time-axis guide follows it, and the control listens to it.
+    /// (In no part; written from SignalLayoutContainer's calls and the fields the control's handlers use.)
+    /// </summary>
+    public void SetDocument(ISignalSheet sheet)
+    {
+        UnwireDocument();
+        _signalSheet = sheet;
+        _timeAxisGuide = new TimeAxisGuide(sheet);
+        SignalCanvas.Initialize(sheet);
+        WireDocument();
+        UpdateInstructionPanel();
     }
 
     private void WireDocument()
@@ -484,7 +497,7 @@ public class SignalSheetControl : CanvasControl
                         var newSpan = TimeSpan.FromSeconds(menuSpans[x]);
                         _signalSheet.TimeAxis.WindowSpan = newSpan;
                     }
-                    else if (_signalSheet.SignalCanvas.ScoringCaret.Period.IsRelatedTo(_signalSheet.TimeAxis.AxisPeriod, Period.Relation.Left))
+                    else if (_signalSheet.SignalCanvas.ScoringCaret.Period.IsRelatedTo(_signalSheet.TimeAxis.AxisPeriod, Period.Relation.StartsBefore))
                     {
                         _signalSheet.SignalCanvas.ScoringCaret = _signalSheet.SignalCanvas.ScoringCaret.ShiftLeft;
                         _signalSheet.SignalCanvas.UpdateCaretDesiredPos();
@@ -535,7 +548,7 @@ public class SignalSheetControl : CanvasControl
                         // one smaller than the current span. If none is smaller, x ends on the
                         // first entry.
                         var x = menuSpans.Length;
-                        foreach (int t in menuSpans.Reverse())
+                        foreach (int t in System.Linq.Enumerable.Reverse(menuSpans))
                         {
                             x--;
                             if (nCurrentSpan > t)

@@ -210,7 +210,7 @@ namespace BraneRix.SignalSheets.Controls
                 var period = new Lorvitor.ComponentModel.Period(date, date + size);
                 // The epoch is outlined in red only when its period equals the caret's period.
                 bool selected = period.CompareTo(sc.Period) == 0;
-                var finder = _sheet.Workspace.Recording.Scorings.Active.Find(period, Lorvitor.ComponentModel.Period.Relation.Overlap, Lorvitor.ComponentModel.Types.Sleep);
+                var finder = _sheet.Workspace.Recording.Scorings.Active.Find(period, Lorvitor.ComponentModel.Period.Relation.Overlaps, Lorvitor.ComponentModel.Types.Sleep);
                 IEventType et = null;
                 // The first marker whose type is a scoring type sets the colour and label. With
                 // none, the box is drawn white.

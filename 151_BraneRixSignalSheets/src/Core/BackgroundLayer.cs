@@ -86,7 +86,7 @@ namespace BraneRix.SignalSheets.Core
                 {
                     // Recording is suspended around this loop so that the moves made here are not
                     // recorded as user actions.
-                    view.SetPositionHeight(view.Bounds.Top + diffLayersHeight, view.Bounds.Height);
+                    ((TimeView)view).SetPositionHeight(view.Bounds.Top + diffLayersHeight, view.Bounds.Height);
                 }
                 TraceCanvas.Document.Workspace.ActionManager.ResumeRecording();
                 Redraw();

@@ -6,6 +6,7 @@ using Lorvitor;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.Utils;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.SignalSheets.Core
 {

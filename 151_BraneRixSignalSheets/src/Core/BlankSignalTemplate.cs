@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
-using Constants = Lorvitor.ComponentModel.Constants;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel.UI;
 using BraneRix.UI.Core;

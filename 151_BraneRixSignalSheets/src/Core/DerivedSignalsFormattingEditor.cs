@@ -2,6 +2,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using BraneRix.SignalSheets.Controls;
+using BraneRix.SignalSheets.Designers;
 using ISignalView = Lorvitor.ApplicationModel.ISignalView;
 
 namespace BraneRix.SignalSheets.Core

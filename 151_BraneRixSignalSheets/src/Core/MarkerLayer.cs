@@ -13,6 +13,7 @@ using Lorvitor.ScoringEngine.Core;
 using Lorvitor.Services;
 using Lorvitor.TimeOperations;
 using BraneRix.SignalSheets.Drawing;
+using BraneRix.SignalSheets.Interaction;
 using BraneRix.SignalSheets.Actions;
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Core;
@@ -450,10 +451,10 @@ namespace BraneRix.SignalSheets.Core
             }
 
             // show period markers
-            PeriodMarkerList periodMarkers = workspace.Periods.PeriodMarkersIn(timeAxis.AxisPeriod, Document.Workspace.DeviceStatus == DeviceStatus.InUse);
+            IEnumerable<PeriodMarker> periodMarkers = workspace.Periods.PeriodMarkersIn(timeAxis.AxisPeriod, Document.Workspace.DeviceStatus == DeviceStatus.InUse);
             // Period markers are drawn even when only signals are being drawn, and whether or not
             // any interval markers exist.
-            foreach (PeriodMarkerInfo pm in periodMarkers)
+            foreach (PeriodMarker pm in periodMarkers)
             {
                 // Period markers have no marker object, so the hidden, selected and hovered ones
                 // are matched by start time plus marker type.
@@ -477,7 +478,7 @@ namespace BraneRix.SignalSheets.Core
             Rectangle bounds = Surface.Bounds;
             // The caret lines are drawn only while the caret period lies wholly inside the axis
             // period.
-            if (caret.Period.IsRelatedTo(timeAxis.AxisPeriod, Period.Relation.Inside))
+            if (caret.Period.IsRelatedTo(timeAxis.AxisPeriod, Period.Relation.LiesWithin))
             {
                 Rectangle marker = Surface.ScoringView.CaretBounds;
                 using (var borderBrush = new SolidBrush(Color.FromArgb(5, Color.LightGray)))

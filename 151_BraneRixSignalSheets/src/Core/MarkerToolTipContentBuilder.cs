@@ -77,7 +77,7 @@ namespace BraneRix.SignalSheets.Core
                     // Text bookmarks and extended logs are excluded from the outside-analysis
                     // warning. The ExtendedLog test can never match in this branch, since those
                     // types go to the if branch above.
-                    if (!marker.Period.IsRelatedToAnyOf(workspace.Periods.ValidPeriods, Period.Relation.Inside) &&
+                    if (!marker.Period.IsRelatedToAnyOf(workspace.Periods.ValidPeriods, Period.Relation.LiesWithin) &&
                         eventType.Properties.DisplayType != EventDisplayType.TextBookmark &&
                         eventType.Properties.DisplayType != EventDisplayType.ExtendedLog)
                     {

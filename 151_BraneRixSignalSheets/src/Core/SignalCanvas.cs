@@ -1724,7 +1724,7 @@ namespace BraneRix.SignalSheets.Core {
 				else {
 					var newEvent = new Marker(tmpEvent.ID, period, new MarkerKey(type), tmpEvent.Properties);
 				    // In cloud mode the old marker is not removed before the new one is added.
-				    if (Constants.Settings.CloudMode != Mode.CloudMode) {
+				    if (Constants.Settings.CloudMode != Lorvitor.ComponentModel.Mode.CloudMode.Cloud) {
 						ScoreActionWrapper.Remove(_signalSheet.Workspace, tmpEvent);
 					}
 				    ScoreActionWrapper.Add(_signalSheet.Workspace, newEvent);

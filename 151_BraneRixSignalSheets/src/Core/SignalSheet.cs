@@ -20,6 +20,7 @@ using BraneRix.UI.Core;
 using BraneRix.UI.Core.Actions;
 using Application = BraneRix.UI.Core.Application;
 using Control = System.Windows.Forms.Control;
+using MenuDividerItem = BraneRix.UI.Forms.MenuDividerItem;
 using BraneRix.SignalSheets.Model;
 using Lorvitor.ApplicationModel.SheetModels.SignalViews;
 using Lorvitor.SystemUI;

@@ -46,7 +46,7 @@ namespace BraneRix.SignalSheets.Core
         {
             get
             {
-                return SheetCategory.Signal;
+                return SheetCategory.SignalSheet;
             }
         }
 

@@ -213,7 +213,7 @@ namespace BraneRix.SignalSheets.Core
 
         public bool IsDragging { get; set; }
 
-        void ISheetView.SetPositionHeight(int yPosition, int height)
+        public void SetPositionHeight(int yPosition, int height)
         {
             var studyCanvas = StudyCanvas;
             // Does nothing when the view is not on a SignalCanvas.

@@ -53,3 +53,6 @@ namespace Lorvitor.TimeOperations { }
 namespace Lorvitor.TrendViews.InsideTrendView { }
 namespace Lorvitor.Utils { }
 namespace Lorvitor.ApplicationModel.Utilities { }
+namespace Data.Engine { }
+namespace Data.ValueObjects { }
+namespace Data.ValueObjects.CompositeValueObjects { }

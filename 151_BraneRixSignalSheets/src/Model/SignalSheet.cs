@@ -77,7 +77,7 @@ namespace BraneRix.SignalSheets.Model {
 				//views
 				foreach (var v in source.SignalCanvas.Views) {
 					var viewModel = v.GetModel();
-					_views.Add(viewModel);
+					_views.Add((SheetViewModel)viewModel);
 				}
 
 				//template
