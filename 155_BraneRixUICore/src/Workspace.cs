@@ -181,6 +181,7 @@ namespace BraneRix.UI.Core
         public async Task EndLoad(IRecording recording)
         {
             Recording = recording;
+            SyncTime = recording.StartTime; // the sheets start at the recording's start (151's templates centre on it)
             OpenStatus = recording.IsReadOnly ? OpenStatus.OpenReadOnly : OpenStatus.Open;
             Statistics.Initialize(recording, GetSignal);
             await Periods.Initialize(recording, Statistics);

@@ -3,7 +3,12 @@
    Built by build/Dalbevik with gcc, linked to libgdiplus (Mono's System.Drawing), into out/libWin32.so.
    - SHGetStockIconInfo (shell32): gives a blank 32x32 icon for any stock icon. Under Mono an icon handle is a
      libgdiplus bitmap (Icon.FromHandle takes one), so the icon is a new transparent 32bpp ARGB bitmap.
-   - DestroyIcon (user32): frees that bitmap. */
+   - DestroyIcon (user32): frees that bitmap.
+   - CreateRectRgn, GetUpdateRgn, GetRegionData (gdi32/user32; 156's TimeSlider, 151's CanvasControl read a window's
+     update region on WM_PAINT): Mono keeps no update region, so the region read back is the whole window (one rectangle
+     as large as a window can be), which the callers clip to their client area and repaint.
+   - ScrollWindowEx (user32; 151's CanvasControl): no pixels are moved; the whole clip rectangle is given back as the
+     area to repaint. */
 #include <stdint.h>
 #include <string.h>
 
@@ -41,4 +46,42 @@ int32_t SHGetStockIconInfo(int32_t siid, uint32_t uFlags, SHSTOCKICONINFO *psii)
 int32_t DestroyIcon(void *hIcon)
 {
 	return hIcon != NULL && GdipDisposeImage(hIcon) == 0;
+}
+
+/* the layout of Windows' RECT and RGNDATAHEADER */
+typedef struct { int32_t left, top, right, bottom; } RECT;
+typedef struct { uint32_t dwSize, iType, nCount, nRgnSize; RECT rcBound; } RGNDATAHEADER;
+
+static RECT whole_window = { 0, 0, 32767, 32767 };
+
+void *CreateRectRgn(int32_t left, int32_t top, int32_t right, int32_t bottom)
+{
+	return &whole_window; /* every region handle stands for the whole window */
+}
+
+int32_t GetUpdateRgn(void *hWnd, void *hRgn, int32_t bErase)
+{
+	return 2; /* SIMPLEREGION */
+}
+
+uint32_t GetRegionData(void *hRgn, uint32_t nCount, void *lpRgnData)
+{
+	uint32_t size = sizeof(RGNDATAHEADER) + sizeof(RECT);
+	if (lpRgnData != NULL && nCount >= size) {
+		RGNDATAHEADER *header = (RGNDATAHEADER *)lpRgnData;
+		header->dwSize = sizeof(RGNDATAHEADER);
+		header->iType = 1; /* RDH_RECTANGLES */
+		header->nCount = 1;
+		header->nRgnSize = sizeof(RECT);
+		header->rcBound = whole_window;
+		*(RECT *)(header + 1) = whole_window;
+	}
+	return size;
+}
+
+int32_t ScrollWindowEx(void *hWnd, int32_t dx, int32_t dy, const RECT *prcScroll, const RECT *prcClip, void *hrgnUpdate, RECT *prcUpdate, uint32_t flags)
+{
+	if (prcUpdate != NULL && prcClip != NULL)
+		*prcUpdate = *prcClip;
+	return 2; /* SIMPLEREGION */
 }

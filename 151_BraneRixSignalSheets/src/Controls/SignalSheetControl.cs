@@ -104,7 +104,8 @@ public class SignalSheetControl : CanvasControl
     }
 
     /// <summary>
-    /// Shows the sheet: the canvas takes it, the time-axis guide follows it, and the control listens to it.
+    /// Shows the sheet: it takes the control's canvas (its setter initializes the canvas with the sheet), the
+    /// time-axis guide follows it, and the control listens to it.
     /// (In no part; written from SignalLayoutContainer's calls and the fields the control's handlers use.)
     /// </summary>
     public void SetDocument(ISignalSheet sheet)
@@ -112,9 +113,8 @@ public class SignalSheetControl : CanvasControl
         UnwireDocument();
         _signalSheet = sheet;
         _timeAxisGuide = new TimeAxisGuide(sheet);
-        SignalCanvas.Initialize(sheet);
+        if (sheet is Core.SignalSheet signalSheet) signalSheet.SignalCanvas = SignalCanvas; else SignalCanvas.Initialize(sheet);
         WireDocument();
-        UpdateInstructionPanel();
     }
 
     private void WireDocument()

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using BraneRix.SignalSheets.Core;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine.Core;
+using Xunit;
+
+namespace Tests
+{
+    // 151's signal sheet: created through its plugin by 155's Workspace over a recording written by 111's writer
+    // (SheetsTests.OpenRecording: thorax and abdomen, 120 s), filled by its all-signals template as the main window
+    // applies it, shown under Xvfb (signal-sheet.png in the temp folder); an epoch scored on its canvas.
+    [Collection("PluginLoader")]
+    public class SignalSheetTests
+    {
+        // SheetsTests' application, with event types that can be listed (none) and looked up (a proxy each)
+        public class AppProxy : SheetsTests.AppProxy
+        {
+            static T Answer<T>(Func<MethodInfo, object[], object> answer)
+            {
+                var proxy = DispatchProxy.Create<T, ParametersAndTechNotesTests.ArgsProxy>();
+                ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = answer;
+                return proxy;
+            }
+            static readonly IEventTypes Types = Answer<IEventTypes>((m, a) => m.Name == "GetEnumerator" ? Enumerable.Empty<IEventType>().GetEnumerator()
+                : m.Name == "get_Item" ? Answer<IEventType>((n, b) => null) : m.Name == "get_Count" ? (object)0 : null);
+            static readonly IEventManager Events = Answer<IEventManager>((m, a) => m.Name == "get_Types" ? Types : null);
+            protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_Events" ? Events : base.Invoke(method, args);
+        }
+
+        [Fact]
+        public void The_loader_lists_the_signal_sheet_plugin()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "signalsheet-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            File.Copy(typeof(SignalSheetPlugin).Assembly.Location, Path.Combine(plugins, "BraneRix.SignalSheets.dll"));
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+            Assert.Contains(found, p => p.GetType().Name == "SignalSheetPlugin" && p.Type == PluginType.Sheet);
+        }
+
+        [Fact]
+        public void The_signal_sheet_shows_the_recording_traces_and_an_epoch_scored_on_its_canvas_changes_the_scoring()
+        {
+            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
+            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
+                foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
+                {
+                    var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
+                    if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
+                }
+            // a recording written by 111's writer, as SheetsTests.OpenRecording makes it
+            var dir = Path.Combine(Path.GetTempPath(), "signalsheet-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) })
+            {
+                var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+                var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
+                signal.CreateSession(DateTime.Parse("2024-03-01 22:00:00"));
+                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 120)).Select(i => 100 * Math.Sin(i / rate)).ToArray()));
+                signal.ActiveSession.Close();
+                signal.Dispose();
+            }
+            var scan = new Lorvitor.PriraRa.LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, AppProxy>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            var sheet = (SignalSheet)workspace.AddNewSheet(new SignalSheetPlugin(), true);
+            sheet.CreateTemplate = new AllSignalsTemplate();
+            SheetsTests.Show(sheet, "signal-sheet.png", c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                Assert.Equal(new[] { "Abdomen", "Thorax" }, sheet.Signals.Select(s => s.Info.Label).OrderBy(l => l));
+                Assert.Equal(2, sheet.SignalCanvas.Views.OfType<SignalView>().Count());
+                Assert.Equal(DateTime.Parse("2024-03-01 22:00:00"), sheet.TimeAxis.Min);
+                Assert.Equal(120, (sheet.TimeAxis.Max - sheet.TimeAxis.Min).TotalSeconds, 2);
+                Assert.Equal(TimeSpan.FromSeconds(30), sheet.TimeAxis.WindowSpan);
+            });
+
+            // the canvas's scoring strip puts its caret on the epoch in the window's middle; the epoch is scored N2
+            var canvas = (SignalCanvas)sheet.SignalCanvas;
+            canvas.ScoringView.SelectEpoch(new System.Drawing.Point(canvas.ScoringView.Width / 2, 10), false);
+            var caret = canvas.ScoringCaret;
+            Assert.Equal(workspace.EpochSize, caret.Duration);
+            canvas.SleepStageEpoch(workspace.DateToEpoch(caret.From), FullTypes.Sleep.N2);
+            var scored = workspace.Recording.Scorings.Active.Find(caret.Period).ToMarkers().Where(m => m.Key.Type.CompareTo(FullTypes.Sleep.N2) == 0).ToArray();
+            Assert.Equal(new[] { caret.Period.From }, scored.Select(m => m.Period.From));
+        }
+    }
+}
