@@ -73,6 +73,7 @@ namespace Tests
             SheetsTests.Show(sheet, "signal-sheet.png", c =>
             {
                 sheet.CreateTemplate.Apply(sheet);
+                sheet.IsVisible = true; // as the main window's docking tab shows it
                 Assert.Equal(new[] { "Abdomen", "Thorax" }, sheet.Signals.Select(s => s.Info.Label).OrderBy(l => l));
                 Assert.Equal(2, sheet.SignalCanvas.Views.OfType<SignalView>().Count());
                 Assert.Equal(DateTime.Parse("2024-03-01 22:00:00"), sheet.TimeAxis.Min);

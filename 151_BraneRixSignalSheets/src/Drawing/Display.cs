@@ -151,6 +151,18 @@ namespace BraneRix.SignalSheets.Drawing
 		}
 
 
+		private BufferedGraphics AllocateBuffer(Graphics controlCanvas, ref IntPtr controlDC, Rectangle area)
+		{
+			try {
+				return _bufferContext.Allocate(controlDC, area);
+			} catch (NotImplementedException) {
+				// Mono: no buffer over a device context (NotImplementedException); the buffer draws to the control's Graphics
+				controlCanvas.ReleaseHdc();
+				controlDC = IntPtr.Zero;
+				return _bufferContext.Allocate(controlCanvas, area);
+			}
+		}
+
 		private void UpdateBackBuffer (Graphics controlCanvas)
 		{
             try
@@ -160,7 +172,7 @@ namespace BraneRix.SignalSheets.Drawing
                 // This GDI region handle is deleted below, after the buffer has been rendered.
                 IntPtr hRgn = updateRegion.GetHrgn(controlCanvas);
                 IntPtr controlDC = controlCanvas.GetHdc();
-                using (BufferedGraphics vramBuffer = _bufferContext.Allocate(controlDC, refreshArea))
+                using (BufferedGraphics vramBuffer = AllocateBuffer(controlCanvas, ref controlDC, refreshArea))
                 {
                     // Clipping the device context limits Render to the dirty region, leaving the
                     // rest of the screen untouched.
@@ -179,11 +191,11 @@ namespace BraneRix.SignalSheets.Drawing
                         Paint.Invoke(paintArgs);
                     }
                     vramBuffer.Graphics.TranslateTransform (0, visibleYOffset);
-                    vramBuffer.Render(controlDC);
+                    if (controlDC == IntPtr.Zero) vramBuffer.Render(); else vramBuffer.Render(controlDC);
                 }
                 BraneRix.UI.Forms.Win32.WindowsAPI.SelectClipRgn(controlDC, IntPtr.Zero);
                 BraneRix.UI.Forms.Win32.WindowsAPI.DeleteObject(hRgn);
-                controlCanvas.ReleaseHdc();  
+                if (controlDC != IntPtr.Zero) controlCanvas.ReleaseHdc();
             }
             catch
             {
