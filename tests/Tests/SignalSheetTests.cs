@@ -22,13 +22,18 @@ namespace Tests
             static T Answer<T>(Func<MethodInfo, object[], object> answer)
             {
                 var proxy = DispatchProxy.Create<T, ParametersAndTechNotesTests.ArgsProxy>();
-                ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = answer;
+                // value types not answered get their default (a proxy can't hand back null for them)
+                ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = (m, a) => answer(m, a)
+                    ?? (m.ReturnType.IsValueType && m.ReturnType != typeof(void) ? Activator.CreateInstance(m.ReturnType) : null);
                 return proxy;
             }
             static readonly IEventTypes Types = Answer<IEventTypes>((m, a) => m.Name == "GetEnumerator" ? Enumerable.Empty<IEventType>().GetEnumerator()
-                : m.Name == "get_Item" ? Answer<IEventType>((n, b) => null) : m.Name == "get_Count" ? (object)0 : null);
+                : m.Name == "get_Item" ? Answer<IEventType>((n, b) => n.Name == "get_Properties" ? Answer<IEventTemplate>((q, c) => q.Name == "get_Label" ? "label" : null) : null) : m.Name == "get_Count" ? (object)0 : null);
             static readonly IEventManager Events = Answer<IEventManager>((m, a) => m.Name == "get_Types" ? Types : null);
-            protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_Events" ? Events : base.Invoke(method, args);
+            // the application settings: each setting's default (the settings' own default argument where one is given)
+            static readonly IAppSettings Settings = Answer<IAppSettings>((m, a) => a != null && a.Length == 2 && m.ReturnType == a[1]?.GetType() ? a[1] : null);
+            protected override object Invoke(MethodInfo method, object[] args) =>
+                method.Name == "get_Events" ? Events : method.Name == "get_Settings" ? Settings : base.Invoke(method, args);
         }
 
         [Fact]

@@ -260,12 +260,21 @@ namespace BraneRix.SignalSheets.Core
 			Redraw();
 		}
 
-		/// <summary>Scales to the signal's physical range (whole) or to the values in view.</summary>
+		/// <summary>Scales to the signal's physical range (whole) or to the values of its sessions in the axis range.</summary>
 		public void SetAxisMinMax(bool visibleOnly, IWorkspace workspace)
 		{
 			if (_signal == null)
 				return;
 			double min = _signal.Info.PhysicalMinimum, max = _signal.Info.PhysicalMaximum;
+			if (visibleOnly) {
+				var values = _signal.Sessions.InPeriod(TimeAxis.Min, TimeAxis.Max)
+					.SelectMany(s => s.ReadSamples(0, Math.Min(s.NumberOfSamples, 1000000), ReadOptions.ReturnFewerSamples) ?? new double[0])
+					.Where(v => !double.IsNaN(v)).ToArray();
+				if (values.Length > 0) {
+					min = values.Min();
+					max = values.Max();
+				}
+			}
 			if (max > min)
 				_valueAxis.SetLowHigh(min, max);
 		}
