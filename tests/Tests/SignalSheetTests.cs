@@ -94,6 +94,7 @@ namespace Tests
             canvas.SleepStageEpoch(workspace.DateToEpoch(caret.From), FullTypes.Sleep.N2);
             var scored = workspace.Recording.Scorings.Active.Find(caret.Period).ToMarkers().Where(m => m.Key.Type.CompareTo(FullTypes.Sleep.N2) == 0).ToArray();
             Assert.Equal(new[] { caret.Period.From }, scored.Select(m => m.Period.From));
+            workspace.Sheets.Close(sheet); // as the main window closes it: the canvas stops drawing
         }
     }
 }
