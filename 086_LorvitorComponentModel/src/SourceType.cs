@@ -22,7 +22,8 @@ namespace Lorvitor.ComponentModel
 		AnySingleChannel, EpochBasedSpectral, FloatSingleChannel, IndependentBlock, Inverted, LiveSourceEpochs, LiveSourceProcessEntireRecord, Normal, Spectral, Spectrum, // names 043's custom derived signals use
 		Waveform, DecompositionFilter, Custom, // names 041's signals use
 		Marker, // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
-		NumericalSpectralAveragedDerived, CoherenceData // names 047's signal grid uses (spectral signals it exports and reads per band)
+		NumericalSpectralAveragedDerived, CoherenceData, // names 047's signal grid uses (spectral signals it exports and reads per band)
+	    Vector, Reduced, ScorerOutput, Parameter, ManualScored, Imported, Filtered, DerivedParameter, AutoScored, Acquired // names 151's signal sheet uses
 	}
 
 }

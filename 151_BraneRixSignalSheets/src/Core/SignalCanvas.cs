@@ -25,6 +25,7 @@ using BraneRix.UI.Core.Extensions;
 using BraneRix.UI.Core.Polygons;
 using BraneRix.UI.Forms.Controls;
 using ISheetView = Lorvitor.ApplicationModel.ISheetView;
+using View = BraneRix.SignalSheets.Drawing.View;
 
 namespace BraneRix.SignalSheets.Core {
 	/// <summary>
@@ -1723,7 +1724,7 @@ namespace BraneRix.SignalSheets.Core {
 				else {
 					var newEvent = new Marker(tmpEvent.ID, period, new MarkerKey(type), tmpEvent.Properties);
 				    // In cloud mode the old marker is not removed before the new one is added.
-				    if (Constants.Settings.CloudMode != Mode.CloudMode) {
+				    if (Constants.Settings.CloudMode != Lorvitor.ComponentModel.Mode.CloudMode.Cloud) {
 						ScoreActionWrapper.Remove(_signalSheet.Workspace, tmpEvent);
 					}
 				    ScoreActionWrapper.Add(_signalSheet.Workspace, newEvent);

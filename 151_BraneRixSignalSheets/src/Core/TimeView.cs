@@ -54,6 +54,10 @@ namespace BraneRix.SignalSheets.Core
 
         public event EventHandler SignalGroupChanged;
 
+        public event EventHandler<SettingsTabRequestedEventArgs> SettingsTabRequested;
+
+        public virtual void OnSettingsTabRequested(object sender, SettingsTabRequestedEventArgs e) => SettingsTabRequested?.Invoke(sender, e);
+
         #region ISheetView Members
 
         public SignalCanvas StudyCanvas => (SignalCanvas)Canvas;
@@ -209,7 +213,7 @@ namespace BraneRix.SignalSheets.Core
 
         public bool IsDragging { get; set; }
 
-        void ISheetView.SetPositionHeight(int yPosition, int height)
+        public void SetPositionHeight(int yPosition, int height)
         {
             var studyCanvas = StudyCanvas;
             // Does nothing when the view is not on a SignalCanvas.
