@@ -63,6 +63,9 @@ namespace Lorvitor.ComponentModel
       set;
     }
 
+    /// <summary>The signal's number in a device's template (149's SenTec decoder matches channels by it).</summary>
+    public int XmlSignalNumber { get; set; }
+
     /// <summary>
     /// Gets or sets a value indicating whether The signal has impedance check channel.
     /// </summary>

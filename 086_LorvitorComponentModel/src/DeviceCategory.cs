@@ -20,6 +20,7 @@ namespace Lorvitor.ComponentModel
         MIFI = 14, VitalSign = 15, SPP_OTHERS = 16, AcquisitionDevice = 17, // 146's TCM4/TCM40 (written for another version of the model); new numbers
         Waveform = 18, // 100's LoFlo capnograph; a new number
         Bluetooth = 19, // 044's FingerLink (a device the dock relays over Bluetooth); a new number
+        Patient = 20, // 149's SenTec SDM; a new number
         Dongle = 12 // 055's RoomController: a room may hold several (exempt from its one-device-per-type rule); a new number
     }
 }

@@ -1,0 +1,39 @@
+// Written for this build (in no part): the SDM's channel templates and its time code, from their callers.
+using System;
+using Lorvitor.CommonStrings;
+using Lorvitor.ComponentModel;
+
+namespace BraneRix.Devices.SentecDevices
+{
+    public static class SentecUtilities
+    {
+        /// <summary>The serial link: 9600 baud, 8 data bits, no flow control.</summary>
+        public static SPPTemplates GetDefaultMonitorChannels(string deviceId, string name, string bluetoothId, string serial)
+        {
+            return new SPPTemplates { new SPPTemplate { DeviceID = deviceId, Name = name, BluetoothID = bluetoothId, DeviceSerial = serial, BaudRate = 9600, DataSize = 8 } };
+        }
+
+        /// <summary>One 1 Hz channel for each signal SushMapping knows, in the unit the monitor sends it.</summary>
+        public static RecordingTemplate GetRecordingTemplate(string deviceId, string serial, bool withSppChannels = false)
+        {
+            var template = new RecordingTemplate();
+            foreach (var signal in SushMapping.Signals)
+            {
+                template.Channels.Add(new ChannelTemplate
+                {
+                    DeviceID = deviceId, DeviceSerial = serial, Source = deviceId + " " + serial, SamplingRate = 1,
+                    Format = DataFormat.float32, Label = signal.Label, Type = signal.Type, Unit = signal.Unit, XmlSignalNumber = signal.XmlSignalNumber
+                });
+            }
+            if (withSppChannels)
+                template.SPPChannels.AddRange(GetDefaultMonitorChannels(deviceId, SentecConstants.DEVICE_NAME, Strings.BTAddressAcquiredFor, serial));
+            return template;
+        }
+
+        /// <summary>The monitor's time code: seconds since 2000-01-01.</summary>
+        public static DateTime GetTimeFromSentecTimeCode(uint timeCode)
+        {
+            return new DateTime(2000, 1, 1).AddSeconds(timeCode);
+        }
+    }
+}

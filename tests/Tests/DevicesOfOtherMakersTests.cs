@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // 149 (SenTec), 051/013 (playback device), 147 (ResMed): devices of other makers (issue 22). No device is here:
+    // each test hands the driver the bytes its link would deliver and reads back what 020's RecordingWriter wrote.
+    [Collection("PluginLoader")] // PluginLoader's cache and the device clock are process-wide
+    public class DevicesOfOtherMakersTests
+    {
+        static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        static (IRecording recording, RecordingWriter writer) NewRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            return (recording, new RecordingWriter(recording));
+        }
+
+        static double[] Samples(IRecording recording, SignalType type)
+        {
+            var session = recording.Signals.Single(s => s.Info.Type.CompareTo(type) == 0).Sessions.Items.First();
+            var samples = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 2)).ToArray();
+            return samples.Where((v, i) => i == 0 || v != samples[i - 1]).ToArray();
+        }
+
+        [Fact]
+        public void PluginLoader_lists_the_SenTec_listener_plugin()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var dll = new Uri(typeof(BraneRix.Devices.SentecDevices.SentecSerialDevice).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            try
+            {
+                var found = PluginLoader.LoadPlugins(PluginType.DeviceListener, plugins).Select(p => p.ID).ToList();
+                Assert.Contains("SentecOnline", found);
+            }
+            finally { cache.SetValue(null, null); }
+        }
+
+        [Fact]
+        public void SenTec_serial_lines_are_written_as_PCO2_SpO2_and_pulse_with_status_markers()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.SentecDevices.SentecSerialDevice();
+            device.SetWriter(writer);
+            var markers = new List<Marker>();
+            recording.Scorings.DeviceEvents.MarkerAdded += (s, e) => markers.Add(e.Marker);
+            bool mock = DeviceClock.UseMockClock;
+            DeviceClock.UseMockClock = true;
+            try
+            {
+                void Send(int second, string text)
+                {
+                    DeviceClock.MockClock = T0.AddSeconds(second);
+                    device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(text), DeviceClock.Now));
+                }
+                Send(0, "#Monitor1234\tMPB-SW:V08.1\tSMB-SW:V08.2\tMP:1\tBP:[mmHg]760\r\n#SensorV-Sign\tSN:5678\tSW:1.2\tT[C] 42.0\t-\r\n");
+                Send(0, "#DataTime[hh:mm:ss]\t#Status\tPCO2[mmHg]\tSpO2[%]\tPR[bpm]\r\n22:00:00\tOK\t5.0\t97\t6"); // split line
+                Send(0, "1\r\n");
+                Send(1, "22:00:01\tOK\t5.2+\t96-\t62\r\n");
+                Send(2, "22:00:02\tSTR\t9.9\t10\t10\r\n"); // the streaming flag: values dropped
+                Send(3, "22:00:03\tOK\t5.2\t95\t63\r\n");
+            }
+            finally { DeviceClock.UseMockClock = mock; }
+            writer.Dispose();
+
+            Assert.Equal(new[] { 37.5, 39.0 }, Samples(recording, SignalTypes.TcCO2)); // mmHg columns scaled by 7.5
+            Assert.Equal(new[] { 97.0, 96, 95 }, Samples(recording, SignalTypes.Saturation_CO2));
+            Assert.Equal(new[] { 61.0, 62, 63 }, Samples(recording, SignalTypes.Pulse_CO2));
+            Assert.Empty(recording.Signals.Where(s => s.Info.Type.CompareTo(SignalTypes.CO2_Power) == 0).SelectMany(s => s.Sessions.Items));
+            // the settings marker once, then the status: whole at first, then the flags that changed (twice)
+            Assert.Equal("760 mmHg", markers[0].Properties[BraneRix.Devices.SentecDevices.SentecConstants.K_BAROMETRIC_PRESSURE].Value);
+            Assert.Equal(new[] { "OK", "STR", "OK" }, markers.Skip(1).Select(m => m.Properties["#Status"].Value));
+        }
+    }
+}
