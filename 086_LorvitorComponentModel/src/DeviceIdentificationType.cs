@@ -10,6 +10,7 @@ namespace Lorvitor.ComponentModel
         ByChannel = 3, SerialPort = 4, // 146's TCM40 and TCM4 (written for another version of the model); new numbers
         ParentDevice = 5, SelfIdentification = 6, Pear = 7, Passive = 8, // 143's Elratro plugins; new numbers
         DeviceName = 9, // 044's FingerLink: told apart by its device name
+        Static = 10, // 147's ResMed serial adapter: identified by its configuration alone; a new number
         BDA = 2
     }
 }

@@ -13,5 +13,6 @@ namespace Lorvitor.ComponentModel
         Analogue, ClinicalRecording, // 146's TCM40 and TCM4 (written for another version of the model); appended
         ECG, // 100's LoFlo capnograph; appended
         SingleFile // 157's generic video device is offered for it; appended
+        , Resmed // 147's ResMed serial adapter is offered for it; appended
     }
 }

@@ -50,7 +50,7 @@ namespace BraneRix.Devices.ResMedDevices
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Monitoring; }
+            get { return DeviceCategory.Flowgenerator; }
         }
 
         public string StatusMessage { get; set; }

@@ -29,7 +29,7 @@ namespace BraneRix.Devices.ResMedDevices
 
         public override IDevice CreateDevice() { return new ResMedSerialDevice(); }
 
-        public override DeviceCategory Category { get { return DeviceCategory.Ventilator; } }
+        public override DeviceCategory Category { get { return DeviceCategory.Flowgenerator; } }
 
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
         {

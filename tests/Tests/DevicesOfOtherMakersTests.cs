@@ -32,18 +32,23 @@ namespace Tests
         }
 
         [Fact]
-        public void PluginLoader_lists_the_SenTec_listener_plugin()
+        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_plugins()
         {
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
-            var dll = new Uri(typeof(BraneRix.Devices.SentecDevices.SentecSerialDevice).Assembly.CodeBase).LocalPath;
-            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            foreach (var t in new[] { typeof(BraneRix.Devices.SentecDevices.SentecSerialDevice), typeof(BraneRix.Devices.ResMedDevices.ResMedVirtualDevicePlugin) })
+            {
+                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
             var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             cache.SetValue(null, null);
             try
             {
                 var found = PluginLoader.LoadPlugins(PluginType.DeviceListener, plugins).Select(p => p.ID).ToList();
                 Assert.Contains("SentecOnline", found);
+                cache.SetValue(null, null);
+                Assert.Contains("TelmeTec.ResMedSerialAdapter", PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID));
             }
             finally { cache.SetValue(null, null); }
         }
@@ -82,6 +87,45 @@ namespace Tests
             // the settings marker once, then the status: whole at first, then the flags that changed (twice)
             Assert.Equal("760 mmHg", markers[0].Properties[BraneRix.Devices.SentecDevices.SentecConstants.K_BAROMETRIC_PRESSURE].Value);
             Assert.Equal(new[] { "OK", "STR", "OK" }, markers.Skip(1).Select(m => m.Properties["#Status"].Value));
+        }
+
+        /// <summary>A ResMed serial packet: "UJ", two characters, its descriptor, the fields, the CRC in four hex digits.</summary>
+        static string ResMedPacket(char descriptor, string fields)
+        {
+            string body = "UJ00" + descriptor + fields;
+            var bytes = Encoding.ASCII.GetBytes(body + "0000");
+            return body + BraneRix.Devices.ResMedDevices.ResMedUtilities.Crc(bytes, 0, bytes.Length - 4).ToString("X4");
+        }
+
+        [Fact]
+        public void ResMed_serial_packets_are_written_as_flow_breath_values_and_apnea_events()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ResMedDevices.ResMedSerialDevice();
+            device.SetWriter(writer);
+            var markers = new List<Marker>();
+            recording.Scorings.DeviceEvents.MarkerAdded += (s, e) => markers.Add(e.Marker);
+            // a second of 25 fast packets (flow -0.6, then 0, 0.6, ...; leak 25 = 30 l/min; mask pressure 50 = 10 cmH2O),
+            // then a breath packet and an open apnea of 10 s; a packet with a wrong CRC before them is dropped
+            var second = string.Concat(Enumerable.Range(0, 25).Select(i => ResMedPacket('A', (i == 0 ? "FFF" : (i - 1).ToString("X3")) + "193200")))
+                + "UJ00A06419320012AB"
+                + ResMedPacket('B', "000000FA19143228" + "2D3C") + ResMedPacket('C', "000000" + "2" + "0064323C");
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(second.Substring(0, 100)), T0.AddSeconds(0.2)));
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(second.Substring(100)), T0.AddSeconds(1)));
+            writer.Dispose();
+
+            var flow = Samples(recording, SignalTypes.FG_PatientFlow);
+            Assert.Equal(new[] { -0.6, 0, 0.6, 1.2, 1.8 }, flow.Take(5));
+            Assert.DoesNotContain(60.0, flow); // the packet with the wrong CRC
+            Assert.Equal(new[] { 30.0 }, Samples(recording, SignalTypes.FG_FilteredLeak));
+            Assert.Equal(new[] { 10.0 }, Samples(recording, SignalTypes.FG_MaskPressure));
+            Assert.Equal(new[] { 0.5 }, Samples(recording, SignalTypes.FG_Flattening));
+            Assert.Equal(new[] { 2.0 }, Samples(recording, SignalTypes.FG_Snore));
+            Assert.Equal(new[] { 12.0 }, Samples(recording, SignalTypes.FG_SetPressure));
+            var apnea = Assert.Single(markers);
+            Assert.Equal(FullTypes.Flowgenerator.ApneaOpen.ToString(), apnea.Key.Type.ToString());
+            Assert.Equal(TimeSpan.FromSeconds(10), apnea.Period.Duration);
+            Assert.Equal("12", apnea.Properties["SetPressure"].Value);
         }
     }
 }
