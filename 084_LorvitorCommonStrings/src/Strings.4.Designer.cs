@@ -632,6 +632,13 @@ namespace Lorvitor.CommonStrings {
             }
         }
         
+        /// <summary>Written for this build: the text 102's flow-generator info response gives for a TxLink 2 error.</summary>
+        public static string UnknownTxLink2Error {
+            get {
+                return ResourceManager.GetString("UnknownTxLink2Error", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Determines whether the current study has a valid PAP period definition. Either set manually or importing a PAP ASV file.
         /// </summary>

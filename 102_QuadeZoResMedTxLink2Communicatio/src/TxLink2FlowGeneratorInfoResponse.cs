@@ -1,5 +1,6 @@
 using System;
 using Newtonsoft.Json;
+using CommonStrings = Lorvitor.CommonStrings;
 
 namespace QuadeZo.ResMedTxLink2Communication {
     public class TxLink2FlowGeneratorInfoResponse {

@@ -74,7 +74,7 @@ namespace BraneRix.Devices.ResMedDevices
 
         public override Version Version => new Version(1, 0, 0);
 
-        public override DeviceCategory Category => DeviceCategory.Monitoring;
+        public override DeviceCategory Category => DeviceCategory.Flowgenerator;
 
         public override string TypeID => "TelmeTec.ResMedTxLink2";
 
@@ -122,7 +122,7 @@ namespace BraneRix.Devices.ResMedDevices
 
         public void Stop()
         {
-            SetStatus(OnlineStatus.Ended, Strings.Stopping_TxLink);
+            SetStatus(OnlineStatus.Stopped, Strings.Stopping_TxLink);
         }
 
         public void ReStart()
@@ -157,7 +157,7 @@ namespace BraneRix.Devices.ResMedDevices
                     {
                         if (deviceInfoResponse?.Error != null)
                         {
-                            SetStatus(OnlineStatus.Failure, deviceInfoResponse.Error.GetTranslatedErrorMessage());
+                            SetStatus(OnlineStatus.Error, deviceInfoResponse.Error.GetTranslatedErrorMessage());
                         }
                         return;
                     }

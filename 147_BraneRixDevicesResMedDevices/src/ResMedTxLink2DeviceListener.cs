@@ -21,7 +21,7 @@ namespace BraneRix.Devices.ResMedDevices
         public event EventHandler<DeviceInformationEventArgs> DeviceAdded;
         public event EventHandler<DeviceInformationEventArgs> DeviceRemoved;
 
-        public DeviceListenerCaps ListensTo => DeviceListenerCaps.UPnP;
+        public DeviceListenerCaps ListensTo => DeviceListenerCaps.UPNP;
 
         public void Scan()
         {
@@ -67,16 +67,16 @@ namespace BraneRix.Devices.ResMedDevices
             var certificateExists = CertificateUtilities.CertificateExists(queryString);
 
             CertificateStatus status =
-                certificateExists ? CertificateStatus.Assigned : CertificateStatus.NotAssigned;
+                certificateExists ? CertificateStatus.Installed : CertificateStatus.RequiredMissing;
 
             var deviceInformation = new DeviceInformation
             {
                 Id = "TelmeTec.ResMedTxLink2",
                 Serial = address.ToString(),
                 Name = description.DeviceModelName,
-                Category = DeviceCategory.Monitoring,
+                Category = DeviceCategory.Flowgenerator,
                 HardwareVersion = description.SpecVersion,
-                ConnectionType = ConnectionType.LAN,
+                ConnectionType = ConnectionType.Lan,
                 CertificateStatus = status,
                 Properties =
                 {

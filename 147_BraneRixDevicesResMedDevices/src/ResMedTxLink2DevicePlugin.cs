@@ -17,7 +17,7 @@ namespace BraneRix.Devices.ResMedDevices
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Monitoring; }
+            get { return DeviceCategory.Flowgenerator; }
         }
 
         public override string Description
@@ -28,7 +28,7 @@ namespace BraneRix.Devices.ResMedDevices
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
         {
             // Allowed only for the unknown recording type.
-            return recordingType == RecordingTypeEnum.UnknownType;
+            return recordingType == RecordingTypeEnum.UNKNOWN;
         }
 
         public override IDevice CreateDevice()

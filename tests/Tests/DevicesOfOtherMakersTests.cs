@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_plugins()
+        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_and_TxLink2_plugins()
         {
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
@@ -48,7 +48,9 @@ namespace Tests
                 var found = PluginLoader.LoadPlugins(PluginType.DeviceListener, plugins).Select(p => p.ID).ToList();
                 Assert.Contains("SentecOnline", found);
                 cache.SetValue(null, null);
-                Assert.Contains("TelmeTec.ResMedSerialAdapter", PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID));
+                var devices = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID).ToList();
+                Assert.Contains("TelmeTec.ResMedSerialAdapter", devices);
+                Assert.Contains("TelmeTec.ResMedTxLink2", devices);
             }
             finally { cache.SetValue(null, null); }
         }
