@@ -129,5 +129,29 @@ namespace Tests
             Assert.Equal(TimeSpan.FromSeconds(10), apnea.Period.Duration);
             Assert.Equal("12", apnea.Properties["SetPressure"].Value);
         }
+
+        [Fact]
+        public void TxLink2_signal_data_is_written_in_litres_per_minute_once_its_timing_is_steady()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ResMedDevices.ResMedTxLink2Device();
+            device.SetWriter(writer);
+            void Send(string format, string json, DateTime pcTime) => device.Parse(new JsonSerializedPackage(0, Encoding.UTF8.GetBytes(json), format, pcTime));
+            Send("ChannelInfo", "{\"jsonrpc\":\"2.0\",\"id\":1,\"result\":{\"RealTimeDataConfiguration\":{\"PatientFlow\":{\"max\":2,\"min\":-2,\"unit\":\"litrespersecond\"}}}}", T0);
+            // the TxLink 2 streams 5 flow samples (40 ms apart) every 200 ms; the first 49 packages only time the stream
+            for (int k = 0; k < 55; k++)
+            {
+                var start = T0.AddMilliseconds(200 * k);
+                Send("SignalData", "{\"jsonrpc\":\"2.0\",\"method\":\"signals\",\"params\":{\"intervalMs\":40,\"startTime\":\"" + start.ToString("yyyy-MM-dd'T'HH:mm:ss.fff")
+                    + "\",\"streamId\":1,\"data\":[{\"PatientFlow\":[0.1,0.2,0.3,0.4,0.5]}]}}", start);
+            }
+            writer.Dispose();
+
+            Assert.Equal(OnlineStatus.Online, device.Status);
+            var session = recording.Signals.Single(s => s.Info.Type.CompareTo(SignalTypes.FG_PatientFlow2) == 0).Sessions.Items.Single();
+            var flow = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 1)).ToArray();
+            Assert.Equal(30, flow.Length); // packages 50 to 55
+            Assert.Equal(new[] { 6.0, 12, 18, 24, 30 }, flow.Take(5)); // L/s converted to L/min
+        }
     }
 }
