@@ -22,6 +22,7 @@ namespace Lorvitor.ComponentModel
         Bluetooth = 19, // 044's FingerLink (a device the dock relays over Bluetooth); a new number
         Virtual = 23, // 099's virtual A1 SAS device entry; a new number
         SleepProMeasurementDevice = 20, Polysomnography = 21, Polysomnography1 = 22, // 096's R40 amplifier (device, plugin, device information); new numbers
+        Patient = 24, // 149's SenTec SDM; a new number
         Dongle = 12 // 055's RoomController: a room may hold several (exempt from its one-device-per-type rule); a new number
     }
 }

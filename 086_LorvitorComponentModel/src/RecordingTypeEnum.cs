@@ -13,6 +13,7 @@ namespace Lorvitor.ComponentModel
         Analogue, ClinicalRecording, // 146's TCM40 and TCM4 (written for another version of the model); appended
         ECG, // 100's LoFlo capnograph; appended
         SingleFile, // 157's generic video device is offered for it; appended
-        FW // 096's R40 amplifier is offered only for it; appended
+        FW, // 096's R40 amplifier is offered only for it; appended
+        Resmed // 147's ResMed serial adapter is offered for it; appended
     }
 }

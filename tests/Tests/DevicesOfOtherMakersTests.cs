@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BraneRix.DataEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // 149 (SenTec), 051/013 (playback device), 147 (ResMed): devices of other makers (issue 22). No device is here:
+    // each test hands the driver the bytes its link would deliver and reads back what 020's RecordingWriter wrote.
+    [Collection("PluginLoader")] // PluginLoader's cache and the device clock are process-wide
+    public class DevicesOfOtherMakersTests
+    {
+        static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        static (IRecording recording, RecordingWriter writer) NewRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            return (recording, new RecordingWriter(recording));
+        }
+
+        static double[] Samples(IRecording recording, SignalType type)
+        {
+            var session = recording.Signals.Single(s => s.Info.Type.CompareTo(type) == 0).Sessions.Items.First();
+            var samples = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 2)).ToArray();
+            return samples.Where((v, i) => i == 0 || v != samples[i - 1]).ToArray();
+        }
+
+        [Fact]
+        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_and_TxLink2_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var t in new[] { typeof(BraneRix.Devices.SentecDevices.SentecSerialDevice), typeof(BraneRix.Devices.ResMedDevices.ResMedVirtualDevicePlugin) })
+            {
+                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            try
+            {
+                var found = PluginLoader.LoadPlugins(PluginType.DeviceListener, plugins).Select(p => p.ID).ToList();
+                Assert.Contains("SentecOnline", found);
+                cache.SetValue(null, null);
+                var devices = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID).ToList();
+                Assert.Contains("TelmeTec.ResMedSerialAdapter", devices);
+                Assert.Contains("TelmeTec.ResMedTxLink2", devices);
+            }
+            finally { cache.SetValue(null, null); }
+        }
+
+        [Fact]
+        public void SenTec_serial_lines_are_written_as_PCO2_SpO2_and_pulse_with_status_markers()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.SentecDevices.SentecSerialDevice();
+            device.SetWriter(writer);
+            var markers = new List<Marker>();
+            recording.Scorings.DeviceEvents.MarkerAdded += (s, e) => markers.Add(e.Marker);
+            bool mock = DeviceClock.UseMockClock;
+            DeviceClock.UseMockClock = true;
+            try
+            {
+                void Send(int second, string text)
+                {
+                    DeviceClock.MockClock = T0.AddSeconds(second);
+                    device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(text), DeviceClock.Now));
+                }
+                Send(0, "#Monitor1234\tMPB-SW:V08.1\tSMB-SW:V08.2\tMP:1\tBP:[mmHg]760\r\n#SensorV-Sign\tSN:5678\tSW:1.2\tT[C] 42.0\t-\r\n");
+                Send(0, "#DataTime[hh:mm:ss]\t#Status\tPCO2[mmHg]\tSpO2[%]\tPR[bpm]\r\n22:00:00\tOK\t5.0\t97\t6"); // split line
+                Send(0, "1\r\n");
+                Send(1, "22:00:01\tOK\t5.2+\t96-\t62\r\n");
+                Send(2, "22:00:02\tSTR\t9.9\t10\t10\r\n"); // the streaming flag: values dropped
+                Send(3, "22:00:03\tOK\t5.2\t95\t63\r\n");
+            }
+            finally { DeviceClock.UseMockClock = mock; }
+            writer.Dispose();
+
+            Assert.Equal(new[] { 37.5, 39.0 }, Samples(recording, SignalTypes.TcCO2)); // mmHg columns scaled by 7.5
+            Assert.Equal(new[] { 97.0, 96, 95 }, Samples(recording, SignalTypes.Saturation_CO2));
+            Assert.Equal(new[] { 61.0, 62, 63 }, Samples(recording, SignalTypes.Pulse_CO2));
+            Assert.Empty(recording.Signals.Where(s => s.Info.Type.CompareTo(SignalTypes.CO2_Power) == 0).SelectMany(s => s.Sessions.Items));
+            // the settings marker once, then the status: whole at first, then the flags that changed (twice)
+            Assert.Equal("760 mmHg", markers[0].Properties[BraneRix.Devices.SentecDevices.SentecConstants.K_BAROMETRIC_PRESSURE].Value);
+            Assert.Equal(new[] { "OK", "STR", "OK" }, markers.Skip(1).Select(m => m.Properties["#Status"].Value));
+        }
+
+        /// <summary>A ResMed serial packet: "UJ", two characters, its descriptor, the fields, the CRC in four hex digits.</summary>
+        static string ResMedPacket(char descriptor, string fields)
+        {
+            string body = "UJ00" + descriptor + fields;
+            var bytes = Encoding.ASCII.GetBytes(body + "0000");
+            return body + BraneRix.Devices.ResMedDevices.ResMedUtilities.Crc(bytes, 0, bytes.Length - 4).ToString("X4");
+        }
+
+        [Fact]
+        public void ResMed_serial_packets_are_written_as_flow_breath_values_and_apnea_events()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ResMedDevices.ResMedSerialDevice();
+            device.SetWriter(writer);
+            var markers = new List<Marker>();
+            recording.Scorings.DeviceEvents.MarkerAdded += (s, e) => markers.Add(e.Marker);
+            // a second of 25 fast packets (flow -0.6, then 0, 0.6, ...; leak 25 = 30 l/min; mask pressure 50 = 10 cmH2O),
+            // then a breath packet and an open apnea of 10 s; a packet with a wrong CRC before them is dropped
+            var second = string.Concat(Enumerable.Range(0, 25).Select(i => ResMedPacket('A', (i == 0 ? "FFF" : (i - 1).ToString("X3")) + "193200")))
+                + "UJ00A06419320012AB"
+                + ResMedPacket('B', "000000FA19143228" + "2D3C") + ResMedPacket('C', "000000" + "2" + "0064323C");
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(second.Substring(0, 100)), T0.AddSeconds(0.2)));
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(second.Substring(100)), T0.AddSeconds(1)));
+            writer.Dispose();
+
+            var flow = Samples(recording, SignalTypes.FG_PatientFlow);
+            Assert.Equal(new[] { -0.6, 0, 0.6, 1.2, 1.8 }, flow.Take(5));
+            Assert.DoesNotContain(60.0, flow); // the packet with the wrong CRC
+            Assert.Equal(new[] { 30.0 }, Samples(recording, SignalTypes.FG_FilteredLeak));
+            Assert.Equal(new[] { 10.0 }, Samples(recording, SignalTypes.FG_MaskPressure));
+            Assert.Equal(new[] { 0.5 }, Samples(recording, SignalTypes.FG_Flattening));
+            Assert.Equal(new[] { 2.0 }, Samples(recording, SignalTypes.FG_Snore));
+            Assert.Equal(new[] { 12.0 }, Samples(recording, SignalTypes.FG_SetPressure));
+            var apnea = Assert.Single(markers);
+            Assert.Equal(FullTypes.Flowgenerator.ApneaOpen.ToString(), apnea.Key.Type.ToString());
+            Assert.Equal(TimeSpan.FromSeconds(10), apnea.Period.Duration);
+            Assert.Equal("12", apnea.Properties["SetPressure"].Value);
+        }
+
+        [Fact]
+        public void TxLink2_signal_data_is_written_in_litres_per_minute_once_its_timing_is_steady()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ResMedDevices.ResMedTxLink2Device();
+            device.SetWriter(writer);
+            void Send(string format, string json, DateTime pcTime) => device.Parse(new JsonSerializedPackage(0, Encoding.UTF8.GetBytes(json), format, pcTime));
+            Send("ChannelInfo", "{\"jsonrpc\":\"2.0\",\"id\":1,\"result\":{\"RealTimeDataConfiguration\":{\"PatientFlow\":{\"max\":2,\"min\":-2,\"unit\":\"litrespersecond\"}}}}", T0);
+            // the TxLink 2 streams 5 flow samples (40 ms apart) every 200 ms; the first 49 packages only time the stream
+            for (int k = 0; k < 55; k++)
+            {
+                var start = T0.AddMilliseconds(200 * k);
+                Send("SignalData", "{\"jsonrpc\":\"2.0\",\"method\":\"signals\",\"params\":{\"intervalMs\":40,\"startTime\":\"" + start.ToString("yyyy-MM-dd'T'HH:mm:ss.fff")
+                    + "\",\"streamId\":1,\"data\":[{\"PatientFlow\":[0.1,0.2,0.3,0.4,0.5]}]}}", start);
+            }
+            writer.Dispose();
+
+            Assert.Equal(OnlineStatus.Online, device.Status);
+            var session = recording.Signals.Single(s => s.Info.Type.CompareTo(SignalTypes.FG_PatientFlow2) == 0).Sessions.Items.Single();
+            var flow = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 1)).ToArray();
+            Assert.Equal(30, flow.Length); // packages 50 to 55
+            Assert.Equal(new[] { 6.0, 12, 18, 24, 30 }, flow.Take(5)); // L/s converted to L/min
+        }
+    }
+}
