@@ -3,7 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.UI.StartPageSheet
 {
@@ -56,6 +57,8 @@ namespace BraneRix.UI.StartPageSheet
             // Always reports loaded, since the page has no content of its own to load.
             get { return true; }
         }
+
+        public override int GroupCategory => new StartPageSheetPlugin().GroupCategory;
 
         private StartPageControl _startPageControl;
     }

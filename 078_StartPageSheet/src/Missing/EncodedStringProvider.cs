@@ -1,0 +1,14 @@
+namespace BraneRix.UI.StartPageSheet
+{
+    /// <summary>
+    /// Stand-in for the hidden-string decoder (in no part; written for this build): it decodes nothing and hands
+    /// back a placeholder made from its key.
+    /// </summary>
+    internal static class EncodedStringProvider
+    {
+        public static string GetString(int key)
+        {
+            return "s" + key;
+        }
+    }
+}
