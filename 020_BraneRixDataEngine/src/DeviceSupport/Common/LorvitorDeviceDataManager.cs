@@ -50,26 +50,26 @@ namespace BraneRix.DataEngine.DeviceSupport.Common
         {
             switch (packet.PacketType)
             {
-                case LorvitorPacketType.CHANNEL_INFO:
+                case (uint)LorvitorPacketType.ChannelInfo:
                     ProcessChannelInfo(packet as LorvitorPacketChannelInfo);
                     break;
-                case LorvitorPacketType.CHANNEL_DATA:
+                case (uint)LorvitorPacketType.ChannelData:
                     LorvitorPacketChannelData pkg = packet as LorvitorPacketChannelData;
                     ProcessChannelData(pkg, pcTime);
                     break;
-                case LorvitorPacketType.TIMESTAMP:
+                case (uint)LorvitorPacketType.Timestamp:
                     ProcessTimestampPkg(packet as LorvitorPacketTimestamp, pcTime);
                     break;
-                case LorvitorPacketType.SERIAL_PORT_INFO:
+                case (uint)LorvitorPacketType.SerialPortInfo:
                     ProcessSerialPortInfo(packet as LorvitorPacketSerialPortInfo);
                     break;
-                case LorvitorPacketType.RESET_ENCRYPTION:
+                case (uint)LorvitorPacketType.ResetEncryption:
                     ResetDecrypter();
                     break;
-                case LorvitorPacketType.VENDOR_INFO:
+                case (uint)LorvitorPacketType.VendorInfo:
                     CreateDecryptor(packet as LorvitorPacketVendorInfo);
                     break;
-                case LorvitorPacketType.BINARY_CHUNK_PACKET:
+                case (uint)LorvitorPacketType.VendorSpecificBlobIn:
                     DataPacketUtils.ProcessBinaryLargeObject(RecordingWriter, packet);
                     break;
             }
@@ -501,7 +501,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common
         {
             // All these channels share the same timestamp
             int nChannels = timestampPkg.ChannelIdTo - timestampPkg.ChannelIdFrom + 1;
-            var timeStamp = timestampPkg.Time.ConvertUnixMicrosecondDateTimeToDateTime();
+            var timeStamp = DateTimeUtils.ConvertUnixMicrosecondDateTimeToDateTime(timestampPkg.Time);
             for (int i = 0; i < nChannels; i++)
             {
                 int pkgChannelId = i + timestampPkg.ChannelIdFrom;
@@ -511,7 +511,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common
                 if (_latestChannelTimeStamps.TryGetValue(pkgChannelId, out latestTimeStamp) && latestTimeStamp > timestampPkg.Time)
                 {
                     _logger.Info($"Ignoring timestamp {timeStamp} for channel {pkgChannelId}, received at {pcTime}. " +
-                                 $"Latest processed {latestTimeStamp.ConvertUnixMicrosecondDateTimeToDateTime()}. ");
+                                 $"Latest processed {DateTimeUtils.ConvertUnixMicrosecondDateTimeToDateTime(latestTimeStamp)}. ");
                     continue;
                 }
                 _latestChannelTimeStamps[pkgChannelId] = timestampPkg.Time;

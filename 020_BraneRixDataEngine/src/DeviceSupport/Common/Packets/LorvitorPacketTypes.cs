@@ -31,7 +31,9 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
         ChannelReferences = LorvitorDeviceConstants.REC_PACKET_ID_CHANNELREFERENCES,
         LocalClock = LorvitorDeviceConstants.REC_PACKET_ID_LOCALTIME,
         Debug = LorvitorDeviceConstants.REC_PACKET_ID_DEBUG,
-        VendorInfo = LorvitorDeviceConstants.REC_PACKET_ID_VENDORINFO
+        VendorInfo = LorvitorDeviceConstants.REC_PACKET_ID_VENDORINFO,
+        // the later protocol's reset-encryption packet (its code in no part): past the one-byte wire type, so none arrives
+        ResetEncryption = 0x100
     }
 
     /// <summary>
