@@ -73,5 +73,16 @@ namespace Tests
             Assert.Equal(read[10] * 19.9, read[199], 6);
             foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
         }
+
+        [Fact]
+        public void A_file_the_device_does_not_give_fails_the_download()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "a1-download-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            var downloader = new RecordingDownloaderVersion3(new RecordingWriter(recording), "LorvitorA1", "A1-0042", new Version(1, 0, 0));
+            downloader.DownloadRecordingTo(new Dictionary<string, long> { { "1.NIF", 0 } }, recording, f => null);
+            Assert.False(downloader.IsDownloadSuccessful);
+            Assert.False(downloader.IsDataDownloadComplete);
+        }
     }
 }
