@@ -7,7 +7,7 @@ using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Spectral;
 using BraneRix.SignalProcessing.Windowing;
 using BraneRix.SignalProcessing.Modeling;
-using S1 = BraneRix.ComponentModel.FullTypes;
+using S1 = Lorvitor.ComponentModel.FullTypes;
 
 namespace BraneRix.SpectrumExport
 {
@@ -621,7 +621,7 @@ namespace BraneRix.SpectrumExport
 
 			// File names follow subject ID, signal label and method, with characters invalid in
 			// file names replaced by "_".
-			string name = Utilities.GetValidFileName(workspace.Recording.Info.SubjectInfo.ID + "_" + signal.Label + "_" + this.Processing.ToString(), "_");
+			string name = Utilities.GetValidFileName(workspace.Recording.Info.SubjectInfo.ID + "_" + signal.Info.Label + "_" + this.Processing.ToString(), "_");
 			string path = Path.Combine(this.OutputPath, name + ".txt");
 
 			// Increment filename until a non-existing one is found.

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using BraneRix.ComponentModel;
-using S1 = BraneRix.ComponentModel.FullTypes;
+using S1 = Lorvitor.ComponentModel.FullTypes;
 using System.Drawing;
 
 namespace BraneRix.SpectrumExport
@@ -56,7 +56,7 @@ namespace BraneRix.SpectrumExport
 		{
 			if (!Directory.Exists(this.parameters.OutputPath))
 			{
-				this.workspace.Logger.Warning("Output path does not exist: " + this.parameters.OutputPath + ". Spectrum export cancelled.", "Spectrum Export");
+				this.workspace.LogManager.Logger.Warning("Output path does not exist: " + this.parameters.OutputPath + ". Spectrum export cancelled.", "Spectrum Export");
 				return;
 			}
 
@@ -92,7 +92,7 @@ namespace BraneRix.SpectrumExport
 					}
 					catch (Exception ex)
 					{
-						Utilities.LogException(ex, this.workspace.Logger, "Spectrum Export");
+						Utilities.LogException(ex, this.workspace.LogManager.Logger, "Spectrum Export");
 					}
 					finally
 					{
@@ -122,21 +122,21 @@ namespace BraneRix.SpectrumExport
 			IMarkerResults markers;
 			// Export starts at the first epoch boundary at or after the active period and ends at
 			// the last boundary at or before it, so partial epochs at either end are left out.
-			DateTime from = GetNextRoundedEpoch(this.workspace.ActivePeriod.From);
-			DateTime to = GetPreviousRoundedEpoch(this.workspace.ActivePeriod.To);
+			DateTime from = GetNextRoundedEpoch(this.workspace.Periods.Active.From);
+			DateTime to = GetPreviousRoundedEpoch(this.workspace.Periods.Active.To);
 			// The total counts the unrounded period, so it can exceed the epochs actually written
 			// and progress may not quite reach the signal's full share.
-			int totalNumberOfEpochs = (int)(this.workspace.ActivePeriod.Duration.TotalSeconds / this.parameters.EpochDuration.TotalSeconds);
+			int totalNumberOfEpochs = (int)(this.workspace.Periods.Active.Duration.TotalSeconds / this.parameters.EpochDuration.TotalSeconds);
 			bool includeEpoch, excludeEpoch;
 
 			invalidPeriods = new Periods();
 			artifactPeriods = new Periods();
 
 			if (this.parameters.ExcludeInvalidEpochs)
-				invalidPeriods = this.workspace.GlobalStatistics[S1.Signal.Invalid].Time.Periods;
+				invalidPeriods = this.workspace.Recording.Scorings.Active.Find(this.workspace.Periods.Active, Period.Relation.Overlaps, S1.Signal.Invalid).ToPeriods();
 
 			if (this.parameters.ExcludeSignalArtifacts)
-				artifactPeriods = this.workspace.GlobalStatistics[S1.Signal.Artifact & signal.Type].Time.Periods;
+				artifactPeriods = this.workspace.Recording.Scorings.Active.Find(this.workspace.Periods.Active, Period.Relation.Overlaps, S1.Signal.Artifact & signal.Info.Type).ToPeriods();
 
 			while (from < to)
 			{
@@ -146,10 +146,10 @@ namespace BraneRix.SpectrumExport
 				epochPeriod = new Period(from, this.parameters.EpochDuration); 
 				// With ExcludeInvalidEpochs set, an epoch touching any invalid period is written
 				// as "Invalid" instead of its spectrum; invalid takes precedence over artifact.
-				includeEpoch = this.parameters.ExcludeInvalidEpochs ? invalidPeriods.Overlaps(epochPeriod) : false;
+				includeEpoch = this.parameters.ExcludeInvalidEpochs ? invalidPeriods.Overlap(epochPeriod) : false;
 				// Artifact periods are those matching this signal's type, so an artifact on one
 				// signal does not mark epochs of another.
-				excludeEpoch = this.parameters.ExcludeSignalArtifacts ? artifactPeriods.Overlaps(epochPeriod) : false;
+				excludeEpoch = this.parameters.ExcludeSignalArtifacts ? artifactPeriods.Overlap(epochPeriod) : false;
 
 				if (includeEpoch)
 					epoch = new string[]{"Invalid"};
@@ -165,10 +165,10 @@ namespace BraneRix.SpectrumExport
 				if (this.parameters.ShowSleepStage)
 				{
 					// Find epochs that sleep stage spans cursor position, simply use first - other situations does not exist.
-					markers = this.workspace.Recording.Scorings.Active.Find(new Period(from, from + this.parameters.EpochDuration), Types.Sleep);
+					markers = this.workspace.Recording.Scorings.Active.Find(new Period(from, from + this.parameters.EpochDuration), Period.Relation.Overlaps, Types.Sleep);
 
 					if (markers.Count > 0)
-						spectrumLine.Append(GetWNRRLabel(markers[0].Key.Type));
+						spectrumLine.Append(GetWNRRLabel(markers.First.Key.Type));
 					else
 						spectrumLine.Append("");
 					
@@ -272,10 +272,10 @@ namespace BraneRix.SpectrumExport
 			double binWidth = this.parameters.GetFrequencyBinWidth(signalSampling);
 			int startIndex = this.parameters.GetFrequencyStartIndex(signalSampling);
 			int stopIndex = this.parameters.GetFrequencyStopIndex(signalSampling);
-			string unit = this.parameters.GetHeaderLabel(signal.Units);
+			string unit = this.parameters.GetHeaderLabel(signal.Info.Unit);
 
 			valueLabels = new StringBuilder();
-			valueLabels.Append(signal.Label);
+			valueLabels.Append(signal.Info.Label);
 			valueLabels.Append('\t');
 
 			// Empty cells keep the unit row aligned with the epoch, stage and timestamp columns of
@@ -318,8 +318,8 @@ namespace BraneRix.SpectrumExport
 		private void Write(ISignal signal, StreamWriter writer)
 		{
 			writer.WriteLine(String.Format(Resources.ExportProgressResources_Export_SubjectFormat, this.workspace.Recording.Info.SubjectInfo.ID));
-			writer.WriteLine(String.Format(Resources.ExportProgressResources_Export_PeriodFormat, this.workspace.ActivePeriod.ToString()));
-			writer.WriteLine(String.Format(Resources.ExportProgressResources_Export_SignalFormat, signal.Type.ToString()));
+			writer.WriteLine(String.Format(Resources.ExportProgressResources_Export_PeriodFormat, this.workspace.Periods.Active.ToString()));
+			writer.WriteLine(String.Format(Resources.ExportProgressResources_Export_SignalFormat, signal.Info.Type.ToString()));
 			writer.Write(this.parameters.GetTextHeader());
 			writer.WriteLine();
 			writer.Flush();

@@ -64,9 +64,9 @@ namespace BraneRix.SpectrumExport
 		/// </summary>
 		private void OnPageLoad(object sender, EventArgs e)
 		{
-			this.magnitudeComboBox.Items.Add(BraneRix.ComponentModel.SIUnit.Scale.None);
-			this.magnitudeComboBox.Items.Add(BraneRix.ComponentModel.SIUnit.Scale.Milli);
-			this.magnitudeComboBox.Items.Add(BraneRix.ComponentModel.SIUnit.Scale.Micro);
+			this.magnitudeComboBox.Items.Add(SIUnit.Scale.none);
+			this.magnitudeComboBox.Items.Add(SIUnit.Scale.milli);
+			this.magnitudeComboBox.Items.Add(SIUnit.Scale.micro);
 			this.magnitudeComboBox.SelectedItem = _parameters.OutputScale;
 			this.decimalsTextBox.Text = _parameters.NumberOfDecimals.ToString();
 			this.frequencyRangeCheckBox.Checked = _parameters.ExportSubFrequency;
@@ -94,11 +94,11 @@ namespace BraneRix.SpectrumExport
 			// f is reused for both bounds, so a failed parse of the maximum still leaves the
 			// existing MaximumFrequency untouched.
 			double f = 0;
-			if (Utilities.TryParseInvariant(this.minFrequencyTextBox.Text, ref f))
+			if (Utilities.TryParseInvariant(this.minFrequencyTextBox.Text, out f))
 			{
 				_parameters.MinimumFrequency = f;
 			}
-			if (Utilities.TryParseInvariant(this.maxFrequencyTextBox.Text, ref f))
+			if (Utilities.TryParseInvariant(this.maxFrequencyTextBox.Text, out f))
 			{
 				_parameters.MaximumFrequency = f;
 			}
@@ -142,7 +142,7 @@ namespace BraneRix.SpectrumExport
 		private void OnMinFrequencyValidating(object sender, CancelEventArgs e)
 		{
 			double num = 0;
-			if (Utilities.TryParseInvariant(this.minFrequencyTextBox.Text, ref num))
+			if (Utilities.TryParseInvariant(this.minFrequencyTextBox.Text, out num))
 			{
 				if (num >= 0.0)
 				{
@@ -164,7 +164,7 @@ namespace BraneRix.SpectrumExport
 		private void OnMaxFrequencyValidating(object sender, CancelEventArgs e)
 		{
 			double num = 0;
-			if (Utilities.TryParseInvariant(this.maxFrequencyTextBox.Text, ref num))
+			if (Utilities.TryParseInvariant(this.maxFrequencyTextBox.Text, out num))
 			{
 				if (num >= 0.0)
 				{

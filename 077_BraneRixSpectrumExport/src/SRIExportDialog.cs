@@ -56,12 +56,12 @@ namespace BraneRix.SpectrumExport
             foreach (ISignal signal in _workspace.Recording.Signals)
             {
                 // Only sensor-sourced signals are listed; each item's Tag holds its ISignal.
-                if (signal.SourceType == SourceType.Sensor)
+                if (signal.Info.SourceType == SourceType.Raw)
                 {
-                    ListViewItem item = new ListViewItem(signal.Label);
-                    item.SubItems.Add(signal.Type.ToString());
-                    item.SubItems.Add(signal.Units);
-                    item.SubItems.Add(signal.ChannelNumber.ToString());
+                    ListViewItem item = new ListViewItem(signal.Info.Label);
+                    item.SubItems.Add(signal.Info.Type.ToString());
+                    item.SubItems.Add(signal.Info.Unit);
+                    item.SubItems.Add(signal.Info.ChannelNumber.ToString());
                     item.Tag = signal;
 
                     listViewSignals.Items.Add(item);

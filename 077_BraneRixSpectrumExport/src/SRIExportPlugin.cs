@@ -24,7 +24,7 @@ namespace BraneRix.SpectrumExport
             get { return true; }
         }
 
-        public override void RunTool(IWorkspace workspace)
+        public override void RunTool(IWorkspace workspace, bool supressUI = false)
         {
             if (workspace != null)
             {

@@ -43,12 +43,12 @@ namespace BraneRix.SpectrumExport
 			// this page.
 			foreach (ISignal signal in _workspace.Recording.Signals)
 			{
-				if (signal.SourceType == SourceType.Primary)
+				if (signal.Info.SourceType == SourceType.Raw)
 				{
-					ListViewItem item = new ListViewItem(signal.Label);
-					ListViewItem.ListViewSubItem subItem = item.SubItems.Add(signal.Type.ToString());
-					subItem = item.SubItems.Add(signal.Units);
-					subItem = item.SubItems.Add(signal.ChannelNumber.ToString());
+					ListViewItem item = new ListViewItem(signal.Info.Label);
+					ListViewItem.ListViewSubItem subItem = item.SubItems.Add(signal.Info.Type.ToString());
+					subItem = item.SubItems.Add(signal.Info.Unit);
+					subItem = item.SubItems.Add(signal.Info.ChannelNumber.ToString());
 					// The signal is kept in the tag so OnApply can recover it without matching
 					// labels.
 					item.Tag = signal;

@@ -6,6 +6,7 @@ namespace Lorvitor.ComponentModel
 	public enum ReadOptions
 	{
 		None = 0,
+		StandardizeToMillivolts = None, // 077's read: the sessions' samples come in the signal's physical unit
 		/// <summary>
 		/// When set, invalid data is filled with zeros in what is read.
 		/// </summary>

@@ -10,7 +10,7 @@ namespace BraneRix.UI.Forms
 	public class WizardPage : UserControl
 	{
  
-		string _title;
+		protected string _title;
 		public event System.EventHandler TitleChanged;
 		int _index;
 
@@ -29,6 +29,11 @@ namespace BraneRix.UI.Forms
 				}
 
 			}
+		}
+
+		public virtual System.Drawing.Image Picture
+		{
+			get { return null; }
 		}
 
 		public virtual bool CanRestoreDefaults
@@ -54,7 +59,7 @@ namespace BraneRix.UI.Forms
 
 		}
 
-		string _description;
+		protected string _description;
 		bool _done;
 
 		public bool Done

@@ -118,6 +118,24 @@ namespace BraneRix.SignalProcessing.Spectral
       /// <returns>
       /// An FFT magnitude size.
       /// </returns>
+      /// <summary>
+      /// The largest FFT length (a power of two) that fits in size samples (077 cuts its epoch to it).
+      /// </summary>
+      public static int FFTLength(int size)
+      {
+         return size < 2 ? 1 : 1 << (int)Math.Floor(Math.Log(size, 2) + 1e-9);
+      }
+
+      /// <summary>
+      /// The FFT (scaled by 1/N when normalize is set), its magnitude divided by the window's scaling factor.
+      /// </summary>
+      public static Spectrum ForwardDirect(double[] data, bool normalize, double windowScaling)
+      {
+         Spectrum s = ForwardDirect(data);
+         double f = (normalize ? FFT.OrderToLength(LengthToOrder(data.Length)) : 1) * windowScaling;
+         return new Spectrum(Array.ConvertAll(s.RealPart, v => v / f), Array.ConvertAll(s.ImagPart, v => v / f), s.InputSize);
+      }
+
       public static int NextFFTLength(int size)
       {
          return OrderToLength(LengthToOrder(size));

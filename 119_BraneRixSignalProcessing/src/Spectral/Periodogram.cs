@@ -29,6 +29,18 @@ namespace BraneRix.SignalProcessing.Spectral
       /// The signal window that shall be used when
       /// calculating the psd (power spectral density).
       /// </param>
+      private bool normalize, attenuation = true;
+
+      /// <summary>
+      /// As below; normalize scales each segment's transform by 1/N, attenuation divides by the window's power scaling.
+      /// </summary>
+      public Periodogram(int fftOrder, double overlapRatio, WindowType signalWindowType, bool normalize, bool attenuation)
+         : this(fftOrder, overlapRatio, signalWindowType)
+      {
+         this.normalize = normalize;
+         this.attenuation = attenuation;
+      }
+
       public Periodogram(int fftOrder, double overlapRatio, WindowType signalWindowType)
       {
          if (overlapRatio < 0 || overlapRatio > 0.9)
@@ -150,7 +162,7 @@ namespace BraneRix.SignalProcessing.Spectral
 
          // The average divides by the count of segments, partial ones included, and by the
          // window's power scaling.
-         avPsd = (avPsd / (Windowing.SignalWindow.GetPowerScalingFactor(mx) * noAverages));
+         avPsd = (avPsd / ((attenuation ? Windowing.SignalWindow.GetPowerScalingFactor(mx) : 1) * noAverages * (normalize ? (double)nb * nb : 1)));
 
          // The half spectrum keeps bins 0..nb/2-1.
          return fullSpectrum ? (double[])avPsd : (double[])avPsd.SubVector(0, nb / 2);
