@@ -17,7 +17,7 @@ namespace Tests
     {
         private static readonly DateTime T0 = new DateTime(2026, 1, 1, 22, 0, 0);
 
-        private sealed class MadeSession : Session
+        internal sealed class MadeSession : Session
         {
             private readonly double[] _samples;
             public MadeSession(double rate, double[] samples) : base(T0, rate, false) { _samples = samples; }
@@ -31,7 +31,7 @@ namespace Tests
         }
 
         /// <summary>A signal whose label and type are the detector's input name, as a user sets an input's signal type.</summary>
-        private sealed class MadeSignal : Signal
+        internal sealed class MadeSignal : Signal
         {
             public MadeSignal(string input, double rate, double[] samples)
                 : base(new ChannelTemplate { Label = input, Type = new SignalType(input), SamplingRate = rate }) =>

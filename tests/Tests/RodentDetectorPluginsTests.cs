@@ -8,6 +8,7 @@ using BraneRix.RodentDetectors;
 using Lorvitor.ComponentModel;
 using Lorvitor.ScoringEngine;
 using Xunit;
+using static Tests.MoreDetectorPluginsTests;   // its made signals
 
 namespace Tests
 {
@@ -16,26 +17,6 @@ namespace Tests
     public class RodentDetectorPluginsTests
     {
         private static readonly DateTime T0 = new DateTime(2026, 1, 1, 22, 0, 0);
-
-        private sealed class MadeSession : Session
-        {
-            private readonly double[] _samples;
-            public MadeSession(double rate, double[] samples) : base(T0, rate, false) { _samples = samples; }
-            public override DateTime StopTime => StartTime.AddSeconds(_samples.Length / SamplingRate);
-            public override long NumberOfSamples => _samples.Length;
-            public override double[] ReadSamples(long index, long length, ReadOptions options)
-            {
-                long from = Math.Max(0, index), to = Math.Min(_samples.Length, index + length);
-                return to <= from ? new double[0] : _samples.Skip((int)from).Take((int)(to - from)).ToArray();
-            }
-        }
-
-        private sealed class MadeSignal : Signal
-        {
-            public MadeSignal(string input, double rate, double[] samples)
-                : base(new ChannelTemplate { Label = input, Type = new SignalType(input), SamplingRate = rate }) =>
-                Sessions.Add(new MadeSession(rate, samples));
-        }
 
         [Fact]
         public void The_programs_loader_lists_the_activity_detector_plugin_from_the_Plugins_folder()
