@@ -2,14 +2,16 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using BraneRix.UI.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using BraneRix.UI.Core.Polygons;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Forms;
 
 namespace BraneRix.TrendViews
 {
     [System.ComponentModel.DesignTimeVisible(false)]
-    public partial class LavaViewControl : BraneRix.UI.Forms.Controls.SignalOverviewControl, IOverviewControl
+    public partial class LavaViewControl : BraneRix.SignalSheets.Controls.SignalOverviewControl, IOverviewControl
     {
         /// <summary>
         /// Key names for stored settings.
@@ -63,10 +65,10 @@ namespace BraneRix.TrendViews
                 // Frequency axis: upper limit is half the sampling rate, the highest frequency a
                 // spectrum of that signal can hold.
                 this.YAxis.SetLowHigh(_view.SignalView.ValueAxis.Low, 25);
-                this.YAxis.Max = signalSheet.ActiveSignal.SamplingRate / 2;
+                this.YAxis.Max = signalSheet.ActiveSignal.Info.SamplingRate / 2;
                 this.YAxis.Min = 0;
 
-                YAxis.AxisLowHighChanged += new EventHandler<AxisLowHighArgs>(YAxis_AxisLowHighChanged);
+                YAxis.AxisLowHighChanged += new EventHandler(YAxis_AxisLowHighChanged);
             }
             else
             {
@@ -74,13 +76,13 @@ namespace BraneRix.TrendViews
                 this.YAxis.Max = 100;
                 this.YAxis.Min = 0;
 
-            YAxis.AxisLowHighChanged += new EventHandler<AxisLowHighArgs>(YAxis_AxisLowHighChanged);
+            YAxis.AxisLowHighChanged += new EventHandler(YAxis_AxisLowHighChanged);
             }
 
             this.Text = GetTitle();
         }
 
-        private void YAxis_AxisLowHighChanged(object sender, AxisLowHighArgs e)
+        private void YAxis_AxisLowHighChanged(object sender, EventArgs e)
         {
             this.Text = GetTitle();
         }
@@ -280,7 +282,7 @@ namespace BraneRix.TrendViews
 
         private void ShowHelp()
         {
-            AppUtilities.ShowHelp(1045, this);
+            AppUtilities.ShowHelp(this);
         }
 
         #endregion

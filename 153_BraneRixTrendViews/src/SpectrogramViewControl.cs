@@ -5,6 +5,7 @@ using BraneRix.UI.Core;
 using BraneRix.UI.Core.Painting;
 using BraneRix.UI.Core.Polygons;
 using BraneRix.UI.Forms.Controls;
+using BraneRix.SignalSheets.Controls;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.Extensions;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
 using Strings = BraneRix.CommonStrings.Strings;
@@ -34,7 +36,14 @@ namespace BraneRix.SignalSheets.Controls
         PropertyBag _properties;
         #endregion
         #region Constructors
-        public SignalOverviewControl(ISignalSheet signalSheet)
+        public SignalOverviewControl()
+        {
+        }
+
+        /// <summary>
+        /// Hooks the control to the sheet; callers construct it first (151's container, 153's overview controls).
+        /// </summary>
+        public virtual void Initialize(ISignalSheet signalSheet)
         {
             AsynchMode = true;
             _properties = new PropertyBag();
@@ -58,7 +67,7 @@ namespace BraneRix.SignalSheets.Controls
             BackColor = Color.White;
             // The x range spans the whole active period, so the selection can sit anywhere within
             // it.
-            Period = signalSheet.Workspace.ActivePeriod.ToPeriod();
+            Period = signalSheet.Workspace.Periods.Active;
 
         }
         #endregion
@@ -99,7 +108,7 @@ namespace BraneRix.SignalSheets.Controls
         /// <summary>
         /// Gets or sets the properties
         /// </summary>
-        public PropertyBag Properties
+        public virtual PropertyBag Properties
         {
             // Each read builds a new bag. With no signal the bag is empty, so assigning it back
             // changes nothing.
@@ -108,7 +117,7 @@ namespace BraneRix.SignalSheets.Controls
                 PropertyBag bag = new PropertyBag();
                 if (Signal != null)
                 {
-                    bag["Signal"] = SignalUtility.GetDescription(Signal);
+                    bag["Signal"] = Signal.GetDescription();
                     bag["YAxisLow"] = YAxis.Low;
                     bag["YAxisHigh"] = YAxis.High;
                 }
@@ -145,6 +154,14 @@ namespace BraneRix.SignalSheets.Controls
             }
         }
 
+        /// <summary>
+        /// The overview's data kind; the container matches it against a signal's type.
+        /// </summary>
+        public virtual string DataType
+        {
+            get { return Signal == null ? null : Signal.Info.Type.ToString(); }
+        }
+
         #endregion
 
         #region Overrides
@@ -161,10 +178,21 @@ namespace BraneRix.SignalSheets.Controls
         //draw the selection on every repaint
         protected override void OnDrawContent(Graphics canvas, Rectangle bounds)
         {
-            // Cached so the next time-axis change can invalidate the old area.
+            DrawSelection(canvas);
+
+            // The selection is filled before the base draws, so the signal trace lies on top of
+            // the shading.
+            base.OnDrawContent(canvas, bounds);
+        }
+
+        /// <summary>
+        /// Shades the sheet's visible time window (153's overview controls call it after drawing their views).
+        /// </summary>
+        protected void DrawSelection(Graphics canvas)
+        {
             Rectangle selection = SelectionBounds;
 
-            //store the selection
+            // Cached so the next time-axis change can invalidate the old area.
             _selectionBounds = selection;
 
             //paint the selection bounds (within the client autoscroll adjusted)
@@ -180,10 +208,6 @@ namespace BraneRix.SignalSheets.Controls
                     canvas.DrawRectangle(pen, selection);
                 }
             }
-
-            // The selection is filled before the base draws, so the signal trace lies on top of
-            // the shading.
-            base.OnDrawContent(canvas, bounds);
         }
 
         #region Mouse Events
@@ -253,11 +277,11 @@ namespace BraneRix.SignalSheets.Controls
                     if (e.Y > yb.Y + yb.Height/2f)
                     {
                         Cursor = AxisCursors.AxisGrabS;
-                        _axisPosition = EAxisPosition.S;
+                        _axisPosition = EAxisPosition.LowValue;
                     } else
                     {
                         Cursor = AxisCursors.AxisGrabN;
-                        _axisPosition = EAxisPosition.N;
+                        _axisPosition = EAxisPosition.HighValue;
                     } 
                 }
             }
@@ -327,7 +351,7 @@ namespace BraneRix.SignalSheets.Controls
             {
                 sig = item;
                 // Source types not listed here are left out of the menu.
-                switch (sig.SourceType)
+                switch (sig.Info.SourceType)
                 {
                     case SourceType.ParameterSignal:
                         parameterSignals.Add(sig);
@@ -377,9 +401,9 @@ namespace BraneRix.SignalSheets.Controls
 
         void AddSignalMenuItem(ISignal sig)
         {
-            ToolStripMenuItem tsmi = new ToolStripMenuItem(sig.Label, null);
+            ToolStripMenuItem tsmi = new ToolStripMenuItem(sig.Info.Label, null);
             // The tick marks the signal already shown.
-            if (SignalUtility.Compare(Signal, sig)== 0)
+            if (Signal.CompareTo(sig)== 0)
                 tsmi.Checked = true;
 
             tsmi.Tag = sig;
@@ -421,20 +445,20 @@ namespace BraneRix.SignalSheets.Controls
             //determine the sampled range of the signal within the period
             double min = 0;
             double max = 0;
-            SignalUtility.GetSampledMinMax(signal, Period.From, Period.To, ref min, ref max);
+            signal.GetSampledMinMax(Period.From, Period.To, out min, out max);
 
             Signal = signal;
 
             YAxis.LockAxis = false;
-            YAxisLabel = signal.Label;
-            YAxisUnit = signal.Units;
+            YAxisLabel = signal.Info.Label;
+            YAxisUnit = signal.Info.Unit;
 
             YAxis.AutoMagnitude = true;
             YAxis.AutoDecimals = true;
 
             YAxis.SetLowHigh(min, max);
 
-            Text = Strings.SignalOverview + ": " + Signal.Label;
+            Text = Strings.SignalOverview + ": " + Signal.Info.Label;
         }
 
         public void Remove(ISignal signal)

@@ -15,6 +15,7 @@ namespace BraneRix.SignalSheets.Views { }
 namespace BraneRix.Statistics.Core { }
 namespace BraneRix.UI.ApplicationModel { }
 namespace BraneRix.UI.Core.Extensions { }
+namespace BraneRix.UI.Core.Painting { }
 namespace BraneRix.UI.Core.Properties { }
 namespace BraneRix.UI.Core.Utils { }
 namespace BraneRix.UI.Core.Wizards { }

@@ -1,12 +1,13 @@
 // Written for this build (SignalViewControl stood in no part), from its callers: 156's TrendViewGenerator and 053's
 // SignalOverviewSubReport (SignalColor, Initialize(signal, period), YAxis.SetLowHigh, ShowXAxis, RenderTo) and 151's
-// SignalOverviewControl, which derives from it (Signal, Period, NoSignalString, OnDrawContent).
+// SignalOverviewControl, which derives from it (Signal, Period, NoSignalString, OnDrawContent, YAxisChanged).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using BraneRix.UI.Core;
 
 namespace BraneRix.UI.Forms.Controls
 {
@@ -36,7 +37,12 @@ namespace BraneRix.UI.Forms.Controls
 
         public Color SignalColor { get; set; } = Color.Black;
 
-        public ISignal Signal { get; set; }
+        /// <summary>
+        /// Set by 151's SignalOverviewControl; this control draws on the UI thread either way.
+        /// </summary>
+        public bool AsynchMode { get; set; }
+
+        public virtual ISignal Signal { get; set; }
 
         /// <summary>
         /// The period the time axis spans.
@@ -53,6 +59,20 @@ namespace BraneRix.UI.Forms.Controls
         protected virtual string NoSignalString
         {
             get { return Strings.NoSignalSelected; }
+        }
+
+        protected override ValueAxis CreateYAxis()
+        {
+            ValueAxis axis = base.CreateYAxis();
+            axis.AxisChanged += (sender, e) => YAxisChanged();
+            return axis;
+        }
+
+        /// <summary>
+        /// Called when the y axis range changes (151's SignalOverviewControl redraws).
+        /// </summary>
+        protected virtual void YAxisChanged()
+        {
         }
 
         protected override string ContentLabel

@@ -30,11 +30,20 @@ namespace BraneRix.UI.Forms.Controls
             SetStyle(ControlStyles.ResizeRedraw, true);
             SetStyle(ControlStyles.Selectable, false);
             BackColor = Color.WhiteSmoke;
-            _yAxis = new ValueAxis();
-            // Default range 0..1 until a subclass sets its own.
-            _yAxis.SetLowHigh(0, 1);
-            _yAxis.MajorFont = new Font("Tahoma", 7, FontStyle.Regular);
+            _yAxis = CreateYAxis();
             _xAxis = new TimeAxis();
+        }
+
+        /// <summary>
+        /// Makes the y axis; called from the constructor (153's overview controls hook its changes).
+        /// </summary>
+        protected virtual ValueAxis CreateYAxis()
+        {
+            var axis = new ValueAxis();
+            // Default range 0..1 until a subclass sets its own.
+            axis.SetLowHigh(0, 1);
+            axis.MajorFont = new Font("Tahoma", 7, FontStyle.Regular);
+            return axis;
         }
 
         /// <summary>
@@ -94,6 +103,15 @@ namespace BraneRix.UI.Forms.Controls
         public new int Padding { get; set; } = 2;
 
         /// <summary>
+        /// Width of the y axis strip at the left (153's overview controls set it).
+        /// </summary>
+        public int YAxisWidth
+        {
+            get { return _yAxisWidth; }
+            set { _yAxisWidth = value; Invalidate(); }
+        }
+
+        /// <summary>
         /// 083's MarkersBarChart switches these off for report charts: the y axis strip (its
         /// width goes to the plot when off), the y label written bottom to top in that strip,
         /// the time and value grids and the plot's border.
@@ -101,6 +119,44 @@ namespace BraneRix.UI.Forms.Controls
         public bool ShowYAxis { get; set; } = true;
 
         public bool ShowYLabel { get; set; }
+
+        /// <summary>
+        /// Whether ContentLabel is written on the plot (151's overview container and 153's controls set it).
+        /// </summary>
+        public bool ShowContentLabel { get; set; } = true;
+
+        /// <summary>
+        /// The time strip below the plot and the value strip left of it (151's SignalOverviewControl drags the scale).
+        /// </summary>
+        protected Rectangle XAxisBounds
+        {
+            get { return new Rectangle(ViewBounds.X, ViewBounds.Bottom, ViewBounds.Width, Height - ViewBounds.Bottom); }
+        }
+
+        protected Rectangle YAxisBounds
+        {
+            get { return new Rectangle(0, ViewBounds.Y, ViewBounds.X, ViewBounds.Height); }
+        }
+
+        /// <summary>
+        /// Repaints the plot (151's SignalOverviewControl calls it when the y axis changes).
+        /// </summary>
+        protected void InvalidateDrawing()
+        {
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Puts the control's picture on the clipboard (153's LavaViewControl menu), as GraphBase does.
+        /// </summary>
+        public void CopyToClipboard()
+        {
+            using (Bitmap bitmap = new Bitmap(Width, Height))
+            {
+                DrawToBitmap(bitmap, ClientRectangle);
+                Clipboard.SetImage(bitmap);
+            }
+        }
 
         public bool ShowTimeAxisGrid { get; set; } = true;
 
@@ -143,7 +199,7 @@ namespace BraneRix.UI.Forms.Controls
                 DrawValueAxisGrid(canvas, viewBounds, _yAxis, Color.WhiteSmoke);
             OnDrawContent(canvas, viewBounds);
             string label = ContentLabel;
-            if (!string.IsNullOrEmpty(label))
+            if (ShowContentLabel && !string.IsNullOrEmpty(label))
             {
                 canvas.TextRenderingHint = TextRenderingHint.AntiAlias;
                 canvas.DrawString(label, _yAxis.MajorFont, Brushes.Gray, viewBounds.X + 2, viewBounds.Y + 1);
