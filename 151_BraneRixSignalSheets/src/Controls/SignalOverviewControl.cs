@@ -155,6 +155,17 @@ namespace BraneRix.SignalSheets.Controls
         }
 
         /// <summary>
+        /// Follows another sheet (151's container and the spectrogram tool view call it when their owner sheet changes).
+        /// </summary>
+        public void SetSignalSheet(ISignalSheet signalSheet)
+        {
+            _signalSheet.TimeAxis.DelayedAxisTimeChanged -= OnDelayedAxisTimeChanged;
+            _signalSheet = signalSheet;
+            _signalSheet.TimeAxis.DelayedAxisTimeChanged += OnDelayedAxisTimeChanged;
+            Period = signalSheet.Workspace.Periods.Active;
+        }
+
+        /// <summary>
         /// The overview's data kind; the container matches it against a signal's type.
         /// </summary>
         public virtual string DataType

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.SignalSheets.Model;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.TrendViews;
@@ -119,7 +120,7 @@ namespace BraneRix.SignalSheets.Core
                     if (sheet.Workspace.Recording.IsOnlineRecording)
                     {
                         _period = new Period(sheet.Workspace.Recording.StartTime, sheet.Workspace.Recording.StartTime.AddMinutes(5));
-                        sheet.Workspace.RecordingStatusChanged += new System.EventHandler(Workspace_RecordingStatusChanged);
+                        sheet.Workspace.RecordingStatusChanged += Workspace_RecordingStatusChanged;
                         // Unhooking on sheet close stops the workspace from keeping this plugin
                         // alive after its sheet is gone.
                         sheet.SheetClosing += new System.EventHandler(sheet_SheetClosing);
@@ -144,7 +145,7 @@ namespace BraneRix.SignalSheets.Core
         {
             if (_sheet != null && _sheet.Workspace != null)
             {
-                _sheet.Workspace.RecordingStatusChanged -= new System.EventHandler(Workspace_RecordingStatusChanged);
+                _sheet.Workspace.RecordingStatusChanged -= Workspace_RecordingStatusChanged;
                 _sheet.SheetClosing -= new System.EventHandler(sheet_SheetClosing);
             }
         }
