@@ -104,7 +104,7 @@ namespace BraneRix.TrendViews
 		{
 			// Keeps the spectrogram's own value axis in step with the panel's axis. This handler
 			// can run while the axis is being set up, before _view exists.
-			if(_view.SignalView != null)
+			if(_view?.SignalView != null)
 				_view.SignalView.ValueAxis.SetLowHigh(YAxis.Low, YAxis.High);
 		}
 		protected override void OnMouseDown(MouseEventArgs e)

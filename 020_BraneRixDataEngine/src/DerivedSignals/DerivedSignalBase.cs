@@ -12,7 +12,7 @@ namespace BraneRix.DataEngine.DerivedSignals
     /// Base for signals computed from other signals. Sources are kept in insertion order, and
     /// Sources[0] supplies the template, time offset, version and invalid-sample state.
     /// </summary>
-    public abstract class DerivedSignalBase : IDerivedSignal
+    public abstract class DerivedSignalBase : IDerivedSignal, ISourceSignal
     {
         private readonly Sessions _sessions;
 
