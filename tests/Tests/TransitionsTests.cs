@@ -50,14 +50,22 @@ namespace Tests
             transition.add(stopped, "Left", 100);
             bool completed = false;
             transition.TransitionCompletedEvent += (s, e) => completed = true;
-            using (var manager = new TransitionManager())
+            // on a UI thread, as in the docking code: one with a window (Mono's timers tick only on a thread that made one)
+            var pump = new System.Threading.Thread(() =>
             {
-                transition.run(manager);
-                manager.RemoveAll(transition, stopped);
-                var watch = Stopwatch.StartNew();
-                while (!completed && watch.ElapsedMilliseconds < 5000)
-                    WinFormsApplication.DoEvents();
-            }
+                using (var window = new System.Windows.Forms.Control())
+                using (var manager = new TransitionManager())
+                {
+                    window.CreateControl();
+                    transition.run(manager);
+                    manager.RemoveAll(transition, stopped);
+                    var watch = Stopwatch.StartNew();
+                    while (!completed && watch.ElapsedMilliseconds < 5000)
+                        WinFormsApplication.DoEvents();
+                }
+            });
+            pump.Start();
+            pump.Join();
             Assert.True(completed);
             Assert.Equal(100, moved.Left);
             Assert.Equal(5f, moved.Width);
