@@ -170,7 +170,7 @@ namespace Tests
                 control.Initialize(workspace, false, true);
                 Application.DoEvents();
 
-                Assert.Equal(ReadOptions.None, options.Single());        // the sample at the workspace time
+                Assert.Equal(ReadOptions.None, options.First());         // the sample at the workspace time (the 500 ms online timer reads it again)
                 var list = All(control).OfType<BraneRix.UI.Core.ImpedanceList>().Single();
                 var rows = list.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray();
                 Assert.Equal(new[] { "C3 3.2 OK" }, rows);
