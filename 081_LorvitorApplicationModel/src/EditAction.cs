@@ -9,6 +9,7 @@ namespace Lorvitor.ApplicationModel
 		CreateNewFrom,
 		Generate,
 		Edit,
-		View
+		View,
+		NoAction
 	}
 }

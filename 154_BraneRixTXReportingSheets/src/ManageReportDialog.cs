@@ -12,6 +12,8 @@ using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
 using BraneRix.UI.Core;
 using Lorvitor.SystemUI;
+using BraneRix.ReportingSheets;
+using Constants = BraneRix.ComponentModel.Constants;
 
 using System.ComponentModel;
 using System.Diagnostics;
@@ -487,7 +489,7 @@ namespace BraneRix.TXReportingSheets
             this._showGlobalReportsLink = new LinkLabel();
             this._showLocalReportsLink = new LinkLabel();
             this._dividerLine = new BraneRix.UI.Forms.DividerLine();
-            this._searchBoxPanel = new BraneRix.UI.Forms.SearchTextBox();
+            this._searchBoxPanel = new BraneRix.UI.Forms.SearchBox();
             this._downloadButton = new Button();
             this._uploadButton = new Button();
             this._individualReportOptionsFlowLayoutPanel.SuspendLayout();
@@ -619,7 +621,7 @@ namespace BraneRix.TXReportingSheets
         private ImageList _imageList;
         private ListView _reportsListView;
         private ColumnHeader _nameHeader;
-        private BraneRix.UI.Forms.SearchTextBox _searchBoxPanel;
+        private BraneRix.UI.Forms.SearchBox _searchBoxPanel;
         private BraneRix.UI.Forms.DividerLine _dividerLine;
         private ColumnHeader _categoryColumn;
         private LinkLabel _deleteReportLink;

@@ -1,7 +1,7 @@
 // Stand-in for TX Text Control's ServerTextControl, which can't be had here. It holds a document as
 // paragraphs of text and fields; .docx is read and written with DocumentFormat.OpenXml (text, tabs,
 // breaks, simple and complex fields), RTF as plain paragraphs with \field groups. Formatting, tables
-// and images are not kept; binary Word (.doc/.dot) is not read.
+// and images are not kept; binary Word (.doc/.dot) is not read. Its internal format (InternalUnicodeFormat) is .docx here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -63,6 +63,8 @@ namespace TXTextControl
                 data = stream.ToArray();
             }
         }
+
+        public void Save(string path, StreamType type) => Save(path, type, null);
 
         public void Save(string path, StreamType type, SaveSettings settings)
         {

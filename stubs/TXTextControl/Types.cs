@@ -7,14 +7,14 @@ using System.Collections.ObjectModel;
 namespace TXTextControl
 {
     [Flags]
-    public enum ApplicationFieldFormat { None = 0, MSWord = 1, UIActive = 2, UIVisible = 4 }
+    public enum ApplicationFieldFormat { None = 0, MSWord = 1, UIActive = 2, UIVisible = 4, MSWordTXFormFields = 8 }
 
     /// <summary>File formats: MSWord (.doc/.dot) is binary Word, which this stand-in cannot read.</summary>
     public enum StreamType { RichTextFormat, MSWord, WordprocessingML }
 
     public enum StringStreamType { RichTextFormat }
 
-    public enum BinaryStreamType { WordprocessingML }
+    public enum BinaryStreamType { WordprocessingML, InternalUnicodeFormat }
 
     public class LoadSettings
     {

@@ -41,6 +41,8 @@ namespace BraneRix.ReportingSheets
 
         public string Category => _categoryTextBox.Text.Trim();
 
+        protected void SetTemplateName(string name) => _nameTextBox.Text = name;
+
         private void UpdateOk() =>
             _okButton.Enabled = TemplateName.Length > 0 && (_reports == null || !_reports.ReportExists(TemplateName, Category));
     }
