@@ -76,6 +76,12 @@ namespace Tests
                 Assert.Equal(new[] { psg, "Sleep" }, Names());
                 Assert.Equal(new[] { psg + ".docx", "Sleep.docx" }, Files());
                 Assert.Equal(Names(), list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
+                Application.DoEvents();   // looked at: manage-report-dialog.png in the temp folder (a picture of the screen under it)
+                using (var bmp = new System.Drawing.Bitmap(dialog.Width, dialog.Height))
+                {
+                    using (var g = System.Drawing.Graphics.FromImage(bmp)) g.CopyFromScreen(dialog.Location, System.Drawing.Point.Empty, dialog.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), "manage-report-dialog.png"));
+                }
 
                 // Rename the selected one
                 list.Items.Cast<ListViewItem>().Single(i => i.Text == "Sleep").Selected = true;
