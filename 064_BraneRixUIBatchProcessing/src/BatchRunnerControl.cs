@@ -37,7 +37,7 @@ namespace BraneRix.UI.BatchProcessing
             // The export root lives under the user's Documents folder and is created once, here.
             // Per-run folders are created inside it.
             var myDocs = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            _exportPath = Path.Combine(myDocs, Resources.MyWorkflowRuns);
+            _exportPath = Path.Combine(myDocs, Properties.Resources.MyWorkflowRuns);
             if (Directory.Exists(_exportPath) == false)
             {
                 Directory.CreateDirectory(_exportPath);
@@ -232,7 +232,7 @@ namespace BraneRix.UI.BatchProcessing
                 return;
             }
 
-            _runWorkflowButton.Text = Resources.WorkflowCancel;
+            _runWorkflowButton.Text = Properties.Resources.WorkflowCancel;
 
             //Each batch workflow has it's own output folder
             _currentDirecotry = Path.Combine(_exportPath, DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToString("hh.mm.ss"));
@@ -433,7 +433,7 @@ namespace BraneRix.UI.BatchProcessing
                 _batchRunner.Stop();
                 _batchRunner = null;
             }
-            _runWorkflowButton.Text = Resources.RunWorkflow;
+            _runWorkflowButton.Text = Properties.Resources.RunWorkflow;
             _tabControl.SelectedTab = _resultsPage;
             _newWorkflowLink.Enabled = true;
             _manageWorkflowLink.Enabled = true;

@@ -93,6 +93,8 @@ namespace BraneRix.UI.BatchProcessing
         /// <summary>
         /// When cloning this sheet, return an instance of the corresponding plugin.
         /// </summary>
+        public override int GroupCategory => new BatchSheetPlugin().GroupCategory;
+
         public override ISheetPlugin Plugin
         {
             // A new plugin instance is returned on every read; nothing is cached.

@@ -73,7 +73,7 @@ namespace BraneRix.UI.BatchProcessing
         public override InstanceCount InstanceCount
         {
             // Only one instance of this sheet is requested.
-            get { return BraneRix.ComponentModel.InstanceCount.SingleInstance; }
+            get { return Lorvitor.ApplicationModel.InstanceCount.OnlyOne; }
         }
         /// <summary>
         /// Get the sheet category.

@@ -24,6 +24,9 @@ namespace BraneRix.UI.BatchProcessing
             InitializeComponent();
         }
 
+        public bool ShowNumber => false;
+        public bool CanCollapse => false;
+
         /// <summary>
         /// Determine if this plug-in can close.
         /// </summary>

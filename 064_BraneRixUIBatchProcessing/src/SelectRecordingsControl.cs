@@ -42,7 +42,7 @@ namespace BraneRix.UI.BatchProcessing
         /// </summary>
         public RecordingEntry[] Entries
         {
-            get { return _selectRecordingsControl.IndexEntries; }
+            get { return _selectRecordingsControl.SelectedRecordings; }
         }
     }
 }

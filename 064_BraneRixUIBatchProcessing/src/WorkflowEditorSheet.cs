@@ -148,6 +148,8 @@ namespace BraneRix.UI.BatchProcessing
         #endregion
 
         #region ISheetBase Members
+        public override int GroupCategory => new WorkflowEditorSheetPlugin().GroupCategory;
+
         public override ISheetPlugin Plugin
         {
             get { return new WorkflowEditorSheetPlugin(); }

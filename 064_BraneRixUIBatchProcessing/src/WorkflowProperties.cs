@@ -46,6 +46,9 @@ namespace BraneRix.UI.BatchProcessing {
 
     #region ITaskPaneActions Members
 
+    bool ITaskPaneActions.ShowNumber => false;
+    bool ITaskPaneActions.CanCollapse => false;
+
     bool ITaskPaneActions.CanClose {
       get { return false; }
     }

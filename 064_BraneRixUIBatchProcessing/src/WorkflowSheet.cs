@@ -7,6 +7,9 @@ namespace BraneRix.UI.BatchProcessing {
   using BraneRix.ComponentModel.Properties;
   using System.ComponentModel;
   using BraneRix.Licensing;
+  using IWorkspace = Lorvitor.ApplicationModel.IWorkspace; // 081's, which the program's workspaces implement
+  using AppSheet = Lorvitor.ApplicationModel.AppSheet;
+  using ISheetPlugin = Lorvitor.ApplicationModel.ISheetPlugin;
 
   /// <summary>
   /// Workflow sheet that contains the Analysis Protocol UI
@@ -71,6 +74,8 @@ namespace BraneRix.UI.BatchProcessing {
     public override bool IsLoaded {
       get { return true; }
     }
+
+    public override int GroupCategory => new WorkflowSheetPlugin().GroupCategory;
 
     public override ISheetPlugin Plugin {
       get {

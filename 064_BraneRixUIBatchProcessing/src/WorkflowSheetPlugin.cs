@@ -6,6 +6,14 @@ namespace BraneRix.UI.BatchProcessing {
   using BraneRix.ComponentModel;
   using BraneRix.UI.Forms;
   using BraneRix.UI.BatchProcessing.Resources;
+  using IWorkspace = Lorvitor.ApplicationModel.IWorkspace; // 081's, which the program's workspaces implement
+  using ISheet = Lorvitor.ApplicationModel.ISheet;
+  using SheetCategory = Lorvitor.ApplicationModel.SheetCategory;
+  using SheetsPlugin = Lorvitor.ApplicationModel.SheetsPlugin;
+  using IWorkspaceAddin = Lorvitor.ApplicationModel.IWorkspaceAddin;
+  using IMenuService = Lorvitor.ApplicationModel.IMenuService;
+  using LicensingStatus = Lorvitor.ComponentModel.LicensingStatus;
+  using IAnalysisProtocol = Lorvitor.ComponentModel.IAnalysisProtocol;
 
   /// <summary>
   /// This supplies WorkflowSheet to the host and adds a Batch Processing menu to each registered
@@ -73,7 +81,7 @@ namespace BraneRix.UI.BatchProcessing {
     public void Register(IWorkspace workspace, IMenuService menuService) {
       // When licensing is required, no menu is added, and a later Unregister for that workspace
       // finds nothing to remove.
-      if (Licensing == LicensingStatus.Required) {
+      if (Licensing == LicensingStatus.LicenseIsInvalid) {
         return;
       }
       Entry entry = new Entry(workspace, menuService);
@@ -181,7 +189,7 @@ namespace BraneRix.UI.BatchProcessing {
         if( _clickItem != null ) {
           IAnalysisProtocol protocol = _clickItem.Tag as IAnalysisProtocol;
           if( protocol != null) {
-            _workspace.Analysis.Start(protocol, _workspace.EpochSize, _workspace.ActivePeriod, false);
+            _workspace.Analysis.Start(protocol, _workspace.EpochSize, _workspace.Periods.Active, false);
           }
           _clickItem = null;
         }

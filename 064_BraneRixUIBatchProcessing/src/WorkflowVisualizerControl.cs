@@ -181,7 +181,7 @@ namespace BraneRix.UI.BatchProcessing
                                 }
 
                                 //Chekc active state
-                                if ( (task == null && runner.ActiveTask == null) || (task != null && task.Status == TaskState.None) ) {
+                                if ( (task == null && runner.ActiveTask == null) || (task != null && task.Status == TaskState.Waiting) ) {
 
                                     if ( !drawBoxes) {
                                         //Node & Preview
@@ -288,7 +288,7 @@ namespace BraneRix.UI.BatchProcessing
                 } else {
                     //No workflow is selected
                     using ( Font tahoma = new Font("Tahoma", 10, FontStyle.Regular)) {
-                        canvas.DrawString(Resources.NoWorkflowSelected, tahoma, SystemBrushes.InactiveCaption, (RectangleF)this.ClientRectangle, stFrm);
+                        canvas.DrawString(Properties.Resources.NoWorkflowSelected, tahoma, SystemBrushes.InactiveCaption, (RectangleF)this.ClientRectangle, stFrm);
                     }
                 }
 

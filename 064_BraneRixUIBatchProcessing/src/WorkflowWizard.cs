@@ -75,7 +75,7 @@ namespace BraneRix.UI.BatchProcessing
                             // because the wizard gives no IWorkflowWizardPage, so the numbers can
                             // have gaps.
                             page.TabIndex = c;
-                            page.Size = new Size(500, 500);
+                            page.Size = new System.Drawing.Size(500, 500);
                             page.Dock = DockStyle.Fill;
 
                             page.Tag = task;
@@ -103,7 +103,7 @@ namespace BraneRix.UI.BatchProcessing
                                 page.SetImage(iWorkflowWizardPage.Image);
                                 page.Tag = task;
 
-                                page.Active = (task.Status == TaskState.Executing);
+                                page.Active = (task.Status == TaskState.Running);
                                 page.Done = (task.Status == TaskState.Done);
 
                             }
@@ -130,7 +130,7 @@ namespace BraneRix.UI.BatchProcessing
                         bool foundPageForExecutingTask = false;
                         foreach (WorkflowTask task in tasks)
                         {
-                            if (task.Status == TaskState.Executing)
+                            if (task.Status == TaskState.Running)
                             {
                                 foreach (WizardPage page in pagesInOrder)
                                 {
@@ -219,7 +219,7 @@ namespace BraneRix.UI.BatchProcessing
                 // Every page's Tag is a WorkflowTask set when the pages were built, so the cast is
                 // not checked for null.
                 WorkflowTask task = page.Tag as WorkflowTask;
-                if (task.Status == TaskState.Executing)
+                if (task.Status == TaskState.Running)
                 {
                     page.Active = true;
                 }
@@ -230,7 +230,7 @@ namespace BraneRix.UI.BatchProcessing
 
                 // Recomputes the same Active value set just above; Done is cleared for any status
                 // other than Done.
-                page.Active = (task.Status == TaskState.Executing);
+                page.Active = (task.Status == TaskState.Running);
                 page.Done = (task.Status == TaskState.Done);
             }
 

@@ -76,6 +76,9 @@ namespace Lorvitor.ApplicationModel
 		//	Utility properties		
 		IWorkspace[] Workspaces { get; }
 
+		// the workflow engine (155's Application has it; 064's sheets call it)
+		BraneRix.ComponentModel.IWorkflowEngine WorkflowEngine { get; }
+
 		//	Property to create a data file/wrapper(Open or Create it)		
 		ITemplateManager Templates { get; }
 		IAnalysisProtocolManager AnalysisProtocolManager { get; }

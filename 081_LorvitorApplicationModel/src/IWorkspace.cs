@@ -16,6 +16,10 @@ namespace Lorvitor.ApplicationModel
         event EventHandler<SheetChangedArgs> ActiveSheetChanged;
         event EventHandler ActiveSheetChangedBegin;
         event EventHandler ActiveSheetChangedEnd;
+        // the older workspace's workflow members (021), which 064's batch and workflow sheets use
+        event EventHandler<System.ComponentModel.CancelEventArgs> CanOpenRecording;
+        event EventHandler WorkflowSet;
+        BraneRix.ComponentModel.IWorkflowRunner WorkflowInstance { get; set; }
         event EventHandler LoadingStarted;
         event EventHandler<RecordingArgs> LoadingFinished;
         event EventHandler<WorkspaceArgs> Closing;

@@ -19,5 +19,6 @@ namespace Lorvitor.ApplicationModel
         Statistics // name 142's MarkerGridSheetPlugin uses
         , None, Intro // names 145's start page plugins use
         , Logs // name 074's LogViewerSheetPlugin uses
+        , Workflows, Utilities, Application // names 064's sheet plugins use
     }
 }

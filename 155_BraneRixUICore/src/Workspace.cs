@@ -65,6 +65,14 @@ namespace BraneRix.UI.Core
         public event EventHandler ActiveSheetChangedEnd;
         public event EventHandler LoadingStarted;
         public event EventHandler<RecordingArgs> LoadingFinished;
+        public event EventHandler<CancelEventArgs> CanOpenRecording;
+        public event EventHandler WorkflowSet;
+        private BraneRix.ComponentModel.IWorkflowRunner _workflowInstance;
+        public BraneRix.ComponentModel.IWorkflowRunner WorkflowInstance
+        {
+            get => _workflowInstance;
+            set { _workflowInstance = value; WorkflowSet?.Invoke(this, EventArgs.Empty); }
+        }
         public event EventHandler<WorkspaceArgs> Closing;
         public event EventHandler<WorkspaceArgs> TryingToClose;
         public event EventHandler ConnectToUI;

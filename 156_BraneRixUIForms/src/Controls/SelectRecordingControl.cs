@@ -214,6 +214,13 @@ namespace BraneRix.UI.Forms.Controls
 			get {return _libraryControl.SelectedRecordings;}
 		}
 
+		// the name 064's SelectRecordingsControl sets: a double click loads the recording (the library control's BrowseOnly, inverted)
+		public bool DoubleClickLoadsRecording
+		{
+			get { return !_libraryControl.BrowseOnly; }
+			set { _libraryControl.BrowseOnly = !value; }
+		}
+
 		private void _workspace_LoadingStarted(object sender, EventArgs e)
 		{
 			this.Cursor = Cursors.WaitCursor;
