@@ -7,6 +7,8 @@
    - CreateRectRgn, GetUpdateRgn, GetRegionData (gdi32/user32; 156's TimeSlider, 151's CanvasControl read a window's
      update region on WM_PAINT): Mono keeps no update region, so the region read back is the whole window (one rectangle
      as large as a window can be), which the callers clip to their client area and repaint.
+   - SHGetFileInfo (shell32; 156's SystemImageList, which 064's batch runner shows its output files with): the shell's
+     image list of file icons; here one list standing for it, in which every file's icon is the first (index 0).
    - ScrollWindowEx (user32; 151's CanvasControl): no pixels are moved; the whole clip rectangle is given back as the
      area to repaint. */
 #include <stdint.h>
@@ -84,4 +86,19 @@ int32_t ScrollWindowEx(void *hWnd, int32_t dx, int32_t dy, const RECT *prcScroll
 	if (prcUpdate != NULL && prcClip != NULL)
 		*prcUpdate = *prcClip;
 	return 2; /* SIMPLEREGION */
+}
+
+/* the head of Windows' SHFILEINFO (the names after it are not written) */
+typedef struct { void *hIcon; int32_t iIcon; uint32_t dwAttributes; } SHFILEINFO_HEAD;
+
+static int system_image_list; /* its address is the one image list handle */
+
+void *SHGetFileInfo(const void *pszPath, uint32_t dwFileAttributes, SHFILEINFO_HEAD *psfi, uint32_t cbFileInfo, uint32_t uFlags)
+{
+	if (psfi != NULL) {
+		psfi->hIcon = NULL;
+		psfi->iIcon = 0;
+		psfi->dwAttributes = 0;
+	}
+	return &system_image_list;
 }
