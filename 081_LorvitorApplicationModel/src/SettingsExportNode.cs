@@ -29,9 +29,17 @@ namespace Lorvitor.ApplicationModel
         
         #region Methods
 
-        public void AddChild(string id, string label, bool check)
+        public SettingsExportNode AddChild(string id, string label, bool check)
         {
-            Children.Add(new SettingsExportNode { ID = id, Label = label, Checked = check });
+            var node = new SettingsExportNode { ID = id, Label = label, Checked = check };
+            Children.Add(node);
+            return node;
+        }
+
+        // the 151 settings plugins' form: a child left unchecked
+        public SettingsExportNode AddChild(string id, string label)
+        {
+            return AddChild(id, label, false);
         }
 
         public void AddChild(string id, string label, string comments, bool check)

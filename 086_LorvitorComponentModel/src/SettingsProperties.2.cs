@@ -107,6 +107,12 @@ namespace Lorvitor.ComponentModel
       return GetValueInternal( properties, key ) ?? defaultValue;
     }
 
+    // the form 151's settings plugin calls: null where the key does not exist
+    public static object GetValue(this SettingsProperties properties, string key)
+    {
+      return GetValue( properties, key, null );
+    }
+
     /// <summary>
     /// Liefert den über einen Schlüssel im ausgewählten Bereich gespeicherten Wert ohne weiteren Cast
     /// (Object). Wenn der Schlüssel nicht existiert wird der übergebene Defaultwert zurückgeliefert.
