@@ -6,6 +6,7 @@ namespace Lorvitor.ApplicationModel
     public enum InstanceCount
     {
         AllowMany,
-        OnlyOne
+        OnlyOne,
+        Singleton = OnlyOne // name 151's settings sheet plugin uses
     }
 }

@@ -19,5 +19,6 @@ namespace Lorvitor.ApplicationModel
         Statistics // name 142's MarkerGridSheetPlugin uses
         , None, Intro // names 145's start page plugins use
         , Logs // name 074's LogViewerSheetPlugin uses
+        , Periods, Overview = OverviewSheet // names 151's periods and overview sheet plugins use
     }
 }

@@ -23,7 +23,8 @@ namespace Lorvitor.ComponentModel
 		Waveform, DecompositionFilter, Custom, // names 041's signals use
 		Marker, // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
 		NumericalSpectralAveragedDerived, CoherenceData, // names 047's signal grid uses (spectral signals it exports and reads per band)
-	    Vector, Reduced, ScorerOutput, Parameter, ManualScored, Imported, Filtered, DerivedParameter, AutoScored, Acquired // names 151's signal sheet uses
+	    Vector, Reduced, ScorerOutput, Parameter, ManualScored, Imported, Filtered, DerivedParameter, AutoScored, Acquired, // names 151's signal sheet uses
+	    Plugin // name 151's periods control uses
 	}
 
 }

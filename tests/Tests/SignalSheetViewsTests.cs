@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraneRix.SignalSheets.Controls;
+using BraneRix.SignalSheets.Core;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    // 151's other sheets and tool views, each created through its plugin by 155's Workspace over a recording written
+    // by 111's writer (thorax and abdomen, 120 s, as SignalSheetTests writes it), shown under Xvfb (a .png each in the temp folder).
+    [Collection("PluginLoader")]
+    public class SignalSheetViewsTests
+    {
+        static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00");
+
+        static BraneRix.UI.Core.Workspace OpenRecording()
+        {
+            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
+            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
+                foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
+                {
+                    var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
+                    if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
+                }
+            var dir = Path.Combine(Path.GetTempPath(), "signalsheetviews-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) })
+            {
+                var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+                var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
+                signal.CreateSession(Start);
+                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 120)).Select(i => 100 * Math.Sin(i / rate)).ToArray()));
+                signal.ActiveSession.Close();
+                signal.Dispose();
+            }
+            var scan = new Lorvitor.PriraRa.LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            return workspace;
+        }
+
+        [Fact]
+        public void The_overview_sheet_shows_the_traces_of_the_whole_recording()
+        {
+            var workspace = OpenRecording();
+            var sheet = (SignalOverviewSheet)workspace.AddNewSheet(new SignalOverviewSheetPlugin(), true);
+            sheet.CreateTemplate = new AllSignalsTemplate();
+            SheetsTests.Show(sheet, "overview-sheet.png", c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                sheet.IsVisible = true;
+                Assert.Equal(new[] { "Abdomen", "Thorax" }, sheet.Signals.Select(s => s.Info.Label).OrderBy(l => l));
+                Assert.Equal(2, sheet.SignalCanvas.Views.OfType<SignalView>().Count());
+                Assert.Equal(Start, sheet.TimeAxis.Min);
+            });
+            workspace.Sheets.Close(sheet);
+        }
+
+        [Fact]
+        public void The_periods_sheet_shows_the_workspace_fixed_periods()
+        {
+            var workspace = OpenRecording();
+            workspace.Periods.FixedPeriods = new[] { new RecordingPeriod(new Period(Start.AddSeconds(30), TimeSpan.FromSeconds(60)), "Treatment") };
+            var sheet = (RecordingPeriodsSheet)workspace.AddNewSheet(new RecordingPeriodsSheetPlugin(), true);
+            SheetsTests.Show(sheet, "periods-sheet.png", c =>
+            {
+                var groups = All(c).OfType<RecordingPeriodGroupControl>().ToArray();
+                Assert.Single(groups);
+            });
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+    }
+}
