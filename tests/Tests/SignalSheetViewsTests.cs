@@ -18,7 +18,7 @@ namespace Tests
     {
         static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00");
 
-        static BraneRix.UI.Core.Workspace OpenRecording()
+        static BraneRix.UI.Core.Workspace OpenRecording(params (SignalType, string, double)[] constants)
         {
             // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
             foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
@@ -29,12 +29,13 @@ namespace Tests
                 }
             var dir = Path.Combine(Path.GetTempPath(), "signalsheetviews-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) })
+            foreach (var (type, label, rate, value) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0, double.NaN), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0, double.NaN) }
+                .Concat(constants.Select(c => (c.Item1, c.Item2, 1.0, c.Item3)))) // and signals of one value each
             {
                 var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
                 var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
                 signal.CreateSession(Start);
-                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 120)).Select(i => 100 * Math.Sin(i / rate)).ToArray()));
+                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 120)).Select(i => double.IsNaN(value) ? 100 * Math.Sin(i / rate) : value).ToArray()));
                 signal.ActiveSession.Close();
                 signal.Dispose();
             }
@@ -73,6 +74,26 @@ namespace Tests
                 var groups = All(c).OfType<RecordingPeriodGroupControl>().ToArray();
                 Assert.Single(groups);
             });
+        }
+
+        [Fact]
+        public void The_position_tool_view_shows_the_position_at_the_time_marker()
+        {
+            // an angle of 90 degrees lying flat is the left side
+            var workspace = OpenRecording((SignalType.Parse(SignalTypeConstants.Position.Angle, SignalTypeConstants.Position.Sub_Gravity), "Position", 90), (SignalTypes.Elevation, "Elevation", 0));
+            var sheet = (SignalSheet)workspace.AddNewSheet(new SignalSheetPlugin(), true);
+            sheet.CreateTemplate = new AllSignalsTemplate();
+            SheetsTests.Show(sheet, "position-tool-view.png", c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                sheet.TimeAxis.TimeMarker = TimeSpan.FromSeconds(10);
+                var view = new BraneRix.SignalSheets.ToolViews.PositionToolViewPlugin().CreateUI(sheet);
+                view.Dock = DockStyle.Right;
+                c.Parent.Controls.Add(view);
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.Contains(All(view), x => x.Text == Lorvitor.CommonStrings.Strings.Left);
+            });
+            workspace.Sheets.Close(sheet);
         }
 
         static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
