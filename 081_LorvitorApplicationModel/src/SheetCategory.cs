@@ -20,5 +20,6 @@ namespace Lorvitor.ApplicationModel
         , None, Intro // names 145's start page plugins use
         , Logs // name 074's LogViewerSheetPlugin uses
         , Workflows, Utilities, Application // names 064's sheet plugins use
+        , Periods, Overview = OverviewSheet // names 151's periods and overview sheet plugins use
     }
 }

@@ -24,7 +24,8 @@ namespace Lorvitor.ComponentModel
 		Marker, // name 142's MarkerSignalSelectionWizardPage uses (signals it leaves out of its list)
 		NumericalSpectralAveragedDerived, CoherenceData, // names 047's signal grid uses (spectral signals it exports and reads per band)
 	    Vector, Reduced, ScorerOutput, Parameter, ManualScored, Imported, Filtered, DerivedParameter, AutoScored, Acquired, // names 151's signal sheet uses
-	    ParameterSignal, AcquiredAscii, AcquiredBdf, DervivedEvents, DerivedNumberSet, DervivedBursts // names 151's SignalOverviewControl uses
+	    ParameterSignal, AcquiredAscii, AcquiredBdf, DervivedEvents, DerivedNumberSet, DervivedBursts, // names 151's SignalOverviewControl uses
+	    Plugin // name 151's periods control uses
 	}
 
 }
