@@ -214,8 +214,7 @@ namespace BraneRix.Workflow.Engine
         }
         /// <summary>
         /// An item that some already collected item accepts through Join is merged into it instead
-        /// of being added. This list is shared by concurrent runs: it is locked (unlocked, two runs lost a
-        /// run's rows or wrote the CSV header twice).
+        /// of being added. This list is shared by concurrent runs, so it is locked.
         /// </summary>
         private void CollectExportablesFrom(WorkflowTask task )
         {
