@@ -11,6 +11,7 @@ namespace Lorvitor.ComponentModel
         ParentDevice = 5, SelfIdentification = 6, Pear = 7, Passive = 8, // 143's Elratro plugins; new numbers
         DeviceName = 9, // 044's FingerLink: told apart by its device name
         Static = 10, // 147's ResMed serial adapter: identified by its configuration alone; a new number
+        Serial = 11, Programmable = 12, // 149's SenTec plugins: by the serial number under a parent device, else programmed; new numbers
         BDA = 2
     }
 }

@@ -2,7 +2,7 @@
 // marks of the SDM's serial lines ('#Monitor', '#Sensor', '#Data' fields) and the marker property keys.
 namespace BraneRix.Devices.SentecDevices
 {
-    public static class SentecConstants
+    public static partial class SentecConstants
     {
         public const string DEVICE_TYPE_ID = "TelmeTec.SenTecSDM";
         public const string DEVICE_NAME = "SenTec SDM";

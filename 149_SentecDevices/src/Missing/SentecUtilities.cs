@@ -1,5 +1,7 @@
 // Written for this build (in no part): the SDM's channel templates and its time code, from their callers.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 
@@ -14,7 +16,7 @@ namespace BraneRix.Devices.SentecDevices
         }
 
         /// <summary>One 1 Hz channel for each signal SushMapping knows, in the unit the monitor sends it.</summary>
-        public static RecordingTemplate GetRecordingTemplate(string deviceId, string serial, bool withSppChannels = false)
+        public static RecordingTemplate GetRecordingTemplate(string deviceId, string serial = null, bool withSppChannels = false)
         {
             var template = new RecordingTemplate();
             foreach (var signal in SushMapping.Signals)
@@ -34,6 +36,36 @@ namespace BraneRix.Devices.SentecDevices
         public static DateTime GetTimeFromSentecTimeCode(uint timeCode)
         {
             return new DateTime(2000, 1, 1).AddSeconds(timeCode);
+        }
+
+        /// <summary>The online device's labels with their template signal numbers.</summary>
+        public static Dictionary<string, int> GetNamesToChannelIdMappings()
+        {
+            return SushMapping.Signals.ToDictionary(s => s.Label, s => s.XmlSignalNumber);
+        }
+
+        /// <summary>An online response: fragments "name=value|quality", one per line or separated by ';'.</summary>
+        public static string[] GetDataFragments(string response)
+        {
+            return response.Split(new[] { ';', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>A fragment's quality field: a Quality name or number; anything else is not available.</summary>
+        public static SentecConstants.Quality GetQuality(string text)
+        {
+            return Enum.TryParse(text.Trim(), true, out SentecConstants.Quality quality) && Enum.IsDefined(typeof(SentecConstants.Quality), quality)
+                ? quality : SentecConstants.Quality.NotAvailable;
+        }
+
+        /// <summary>The sensor information: "SENSOR=&lt;protocol version&gt;|&lt;ONLINEOFF or ONLINE&gt;".</summary>
+        public static void GetSensorInfo(string response, SentecOnlineDeviceState state)
+        {
+            foreach (var fields in GetDataFragments(response).Select(f => f.Split('=', '|')).Where(f => f.Length > 2 && f[0].Contains(SentecCommands.SensorInformation)))
+            {
+                state.ProtocolVersion = int.TryParse(fields[1], out int version) ? version : -1;
+                state.OnlineIsOff = fields[2].Trim() == "ONLINEOFF";
+                state.Initialized = true;
+            }
         }
     }
 }

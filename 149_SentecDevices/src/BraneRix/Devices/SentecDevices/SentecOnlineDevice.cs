@@ -54,7 +54,7 @@ namespace BraneRix.Devices.SentecDevices
         public override string Name => _nameOfOnlineDevice;
         public override string TypeID => "SDM";
         public override string Serial => null;
-        public override DeviceCategory Category => DeviceCategory.AnesthesiaGasAnalyzer;
+        public override DeviceCategory Category => DeviceCategory.CO2;
         public override Version Version => new Version(1, 0, 0);
 
         public void Initialize()
@@ -178,64 +178,32 @@ namespace BraneRix.Devices.SentecDevices
                 .ToList()
                 .ForEach(channelTemplate =>
                 {
-                    switch (channelTemplate.SignalType)
+                    switch (channelTemplate.Type)
                     {
-                        case SignalTypes.TcCO2:
+                        case SignalType t when t.Equals(SignalTypes.TcCO2):
                         {
-                            // Only the TcCO2 model passes the extra true flag.
-                            var stateModel = new SentecSignalStateModel(
-                                channelTemplate.ChannelID,
-                                channelTemplate.Name,
-                                channelTemplate.SampleRate,
-                                SentecConstants.Quality.AlarmOrNotValid,
-                                SentecConstants.CO2MetaEvents.Status,
-                                channelTemplate.SignalType,
-                                sampleAndHoldInfo,
-                                true);
+                            var stateModel = new SentecSignalStateModel(writer.WriteChannelInfo(channelTemplate, true, sampleAndHoldInfo), channelTemplate.Type);
                             // Dictionary.Add throws if two channels share a name, which aborts
                             // SetWriter.
-                            namesToSentecSignalStateModels.Add(channelTemplate.Name, stateModel);
+                            namesToSentecSignalStateModels.Add(channelTemplate.Label, stateModel);
                             break;
                         }
-                        case SignalTypes.CO2:
+                        case SignalType t when t.Equals(SignalTypes.CO2):
                         {
-                            var stateModel = new SentecSignalStateModel(
-                                channelTemplate.ChannelID,
-                                channelTemplate.Name,
-                                channelTemplate.SampleRate,
-                                SentecConstants.Quality.AlarmOrNotValid,
-                                SentecConstants.CO2MetaEvents.Status,
-                                channelTemplate.SignalType,
-                                sampleAndHoldInfo);
-                            namesToSentecSignalStateModels.Add(channelTemplate.Name, stateModel);
+                            var stateModel = new SentecSignalStateModel(writer.WriteChannelInfo(channelTemplate, true, sampleAndHoldInfo), channelTemplate.Type);
+                            namesToSentecSignalStateModels.Add(channelTemplate.Label, stateModel);
                             break;
                         }
-                        case SignalTypes.Flow_Phase_Inspiration:
+                        case SignalType t when t.Equals(SignalTypes.Flow_Phase_Inspiration):
                         {
-                            // The inspiration-phase channel is gated on calibration status rather
-                            // than the alarm/validity quality.
-                            var stateModel = new SentecSignalStateModel(
-                                channelTemplate.ChannelID,
-                                channelTemplate.Name,
-                                channelTemplate.SampleRate,
-                                SentecConstants.Quality.CaliStatusNotCalibrated,
-                                SentecConstants.CO2MetaEvents.CalibrationInProgress,
-                                channelTemplate.SignalType,
-                                sampleAndHoldInfo);
-                            namesToSentecSignalStateModels.Add(channelTemplate.Name, stateModel);
+                            var stateModel = new SentecSignalStateModel(writer.WriteChannelInfo(channelTemplate, true, sampleAndHoldInfo), channelTemplate.Type);
+                            namesToSentecSignalStateModels.Add(channelTemplate.Label, stateModel);
                             break;
                         }
-                        case SignalTypes.Saturation_CO2:
+                        case SignalType t when t.Equals(SignalTypes.Saturation_CO2):
                         {
-                            var stateModel = new SentecSignalStateModel(
-                                channelTemplate.ChannelID,
-                                channelTemplate.Name,
-                                channelTemplate.SampleRate,
-                                SentecConstants.Quality.AlarmOrNotValid,
-                                SentecConstants.CO2MetaEvents.EtCo2Reached,
-                                channelTemplate.SignalType,
-                                sampleAndHoldInfo);
-                            namesToSentecSignalStateModels.Add(channelTemplate.Name, stateModel);
+                            var stateModel = new SentecSignalStateModel(writer.WriteChannelInfo(channelTemplate, true, sampleAndHoldInfo), channelTemplate.Type);
+                            namesToSentecSignalStateModels.Add(channelTemplate.Label, stateModel);
                             break;
                         }
                     }

@@ -81,7 +81,7 @@ namespace BraneRix.Devices.SentecDevices
                 return;
             }
 
-            var e = _nameToSentecSignalStateModels.Where(x => x.Value.TimesClosed()).Select(x => x.Value);
+            var e = _nameToSentecSignalStateModels.Where(x => x.Value.State == SentecConstants.Quality.Questionable).Select(x => x.Value);
             foreach (var eventMarker in e.Select(x => x.GetMarker(_lastDataTime.Value)))
             {
                 _recordingWriter.WriteEvent(eventMarker);

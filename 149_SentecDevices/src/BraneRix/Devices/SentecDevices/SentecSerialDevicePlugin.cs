@@ -26,7 +26,7 @@ namespace BraneRix.Devices.SentecDevices
             IDevice device;
             // TCP/IP client connections get an online device named after the entry; every other
             // connection gets the serial device.
-            if (deviceInfo.ConnectionType == ConnectionType.TcpIpClient)
+            if (deviceInfo.ConnectionType == ConnectionType.Lan)
             {
                 device = new SentecOnlineDevice(deviceInfo.Name + " " + Strings.online);
             }

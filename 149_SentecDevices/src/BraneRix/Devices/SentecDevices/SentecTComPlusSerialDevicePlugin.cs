@@ -33,7 +33,7 @@ namespace BraneRix.Devices.SentecDevices
         { 
             IDevice device;
             // TCP/IP client connections get an online device; all others get the serial device.
-            if (deviceInfo.ConnectionType == ConnectionType.TcpIpClient)
+            if (deviceInfo.ConnectionType == ConnectionType.Lan)
             {
                 device = new SentecOnlineDevice(deviceInfo.Name + " " + Strings.online);
             }
