@@ -8,6 +8,22 @@ global using IRecording = Lorvitor.ComponentModel.IRecording;
 global using RecordingPeriod = Lorvitor.ComponentModel.RecordingPeriod;
 global using Period = Lorvitor.ComponentModel.Period;
 global using Lorvitor.ApplicationModel;
+global using IPrintableSheet = Lorvitor.ApplicationModel.IPrintableSheet;
+global using ExportFormat = Lorvitor.ApplicationModel.ExportFormat;
+global using ISheet = Lorvitor.ApplicationModel.ISheet;
+global using RecordingArgs = Lorvitor.ApplicationModel.RecordingArgs;
+global using IScorings = Lorvitor.ComponentModel.IScorings;
+global using IScoringGroup = Lorvitor.ComponentModel.IScoringGroup;
+global using IPerspective = Lorvitor.ComponentModel.IMarkerQuery;
+global using Expression = Lorvitor.ComponentModel.Expression;
+global using MarkerType = Lorvitor.ComponentModel.MarkerType;
+global using IAnalysisProtocol = Lorvitor.ComponentModel.IAnalysisProtocol;
+global using AnalysisEventArgs = Lorvitor.ComponentModel.AnalysisEventArgs;
+global using AnalysisEngineStatus = Lorvitor.ComponentModel.AnalysisEngineStatus;
+global using AnalysisEventHandler = System.EventHandler<Lorvitor.ComponentModel.AnalysisEventArgs>;
+global using RepresenterDelegate = System.Func<Lorvitor.ComponentModel.Expression, string>;
 
 // the namespace 079's files import (in no part)
 namespace BraneRix.ApplicationModel { }
+namespace BraneRix.ComponentModel.Reporting { }
+namespace BraneRix.DataEngine.Data { }

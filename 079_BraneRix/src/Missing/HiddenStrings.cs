@@ -23,6 +23,15 @@ internal static class LabelStrings
     internal static string gw() => "#gw";
     internal static string he() => "#he";
     internal static string hf() => "#hf";
+    internal static string SaveScoringTask => "SaveScoringTask";
+    internal static string SaveScoringTaskTitle => "SaveScoringTaskTitle";
+    internal static string SelectScoringEditor_35() => "#SelectScoringEditor_35";
+    internal static string SelectScoringEditor_4() => "#SelectScoringEditor_4";
+    internal static string DataProcessingCategory => "DataProcessingCategory";
+    internal static string RunAnalysisTask => "RunAnalysisTask";
+    internal static string RunAnalysisTaskTitle => "RunAnalysisTaskTitle";
+    internal static string RunAnalysis_Help() => "#RunAnalysis_Help";
+    internal static string RunAnalysis_Title() => "#RunAnalysis_Title";
 }
 
 internal static class Resources2
@@ -43,12 +52,19 @@ internal static class Resources2
     internal static string SelectWholeRecordingPeriodTaskPlugin_0 => "SelectWholeRecordingPeriodTaskPlugin_0";
     internal static string SetEpochSizeTask_5 => "SetEpochSizeTask_5";
     internal static string SetEpochSizeTask_6 => "SetEpochSizeTask_6";
+    internal static string SelectDayPeriodTaskPlugin_1 => "SelectDayPeriodTaskPlugin_1";
+    internal static string SelectDayPeriodTask_1 => "SelectDayPeriodTask_1";
+    internal static string SelectDayPeriodTask_3 => "SelectDayPeriodTask_3";
+    internal static string SelectDayPeriodTask_5 => "SelectDayPeriodTask_5";
+    internal static string SelectPeriodTask_2 => "SelectPeriodTask_2";
+    internal static string SelectPeriodTask_3 => "SelectPeriodTask_3";
 }
 
 internal static class AssetResources
 {
     internal static Image aqq() => new Bitmap(16, 16);
     internal static Image uo() => new Bitmap(16, 16);
+    internal static Image RunningAnalysis() => new Bitmap(16, 16);
 }
 
 internal static class StringTable

@@ -10,5 +10,14 @@ namespace BraneRix.Workflow.Tasks.Properties
         internal static string SaveWorkspaceTask => "SaveWorkspaceTask";
         internal static string UnnamedRecordingName => "UnnamedRecordingName";
         internal static string XMLScoringName => "XMLScoringName";
+        internal static string NoValue => "NoValue";
+        internal static string RunAnalysisTaskFormat => "RunAnalysisTaskFormat";
+        internal static string RunningAnalysisProtocol => "RunningAnalysisProtocol";
+        internal static string SubjectIDFormat => "SubjectIDFormat";
+        internal static string UnnamedProtocol => "UnnamedProtocol";
+        internal static string XMLAnalysisProtocol => "XMLAnalysisProtocol";
+        internal static string XMLAnalysisProtocolName => "XMLAnalysisProtocolName";
+        internal static string XMLEmbedProtocol => "XMLEmbedProtocol";
+        internal static string YesValue => "YesValue";
     }
 }

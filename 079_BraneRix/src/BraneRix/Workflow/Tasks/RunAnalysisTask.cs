@@ -1,6 +1,13 @@
 namespace BraneRix.Workflow.Tasks
 {
     using BraneRix.ComponentModel;
+    // the program's (new API) workspace, analysis and recording events, as Usings.cs points the other steps at them
+    using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
+    using RecordingArgs = Lorvitor.ApplicationModel.RecordingArgs;
+    using AnalysisEventArgs = Lorvitor.ComponentModel.AnalysisEventArgs;
+    using AnalysisEventHandler = System.EventHandler<Lorvitor.ComponentModel.AnalysisEventArgs>;
+    using AnalysisEngineStatus = Lorvitor.ComponentModel.AnalysisEngineStatus;
+    using IAnalysisProtocol = Lorvitor.ComponentModel.IAnalysisProtocol;
     using BraneRix.Workflow.Tasks.Properties;
     using System;
     using System.Windows.Forms;
@@ -152,7 +159,7 @@ namespace BraneRix.Workflow.Tasks
         {
             // Only the completion of this task's own protocol finishes the step; other analyses
             // and runs that did not complete are ignored.
-            if ((args.Analysis.Protocol == this._protocol) && (args.Analysis.Status == AnalysisEngineStatus.Completed))
+            if ((args.Analysis.Protocol == this._protocol) && (args.Analysis.Status == AnalysisEngineStatus.Finished))
             {
                 this.FinishRun();
             }
@@ -171,7 +178,7 @@ namespace BraneRix.Workflow.Tasks
         public void RunProtocol(IWorkspace workspace)
         {
             // The protocol runs only while the step is still marked as not started.
-            if (base.Status == TaskState.NotStarted)
+            if (base.Status == TaskState.Waiting)
             {
                 // An embedded protocol takes precedence over the stored name. If the name is not
                 // found, no analysis is started.
@@ -192,8 +199,8 @@ namespace BraneRix.Workflow.Tasks
                 if (this._protocol != null)
                 {
                     string str = string.IsNullOrEmpty(workspace.Recording.Info.SubjectInfo.ID) ? string.Empty : string.Format(Resources.SubjectIDFormat, workspace.Recording.Info.SubjectInfo.ID);
-                    base.Instance.Workspace.Logger.Info(Resources.RunningAnalysisProtocol + this._protocol.Info.Label + str);
-                    workspace.Analysis.Start(this._protocol, base.Instance.Workspace.EpochSize, base.Instance.Workspace.ActivePeriod, base.Instance.IsAutomatic);
+                    base.Instance.Logger.Info(Resources.RunningAnalysisProtocol + this._protocol.Name + str);
+                    workspace.Analysis.Start(this._protocol, base.Instance.Workspace.EpochSize, base.Instance.Workspace.Periods.Active, base.Instance.IsAutomatic);
                 }
             }
         }
@@ -205,7 +212,7 @@ namespace BraneRix.Workflow.Tasks
 
         private void FinishRun()
         {
-            base.Instance.Workspace.Logger.Info("Protocol " + this._protocol.Info.Label);
+            base.Instance.Logger.Info("Protocol " + this._protocol.Name);
             base.Completed();
         }
 

@@ -53,7 +53,7 @@ namespace BraneRix.Workflow.Tasks
         {
             // Saves only when a recording is present and its active scoring holds at least one
             // key; otherwise the step simply completes.
-            bool flag = (base.Instance.Workspace.Recording != null) && (((IReadableMarkers)base.Instance.Workspace.Recording.Scorings.Active).Keys.Length > 0);
+            bool flag = (base.Instance.Workspace.Recording != null) && (base.Instance.Workspace.Recording.Scorings.Active.MarkerKeys.Length > 0);
             if (flag)
             {
                 if (this._name == string.Empty)
@@ -63,7 +63,8 @@ namespace BraneRix.Workflow.Tasks
                     this._name = string.Format(Resources.UnnamedRecordingName, DateTime.Now);
                 }
                 base.Instance.Workspace.Recording.Scorings.Active.Group.Name = this._name;
-                base.Instance.Workspace.Recording.Scorings.Save(base.Instance.Workspace.ScoringWriter);
+                // the program's scorings (131's) save as its workspace saves them
+                (base.Instance.Workspace.Recording.Scorings as Lorvitor.ScoringEngine.Scorings)?.Save(base.Instance.Workspace.ScoringWriter);
             }
             return true;
         }

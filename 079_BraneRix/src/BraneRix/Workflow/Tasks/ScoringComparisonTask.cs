@@ -21,7 +21,7 @@ namespace BraneRix.Workflow.Tasks {
         /// copy constructor, so a clone resolves it again.
         /// </summary>
         private IMarkerGroup _markerGroup;
-        private ComparisonGroupList _groups = new ComparisonGroupList();
+        private ComparisonGroupCollection _groups = new ComparisonGroupCollection();
 
         #endregion
 
@@ -118,7 +118,7 @@ namespace BraneRix.Workflow.Tasks {
             this._groups.Remove(group);
             this.MarkDirty();
         }
-        internal ComparisonGroupList GetGroups() {
+        internal ComparisonGroupCollection GetGroups() {
             return _groups;
         }
 
@@ -173,7 +173,7 @@ namespace BraneRix.Workflow.Tasks {
             // is compared with the reference.
             IPerspective comparison = (this.UseActiveScoring == false) ? _FindGroup(this.ComparisonScoringPattern) : scorings.Active;
             if (reference != null && comparison != null) {
-                KappaStatistics stats = new KappaStatistics(reference, comparison, _groups.CreateComparisonGroupList(), false);
+                KappaStatistics stats = new KappaStatistics(reference, comparison, _groups.CreateComparisonGroupCollection(), false);
                 // Statistics span the whole recording from start to stop time at the workspace
                 // epoch size, not the active period.
                 ComparisonResults results = stats.Calculate(Instance.Workspace.EpochSize, Instance.Workspace.Recording.StartTime, Instance.Workspace.Recording.StopTime);

@@ -70,23 +70,12 @@ namespace BraneRix.Workflow.Tasks {
         /// activates the chosen one.
         /// </summary>
         protected override bool OnStarted() {
-            List<RecordingPeriod> dayPeriods = new List<RecordingPeriod>();
-            IRecording recording = Instance.Workspace.Recording;
-            RecordingPeriod wholePeriod = new WholeRecordingPeriod(recording, Resources.RecordingPeriod);
-            Periods periods = SignalUtility.SignalsToPeriods(recording.Signals);
-            Period dayPeriod;
-            Period[] dayPeriods2 = ReportUtilities.GetExplicitDayPeriods(wholePeriod.ToPeriod(), periods, out dayPeriod);
-            int index = 1;
-            foreach (Period period in dayPeriods2) {
-                dayPeriods.Add(new RecordingPeriod(period.From, period.To, Resources2.SelectDayPeriodTask_0 + index.ToString()));
-                index++;
-            }
-            // The check is strict, so the last day can never be chosen: with 3 days, DayIndex 3
-            // throws although day 3 exists.
-            if (_dayIndex < dayPeriods.Count) {
-                Instance.Workspace.ActivePeriod = dayPeriods[Math.Max(0, _dayIndex - 1)];
+            // the program's workspace lists the recording's days itself (152's PeriodsManager.DaysPeriods, from the signals' data)
+            List<RecordingPeriod> dayPeriods = new List<RecordingPeriod>(Instance.Workspace.Periods.DaysPeriods);
+            if (_dayIndex <= dayPeriods.Count) {
+                Instance.Workspace.Periods.SetActivePeriod(dayPeriods[Math.Max(0, _dayIndex - 1)]);
                 RecordingPeriod period = dayPeriods[Math.Max(0, _dayIndex - 1)];
-                Instance.Workspace.Logger.Info(Resources2.SelectDayPeriodTask_3 + period.From.ToString() + Resources2.SelectDayPeriodTask_4 + period.To.ToString());
+                Instance.Logger.Info(Resources2.SelectDayPeriodTask_3 + period.From.ToString() + Resources2.SelectDayPeriodTask_4 + period.To.ToString());
             } else {
                 throw new ArgumentException(string.Format(Resources2.SelectDayPeriodTask_5, _dayIndex, dayPeriods.Count));
             }

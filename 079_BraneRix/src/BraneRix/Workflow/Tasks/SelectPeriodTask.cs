@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using BraneRix.ComponentModel;
@@ -101,11 +102,13 @@ namespace BraneRix.Workflow.Tasks {
                 DateTime date = recording.StartTime + TimeSpan.FromDays(Math.Max(0, (_dayIdx - 1)));
                 // A window earlier than the recording start on day 1 is not moved; it starts
                 // before the recording.
-                RecordingPeriod period =  new RecordingPeriod( date.Date + _timeOfDay.TimeOfDay, 
-                                                               date.Date + _timeOfDay.TimeOfDay + _duration, 
+                RecordingPeriod period =  new RecordingPeriod(new Period( date.Date + _timeOfDay.TimeOfDay, 
+                                                               date.Date + _timeOfDay.TimeOfDay + _duration), 
                                                                Resources2.SelectPeriodTask_1);
-                Instance.Workspace.ActivePeriod = period;
-                Instance.Workspace.Logger.Info(Resources2.SelectDayPeriodTask_3 + period.From.ToString() + Resources2.SelectDayPeriodTask_4 + period.To.ToString());
+                // the program's workspace activates only periods its PeriodsManager lists: the period joins its fixed periods
+                Instance.Workspace.Periods.FixedPeriods = Instance.Workspace.Periods.FixedPeriods.Concat(new[] { period }).ToArray();
+                Instance.Workspace.Periods.SetActivePeriod(period);
+                Instance.Logger.Info(Resources2.SelectDayPeriodTask_3 + period.From.ToString() + Resources2.SelectDayPeriodTask_4 + period.To.ToString());
             } catch  {
                 throw new ArgumentException(Resources2.SelectPeriodTask_0);
             }

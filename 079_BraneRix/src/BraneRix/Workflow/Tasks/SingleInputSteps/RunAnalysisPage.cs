@@ -92,7 +92,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
 					if (proto != null)
 					{
 						m_protoDescrip.Text = proto.Description;
-						m_protocol.Text = proto.Info.Label;
+						m_protocol.Text = proto.Name;
 					}
 				}
 
@@ -130,7 +130,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
 		{
 			// Run is enabled only while the task is Idle, so a running protocol cannot be started
 			// twice.
-			m_run.Enabled = m_task.Status == TaskState.Idle;
+			m_run.Enabled = m_task.Status == TaskState.Waiting;
 
 			m_status.Text = m_task.Status.ToString();
 		}

@@ -38,6 +38,10 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
 			}
 		}
 
+		// 028's ITaskPaneActions' later members, answered as the other task pages answer them
+		public bool ShowNumber => true;
+		public bool CanCollapse => true;
+
 		public int HelpID
 		{
 			get

@@ -38,6 +38,10 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             get { return false; }
         }
 
+        // 028's ITaskPaneActions' later members, answered as the other task pages answer them
+        public bool ShowNumber => true;
+        public bool CanCollapse => true;
+
         public int HelpID
         {
             get { return 0; }
@@ -94,7 +98,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             }
         }
 
-        public BraneRix.ComponentModel.IWorkspace Workspace
+        public IWorkspace Workspace
         {
             set
             {

@@ -1,0 +1,41 @@
+using System.Windows.Forms;
+using BraneRix.ComponentModel;
+
+namespace BraneRix.Workflow.Tasks.SingleInputSteps
+{
+    /// <summary>
+    /// Written for this build: the editors that 079's step plugins hand out (CreateEditor) and that no part holds. Each is the
+    /// plainest working form: a property grid over the step's own settings, which the workflow editor sheet shows and saves.
+    /// </summary>
+    public class TaskPropertyEditor : UserControl, ITaskPaneActions, IWorkflowTaskEditor
+    {
+        readonly PropertyGrid _grid = new PropertyGrid { Dock = DockStyle.Fill, ToolbarVisible = false, HelpVisible = false };
+        WorkflowTask _task;
+
+        public TaskPropertyEditor()
+        {
+            Controls.Add(_grid);
+            _grid.PropertyValueChanged += (s, e) => _task.MarkDirty();
+        }
+
+        public bool CanClose => true;
+        public bool HasInfo => false;
+        public int HelpID => 0;
+        public bool ShowNumber => true;
+        public bool CanCollapse => true;
+        public bool Closing() => true;
+        public void UpdateData() { }
+
+        public WorkflowTask Task
+        {
+            get { return _task; }
+            set { _task = value; _grid.SelectedObject = value; }
+        }
+
+        public IWorkspace Workspace { set { } }
+    }
+
+    public class SelectPeriodEditor : TaskPropertyEditor { }
+    public class SelectDayPeriodEditor : TaskPropertyEditor { }
+    public class RunAnalysisEditor : TaskPropertyEditor { }
+}
