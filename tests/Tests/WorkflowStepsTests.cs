@@ -85,5 +85,57 @@ namespace Tests
             Assert.Equal(2, Count(workspace));
             Assert.True(workspace.Close().Result);
         }
+
+        // `mono Dalbevik.exe wfl steps.wfl /datapath data /outputpath out` over two recordings written by the program's own
+        // writer (one minute from 22:00 each, their scoring "night" saved as the program saves it): the scoring is selected by
+        // its name's pattern, the first day and then a 20 s window at 22:00:30 made active (logged), and the export step writes one
+        // CSV row a recording with the scoring it found
+        [Fact]
+        public void Wfl_runs_the_scoring_and_period_steps_over_each_recording_and_exports_what_they_selected()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-steps-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                ExeHandlersTests.Install(root);
+                var work = Directory.CreateDirectory(Path.Combine(root, "work")).FullName;
+                foreach (var name in new[] { "night1", "night2" })
+                {
+                    var dir = Directory.CreateDirectory(Path.Combine(work, "data", name)).FullName;
+                    LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
+                    using (var data = BraneRix.Data.Sqlite.DefaultData.Create(Path.Combine(dir, "ExternalData.ndb")))
+                    {
+                        var controller = new BraneRix.DataEngine.ScoringsController(new Lorvitor.ScoringEngine.Scorings(), new BraneRix.DataEngine.Sqlite.SqliteScoringWriter(data), name);
+                        var key = new ScoringKey("tech", "manual", ScoringType.Manual, Start);
+                        controller.New(key);
+                        ((IAddMarkers)controller.Scorings[key]).Add(new Marker(new Period(Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
+                        Assert.True(controller.SaveActiveGroupAs("night"));
+                    }
+                }
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+                var protocol = new WorkflowProtocol("Steps");
+                foreach (var step in new WorkflowTask[] { new SelectScoringTask { SelectionMethod = SelectScoringTask.ScoringSelectionMethod.RegularExpressions, Pattern = "^NIG" },
+                    new SelectDayPeriodTask(1), new SelectPeriodTask { DayIdx = 1, TimeOfDay = Start.AddSeconds(30), Duration = TimeSpan.FromSeconds(20) },
+                    new ExportParametersTask("results", null, new[] { "FolderName", "ScoringName" }) })
+                    protocol.Add(step);
+                using (var writer = new System.Xml.XmlTextWriter(Path.Combine(work, "steps.wfl"), System.Text.Encoding.Unicode))
+                {
+                    writer.WriteStartElement("Workflow");
+                    protocol.Save(writer);
+                    writer.WriteEndElement();
+                }
+
+                var printed = ExeHandlersTests.Run(root, work, "wfl steps.wfl /datapath data /outputpath out");
+                Assert.Equal(2, printed.Split('\n').Count(l => l.TrimEnd().EndsWith("Workflow Done")));
+                // each run logs the window it made active (from, to)
+                Assert.Equal(2, printed.Split('\n').Count(l => l.Contains(Start.AddSeconds(30).ToString()) && l.TrimEnd().EndsWith(Start.AddSeconds(50).ToString())));
+                var csv = File.ReadAllLines(Path.Combine(work, "out", "results.csv"));
+                Assert.Equal("FolderName,ScoringName", csv[0]);
+                Assert.Equal(new[] { "night1,night", "night2,night" }, csv.Skip(1).OrderBy(l => l));
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
     }
 }
