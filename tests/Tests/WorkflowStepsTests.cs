@@ -137,5 +137,26 @@ namespace Tests
                 try { Directory.Delete(root, true); } catch (IOException) { }
             }
         }
+
+        // the CD archive step (no plugin: its PluginID is empty) burns the recording's folder through the burner, here the
+        // stand-in recorder (stubs/XPBurn), whose disc is a folder
+        [Fact]
+        public void Cd_archive_step_burns_every_file_of_the_recordings_folder()
+        {
+            var workspace = Open(60);
+            var engine = new WorkflowEngine(null, Logger, new Lorvitor.ComponentModel.IPlugin[0]);
+            var workflow = engine.CreateWorkflow("Archive");
+            workflow.Add(new SelectWholeRecordingPeriodTask());
+            var runner = engine.CreateRunner(workflow, Logger, true);
+            runner.Start(workspace);
+            BraneRix.XPBurn.XPBurnCD.DiscFolder = LorvitorTasksTests.NewFolder();
+
+            new CDArchiveTask { Instance = runner }.BurnRecording();
+            var dir = workspace.Recording.Storage.Directory;
+            var burnt = Directory.GetFiles(BraneRix.XPBurn.XPBurnCD.DiscFolder, "*", SearchOption.AllDirectories).Select(Path.GetFileName);
+            Assert.NotEmpty(Directory.GetFiles(dir, "*.bin"));
+            Assert.Equal(Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n), burnt.OrderBy(n => n));
+            Assert.True(workspace.Close().Result);
+        }
     }
 }

@@ -21,3 +21,15 @@ namespace BraneRix.Workflow.Tasks.Properties
         internal static string YesValue => "YesValue";
     }
 }
+
+namespace BraneRix.Workflow.Tasks
+{
+    /// <summary>
+    /// The CD archive step's texts (ArchiveResource, not among the part's files; written from its caller): each text is its name.
+    /// </summary>
+    internal static class ArchiveResource
+    {
+        internal static string CD_Archive_Burn_Failed => "CD_Archive_Burn_Failed";
+        internal static string CD_Archive_Burn_Success => "CD_Archive_Burn_Success";
+    }
+}

@@ -53,14 +53,14 @@ namespace BraneRix.Workflow.Tasks
 
         void OnBurnFailed( uint status )
         {
-            _instance.Workspace.Logger.Error( ArchiveResource.CD_Archive_Burn_Failed );
+            _instance.Logger.Error( ArchiveResource.CD_Archive_Burn_Failed );
             base.Completed();
             this._cdBurner.Close();
         }
 
         void OnBurnComplete( uint status )
         {
-            _instance.Workspace.Logger.Info( ArchiveResource.CD_Archive_Burn_Success );
+            _instance.Logger.Info( ArchiveResource.CD_Archive_Burn_Success );
             base.Completed();
             this._cdBurner.Close();
         }
@@ -101,7 +101,7 @@ namespace BraneRix.Workflow.Tasks
         public void BurnRecording()
         {
             // Add files to burn list
-            AddDirectoryToCD( Instance.Workspace.Recording.Location.Directory );
+            AddDirectoryToCD( Instance.Workspace.Recording.Storage.Directory );   // the recording's Location is the program's Storage
 
             // Burn disc
             _cdBurner.RecordDisc( false, true );
