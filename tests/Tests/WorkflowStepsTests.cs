@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using WorkflowTask = BraneRix.ComponentModel.WorkflowTask;
 using GenericLogger = BraneRix.ComponentModel.GenericLogger;
+using PathInfo = BraneRix.ComponentModel.PathInfo;
 using BraneRix.UI.Core;
 using BraneRix.Workflow.Engine;
 using BraneRix.Workflow.Tasks;
@@ -157,6 +158,29 @@ namespace Tests
             Assert.NotEmpty(Directory.GetFiles(dir, "*.bin"));
             Assert.Equal(Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n), burnt.OrderBy(n => n));
             Assert.True(workspace.Close().Result);
+        }
+
+        // the engine's own workflow folder, as the program builds it (its name holds backslashes, a folder name's part under
+        // Mono): a workflow saved there is listed again with its steps
+        [Fact]
+        public void A_workflow_saved_in_the_engines_default_folder_is_read_back()
+        {
+            Assert.Contains("\\", PathInfo.WorkflowPath);
+            var engine = new WorkflowEngine(null, Logger, new Lorvitor.ComponentModel.IPlugin[] { new SelectDayPeriodTaskPlugin(), new SaveScoringTaskPlugin() });
+            var workflow = engine.CreateWorkflow("Day " + Guid.NewGuid().ToString("N"));
+            workflow.Add(new SelectDayPeriodTask(2));
+            workflow.Add(new SaveScoringTask { ScoringName = "night" });
+            engine.Add(workflow);
+            try
+            {
+                var back = engine.Workflows.Single(w => w.Info.Name == workflow.Info.Name);
+                Assert.Equal(2, ((SelectDayPeriodTask)back.Tasks[0]).DayIndex);
+                Assert.Equal("night", ((SaveScoringTask)back.Tasks[1]).ScoringName);
+            }
+            finally
+            {
+                engine.Remove(workflow);
+            }
         }
     }
 }

@@ -172,7 +172,8 @@ namespace BraneRix.Workflow.Engine
 						// A null resolver stops the document from fetching external DTDs or
 						// entities while it loads.
 						xmlDocument.XmlResolver = null;
-						xmlDocument.Load(filePath);
+						// Mono: Load(path) reads the path as a URI, whose backslashes (part of a folder name here) become separators
+						using (var stream = File.OpenRead(filePath)) xmlDocument.Load(stream);
 
 						var protocol = new WorkflowProtocol();
 						protocol.Load(this.TaskPlugins, xmlDocument.DocumentElement);
@@ -390,7 +391,8 @@ namespace BraneRix.Workflow.Engine
 			{
 				var xmlDocument = new XmlDocument();
 				xmlDocument.XmlResolver = null;
-				xmlDocument.Load(fileName);
+				// Mono: Load(path) reads the path as a URI, whose backslashes (part of a folder name here) become separators
+				using (var stream = File.OpenRead(fileName)) xmlDocument.Load(stream);
 
 				var protocol = new WorkflowProtocol();
 				protocol.Load(this.TaskPlugins, xmlDocument.DocumentElement);
