@@ -23,10 +23,22 @@ namespace Tests
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
         // the application as WorkspaceTests' proxy, with the recording's own database as the program makes it (in memory)
+        // and its stored analysis protocols (Night only)
         public class AppProxy : WorkspaceTests.ApplicationProxy
         {
+            internal static readonly AnalysisProtocol Night = new AnalysisProtocol("Night");
             protected override object Invoke(MethodInfo method, object[] args) => method.Name == "CreateLocalRecordingDataWrapper"
-                ? new LocalRecordingDataWrapper(BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), false) : base.Invoke(method, args);
+                ? new LocalRecordingDataWrapper(BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), false)
+                : method.Name == "get_AnalysisProtocolManager" ? Answer<IAnalysisProtocolManager>((m, a) => m.Name == "get_Protocols"
+                    ? Answer<IAnalysisProtocols>((n, b) => n.Name == "Find" && (string)b[0] == Night.Name ? Night : null) : null)
+                : base.Invoke(method, args);
+        }
+
+        static T Answer<T>(Func<MethodInfo, object[], object> answer)
+        {
+            var proxy = DispatchProxy.Create<T, ParametersAndTechNotesTests.ArgsProxy>();
+            ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = answer;
+            return proxy;
         }
 
         // a made night: a thorax belt from 22:00, `seconds` long at 1 Hz
@@ -181,6 +193,19 @@ namespace Tests
             {
                 engine.Remove(workflow);
             }
+        }
+
+        // the run-analysis step starts the stored protocol it names on the workspace's analysis, over the active period, and
+        // the step ends with it (a run on the workflow's thread, as an automatic workflow runs)
+        [Fact]
+        public void Run_analysis_step_runs_the_named_protocol_on_the_workspace()
+        {
+            var workspace = Open(600);
+            Run(workspace, new SelectRelatvePeriodTask { TimeOffset = TimeSpan.FromMinutes(1), Duration = TimeSpan.FromMinutes(5) },
+                new RunAnalysisTask("Night"));
+            Assert.Same(AppProxy.Night, workspace.Analysis.Protocol);
+            Assert.Equal(AnalysisEngineStatus.Finished, workspace.Analysis.Status);
+            Assert.True(workspace.Close().Result);
         }
     }
 }

@@ -177,8 +177,8 @@ namespace BraneRix.Workflow.Tasks
 
         public void RunProtocol(IWorkspace workspace)
         {
-            // The protocol runs only while the step is still marked as not started.
-            if (base.Status == TaskState.Waiting)
+            // The protocol runs only while the step is running (started, its protocol not yet done).
+            if (base.Status == TaskState.Running)   // 021's runner marks a step Running before it starts it (the older NotStarted)
             {
                 // An embedded protocol takes precedence over the stored name. If the name is not
                 // found, no analysis is started.
