@@ -22,6 +22,9 @@ global using AnalysisEventArgs = Lorvitor.ComponentModel.AnalysisEventArgs;
 global using AnalysisEngineStatus = Lorvitor.ComponentModel.AnalysisEngineStatus;
 global using AnalysisEventHandler = System.EventHandler<Lorvitor.ComponentModel.AnalysisEventArgs>;
 global using RepresenterDelegate = System.Func<Lorvitor.ComponentModel.Expression, string>;
+// the marker-type catalog's groups: the program's event groups (Application.Events.Groups)
+global using IMarkerGroup = Lorvitor.ComponentModel.IEventGroup;
+global using IMarkerTypeInfo = Lorvitor.ComponentModel.IEventType;
 
 // the namespace 079's files import (in no part)
 namespace BraneRix.ApplicationModel { }

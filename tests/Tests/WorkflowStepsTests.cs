@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using WorkflowTask = BraneRix.ComponentModel.WorkflowTask;
 using GenericLogger = BraneRix.ComponentModel.GenericLogger;
+using IWorkflowRunner = BraneRix.ComponentModel.IWorkflowRunner;
 using PathInfo = BraneRix.ComponentModel.PathInfo;
 using BraneRix.UI.Core;
 using BraneRix.Workflow.Engine;
@@ -23,7 +24,7 @@ namespace Tests
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
         // the application as WorkspaceTests' proxy, with the recording's own database as the program makes it (in memory)
-        // and its stored analysis protocols (Night only)
+        // its stored analysis protocols (Night only) and its event groups (Stages: wake and S2)
         public class AppProxy : WorkspaceTests.ApplicationProxy
         {
             internal static readonly AnalysisProtocol Night = new AnalysisProtocol("Night");
@@ -31,6 +32,9 @@ namespace Tests
                 ? new LocalRecordingDataWrapper(BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), false)
                 : method.Name == "get_AnalysisProtocolManager" ? Answer<IAnalysisProtocolManager>((m, a) => m.Name == "get_Protocols"
                     ? Answer<IAnalysisProtocols>((n, b) => n.Name == "Find" && (string)b[0] == Night.Name ? Night : null) : null)
+                : method.Name == "get_Events" ? Answer<IEventManager>((m, a) => m.Name == "get_Groups" ? Answer<IEventGroups>((n, b) =>
+                    n.Name == "get_Item" && (string)b[0] == "Stages" ? Answer<IEventGroup>((o, c) => o.Name == "get_Name" ? "Stages" : o.Name == "get_Types"
+                        ? new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.S2 }.Select(t => Answer<IEventType>((q, d) => q.Name == "get_Type" ? t : null)).ToArray() : null) : null) : null)
                 : base.Invoke(method, args);
         }
 
@@ -53,12 +57,15 @@ namespace Tests
             return workspace;
         }
 
-        static void Run(Workspace workspace, params WorkflowTask[] steps)
+        // the runner, whose steps are its own copies of the workflow's
+        static IWorkflowRunner Run(Workspace workspace, params WorkflowTask[] steps)
         {
             var engine = new WorkflowEngine(null, Logger, new Lorvitor.ComponentModel.IPlugin[0]);
             var workflow = engine.CreateWorkflow("Steps");
             foreach (var step in steps) workflow.Add(step);
-            engine.CreateRunner(workflow, Logger, true).Start(workspace);
+            var runner = engine.CreateRunner(workflow, Logger, true);
+            runner.Start(workspace);
+            return runner;
         }
 
         // the time-of-day window on a given day, and a whole day of the recording's own days
@@ -205,6 +212,32 @@ namespace Tests
                 new RunAnalysisTask("Night"));
             Assert.Same(AppProxy.Night, workspace.Analysis.Protocol);
             Assert.Equal(AnalysisEngineStatus.Finished, workspace.Analysis.Status);
+            Assert.True(workspace.Close().Result);
+        }
+
+        // the kappa step compares the scoring matching its reference pattern with the one matching its comparison pattern, epoch
+        // by epoch over the event group's types, and its export gets Cohen's kappa and the agreement: 3 of 4 epochs agree,
+        // chance agreement is 1/2, so kappa is 1/2
+        [Fact]
+        public void Kappa_step_exports_the_agreement_of_two_scorings_over_an_event_groups_types()
+        {
+            var workspace = Open(3600);
+            var scorings = workspace.Recording.Scorings;
+            foreach (var (name, stages) in new[] { ("ref A", new[] { FullTypes.Sleep.S2, FullTypes.Sleep.S2, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake }),
+                ("cmp B", new[] { FullTypes.Sleep.S2, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake }) })
+            {
+                for (int e = 0; e < stages.Length; e++)
+                    Assert.True(scorings.Active.Add(new Marker(new Period(Start.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), stages[e])));
+                Run(workspace, new SaveScoringTask { ScoringName = name }, new ClearScoringTask());
+            }
+            workspace.EpochSize = TimeSpan.FromSeconds(30);
+            var kappa = new ScoringComparisonTask("^ref", "^cmp", "Stages", false) { ExportName = "kappa" };
+            Run(workspace, kappa).Tasks.Single().ExportableItems.Single().Export();
+
+            var csv = File.ReadAllLines(Path.Combine(workspace.Recording.Storage.Directory, "kappa.csv"));
+            // kappa, agreement, then the comparison matrix (reference < comparison): wake/wake 2, wake/S2 0, S2/wake 1, S2/S2 1
+            Assert.Equal(new[] { 0.5, 0.75, 2, 0, 1, 1 }, csv[1].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)));
+            Assert.Equal(6, csv[0].Split(',').Length);
             Assert.True(workspace.Close().Result);
         }
     }

@@ -18,6 +18,12 @@ namespace BraneRix.Workflow.Tasks
             internal const string MatchingPattern = "MatchingPattern";
             internal const string SelectionMethod = "SelectionMethod";
             internal const string WindowTimeOfDay = "WindowTimeOfDay";
+            internal const string ComparisonScoringPattern = "ComparisonScoringPattern";
+            internal const string False = "False";
+            internal const string MarkerGroup = "MarkerGroup";
+            internal const string ReferenceScoringPattern = "ReferenceScoringPattern";
+            internal const string True = "True";
+            internal const string UseActiveScoring = "UseActiveScoring";
         }
 
         internal static class Plugins
@@ -28,6 +34,12 @@ namespace BraneRix.Workflow.Tasks
             internal const string SelectDayPeriodTaskID = "{89d1e0cd-addb-4310-83c8-1749563acdbe}";
             internal const string SelectPeriodTaskID = "{8d5427d8-204a-4ebf-8e8c-5cac3cb95de0}";
             internal const string SelectScoringTaskID = "{f8928b4c-16af-4640-8fcc-650f3ce20512}";
+        }
+
+        internal static class WorkspaceParameterNames
+        {
+            internal const string Kappa = "Kappa";
+            internal const string Agreement = "Agreement";
         }
 
         internal static class LabelNames

@@ -32,6 +32,15 @@ internal static class LabelStrings
     internal static string RunAnalysisTaskTitle => "RunAnalysisTaskTitle";
     internal static string RunAnalysis_Help() => "#RunAnalysis_Help";
     internal static string RunAnalysis_Title() => "#RunAnalysis_Title";
+    internal static string FrequencyDetail() => "#FrequencyDetail";
+    internal static string ResultParameterCategory() => "#ResultParameterCategory";
+    internal static string ScoringComparisonTask_0() => "#ScoringComparisonTask_0";
+    internal static string ScoringComparisonTask_1() => "#ScoringComparisonTask_1";
+    internal static string ScoringComparisonTask_11() => "#ScoringComparisonTask_11";
+    internal static string ScoringComparisonTask_3() => "#ScoringComparisonTask_3";
+    internal static string ScoringComparisonTask_4() => "#ScoringComparisonTask_4";
+    internal static string ScoringComparison_Category() => "#ScoringComparison_Category";
+    internal static string ScoringComparison_Label() => "#ScoringComparison_Label";
 }
 
 internal static class Resources2
@@ -58,6 +67,10 @@ internal static class Resources2
     internal static string SelectDayPeriodTask_5 => "SelectDayPeriodTask_5";
     internal static string SelectPeriodTask_2 => "SelectPeriodTask_2";
     internal static string SelectPeriodTask_3 => "SelectPeriodTask_3";
+    internal static string ScoringComparisonTask_10 => "ScoringComparisonTask_10";
+    internal static string ScoringComparisonTask_12 => "ScoringComparisonTask_12";
+    internal static string ScoringComparisonTask_8 => "ScoringComparisonTask_8";
+    internal static string ScoringComparisonTask_9 => "ScoringComparisonTask_9";
 }
 
 internal static class AssetResources

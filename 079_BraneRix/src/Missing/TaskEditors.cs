@@ -38,4 +38,5 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
     public class SelectPeriodEditor : TaskPropertyEditor { }
     public class SelectDayPeriodEditor : TaskPropertyEditor { }
     public class RunAnalysisEditor : TaskPropertyEditor { }
+    public class ScoringComparisonEditor : TaskPropertyEditor { }
 }

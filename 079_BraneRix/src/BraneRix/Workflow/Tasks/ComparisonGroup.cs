@@ -22,7 +22,7 @@ namespace BraneRix.Workflow.Tasks
         {
             _name = name;
             _types = new List<MarkerType>();
-            foreach (MarkerType type in types) _types.Add(type.Clone());
+            foreach (MarkerType type in types) _types.Add((MarkerType)type.Clone());
         }
         public string Name { get { return _name; } }
         public MarkerType[] Types { get { return _types.ToArray(); } }

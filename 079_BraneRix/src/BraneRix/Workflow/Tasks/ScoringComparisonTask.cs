@@ -173,7 +173,7 @@ namespace BraneRix.Workflow.Tasks {
             // is compared with the reference.
             IPerspective comparison = (this.UseActiveScoring == false) ? _FindGroup(this.ComparisonScoringPattern) : scorings.Active;
             if (reference != null && comparison != null) {
-                KappaStatistics stats = new KappaStatistics(reference, comparison, _groups.CreateComparisonGroupCollection(), false);
+                KappaStatistics stats = new KappaStatistics(reference, comparison, _groups.GetExpressions(), false);
                 // Statistics span the whole recording from start to stop time at the workspace
                 // epoch size, not the active period.
                 ComparisonResults results = stats.Calculate(Instance.Workspace.EpochSize, Instance.Workspace.Recording.StartTime, Instance.Workspace.Recording.StopTime);
@@ -192,12 +192,12 @@ namespace BraneRix.Workflow.Tasks {
             } else {
                 // The message names the reference when it is missing, otherwise the comparison.
                 string err = string.Format(Resources2.ScoringComparisonTask_10, ((reference == null) ? Resources2.ScoringComparisonTask_8 : ((comparison == null) ? Resources2.ScoringComparisonTask_9 : string.Empty)));
-                Instance.Workspace.Logger.Info(err);
+                Instance.Logger.Info(err);
             }
             return result.ToArray();
         }
         private void _FindMarkerGroup() {
-            IMarkerGroup group = Instance.Workspace.Application.MarkerTypes.FindGroup(MarkerGroup);
+            IMarkerGroup group = Instance.Workspace.Application.Events.Groups[MarkerGroup];
             if (group != null) {
                 this.ApplyMarkerGroup(group);
             }
@@ -211,7 +211,7 @@ namespace BraneRix.Workflow.Tasks {
                 System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             foreach (string k in Instance.Workspace.Recording.Scorings.Groups.Names) {
                 if (rx.IsMatch(k)) {
-                    return Instance.Workspace.Recording.Scorings.Perspectives.Open(Instance.Workspace.Recording.Scorings.Groups[k]);
+                    return Instance.Workspace.Recording.Scorings.Queries.Open(Instance.Workspace.Recording.Scorings.Groups[k]);
                 }
             }
             return null;

@@ -1,0 +1,25 @@
+using Lorvitor.ComponentModel;
+
+namespace BraneRix.Workflow.Tasks
+{
+    /// <summary>
+    /// Written for this build: the fixed-value parameter 079's result steps (kappa, bout) hand to their export, in the form
+    /// they use (Name, Label, Description, CategoryLabel; 021's WorkspaceParameter is an older form without Name and
+    /// CategoryLabel). It is a parameter of the program's kind, whose value ApplicationParameterTranslator reads.
+    /// </summary>
+    public class WorkspaceParameter : ParameterBase, IParameter, ICustomFieldParameter
+    {
+        readonly object _value;
+
+        public WorkspaceParameter(object value)
+        {
+            _value = value;
+        }
+
+        public string Name { get { return Definition; } set { Definition = value; } }
+        public string CategoryLabel { get { return Category; } set { Category = value; } }
+
+        public object GetValue(IWorkspace workspace) => _value;
+        public string GetValueAsString(IWorkspace workspace) => _value is double ? string.Format("{0:G}", _value) : _value.ToString();
+    }
+}
