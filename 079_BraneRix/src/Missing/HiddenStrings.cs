@@ -23,6 +23,24 @@ internal static class LabelStrings
     internal static string gw() => "#gw";
     internal static string he() => "#he";
     internal static string hf() => "#hf";
+    internal static string SaveScoringTask => "SaveScoringTask";
+    internal static string SaveScoringTaskTitle => "SaveScoringTaskTitle";
+    internal static string SelectScoringEditor_35() => "#SelectScoringEditor_35";
+    internal static string SelectScoringEditor_4() => "#SelectScoringEditor_4";
+    internal static string DataProcessingCategory => "DataProcessingCategory";
+    internal static string RunAnalysisTask => "RunAnalysisTask";
+    internal static string RunAnalysisTaskTitle => "RunAnalysisTaskTitle";
+    internal static string RunAnalysis_Help() => "#RunAnalysis_Help";
+    internal static string RunAnalysis_Title() => "#RunAnalysis_Title";
+    internal static string FrequencyDetail() => "#FrequencyDetail";
+    internal static string ResultParameterCategory() => "#ResultParameterCategory";
+    internal static string ScoringComparisonTask_0() => "#ScoringComparisonTask_0";
+    internal static string ScoringComparisonTask_1() => "#ScoringComparisonTask_1";
+    internal static string ScoringComparisonTask_11() => "#ScoringComparisonTask_11";
+    internal static string ScoringComparisonTask_3() => "#ScoringComparisonTask_3";
+    internal static string ScoringComparisonTask_4() => "#ScoringComparisonTask_4";
+    internal static string ScoringComparison_Category() => "#ScoringComparison_Category";
+    internal static string ScoringComparison_Label() => "#ScoringComparison_Label";
 }
 
 internal static class Resources2
@@ -43,12 +61,23 @@ internal static class Resources2
     internal static string SelectWholeRecordingPeriodTaskPlugin_0 => "SelectWholeRecordingPeriodTaskPlugin_0";
     internal static string SetEpochSizeTask_5 => "SetEpochSizeTask_5";
     internal static string SetEpochSizeTask_6 => "SetEpochSizeTask_6";
+    internal static string SelectDayPeriodTaskPlugin_1 => "SelectDayPeriodTaskPlugin_1";
+    internal static string SelectDayPeriodTask_1 => "SelectDayPeriodTask_1";
+    internal static string SelectDayPeriodTask_3 => "SelectDayPeriodTask_3";
+    internal static string SelectDayPeriodTask_5 => "SelectDayPeriodTask_5";
+    internal static string SelectPeriodTask_2 => "SelectPeriodTask_2";
+    internal static string SelectPeriodTask_3 => "SelectPeriodTask_3";
+    internal static string ScoringComparisonTask_10 => "ScoringComparisonTask_10";
+    internal static string ScoringComparisonTask_12 => "ScoringComparisonTask_12";
+    internal static string ScoringComparisonTask_8 => "ScoringComparisonTask_8";
+    internal static string ScoringComparisonTask_9 => "ScoringComparisonTask_9";
 }
 
 internal static class AssetResources
 {
     internal static Image aqq() => new Bitmap(16, 16);
     internal static Image uo() => new Bitmap(16, 16);
+    internal static Image RunningAnalysis() => new Bitmap(16, 16);
 }
 
 internal static class StringTable

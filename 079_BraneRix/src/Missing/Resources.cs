@@ -10,5 +10,26 @@ namespace BraneRix.Workflow.Tasks.Properties
         internal static string SaveWorkspaceTask => "SaveWorkspaceTask";
         internal static string UnnamedRecordingName => "UnnamedRecordingName";
         internal static string XMLScoringName => "XMLScoringName";
+        internal static string NoValue => "NoValue";
+        internal static string RunAnalysisTaskFormat => "RunAnalysisTaskFormat";
+        internal static string RunningAnalysisProtocol => "RunningAnalysisProtocol";
+        internal static string SubjectIDFormat => "SubjectIDFormat";
+        internal static string UnnamedProtocol => "UnnamedProtocol";
+        internal static string XMLAnalysisProtocol => "XMLAnalysisProtocol";
+        internal static string XMLAnalysisProtocolName => "XMLAnalysisProtocolName";
+        internal static string XMLEmbedProtocol => "XMLEmbedProtocol";
+        internal static string YesValue => "YesValue";
+    }
+}
+
+namespace BraneRix.Workflow.Tasks
+{
+    /// <summary>
+    /// The CD archive step's texts (ArchiveResource, not among the part's files; written from its caller): each text is its name.
+    /// </summary>
+    internal static class ArchiveResource
+    {
+        internal static string CD_Archive_Burn_Failed => "CD_Archive_Burn_Failed";
+        internal static string CD_Archive_Burn_Success => "CD_Archive_Burn_Success";
     }
 }
