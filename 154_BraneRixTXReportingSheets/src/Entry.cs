@@ -7,6 +7,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.SystemUI;
 using BraneRix.UI.Core;
+using BraneRix.ReportingSheets;
 
 namespace BraneRix.TXReportingSheets
 {

@@ -710,6 +710,8 @@ namespace Lorvitor.Dalbevik
             this._workspace.Sheets.SheetRemoved += this.OnSheetRemovedFromWorkspace;
 
             this.AddTaskWindows(this._workspace.Application.TaskWindowPlugins.Plugins, true);
+            // the workspace add-ins (e.g. the report viewer's Reports menu) add their items now that the menus exist
+            foreach (var addin in this._workspace.Application.Plugins.Items.OfType<IWorkspaceAddin>()) addin.Register(this._workspace, this);
 
             this._application.OpenPending();
 
