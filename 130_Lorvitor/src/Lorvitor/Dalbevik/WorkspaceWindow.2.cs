@@ -459,6 +459,8 @@ namespace Lorvitor.Dalbevik
             {
                 temp = new BraneRix.UI.Core.Workspace(false, this._application);
             }
+            // the workspace add-ins leave the replaced workspace (and join the new one below, as in LoadWindow)
+            foreach (var addin in this._application.Plugins.Items.OfType<IWorkspaceAddin>()) addin.Unregister(this._workspace);
             this.Workspace = temp;
             this._workspace = this.Workspace;
 
@@ -478,6 +480,7 @@ namespace Lorvitor.Dalbevik
             this._dialogs.Workspace = this._workspace;
 
             this.AddTaskWindows(this._workspace.Application.TaskWindowPlugins.Plugins, true);
+            foreach (var addin in this._workspace.Application.Plugins.Items.OfType<IWorkspaceAddin>()) addin.Register(this._workspace, this);
             this._workspace.ActionManager.Clear();
 
             this._workspace.SelectedDownloadDeviceInfo = selectedDownloadDevice;
