@@ -146,12 +146,19 @@ namespace Lorvitor.ComponentModel
                 "FREQUENCY_EEG_MUSCLE", "FREQUENCY_ECG_MUSCLE", "FREQUENCY_MENTALIS", "FREQUENCY_INTERCOSTAL_LEFT_LOWER",
                 "FREQUENCY_INTERCOSTAL_LEFT_UPPER", "FREQUENCY_INTERCOSTAL_RIGHT_LOWER", "FREQUENCY_INTERCOSTAL_RIGHT_UPPER",
                 "FREQUENCY_AIRFLOW_ORAL", "FREQUENCY_AIRFLOW_NASAL", "FREQUENCY_SNORE", "FREQUENCY_INTERCOSTAL_RIGHT",
-                "FREQUENCY_INTERCOSTAL_LEFT", "FREQUENCY_SPO2", "EOGR", "EOGL", "EEG1", "EEG2", "THX", "ABD" /* 120 */ })
+                "FREQUENCY_INTERCOSTAL_LEFT", "FREQUENCY_SPO2" })
             {
                 string input = name;
                 if (!_inputCreators.ContainsKey(input))
                     _inputCreators[input] = required => new InputSourceDescription(input, input, string.Empty, input, string.Empty, required);
             }
+
+            // 120's sleep-scoring channels, under the names its feature calculator (091) reads them by, matched by the
+            // program's signal types (EEG F4-M1 or F4-M2, EOG E1-M2 and E2-M1, the two submental EMG electrodes).
+            foreach (var (name, type) in new[] { ("PZ_F4_M1", SignalTypes.EEG_F4_M1.ToString()), ("PZ_F4_M2", "EEG-F4-M2"),
+                ("E1_M2", SignalTypes.EOG_E1_M2.ToString()), ("E2_M1", SignalTypes.EOG_E2_M1.ToString()),
+                ("LChin_M2", SignalTypes.EMG_1.ToString()), ("RChin_M1", SignalTypes.EMG_2.ToString()) })
+                _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, type, string.Empty, required);
 
             // Names the older detectors ask for that no description came with (072's EMG activity, 073's large-animal
             // staging): a source of that name and label, of no fixed type or group, whose signal the user picks.

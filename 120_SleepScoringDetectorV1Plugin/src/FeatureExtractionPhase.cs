@@ -33,32 +33,32 @@ internal sealed partial class FeatureExtractionPhase : SignalAnalysisPhase
         // EEG is required only when EKG is missing. A missing EEG alone does not fail the checks.
         bool EKG = true;
 
-        if (!SignalNameIsValid(new string[] { "EKG+", "EKG1" }))
+        if (!SignalNameIsValid(new string[] { "ECG" }))
         {
             LogWarning("Scoring process requires EKG signal");
             valid = false;
             EKG = false;
         }
 
-        if (!SignalNameIsValid(new string[] { "EEG+", "EEG4" }) && (!EKG))
+        if (!SignalNameIsValid(new string[] { "PZ_F4_M1", "PZ_F4_M2" }) && (!EKG))
         {
             LogWarning("Scoring process requires EEG signal");
             valid = false;
         }
 
-        if (!SignalNameIsValid(new string[] { "ACT" }))
+        if (!SignalNameIsValid(new string[] { "Activity" }))
         {
             LogWarning("Scoring process requires ACT signal");
             valid = false;
         }
 
-        if (!SignalNameIsValid(new string[] { "Breath-L", "BreathL" }))
+        if (!SignalNameIsValid(new string[] { "Thorax", "Abdomen" }))
         {
             LogWarning("Scoring process requires Breathing Inductance signal");
             valid = false;
         }
 
-        if (!SignalNameIsValid(new string[] { "SpO2" }))
+        if (!SignalNameIsValid(new string[] { "Saturation" }))
         {
             LogWarning("Scoring process requires Oximetry signal");
             valid = false;

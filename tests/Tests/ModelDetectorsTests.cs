@@ -73,13 +73,27 @@ namespace Tests
         }
 
         [Fact]
-        public void Sleep_scoring_V1_asks_for_the_signals_its_checks_name_and_scores_nothing_without_them()
+        public void Sleep_scoring_V1_stages_each_epoch_of_a_recording_with_its_channels_and_none_without_the_chin()
         {
-            // Its 8 inputs at 256 Hz for 5 min. Its checks ask for streams named EKG+/EKG1, EEG+/EEG4, ACT, Breath-L and
-            // SpO2, none of which its inputs are: the phase logs each and does not start.
+            // Its 11 inputs (EEG, EOG, ECG and chin at 256 Hz, belts 25 Hz, activity 10 Hz, SpO2 1 Hz) for 5 min. The
+            // model is the stand-in (stubs/Keras2cpp): its 5 scores are alike, so each epoch is its first stage, Wake.
             var plugin = new Lorvitor.SleepScoringDetectorV1Plugin.SleepScoringDetectorPlugin();
-            var made = plugin.CreateSettings().InputSources.Select(i => (i.Name, 256.0, 300, (Func<double, double>)(t => Math.Sin(2 * Math.PI * 10 * t))));
-            Assert.Empty(Run(plugin, made, 300, DetectorStatus.Failed));
+            // xunit runs a shadow copy of the plugin: the keras2cpp stand-in goes beside it, as it lies beside it in Plugins/
+            var dll = plugin.GetType().Assembly;
+            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(dll.CodeBase).LocalPath), "libkeras2cpp.so"),
+                System.IO.Path.Combine(System.IO.Path.GetDirectoryName(dll.Location), "libkeras2cpp.so"), true);
+            var rnd = new Random(1);
+            (string, double, int, Func<double, double>)[] Made(params string[] without) => plugin.CreateSettings().InputSources
+                .Where(i => !without.Contains(i.Name)).Select(i => (i.Name, i.Name == "Saturation" ? 1.0 : i.Name == "Activity" ? 10.0
+                    : i.Name == "Thorax" || i.Name == "Abdomen" ? 25.0 : 256.0, 300, (Func<double, double>)(t => 20 * Math.Sin(2 * Math.PI * 10 * t) + 10 * rnd.NextDouble()))).ToArray();
+            var stages = Run(plugin, Made(), 300);
+            Assert.Equal(Enumerable.Range(0, 10).Select(i => T0.AddSeconds(30 * i)), stages.Select(m => m.Period.From));
+            Assert.All(stages, m => Assert.Equal(FullTypes.Sleep.Wake, m.Key.Type));
+
+            // Without the right chin the calculator gives no feature row: no epoch is staged. Without SpO2 the phase's
+            // checks stop it before reading.
+            Assert.Empty(Run(plugin, Made("RChin_M1"), 300, DetectorStatus.Failed));
+            Assert.Empty(Run(plugin, Made("Saturation"), 300, DetectorStatus.Failed));
         }
     }
 }

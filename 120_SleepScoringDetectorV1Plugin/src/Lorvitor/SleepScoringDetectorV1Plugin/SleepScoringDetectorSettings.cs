@@ -20,15 +20,19 @@ namespace Lorvitor.SleepScoringDetectorV1Plugin
         protected override void CreateInputSources()
         {
             // Eight signals are added in this order: muscle, heart, right and left eye, two brain,
-            // then the two breathing channels, each passed with false.
-            AddInputSource(KnownInputs.Describe("EMG", false));
+            // then the two breathing channels, each passed with false; then the second chin, activity and
+            // saturation that the feature calculator and the phase's checks read.
+            AddInputSource(KnownInputs.Describe("LChin_M2", false));
             AddInputSource(KnownInputs.Describe("ECG", false));
-            AddInputSource(KnownInputs.Describe("EOGR", false));
-            AddInputSource(KnownInputs.Describe("EOGL", false));
-            AddInputSource(KnownInputs.Describe("EEG2", false));
-            AddInputSource(KnownInputs.Describe("EEG1", false));
-            AddInputSource(KnownInputs.Describe("THX", false));
-            AddInputSource(KnownInputs.Describe("ABD", false));
+            AddInputSource(KnownInputs.Describe("E2_M1", false));
+            AddInputSource(KnownInputs.Describe("E1_M2", false));
+            AddInputSource(KnownInputs.Describe("PZ_F4_M2", false));
+            AddInputSource(KnownInputs.Describe("PZ_F4_M1", false));
+            AddInputSource(KnownInputs.Describe("Thorax", false));
+            AddInputSource(KnownInputs.Describe("Abdomen", false));
+            AddInputSource(KnownInputs.Describe("RChin_M1", false));
+            AddInputSource(KnownInputs.Describe("Activity", false));
+            AddInputSource(KnownInputs.Describe("Saturation", false));
         }
 
         protected override void GetDetectorSpecificSettings(DetectorSettingsDescription detectorSettingsDescription)

@@ -2,10 +2,10 @@ namespace BraneRix.DetectorLibrary.Components
 {
     /// <summary>
     /// Stream names of the sleep-scoring input (in no part; SleepScoringFeatureCalculator names its other streams
-    /// plainly, as "LChin_M2" or "ECG"). The value is the member's own name, guessed.
+    /// plainly, as "LChin_M2" or "ECG"). Pg1 is the left-eye electrode's older name: the calculator's E1_M2 stream.
     /// </summary>
     internal static class PSGStreams
     {
-        public const string Pg1 = "Pg1";
+        public const string Pg1 = "E1_M2";
     }
 }
