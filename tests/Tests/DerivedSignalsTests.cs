@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
     [Collection("PluginLoader")] // PluginLoader's cache is process-wide
-    public class DerivedSignalsTests
+    public partial class DerivedSignalsTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
 
