@@ -1,7 +1,7 @@
 namespace BraneRix.RodentDetectors
 {
 	using System;
-	using BraneRix.ComponentModel;
+	using Lorvitor.ComponentModel;
 	using System.ComponentModel;
 	using BraneRix.Licensing;
 

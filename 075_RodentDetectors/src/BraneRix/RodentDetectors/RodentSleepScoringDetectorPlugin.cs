@@ -4,7 +4,8 @@ namespace BraneRix.RodentDetectors
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using BraneRix.ComponentModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.ApplicationModel;
 
 	/// <summary>
 	/// Registers the scoring detector, its settings type and its property page with the host
@@ -17,7 +18,7 @@ namespace BraneRix.RodentDetectors
 		#region Action buttons
 		public override string Category
 		{
-			get { return TextResources.LocalizedText05(); }
+			get { return TextResources.LocalizedText05; }
 		}
 
 		public override IDetector CreateDetector()
@@ -30,12 +31,12 @@ namespace BraneRix.RodentDetectors
 			get { return ( 1703 ); }
 		}
 
-		public override Image Image
+		public Image Image
 		{
 			get { return ( TextResources.GetBitmap() ); }
 		}
 
-		public override BraneRix.ComponentModel.DetectorSettings CreateSettings()
+		public override DetectorSettings CreateSettings()
 		{
 			// Returns fresh default settings each call.
 			return new RodentSleepScoringSettings();
@@ -62,7 +63,7 @@ namespace BraneRix.RodentDetectors
 
 		public override string Name
 		{
-			get { return ( TextResources.LocalizedText13() ); }
+			get { return ( TextResources.LocalizedText13 ); }
 		}
 
 		public override Version Version
@@ -72,7 +73,7 @@ namespace BraneRix.RodentDetectors
 
 		public override string Description
 		{
-			get { return TextResources.LocalizedText12(); }
+			get { return TextResources.LocalizedText12; }
 		}
 
 		#endregion

@@ -1,5 +1,5 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 namespace BraneRix.RodentDetectors
 {
@@ -269,48 +269,48 @@ namespace BraneRix.RodentDetectors
     /// Every key read here must match the key written in Save for the same field. The fallback
     /// values must match the field initializers.
     /// </summary>
-    protected override void Load()
+    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
       // The literal 3 converts to double, so it takes the same overload as the other ratio fields.
-      this.swsRatio = base.LoadIfExists(StringResolver.GetString(587984135), 0.4);
-      this.thetaRatio = base.LoadIfExists(StringResolver.GetString(587984152), 3);
-      this.emgLevel = base.LoadIfExists(StringResolver.GetString(587984167), 0.020000 / 1000);
-      this.deltaLow = base.LoadIfExists(StringResolver.GetString(587984184), 0.5);
-      this.deltaHigh = base.LoadIfExists(StringResolver.GetString(587984201), 4);
-      this.thetaLow = base.LoadIfExists(StringResolver.GetString(587984217), 6);
-      this.thetaHigh = base.LoadIfExists(StringResolver.GetString(587984234), 9);
-      this.eegArtifactThreshold = base.LoadIfExists(StringResolver.GetString(587980712), 1.000000 / 1000);
-      this.emgArtifactThreshold = base.LoadIfExists(StringResolver.GetString(587980749), 1.000000 / 1000);
-      this.dischargeSWS = base.LoadIfExists(StringResolver.GetString(587980115), false);
-      this.doEEGArtifact = base.LoadIfExists(StringResolver.GetString(587984250), true);
-      this.doEMGArtifact = base.LoadIfExists(StringResolver.GetString(587984514), true);
+      this.swsRatio = settingsDescription.LoadIfExists(StringResolver.GetString(587984135), 0.4);
+      this.thetaRatio = settingsDescription.LoadIfExists(StringResolver.GetString(587984152), 3);
+      this.emgLevel = settingsDescription.LoadIfExists(StringResolver.GetString(587984167), 0.020000 / 1000);
+      this.deltaLow = settingsDescription.LoadIfExists(StringResolver.GetString(587984184), 0.5);
+      this.deltaHigh = settingsDescription.LoadIfExists(StringResolver.GetString(587984201), 4);
+      this.thetaLow = settingsDescription.LoadIfExists(StringResolver.GetString(587984217), 6);
+      this.thetaHigh = settingsDescription.LoadIfExists(StringResolver.GetString(587984234), 9);
+      this.eegArtifactThreshold = settingsDescription.LoadIfExists(StringResolver.GetString(587980712), 1.000000 / 1000);
+      this.emgArtifactThreshold = settingsDescription.LoadIfExists(StringResolver.GetString(587980749), 1.000000 / 1000);
+      this.dischargeSWS = settingsDescription.LoadIfExists(StringResolver.GetString(587980115), false);
+      this.doEEGArtifact = settingsDescription.LoadIfExists(StringResolver.GetString(587984250), true);
+      this.doEMGArtifact = settingsDescription.LoadIfExists(StringResolver.GetString(587984514), true);
       // The default 0.1 equals the initializer 100000.0 / 1000000, written in a different form.
-      this.activityThreshold = base.LoadIfExists(StringResolver.GetString(587984554), 0.1);
-      this.discrimSWS = base.LoadIfExists(StringResolver.GetString(587980159), false);
-      this.favorSWS = base.LoadIfExists(StringResolver.GetString(587984562), 0);
+      this.activityThreshold = settingsDescription.LoadIfExists(StringResolver.GetString(587984554), 0.1);
+      this.discrimSWS = settingsDescription.LoadIfExists(StringResolver.GetString(587980159), false);
+      this.favorSWS = (int)settingsDescription.LoadIfExists(StringResolver.GetString(587984562), 0);
     }
 
     /// <summary>
     /// SaveIfDirty gets each field's default as well as its value. Keep each default identical to
     /// the one in Load, or a round trip can change what is stored.
     /// </summary>
-    protected override void Save()
+    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
-      base.SaveIfDirty(StringResolver.GetString(587984135), this.swsRatio, 0.4);
-      base.SaveIfDirty(StringResolver.GetString(587984152), this.thetaRatio, 3);
-      base.SaveIfDirty(StringResolver.GetString(587984167), this.emgLevel, 0.020000 / 1000);
-      base.SaveIfDirty(StringResolver.GetString(587984184), this.deltaLow, 0.5);
-      base.SaveIfDirty(StringResolver.GetString(587984201), this.deltaHigh, 4);
-      base.SaveIfDirty(StringResolver.GetString(587984217), this.thetaLow, 6);
-      base.SaveIfDirty(StringResolver.GetString(587984234), this.thetaHigh, 9);
-      base.SaveIfDirty(StringResolver.GetString(587980712), this.eegArtifactThreshold, 1.000000 / 1000);
-      base.SaveIfDirty(StringResolver.GetString(587980749), this.emgArtifactThreshold, 1.000000 / 1000);
-      base.SaveIfDirty(StringResolver.GetString(587980115), this.dischargeSWS, false);
-      base.SaveIfDirty(StringResolver.GetString(587984250), this.doEEGArtifact, true);
-      base.SaveIfDirty(StringResolver.GetString(587984514), this.doEMGArtifact, true);
-      base.SaveIfDirty(StringResolver.GetString(587984554), this.activityThreshold, 0.1);
-      base.SaveIfDirty(StringResolver.GetString(587980159), this.discrimSWS, false);
-      base.SaveIfDirty(StringResolver.GetString(587984562), this.favorSWS, 0);
+      settingsDescription.Add(StringResolver.GetString(587984135), this.swsRatio);
+      settingsDescription.Add(StringResolver.GetString(587984152), this.thetaRatio);
+      settingsDescription.Add(StringResolver.GetString(587984167), this.emgLevel);
+      settingsDescription.Add(StringResolver.GetString(587984184), this.deltaLow);
+      settingsDescription.Add(StringResolver.GetString(587984201), this.deltaHigh);
+      settingsDescription.Add(StringResolver.GetString(587984217), this.thetaLow);
+      settingsDescription.Add(StringResolver.GetString(587984234), this.thetaHigh);
+      settingsDescription.Add(StringResolver.GetString(587980712), this.eegArtifactThreshold);
+      settingsDescription.Add(StringResolver.GetString(587980749), this.emgArtifactThreshold);
+      settingsDescription.Add(StringResolver.GetString(587980115), this.dischargeSWS);
+      settingsDescription.Add(StringResolver.GetString(587984250), this.doEEGArtifact);
+      settingsDescription.Add(StringResolver.GetString(587984514), this.doEMGArtifact);
+      settingsDescription.Add(StringResolver.GetString(587984554), this.activityThreshold);
+      settingsDescription.Add(StringResolver.GetString(587980159), this.discrimSWS);
+      settingsDescription.Add(StringResolver.GetString(587984562), this.favorSWS);
     }
 
     protected override void CreateMarkerDescriptions()

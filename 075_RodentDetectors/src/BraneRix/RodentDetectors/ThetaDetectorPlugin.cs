@@ -2,7 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Lorvitor.SystemUtilities;
 using BraneRix.Licensing;
 using BraneRix.SignalProcessing;
 
@@ -50,7 +53,7 @@ namespace BraneRix.RodentDetectors
     {
       get
       {
-        return TextResources.LocalizedText05();
+        return TextResources.LocalizedText05;
       }
     }
 
@@ -68,7 +71,7 @@ namespace BraneRix.RodentDetectors
       }
     }
 
-    public override Image Image
+    public Image Image
     {
       get
       {
@@ -100,7 +103,7 @@ namespace BraneRix.RodentDetectors
     {
       get
       {
-        return TextResources.LocalizedText15();
+        return TextResources.LocalizedText15;
       }
     }
 
@@ -116,7 +119,7 @@ namespace BraneRix.RodentDetectors
     {
       get
       {
-        return TextResources.LocalizedText14();
+        return TextResources.LocalizedText14;
       }
     }
   }
@@ -182,15 +185,15 @@ namespace BraneRix.RodentDetectors
       {
         // txDeltaLow and txDeltaHigh write ThetaLow and ThetaHigh. DeltaLow and DeltaHigh are not
         // set from this page.
-        if (Utilities.TryParseInvariant(txDeltaLow.Text, out num))
+        if (DoubleUtils.TryParseInvariant(txDeltaLow.Text, out num))
           m_settings.ThetaLow = num;
-        if (Utilities.TryParseInvariant(txDeltaHigh.Text, out num))
+        if (DoubleUtils.TryParseInvariant(txDeltaHigh.Text, out num))
           m_settings.ThetaHigh = num;
-        if (Utilities.TryParseInvariant(txThetaRatio.Text, out num))
+        if (DoubleUtils.TryParseInvariant(txThetaRatio.Text, out num))
           m_settings.ThetaRatio = num;
-        if (Utilities.TryParseInvariant(txMinDuration.Text, out num))
+        if (DoubleUtils.TryParseInvariant(txMinDuration.Text, out num))
           m_settings.MinimumDuration = num;
-        if (Utilities.TryParseInvariant(txJoinInterval.Text, out num))
+        if (DoubleUtils.TryParseInvariant(txJoinInterval.Text, out num))
           m_settings.JoinInterval = num;
       }
     }
@@ -546,26 +549,26 @@ namespace BraneRix.RodentDetectors
     /// limits and the ratio key. The defaults differ, though: deltaLow is 1 here against 0.5 there,
     /// and the ratio is 5 here against 3 there.
     /// </summary>
-    protected override void Load()
+    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
-      deltaLow = base.LoadIfExists(StringResolver.GetString(587984184), (double)1);
-      deltaHigh = base.LoadIfExists(StringResolver.GetString(587984201), (double)4);
-      thetaLow = base.LoadIfExists(StringResolver.GetString(587984217), (double)6);
-      thetaHigh = base.LoadIfExists(StringResolver.GetString(587984234), (double)9);
-      minimumDuration = base.LoadIfExists(StringResolver.GetString(587974939), 5.0);
-      joinInterval = base.LoadIfExists(StringResolver.GetString(587974949), 5.0);
-      thetaRatio = base.LoadIfExists(StringResolver.GetString(587984152), 5.0);
+      deltaLow = settingsDescription.LoadIfExists(StringResolver.GetString(587984184), (double)1);
+      deltaHigh = settingsDescription.LoadIfExists(StringResolver.GetString(587984201), (double)4);
+      thetaLow = settingsDescription.LoadIfExists(StringResolver.GetString(587984217), (double)6);
+      thetaHigh = settingsDescription.LoadIfExists(StringResolver.GetString(587984234), (double)9);
+      minimumDuration = settingsDescription.LoadIfExists(StringResolver.GetString(587974939), 5.0);
+      joinInterval = settingsDescription.LoadIfExists(StringResolver.GetString(587974949), 5.0);
+      thetaRatio = settingsDescription.LoadIfExists(StringResolver.GetString(587984152), 5.0);
     }
 
-    protected override void Save()
+    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
-      base.SaveIfDirty(StringResolver.GetString(587984184), deltaLow, (double)1);
-      base.SaveIfDirty(StringResolver.GetString(587984201), deltaHigh, (double)4);
-      base.SaveIfDirty(StringResolver.GetString(587984217), thetaLow, (double)6);
-      base.SaveIfDirty(StringResolver.GetString(587984234), thetaHigh, (double)9);
-      base.SaveIfDirty(StringResolver.GetString(587974939), minimumDuration, 5.0);
-      base.SaveIfDirty(StringResolver.GetString(587974949), joinInterval, 5.0);
-      base.SaveIfDirty(StringResolver.GetString(587984152), thetaRatio, 5.0);
+      settingsDescription.Add(StringResolver.GetString(587984184), deltaLow);
+      settingsDescription.Add(StringResolver.GetString(587984201), deltaHigh);
+      settingsDescription.Add(StringResolver.GetString(587984217), thetaLow);
+      settingsDescription.Add(StringResolver.GetString(587984234), thetaHigh);
+      settingsDescription.Add(StringResolver.GetString(587974939), minimumDuration);
+      settingsDescription.Add(StringResolver.GetString(587974949), joinInterval);
+      settingsDescription.Add(StringResolver.GetString(587984152), thetaRatio);
     }
 
     protected override string GetSettingsSummary()
