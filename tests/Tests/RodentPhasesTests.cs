@@ -12,7 +12,7 @@ using static Tests.MoreDetectorPluginsTests;   // its made signals
 
 namespace Tests
 {
-    /// <summary>075's theta and sleep-scoring phases. Their detectors check a licence when made (unlicensed here: they
+    /// <summary>075's theta and sleep-scoring phases and 076's spike-train phase. Their detectors check a licence when made (unlicensed here: they
     /// refuse), so the runs begin behind it: a protocol entry runs the phase through the engine in a detector of the test.</summary>
     [Collection("PluginLoader")]
     public class RodentPhasesTests
@@ -34,10 +34,20 @@ namespace Tests
             }
         }
 
+        public class Spikes : BraneRix.RodentEEGDetectors.SpikeTrainDetectorSettings
+        {
+            public Spikes() { UseFixedThreshold = true; }
+            protected override void CreateInputSources() => AddInputSource(new InputSourceDescription("EEG", "EEG", "", "EEG", "", true));
+        }
+
         public class Detector<T> : DetectorBase<T> where T : DetectorSettings
         {
-            protected override void Initialize() => AddPhase((IAnalysisPhase)Activator.CreateInstance(typeof(ThetaSettings).Assembly.GetType(
-                typeof(T) == typeof(Theta) ? "BraneRix.RodentDetectors.ThetaDetectionPhase" : "BraneRix.RodentDetectors.RodentSleepScoringPhase"),
+            private static readonly Dictionary<Type, Type> Phases = new Dictionary<Type, Type> {
+                { typeof(Theta), typeof(ThetaSettings).Assembly.GetType("BraneRix.RodentDetectors.ThetaDetectionPhase") },
+                { typeof(Scoring), typeof(ThetaSettings).Assembly.GetType("BraneRix.RodentDetectors.RodentSleepScoringPhase") },
+                { typeof(Spikes), typeof(Spikes).BaseType.Assembly.GetType("SpikeTrainAnalysisPhase") } };
+
+            protected override void Initialize() => AddPhase((IAnalysisPhase)Activator.CreateInstance(Phases[typeof(T)],
                 System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, new object[] { Settings }, null));
         }
 
@@ -93,6 +103,20 @@ namespace Tests
             Assert.Equal(Enumerable.Range(0, 6).Select(i => T0.AddSeconds(10 * i)), stages.Select(m => m.Period.From));
             Assert.Equal(new[] { FullTypes.Sleep.ActiveWake, FullTypes.Sleep.Wake, FullTypes.Sleep.SWS, FullTypes.Sleep.Paradoxical,
                 FullTypes.Sleep.Artifact, FullTypes.Sleep.Wake }, stages.Select(m => m.Key.Type));
+        }
+
+        [Fact]
+        public void Spike_train_is_scored_over_a_run_of_spikes_and_not_in_quiet_EEG()
+        {
+            // 20 s at 1000 Hz: quiet EEG (10 uV), a spike of 0.5 mV and 10 ms every 0.1 s from 10 s to 13 s.
+            var marks = Run<Spikes>(20, ("EEG", 1000, t => t >= 10 && t < 13 && t % 0.1 < 0.01 ? 5e-4 * Sine(50, t % 0.1) : 1e-5 * Sine(3, t)));
+            var train = Assert.Single(marks, m => FullTypes.Spikes.Train.Equals(m.Key.Type));
+            Assert.InRange((train.Period.From - T0).TotalSeconds, 9.9, 10.1);
+            Assert.InRange((train.Period.To - T0).TotalSeconds, 12.7, 13.1);
+            // 28 of the 30 spikes are marked: the first starts with the train (the scoring keeps one marker of that start),
+            // the last is left in the phase's spike aggregator when reading ends.
+            Assert.Equal(28, marks.Count(m => FullTypes.Spikes.Spike.Equals(m.Key.Type)));
+            Assert.Empty(Run<Spikes>(20, ("EEG", 1000, t => 1e-5 * Sine(3, t))));
         }
 
         [Fact]
