@@ -21,5 +21,6 @@ namespace Lorvitor.ApplicationModel
         , Logs // name 074's LogViewerSheetPlugin uses
         , Workflows, Utilities, Application // names 064's sheet plugins use
         , Periods, Overview = OverviewSheet // names 151's periods and overview sheet plugins use
+        , Core // name 151's settings sheet plugins use
     }
 }

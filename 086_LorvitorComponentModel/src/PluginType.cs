@@ -76,6 +76,7 @@ namespace Lorvitor.ComponentModel
 		/// Plugin is a options UI
 		/// </summary>
 		Options,
+		OptionsPlugin = Options, // name 151's SettingsSheet uses
 
 		/// <summary>
 		/// Plugin exchanges data with other plugins or existing data

@@ -26,6 +26,7 @@ namespace Lorvitor.ComponentModel
 	    Vector, Reduced, ScorerOutput, Parameter, ManualScored, Imported, Filtered, DerivedParameter, AutoScored, Acquired, // names 151's signal sheet uses
 	    ParameterSignal, AcquiredAscii, AcquiredBdf, DervivedEvents, DerivedNumberSet, DervivedBursts, // names 151's SignalOverviewControl uses
 	    Plugin // name 151's periods control uses
+	    , Recording = Raw, Reference = Rereference, Attachment = Impedance // names 151's SignalSelectionControl uses (its raw, re-referenced and impedance groups)
 	}
 
 }

@@ -30,7 +30,7 @@ namespace BraneRix.SignalSheets {
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.delete = new System.Windows.Forms.ToolStripMenuItem();
             this._selectScoringsPanel = new BraneRix.UI.Forms.InfoPanel();
-            this._list = new BraneRix.SignalSheets.ListViewX();
+            this._list = new BraneRix.UI.Forms.ListViewX();
             this.option = new System.Windows.Forms.ColumnHeader();
             this._contextMenu.SuspendLayout();
             this.SuspendLayout();
@@ -104,7 +104,7 @@ namespace BraneRix.SignalSheets {
         #endregion
 
         private BraneRix.UI.Forms.InfoPanel _selectScoringsPanel;
-        private ListViewX _list;
+        private BraneRix.UI.Forms.ListViewX _list;
         private ColumnHeader option;
         private ContextMenuStrip _contextMenu;
         private ToolStripMenuItem select;

@@ -4,6 +4,7 @@ namespace BraneRix.SignalSheets {
     using System.Drawing;
     using System.Windows.Forms;
     using Lorvitor.ComponentModel;
+    using Lorvitor.ComponentModel.Mode;
     using Lorvitor.CommonStrings;
 
     [DesignTimeVisible(false)]

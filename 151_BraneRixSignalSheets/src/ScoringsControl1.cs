@@ -8,6 +8,7 @@ namespace BraneRix.SignalSheets {
     using System.Windows.Forms;
     using BraneRix.SignalSheets.Controls;
     using Lorvitor.ComponentModel;
+    using Lorvitor.ComponentModel.Mode;
 
     [DesignTimeVisible(false)]
     public partial class ScoringsControl : UserControl {

@@ -6,6 +6,7 @@ using Lorvitor.CommonStrings;
 using BraneRix.DataEngine;
 using System.Windows.Forms;
 using Lorvitor.SystemUI;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace BraneRix.SignalSheets
 {

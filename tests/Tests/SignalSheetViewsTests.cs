@@ -18,7 +18,9 @@ namespace Tests
     {
         static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00");
 
-        static BraneRix.UI.Core.Workspace OpenRecording(params (SignalType, string, double)[] constants)
+        internal static BraneRix.UI.Core.Workspace OpenRecording(params (SignalType, string, double)[] constants) => OpenRecording(DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>(), constants);
+
+        internal static BraneRix.UI.Core.Workspace OpenRecording(IApplication application, params (SignalType, string, double)[] constants)
         {
             // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
             foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
@@ -41,7 +43,7 @@ namespace Tests
             }
             var scan = new Lorvitor.PriraRa.LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
-            var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>()) { AddToLibrary = false };
+            var workspace = new BraneRix.UI.Core.Workspace(true, application) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
             return workspace;
         }

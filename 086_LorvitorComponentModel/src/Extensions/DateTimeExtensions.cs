@@ -52,6 +52,10 @@ namespace Lorvitor.ComponentModel.Extensions
             return newTime;
         }
 
+        // the extension form 151's RecordingPeriodSelectionControl calls; 161's TimeSpanUtils does the work
+        public static string TimespanToFormatText(this TimeSpan span, bool includeSeconds) =>
+            Lorvitor.SystemUtilities.TimeSpanUtils.TimespanToFormatText(span, includeSeconds);
+
         /// <summary>
         /// A null time gives null text.
         /// </summary>

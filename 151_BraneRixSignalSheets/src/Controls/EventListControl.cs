@@ -640,7 +640,7 @@ namespace BraneRix.SignalSheets.Controls
 
 			var colorMarker = (ColorMarker)_markerList.SelectedItems[0].Tag;
 
-			_workspace.ActiveSheet.TimeAxis.Center = colorMarker.Marker.Period.From;
+			_workspace.ActiveSignalSheet.TimeAxis.Center = colorMarker.Marker.Period.From;
 			_workspace.ActiveSignalSheet.SelectedMarker = colorMarker.Marker;
 
 			_lastDoubleClickedMarker = colorMarker.Marker;

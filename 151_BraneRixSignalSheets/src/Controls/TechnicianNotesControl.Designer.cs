@@ -138,7 +138,7 @@ namespace BraneRix.SignalSheets.Controls
     #endregion
 
     private System.Windows.Forms.ToolStrip toolStrip1;
-    private UI.Forms.InfoPanel _infoPanel;
+    private BraneRix.UI.Forms.InfoPanel _infoPanel;
     private System.Windows.Forms.FlowLayoutPanel _techNotesFlowLayoutPanel;
     private System.Windows.Forms.ContextMenuStrip _notesContextMenuStrip;
     private System.Windows.Forms.ToolStripMenuItem _propertiesMenuItem;

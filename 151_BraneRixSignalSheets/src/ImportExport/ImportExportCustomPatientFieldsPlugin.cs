@@ -2,7 +2,7 @@ using System.Linq;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Extensions.DataExtensions;
+using Lorvitor.ComponentModel.Extensions;
 
 namespace BraneRix.SignalSheets.ImportExport
 {

@@ -66,5 +66,12 @@ namespace BraneRix.SignalSheets.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        /// <summary>
+        ///   The throbber strips: 050's images of that name (no .resx came with this part).
+        /// </summary>
+        internal static System.Drawing.Bitmap throbber => Lorvitor.CommonImages.Images.Throbber;
+
+        internal static System.Drawing.Bitmap throbberSmall => Lorvitor.CommonImages.Images.ThrobberSmall;
     }
 }

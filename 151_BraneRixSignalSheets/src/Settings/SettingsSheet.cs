@@ -12,6 +12,7 @@ using System.IO;
 using System.Windows.Forms;
 using log4net.Appender;
 using Lorvitor.ComponentModel.Constants;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace BraneRix.SignalSheets.Settings
 {

@@ -1,0 +1,57 @@
+// Written for this build (in no part), from its caller: BookmarksConsolePlugin's task window. It lists the workspace's
+// bookmarks (time and notes), follows their adding and removing, and a double click moves the workspace to a bookmark's time.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+
+namespace BraneRix.SignalSheets.Controls
+{
+    public class BookmarkSelectionControl : UserControl
+    {
+        private readonly IWorkspace _workspace;
+        private readonly ListView _list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
+
+        public BookmarkSelectionControl(IWorkspace workspace)
+        {
+            _workspace = workspace;
+            _list.Columns.Add("Time", 140);
+            _list.Columns.Add("Notes", 300);
+            _list.DoubleClick += OnDoubleClick;
+            Controls.Add(_list);
+            if (_workspace.Bookmarks != null)
+            {
+                _workspace.Bookmarks.BookmarkAdded += OnBookmarksChanged;
+                _workspace.Bookmarks.BookmarkRemoved += OnBookmarksChanged;
+                Disposed += (s, e) =>
+                {
+                    _workspace.Bookmarks.BookmarkAdded -= OnBookmarksChanged;
+                    _workspace.Bookmarks.BookmarkRemoved -= OnBookmarksChanged;
+                };
+            }
+            Fill();
+        }
+
+        private void OnBookmarksChanged(object sender, BookmarkArgs e)
+        {
+            if (InvokeRequired)
+                BeginInvoke(new Action(Fill));
+            else
+                Fill();
+        }
+
+        private void Fill()
+        {
+            _list.Items.Clear();
+            foreach (IBookmark bookmark in (_workspace.Bookmarks?.Bookmarks ?? Enumerable.Empty<IBookmark>()).OrderBy(b => b.Time))
+                _list.Items.Add(new ListViewItem(new[] { bookmark.Time.ToString("G"), bookmark.Notes }) { Tag = bookmark });
+        }
+
+        private void OnDoubleClick(object sender, EventArgs e)
+        {
+            if (_list.SelectedItems.Count == 1)
+                _workspace.SetSyncTime(null, ((IBookmark)_list.SelectedItems[0].Tag).Time);
+        }
+    }
+}
