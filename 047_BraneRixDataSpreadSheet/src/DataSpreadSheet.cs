@@ -17,7 +17,7 @@ namespace BraneRix.DataSpreadSheet
         private readonly SignalGridController _controller;
         private readonly Grid _grid = new Grid { Dock = DockStyle.Fill, BackColor = Color.White };
         private readonly ToolStrip _toolStrip = new ToolStrip();
-        private readonly ToolStripButton _removeButton, _propertiesButton, _exportButton;
+        private readonly ToolStripButton _removeButton, _propertiesButton, _exportButton, _conditionsButton;
         private IWorkspace _workspace;
         private DataSheet _sheet;
         private bool _isTimeSynced;
@@ -34,7 +34,10 @@ namespace BraneRix.DataSpreadSheet
             _removeButton = new ToolStripButton("-", null, (s, e) => _controller.RemoveActiveColumn());
             _propertiesButton = new ToolStripButton("...", null, (s, e) => ShowProperties(_grid.ActiveColumn));
             _exportButton = new ToolStripButton(Strings.ExportGridData, null, (s, e) => _sheet.ShowExportDialog());
-            _toolStrip.Items.AddRange(new ToolStripItem[] { newColumn, _removeButton, _propertiesButton, _exportButton });
+            // the conditional formats of a column of numbers (the model's ConditionalFormattingEnabled): the grid keeps none yet, so
+            // the dialog opens with one blank condition
+            _conditionsButton = new ToolStripButton(Strings.Condition, null, (s, e) => { using (var dialog = new ConditionalFormattingDialog(new Conditions.ConditionBase[0])) dialog.ShowDialog(this); });
+            _toolStrip.Items.AddRange(new ToolStripItem[] { newColumn, _removeButton, _propertiesButton, _conditionsButton, _exportButton });
             _grid.MainColumnLabel = Strings.EpochNumber;
             _grid.GetCellData += (column, row) => column.GetFormattedValues(row);
             _grid.ActiveColumnChanged += (s, e) => _controller.SelectColumn(_grid.ActiveColumn as Column);
@@ -156,6 +159,7 @@ namespace BraneRix.DataSpreadSheet
             var model = _controller.Model;
             _removeButton.Enabled = model.RemoveEnabled;
             _propertiesButton.Enabled = model.PropertiesEnabled;
+            _conditionsButton.Enabled = model.ConditionalFormattingEnabled;
             _exportButton.Enabled = model.ExportEnabled;
         }
     }

@@ -49,25 +49,27 @@ namespace Tests
             workspace.Sheets.Close(sheet);
         }
 
-        // the application of SignalSheetTests, whose event manager also answers an empty list of event groups
+        // the application of SignalSheetTests, whose event manager answers an empty list of event groups and event types
+        // labelled "label" and shown
         public class AppProxy : SignalSheetTests.AppProxy
         {
-            protected override object Invoke(System.Reflection.MethodInfo method, object[] args)
-            {
-                var answer = base.Invoke(method, args);
-                if (method.Name != "get_Events") return answer;
-                var events = System.Reflection.DispatchProxy.Create<Lorvitor.ComponentModel.IEventManager, ParametersAndTechNotesTests.ArgsProxy>();
-                ((ParametersAndTechNotesTests.ArgsProxy)(object)events).Answer = (m, a) => m.Name == "get_Groups" ? Groups : m.Invoke(answer, a);
-                return events;
-            }
-            static readonly Lorvitor.ComponentModel.IEventGroups Groups = Empty<Lorvitor.ComponentModel.IEventGroups>();
+            static readonly Lorvitor.ComponentModel.IEventTemplate Template = Answer<Lorvitor.ComponentModel.IEventTemplate>((m, a) => m.Name == "get_Label" ? "label" : m.Name == "get_Visible" ? (object)true : null);
+            static readonly Lorvitor.ComponentModel.IEventType Type = Answer<Lorvitor.ComponentModel.IEventType>((m, a) => m.Name == "get_Properties" ? Template : null);
+            static readonly Lorvitor.ComponentModel.IEventManager Events = Answer<Lorvitor.ComponentModel.IEventManager>((m, a) =>
+                m.Name == "get_Groups" ? Answer<Lorvitor.ComponentModel.IEventGroups>((n, b) => n.Name == "GetEnumerator" ? Enumerable.Empty<Lorvitor.ComponentModel.IEventGroup>().GetEnumerator() : null)
+                : m.Name == "get_Types" ? Answer<Lorvitor.ComponentModel.IEventTypes>((n, b) => n.Name == "GetEnumerator" ? Enumerable.Empty<Lorvitor.ComponentModel.IEventType>().GetEnumerator() : n.Name == "get_Item" ? Type : null) : null);
+            // and plugins: none of any type
+            static readonly IAppPlugins Plugins = Answer<IAppPlugins>((m, a) => m.ReturnType.IsArray ? Array.CreateInstance(m.ReturnType.GetElementType(), 0) : null);
+            protected override object Invoke(System.Reflection.MethodInfo method, object[] args) =>
+                method.Name == "get_Events" ? Events : method.Name == "get_Plugins" ? Plugins : base.Invoke(method, args);
         }
 
-        static T Empty<T>()
+        // a proxy answering through answer, value types not answered with their default
+        static T Answer<T>(Func<System.Reflection.MethodInfo, object[], object> answer)
         {
             var proxy = System.Reflection.DispatchProxy.Create<T, ParametersAndTechNotesTests.ArgsProxy>();
-            ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = (m, a) => m.Name == "GetEnumerator" ? Enumerable.Empty<Lorvitor.ComponentModel.IEventGroup>().GetEnumerator()
-                : m.ReturnType.IsValueType && m.ReturnType != typeof(void) ? Activator.CreateInstance(m.ReturnType) : null;
+            ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = (m, a) => answer(m, a)
+                ?? (m.ReturnType.IsValueType && m.ReturnType != typeof(void) ? Activator.CreateInstance(m.ReturnType) : null);
             return proxy;
         }
 
@@ -79,6 +81,68 @@ namespace Tests
             var workspace = OpenRecording();
             ShowBesideSheet(workspace, new SignalSelectionControlPlugin(), "signal-selection.png", control =>
                 Assert.Equal(new[] { "Abdomen", "Thorax" }, All(control).OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>()).Select(i => i.Text).OrderBy(t => t)));
+        }
+
+        static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00"); // OpenRecording's start
+
+        [Fact]
+        public void The_event_list_window_lists_the_scored_events()
+        {
+            var workspace = OpenRecording();
+            foreach (var (from, seconds, type) in SheetsTests.Markers)
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(Start.AddSeconds(from), TimeSpan.FromSeconds(seconds)), type)));
+            ShowBesideSheet(workspace, new EventListControlPlugin(), "event-list.png", control =>
+            {
+                // the list is filled by a background search, then on the UI thread
+                for (var i = 0; i < 100 && All(control).OfType<ListView>().Sum(l => l.Items.Count) == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.Equal(SheetsTests.Markers.Length, All(control).OfType<ListView>().Sum(l => l.Items.Count));
+            });
+        }
+
+        [Fact]
+        public void The_technician_notes_window_shows_the_recording_notes()
+        {
+            var workspace = OpenRecording();
+            var properties = new Lorvitor.ComponentModel.MarkerProperties();
+            properties.Add("notes", "Patient restless");
+            var note = new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(Start.AddSeconds(20), TimeSpan.FromSeconds(1)), Lorvitor.ComponentModel.FullTypes.Technician.Note, null, properties);
+            Assert.True(workspace.Recording.Scorings.Active.Add(note));
+            ShowBesideSheet(workspace, new TechnicianNotesControlPlugin(), "technician-notes.png", control =>
+                Assert.Single(All(control).OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.Cast<Control>())));
+        }
+
+        [Fact]
+        public void The_settings_sheet_opens_through_its_plugin_with_its_pages()
+        {
+            var workspace = OpenRecording();
+            var sheet = workspace.AddNewSheet(new BraneRix.SignalSheets.Settings.SettingsSheetPlugin(), true);
+            SheetsTests.Show(sheet, "settings-sheet.png", c =>
+                Assert.Contains(All(c), x => x is BraneRix.UI.Forms.Settings.GeneralPage));
+        }
+
+        [Fact]
+        public void The_signal_grid_opens_its_conditional_formats_for_a_column_of_numbers()
+        {
+            var workspace = SheetsTests.OpenRecording();
+            var sheet = (BraneRix.DataSpreadSheet.DataSheet)workspace.AddNewSheet(new BraneRix.DataSpreadSheet.DataSpreadSheetPlugin(), true);
+            SheetsTests.Show(sheet, "signal-grid-conditions.png", c =>
+            {
+                var button = (ToolStripButton)All(c).OfType<ToolStrip>().Single().Items[3]; // after new column, remove and properties
+                Assert.False(button.Enabled);
+                var properties = sheet.GetDefaultColumnProperties("SignalGrid.MarkerColumn");
+                properties["MarkerTypes"] = SheetsTests.Markers.Select(m => m.Item3).ToArray();
+                var column = (BraneRix.DataSpreadSheet.Column)sheet.Create("SignalGrid.MarkerColumn", properties);
+                sheet.Add(column);
+                sheet.Model.ActiveColumn = column;
+                Assert.True(button.Enabled);
+                Form shown = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) => { shown = Application.OpenForms.OfType<BraneRix.DataSpreadSheet.ConditionalFormattingDialog>().FirstOrDefault(); shown?.Close(); };
+                timer.Start();
+                button.PerformClick();
+                timer.Dispose();
+                Assert.NotNull(shown);
+            });
         }
 
         static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
