@@ -5,6 +5,7 @@ using System.Reflection;
 using WorkflowTask = BraneRix.ComponentModel.WorkflowTask;
 using GenericLogger = BraneRix.ComponentModel.GenericLogger;
 using IWorkflowRunner = BraneRix.ComponentModel.IWorkflowRunner;
+using WorkflowTaskPlugin = BraneRix.ComponentModel.WorkflowTaskPlugin;
 using PathInfo = BraneRix.ComponentModel.PathInfo;
 using BraneRix.UI.Core;
 using BraneRix.Workflow.Engine;
@@ -239,6 +240,38 @@ namespace Tests
             Assert.Equal(new[] { 0.5, 0.75, 2, 0, 1, 1 }, csv[1].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)));
             Assert.Equal(6, csv[0].Split(',').Length);
             Assert.True(workspace.Close().Result);
+        }
+
+        // the program's loader lists 079's step plugins from Plugins/, and a workflow of one of each step, saved as the engine
+        // saves it, loads back through them (the engine finds a step by its plugin's ID)
+        [Fact]
+        public void The_loader_lists_the_step_plugins_and_a_saved_workflow_finds_each_step_through_them()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var dll = new Uri(typeof(SelectScoringTaskPlugin).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+            Assert.Equal(13, found.OfType<WorkflowTaskPlugin>().Count());
+
+            var steps = new WorkflowTask[] { new SelectWholeRecordingPeriodTask(), new SelectRelatvePeriodTask(), new SelectPeriodTask(), new SelectDayPeriodTask(3),
+                new SetEpochSizeTask(), new SelectScoringTask(), new SaveScoringTask(), new ClearScoringTask(), new ClearTagsTask(), new RunAnalysisTask("Night"),
+                new ScoringComparisonTask("^a", "^b", "Stages", true), new SaveWorkspaceTask(), new ExportParametersTask("results", null, new[] { "FolderName" }) };
+            var engine = new WorkflowEngine(null, Logger, found);
+            var protocol = engine.CreateWorkflow("All");
+            foreach (var step in steps) protocol.Add(step);
+            var file = Path.Combine(plugins, "all.wfl");
+            using (var writer = new System.Xml.XmlTextWriter(file, System.Text.Encoding.Unicode))
+            {
+                writer.WriteStartElement("Workflow");
+                protocol.Save(writer);
+                writer.WriteEndElement();
+            }
+            var back = engine.Load(file);
+            // (the loader's copy of the plugin is another assembly: its steps' types compare by name)
+            Assert.Equal(steps.Select(t => t.GetType().FullName), back.Tasks.Select(t => t.GetType().FullName));
+            Assert.Equal(new[] { "3", "Night" }, new[] { ((dynamic)back.Tasks[3]).DayIndex.ToString(), ((dynamic)back.Tasks[9]).ProtocolName });
         }
     }
 }
