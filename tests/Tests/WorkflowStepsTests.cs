@@ -25,7 +25,7 @@ namespace Tests
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
         // the application as WorkspaceTests' proxy, with the recording's own database as the program makes it (in memory)
-        // its stored analysis protocols (Night only) and its event groups (Stages: wake and S2)
+        // its stored analysis protocols (Night only), its event groups (Stages: wake and S2) and its plugins (the program's own format's export)
         public class AppProxy : WorkspaceTests.ApplicationProxy
         {
             internal static readonly AnalysisProtocol Night = new AnalysisProtocol("Night");
@@ -36,7 +36,10 @@ namespace Tests
                 : method.Name == "get_Events" ? Answer<IEventManager>((m, a) => m.Name == "get_Groups" ? Answer<IEventGroups>((n, b) =>
                     n.Name == "get_Item" && (string)b[0] == "Stages" ? Answer<IEventGroup>((o, c) => o.Name == "get_Name" ? "Stages" : o.Name == "get_Types"
                         ? new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.S2 }.Select(t => Answer<IEventType>((q, d) => q.Name == "get_Type" ? t : null)).ToArray() : null) : null) : null)
+                : method.Name == "get_Plugins" && Exporting ? Answer<Lorvitor.ApplicationModel.IAppPlugins>((m, a) => m.Name == "Find" ? (a[0] as string == Edf.ID ? Edf : null) : (object)(m.Name == "Contains" && a[0] as string == Edf.ID))
                 : base.Invoke(method, args);
+            internal static readonly IPlugin Edf = new Lorvitor.DalbevikFileFormat.LorvitorExportPlugin();
+            internal static bool Exporting;   // (answered once the recording is open: the load takes none)
         }
 
         static T Answer<T>(Func<MethodInfo, object[], object> answer)
@@ -52,7 +55,7 @@ namespace Tests
             var dir = LorvitorTasksTests.NewFolder();
             LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, Enumerable.Range(0, seconds).Select(i => 0.5 * (i % 100)).ToArray());
             var scan = new LorvitorScanResult();
-            scan.Init(Directory.GetFiles(dir, "*.bin"), new Lorvitor.ComponentModel.RecordingStorage(dir, "Data"));
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new Lorvitor.ComponentModel.RecordingStorage(dir, "night"));
             var workspace = new Workspace(true, DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, AppProxy>()) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
             return workspace;
@@ -253,11 +256,11 @@ namespace Tests
             File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
-            Assert.Equal(13, found.OfType<WorkflowTaskPlugin>().Count());
+            Assert.Equal(14, found.OfType<WorkflowTaskPlugin>().Count());
 
             var steps = new WorkflowTask[] { new SelectWholeRecordingPeriodTask(), new SelectRelatvePeriodTask(), new SelectPeriodTask(), new SelectDayPeriodTask(3),
                 new SetEpochSizeTask(), new SelectScoringTask(), new SaveScoringTask(), new ClearScoringTask(), new ClearTagsTask(), new RunAnalysisTask("Night"),
-                new ScoringComparisonTask("^a", "^b", "Stages", true), new SaveWorkspaceTask(), new ExportParametersTask("results", null, new[] { "FolderName" }) };
+                new ScoringComparisonTask("^a", "^b", "Stages", true), new SaveWorkspaceTask(), new ExportParametersTask("results", null, new[] { "FolderName" }), new ExportRecordingTask { FileFormatID = "edf" } };
             var engine = new WorkflowEngine(null, Logger, found);
             var protocol = engine.CreateWorkflow("All");
             foreach (var step in steps) protocol.Add(step);
@@ -272,6 +275,22 @@ namespace Tests
             // (the loader's copy of the plugin is another assembly: its steps' types compare by name)
             Assert.Equal(steps.Select(t => t.GetType().FullName), back.Tasks.Select(t => t.GetType().FullName));
             Assert.Equal(new[] { "3", "Night" }, new[] { ((dynamic)back.Tasks[3]).DayIndex.ToString(), ((dynamic)back.Tasks[9]).ProtocolName });
+        }
+
+        // the export step writes the recording through the export plugin it names (the program's own format) into a folder
+        [Fact]
+        public void Export_recording_step_writes_the_recording_through_the_named_export_plugin()
+        {
+            var workspace = Open(600);
+            var folder = LorvitorTasksTests.NewFolder();
+            AppProxy.Exporting = true;
+            try { Run(workspace, new ExportRecordingTask { FileFormatID = AppProxy.Edf.ID, ExportToSpecficLocation = true, ExportPath = folder }); }
+            finally { AppProxy.Exporting = false; }
+            // a folder named after the recording, which the program's format reads back: the belt, ten minutes
+            var back = LorvitorTasksTests.Load(Path.Combine(folder, "night"));
+            Assert.Equal("Thorax", back.Signals.Single().Info.Label);
+            Assert.Equal(600, (back.Signals.Single().StopTime - Start).TotalSeconds, 0);
+            Assert.True(workspace.Close().Result);
         }
     }
 }

@@ -41,6 +41,7 @@ internal static class LabelStrings
     internal static string ScoringComparisonTask_4() => "#ScoringComparisonTask_4";
     internal static string ScoringComparison_Category() => "#ScoringComparison_Category";
     internal static string ScoringComparison_Label() => "#ScoringComparison_Label";
+    internal static string hg() => "#hg";
 }
 
 internal static class Resources2
@@ -84,6 +85,7 @@ internal static class StringTable
 {
     internal static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
     internal static string GetString(int key) => Get(key);
+    internal static string tz(int key) => Get(key);
 }
 
 internal static class StringLookup

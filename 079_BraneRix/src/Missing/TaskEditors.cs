@@ -39,4 +39,5 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
     public class SelectDayPeriodEditor : TaskPropertyEditor { }
     public class RunAnalysisEditor : TaskPropertyEditor { }
     public class ScoringComparisonEditor : TaskPropertyEditor { }
+    public class ExportRecordingTaskEditor : TaskPropertyEditor { }
 }

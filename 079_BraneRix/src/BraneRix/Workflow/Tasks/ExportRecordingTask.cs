@@ -7,6 +7,11 @@ using BraneRix.DataEngine;
 using BraneRix.ComponentModel;
 using BraneRix.Statistics;
 using BraneRix.UI.Forms;
+// the program's (new API) plugins and recording exports
+using IPlugin = Lorvitor.ComponentModel.IPlugin;
+using IRecordingExportPlugin = Lorvitor.ComponentModel.IRecordingExportPlugin;
+using IRecordingExport = Lorvitor.ComponentModel.IRecordingExport;
+using RecordingExportCaps = Lorvitor.ComponentModel.RecordingExportCaps;
 
 namespace BraneRix.Workflow.Tasks
 {
@@ -85,20 +90,20 @@ namespace BraneRix.Workflow.Tasks
                     string dir = ExportToSpecficLocation ? ExportPath : base.Instance.ExportPath;
                     // Consolidated formats write one file named after the recording plus the
                     // format's extension; other formats get a folder named after the recording.
-                    if ((export.Caps & RecordingExportCaps.Consolidated) == RecordingExportCaps.Consolidated)
+                    if ((export.Caps & RecordingExportCaps.SingleFile) == RecordingExportCaps.SingleFile)   // the older Consolidated
                     {
-                        dir = System.IO.Path.Combine(dir, this.Instance.Workspace.Recording.Info.Location.RecordingName + export.Extension);
+                        dir = System.IO.Path.Combine(dir, this.Instance.Workspace.Recording.Storage.RecordingName + export.Extension);
                     }
                     else
                     {
-                        dir = System.IO.Path.Combine(dir, this.Instance.Workspace.Recording.Info.Location.RecordingName);
+                        dir = System.IO.Path.Combine(dir, this.Instance.Workspace.Recording.Storage.RecordingName);
                         // Failures to create the folder are ignored, and any problem shows up
                         // later in Export.
                         try { System.IO.Directory.CreateDirectory(dir); } catch { }
                     }
                     IRecordingExport exp = export.CreateExport();
                     // Exports all signals over the active period, with no marker results.
-                    exp.Export(dir, this.Instance.Workspace.Recording.Info, this.Instance.Workspace.Recording.Signals.ToArray(), (IMarkerResults)null, this.Instance.Workspace.ActivePeriod);
+                    exp.Export(dir, this.Instance.Workspace.Recording.Info, this.Instance.Workspace.Recording.Signals.ToArray(), (Lorvitor.ComponentModel.Marker[])null, this.Instance.Workspace.Periods.Active, null);
                 }
             }
             // Completes on its own only for automatic instances; otherwise it waits for the user.
