@@ -5,6 +5,7 @@ using System.Reflection;
 using WorkflowTask = BraneRix.ComponentModel.WorkflowTask;
 using GenericLogger = BraneRix.ComponentModel.GenericLogger;
 using IWorkflowRunner = BraneRix.ComponentModel.IWorkflowRunner;
+using WorkflowTaskPlugin = BraneRix.ComponentModel.WorkflowTaskPlugin;
 using PathInfo = BraneRix.ComponentModel.PathInfo;
 using BraneRix.UI.Core;
 using BraneRix.Workflow.Engine;
@@ -24,7 +25,7 @@ namespace Tests
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
         // the application as WorkspaceTests' proxy, with the recording's own database as the program makes it (in memory)
-        // its stored analysis protocols (Night only) and its event groups (Stages: wake and S2)
+        // its stored analysis protocols (Night only), its event groups (Stages: wake and S2) and its plugins (the program's own format's export)
         public class AppProxy : WorkspaceTests.ApplicationProxy
         {
             internal static readonly AnalysisProtocol Night = new AnalysisProtocol("Night");
@@ -35,7 +36,10 @@ namespace Tests
                 : method.Name == "get_Events" ? Answer<IEventManager>((m, a) => m.Name == "get_Groups" ? Answer<IEventGroups>((n, b) =>
                     n.Name == "get_Item" && (string)b[0] == "Stages" ? Answer<IEventGroup>((o, c) => o.Name == "get_Name" ? "Stages" : o.Name == "get_Types"
                         ? new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.S2 }.Select(t => Answer<IEventType>((q, d) => q.Name == "get_Type" ? t : null)).ToArray() : null) : null) : null)
+                : method.Name == "get_Plugins" && Exporting ? Answer<Lorvitor.ApplicationModel.IAppPlugins>((m, a) => m.Name == "Find" ? (a[0] as string == Edf.ID ? Edf : null) : (object)(m.Name == "Contains" && a[0] as string == Edf.ID))
                 : base.Invoke(method, args);
+            internal static readonly IPlugin Edf = new Lorvitor.DalbevikFileFormat.LorvitorExportPlugin();
+            internal static bool Exporting;   // (answered once the recording is open: the load takes none)
         }
 
         static T Answer<T>(Func<MethodInfo, object[], object> answer)
@@ -51,7 +55,7 @@ namespace Tests
             var dir = LorvitorTasksTests.NewFolder();
             LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, Enumerable.Range(0, seconds).Select(i => 0.5 * (i % 100)).ToArray());
             var scan = new LorvitorScanResult();
-            scan.Init(Directory.GetFiles(dir, "*.bin"), new Lorvitor.ComponentModel.RecordingStorage(dir, "Data"));
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new Lorvitor.ComponentModel.RecordingStorage(dir, "night"));
             var workspace = new Workspace(true, DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, AppProxy>()) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
             return workspace;
@@ -238,6 +242,54 @@ namespace Tests
             // kappa, agreement, then the comparison matrix (reference < comparison): wake/wake 2, wake/S2 0, S2/wake 1, S2/S2 1
             Assert.Equal(new[] { 0.5, 0.75, 2, 0, 1, 1 }, csv[1].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)));
             Assert.Equal(6, csv[0].Split(',').Length);
+            Assert.True(workspace.Close().Result);
+        }
+
+        // the program's loader lists 079's step plugins from Plugins/, and a workflow of one of each step, saved as the engine
+        // saves it, loads back through them (the engine finds a step by its plugin's ID)
+        [Fact]
+        public void The_loader_lists_the_step_plugins_and_a_saved_workflow_finds_each_step_through_them()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var dll = new Uri(typeof(SelectScoringTaskPlugin).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+            Assert.Equal(14, found.OfType<WorkflowTaskPlugin>().Count());
+
+            var steps = new WorkflowTask[] { new SelectWholeRecordingPeriodTask(), new SelectRelatvePeriodTask(), new SelectPeriodTask(), new SelectDayPeriodTask(3),
+                new SetEpochSizeTask(), new SelectScoringTask(), new SaveScoringTask(), new ClearScoringTask(), new ClearTagsTask(), new RunAnalysisTask("Night"),
+                new ScoringComparisonTask("^a", "^b", "Stages", true), new SaveWorkspaceTask(), new ExportParametersTask("results", null, new[] { "FolderName" }), new ExportRecordingTask { FileFormatID = "edf" } };
+            var engine = new WorkflowEngine(null, Logger, found);
+            var protocol = engine.CreateWorkflow("All");
+            foreach (var step in steps) protocol.Add(step);
+            var file = Path.Combine(plugins, "all.wfl");
+            using (var writer = new System.Xml.XmlTextWriter(file, System.Text.Encoding.Unicode))
+            {
+                writer.WriteStartElement("Workflow");
+                protocol.Save(writer);
+                writer.WriteEndElement();
+            }
+            var back = engine.Load(file);
+            // (the loader's copy of the plugin is another assembly: its steps' types compare by name)
+            Assert.Equal(steps.Select(t => t.GetType().FullName), back.Tasks.Select(t => t.GetType().FullName));
+            Assert.Equal(new[] { "3", "Night" }, new[] { ((dynamic)back.Tasks[3]).DayIndex.ToString(), ((dynamic)back.Tasks[9]).ProtocolName });
+        }
+
+        // the export step writes the recording through the export plugin it names (the program's own format) into a folder
+        [Fact]
+        public void Export_recording_step_writes_the_recording_through_the_named_export_plugin()
+        {
+            var workspace = Open(600);
+            var folder = LorvitorTasksTests.NewFolder();
+            AppProxy.Exporting = true;
+            try { Run(workspace, new ExportRecordingTask { FileFormatID = AppProxy.Edf.ID, ExportToSpecficLocation = true, ExportPath = folder }); }
+            finally { AppProxy.Exporting = false; }
+            // a folder named after the recording, which the program's format reads back: the belt, ten minutes
+            var back = LorvitorTasksTests.Load(Path.Combine(folder, "night"));
+            Assert.Equal("Thorax", back.Signals.Single().Info.Label);
+            Assert.Equal(600, (back.Signals.Single().StopTime - Start).TotalSeconds, 0);
             Assert.True(workspace.Close().Result);
         }
     }
