@@ -1754,5 +1754,47 @@ namespace Lorvitor.CommonStrings {
                 return ResourceManager.GetString("ParameterMethodSignalMinimumValueDefinitionFormat", resourceCulture);
             }
         }
+        
+        /// <summary>Written for this build: a log text of 098's LorvitorDownloadDevice.</summary>
+        public static string LorvitorDownloadDeviceGetDeviceInfo_SubjectIdMismatch_Error {
+            get {
+                return ResourceManager.GetString("LorvitorDownloadDeviceGetDeviceInfo_SubjectIdMismatch_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>Written for this build: a log text of 098's LorvitorDownloadDevice.</summary>
+        public static string LorvitorDownloadDeviceGetDeviceInfo_SubjectIdNoParse_Error {
+            get {
+                return ResourceManager.GetString("LorvitorDownloadDeviceGetDeviceInfo_SubjectIdNoParse_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>Written for this build: a log text of 098's LorvitorDownloadDevice.</summary>
+        public static string LorvitorDownloadDevice_CopyFileFromDevices_Copy_file_error {
+            get {
+                return ResourceManager.GetString("LorvitorDownloadDevice_CopyFileFromDevices_Copy_file_error", resourceCulture);
+            }
+        }
+        
+        /// <summary>Written for this build: a log text of 098's LorvitorDownloadDevice.</summary>
+        public static string LorvitorDownloadDevice_DownloadToRecording_Error {
+            get {
+                return ResourceManager.GetString("LorvitorDownloadDevice_DownloadToRecording_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>Written for this build: a log text of 098's LorvitorDownloadDevice.</summary>
+        public static string LorvitorDownloadDevice_DownloadToRecording_Error_Error {
+            get {
+                return ResourceManager.GetString("LorvitorDownloadDevice_DownloadToRecording_Error_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>Written for this build: a log text of 098's LorvitorDownloadDevice.</summary>
+        public static string LorvitorDownloadDevice_DownloadToRecording_NoFileDownloaded {
+            get {
+                return ResourceManager.GetString("LorvitorDownloadDevice_DownloadToRecording_NoFileDownloaded", resourceCulture);
+            }
+        }
     }
 }

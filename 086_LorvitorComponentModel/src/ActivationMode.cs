@@ -9,6 +9,8 @@ namespace Lorvitor.ComponentModel
         SensorMode = 1,
         ProgrammedMode = 2,
         SpotCheckMode = 3,
-        BluetoothMode = 4
+        BluetoothMode = 4,
+        Unknown = NotSet, ActivationUnknown = NotSet, // 098's download devices: no oximeter mode read
+        EitherWrist = 5 // 098's LorvitorDownloadDevice; a new number
     }
 }

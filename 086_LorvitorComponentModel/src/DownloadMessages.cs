@@ -27,6 +27,11 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// 0x00F0 combines the Data, Media, Marker and PatientInfo download bits.
         /// </summary>
-        AllDownload = 0x00F0
+        AllDownload = 0x00F0,
+        // 098's download devices' names: the same steps, and new bits for what 086 has no name for
+        NONE = None, Preparing = StartingDownload, InProgress = Progress, Downloading = Progress,
+        DataInProgress = DataDownload, DataDownloaded = DataDownload, Finished = EndingDownload, DownloadComplete = EndingDownload,
+        Licensed = Unlicensed, // the reason given when a licence exception ends the download
+        Cancelled = 0x0100, Success = 0x0200, Merging = 0x0400, Dropped = 0x0800, CoRelationCalculation = 0x1000, PatientIDEncrypted = 0x2000
     }
 }

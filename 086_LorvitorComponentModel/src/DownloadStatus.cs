@@ -10,6 +10,7 @@ namespace Lorvitor.ComponentModel
         ContainsStudy,
         Error,
         Downloaded = 4, NotDownloaded = 5, Resume = 6, // 098's A1 portable device: its study downloaded, not yet, or partly (to resume); new numbers
-        Valid = ContainsStudy // 144's DeviceUiUtilities: a device holding a study
+        Valid = ContainsStudy, // 144's DeviceUiUtilities: a device holding a study
+        Failed = Error, HasData = ContainsStudy, Configured = ReadyToRecord, NoData = Idle // 098's LorvitorDownloadDevice
     }
 }

@@ -25,17 +25,17 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. This PlugIn
         /// is for the original version of the Lorvitor A1, so its family is considered Lorvitor (not LorvitorS/LorvitorA1S). 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.Lorvitor;
+        public override DeviceFamily Family => DeviceFamily.A1; // 086 names the family A1
         /// <summary>
         /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeI.
         /// The Lorvitor A1 was the first generation of the Lorvitor line of devices. 
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.TypeI;
+        public override DeviceGeneration Generation => DeviceGeneration.First; // 086: First
         /// <summary>
         /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Download. Sets
         /// the Category for grouping in the Recorder Admin Web UI on Add Recorders > Import From File > Radio button List  
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.Download;
+        public override DeviceCategory Category => DeviceCategory.DownloadRecorder; // 086: DownloadRecorder
         /// <summary>
         /// This value is required for the Plugin to compile, but it isn't used for this plugin.
         /// </summary>
@@ -77,6 +77,6 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <returns>True if the RecordingType is Ambulatory. Otherwise, returns false. this method only works 
         /// for devices that are of RecordingType.Download. That's why the Category must be set as
         /// DeviceCategory.Download for this Plugin.</returns>
-        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) => recordingType == RecordingTypeEnum.Ambulatory;
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) => recordingType == RecordingTypeEnum.A1Ambulatory; // 086: A1Ambulatory
     }
 }

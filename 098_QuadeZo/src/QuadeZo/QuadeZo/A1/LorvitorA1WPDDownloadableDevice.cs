@@ -9,6 +9,7 @@ using Lorvitor.PortableDevices;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.DeviceSupport;
 using BraneRix.DataEngine.DeviceSupport.Common;
+using DeviceCommand = Lorvitor.ComponentModel.DeviceCommand;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -18,6 +19,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using QuadeZo.QuadeZo.Common.fx;
+using QuadeZo.QuadeZo.Common.os;
 
 namespace QuadeZo.QuadeZo.A1
 {
@@ -175,7 +178,7 @@ namespace QuadeZo.QuadeZo.A1
             // An empty channel list makes the later division by zero throw for the first file
             // found.
             var numberOfChannelsToStream = RecordingTemplate.Channels.Count;
-            var recordingSampleRateSum = RecordingTemplate.Channels.Sum(c => c.SampleRate);
+            var recordingSampleRateSum = RecordingTemplate.Channels.Sum(c => c.SamplingRate);
 
             return FilesOnDevice
                 .Where(s => s.EndsWith(Strings.NifFileExtension, StringComparison.InvariantCultureIgnoreCase))
@@ -819,6 +822,8 @@ namespace QuadeZo.QuadeZo.A1
             CopyFileToConfig(tempFilePath, SignalNames.Config, true);
             System.IO.File.Delete(tempFilePath);
         }
+
+        public bool Reset() { throw new NotSupportedException(); }
 
         public string[] FilesOnDevice => wpdDeviceInfo.FilesOnDevice;
         public ISubjectInfo SubjectInfo { get; private set; }

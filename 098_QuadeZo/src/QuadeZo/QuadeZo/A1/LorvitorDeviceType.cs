@@ -5,5 +5,6 @@ namespace QuadeZo.QuadeZo.A1
     internal static class LorvitorDeviceType
     {
         internal const string WOZA1 = "LorvitorA1";
+        internal const string LorvitorB3 = "LorvitorB3"; // A1Utilities: a device whose friendly name starts with SETUP (the name as its text)
     }
 }

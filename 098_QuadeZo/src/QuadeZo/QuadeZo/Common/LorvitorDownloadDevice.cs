@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using log4net;
+using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.ComponentModel.IniFile;
@@ -18,6 +19,7 @@ using QuadeZo.QuadeZo.Common.os;
 using BraneRix.DataEngine;
 using BraneRix.DataEngine.DeviceSupport;
 using BraneRix.DataEngine.DeviceSupport.Common;
+using DeviceCommand = Lorvitor.ComponentModel.DeviceCommand;
 using BraneRix.DataEngine.FileFormat;
 using ArgumentException = System.ArgumentException;
 using Path = System.IO.Path;
@@ -418,7 +420,7 @@ namespace QuadeZo.QuadeZo.Common
             {
                 // ToList is needed here because ExG channels are removed and re-added inside the
                 // loop.
-                foreach (var ecgChannel in template.Channels.Where(d => d.SignalSource.IsExgSignalSource()).ToList())
+                foreach (var ecgChannel in template.Channels.Where(d => d.Source.IsExgSignalSource()).ToList())
                 {
                     template.Channels.Remove(ecgChannel);
                     template.Channels.Add(SignalUtilities.MapExgChannelToBipolarChannel(ecgChannel));
@@ -982,7 +984,7 @@ namespace QuadeZo.QuadeZo.Common
             // row. A summed frequency of 100 gives 6000 rows per minute, so a 2,880,000-byte file
             // is 60,000 rows, or 10 minutes. The result is truncated to whole minutes.
             var numberOfChannels = RecordingTemplate.Channels.Count;
-            var linesOfCsvData = RecordingTemplate.Channels.Sum(c => c.NominalFrequency);
+            var linesOfCsvData = RecordingTemplate.Channels.Sum(c => c.SamplingRate);
 
             return
                 Directory.GetFiles(Path,

@@ -1,0 +1,85 @@
+// The file and channel names 098's LorvitorDownloadDevice reads a recorder's drive by (in no part; written from its use).
+// The signal files are .nif (the device's study files: DeleteStudyFilesOnDevice and GetListOfNifFilesWithApproximateDurations
+// name them so), the setup file SETUP.INI (as 020's setup parser and 127's /configure write it), the device file DEVICE.INI
+// (020's LorvitorDownloadDeviceUtilities); channel names are those 020's SignalUtilities gives its channels, the others their names.
+namespace QuadeZo.QuadeZo.Common.Constants
+{
+    public static class Extensions
+    {
+        public const string Info = "nif"; // the signal files' extension; also copied as a service file of that bare name
+        public const string Log = "log"; // the recorded template's XML, read and copied under this bare name
+    }
+
+    public static class FileNames
+    {
+        public const string Setup = "SETUP.INI";
+        public const string Configuration = "DEVICE.INI";
+        public const string DeviceEventsLog = "EventLog.txt";
+        public const string Command = "COMMAND.TXT";
+    }
+
+    public static class LorvitorFiles
+    {
+        public const string HasFilesSearchPattern = "*." + Extensions.Info;
+    }
+
+    public static class DeviceConstants
+    {
+        public static class DeviceProfileType
+        {
+            public const string SleepStudy = "SleepStudy";
+        }
+    }
+
+    public static class BaseConstants
+    {
+        public static class ChannelName
+        {
+            public const string Flow = "Pressure";
+            public const string FlowTemp = "FlowTemp";
+            public const string MaskPressure = "MaskPressure";
+            public const string MaskPressureTemp = "MaskPressureTemp";
+        }
+
+        public static class Files
+        {
+            public const string PatientInfo = "SUBJECT_INFO.INI";
+            public const string HasDataLogSearchPattern = "*." + Extensions.Log;
+        }
+    }
+
+    public static class GenericConstants
+    {
+        public static class ChannelName
+        {
+            public const string BatteryVoltage = "BatteryVoltage";
+            public const string CoreVoltage = "CoreVoltage";
+            public const string AccelerationX = "Acceleration_X";
+            public const string AccelerationXOrig = "AccelerationXOrig";
+            public const string AccelerationY = "Acceleration_Y";
+            public const string AccelerationYOrig = "AccelerationYOrig";
+            public const string AccelerationZ = "Acceleration_Z";
+            public const string AccelerationZOrig = "AccelerationZOrig";
+            public const string ChestResp = "RipThoraxRaw";
+            public const string ABDResp = "RipAbdomenRaw";
+            public const string DeviceMic = "DeviceMic";
+            public const string RecorderLight = "Light";
+            public const string DeviceCurrent = "DeviceCurrent";
+            public const string AudioVolume = "AudioVolume";
+            public const string VrefO2All = "VrefO2All";
+            public const string Mic = "Audio";
+            public const string VrefO2 = "VrefO2";
+            public const string AmbientLight = "AmbientLight";
+            public const string AmbientLightChange = "AmbientLightChange";
+            public const string DeviceL1Alt = "DeviceL1Alt";
+            public const string DeviceL2Alt = "DeviceL2Alt";
+            public const string DeviceR1Alt = "DeviceR1Alt";
+            public const string DeviceR2Alt = "DeviceR2Alt";
+            public const string DevicePVT = "DevicePVT";
+            public const string PitchRate = "PitchRate";
+            public const string RollRate = "RollRate";
+            public const string YawRate = "YawRate";
+            public const string DevicePressure = "DevicePressure";
+        }
+    }
+}
