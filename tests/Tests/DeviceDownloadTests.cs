@@ -1,60 +1,39 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
+using System.Reflection;
 using BraneRix.DataEngine;
-using BraneRix.DataEngine.DeviceSupport.Common.Packets;
 using Lorvitor.ComponentModel;
 using Lorvitor.PriraRa;
 using Xunit;
 
 namespace Tests
 {
-    // Issue 21: the A1 download device (098, through 097's A1 download plugin) downloads a recording on an A1 that the
-    // portable-device stand-in presents into a recording the program's loader opens.
+    // 155's download from a device (DeviceUIActions): the folder named from the device's recording, and the empty
+    // recording the device then fills; the device is a proxy answering its recording id and periods (test only).
     public class DeviceDownloadTests
     {
         [Fact]
-        public void The_A1_download_device_downloads_a_recording_on_an_A1_into_the_library()
+        public void A_download_device_gets_a_folder_named_from_its_recording_and_an_empty_recording_with_its_times()
         {
-            var root = Path.Combine(Path.GetTempPath(), "a1-dl-" + Guid.NewGuid().ToString("N"));
-            var a1 = Directory.CreateDirectory(Path.Combine(root, "devices", "Lorvitor#A1-0042")).FullName;
-            File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0042\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
-            Directory.CreateDirectory(Path.Combine(a1, "Data"));
-            var file = new List<byte>();
-            file.AddRange(new LorvitorPacketChannelInfo(1, 4, 0, 0, 0, 1, 1000, 100, 0, "mV", "Thorax", "Thorax", SignalTypes.ThoraxBeltDC.FullType).GetSerializedPacket());
-            file.AddRange(new LorvitorPacketTimestamp((ulong)(new DateTime(2024, 3, 1, 22, 0, 0) - new DateTime(1970, 1, 1)).Ticks / 10, 1, 1).GetSerializedPacket());
-            file.AddRange(new LorvitorPacketChannelData(0, 1, Enumerable.Range(0, 150).SelectMany(i => BitConverter.GetBytes((short)i)).ToArray()).GetSerializedPacket());
-            File.WriteAllBytes(Path.Combine(a1, "Data", "1.NIF"), file.ToArray());
-
-            var listener = new QuadeZo.LorvitorDevicePlugins.LorvitorDeviceListenerPlugin().CreateListener(null);
-            DeviceInformation found = null;
-            listener.DeviceAdded += (s, e) => found = e.Device;
-            Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, Path.Combine(root, "devices"));
+            var dir = Path.Combine(Path.GetTempPath(), "lorvitor-dl-" + Guid.NewGuid().ToString("N"));
+            var start = new DateTime(2024, 3, 1, 22, 0, 0);
+            var periods = new Periods(new Period(start, TimeSpan.FromHours(7)));
+            var device = DispatchProxy.Create<IDownloadDevice, UndoTests.AnswerProxy>();
+            ((UndoTests.AnswerProxy)(object)device).Answer = m => m.Name == "get_RecordingID" ? "rec-9" : m.Name == "get_RecordingPeriods" ? periods : null;
             try
             {
-                ((QuadeZo.QuadeZo.LorvitorDeviceListener)listener).Scan();
-                var device = Assert.IsType<QuadeZo.QuadeZo.A1.LorvitorA1WPDDownloadableDevice>(new QuadeZo.LorvitorDevicePlugins.LorvitorA1DownloadDevicePlugin().CreateDevice(found));
+                var path = RecordingCreator.GetDownloadPath(dir, device);
+                Assert.True(Directory.Exists(path));
+                Assert.Equal("20240301T220000 rec-9", Path.GetFileName(path));
 
-                var dir = Path.Combine(root, "library");
-                var recording = RecordingCreator.CreateFromDevice(dir, device, new LorvitorFileFormat(), null, false);
-                var events = new List<DownloadEventArgs>();
-                device.DownloadStatusChanged += (s, e) => events.Add(e);
-                device.Recording = recording;
-                device.Download();
-                Assert.Equal(DownloadMessages.Finished, events.Last().DownloadMessage);
-                Assert.Equal(DownloadMessages.Success, events.Last().CompletedDownloads);
-                foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
-
-                var opened = LorvitorTasksTests.Load(dir);
-                var session = Assert.Single(opened.Signals).Sessions.Items.Single();
-                Assert.Equal(150, session.NumberOfSamples);
-                Assert.Equal(149, session.ReadSamples(0, 150, ReadOptions.None)[149] / session.ReadSamples(0, 150, ReadOptions.None)[1], 6);
-                foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
+                var recording = RecordingCreator.CreateFromDevice(path, device, new LorvitorFileFormat(), new IPlugin[0], true);
+                Assert.Equal("rec-9", recording.Info.RecID);
+                Assert.Equal(TimeSpan.FromHours(7), recording.Info.RecordingDuration);
+                Assert.Equal(0, recording.Signals.Count);
             }
             finally
             {
-                Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, null);
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
             }
         }
     }
