@@ -14,6 +14,35 @@ namespace Tests
     // portable-device stand-in presents into a recording the program's loader opens.
     public class A1DownloadDeviceTests
     {
+        // an A1 recording file made by the program's own packet classes: channel info, a timestamp, 150 Int16 samples 0..149
+        static byte[] RecordingFile()
+        {
+            var file = new List<byte>();
+            file.AddRange(new LorvitorPacketChannelInfo(1, 4, 0, 0, 0, 1, 1000, 100, 0, "mV", "Thorax", "Thorax", SignalTypes.ThoraxBeltDC.FullType).GetSerializedPacket());
+            file.AddRange(new LorvitorPacketTimestamp((ulong)(new DateTime(2024, 3, 1, 22, 0, 0) - new DateTime(1970, 1, 1)).Ticks / 10, 1, 1).GetSerializedPacket());
+            file.AddRange(new LorvitorPacketChannelData(0, 1, Enumerable.Range(0, 150).SelectMany(i => BitConverter.GetBytes((short)i)).ToArray()).GetSerializedPacket());
+            return file.ToArray();
+        }
+
+        // 155's download (DeviceUIActions): an empty recording made from the device, filled by the device's own Download;
+        // the library's recording then opens with the device's samples. Gives the last status the device reported.
+        static DownloadEventArgs DownloadInto(string dir, IDownloadDevice device)
+        {
+            var recording = RecordingCreator.CreateFromDevice(dir, device, new LorvitorFileFormat(), null, false);
+            var events = new List<DownloadEventArgs>();
+            device.DownloadStatusChanged += (s, e) => events.Add(e);
+            device.Recording = recording;
+            device.Download();
+            foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
+
+            var opened = LorvitorTasksTests.Load(dir);
+            var session = Assert.Single(opened.Signals).Sessions.Items.Single();
+            Assert.Equal(150, session.NumberOfSamples);
+            Assert.Equal(149, session.ReadSamples(0, 150, ReadOptions.None)[149] / session.ReadSamples(0, 150, ReadOptions.None)[1], 6);
+            foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
+            return events.Last();
+        }
+
         [Fact]
         public void The_A1_download_device_downloads_a_recording_on_an_A1_into_the_library()
         {
@@ -21,11 +50,7 @@ namespace Tests
             var a1 = Directory.CreateDirectory(Path.Combine(root, "devices", "Lorvitor#A1-0042")).FullName;
             File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0042\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
             Directory.CreateDirectory(Path.Combine(a1, "Data"));
-            var file = new List<byte>();
-            file.AddRange(new LorvitorPacketChannelInfo(1, 4, 0, 0, 0, 1, 1000, 100, 0, "mV", "Thorax", "Thorax", SignalTypes.ThoraxBeltDC.FullType).GetSerializedPacket());
-            file.AddRange(new LorvitorPacketTimestamp((ulong)(new DateTime(2024, 3, 1, 22, 0, 0) - new DateTime(1970, 1, 1)).Ticks / 10, 1, 1).GetSerializedPacket());
-            file.AddRange(new LorvitorPacketChannelData(0, 1, Enumerable.Range(0, 150).SelectMany(i => BitConverter.GetBytes((short)i)).ToArray()).GetSerializedPacket());
-            File.WriteAllBytes(Path.Combine(a1, "Data", "1.NIF"), file.ToArray());
+            File.WriteAllBytes(Path.Combine(a1, "Data", "1.NIF"), RecordingFile());
 
             var listener = new QuadeZo.LorvitorDevicePlugins.LorvitorDeviceListenerPlugin().CreateListener(null);
             DeviceInformation found = null;
@@ -36,26 +61,28 @@ namespace Tests
                 ((QuadeZo.QuadeZo.LorvitorDeviceListener)listener).Scan();
                 var device = Assert.IsType<QuadeZo.QuadeZo.A1.LorvitorA1WPDDownloadableDevice>(new QuadeZo.LorvitorDevicePlugins.LorvitorA1DownloadDevicePlugin().CreateDevice(found));
 
-                var dir = Path.Combine(root, "library");
-                var recording = RecordingCreator.CreateFromDevice(dir, device, new LorvitorFileFormat(), null, false);
-                var events = new List<DownloadEventArgs>();
-                device.DownloadStatusChanged += (s, e) => events.Add(e);
-                device.Recording = recording;
-                device.Download();
-                Assert.Equal(DownloadMessages.Finished, events.Last().DownloadMessage);
-                Assert.Equal(DownloadMessages.Success, events.Last().CompletedDownloads);
-                foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
-
-                var opened = LorvitorTasksTests.Load(dir);
-                var session = Assert.Single(opened.Signals).Sessions.Items.Single();
-                Assert.Equal(150, session.NumberOfSamples);
-                Assert.Equal(149, session.ReadSamples(0, 150, ReadOptions.None)[149] / session.ReadSamples(0, 150, ReadOptions.None)[1], 6);
-                foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
+                var last = DownloadInto(Path.Combine(root, "library"), device);
+                Assert.Equal(DownloadMessages.Finished, last.DownloadMessage);
+                Assert.Equal(DownloadMessages.Success, last.CompletedDownloads);
             }
             finally
             {
                 Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, null);
             }
+        }
+
+        [Fact]
+        public void The_drive_download_device_downloads_a_recording_in_a_device_folder_into_the_library()
+        {
+            // a recorder mounted as a drive: a folder with DEVICE.INI (read by 020's device utilities) and its .nif signal file
+            var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "a1-drive-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=A1\r\nSerialNumber=A1-0043\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
+            File.WriteAllBytes(Path.Combine(drive, "1.nif"), RecordingFile());
+            var info = BraneRix.DataEngine.DeviceSupport.LorvitorDownloadDeviceUtilities.GetDeviceInfoFromIni(drive);
+            var device = Assert.IsType<QuadeZo.QuadeZo.Common.LorvitorDownloadDevice>(new QuadeZo.LorvitorDevicePlugins.LorvitorA1DownloadDevicePlugin().CreateDevice(info));
+
+            var last = DownloadInto(Path.Combine(drive + "-library"), device);
+            Assert.Equal(DownloadMessages.DownloadComplete, last.DownloadMessage);
         }
     }
 }
