@@ -9,6 +9,7 @@ namespace Lorvitor.ComponentModel
         SensorMode = 1,
         ProgrammedMode = 2,
         SpotCheckMode = 3,
-        BluetoothMode = 4
+        BluetoothMode = 4,
+        SerialWireless = BluetoothMode // 061's name: the oximeter sends over its wireless (Bluetooth) link
     }
 }

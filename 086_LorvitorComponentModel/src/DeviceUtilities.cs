@@ -316,7 +316,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// This is an exact, case-sensitive lookup in RecordingDeviceIds.
         /// </summary>
-        public static bool IsRecordingDevice(string deviceId)
+        public static bool IsRecordingDevice(this string deviceId)
         {
             return RecordingDeviceIds.Contains(deviceId);
         }

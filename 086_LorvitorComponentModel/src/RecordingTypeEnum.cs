@@ -14,6 +14,7 @@ namespace Lorvitor.ComponentModel
         ECG, // 100's LoFlo capnograph; appended
         SingleFile, // 157's generic video device is offered for it; appended
         FW, // 096's R40 amplifier is offered only for it; appended
-        Resmed // 147's ResMed serial adapter is offered for it; appended
+        Resmed, // 147's ResMed serial adapter is offered for it; appended
+        LorvitorA1, LorvitorT3 // 061's study categories of the recording server's recording types (A1, T3 recorders); appended
     }
 }

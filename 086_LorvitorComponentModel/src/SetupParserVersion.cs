@@ -12,6 +12,9 @@ namespace Lorvitor.ComponentModel
 		FirstGen,
 		SecondGen,
 		T3PSG = 666,
-		Unknown = Undefined, Latest = SecondGen // names 144's T3 and C1 template wizards give their device UI context
+		Unknown = Undefined, Latest = SecondGen, // names 144's T3 and C1 template wizards give their device UI context
+		V2 = NewLegacy, V3 = FirstGen, V4 = SecondGen, // 061's names: the version of SetupParser's VersionNSetupParser
+		UseMarkerInformationParser3 = FirstGen, UseMarkerInformationParser4 = SecondGen, // 061's device versions (chosen: parser N is VN)
+		T3Legacy = OldLegacy, T3LegacyUTC2 = NewLegacy, T3PSuiteLegacy = T3PSG // 061's older T3 firmware (chosen)
 	}
 }

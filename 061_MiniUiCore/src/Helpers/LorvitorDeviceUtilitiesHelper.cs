@@ -8,6 +8,7 @@ using BraneRix.DataEngine.FileFormat;
 using System.IO.Abstractions;
 using System.Text;
 using System.Xml;
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace MiniUi.Core.Helpers
 {

@@ -13,7 +13,7 @@ namespace MiniUi.Core.Helpers
         /// </summary>
         /// <param name="template">The template to update.</param>
         /// <param name="schedule">The schedule to add to the template, can be null</param>
-        public static void AddScheduleToTemplate(RecordingTemplate template, ContextRecordingSchedule? schedule)
+        public static void AddScheduleToTemplate(this RecordingTemplate template, ContextRecordingSchedule? schedule)
         {
             if (schedule is null)
             {

@@ -36,5 +36,5 @@ public class ConfigureDeviceService : ConfigureDeviceServiceBase
     public override Task ConfigureDeviceExternal(IDownloadDevice device,
         RecordingTemplate recordingTemplate, SetupParserVersion deviceSetupVersion, SubjectInfo patientInfo, IBioCalibrationManager bioCalibrationManager, TimeZoneInfo timeZone, string recTempXml, string recordingId) =>
 
-        device.ConfigureDevice(recordingTemplate, deviceSetupVersion, patientInfo, bioCalibrationManager, timeZone, recTempXml, recordingId);
+        LorvitorDeviceUtilitiesHelper.ConfigureDevice(device, recordingTemplate, deviceSetupVersion, patientInfo, bioCalibrationManager, timeZone, recTempXml, recordingId);
 }

@@ -103,7 +103,7 @@ public abstract class ConfigureDeviceServiceBase : IConfigureDeviceService
        
         if (oximeterChannel != null && !context.SkipPairing)
         {
-            if (!await device.ConnectAndSetBLEDeviceActivationModeAsync(oximeterChannel.BluetoothID))
+            if (!await DeviceHelper.ConnectAndSetBLEDeviceActivationModeAsync(device, oximeterChannel.BluetoothID, CancellationToken.None))
             {
                 _logger.LogError(618,
                     "Device failed to connect to Oximeter at {BluetoothID}",

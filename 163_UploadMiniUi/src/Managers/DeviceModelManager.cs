@@ -302,7 +302,7 @@ public partial class DeviceModelManager : ObservableObject, IDeviceModelManager,
         var ejectAlreadySucceeded = false;
         if (model.Device != null)
         {
-            ejectAlreadySucceeded = await model.Device.Eject();
+            ejectAlreadySucceeded = await model.Device.Eject(false);
         }
 
         // When Device is null, a WPD type check is false, so a model without a device returns
