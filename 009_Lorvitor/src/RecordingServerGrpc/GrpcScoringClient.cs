@@ -7,6 +7,7 @@ using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring;
 using ScoringService = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.ScoringService.ScoringServiceClient;
+using Period = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.Period; // the contract's, as its callers hand it (086 has a Period too)
 
 namespace Lorvitor.RecordingServerGrpc
 {
@@ -37,7 +38,7 @@ namespace Lorvitor.RecordingServerGrpc
             var scoringClient = new ScoringService(channel);
             var request = new GetScoringRequest {RecordingId = recordingId, ScoringId = scoringId};
             var headers = accessToken.GenerateMetadataFromAccessToken();
-            var reply = scoringClient.GetScoring(request, headers, shutdownToken: channel.ShutdownToken).ResponseStream;
+            var reply = scoringClient.GetScoring(request, headers, cancellationToken: channel.ShutdownToken).ResponseStream;
             
             return reply;
         }
@@ -51,7 +52,7 @@ namespace Lorvitor.RecordingServerGrpc
             var scoringClient = new ScoringService(channel);
             var request = new GetScoringRequest {RecordingId = recordingId,ScoringId = scoringId};
             var headers = accessToken.GenerateMetadataFromAccessToken();
-            var reply = scoringClient.GetScoringSummary(request, headers, shutdownToken: channel.ShutdownToken);
+            var reply = scoringClient.GetScoringSummary(request, headers, cancellationToken: channel.ShutdownToken);
             _logger.Debug(reply);
 
             return reply;
@@ -75,7 +76,7 @@ namespace Lorvitor.RecordingServerGrpc
                 request.MarkerUpdates.Add(pair.Key, pair.Value);
             }
             
-            await scoringClient.UpdateScoringAsync(request, headers, shutdownToken: channel.ShutdownToken);
+            await scoringClient.UpdateScoringAsync(request, headers, cancellationToken: channel.ShutdownToken);
         }
 
 
@@ -98,7 +99,7 @@ namespace Lorvitor.RecordingServerGrpc
                 request.MarkerUpdates.Add(pair.Key, pair.Value);
             }
             
-            await scoringClient.AutomaticAnalysisUpdateScoringAsync(request, headers, shutdownToken: channel.ShutdownToken);
+            await scoringClient.AutomaticAnalysisUpdateScoringAsync(request, headers, cancellationToken: channel.ShutdownToken);
         }
 
         public async Task ClearScoringAsync(
@@ -112,7 +113,7 @@ namespace Lorvitor.RecordingServerGrpc
             
             var request = new ClearScoringRequest {RecordingId = recordingId, ScoringId = scoringId};
 
-            await scoringClient.ClearScoringAsync(request, headers, shutdownToken: channel.ShutdownToken);
+            await scoringClient.ClearScoringAsync(request, headers, cancellationToken: channel.ShutdownToken);
         }
 
         /// <summary>
@@ -135,7 +136,7 @@ namespace Lorvitor.RecordingServerGrpc
             // anything is sent.
             request.SubmittedPeriods.AddRange(analysisPeriods);
 
-            var result = await scoringClient.SubmitScoringAsync(request, headers, shutdownToken: channel.ShutdownToken);
+            var result = await scoringClient.SubmitScoringAsync(request, headers, cancellationToken: channel.ShutdownToken);
 
             return result;
         }
@@ -188,7 +189,7 @@ namespace Lorvitor.RecordingServerGrpc
             }
 
             _logger.Debug("Sending request");
-            var response = await client.SubmitAnalysisAsync(request, headers, shutdownToken: channel.ShutdownToken);
+            var response = await client.SubmitAnalysisAsync(request, headers, cancellationToken: channel.ShutdownToken);
             _logger.Debug("Request finished");
             var importMapping = new Dictionary<string, ReportToComplete>();
 
@@ -240,7 +241,7 @@ namespace Lorvitor.RecordingServerGrpc
                     Id = finalizeImport.Key, Files = {finalizeImport.Value}
                 };
                 _logger.Debug("Sending finalize " + completeMsg.Id);
-                await client.CompleteAnalysisUploadAsync(completeMsg, headers,shutdownToken: channel.ShutdownToken);
+                await client.CompleteAnalysisUploadAsync(completeMsg, headers,cancellationToken: channel.ShutdownToken);
             }
         }
     }

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Google.Protobuf;
 using Grpc.Core;
-using Lorvitor.Cache;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Workspace.Layout;
 
 namespace Lorvitor.RecordingServerGrpc;
