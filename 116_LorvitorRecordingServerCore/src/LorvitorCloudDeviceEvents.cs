@@ -21,7 +21,7 @@ namespace Lorvitor.RecordingServerCore
             Container.MarkerModified += OnMarkerModified;
             // Every loaded marker is stamped with this one key, so device markers are grouped
             // under a single "Device Scoring" key.
-            ScoringKey = new ScoringKey(string.Empty, "Device Scoring", ScoringType.DeviceScoringDeleted);
+            ScoringKey = new ScoringKey(string.Empty, "Device Scoring", ScoringType.Device);
         }
 
         protected ScoringKey ScoringKey;
@@ -66,7 +66,7 @@ namespace Lorvitor.RecordingServerCore
         /// </summary>
         public IFindResult Find(Period period, Period.Relation relation, Expression expression)
         {
-            return Find(ScoreAction.RemoveInScoringKey, new Periods(period), relation, expression);
+            return Find(ScoreAction.AnyMatching, new Periods(period), relation, expression);
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ using Lorvitor.PriraRa;
 using Lorvitor.RecordingServerCore;
 using Lorvitor.SystemUtilities;
 using Lorvitor.VideoUtilitiesFW;
+using Constants = Lorvitor.ComponentModel.Constants; // Core's namespace of the settings
+using ICloudConnectedRecording = Lorvitor.ComponentModel.Cloud.ICloudConnectedRecording; // the fuller of 086's two
 
 namespace Lorvitor.RecordingServerCore
 {
@@ -286,7 +288,7 @@ namespace Lorvitor.RecordingServerCore
         {
             // Videos load only on the Ready status, but every status change is passed on to the
             // connection.
-            if(e.Status == VideoDownloadStatus.Ready)
+            if(e.Status == VideoDownloadStatus.Complete)
             {
                 LoadVideos();
             }

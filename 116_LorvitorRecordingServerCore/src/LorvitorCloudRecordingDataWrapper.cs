@@ -33,8 +33,8 @@ namespace Lorvitor.RecordingServerCore
         {
             Task.Run(async () =>
             {
-                await SaveNoteAsync(RecordingNoteCategory.Public, info?.SubjectInfo?.Notes);
-                await SaveNoteAsync(RecordingNoteCategory.Scoring, info?.InterpretationNotes);
+                await SaveNoteAsync(RecordingNoteCategory.Patient, info?.SubjectInfo?.Notes);
+                await SaveNoteAsync(RecordingNoteCategory.Interpretation, info?.InterpretationNotes);
             });
         }
 

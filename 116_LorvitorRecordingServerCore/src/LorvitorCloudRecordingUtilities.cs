@@ -13,11 +13,9 @@ using Lorvitor.Database.SQLite;
 using Lorvitor.PriraRa;
 using Lorvitor.RecordingServerCore;
 using Lorvitor.RecordingServerCore.Model.Markers;
-using Lorvitor.Scoring;
 using Lorvitor.SystemUtilities;
 using Lorvitor.SystemUtilities.Layout;
 using Lorvitor.VideoUtilitiesFW;
-using static Lorvitor.Database.DataContainerToDatabaseMapping;
 
 namespace Lorvitor.RecordingServerCore
 {
@@ -49,12 +47,12 @@ namespace Lorvitor.RecordingServerCore
         {
             switch (category)
             {
-                case RecordingNoteCategory.Public:
-                    return NoteCategory.Public;
+                case RecordingNoteCategory.Patient: // the newer model's Public: the patient's notes
+                    return NoteCategory.Patient;
                 case RecordingNoteCategory.Technician:
                     return NoteCategory.Technician;
-                case RecordingNoteCategory.Scoring:
-                    return NoteCategory.Scoring;
+                case RecordingNoteCategory.Interpretation: // the newer model's Scoring: the interpretation notes
+                    return NoteCategory.Interpretation;
             }
 
             // Any category outside the three mapped values throws.

@@ -82,7 +82,7 @@ namespace Lorvitor.RecordingServerCore
         {
             // All markers are copied into an array before removal, because the container changes
             // during the loop.
-            var markers = _container.Find(Period.Any, Period.Relation.During, Expression.All)
+            var markers = _container.Find(Period.Any, Period.Relation.LiesWithin, Expression.All)
                 .ToMarkers()
                 .ToArray();
 
@@ -106,7 +106,7 @@ namespace Lorvitor.RecordingServerCore
         {
             switch (markerToRevert.Action)
             {
-                case RevertAction.UndoOperation:
+                case RevertAction.Remove: // the newer model's UndoOperation
                     // Undo drops the marker that failed to upload, if it is still present. Redo
                     // puts the given marker back by upsert.
                     var existingMarker = _container.GetMarkerWithId(markerToRevert.Marker.ID);
@@ -118,7 +118,7 @@ namespace Lorvitor.RecordingServerCore
                     _container.Remove(existingMarker, true);
                     MarkerDeleted?.Invoke(this, new MarkerEventArgs(existingMarker));
                     break;
-                case RevertAction.RedoOperation:
+                case RevertAction.Add: // the newer model's RedoOperation
                     TryUpsertMarker(markerToRevert.Marker, out _);
                     break;
             }

@@ -255,14 +255,14 @@ namespace Lorvitor.RecordingServerCore
         {
             // Reversed so the newest change is reverted first, undoing edits in the opposite order
             // to how they were made.
-            var markersThatFailedToSave = _markerQueue.DequeueAll().ToArray().Reverse();
+            var markersThatFailedToSave = _markerQueue.DequeueAll().Reverse().ToArray(); // reversed before ToArray: C# 14 binds an array's Reverse() to the span's in-place one
             var revertMarkers = new List<RevertMarker>();
             foreach (var markerChunkPair in markersThatFailedToSave)
             {
                 var marker = markerChunkPair.Value.ToMarker(markerChunkPair.Key);
                 // A failed delete is reverted by adding the marker back; a failed add or update is
                 // reverted by deleting it.
-                var revertAction = markerChunkPair.Value.Deleted.Value ? RevertAction.Add : RevertAction.Delete;
+                var revertAction = markerChunkPair.Value.Deleted.Value ? RevertAction.Add : RevertAction.Remove;
                 var revertMarker = new RevertMarker(marker, revertAction);
                 revertMarkers.Add(revertMarker);
             }
@@ -272,7 +272,7 @@ namespace Lorvitor.RecordingServerCore
 
         private void HandleAnalysisUploadFailure(Queue<KeyValuePair<string, AutomaticScoringMarker>> addCollection, Queue<KeyValuePair<string, ScoringMarker>> deleteCollection)
         {
-            var addRevertMarkers = addCollection.Select(d => new RevertMarker(d.Value.ToMarker(d.Key), RevertAction.Delete));
+            var addRevertMarkers = addCollection.Select(d => new RevertMarker(d.Value.ToMarker(d.Key), RevertAction.Remove));
             var deleteRevertMarkers = deleteCollection.Select(d => new RevertMarker(d.Value.ToMarker(d.Key), RevertAction.Add));
             var revertMarkers = addRevertMarkers.Concat(deleteRevertMarkers);
 

@@ -8,6 +8,8 @@ using Lorvitor.ComponentModel.Extensions;
 using log4net;
 
 
+using Constants = Lorvitor.ComponentModel.Constants; // Core's namespace of the settings
+using Mode = Lorvitor.ComponentModel.Mode;
 namespace Lorvitor.RecordingServerCore
 {
     /// <summary>
@@ -54,7 +56,7 @@ namespace Lorvitor.RecordingServerCore
             {
                 if (_invalidPeriods != null)
                     return _invalidPeriods;
-                var markers = _scorings.Active.Find(Period.Any, Period.Relation.Overlap, FullTypes.Signal.Invalid).ToMarkers();
+                var markers = _scorings.Active.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Signal.Invalid).ToMarkers();
                 var invalidRecordingPeriods = markers.Any() ? markers.ToPeriods() : Periods.Empty;
                 return _invalidPeriods = invalidRecordingPeriods & AnalysisPeriods;
             }
@@ -62,7 +64,7 @@ namespace Lorvitor.RecordingServerCore
 
         public async Task Initialize()
         {
-            if (Constants.Settings.CloudMode == Mode.CloudMode.Recording)
+            if (Constants.Settings.CloudMode == Mode.CloudMode.Cloud)
             {
                 var initialAnalysisPeriods = await _connection.GetInitialAnalysisPeriods(CancellationToken.None);
                 if (initialAnalysisPeriods != null)
@@ -79,7 +81,7 @@ namespace Lorvitor.RecordingServerCore
             var analysisStop = new Marker(new Period(currentAnalysisPeriod.To, currentAnalysisPeriod.To), FullTypes.Period.AnalysisStop);
             // Clears every start/stop marker overlapping the union of the old and new periods, so
             // a moved window leaves no stale marker behind on either side.
-            foreach (var marker in _scorings.Active.Find((previousAnalysisPeriod | currentAnalysisPeriod).Enclosing, Period.Relation.Overlap, FullTypes.Period.AnalysisStart | FullTypes.Period.AnalysisStop).ToMarkers())
+            foreach (var marker in _scorings.Active.Find((previousAnalysisPeriod | currentAnalysisPeriod).Enclosing, Period.Relation.Overlaps, FullTypes.Period.AnalysisStart | FullTypes.Period.AnalysisStop).ToMarkers())
                 _scorings.Active.Remove(marker);
             // Removing before adding keeps a marker already at this exact time from being stored
             // twice.
@@ -108,9 +110,9 @@ namespace Lorvitor.RecordingServerCore
                 // The earliest start marker and the latest stop marker within the day's recorded
                 // span win when several exist.
                 var startAnalysis = firstRecordingPeriodForDay != null ? _scorings.Active
-                    .Find(resultPeriodsForDay.Enclosing, Period.Relation.Overlap, FullTypes.Period.AnalysisStart).ToMarkers().FirstOrDefault()?.Period.From : null;
+                    .Find(resultPeriodsForDay.Enclosing, Period.Relation.Overlaps, FullTypes.Period.AnalysisStart).ToMarkers().FirstOrDefault()?.Period.From : null;
                 var stopAnalysis = lastRecordingPeriodForDay != null ? _scorings.Active
-                    .Find(resultPeriodsForDay.Enclosing, Period.Relation.Overlap, FullTypes.Period.AnalysisStop).ToMarkers().LastOrDefault()?.Period.From : null;
+                    .Find(resultPeriodsForDay.Enclosing, Period.Relation.Overlaps, FullTypes.Period.AnalysisStop).ToMarkers().LastOrDefault()?.Period.From : null;
                 // A missing marker leaves that side open; intersecting with the day below clips
                 // it, so a day with no markers becomes the whole day.
                 var from = startAnalysis ?? DateTime.MinValue;
@@ -155,7 +157,7 @@ namespace Lorvitor.RecordingServerCore
             }
             IsUpdatePending = true;
             var markers = _scorings.Active.Find(new Period(previousAnalysisPeriodStart, previousAnalysisPeriodStart),
-                Period.Relation.Overlap, FullTypes.Period.AnalysisStart);
+                Period.Relation.Overlaps, FullTypes.Period.AnalysisStart);
             // The old marker is removed only when exactly one matches; otherwise the new marker is
             // simply added alongside.
             if (markers.ToMarkers().Length == 1)
@@ -179,7 +181,7 @@ namespace Lorvitor.RecordingServerCore
                 MoveAnalysisPeriodStart(activePeriod, previouslyContainingPeriod.From, previousDayContainingPeriod.From);
             }
             var markers = _scorings.Active.Find(new Period(previousAnalysisPeriodStop, previousAnalysisPeriodStop),
-                Period.Relation.Overlap, FullTypes.Period.AnalysisStop);
+                Period.Relation.Overlaps, FullTypes.Period.AnalysisStop);
             IsUpdatePending = true;
             if (markers.ToMarkers().Length == 1)
                 _scorings.Active.Remove(markers.First);
@@ -280,7 +282,7 @@ namespace Lorvitor.RecordingServerCore
             IsUpdatePending = true;
 
             // Remove existing items if any
-            foreach (var marker in _scorings.Active.Find(Period.Any, Period.Relation.Enclosing, FullTypes.Period.AnalysisStart | FullTypes.Period.AnalysisStop).ToMarkers())
+            foreach (var marker in _scorings.Active.Find(Period.Any, Period.Relation.LiesWithin, FullTypes.Period.AnalysisStart | FullTypes.Period.AnalysisStop).ToMarkers())
                 _scorings.Active.Remove(marker);
 
             // Update with new

@@ -40,7 +40,7 @@ namespace Lorvitor.RecordingServerCore
         public RecordingServerScanResult(RecordingServerConnection connection, string recordingPath)
         {
             StoragePath = recordingPath;
-            VideoDownloadStatus = VideoDownloadStatus.NotStarted;
+            VideoDownloadStatus = VideoDownloadStatus.None;
             _scoringKey = RecordingServerScoringKey.ScoringKey;
             _connection = connection;
             _recordingPath = recordingPath;
@@ -298,19 +298,19 @@ namespace Lorvitor.RecordingServerCore
                 {
                     switch (note.Category)
                     {
-                        case RecordingNoteCategory.History:
+                        case RecordingNoteCategory.Patient:
                             // Only the last note of each category is kept, because each later note
                             // overwrites the value.
                             _recordingInfo.SubjectInfo.Notes = note.Data;
                             break;
-                        case RecordingNoteCategory.Technical:
+                        case RecordingNoteCategory.Technician:
                             _recordingInfo.TechnicianInfo = new TechnicianInfo
                                 { FullName = note.CreatorName, Notes = note.Data };
                             break;
                         case RecordingNoteCategory.Interpretation:
                             _recordingInfo.InterpretationNotes = note.Data;
                             break;
-                        case RecordingNoteCategory.Unspecified:
+                        case RecordingNoteCategory.Unknown:
                         default:
                             break;
                     }

@@ -42,8 +42,8 @@ namespace Lorvitor.RecordingServerCore
             // between flushes.
             _markerSaver = MarkerSaver.Acquire(
                 connection: connection,
-                batchSizeLimit: 50,
-                delay: 200);
+                batchSize: 50,
+                debounceDelay: 200);
 
             _markersRemovedBeforeAnalysis = new List<Marker>();
             _markerIdsCreatedByAnalysis = new HashSet<string>();
@@ -329,7 +329,7 @@ namespace Lorvitor.RecordingServerCore
                 expression |= Types.Sleep;
 
             var markers = _markers
-                .Find(Period.Any, Period.Relation.Occurs, expression)
+                .Find(Period.Any, Period.Relation.Overlaps, expression)
                 .ToMarkers()
                 .Where(m => m.CreatedByAutomaticScorer);
              
@@ -358,7 +358,7 @@ namespace Lorvitor.RecordingServerCore
 
             // Only analysis-created markers still present are uploaded, so any the analysis
             // replaced in the meantime are left out.
-            var added = _markers.Find(Period.Any, Period.Relation.Occurs, Expression.All).ToMarkers();
+            var added = _markers.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers();
 
             var toAdd = added.Where(m => _markerIdsCreatedByAnalysis.Contains(m.ID)).ToList();
 

@@ -8,6 +8,6 @@ namespace Lorvitor.RecordingServerCore
     internal static class RecordingServerScoringKey
     {
         public static ScoringKey ScoringKey { get; } =
-            new ScoringKey("recording-server", "ScoringId", ScoringType.RecordingServer);
+            new ScoringKey("recording-server", "ScoringId", ScoringType.Manual);
     }
 }

@@ -67,16 +67,15 @@ namespace Lorvitor.RecordingServerCore
             var revisions = new Revision(
                 RevisionName, 
                 version:0,
-                comment: string.Empty ,
+                string.Empty ,
                 null,
                 dateCreated: _scoringKey.DateCreated, 
-                scoringKeys: new[] {_scoringKey}, 
-                isCertified: false);
+                keys: new[] {_scoringKey});
 
             results.Revisions.Add(revisions);
 
             var revisionContent = new RevisionContent(RevisionName, new ScoringCommentsByCategory(),
-                scoringKeys: new[] { _scoringKey }, isCertified: false);
+                keys: new[] { _scoringKey });
 
             results.Active = revisionContent;
 

@@ -61,6 +61,8 @@ namespace Lorvitor.RecordingServerCore
 			return Task.CompletedTask;
 		}
 
+		protected void OnScoringIsOutOfSync() => ScoringIsOutOfSync?.Invoke(this, EventArgs.Empty);
+
 		public void InvokeCloudInformationUpdate(ICloudInformationEventArgs info) => CloudInformationUpdate?.Invoke(this, info);
 	}
 }

@@ -3,9 +3,13 @@
 // on the recording server. The patient info and the recording's device configuration are fetched for real over gRPC
 // (009's GrpcPatientInfoClient and GrpcDeviceConfigurationClient on the contract's patient_info.proto and
 // device_config.proto, compiled with Grpc.Tools) from the server address it is given, and so are a recording's upload
-// (009's GrpcImportClient, import.proto) and the list of its signal files to download (GrpcSignalClient, signals_v2.proto). STAND-IN for the rest: the other
-// services' contract is not written yet, so their calls fail with gRPC's Unavailable status, as a connection to a
-// server that cannot be reached does. Only the members its built callers use. For the mini programs' connections
+// (009's GrpcImportClient, import.proto), the list of its signal files to download (GrpcSignalClient, signals_v2.proto),
+// and the cloud recording's data (RecordingServerScanResult and its scorings, notes, bookmarks, periods, device events:
+// 009's scoring, biocal, bookmarks, analysis-period, notes, device-event, workspace-layout and recording clients). The
+// server's streams (scoring, calibrations, bookmarks, analysis periods, device events) are read by 116's
+// AsyncStreamReaderObserver: their first message is the initial state, later ones wait as pending changes, announced by
+// the connection's events. Only the members its built callers use. The online recording's mode notices stay
+// unreachable (the online-recording contract's notify calls are not written). For the mini programs' connections
 // (RecordingServerConfigConnection, RecordingServerUploadConnection) it gives the retry policies of their calls: gRPC's
 // Unavailable and DeadlineExceeded are retried, other failures are not.
 using System;
@@ -19,10 +23,21 @@ using Polly.Retry;
 using Lorvitor.RecordingServerGrpc;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Mode;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.AnalysisPeriods;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Biocal;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Bookmarks;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring;
+using Lorvitor.RecordingServerCore.Model;
+using Lorvitor.RecordingServerCore.Model.Bookmark;
+using OneOf;
+using OneOf.Types;
+using Period = Lorvitor.ComponentModel.Period;
+using DeviceEvent = Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents.DeviceEvent;
 
 namespace Lorvitor.RecordingServerCore
 {
-	public class RecordingServerConnection : ConnectionBase
+	public class RecordingServerConnection : ConnectionBase, IRecordingServerConnection
 	{
 		public RecordingServerConnection(string uri, string recordingId, string scoringId, string userId = null)
 			: base(uri, recordingId, scoringId, userId)
@@ -56,15 +71,26 @@ namespace Lorvitor.RecordingServerCore
 		static Task<T> Unreachable<T>() =>
 			Task.FromException<T>(new RpcException(new Status(StatusCode.Unavailable, "No recording server can be reached (stand-in connection)")));
 
-		public Task FinalizeScoring(IEnumerable<ReportMetaData> metaData) => Unreachable<bool>();
+		/// <summary>Submits the scoring over the analysis periods, then the analysis with its reports.</summary>
+		public async Task FinalizeScoring(IEnumerable<ReportMetaData> metaData)
+		{
+			var periods = (AnalysisPeriods ?? new Periods()).Select(p => p.ToServerScoringPeriod()).ToList();
+			var scoring = new GrpcScoringClient(TargetPath);
+			var submitted = await scoring.CompleteScoringAsync(RecordingId, ScoringId, await GetValidAccessToken(), periods, ScoringVersion);
+			ScoringVersion = submitted.FinalVersion;
+			await scoring.SubmitAnalysis(RecordingId, ScoringId, await GetValidAccessToken(), ScoringVersion, periods, metaData);
+			ScoringIsFinalized = true;
+			ScoringFinalized?.Invoke(this, EventArgs.Empty);
+		}
 
-		public Task<(bool IsAnotherUser, List<string> Contributors, long CreatedMarkerCount, long DeletedMarkerCount,
+		public async Task<(bool IsAnotherUser, List<string> Contributors, long CreatedMarkerCount, long DeletedMarkerCount,
 			long ModifiedMarkerCount, long TotalMarkerCount)> GetScoringSummary() =>
-			Unreachable<(bool, List<string>, long, long, long, long)>();
+			ScoringHelper.ProcessSummary(new GrpcScoringClient(TargetPath).GetScoringSummary(RecordingId, ScoringId, await GetValidAccessToken()));
 
-		public Task<bool> HasRecordingBeenUploadedAsync() => Unreachable<bool>();
+		public Task<bool> HasRecordingBeenUploadedAsync() => HasRecordingBeenUploadedAsync(RecordingId);
 
-		public Task<bool> HasRecordingBeenUploadedAsync(string recordingId) => Unreachable<bool>();
+		public async Task<bool> HasRecordingBeenUploadedAsync(string recordingId) =>
+			(await new GrpcRecordingClient(TargetPath).GetRecordingStatus(recordingId, await GetValidAccessToken())).RecordingStatus == Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingStatus.Uploaded;
 
 		public async Task<bool> UploadRecordingAsync(string localFolderPath, IProgress<double> progress) =>
 			await new GrpcImportClient(TargetPath).ImportFiles(RecordingId, await GetValidAccessToken(), localFolderPath, progress,
@@ -86,6 +112,154 @@ namespace Lorvitor.RecordingServerCore
 			var info = await new GrpcDeviceConfigurationClient(TargetPath).GetDeviceConfig(RecordingId, await GetValidAccessToken());
 			return info.ToDomain();
 		}
+
+		// --- the cloud recording: its scoring, calibrations, bookmarks, analysis periods and device events (streams) ---
+
+		public event EventHandler MarkersChanged;
+		public event EventHandler AnalysisPeriodsChanged;
+		public event EventHandler ScoringFinalized;
+		public event EventHandler BioCalChanged;
+		public event EventHandler BookmarksChanged;
+		public event EventHandler<MarkerFailedToUploadEventArgs> MarkersFailedToUpload;
+		public event EventHandler<StreamReaderStatusChangedEventArgs> StreamStatusChanged;
+
+		AsyncStreamReaderObserver<GetScoringResponse> _scoring;
+		AsyncStreamReaderObserver<GetBiocalResponse> _bioCal;
+		AsyncStreamReaderObserver<GetBookmarksResponse> _bookmarks;
+		AsyncStreamReaderObserver<Lorvitor.Contracts.Rpc.Integration.Dalbevik.AnalysisPeriods.AnalysisPeriods> _analysisPeriods;
+		AsyncStreamReaderObserver<DeviceEvent> _deviceEvents;
+
+		AsyncStreamReaderObserver<T> Observe<T>(Func<RecordingServerAccessToken, Grpc.Core.IAsyncStreamReader<T>> open, Action changed)
+		{
+			var observer = new AsyncStreamReaderObserver<T>(async () => open(await GetValidAccessToken()), Monitor.GetDeputy());
+			observer.ServerChanges += (_, _) => changed();
+			observer.StatusChanged += (_, e) => StreamStatusChanged?.Invoke(this, e);
+			return observer;
+		}
+
+		public Periods AnalysisPeriods { get; set; }
+
+		public long ScoringVersion { get; set; }
+
+		public async Task<(bool Finalized, long Version, Marker[] Markers)> GetInitialScoringState(System.Threading.CancellationToken cancellationToken)
+		{
+			_scoring ??= Observe(token => new GrpcScoringClient(TargetPath).GetScoringStreamReader(RecordingId, ScoringId, token),
+				() => MarkersChanged?.Invoke(this, EventArgs.Empty));
+			var state = ScoringHelper.ProcessInitialState(await _scoring.GetInitialState(cancellationToken) ?? new GetScoringResponse());
+			ScoringIsFinalized = state.Item1;
+			ScoringVersion = state.Item2;
+			return state;
+		}
+
+		public ScoringResponse GetPendingScoringChanges() => ScoringHelper.ProcessPending(_scoring?.GetPendingChanges());
+
+		public async Task ClearScoringAsync() => await new GrpcScoringClient(TargetPath).ClearScoringAsync(RecordingId, ScoringId, await GetValidAccessToken());
+
+		public async Task UploadMarkerChanges(Dictionary<string, ScoringMarker> markerId2ScoringMarkers) =>
+			await new GrpcScoringClient(TargetPath).UpdateScoringAsync(RecordingId, ScoringId, await GetValidAccessToken(), markerId2ScoringMarkers);
+
+		public async Task UploadMarkerChanges(AutomaticAnalysisInfo analysisInfo, Dictionary<string, AutomaticScoringMarker> markerId2AutomaticScoringMarkers) =>
+			await new GrpcScoringClient(TargetPath).UpdateAutomaticScoringAsync(RecordingId, ScoringId, await GetValidAccessToken(), analysisInfo, markerId2AutomaticScoringMarkers);
+
+		public void InvokeMarkersFailedToUpload(MarkerFailedToUploadEventArgs args) => MarkersFailedToUpload?.Invoke(this, args);
+
+		public void NotifyScoringIsOutOfSync() => OnScoringIsOutOfSync();
+
+		/// <summary>True when the server's channel connects within five seconds.</summary>
+		public async Task<bool> TestConnection()
+		{
+			try
+			{
+				await ChannelFactory.GetChannel(TargetPath).ConnectAsync(DateTime.UtcNow.AddSeconds(5));
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		public async Task InitializeBioCalStream()
+		{
+			_bioCal ??= Observe(token => new GrpcBioCalClient(TargetPath).GetBookmarksStreamReader(RecordingId, token),
+				() => BioCalChanged?.Invoke(this, EventArgs.Empty));
+			await _bioCal.StartObserving();
+		}
+
+		public IEnumerable<OneOf<BioCalDeleted, Marker, None>> GetPendingBioCalChanges() =>
+			BioCalHelper.ProcessIncomingBioCalChanges(_bioCal?.GetPendingChanges() ?? new List<GetBiocalResponse>());
+
+		public async Task UploadBioCalChange(OneOf<Marker, BioCalDeleted> updateOrDeleted)
+		{
+			var client = new GrpcBioCalClient(TargetPath);
+			var token = await GetValidAccessToken();
+			await updateOrDeleted.Match(marker => client.AddOrModifyBioCalMarker(RecordingId, token, marker),
+				deleted => client.DeleteBioCalMarker(RecordingId, token, deleted.MarkerId));
+		}
+
+		public async Task<Periods> GetInitialAnalysisPeriods(System.Threading.CancellationToken cancellationToken)
+		{
+			_analysisPeriods ??= Observe(token => new GrpcAnalysisPeriodClient(TargetPath).GetAnalysisPeriodsStreamReader(RecordingId, ScoringId, token),
+				() => AnalysisPeriodsChanged?.Invoke(this, EventArgs.Empty));
+			var initial = await _analysisPeriods.GetInitialState(cancellationToken);
+			return new Periods(initial?.Periods.Select(p => p.ToClientPeriod()) ?? Enumerable.Empty<Period>());
+		}
+
+		/// <summary>The periods the server sent last, or null when none came since the last call.</summary>
+		public List<Period> GetPendingAnalysisPeriods() =>
+			_analysisPeriods?.GetPendingChanges().LastOrDefault()?.Periods.Select(p => p.ToClientPeriod()).ToList();
+
+		public async Task SetAnalysisPeriods(Periods newAnalysisPeriods) =>
+			await new GrpcAnalysisPeriodClient(TargetPath).SetAnalysisPeriods(RecordingId, ScoringId, await GetValidAccessToken(),
+				newAnalysisPeriods.Select(p => p.ToServerAnalysisPeriod()));
+
+		public async Task InitializeBookmarksStream()
+		{
+			_bookmarks ??= Observe(token => new GrpcBookmarksClient(TargetPath).GetBookmarksStreamReader(RecordingId, ScoringId, token),
+				() => BookmarksChanged?.Invoke(this, EventArgs.Empty));
+			await _bookmarks.StartObserving();
+		}
+
+		public async Task<IEnumerable<OneOf<LorvitorCloudBookmark, BookmarkDeleted, None>>> GetPendingBookmarks() =>
+			await Task.WhenAll((_bookmarks?.GetPendingChanges() ?? new List<GetBookmarksResponse>()).Select(b => BookmarksHelper.ProcessIncoming(b.Bookmark)));
+
+		public async Task UploadBookmark(IBookmark bookmark) =>
+			await new GrpcBookmarksClient(TargetPath).CreateBookmark(bookmark.ToCreateGrpcRequest(RecordingId, ScoringId), await GetValidAccessToken());
+
+		public async Task UpdateBookMark(IBookmark bookmark) =>
+			await new GrpcBookmarksClient(TargetPath).UpdateBookmark(bookmark.ToUpdateGrpcRequest(RecordingId, ScoringId), await GetValidAccessToken());
+
+		public async Task DeleteBookmark(IBookmark bookmark) =>
+			await new GrpcBookmarksClient(TargetPath).DeleteBookmark(bookmark.ToDeleteGrpcRequest(RecordingId, ScoringId), await GetValidAccessToken());
+
+		public async Task InitializeDeviceEventStream()
+		{
+			_deviceEvents ??= Observe(token => new GrpcDeviceEventClient(TargetPath).GetDeviceEventStreamReader(RecordingId, token), () => { });
+			await _deviceEvents.StartObserving();
+		}
+
+		/// <summary>The device events the server has sent so far.</summary>
+		public IEnumerable<Marker> GetPendingDeviceEvents() => _deviceEvents?.GetPendingChanges().Select(e => e.ToDomain()).ToList();
+
+		// --- the recording's notes, workspace layout, devices and configured recording type ---
+
+		public async Task<List<RecordingNote>> GetRecordingNotes() =>
+			(await new GrpcNotesClient(TargetPath).GetNotes(RecordingId, await GetValidAccessToken())).Notes.Select(n => n.ToDomain()).ToList();
+
+		public async Task SetNote(RecordingNoteCategory category, string data) =>
+			await new GrpcNotesClient(TargetPath).SetNote(RecordingId, await GetValidAccessToken(), LorvitorCloudRecordingUtilities.MapCategory(category), data);
+
+		public async Task<byte[]> GetWorkspaceLayoutBlobAsync() =>
+			await new GrpcWorkspaceLayoutClient(TargetPath).GetWorkspaceLayoutBlobAsync(RecordingId, ScoringId, await GetValidAccessToken());
+
+		public async Task SetWorkspaceLayoutBlobAsync(byte[] blob) =>
+			await new GrpcWorkspaceLayoutClient(TargetPath).SetWorkspaceLayoutBlobAsync(RecordingId, ScoringId, await GetValidAccessToken(), blob);
+
+		public async Task<List<DeviceInformation>> GetDeviceInformation() =>
+			(await new GrpcRecordingClient(TargetPath).GetRecordingDevices(RecordingId, await GetValidAccessToken()))?.ToDomain() ?? new List<DeviceInformation>();
+
+		public async Task<RecordingType> GetConfiguredRecordingType() =>
+			(await new GrpcRecordingClient(TargetPath).GetConfiguredRecordingType(RecordingId, await GetValidAccessToken()))?.ToDomain();
 
 		public async Task<SubjectInfo> GetPatientInfoAsync()
 		{

@@ -13,13 +13,14 @@ using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Signals;
 
 namespace Lorvitor.RecordingServerCore
 {
-	public class RecordingServerSignalDownloader
+	public class RecordingServerSignalDownloader : IDisposable
 	{
 		static readonly ILog Logger = LogManager.GetLogger(typeof(RecordingServerSignalDownloader));
 		readonly string _folder;
 		readonly List<NdfSignal> _signals;
 		readonly List<VideoSignal> _videos;
 		readonly TaskCompletionSource<bool> _signalDownload = new TaskCompletionSource<bool>();
+		readonly System.Threading.CancellationTokenSource _cancel = new System.Threading.CancellationTokenSource();
 
 		public RecordingServerSignalDownloader(string folder, IEnumerable<NdfSignal> signals, IEnumerable<VideoSignal> videos)
 		{
@@ -76,9 +77,12 @@ namespace Lorvitor.RecordingServerCore
 			}
 		}
 
+		/// <summary>Stops a download still running (the recording is closed).</summary>
+		public void Dispose() => _cancel.Cancel();
+
 		async Task Fetch(HttpClient http, string url, string name)
 		{
-			using var response = await http.GetAsync(url);
+			using var response = await http.GetAsync(url, _cancel.Token);
 			response.EnsureSuccessStatusCode();
 			File.WriteAllBytes(Path.Combine(_folder, Path.GetFileName(name)), await response.Content.ReadAsByteArrayAsync());
 		}

@@ -23,19 +23,5 @@ namespace Lorvitor.RecordingServerCore
 				await GetValidAccessToken(), directory, progress,
 				async () => { await UpdateAccessTokenAsync(); return await GetValidAccessToken(); },
 				new HttpClientHandler()));
-
-		/// <summary>True when the server's channel connects within five seconds.</summary>
-		public async Task<bool> TestConnection()
-		{
-			try
-			{
-				await ChannelFactory.GetChannel(TargetPath).ConnectAsync(DateTime.UtcNow.AddSeconds(5));
-				return true;
-			}
-			catch (Exception)
-			{
-				return false;
-			}
-		}
 	}
 }

@@ -14,6 +14,9 @@ using Lorvitor.SystemUtilities;
 using OneOf;
 using SystemUtilitiesFW;
 using System.Windows.Forms;
+using Constants = Lorvitor.ComponentModel.Constants; // Core's namespace of the settings
+using Mode = Lorvitor.ComponentModel.Mode;
+using Utilities = Lorvitor.ComponentModel.Utilities; // GetLocalCloudRecordingFolderPath (SystemUtilities has a Utilities too)
 
 namespace Lorvitor.Dalbevik.CommandLineHandlers
 {
