@@ -17,7 +17,7 @@ namespace BraneRix.TXReportingSheets
     /// Turns a null value into an empty string, while the string-based constructor passes null
     /// through.
     /// </summary>
-    internal FieldContent(BraneRix.ComponentModel.IWorkspaceParameter parameter, string value = null) : this(LorvitorField, parameter.Label, parameter.Description, parameter.Definition, value ?? string.Empty)
+    internal FieldContent(Lorvitor.ComponentModel.IParameter parameter, string value = null) : this(LorvitorField, parameter.Label, parameter.Description, parameter.Definition, value ?? string.Empty)
     {
     }
 

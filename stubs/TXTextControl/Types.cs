@@ -1,5 +1,6 @@
 // Stand-in for TX Text Control (TXTextControl namespace), which can't be had here: the settings, format
-// enums and the field class with only the members 038_BraneRixReportEngine (and its test) use.
+// enums and the field class with only the members 038_BraneRixReportEngine (and its test) and 154's
+// Lorvitor field use.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -7,7 +8,7 @@ using System.Collections.ObjectModel;
 namespace TXTextControl
 {
     [Flags]
-    public enum ApplicationFieldFormat { None = 0, MSWord = 1, UIActive = 2, UIVisible = 4, MSWordTXFormFields = 8 }
+    public enum ApplicationFieldFormat { None = 0, MSWord = 1, UIActive = 2, UIVisible = 4, MSWordTXFormFields = 8, REF = 16 }
 
     /// <summary>File formats: MSWord (.doc/.dot) is binary Word, which this stand-in cannot read.</summary>
     public enum StreamType { RichTextFormat, MSWord, WordprocessingML }
@@ -26,7 +27,7 @@ namespace TXTextControl
     }
 
     /// <summary>A field of the document, e.g. MERGEFIELD with Parameters { "LorvitorField_Name" }.</summary>
-    public class ApplicationField
+    public class ApplicationField : TextField
     {
         public ApplicationField(ApplicationFieldFormat format, string typeName, string text, string[] parameters)
         {
@@ -35,9 +36,21 @@ namespace TXTextControl
             Parameters = parameters;
         }
 
-        public string TypeName { get; }
+        public string TypeName { get; set; }
+        public string[] Parameters { get; set; }
+    }
+
+    /// <summary>When a field's text is shaded in the editor.</summary>
+    public enum HighlightMode { Never, Activated, Always }
+
+    /// <summary>A marked piece of text; only what the editor's field classes set (not written to files).</summary>
+    public class TextField
+    {
         public string Text { get; set; }
-        public string[] Parameters { get; }
+        public HighlightMode HighlightMode { get; set; }
+        public bool Deleteable { get; set; } = true;
+        public bool Editable { get; set; } = true;
+        public bool DoubledInputPosition { get; set; }
     }
 
     public class ApplicationFieldCollection : ReadOnlyCollection<ApplicationField>

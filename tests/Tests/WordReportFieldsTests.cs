@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Linq;
+using BraneRix.ReportEngine;
+using BraneRix.TXReportingSheets;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DynamicParameters;
+using TXTextControl;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>154's Lorvitor field of the Word-style report editor, over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
+    public class WordReportFieldsTests
+    {
+        [Fact]
+        public void A_Lorvitor_field_read_back_from_its_document_field_takes_the_recording_s_value()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var application = Answering<IApplication>.Make(new Dictionary<string, object>());
+            var parameters = new Parameters(application, null);
+            REIParameters.RegisterParameters(parameters);
+            var rei = parameters.Cast<IParameter>().First();
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Parameters"] = parameters }),
+                ["get_Statistics"] = night.Statistics,
+            });
+
+            // inserted as the editor does, then read back from the document's field (as when pasting or generating)
+            ApplicationField inserted = new LorvitorField(rei, true).ToCoreField();
+            Assert.True(inserted.IsALorvitorField());
+            var field = new LorvitorField(new ApplicationField(ApplicationFieldFormat.MSWord, inserted.TypeName, inserted.Text, inserted.Parameters));
+            Assert.True(field.IsValidField);
+            Assert.Equal(rei.Definition, field.Definition);
+
+            field.GenerateValueAsync(workspace);
+            field.UpdateFieldWithValue(null, workspace, true);
+
+            Assert.Equal("5", field.Text);   // 10 apneas in 2 hours of sleep
+            Assert.Equal("REF", field.CoreField is ApplicationField app ? app.TypeName : null);
+        }
+
+        [Fact]
+        public void A_field_of_another_kind_is_not_valid_and_keeps_no_value()
+        {
+            var unknown = new LorvitorField(new ApplicationField(ApplicationFieldFormat.MSWord, "MERGEFIELD", "x", new[] { "Other-V1-QQ==-QQ==" }));
+            Assert.False(unknown.IsValidField);
+            Assert.Equal("Other", unknown.Definition);
+            Assert.Equal("Unknown field", unknown.ToolTip);
+
+            var dropDown = new LorvitorField(new ApplicationField(ApplicationFieldFormat.MSWord, "FORMDROPDOWN", "x", null));
+            Assert.True(dropDown.IsValidField);
+            Assert.Equal("", dropDown.Value);
+        }
+    }
+}
