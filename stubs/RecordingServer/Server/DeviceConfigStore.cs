@@ -97,6 +97,27 @@ namespace RecordingServer
             return Task.FromResult(new SetConfigurationResponse());
         }
 
+        /// <summary>Fills a recording's device and configured recording type from its device configuration.</summary>
+        internal void Describe(string recordingId, Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Recording recording)
+        {
+            lock (this)
+            {
+                if (!_recordings.TryGetValue(recordingId, out var configuration)) return;
+                recording.RecordingTypeId = configuration.RecordingTypeId;
+                recording.Devices = new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Devices();
+                if (configuration.DeviceId != "")
+                    recording.Devices.DeviceInfos.Add(new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.DeviceInfo { Type = configuration.DeviceId, Identifier = configuration.DeviceId });
+                var type = _organizations.Values.SelectMany(o => o.RecordingTypes).FirstOrDefault(t => t.RecordingTypeId == configuration.RecordingTypeId);
+                if (type == null) return;
+                recording.RecordingType = new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.ConfiguredRecordingType
+                {
+                    Name = type.Name, Description = type.Description, StudyCategoryId = type.StudyCategoryId,
+                    AnalysisProtocolId = type.HasAnalysisProtocolId ? type.AnalysisProtocolId : "", DeviceTypeToProfileId = { type.DeviceTypeToTemplateId }
+                };
+                if (type.HasWorkspaceLayoutId) recording.RecordingType.WorkspaceLayoutId = type.WorkspaceLayoutId;
+            }
+        }
+
         /// <summary>A recording's configuration: its chosen recording type, and every organization's types and profiles.</summary>
         public override Task<ConfigurationInfo> GetConfigurationInfo(GetConfigurationInfoRequest request, ServerCallContext context)
         {

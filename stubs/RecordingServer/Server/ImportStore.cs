@@ -169,18 +169,22 @@ namespace RecordingServer
         internal class RecordingStatusService : Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingService.RecordingServiceBase
         {
             private readonly ImportStore _store;
-            public RecordingStatusService(ImportStore store) { _store = store; }
+            private readonly DeviceConfigStore _deviceConfigs;
+            public RecordingStatusService(ImportStore store, DeviceConfigStore deviceConfigs) { _store = store; _deviceConfigs = deviceConfigs; }
 
             public override Task<Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Recording> GetRecording(
                 Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.GetRecordingRequest request, ServerCallContext context)
             {
+                Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Recording recording;
                 lock (_store._recordings)
-                    return Task.FromResult(new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Recording
+                    recording = new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.Recording
                     {
                         RecordingId = request.RecordingId,
                         RecordingStatus = _store._recordings.ContainsKey(request.RecordingId)
                             ? Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingStatus.Uploaded : Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingStatus.Unknown
-                    });
+                    };
+                _deviceConfigs.Describe(request.RecordingId, recording); // its device and configured recording type
+                return Task.FromResult(recording);
             }
         }
     }

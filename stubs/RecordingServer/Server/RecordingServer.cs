@@ -1,6 +1,7 @@
 // Stand-in for the recording server (the cloud server the program's recording-server client talks to, which can't be
 // had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info, device
-// configuration: DeviceConfigStore.cs; a recording's import, its signals and its status: ImportStore.cs), over
+// configuration: DeviceConfigStore.cs; a recording's import, its signals and its status: ImportStore.cs; a cloud
+// recording's scoring, calibrations, bookmarks, analysis periods, notes, layout and device events: CloudRecordingStore.cs), over
 // TLS like the real one (the client dials with SSL credentials; it trusts this server's certificate through gRPC's
 // GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
 using System.Collections.Generic;
@@ -20,15 +21,24 @@ namespace RecordingServer
         private readonly Grpc.Core.Server _server;
         private readonly ImportStore _imports = new ImportStore();
         private readonly Dictionary<string, PatientInfo> _patients = new Dictionary<string, PatientInfo>();
+        private readonly CloudRecordingStore _cloud = new CloudRecordingStore();
+        private readonly DeviceConfigStore _deviceConfigs = new DeviceConfigStore();
 
         /// <summary>Starts on a free loopback port with the given certificate chain and key (PEM).</summary>
         public Server(string certificatePem, string keyPem)
         {
             _server = new Grpc.Core.Server
             {
-                Services = { PatientInfoService.BindService(new PatientInfoImpl(this)), DeviceConfigService.BindService(new DeviceConfigStore()),
+                Services = { PatientInfoService.BindService(new PatientInfoImpl(this)), DeviceConfigService.BindService(_deviceConfigs),
                              ImportService.BindService(_imports), SignalService.BindService(_imports.Signals),
-                             RecordingService.BindService(new ImportStore.RecordingStatusService(_imports)) },
+                             RecordingService.BindService(new ImportStore.RecordingStatusService(_imports, _deviceConfigs)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.ScoringService.BindService(new CloudRecordingStore.ScoringImpl(_cloud)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Biocal.BiocalService.BindService(new CloudRecordingStore.BioCalImpl(_cloud)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Bookmarks.BookmarksService.BindService(new CloudRecordingStore.BookmarksImpl(_cloud)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.AnalysisPeriods.AnalysisPeriodService.BindService(new CloudRecordingStore.AnalysisPeriodsImpl(_cloud)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Notes.NotesService.BindService(new CloudRecordingStore.NotesImpl(_cloud)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents.DeviceEventsService.BindService(new CloudRecordingStore.DeviceEventsImpl(_cloud)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Workspace.Layout.WorkspaceLayoutService.BindService(new CloudRecordingStore.LayoutImpl(_cloud)) },
                 Ports = { new ServerPort("127.0.0.1", 0, new SslServerCredentials(new[] { new KeyCertificatePair(certificatePem, keyPem) })) }
             };
             _server.Start();
@@ -48,10 +58,18 @@ namespace RecordingServer
         /// <summary>The files of each recording that was uploaded (by file name).</summary>
         public Dictionary<string, Dictionary<string, byte[]>> UploadedRecordings => _imports.Recordings;
 
+        /// <summary>Device events of a recording, as its recorder sends them.</summary>
+        public void PutDeviceEvents(string recordingId, IEnumerable<Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents.DeviceEvent> events) =>
+            _cloud.PutDeviceEvents(recordingId, events);
+
+        /// <summary>A recording's scoring markers as the server keeps them (by id).</summary>
+        public IReadOnlyDictionary<string, Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.ScoringMarkerReadModel> ScoringMarkers(string recordingId) =>
+            _cloud.Markers(recordingId);
+
         public Task StopAsync()
         {
             _imports.Stop();
-            return _server.ShutdownAsync();
+            return _server.KillAsync(); // ends the open streams (a cloud recording's scoring, notes… feeds) too
         }
 
         private class PatientInfoImpl : PatientInfoService.PatientInfoServiceBase
