@@ -27,18 +27,24 @@ namespace Tests
                 ["get_Statistics"] = night.Statistics,
             });
 
-            // inserted as the editor does, then read back from the document's field (as when pasting or generating)
+            // inserted as the editor does, saved in a template; the report is generated from the template's fields
             ApplicationField inserted = new LorvitorField(rei, true).ToCoreField();
-            Assert.True(inserted.IsALorvitorField());
-            var field = new LorvitorField(new ApplicationField(ApplicationFieldFormat.MSWord, inserted.TypeName, inserted.Text, inserted.Parameters));
-            Assert.True(field.IsValidField);
-            Assert.Equal(rei.Definition, field.Definition);
+            string template = @"{\rtf1 AHI {\field{\*\fldinst " + inserted.TypeName + " " + inserted.Parameters[0] + @"}{\fldrslt " + inserted.Text + @"}} per hour\par}";
+            using (var tx = new ServerTextControl())
+            {
+                tx.Create();
+                tx.Load(template, StringStreamType.RichTextFormat, new LoadSettings());
+                var field = new LorvitorField(tx.ApplicationFields.Single(f => f.IsALorvitorField()));
+                Assert.True(field.IsValidField);
+                Assert.Equal(rei.Definition, field.Definition);
 
-            field.GenerateValueAsync(workspace);
-            field.UpdateFieldWithValue(null, workspace, true);
+                field.GenerateValueAsync(workspace);
+                field.UpdateFieldWithValue(tx, workspace, true);
 
-            Assert.Equal("5", field.Text);   // 10 apneas in 2 hours of sleep
-            Assert.Equal("REF", field.CoreField is ApplicationField app ? app.TypeName : null);
+                tx.Save(out string report, StringStreamType.RichTextFormat);
+                Assert.Contains(@"AHI {\field{\*\fldinst REF LorvitorField-V1-", report);
+                Assert.Contains(@"{\fldrslt 5}} per hour", report);   // 10 apneas in 2 hours of sleep
+            }
         }
 
         [Fact]
