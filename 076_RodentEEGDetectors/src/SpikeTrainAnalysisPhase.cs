@@ -227,6 +227,10 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
         // markersLocator before it finalizes.
         spikesUpLocator.Finalize(e.Position);
         spikesDownLocator.Finalize(e.Position);
+        // The spikes the locators give on finalizing are handed to the accumulator here, as Process hands its own.
+        foreach (MarkedPeriod p in sortedMarkers.Values)
+            accumulator.Add(p);
+        sortedMarkers.Clear();
         accumulator.Flush();
         markersLocator.FinalizeAll();
     }

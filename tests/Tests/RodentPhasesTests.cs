@@ -112,10 +112,9 @@ namespace Tests
             var marks = Run<Spikes>(20, ("EEG", 1000, t => t >= 10 && t < 13 && t % 0.1 < 0.01 ? 5e-4 * Sine(50, t % 0.1) : 1e-5 * Sine(3, t)));
             var train = Assert.Single(marks, m => FullTypes.Spikes.Train.Equals(m.Key.Type));
             Assert.InRange((train.Period.From - T0).TotalSeconds, 9.9, 10.1);
-            Assert.InRange((train.Period.To - T0).TotalSeconds, 12.7, 13.1);
-            // 28 of the 30 spikes are marked: the first starts with the train (the scoring keeps one marker of that start),
-            // the last is left in the phase's spike aggregator when reading ends.
-            Assert.Equal(28, marks.Count(m => FullTypes.Spikes.Spike.Equals(m.Key.Type)));
+            Assert.InRange((train.Period.To - T0).TotalSeconds, 12.9, 13.1);
+            // 29 of the 30 spikes are marked: the first starts with the train (the scoring keeps one marker of that start).
+            Assert.Equal(29, marks.Count(m => FullTypes.Spikes.Spike.Equals(m.Key.Type)));
             Assert.Empty(Run<Spikes>(20, ("EEG", 1000, t => 1e-5 * Sine(3, t))));
         }
 
