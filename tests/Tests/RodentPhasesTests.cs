@@ -12,7 +12,7 @@ using static Tests.MoreDetectorPluginsTests;   // its made signals
 
 namespace Tests
 {
-    /// <summary>075's theta and sleep-scoring phases and 076's spike-train phase. Their detectors check a licence when made (unlicensed here: they
+    /// <summary>075's theta and sleep-scoring phases, 076's spike-train phase and 073's large-animal staging. Their detectors check a licence when made (unlicensed here: they
     /// refuse), so the runs begin behind it: a protocol entry runs the phase through the engine in a detector of the test.</summary>
     [Collection("PluginLoader")]
     public class RodentPhasesTests
@@ -42,13 +42,26 @@ namespace Tests
 
         public class Detector<T> : DetectorBase<T> where T : DetectorSettings
         {
-            private static readonly Dictionary<Type, Type> Phases = new Dictionary<Type, Type> {
-                { typeof(Theta), typeof(ThetaSettings).Assembly.GetType("BraneRix.RodentDetectors.ThetaDetectionPhase") },
-                { typeof(Scoring), typeof(ThetaSettings).Assembly.GetType("BraneRix.RodentDetectors.RodentSleepScoringPhase") },
-                { typeof(Spikes), typeof(Spikes).BaseType.Assembly.GetType("SpikeTrainAnalysisPhase") } };
+            private static object Make(Type type, params object[] args) => Activator.CreateInstance(type,
+                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, args, null);
+            private static readonly System.Reflection.Assembly Rodent = typeof(ThetaSettings).Assembly, Large = typeof(BraneRix.LargeAnimals.Analysis.LargeAnimalSleepDetectorSettings).Assembly;
 
-            protected override void Initialize() => AddPhase((IAnalysisPhase)Activator.CreateInstance(Phases[typeof(T)],
-                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, new object[] { Settings }, null));
+            protected override void Initialize()
+            {
+                if (typeof(T) == typeof(Theta))
+                    AddPhase((IAnalysisPhase)Make(Rodent.GetType("BraneRix.RodentDetectors.ThetaDetectionPhase"), Settings));
+                else if (typeof(T) == typeof(Scoring))
+                    AddPhase((IAnalysisPhase)Make(Rodent.GetType("BraneRix.RodentDetectors.RodentSleepScoringPhase"), Settings));
+                else if (typeof(T) == typeof(Spikes))
+                    AddPhase((IAnalysisPhase)Make(typeof(Spikes).BaseType.Assembly.GetType("SpikeTrainAnalysisPhase"), Settings));
+                else
+                {
+                    // 073's SleepDetector's phases, in its order, over one shared state.
+                    var state = Make(Large.GetType("SleepRecording"));
+                    foreach (var phase in new[] { "PowerbandAnalysisPhase", "StatisticsPhase", "SleepStaging", "SleepScoringPhase" })
+                        AddPhase((IAnalysisPhase)Make(Large.GetType(phase), Settings, state));
+                }
+            }
         }
 
         public class Plugin<T> : DetectorPlugin where T : DetectorSettings, new()
@@ -66,7 +79,10 @@ namespace Tests
             var scorings = new Scorings();
             var plugin = new Plugin<T>();
             var entry = new Lorvitor.ComponentModel.AnalysisProtocolEntry(plugin.ID, plugin.Version);
-            entry.ApplySettings(plugin.CreateSettings());
+            var settings = plugin.CreateSettings();
+            foreach (var input in settings.InputSources)
+                input.Type = input.Name;
+            entry.ApplySettings(settings);
             var protocol = new Lorvitor.ComponentModel.AnalysisProtocol("Rodent");
             protocol.AddDetector(entry);
             var signals = made.Select(m => (ISignal)new MadeSignal(m.input, m.rate, Enumerable.Range(0, (int)(seconds * m.rate)).Select(i => m.wave(i / m.rate)).ToArray()));
@@ -116,6 +132,19 @@ namespace Tests
             // 29 of the 30 spikes are marked: the first starts with the train (the scoring keeps one marker of that start).
             Assert.Equal(29, marks.Count(m => FullTypes.Spikes.Spike.Equals(m.Key.Type)));
             Assert.Empty(Run<Spikes>(20, ("EEG", 1000, t => 1e-5 * Sine(3, t))));
+        }
+
+        [Fact]
+        public void Large_animal_staging_runs_its_phases_over_a_made_night()
+        {
+            // 10 min at 100 Hz: EEG of 10 uV at 20 Hz with a busy EMG (awake), then 100 uV delta with a quiet EMG (asleep).
+            var marks = Run<BraneRix.LargeAnimals.Analysis.LargeAnimalSleepDetectorSettings>(600,
+                ("SomeEMGChannel1", 100, t => t < 300 ? 1e-5 * Sine(20, t) : 1e-4 * Sine(1.5, t)),
+                ("SomeEMGChannel2", 100, t => (t < 300 ? 5e-5 : 1e-6) * Sine(40, t)));
+            // Each 10 s epoch gets one stage. (Its fuzzy staging, whose weighed values were paired from the part's hidden
+            // names, gives this made night Wake throughout.)
+            Assert.Equal(Enumerable.Range(0, 60).Select(i => new Period(T0.AddSeconds(10 * i), TimeSpan.FromSeconds(10))), marks.Select(m => m.Period));
+            Assert.All(marks, m => Assert.StartsWith("sleep-", m.Key.Type.ToString()));
         }
 
         [Fact]
