@@ -84,5 +84,37 @@ namespace Tests
             var last = DownloadInto(Path.Combine(drive + "-library"), device);
             Assert.Equal(DownloadMessages.DownloadComplete, last.DownloadMessage);
         }
+
+        [Fact]
+        public void A_recording_file_gone_from_the_A1_cancels_the_download_and_a_merge_still_finishes()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "a1-gone-" + Guid.NewGuid().ToString("N"));
+            var a1 = Directory.CreateDirectory(Path.Combine(root, "Lorvitor#A1-0044", "Data")).Parent.FullName;
+            File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0044\r\n");
+            File.WriteAllBytes(Path.Combine(a1, "Data", "1.NIF"), RecordingFile());
+            var listener = new QuadeZo.LorvitorDevicePlugins.LorvitorDeviceListenerPlugin().CreateListener(null);
+            DeviceInformation found = null;
+            listener.DeviceAdded += (s, e) => found = e.Device;
+            Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, root);
+            try { ((QuadeZo.QuadeZo.LorvitorDeviceListener)listener).Scan(); }
+            finally { Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, null); }
+            var plugin = new QuadeZo.LorvitorDevicePlugins.LorvitorA1DownloadDevicePlugin();
+            var device = (IDownloadDevice)plugin.CreateDevice(found);
+            var merging = (IDownloadDevice)plugin.CreateDevice(found);
+            merging.IsMerging = true;
+            File.Delete(Path.Combine(a1, "Data", "1.NIF")); // unplugged: the device still lists the file
+
+            foreach (var (d, message, completed) in new[] { (device, DownloadMessages.Cancelled, DownloadMessages.None), (merging, DownloadMessages.Finished, DownloadMessages.Success) })
+            {
+                var dir = Path.Combine(root, "library-" + d.IsMerging);
+                var events = new List<DownloadEventArgs>();
+                d.DownloadStatusChanged += (s, e) => events.Add(e);
+                d.Recording = RecordingCreator.CreateFromDevice(dir, d, new LorvitorFileFormat(), null, false);
+                d.Download();
+                Assert.Equal(message, events.Last().DownloadMessage);
+                Assert.Equal(completed, events.Last().CompletedDownloads);
+                Assert.True(d.Recording.DownloadWasCancelled);
+            }
+        }
     }
 }
