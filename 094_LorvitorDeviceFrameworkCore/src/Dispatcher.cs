@@ -489,8 +489,7 @@ namespace Lorvitor.DeviceFrameworkCore
         }
 
         /// <summary>
-        /// Only the ID check is made under workerLock. The worker list is changed outside it here
-        /// but inside it on completion and during Stop.
+        /// The ID check and the worker list are changed under workerLock, as on completion and during Stop.
         /// </summary>
         private void StartReconnect(int deviceId)
         {
@@ -509,7 +508,10 @@ namespace Lorvitor.DeviceFrameworkCore
             device.WorkerSupportsCancellation = true;
             device.DoWork += OnReconnectWork;
             device.RunWorkerCompleted += OnReconnectCompleted;
-            reconnectWorkers.Add(device);
+            lock (workerLock)
+            {
+                reconnectWorkers.Add(device);
+            }
             device.RunWorkerAsync(deviceId);
         }
 

@@ -17,7 +17,7 @@ namespace Tests
 
         // runs the exe in the working folder; its console output (the program's paths are the README's: LOCALAPPDATA and
         // PROGRAMDATA under HOME)
-        internal static string Run(string root, string work, string args)
+        internal static string Run(string root, string work, string args, string lang = null)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" " + args)
             {
@@ -30,6 +30,8 @@ namespace Tests
             start.EnvironmentVariables["LOCALAPPDATA"] = start.EnvironmentVariables["PROGRAMDATA"] = Path.Combine(root, ".local", "share");
             foreach (var name in new[] { "MONO_IOMAP", "NGENCOMMONCONFIGURATIONPATH", "NGENCONFIGURATIONPATH", "NGENRECORDINGLIBRARYPATH" })
                 start.EnvironmentVariables.Remove(name);
+            if (lang != null)
+                start.EnvironmentVariables["LANG"] = lang;
             using (var process = Process.Start(start))
             {
                 var stdout = process.StandardOutput.ReadToEndAsync();

@@ -32,9 +32,8 @@ namespace Tests
                     "<ReportPart><ID>BraneRix.ReportPart.LorvitorSleepSummary</ID></ReportPart></Report>");
 
                 // the report parts read the UI culture's name (a Windows user always has one; Mono's comes from LANG)
-                Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
                 foreach (var format in new[] { "pdf", "rtf", "html", "xls" })
-                    Assert.DoesNotContain("Fail", ExeHandlersTests.Run(root, work, "/lorvitor /recording rec /exportevents night /report Night " + format + " /output out"));
+                    Assert.DoesNotContain("Fail", ExeHandlersTests.Run(root, work, "/lorvitor /recording rec /exportevents night /report Night " + format + " /output out", "en_US.UTF-8"));
 
                 var html = WebUtility.HtmlDecode(File.ReadAllText(Path.Combine(work, "out", "Night_1.html")));
                 Assert.Contains("<p>Recording Date</p>\n<p>" + LorvitorTasksTests.Start.ToString("d", new System.Globalization.CultureInfo("en-US")) + "</p>", html);
