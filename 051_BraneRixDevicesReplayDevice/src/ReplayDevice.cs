@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DataManagement;
+using Lorvitor.ApplicationModel;
 using BraneRix.DataEngine;
 using BraneRix.CommonStrings;
 
@@ -10,8 +13,33 @@ namespace BraneRix.Devices.ReplayDevice
     /// <summary>
     /// Class used for replaying BraneRix recordings
     /// </summary>
-    class ReplayDevice : BraneRix.DataEngine.DeviceSupport.CompositeDevice
+    class ReplayDevice : BraneRix.DataEngine.DeviceSupport.DeviceBase, IOnlineDevice
     {
+        // What this device took of 008's CompositeDevice, on the newer device model: the writer the start hands in,
+        // the status, and Initialize/Start/Stop around the On...Device steps below.
+        IRecordingWriter _writer;
+        OnlineStatus _status;
+        readonly Dictionary<string, int> _channels = new Dictionary<string, int>();
+        public event EventHandler<OnlineStatusChangeEventArgs> StatusChanged;
+        public OnlineStatus Status { get { return _status; } set { SetStatus(value, string.Empty); } }
+        public string StatusMessage { get; set; }
+        public bool IsInitialized { get { return !RequiresInitialization; } }
+        TimeSpan? IOnlineDevice.DataTimeout { get { return null; } }
+        public void SetWriter(IRecordingWriter writer) { _writer = writer; }
+        public void Initialize() { OnInitializeDevice(); }
+        public void Start() { if (OnStartDevice()) SetStatus(OnlineStatus.Recording, Strings.StartingDevice); }
+        public void Stop() { OnStopDevice(); }
+        public void ReStart() { Stop(); Start(); }
+        public void Parse(SerializedPackage package) { }
+        public void Parse(JsonSerializedPackage package) { }
+        public void SetStatus(OnlineStatus status, string message = "")
+        {
+            OnlineStatus old = _status;
+            _status = status;
+            StatusMessage = message;
+            StatusChanged?.Invoke(this, new OnlineStatusChangeEventArgs(this, message, old, status));
+        }
+
         /// <summary>
         /// Loaded recording that is played back; disposed when playback ends or the device is
         /// initialized again.
@@ -51,7 +79,7 @@ namespace BraneRix.Devices.ReplayDevice
         /// <summary>
         /// Gets the device ID
         /// </summary>
-        public override string ID
+        public override string TypeID
         {
             get
             {
@@ -88,7 +116,7 @@ namespace BraneRix.Devices.ReplayDevice
         /// </summary>
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Recorder; }
+            get { return DeviceCategory.OnlineRecorder; }
         }
 
         /// <summary>
@@ -98,7 +126,7 @@ namespace BraneRix.Devices.ReplayDevice
         protected override void OnPopulateDeviceInfo(IDeviceInfo info)
         {
             info.IsLicensed = true;
-            info.FirwareVersion = "1.0.0";
+            info.FirmwareVersion = "1.0.0";
         }
 
         /// <summary>
@@ -154,19 +182,15 @@ namespace BraneRix.Devices.ReplayDevice
         {
             // Runs on the playback thread; without a target recording or any source signals it
             // exits without closing signals or changing status.
-            if (Recording == null)
+            if (_writer == null)
                 return;
 
             if (_sourceRecording == null || _sourceRecording.Signals.Count == 0)
                 return;
 
             // Initialize target signals
-            foreach (ISignal signal in Recording.Signals)
-            {
-                IWritableSignal writableSignal = signal as IWritableSignal;
-                if (writableSignal != null)
-                    writableSignal.Initialize();
-            }
+            foreach (ChannelTemplate channel in RecordingTemplate.Channels)
+                _channels[channel.Type.FullType] = _writer.WriteChannelInfo(channel, true);
 
             // Get session start and stop time, and convert times to device time
             DateTime targetTime = DeviceClock.Now;
@@ -179,7 +203,7 @@ namespace BraneRix.Devices.ReplayDevice
             // Write samples
             try
             {
-                Dictionary<ISignal, IWritableSignal> targetSignals = new Dictionary<ISignal, IWritableSignal>();
+                Dictionary<ISignal, int> targetSignals = new Dictionary<ISignal, int>();
                 while (_isRecording)
                 {
                     // Find slice in source recording
@@ -187,15 +211,15 @@ namespace BraneRix.Devices.ReplayDevice
                     foreach (ISignal signal in _sourceRecording.Signals)
                     {
                         // Find target signal
-                        IWritableSignal targetSignal = null;
+                        int targetSignal = -1;
                         if (!targetSignals.TryGetValue(signal, out targetSignal))
                         {
                             targetSignal = FindSignal(signal);
-                            // Caching null as well means a source signal with no writable target
+                            // Caching -1 as well means a source signal with no writable target
                             // is looked up only once.
-                            targetSignals[signal] = targetSignal; // set to null if not found - this is to speed up the lookup
+                            targetSignals[signal] = targetSignal; // set to -1 if not found - this is to speed up the lookup
                         }
-                        if (targetSignal == null)
+                        if (targetSignal == -1)
                             continue;
 
                         // Get source session data
@@ -217,12 +241,11 @@ namespace BraneRix.Devices.ReplayDevice
                             continue;
 
                         // New session needed
-                        if (targetSignal.NeedsNewSession(targetTime, sampleCount))
-                            targetSignal.CreateSession(targetTime);
+                        if (_writer.NeedsNewSession(targetSignal))
+                            _writer.CreateNewSession(targetSignal, targetTime);
 
                         // Write samples
-                        if (targetSignal.ActiveSession != null)
-                            targetSignal.ActiveSession.Write(session.ReadSamples(start, sampleCount, ReadOptions.None));
+                        _writer.WriteChannelData(targetSignal, session.ReadSamples(start, sampleCount, ReadOptions.None));
                     }
 
                     // All three clocks advance by the same slice so that source and target stay
@@ -268,7 +291,7 @@ namespace BraneRix.Devices.ReplayDevice
         void CloaseAllWritableSignals()
         {
             // Marks every target signal offline, not only the writable ones.
-            foreach (ISignal signal in Recording.Signals)
+            foreach (ISignal signal in _channels.Values.Select(_writer.GetSignal))
             {
                 if (signal is IWritableSignal)
                 {
@@ -286,16 +309,17 @@ namespace BraneRix.Devices.ReplayDevice
         /// </summary>
         /// <param name="signal">The source signal</param>
         /// <returns>A writable signal or <b>null</b> if no signal found</returns>
-        IWritableSignal FindSignal(ISignal signal)
+        int FindSignal(ISignal signal)
         {
             // Signals are matched by type, so only one target per signal type can receive data.
-            return Recording.Signals[signal.Type] as IWritableSignal;
+            int channel;
+            return _channels.TryGetValue(signal.Info.Type.FullType, out channel) ? channel : -1;
         }
 
         /// <summary>
         /// Gets whether the device is standalone or connectable to one or more workspaces
         /// </summary>
-        public override bool IsStandaloneDevice
+        public bool IsStandaloneDevice
         {
             get
             {
@@ -315,7 +339,7 @@ namespace BraneRix.Devices.ReplayDevice
         /// Called when device is initializing
         /// </summary>
         /// <param name="context">The context</param>
-        protected override bool OnInitializeDevice(IOnlineDeviceContext context)
+        bool OnInitializeDevice()
         {
             // Unload current recording
             if (_sourceRecording is IDisposable)
@@ -325,18 +349,18 @@ namespace BraneRix.Devices.ReplayDevice
             _sourceRecording = null;
 
             // Check for recording
-            if (!Properties.ValueExists("SourceRecording", typeof(IScanResult)))
+            IScanResult scanResult = Properties["SourceRecording"] as IScanResult;
+            if (scanResult == null)
             {
                 SetStatus(OnlineStatus.Error, Strings.FailedToLoadRecording);
                 return false;
             }
 
             // Load recording
-            IScanResult scanResult = Properties["SourceRecording"] as IScanResult;
             // Status is raised before the load because loading the recording can take a while.
-            SetStatus(OnlineStatus.Initializing, Strings.LoadRecording + scanResult.Info.Location.Directory);
-            LoadManager loader = new LoadManager(scanResult, null, false);
-            loader.Load();
+            SetStatus(OnlineStatus.Initializing, Strings.LoadRecording + scanResult.Info.Storage.Directory);
+            LoadManager loader = new LoadManager(scanResult, null, null, null, false);
+            loader.Load(CancellationToken.None).Wait();
             _sourceRecording = loader.Recording;
             SetStatus(OnlineStatus.Initializing, Strings.InitializingRecordingTemplate);
 
@@ -350,9 +374,9 @@ namespace BraneRix.Devices.ReplayDevice
         /// Called when the device is starting
         /// </summary>
         /// <param name="context">The online context</param>
-        protected override bool OnStartDevice(IOnlineDeviceContext context)
+        bool OnStartDevice()
         {
-            if (Recording != null)
+            if (_writer != null)
             {
                 // Refuses a second start while a playback thread is still running.
                 if (_isRecording)
@@ -374,7 +398,7 @@ namespace BraneRix.Devices.ReplayDevice
         /// <summary>
         /// Called when the device is stopping
         /// </summary>
-        protected override void OnStopDevice()
+        void OnStopDevice()
         {
             _isRecording = false;
 
@@ -390,7 +414,7 @@ namespace BraneRix.Devices.ReplayDevice
         /// <summary>
         /// Gets a value that indicates if device requires initialization before starting
         /// </summary>
-        public override bool RequiresInitilization
+        public bool RequiresInitialization
         {
             get
             {

@@ -1,4 +1,4 @@
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.Devices.ReplayDevice
@@ -35,7 +35,7 @@ namespace BraneRix.Devices.ReplayDevice
         /// <summary>
         /// Gets whether the device plugin can create devices
         /// </summary>
-        public override bool CanCreate
+        public bool CanCreate
         {
             // Devices are created on demand through CreateDevice rather than found by listening.
             get { return true; }
@@ -61,10 +61,28 @@ namespace BraneRix.Devices.ReplayDevice
         }
 
         /// <summary>
+        /// Creates the device with its saved properties (the recording to replay among them)
+        /// </summary>
+        public override IDevice CreateDevice(DeviceInformation deviceInformation)
+        {
+            ReplayDevice device = new ReplayDevice();
+            device.LoadProperties(deviceInformation.Properties);
+            return device;
+        }
+
+        /// <summary>
+        /// The playback device replays into online recordings
+        /// </summary>
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
+        {
+            return recordingType == RecordingTypeEnum.Online;
+        }
+
+        /// <summary>
         /// Creates a device listener - The playback device does not support listening
         /// </summary>
         /// <returns></returns>
-        public override IDeviceListener CreateListener()
+        public IDeviceListener CreateListener()
         {
             // No listener exists because the device does not detect hardware; callers must handle
             // null.
@@ -76,7 +94,7 @@ namespace BraneRix.Devices.ReplayDevice
         /// </summary>
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.Recorder; }
+            get { return DeviceCategory.OnlineRecorder; }
         }
     }
 }

@@ -163,6 +163,17 @@ namespace Lorvitor.ComponentModel
         }
 
         /// <summary>
+        /// A template with one channel for each signal of the recording (051's playback device replays into it).
+        /// </summary>
+        public static RecordingTemplate FromRecording(IRecording recording)
+        {
+            var template = new RecordingTemplate();
+            foreach (var channel in recording.Signals.Select(ChannelTemplate.FromSignal).Where(channel => channel != null))
+                template.Channels.Add(channel);
+            return template;
+        }
+
+        /// <summary>
         /// Returns null when the root element is missing. A missing child element keeps the
         /// constructor default, and children that fail to parse are dropped.
         /// </summary>

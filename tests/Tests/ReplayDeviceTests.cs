@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.DeviceSupport;
+using BraneRix.Devices.ReplayDevice;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // 051 (playback device, issue 22): a recording written by 020's RecordingWriter is replayed by the device into a new one.
+    [Collection("PluginLoader")] // PluginLoader's cache and the device clock are process-wide
+    public class ReplayDeviceTests
+    {
+        static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
+
+        static (IRecording recording, RecordingWriter writer, string dir) NewRecording()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "replay-" + Guid.NewGuid().ToString("N"));
+            var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
+            return (recording, new RecordingWriter(recording), dir);
+        }
+
+        static double[] Samples(IRecording recording) =>
+            recording.Signals.Single().Sessions.Items.SelectMany(s => s.ReadSamples(0, s.NumberOfSamples, ReadOptions.None)).ToArray();
+
+        static IOnlineDevice NewDevice(object source)
+        {
+            var device = new ReplayDevicePlugin().CreateDevice();
+            if (source != null)
+                ((DeviceBase)device).Properties["SourceRecording"] = source; // as 013's page stores the chosen recording
+            return (IOnlineDevice)device;
+        }
+
+        [Fact]
+        public void Replays_the_samples_of_a_written_recording_into_a_new_recording()
+        {
+            var (source, sourceWriter, dir) = NewRecording();
+            var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 50, Format = DataFormat.Int16, Scale = 1, HASH = "replay-src" };
+            int channel = sourceWriter.WriteChannelInfo(template, true);
+            sourceWriter.CreateNewSession(channel, T0);
+            var written = Enumerable.Range(0, 50).Select(i => (double)(i % 17)).ToArray(); // one second
+            sourceWriter.WriteChannelData(channel, written);
+            sourceWriter.Dispose();
+            source.Close();
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin", SearchOption.AllDirectories), new RecordingStorage(dir, "Data"));
+
+            var (target, writer, _) = NewRecording();
+            var device = NewDevice(scan);
+            var stopped = new ManualResetEventSlim();
+            device.StatusChanged += (s, e) => { if (e.Status == OnlineStatus.Offline || e.Status == OnlineStatus.Error) stopped.Set(); };
+            device.SetWriter(writer);
+            device.Initialize();
+            Assert.False(device.RequiresInitialization);
+            device.Start();
+            Assert.True(stopped.Wait(TimeSpan.FromSeconds(20)));
+            writer.Dispose();
+
+            Assert.Equal(OnlineStatus.Offline, device.Status);
+            var replayed = Samples(target);
+            Assert.InRange(replayed.Length, 45, 50);
+            Assert.Equal(written.Take(replayed.Length), replayed);
+            Assert.Equal(SignalTypes.ThoraxBeltAC.FullType, target.Signals.Single().Info.Type.FullType);
+        }
+
+        [Fact]
+        public void Without_a_recording_to_replay_it_reports_an_error_and_does_not_start()
+        {
+            var (_, writer, _) = NewRecording();
+            var device = NewDevice(null);
+            device.SetWriter(writer);
+            device.Initialize();
+            Assert.Equal(OnlineStatus.Error, device.Status);
+            Assert.True(device.RequiresInitialization);
+            writer.Dispose();
+        }
+
+        [Fact]
+        public void PluginLoader_lists_the_playback_device()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "replay-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            var dll = new Uri(typeof(ReplayDevicePlugin).Assembly.CodeBase).LocalPath;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            try
+            {
+                Assert.Contains("TelmeTec.PlaybackDevice", PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID));
+            }
+            finally { cache.SetValue(null, null); }
+        }
+    }
+}
