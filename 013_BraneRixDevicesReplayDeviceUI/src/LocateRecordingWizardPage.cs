@@ -3,8 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
-using BraneRix.DataEngine.DeviceSupport;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.DataManagementFW;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.CommonStrings;
@@ -53,13 +54,13 @@ namespace BraneRix.Devices.ReplayDeviceUI
             // Takes the first scan result whose RecID equals the entry's Guid, or whose recording
             // name matches. If the entry has no RecordingName, any result matches, so the first
             // one is used.
-            var result=results.FirstOrDefault(x =>(!string.IsNullOrEmpty(x.Info.RecID) && x.Info.RecID == entry.Guid) || x.Info.Location.RecordingName == entry.RecordingName || entry.RecordingName == null);
+            var result=results.FirstOrDefault(x =>(!string.IsNullOrEmpty(x.Info.RecID) && x.Info.RecID == entry.Guid) || x.Info.Storage.RecordingName == entry.RecordingName || entry.RecordingName == null);
 			if ( result != null )
 			{
 				// The host reads the chosen scan result under the "SourceRecording" key. The
 				// device's recording template is then taken from that same result.
-				_context.DeviceProperties[ "SourceRecording" ] = result;
-				_context.Device.RecordingTemplate = result.GetRecordingTemplate();
+				_context.Properties[ "SourceRecording" ] = result;
+				_context.RecordingTemplate = result.GetRecordingTemplate();
 			}
 		}
 
@@ -76,7 +77,7 @@ namespace BraneRix.Devices.ReplayDeviceUI
 			recordingLibraryControl1.Indexer = _workspace.Application.RecordingIndexer;
 			recordingLibraryControl1.Initialize( _workspace );
 			recordingLibraryControl1.BrowseOnly = true;
-			recordingLibraryControl1.ActiveLibraryGroup = _workspace.Application.RecordingIndexer.MainGroup;
+			recordingLibraryControl1.ActiveLibraryGroup = _workspace.Application.RecordingIndexer.LibraryManager.MainGroup;
 			// An empty search string fills the browse-only list from the main library group as
 			// soon as the page loads.
 			recordingLibraryControl1.SearchDocuments(string.Empty);

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.Devices.ReplayDeviceUI.Properties;
 using BraneRix.CommonStrings;
 
@@ -49,9 +50,14 @@ namespace BraneRix.Devices.ReplayDeviceUI
 			}
 		}
 
-		public override bool FirmwareUpgradeAvailable( IDevice device )
+		public override bool FirmwareUpgradeAvailable( DeviceInformation device )
 		{
 			return false; //there is no firmware upgrade for this class
+		}
+
+		public override void UpgradeFirmware( IWorkspace workspace, IDevice device )
+		{
+			// Nothing to upgrade: see ReplayDevice.UpgradeFirmware
 		}
 	
 		#region IPlugin Members
@@ -69,7 +75,7 @@ namespace BraneRix.Devices.ReplayDeviceUI
 		/// <summary>
 		/// The replay device's start-recording wizard is this single page.
 		/// </summary>
-		private static UserControl[] StartRecording( IWorkspace workspace, IDevice device )
+		private static UserControl[] StartRecording( IWorkspace workspace, DeviceInformation device )
 		{
             return new UserControl[]
                        {
@@ -80,7 +86,7 @@ namespace BraneRix.Devices.ReplayDeviceUI
 		/// <summary>
 		/// Adding a new device shows no pages for this device type.
 		/// </summary>
-		private static UserControl[] AddNewDevice( IWorkspace workspace, IDevice device )
+		private static UserControl[] AddNewDevice( IWorkspace workspace, DeviceInformation device )
 		{
 			return null;
 		}

@@ -18,6 +18,7 @@ namespace Lorvitor.ApplicationModel
 		CapNetworkDevice = 128, // 148's TxLink UI plugins (a device reached over the network); a new flag
 		Add = AddNew, // 158's generic video UI plugin's name for it
 		AddNew = 64, // 101's LoFlo UI plugin (it adds new devices); a new flag
-		Edit = 256 // 011's R40 UI plugin (editing only); a new flag
+		Edit = 256, // 011's R40 UI plugin (editing only); a new flag
+		AcceptsDevice = 512 // 013's playback UI plugin (a device it takes as it is); a new flag
 	}
 }

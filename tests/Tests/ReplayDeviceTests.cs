@@ -80,17 +80,23 @@ namespace Tests
         }
 
         [Fact]
-        public void PluginLoader_lists_the_playback_device()
+        public void PluginLoader_lists_the_playback_device_and_its_UI()
         {
             string plugins = Path.Combine(Path.GetTempPath(), "replay-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
-            var dll = new Uri(typeof(ReplayDevicePlugin).Assembly.CodeBase).LocalPath;
-            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            foreach (var t in new[] { typeof(ReplayDevicePlugin), typeof(BraneRix.Devices.ReplayDeviceUI.ReplayDeviceUIPlugin) })
+            {
+                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+                File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
+            }
             var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             cache.SetValue(null, null);
             try
             {
                 Assert.Contains("TelmeTec.PlaybackDevice", PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID));
+                cache.SetValue(null, null);
+                var ui = Assert.Single(PluginLoader.LoadPlugins(PluginType.DeviceUI, plugins).OfType<Lorvitor.ApplicationModel.IDeviceUIPlugin>());
+                Assert.Equal("TelmeTec.PlaybackDevice", ui.DeviceID); // the UI plugin is found for the device's ID
             }
             finally { cache.SetValue(null, null); }
         }
