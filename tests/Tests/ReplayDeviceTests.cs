@@ -1,4 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using BraneRix.Devices.ReplayDeviceUI;
+using BraneRix.UI.Core;
+using BraneRix.UI.Forms.Controls;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.RecordingLibrary;
+using Lorvitor.DataManagementFW;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -11,7 +20,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 051 (playback device, issue 22): a recording written by 020's RecordingWriter is replayed by the device into a new one.
+    // 051 (playback device, issue 22): a recording written by 020's RecordingWriter is replayed by the device into a new one;
+    // 013's start-recording page picks it from the library for the device.
     [Collection("PluginLoader")] // PluginLoader's cache and the device clock are process-wide
     public class ReplayDeviceTests
     {
@@ -35,8 +45,8 @@ namespace Tests
             return (IOnlineDevice)device;
         }
 
-        [Fact]
-        public void Replays_the_samples_of_a_written_recording_into_a_new_recording()
+        /// <summary>A second of a thorax signal written by the program's writer, closed, and its scan result.</summary>
+        static (IScanResult scan, double[] written) WrittenRecording()
         {
             var (source, sourceWriter, dir) = NewRecording();
             var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 50, Format = DataFormat.Int16, Scale = 1, HASH = "replay-src" };
@@ -48,6 +58,13 @@ namespace Tests
             source.Close();
             var scan = new LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin", SearchOption.AllDirectories), new RecordingStorage(dir, "Data"));
+            return (scan, written);
+        }
+
+        [Fact]
+        public void Replays_the_samples_of_a_written_recording_into_a_new_recording()
+        {
+            var (scan, written) = WrittenRecording();
 
             var (target, writer, _) = NewRecording();
             var device = NewDevice(scan);
@@ -65,6 +82,39 @@ namespace Tests
             Assert.InRange(replayed.Length, 45, 50);
             Assert.Equal(written.Take(replayed.Length), replayed);
             Assert.Equal(SignalTypes.ThoraxBeltAC.FullType, target.Signals.Single().Info.Type.FullType);
+        }
+
+        [Fact]
+        public void Start_recording_page_puts_the_picked_recording_where_the_device_takes_it_from()
+        {
+            var (scan, _) = WrittenRecording();
+            var entry = new RecordingEntry { Guid = scan.Info.RecID, Path = scan.Info.Storage.Directory, Subject = "Doe, Jane", RecordingDate = T0 };
+            var indexer = Answering<IRecordingIndexer>.Make(new Dictionary<string, object>
+            {
+                ["FindByFilter"] = Task.FromResult<IEnumerable<RecordingEntry>>(new[] { entry }),
+                ["get_LibraryManager"] = Answering<ILibraryManager>.Make(new Dictionary<string, object> { ["get_MainGroup"] = new AllStudiesLibrarySet() }),
+            });
+            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_RecordingIndexer"] = indexer, ["Scan"] = new[] { scan } });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_Application"] = application });
+            var context = new DeviceUIContext(workspace, null, SetupParserVersion.Unknown);
+            using (var form = new Form())
+            using (var page = new LocateRecordingWizardPage(workspace) { DeviceUIContext = context })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.False(page.IsValid);
+                page.Controls.OfType<RecordingLibraryControl>().Single().Controls.OfType<ListView>().Single().Items[0].Selected = true;
+                System.Windows.Forms.Application.DoEvents();
+                Assert.True(page.IsValid);
+                page.OnApply();
+            }
+
+            Assert.Same(scan, context.Properties["SourceRecording"]);
+            var device = (IOnlineDevice)new ReplayDevicePlugin().CreateDevice(new DeviceInformation { Properties = context.Properties });
+            device.Initialize();
+            Assert.False(device.RequiresInitialization);
+            Assert.Equal(SignalTypes.ThoraxBeltAC.FullType, device.RecordingTemplate.Channels.Single().Type.FullType);
         }
 
         [Fact]
