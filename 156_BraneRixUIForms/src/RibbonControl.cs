@@ -324,7 +324,7 @@ namespace BraneRix.UI.Forms
         {
             _checked = checkState;
         }
-        public RibbonItem(string name, string tooltipText, bool autocheck, Image uncheckedImage, Image checkedImage)
+        public RibbonItem(string name, string tooltipText, bool autocheck, Image uncheckedImage, Image checkedImage = null)
         {
             _tooltipText = tooltipText;
             _name = name;

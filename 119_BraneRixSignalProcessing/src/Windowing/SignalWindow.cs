@@ -17,7 +17,9 @@ namespace BraneRix.SignalProcessing.Windowing
 		Welch, // parabolic window 091's FlatteningIndexCalculator weights breaths with
 		Cosine, // sine-shaped window 091's SleepScoringFeatureCalculator and 041's ZRatioSession take spectra with
 		Flattop, Gaussian, // windows 043's spectrum and filter editors offer
-		Rectangle = Rectangular, None = Rectangular, Barlett = Bartlett, Triangle = Bartlett, Hann = Hanning, HammingWindow = Hamming, Triangular = Bartlett, FlatTop = Flattop // names 043 and 041 use
+		Rectangle = Rectangular, None = Rectangular, Barlett = Bartlett, Triangle = Bartlett, Hann = Hanning, HammingWindow = Hamming, Triangular = Bartlett, FlatTop = Flattop, // names 043 and 041 use
+		BlackmanHarris = Gaussian + 1, // the window 151's AR spectrum dialog offers
+		RECTANGULAR = Rectangular, HANNING = Hanning, HAMMING = Hamming, FLATTOP = Flattop, BLACKMAN_HARRIS = BlackmanHarris // the names 151's AR spectrum dialog uses
 	}
 
 	/// <summary>
@@ -98,6 +100,16 @@ namespace BraneRix.SignalProcessing.Windowing
 						windowdata[n] = data[n] * (data.Length == 1 ? 1 : Math.Sin(Math.PI * n / (data.Length - 1)));
 					break;
 
+				case WindowType.BlackmanHarris:
+					// 4-term Blackman-Harris: 0.35875 - 0.48829 cos x + 0.14128 cos 2x - 0.01168 cos 3x, x = 2 pi n / (N - 1).
+					windowdata = new double[data.Length];
+					for (int n = 0; n < data.Length; n++)
+					{
+						double x = data.Length == 1 ? 0 : 2 * Math.PI * n / (data.Length - 1);
+						windowdata[n] = data[n] * (0.35875 - 0.48829 * Math.Cos(x) + 0.14128 * Math.Cos(2 * x) - 0.01168 * Math.Cos(3 * x));
+					}
+					break;
+
 				case WindowType.Flattop:
 				case WindowType.Gaussian:
 					// Flat top: the 5-term sum of cosines; Gaussian: exp(-((n - c) / (0.4 c))^2 / 2), c = (N - 1) / 2.
@@ -136,6 +148,9 @@ namespace BraneRix.SignalProcessing.Windowing
 					break;
 				case WindowType.Blackman:
 					scaling_factor = 0.42;
+					break;
+				case WindowType.BlackmanHarris:
+					scaling_factor = 0.35875;
 					break;
 				case WindowType.Hamming:
 					// These factors are the mean value of each window, applied when scaling

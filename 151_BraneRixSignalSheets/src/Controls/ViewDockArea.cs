@@ -115,7 +115,7 @@ namespace BraneRix.SignalSheets.Controls
             {
                 if (value)
                 {
-                    if (Height == 0)
+                    if (Height <= 1) // Mono: the strip made at height 0 reports 1 once it is placed in its parent
                         Height = MaxHeight;
 
                     Visible = true;
@@ -421,7 +421,7 @@ namespace BraneRix.SignalSheets.Controls
                         height = Math.Max(height, control.Height);
                 }
 
-                if (height != 0)
+                if (height > 1) // Mono: a holder laid out at the closed strip's height 0 reports 1
                     return height;
 
                 return DefaultHeight;

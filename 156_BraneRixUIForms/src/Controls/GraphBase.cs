@@ -35,7 +35,8 @@ namespace BraneRix.UI.Forms.Controls
             NoSamples,
             TooManySamples,
             InvalidSamples,
-            Failure
+            Failure,
+            Processing, Ready, NotInitialized, Drawn // 151's spectra set these while they read samples; the reader's state replaces them
         }
 
         private readonly ValueAxis _yAxis;

@@ -1,0 +1,100 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraneRix.SignalSheets.Controls;
+using BraneRix.SignalSheets.Core;
+using BraneRix.UI.Forms.Controls;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    // 151's tool views (spectra, oximetry, flow-volume, …), each added to a signal sheet through the workspace's tool-view
+    // list as the sheet's "add view" menu adds it, over a recording written by 111's writer: one EEG channel holding a
+    // 10 Hz sine (100 Hz sampling, 120 s). Shown under Xvfb (a .png each in the temp folder).
+    [Collection("PluginLoader")]
+    public class SpectralToolViewsTests
+    {
+        static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00");
+
+        static SignalSheet OpenSineSheet()
+        {
+            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
+            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
+                foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
+                {
+                    var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
+                    if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
+                }
+            var dir = Path.Combine(Path.GetTempPath(), "toolviews-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var template = new ChannelTemplate { Type = SignalTypes.EEG_C4_A1, Label = "C4-A1", SamplingRate = 100, Format = DataFormat.Int16, Scale = 0.5, Offset = 0, HASH = "rec-1" };
+            var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(Start);
+            Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, 100 * 120).Select(i => 100 * Math.Sin(2 * Math.PI * 10 * i / 100.0)).ToArray()));
+            signal.ActiveSession.Close();
+            signal.Dispose();
+            var scan = new Lorvitor.PriraRa.LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            var sheet = (SignalSheet)workspace.AddNewSheet(new SignalSheetPlugin(), true);
+            sheet.CreateTemplate = new AllSignalsTemplate();
+            return sheet;
+        }
+
+        // the sheet shown, the view added through the workspace (the sheet's container creates its control), then check
+        static void ShowWithView(IToolViewPlugin plugin, string png, Action<Control> check)
+        {
+            var sheet = OpenSineSheet();
+            SheetsTests.Show(sheet, png, c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                sheet.ActiveSignal = sheet.Signals.First();
+                var view = (IToolViewPlugin)plugin.Clone();
+                sheet.Workspace.ToolViews.AddView(sheet, view, DockStyle.Right, Rectangle.Empty, false, false, true, true);
+                for (var i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.NotNull(view.Control);
+                view.Control.Refresh();
+                check(view.Control);
+            });
+            sheet.Workspace.Sheets.Close(sheet);
+        }
+
+        static T Find<T>(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(x.Controls.Cast<Control>())).OfType<T>().First();
+        static double[] Samples(GraphBase graph) => (double[])graph.GetType().GetField("_samples", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(graph);
+
+        // the periodogram, the FFT and the AR (Burg) spectrum of the sine: their highest bin is at 10 Hz
+        [Theory]
+        [InlineData(typeof(PeriodogramToolView))]
+        [InlineData(typeof(FFTToolViewPlugin))]
+        [InlineData(typeof(ARSpectrumToolView))]
+        public void The_spectrum_views_peak_at_the_made_sine_frequency(Type plugin)
+        {
+            ShowWithView((IToolViewPlugin)Activator.CreateInstance(plugin), plugin.Name + ".png", c =>
+            {
+                var samples = Samples(Find<SpectralGraph>(c));
+                Assert.NotNull(samples);
+                var half = samples.Take(samples.Length / 2).ToArray();
+                Assert.Equal(10.0, Array.IndexOf(half, half.Max()) * 100.0 / samples.Length, 0);
+            });
+        }
+
+        [Fact]
+        public void The_power_bands_view_puts_the_sine_power_in_its_band()
+        {
+            ShowWithView(new PowerbandsToolView(), "powerbands-tool-view.png", c =>
+            {
+                var bars = Samples(Find<BarGraph>(c));
+                var bands = Find<BarGraph>(c).Descriptions;
+                Assert.Equal(bands.Length, bars.Length);
+                var top = bands[Array.IndexOf(bars, bars.Max())];
+                Assert.InRange(10.0, top.LowerBounds, top.UpperBounds);
+            });
+        }
+    }
+}
