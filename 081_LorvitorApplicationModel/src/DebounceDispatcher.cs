@@ -31,12 +31,12 @@ namespace Lorvitor.ApplicationModel
         /// 
         /// Set Dispatcher to force execution on a different thread (rather than the UI thread).
         /// </summary>
-        /// <param name="interval">Timeout in milliseconds</param>
+        /// <param name="intervalInMilliseconds">Timeout in milliseconds (the name 151's callers give)</param>
         /// <param name="action">Action to fire when debounced event fires</param>
         /// <param name="param">optional parameter</param>
         /// <param name="priority">optional priority for the dispatcher</param>
         /// <param name="disp">optional dispatcher. if not passed or null CurrentDispatcher is used.</param>
-        public void Debounce(int interval, Action<object> action,
+        public void Debounce(int intervalInMilliseconds, Action<object> action,
                                 object param = null,
                                 DispatcherPriority priority = DispatcherPriority.ApplicationIdle,
                                 Dispatcher disp = null)
@@ -50,7 +50,7 @@ namespace Lorvitor.ApplicationModel
 
             // timer is recreated for each event and effectively
             // debounces the events by resetting the interval
-            timer = new DispatcherTimer(TimeSpan.FromMilliseconds(interval), priority, (s, e) =>
+            timer = new DispatcherTimer(TimeSpan.FromMilliseconds(intervalInMilliseconds), priority, (s, e) =>
             {
                 // The handler checks the field, which may already belong to a newer timer. This
                 // guard only skips the action once the timer has been cleared.

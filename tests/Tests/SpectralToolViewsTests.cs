@@ -21,7 +21,7 @@ namespace Tests
     {
         static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00");
 
-        static SignalSheet OpenSineSheet()
+        static SignalSheet OpenSineSheet(params (SignalType, string, double)[] constants)
         {
             // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
             foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
@@ -32,12 +32,16 @@ namespace Tests
                 }
             var dir = Path.Combine(Path.GetTempPath(), "toolviews-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            var template = new ChannelTemplate { Type = SignalTypes.EEG_C4_A1, Label = "C4-A1", SamplingRate = 100, Format = DataFormat.Int16, Scale = 0.5, Offset = 0, HASH = "rec-1" };
-            var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
-            signal.CreateSession(Start);
-            Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, 100 * 120).Select(i => 100 * Math.Sin(2 * Math.PI * 10 * i / 100.0)).ToArray()));
-            signal.ActiveSession.Close();
-            signal.Dispose();
+            foreach (var (type, label, rate, value) in new[] { (SignalTypes.EEG_C4_A1, "C4-A1", 100.0, double.NaN) }.Concat(constants.Select(c => (c.Item1, c.Item2, 1.0, c.Item3))))
+            {
+                var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 0, HASH = "rec-1" };
+                var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
+                signal.CreateSession(Start);
+                // the sine, or signals of one value each
+                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)rate * 120).Select(i => double.IsNaN(value) ? 100 * Math.Sin(2 * Math.PI * 10 * i / 100.0) : value).ToArray()));
+                signal.ActiveSession.Close();
+                signal.Dispose();
+            }
             var scan = new Lorvitor.PriraRa.LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
             var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>()) { AddToLibrary = false };
@@ -48,13 +52,13 @@ namespace Tests
         }
 
         // the sheet shown, the view added through the workspace (the sheet's container creates its control), then check
-        static void ShowWithView(IToolViewPlugin plugin, string png, Action<Control> check)
+        static void ShowWithView(IToolViewPlugin plugin, string png, Action<Control> check, params (SignalType, string, double)[] constants)
         {
-            var sheet = OpenSineSheet();
+            var sheet = OpenSineSheet(constants);
             SheetsTests.Show(sheet, png, c =>
             {
                 sheet.CreateTemplate.Apply(sheet);
-                sheet.ActiveSignal = sheet.Signals.First();
+                sheet.ActiveSignal = sheet.Signals.First(x => x.Info.Label == "C4-A1");
                 var view = (IToolViewPlugin)plugin.Clone();
                 sheet.Workspace.ToolViews.AddView(sheet, view, DockStyle.Right, Rectangle.Empty, false, false, true, true);
                 for (var i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
@@ -95,6 +99,17 @@ namespace Tests
                 var top = bands[Array.IndexOf(bars, bars.Max())];
                 Assert.InRange(10.0, top.LowerBounds, top.UpperBounds);
             });
+        }
+    
+        [Fact]
+        public void The_set_pressure_view_shows_the_pressure_at_the_time_marker()
+        {
+            ShowWithView(new BraneRix.SignalSheets.ToolViews.SetPressureControlViewPlugin(), "set-pressure-tool-view.png", c =>
+            {
+                var sheet = (SignalSheet)((IToolViewPlugin)c.Tag).OwnerSheet;
+                sheet.TimeAxis.TimeMarker = TimeSpan.FromSeconds(10);
+                Assert.Equal("9", c.GetType().GetField("_setPressureValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c));
+            }, (SignalTypes.FG_SetPressure, "Set pressure", 9));
         }
     }
 }

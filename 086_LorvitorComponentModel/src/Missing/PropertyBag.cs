@@ -18,7 +18,7 @@ namespace Lorvitor.ComponentModel
     /// Dictionary of any serializable values that can be written into xml and back
     /// </summary>
     [Serializable]
-    public class PropertyBag : IXmlSerializable
+    public class PropertyBag : IXmlSerializable, System.Collections.IEnumerable // enumerable for the collection initializers 151's tool views write
     {
         /// <summary>
         /// Keys are compared with the default ordinal, case-sensitive string comparer, so "Name"
@@ -72,6 +72,17 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         /// <param name="prefix"></param>
         /// <param name="bag"></param>
+        /// <summary>Sets one value (a collection initializer's entry).</summary>
+        public void Add(string key, object value)
+        {
+            this[key] = value;
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return _items.GetEnumerator();
+        }
+
         public void Add(string prefix, PropertyBag bag)
         {
             string[] keys = bag.Keys;

@@ -33,7 +33,7 @@ namespace BraneRix.SignalSheets.Controls
 		private ContextMenuStrip _fftContextMenu;
 		private ToolStripMenuItem _scaleToFitMenuItem;
 		private RibbonControl _ribbon;
-		private UI.Forms.Controls.FlowVolumeLoopsGraph _flowVolumeLoopsGraph;
+		private BraneRix.UI.Forms.Controls.FlowVolumeLoopsGraph _flowVolumeLoopsGraph;
 		private ToolStripSeparator toolStripSeparator1;
 		private SplitContainer splitContainer2;
 		private BraneRix.UI.Forms.Controls.KonnoMeadGraph _konnoMeadGraph;

@@ -189,7 +189,7 @@ namespace BraneRix.SignalSheets.ToolViews
                 StartPosition = FormStartPosition.CenterParent
             };
 
-            dialog.CorrectWindowLocation();
+            AppUtilities.CorrectWindowLocation(dialog);
 
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
