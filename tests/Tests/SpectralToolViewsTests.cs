@@ -46,6 +46,8 @@ namespace Tests
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
             var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>()) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
+            foreach (var (from, seconds, type) in SheetsTests.Markers) // an obstructive and a central apnea, a hypopnea
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(new Period(Start.AddSeconds(from), TimeSpan.FromSeconds(seconds)), type)));
             var sheet = (SignalSheet)workspace.AddNewSheet(new SignalSheetPlugin(), true);
             sheet.CreateTemplate = new AllSignalsTemplate();
             return sheet;
@@ -69,8 +71,20 @@ namespace Tests
             sheet.Workspace.Sheets.Close(sheet);
         }
 
-        static T Find<T>(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(x.Controls.Cast<Control>())).OfType<T>().First();
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        static T Find<T>(Control c) => All(c).OfType<T>().First();
         static double[] Samples(GraphBase graph) => (double[])graph.GetType().GetField("_samples", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(graph);
+
+        [Fact]
+        public void The_loader_lists_the_tool_view_plugins()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "toolviews-" + Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            File.Copy(typeof(SignalSheetPlugin).Assembly.Location, Path.Combine(plugins, "BraneRix.SignalSheets.dll"));
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Where(p => p.Type == PluginType.ToolView).Select(p => p.GetType().Name).ToArray();
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(found), new System.Collections.Generic.HashSet<string> { "PeriodogramToolView", "FFTToolViewPlugin", "ARSpectrumToolView", "PowerbandsToolView", "SetPressureControlViewPlugin", "ParameterToolViewPlugin" });
+        }
 
         // the periodogram, the FFT and the AR (Burg) spectrum of the sine: their highest bin is at 10 Hz
         [Theory]
@@ -110,6 +124,18 @@ namespace Tests
                 sheet.TimeAxis.TimeMarker = TimeSpan.FromSeconds(10);
                 Assert.Equal("9", c.GetType().GetField("_setPressureValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c));
             }, (SignalTypes.FG_SetPressure, "Set pressure", 9));
+        }
+    
+        [Fact]
+        public void The_parameter_view_shows_the_index_of_the_recording()
+        {
+            ShowWithView(new BraneRix.SignalSheets.ToolViews.ParameterToolViewPlugin(), "parameter-tool-view.png", c =>
+            {
+                // three events in the 2-minute recording: 90 an hour
+                var single = Find<BraneRix.SignalSheets.ToolViews.SinglePeriodViewControl>(c);
+                Assert.Equal("AHI", All(single).Single(x => x.Name == "_parameterLabel").Text);
+                Assert.Equal(90.0.ToString("N1"), All(single).Single(x => x.Name == "_valueCapsule").Text);
+            });
         }
     }
 }
