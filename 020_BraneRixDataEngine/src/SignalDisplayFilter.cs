@@ -47,6 +47,11 @@ namespace BraneRix.DataEngine
 
         #region Constructor
 
+        /// <summary>The short form 145's and 151's callers use: no powerline filter, not inverted, offline, no cache (as 153's twins pass them).</summary>
+        public SignalDisplayFilter(ISignal source, double lff, double hff) : this(source, lff, hff, false, false, false, false)
+        {
+        }
+
         public SignalDisplayFilter(ISignal source, double lff, double hff, bool powerlineFilter, bool inverted, bool isOnline, bool enableCache)
         {
             Initialize(source, lff, hff, powerlineFilter, inverted, isOnline, enableCache);

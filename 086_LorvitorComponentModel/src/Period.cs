@@ -409,7 +409,8 @@ namespace Lorvitor.ComponentModel {
 			StartsBefore = 25,
 			END_IN_START = 128, START_IN_END = 256, END_BEFORE_START = 512, START_AFTER_END = 1024, // names 156's MarkerFilterDescriptionUI uses (which of its three bars are valid); no IsRelatedTo entry
 			Containing = 32, CoveringLeft = 64, // 001's rule tags (AssociatedRule: trigger extended right / window both sides); no IsRelatedTo entry
-			Contains = LiesWithin // 151's SpectralController: the scoring caret lies within the axis range
+			Contains = LiesWithin, // 151's SpectralController: the scoring caret lies within the axis range
+			Intersecting = Overlaps // 151's flow-volume view: baseline markers that intersect a span
 		}
 
 		/// <summary>

@@ -32,12 +32,12 @@ namespace Tests
                 }
             var dir = Path.Combine(Path.GetTempPath(), "toolviews-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            foreach (var (type, label, rate, value) in new[] { (SignalTypes.EEG_C4_A1, "C4-A1", 100.0, double.NaN) }.Concat(constants.Select(c => (c.Item1, c.Item2, 1.0, c.Item3))))
+            foreach (var (type, label, rate, value) in new[] { (SignalTypes.EEG_C4_A1, "C4-A1", 100.0, double.NaN) }.Concat(constants.Select(c => (c.Item1, c.Item2, 10.0, c.Item3))))
             {
                 var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 0, HASH = "rec-1" };
                 var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
                 signal.CreateSession(Start);
-                // the sine, or signals of one value each
+                // the sine, or signals of one value each (10 Hz)
                 Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)rate * 120).Select(i => double.IsNaN(value) ? 100 * Math.Sin(2 * Math.PI * 10 * i / 100.0) : value).ToArray()));
                 signal.ActiveSession.Close();
                 signal.Dispose();
@@ -136,6 +136,25 @@ namespace Tests
                 Assert.Equal("AHI", All(single).Single(x => x.Name == "_parameterLabel").Text);
                 Assert.Equal(90.0.ToString("N1"), All(single).Single(x => x.Name == "_valueCapsule").Text);
             });
+        }
+    
+        [Fact]
+        public void The_flow_volume_view_plots_the_RIP_sum_before_the_review_time()
+        {
+            ShowWithView(new FlowVolumeLoopsControlPlugin(), "flow-volume-tool-view.png", c =>
+            {
+                // the loops of the 20-second window before the review time: the (low-pass filtered) sum, and its derivative as flow
+                var sheet = ((IToolViewPlugin)c.Tag).OwnerSheet;
+                sheet.Workspace.SetSyncTime(sheet, Start.AddSeconds(60));
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                var graph = Find<FlowVolumeLoopsGraph>(c);
+                graph.Refresh();
+                var sum = (double[])graph.GetType().GetField("_xSamples", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(graph);
+                var flow = (double[])graph.GetType().GetField("_ySamples", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(graph);
+                Assert.Equal(200, sum.Length);
+                Assert.InRange(sum.Skip(100).Average(), 4.5, 5.5);
+                Assert.InRange(flow.Skip(100).Select(Math.Abs).Max(), 0, 0.1);
+            }, (SignalTypes.RIPSum, "Sum", 5));
         }
     }
 }
