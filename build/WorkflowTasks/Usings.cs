@@ -26,6 +26,10 @@ global using RepresenterDelegate = System.Func<Lorvitor.ComponentModel.Expressio
 global using IMarkerGroup = Lorvitor.ComponentModel.IEventGroup;
 global using IMarkerTypeInfo = Lorvitor.ComponentModel.IEventType;
 
+// the signal-grid step's template and sheet names: the program's (081's)
+global using ISheetTemplate = Lorvitor.ApplicationModel.ISheetTemplate;
+global using ITemplateSheet = Lorvitor.ApplicationModel.ITemplateSheet;
+global using ISubjectInfo = Lorvitor.ComponentModel.ISubjectInfo;
 // the namespace 079's files import (in no part)
 namespace BraneRix.ApplicationModel { }
 namespace BraneRix.ComponentModel.Reporting { }

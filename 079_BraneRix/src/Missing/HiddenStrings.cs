@@ -7,6 +7,8 @@ using System.Drawing;
 internal static class LabelStrings
 {
     internal static string SetEpochSizeEditor_14() => "#SetEpochSizeEditor_14";
+    internal static string SignalGrid_Object_Label() => "#SignalGrid_Object_Label";
+    internal static string Reporting_Category() => "#Reporting_Category";
     internal static string SetEpochSizeTaskPlugin_0() => "#SetEpochSizeTaskPlugin_0";
     internal static string SetEpochSizeTask_8() => "#SetEpochSizeTask_8";
     internal static string OutputCategory => "OutputCategory";

@@ -40,4 +40,5 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
     public class RunAnalysisEditor : TaskPropertyEditor { }
     public class ScoringComparisonEditor : TaskPropertyEditor { }
     public class ExportRecordingTaskEditor : TaskPropertyEditor { }
+    public class GenerateSignalGridEditor : TaskPropertyEditor { }
 }

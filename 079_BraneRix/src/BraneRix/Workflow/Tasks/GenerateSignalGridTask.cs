@@ -15,7 +15,7 @@ namespace BraneRix.Workflow.Tasks
         private string _signalGridName;
         private bool _exportToRecordingFolder;
         private ISheet _signalGridSheet;
-        private ExportFormat _exportFormat = ExportFormat.TabbedText;
+        private ExportFormat _exportFormat = ExportFormat.Text;
 
         public GenerateSignalGridTask()
         {
@@ -51,7 +51,7 @@ namespace BraneRix.Workflow.Tasks
                 GenerateSignalGridItem();
                 // The recording's directory is used when ExportToRecordingFolder is set; otherwise
                 // the instance export path is used.
-                ExportSignalGridItem(_exportToRecordingFolder ? base.Instance.Workspace.Recording.Info.Location.Directory : base.Instance.ExportPath);
+                ExportSignalGridItem(_exportToRecordingFolder ? base.Instance.Workspace.Recording.Storage.Directory : base.Instance.ExportPath);
                 return true;
             }
             return false;
@@ -84,7 +84,7 @@ namespace BraneRix.Workflow.Tasks
             }
             else
             {
-                fileName = Instance.Workspace.Recording.Location.RecordingName + " - " + baseFolder;
+                fileName = Instance.Workspace.Recording.Storage.RecordingName + " - " + baseFolder;
             }
 
             if (duplicates > 0)
@@ -98,8 +98,8 @@ namespace BraneRix.Workflow.Tasks
                 switch (_exportFormat)
                 {
                     // CSV is written with a .txt extension, the same as tabbed text.
-                    case ExportFormat.CSV:
-                    case ExportFormat.TabbedText:
+                    case ExportFormat.Csv:
+                    case ExportFormat.Text:
                         path += ".txt";
                         break;
                     case ExportFormat.Excel:

@@ -12,7 +12,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
     {
         public override RecordingExportCaps Caps
         {
-            get { return RecordingExportCaps.Signals | RecordingExportCaps.Period | RecordingExportCaps.ScoringMarkers | RecordingExportCaps.Subject; }
+            get { return RecordingExportCaps.Signals | RecordingExportCaps.Period | RecordingExportCaps.ScoringMarkers | RecordingExportCaps.Subject | RecordingExportCaps.SingleFile; }
         }
 
         public override IRecordingExport CreateExport()

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using BraneRix.DataSpreadSheet;
+using BraneRix.UI.Core;
+using BraneRix.Workflow.Engine;
+using BraneRix.Workflow.Tasks;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+using WorkflowTask = BraneRix.ComponentModel.WorkflowTask;
+using GenericLogger = BraneRix.ComponentModel.GenericLogger;
+
+namespace Tests
+{
+    // the rest of 079's steps (issue 19), each run by 019's runner on a made workspace (155's Workspace over a recording written
+    // by 111's format), as a workflow runs them
+    [Collection("PluginLoader")]
+    public class MoreWorkflowStepsTests
+    {
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);   // SheetsTests.OpenRecording's start
+        static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
+
+        // SheetsTests' application, with its saved sheet templates and its sheet plugins (the signal grid) and export plugins (EDF+)
+        public class AppProxy : SheetsTests.AppProxy
+        {
+            internal static ITemplateManager Templates;
+            internal static readonly IPlugin EdfPlus = new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin();
+            internal static bool Exporting;   // (answered once the recording is open: the load takes none)
+            protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_Templates" ? Templates
+                : method.Name == "get_SheetPlugins" ? Answer<ISheetPlugins>((m, a) => m.Name == "FindSheet" && (string)a[0] == new DataSpreadSheetPlugin().ID ? new DataSpreadSheetPlugin() : null)
+                : method.Name == "get_Plugins" && Exporting ? Answer<IAppPlugins>((m, a) => m.Name == "Find" ? (a[0] as string == EdfPlus.ID ? EdfPlus : null) : (object)(m.Name == "Contains" && a[0] as string == EdfPlus.ID))
+                : base.Invoke(method, args);
+        }
+
+        static T Answer<T>(Func<MethodInfo, object[], object> answer)
+        {
+            var proxy = DispatchProxy.Create<T, ParametersAndTechNotesTests.ArgsProxy>();
+            ((ParametersAndTechNotesTests.ArgsProxy)(object)proxy).Answer = answer;
+            return proxy;
+        }
+
+        static Workspace Open(string dir)
+        {
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "night"));
+            var workspace = new Workspace(true, DispatchProxy.Create<IApplication, AppProxy>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            return workspace;
+        }
+
+        static void Run(Workspace workspace, params WorkflowTask[] steps)
+        {
+            var engine = new WorkflowEngine(null, Logger, new IPlugin[0]);
+            var workflow = engine.CreateWorkflow("Steps");
+            foreach (var step in steps) workflow.Add(step);
+            engine.CreateRunner(workflow, Logger, true).Start(workspace);
+        }
+
+        // a signal grid saved as a template through 047's sheet (a time-stamp and an apnea-coverage column) into the program's
+        // template store; the step, naming it, builds the grid on a workspace of the same recording and exports it as text
+        // into the recording's folder, named after the recording and the template
+        [Fact]
+        public void Signal_grid_step_builds_a_saved_grid_template_and_exports_its_rows()
+        {
+            var made = SheetsTests.OpenRecording();
+            var sheet = (DataSheet)made.AddNewSheet(new DataSpreadSheetPlugin(), true);
+            ISheetTemplate template = null;
+            SheetsTests.Show(sheet, "grid-template.png", c =>
+            {
+                sheet.TimeStampVisible = true;
+                var properties = sheet.GetDefaultColumnProperties("SignalGrid.MarkerColumn");
+                properties["MarkerTypes"] = SheetsTests.Markers.Select(m => m.Item3).ToArray();
+                properties["MarkerProcessingMode"] = MarkerProcessingMode.Coverage;
+                sheet.Add((Column)sheet.Create("SignalGrid.MarkerColumn", properties));
+                template = sheet.CreateTemplateFromSheet();
+            });
+            template.Name = "Apneas";
+            var dir = made.Recording.Storage.Directory;
+            Assert.True(made.Close().Result);
+            TemplateManager.SetDatabases(BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), null);
+            try
+            {
+                var plugins = new ISheetPlugin[] { new DataSpreadSheetPlugin() };
+                var store = new TemplateManager();
+                store.Initialize(plugins);
+                store.AddTemplate(template);
+                AppProxy.Templates = new TemplateManager();   // read back from the store
+                ((TemplateManager)AppProxy.Templates).Initialize(plugins);
+
+                var workspace = Open(dir);
+                foreach (var (from, seconds, type) in SheetsTests.Markers)
+                    Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(new Period(Start.AddSeconds(from), TimeSpan.FromSeconds(seconds)), type)));
+                Run(workspace, new GenerateSignalGridTask("apneas") { ExportToRecordingFolder = true });
+
+                // (the step joins folder and name with a backslash: part of the file's name under Mono)
+                var txt = File.ReadAllLines(dir + "\\night - Apneas.txt");
+                Assert.Equal(new[] { "22:00:00\t40", "22:00:30\t50", "22:01:00\t66.67" }, txt.Skip(2));
+                Assert.Contains(workspace.Sheets.ToArray(), s => s is DataSheet && s.Name == "Apneas");
+                Assert.True(workspace.Close().Result);
+            }
+            finally
+            {
+                TemplateManager.SetDatabases(null, null);
+                AppProxy.Templates = null;
+            }
+        }
+
+        // the export step through 134's EDF+ export, which writes one file: into the folder it is given, as <recording>.edf
+        [Fact]
+        public void Export_recording_step_writes_an_edf_plus_file_into_the_folder()
+        {
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, Enumerable.Range(0, 600).Select(i => 0.5 * (i % 100)).ToArray());
+            var workspace = Open(dir);
+            var folder = LorvitorTasksTests.NewFolder();
+            AppProxy.Exporting = true;
+            try { Run(workspace, new ExportRecordingTask { FileFormatID = AppProxy.EdfPlus.ID, ExportToSpecficLocation = true, ExportPath = folder }); }
+            finally { AppProxy.Exporting = false; }
+            var file = Path.Combine(folder, "night" + ((IRecordingExportPlugin)AppProxy.EdfPlus).Extension);
+            Assert.Equal(new[] { Path.GetFileName(file) }, Directory.GetFileSystemEntries(folder).Select(Path.GetFileName));
+            Assert.Equal("0       ", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 8));   // an EDF header
+            Assert.True(workspace.Close().Result);
+        }
+    }
+}
