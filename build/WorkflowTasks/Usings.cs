@@ -25,6 +25,9 @@ global using RepresenterDelegate = System.Func<Lorvitor.ComponentModel.Expressio
 // the marker-type catalog's groups: the program's event groups (Application.Events.Groups)
 global using IMarkerGroup = Lorvitor.ComponentModel.IEventGroup;
 global using IMarkerTypeInfo = Lorvitor.ComponentModel.IEventType;
+global using IMarkerClass = Lorvitor.ComponentModel.IEventGroup;
+// the bout step's statistics: the program's (086's)
+global using PeriodStatistics = Lorvitor.ComponentModel.PeriodStatistics;
 
 // the signal-grid step's template and sheet names: the program's (081's)
 global using ISheetTemplate = Lorvitor.ApplicationModel.ISheetTemplate;

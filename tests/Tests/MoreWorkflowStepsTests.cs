@@ -51,12 +51,14 @@ namespace Tests
             return workspace;
         }
 
-        static void Run(Workspace workspace, params WorkflowTask[] steps)
+        static BraneRix.ComponentModel.IWorkflowRunner Run(Workspace workspace, params WorkflowTask[] steps)
         {
             var engine = new WorkflowEngine(null, Logger, new IPlugin[0]);
             var workflow = engine.CreateWorkflow("Steps");
             foreach (var step in steps) workflow.Add(step);
-            engine.CreateRunner(workflow, Logger, true).Start(workspace);
+            var runner = engine.CreateRunner(workflow, Logger, true);
+            runner.Start(workspace);
+            return runner;
         }
 
         // a signal grid saved as a template through 047's sheet (a time-stamp and an apnea-coverage column) into the program's
@@ -122,6 +124,30 @@ namespace Tests
             var file = Path.Combine(folder, "night" + ((IRecordingExportPlugin)AppProxy.EdfPlus).Extension);
             Assert.Equal(new[] { Path.GetFileName(file) }, Directory.GetFileSystemEntries(folder).Select(Path.GetFileName));
             Assert.Equal("0       ", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 8));   // an EDF header
+            Assert.True(workspace.Close().Result);
+        }
+    
+        // the bout step over a group of apnea types: the group's markers (not the hypopnea) counted, and their durations' mean
+        // and maximum exported in minutes (the step's CSV, in the order of its statistics: mean, count, maximum)
+        [Fact]
+        public void Bout_step_exports_the_count_and_durations_of_a_groups_bouts()
+        {
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, new double[3600]);
+            var workspace = Open(dir);
+            var start = LorvitorTasksTests.Start;
+            foreach (var (from, seconds, type) in new[] { (60, 10, FullTypes.Apnea.Obstructive), (180, 20, FullTypes.Apnea.Central),
+                (300, 60, FullTypes.Apnea.Obstructive), (400, 30, FullTypes.Hypopnea.Default) })
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(new Period(start.AddSeconds(from), TimeSpan.FromSeconds(seconds)), type)));
+            var bouts = new BoutTask { ExportName = "bouts" };
+            bouts.AddGroup(new BoutGroup("Apneas", FullTypes.Apnea.Obstructive, FullTypes.Apnea.Central));
+            foreach (var stat in new[] { BoutParameter.BoutStatisitc.Count, BoutParameter.BoutStatisitc.AverageDuration, BoutParameter.BoutStatisitc.MaximumDuration })
+                bouts.SetStatisticsUsed(stat, true);
+            Run(workspace, new SelectWholeRecordingPeriodTask(), bouts).Tasks.Last().ExportableItems.Single().Export();
+
+            // 10 s, 20 s and 60 s: a mean of 1/2 min, three bouts, the longest 1 min
+            var csv = File.ReadAllLines(Path.Combine(dir, "bouts.csv"));
+            Assert.Equal(new[] { 0.5, 3, 1 }, csv[1].Split(',').Select(v => Math.Round(double.Parse(v, System.Globalization.CultureInfo.InvariantCulture), 6)));
             Assert.True(workspace.Close().Result);
         }
     }

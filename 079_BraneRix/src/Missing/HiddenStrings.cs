@@ -9,6 +9,9 @@ internal static class LabelStrings
     internal static string SetEpochSizeEditor_14() => "#SetEpochSizeEditor_14";
     internal static string SignalGrid_Object_Label() => "#SignalGrid_Object_Label";
     internal static string Reporting_Category() => "#Reporting_Category";
+    internal static string gl() => "#gl";
+    internal static string ExportsCategory() => "#ExportsCategory";
+    internal static string BoutTask() => "#BoutTask";
     internal static string SetEpochSizeTaskPlugin_0() => "#SetEpochSizeTaskPlugin_0";
     internal static string SetEpochSizeTask_8() => "#SetEpochSizeTask_8";
     internal static string OutputCategory => "OutputCategory";

@@ -19,7 +19,9 @@ namespace BraneRix.Workflow.Tasks
         public string Name { get { return Definition; } set { Definition = value; } }
         public string CategoryLabel { get { return Category; } set { Category = value; } }
 
-        public object GetValue(IWorkspace workspace) => _value;
-        public string GetValueAsString(IWorkspace workspace) => _value is double ? string.Format("{0:G}", _value) : _value.ToString();
+        public WorkspaceParameter() { }   // a computed value: the bout step's (BoutParameter's GetValue)
+
+        public virtual object GetValue(IWorkspace workspace) => _value;
+        public string GetValueAsString(IWorkspace workspace) { var value = GetValue(workspace); return value is double ? string.Format("{0:G}", value) : value.ToString(); }
     }
 }

@@ -178,9 +178,9 @@ namespace BraneRix.Workflow.Tasks
 			{
 				// Only scoring marker classes are offered. With no workspace the list stays empty
 				// and a group's saved types have nothing to check.
-				foreach (IMarkerClass markerClass in _workspace.Application.MarkerTypes.Classes)
+				foreach (IMarkerClass markerClass in _workspace.Application.Events.Groups)   // the older marker-type catalog's classes
 				{
-					if (markerClass.IsScoring)
+					if (markerClass.HasScoringEvents)
 					{
 						AddMarkerClass(markerClass);
 					}

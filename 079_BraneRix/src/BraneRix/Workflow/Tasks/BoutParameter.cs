@@ -147,25 +147,25 @@ namespace BraneRix.Workflow.Tasks
 		/// </returns>
 		public override object GetValue(IWorkspace workspace)
 		{
-			IMarkerStatistics statistics;
+			PeriodStatistics statistics;
 			// Every statistic is read from the loosely merged marker statistics for the group's
 			// expression.
-			statistics = workspace.ActiveStatistics.Markers[_group.Expression].MergedLoosely;
+			statistics = workspace.Statistics.Active.InAnalysis.Markers[_group.Expression].Merged.Periods;   // the older ActiveStatistics, MergedLoosely
 			switch (_statistic)
 			{
 			case BoutStatisitc.Count:
 				return statistics.Count;
 			// Durations are converted to minutes, so a mean of 90 seconds is returned as 1.5.
 			case BoutStatisitc.AverageDuration:
-				return statistics.Duration.Mean.TotalMinutes;
+				return statistics.AverageDuration.TotalMinutes;
 			case BoutStatisitc.MedianDuration:
-				return statistics.Duration.Median.TotalMinutes;
+				return statistics.MedianDuration.TotalMinutes;
 			case BoutStatisitc.MinimumDuration:
-				return statistics.Duration.Shortest.TotalMinutes;
+				return statistics.ShortestDuration.TotalMinutes;
 			case BoutStatisitc.MaximumDuration:
-				return statistics.Duration.Longest.TotalMinutes;
+				return statistics.LongestDuration.TotalMinutes;
 			case BoutStatisitc.SDDuration:
-				return statistics.Duration.StandardDeviation.TotalMinutes;
+				return statistics.StandardDevOfDurations.TotalMinutes;
 			// An unknown statistic gives null instead of a value.
 			default:
 				return null;

@@ -18,7 +18,7 @@ namespace BraneRix.Workflow.Tasks
 		/// <summary>
 		/// The groups.
 		/// </summary>
-		private BoutGroupList _groups = new BoutGroupList();
+		private BoutGroupCollection _groups = new BoutGroupCollection();
 		/// <summary>
 		/// The statistics used.
 		/// </summary>
@@ -124,7 +124,7 @@ namespace BraneRix.Workflow.Tasks
 				foreach (BoutGroup group in groups)
 				{
 					// Groups from another task are cloned, not shared.
-					_groups.ex(group.Clone());
+					_groups.Add(group.Clone());
 				}
 			}
 
@@ -255,7 +255,7 @@ namespace BraneRix.Workflow.Tasks
 		{
 			// This goes through a different group list call than AddGroupInternal; both mark the
 			// task dirty so the change is saved.
-			_groups.ex(group);
+			_groups.Add(group);
 			MarkDirty();
 		}
 
@@ -271,7 +271,7 @@ namespace BraneRix.Workflow.Tasks
 		/// </param>
 		internal void AddGroupInternal(BoutGroup group)
 		{
-			_groups.ey(group);
+			_groups.Remove(group);
 			MarkDirty();
 		}
 
@@ -285,7 +285,7 @@ namespace BraneRix.Workflow.Tasks
 		/// <returns>
 		/// The group list.
 		/// </returns>
-		internal BoutGroupList GetGroups()
+		internal BoutGroupCollection GetGroups()
 		{
 			// The live list is returned, so changes made through it skip MarkDirty.
 			return _groups;
@@ -371,7 +371,7 @@ namespace BraneRix.Workflow.Tasks
 						}
 					}
 
-					_groups.ex(new BoutGroup(name, types));
+					_groups.Add(new BoutGroup(name, types));
 				}
 			}
 

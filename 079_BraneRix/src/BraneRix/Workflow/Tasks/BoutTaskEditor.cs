@@ -30,6 +30,9 @@ namespace BraneRix.Workflow.Tasks
         Dictionary<ExportableWorkflowTask.ExportType, int> m_TypesToIndex;
 
         #region ITaskPaneActions member
+        // 028's ITaskPaneActions' later members, answered as the other task pages answer them
+        public bool ShowNumber => true;
+        public bool CanCollapse => true;
 
         public bool CanClose
         {
@@ -156,9 +159,9 @@ namespace BraneRix.Workflow.Tasks
             {
                 // Only scoring classes are listed; every type of each such class becomes one item
                 // tagged with its IMarkerTypeInfo.
-                foreach (IMarkerClass imc in m_Workspace.Application.MarkerTypes.Classes)
+                foreach (IMarkerClass imc in m_Workspace.Application.Events.Groups)   // the older marker-type catalog's classes
                 {
-                    if (imc.IsScoring)
+                    if (imc.HasScoringEvents)
                     {
                         AddClassToList(imc);
                     }
