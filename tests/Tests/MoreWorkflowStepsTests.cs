@@ -150,5 +150,28 @@ namespace Tests
             Assert.Equal(new[] { 0.5, 3, 1 }, csv[1].Split(',').Select(v => Math.Round(double.Parse(v, System.Globalization.CultureInfo.InvariantCulture), 6)));
             Assert.True(workspace.Close().Result);
         }
+
+        // the recording-duration check before a clearing step: a one-hour recording passes a half-hour minimum (the scoring is
+        // cleared) and, below a two-hour minimum set to stop, is logged as too short and the workflow stops there (kept)
+        [Fact]
+        public void Recording_duration_step_stops_the_workflow_on_a_too_short_recording()
+        {
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, new double[3600]);
+            var workspace = Open(dir);
+            foreach (var hours in new[] { 0.5, 2 })
+            {
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(new Period(LorvitorTasksTests.Start, TimeSpan.FromSeconds(30)), FullTypes.Sleep.N2)));
+                var warnings = new System.Collections.Generic.List<string>();
+                var engine = new WorkflowEngine(null, Logger, new IPlugin[0]);
+                var workflow = engine.CreateWorkflow("Checked");
+                workflow.Add(new RecordingDurationValidationTask { MinimumDuration = TimeSpan.FromHours(hours), StopOnValidationFail = true });
+                workflow.Add(new ClearScoringTask());
+                engine.CreateRunner(workflow, new GenericLogger(s => { }, warnings.Add, s => { }, () => { }), true).Start(workspace);
+                Assert.Equal(hours < 1 ? 0 : 1, workspace.Recording.Scorings.Active.Find(Period.Any, Period.Relation.Overlaps, Expression.All).Count);
+                Assert.Equal(hours < 1 ? 0 : 1, warnings.Count(w => w.Contains("RecordingDurationValidationTask_Warning")));
+            }
+            Assert.True(workspace.Close().Result);
+        }
     }
 }

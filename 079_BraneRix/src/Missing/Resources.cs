@@ -6,6 +6,11 @@ namespace BraneRix.Workflow.Tasks.Properties
     internal static class Resources
     {
         internal static string RecordingPeriod => "RecordingPeriod";
+        internal static string RecordingDurationValidationTask_MinimumDuration => "RecordingDurationValidationTask_MinimumDuration";
+        internal static string RecordingDurationValidationTask_FormatForMinimumDuration => "RecordingDurationValidationTask_FormatForMinimumDuration";
+        internal static string RecordingDurationValidationTask_Warning => "RecordingDurationValidationTask_Warning";
+        internal static string RecordingDurationValidationTaskPlugin_Category_Uncategorized => "RecordingDurationValidationTaskPlugin_Category_Uncategorized";
+        internal static string PluginIDRecDurationValidationTask => "PluginIDRecDurationValidationTask";
         internal static string SaveScoringTaskFormat => "SaveScoringTaskFormat";
         internal static string SaveWorkspaceTask => "SaveWorkspaceTask";
         internal static string UnnamedRecordingName => "UnnamedRecordingName";

@@ -41,4 +41,5 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
     public class ScoringComparisonEditor : TaskPropertyEditor { }
     public class ExportRecordingTaskEditor : TaskPropertyEditor { }
     public class GenerateSignalGridEditor : TaskPropertyEditor { }
+    public class RecordingDurationValidationTaskEditor : TaskPropertyEditor { }
 }

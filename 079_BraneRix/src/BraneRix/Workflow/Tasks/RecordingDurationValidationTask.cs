@@ -150,8 +150,8 @@ namespace BraneRix.Workflow.Tasks
                 // is swallowed, and the workflow goes on by returning true.
                 if (Instance.Workspace.Recording.Duration < MinimumDuration)
                 {
-                    stMsg = string.Format(Resources.RecordingDurationValidationTask_Warning, Instance.Workspace.Recording.Info.Location.RecordingName, MinimumDuration.TotalHours, Instance.Workspace.Recording.Duration.TotalHours);
-                    Instance.Workspace.Logger.Warning(stMsg);
+                    stMsg = string.Format(Resources.RecordingDurationValidationTask_Warning, Instance.Workspace.Recording.Storage.RecordingName, MinimumDuration.TotalHours, Instance.Workspace.Recording.Duration.TotalHours);
+                    Instance.Logger.Warning(stMsg);   // the runner's logger: the program's workspace has none
                     // The ID is taken from a new plugin instance, so the task and its plugin
                     // always report the same identifier.
                     if (StopOnValidationFail) 
