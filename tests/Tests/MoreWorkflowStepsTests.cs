@@ -27,10 +27,16 @@ namespace Tests
         public class AppProxy : SheetsTests.AppProxy
         {
             internal static ITemplateManager Templates;
+            internal static IReportManager Reports;
+            internal static bool Reporting;   // the report's paper settings (answered once the recording is open, as Exporting)
+            static readonly ISheetPlugin[] Sheets = { new DataSpreadSheetPlugin(), new BraneRix.ReportingSheets.ReportViewerSheetPlugin() };
             internal static readonly IPlugin EdfPlus = new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin();
             internal static bool Exporting;   // (answered once the recording is open: the load takes none)
             protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_Templates" ? Templates
-                : method.Name == "get_SheetPlugins" ? Answer<ISheetPlugins>((m, a) => m.Name == "FindSheet" && (string)a[0] == new DataSpreadSheetPlugin().ID ? new DataSpreadSheetPlugin() : null)
+                : method.Name == "get_SheetPlugins" ? Answer<ISheetPlugins>((m, a) => m.Name == "FindSheet" ? Sheets.FirstOrDefault(p => p.ID == (string)a[0]) : null)
+                : method.Name == "get_ReportManager" ? Reports
+                : method.Name == "get_Plugins" && Reporting ? Answer<IAppPlugins>((m, a) => m.Name == "FindByType" ? new IPlugin[] { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin() } : null)
+                : method.Name == "get_Settings" && Reporting ? Answer<IAppSettings>((m, a) => m.Name == "GetIntValue" ? 0 : m.Name == "GetBoolValue" ? (object)false : null)
                 : method.Name == "get_Plugins" && Exporting ? Answer<IAppPlugins>((m, a) => m.Name == "Find" ? (a[0] as string == EdfPlus.ID ? EdfPlus : null) : (object)(m.Name == "Contains" && a[0] as string == EdfPlus.ID))
                 : base.Invoke(method, args);
         }
@@ -172,6 +178,33 @@ namespace Tests
                 Assert.Equal(hours < 1 ? 0 : 1, warnings.Count(w => w.Contains("RecordingDurationValidationTask_Warning")));
             }
             Assert.True(workspace.Close().Result);
+        }
+
+        // the report step finds the report template it names among the report manager's (a template of the user's report folder),
+        // shows it in the report viewer sheet (its part, 059's respiration overview) and exports it into the recording's folder as
+        // HTML, named after the recording
+        [Fact]
+        public void Report_step_shows_the_named_report_and_exports_it_into_the_recordings_folder()
+        {
+            var folder = LorvitorTasksTests.NewFolder();
+            File.WriteAllText(Path.Combine(folder, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.LorvitorRespirationOverview</ID></ReportPart></Report>");
+            AppProxy.Reports = new BraneRix.ReportEngine.ReportManager(new ReportFolderSettingsProvider(folder, null));
+            try
+            {
+                var dir = LorvitorTasksTests.NewFolder();
+                LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, new double[600]);
+                var workspace = Open(dir);
+                AppProxy.Reporting = true;
+                Run(workspace, new GenerateReportTask("night", "Night") { ExportReports = true, ExportFormat = ExportFormat.Html });
+
+                var report = workspace.Sheets.ToArray().OfType<BraneRix.ReportingSheets.ReportViewerSheet>().Single();
+                // (the step joins folder and name with a backslash: part of the file's name under Mono)
+                var file = dir + "\\night - " + report.Name + ".html";
+                Assert.True(File.Exists(file), file);
+                Assert.Contains("AHI", File.ReadAllText(file));   // the template's part: the respiration overview
+                Assert.True(workspace.Close().Result);
+            }
+            finally { AppProxy.Reports = null; AppProxy.Reporting = false; }
         }
     }
 }

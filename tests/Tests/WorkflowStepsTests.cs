@@ -256,7 +256,7 @@ namespace Tests
             File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
-            Assert.Equal(17, found.OfType<WorkflowTaskPlugin>().Count());
+            Assert.Equal(18, found.OfType<WorkflowTaskPlugin>().Count());
 
             var steps = new WorkflowTask[] { new SelectWholeRecordingPeriodTask(), new SelectRelatvePeriodTask(), new SelectPeriodTask(), new SelectDayPeriodTask(3),
                 new SetEpochSizeTask(), new SelectScoringTask(), new SaveScoringTask(), new ClearScoringTask(), new ClearTagsTask(), new RunAnalysisTask("Night"),

@@ -13,6 +13,8 @@ internal static class LabelStrings
     internal static string ExportsCategory() => "#ExportsCategory";
     internal static string BoutTask() => "#BoutTask";
     internal static string Validation_TaskName() => "#Validation_TaskName";
+    internal static string GenerateReportTask_GenerateReport() => "#GenerateReportTask_GenerateReport";
+    internal static string GenerateReportTaskPlugin_Name() => "#GenerateReportTaskPlugin_Name";
     internal static string SetEpochSizeTaskPlugin_0() => "#SetEpochSizeTaskPlugin_0";
     internal static string SetEpochSizeTask_8() => "#SetEpochSizeTask_8";
     internal static string OutputCategory => "OutputCategory";

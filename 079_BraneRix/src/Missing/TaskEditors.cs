@@ -42,4 +42,5 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
     public class ExportRecordingTaskEditor : TaskPropertyEditor { }
     public class GenerateSignalGridEditor : TaskPropertyEditor { }
     public class RecordingDurationValidationTaskEditor : TaskPropertyEditor { }
+    public class GenerateReportEditor : TaskPropertyEditor { }
 }

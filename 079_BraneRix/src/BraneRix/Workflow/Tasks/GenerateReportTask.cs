@@ -59,7 +59,7 @@ namespace BraneRix.Workflow.Tasks
                 GenerateReportItem();
                 // ExportReports chooses the recording's own location; otherwise the instance
                 // export path is used.
-                ExportReportItem(_exportReport ? base.Instance.Workspace.Recording.Location.FullPath : base.Instance.ExportPath);
+                ExportReportItem(_exportReport ? base.Instance.Workspace.Recording.Storage.FullPath : base.Instance.ExportPath);
                 return true;
             }
             return false;
@@ -97,7 +97,7 @@ namespace BraneRix.Workflow.Tasks
             }
             else
             {
-                fileName = Instance.Workspace.Recording.Location.RecordingName + " - " + baseFolder;
+                fileName = Instance.Workspace.Recording.Storage.RecordingName + " - " + baseFolder;
             }
 
             if (duplicates > 0)
@@ -111,11 +111,10 @@ namespace BraneRix.Workflow.Tasks
                 // A format not listed here gets no extension.
                 switch (_exportFormat)
                 {
-                    case ExportFormat.ActiveReports:
-                    case ExportFormat.PageLayout:
-                        path += ".aof";
+                    case ExportFormat.Pdf:   // the older ActiveReports/PageLayout document (.aof): the program's report viewer writes PDF
+                        path += ".pdf";
                         break;
-                    case ExportFormat.TabbedText:
+                    case ExportFormat.Text:
                         path += ".txt";
                         break;
                     case ExportFormat.Excel:
@@ -160,14 +159,14 @@ namespace BraneRix.Workflow.Tasks
         {
             try
             {
-                IReportDescription[] reportstemps = Instance.Workspace.Application.ReportManager.Reports;
+                var reportstemps = Instance.Workspace.Application.ReportManager.Reports;   // the program's entries (ReportTemplateEntry)
 
-                foreach (IReportDescription reportstemp in reportstemps)
+                foreach (var reportstemp in reportstemps)
                 {
                     // Matches the report by name, ignoring case; the first match wins.
                     if (String.Compare(reportstemp.Name, _reportID, StringComparison.CurrentCultureIgnoreCase) == 0)
                     {
-                        _reportSheet = Instance.Workspace.DisplayReport(reportstemp, true) as IPrintableSheet;
+                        _reportSheet = Instance.Workspace.DisplayReport(Instance.Workspace.Application.ReportManager.GetReportTemplate(reportstemp), true) as IPrintableSheet;
                         return;
                     }
                 }
