@@ -25,7 +25,14 @@ global using RepresenterDelegate = System.Func<Lorvitor.ComponentModel.Expressio
 // the marker-type catalog's groups: the program's event groups (Application.Events.Groups)
 global using IMarkerGroup = Lorvitor.ComponentModel.IEventGroup;
 global using IMarkerTypeInfo = Lorvitor.ComponentModel.IEventType;
+global using IMarkerClass = Lorvitor.ComponentModel.IEventGroup;
+// the bout step's statistics: the program's (086's)
+global using PeriodStatistics = Lorvitor.ComponentModel.PeriodStatistics;
 
+// the signal-grid step's template and sheet names: the program's (081's)
+global using ISheetTemplate = Lorvitor.ApplicationModel.ISheetTemplate;
+global using ITemplateSheet = Lorvitor.ApplicationModel.ITemplateSheet;
+global using ISubjectInfo = Lorvitor.ComponentModel.ISubjectInfo;
 // the namespace 079's files import (in no part)
 namespace BraneRix.ApplicationModel { }
 namespace BraneRix.ComponentModel.Reporting { }

@@ -40,4 +40,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
     public class RunAnalysisEditor : TaskPropertyEditor { }
     public class ScoringComparisonEditor : TaskPropertyEditor { }
     public class ExportRecordingTaskEditor : TaskPropertyEditor { }
+    public class GenerateSignalGridEditor : TaskPropertyEditor { }
+    public class RecordingDurationValidationTaskEditor : TaskPropertyEditor { }
+    public class GenerateReportEditor : TaskPropertyEditor { }
 }
