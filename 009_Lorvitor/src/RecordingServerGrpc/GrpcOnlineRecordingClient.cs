@@ -19,7 +19,7 @@ namespace Lorvitor.RecordingServerGrpc
         }
 
         /// <summary>
-        /// Only ConnectingToRoom and StandingBy send a notification. Every other mode returns
+        /// Only Configuring (connecting to the room) and StandBy send a notification. Every other mode returns
         /// without calling the server.
         /// </summary>
         public async Task NotifyOnlineRecordingModeChanged(string recordingId, OnlineRecordingMode mode, string roomName, RecordingServerAccessToken accessToken)
@@ -29,10 +29,10 @@ namespace Lorvitor.RecordingServerGrpc
 
             switch (mode)
             {
-                case OnlineRecordingMode.ConnectingToRoom:
+                case OnlineRecordingMode.Configuring: // 086's mode for ConnectingToRoom
                     request.Started = new Started {Room = roomName};
                     break;
-                case OnlineRecordingMode.StandingBy:
+                case OnlineRecordingMode.StandBy:
                     request.StandingBy = new StandingBy();
                     break;
                 default:

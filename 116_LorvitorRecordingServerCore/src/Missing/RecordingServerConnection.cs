@@ -8,8 +8,8 @@
 // 009's scoring, biocal, bookmarks, analysis-period, notes, device-event, workspace-layout and recording clients). The
 // server's streams (scoring, calibrations, bookmarks, analysis periods, device events) are read by 116's
 // AsyncStreamReaderObserver: their first message is the initial state, later ones wait as pending changes, announced by
-// the connection's events. Only the members its built callers use. The online recording's mode notices stay
-// unreachable (the online-recording contract's notify calls are not written). For the mini programs' connections
+// the connection's events. Only the members its built callers use. The online recording's mode notices go through 009's
+// GrpcOnlineRecordingClient (online_recording.proto). For the mini programs' connections
 // (RecordingServerConfigConnection, RecordingServerUploadConnection) it gives the retry policies of their calls: gRPC's
 // Unavailable and DeadlineExceeded are retried, other failures are not.
 using System;
@@ -68,9 +68,6 @@ namespace Lorvitor.RecordingServerCore
 		/// <summary>A read through the connection monitor, retried by the basic policy.</summary>
 		protected Task<T> ExecuteGetWithRetriesAsync<T>(Func<Task<T>> get) => Monitor.ExecuteGetAsync(() => GetBasicRetryPolicy().ExecuteAsync(get));
 
-		static Task<T> Unreachable<T>() =>
-			Task.FromException<T>(new RpcException(new Status(StatusCode.Unavailable, "No recording server can be reached (stand-in connection)")));
-
 		/// <summary>Submits the scoring over the analysis periods, then the analysis with its reports.</summary>
 		public async Task FinalizeScoring(IEnumerable<ReportMetaData> metaData)
 		{
@@ -103,9 +100,11 @@ namespace Lorvitor.RecordingServerCore
 			return new RecordingServerSignalDownloader(folder, signals, videos);
 		}
 
-		public Task NotifyOnlineRecordingModeChanged(OnlineRecordingMode mode, string roomName) => Unreachable<bool>();
+		public async Task NotifyOnlineRecordingModeChanged(OnlineRecordingMode mode, string roomName) =>
+			await new GrpcOnlineRecordingClient(TargetPath).NotifyOnlineRecordingModeChanged(RecordingId, mode, roomName, await GetValidAccessToken());
 
-		public Task NotifyOnlineRecordingClosed() => Unreachable<bool>();
+		public async Task NotifyOnlineRecordingClosed() =>
+			await new GrpcOnlineRecordingClient(TargetPath).NotifyOnlineRecordingClosed(RecordingId, await GetValidAccessToken());
 
 		public async Task<ConfigurationData> GetConfigurationInfoAsync()
 		{

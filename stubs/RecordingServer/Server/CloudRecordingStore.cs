@@ -270,7 +270,8 @@ namespace RecordingServer
         internal class BookmarksImpl : BookmarksService.BookmarksServiceBase
         {
             private readonly CloudRecordingStore _store;
-            public BookmarksImpl(CloudRecordingStore store) { _store = store; }
+            private readonly ImportStore _files; // serves the screenshots by URL
+            public BookmarksImpl(CloudRecordingStore store, ImportStore files) { _store = store; _files = files; }
 
             public override Task GetBookmarks(GetBookmarksRequest request, IServerStreamWriter<GetBookmarksResponse> responseStream, ServerCallContext context)
             {
@@ -302,7 +303,8 @@ namespace RecordingServer
                     {
                         BookmarkId = request.BookmarkId, Timestamp = request.Timestamp, Duration = request.Duration, Message = request.Message,
                         ShowInReports = request.ShowInReports, SheetBlob = request.SheetBlob, Signals = { request.Signals },
-                        Screenshot = new Screenshot { Format = request.Screenshot?.Format ?? ImageFormat.Png } // the image is kept by no URL here
+                        Screenshot = new Screenshot { Format = request.Screenshot?.Format ?? ImageFormat.Png,
+                            Url = _files.KeepScreenshot(request.RecordingId, request.BookmarkId, request.Screenshot?.Screenshot.ToByteArray() ?? new byte[0]) }
                     };
                 return Change(request.RecordingId, request.BookmarkId, _ => { }, new CreateBookmarkResponse());
             }

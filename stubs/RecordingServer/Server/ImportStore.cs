@@ -34,6 +34,7 @@ namespace RecordingServer
 
         private readonly Dictionary<string, Import> _imports = new Dictionary<string, Import>();
         private readonly Dictionary<string, Dictionary<string, byte[]>> _recordings = new Dictionary<string, Dictionary<string, byte[]>>();
+        private readonly Dictionary<string, byte[]> _screenshots = new Dictionary<string, byte[]>();
         private readonly HttpListener _http = new HttpListener();
         private readonly string _baseUrl;
 
@@ -55,6 +56,14 @@ namespace RecordingServer
         public Dictionary<string, Dictionary<string, byte[]>> Recordings => _recordings;
 
         public void Stop() => _http.Close();
+
+        /// <summary>Keeps a bookmark's screenshot and gives the URL it is downloaded from.</summary>
+        public string KeepScreenshot(string recordingId, string bookmarkId, byte[] image)
+        {
+            var key = $"{Uri.EscapeDataString(recordingId)}/{Uri.EscapeDataString(bookmarkId)}";
+            lock (_screenshots) _screenshots[key] = image;
+            return $"{_baseUrl}screenshots/{key}";
+        }
 
         public override async Task CreateImport(CreateImportRequest request, IServerStreamWriter<CreateImportResponse> responseStream, ServerCallContext context)
         {
@@ -125,7 +134,8 @@ namespace RecordingServer
             }
         }
 
-        // PUT imports/<import>/<file>?offset=N: a chunk of an import's file; GET recordings/<recording>/<file>: a kept file.
+        // PUT imports/<import>/<file>?offset=N: a chunk of an import's file; GET recordings/<recording>/<file>: a kept file;
+        // GET screenshots/<recording>/<bookmark>: a bookmark's screenshot.
         private void Handle(HttpListenerContext ctx)
         {
             var parts = ctx.Request.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
@@ -140,6 +150,13 @@ namespace RecordingServer
             {
                 byte[] bytes;
                 lock (_recordings) bytes = _recordings[parts[1]][parts[2]];
+                ctx.Response.ContentLength64 = bytes.Length;
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            }
+            else if (ctx.Request.HttpMethod == "GET" && parts[0] == "screenshots")
+            {
+                byte[] bytes;
+                lock (_screenshots) bytes = _screenshots[$"{Uri.EscapeDataString(parts[1])}/{Uri.EscapeDataString(parts[2])}"];
                 ctx.Response.ContentLength64 = bytes.Length;
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             }

@@ -1,7 +1,8 @@
 // Stand-in for the recording server (the cloud server the program's recording-server client talks to, which can't be
 // had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info, device
 // configuration: DeviceConfigStore.cs; a recording's import, its signals and its status: ImportStore.cs; a cloud
-// recording's scoring, calibrations, bookmarks, analysis periods, notes, layout and device events: CloudRecordingStore.cs), over
+// recording's scoring, calibrations, bookmarks, analysis periods, notes, layout and device events: CloudRecordingStore.cs; the
+// online recording's notices), over
 // TLS like the real one (the client dials with SSL credentials; it trusts this server's certificate through gRPC's
 // GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
 using System.Collections.Generic;
@@ -13,6 +14,7 @@ using Lorvitor.Contracts.Rpc.Integration.Dalbevik.PatientInfo;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Signals.V2;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.OnlineRecording;
 
 namespace RecordingServer
 {
@@ -34,11 +36,12 @@ namespace RecordingServer
                              RecordingService.BindService(new ImportStore.RecordingStatusService(_imports, _deviceConfigs)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.ScoringService.BindService(new CloudRecordingStore.ScoringImpl(_cloud)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.Biocal.BiocalService.BindService(new CloudRecordingStore.BioCalImpl(_cloud)),
-                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Bookmarks.BookmarksService.BindService(new CloudRecordingStore.BookmarksImpl(_cloud)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Bookmarks.BookmarksService.BindService(new CloudRecordingStore.BookmarksImpl(_cloud, _imports)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.AnalysisPeriods.AnalysisPeriodService.BindService(new CloudRecordingStore.AnalysisPeriodsImpl(_cloud)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.Notes.NotesService.BindService(new CloudRecordingStore.NotesImpl(_cloud)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents.DeviceEventsService.BindService(new CloudRecordingStore.DeviceEventsImpl(_cloud)),
-                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Workspace.Layout.WorkspaceLayoutService.BindService(new CloudRecordingStore.LayoutImpl(_cloud)) },
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Workspace.Layout.WorkspaceLayoutService.BindService(new CloudRecordingStore.LayoutImpl(_cloud)),
+                             OnlineRecordingService.BindService(new OnlineRecordingImpl(this)) },
                 Ports = { new ServerPort("127.0.0.1", 0, new SslServerCredentials(new[] { new KeyCertificatePair(certificatePem, keyPem) })) }
             };
             _server.Start();
@@ -65,6 +68,28 @@ namespace RecordingServer
         /// <summary>A recording's scoring markers as the server keeps them (by id).</summary>
         public IReadOnlyDictionary<string, Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.ScoringMarkerReadModel> ScoringMarkers(string recordingId) =>
             _cloud.Markers(recordingId);
+
+        /// <summary>The online recording notices received for a recording (started, standing by, closed), in order.</summary>
+        public List<NotifyRequest> OnlineRecordingNotices(string recordingId)
+        {
+            lock (_notices) return _notices.Where(n => n.RecordingId == recordingId).ToList();
+        }
+
+        private readonly List<NotifyRequest> _notices = new List<NotifyRequest>();
+
+        private class OnlineRecordingImpl : OnlineRecordingService.OnlineRecordingServiceBase
+        {
+            private readonly Server _owner;
+            public OnlineRecordingImpl(Server owner) { _owner = owner; }
+
+            public override Task<NotifyResponse> Notify(NotifyRequest request, ServerCallContext context)
+            {
+                if (request.StateCase == NotifyRequest.StateOneofCase.None)
+                    throw new RpcException(new Status(StatusCode.InvalidArgument, "No state reported"));
+                lock (_owner._notices) _owner._notices.Add(request.Clone());
+                return Task.FromResult(new NotifyResponse());
+            }
+        }
 
         public Task StopAsync()
         {
