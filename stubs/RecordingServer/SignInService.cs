@@ -1,16 +1,22 @@
 // STAND-IN for the OIDC sign-in service the recording-server connections sign in to (a sign-in service is not rebuilt
-// here): it signs every user in and hands back a fresh bearer token for the server, which the connection sends with its
-// calls. It checks nothing, and keeps the user last signed in (the subject of the token's claims).
-using System;
+// here): it signs every user in through the contract's token service (009's AccessTokenService client, GetAccessToken,
+// answered by the recording server's stand-in, stubs/RecordingServer/Server) and hands back the bearer token it gives,
+// which the connection sends with its calls. It keeps the user last signed in (the subject of the token's claims).
+using System.Threading.Tasks;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth;
+using Lorvitor.RecordingServerGrpc;
 
 namespace Lorvitor.RecordingServerCore
 {
 	internal static class SignInService
 	{
-		internal static string SignIn(string server, string userId)
+		internal static async Task<string> SignIn(string server, string userId)
 		{
+			var channel = ChannelFactory.GetChannel(server);
+			var response = await new AccessTokenService.AccessTokenServiceClient(channel)
+				.GetAccessTokenAsync(new GetAccessTokenRequest { UserId = userId ?? string.Empty }, deadline: null, cancellationToken: channel.ShutdownToken);
 			UserIdFromClaims = userId ?? string.Empty;
-			return Convert.ToBase64String(Guid.NewGuid().ToByteArray());
+			return response.AccessToken;
 		}
 
 		/// <summary>The signed-in user (the token's subject), as the sign-in service's claims give it.</summary>

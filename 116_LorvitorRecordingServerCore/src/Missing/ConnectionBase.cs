@@ -1,7 +1,7 @@
 // Written for this build (from its callers: RecordingServerConnection, RecordingServerSettingsConnection,
 // RecordingServiceSettingsConnection and the exe's /online, /recording and /settings handlers). STAND-IN: the base of the
 // connections to the recording server. The OIDC sign-in service is not rebuilt here: UpdateAccessTokenAsync signs in
-// to its stand-in (SignInService.cs), keeps the token it hands back for the calls and raises AuthenticationComplete. It keeps the server address it is given and raises the connection events the application observes.
+// to its stand-in (SignInService.cs, over the contract's token service), keeps the token it hands back for the calls and raises AuthenticationComplete. It keeps the server address it is given and raises the connection events the application observes.
 // For the settings connections it also gives the token they send, the monitor their calls
 // go through (ConnectionMonitor: a failed call reports the connection lost, a later good one resumed) and the
 // warnings that settings could not be read or saved (SettingsConnectionEventArgs through CloudInformationUpdate).
@@ -54,11 +54,10 @@ namespace Lorvitor.RecordingServerCore
 		public string TargetPath => ServerPath;
 
 		/// <summary>Signs in (to the sign-in service's stand-in) and keeps the token for the calls that follow.</summary>
-		public Task UpdateAccessTokenAsync()
+		public async Task UpdateAccessTokenAsync()
 		{
-			_accessToken.String = SignInService.SignIn(ServerPath, _userId);
+			_accessToken.String = await SignInService.SignIn(ServerPath, _userId);
 			AuthenticationComplete?.Invoke(this, EventArgs.Empty);
-			return Task.CompletedTask;
 		}
 
 		protected void OnScoringIsOutOfSync() => ScoringIsOutOfSync?.Invoke(this, EventArgs.Empty);

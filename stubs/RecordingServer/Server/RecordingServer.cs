@@ -2,7 +2,7 @@
 // had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info, device
 // configuration: DeviceConfigStore.cs; a recording's import, its signals and its status: ImportStore.cs; a cloud
 // recording's scoring, calibrations, bookmarks, analysis periods, notes, layout and device events: CloudRecordingStore.cs; the
-// online recording's notices), over
+// online recording's notices; the sign-in's token service, a plain stand-in that hands every user a fresh token), over
 // TLS like the real one (the client dials with SSL credentials; it trusts this server's certificate through gRPC's
 // GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
 using System.Collections.Generic;
@@ -41,7 +41,8 @@ namespace RecordingServer
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.Notes.NotesService.BindService(new CloudRecordingStore.NotesImpl(_cloud)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents.DeviceEventsService.BindService(new CloudRecordingStore.DeviceEventsImpl(_cloud)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.Workspace.Layout.WorkspaceLayoutService.BindService(new CloudRecordingStore.LayoutImpl(_cloud)),
-                             OnlineRecordingService.BindService(new OnlineRecordingImpl(this)) },
+                             OnlineRecordingService.BindService(new OnlineRecordingImpl(this)),
+                             Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth.AccessTokenService.BindService(new SignInImpl(this)) },
                 Ports = { new ServerPort("127.0.0.1", 0, new SslServerCredentials(new[] { new KeyCertificatePair(certificatePem, keyPem) })) }
             };
             _server.Start();
@@ -76,6 +77,24 @@ namespace RecordingServer
         }
 
         private readonly List<NotifyRequest> _notices = new List<NotifyRequest>();
+
+        /// <summary>The tokens the sign-in handed out, with the user each was given to.</summary>
+        public Dictionary<string, string> IssuedTokens { get; } = new Dictionary<string, string>();
+
+        // The sign-in service's stand-in (a sign-in service is not rebuilt): every user is signed in and gets a fresh token.
+        private class SignInImpl : Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth.AccessTokenService.AccessTokenServiceBase
+        {
+            private readonly Server _owner;
+            public SignInImpl(Server owner) { _owner = owner; }
+
+            public override Task<Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth.GetAccessTokenResponse> GetAccessToken(
+                Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth.GetAccessTokenRequest request, ServerCallContext context)
+            {
+                var token = System.Convert.ToBase64String(System.Guid.NewGuid().ToByteArray());
+                lock (_owner.IssuedTokens) _owner.IssuedTokens[token] = request.UserId;
+                return Task.FromResult(new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth.GetAccessTokenResponse { AccessToken = token });
+            }
+        }
 
         private class OnlineRecordingImpl : OnlineRecordingService.OnlineRecordingServiceBase
         {
