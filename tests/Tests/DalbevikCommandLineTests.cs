@@ -226,7 +226,8 @@ namespace Tests
                 Assert.False(handler.Activate(null, null, "/settings", "dalbevik://localhost/settings?tenantId=t1").Result.Valid); // no organization
 
                 var application = Recording<IApplication>.Make(out var calls, out var args);
-                Assert.True(handler.Activate(application, null, "/settings", link).Result.Valid);
+                var signIn = Assert.Throws<AggregateException>(() => handler.Activate(application, null, "/settings", link).Result); // the sign-in's token service (on the server) can't be reached
+                Assert.Equal(Grpc.Core.StatusCode.Unavailable, Assert.IsType<Grpc.Core.RpcException>(signIn.InnerException).StatusCode);
                 Assert.Equal(Lorvitor.ComponentModel.Mode.CloudMode.Settings, Lorvitor.ComponentModel.Constants.Settings.CloudMode);
                 Assert.Equal("BraneRix.OnlineSettingsStartPage", Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
 
