@@ -105,11 +105,12 @@ public class MiniUiUploadFlowTests
         new(File.ReadAllText(Path.Combine(CertificateFolder, "cert.pem")), File.ReadAllText(Path.Combine(CertificateFolder, "key.pem")));
 
     /// <summary>Points 163's transfer helper at a recording server, as the program's start does.</summary>
-    private static async Task<RecordingInfoService> Connect(string address, string recordingId)
+    private static async Task<RecordingInfoService> Connect(string address, string recordingId, bool signIn = true)
     {
         var info = new RecordingInfoService(new RecordingServerConfigConnection(address, recordingId, null, "user-1"), NullLogger<RecordingInfoService>.Instance);
         var upload = new RecordingServerUploadConnection(address, recordingId, null, "user-1");
-        await upload.UpdateAccessTokenAsync();
+        if (signIn) // with no server there, signing in would fail before the upload is tried
+            await upload.UpdateAccessTokenAsync();
         FileTransferHelper.Initialize(NullLogger<FileTransferHelper>.Instance, new System.IO.Abstractions.FileSystem(), info,
             new RecordingImportService(upload, NullLogger<RecordingImportService>.Instance));
         return info;
@@ -178,7 +179,7 @@ public class MiniUiUploadFlowTests
         try
         {
             var id = "rec-" + Guid.NewGuid().ToString("N");
-            var (model, deviceModel, states, _) = await Import(await Connect("localhost:1", id), id); // no server there
+            var (model, deviceModel, states, _) = await Import(await Connect("localhost:1", id, false), id); // no server there
 
             Assert.Equal(new[] { RecordingState.InProgress, RecordingState.ImportComplete, RecordingState.Uploading, RecordingState.UploadFailed }, states);
             Assert.True(File.Exists(Path.Combine(deviceModel.TemporaryStoragePath, "SETUP.INI")));
