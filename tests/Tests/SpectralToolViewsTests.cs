@@ -83,7 +83,7 @@ namespace Tests
             File.Copy(typeof(SignalSheetPlugin).Assembly.Location, Path.Combine(plugins, "BraneRix.SignalSheets.dll"));
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Where(p => p.Type == PluginType.ToolView).Select(p => p.GetType().Name).ToArray();
-            Assert.Subset(new System.Collections.Generic.HashSet<string>(found), new System.Collections.Generic.HashSet<string> { "PeriodogramToolView", "FFTToolViewPlugin", "ARSpectrumToolView", "PowerbandsToolView", "SetPressureControlViewPlugin", "ParameterToolViewPlugin" });
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(found), new System.Collections.Generic.HashSet<string> { "PeriodogramToolView", "FFTToolViewPlugin", "ARSpectrumToolView", "PowerbandsToolView", "SetPressureControlViewPlugin", "ParameterToolViewPlugin", "FlowVolumeLoopsControlPlugin" });
         }
 
         // the periodogram, the FFT and the AR (Burg) spectrum of the sine: their highest bin is at 10 Hz
