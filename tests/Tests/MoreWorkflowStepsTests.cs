@@ -206,36 +206,5 @@ namespace Tests
             }
             finally { AppProxy.Reports = null; AppProxy.Reporting = false; }
         }
-
-        // the program's loader lists the new steps' plugins from Plugins/, and a workflow of them, saved as the engine saves it,
-        // loads back through them (the engine finds a step by its plugin's ID)
-        [Fact]
-        public void A_saved_workflow_finds_the_new_steps_through_the_loaded_plugins()
-        {
-            string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
-            Directory.CreateDirectory(plugins);
-            var dll = new Uri(typeof(BoutTaskPlugin).Assembly.CodeBase).LocalPath;
-            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
-            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
-
-            var steps = new WorkflowTask[] { new GenerateSignalGridTask("Apneas") { ExportFormat = ExportFormat.Csv }, new GenerateReportTask("night", "Night"),
-                new RecordingDurationValidationTask { MinimumDuration = TimeSpan.FromHours(6) } };
-            var engine = new WorkflowEngine(null, Logger, found);
-            var protocol = engine.CreateWorkflow("New");
-            foreach (var step in steps) protocol.Add(step);
-            var file = Path.Combine(plugins, "new.wfl");
-            using (var writer = new System.Xml.XmlTextWriter(file, System.Text.Encoding.Unicode))
-            {
-                writer.WriteStartElement("Workflow");
-                protocol.Save(writer);
-                writer.WriteEndElement();
-            }
-            var back = engine.Load(file);
-            // (the loader's copy of the plugin is another assembly: its steps' types compare by name)
-            Assert.Equal(steps.Select(t => t.GetType().FullName), back.Tasks.Select(t => t.GetType().FullName));
-            Assert.Equal(new[] { "Apneas", "Csv", "night", "06:00:00" }, new[] { ((dynamic)back.Tasks[0]).SignalGridName, ((dynamic)back.Tasks[0]).ExportFormat.ToString(),
-                ((dynamic)back.Tasks[1]).ReportID, ((dynamic)back.Tasks[2]).MinimumDuration.ToString() });
-        }
     }
 }

@@ -260,7 +260,9 @@ namespace Tests
 
             var steps = new WorkflowTask[] { new SelectWholeRecordingPeriodTask(), new SelectRelatvePeriodTask(), new SelectPeriodTask(), new SelectDayPeriodTask(3),
                 new SetEpochSizeTask(), new SelectScoringTask(), new SaveScoringTask(), new ClearScoringTask(), new ClearTagsTask(), new RunAnalysisTask("Night"),
-                new ScoringComparisonTask("^a", "^b", "Stages", true), new SaveWorkspaceTask(), new ExportParametersTask("results", null, new[] { "FolderName" }), new ExportRecordingTask { FileFormatID = "edf" } };
+                new ScoringComparisonTask("^a", "^b", "Stages", true), new SaveWorkspaceTask(), new ExportParametersTask("results", null, new[] { "FolderName" }), new ExportRecordingTask { FileFormatID = "edf" },
+                new GenerateSignalGridTask("Apneas") { ExportFormat = Lorvitor.ApplicationModel.ExportFormat.Csv }, new GenerateReportTask("night", "Night"),
+                new RecordingDurationValidationTask { MinimumDuration = TimeSpan.FromHours(6) } };
             var engine = new WorkflowEngine(null, Logger, found);
             var protocol = engine.CreateWorkflow("All");
             foreach (var step in steps) protocol.Add(step);
@@ -274,7 +276,8 @@ namespace Tests
             var back = engine.Load(file);
             // (the loader's copy of the plugin is another assembly: its steps' types compare by name)
             Assert.Equal(steps.Select(t => t.GetType().FullName), back.Tasks.Select(t => t.GetType().FullName));
-            Assert.Equal(new[] { "3", "Night" }, new[] { ((dynamic)back.Tasks[3]).DayIndex.ToString(), ((dynamic)back.Tasks[9]).ProtocolName });
+            Assert.Equal(new[] { "3", "Night", "Apneas", "Csv", "night", "06:00:00" }, new[] { ((dynamic)back.Tasks[3]).DayIndex.ToString(), ((dynamic)back.Tasks[9]).ProtocolName,
+                ((dynamic)back.Tasks[14]).SignalGridName, ((dynamic)back.Tasks[14]).ExportFormat.ToString(), ((dynamic)back.Tasks[15]).ReportID, ((dynamic)back.Tasks[16]).MinimumDuration.ToString() });
         }
 
         // the export step writes the recording through the export plugin it names (the program's own format) into a folder
