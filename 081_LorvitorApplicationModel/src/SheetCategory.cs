@@ -22,5 +22,6 @@ namespace Lorvitor.ApplicationModel
         , Workflows, Utilities, Application // names 064's sheet plugins use
         , Periods, Overview = OverviewSheet // names 151's periods and overview sheet plugins use
         , Core // name 151's settings sheet plugins use
+        , Root // name 145's OnlineStartPageSheetPlugin uses
     }
 }

@@ -84,7 +84,7 @@ namespace BraneRix.PelmeRel
             // _questionMarkPictureBox
             // 
             _questionMarkPictureBox.BackColor = System.Drawing.Color.Transparent;
-            _questionMarkPictureBox.Image = Resources.QuestionMarkIcon;
+            _questionMarkPictureBox.Image = Properties.Resources.QuestionMarkIcon;
             _questionMarkPictureBox.ImeMode = ImeMode.NoControl;
             _questionMarkPictureBox.InitialImage = null;
             _questionMarkPictureBox.Location = new System.Drawing.Point(125, 42);

@@ -8,6 +8,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using BraneRix.PelmeRel.Properties;
 using BraneRix.UI.Forms;
+using BraneRix.UI.Forms.Controls;
 using BraneRix.UI.Forms.Controls.DeviceManager;
 using Application = System.Windows.Forms.Application;
 using Strings = BraneRix.PelmeRel.Resources.Strings;
@@ -59,7 +60,7 @@ namespace BraneRix.PelmeRel
             {
                 ImageSize = new System.Drawing.Size(ROOMS_LISTVIEW_IMAGE_WIDTH, ROOMS_LISTVIEW_IMAGE_HEIGHT),
             };
-            imageList.Images.Add(Resources.RoomIconSmall);
+            imageList.Images.Add(Properties.Resources.RoomIconSmall);
             imageList.ColorDepth = ColorDepth.Depth24Bit;
             _roomsListView.LargeImageList = imageList;
             // The label's position depends on its measured text width, so it is recomputed when
@@ -362,7 +363,7 @@ namespace BraneRix.PelmeRel
 
         private void SuspendControlDrawing(Control control)
         {
-            UI.SuspendControlPainting(control);
+            BraneRix.UI.Forms.UI.SuspendControlPainting(control);
 
             foreach (Control c in control.Controls)
             {
@@ -372,7 +373,7 @@ namespace BraneRix.PelmeRel
 
         private void ResumeControlDrawing(Control control)
         {
-            UI.ResumeControlPainting(control);
+            BraneRix.UI.Forms.UI.ResumeControlPainting(control);
 
             foreach (Control c in control.Controls)
             {
@@ -382,7 +383,7 @@ namespace BraneRix.PelmeRel
 
         private void RemoveAllSuspendDrawingReference(Control control)
         {
-            UI.RemoveAllSuspendDrawingReference(control);
+            BraneRix.UI.Forms.UI.RemoveAllSuspendDrawingReference(control);
 
             foreach (Control c in control.Controls)
             {

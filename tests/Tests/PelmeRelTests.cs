@@ -28,8 +28,8 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
 
-            Assert.Equal(new[] { "OnlineSettingsStartPageSheetPlugin" }, found.Select(p => p.GetType().Name));
-            Assert.Equal(PluginType.Sheet, found.Single().Type);
+            Assert.Equal(new[] { "OnlineSettingsStartPageSheetPlugin", "OnlineStartPageSheetPlugin" }, found.Select(p => p.GetType().Name));
+            Assert.All(found, p => Assert.Equal(PluginType.Sheet, p.Type));
         }
 
         [Fact]

@@ -71,5 +71,9 @@ namespace BraneRix.PelmeRel.Properties
         {
             get { return ResourceManager.GetString("RDI", resourceCulture); }
         }
+
+        // images 145's online start page uses (no image came with the part): blank placeholders
+        internal static System.Drawing.Image RoomIconSmall => new System.Drawing.Bitmap(16, 16);
+        internal static System.Drawing.Image QuestionMarkIcon => new System.Drawing.Bitmap(16, 16);
     }
 }

@@ -246,6 +246,14 @@ namespace BraneRix.PelmeRel.Resources
             }
         }
 
+        internal static string FailedToGetConfigurationInfoText // name 145's OnlineStartPageControl uses
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("FailedToGetConfigurationInfoText", Strings.resourceCulture);
+            }
+        }
+
         // names 145's parameter managers use
         internal static string AverageSpO2
         {
