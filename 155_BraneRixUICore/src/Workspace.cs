@@ -387,13 +387,17 @@ namespace BraneRix.UI.Core
         }
 
         /// <summary>
-        /// The static sheets (the application's sheet plugins of category Static), not activated.
+        /// The static sheets (the application's sheet plugins of category Static) and the chosen start page, not activated.
         /// </summary>
         public void AddStaticSheets()
         {
             var plugins = Application.SheetPlugins?.Sheets ?? new ISheetPlugin[0];
             foreach (var plugin in plugins.Where(p => p.Category == SheetCategory.Static))
                 AddNewSheet(plugin, false);
+            // the start page that the command line chose (130's /online and /settings handlers set it; nothing else read it)
+            var start = Application.SheetPlugins?.FindSheet(Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
+            if (start != null)
+                AddNewSheet(start, false);
         }
 
         public ISheet DisplayReport(IReportDescription report, RecordingPeriod period, bool activate)
