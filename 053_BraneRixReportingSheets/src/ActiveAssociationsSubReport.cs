@@ -4,7 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using DataDynamics.ActiveReports;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using DataDynamics.ActiveReports.Document;
 
 namespace BraneRix.ReportingSheets
@@ -13,7 +14,7 @@ namespace BraneRix.ReportingSheets
     /// Report part that prints only a fixed "Rules" heading; the text does not depend on the
     /// workspace contents.
     /// </summary>
-    public class ActiveAssociationsSubReport : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart
+    public class ActiveAssociationsSubReport : DataDynamics.ActiveReports.ActiveReport, IReportPart
     {
 
         //ControlType:Code 

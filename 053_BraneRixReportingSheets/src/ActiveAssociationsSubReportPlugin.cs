@@ -3,7 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.ReportingSheets

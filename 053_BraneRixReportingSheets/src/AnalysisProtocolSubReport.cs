@@ -4,7 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.ReportingSheets
 {
@@ -13,9 +14,9 @@ namespace BraneRix.ReportingSheets
 	/// Report part that prints the technical comments of the active scoring group, optionally
 	/// headed by the scoring name and optionally limited to the detector IDs chosen in the editor.
 	/// </summary>
-	public class AnalysisProtocolSubReport : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart
+	public class AnalysisProtocolSubReport : DataDynamics.ActiveReports.ActiveReport, IReportPart
 	{
-	    private BraneRix.ComponentModel.IReportContext _context;
+	    private IReportContext _context;
 	    private bool _filterSelection;
 	    private bool _displayScoring = true;
 	    /// <summary>
@@ -129,7 +130,7 @@ namespace BraneRix.ReportingSheets
 
 	    #region IReportPart Members
 
-	    public BraneRix.ComponentModel.IReportContext Context
+	    public IReportContext Context
 	    {
 	        get
 	        {

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using System.Windows.Forms;
 using BraneRix.ReportingSheets.Properties;
 using DataDynamics.ActiveReports;
@@ -11,7 +12,7 @@ namespace BraneRix.ReportingSheets
     /// Plugin entry that puts the analysis protocol section in the information category and
     /// supplies its settings editor.
     /// </summary>
-    public class AnalysisProtocolSubReportPlugin : BraneRix.ComponentModel.ReportPartPlugin
+    public class AnalysisProtocolSubReportPlugin : ReportPartPlugin
     {
          #region ReportPartPlugin Members
 
@@ -33,7 +34,7 @@ namespace BraneRix.ReportingSheets
         /// The workspace argument is not used; the part receives its context through the Context
         /// property instead.
         /// </summary>
-        public override BraneRix.ComponentModel.IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override IReportPart CreateReportPart(IWorkspace workspace)
         {
             return new AnalysisProtocolSubReport();
         }

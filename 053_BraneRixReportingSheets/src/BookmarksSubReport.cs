@@ -3,7 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.ReportingSheets
 {
@@ -11,9 +12,9 @@ namespace BraneRix.ReportingSheets
 	/// Report part that prints one detail per bookmark flagged for reports, showing its time, notes
 	/// and a rotated snapshot.
 	/// </summary>
-	public class BookmarksSubReport : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart
+	public class BookmarksSubReport : DataDynamics.ActiveReports.ActiveReport, IReportPart
 	{
-	    private BraneRix.ComponentModel.IReportContext _context;
+	    private IReportContext _context;
 
         //ControlType:Code 
 		private DataDynamics.ActiveReports.Detail detail;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using System.Windows.Forms;
 using BraneRix.ReportingSheets.Properties;
 using DataDynamics.ActiveReports;
@@ -10,7 +11,7 @@ namespace BraneRix.ReportingSheets
     /// <summary>
     /// Plugin entry for the bookmarks section; it has no thumbnail and no editor.
     /// </summary>
-    public class BookmarksSubReportPlugin : BraneRix.ComponentModel.ReportPartPlugin
+    public class BookmarksSubReportPlugin : ReportPartPlugin
     {
          #region ReportPartPlugin Members
 
@@ -31,7 +32,7 @@ namespace BraneRix.ReportingSheets
         /// <summary>
         /// The workspace argument is unused; the part reads its data through Context.
         /// </summary>
-        public override BraneRix.ComponentModel.IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override IReportPart CreateReportPart(IWorkspace workspace)
         {
             return new BookmarksSubReport();
         }

@@ -1,6 +1,7 @@
 using System.Drawing;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.ReportingSheets.Properties;
 using System.Windows.Forms;
 

@@ -7,7 +7,8 @@ using System.Xml.Serialization;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Forms.Controls;
 

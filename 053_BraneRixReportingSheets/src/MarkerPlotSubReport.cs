@@ -8,7 +8,8 @@ using System.Collections.Generic;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Forms.Controls;
 

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using DataDynamics.ActiveReports;
 using System.Resources;
 using System.Windows.Forms;

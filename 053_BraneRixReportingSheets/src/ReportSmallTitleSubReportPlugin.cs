@@ -1,12 +1,13 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CommonStrings = BraneRix.CommonStrings.Strings;
 
 namespace BraneRix.ReportingSheets
 {
+	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
 	/// <summary>
 	/// Registers the small title part with the host. The host pairs it with ReportTitleEditor for
 	/// editing its settings.

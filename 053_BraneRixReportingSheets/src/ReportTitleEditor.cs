@@ -4,10 +4,10 @@ using BraneRix.ComponentModel;
 using System.Windows.Forms;
 using BraneRix.UI;
 
-using CommonStrings = BraneRix.CommonStrings.Strings;
 
 namespace BraneRix.ReportingSheets
 {
+	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
 	/// <summary>
 	/// Task-pane editor for the title section. It holds one setting, ShowCompanyInfo, in a
 	/// PropertyBag that the host reads and replaces through DataSource.

@@ -3,7 +3,8 @@ using System.ComponentModel;
 using System;
 using System.Resources;
 using DataDynamics.ActiveReports.Document;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.ReportingSheets 
 

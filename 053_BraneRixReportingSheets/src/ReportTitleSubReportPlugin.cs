@@ -3,7 +3,8 @@
 using System;
 
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.ReportingSheets.Properties;
 using BraneRix.CommonStrings;
 

@@ -9,6 +9,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using Constants = BraneRix.ComponentModel.Constants;
 
 namespace BraneRix.ReportingSheets.Options
 {

@@ -1,11 +1,12 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using System.Windows.Forms;
 
-using CommonStrings = BraneRix.CommonStrings.Strings;
 
 namespace BraneRix.ReportingSheets.Subreports
 {
+	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
     /// <summary>
     /// One graph kind that can go into a sheet. Each subclass supplies its enum value, its editor
     /// control, a display name and a short details string for the list view.
