@@ -92,7 +92,7 @@ namespace BraneRix.ReportingSheets
 	            System.Text.StringBuilder summaryOut = new System.Text.StringBuilder();
 
                 // Get analysis comments
-                IScoringComments analysisComments = Context.Workspace.Recording.Scorings.Active.Group.Comments[ScoringCommentCategory.Technical];
+                IScoringComments analysisComments = Context.Workspace.Recording.Scorings.Active.Group.Comments[ScoringCommentCategory.Detector];
                 if (_displayScoring)
                 {
                     // The heading line comes before the comments, so it prints even when no

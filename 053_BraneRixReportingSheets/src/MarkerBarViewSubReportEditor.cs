@@ -24,7 +24,7 @@ namespace BraneRix.ReportingSheets
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.ErrorProvider _errorProvider;
-		private BraneRix.UI.Forms.SearchTextBox _searchTextBox;
+		private BraneRix.UI.Forms.SearchBox _searchTextBox;
 		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
 		private System.Windows.Forms.TreeView _markerTypesTreeView;
 		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel2;
@@ -329,7 +329,7 @@ namespace BraneRix.ReportingSheets
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MarkerBarViewSubReportEditor));
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this._searchTextBox = new BraneRix.UI.Forms.SearchTextBox();
+			this._searchTextBox = new BraneRix.UI.Forms.SearchBox();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
 			this.label1 = new System.Windows.Forms.Label();

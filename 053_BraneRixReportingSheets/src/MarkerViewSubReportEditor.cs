@@ -51,7 +51,7 @@ namespace BraneRix.ReportingSheets
         private NumericTextBox _valueAxisHighTextBox;
         private Label label5;
         private CheckBox _showLegendCheckBox;
-        private SearchTextBox _searchTextBox;
+        private BraneRix.UI.Forms.SearchBox _searchTextBox;
         private ListView _markersListView;
         private ColumnHeader _labelHeader;
         private ColumnHeader _typeHeader;
@@ -363,7 +363,7 @@ namespace BraneRix.ReportingSheets
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MarkerViewSubReportEditor));
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this._searchTextBox = new BraneRix.UI.Forms.SearchTextBox();
+            this._searchTextBox = new BraneRix.UI.Forms.SearchBox();
             this._markersListView = new System.Windows.Forms.ListView();
             this._labelHeader = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this._typeHeader = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 
 using DataDynamics.ActiveReports;
-using DataDynamics.ActiveReports.Util;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.UI.Core;
 
 namespace BraneRix.ReportingSheets

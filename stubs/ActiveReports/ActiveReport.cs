@@ -261,6 +261,7 @@ namespace DataDynamics.ActiveReports
         public string PaperName { get; set; }
         public bool DefaultPaperSize { get; set; }
         public bool DefaultPaperSource { get; set; }
+        public bool MirrorMargins { get; set; }
     }
     public class PageMargins { public float Top { get; set; } = 1; public float Bottom { get; set; } = 1; public float Left { get; set; } = 1; public float Right { get; set; } = 1; }
     public enum PageOrientation { Default, Portrait, Landscape }
