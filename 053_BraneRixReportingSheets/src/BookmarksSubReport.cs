@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using DataDynamics.ActiveReports;
@@ -51,16 +52,16 @@ namespace BraneRix.ReportingSheets
                     // The index refers to the full bookmark array, not to the filtered rows, so
                     // the bounds check guards against a list that changed after binding.
                     int index = int.Parse(_notesLabel.Text);
-                    if ((index >= 0) && (index < Context.Workspace.Bookmarks.Bookmarks.Length))
+                    if ((index >= 0) && (index < Context.Workspace.Bookmarks.Bookmarks.Count()))
                     {
-                        IBookmark bookmark = Context.Workspace.Bookmarks.Bookmarks[index];
+                        IBookmark bookmark = Context.Workspace.Bookmarks.Bookmarks.ElementAt(index);
                         string notes = bookmark.Time.ToShortTimeString();
                         if (!string.IsNullOrEmpty(bookmark.Notes))
                         {
                             notes += " - " + bookmark.Notes;
                         }
                         _notesLabel.Text = notes;
-                        Image bmp = Context.Workspace.Bookmarks.GetImage(bookmark);
+                        Image bmp = Image.FromStream(new System.IO.MemoryStream(bookmark.Screenshot.GetImageBytes()));  // 086 keeps the image in the bookmark
                         Bitmap newBmp = new Bitmap(bmp);
                         // Turning the image by 270 degrees lays it out for the portrait page;
                         // height and width swap.
