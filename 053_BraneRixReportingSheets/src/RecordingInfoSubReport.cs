@@ -2,9 +2,10 @@ using System;
 using System.Drawing;
 using BraneRix.CommonStrings;
 using DataDynamics.ActiveReports;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.Statistics;
-using BraneRix.Statistics.Skeletons;
 
 namespace BraneRix.ReportingSheets
 {
