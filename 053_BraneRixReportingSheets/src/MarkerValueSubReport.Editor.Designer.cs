@@ -31,7 +31,7 @@ namespace BraneRix.ReportingSheets
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MarkerValueSubReportEditor));
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this._searchTextBox = new BraneRix.UI.Forms.SearchTextBox();
+            this._searchTextBox = new BraneRix.UI.Forms.SearchBox();
             this._markersListView = new System.Windows.Forms.ListView();
             this._labelHeader = new System.Windows.Forms.ColumnHeader();
             this._typeHeader = new System.Windows.Forms.ColumnHeader();
@@ -190,7 +190,7 @@ namespace BraneRix.ReportingSheets
         private BraneRix.UI.Forms.Controls.NumericTextBox _valueAxisHighTextBox;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.CheckBox _showLegendCheckBox;
-        private BraneRix.UI.Forms.SearchTextBox _searchTextBox;
+        private BraneRix.UI.Forms.SearchBox _searchTextBox;
         private System.Windows.Forms.ListView _markersListView;
         private System.Windows.Forms.ColumnHeader _labelHeader;
         private System.Windows.Forms.ColumnHeader _typeHeader;

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using CommonStrings = BraneRix.CommonStrings.Strings;
-using CommonImages = BraneRix.CommonStrings.Images;
 using BraneRix.ComponentModel;
 
 namespace BraneRix.ReportingSheets
 {
+	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
     /// <summary>
     /// Summary description for MarkerValueSubReportEditor.
     /// </summary>

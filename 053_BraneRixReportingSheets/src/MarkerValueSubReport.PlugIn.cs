@@ -1,8 +1,8 @@
 using System.ComponentModel;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
-using CommonImages = BraneRix.CommonStrings.Images;
 
 namespace BraneRix.ReportingSheets
 {

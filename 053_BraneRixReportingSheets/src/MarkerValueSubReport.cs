@@ -5,15 +5,16 @@ using System.Drawing.Imaging;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using Lorvitor.ScoringEngine.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.Extensions;
 using BraneRix.Statistics;
-using BraneRix.Statistics.LinearAlgebra;
-using CommonStrings = BraneRix.CommonStrings.Strings;
 using BraneRix.UI.Forms.Controls;
 using System.Windows.Forms;
 
 namespace BraneRix.ReportingSheets
 {
+	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
   public partial class MarkerValueSubReport : DataDynamics.ActiveReports.ActiveReport, IReportPart
   {
     private IReportContext _context;
