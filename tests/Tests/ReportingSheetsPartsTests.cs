@@ -26,5 +26,18 @@ namespace Tests
             var notes = report.Sections.SelectMany(s => s.Controls).OfType<RichTextBox>().Single(c => c.Name == "_notesField");
             Assert.Equal("Mild sleep apnea, AHI 5.0.", notes.Text);
         }
+
+        [Fact]
+        public void The_heading_part_prints_the_title_its_editor_set()
+        {
+            IWorkspace night = ReportPartsTests.MadeNight();
+            IReportPart part = new Heading1Plugin().CreateReportPart(night);
+            var properties = new PropertyBag();
+            properties["Title"] = "Respiration";
+            part.Context = new ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
+            ((ActiveReport)part).Run();
+
+            Assert.Equal("Respiration", ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<Label>().Single(c => c.Name == "_titleLabel").Text);
+        }
     }
 }
