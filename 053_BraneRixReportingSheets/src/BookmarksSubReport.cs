@@ -1,9 +1,11 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.ReportingSheets
 {
@@ -11,9 +13,9 @@ namespace BraneRix.ReportingSheets
 	/// Report part that prints one detail per bookmark flagged for reports, showing its time, notes
 	/// and a rotated snapshot.
 	/// </summary>
-	public class BookmarksSubReport : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart
+	public class BookmarksSubReport : DataDynamics.ActiveReports.ActiveReport, IReportPart
 	{
-	    private BraneRix.ComponentModel.IReportContext _context;
+	    private IReportContext _context;
 
         //ControlType:Code 
 		private DataDynamics.ActiveReports.Detail detail;
@@ -50,16 +52,16 @@ namespace BraneRix.ReportingSheets
                     // The index refers to the full bookmark array, not to the filtered rows, so
                     // the bounds check guards against a list that changed after binding.
                     int index = int.Parse(_notesLabel.Text);
-                    if ((index >= 0) && (index < Context.Workspace.Bookmarks.Bookmarks.Length))
+                    if ((index >= 0) && (index < Context.Workspace.Bookmarks.Bookmarks.Count()))
                     {
-                        IBookmark bookmark = Context.Workspace.Bookmarks.Bookmarks[index];
+                        IBookmark bookmark = Context.Workspace.Bookmarks.Bookmarks.ElementAt(index);
                         string notes = bookmark.Time.ToShortTimeString();
                         if (!string.IsNullOrEmpty(bookmark.Notes))
                         {
                             notes += " - " + bookmark.Notes;
                         }
                         _notesLabel.Text = notes;
-                        Image bmp = Context.Workspace.Bookmarks.GetImage(bookmark);
+                        Image bmp = Image.FromStream(new System.IO.MemoryStream(bookmark.Screenshot.GetImageBytes()));  // 086 keeps the image in the bookmark
                         Bitmap newBmp = new Bitmap(bmp);
                         // Turning the image by 270 degrees lays it out for the portrait page;
                         // height and width swap.
