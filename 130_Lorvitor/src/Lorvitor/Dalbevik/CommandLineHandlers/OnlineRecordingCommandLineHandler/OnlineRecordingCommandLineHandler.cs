@@ -79,13 +79,13 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
 
             // The task is created cold so the adapter can hold it before the refresh begins; it is
             // started just below.
-            var refreshTokenTask = new Task(async () => await connection.UpdateAccessTokenAsync());
+            var refreshTokenTask = new Task<Task>(connection.UpdateAccessTokenAsync);
 
             var onlineRecordingAdapter =
-                new LorvitorCloudOnlineRecordingAdapter(connection, res.RecordingId, scoringId, refreshTokenTask);
+                new LorvitorCloudOnlineRecordingAdapter(connection, res.RecordingId, scoringId, refreshTokenTask.Unwrap());
 
-            // The task wraps an async lambda, so it completes at the lambda's first await rather
-            // than when the token refresh finishes.
+            // The adapter's task completes when the token refresh finishes, and a failed sign-in faults it
+            // (the adapter then logs each failed fetch) instead of being thrown on a pool thread.
             refreshTokenTask.Start();
 
             var cloudPath = GetCloudPathForRecordingIdIfExists(res.RecordingId);
