@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("PluginLoader")] // the settings databases are process-wide too
     public class AssociationTests
     {
         private static readonly DateTime T0 = new DateTime(2026, 1, 1, 22, 0, 0);

@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("PluginLoader")] // the settings databases are process-wide too
     public class EventTypesTests
     {
         [Fact]

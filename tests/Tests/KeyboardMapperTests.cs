@@ -17,6 +17,7 @@ namespace Tests
     // 130's keyboard mapper (opened by ShowKeyboardmapperCommand) lists the labelled event types of a real 090 EventManager
     // with their keys, stages a key pressed in its box, and on OK saves it. The main window is made without its
     // constructor (it needs the application's start) and given only the workspace and menu the dialog reads (test only).
+    [Collection("PluginLoader")] // the settings databases are process-wide too
     public class KeyboardMapperTests
     {
         static T Proxy<T>(Func<MethodInfo, object> answer)

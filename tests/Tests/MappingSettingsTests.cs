@@ -18,6 +18,7 @@ using Xunit;
 namespace Tests
 {
     // The mapping settings (156) under Xvfb through their own classes, on a made 090 MappingManager/EventManager.
+    [Collection("PluginLoader")] // the settings databases are process-wide too
     public class MappingSettingsTests
     {
         public class EdfPlugin : FileFormatPlugin

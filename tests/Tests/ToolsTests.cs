@@ -12,6 +12,7 @@ namespace Tests
 {
     // The tool plugins (122 sleep-time tool, 105 arousal tool, 077 spectrum export, 150/104 settings import/export) run
     // on the program's own Workspace (155) over a recording written by its own writer (111).
+    [Collection("PluginLoader")] // the settings databases are process-wide too
     public class ToolsTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);

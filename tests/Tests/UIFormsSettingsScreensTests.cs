@@ -18,6 +18,7 @@ namespace Tests
 {
     // 156's sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control,
     // and 130's older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
+    [Collection("PluginLoader")] // the settings databases are process-wide too
     public class UIFormsSettingsScreensTests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
