@@ -20,6 +20,8 @@ namespace Lorvitor.ApplicationModel
         event EventHandler<System.ComponentModel.CancelEventArgs> CanOpenRecording;
         event EventHandler WorkflowSet;
         BraneRix.ComponentModel.IWorkflowRunner WorkflowInstance { get; set; }
+        // the older workspace's review coverage (021), which 079's manual-score and review steps track
+        BraneRix.ComponentModel.ICoveredIntervals CoveredIntervals { get; }
         event EventHandler LoadingStarted;
         event EventHandler<RecordingArgs> LoadingFinished;
         event EventHandler<WorkspaceArgs> Closing;

@@ -73,6 +73,18 @@ namespace BraneRix.UI.Core
             get => _workflowInstance;
             set { _workflowInstance = value; WorkflowSet?.Invoke(this, EventArgs.Empty); }
         }
+        private BraneRix.ComponentModel.CoveredIntervals _coveredIntervals;
+        // the older workspace's review coverage: over the open recording's span (a new one for another recording)
+        public BraneRix.ComponentModel.ICoveredIntervals CoveredIntervals
+        {
+            get
+            {
+                if (_coveredIntervals == null || Recording != null && _coveredIntervals.RecordingStart != Recording.StartTime)
+                    _coveredIntervals = Recording == null ? new BraneRix.ComponentModel.CoveredIntervals()
+                        : new BraneRix.ComponentModel.CoveredIntervals(Recording.StartTime, Recording.StopTime);
+                return _coveredIntervals;
+            }
+        }
         public event EventHandler<WorkspaceArgs> Closing;
         public event EventHandler<WorkspaceArgs> TryingToClose;
         public event EventHandler ConnectToUI;

@@ -37,3 +37,4 @@ global using ISubjectInfo = Lorvitor.ComponentModel.ISubjectInfo;
 namespace BraneRix.ApplicationModel { }
 namespace BraneRix.ComponentModel.Reporting { }
 namespace BraneRix.DataEngine.Data { }
+namespace BraneRix.ComponentModel.Widgets { }

@@ -50,6 +50,9 @@ internal static class LabelStrings
     internal static string ScoringComparison_Category() => "#ScoringComparison_Category";
     internal static string ScoringComparison_Label() => "#ScoringComparison_Label";
     internal static string hg() => "#hg";
+    internal static string ReviewScoringDesc => "ReviewScoringDesc";
+    internal static string ReviewScoring => "ReviewScoring";
+    internal static string TabHelp_Reports() => "#TabHelp_Reports";
 }
 
 internal static class Resources2
@@ -87,11 +90,24 @@ internal static class AssetResources
     internal static Image aqq() => new Bitmap(16, 16);
     internal static Image uo() => new Bitmap(16, 16);
     internal static Image RunningAnalysis() => new Bitmap(16, 16);
+    internal static Image RunningReports() => new Bitmap(16, 16);
+    internal static Image ChecklistImage() => new Bitmap(16, 16);
+    internal static Image NoteBook() => new Bitmap(16, 16);
+    internal static Image Icons_22x20_warnyellow => new Bitmap(22, 20);
+    internal static Image DocumentReviewScoring => new Bitmap(16, 16);
+    internal static string aqs() => "#aqs";
+    internal static string GetCaption() => "#GetCaption";
+    internal static string ManualScoreInstructions() => "#ManualScoreInstructions";
+    internal static string ManualScore_CompleteMessage() => "#ManualScore_CompleteMessage";
+    internal static string ManualScore_NoRelatedGroup() => "#ManualScore_NoRelatedGroup";
+    internal static string ManualScore_NoScorerName() => "#ManualScore_NoScorerName";
+    internal static string ReviewerNameNotSpecified => "ReviewerNameNotSpecified";
 }
 
 internal static class StringTable
 {
-    internal static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    // (a valid XML name: the bout step names its saved elements with these)
+    internal static string Get(int key) => "_" + (key & 0xFFFFFF).ToString("X6");
     internal static string GetString(int key) => Get(key);
     internal static string tz(int key) => Get(key);
 }

@@ -24,6 +24,22 @@ namespace BraneRix.Workflow.Tasks.Properties
         internal static string XMLAnalysisProtocolName => "XMLAnalysisProtocolName";
         internal static string XMLEmbedProtocol => "XMLEmbedProtocol";
         internal static string YesValue => "YesValue";
+        internal static string Reviewed => "Reviewed";
+        internal static string XMLReviewerName => "XMLReviewerName";
+        internal static string XMLReviewerComments => "XMLReviewerComments";
+        internal static string XMLAddReviewedKeyword => "XMLAddReviewedKeyword";
+        internal static string XMLCoveredTimeForReview => "XMLCoveredTimeForReview";
+        internal static string ReviewChecklistLoad => "ReviewChecklistLoad";
+        internal static string ReviewedGroupName => "ReviewedGroupName";
+        internal static string ReviewerName => "ReviewerName";
+        internal static string ReviewerComments => "ReviewerComments";
+        internal static string ReviewChecklist => "ReviewChecklist";
+        internal static string ManualScoreTask_Description => "ManualScoreTask_Description";
+        internal static string ManualScoreDefaultTitle => "ManualScoreDefaultTitle";
+        internal static string ManualScore_ReportScoreGroupName => "ManualScore_ReportScoreGroupName";
+        internal static string ManualScore_ReportRecComment => "ManualScore_ReportRecComment";
+        internal static string WorkflowTaskTags => "WorkflowTaskTags";
+        internal static string ManualScore_ReportEntireRec => "ManualScore_ReportEntireRec";
     }
 }
 

@@ -229,7 +229,7 @@ namespace BraneRix.Workflow.Tasks
             writer.WriteEndElement();
             // After writing, the completion item is synced to the task status through the Checked
             // property, so its validator and handler may run.
-            _completeStepItem.Checked = (base.Status == BraneRix.ComponentModel.TaskState.Completed);
+            _completeStepItem.Checked = (base.Status == BraneRix.ComponentModel.TaskState.Done);
         }
         public override void Load(XmlNode node)
         {
@@ -253,7 +253,7 @@ namespace BraneRix.Workflow.Tasks
                 _checkListItems.Add(item);
             }
             // Restored silently so loading a completed step does not call Completed again.
-            if (Status == TaskState.Completed) _SetCompleteStepSilently(true);
+            if (Status == TaskState.Done) _SetCompleteStepSilently(true);
         }
         protected override void OnReset()
         {

@@ -6,6 +6,7 @@ namespace BraneRix.Workflow.Tasks
     using System.Drawing;
     using System.Windows.Forms;
     using System.Xml;
+    using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
 
     /// <summary>
     /// Workflow step for reviewing a scoring: it tracks covered recording time while running, and
@@ -74,7 +75,7 @@ namespace BraneRix.Workflow.Tasks
         {
             get
             {
-                if (base.Status == TaskState.NotStarted)
+                if (base.Status == TaskState.Waiting)
                 {
                     this._coveredTimeWhileReviewing = base.Instance.Workspace.CoveredIntervals.CoveredTime;
                 }
@@ -194,7 +195,7 @@ namespace BraneRix.Workflow.Tasks
             {
                 if (base.Instance.Workspace != null)
                 {
-                    Utilities.LogException(exception, base.Instance.Workspace.Logger, Resources.ReviewChecklistLoad);
+                    Utilities.LogException(exception, base.Instance.Logger, Resources.ReviewChecklistLoad);
                 }
             }
         }
@@ -209,7 +210,7 @@ namespace BraneRix.Workflow.Tasks
             IWorkspace workspace = base.Instance.Workspace;
             this._coveredTimeWhileReviewing = workspace.CoveredIntervals.CoveredTime;
             workspace.Recording.Scorings.Active.Group.Name = this._reviewedGroupName;
-            workspace.Recording.Scorings.Save(base.Instance.Workspace.ScoringWriter);
+            (workspace.Recording.Scorings as Lorvitor.ScoringEngine.Scorings)?.Save(base.Instance.Workspace.ScoringWriter);
             this._coveredTimeWhileReviewing = workspace.CoveredIntervals.CoveredTime;
         }
 
@@ -444,7 +445,7 @@ namespace BraneRix.Workflow.Tasks
             if (!this._updating)
             {
                 this._updating = true;
-                bool flag = this._task.Status == TaskState.NotStarted;
+                bool flag = this._task.Status == TaskState.Waiting;
                 this.txtReviewerName.ReadOnly = !flag;
                 this.txtReviewerComments.ReadOnly = !flag;
                 this._updating = false;

@@ -11,6 +11,7 @@ using BraneRix.ComponentModel.Reporting;
 using BraneRix.Workflow.Tasks.SingleInputSteps;
 using BraneRix.Workflow.Tasks.Properties;
 using BraneRix.Workflow.Tasks.UI;
+using ISignalSheet = Lorvitor.ApplicationModel.ISignalSheet;
 #endregion
 
 namespace BraneRix.Workflow.Tasks
@@ -193,7 +194,7 @@ namespace BraneRix.Workflow.Tasks
 				// not pushed back to the task.
 				_noValidation = true;
 
-				bool enabled = _step.Status == TaskState.Away;
+				bool enabled = _step.Status == TaskState.Running;
 
 				btnAddScoredKeyword.Enabled = enabled;
 

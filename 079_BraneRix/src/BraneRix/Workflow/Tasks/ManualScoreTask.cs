@@ -78,7 +78,7 @@ namespace BraneRix.Workflow.Tasks
 		{
 			// Completion is skipped if the task is already completed. It is also skipped when
 			// validation fails, leaving the errors in place for the page to show.
-			if ( Status != TaskState.Completed && Validate() )
+			if ( Status != TaskState.Done && Validate() )
 			{
 				Completed();
 			}
@@ -185,7 +185,7 @@ namespace BraneRix.Workflow.Tasks
 			// tracker. In other states the last captured value is returned.
 			get
 			{
-                if (Status == TaskState.Away)
+                if (Status == TaskState.Running)
                 {
                     _coveredTimeWhileScoring = Instance.Workspace.CoveredIntervals.CoveredTime;
                 }
@@ -234,7 +234,7 @@ namespace BraneRix.Workflow.Tasks
 			{
 				if ( Instance.Workspace != null )
 				{
-					Utilities.LogException( exc, Instance.Workspace.Logger, "Failed to Load ManualScore" );
+					Utilities.LogException( exc, Instance.Logger, "Failed to Load ManualScore" );
 				}
 			}
 		}
@@ -265,7 +265,7 @@ namespace BraneRix.Workflow.Tasks
 
             if (Instance.Workspace.Recording != null)
             {
-                Instance.Workspace.Recording.Scorings.Active.PerspectiveChanged += OnPerspectiveChanged;
+                Instance.Workspace.Recording.Scorings.Active.QuerySourceChanged += OnPerspectiveChanged;
             }
 
             // Returning false tells the workflow that no subsequent tasks are started from here.
@@ -277,8 +277,8 @@ namespace BraneRix.Workflow.Tasks
         /// </summary>
         protected override void OnCompleted()
         {
-            Instance.Workspace.Logger.Info("Scored by: " + _scorerName);
-            Instance.Workspace.Logger.Info("Scorer's comment: " + _scorerComments);
+            Instance.Logger.Info("Scored by: " + _scorerName);
+            Instance.Logger.Info("Scorer's comment: " + _scorerComments);
 
             // Captures the final coverage before saving. After completion, CoveredTimeSpan no
             // longer reads the live tracker.
@@ -287,8 +287,9 @@ namespace BraneRix.Workflow.Tasks
             // out.
             Instance.Workspace.Recording.Scorings.Active.Group.Name = _scoreGroupName;
 
-            Instance.Workspace.Recording.Scorings.Save(Instance.Workspace.ScoringWriter);
-            Instance.Workspace.Recording.Scorings.Active.PerspectiveChanged += OnPerspectiveChanged;
+            // the program's scorings (131's) save as its workspace saves them
+            (Instance.Workspace.Recording.Scorings as Lorvitor.ScoringEngine.Scorings)?.Save(Instance.Workspace.ScoringWriter);
+            Instance.Workspace.Recording.Scorings.Active.QuerySourceChanged += OnPerspectiveChanged;
 
         }
 
@@ -314,9 +315,9 @@ namespace BraneRix.Workflow.Tasks
         /// </summary>
         /// <param name="sender">Sender.</param>
         /// <param name="e">Event args including the current perspective.</param>
-        private void OnPerspectiveChanged(object sender, PerspectiveChangedEventArgs e)
+        private void OnPerspectiveChanged(object sender, Lorvitor.ComponentModel.MarkerQuerySourceChangeEventArgs e)
         {
-            Instance.Workspace.Logger.Info( "Changed Scoring Perspective");
+            Instance.Logger.Info( "Changed Scoring Perspective");
            
         }
 

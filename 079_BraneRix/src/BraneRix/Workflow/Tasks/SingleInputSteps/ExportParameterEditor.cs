@@ -145,7 +145,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             }
         }
 
-        void pcSelection_ParameterSelectionChanged(object sender, UI.Forms.Controls.ParametersControl.SelectedParameterStateEventArgs e)
+        void pcSelection_ParameterSelectionChanged(object sender, BraneRix.UI.Forms.Controls.ParametersControl.SelectedParameterStateEventArgs e)
         {
             // Ticks raised while Parameters is being applied, or before Load, are ignored. Load
             // rebuilds the list from _task.Parameters, so ticks made before that are not lost from

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using BraneRix.ComponentModel;
 using BraneRix.DataEngine.Data;
 using BraneRix.UI.Forms;
+using ISheetPlugin = Lorvitor.ApplicationModel.ISheetPlugin;
+using AppSheet = Lorvitor.ApplicationModel.AppSheet;
 
 namespace BraneRix.Workflow.Tasks.SingleInputSteps
 {
