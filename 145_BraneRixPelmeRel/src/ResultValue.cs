@@ -23,7 +23,7 @@ namespace BraneRix.PelmeRel
     {
         private readonly ToolTip _tooltip;
         private List<ResultView> _views;
-        private System.Nullable<Pair<string, Rectangle>> _toolTipValue;
+        private Pair<string, Rectangle> _toolTipValue;
         private readonly System.Windows.Forms.Timer _toolTipTimer;
 
         public ResultsPanel()
@@ -40,7 +40,7 @@ namespace BraneRix.PelmeRel
         {
             // While the pointer stays inside the rectangle of the current tooltip, the tooltip is
             // kept and not looked up again.
-            if (_toolTipValue.HasValue && _toolTipValue.Value.Second.Contains(e.Location))
+            if (_toolTipValue != null && _toolTipValue.Second.Contains(e.Location))
             {
                 Cursor = Cursors.Default;
                 return;
@@ -123,7 +123,7 @@ namespace BraneRix.PelmeRel
         private void OnTooltipTimerTick(object sender, EventArgs e)
         {
             _toolTipTimer.Enabled = false;
-            if (_toolTipValue.HasValue && !string.IsNullOrEmpty(_toolTipValue.Value.First))
+            if (_toolTipValue != null && !string.IsNullOrEmpty(_toolTipValue.First))
             {
                 _tooltip.Hide(this);
                 const uint TTM_SETMAXTIPWIDTH = 0x0418;
@@ -141,7 +141,7 @@ namespace BraneRix.PelmeRel
 
                 // Placed 20 pixels below the bottom of the result's rectangle so the tooltip does
                 // not cover the value it describes.
-                _tooltip.Show(_toolTipValue.Value.First, this, new Point(_toolTipValue.Value.Second.X, _toolTipValue.Value.Second.Bottom + 20));
+                _tooltip.Show(_toolTipValue.First, this, new Point(_toolTipValue.Second.X, _toolTipValue.Second.Bottom + 20));
             }
         }
     }

@@ -1,8 +1,8 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.CommonStyles;
-using Lorvitor.CommonStyles.Colors;
-using Lorvitor.CommonStyles.Fonts;
+using static Lorvitor.CommonStyles.Colors;
+using static Lorvitor.CommonStyles.Fonts;
 using BraneRix.UI.Core;
 using BraneRix.Statistics.PAP;
 using System.Collections.Generic;

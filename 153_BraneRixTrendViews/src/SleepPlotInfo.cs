@@ -96,17 +96,17 @@ namespace BraneRix.TrendViews
 		/// Raises RedrawEvent in Info.
 		/// </summary>
 		/// <param name="view">object which asked for the event to be raised.</param>
-		public void RaiseViewNeedsRedraw(ResultView view)
+		public void RaiseViewNeedsRedraw(object view)
         {
             ViewNeedsRedrawing?.Invoke(view, EventArgs.Empty);
         }
 		
-        public void RaiseViewAxisNeedsRedrawing(ResultView view)
+        public void RaiseViewAxisNeedsRedrawing(object view)
         {
             ViewAxisNeedsRedrawing?.Invoke(view, EventArgs.Empty);
         }
 
-        public void RaiseVisibleChanged(ResultView view)
+        public void RaiseVisibleChanged(object view)
 		{
 			ViewVisibleStateChanged?.Invoke(view, EventArgs.Empty);
 		}
