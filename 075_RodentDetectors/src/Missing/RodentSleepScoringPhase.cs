@@ -7,7 +7,7 @@ namespace BraneRix.RodentDetectors
 {
     /// <summary>
     /// Written for this build (no part held it), from its settings and the phases beside it: stages each 10 s epoch (the
-    /// span of the settings' markers). Its inputs are the settings' four by position (their names are hidden strings):
+    /// span of the settings' markers). Its inputs are the settings' four by position:
     /// the cortical EEG (the one required), the theta EEG (the theta detector's input), the EMG, the activity.
     /// An epoch whose EEG or EMG exceeds its artifact threshold is Artifact; an EMG RMS above EMGLevel is waking, Active
     /// Wake where the mean activity exceeds ActivityThreshold, else Wake; otherwise (unless ScoreOnlyWake) a delta share

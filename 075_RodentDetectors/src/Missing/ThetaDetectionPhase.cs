@@ -13,7 +13,7 @@ namespace BraneRix.RodentDetectors
     /// Written for this build (no part held it), from its settings and ActivityDetectionPhase beside it: scores theta
     /// where, over each second of the input, the theta band's power (ThetaLow-ThetaHigh Hz) is at least ThetaRatio times
     /// the delta band's (DeltaLow-DeltaHigh Hz) for at least MinimumDuration seconds; runs less than JoinInterval seconds
-    /// apart are joined. The input is the settings' first (its name is a hidden string).
+    /// apart are joined. The input is the settings' first (Inputs.Theta).
     /// </summary>
     internal sealed class ThetaDetectionPhase : SignalAnalysisPhase
     {

@@ -331,10 +331,12 @@ namespace BraneRix.RodentDetectors
     {
       // Only the first input is described with true. The first three inputs pass 60, and the
       // fourth uses the overload without it.
-      base.AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975190), true), 60);
-      base.AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975268), false), 60);
-      base.AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975288), false), 60);
-      base.AddInputSource(KnownInputs.Describe(StringResolver.GetString(587974795), false));
+      // The keys are the program's names for the four rodent inputs (028's Inputs, which 086's KnownInputs registers; the
+      // part named them by hidden strings): the cortical EEG, the theta EEG (the theta detector's), the EMG, the activity.
+      base.AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.Cortical, true), 60);
+      base.AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.Theta, false), 60);
+      base.AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.EMG, false), 60);
+      base.AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.Activity, false));
     }
   }
 }

@@ -587,8 +587,9 @@ namespace BraneRix.RodentDetectors
 
     protected override void CreateInputSources()
     {
-      // This detector has a single input, described with true and given 60.
-      this.AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975268), true), 60);
+      // This detector has a single input, described with true and given 60. Its key is the program's name for the theta
+      // EEG (028's Inputs, which 086's KnownInputs registers; the part named it by a hidden string, the theta marker's label).
+      this.AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.Theta, true), 60);
     }
   }
 }
