@@ -11,7 +11,7 @@ using BraneRix.SignalProcessing.Base;
 
 /// <summary>
 /// Scores movement when the per-block level of the signal stays above ActivityAmplitude; threshold
-/// indices count blocks, not samples.
+/// indices count blocks, not samples. Its stream is the settings' one input (the part named it by a hidden string).
 /// </summary>
 internal sealed class EmgActivityAnalysis : SignalAnalysisPhase {
 	private StaticThresholdLocator ThresholdLocator;
@@ -54,15 +54,15 @@ private void ProcessEnvelope(DoubleVector buffer)
 	public override bool Initialize()
 	{
 		if (Settings == null) return false;
-		if (!base.Streams.Contains(StringLookup.DecodeString(-289112552))) return false;
-		base.Streams.Open(StringLookup.DecodeString(-289112552));
+		if (!base.Streams.Contains(Settings.InputSources[0].Name)) return false;
+		base.Streams.Open(Settings.InputSources[0].Name);
 	
-		block_rate = base.Streams[StringLookup.DecodeString(-289112552)].SamplingRate;
+		block_rate = base.Streams[Settings.InputSources[0].Name].SamplingRate;
 		// One block holds SamplingRate samples, so each block level stands for one second of data.
 		level_blocks = new BlockLine((int)block_rate);
 		if (this.Settings.HighpassFilterData)
 		{
-			base.Streams[StringLookup.DecodeString(-289112552)].ApplyButterworthFilter(10, null, false);
+			base.Streams[Settings.InputSources[0].Name].ApplyButterworthFilter(10, null, false);
 		}
 
 		// MinimumDuration and JoinInterval are passed unscaled because this locator counts blocks;
@@ -83,16 +83,16 @@ private void ProcessEnvelope(DoubleVector buffer)
 	{
 		// Converts a block index back to a sample position: block 12 at 200 Hz becomes sample
 		// 2400.
-		DateTime mark_start = base.Streams[StringLookup.DecodeString(-289112552)].PositionToTime((long)(e.Data.FirstIndex * block_rate));
-		DateTime mark_end = base.Streams[StringLookup.DecodeString(-289112552)].PositionToTime((long)(e.Data.LastIndex * block_rate));
+		DateTime mark_start = base.Streams[Settings.InputSources[0].Name].PositionToTime((long)(e.Data.FirstIndex * block_rate));
+		DateTime mark_end = base.Streams[Settings.InputSources[0].Name].PositionToTime((long)(e.Data.LastIndex * block_rate));
 
-		this.ScoreMarker(new Marker(new Period(mark_start, mark_end + TimeSpan.FromSeconds(1)), FullTypes.Activity.Movement, base.Streams[StringLookup.DecodeString(-289112552)].Type));
+		this.ScoreMarker(new Marker(new Period(mark_start, mark_end + TimeSpan.FromSeconds(1)), FullTypes.Activity.Movement, base.Streams[Settings.InputSources[0].Name].Type));
 	}
 	public override bool Process()
 	{
 
-		double[] buffer = base.Streams[StringLookup.DecodeString(-289112552)].Read();
-		if (base.Streams[StringLookup.DecodeString(-289112552)].Source.HasInvalidSamples)
+		double[] buffer = base.Streams[Settings.InputSources[0].Name].Read();
+		if (base.Streams[Settings.InputSources[0].Name].Source.HasInvalidSamples)
 		{
 			SignalConditioning.ProcessNaN(ref buffer, 0.1, 0);
 		}
@@ -110,10 +110,10 @@ private void ProcessEnvelope(DoubleVector buffer)
 		// A new buffer per session keeps samples from the previous session out of the first block.
 		level_blocks = new BlockLine((int)block_rate);
 		// The session start is given in blocks to match the locator's block indices.
-		ThresholdLocator.Initialize(e.Position / (long)base.Streams[StringLookup.DecodeString(-289112552)].SamplingRate);
+		ThresholdLocator.Initialize(e.Position / (long)base.Streams[Settings.InputSources[0].Name].SamplingRate);
 	}
 	protected override void EndSession(object sender, StreamEventArgs e)
 	{
-		ThresholdLocator.Finalize(e.Position / (long)base.Streams[StringLookup.DecodeString(-289112552)].SamplingRate);
+		ThresholdLocator.Finalize(e.Position / (long)base.Streams[Settings.InputSources[0].Name].SamplingRate);
 	}
 }

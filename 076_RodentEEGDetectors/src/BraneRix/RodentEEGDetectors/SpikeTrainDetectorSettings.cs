@@ -256,8 +256,9 @@ namespace BraneRix.RodentEEGDetectors {
         }
 
         protected override void CreateInputSources() {
-            // The detector declares a single input source, so it works on one signal.
-            AddInputSource(KnownInputs.Describe(StringResolver.ResolveString(2092185959), true));
+            // The detector declares a single input source, so it works on one signal: the rodent EEG, under the program's
+            // name for it (028's Inputs, which 086's KnownInputs registers; the part named it by a hidden string).
+            AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.EEG, true));
         }
     }
 }
