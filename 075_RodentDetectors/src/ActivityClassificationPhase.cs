@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Statistics;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 
 sealed class ActivityClassificationPhase : AnalysisPhase
 {
@@ -44,6 +44,9 @@ sealed class ActivityClassificationPhase : AnalysisPhase
 
     public override PhaseDuration Duration { get { return PhaseDuration.Long; } }
 
+    // Stages the logged epochs; the scorer scores them.
+    public override Expression ScoredMarkers => null;
+
     public override bool Initialize()
 	{
         double deltaThreshold = m_Log.GetDeltaThreshold();
@@ -53,33 +56,33 @@ sealed class ActivityClassificationPhase : AnalysisPhase
         // Each threshold is a setting scaled by a per-log reference, so the sets follow the
         // recording's own levels.
         m_DeltaSet = new FuzzyDecisionSet();
-        m_DeltaSet.AddEntry(m_Settings.SwsThreshold() * deltaThreshold);
-        m_DeltaSet.AddEntry(m_Settings.ParadoxicalThreshold() * deltaThreshold);
+        m_DeltaSet.AddEntry(m_Settings.SwsThreshold * deltaThreshold);
+        m_DeltaSet.AddEntry(m_Settings.ParadoxicalThreshold * deltaThreshold);
 
         m_RatioSet = new FuzzyDecisionSet();
-        m_RatioSet.AddEntry(m_Settings.WakeThreshold() * ratioThreshold);
-        m_RatioSet.AddEntry(m_Settings.ArtifactRunSeconds() * ratioThreshold);
+        m_RatioSet.AddEntry(m_Settings.WakeThreshold * ratioThreshold);
+        m_RatioSet.AddEntry(m_Settings.ArtifactRunSeconds * ratioThreshold);
 
         m_RmsSet = new FuzzyDecisionSet();
-        m_RmsSet.AddEntry(m_Settings.MtThreshold() * rmsThreshold);
-        m_RmsSet.AddEntry(m_Settings.AlphaBandRatio() * rmsThreshold);
+        m_RmsSet.AddEntry(m_Settings.MtThreshold * rmsThreshold);
+        m_RmsSet.AddEntry(m_Settings.AlphaBandRatio * rmsThreshold);
         // The third rms entry is the second one multiplied by DeltaRatio.
-        m_RmsSet.AddEntry(m_Settings.AlphaBandRatio() * rmsThreshold * m_Settings.DeltaRatio());
+        m_RmsSet.AddEntry(m_Settings.AlphaBandRatio * rmsThreshold * m_Settings.DeltaRatio);
 
         // Transitions from a state to itself get no weight here.
         m_Weights = new StateWeightMatrix();
-        m_Weights.SetWeight(0, 1, m_Settings.EpochTransitionWeight());
-        m_Weights.SetWeight(0, 2, m_Settings.SwsTransitionWeight());
-        m_Weights.SetWeight(0, 3, m_Settings.ParadoxicalTransitionWeight());
-        m_Weights.SetWeight(1, 0, m_Settings.MtTransitionWeight());
-        m_Weights.SetWeight(1, 2, m_Settings.ArtifactTransitionWeight());
-        m_Weights.SetWeight(1, 3, m_Settings.WakeTransitionWeight());
-        m_Weights.SetWeight(2, 0, m_Settings.SwsRecoveryFactor());
-        m_Weights.SetWeight(2, 1, m_Settings.SpindleRecoveryFactor());
-        m_Weights.SetWeight(2, 3, m_Settings.DeltaRecoveryFactor());
-        m_Weights.SetWeight(3, 0, m_Settings.MinimumRecoveryFactor());
-        m_Weights.SetWeight(3, 1, m_Settings.WakeRecoveryFactor());
-        m_Weights.SetWeight(3, 2, m_Settings.MaxRecoveryFactor());
+        m_Weights.SetWeight(0, 1, m_Settings.EpochTransitionWeight);
+        m_Weights.SetWeight(0, 2, m_Settings.SwsTransitionWeight);
+        m_Weights.SetWeight(0, 3, m_Settings.ParadoxicalTransitionWeight);
+        m_Weights.SetWeight(1, 0, m_Settings.MtTransitionWeight);
+        m_Weights.SetWeight(1, 2, m_Settings.ArtifactTransitionWeight);
+        m_Weights.SetWeight(1, 3, m_Settings.WakeTransitionWeight);
+        m_Weights.SetWeight(2, 0, m_Settings.SwsRecoveryFactor);
+        m_Weights.SetWeight(2, 1, m_Settings.SpindleRecoveryFactor);
+        m_Weights.SetWeight(2, 3, m_Settings.DeltaRecoveryFactor);
+        m_Weights.SetWeight(3, 0, m_Settings.MinimumRecoveryFactor);
+        m_Weights.SetWeight(3, 1, m_Settings.WakeRecoveryFactor);
+        m_Weights.SetWeight(3, 2, m_Settings.MaxRecoveryFactor);
 
         return true;
 	}
@@ -117,7 +120,7 @@ sealed class ActivityClassificationPhase : AnalysisPhase
 
                 bool spindle = false;
                 if (!double.IsNaN(epoch.GetSpindleDensity()))
-                    spindle = epoch.GetSpindleDensity() > m_Settings.SpindleMinimum();
+                    spindle = epoch.GetSpindleDensity() > m_Settings.SpindleMinimum;
 
                 // A spindle sets stage 1 outright and skips scoring, yet it still becomes the
                 // previous state for the next epoch.
@@ -134,7 +137,7 @@ sealed class ActivityClassificationPhase : AnalysisPhase
                     // nothing, so all-missing scores stay zero.
                     if (memberships.ContainsKey(DeltaKey))
                     {
-                        double weight = m_Settings.ActiveWakeWeight();
+                        double weight = m_Settings.ActiveWakeWeight;
                         double[] delta = memberships[DeltaKey];
                         scores[0] += weight * delta[0];
                         scores[1] += weight * delta[0];
@@ -144,7 +147,7 @@ sealed class ActivityClassificationPhase : AnalysisPhase
 
                     if (memberships.ContainsKey(RatioKey))
                     {
-                        double weight = m_Settings.WakeWeight();
+                        double weight = m_Settings.WakeWeight;
                         double[] ratio = memberships[RatioKey];
                         scores[0] += weight * ratio[0];
                         scores[1] += weight * ratio[0];
@@ -154,7 +157,7 @@ sealed class ActivityClassificationPhase : AnalysisPhase
 
                     if (memberships.ContainsKey(RmsKey))
                     {
-                        double weight = m_Settings.SleepWeight();
+                        double weight = m_Settings.SleepWeight;
                         double[] rms = memberships[RmsKey];
                         scores[0] += weight * rms[1];
                         scores[1] += weight * rms[2];
@@ -166,7 +169,7 @@ sealed class ActivityClassificationPhase : AnalysisPhase
                     // state, so m_State must hold the last scored state.
                     m_Weights.ApplyWeights(m_State, ref scores);
                     // state receives the index of the highest score, which becomes the stage.
-                    Maths.Max((DoubleVector)scores, ref state);
+                    Maths.Max((DoubleVector)scores, out state);
                     epoch.SetStage(state);
                     m_State = state;
                 }

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using BraneRix.SignalProcessing;
 using BraneRix.DetectorLibrary;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.RodentDetectors;
 using BraneRix.UI.Forms;
 
@@ -148,6 +148,10 @@ internal sealed class SleepScorer : AnalysisPhase
     {
         get { return default(PhaseDuration); }
     }
+
+    // Scores the epochs' stages.
+    public override Expression ScoredMarkers => FullTypes.Sleep.Wake | FullTypes.Sleep.ActiveWake | FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1
+        | FullTypes.Sleep.SWS2 | FullTypes.Sleep.Paradoxical | FullTypes.Sleep.Artifact;
 
     public override bool Initialize()
     {
@@ -314,7 +318,7 @@ internal sealed class SleepScorer : AnalysisPhase
             {
                 scored = new Marker(source.Period, FullTypes.Sleep.Wake);
             }
-            ((IAddRemoveMarkers) Scoring).Add(scored);
+            ScoreMarker(scored);
         }
         isDone = true;
         return true;

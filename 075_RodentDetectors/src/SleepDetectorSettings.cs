@@ -1,8 +1,9 @@
 using System;
 using System.Text;
 
-using BraneRix.ComponentModel;
-using static BraneRix.ComponentModel.FullTypes;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using static Lorvitor.ComponentModel.FullTypes;
 
 /// <summary>
 /// Settings for the sleep stage detector.
@@ -388,101 +389,101 @@ internal sealed class SleepDetectorSettings : AppDetectorSettings
     /// Each key read here must match the key used for the same property in Save, or saved values
     /// will load into the wrong setting. A missing key falls back to the literal default beside it.
     /// </summary>
-    protected override void Load()
+    protected override void ApplyDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
         // The two note flags are loaded first and default to off, matching the constructor.
-        this.ShowArtifactNote = LoadIfExists(StringResolver.GetString(587980115), false);
-        this.ShowMovementNote = LoadIfExists(StringResolver.GetString(587980159), false);
-        this.ActiveWakeFraction = LoadIfExists(StringResolver.GetString(587980425), 0.5);
-        this.WakeFraction = LoadIfExists(StringResolver.GetString(587980436), 0.3);
-        this.SwsFraction = LoadIfExists(StringResolver.GetString(587980473), 0.5);
-        this.ParadoxicalFraction = LoadIfExists(StringResolver.GetString(587980486), 0.5);
-        this.MtFraction = LoadIfExists(StringResolver.GetString(587980498), 0.5);
-        this.ArtifactFraction = LoadIfExists(StringResolver.GetString(587980541), 0.7);
-        this.SwsThreshold = LoadIfExists(StringResolver.GetString(587980296), 0.5);
-        this.ParadoxicalThreshold = LoadIfExists(StringResolver.GetString(587980308), 1.45);
-        this.WakeThreshold = LoadIfExists(StringResolver.GetString(587980351), 1.25);
-        this.ArtifactRunSeconds = LoadIfExists(StringResolver.GetString(587980363), 3.0);
-        this.MtThreshold = LoadIfExists(StringResolver.GetString(587980374), 1.15);
-        this.AlphaBandRatio = LoadIfExists(StringResolver.GetString(587980388), 2.4);
-        this.SpindleMinimum = LoadIfExists(StringResolver.GetString(587980402), 0.1);
-        this.DeltaRatio = LoadIfExists(StringResolver.GetString(587980702), 1.5);
+        this.ShowArtifactNote = settingsDescription.LoadIfExists(StringResolver.GetString(587980115), false);
+        this.ShowMovementNote = settingsDescription.LoadIfExists(StringResolver.GetString(587980159), false);
+        this.ActiveWakeFraction = settingsDescription.LoadIfExists(StringResolver.GetString(587980425), 0.5);
+        this.WakeFraction = settingsDescription.LoadIfExists(StringResolver.GetString(587980436), 0.3);
+        this.SwsFraction = settingsDescription.LoadIfExists(StringResolver.GetString(587980473), 0.5);
+        this.ParadoxicalFraction = settingsDescription.LoadIfExists(StringResolver.GetString(587980486), 0.5);
+        this.MtFraction = settingsDescription.LoadIfExists(StringResolver.GetString(587980498), 0.5);
+        this.ArtifactFraction = settingsDescription.LoadIfExists(StringResolver.GetString(587980541), 0.7);
+        this.SwsThreshold = settingsDescription.LoadIfExists(StringResolver.GetString(587980296), 0.5);
+        this.ParadoxicalThreshold = settingsDescription.LoadIfExists(StringResolver.GetString(587980308), 1.45);
+        this.WakeThreshold = settingsDescription.LoadIfExists(StringResolver.GetString(587980351), 1.25);
+        this.ArtifactRunSeconds = settingsDescription.LoadIfExists(StringResolver.GetString(587980363), 3.0);
+        this.MtThreshold = settingsDescription.LoadIfExists(StringResolver.GetString(587980374), 1.15);
+        this.AlphaBandRatio = settingsDescription.LoadIfExists(StringResolver.GetString(587980388), 2.4);
+        this.SpindleMinimum = settingsDescription.LoadIfExists(StringResolver.GetString(587980402), 0.1);
+        this.DeltaRatio = settingsDescription.LoadIfExists(StringResolver.GetString(587980702), 1.5);
         // Cutoff values load in Hz, as in the constructor. UseLowCutoff and UseHighCutoff are
         // separate keys, so a cutoff value can persist while its flag is off.
-        this.LowCutoffHz = LoadIfExists(StringResolver.GetString(587980712), 0.0002);
-        this.HighCutoffHz = LoadIfExists(StringResolver.GetString(587980749), 0.001);
-        this.UseLowCutoff = LoadIfExists(StringResolver.GetString(587980754), true);
-        this.UseHighCutoff = LoadIfExists(StringResolver.GetString(587980795), true);
-        this.ShortBoutSeconds = LoadIfExists(StringResolver.GetString(587980548), 1.0);
-        this.MediumBoutSeconds = LoadIfExists(StringResolver.GetString(587980588), 4.0);
-        this.LongBoutSeconds = LoadIfExists(StringResolver.GetString(587980595), 6.0);
-        this.MaxBoutSeconds = LoadIfExists(StringResolver.GetString(587980635), 9.0);
-        this.ActiveWakeWeight = LoadIfExists(StringResolver.GetString(587980642), 1.0);
-        this.WakeWeight = LoadIfExists(StringResolver.GetString(587976836), 1.0);
-        this.SleepWeight = LoadIfExists(StringResolver.GetString(587976870), 1.0);
-        this.EpochTransitionWeight = LoadIfExists(StringResolver.GetString(587976906), 1.0);
+        this.LowCutoffHz = settingsDescription.LoadIfExists(StringResolver.GetString(587980712), 0.0002);
+        this.HighCutoffHz = settingsDescription.LoadIfExists(StringResolver.GetString(587980749), 0.001);
+        this.UseLowCutoff = settingsDescription.LoadIfExists(StringResolver.GetString(587980754), true);
+        this.UseHighCutoff = settingsDescription.LoadIfExists(StringResolver.GetString(587980795), true);
+        this.ShortBoutSeconds = settingsDescription.LoadIfExists(StringResolver.GetString(587980548), 1.0);
+        this.MediumBoutSeconds = settingsDescription.LoadIfExists(StringResolver.GetString(587980588), 4.0);
+        this.LongBoutSeconds = settingsDescription.LoadIfExists(StringResolver.GetString(587980595), 6.0);
+        this.MaxBoutSeconds = settingsDescription.LoadIfExists(StringResolver.GetString(587980635), 9.0);
+        this.ActiveWakeWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587980642), 1.0);
+        this.WakeWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976836), 1.0);
+        this.SleepWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976870), 1.0);
+        this.EpochTransitionWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976906), 1.0);
         // This line and the next use keys that are not in ascending numeric order. Keep each key
         // paired with its own property rather than reordering the keys by value.
-        this.SwsTransitionWeight = LoadIfExists(StringResolver.GetString(587976927), 0.9);
-        this.ParadoxicalTransitionWeight = LoadIfExists(StringResolver.GetString(587976915), 0.9);
-        this.MtTransitionWeight = LoadIfExists(StringResolver.GetString(587976936), 1.0);
-        this.ArtifactTransitionWeight = LoadIfExists(StringResolver.GetString(587976957), 0.8);
-        this.WakeTransitionWeight = LoadIfExists(StringResolver.GetString(587976944), 0.7);
-        this.SwsRecoveryFactor = LoadIfExists(StringResolver.GetString(587976708), 0.8);
-        this.SpindleRecoveryFactor = LoadIfExists(StringResolver.GetString(587976728), 0.8);
-        this.DeltaRecoveryFactor = LoadIfExists(StringResolver.GetString(587976747), 0.9);
-        this.MinimumRecoveryFactor = LoadIfExists(StringResolver.GetString(587976766), 0.7);
-        this.WakeRecoveryFactor = LoadIfExists(StringResolver.GetString(587976755), 0.7);
-        this.MaxRecoveryFactor = LoadIfExists(StringResolver.GetString(587976775), 0.8);
+        this.SwsTransitionWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976927), 0.9);
+        this.ParadoxicalTransitionWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976915), 0.9);
+        this.MtTransitionWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976936), 1.0);
+        this.ArtifactTransitionWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976957), 0.8);
+        this.WakeTransitionWeight = settingsDescription.LoadIfExists(StringResolver.GetString(587976944), 0.7);
+        this.SwsRecoveryFactor = settingsDescription.LoadIfExists(StringResolver.GetString(587976708), 0.8);
+        this.SpindleRecoveryFactor = settingsDescription.LoadIfExists(StringResolver.GetString(587976728), 0.8);
+        this.DeltaRecoveryFactor = settingsDescription.LoadIfExists(StringResolver.GetString(587976747), 0.9);
+        this.MinimumRecoveryFactor = settingsDescription.LoadIfExists(StringResolver.GetString(587976766), 0.7);
+        this.WakeRecoveryFactor = settingsDescription.LoadIfExists(StringResolver.GetString(587976755), 0.7);
+        this.MaxRecoveryFactor = settingsDescription.LoadIfExists(StringResolver.GetString(587976775), 0.8);
     }
 
     /// <summary>
     /// Save mirrors Load key for key, and each call passes the same default that Load falls back
     /// to. If a key or default differs from its Load counterpart, that setting will not round-trip.
     /// </summary>
-    protected override void Save()
+    protected override void GetDetectorSpecificSettings(DetectorSettingsDescription settingsDescription)
     {
-        this.SaveIfDirty(StringResolver.GetString(587980115), this.ShowArtifactNote, false);
-        this.SaveIfDirty(StringResolver.GetString(587980159), this.ShowMovementNote, false);
-        this.SaveIfDirty(StringResolver.GetString(587980425), this.ActiveWakeFraction, 0.5);
-        this.SaveIfDirty(StringResolver.GetString(587980436), this.WakeFraction, 0.3);
-        this.SaveIfDirty(StringResolver.GetString(587980473), this.SwsFraction, 0.5);
-        this.SaveIfDirty(StringResolver.GetString(587980486), this.ParadoxicalFraction, 0.5);
-        this.SaveIfDirty(StringResolver.GetString(587980498), this.MtFraction, 0.5);
-        this.SaveIfDirty(StringResolver.GetString(587980541), this.ArtifactFraction, 0.7);
-        this.SaveIfDirty(StringResolver.GetString(587980296), this.SwsThreshold, 0.5);
-        this.SaveIfDirty(StringResolver.GetString(587980308), this.ParadoxicalThreshold, 1.45);
-        this.SaveIfDirty(StringResolver.GetString(587980351), this.WakeThreshold, 1.25);
-        this.SaveIfDirty(StringResolver.GetString(587980363), this.ArtifactRunSeconds, 3.0);
-        this.SaveIfDirty(StringResolver.GetString(587980374), this.MtThreshold, 1.15);
-        this.SaveIfDirty(StringResolver.GetString(587980388), this.AlphaBandRatio, 2.4);
-        this.SaveIfDirty(StringResolver.GetString(587980402), this.SpindleMinimum, 0.1);
-        this.SaveIfDirty(StringResolver.GetString(587980702), this.DeltaRatio, 1.5);
-        this.SaveIfDirty(StringResolver.GetString(587980712), this.LowCutoffHz, 0.0002);
-        this.SaveIfDirty(StringResolver.GetString(587980749), this.HighCutoffHz, 0.001);
-        this.SaveIfDirty(StringResolver.GetString(587980754), this.UseLowCutoff, true);
-        this.SaveIfDirty(StringResolver.GetString(587980795), this.UseHighCutoff, true);
-        this.SaveIfDirty(StringResolver.GetString(587980548), this.ShortBoutSeconds, 1.0);
-        this.SaveIfDirty(StringResolver.GetString(587980588), this.MediumBoutSeconds, 4.0);
-        this.SaveIfDirty(StringResolver.GetString(587980595), this.LongBoutSeconds, 6.0);
-        this.SaveIfDirty(StringResolver.GetString(587980635), this.MaxBoutSeconds, 9.0);
-        this.SaveIfDirty(StringResolver.GetString(587980642), this.ActiveWakeWeight, 1.0);
-        this.SaveIfDirty(StringResolver.GetString(587976836), this.WakeWeight, 1.0);
-        this.SaveIfDirty(StringResolver.GetString(587976870), this.SleepWeight, 1.0);
-        this.SaveIfDirty(StringResolver.GetString(587976906), this.EpochTransitionWeight, 1.0);
+        settingsDescription.Add(StringResolver.GetString(587980115), this.ShowArtifactNote);
+        settingsDescription.Add(StringResolver.GetString(587980159), this.ShowMovementNote);
+        settingsDescription.Add(StringResolver.GetString(587980425), this.ActiveWakeFraction);
+        settingsDescription.Add(StringResolver.GetString(587980436), this.WakeFraction);
+        settingsDescription.Add(StringResolver.GetString(587980473), this.SwsFraction);
+        settingsDescription.Add(StringResolver.GetString(587980486), this.ParadoxicalFraction);
+        settingsDescription.Add(StringResolver.GetString(587980498), this.MtFraction);
+        settingsDescription.Add(StringResolver.GetString(587980541), this.ArtifactFraction);
+        settingsDescription.Add(StringResolver.GetString(587980296), this.SwsThreshold);
+        settingsDescription.Add(StringResolver.GetString(587980308), this.ParadoxicalThreshold);
+        settingsDescription.Add(StringResolver.GetString(587980351), this.WakeThreshold);
+        settingsDescription.Add(StringResolver.GetString(587980363), this.ArtifactRunSeconds);
+        settingsDescription.Add(StringResolver.GetString(587980374), this.MtThreshold);
+        settingsDescription.Add(StringResolver.GetString(587980388), this.AlphaBandRatio);
+        settingsDescription.Add(StringResolver.GetString(587980402), this.SpindleMinimum);
+        settingsDescription.Add(StringResolver.GetString(587980702), this.DeltaRatio);
+        settingsDescription.Add(StringResolver.GetString(587980712), this.LowCutoffHz);
+        settingsDescription.Add(StringResolver.GetString(587980749), this.HighCutoffHz);
+        settingsDescription.Add(StringResolver.GetString(587980754), this.UseLowCutoff);
+        settingsDescription.Add(StringResolver.GetString(587980795), this.UseHighCutoff);
+        settingsDescription.Add(StringResolver.GetString(587980548), this.ShortBoutSeconds);
+        settingsDescription.Add(StringResolver.GetString(587980588), this.MediumBoutSeconds);
+        settingsDescription.Add(StringResolver.GetString(587980595), this.LongBoutSeconds);
+        settingsDescription.Add(StringResolver.GetString(587980635), this.MaxBoutSeconds);
+        settingsDescription.Add(StringResolver.GetString(587980642), this.ActiveWakeWeight);
+        settingsDescription.Add(StringResolver.GetString(587976836), this.WakeWeight);
+        settingsDescription.Add(StringResolver.GetString(587976870), this.SleepWeight);
+        settingsDescription.Add(StringResolver.GetString(587976906), this.EpochTransitionWeight);
         // The key for each transition weight must be the same one Load reads for that property. Do
         // not swap the two keys here to follow numeric order.
-        this.SaveIfDirty(StringResolver.GetString(587976927), this.SwsTransitionWeight, 0.9);
-        this.SaveIfDirty(StringResolver.GetString(587976915), this.ParadoxicalTransitionWeight, 0.9);
-        this.SaveIfDirty(StringResolver.GetString(587976936), this.MtTransitionWeight, 1.0);
-        this.SaveIfDirty(StringResolver.GetString(587976957), this.ArtifactTransitionWeight, 0.8);
-        this.SaveIfDirty(StringResolver.GetString(587976944), this.WakeTransitionWeight, 0.7);
-        this.SaveIfDirty(StringResolver.GetString(587976708), this.SwsRecoveryFactor, 0.8);
-        this.SaveIfDirty(StringResolver.GetString(587976728), this.SpindleRecoveryFactor, 0.8);
-        this.SaveIfDirty(StringResolver.GetString(587976747), this.DeltaRecoveryFactor, 0.9);
-        this.SaveIfDirty(StringResolver.GetString(587976766), this.MinimumRecoveryFactor, 0.7);
-        this.SaveIfDirty(StringResolver.GetString(587976755), this.WakeRecoveryFactor, 0.7);
-        this.SaveIfDirty(StringResolver.GetString(587976775), this.MaxRecoveryFactor, 0.8);
+        settingsDescription.Add(StringResolver.GetString(587976927), this.SwsTransitionWeight);
+        settingsDescription.Add(StringResolver.GetString(587976915), this.ParadoxicalTransitionWeight);
+        settingsDescription.Add(StringResolver.GetString(587976936), this.MtTransitionWeight);
+        settingsDescription.Add(StringResolver.GetString(587976957), this.ArtifactTransitionWeight);
+        settingsDescription.Add(StringResolver.GetString(587976944), this.WakeTransitionWeight);
+        settingsDescription.Add(StringResolver.GetString(587976708), this.SwsRecoveryFactor);
+        settingsDescription.Add(StringResolver.GetString(587976728), this.SpindleRecoveryFactor);
+        settingsDescription.Add(StringResolver.GetString(587976747), this.DeltaRecoveryFactor);
+        settingsDescription.Add(StringResolver.GetString(587976766), this.MinimumRecoveryFactor);
+        settingsDescription.Add(StringResolver.GetString(587976755), this.WakeRecoveryFactor);
+        settingsDescription.Add(StringResolver.GetString(587976775), this.MaxRecoveryFactor);
     }
     #endregion
 
@@ -513,11 +514,13 @@ internal sealed class SleepDetectorSettings : AppDetectorSettings
     /// </summary>
     protected override void CreateInputSources()
     {
-        AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975190), true), 60.0);
-        AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975268), false), 60.0);
-        AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975288), false), 60.0);
+        // The program's names for the four rodent inputs, as RodentSleepScoringSettings asks for them (028's Inputs,
+        // which 086's KnownInputs registers; the part named them by the same hidden strings).
+        AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.Cortical, true), 60.0);
+        AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.Theta, false), 60.0);
+        AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.EMG, false), 60.0);
 
-        AddInputSource(KnownInputs.Describe(StringResolver.GetString(587974795), false));
+        AddInputSource(KnownInputs.Describe(BraneRix.ComponentModel.Inputs.Activity, false));
     }
     #endregion
 

@@ -517,7 +517,10 @@ namespace BraneRix.SignalProcessing
             if (vector.Length == 0)
                 throw new ArgumentException(StringHelper.GetString(Maths_D.CtrlId, 307, "The length of the vector must be greater than zero"));
 
-            return IPP.Statistics.Max((double[])vector, out index);
+            // the stand-in's MinMaxIndex (stubs/IntelIpp): 029's IPP.Statistics calls the native ippspx, which can't be had
+            var (_, _, max, maxIndex) = SignalProcessingIpp.Statistics.MinMaxIndex((double[])vector, vector.Length);
+            index = maxIndex;
+            return max;
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Tests
             var dll = new Uri(typeof(ActivityDetectorPlugin).Assembly.CodeBase).LocalPath;
             File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            Assert.Equal(new[] { "ActivityDetectorPlugin", "RodentSleepScoringDetectorPlugin", "ThetaDetectorPlugin" },
+            Assert.Equal(new[] { "ActivityDetectorPlugin", "RodentScoring2DetectorPlugin", "RodentSleepScoringDetectorPlugin", "ThetaDetectorPlugin" },
                 PluginLoader.LoadPlugins(PluginType.Detector, plugins).Select(p => p.GetType().Name).OrderBy(n => n));
         }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.RodentDetectors;
 using Xunit;
 

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.SignalProcessing;
 
 namespace BraneRix.RodentDetectors
@@ -118,7 +119,7 @@ namespace BraneRix.RodentDetectors
 
         public override string Category
         {
-            get { return TextResources.LocalizedText05(); }
+            get { return TextResources.LocalizedText05; }
         }
 
         /// <summary>
@@ -136,7 +137,7 @@ namespace BraneRix.RodentDetectors
             get { return 1703; }
         }
 
-        public override Image Image
+        public Image Image
         {
             get { return TextResources.GetBitmap(); }
         }
@@ -184,7 +185,7 @@ namespace BraneRix.RodentDetectors
         /// </summary>
         public override string Description
         {
-            get { return TextResources.LocalizedText12(); }
+            get { return TextResources.LocalizedText12; }
         }
     }
 }

@@ -3,7 +3,9 @@ namespace BraneRix.RodentDetectors
   using System;
   using System.Windows.Forms;
   using System.Drawing;
-  using BraneRix.ComponentModel;
+  using Lorvitor.ComponentModel;
+  using Lorvitor.ApplicationModel;
+  using Lorvitor.ComponentModel.UI;
   using BraneRix.UI.Forms.Controls;
 
   /// <summary>
@@ -143,59 +145,59 @@ namespace BraneRix.RodentDetectors
       {
         // The range bars hold integer hundredths of the stored value. A thumb at 123 becomes 1.23,
         // and the designer limits of 0 to 400 allow 0.00 to 4.00.
-        settings.ParadoxicalThreshold(widthRangeBar.RangeMaximum / 100.0);
-        settings.SwsThreshold(widthRangeBar.RangeMinimum / 100.0);
+        settings.ParadoxicalThreshold = widthRangeBar.RangeMaximum / 100.0;
+        settings.SwsThreshold = widthRangeBar.RangeMinimum / 100.0;
         // This bar's limit is 600, so it allows 0.00 to 6.00.
-        settings.ArtifactRunSeconds(periodRangeBar.RangeMaximum / 100.0);
-        settings.WakeThreshold(periodRangeBar.RangeMinimum / 100.0);
-        settings.AlphaBandRatio(heightRangeBar.RangeMaximum / 100.0);
-        settings.MtThreshold(heightRangeBar.RangeMinimum / 100.0);
+        settings.ArtifactRunSeconds = periodRangeBar.RangeMaximum / 100.0;
+        settings.WakeThreshold = periodRangeBar.RangeMinimum / 100.0;
+        settings.AlphaBandRatio = heightRangeBar.RangeMaximum / 100.0;
+        settings.MtThreshold = heightRangeBar.RangeMinimum / 100.0;
 
-        settings.SpindleMinimum(ParseValue(maxAreaTextBox, settings.SpindleMinimum()));
-        settings.DeltaRatio(ParseValue(gatingTextBox, settings.DeltaRatio()));
-        settings.ShowArtifactNote(manipulateVisualCheckBox.Checked);
-        settings.ShowMovementNote(useVisualThresholdCheckBox.Checked);
+        settings.SpindleMinimum = ParseValue(maxAreaTextBox, settings.SpindleMinimum);
+        settings.DeltaRatio = ParseValue(gatingTextBox, settings.DeltaRatio);
+        settings.ShowArtifactNote = manipulateVisualCheckBox.Checked;
+        settings.ShowMovementNote = useVisualThresholdCheckBox.Checked;
 
-        settings.SpindleMinimum(ParseValue(maxAreaTextBox, settings.SpindleMinimum()));
-        settings.DeltaRatio(ParseValue(gatingTextBox, settings.DeltaRatio()));
+        settings.SpindleMinimum = ParseValue(maxAreaTextBox, settings.SpindleMinimum);
+        settings.DeltaRatio = ParseValue(gatingTextBox, settings.DeltaRatio);
 
         // Percent boxes show the stored fraction times 100. The fallback is scaled up first so
         // that an empty or unparseable box divides back to the unchanged value. For example, 0.25
         // falls back to 25, then 25 / 100 gives 0.25.
-        settings.ActiveWakeFraction(ParseValue(trappedBelowTextBox, settings.ActiveWakeFraction() * 100) / 100.0);
-        settings.WakeFraction(ParseValue(movementDeltaTextBox, settings.WakeFraction() * 100) / 100.0);
-        settings.SwsFraction(ParseValue(dwellDeltaTextBox, settings.SwsFraction() * 100) / 100.0);
-        settings.ParadoxicalFraction(ParseValue(clipTrappedTextBox, settings.ParadoxicalFraction() * 100) / 100.0);
-        settings.MtFraction(ParseValue(clipMovementTextBox, settings.MtFraction() * 100) / 100.0);
-        settings.ArtifactFraction(ParseValue(clipDwellTextBox, settings.ArtifactFraction() * 100) / 100.0);
+        settings.ActiveWakeFraction = ParseValue(trappedBelowTextBox, settings.ActiveWakeFraction * 100) / 100.0;
+        settings.WakeFraction = ParseValue(movementDeltaTextBox, settings.WakeFraction * 100) / 100.0;
+        settings.SwsFraction = ParseValue(dwellDeltaTextBox, settings.SwsFraction * 100) / 100.0;
+        settings.ParadoxicalFraction = ParseValue(clipTrappedTextBox, settings.ParadoxicalFraction * 100) / 100.0;
+        settings.MtFraction = ParseValue(clipMovementTextBox, settings.MtFraction * 100) / 100.0;
+        settings.ArtifactFraction = ParseValue(clipDwellTextBox, settings.ArtifactFraction * 100) / 100.0;
 
-        settings.UseLowCutoff(sniffDwellCheckBox.Checked);
-        settings.UseHighCutoff(doubleDotCheckBox.Checked);
+        settings.UseLowCutoff = sniffDwellCheckBox.Checked;
+        settings.UseHighCutoff = doubleDotCheckBox.Checked;
         // The cutoff boxes use thousandths rather than hundredths. A stored 0.0125 is shown as
         // 12.5 and read back as 12.5 / 1000.
-        settings.LowCutoffHz(ParseValue(sniffVisualTextBox, settings.LowCutoffHz() * 1000) / 1000.0);
-        settings.HighCutoffHz(ParseValue(sniffMovementTextBox, settings.HighCutoffHz() * 1000) / 1000.0);
-        settings.ShortBoutSeconds(ParseValue(pathWidthTextBox, settings.ShortBoutSeconds()));
-        settings.MediumBoutSeconds(ParseValue(pathWidthSecondsTextBox, settings.MediumBoutSeconds()));
-        settings.LongBoutSeconds(ParseValue(pathHeightTextBox, settings.LongBoutSeconds()));
-        settings.MaxBoutSeconds(ParseValue(pathHeightSecondsTextBox, settings.MaxBoutSeconds()));
-        settings.ActiveWakeWeight(ParseValue(ignoreLowTextBox, settings.ActiveWakeWeight() * 100) / 100.0);
-        settings.SleepWeight(ParseValue(settingChangeTextBox, settings.SleepWeight() * 100) / 100.0);
-        settings.WakeWeight(ParseValue(lowDirectionalityTextBox, settings.WakeWeight() * 100) / 100.0);
+        settings.LowCutoffHz = ParseValue(sniffVisualTextBox, settings.LowCutoffHz * 1000) / 1000.0;
+        settings.HighCutoffHz = ParseValue(sniffMovementTextBox, settings.HighCutoffHz * 1000) / 1000.0;
+        settings.ShortBoutSeconds = ParseValue(pathWidthTextBox, settings.ShortBoutSeconds);
+        settings.MediumBoutSeconds = ParseValue(pathWidthSecondsTextBox, settings.MediumBoutSeconds);
+        settings.LongBoutSeconds = ParseValue(pathHeightTextBox, settings.LongBoutSeconds);
+        settings.MaxBoutSeconds = ParseValue(pathHeightSecondsTextBox, settings.MaxBoutSeconds);
+        settings.ActiveWakeWeight = ParseValue(ignoreLowTextBox, settings.ActiveWakeWeight * 100) / 100.0;
+        settings.SleepWeight = ParseValue(settingChangeTextBox, settings.SleepWeight * 100) / 100.0;
+        settings.WakeWeight = ParseValue(lowDirectionalityTextBox, settings.WakeWeight * 100) / 100.0;
         // Only the off-diagonal cells of the transition table map to settings. The read-only
         // diagonal cells keep their designer text of "0.00" and are never loaded or applied.
-        settings.EpochTransitionWeight(ParseValue(cell12TextBox, settings.EpochTransitionWeight() * 100) / 100.0);
-        settings.SwsTransitionWeight(ParseValue(cell13TextBox, settings.SwsTransitionWeight() * 100) / 100.0);
-        settings.ParadoxicalTransitionWeight(ParseValue(cell14TextBox, settings.ParadoxicalTransitionWeight() * 100) / 100.0);
-        settings.MtTransitionWeight(ParseValue(cell21TextBox, settings.MtTransitionWeight() * 100) / 100.0);
-        settings.ArtifactTransitionWeight(ParseValue(cell23TextBox, settings.ArtifactTransitionWeight() * 100) / 100.0);
-        settings.WakeTransitionWeight(ParseValue(cell24TextBox, settings.WakeTransitionWeight() * 100) / 100.0);
-        settings.SwsRecoveryFactor(ParseValue(cell31TextBox, settings.SwsRecoveryFactor() * 100) / 100.0);
-        settings.SpindleRecoveryFactor(ParseValue(cell32TextBox, settings.SpindleRecoveryFactor() * 100) / 100.0);
-        settings.DeltaRecoveryFactor(ParseValue(cell34TextBox, settings.DeltaRecoveryFactor() * 100) / 100.0);
-        settings.MinimumRecoveryFactor(ParseValue(cell41TextBox, settings.MinimumRecoveryFactor() * 100) / 100.0);
-        settings.WakeRecoveryFactor(ParseValue(cell42TextBox, settings.WakeRecoveryFactor() * 100) / 100.0);
-        settings.MaxRecoveryFactor(ParseValue(cell43TextBox, settings.MaxRecoveryFactor() * 100) / 100.0);
+        settings.EpochTransitionWeight = ParseValue(cell12TextBox, settings.EpochTransitionWeight * 100) / 100.0;
+        settings.SwsTransitionWeight = ParseValue(cell13TextBox, settings.SwsTransitionWeight * 100) / 100.0;
+        settings.ParadoxicalTransitionWeight = ParseValue(cell14TextBox, settings.ParadoxicalTransitionWeight * 100) / 100.0;
+        settings.MtTransitionWeight = ParseValue(cell21TextBox, settings.MtTransitionWeight * 100) / 100.0;
+        settings.ArtifactTransitionWeight = ParseValue(cell23TextBox, settings.ArtifactTransitionWeight * 100) / 100.0;
+        settings.WakeTransitionWeight = ParseValue(cell24TextBox, settings.WakeTransitionWeight * 100) / 100.0;
+        settings.SwsRecoveryFactor = ParseValue(cell31TextBox, settings.SwsRecoveryFactor * 100) / 100.0;
+        settings.SpindleRecoveryFactor = ParseValue(cell32TextBox, settings.SpindleRecoveryFactor * 100) / 100.0;
+        settings.DeltaRecoveryFactor = ParseValue(cell34TextBox, settings.DeltaRecoveryFactor * 100) / 100.0;
+        settings.MinimumRecoveryFactor = ParseValue(cell41TextBox, settings.MinimumRecoveryFactor * 100) / 100.0;
+        settings.WakeRecoveryFactor = ParseValue(cell42TextBox, settings.WakeRecoveryFactor * 100) / 100.0;
+        settings.MaxRecoveryFactor = ParseValue(cell43TextBox, settings.MaxRecoveryFactor * 100) / 100.0;
       }
     }
 
@@ -302,51 +304,51 @@ namespace BraneRix.RodentDetectors
         applyEnabled = false;
         // The maximum is set before the minimum on each bar. Keep this order if the bar limits one
         // thumb by the other.
-        widthRangeBar.RangeMaximum = (int)(settings.ParadoxicalThreshold() * 100);
-        widthRangeBar.RangeMinimum = (int)(settings.SwsThreshold() * 100);
+        widthRangeBar.RangeMaximum = (int)(settings.ParadoxicalThreshold * 100);
+        widthRangeBar.RangeMinimum = (int)(settings.SwsThreshold * 100);
 
-        periodRangeBar.RangeMaximum = (int)(settings.ArtifactRunSeconds() * 100);
-        periodRangeBar.RangeMinimum = (int)(settings.WakeThreshold() * 100);
+        periodRangeBar.RangeMaximum = (int)(settings.ArtifactRunSeconds * 100);
+        periodRangeBar.RangeMinimum = (int)(settings.WakeThreshold * 100);
 
-        heightRangeBar.RangeMaximum = (int)(settings.AlphaBandRatio() * 100);
-        heightRangeBar.RangeMinimum = (int)(settings.MtThreshold() * 100);
-        maxAreaTextBox.Text = settings.SpindleMinimum().ToString();
-        gatingTextBox.Text = settings.DeltaRatio().ToString();
-        useVisualThresholdCheckBox.Checked = settings.ShowMovementNote();
-        manipulateVisualCheckBox.Checked = settings.ShowArtifactNote();
-        maxAreaTextBox.Text = settings.SpindleMinimum().ToString();
-        gatingTextBox.Text = settings.DeltaRatio().ToString();
+        heightRangeBar.RangeMaximum = (int)(settings.AlphaBandRatio * 100);
+        heightRangeBar.RangeMinimum = (int)(settings.MtThreshold * 100);
+        maxAreaTextBox.Text = settings.SpindleMinimum.ToString();
+        gatingTextBox.Text = settings.DeltaRatio.ToString();
+        useVisualThresholdCheckBox.Checked = settings.ShowMovementNote;
+        manipulateVisualCheckBox.Checked = settings.ShowArtifactNote;
+        maxAreaTextBox.Text = settings.SpindleMinimum.ToString();
+        gatingTextBox.Text = settings.DeltaRatio.ToString();
         // Each scale factor here must match the divisor used for the same field in Apply, or
         // values drift by that factor on every load and apply cycle.
-        trappedBelowTextBox.Text = (100.0 * settings.ActiveWakeFraction()).ToString();
-        movementDeltaTextBox.Text = (100.0 * settings.WakeFraction()).ToString();
-        dwellDeltaTextBox.Text = (100.0 * settings.SwsFraction()).ToString();
-        clipTrappedTextBox.Text = (100.0 * settings.ParadoxicalFraction()).ToString();
-        clipMovementTextBox.Text = (100.0 * settings.MtFraction()).ToString();
-        clipDwellTextBox.Text = (100.0 * settings.ArtifactFraction()).ToString();
-        sniffDwellCheckBox.Checked = settings.UseLowCutoff();
-        doubleDotCheckBox.Checked = settings.UseHighCutoff();
-        sniffVisualTextBox.Text = (1000.0 * settings.LowCutoffHz()).ToString();
-        sniffMovementTextBox.Text = (1000.0 * settings.HighCutoffHz()).ToString();
-        pathWidthTextBox.Text = settings.ShortBoutSeconds().ToString();
-        pathWidthSecondsTextBox.Text = settings.MediumBoutSeconds().ToString();
-        pathHeightTextBox.Text = settings.LongBoutSeconds().ToString();
-        pathHeightSecondsTextBox.Text = settings.MaxBoutSeconds().ToString();
-        ignoreLowTextBox.Text = (100.0 * settings.ActiveWakeWeight()).ToString();
-        settingChangeTextBox.Text = (100.0 * settings.SleepWeight()).ToString();
-        lowDirectionalityTextBox.Text = (100.0 * settings.WakeWeight()).ToString();
-        cell12TextBox.Text = (100.0 * settings.EpochTransitionWeight()).ToString();
-        cell13TextBox.Text = (100.0 * settings.SwsTransitionWeight()).ToString();
-        cell14TextBox.Text = (100.0 * settings.ParadoxicalTransitionWeight()).ToString();
-        cell21TextBox.Text = (100.0 * settings.MtTransitionWeight()).ToString();
-        cell23TextBox.Text = (100.0 * settings.ArtifactTransitionWeight()).ToString();
-        cell24TextBox.Text = (100.0 * settings.WakeTransitionWeight()).ToString();
-        cell31TextBox.Text = (100.0 * settings.SwsRecoveryFactor()).ToString();
-        cell32TextBox.Text = (100.0 * settings.SpindleRecoveryFactor()).ToString();
-        cell34TextBox.Text = (100.0 * settings.DeltaRecoveryFactor()).ToString();
-        cell41TextBox.Text = (100.0 * settings.MinimumRecoveryFactor()).ToString();
-        cell42TextBox.Text = (100.0 * settings.WakeRecoveryFactor()).ToString();
-        cell43TextBox.Text = (100.0 * settings.MaxRecoveryFactor()).ToString();
+        trappedBelowTextBox.Text = (100.0 * settings.ActiveWakeFraction).ToString();
+        movementDeltaTextBox.Text = (100.0 * settings.WakeFraction).ToString();
+        dwellDeltaTextBox.Text = (100.0 * settings.SwsFraction).ToString();
+        clipTrappedTextBox.Text = (100.0 * settings.ParadoxicalFraction).ToString();
+        clipMovementTextBox.Text = (100.0 * settings.MtFraction).ToString();
+        clipDwellTextBox.Text = (100.0 * settings.ArtifactFraction).ToString();
+        sniffDwellCheckBox.Checked = settings.UseLowCutoff;
+        doubleDotCheckBox.Checked = settings.UseHighCutoff;
+        sniffVisualTextBox.Text = (1000.0 * settings.LowCutoffHz).ToString();
+        sniffMovementTextBox.Text = (1000.0 * settings.HighCutoffHz).ToString();
+        pathWidthTextBox.Text = settings.ShortBoutSeconds.ToString();
+        pathWidthSecondsTextBox.Text = settings.MediumBoutSeconds.ToString();
+        pathHeightTextBox.Text = settings.LongBoutSeconds.ToString();
+        pathHeightSecondsTextBox.Text = settings.MaxBoutSeconds.ToString();
+        ignoreLowTextBox.Text = (100.0 * settings.ActiveWakeWeight).ToString();
+        settingChangeTextBox.Text = (100.0 * settings.SleepWeight).ToString();
+        lowDirectionalityTextBox.Text = (100.0 * settings.WakeWeight).ToString();
+        cell12TextBox.Text = (100.0 * settings.EpochTransitionWeight).ToString();
+        cell13TextBox.Text = (100.0 * settings.SwsTransitionWeight).ToString();
+        cell14TextBox.Text = (100.0 * settings.ParadoxicalTransitionWeight).ToString();
+        cell21TextBox.Text = (100.0 * settings.MtTransitionWeight).ToString();
+        cell23TextBox.Text = (100.0 * settings.ArtifactTransitionWeight).ToString();
+        cell24TextBox.Text = (100.0 * settings.WakeTransitionWeight).ToString();
+        cell31TextBox.Text = (100.0 * settings.SwsRecoveryFactor).ToString();
+        cell32TextBox.Text = (100.0 * settings.SpindleRecoveryFactor).ToString();
+        cell34TextBox.Text = (100.0 * settings.DeltaRecoveryFactor).ToString();
+        cell41TextBox.Text = (100.0 * settings.MinimumRecoveryFactor).ToString();
+        cell42TextBox.Text = (100.0 * settings.WakeRecoveryFactor).ToString();
+        cell43TextBox.Text = (100.0 * settings.MaxRecoveryFactor).ToString();
         applyEnabled = true;
       }
     }

@@ -1,0 +1,39 @@
+using System;
+using System.ComponentModel;
+using Lorvitor.ComponentModel;
+using BraneRix.Licensing;
+
+namespace BraneRix.RodentDetectors
+{
+    /// <summary>
+    /// Written for this build (no part held it), as the part's other detectors stand and from the phases its plugin's
+    /// settings serve: the rule-based scoring (v2). It logs the recording's epochs (EpochLogPhase), classifies each
+    /// (ActivityClassificationPhase) and scores them in the settings' epochs by their share of each state, the rules
+    /// applied (SleepScorer), over one shared log. Its licence is checked when it is made, as its siblings' are.
+    /// </summary>
+    [PluginComponent(typeof(RodentScoring2DetectorPlugin))]
+    [LicenseProvider(typeof(BasicLicenseProvider))]
+    internal sealed class RodentSleepScoringDetector2 : DetectorBase<SleepDetectorSettings>, IDisposable
+    {
+        private License license;
+
+        public RodentSleepScoringDetector2()
+        {
+            license = LicenseManager.Validate(typeof(RodentSleepScoringDetector2), this);
+        }
+
+        public void Dispose()
+        {
+            license?.Dispose();
+            license = null;
+        }
+
+        protected override void Initialize()
+        {
+            var log = new EpochLog();
+            AddPhase(new EpochLogPhase(Settings, log));
+            AddPhase(new ActivityClassificationPhase(Settings, log));
+            AddPhase(new SleepScorer(Settings, log));
+        }
+    }
+}
