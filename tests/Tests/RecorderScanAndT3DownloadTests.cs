@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BraneRix.DataEngine;
+using BraneRix.DataEngine.DeviceSupport.Common.Packets;
+using Lorvitor.ComponentModel;
+using Lorvitor.PriraRa;
+using Xunit;
+
+namespace Tests
+{
+    // Issue 21: `/lorvitor /scan` run by the exe lists an A1 that the portable-device stand-in presents (its download device made
+    // by 097's A1 plugin); the T3 plugin's download device downloads a T3's recording into the library.
+    public class RecorderScanAndT3DownloadTests
+    {
+        [Fact]
+        public void Scan_run_by_the_exe_lists_the_connected_A1_with_its_firmware_and_serial()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-scan-" + Guid.NewGuid().ToString("N"));
+            var a1 = Directory.CreateDirectory(Path.Combine(root, "devices", "Lorvitor#A1-0042", "Data")).Parent.FullName;
+            File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0042\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
+            try
+            {
+                ExeHandlersTests.Install(root);
+                Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, Path.Combine(root, "devices"));
+                var printed = ExeHandlersTests.Run(root, root, "/lorvitor /scan").Split('\n').Select(l => l.Trim()).ToList();
+                Assert.Equal("Device;;2.1;;A1-0042;0;N/A;N/A", printed[printed.IndexOf("Scanning for devices...") + 1]);
+                Assert.Contains("Device scanning done.", printed);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, null);
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
+
+        [Fact]
+        public void The_T3_plugins_download_device_downloads_a_T3s_recording_into_the_library()
+        {
+            // a T3 seen as a drive: DEVICE.INI (read by 020's device utilities) and a recording file of the program's own packets
+            var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "t3-drive-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=T3\r\nSerialNumber=T3-0007\r\n[DigitalBoard]\r\nFirmware=1.4\r\n");
+            var file = new List<byte>();
+            file.AddRange(new LorvitorPacketChannelInfo(1, 4, 0, 0, 0, 1, 1000, 100, 0, "mV", "Thorax", "Thorax", SignalTypes.ThoraxBeltDC.FullType).GetSerializedPacket());
+            file.AddRange(new LorvitorPacketTimestamp((ulong)(new DateTime(2024, 3, 1, 22, 0, 0) - new DateTime(1970, 1, 1)).Ticks / 10, 1, 1).GetSerializedPacket());
+            file.AddRange(new LorvitorPacketChannelData(0, 1, Enumerable.Range(0, 80).SelectMany(i => BitConverter.GetBytes((short)i)).ToArray()).GetSerializedPacket());
+            File.WriteAllBytes(Path.Combine(drive, "1.nif"), file.ToArray());
+
+            var info = BraneRix.DataEngine.DeviceSupport.LorvitorDownloadDeviceUtilities.GetDeviceInfoFromIni(drive);
+            var device = Assert.IsType<QuadeZo.QuadeZo.T3.LorvitorT3DownloadDevice>(new QuadeZo.LorvitorDevicePlugins.LorvitorT3DevicePlugin().CreateDevice(info));
+            var events = new List<DownloadEventArgs>();
+            device.DownloadStatusChanged += (s, e) => events.Add(e);
+            device.Recording = RecordingCreator.CreateFromDevice(drive + "-library", device, new LorvitorFileFormat(), null, false);
+            device.Download();
+            foreach (var s in device.Recording.Signals.OfType<IDisposable>()) s.Dispose();
+
+            Assert.Equal(DownloadMessages.DownloadComplete, events.Last().DownloadMessage);
+            var opened = LorvitorTasksTests.Load(drive + "-library");
+            var session = Assert.Single(opened.Signals).Sessions.Items.Single();
+            Assert.Equal(80, session.NumberOfSamples);
+            foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
+        }
+    }
+}
