@@ -15,17 +15,18 @@ namespace Tests
     public class RecorderScanAndT3DownloadTests
     {
         [Fact]
-        public void Scan_run_by_the_exe_lists_the_connected_A1_with_its_firmware_and_serial()
+        public void Scan_run_by_the_exe_lists_the_connected_A1_with_its_firmware_serial_and_recording()
         {
             var root = Path.Combine(Path.GetTempPath(), "dalbevik-scan-" + Guid.NewGuid().ToString("N"));
             var a1 = Directory.CreateDirectory(Path.Combine(root, "devices", "Lorvitor#A1-0042", "Data")).Parent.FullName;
             File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0042\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
+            File.WriteAllText(Path.Combine(a1, "recordingtemplate.xml"), new RecordingTemplate { RecordingID = "rec-7" }.ToXML()); // the configured recording
             try
             {
                 ExeHandlersTests.Install(root);
                 Environment.SetEnvironmentVariable(Lorvitor.PortableDevices.DeviceManager.FolderSetting, Path.Combine(root, "devices"));
                 var printed = ExeHandlersTests.Run(root, root, "/lorvitor /scan").Split('\n').Select(l => l.Trim()).ToList();
-                Assert.Equal("Device;;2.1;;A1-0042;0;N/A;N/A", printed[printed.IndexOf("Scanning for devices...") + 1]);
+                Assert.Equal("Device;;2.1;;A1-0042;0;rec-7;N/A", printed[printed.IndexOf("Scanning for devices...") + 1]);
                 Assert.Contains("Device scanning done.", printed);
             }
             finally
