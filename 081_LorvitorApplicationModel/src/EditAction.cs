@@ -10,6 +10,7 @@ namespace Lorvitor.ApplicationModel
 		Generate,
 		Edit,
 		View,
-		NoAction
+		NoAction,
+		Novel, Edited, EditNew, Recreate // names 154's report editor sheet uses
 	}
 }

@@ -23,5 +23,6 @@ namespace Lorvitor.ApplicationModel
         , Periods, Overview = OverviewSheet // names 151's periods and overview sheet plugins use
         , Core // name 151's settings sheet plugins use
         , Root // name 145's OnlineStartPageSheetPlugin uses
+        , Work // name 154's report editor sheet plugin uses
     }
 }

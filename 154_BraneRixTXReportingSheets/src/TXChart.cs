@@ -18,7 +18,7 @@ namespace BraneRix.TXReportingSheets
 		/// <param name="control">The text control that must be parent for the dialog</param>
 		/// <param name="frame">The chart frame that is to be edited</param>
 		/// <param name="workspace">The workspace the worksheet resides in</param>
-		public abstract void OpenEditDialog(TXTextControl.TextControl control, ChartFrame frame, BraneRix.ComponentModel.IWorkspace workspace);
+		public abstract void OpenEditDialog(TXTextControl.TextControl control, ChartFrame frame, Lorvitor.ApplicationModel.IWorkspace workspace);
 
 		/// <summary>
 		/// Updates the editor in the given panel to show the values from the given chart frame
@@ -26,14 +26,19 @@ namespace BraneRix.TXReportingSheets
 		/// <param name="panel">The panel containing the editor</param>
 		/// <param name="frame">The frame the values are taken from</param>
 		/// <param name="workspace">The workspace the worksheet resides in</param>
-		public abstract void UpdateEditor(System.Windows.Forms.Panel panel, ChartFrame frame, ComponentModel.IWorkspace workspace);
+		public abstract void UpdateEditor(System.Windows.Forms.Panel panel, ChartFrame frame, Lorvitor.ApplicationModel.IWorkspace workspace);
 
 		/// <summary>
 		/// An abstract method which the inherited classes use to create an empty
 		/// jsonCreator instance for a new chart
 		/// </summary>
 		/// <returns>An IJsonCreator instance</returns>
-		public abstract IJsonCreator CreateEmptyData();
+		public abstract Charts.ChartDataBase CreateEmptyData();
+
+		/// <summary>
+		/// The chart's settings read from the JSON part of a chart's definition
+		/// </summary>
+		public abstract Charts.ChartDataBase GetBaseDataObject(string jsonString);
 
 		/// <summary>
 		/// Update the label
@@ -99,7 +104,7 @@ namespace BraneRix.TXReportingSheets
 			chart.BorderlineWidth = 1;
 			chart.BackHatchStyle = System.Windows.Forms.DataVisualization.Charting.ChartHatchStyle.BackwardDiagonal;
 			chart.BackColor = System.Drawing.Color.WhiteSmoke;
-			chart.Size = new System.Drawing.Size(200, 100);
+			chart.Size = PlaceholderSize;
 
 			ChartFrame result = new ChartFrame(chart);
 
@@ -167,7 +172,7 @@ namespace BraneRix.TXReportingSheets
 		/// <param name="size">The size of the picture to draw (in points)</param>
 		/// <param name="definition">The user-defined parameters, separated by ';'</param>
 		/// <param name="workspace">The workspace the report is called from</param>
-		public virtual void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, BraneRix.ComponentModel.IWorkspace workspace)
+		public virtual void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)
 		{
 			// Does not do anything by default, only is there as place holder and in case no vector graphics could be generated
 		}
@@ -276,7 +281,7 @@ namespace BraneRix.TXReportingSheets
 		/// <param name="charts">The available charts</param>
 		/// <param name="chartFrameName">The name of the chart frame which is to be replaced or recalculated</param>
 		/// <param name="serverControl">The TX Text Control</param>
-		public virtual void ReplaceChart(BraneRix.ComponentModel.IWorkspace workspace, TXCharts charts, string chartFrameName, TXTextControl.ServerTextControl serverControl)
+		public virtual void ReplaceChart(Lorvitor.ApplicationModel.IWorkspace workspace, Charts.TXCharts charts, string chartFrameName, TXTextControl.ServerTextControl serverControl, bool clearTempFiles = true)
 		{
 			System.Drawing.Graphics obj = System.Drawing.Graphics.FromHwnd(System.IntPtr.Zero);
 
@@ -356,6 +361,16 @@ namespace BraneRix.TXReportingSheets
 		/// Gets a value indicating whether the chart is to be resized horizontally to the width of
 		/// the text (default false - a chart can be resized arbitrarily)
 		/// </summary>
+		/// <summary>
+		/// The size of a new chart's placeholder
+		/// </summary>
+		protected virtual System.Drawing.Size PlaceholderSize => new System.Drawing.Size(200, 100);
+
+		/// <summary>
+		/// The height a new chart takes, where it has its own
+		/// </summary>
+		public virtual int? DefaultHeight => null;
+
 		public virtual bool AutoFitToWidth
 		{
 			get

@@ -17,6 +17,7 @@ using Lorvitor.SystemUI;
 using BraneRix.ReportEngine;
 using BraneRix.TXReportingSheets.Charts;
 using TXTextControl;
+using Image = System.Drawing.Image;
 using log4net;
 
 namespace BraneRix.TXReportingSheets

@@ -8,6 +8,7 @@ using Lorvitor.LocalSettingsProviders;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
 using TXTextControl;
+using Image = System.Drawing.Image;
 
 namespace BraneRix.TXReportingSheets
 {

@@ -21,19 +21,77 @@ namespace TXTextControl
         public void Create() { _paragraphs = new List<List<object>>(); }
 
         public ApplicationFieldCollection ApplicationFields =>
-            new ApplicationFieldCollection(_paragraphs.SelectMany(p => p.OfType<ApplicationField>()).ToList());
+            new ApplicationFieldCollection(_paragraphs.SelectMany(p => p.OfType<ApplicationField>()).ToList(), this);
+
+        /// <summary>Form fields, charts and images: the stand-in reads none from files; charts and images added are kept in memory.</summary>
+        public List<FormField> FormFields { get; } = new List<FormField>();
+        public DataVisualization.ChartCollection Charts { get; } = new DataVisualization.ChartCollection();
+        public ImageCollection Images { get; } = new ImageCollection();
+
+        internal List<List<object>> Paragraphs => _paragraphs;
+
+        /// <summary>Called before the document changes (the WinForms control keeps its undo steps here).</summary>
+        internal virtual void Change() { }
+
+        /// <summary>Puts text or a field at the input position, the document's end; "\n" in text begins a new paragraph.</summary>
+        internal void Insert(object item)
+        {
+            if (_paragraphs.Count == 0) _paragraphs.Add(new List<object>());
+            if (item is string text)
+            {
+                var lines = text.Replace("\r\n", "\n").Split('\n');
+                for (int i = 0; i < lines.Length; i++)
+                {
+                    if (i > 0) _paragraphs.Add(new List<object>());
+                    var last = _paragraphs[_paragraphs.Count - 1];
+                    if (last.Count > 0 && last[last.Count - 1] is string s) last[last.Count - 1] = s + lines[i];
+                    else if (lines[i].Length > 0) last.Add(lines[i]);
+                }
+            }
+            else _paragraphs[_paragraphs.Count - 1].Add(item);
+        }
+
+        /// <summary>The document as plain text: one line a paragraph, a field as its text.</summary>
+        public string Text
+        {
+            get => string.Join("\r\n", _paragraphs.Select(p => string.Concat(p.Select(i => i is ApplicationField f ? f.Text : (string)i))));
+            set { Change(); _paragraphs = new List<List<object>>(); Insert(value ?? ""); }
+        }
+
+        /// <summary>Prints the plain text, one paragraph a line, onto the given document's pages.</summary>
+        public void Print(System.Drawing.Printing.PrintDocument document)
+        {
+            var lines = Text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            int next = 0;
+            document.PrintPage += (s, e) =>
+            {
+                using (var font = new System.Drawing.Font("Arial", 11))
+                {
+                    float y = e.MarginBounds.Top;
+                    while (next < lines.Length && y + font.Height <= e.MarginBounds.Bottom)
+                    { e.Graphics.DrawString(lines[next++], font, System.Drawing.Brushes.Black, e.MarginBounds.Left, y); y += font.Height; }
+                }
+                e.HasMorePages = next < lines.Length;
+            };
+            document.Print();
+        }
 
         public void Load(string path, StreamType type, LoadSettings settings)
         {
-            if (type == StreamType.RichTextFormat) Load(File.ReadAllText(path, Encoding.Default), StringStreamType.RichTextFormat, settings);
+            if (type == StreamType.PlainText) Text = File.ReadAllText(path);
+            else if (type == StreamType.InternalUnicodeFormat) Load(File.ReadAllBytes(path), BinaryStreamType.InternalUnicodeFormat, settings);
+            else if (type == StreamType.AdobePDF) Text = Pdf.Read(path);
+            else if (type == StreamType.HTMLFormat) throw new NotSupportedException("The TX Text Control stand-in reads no " + type + " files: " + path);
+            else if (type == StreamType.RichTextFormat) Load(File.ReadAllText(path, Encoding.Default), StringStreamType.RichTextFormat, settings);
             else if (type == StreamType.WordprocessingML) Load(File.ReadAllBytes(path), BinaryStreamType.WordprocessingML, settings);
             else throw new NotSupportedException("The TX Text Control stand-in reads no binary Word files: " + path);
         }
 
-        public void Load(string text, StringStreamType type, LoadSettings settings) { _paragraphs = Rtf.Read(text); }
+        public void Load(string text, StringStreamType type, LoadSettings settings) { Change(); _paragraphs = Rtf.Read(text); }
 
         public void Load(byte[] data, BinaryStreamType type, LoadSettings settings)
         {
+            Change();
             _paragraphs = new List<List<object>>();
             using (var stream = new MemoryStream(data))
             using (var doc = WordprocessingDocument.Open(stream, false))
@@ -68,7 +126,12 @@ namespace TXTextControl
 
         public void Save(string path, StreamType type, SaveSettings settings)
         {
-            if (type == StreamType.RichTextFormat) { Save(out string rtf, StringStreamType.RichTextFormat); File.WriteAllText(path, rtf, Encoding.Default); }
+            if (type == StreamType.PlainText || type == StreamType.PlainAnsiText) File.WriteAllText(path, Text, type == StreamType.PlainAnsiText ? Encoding.Default : Encoding.UTF8);
+            else if (type == StreamType.InternalUnicodeFormat) Save(path, StreamType.WordprocessingML, settings);
+            else if (type == StreamType.HTMLFormat)
+                File.WriteAllText(path, "<html><body>" + string.Concat(Text.Split(new[] { "\r\n" }, StringSplitOptions.None).Select(l => "<p>" + System.Net.WebUtility.HtmlEncode(l) + "</p>")) + "</body></html>");
+            else if (type == StreamType.AdobePDF) Pdf.Write(path, Text);
+            else if (type == StreamType.RichTextFormat) { Save(out string rtf, StringStreamType.RichTextFormat); File.WriteAllText(path, rtf, Encoding.Default); }
             else if (type == StreamType.WordprocessingML) { Save(out byte[] data, BinaryStreamType.WordprocessingML); File.WriteAllBytes(path, data); }
             else throw new NotSupportedException("The TX Text Control stand-in writes no binary Word files: " + path);
         }

@@ -8,10 +8,10 @@ using System.Collections.ObjectModel;
 namespace TXTextControl
 {
     [Flags]
-    public enum ApplicationFieldFormat { None = 0, MSWord = 1, UIActive = 2, UIVisible = 4, MSWordTXFormFields = 8, REF = 16 }
+    public enum ApplicationFieldFormat { None = 0, MSWord = 1, UIActive = 2, UIVisible = 4, MSWordTXFormFields = 8, REF = 16, HtmlInvisible = 32 }
 
     /// <summary>File formats: MSWord (.doc/.dot) is binary Word, which this stand-in cannot read.</summary>
-    public enum StreamType { RichTextFormat, MSWord, WordprocessingML }
+    public enum StreamType { RichTextFormat, MSWord, WordprocessingML, InternalUnicodeFormat, PlainText, PlainAnsiText, HTMLFormat, AdobePDF }
 
     public enum StringStreamType { RichTextFormat }
 
@@ -29,7 +29,7 @@ namespace TXTextControl
     /// <summary>A field of the document, e.g. MERGEFIELD with Parameters { "LorvitorField_Name" }.</summary>
     public class ApplicationField : TextField
     {
-        public ApplicationField(ApplicationFieldFormat format, string typeName, string text, string[] parameters)
+        public ApplicationField(ApplicationFieldFormat format, string typeName, string text, params string[] parameters)
         {
             TypeName = typeName;
             Text = text;
@@ -55,6 +55,30 @@ namespace TXTextControl
 
     public class ApplicationFieldCollection : ReadOnlyCollection<ApplicationField>
     {
-        internal ApplicationFieldCollection(IList<ApplicationField> fields) : base(fields) { }
+        private readonly ServerTextControl _owner;
+        internal ApplicationFieldCollection(IList<ApplicationField> fields, ServerTextControl owner = null) : base(fields) { _owner = owner; }
+
+        /// <summary>Inserts the field at the input position (the document's end).</summary>
+        public bool Add(ApplicationField field) { _owner.Change(); _owner.Insert(field); return true; }
+
+        /// <summary>Takes the field out of the document; with keepText its text stays in its place.</summary>
+        public bool Remove(ApplicationField field, bool keepText)
+        {
+            _owner.Change();
+            foreach (var items in _owner.Paragraphs)
+            {
+                int i = items.IndexOf(field);
+                if (i < 0) continue;
+                if (keepText) items[i] = field.Text ?? ""; else items.RemoveAt(i);
+                return true;
+            }
+            return false;
+        }
     }
+
+    /// <summary>A form field (check box, drop-down, date); the stand-in's documents hold none.</summary>
+    public class FormField : TextField { public bool Enabled { get; set; } = true; }
+    public class SelectionFormField : FormField { }
+    public class CheckFormField : FormField { }
+    public class DateFormField : FormField { }
 }

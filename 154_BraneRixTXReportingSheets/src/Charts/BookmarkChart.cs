@@ -1,16 +1,11 @@
-using Lorvitor.ReportEngine.Models;
-using Lorvitor.ReportEngine.Models.DataPatterns.ChartPatterns;
 using System.Windows.Forms;
 using log4net;
 using TXTextControl;
 using TXTextControl.DataVisualization;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
-using TXTextControl.Forms;
-using Lorvitor.ReportEngine.Models.Exceptions;
 using Lorvitor.CommonStrings;
 using BraneRix.Statistics;
-using Lorvitor.ReportEngine.Producers.Exceptions;
 
 namespace BraneRix.TXReportingSheets.Charts
 {

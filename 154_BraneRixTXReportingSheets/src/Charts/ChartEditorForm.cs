@@ -9,12 +9,6 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ParameterLibrary;
 using Lorvitor.ParameterLibrary.Models;
-using Lorvitor.ParameterManagement.Controls;
-using Lorvitor.ReportEngine.Models.Producers.Data;
-using Lorvitor.UI.Forms.AutoCompletionManager;
-using Lorvitor.UI.Forms.AutoCompletionManager.View;
-using Lorvitor.UI.Forms.Controls;
-using BraneRix.TXReportingSheets.Controls.ParameterSelector.View;
 
 namespace BraneRix.TXReportingSheets.Charts
 {

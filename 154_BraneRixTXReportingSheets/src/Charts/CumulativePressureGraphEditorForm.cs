@@ -1,4 +1,5 @@
 using System;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel.ViewModels;
 using Lorvitor.CommonStrings;

@@ -19,7 +19,7 @@ namespace BraneRix.TXReportingSheets.Charts
     /// </summary>
     public class DataChart : TXChart<ChartData>
     {
-        public override void ReplaceChart(Lorvitor.ApplicationModel.IWorkspace workspace, TXTextControl.DataVisualization.TXCharts charts, string definition, TXTextControl.ServerTextControl serverControl, bool clearTempFiles = true)
+        public override void ReplaceChart(Lorvitor.ApplicationModel.IWorkspace workspace, TXCharts charts, string definition, TXTextControl.ServerTextControl serverControl, bool clearTempFiles = true)
         {
             ChartData data = GetDataObject(definition);
             Chart chart = (Chart)serverControl.Charts.GetItem(definition).Chart;

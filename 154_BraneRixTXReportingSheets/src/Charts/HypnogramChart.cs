@@ -4,19 +4,12 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ApplicationModel.ViewModels;
-using Lorvitor.BaseTypes.Geometry;
-using Lorvitor.BaseTypes.Waveform;
 using Lorvitor.ChartingLib;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.IO.File;
-using Lorvitor.Statistics.DataModel;
-using Lorvitor.Statistics.Periods;
-using Lorvitor.Waveforms.DataModel;
 using TXTextControl;
 using TXTextControl.DataVisualization;
 
-using Range = TXTextControl.DataVisualization.Range;
 using Newtonsoft.Json;
 
 namespace BraneRix.TXReportingSheets.Charts

@@ -1,4 +1,5 @@
 using System;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ApplicationModel.ViewModels;

@@ -1,4 +1,5 @@
 using System;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;

@@ -51,7 +51,7 @@ namespace BraneRix.TXReportingSheets.Charts
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this._eventTreeView = new BraneRix.UI.Forms.TriStateTreeViewPlain();
-            this._searchBox = new BraneRix.UI.Forms.SearchTextBox();
+            this._searchBox = new BraneRix.UI.Forms.SearchBox();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.label1 = new System.Windows.Forms.Label();
             this._selectPeriodCombo = new BraneRix.UI.Forms.Controls.SelectPeriodCombo();
@@ -291,7 +291,7 @@ namespace BraneRix.TXReportingSheets.Charts
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
         private UI.Forms.TriStateTreeViewPlain _eventTreeView;
-        private UI.Forms.SearchTextBox _searchBox;
+        private UI.Forms.SearchBox _searchBox;
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.Label label1;
         private UI.Forms.Controls.SelectPeriodCombo _selectPeriodCombo;

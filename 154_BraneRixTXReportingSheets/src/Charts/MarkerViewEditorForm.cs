@@ -1,4 +1,6 @@
 using System;
+using TypeItem = BraneRix.ParameterLibrary.Models.TypeItem;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel.ViewModels;

@@ -1,4 +1,5 @@
 using System;
+using TypeItem = BraneRix.ParameterLibrary.Models.TypeItem;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -10,8 +11,6 @@ using Lorvitor.ComponentModel;
 using TXTextControl.DataVisualization;
 using TXTextControl;
 using System.Drawing.Design;
-using TXTextControl.ServerDocumentObjects;
-using TXTextControl.Formatting.Xml;
 using Lorvitor.ApplicationModel;
 using log4net;
 using Lorvitor.ApplicationModel.ViewModels;

@@ -6,14 +6,11 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ChartingLib;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.Statistics.DataModel;
-using Lorvitor.Statistics.PerioidModel;
 using TXTextControl;
 using TXTextControl.DataVisualization;
 using Newtonsoft.Json;
 
 using Point = System.Drawing.Point;
-using Range = TXTextControl.DataVisualization.Range;
 
 namespace BraneRix.TXReportingSheets.Charts
 {

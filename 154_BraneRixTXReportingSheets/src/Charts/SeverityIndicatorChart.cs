@@ -1,4 +1,5 @@
 using System;
+using BraneRix.ReportEngine;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -10,7 +11,6 @@ using log4net;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.SleepStatistics;
 using Lorvitor.ApplicationModel.Extensions;
 
 using BraneRix.UI.Forms.Controls;

@@ -1,6 +1,7 @@
 using Lorvitor.ApplicationModel.ViewModels;
 using BraneRix.UI.Forms.Controls;
 using System;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;

@@ -1,6 +1,7 @@
 #region using
 
 using System;
+using SelectPeriod = BraneRix.ComponentModel.ViewModels.SelectPeriod;
 using System.Windows.Forms;
 
 using Lorvitor.CommonStrings;

@@ -15,6 +15,18 @@ namespace Lorvitor.ChartingLib
     /// </summary>
     public static class MarkersBarChart
     {
+        /// <summary>
+        /// Draws the chart a report's definition ("Charting;&lt;id&gt;;&lt;json&gt;") names: "MarkersView" as markers, else as bars.
+        /// The entry 154's charts call (written: in no part).
+        /// </summary>
+        public static void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace)
+        {
+            var data = SettingsDeserializer.Deserialize<MarkerViewData>(definition);
+            if (data == null) return;
+            if (definition.Split(';')[1] == "MarkersView") DrawAsMarkers(canvas, data, size, workspace);
+            else DrawAsBar(canvas, data, size, workspace);
+        }
+
         #region Private Methods
 
         /// <summary>

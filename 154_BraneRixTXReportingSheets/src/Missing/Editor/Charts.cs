@@ -1,0 +1,109 @@
+// Written for this build from their callers (in no part): the charts 154's chart registry TXCharts lists and no part
+// holds as TXCharts (083 has only empty static classes of these names, and no single-body-source or doughnut chart):
+// each is found by its id in a report's chart definition and made with its empty settings; their drawing is in no
+// part, so they draw nothing (the base's default) and have no settings dialog. The severity indicator's control and
+// the cumulative pressure chart's drawing helper, which their charts call, and the PAP editor's label dialog.
+using System.Drawing;
+using System.Windows.Forms;
+using Lorvitor.ApplicationModel;
+using Lorvitor.CommonStrings;
+using TXTextControl;
+using TXTextControl.DataVisualization;
+
+namespace BraneRix.TXReportingSheets.Charts
+{
+    public abstract class SettinglessChart : TXChart<ChartDataBase>
+    {
+        public override string Category => Strings.Charts;
+        public override bool HasSettings => false;
+        public override bool AutoFitToWidth => true;
+        public override ChartDataBase CreateEmptyData() => new ChartDataBase();
+        public override void OpenEditDialog(TextControl control, ChartFrame frame, IWorkspace workspace) { }
+        public override void UpdateEditor(Panel panel, ChartFrame frame, IWorkspace workspace) { }
+    }
+
+    internal class LineChart : SettinglessChart
+    {
+        public override string Label => "Line chart";
+        public override string Id => "LineChart";
+    }
+
+    internal class HypnodensityChart : SettinglessChart
+    {
+        public override string Label => Strings.HypnodensityInfo;
+        public override string Id => "Hypnodensity";
+    }
+
+    internal class SleepStagesBarChart : SettinglessChart
+    {
+        public override string Label => Strings.SleepStages;
+        public override string Id => "SleepStagesBar";
+    }
+
+    internal class SingleBodySourceChart : SettinglessChart
+    {
+        public override string Label => Strings.SingleBodySource;
+        public override string Id => "SingleBodySource";
+    }
+
+    internal class SleepStagesDoughnutChart : SettinglessChart
+    {
+        public override string Label => Strings.SleepStages + " (doughnut)";
+        public override string Id => "SleepStagesDoughnut";
+    }
+
+    /// <summary>The cumulative pressure chart's drawing (in no part): draws nothing.</summary>
+    internal static class CumulativePressureChartUtilities
+    {
+        public static void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace) { }
+    }
+
+    /// <summary>Two severity scales (normal &lt; 5, mild &lt; 15, moderate &lt; 30, severe) with the AHI and ODI marked on them.</summary>
+    internal class SeverityIndicatorControl
+    {
+        public float AHIValue { get; set; }
+        public float ODIValue { get; set; }
+
+        public void DrawTo(Graphics canvas)
+        {
+            DrawScale(canvas, "AHI", AHIValue, 10);
+            DrawScale(canvas, "ODI", ODIValue, 70);
+        }
+
+        private static void DrawScale(Graphics canvas, string name, float value, float y)
+        {
+            var colors = new[] { Color.LightGreen, Color.Yellow, Color.Orange, Color.Red };
+            float[] limits = { 0, 5, 15, 30, 45 };
+            const float x0 = 40, width = 280;
+            using (var font = new Font("Tahoma", 8))
+            {
+                canvas.DrawString(name, font, Brushes.Black, 0, y + 12);
+                for (int i = 0; i < colors.Length; i++)
+                    using (var brush = new SolidBrush(colors[i]))
+                        canvas.FillRectangle(brush, x0 + width * limits[i] / 45, y + 10, width * (limits[i + 1] - limits[i]) / 45, 20);
+                if (float.IsNaN(value)) return;
+                float x = x0 + width * System.Math.Min(value, 45) / 45;
+                canvas.DrawLine(Pens.Black, x, y + 5, x, y + 35);
+                canvas.DrawString(value.ToString("0.0"), font, Brushes.Black, x + 2, y + 35);
+            }
+        }
+    }
+
+    /// <summary>Asks for the label a PAP chart shows for a parameter.</summary>
+    internal class PapItemLabelForm : Form
+    {
+        private readonly TextBox _label = new TextBox { Dock = DockStyle.Top };
+
+        public PapItemLabelForm()
+        {
+            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            Controls.Add(_label);
+            Controls.Add(ok);
+            AcceptButton = ok;
+            ClientSize = new Size(240, 60);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+        }
+
+        public new string Label { get => _label.Text; set => _label.Text = value; }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BraneRix.ReportEngine;
+using BraneRix.TXReportingSheets;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.DynamicParameters;
+using TXTextControl;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>154's Word-style report editor sheet, opened through its plugin over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
+    [Collection("PluginLoader")]
+    public class WordReportEditorSheetTests
+    {
+        [Fact]
+        public void The_programs_loader_lists_the_report_editor_sheet_by_the_id_the_program_opens_it_with()
+        {
+            string plugins = Path.Combine(Path.GetTempPath(), "dalbevik-txsheets-" + System.Guid.NewGuid().ToString("N"), "Plugins");
+            Directory.CreateDirectory(plugins);
+            string dll = typeof(TXReportEditorSheetPlugin).Assembly.Location;
+            File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
+            typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+            Assert.Contains(found, p => p.ID == "BraneRix.TXReportEditorSheet" && p is ISheetPlugin);
+        }
+
+        [Fact]
+        public void A_field_inserted_in_a_new_template_is_generated_exported_and_read_back()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var application = Answering<IApplication>.Make(new Dictionary<string, object>());
+            var parameters = new Parameters(application, null);
+            REIParameters.RegisterParameters(parameters);
+            var rei = parameters.Cast<IParameter>().First();
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Parameters"] = parameters }),
+                ["get_Statistics"] = night.Statistics,
+                ["get_IsClosing"] = false,
+            });
+            var sheet = (TXReportEditorSheet)new TXReportEditorSheetPlugin().CreateSheet(workspace, "REI report", null);
+            var editor = (WordReportEditorControl)sheet.CreateUI();
+            sheet.IsVisible = true;
+            Assert.Equal(ReportEditMode.EditTemplate, editor.ReportEditMode);
+
+            editor.InsertField(rei);
+            Assert.True(sheet.UndoAvailable);
+            sheet.UndoAction();
+            Assert.Empty(Fields(editor.Document));
+            sheet.RedoAction();
+            Assert.Single(Fields(editor.Document), f => f.IsALorvitorField());
+
+            editor.AddBinaryText(sheet.Run(), true);
+            string path = Path.Combine(Path.GetTempPath(), "WordReportEditorSheetTests.rtf");
+            sheet.Export(path);
+            using (var tx = new ServerTextControl())
+            {
+                tx.Create();
+                tx.Load(path, StreamType.RichTextFormat, new LoadSettings());
+                Assert.Empty(tx.ApplicationFields);          // exported fields are flattened to their text
+                Assert.Equal("5.00", tx.Text.Trim());         // 10 apneas in 2 hours of sleep
+            }
+            Assert.Throws<System.NotSupportedException>(() => sheet.Export(Path.ChangeExtension(path, ".xyz")));
+        }
+
+        private static List<ApplicationField> Fields(byte[] doc)
+        {
+            using (var tx = new ServerTextControl())
+            {
+                tx.Create();
+                tx.Load(doc, BinaryStreamType.InternalUnicodeFormat, new LoadSettings());
+                return tx.ApplicationFields.ToList();
+            }
+        }
+    }
+}
