@@ -77,15 +77,16 @@ namespace TXTextControl
         {
             base.OnPaint(e);
             float y = 4;
+            var format = new StringFormat(StringFormat.GenericTypographic) { FormatFlags = StringFormatFlags.MeasureTrailingSpaces };
             foreach (var items in _document.Paragraphs)
             {
                 float x = 4;
                 foreach (var item in items)
                 {
                     string text = item is ApplicationField f ? f.Text ?? "" : (string)item;
-                    var size = e.Graphics.MeasureString(text, Font);
+                    var size = e.Graphics.MeasureString(text, Font, PointF.Empty, format);
                     if (item is ApplicationField) e.Graphics.FillRectangle(Brushes.Gainsboro, x, y, size.Width, size.Height);
-                    e.Graphics.DrawString(text, Font, Brushes.Black, x, y);
+                    e.Graphics.DrawString(text, Font, Brushes.Black, x, y, format);
                     x += size.Width;
                 }
                 y += Font.Height;
