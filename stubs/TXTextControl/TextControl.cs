@@ -37,8 +37,9 @@ namespace TXTextControl
         /// <summary>The input position: what is set as its text is inserted there (the document's end).</summary>
         public Selection Selection => new Selection(_document);
 
-        public void Load(byte[] data, BinaryStreamType type, LoadSettings settings) => _document.Load(data, type, settings);
-        public void Load(string text, StringStreamType type, LoadSettings settings) => _document.Load(text, type, settings);
+        /// <summary>A loaded document starts with no undo steps.</summary>
+        public void Load(byte[] data, BinaryStreamType type, LoadSettings settings) { _document.Quietly(() => _document.Load(data, type, settings)); _undo.Clear(); _redo.Clear(); Invalidate(); }
+        public void Load(string text, StringStreamType type, LoadSettings settings) { _document.Quietly(() => _document.Load(text, type, settings)); _undo.Clear(); _redo.Clear(); Invalidate(); }
         public void Save(out byte[] data, BinaryStreamType type, SaveSettings settings = null) => _document.Save(out data, type);
         public void Save(out string text, StringStreamType type, SaveSettings settings = null) => _document.Save(out text, type);
         public void Save(string path, StreamType type, SaveSettings settings = null) => _document.Save(path, type, settings);
@@ -54,7 +55,8 @@ namespace TXTextControl
         {
             if (from.Count == 0) return;
             to.Push(Snapshot());
-            _document.Restore(from.Pop());
+            var data = from.Pop();
+            _document.Quietly(() => _document.Load(data, BinaryStreamType.InternalUnicodeFormat, null));
             OnChanged();
         }
 
@@ -108,10 +110,11 @@ namespace TXTextControl
                 _owner.BeginInvokeChanged();
             }
 
-            public void Restore(byte[] data)
+            /// <summary>Changes the document without keeping an undo step (loading, undo, redo).</summary>
+            public void Quietly(Action change)
             {
                 _restoring = true;
-                try { Load(data, BinaryStreamType.InternalUnicodeFormat, null); } finally { _restoring = false; }
+                try { change(); } finally { _restoring = false; }
             }
         }
 
