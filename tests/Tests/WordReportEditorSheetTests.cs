@@ -63,6 +63,13 @@ namespace Tests
                 Assert.Empty(tx.ApplicationFields);          // exported fields are flattened to their text
                 Assert.Equal("5.00", tx.Text.Trim());         // 10 apneas in 2 hours of sleep
             }
+            sheet.Export(Path.ChangeExtension(path, ".pdf"));
+            using (var tx = new ServerTextControl())
+            {
+                tx.Create();
+                tx.Load(Path.ChangeExtension(path, ".pdf"), StreamType.AdobePDF, new LoadSettings());
+                Assert.Equal("5.00", tx.Text.Trim());
+            }
             Assert.Throws<System.NotSupportedException>(() => sheet.Export(Path.ChangeExtension(path, ".xyz")));
         }
 
