@@ -4,7 +4,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Text;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using System.Windows.Forms;
 using BraneRix.CommonStrings;
 using BraneRix.UI.Forms.Controls;
@@ -69,6 +71,11 @@ namespace BraneRix.ReportingSheets
     /// </summary>
     public int HelpID { get { return 0; } }
 
+    // the newer ITaskPaneActions' members, as the other editors answer them
+    public bool ShowNumber { get { return true; } }
+
+    public bool CanCollapse { get { return true; } }
+
     /// <summary>
     /// This event is signaled when the values of the Data Source properties get changed.
     /// </summary>
@@ -94,10 +101,10 @@ namespace BraneRix.ReportingSheets
       // Text that does not parse leaves any stored PageDuration unchanged. A value that parses is
       // stored even when it is outside the range that Validating enforces.
       if (int.TryParse(pageBoundariesText.Text, out pageDuration))
-        dataSource["PageDuration"] = pageDuration;
+        dataSource["GraphHeight"] = pageDuration;   // the part reads the graph height under this name
       // The marker set is stored by name and found again by name in LoadDataSource.
       if (markerSetList.SelectedItem != null)
-        dataSource["MarkerSet"] = (markerSetList.SelectedItem as IMarkerGroup).Name;
+        dataSource["MarkerGroup"] = (markerSetList.SelectedItem as IEventGroup).Name;   // the part reads the group under this name
     }
 
     /// <summary>
@@ -160,7 +167,7 @@ namespace BraneRix.ReportingSheets
       markerSetList.Items.Clear();
       if (workspace != null)
       {
-        foreach (var markerSet in workspace.Application.MarkerTypes.Groups)
+        foreach (var markerSet in workspace.Application.Events.Groups)
           markerSetList.Items.Add(markerSet);
       }
       markerSetList.ResumeLayout();
@@ -173,9 +180,9 @@ namespace BraneRix.ReportingSheets
     void LoadDataSource()
     {
       // page duration
-      if (dataSource.ValueExists("PageDuration", typeof(Int32)))
+      if (dataSource.ValueExists("GraphHeight", typeof(Int32)))
       {
-        int pageDuration = (int)dataSource["PageDuration"];
+        int pageDuration = (int)dataSource["GraphHeight"];
         // Only 11 to 1999 is accepted. For example, 10 or 2000 leaves the default text in place,
         // the same bounds Validating applies.
         if (pageDuration > 10 && pageDuration < 2000)
@@ -184,10 +191,10 @@ namespace BraneRix.ReportingSheets
       }
 
       // marker set
-      if (dataSource.ValueExists("MarkerSet", typeof(string)))
+      if (dataSource.ValueExists("MarkerGroup", typeof(string)))
       {
-        string markerSetName = (string)dataSource["MarkerSet"];
-        var set = workspace.Application.MarkerTypes.FindGroup(markerSetName);
+        string markerSetName = (string)dataSource["MarkerGroup"];
+        var set = workspace.Application.Events.Groups[markerSetName];
         if (set != null)
         {
           markerSetList.SelectedItem = set;
@@ -195,7 +202,7 @@ namespace BraneRix.ReportingSheets
           return;
         }
         var defName = workspace.Application.Settings.GetStringValue(ComponentModel.Constants.SettingsKeys.DefaultMarkerGroup, ComponentModel.Constants.Settings.DefaultMarkerGroup);
-        set = workspace.Application.MarkerTypes.FindGroup(defName);
+        set = workspace.Application.Events.Groups[defName];
         if (set != null)
         {
           markerSetList.SelectedItem = set;

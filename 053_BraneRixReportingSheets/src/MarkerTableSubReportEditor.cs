@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
-using BraneRix.DataEngine;
-using BraneRix.UI.Core;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 
 namespace BraneRix.ReportingSheets
 {
