@@ -3,7 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 
 namespace BraneRix.ReportingSheets
 {

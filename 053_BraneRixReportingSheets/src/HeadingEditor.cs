@@ -4,7 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using BraneRix.ReportingSheets.Properties;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 
 namespace BraneRix.ReportingSheets
 {

@@ -1,6 +1,8 @@
 #region Using directives
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using System.Collections.Generic;
 using BraneRix.UI.Forms.Controls;
 using System.Windows.Forms;

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Utilities = BraneRix.ComponentModel.Utilities;   // the older helpers (TryParseInvariant, locale-independent doubles)
 
 namespace BraneRix.ReportingSheets
 {

@@ -2,7 +2,10 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Lorvitor.ScoringEngine.Core;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Utilities = BraneRix.ComponentModel.Utilities;   // the older helpers (TryParseInvariant, locale-independent doubles)
 using BraneRix.CommonStrings;
 using BraneRix.Statistics;
 using BraneRix.UI.Forms;

@@ -3,7 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
 using Strings = BraneRix.CommonStrings.Strings;

@@ -2,7 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using BraneRix.DataEngine;
 using BraneRix.UI.Core;
 

@@ -11,9 +11,13 @@ using System.Xml;
 
 using DataDynamics.ActiveReports;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.Extensions;
+using Lorvitor.SystemUtilities.Extensions;
+using Constants = BraneRix.ComponentModel.Constants;   // the older constants (the night-time defaults)
 using BraneRix.CommonStrings;
-using BraneRix.DataEngine.EventTypes;
+using Lorvitor.DataManagementFW.EventTypes;
 using BraneRix.ReportEngine;
 using BraneRix.ReportingSheets.Subreports;
 using BraneRix.UI.Core;

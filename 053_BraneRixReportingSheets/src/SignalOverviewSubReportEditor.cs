@@ -4,7 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using BraneRix.ReportingSheets.Subreports;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using System.IO;
 using BraneRix.CommonStrings;
 

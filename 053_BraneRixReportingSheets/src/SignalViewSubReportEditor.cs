@@ -7,7 +7,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Utilities = BraneRix.ComponentModel.Utilities;   // the older helpers (TryParseInvariant, locale-independent doubles)
 using BraneRix.DataEngine;
 using BraneRix.ReportingSheets.Properties;
 using BraneRix.UI.Forms.Controls;
@@ -378,7 +381,7 @@ namespace BraneRix.ReportingSheets
    {
     foreach (ISignal signal in _workspace.Recording.Signals)
     {
-     _signalTypeComboBox.Items.Add(signal.Type);
+     _signalTypeComboBox.Items.Add(signal.Info.Type);   // the newer signal keeps its type in its channel template
     }
    }
    else

@@ -1,7 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 using BraneRix.DataEngine;
 using BraneRix.CommonStrings;
 

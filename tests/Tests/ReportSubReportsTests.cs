@@ -15,29 +15,49 @@ namespace Tests
     [Collection("PluginLoader")]
     public class ReportSubReportsTests
     {
-        // ReportPartsTests' made night (10 obstructive apneas in 2 hours), its application answering the two part plugins,
-        // the event types and one event group (the obstructive apnea) for any name
-        static IWorkspace MadeNight()
+        // ReportPartsTests' made night (10 obstructive apneas in 2 hours), its application answering 053's part plugins,
+        // the event types and one event group (the obstructive apnea)
+        static IWorkspace MadeNight(IReportManager reports = null)
         {
             var night = ReportPartsTests.MadeNight();
             var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
-            var apneas = Answering<IEventGroup>.Make(new Dictionary<string, object> { ["get_Name"] = "Apneas", ["get_Label"] = "Apneas", ["get_Types"] = new[] { types[FullTypes.Apnea.Obstructive] } });
+            var apneas = new Group { Name = "Apneas", Types = new[] { types[FullTypes.Apnea.Obstructive] } };
             var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types,
-                ["get_Groups"] = Answering<IEventGroups>.Make(new Dictionary<string, object> { ["get_Item"] = apneas }) });
-            var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = new IPlugin[] { new HypnogramSubReportPlugin(), new MarkerTableSubReportPlugin() } });
+                ["get_Groups"] = new Groups(apneas) });
+            var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = new IPlugin[] { new HypnogramSubReportPlugin(), new MarkerTableSubReportPlugin(), new SignalOverviewSubReportPlugin() } });
             var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
-            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events, ["get_Settings"] = settings, ["get_Plugins"] = plugins });
+            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events, ["get_Settings"] = settings, ["get_Plugins"] = plugins,
+                ["get_SignalTypes"] = night.Application.SignalTypes, ["get_ReportManager"] = reports });
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = application, ["get_IsLoaded"] = true, ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics,
-                ["get_Periods"] = night.Periods, ["get_IsAutomatic"] = true, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
+                ["get_Periods"] = night.Periods, ["get_IsAutomatic"] = true, ["get_IsClosing"] = false, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
             });
         }
+
+        class Group : IEventGroup
+        {
+            public string Name { get; set; }
+            public string Label => Name;
+            public string Description => Name;
+            public IEventType[] Types { get; set; }
+            public bool Contains(MarkerType markerType) => Types.Any(t => t.Type.IsTheSameTypeAs(markerType));
+            public bool HasScoringEvents => false;
+        }
+
+        class Groups : List<IEventGroup>, IEventGroups
+        {
+            public Groups(IEventGroup group) { Add(group); }
+            public IEventGroup this[string name] => Find(g => g.Name == name);
+            public IEventGroup[] Find(MarkerType eventType) => ToArray();
+            public void Add(string name, IEventGroup group) => Add(group);
+        }
+
+        static string Property(string key, Type type, string value) => $"<Property><Key>{key}</Key><Type>{type.FullName}</Type><Value>{value}</Value></Property>";
 
         [Fact]
         public void A_report_with_a_hypnogram_and_a_group_marker_table_generates_for_a_made_night()
         {
-            string Property(string key, Type type, string value) => $"<Property><Key>{key}</Key><Type>{type.FullName}</Type><Value>{value}</Value></Property>";
             var template = new ReportDescription("Night", "", Encoding.UTF8.GetBytes("<Report><ReportPart><ID>BraneRix.ReportPart.Hypnogram</ID></ReportPart>"
                 + "<ReportPart><ID>BraneRix.ReportPart.MarkerTable</ID><Properties><Bag>" + Property("MarkerFilterType", typeof(int), "2")
                 + Property("MarkerGroup", typeof(string), "Apneas") + "</Bag></Properties></ReportPart></Report>"));
@@ -57,6 +77,53 @@ namespace Tests
             Assert.DoesNotContain(parts.OfType<MarkerTableSubReport>().Single().Sections.SelectMany(s => s.Controls), c => c.Name.StartsWith("_cell_2_"));
             var hypnogram = parts.OfType<HypnogramSubReport>().Single();
             Assert.NotNull(hypnogram.Sections.SelectMany(s => s.Controls).OfType<Picture>().Single().Image);
+        }
+    
+        static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control c) => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        // the template editor hands the marker table's editor the workspace and its saved properties, and saves what it sets
+        [Fact]
+        public void Template_editor_shows_and_saves_the_marker_tables_filter()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "dalbevik-reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.MarkerTable</ID><Properties><Bag>"
+                + Property("MarkerFilterType", typeof(int), "2") + Property("MarkerGroup", typeof(string), "Apneas") + "</Bag></Properties></ReportPart></Report>");
+            var reports = new BraneRix.ReportEngine.ReportManager(new BraneRix.UI.Core.ReportFolderSettingsProvider(folder, null));
+            var sheet = new ReportEditorSheet(MadeNight(reports), "Night", reports.GetReportTemplate(reports.FindReportEntries("Night").Single())) { Action = ReportEditorSheet.EditAction.Edit };
+
+            SheetsTests.Show(sheet, "report-editor-marker-table.png", control =>
+            {
+                var editor = All(control).OfType<MarkerTableSubReportEditor>().Single();
+                var radios = All(editor).OfType<System.Windows.Forms.RadioButton>().ToDictionary(r => r.Name);
+                Assert.True(radios["_viewMarkersInGroupButton"].Checked);
+                Assert.Equal("Apneas", ((IEventGroup)All(editor).OfType<System.Windows.Forms.ComboBox>().Single().SelectedItem).Name);
+                radios["_viewAvailableMarkersButton"].Checked = true;
+                All(control).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_saveButton").PerformClick();
+            });
+
+            var saved = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "Night.xml")).Descendants("Property").ToDictionary(e => (string)e.Element("Key"), e => (string)e.Element("Value"));
+            Assert.Equal("1", saved["MarkerFilterType"]);
+        }
+
+        // the signal overview (the trend overview part) stacks its graphs into one picture: a SpO2 signal and the hypnogram
+        [Fact]
+        public void Signal_overview_part_draws_its_graphs_for_a_made_night()
+        {
+            var night = MadeNight();
+            string graph = "<TrendOverview><Graph><Type>SignalGraph</Type><Properties><Bag>" + Property("UseSignalGroup", typeof(bool), "False")
+                + Property("InputSignalType", typeof(string), "SpO2") + Property("AutoScale", typeof(bool), "True") + Property("GraphHeight", typeof(int), "100")
+                + "</Bag></Properties></Graph><Graph><Type>Hypnogram</Type><Properties><Bag>" + Property("GraphHeight", typeof(int), "50") + "</Bag></Properties></Graph></TrendOverview>";
+            var properties = new PropertyBag();
+            properties["TrendOverview"] = graph;
+            IReportPart part = new SignalOverviewSubReportPlugin().CreateReportPart(night);
+            part.Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
+            ((ActiveReport)part).Run();
+
+            var picture = ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<Picture>().Single();
+            Assert.NotNull(picture.Image);
+            using (var g = new System.Windows.Forms.Control().CreateGraphics())
+                Assert.Equal((20 + 150 + 5) / g.DpiY, picture.Height, 3);   // the two graphs, the last one's time axis and the gaps
         }
     }
 }

@@ -57,7 +57,7 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
             Assert.Equal(new[] { "BraneRix.ReportEditorSheet", "BraneRix.ReportOptions", "BraneRix.ReportPart.ActiveAssociations", "BraneRix.ReportPart.AnalysisProtocol", "BraneRix.ReportPart.Bookmarks", "BraneRix.ReportPart.Hypnogram", "BraneRix.ReportPart.InterpretationNotes",
-                "BraneRix.ReportPart.MarkerBarView", "BraneRix.ReportPart.MarkerPlot", "BraneRix.ReportPart.MarkerTable", "BraneRix.ReportPart.MarkerValue", "BraneRix.ReportPart.MarkerView", "BraneRix.ReportPart.RecordingInformation", "BraneRix.ReportPart.ReportSmallTitle", "BraneRix.ReportPart.ReportTitle", "BraneRix.ReportPart.SubjectNotes", "BraneRix.ReportPart.Title", "BraneRix.ReportViewer" }, found.Select(p => p.ID).OrderBy(n => n, StringComparer.Ordinal));
+                "BraneRix.ReportPart.MarkerBarView", "BraneRix.ReportPart.MarkerPlot", "BraneRix.ReportPart.MarkerTable", "BraneRix.ReportPart.MarkerValue", "BraneRix.ReportPart.MarkerView", "BraneRix.ReportPart.RecordingInformation", "BraneRix.ReportPart.ReportSmallTitle", "BraneRix.ReportPart.ReportTitle", "BraneRix.ReportPart.SubjectNotes", "BraneRix.ReportPart.Title", "BraneRix.ReportPart.TrendOverview", "BraneRix.ReportViewer" }, found.Select(p => p.ID).OrderBy(n => n, StringComparer.Ordinal));
         }
 
         static readonly IPlugin[] Parts = { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin(), new BraneRix.PSGReportParts.RecordingInformationReportPartPlugin() };

@@ -164,6 +164,9 @@ namespace BraneRix.UI.Forms.Controls
 
         public bool DrawBorder { get; set; } = true;
 
+        /// <summary>The periods of invalid signal, shaded under the content (053's signal overview sets them).</summary>
+        public Lorvitor.ComponentModel.Periods InvalidPeriods { get; set; }
+
         protected Rectangle ViewBounds
         {
             // A 300x100 control gives X = 25, Y = 2, width 273 and height 100 - 17 - 2 = 81.
@@ -197,6 +200,12 @@ namespace BraneRix.UI.Forms.Controls
                 _xAxis.DrawGrid(canvas, viewBounds, Color.WhiteSmoke);
             if (ShowValueAxisGrid)
                 DrawValueAxisGrid(canvas, viewBounds, _yAxis, Color.WhiteSmoke);
+            if (InvalidPeriods != null)
+                foreach (var invalid in InvalidPeriods.ToArray())
+                {
+                    float from = _xAxis.DateToPixel(invalid.From) + viewBounds.X, to = _xAxis.DateToPixel(invalid.To) + viewBounds.X;
+                    canvas.FillRectangle(Brushes.Gainsboro, from, viewBounds.Y, Math.Max(1, to - from), viewBounds.Height);
+                }
             OnDrawContent(canvas, viewBounds);
             string label = ContentLabel;
             if (ShowContentLabel && !string.IsNullOrEmpty(label))

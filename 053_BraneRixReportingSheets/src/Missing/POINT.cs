@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+namespace BraneRix.ReportingSheets
+{
+    /// <summary>Windows' POINT (in no part here): the point gdi32's viewport calls of the signal overview hand back.</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct POINT
+    {
+        public int x;
+        public int y;
+    }
+}
