@@ -30,11 +30,12 @@ namespace DataDynamics.ActiveReports.Chart
     public enum BarType { Regular, Absolute, Cylinder }
     public enum ChartType { Line, Column, Bar, LineAndBar, Area, Scatter, StackedBar, StackedArea, Pie, Doughnut, Bar2D, Line2D, Area2D, Bar3D, StackedBar3D, Line3D }
     public enum ColorPalette { None, Medium, Default, Springtime, Iceberg, Cascade, Confetti }
-    public enum LightType { Ambient, Directional, Point }
+    public enum LightType { Ambient, Directional, Point, InfiniteDirectional }
     public enum DockArea { Top, Bottom, Left, Right, Center, Float }
     public enum MarkerStyle { None, Circle, Square, Triangle, Diamond }
     public enum NullableBoolean { Null, True, False }
-    public enum ProjectionType { Orthogonal, Identical, Perspective }
+    public enum ProjectionType { Orthogonal, Identical, Perspective, Isometric }
+    public enum DockType { Top, Bottom, Left, Right, Fill }
     [Flags] public enum UIOptions { None = 0, ForceHitTesting = 1, ShowToolBar = 2, UseUndo = 4 }
 
     public class FontInfo { public FontInfo(params object[] args) { Color = args.Length > 0 && args[0] is Color c ? c : Color.Black; Font = args.Length > 1 ? args[1] as Font : null; } public Color Color { get; set; } public Font Font { get; set; } public float Angle { get; set; } }
@@ -111,6 +112,7 @@ namespace DataDynamics.ActiveReports.Chart
         public Graphics.Backdrop Backdrop { get; set; }
         public Border Border { get; set; }
         public object DockArea { get; set; }
+        public DockType Docking { get; set; }
         public FontInfo Font { get; set; }
         public bool Visible { get; set; } = true;
     }
@@ -140,7 +142,7 @@ namespace DataDynamics.ActiveReports.Chart
         public object XValue { get; set; }
         public DoubleArray YValues { get; set; }
         public bool IsEmpty { get; set; }
-        public string DisplayInLegend { get; set; }
+        public NullableBoolean DisplayInLegend { get; set; }
         public string LegendText { get; set; }
         public Graphics.Backdrop Backdrop { get; set; }
         public Marker Marker { get; set; }
@@ -178,12 +180,12 @@ namespace DataDynamics.ActiveReports.Chart
 
 namespace DataDynamics.ActiveReports.Chart.Graphics
 {
-    public enum AntiAliasMode { SystemDefault, Graphics, None, High }
+    public enum AntiAliasMode { SystemDefault, Graphics, None, High, Text }
     public enum BackdropStyle { None, Solid, Transparent, Gradient, Pattern, Picture }
     public enum GradientType { Diagonal, BackwardDiagonal, Vertical, Horizontal, Radial }
     public enum LineStyle { None, Solid, Dash, Dot, DashDot, Inset, Outset }
     public enum PicturePutStyle { Stretched, Tiled, Centered }
-    public enum ProjectionType { Orthogonal, Orthographic, Identical, Perspective }
+    public enum ProjectionType { Orthogonal, Orthographic, Identical, Perspective, Isometric }
     public class Line { public Line(params object[] args) { } public Color Color { get; set; } public int Weight { get; set; } public LineStyle Style { get; set; } }
     public class Backdrop { public Backdrop(params object[] args) { } public Color Color { get; set; } public Color Color2 { get; set; } }
     public class Point3d { public Point3d(float x, float y, float z) { } }

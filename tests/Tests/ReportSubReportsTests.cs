@@ -125,5 +125,21 @@ namespace Tests
             using (var g = new System.Windows.Forms.Control().CreateGraphics())
                 Assert.Equal((20 + 150 + 5) / g.DpiY, picture.Height, 3);   // the two graphs, the last one's time axis and the gaps
         }
+    
+        // 073's large-animal sleep statistics graph: the stages' minutes and shares of the made night (2 hours of N2)
+        [Fact]
+        public void Large_animal_statistics_graph_gives_the_stages_time_of_a_made_night()
+        {
+            var night = MadeNight();
+            IReportPart part = new BraneRix.LargeAnimals.Reports.LargeAnimalSleepStatisticsGraphPlugin().CreateReportPart(night);
+            part.Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), new PropertyBag());
+            ((ActiveReport)part).Run();
+
+            string Field(string name) => ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<Label>().Single(c => c.Name == name).Text;
+            Assert.Equal(new[] { "120.0", "100.0", "0", "0.0" }, new[] { Field("N2DurationResults"), Field("N2PercentResults"), Field("REMDurationResults"), Field("WakePercentResults") });
+            // the chart's slices: wake, active wake, REM, N1, N2, N3; N2 the whole night
+            var points = ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<ChartControl>().Single().Series[0].Points;
+            Assert.Equal(new double[] { 0, 0, 0, 0, 100, 0 }, points.Select(p => p.YValues[0]));
+        }
     }
 }

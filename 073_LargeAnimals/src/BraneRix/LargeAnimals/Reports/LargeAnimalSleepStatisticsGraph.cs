@@ -1,12 +1,12 @@
-using BraneRix.ComponentModel;
-using BraneRix.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.ReportEngine;
 
 namespace BraneRix.LargeAnimals.Reports
 {
-	public class LargeAnimalSleepStatisticsGraph : DataDynamics.ActiveReports.ActiveReport3, BraneRix.ComponentModel.IReportPart
+	public class LargeAnimalSleepStatisticsGraph : DataDynamics.ActiveReports.ActiveReport3, IReportPart
 	{
-		private BraneRix.ComponentModel.IReportContext reportContext;
+		private IReportContext reportContext;
         private DataDynamics.ActiveReports.Detail detail;
         private System.ComponentModel.Container components;
         private DataDynamics.ActiveReports.Label lblWake;
@@ -93,7 +93,7 @@ namespace BraneRix.LargeAnimals.Reports
 
             // This order sets both the slice order and the legend order. Wake and ActiveWake get
             // their own points here, so the chart has six entries while the table has five rows.
-            System.Collections.Generic.List<BraneRix.ComponentModel.MarkerType> orderedTypes = new System.Collections.Generic.List<MarkerType>();
+            System.Collections.Generic.List<MarkerType> orderedTypes = new System.Collections.Generic.List<MarkerType>();
             orderedTypes.Add(FullTypes.Sleep.Wake);
             orderedTypes.Add(FullTypes.Sleep.ActiveWake);
             orderedTypes.Add(FullTypes.Sleep.REM);
@@ -109,7 +109,7 @@ namespace BraneRix.LargeAnimals.Reports
             {
                 DataDynamics.ActiveReports.Chart.DataPoint point = new DataDynamics.ActiveReports.Chart.DataPoint();
 
-                BraneRix.ComponentModel.IMarkerTypeInfo markerType = Context.Workspace.Application.MarkerTypes.FindType(type);
+                IEventType markerType = Context.Workspace.Application.Events.Types[type];   // the newer application's event types
                 // GetTotalPercentage gives a fraction of the recording, so it is scaled to
                 // percent. For example, 0.2345 becomes 23.45.
                 double percentage = sleepStats.GetTotalPercentage(type) * 100;
@@ -138,7 +138,7 @@ namespace BraneRix.LargeAnimals.Reports
         /// The caller must set this before the report runs, because both populate methods skip
         /// their work while it is null.
         /// </summary>
-        public BraneRix.ComponentModel.IReportContext Context
+        public IReportContext Context
         {
             get
             {

@@ -1,6 +1,7 @@
 namespace BraneRix.LargeAnimals.Reports
 {
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using BraneRix.SignalProcessing;
     using System;
     using System.Drawing;
