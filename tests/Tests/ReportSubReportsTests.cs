@@ -141,5 +141,32 @@ namespace Tests
             var points = ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<ChartControl>().Single().Series[0].Points;
             Assert.Equal(new double[] { 0, 0, 0, 0, 100, 0 }, points.Select(p => p.YValues[0]));
         }
+    
+        // 073's transition grid over a made hour in 30 s epochs: 24 cycles of wake, N1, N2, N3, REM
+        [Fact]
+        public void Large_animal_transition_part_counts_the_stage_changes_of_a_made_hour()
+        {
+            var t0 = new DateTime(2026, 1, 1, 22, 0, 0);   // where the made signal starts
+            var scorings = new Lorvitor.ScoringEngine.Scorings();
+            var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, t0));
+            var cycle = new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.N1, FullTypes.Sleep.N2, FullTypes.Sleep.N3, FullTypes.Sleep.REM };
+            for (int e = 0; e < 120; e++)
+                scoring.Add(new Marker(new Period(t0.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), cycle[e % cycle.Length]));
+            var signal = new MoreDetectorPluginsTests.MadeSignal("EEG", 1, new double[3600]);
+            var recording = new BraneRix.DataEngine.Recording(new BraneRix.DataEngine.RecordingInfo(), new BraneRix.DataEngine.Signals(new ISignal[] { signal }), scorings, null, null);
+            var active = new PeriodInfo(new Period(t0, TimeSpan.FromHours(1)), null);
+            var statistics = new BraneRix.Statistics.StatisticsManager(active);
+            statistics.Initialize(recording, location => signal);
+            var periods = new BraneRix.Statistics.Periods.PeriodsManager(active);
+            periods.Initialize(recording, statistics).Wait();
+            var hour = Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_IsLoaded"] = true, ["get_Recording"] = recording, ["get_Statistics"] = statistics, ["get_Periods"] = periods });
+            IReportPart part = new BraneRix.LargeAnimals.Reports.LargeAnimalSleepTransitionReportPartPlugin().CreateReportPart(hour);
+            part.Context = new BraneRix.ReportEngine.ReportContext(hour, RecordingPeriod.Recording(recording), new PropertyBag());
+            ((ActiveReport)part).Run();
+
+            string Cell(string name) => ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<TextBox>().Single(c => c.Name == name).Text;
+            // N1 -> N2, N2 -> N3 in each cycle; N1 -> wake never
+            Assert.Equal(new[] { "24", "24", "0" }, new[] { Cell("Sleep43"), Cell("Sleep54"), Cell("Sleep13") });
+        }
     }
 }

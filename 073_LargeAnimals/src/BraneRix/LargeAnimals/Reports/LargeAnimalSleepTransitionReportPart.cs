@@ -13,7 +13,9 @@ namespace BraneRix.LargeAnimals.Reports
 
 
 
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
+    using ReportFormat = BraneRix.ComponentModel.ReportFormat;
     using BraneRix.SignalProcessing;
         using BraneRix.ReportEngine;
 
@@ -22,10 +24,9 @@ namespace BraneRix.LargeAnimals.Reports
     /// counts. Each row is the stage the animal left, and each column is the stage it entered. Both
     /// run in the order active wake, wake, REM, N1, N2, N3.
     /// </summary>
-    public class LargeAnimalSleepTransitionReportPart : DataDynamics.ActiveReports.ActiveReport3, BraneRix.ComponentModel.IReportPart
+    public class LargeAnimalSleepTransitionReportPart : DataDynamics.ActiveReports.ActiveReport3, IReportPart
     {
         IReportContext context;
-        ReportPeriods periodInfo;
 
      public LargeAnimalSleepTransitionReportPart() : base()
         {
@@ -64,61 +65,61 @@ namespace BraneRix.LargeAnimals.Reports
             {
                 // The counts come from the loosely merged sleep markers, so the grid follows that
                 // merge and not the raw marker list.
-                var Stats = Context.Statistics.Markers[BraneRix.ComponentModel.Types.Sleep].MergedLoosely;
+                var Stats = Context.Statistics.Markers[Types.Sleep].Merged;   // the newer statistics' merged set (the older MergedLoosely)
 
                 // The digits in the text box names do not give the grid cell. The box's Left and
                 // Top do. In this first row, the from stage is active wake and the boxes sit at
                 // Left 2.25, 3.0625, 3.875, 4.6875 and 5.5, which are the wake, REM, N1, N2 and N3
                 // columns. Before moving or renaming a box, check its Left and Top against the
                 // stage pair read here.
-                Sleep01.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.ActiveWake, FullTypes.Sleep.Wake].Count);
-                Sleep11.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.ActiveWake, FullTypes.Sleep.REM].Count);
-                Sleep21.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.ActiveWake, FullTypes.Sleep.N1].Count);
-                Sleep31.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.ActiveWake, FullTypes.Sleep.N2].Count);
-                Sleep41.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.ActiveWake, FullTypes.Sleep.N3].Count);
+                Sleep01.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.ActiveWake, FullTypes.Sleep.Wake));
+                Sleep11.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.ActiveWake, FullTypes.Sleep.REM));
+                Sleep21.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.ActiveWake, FullTypes.Sleep.N1));
+                Sleep31.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.ActiveWake, FullTypes.Sleep.N2));
+                Sleep41.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.ActiveWake, FullTypes.Sleep.N3));
 
 
                 // The wake row is at Top 0.4375. Sleep25, at Left 1.4375, holds the active wake
                 // column.
-                Sleep25.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.Wake, FullTypes.Sleep.ActiveWake].Count);
-                Sleep15.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.Wake, FullTypes.Sleep.REM].Count);
-                Sleep35.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.Wake, FullTypes.Sleep.N1].Count);
-                Sleep45.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.Wake, FullTypes.Sleep.N2].Count);
-                Sleep55.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.Wake, FullTypes.Sleep.N3].Count);
+                Sleep25.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.Wake, FullTypes.Sleep.ActiveWake));
+                Sleep15.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.Wake, FullTypes.Sleep.REM));
+                Sleep35.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.Wake, FullTypes.Sleep.N1));
+                Sleep45.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.Wake, FullTypes.Sleep.N2));
+                Sleep55.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.Wake, FullTypes.Sleep.N3));
 
 
                 // The REM row is at Top 0.625, and REM to REM is left out.
-                Sleep02.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.REM, FullTypes.Sleep.ActiveWake].Count);
-                Sleep12.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.REM, FullTypes.Sleep.Wake].Count);
-                Sleep32.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.REM, FullTypes.Sleep.N1].Count);
-                Sleep42.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.REM, FullTypes.Sleep.N2].Count);
-                Sleep52.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.REM, FullTypes.Sleep.N3].Count);
+                Sleep02.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.REM, FullTypes.Sleep.ActiveWake));
+                Sleep12.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.REM, FullTypes.Sleep.Wake));
+                Sleep32.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.REM, FullTypes.Sleep.N1));
+                Sleep42.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.REM, FullTypes.Sleep.N2));
+                Sleep52.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.REM, FullTypes.Sleep.N3));
 
 
                 // The N1 row is at Top 0.8125.
-                Sleep03.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N1, FullTypes.Sleep.ActiveWake].Count);
-                Sleep13.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N1, FullTypes.Sleep.Wake].Count);
-                Sleep23.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N1, FullTypes.Sleep.REM].Count);
-                Sleep43.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N1, FullTypes.Sleep.N2].Count);
-                Sleep53.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N1, FullTypes.Sleep.N3].Count);
+                Sleep03.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N1, FullTypes.Sleep.ActiveWake));
+                Sleep13.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N1, FullTypes.Sleep.Wake));
+                Sleep23.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N1, FullTypes.Sleep.REM));
+                Sleep43.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N1, FullTypes.Sleep.N2));
+                Sleep53.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N1, FullTypes.Sleep.N3));
 
 
 
                 // The N2 row is at Top 1.0.
-                Sleep04.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N2, FullTypes.Sleep.ActiveWake].Count);
-                Sleep14.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N2, FullTypes.Sleep.Wake].Count);
-                Sleep24.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N2, FullTypes.Sleep.REM].Count);
-                Sleep34.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N2, FullTypes.Sleep.N1].Count);
-                Sleep54.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N2, FullTypes.Sleep.N3].Count);
+                Sleep04.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N2, FullTypes.Sleep.ActiveWake));
+                Sleep14.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N2, FullTypes.Sleep.Wake));
+                Sleep24.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N2, FullTypes.Sleep.REM));
+                Sleep34.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N2, FullTypes.Sleep.N1));
+                Sleep54.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N2, FullTypes.Sleep.N3));
 
 
                 // The N3 row is at Top 1.1875. The boxes with the x suffix are separate controls
                 // from Sleep15, Sleep25, Sleep35 and Sleep45, which sit in the wake row.
-                Sleep05.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N3, FullTypes.Sleep.ActiveWake].Count);
-                Sleep15x.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N3, FullTypes.Sleep.Wake].Count);
-                Sleep25x.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N3, FullTypes.Sleep.REM].Count);
-                Sleep35x.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N3, FullTypes.Sleep.N1].Count);
-                Sleep45x.Text = ReportFormat.Count(Stats.Transition[FullTypes.Sleep.N3, FullTypes.Sleep.N2].Count);
+                Sleep05.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N3, FullTypes.Sleep.ActiveWake));
+                Sleep15x.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N3, FullTypes.Sleep.Wake));
+                Sleep25x.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N3, FullTypes.Sleep.REM));
+                Sleep35x.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N3, FullTypes.Sleep.N1));
+                Sleep45x.Text = ReportFormat.Count(Stats.TransitionCount(FullTypes.Sleep.N3, FullTypes.Sleep.N2));
             }
         }
 
