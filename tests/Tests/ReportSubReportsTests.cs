@@ -17,7 +17,7 @@ namespace Tests
     {
         // ReportPartsTests' made night (10 obstructive apneas in 2 hours), its application answering 053's part plugins,
         // the event types and one event group (the obstructive apnea)
-        static IWorkspace MadeNight(IReportManager reports = null)
+        static IWorkspace MadeNight(IReportManager reports = null, IAppSettings settings = null)
         {
             var night = ReportPartsTests.MadeNight();
             var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
@@ -25,9 +25,9 @@ namespace Tests
             var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types,
                 ["get_Groups"] = new Groups(apneas) });
             var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = new IPlugin[] { new HypnogramSubReportPlugin(), new MarkerTableSubReportPlugin(), new SignalOverviewSubReportPlugin() } });
-            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
+            settings = settings ?? Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
             var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events, ["get_Settings"] = settings, ["get_Plugins"] = plugins,
-                ["get_SignalTypes"] = night.Application.SignalTypes, ["get_ReportManager"] = reports });
+                ["get_SignalTypes"] = night.Application.SignalTypes, ["get_ReportManager"] = reports, ["get_Parameters"] = Answering<Lorvitor.ParameterLibrary.IParameters>.Make(new Dictionary<string, object>()) });
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = application, ["get_IsLoaded"] = true, ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics,
@@ -51,6 +51,20 @@ namespace Tests
             public IEventGroup this[string name] => Find(g => g.Name == name);
             public IEventGroup[] Find(MarkerType eventType) => ToArray();
             public void Add(string name, IEventGroup group) => Add(group);
+        }
+
+        // settings answering their keys' values, else the default the caller hands
+        class Settings : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            private readonly Dictionary<string, object> _values;
+            private Settings(Dictionary<string, object> values) : base(typeof(IAppSettings)) { _values = values; }
+            public static IAppSettings Make(Dictionary<string, object> values) => (IAppSettings)new Settings(values).GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                object value = call.ArgCount > 0 && call.Args[0] is string key && _values.TryGetValue(key, out var v) ? v : call.ArgCount > 1 ? call.Args[1] : null;
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
         }
 
         static string Property(string key, Type type, string value) => $"<Property><Key>{key}</Key><Type>{type.FullName}</Type><Value>{value}</Value></Property>";
@@ -167,6 +181,25 @@ namespace Tests
             string Cell(string name) => ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<TextBox>().Single(c => c.Name == name).Text;
             // N1 -> N2, N2 -> N3 in each cycle; N1 -> wake never
             Assert.Equal(new[] { "24", "24", "0" }, new[] { Cell("Sleep43"), Cell("Sleep54"), Cell("Sleep13") });
+        }
+    
+        // the viewer's Export command with the options page's choices: no dialog, a PDF named by the file-name pattern in the
+        // chosen folder
+        [Fact]
+        public void Viewer_export_without_dialog_writes_the_pdf_into_the_chosen_folder_under_the_name_pattern()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "dalbevik-export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var settings = Settings.Make(new Dictionary<string, object> { ["Report.ShowExportUI"] = false, ["Report.SaveToRecordingLocation"] = false,
+                ["Report.SaveLocation"] = folder, ["Report.Filename"] = "[ReportTitle] report" });
+            var template = new ReportDescription("Night", "", Encoding.UTF8.GetBytes("<Report><ReportPart><ID>BraneRix.ReportPart.MarkerTable</ID></ReportPart></Report>"));
+            var sheet = (ReportViewerSheet)new ReportViewerSheetPlugin().CreateSheet(MadeNight(null, settings), "Night", template);
+            try
+            {
+                sheet.ShowExportDialog();
+                Assert.StartsWith("%PDF-1.4", File.ReadAllText(Path.Combine(folder, "Night report.pdf")));
+            }
+            finally { Directory.Delete(folder, true); }
         }
     }
 }
