@@ -27,7 +27,8 @@ namespace Tests
             var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = new IPlugin[] { new HypnogramSubReportPlugin(), new MarkerTableSubReportPlugin(), new SignalOverviewSubReportPlugin() } });
             settings = settings ?? Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
             var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events, ["get_Settings"] = settings, ["get_Plugins"] = plugins,
-                ["get_SignalTypes"] = night.Application.SignalTypes, ["get_ReportManager"] = reports, ["get_Parameters"] = Answering<Lorvitor.ParameterLibrary.IParameters>.Make(new Dictionary<string, object>()) });
+                ["get_SignalTypes"] = Answering<ISignalTypeManager>.Make(new Dictionary<string, object> { ["get_Types"] = new[] { new SignalType("SpO2") },
+                    ["get_Groups"] = Answering<ISignalGroups>.Make(new Dictionary<string, object> { ["GetEnumerator"] = Enumerable.Empty<ISignalGroup>().GetEnumerator() }) }), ["get_ReportManager"] = reports, ["get_Parameters"] = Answering<Lorvitor.ParameterLibrary.IParameters>.Make(new Dictionary<string, object>()) });
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = application, ["get_IsLoaded"] = true, ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics,
@@ -200,6 +201,30 @@ namespace Tests
                 Assert.StartsWith("%PDF-1.4", File.ReadAllText(Path.Combine(folder, "Night report.pdf")));
             }
             finally { Directory.Delete(folder, true); }
+        }
+    
+        // the signal overview's editor in the template editor: a graph of its list picked shows that graph's editor, given
+        // the graph's saved properties
+        [Fact]
+        public void Template_editor_shows_a_picked_overview_graphs_editor_with_its_properties()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "dalbevik-reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string graph = "<TrendOverview><Graph><Type>SignalGraph</Type><Properties><Bag>" + Property("InputSignalType", typeof(string), "SpO2")
+                + Property("GraphHeight", typeof(int), "120") + "</Bag></Properties></Graph></TrendOverview>";
+            File.WriteAllText(Path.Combine(folder, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.TrendOverview</ID><Properties><Bag>"
+                + Property("TrendOverview", typeof(string), System.Security.SecurityElement.Escape(graph)) + "</Bag></Properties></ReportPart></Report>");
+            var reports = new BraneRix.ReportEngine.ReportManager(new BraneRix.UI.Core.ReportFolderSettingsProvider(folder, null));
+            var sheet = new ReportEditorSheet(MadeNight(reports), "Night", reports.GetReportTemplate(reports.FindReportEntries("Night").Single())) { Action = ReportEditorSheet.EditAction.Edit };
+
+            SheetsTests.Show(sheet, "report-editor-signal-overview.png", control =>
+            {
+                var graphs = All(control).OfType<System.Windows.Forms.ListView>().Single(l => l.Name == "_graphsListView");
+                graphs.Items[0].Selected = true;
+                for (var i = 0; i < 10; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                var signalView = All(control).OfType<SignalViewSubReportEditor>().Single();
+                Assert.Equal("120", All(signalView).OfType<System.Windows.Forms.TextBox>().Single(t => t.Name == "_graphHeightTextBox").Text);
+            });
         }
     }
 }
