@@ -96,14 +96,16 @@ namespace Tests
     
         static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control c) => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        // the template editor hands the marker table's editor the workspace and its saved properties, and saves what it sets
+        // the template editor hands the marker table's and hypnogram's editors the workspace and their saved properties, and
+        // saves what they set
         [Fact]
-        public void Template_editor_shows_and_saves_the_marker_tables_filter()
+        public void Template_editor_shows_and_saves_the_marker_table_and_hypnogram_settings()
         {
             var folder = Path.Combine(Path.GetTempPath(), "dalbevik-reports-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.MarkerTable</ID><Properties><Bag>"
-                + Property("MarkerFilterType", typeof(int), "2") + Property("MarkerGroup", typeof(string), "Apneas") + "</Bag></Properties></ReportPart></Report>");
+                + Property("MarkerFilterType", typeof(int), "2") + Property("MarkerGroup", typeof(string), "Apneas") + "</Bag></Properties></ReportPart>"
+                + "<ReportPart><ID>BraneRix.ReportPart.Hypnogram</ID><Properties><Bag>" + Property("GraphHeight", typeof(int), "150") + "</Bag></Properties></ReportPart></Report>");
             var reports = new BraneRix.ReportEngine.ReportManager(new BraneRix.UI.Core.ReportFolderSettingsProvider(folder, null));
             var sheet = new ReportEditorSheet(MadeNight(reports), "Night", reports.GetReportTemplate(reports.FindReportEntries("Night").Single())) { Action = ReportEditorSheet.EditAction.Edit };
 
@@ -114,11 +116,16 @@ namespace Tests
                 Assert.True(radios["_viewMarkersInGroupButton"].Checked);
                 Assert.Equal("Apneas", ((IEventGroup)All(editor).OfType<System.Windows.Forms.ComboBox>().Single().SelectedItem).Name);
                 radios["_viewAvailableMarkersButton"].Checked = true;
+                // the hypnogram's editor: the part's saved height shown
+                Assert.Equal("150", All(All(control).OfType<HypnogramSubReportEditor>().Single()).OfType<BraneRix.UI.Forms.Controls.NumericTextBox>().Single().Text);
                 All(control).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_saveButton").PerformClick();
             });
 
-            var saved = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "Night.xml")).Descendants("Property").ToDictionary(e => (string)e.Element("Key"), e => (string)e.Element("Value"));
-            Assert.Equal("1", saved["MarkerFilterType"]);
+            var saved = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "Night.xml")).Root.Elements("ReportPart").Select(p => p.Descendants("Property")
+                .ToDictionary(e => (string)e.Element("Key"), e => (string)e.Element("Value"))).ToArray();
+            Assert.Equal("1", saved[0]["MarkerFilterType"]);
+            // the hypnogram's group and height under the names its part reads
+            Assert.Equal(new[] { "150", "Apneas" }, new[] { saved[1]["GraphHeight"], saved[1]["MarkerGroup"] });
         }
 
         // the signal overview (the trend overview part) stacks its graphs into one picture: a SpO2 signal and the hypnogram
