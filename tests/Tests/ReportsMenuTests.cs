@@ -50,7 +50,7 @@ namespace Tests
             window.Show();
             try
             {
-                new ReportViewerSheetPlugin().Register(workspace, Answering<IMenuService>.Make(new Dictionary<string, object> { ["get_ReportsMenu"] = reportsMenu }));
+                new BraneRix.TXReportingSheets.TXReportEditorSheetPlugin().Register(workspace, Answering<IMenuService>.Make(new Dictionary<string, object> { ["get_ReportsMenu"] = reportsMenu }));
 
                 reportsMenu.ShowDropDown();
                 var items = reportsMenu.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
