@@ -116,7 +116,7 @@ namespace BraneRix.DataSpreadSheet
             // text value, as read by the change handler.
             _changeComboBox.Items.Add(Strings.ChangeTextColor);
             _changeComboBox.Items.Add(Strings.ChangeTextVAlue);
-            _changeComboBox.SelectedIndex = 0;
+            _changeComboBox.SelectedIndex = _displayTextBox.Text.Length > 0 ? 1 : 0;
         }
 
         private void _conditionComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -165,6 +165,16 @@ namespace BraneRix.DataSpreadSheet
 
         private void RaiseChangeEvent()
         {
+            // the typed bounds and the chosen change go into the condition (text only when its value is to change), once the
+            // section is shown (while the constructor fills the boxes, the condition already holds them)
+            if (_condition != null && IsHandleCreated)
+            {
+                double value;
+                _condition.LowValue = double.TryParse(_lowValue.Text, out value) ? value : double.NaN;
+                _condition.HighValue = double.TryParse(_highValue.Text, out value) ? value : double.NaN;
+                _condition.Text = _changeComboBox.SelectedIndex == 0 ? string.Empty : _displayTextBox.Text;
+                _condition.Color = _textColorButton.SelectedColor;
+            }
             if (ConditionChanged != null)
             {
                 ConditionChanged(this, EventArgs.Empty);

@@ -39,6 +39,9 @@ namespace BraneRix.DataSpreadSheet
 
         #endregion Public Constructors
 
+        /// <summary>The conditions of the sections, in their order.</summary>
+        public ConditionBase[] Conditions => _conditionSections.ConvertAll(section => section.Condition).ToArray();
+
         #region Private Methods
 
         private void ConditionalFormattingDialog_Load(object sender, System.EventArgs e)

@@ -3,10 +3,13 @@
 // properties, export) over 156's virtual Grid (chosen: a new grid's epochs are the sheet's scoring epochs), whose rows are the model's epochs and whose columns follow the model's
 // ColumnAdded/ColumnRemoved; a row click moves the workspace's time when the sheet is time-synced.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel.UI;
+using BraneRix.DataSpreadSheet.Conditions;
 using BraneRix.DataSpreadSheet.Resources;
 using BraneRix.UI.Forms.GridControl;
 
@@ -21,6 +24,7 @@ namespace BraneRix.DataSpreadSheet
         private IWorkspace _workspace;
         private DataSheet _sheet;
         private bool _isTimeSynced;
+        private readonly Dictionary<IColumn, ConditionBase[]> _conditions = new Dictionary<IColumn, ConditionBase[]>();
 
         public DataSpreadSheet(SignalGridController controller)
         {
@@ -34,12 +38,13 @@ namespace BraneRix.DataSpreadSheet
             _removeButton = new ToolStripButton("-", null, (s, e) => _controller.RemoveActiveColumn());
             _propertiesButton = new ToolStripButton("...", null, (s, e) => ShowProperties(_grid.ActiveColumn));
             _exportButton = new ToolStripButton(Strings.ExportGridData, null, (s, e) => _sheet.ShowExportDialog());
-            // the conditional formats of a column of numbers (the model's ConditionalFormattingEnabled): the grid keeps none yet, so
-            // the dialog opens with one blank condition
-            _conditionsButton = new ToolStripButton(Strings.Condition, null, (s, e) => { using (var dialog = new ConditionalFormattingDialog(new Conditions.ConditionBase[0])) dialog.ShowDialog(this); });
+            // the conditional formats of a column of numbers (the model's ConditionalFormattingEnabled)
+            _conditionsButton = new ToolStripButton(Strings.Condition, null, (s, e) => EditConditions(_controller.Model.ActiveColumn));
             _toolStrip.Items.AddRange(new ToolStripItem[] { newColumn, _removeButton, _propertiesButton, _conditionsButton, _exportButton });
             _grid.MainColumnLabel = Strings.EpochNumber;
-            _grid.GetCellData += (column, row) => column.GetFormattedValues(row);
+            // a cell whose value reaches one of its column's conditions shows the condition's text, else its colour
+            _grid.GetCellData += (column, row) => Reached(column, row) is ConditionBase c && c.Text.Length > 0 ? new[] { c.Text } : column.GetFormattedValues(row);
+            _grid.GetCellColor += (column, row) => Reached(column, row) is ConditionBase c && c.Text.Length == 0 ? c.Color : (Color?)null;
             _grid.ActiveColumnChanged += (s, e) => _controller.SelectColumn(_grid.ActiveColumn as Column);
             _grid.RemoveColumns += (s, e) => { foreach (var column in e.Columns) _controller.Model.Remove(column as Column); };
             _grid.ShowProperties += (s, e) => ShowProperties(e.Columns[0]);
@@ -145,6 +150,24 @@ namespace BraneRix.DataSpreadSheet
         {
             if (column != null && _workspace.Dialogs.Show(DialogID.ColumnProperties, column) == DialogResult.OK)
                 InvalidateCache();
+        }
+
+        private void EditConditions(Column column)
+        {
+            _conditions.TryGetValue(column, out var conditions);
+            using (var dialog = new ConditionalFormattingDialog(conditions ?? new ConditionBase[0]))
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    _conditions[column] = dialog.Conditions;
+                    InvalidateCache();
+                }
+        }
+
+        /// <summary>The first of the column's conditions that its value in the row reaches (null: none).</summary>
+        private ConditionBase Reached(IColumn column, int row)
+        {
+            return _conditions.TryGetValue(column, out var conditions) && (column as Column)?.GetRawValue(row) is double value
+                ? conditions.FirstOrDefault(c => c.ConditionReached(value)) : null;
         }
 
         private void OnRowClicked(object sender, GridSelectionArgs e)

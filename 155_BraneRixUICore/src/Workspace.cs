@@ -200,6 +200,8 @@ namespace BraneRix.UI.Core
 
             if (AddToLibrary)
                 Application.RecordingIndexer?.Index(recording.Info, null);
+            if (Data != null)
+                OpenRecordingLog();
 
             LoadingFinished?.Invoke(this, new RecordingArgs(recording));
         }
@@ -251,6 +253,7 @@ namespace BraneRix.UI.Core
                 Recording.Scorings.Active.MarkerAdded -= OnMarkersChanged;
                 Recording.Scorings.Active.MarkerDeleted -= OnMarkersChanged;
                 Recording.Scorings.Active.MarkerModified -= OnMarkersChanged;
+                CloseRecordingLog();
                 Recording.Close();
             }
             _dataWrapper?.Dispose();
@@ -261,6 +264,73 @@ namespace BraneRix.UI.Core
             if (RaiseClose)
                 Closing?.Invoke(this, new WorkspaceArgs(this));
             return Task.FromResult(true);
+        }
+
+        #endregion
+
+        #region Recording log
+
+        const string RecordingLogId = "workspace";
+        RecordingLogAppender _logAppender;
+
+        static log4net.Repository.Hierarchy.Hierarchy LogRepository => (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(Workspace).Assembly);
+
+        /// <summary>
+        /// The recording's log, read back by 074's log viewer from the recording's data: 006's DbLogger registered in the
+        /// log manager (unbuffered: no flushing thread to wait for when the workspace closes), fed the program's log4net
+        /// events from Info up while the recording is open.
+        /// </summary>
+        void OpenRecordingLog()
+        {
+            var logs = ((IWorkspace)this).LogManager;
+            var logger = new BraneRix.Logging.Loggers.DbLogger(Data, Application.Security?.Identity) { IsBufferingEnabled = false };
+            logger.Open();
+            if (!logs.RegisterLogger(RecordingLogId, logger))
+                return;
+            _logAppender = new RecordingLogAppender(logs.Logger) { Threshold = log4net.Core.Level.Info };
+            LogRepository.Root.AddAppender(_logAppender);
+        }
+
+        void CloseRecordingLog()
+        {
+            if (_logAppender != null)
+                LogRepository.Root.RemoveAppender(_logAppender);
+            _logAppender = null;
+            ((IWorkspace)this).LogManager.UnregisterLogger(RecordingLogId, true);
+        }
+
+        /// <summary>Hands log4net's events to the log manager's logger (category: the log4net logger's name); an event
+        /// raised while one is written on the same thread is dropped.</summary>
+        class RecordingLogAppender : log4net.Appender.AppenderSkeleton
+        {
+            [ThreadStatic] static bool _writing;
+            readonly BraneRix.ComponentModel.ILogger _logger;
+
+            public RecordingLogAppender(BraneRix.ComponentModel.ILogger logger)
+            {
+                _logger = logger;
+            }
+
+            protected override void Append(log4net.Core.LoggingEvent e)
+            {
+                if (_writing)
+                    return;
+                _writing = true;
+                try
+                {
+                    var data = e.ExceptionObject?.ToString();
+                    if (e.Level >= log4net.Core.Level.Error)
+                        _logger.Error(e.RenderedMessage, e.LoggerName, data);
+                    else if (e.Level >= log4net.Core.Level.Warn)
+                        _logger.Warning(e.RenderedMessage, e.LoggerName, data);
+                    else
+                        _logger.Info(e.RenderedMessage, e.LoggerName, data);
+                }
+                finally
+                {
+                    _writing = false;
+                }
+            }
         }
 
         #endregion

@@ -145,7 +145,7 @@ namespace Tests
             {
                 var lists = SheetsTestsAll(c).OfType<ListView>().ToArray();
                 Assert.Equal(2, lists.Length);
-                Assert.Equal(new[] { "Recording scored" }, lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
+                Assert.Contains("Recording scored", lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text)); // also the workspace's own logger (155) writes it
                 Assert.Contains("Settings saved " + dir, lists[1].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
             });
         }

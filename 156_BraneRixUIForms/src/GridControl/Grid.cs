@@ -27,6 +27,8 @@ namespace BraneRix.UI.Forms.GridControl
         private int _selectedRow = -1;
 
         public event CellDataHandler GetCellData;
+        /// <summary>A cell's own text colour (047's conditional formats); null: the column's.</summary>
+        public event Func<IColumn, int, Color?> GetCellColor;
         public event EventHandler ActiveColumnChanged;
         public event EventHandler<ColumnFormatArgs> ColumnFormatting;
         public event EventHandler<ColumnItemsArgs> RemoveColumns;
@@ -184,7 +186,7 @@ namespace BraneRix.UI.Forms.GridControl
                         var cells = CellData(col, row);
                         int parts = Math.Max(1, Math.Max(col.SubColumns, cells.Length));
                         int partWidth = col.Width / parts;
-                        using (var brush = new SolidBrush(formats[col].TextColor))
+                        using (var brush = new SolidBrush(GetCellColor?.Invoke(col.Column, row) ?? formats[col].TextColor))
                             for (int i = 0; i < cells.Length; i++)
                                 DrawCell(g, cells[i], RowFont, brush, new Rectangle(cx + i * partWidth, y, partWidth, RowHeight), formats[col].Alignment);
                         cx += col.Width;

@@ -1,0 +1,104 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using BraneRix.DataSpreadSheet;
+using BraneRix.UI.Forms.GridControl;
+using Lorvitor.ComponentModel.UI;
+using Xunit;
+
+namespace Tests
+{
+    // issue 18: the signal grid's conditional formats (047) set in their dialog and seen in the grid's cells; the program's
+    // own log (log4net) seen in the log viewer sheet (074) of the open recording. Under Xvfb.
+    [Collection("PluginLoader")]
+    public class SheetConditionsAndLogTests
+    {
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        // a condition section as the user fills it: the condition, its bounds, then a text colour or a text
+        static void Fill(Control section, int condition, string low, string high, Color color, string text = null)
+        {
+            Find<ComboBox>(section, "_conditionComboBox").SelectedIndex = condition;
+            Find<BraneRix.UI.Forms.Controls.ColorButton>(section, "_textColorButton").SelectedColor = color;
+            Find<ComboBox>(section, "_changeComboBox").SelectedIndex = text == null ? 0 : 1;
+            Find<TextBox>(section, "_displayTextBox").Text = text ?? string.Empty;
+            Find<TextBox>(section, "_highValue").Text = high;
+            Find<TextBox>(section, "_lowValue").Text = low;
+        }
+
+        [Fact]
+        public void Conditions_set_in_the_dialog_format_the_grid_cells_whose_values_reach_them()
+        {
+            var workspace = SheetsTests.OpenRecording();
+            var sheet = (DataSheet)workspace.AddNewSheet(new DataSpreadSheetPlugin(), true);
+            SheetsTests.Show(sheet, "signal-grid-formatted.png", c =>
+            {
+                // the share of each 30 s epoch its markers cover: 40, 50, 66.7 %
+                var properties = sheet.GetDefaultColumnProperties("SignalGrid.MarkerColumn");
+                properties["MarkerTypes"] = SheetsTests.Markers.Select(m => m.Item3).ToArray();
+                properties["MarkerProcessingMode"] = MarkerProcessingMode.Coverage;
+                var column = (Column)sheet.Create("SignalGrid.MarkerColumn", properties);
+                sheet.Add(column);
+                sheet.Model.ActiveColumn = column;
+
+                bool? okWhileBoundsCross = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<ConditionalFormattingDialog>().FirstOrDefault();
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var ok = Find<Button>(dialog, "_okButton");
+                    Fill(All(dialog).OfType<ConditionalFormatSection>().Single(), 0, "45", "40", Color.Red); // between 45 and 40
+                    okWhileBoundsCross = ok.Enabled;
+                    Find<TextBox>(dialog, "_highValue").Text = "60";
+                    Find<Button>(dialog, "_addButton").PerformClick();
+                    Application.DoEvents();
+                    Fill(All(dialog).OfType<ConditionalFormatSection>().Single(x => x.ConditionIndex == 2), 4, "60", "", Color.Black, "HIGH"); // greater than 60
+                    ok.PerformClick();
+                };
+                timer.Start();
+                ((ToolStripButton)All(c).OfType<ToolStrip>().Single().Items[3]).PerformClick();
+                timer.Dispose();
+                Assert.False(okWhileBoundsCross);
+
+                var grid = All(c).OfType<Grid>().Single();
+                var text = (CellDataHandler)typeof(Grid).GetField("GetCellData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grid);
+                var color = (Func<IColumn, int, Color?>)typeof(Grid).GetField("GetCellColor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grid);
+                Assert.Equal(new[] { column.GetFormattedValues(0)[0], column.GetFormattedValues(1)[0], "HIGH" }, Enumerable.Range(0, 3).Select(r => text(column, r)[0]));
+                Assert.Equal(new int?[] { null, Color.Red.ToArgb(), null }, Enumerable.Range(0, 3).Select(r => color(column, r)?.ToArgb()));
+            });
+        }
+
+        [Fact]
+        public void An_event_the_program_logs_appears_in_the_log_viewer_of_the_open_recording_until_it_closes()
+        {
+            var workspace = SignalSheetViewsTests.OpenRecording(System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, SignalGridSheetTests.RecordingDataAppProxy>());
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(BraneRix.UI.Core.Workspace).Assembly);
+            var configured = hierarchy.Configured;
+            hierarchy.Configured = true; // as the program's config does
+            try
+            {
+                var log = log4net.LogManager.GetLogger("Tests.Scoring");
+                log.Info("Scoring saved by the tests");
+                log.Debug("below the recording log's level");
+                var sheet = workspace.AddNewSheet(new BraneRix.LogViewer.LogViewerSheetPlugin(), true);
+                SheetsTests.Show(sheet, "log-viewer-program.png", c =>
+                {
+                    var messages = All(c).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray();
+                    Assert.Contains("Scoring saved by the tests", messages);
+                    Assert.DoesNotContain("below the recording log's level", messages);
+                });
+                Assert.True(workspace.Close().Result); // unbuffered: nothing to wait for
+                log.Info("after the recording closed"); // no logger left over the closed recording's data
+            }
+            finally
+            {
+                hierarchy.Configured = configured;
+            }
+        }
+    }
+}
