@@ -184,7 +184,7 @@ namespace BraneRix.UI.Core
 
         /// <summary>
         /// Takes in a loaded recording: statistics, periods and analysis are bound to it, the library is told of it
-        /// (unless AddToLibrary is off), and LoadingFinished is raised.
+        /// (unless AddToLibrary is off), and LoadingFinished is raised, then ConnectToUI.
         /// </summary>
         public async Task EndLoad(IRecording recording)
         {
@@ -204,6 +204,8 @@ namespace BraneRix.UI.Core
                 OpenRecordingLog();
 
             LoadingFinished?.Invoke(this, new RecordingArgs(recording));
+            // then the views made before the load connect to it (151's scorings entry, sheet containers): nothing else raises it
+            ConnectToUI?.Invoke(this, EventArgs.Empty);
         }
 
         ISignal GetSignal(SignalLocation location)

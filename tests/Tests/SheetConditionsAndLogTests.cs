@@ -100,5 +100,34 @@ namespace Tests
                 hierarchy.Configured = configured;
             }
         }
+
+        [Fact]
+        public void The_scorings_window_registered_before_a_recording_opens_is_connected_to_it_when_it_opens()
+        {
+            // as the main window does: the add-in registers on the empty workspace (LoadWindow), the task window is made once
+            // the recording has loaded
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "scorings-window-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            var template = new Lorvitor.ComponentModel.ChannelTemplate { Type = Lorvitor.ComponentModel.SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = Lorvitor.ComponentModel.DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+            var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
+            signal.CreateSession(new DateTime(2024, 3, 1, 22, 0, 0));
+            Assert.True(signal.ActiveSession.Write(new double[600]));
+            signal.ActiveSession.Close();
+            signal.Dispose();
+            var scan = new Lorvitor.PriraRa.LorvitorScanResult();
+            scan.Init(System.IO.Directory.GetFiles(dir, "*.bin"), new Lorvitor.ComponentModel.RecordingStorage(dir, "Data"));
+            var workspace = new BraneRix.UI.Core.Workspace(true, System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, SignalSheetTaskWindowsTests.AppProxy>()) { AddToLibrary = false };
+
+            var button = new ToolStripDropDownButton();
+            var menu = System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IMenuService, ParametersAndTechNotesTests.ArgsProxy>();
+            ((ParametersAndTechNotesTests.ArgsProxy)(object)menu).Answer = (m, a) => m.Name == "get_SingleClickScoringButton" ? button : null;
+            var plugin = new BraneRix.SignalSheets.Core.ScoringsControlPlugin();
+            plugin.Register(workspace, menu);
+            Assert.True(workspace.Open(scan).Result);
+
+            var control = plugin.CreateControl(workspace);
+            SignalSheetTaskWindowsTests.Show(control, "scorings-window.png", () =>
+                Assert.True(All(control).OfType<BraneRix.SignalSheets.Controls.ScoringActions>().Single().NewLink.Enabled)); // the model knows the recording
+        }
     }
 }
