@@ -8,6 +8,11 @@ namespace Lorvitor.ApplicationModel
         ShowWholeRecording,
         ShowScoring,
         ShowAnalysis,
-        ShowFixedTime
+        ShowFixedTime,
+        // the older names 151's HypnodensityControl uses (its cases group them as 156's HypnogramControl does)
+        RecordingPeriod = ShowWholeRecording,
+        ScoringPeriod = ShowScoring,
+        ScoringEditArea = ShowAnalysis,
+        FixedTime = ShowFixedTime
     }
 }

@@ -8,6 +8,9 @@ namespace Lorvitor.ScoringEngine.Core
         None,
         BodySleep,
         PSG,
-        SleepAwake
+        SleepAwake,
+        // the older names 151's HypnodensityControl uses: wake/REM/NREM (body-sleep) types, and polygraphy's sleep/awake
+        PSG_SAS = BodySleep,
+        PG = SleepAwake
     }
 }

@@ -129,5 +129,27 @@ namespace Tests
             SignalSheetTaskWindowsTests.Show(control, "scorings-window.png", () =>
                 Assert.True(All(control).OfType<BraneRix.SignalSheets.Controls.ScoringActions>().Single().NewLink.Enabled)); // the model knows the recording
         }
+
+        [Fact]
+        public void The_hypnodensity_view_opens_through_its_plugin_beside_a_signal_sheet_over_the_scored_stages()
+        {
+            var workspace = SignalSheetViewsTests.OpenRecording();
+            var start = workspace.Recording.StartTime;
+            foreach (var (from, stage) in new[] { (0, Lorvitor.ComponentModel.FullTypes.Sleep.Wake), (30, Lorvitor.ComponentModel.FullTypes.Sleep.N2), (60, Lorvitor.ComponentModel.FullTypes.Sleep.REM) })
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(start.AddSeconds(from), TimeSpan.FromSeconds(30)), stage)));
+            var sheet = (BraneRix.SignalSheets.Core.SignalSheet)workspace.AddNewSheet(new BraneRix.SignalSheets.Core.SignalSheetPlugin(), true);
+            sheet.CreateTemplate = new BraneRix.SignalSheets.Core.AllSignalsTemplate();
+            SheetsTests.Show(sheet, "hypnodensity-tool-view.png", c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                var view = new BraneRix.SignalSheets.Core.HypnodensityControlPlugin().CreateUI(sheet);
+                view.Dock = DockStyle.Bottom;
+                view.Height = 200;
+                c.Parent.Controls.Add(view);
+                for (var i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.StartsWith(Lorvitor.CommonStrings.Strings.SleepStagesConfidencePlot, view.Text); // a PSG scoring: the stages' plot
+            });
+            workspace.Sheets.Close(sheet);
+        }
     }
 }

@@ -804,8 +804,8 @@ namespace BraneRix.SignalSheets.Controls
                 // OnApplicationSettingsChanged clears them to force a reload.
                 if (!_nightTimeStart.HasValue && !_nightTimeStop.HasValue)
                 {
-                    string start = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeFrom", Constants.Settings.DefaultNightTimeFrom);
-                    string stop = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeTo", Constants.Settings.DefaultNightTimeTo);
+                    string start = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeFrom", BraneRix.ComponentModel.Constants.Settings.DefaultNightTimeFrom);
+                    string stop = _sheet.Workspace.Application.Settings.GetStringValue("NightTimeTo", BraneRix.ComponentModel.Constants.Settings.DefaultNightTimeTo);
                     _nightTimeStart = start.CompactISOAsDateTime();
                     _nightTimeStop = stop.CompactISOAsDateTime();
                 }
