@@ -15,6 +15,7 @@ namespace Lorvitor.ApplicationModel
 		Manage = 8,
 		Photic = 16,
 		Templates = 32,
+		HasTemplates = Templates, // 140's name for it
 		CapNetworkDevice = 128, // 148's TxLink UI plugins (a device reached over the network); a new flag
 		Add = AddNew, // 158's generic video UI plugin's name for it
 		AddNew = 64, // 101's LoFlo UI plugin (it adds new devices); a new flag

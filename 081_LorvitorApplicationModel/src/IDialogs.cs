@@ -21,7 +21,7 @@ namespace Lorvitor.ApplicationModel
         UploadRecording,
         SignalDownload,
 		ColumnProperties, // name 142's MarkerGridSheetControl uses (a grid column's formatting dialog)
-	    SignalProperties, SheetProperties, SignalSheetPropertiesDialog, ReferencedSignal, ManageSignals, AddDerivedSignal // names 151's signal sheet uses
+	    SignalProperties, SheetProperties, SignalSheetPropertiesDialog, ReferencedSignal, ManageSignals, AddDerivedSignal, OnlineSubjectInfo // names 151's signal sheet uses
 	    , Events = MarkerTypes, AddScoringEditor = MarkerTypes, NewFilter = DerivedSignal, NewReference = RereferencedSignal // names 151's event list, technician notes (an event type's editor) and signal selection (a new filter or re-reference) use
 	}
 

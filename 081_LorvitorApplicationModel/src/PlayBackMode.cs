@@ -11,6 +11,7 @@ namespace Lorvitor.ApplicationModel
         PlayFast,
         PlayWithSwipe,
         Disconnected, // name 130's CloseRecordingCommand uses: the device behind the sheet stopped recording
-        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd // names 151's signal sheet uses
+        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd, // names 151's signal sheet uses
+        Real = RealTime, Playback // names 140's OnlineRecordingConnector uses (live following / playback after the recording stopped; a new number)
     }
 }

@@ -24,6 +24,7 @@ namespace Lorvitor.ComponentModel
         SleepProMeasurementDevice = 20, Polysomnography = 21, Polysomnography1 = 22, // 096's R40 amplifier (device, plugin, device information); new numbers
         Patient = 24, // 149's SenTec SDM; a new number
         RecordingDevice = DownloadRecorder, Imported = DownloadRecorder, // 098's A1 portable and drive download devices
+        DC_Video = VideoCamera, PAP = Flowgenerator, Main = OnlineRecorder, Mainkit = 25, // names 140 uses (a PSG kit: a new number)
         Dongle = 12 // 055's RoomController: a room may hold several (exempt from its one-device-per-type rule); a new number
     }
 }

@@ -11,6 +11,7 @@ namespace Lorvitor.ComponentModel
         Male,
         Female,
         Unknown,
+        NotSet = Unknown, // 140's subject page: no gender chosen
         Nonbinary // 020's SubjectInfo reads and writes it (stored by name)
     }
 }

@@ -8,5 +8,6 @@ namespace Lorvitor.ComponentModel
 		Licensed,
 		Unlicensed,
 		AdcUnlicenced,
+		Valid = Licensed, // 140's OnlineRecordingConnector
 	}
 }

@@ -15,6 +15,7 @@ namespace Lorvitor.ComponentModel
 		Unknown = Undefined, Latest = SecondGen, // names 144's T3 and C1 template wizards give their device UI context
 		V2 = NewLegacy, V3 = FirstGen, V4 = SecondGen, // 061's names: the version of SetupParser's VersionNSetupParser
 		UseMarkerInformationParser3 = FirstGen, UseMarkerInformationParser4 = SecondGen, // 061's device versions (chosen: parser N is VN)
-		T3Legacy = OldLegacy, T3LegacyUTC2 = NewLegacy, T3PSuiteLegacy = T3PSG // 061's older T3 firmware (chosen)
+		T3Legacy = OldLegacy, T3LegacyUTC2 = NewLegacy, T3PSuiteLegacy = T3PSG, // 061's older T3 firmware (chosen)
+		Lorvitor6_V3_1 = V2 // 140's DeviceUIHandler: firmware above it takes the configuration files (061: V3 and V4 do)
 	}
 }

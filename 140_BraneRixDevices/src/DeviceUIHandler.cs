@@ -174,7 +174,7 @@ namespace BraneRix.Devices
             // Starts true so a device with no plugin, or one whose created object is not a
             // download device, is still removed from the device list.
             bool ejected = true;
-            IPlugin plugin = PluginUtilities.GetDevicePlugin(workspace.SelectedDownloadDeviceInfo.Id);
+            IDevicePlugin plugin = PluginUtilities.GetDevicePlugin(workspace.SelectedDownloadDeviceInfo.Id);
             if (plugin?.CreateDevice(workspace.SelectedDownloadDeviceInfo) is IDownloadDevice device)
             {
                 if (device is IPressureCalibratableDevice pressureCalibratableDevice)
@@ -217,7 +217,7 @@ namespace BraneRix.Devices
             }
 
             bool reset = false;
-            IPlugin plugin = PluginUtilities.GetDevicePlugin(workspace.SelectedDownloadDeviceInfo.Id);
+            IDevicePlugin plugin = PluginUtilities.GetDevicePlugin(workspace.SelectedDownloadDeviceInfo.Id);
             if (plugin?.CreateDevice(workspace.SelectedDownloadDeviceInfo) is IDownloadDevice device)
             {
                 reset = device.Reset();
@@ -750,7 +750,7 @@ namespace BraneRix.Devices
 
         public IDevice GetDevice(DeviceInformation deviceInfo)
         {
-            IPlugin plugin = PluginUtilities.GetDevicePlugin(deviceInfo.Id);
+            IDevicePlugin plugin = PluginUtilities.GetDevicePlugin(deviceInfo.Id);
             // Returns null when no plugin is registered for the device id.
             return plugin?.CreateDevice(deviceInfo);
         }

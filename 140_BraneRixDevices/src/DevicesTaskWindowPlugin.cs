@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using log4net;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.Devices.Properties;
 using BraneRix.Devices.Resources;
 using BraneRix.DataEngine;
@@ -13,7 +14,7 @@ namespace BraneRix.Devices
 	/// Task pane plugin that also acts as a workspace add-in, keeping one entry per registered
 	/// workspace and one device UI handler shared by all of them.
 	/// </summary>
-	public class DevicesTaskWindowPlugin : BraneRix.ComponentModel.TaskWindowPlugin, IWorkspaceAddin
+	public class DevicesTaskWindowPlugin : TaskWindowPlugin, IWorkspaceAddin
     {
         private List<DevicesWorkspaceEntry> _entries = new List<DevicesWorkspaceEntry>();
 

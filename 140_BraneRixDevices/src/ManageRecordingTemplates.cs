@@ -72,7 +72,7 @@ namespace BraneRix.Devices
         {
             // Outside cloud mode the in-memory collection is kept as is; clearing it here would
             // lose it.
-            if (Constants.Settings.CloudMode != Mode.CloudMode)
+            if (Constants.Settings.CloudMode != Mode.CloudMode.Cloud)
                 return;
 
             _workspace.Application.DeviceManager.Templates.Clear();

@@ -64,7 +64,7 @@ namespace BraneRix.Devices
             // in DeviceSetupValid.
             _hasRecordingType = recordingTypes.Any();
             _fullyLoaded = true;
-            if (Constants.Settings.CloudMode == Mode.CloudMode)
+            if (Constants.Settings.CloudMode == Mode.CloudMode.Cloud)
                 Description = Lorvitor.CommonStrings.Strings.InLabConfiguration;
         }
 
@@ -94,7 +94,7 @@ namespace BraneRix.Devices
                     
                 // The cloud path is taken only when cloud mode is on and the adapter has config
                 // data. Otherwise the controls are built from the workspace.
-                bool cloud = Constants.Settings.CloudMode == Mode.CloudMode && _workspace.Application.OnlineRecordingAdapter.ConfigData != null;
+                bool cloud = Constants.Settings.CloudMode == Mode.CloudMode.Cloud && _workspace.Application.OnlineRecordingAdapter.ConfigData != null;
                 RecordingDevicesControl = cloud
                     ? OnlineRecordingUtilities.CreateDeviceControls(_room, SelectedRecordingType,
                         _workspace.Application.OnlineRecordingAdapter.ConfigData)

@@ -9,7 +9,6 @@ using Lorvitor.SystemUtilities.Extensions;
 using BraneRix.DataEngine;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Dialogs;
-using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace BraneRix.Devices
 {

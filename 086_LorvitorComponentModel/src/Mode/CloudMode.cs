@@ -17,6 +17,6 @@ namespace Lorvitor.ComponentModel.Mode
         FullCloudMode, AirGapMode, // names 156's TechnicianInfoPage uses (the technician name is hidden in these modes)
         Test, // name 156's GeneralPage uses (a cloud test mode: it hides the local data-location, auto-save and epoch settings as in Cloud)
         WorkspaceManager, // name 046's AnalysisProtocolSheetPlugin uses (no Analysis menu in this mode)
-        Offline = None, LocalMode = None // names 151's scorings controller and entry use for the plain local program (not in cloud mode)
+        Offline = None, LocalMode = None, Local = None, Online = OnlineMode, Enabled = Cloud // Local, Online, Enabled: names 140 uses; names 151's scorings controller and entry use for the plain local program (not in cloud mode)
     }
 }

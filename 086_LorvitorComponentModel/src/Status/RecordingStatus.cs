@@ -12,5 +12,6 @@ namespace Lorvitor.ComponentModel.Status
         RecordingIsInterpreted,
         RecordingIsDone,
         Unknown // 020's RecordingInfo starts and falls back to this
+        , Open, Normal // 140's online recording: being recorded / recorded and stopped (new numbers)
     }
 }

@@ -68,6 +68,12 @@ namespace BraneRix.Devices.Resources {
         /// <summary>
         ///   Looks up a localized string similar to There is not enough data in the device (i.e. information about what is the latest download)..
         /// </summary>
+        internal static string Devices {
+            get {
+                return ResourceManager.GetString("Devices", resourceCulture);
+            }
+        }
+        
         internal static string NoStudyOnDevice {
             get {
                 return ResourceManager.GetString("NoStudyOnDevice", resourceCulture);

@@ -3,6 +3,7 @@
 // `using Lorvitor.DataManagementFW;`): the steps follow the same-named helper of 061 (MiniUiCore, a WinUI app
 // outside Core) over 086's IDownloadDevice.
 using System;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Lorvitor.ComponentModel;
@@ -38,6 +39,120 @@ namespace Lorvitor.DataManagementFW
             {
                 return false;
             }
+        }
+
+        // The members below (written for this build, from their callers in 140's DeviceUIHandler and OnlineRecordingUtilities
+        // and 144's configuration dialogs) follow 061's DeviceHelper and LorvitorDeviceUtilitiesHelper (MiniUiCore, outside Core).
+
+        /// <summary>
+        /// The parser version of a download device's files from its id and firmware version (Unknown for another device,
+        /// or while no firmware version is known): older T3 firmware the legacy ones, T3 PSG its own, T3S/A1S version 4,
+        /// the rest version 3.
+        /// </summary>
+        public static SetupParserVersion GetVersionFromDevice(DeviceInformation deviceInfo)
+        {
+            if (!(deviceInfo is DownloadDeviceInformation device) || string.IsNullOrEmpty(device.FirmwareVersion)
+                || !Version.TryParse(device.FirmwareVersion.TrimEnd('+'), out var firmware))
+                return SetupParserVersion.Unknown;
+            switch (deviceInfo.Id)
+            {
+                case "TelmeTec.T3Device":
+                    if (firmware < BraneRix.DataEngine.DeviceSupport.LorvitorDeviceConstants.Versions.T3LegacyOld)
+                        return SetupParserVersion.T3Legacy;
+                    if (firmware < BraneRix.DataEngine.DeviceSupport.LorvitorDeviceConstants.Versions.T3LegacyNew)
+                        return SetupParserVersion.T3LegacyUTC2;
+                    break;
+                case "TelmeTec.T3PSGDevice":
+                    return SetupParserVersion.T3PSuiteLegacy;
+                case "TelmeTec.T3SDevice":
+                case "TelmeTec.A1SDevice":
+                    return SetupParserVersion.UseMarkerInformationParser4;
+            }
+            return SetupParserVersion.UseMarkerInformationParser3;
+        }
+
+        /// <summary>
+        /// Writes the device's recording templates (RECTEMP.GZ) and the bio-calibrations (BIOCAL.GZ), each gzipped, to the
+        /// device's configuration; a failure stops the rest, as in 061.
+        /// </summary>
+        public static void CopyConfigurationFilesToDevice(Lorvitor.ApplicationModel.IDeviceManager deviceManager, IBioCalibrationManager bioCalibrationManager, IDownloadDevice device)
+        {
+            var deviceId = (device as IDevice)?.TypeID;
+            var files = new System.Collections.Generic.Dictionary<string, Func<string>>
+            {
+                { "RECTEMP.GZ", () => deviceManager.Templates.GetDeviceTemplatesAsXML(deviceManager.Types, deviceId) },
+                { "BIOCAL.GZ", () => bioCalibrationManager.GetBioCalibrationsAsXml() }
+            };
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName().Replace(".", ""));
+            try
+            {
+                System.IO.Directory.CreateDirectory(folder);
+                foreach (var file in files)
+                {
+                    var path = System.IO.Path.Combine(folder, file.Key);
+                    System.IO.File.WriteAllBytes(path, BraneRix.DataEngine.DeviceSupport.ZipUtilities.CreateZipBuffer(file.Value()));
+                    device.CopyFileToConfig(path, file.Key, false);
+                }
+            }
+            catch
+            {
+                // ignored, as in 061
+            }
+        }
+
+        /// <summary>The device's templates and those the recording types name, as one RecordingTemplates document.</summary>
+        public static string GetDeviceTemplatesAsXML(this Lorvitor.ApplicationModel.IRecordingTemplates templates, Lorvitor.ApplicationModel.IRecordingTypes types, string deviceId)
+        {
+            var named = new System.Collections.Generic.HashSet<string>(types.Items.Where(t => t.DeviceAndTemplateIds != null).SelectMany(t => t.DeviceAndTemplateIds.Values));
+            var chosen = templates.FindForDevice(deviceId).Concat(templates.Items.Where(t => named.Contains(t.TemplateID))).Distinct();
+            return WriteXml("RecordingTemplates", w => { foreach (var template in chosen) w.WriteRaw(template.ToXML()); });
+        }
+
+        /// <summary>The sensors, each as its own XML, in one Sensors document.</summary>
+        public static string GetSensorsAsXml(this ISensors sensors)
+        {
+            return WriteXml("Sensors", w => { foreach (var sensor in sensors.Items) w.WriteRaw(sensor.ToXML()); });
+        }
+
+        /// <summary>The bio-calibration procedures with their steps (ID, action, result, channels), as 061 writes them.</summary>
+        public static string GetBioCalibrationsAsXml(this IBioCalibrationManager bioCalibrationManager)
+        {
+            return WriteXml("Procedures", w =>
+            {
+                foreach (var procedure in bioCalibrationManager.LoadProcedures())
+                {
+                    w.WriteStartElement("Procedure");
+                    w.WriteElementString("Name", procedure.Name);
+                    foreach (var step in bioCalibrationManager.GetStepsForProcedure(procedure))
+                    {
+                        w.WriteStartElement("Step");
+                        w.WriteElementString("ID", step.ID);
+                        w.WriteElementString("Action", step.Step);
+                        w.WriteElementString("Result", step.Result);
+                        if (step.Channels != null && step.Channels.Length >= 1)
+                        {
+                            w.WriteStartElement("Channels");
+                            foreach (var channel in step.Channels)
+                                w.WriteElementString("Channel", channel);
+                            w.WriteEndElement();
+                        }
+                        w.WriteEndElement();
+                    }
+                    w.WriteEndElement();
+                }
+            });
+        }
+
+        private static string WriteXml(string root, Action<System.Xml.XmlWriter> body)
+        {
+            var text = new System.IO.StringWriter();
+            var xml = new System.Xml.XmlTextWriter(text);
+            xml.WriteStartDocument();
+            xml.WriteStartElement(root);
+            body(xml);
+            xml.WriteEndElement();
+            xml.WriteEndDocument();
+            return text.ToString();
         }
     }
 }

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraneRix.UI.Core;
+using Application = System.Windows.Forms.Application;
+using BraneRix.UI.Forms;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    // 140's devices plugin (issue 21), listed by the program's loader and registered with a workspace as the main window
+    // registers its add-ins: it hands the workspace its device UI handler and the device UI plugins (013's playback UI) their
+    // callbacks; its task window lists the devices the device manager finds; a new device goes through the handler's
+    // device wizard (the plugin's pages, then the generic device page) and comes back named.
+    [Collection("PluginLoader")]
+    public class DevicesTaskWindowTests
+    {
+        public class DevicesAppProxy : WorkspaceTests.ApplicationProxy
+        {
+            internal static AppPlugins Plugins;
+            internal static readonly BraneRix.UI.Core.Devices Devices = new BraneRix.UI.Core.Devices(null, null);
+            protected override object Invoke(MethodInfo method, object[] args) =>
+                method.Name == "get_Plugins" ? Plugins
+                : method.Name == "get_DeviceManager" ? Answering<IDeviceManager>.Make(new Dictionary<string, object> { ["get_Devices"] = Devices })
+                : base.Invoke(method, args);
+        }
+
+        [Fact]
+        public void The_devices_plugin_registers_its_handler_lists_found_devices_and_adds_a_device_through_its_wizard()
+        {
+            var plugins = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "devices-tw-" + Guid.NewGuid().ToString("N"), "Plugins")).FullName;
+            foreach (var type in new[] { typeof(BraneRix.Devices.DevicesTaskWindowPlugin), typeof(BraneRix.Devices.ReplayDeviceUI.ReplayDeviceUIPlugin) })
+                File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            DevicesAppProxy.Plugins = new AppPlugins(PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins));
+            var taskWindow = DevicesAppProxy.Plugins.Items.OfType<ITaskWindowPlugin>().Single(p => p.ID == "BraneRix.DevicesTaskWindow");
+            var workspace = new Workspace(true, DispatchProxy.Create<IApplication, DevicesAppProxy>()) { AddToLibrary = false };
+
+            // as the main window registers the application's workspace add-ins
+            foreach (var addin in DevicesAppProxy.Plugins.Items.OfType<IWorkspaceAddin>())
+                addin.Register(workspace, null);
+            var handler = workspace.GetService(typeof(IDeviceUIHandler)) as IDeviceUIHandler;
+            Assert.Equal("DeviceUIHandler", handler?.GetType().Name);
+            var findCallback = handler.GetType().GetMethod("FindCallback", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.IsType<DeviceUIWizard>(findCallback.Invoke(handler, new object[] { "TelmeTec.PlaybackDevice", "AddNewDevice" }));
+
+            // the task window lists a device the device manager finds
+            var playback = new DeviceInformation { Id = "TelmeTec.PlaybackDevice", Serial = "P-1", Name = "Playback" };
+            using (var form = new Form { Width = 320, Height = 240, StartPosition = FormStartPosition.Manual, Location = Point.Empty })
+            {
+                var control = taskWindow.CreateControl(workspace);
+                control.Dock = DockStyle.Fill;
+                form.Controls.Add(control);
+                form.Show();
+                DevicesAppProxy.Devices.Add(playback);
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.Same(playback, Assert.Single(control.Controls.OfType<ListBox>().Single().Items.Cast<DeviceInformation>()));
+                using (var bmp = new Bitmap(form.Width, form.Height))
+                {
+                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), "devices-task-window.png"));
+                }
+            }
+
+            // adding it: the plugin has no pages of its own; the generic device page names it and Finish applies
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var wizard = Application.OpenForms.OfType<WizardDialog>().FirstOrDefault(f => f.Visible);
+                if (wizard == null) return;
+                timer.Stop();
+                All(wizard).OfType<TextBox>().First().Text = "Bed 3";
+                ((Button)typeof(WizardDialog).GetField("_finishButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).PerformClick();
+            };
+            timer.Start();
+            try { Assert.Same(playback, handler.AddNewDeviceViaDialogs(workspace, playback)); }
+            finally { timer.Dispose(); }
+            Assert.Equal("Bed 3", playback.Name);
+
+            // a device no UI plugin handles gets no wizard
+            Assert.Null(handler.AddNewDeviceViaDialogs(workspace, new DeviceInformation { Id = "Unknown.Device" }));
+        }
+
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+    }
+}
