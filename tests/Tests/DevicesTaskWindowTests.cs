@@ -87,6 +87,82 @@ namespace Tests
             Assert.Null(handler.AddNewDeviceViaDialogs(workspace, new DeviceInformation { Id = "Unknown.Device" }));
         }
 
+        public class OnlineAppProxy : DevicesAppProxy
+        {
+            internal static Room Room;
+            internal static RecordingType Online;
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                switch (method.Name)
+                {
+                    case "get_RoomAndDeviceManager": return Answering<IRoomAndDeviceManager>.Make(new Dictionary<string, object> { ["GetRoom"] = Room, ["GetRooms"] = new List<Room> { Room } });
+                    case "get_RecordingTypeManager": return Answering<IRecordingTypeManager>.Make(new Dictionary<string, object> { ["GetRecordingTypes"] = new List<RecordingType> { Online } });
+                    case "get_DeviceManager":
+                        return Answering<IDeviceManager>.Make(new Dictionary<string, object>
+                        {
+                            ["get_Devices"] = Devices,
+                            ["get_Templates"] = Answering<IRecordingTemplates>.Make(new Dictionary<string, object> { ["FindForDevice"] = new RecordingTemplate[0] })
+                        });
+                    case "get_Settings": // each setting its default
+                        var settings = DispatchProxy.Create<IAppSettings, ParametersAndTechNotesTests.ArgsProxy>();
+                        ((ParametersAndTechNotesTests.ArgsProxy)(object)settings).Answer = (m, a) => a?.Length == 2 && m.Name.StartsWith("Get") ? a[1]
+                            : m.ReturnType.IsValueType && m.ReturnType != typeof(void) ? Activator.CreateInstance(m.ReturnType) : null;
+                        return settings;
+                    default: return base.Invoke(method, args);
+                }
+            }
+        }
+
+        [Fact]
+        public void The_online_recording_wizard_opens_on_a_room_with_the_playback_device_and_cancelling_starts_nothing()
+        {
+            var plugins = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "devices-online-" + Guid.NewGuid().ToString("N"), "Plugins")).FullName;
+            foreach (var type in new[] { typeof(BraneRix.Devices.DevicesTaskWindowPlugin), typeof(BraneRix.Devices.ReplayDeviceUI.ReplayDeviceUIPlugin) })
+                File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            DevicesAppProxy.Plugins = new AppPlugins(PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins));
+            var playback = new DeviceInformation { Id = "TelmeTec.PlaybackDevice", Serial = "P-1", Name = "Playback", Guid = Guid.NewGuid(), Category = DeviceCategory.OnlineRecorder };
+            using (var image = new Bitmap(16, 16))
+            using (var png = new MemoryStream())
+            {
+                image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                playback.Image = png.ToArray(); // a room's device keeps its plugin's image
+            }
+            OnlineAppProxy.Room = Lorvitor.Rooms.RoomCreator.CreateRoom(Guid.NewGuid(), "Bed 3", new List<DeviceInformation> { playback });
+            OnlineAppProxy.Online = new RecordingType { Id = Guid.NewGuid(), Name = "Online PSG", Type = RecordingTypeEnum.Online };
+            OnlineAppProxy.Online.DeviceAndTemplateIds["TelmeTec.PlaybackDevice"] = "";
+            var workspace = new Workspace(true, DispatchProxy.Create<IApplication, OnlineAppProxy>()) { AddToLibrary = false };
+            foreach (var addin in DevicesAppProxy.Plugins.Items.OfType<IWorkspaceAddin>())
+                addin.Register(workspace, null);
+            var handler = (IDeviceUIHandler)workspace.GetService(typeof(IDeviceUIHandler));
+
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var wizard = Application.OpenForms.OfType<WizardDialog>().FirstOrDefault(f => f.Visible);
+                if (wizard == null) return;
+                timer.Stop();
+                for (var i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                seen.AddRange(All(wizard).Select(c => c.GetType().Name));
+                using (var bmp = new Bitmap(wizard.Width, wizard.Height))
+                {
+                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, Point.Empty, wizard.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), "online-recording-wizard.png"));
+                }
+                wizard.DialogResult = DialogResult.Cancel;
+            };
+            timer.Start();
+            StartOnlineRecordingResult result;
+            try { result = handler.ShowStartOnlineRecordingDialogAsync(workspace, OnlineAppProxy.Room.Id, null).Result; }
+            finally { timer.Dispose(); }
+
+            Assert.Contains("OnlineRecordingTypeWizardPage", seen);
+            Assert.Contains("RecordingDeviceControl", seen); // the room's playback device, offered for the recording type
+            Assert.Equal(StartOnlineRecordingResult.Canceled, result);
+            Assert.False(workspace.IsLoaded);
+        }
+
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
     }
 }
