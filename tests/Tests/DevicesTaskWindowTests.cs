@@ -113,8 +113,9 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void The_online_recording_wizard_opens_on_a_room_with_the_playback_device_and_cancelling_starts_nothing()
+        /// <summary>The plugins (140, 013) through the loader, a room "Bed 3" with the playback device, an online recording
+        /// type naming it, and a workspace with 140's add-in registered; gives the workspace's device UI handler.</summary>
+        static (Workspace, IDeviceUIHandler, DeviceInformation) OnlineSetUp()
         {
             var plugins = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "devices-online-" + Guid.NewGuid().ToString("N"), "Plugins")).FullName;
             foreach (var type in new[] { typeof(BraneRix.Devices.DevicesTaskWindowPlugin), typeof(BraneRix.Devices.ReplayDeviceUI.ReplayDeviceUIPlugin) })
@@ -136,6 +137,14 @@ namespace Tests
                 addin.Register(workspace, null);
             var handler = (IDeviceUIHandler)workspace.GetService(typeof(IDeviceUIHandler));
 
+            return (workspace, handler, playback);
+        }
+
+        [Fact]
+        public void The_online_recording_wizard_opens_on_a_room_with_the_playback_device_and_cancelling_starts_nothing()
+        {
+            var (workspace, handler, _) = OnlineSetUp();
+
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -145,6 +154,7 @@ namespace Tests
                 timer.Stop();
                 for (var i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 seen.AddRange(All(wizard).Select(c => c.GetType().Name));
+                seen.AddRange(All(wizard).OfType<WizardPage>().Select(pg => pg.GetType().Name + (pg.IsValid ? " valid" : " invalid")));
                 using (var bmp = new Bitmap(wizard.Width, wizard.Height))
                 {
                     using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, Point.Empty, wizard.Size);
@@ -159,6 +169,9 @@ namespace Tests
 
             Assert.Contains("OnlineRecordingTypeWizardPage", seen);
             Assert.Contains("RecordingDeviceControl", seen); // the room's playback device, offered for the recording type
+            // an attended recording goes through a C1 access point: a room without one can't start (the page refuses Finish)
+            Assert.Contains("OnlineRecordingTypeWizardPage invalid", seen);
+            Assert.Contains("OnlineSubjectInfoWizardPage valid", seen);
             Assert.Equal(StartOnlineRecordingResult.Canceled, result);
             Assert.False(workspace.IsLoaded);
         }
