@@ -10,7 +10,7 @@ namespace BraneRix.Devices
     // application's signal types and sensors; 156's AddEditSensorDialog (same name, in Core) is the older API's, for 156's
     // settings page. A sensor's name (fixed once given; unique among the sensors), label and signal type; OK only while
     // the name and the type are given. Sensor is the new sensor, or the edited one given.
-    public class AddEditSensorDialog : Form
+    internal class AddEditSensorDialog : Form
     {
         private readonly IEnumerable<ISensor> _sensors;
         private readonly TextBox _name = new TextBox { Left = 110, Top = 12, Width = 200 };

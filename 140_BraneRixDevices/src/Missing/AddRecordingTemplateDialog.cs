@@ -12,7 +12,7 @@ namespace BraneRix.Devices
     // is the older API's, for 156's settings page. As there: the devices of the device UI plugins that have templates,
     // the first preselected; Template is a new template for the chosen device (a copy of basedOnTemplate with a new id
     // and no name when one is given).
-    public class AddRecordingTemplateDialog : Form
+    internal class AddRecordingTemplateDialog : Form
     {
         private readonly RecordingTemplate _basedOnTemplate;
         private readonly ComboBox _devices = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Left = 15, Top = 35, Width = 290 };
