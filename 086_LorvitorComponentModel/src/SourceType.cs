@@ -27,6 +27,7 @@ namespace Lorvitor.ComponentModel
 	    ParameterSignal, AcquiredAscii, AcquiredBdf, DervivedEvents, DerivedNumberSet, DervivedBursts, // names 151's SignalOverviewControl uses
 	    Plugin // name 151's periods control uses
 	    , Recording = Raw, Reference = Rereference, Attachment = Impedance // names 151's SignalSelectionControl uses (its raw, re-referenced and impedance groups)
+	    , Analysis = Raw, Signal = Parameters, Ensemble = Plugin + 1, ReportSignal, Statistics, Dictionary // names 151's overview container uses (its Signals group: the recorded ones; its ParameterSignals group)
 	}
 
 }

@@ -34,7 +34,7 @@ namespace Tests
             public override long NumberOfSamples => _samples.Length;
             public override double[] ReadSamples(long index, long length, ReadOptions options)
             {
-                long from = Math.Max(0, index), to = Math.Min(_samples.Length, index + length);
+                long from = Math.Min(_samples.Length, Math.Max(0, index)), to = Math.Min(_samples.Length, index + length);
                 var result = new double[Math.Max(0, to - from)];
                 Array.Copy(_samples, from, result, 0, result.Length);
                 return result;

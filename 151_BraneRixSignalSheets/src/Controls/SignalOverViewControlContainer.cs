@@ -13,6 +13,7 @@ using BraneRix.UI.Core;
 using BraneRix.UI.Forms.Controls;
 using Font = System.Drawing.Font;
 using BraneRix.TrendViews;
+using MenuDividerItem = BraneRix.UI.Forms.MenuDividerItem;
 
 namespace BraneRix.SignalSheets.Controls
 {

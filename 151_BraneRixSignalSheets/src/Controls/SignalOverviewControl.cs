@@ -17,7 +17,7 @@ namespace BraneRix.SignalSheets.Controls
     /// Overview strip that draws one signal across the workspace's active period and shades the
     /// range currently shown by the sheet's time axis.
     /// </summary>
-    public class SignalOverviewControl : SignalViewControl
+    public class SignalOverviewControl : SignalViewControl, IOverviewControl
     {
         #region Private Members
         ISignalSheet _signalSheet;
@@ -117,6 +117,7 @@ namespace BraneRix.SignalSheets.Controls
                 PropertyBag bag = new PropertyBag();
                 if (Signal != null)
                 {
+                    bag["Type"] = "Signal"; // the kind 151's overview container restores it by
                     bag["Signal"] = Signal.GetDescription();
                     bag["YAxisLow"] = YAxis.Low;
                     bag["YAxisHigh"] = YAxis.High;
@@ -163,6 +164,19 @@ namespace BraneRix.SignalSheets.Controls
             _signalSheet = signalSheet;
             _signalSheet.TimeAxis.DelayedAxisTimeChanged += OnDelayedAxisTimeChanged;
             Period = signalSheet.Workspace.Periods.Active;
+        }
+
+        /// <summary>
+        /// Set by 151's overview container, which stacks these views over one time axis.
+        /// </summary>
+        public bool IsPartOfOverview { get; set; }
+
+        public IOverviewParent OverviewParent { get; set; }
+
+        public bool ShowTimeAxis
+        {
+            get { return ShowXAxis; }
+            set { ShowXAxis = value; }
         }
 
         /// <summary>

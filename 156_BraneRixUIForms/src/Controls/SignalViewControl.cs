@@ -1,6 +1,7 @@
 // Written for this build (SignalViewControl stood in no part), from its callers: 156's TrendViewGenerator and 053's
 // SignalOverviewSubReport (SignalColor, Initialize(signal, period), YAxis.SetLowHigh, ShowXAxis, RenderTo) and 151's
-// SignalOverviewControl, which derives from it (Signal, Period, NoSignalString, OnDrawContent, YAxisChanged).
+// SignalOverviewControl, which derives from it (Signal, Period, NoSignalString, OnDrawContent, YAxisChanged), and 151's
+// overview container (PolygonCache: it refreshes the partial parts of a live signal).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,15 +9,18 @@ using System.Windows.Forms;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using BraneRix.UI.Core;
+using BraneRix.UI.Core.Polygons;
+using Lorvitor.ComponentModel.UI;
 
 namespace BraneRix.UI.Forms.Controls
 {
     /// <summary>
     /// The time graph of one signal: its samples over the period drawn as a line in SignalColor against the y axis
-    /// range. Where a pixel column holds several samples the line spans their minimum and maximum.
+    /// range, through 155's polygon cache (where a pixel column holds several samples the line spans their minimum and maximum).
     /// </summary>
-    public class SignalViewControl : TimeGraphBase
+    public class SignalViewControl : TimeGraphBase, IPolygonCacheOwner, INotifyAsynchWorkDone
     {
+        private PolygonCache _polygonCache;
         private Period _period = new Period(DateTime.MinValue.AddYears(100), DateTime.MinValue.AddYears(100).AddDays(1));
 
         public SignalViewControl()
@@ -50,7 +54,38 @@ namespace BraneRix.UI.Forms.Controls
         public Period Period
         {
             get { return _period; }
-            set { _period = value; InitializeTimeAxis(); Invalidate(); }
+            set { _period = value; InitializeTimeAxis(); _polygonCache = null; Invalidate(); }
+        }
+
+        /// <summary>
+        /// The signal's polygon over the time axis and y axis; made again when the signal or the period changes.
+        /// </summary>
+        public PolygonCache PolygonCache
+        {
+            get
+            {
+                if (_polygonCache == null || _polygonSignal != Signal)
+                {
+                    _polygonSignal = Signal;
+                    _polygonCache = new PolygonCache(this, XAxis, YAxis, Signal, null);
+                }
+                return _polygonCache;
+            }
+        }
+
+        private ISignal _polygonSignal;
+
+        public void UpdatePart(PolygonPart part)
+        {
+            if (!part.IsEmpty)
+                Invalidate();
+        }
+
+        public INotifyAsynchWorkDone NotifyAsyncWorkDone => this;
+
+        public void NotifyWorkDone(IWorkDone receiver, object workItem)
+        {
+            receiver.WorkDone(workItem);
         }
 
         /// <summary>
@@ -64,7 +99,7 @@ namespace BraneRix.UI.Forms.Controls
         protected override ValueAxis CreateYAxis()
         {
             ValueAxis axis = base.CreateYAxis();
-            axis.AxisChanged += (sender, e) => YAxisChanged();
+            axis.AxisChanged += (sender, e) => { _polygonCache?.Clear(); YAxisChanged(); };
             return axis;
         }
 
@@ -91,40 +126,34 @@ namespace BraneRix.UI.Forms.Controls
         {
             if (Signal == null)
                 return;
-            YAxis.Height = bounds.Height;
-            canvas.TranslateTransform(bounds.X, bounds.Y);
+            if (YAxis.Height != bounds.Height)
+            {
+                // the cached points were scaled to the old height
+                YAxis.Height = bounds.Height;
+                _polygonCache?.Clear();
+            }
+            long offset = XAxis.DateToPixel(XAxis.Low);
+            var range = new Lorvitor.ComponentModel.Range(offset, offset + bounds.Width);
+            PolygonCache cache = PolygonCache;
+            cache.SetScreenRange(range);
             using (Pen pen = new Pen(SignalColor, 1))
             {
-                // One line per session; gaps between sessions stay empty.
-                foreach (ISession session in Signal.Sessions.FromTimeRange(_period.From, _period.To, false))
+                // One line per part; gaps between sessions stay empty.
+                foreach (PolygonPart part in cache.GetPolygon(range))
                 {
-                    var points = new List<PointF>();
-                    long first = Math.Max(0, XAxis.DateToPixel(session.StartTime > _period.From ? session.StartTime : _period.From));
-                    long last = Math.Min(bounds.Width, XAxis.DateToPixel(session.StopTime < _period.To ? session.StopTime : _period.To));
-                    for (long x = first; x < last; x++)
+                    if (!part.IsReady)
+                        continue;
+                    var points = new List<Point>();
+                    foreach (Point point in part.Points)
                     {
-                        long from = Math.Max(0, session.DateToIndex(XAxis.PixelToDate(x)));
-                        long to = Math.Min(session.NumberOfSamples, session.DateToIndex(XAxis.PixelToDate(x + 1)));
-                        double min = double.MaxValue, max = double.MinValue;
-                        double[] samples = to > from ? session.ReadSamples(from, to - from, ReadOptions.None) : new double[0];
-                        foreach (double sample in samples)
-                        {
-                            if (double.IsNaN(sample))
-                                continue;
-                            min = Math.Min(min, sample);
-                            max = Math.Max(max, sample);
-                        }
-                        // A column with no (valid) sample is bridged by the line.
-                        if (min > max)
-                            continue;
-                        points.Add(new PointF(x, YAxis.ValueToPixel(max)));
-                        points.Add(new PointF(x, YAxis.ValueToPixel(min)));
+                        long x = part.Range.Start - offset + point.X;
+                        if (x >= 0 && x <= bounds.Width)
+                            points.Add(new Point((int)x + bounds.X, point.Y + bounds.Y));
                     }
                     if (points.Count > 1)
                         canvas.DrawLines(pen, points.ToArray());
                 }
             }
-            canvas.TranslateTransform(-bounds.X, -bounds.Y);
         }
 
         public override void RenderTo(Graphics canvas)
