@@ -84,6 +84,7 @@ namespace Tests
             SheetsTests.Show(sheet, "signal-overview-tool-view.png", c =>
             {
                 sheet.CreateTemplate.Apply(sheet);
+                sheet.IsVisible = true; // as the main window's docking tab shows it
                 var view = new SignalOverviewToolViewPlugin();
                 sheet.Workspace.ToolViews.AddView(sheet, view, DockStyle.Right, Rectangle.Empty, false, false, true, true);
                 Pump();
