@@ -112,6 +112,7 @@ namespace Tests
             var restored = new SignalOverviewToolViewPlugin { Properties = saved };
             var again = (SignalOverViewControlContainer)restored.CreateUI(sheet);
             Assert.Equal("C4-A1", again.Controls.OfType<SignalOverviewControl>().Single().Signal.Info.Label);
+            sheet.Workspace.Sheets.Close(sheet); // as the main window closes it: the canvas stops drawing
         }
     }
 }

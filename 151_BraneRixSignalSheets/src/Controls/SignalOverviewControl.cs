@@ -160,6 +160,9 @@ namespace BraneRix.SignalSheets.Controls
         /// </summary>
         public void SetSignalSheet(ISignalSheet signalSheet)
         {
+            // a closing sheet hands its tool views none (the control keeps its sheet until disposed, which unhooks it)
+            if (signalSheet == null || _signalSheet == null)
+                return;
             _signalSheet.TimeAxis.DelayedAxisTimeChanged -= OnDelayedAxisTimeChanged;
             _signalSheet = signalSheet;
             _signalSheet.TimeAxis.DelayedAxisTimeChanged += OnDelayedAxisTimeChanged;
