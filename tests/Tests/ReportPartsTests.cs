@@ -125,10 +125,10 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (five plugins give none)
-            Assert.Equal(15, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(19, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
-            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "BruxismAssociationPartPlugin",
-                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryReportPartPlugin",
+            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
+                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryReportPartPlugin",
                 "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }

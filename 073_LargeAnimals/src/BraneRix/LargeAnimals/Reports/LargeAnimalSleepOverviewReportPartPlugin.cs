@@ -1,7 +1,8 @@
 using System;
 using System.Drawing;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.LargeAnimals.Reports
 {
