@@ -3,8 +3,8 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using BraneRix.CommonStrings;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.Statistics;
 using BraneRix.UI.Forms;
 

@@ -4,7 +4,8 @@ namespace BraneRix.PSGReportParts
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing;
     using BraneRix.CommonStrings;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using BraneRix.UI.Forms;
 
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "This class is completely auto-generated soon to be changed.")]

@@ -1,6 +1,7 @@
 namespace BraneRix.PSGReportParts
 {
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
     using System;
     using System.Drawing;
     using System.Windows.Forms;

@@ -2,7 +2,8 @@ using System;
 using System.Windows.Forms;
 using BraneRix.Statistics;
 using BraneRix.PSGReportParts.Properties;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.ParameterLibrary;
 

@@ -125,12 +125,12 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (five plugins give none)
-            Assert.Equal(19, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(24, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
-                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryReportPartPlugin",
-                "PatientInfoSubReportPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
-                "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SummaryReportPartPlugin" }, found);
+                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "EtCO2ReportPartPlugin", "FlowLimitationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryHistogramReportPartPlugin", "OximetryReportPartPlugin",
+                "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
+                "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SummaryByPositionReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
@@ -12,6 +13,8 @@ namespace Tests
     [Collection("PluginLoader")]
     public class WrittenReportPartsTests
     {
+        private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
+
         /// <summary>Creates the part through its plugin and runs it as the report sheet does for a recording.</summary>
         private static ActiveReport Generate(ReportPartPlugin plugin, IWorkspace workspace)
         {
@@ -58,6 +61,49 @@ namespace Tests
             Assert.Equal("0", Field(overview, "_latencyN2"));
             Assert.Equal("0", Field(overview, "_episodesREM"));
             Assert.Equal("-", Field(overview, "_latencyREM"));
+        }
+
+        [Fact]
+        public void Position_parts_split_time_and_indices_between_the_supine_and_the_left_hour()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var position = Generate(new BraneRix.PSGReportParts.PositionPartPlugin(), night);
+            Assert.Equal("60.0", Field(position, "_timeSupine"));
+            Assert.Equal("50.0", Field(position, "_percentLeft"));
+            Assert.Equal("0", Field(position, "_countProne"));
+
+            var byPosition = Generate(new BraneRix.PSGReportParts.SummaryByPositionReportPartPlugin(), night);
+            Assert.Equal("5.0", Field(byPosition, "_ahiSupine"));     // 5 apneas in the supine hour
+            Assert.Equal("5.0", Field(byPosition, "_odiNonSupine"));
+            Assert.Equal("3.0", Field(byPosition, "_aiAll"));         // 6 arousals in 2 hours
+        }
+
+        [Fact]
+        public void Breathing_and_oximetry_parts_give_times_counts_and_SpO2_bands()
+        {
+            var night = ReportPartsTests.MadeNight(scoring =>
+            {
+                foreach (int at in new[] { 1200, 2400 })
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMinutes(10)), FullTypes.Breathing.CheyneStokes));
+                for (int at = 100; at < 3600; at += 300)    // 12 flow-limited breaths, all in the supine hour
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(5)), FullTypes.Breath.Limitation));
+            });
+            var cheyneStokes = Generate(new BraneRix.PSGReportParts.PeriodicBreathingPartPlugin(), night);
+            Assert.Equal("2", Field(cheyneStokes, "_countCheyneStokes"));
+            Assert.Equal("20.0", Field(cheyneStokes, "_timeCheyneStokes"));
+            Assert.Equal("0", Field(cheyneStokes, "_countPeriodic"));
+
+            var flow = Generate(new BraneRix.PSGReportParts.FlowLimitationReportPartPlugin(), night);
+            Assert.Equal("12", Field(flow, "_countAll"));
+            Assert.Equal("6.0", Field(flow, "_indexAll"));
+            Assert.Equal("12.0", Field(flow, "_indexSupine"));
+
+            var histogram = Generate(new BraneRix.PSGReportParts.ApneaScreen.OximetryHistogramReportPartPlugin(), night);
+            Assert.Equal("3.3", Field(histogram, "_time80"));       // 10 drops of 20 s at 84 %
+            Assert.Equal("116.7", Field(histogram, "_time95"));
+            Assert.Equal("0", Field(histogram, "_time90"));
+
+            Assert.Equal("-", Field(Generate(new BraneRix.PSGReportParts.EtCO2ReportPartPlugin(), night), "_averageAll"));   // no EtCO2 signal
         }
     }
 }

@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.CommonStrings;
 using BraneRix.Statistics;
 using BraneRix.PSGReportParts.Properties;

@@ -59,10 +59,10 @@ namespace BraneRix.PSGReportParts
             detail.Height = (rows.Length + 1) * RowHeight;
         }
 
-        /// <summary>Adds a row of cells named "_label", "_count", "_index", "_average", "_longest" with the row's key.</summary>
-        internal static void AddRow(Detail detail, int row, string key, string[] cells)
+        /// <summary>Adds a row of cells named "_label", "_count", "_index", "_average", "_longest" (or the names given) with the row's key.</summary>
+        internal static void AddRow(Detail detail, int row, string key, string[] cells, string[] names = null)
         {
-            string[] names = { "_label", "_count", "_index", "_average", "_longest" };
+            names = names ?? new[] { "_label", "_count", "_index", "_average", "_longest" };
             for (int column = 0; column < cells.Length; column++)
             {
                 detail.Controls.Add(new TextBox { Name = names[column] + key, Text = cells[column], Left = column == 0 ? 0 : 1.5F + column * 1.1F,
