@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
 
 namespace BraneRix.PSGReportParts
 {

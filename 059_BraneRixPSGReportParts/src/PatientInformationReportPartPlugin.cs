@@ -3,7 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGReportParts.Properties;
 
 namespace BraneRix.PSGReportParts

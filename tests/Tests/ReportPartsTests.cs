@@ -125,11 +125,11 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (five plugins give none)
-            Assert.Equal(24, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(25, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "DesaturationReportPartPlugin", "EtCO2ReportPartPlugin", "FlowLimitationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryHistogramReportPartPlugin", "OximetryReportPartPlugin",
-                "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
+                "PatientInformationReportPartPlugin", "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SummaryByPositionReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }
 

@@ -16,12 +16,12 @@ namespace Tests
         private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
 
         /// <summary>Creates the part through its plugin and runs it as the report sheet does for a recording.</summary>
-        private static ActiveReport Generate(ReportPartPlugin plugin, IWorkspace workspace)
+        private static ActiveReport Generate(ReportPartPlugin plugin, IWorkspace workspace, PropertyBag properties = null)
         {
             IReportPart part = plugin.CreateReportPart(workspace);
             if (part is IReportPeriodsProvider provider)
                 provider.StatsInPeriod = (StatsInPeriod)workspace.Statistics.Active;
-            part.Context = new ReportContext(workspace, RecordingPeriod.Recording(workspace.Recording), new PropertyBag());
+            part.Context = new ReportContext(workspace, RecordingPeriod.Recording(workspace.Recording), properties ?? new PropertyBag());
             var report = (ActiveReport)part;
             report.Run();
             return report;
@@ -104,6 +104,25 @@ namespace Tests
             Assert.Equal("0", Field(histogram, "_time90"));
 
             Assert.Equal("-", Field(Generate(new BraneRix.PSGReportParts.EtCO2ReportPartPlugin(), night), "_averageAll"));   // no EtCO2 signal
+        }
+
+        [Fact]
+        public void Patient_information_part_puts_the_last_name_first_when_its_editor_says_so()
+        {
+            var plugin = new BraneRix.PSGReportParts.PatientInformationReportPartPlugin();
+            var night = ReportPartsTests.MadeNight();
+            Assert.Equal("Ada Lovelace", Field(Generate(plugin, night), "_name"));
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.OfType<System.Windows.Forms.CheckBox>().Single().Checked = true;
+                ((ITaskControl)editor).Apply();
+            }
+            var report = Generate(plugin, night, properties);
+            Assert.Equal("Lovelace, Ada", Field(report, "_name"));
+            Assert.Equal("S-1", Field(report, "_id"));
         }
     }
 }
