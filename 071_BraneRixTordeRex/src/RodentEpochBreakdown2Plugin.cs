@@ -7,7 +7,7 @@ namespace BraneRix.TordeRex
     /// Plug-in entry for the plain RodentEpochBreakdown2. It is listed under the COMBINED category
     /// like the combined variants.
     /// </summary>
-    public sealed class RodentEpochBreakdown2Plugin : BraneRix.ComponentModel.ReportPartPlugin
+    public sealed class RodentEpochBreakdown2Plugin : Lorvitor.ApplicationModel.ReportPartPlugin
     {
         public RodentEpochBreakdown2Plugin()
         {
@@ -20,7 +20,7 @@ namespace BraneRix.TordeRex
                 return BraneRix.TordeRex.Resources.rodent_epoch_breakdown2_plugin;
             }
         }
-        public override BraneRix.ComponentModel.IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override Lorvitor.ApplicationModel.IReportPart CreateReportPart(Lorvitor.ApplicationModel.IWorkspace workspace)
         {
             // Creates the plain part, whose baseline statistics come from its base class rather
             // than the open-ended window.

@@ -17,11 +17,11 @@ namespace BraneRix.TordeRex
         }
 
         // Use all source data when calculating the baseline statistics
-        protected override BraneRix.ComponentModel.IStatistics PeriodStatistics(BraneRix.ComponentModel.Period epoch)
+        protected override Lorvitor.ComponentModel.IStatistics PeriodStatistics(Lorvitor.ComponentModel.Period epoch)
         {
             // DateTime.MinValue as the start covers all earlier data. For periods ending at March
             // and June, the June baseline includes everything in the March one.
-            return Context.Statistics[new BraneRix.ComponentModel.Period(DateTime.MinValue, epoch.To)];
+            return Context.Statistics[new Lorvitor.ComponentModel.Period(DateTime.MinValue, epoch.To)];
         }
 
         private void InitializeComponent()
@@ -45,7 +45,7 @@ namespace BraneRix.TordeRex
     /// Plug-in entry for RodentEpochBreakdownCombined. Its ID, name and picture differ from the
     /// plain plug-in's, while the editor and category are shared.
     /// </summary>
-    public sealed class RodentEpochBreakdownCombinedPlugin : BraneRix.ComponentModel.ReportPartPlugin
+    public sealed class RodentEpochBreakdownCombinedPlugin : Lorvitor.ApplicationModel.ReportPartPlugin
     {
         public RodentEpochBreakdownCombinedPlugin()
         {
@@ -61,7 +61,7 @@ namespace BraneRix.TordeRex
         /// <summary>
         /// Ignores the workspace and returns a fresh part on every call.
         /// </summary>
-        public override BraneRix.ComponentModel.IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override Lorvitor.ApplicationModel.IReportPart CreateReportPart(Lorvitor.ApplicationModel.IWorkspace workspace)
         {
             return new BraneRix.TordeRex.RodentEpochBreakdownCombined();
         }
@@ -101,7 +101,7 @@ namespace BraneRix.TordeRex
     /// Plug-in entry for the plain RodentEpochBreakdown. It lives in this file beside the combined
     /// one and uses the same editor and category.
     /// </summary>
-    public sealed class RodentEpochBreakdownPlugin : BraneRix.ComponentModel.ReportPartPlugin
+    public sealed class RodentEpochBreakdownPlugin : Lorvitor.ApplicationModel.ReportPartPlugin
     {
         public RodentEpochBreakdownPlugin()
         {
@@ -114,7 +114,7 @@ namespace BraneRix.TordeRex
                 return BraneRix.TordeRex.Resources.rodent_epoch_breakdown_plugin;
             }
         }
-        public override BraneRix.ComponentModel.IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override Lorvitor.ApplicationModel.IReportPart CreateReportPart(Lorvitor.ApplicationModel.IWorkspace workspace)
         {
             return new BraneRix.TordeRex.RodentEpochBreakdown();
 

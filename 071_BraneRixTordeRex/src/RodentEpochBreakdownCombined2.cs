@@ -15,12 +15,12 @@ namespace BraneRix.TordeRex
         }
 
         // Use all source data when calculating the baseline statistics
-        protected override BraneRix.ComponentModel.IStatistics PeriodStatistics(BraneRix.ComponentModel.Period epoch)
+        protected override Lorvitor.ComponentModel.IStatistics PeriodStatistics(Lorvitor.ComponentModel.Period epoch)
         {
             // DateTime.MinValue as the start makes the window open-ended, so a period ending at T
             // uses all data before T. Later periods therefore include everything earlier periods
             // saw.
-            return Context.Statistics[new BraneRix.ComponentModel.Period(DateTime.MinValue, epoch.To)];
+            return Context.Statistics[new Lorvitor.ComponentModel.Period(DateTime.MinValue, epoch.To)];
         }
         private DataDynamics.ActiveReports.Label label1;
 
@@ -55,7 +55,7 @@ namespace BraneRix.TordeRex
     /// Plug-in entry for RodentEpochBreakdown2Combined. ID keys this part, so changing its value
     /// would stop it matching earlier uses of the part.
     /// </summary>
-    public sealed class RodentEpochBreakdown2CombinedPlugin : BraneRix.ComponentModel.ReportPartPlugin
+    public sealed class RodentEpochBreakdown2CombinedPlugin : Lorvitor.ApplicationModel.ReportPartPlugin
     {
         public RodentEpochBreakdown2CombinedPlugin()
         {
@@ -71,7 +71,7 @@ namespace BraneRix.TordeRex
         /// <summary>
         /// The workspace argument is not used; every call returns a new, independent report part.
         /// </summary>
-        public override BraneRix.ComponentModel.IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override Lorvitor.ApplicationModel.IReportPart CreateReportPart(Lorvitor.ApplicationModel.IWorkspace workspace)
         {
             return new BraneRix.TordeRex.RodentEpochBreakdown2Combined();
         }

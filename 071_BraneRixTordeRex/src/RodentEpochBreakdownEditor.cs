@@ -1,7 +1,10 @@
 using System;
 using System.Globalization;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Utilities = BraneRix.ComponentModel.Utilities;
 
 namespace BraneRix.TordeRex
 {
@@ -38,6 +41,16 @@ namespace BraneRix.TordeRex
 			{
 				return 0;
 			}
+		}
+
+		public bool ShowNumber
+		{
+			get { return true; }
+		}
+
+		public bool CanCollapse
+		{
+			get { return true; }
 		}
 
         public event EventHandler DataSourceChanged;

@@ -84,7 +84,7 @@ namespace Tests
         /// A made rodent hour, scored in 10 s epochs: 36 cycles of wake 20 s, SWS1 40 s, SWS2 20 s, paradoxical sleep 20 s,
         /// so 36 episodes of each and 35 paradoxical-to-wake transitions.
         /// </summary>
-        private static IWorkspace MadeRodentHour()
+        internal static IWorkspace MadeRodentHour()
         {
             var scorings = new Scorings();
             var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
@@ -144,7 +144,8 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins).Select(p => p.GetType().Name).OrderBy(n => n);
 
-            Assert.Equal(new[] { "PediatricReportPartPlugin", "PTTReportPartPlugin", "RodentSleepEpisodeSummary2Plugin", "RodentSleepTransition2Plugin" }, found);
+            Assert.Equal(new[] { "PediatricReportPartPlugin", "PTTReportPartPlugin", "RodentEpochBreakdown2CombinedPlugin", "RodentEpochBreakdown2Plugin",
+                "RodentEpochBreakdownCombinedPlugin", "RodentEpochBreakdownPlugin", "RodentSleepEpisodeSummary2Plugin", "RodentSleepTransition2Plugin" }, found);
         }
 
         [Fact]

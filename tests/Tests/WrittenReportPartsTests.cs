@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The report parts written from their plugins (059, 073), run over ReportPartsTests' made night.</summary>
+    /// <summary>The report parts written from their plugins (059, 071, 073), run over ReportPartsTests' made night.</summary>
     [Collection("PluginLoader")]
     public class WrittenReportPartsTests
     {
@@ -123,6 +123,31 @@ namespace Tests
             var report = Generate(plugin, night, properties);
             Assert.Equal("Lovelace, Ada", Field(report, "_name"));
             Assert.Equal("S-1", Field(report, "_id"));
+        }
+
+        [Fact]
+        public void Rodent_epoch_breakdown_counts_state_episodes_at_least_its_editors_minimum_long()
+        {
+            var hour = ReportSheetsTests.MadeRodentHour();
+            var plugin = new BraneRix.TordeRex.RodentEpochBreakdown2Plugin();
+            var report = Generate(plugin, hour);
+            // states: active wake, wake, paradoxical, SWS1 (with SWS), SWS2, artifact; one analysis period
+            Assert.Equal("24.0", Field(report, "_minutes_0_3"));      // 36 SWS1 episodes of 40 s
+            Assert.Equal("40.0", Field(report, "_percent_0_3"));
+            Assert.Equal("36", Field(report, "_episodes_0_3"));
+            Assert.Equal("36", Field(report, "_episodes_0_1"));
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("txtMinimumEpoch", true).Single().Text = "30";
+                ((ITaskControl)editor).Apply();
+            }
+            report = Generate(new BraneRix.TordeRex.RodentEpochBreakdownCombinedPlugin(), hour, properties);
+            Assert.Equal("36", Field(report, "_episodes_0_3"));       // 40 s episodes stay
+            Assert.Equal("0", Field(report, "_episodes_0_1"));        // 20 s wake episodes are shorter
+            Assert.Equal("24.0", Field(report, "_minutes_0_3"));
         }
     }
 }

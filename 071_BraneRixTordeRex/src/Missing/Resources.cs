@@ -22,6 +22,31 @@ namespace BraneRix.TordeRex
         internal static string SummariesCategory => LS("SummariesCategory");
         internal static string RodentSleepTransitions2ReportPartPluginName => LS("RodentSleepTransitions2ReportPartPluginName");
         internal static string RodentSleepTransitionReportPartPluginCategory => LS("RodentSleepTransitionReportPartPluginCategory");
+        internal static string MinimumEpochRangeError => LS("MinimumEpochRangeError");
+        internal static string MinimumEpochInvalidError => LS("MinimumEpochInvalidError");
+    }
+
+    /// <summary>The epoch breakdown plugins' names, category and thumbnails.</summary>
+    internal static class Resources
+    {
+        internal static string COMBINED => Strings.LS("COMBINED");
+        internal static string RodentEpochBreakdownPlugin_Label => Strings.LS("RodentEpochBreakdownPlugin_Label");
+        internal static string RodentEpochBreakdownCombinedPlugin_Label => Strings.LS("RodentEpochBreakdownCombinedPlugin_Label");
+        internal static string RodentEpochBreakdown2Plugin_Label => Strings.LS("RodentEpochBreakdown2Plugin_Label");
+        internal static string RodentEpochBreakdownCombined2Plugin_Label => Strings.LS("RodentEpochBreakdownCombined2Plugin_Label");
+        internal static Image rodent_epoch_breakdown_plugin => new Bitmap(16, 16);
+        internal static Image rodent_epoch_breakdown_combined_plugin => new Bitmap(16, 16);
+        internal static Image rodent_epoch_breakdown2_plugin => new Bitmap(16, 16);
+        internal static Image rodent_epoch_breakdown2_combined_plugin => new Bitmap(16, 16);
+    }
+
+    /// <summary>The epoch breakdown plugins' IDs (the old class GUIDs are in no part: each is its part's class name).</summary>
+    internal static class Constants
+    {
+        internal const string InternalOldClassGuid_Rodent_Epoch_Breakdown_RepPart = "BraneRix.TordeRex.RodentEpochBreakdown";
+        internal const string InternalOldClassGuid_Rodent_Epoch_BreakdownCombined_RepPart = "BraneRix.TordeRex.RodentEpochBreakdownCombined";
+        internal const string InternalOldClassGuid_Rodent_Epoch_Breakdown2_RepPart = "BraneRix.TordeRex.RodentEpochBreakdown2";
+        internal const string InternalOldClassGuid_Rodent_Epoch_Breakdown2Combined_RepPart = "BraneRix.TordeRex.RodentEpochBreakdown2Combined";
     }
 
     internal static class Thumbnails
