@@ -7,7 +7,7 @@ namespace BraneRix.PSGReportParts
     /// <summary>
     /// Registers the CPAP summary section under the flow-generator category.
     /// </summary>
-    public sealed class CPAPSummaryReportPartPlugin : ComponentModel.ReportPartPlugin
+    public sealed class CPAPSummaryReportPartPlugin : Lorvitor.ApplicationModel.ReportPartPlugin
     {
         #region Overrides of ReportPartPlugin
 
@@ -24,7 +24,7 @@ namespace BraneRix.PSGReportParts
         /// <summary>
         /// The workspace argument is not passed on; each call builds a new part with no arguments.
         /// </summary>
-        public override ComponentModel.IReportPart CreateReportPart(ComponentModel.IWorkspace workspace)
+        public override Lorvitor.ApplicationModel.IReportPart CreateReportPart(Lorvitor.ApplicationModel.IWorkspace workspace)
         {
             return new CPAPSummaryReportPart();
         }

@@ -149,5 +149,30 @@ namespace Tests
             Assert.Equal("0", Field(report, "_episodes_0_1"));        // 20 s wake episodes are shorter
             Assert.Equal("24.0", Field(report, "_minutes_0_3"));
         }
+
+        [Fact]
+        public void CPAP_parts_split_the_night_by_pressure_rounded_to_the_editors_resolution()
+        {
+            var night = ReportPartsTests.MadeNight();     // 8 cmH2O the first hour, 12 the second
+            var sequence = Generate(new BraneRix.PSGReportParts.CPAPSequenceReportPartPlugin(), night);
+            Assert.Equal("8.0", Field(sequence, "_pressure_0"));
+            Assert.Equal("12.0", Field(sequence, "_pressure_1"));
+            Assert.Equal("60.0", Field(sequence, "_time_1"));
+            Assert.Equal("5.0", Field(sequence, "_ahi_1"));   // 5 apneas in the second hour
+
+            var plugin = new BraneRix.PSGReportParts.CPAPSummaryReportPart2Plugin();
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("_minimumResolutionTextBox", true).Single().Text = "5";
+                ((ITaskControl)editor).Apply();
+            }
+            var summary = Generate(plugin, night, properties);
+            Assert.Equal("10.0", Field(summary, "_pressure_0"));   // 8 and 12 both round to 10
+            Assert.Equal("120.0", Field(summary, "_time_0"));
+            Assert.Equal("5.0", Field(summary, "_odi_0"));
+            Assert.Equal(1, summary.Sections.SelectMany(c => c.Controls).Count(c => c.Name.StartsWith("_pressure")));
+        }
     }
 }
