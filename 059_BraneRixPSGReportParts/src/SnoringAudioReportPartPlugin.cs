@@ -2,7 +2,8 @@
 
 using System.Windows.Forms;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGReportParts.Properties;
 
 #endregion

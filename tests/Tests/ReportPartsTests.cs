@@ -124,13 +124,13 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            // the report editor lists each part with its thumbnail (nine plugins give none)
-            Assert.Equal(25, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            // the report editor lists each part with its thumbnail (ten plugins give none)
+            Assert.Equal(27, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "CPAPSequenceReportPart2Plugin", "CPAPSequenceReportPartPlugin", "CPAPSummaryReportPart2Plugin", "CPAPSummaryReportPartPlugin", "DesaturationReportPartPlugin", "EtCO2ReportPartPlugin", "FlowLimitationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryHistogramReportPartPlugin", "OximetryReportPartPlugin",
-                "PatientInformationReportPartPlugin", "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
-                "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SummaryByPositionReportPartPlugin", "SummaryReportPartPlugin" }, found);
+                "PatientInformationReportPartPlugin", "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PeriodicBreathingSequenceReportPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
+                "RespiratoryReportPartPlugin", "SleepSummaryReportPartPlugin", "SnoreTrainSequenceReportPartPlugin", "SnoringAudioReportPartPlugin", "SummaryByPositionReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }
 
         [Fact]

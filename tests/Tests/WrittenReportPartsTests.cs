@@ -87,11 +87,24 @@ namespace Tests
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMinutes(10)), FullTypes.Breathing.CheyneStokes));
                 for (int at = 100; at < 3600; at += 300)    // 12 flow-limited breaths, all in the supine hour
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(5)), FullTypes.Breath.Limitation));
+                for (int at = 3006; at < 3200; at += 10)    // 20 snores, in the supine hour (none on a flow-limited breath)
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.Breath.Snore));
+                foreach (int at in new[] { 4000, 600 })
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMinutes(at / 200)), FullTypes.Snore.Train));
             });
             var cheyneStokes = Generate(new BraneRix.PSGReportParts.PeriodicBreathingPartPlugin(), night);
             Assert.Equal("2", Field(cheyneStokes, "_countCheyneStokes"));
             Assert.Equal("20.0", Field(cheyneStokes, "_timeCheyneStokes"));
             Assert.Equal("0", Field(cheyneStokes, "_countPeriodic"));
+            var sequence = Generate(new BraneRix.PSGReportParts.PeriodicBreathingSequenceReportPartPlugin(), night);
+            Assert.Equal("600.0", Field(sequence, "_duration_1"));
+
+            var snoring = Generate(new BraneRix.PSGReportParts.SnoringAudioReportPartPlugin(), night);
+            Assert.Equal("20", Field(snoring, "_snoresAll"));
+            Assert.Equal("20.0", Field(snoring, "_snoreIndexSupine"));
+            Assert.Equal("23.0", Field(snoring, "_trainTimeAll"));     // trains of 3 and 20 minutes
+            var trains = Generate(new BraneRix.PSGReportParts.SnoreTrainSequenceReportPartPlugin(), night);
+            Assert.Equal("180.0", Field(trains, "_duration_0"));      // in time order: the 3-minute train first
 
             var flow = Generate(new BraneRix.PSGReportParts.FlowLimitationReportPartPlugin(), night);
             Assert.Equal("12", Field(flow, "_countAll"));
