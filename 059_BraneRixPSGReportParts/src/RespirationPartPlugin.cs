@@ -1,7 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 
 namespace BraneRix.PSGReportParts

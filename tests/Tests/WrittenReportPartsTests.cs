@@ -187,5 +187,24 @@ namespace Tests
             Assert.Equal("5.0", Field(summary, "_odi_0"));
             Assert.Equal(1, summary.Sections.SelectMany(c => c.Controls).Count(c => c.Name.StartsWith("_pressure")));
         }
+
+        [Fact]
+        public void Sleep_overview_and_respiration_parts_give_sleep_times_and_indices_by_state()
+        {
+            var night = ReportPartsTests.MadeNight();     // two hours of N2
+            var overview = Generate(new BraneRix.PSGReportParts.SleepOverviewReportPartPlugin(), night);
+            Assert.Equal("120.0", Field(overview, "_tst"));
+            Assert.Equal("0", Field(overview, "_sleepLatency"));
+            Assert.Equal("100.0", Field(overview, "_efficiency"));
+            Assert.Equal("0", Field(overview, "_awakenings"));
+
+            var respiration = Generate(new BraneRix.PSGReportParts.RespirationPartPlugin(), night);
+            Assert.Equal("10", Field(respiration, "_countNREM"));
+            Assert.Equal("5.0", Field(respiration, "_indexSleep"));
+            Assert.Equal("-", Field(respiration, "_indexREM"));      // no REM sleep
+
+            var screen = Generate(new BraneRix.PSGReportParts.ApneaScreen.CPAPReportPartPlugin(), night);
+            Assert.Equal("12.0", Field(screen, "_pressure_1"));
+        }
     }
 }

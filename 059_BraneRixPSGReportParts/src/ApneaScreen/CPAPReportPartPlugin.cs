@@ -1,7 +1,7 @@
 using System.Windows.Forms;
-using BraneRix.ApplicationModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.ParameterLibrary;
 using BraneRix.UI.Forms;

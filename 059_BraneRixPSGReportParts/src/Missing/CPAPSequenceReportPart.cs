@@ -110,3 +110,14 @@ namespace BraneRix.PSGReportParts
     {
     }
 }
+
+namespace BraneRix.PSGReportParts.ApneaScreen
+{
+    /// <summary>
+    /// The apnea-screen CPAP/BiPAP report part (in no part; written from its plugin, ApneaScreen's CPAPReportPartPlugin,
+    /// which hands out no editor): the CPAP summary at the editor's defaults (1 cmH2O, 5 minutes).
+    /// </summary>
+    public class CPAPReportPart : CPAPSummaryReportPart
+    {
+    }
+}
