@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
-using BraneRix.ApplicationModel;
-using BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
 using BraneRix.UI.Forms;
 using BraneRix.ReportEngine;
 using BraneRix.TordeRex;

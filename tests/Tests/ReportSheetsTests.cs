@@ -145,7 +145,8 @@ namespace Tests
             var found = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins).Select(p => p.GetType().Name).OrderBy(n => n);
 
             Assert.Equal(new[] { "PediatricReportPartPlugin", "PTTReportPartPlugin", "RodentEpochBreakdown2CombinedPlugin", "RodentEpochBreakdown2Plugin",
-                "RodentEpochBreakdownCombinedPlugin", "RodentEpochBreakdownPlugin", "RodentSleepEpisodeSummary2Plugin", "RodentSleepTransition2Plugin" }, found);
+                "RodentEpochBreakdownCombinedPlugin", "RodentEpochBreakdownPlugin", "RodentSleepEpisodesPlugin", "RodentSleepEpisodeSummary2Plugin",
+                "RodentSleepStatistics2Plugin", "RodentSleepStatisticsPlugin", "RodentSleepTransition2Plugin", "SpikeTrainEpisodesPlugin", "SpikeTrainSummaryPlugin" }, found);
         }
 
         [Fact]

@@ -206,5 +206,32 @@ namespace Tests
             var screen = Generate(new BraneRix.PSGReportParts.ApneaScreen.CPAPReportPartPlugin(), night);
             Assert.Equal("12.0", Field(screen, "_pressure_1"));
         }
+
+        [Fact]
+        public void Rodent_statistics_episodes_and_spike_train_parts_read_their_markers()
+        {
+            var hour = ReportSheetsTests.MadeRodentHour();
+            var statistics = Generate(new BraneRix.TordeRex.RodentSleepStatisticsPlugin(), hour);
+            Assert.Equal("144", Field(statistics, "_epochs_3"));     // SWS1: 36 x 4 epochs of 10 s
+            Assert.Equal("40.0", Field(statistics, "_percent_3"));
+            var episodes = Generate(new BraneRix.TordeRex.RodentSleepEpisodesPlugin(), hour);
+            Assert.Equal("40.0", Field(episodes, "_duration_1"));    // wake 20 s, then SWS1 40 s
+            Assert.Equal(144, episodes.Sections.SelectMany(c => c.Controls).Count(c => c.Name.StartsWith("_from_")));
+
+            var night = ReportPartsTests.MadeNight(scoring =>
+            {
+                foreach (int at in new[] { 100, 3000 })    // on the EEG channel, as 076's detector scores them
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(10)), FullTypes.Spikes.Train, new SignalType("EEG")));
+                for (int at = 1001; at < 1006; at++)         // apart from the trains (overlapping, the statistics cut the train)
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMilliseconds(100)), FullTypes.Spikes.Spike, new SignalType("EEG")));
+            });
+            var summary = Generate(new BraneRix.TordeRex.SpikeTrainSummaryPlugin(), night);
+            Assert.Equal("2", Field(summary, "_trains"));
+            Assert.Equal("1.0", Field(summary, "_trainIndex"));
+            Assert.Equal("5", Field(summary, "_spikes"));
+            var trains = Generate(new BraneRix.TordeRex.SpikeTrainEpisodesPlugin(), night);
+            Assert.Equal("10.0", Field(trains, "_duration_1"));
+            Assert.Equal("0", Field(trains, "_spikes_1"));
+        }
     }
 }

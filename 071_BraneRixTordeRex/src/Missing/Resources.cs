@@ -24,6 +24,8 @@ namespace BraneRix.TordeRex
         internal static string RodentSleepTransitionReportPartPluginCategory => LS("RodentSleepTransitionReportPartPluginCategory");
         internal static string MinimumEpochRangeError => LS("MinimumEpochRangeError");
         internal static string MinimumEpochInvalidError => LS("MinimumEpochInvalidError");
+        internal static string SpikeTrainSummaryName => LS("SpikeTrainSummaryName");
+        internal static string SpikeTrainSummariesCategory => LS("SpikeTrainSummariesCategory");
     }
 
     /// <summary>The epoch breakdown plugins' names, category and thumbnails.</summary>
@@ -38,6 +40,21 @@ namespace BraneRix.TordeRex
         internal static Image rodent_epoch_breakdown_combined_plugin => new Bitmap(16, 16);
         internal static Image rodent_epoch_breakdown2_plugin => new Bitmap(16, 16);
         internal static Image rodent_epoch_breakdown2_combined_plugin => new Bitmap(16, 16);
+        internal static Image SleepStatistics => new Bitmap(16, 16);
+        internal static Image SleepStatistics2 => new Bitmap(16, 16);
+        internal static Image SpikeTrainEpisode => new Bitmap(16, 16);
+        internal static Image PartSpikeTrainSummary => new Bitmap(16, 16);
+    }
+
+    /// <summary>The sleep statistics plugins' names and category (in no part): texts as their names.</summary>
+    internal static class Localization
+    {
+        internal static class localStrings
+        {
+            internal static string RSSepochSummeryString() => Strings.LS("RSSepochSummeryString");
+            internal static string RSS2EpochSummaryStrings() => Strings.LS("RSS2EpochSummaryStrings");
+            internal static string RSSleepAnalysisString() => Strings.LS("RSSleepAnalysisString");
+        }
     }
 
     /// <summary>The epoch breakdown plugins' IDs (the old class GUIDs are in no part: each is its part's class name).</summary>
@@ -60,5 +77,6 @@ namespace BraneRix.TordeRex.Properties
     internal static class Resources
     {
         internal static Image Report => new Bitmap(16, 16);
+        internal static Image RodentSleep => new Bitmap(16, 16);
     }
 }
