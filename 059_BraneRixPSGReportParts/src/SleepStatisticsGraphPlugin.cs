@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGReportParts.Properties;
 using BraneRix.SignalProcessing;
 

@@ -189,7 +189,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Sleep_overview_and_respiration_parts_give_sleep_times_and_indices_by_state()
+        public void Sleep_overview_graph_and_respiration_parts_give_sleep_times_and_indices_by_state()
         {
             var night = ReportPartsTests.MadeNight();     // two hours of N2
             var overview = Generate(new BraneRix.PSGReportParts.SleepOverviewReportPartPlugin(), night);
@@ -202,6 +202,9 @@ namespace Tests
             Assert.Equal("10", Field(respiration, "_countNREM"));
             Assert.Equal("5.0", Field(respiration, "_indexSleep"));
             Assert.Equal("-", Field(respiration, "_indexREM"));      // no REM sleep
+
+            var graph = Generate(new BraneRix.PSGReportParts.SleepStatisticsGraphPlugin(), night);
+            Assert.Equal(new double[] { 0, 0, 0, 100, 0 }, graph.Sections.SelectMany(c => c.Controls).OfType<ChartControl>().Single().Series[0].Points.Select(p => p.YValues[0]));
 
             var screen = Generate(new BraneRix.PSGReportParts.ApneaScreen.CPAPReportPartPlugin(), night);
             Assert.Equal("12.0", Field(screen, "_pressure_1"));
