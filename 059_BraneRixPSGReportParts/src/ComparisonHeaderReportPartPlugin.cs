@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
-using BraneRix.DetectorLibrary.ExtensionMethods;
-using BraneRix.ParameterLibrary.Types.ExtensionMethods;
-using BraneRix.PSGReportParts.ExtensionMethods;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.PSGReportParts
 {

@@ -124,11 +124,11 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            // the report editor lists each part with its thumbnail (ten plugins give none)
+            // the report editor lists each part with its thumbnail (eleven plugins give none)
             Assert.Equal(31, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
-                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "CPAPOverviewReportPartPlugin", "CPAPReportPartPlugin", "CPAPSequenceReportPart2Plugin", "CPAPSequenceReportPartPlugin", "CPAPSummaryReportPart2Plugin", "CPAPSummaryReportPartPlugin", "DesaturationReportPartPlugin", "EtCO2ReportPartPlugin", "FlowLimitationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryHistogramReportPartPlugin", "OximetryReportPartPlugin",
+                "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "ComparisonHeaderReportPartPlugin", "CPAPOverviewReportPartPlugin", "CPAPReportPartPlugin", "CPAPSequenceReportPart2Plugin", "CPAPSequenceReportPartPlugin", "CPAPSummaryReportPart2Plugin", "CPAPSummaryReportPartPlugin", "DesaturationReportPartPlugin", "EtCO2ReportPartPlugin", "FlowLimitationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryHistogramReportPartPlugin", "OximetryReportPartPlugin",
                 "PatientInformationReportPartPlugin", "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PeriodicBreathingSequenceReportPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespirationPartPlugin", "RespiratoryReportPartPlugin", "SleepOverviewReportPartPlugin", "SleepStatisticsGraphPlugin", "SleepSummaryReportPartPlugin", "SnoreTrainSequenceReportPartPlugin", "SnoringAudioReportPartPlugin", "SummaryByPositionReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }

@@ -236,5 +236,19 @@ namespace Tests
             Assert.Equal("10.0", Field(trains, "_duration_1"));
             Assert.Equal("0", Field(trains, "_spikes_1"));
         }
+
+        [Fact]
+        public void Comparison_header_names_the_scorings_the_viewer_keeps_in_the_workspace()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var chosen = Answering<IWorkspaceProperties>.Make(new System.Collections.Generic.Dictionary<string, object> { ["GetStringValue"] = "tech" });
+            var workspace = Answering<IWorkspace>.Make(new System.Collections.Generic.Dictionary<string, object>
+                { ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Properties"] = chosen });
+            var plugin = new BraneRix.PSGReportParts.ComparisonHeaderReportPartPlugin();
+            var header = Generate(plugin, workspace);
+            Assert.True(plugin.ComparisonPart);
+            Assert.Equal("Ada Lovelace (S-1)", Field(header, "_subject"));
+            Assert.EndsWith(": tech", Field(header, "_referenceScoring"));
+        }
     }
 }
