@@ -1,0 +1,254 @@
+using System;
+using System.Linq;
+using BraneRix.ReportEngine;
+using BraneRix.Statistics;
+using DataDynamics.ActiveReports;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The report parts written from their plugins (059, 071, 073), run over ReportPartsTests' made night.</summary>
+    [Collection("PluginLoader")]
+    public class WrittenReportPartsTests
+    {
+        private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
+
+        /// <summary>Creates the part through its plugin and runs it as the report sheet does for a recording.</summary>
+        private static ActiveReport Generate(ReportPartPlugin plugin, IWorkspace workspace, PropertyBag properties = null)
+        {
+            IReportPart part = plugin.CreateReportPart(workspace);
+            if (part is IReportPeriodsProvider provider)
+                provider.StatsInPeriod = (StatsInPeriod)workspace.Statistics.Active;
+            part.Context = new ReportContext(workspace, RecordingPeriod.Recording(workspace.Recording), properties ?? new PropertyBag());
+            var report = (ActiveReport)part;
+            report.Run();
+            return report;
+        }
+
+        private static string Field(ActiveReport report, string name) =>
+            report.Sections.SelectMany(s => s.Controls).OfType<TextBox>().Single(c => c.Name == name).Text;
+
+        [Fact]
+        public void Respiratory_arousal_and_heart_rate_parts_count_and_index_the_made_nights_events()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var apneas = Generate(new BraneRix.PSGReportParts.ApneaStatisticsReportPartPlugin(), night);
+            Assert.Equal("10", Field(apneas, "_countAH"));
+            Assert.Equal("5.0", Field(apneas, "_indexA"));        // 10 apneas in 2 hours
+            Assert.Equal("10", Field(apneas, "_countOA"));
+            Assert.Equal("0", Field(apneas, "_countCA"));
+            Assert.Equal("20.0", Field(apneas, "_longestA"));
+
+            var arousals = Generate(new BraneRix.PSGReportParts.ArousalSummaryPartPlugin(), night);
+            Assert.Equal("6", Field(arousals, "_countAll"));
+            Assert.Equal("3.0", Field(arousals, "_indexSpontaneous"));
+            Assert.Equal("0", Field(arousals, "_countRespiratory"));
+
+            var heart = Generate(new BraneRix.PSGReportParts.HeartRateReportPartPlugin(), night);
+            Assert.Equal("2", Field(heart, "_countBrady"));
+            Assert.Equal("1.0", Field(heart, "_indexBrady"));
+            Assert.Equal("-", Field(heart, "_hrAverage"));          // the night has no heart rate or pulse signal
+        }
+
+        [Fact]
+        public void Large_animal_overview_gives_each_states_episodes_and_latency()
+        {
+            var overview = Generate(new BraneRix.LargeAnimals.Reports.LargeAnimalSleepOverviewReportPartPlugin(), ReportPartsTests.MadeNight());
+            Assert.Equal("1", Field(overview, "_episodesN2"));     // 240 epochs of N2 merge into one episode
+            Assert.Equal("120.0", Field(overview, "_longestN2"));
+            Assert.Equal("0", Field(overview, "_latencyN2"));
+            Assert.Equal("0", Field(overview, "_episodesREM"));
+            Assert.Equal("-", Field(overview, "_latencyREM"));
+        }
+
+        [Fact]
+        public void Position_parts_split_time_and_indices_between_the_supine_and_the_left_hour()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var position = Generate(new BraneRix.PSGReportParts.PositionPartPlugin(), night);
+            Assert.Equal("60.0", Field(position, "_timeSupine"));
+            Assert.Equal("50.0", Field(position, "_percentLeft"));
+            Assert.Equal("0", Field(position, "_countProne"));
+
+            var byPosition = Generate(new BraneRix.PSGReportParts.SummaryByPositionReportPartPlugin(), night);
+            Assert.Equal("5.0", Field(byPosition, "_ahiSupine"));     // 5 apneas in the supine hour
+            Assert.Equal("5.0", Field(byPosition, "_odiNonSupine"));
+            Assert.Equal("3.0", Field(byPosition, "_aiAll"));         // 6 arousals in 2 hours
+        }
+
+        [Fact]
+        public void Breathing_and_oximetry_parts_give_times_counts_and_SpO2_bands()
+        {
+            var night = ReportPartsTests.MadeNight(scoring =>
+            {
+                foreach (int at in new[] { 1200, 2400 })
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMinutes(10)), FullTypes.Breathing.CheyneStokes));
+                for (int at = 100; at < 3600; at += 300)    // 12 flow-limited breaths, all in the supine hour
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(5)), FullTypes.Breath.Limitation));
+                for (int at = 3006; at < 3200; at += 10)    // 20 snores, in the supine hour (none on a flow-limited breath)
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.Breath.Snore));
+                foreach (int at in new[] { 4000, 600 })
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMinutes(at / 200)), FullTypes.Snore.Train));
+            });
+            var cheyneStokes = Generate(new BraneRix.PSGReportParts.PeriodicBreathingPartPlugin(), night);
+            Assert.Equal("2", Field(cheyneStokes, "_countCheyneStokes"));
+            Assert.Equal("20.0", Field(cheyneStokes, "_timeCheyneStokes"));
+            Assert.Equal("0", Field(cheyneStokes, "_countPeriodic"));
+            var sequence = Generate(new BraneRix.PSGReportParts.PeriodicBreathingSequenceReportPartPlugin(), night);
+            Assert.Equal("600.0", Field(sequence, "_duration_1"));
+
+            var snoring = Generate(new BraneRix.PSGReportParts.SnoringAudioReportPartPlugin(), night);
+            Assert.Equal("20", Field(snoring, "_snoresAll"));
+            Assert.Equal("20.0", Field(snoring, "_snoreIndexSupine"));
+            Assert.Equal("23.0", Field(snoring, "_trainTimeAll"));     // trains of 3 and 20 minutes
+            var trains = Generate(new BraneRix.PSGReportParts.SnoreTrainSequenceReportPartPlugin(), night);
+            Assert.Equal("180.0", Field(trains, "_duration_0"));      // in time order: the 3-minute train first
+
+            var flow = Generate(new BraneRix.PSGReportParts.FlowLimitationReportPartPlugin(), night);
+            Assert.Equal("12", Field(flow, "_countAll"));
+            Assert.Equal("6.0", Field(flow, "_indexAll"));
+            Assert.Equal("12.0", Field(flow, "_indexSupine"));
+
+            var histogram = Generate(new BraneRix.PSGReportParts.ApneaScreen.OximetryHistogramReportPartPlugin(), night);
+            Assert.Equal("3.3", Field(histogram, "_time80"));       // 10 drops of 20 s at 84 %
+            Assert.Equal("116.7", Field(histogram, "_time95"));
+            Assert.Equal("0", Field(histogram, "_time90"));
+
+            Assert.Equal("-", Field(Generate(new BraneRix.PSGReportParts.EtCO2ReportPartPlugin(), night), "_averageAll"));   // no EtCO2 signal
+        }
+
+        [Fact]
+        public void Patient_information_part_puts_the_last_name_first_when_its_editor_says_so()
+        {
+            var plugin = new BraneRix.PSGReportParts.PatientInformationReportPartPlugin();
+            var night = ReportPartsTests.MadeNight();
+            Assert.Equal("Ada Lovelace", Field(Generate(plugin, night), "_name"));
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.OfType<System.Windows.Forms.CheckBox>().Single().Checked = true;
+                ((ITaskControl)editor).Apply();
+            }
+            var report = Generate(plugin, night, properties);
+            Assert.Equal("Lovelace, Ada", Field(report, "_name"));
+            Assert.Equal("S-1", Field(report, "_id"));
+        }
+
+        [Fact]
+        public void Rodent_epoch_breakdown_counts_state_episodes_at_least_its_editors_minimum_long()
+        {
+            var hour = ReportSheetsTests.MadeRodentHour();
+            var plugin = new BraneRix.TordeRex.RodentEpochBreakdown2Plugin();
+            var report = Generate(plugin, hour);
+            // states: active wake, wake, paradoxical, SWS1 (with SWS), SWS2, artifact; one analysis period
+            Assert.Equal("24.0", Field(report, "_minutes_0_3"));      // 36 SWS1 episodes of 40 s
+            Assert.Equal("40.0", Field(report, "_percent_0_3"));
+            Assert.Equal("36", Field(report, "_episodes_0_3"));
+            Assert.Equal("36", Field(report, "_episodes_0_1"));
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("txtMinimumEpoch", true).Single().Text = "30";
+                ((ITaskControl)editor).Apply();
+            }
+            report = Generate(new BraneRix.TordeRex.RodentEpochBreakdownCombinedPlugin(), hour, properties);
+            Assert.Equal("36", Field(report, "_episodes_0_3"));       // 40 s episodes stay
+            Assert.Equal("0", Field(report, "_episodes_0_1"));        // 20 s wake episodes are shorter
+            Assert.Equal("24.0", Field(report, "_minutes_0_3"));
+        }
+
+        [Fact]
+        public void CPAP_parts_split_the_night_by_pressure_rounded_to_the_editors_resolution()
+        {
+            var night = ReportPartsTests.MadeNight();     // 8 cmH2O the first hour, 12 the second
+            var sequence = Generate(new BraneRix.PSGReportParts.CPAPSequenceReportPartPlugin(), night);
+            Assert.Equal("8.0", Field(sequence, "_pressure_0"));
+            Assert.Equal("12.0", Field(sequence, "_pressure_1"));
+            Assert.Equal("60.0", Field(sequence, "_time_1"));
+            Assert.Equal("5.0", Field(sequence, "_ahi_1"));   // 5 apneas in the second hour
+
+            var plugin = new BraneRix.PSGReportParts.CPAPSummaryReportPart2Plugin();
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("_minimumResolutionTextBox", true).Single().Text = "5";
+                ((ITaskControl)editor).Apply();
+            }
+            var summary = Generate(plugin, night, properties);
+            Assert.Equal("10.0", Field(summary, "_pressure_0"));   // 8 and 12 both round to 10
+            Assert.Equal("120.0", Field(summary, "_time_0"));
+            Assert.Equal("5.0", Field(summary, "_odi_0"));
+            Assert.Equal(1, summary.Sections.SelectMany(c => c.Controls).Count(c => c.Name.StartsWith("_pressure")));
+        }
+
+        [Fact]
+        public void Sleep_overview_graph_and_respiration_parts_give_sleep_times_and_indices_by_state()
+        {
+            var night = ReportPartsTests.MadeNight();     // two hours of N2
+            var overview = Generate(new BraneRix.PSGReportParts.SleepOverviewReportPartPlugin(), night);
+            Assert.Equal("120.0", Field(overview, "_tst"));
+            Assert.Equal("0", Field(overview, "_sleepLatency"));
+            Assert.Equal("100.0", Field(overview, "_efficiency"));
+            Assert.Equal("0", Field(overview, "_awakenings"));
+
+            var respiration = Generate(new BraneRix.PSGReportParts.RespirationPartPlugin(), night);
+            Assert.Equal("10", Field(respiration, "_countNREM"));
+            Assert.Equal("5.0", Field(respiration, "_indexSleep"));
+            Assert.Equal("-", Field(respiration, "_indexREM"));      // no REM sleep
+
+            var graph = Generate(new BraneRix.PSGReportParts.SleepStatisticsGraphPlugin(), night);
+            Assert.Equal(new double[] { 0, 0, 0, 100, 0 }, graph.Sections.SelectMany(c => c.Controls).OfType<ChartControl>().Single().Series[0].Points.Select(p => p.YValues[0]));
+
+            var screen = Generate(new BraneRix.PSGReportParts.ApneaScreen.CPAPReportPartPlugin(), night);
+            Assert.Equal("12.0", Field(screen, "_pressure_1"));
+        }
+
+        [Fact]
+        public void Rodent_statistics_episodes_and_spike_train_parts_read_their_markers()
+        {
+            var hour = ReportSheetsTests.MadeRodentHour();
+            var statistics = Generate(new BraneRix.TordeRex.RodentSleepStatisticsPlugin(), hour);
+            Assert.Equal("144", Field(statistics, "_epochs_3"));     // SWS1: 36 x 4 epochs of 10 s
+            Assert.Equal("40.0", Field(statistics, "_percent_3"));
+            var episodes = Generate(new BraneRix.TordeRex.RodentSleepEpisodesPlugin(), hour);
+            Assert.Equal("40.0", Field(episodes, "_duration_1"));    // wake 20 s, then SWS1 40 s
+            Assert.Equal(144, episodes.Sections.SelectMany(c => c.Controls).Count(c => c.Name.StartsWith("_from_")));
+
+            var night = ReportPartsTests.MadeNight(scoring =>
+            {
+                foreach (int at in new[] { 100, 3000 })    // on the EEG channel, as 076's detector scores them
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(10)), FullTypes.Spikes.Train, new SignalType("EEG")));
+                for (int at = 1001; at < 1006; at++)         // apart from the trains (overlapping, the statistics cut the train)
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMilliseconds(100)), FullTypes.Spikes.Spike, new SignalType("EEG")));
+            });
+            var summary = Generate(new BraneRix.TordeRex.SpikeTrainSummaryPlugin(), night);
+            Assert.Equal("2", Field(summary, "_trains"));
+            Assert.Equal("1.0", Field(summary, "_trainIndex"));
+            Assert.Equal("5", Field(summary, "_spikes"));
+            var trains = Generate(new BraneRix.TordeRex.SpikeTrainEpisodesPlugin(), night);
+            Assert.Equal("10.0", Field(trains, "_duration_1"));
+            Assert.Equal("0", Field(trains, "_spikes_1"));
+        }
+
+        [Fact]
+        public void Comparison_header_names_the_scorings_the_viewer_keeps_in_the_workspace()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var chosen = Answering<IWorkspaceProperties>.Make(new System.Collections.Generic.Dictionary<string, object> { ["GetStringValue"] = "tech" });
+            var workspace = Answering<IWorkspace>.Make(new System.Collections.Generic.Dictionary<string, object>
+                { ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Properties"] = chosen });
+            var plugin = new BraneRix.PSGReportParts.ComparisonHeaderReportPartPlugin();
+            var header = Generate(plugin, workspace);
+            Assert.True(plugin.ComparisonPart);
+            Assert.Equal("Ada Lovelace (S-1)", Field(header, "_subject"));
+            Assert.EndsWith(": tech", Field(header, "_referenceScoring"));
+        }
+    }
+}
