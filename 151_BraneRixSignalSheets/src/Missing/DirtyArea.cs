@@ -14,7 +14,7 @@ namespace BraneRix.SignalSheets.Drawing
 		public bool IsDirty => _region != null;
 
 		/// <summary>The union of all invalidated rectangles.</summary>
-		public Region ClippingRegion => _region != null ? _region.Clone() : new Region(Rectangle.Empty);
+		public Region ClippingRegion { get { lock (this) return _region != null ? _region.Clone() : new Region(Rectangle.Empty); } }
 
 		/// <summary>The smallest rectangle holding every invalidated rectangle.</summary>
 		public Rectangle EnclosingBounds => _bounds;
@@ -23,6 +23,7 @@ namespace BraneRix.SignalSheets.Drawing
 		{
 			if (area.Width <= 0 || area.Height <= 0)
 				return;
+			lock (this)
 			if (_region == null) {
 				_region = new Region(area);
 				_bounds = area;
@@ -34,9 +35,11 @@ namespace BraneRix.SignalSheets.Drawing
 
 		public void ResetArea()
 		{
-			_region?.Dispose();
-			_region = null;
-			_bounds = Rectangle.Empty;
+			lock (this) {	// a sheet's timer and a pool thread may reset it together: its region is freed once
+				_region?.Dispose();
+				_region = null;
+				_bounds = Rectangle.Empty;
+			}
 		}
 	}
 }
