@@ -11,6 +11,7 @@ namespace Lorvitor.ApplicationModel
         PlayFast,
         PlayWithSwipe,
         Disconnected, // name 130's CloseRecordingCommand uses: the device behind the sheet stopped recording
-        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd // names 151's signal sheet uses
+        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd, // names 151's signal sheet uses
+        Manual = Stopped // name 145's day plot uses: no playback runs, the sync time is moved by hand
     }
 }

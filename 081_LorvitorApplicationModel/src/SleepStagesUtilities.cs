@@ -10,9 +10,9 @@ using Lorvitor.ScoringEngine.Core;
 
 namespace Lorvitor.ApplicationModel
 {
-    public abstract class SleepStagesUtilities
+    public static class SleepStagesUtilities // static: 145's SleepStagesPanel calls its methods as IWorkspace extensions
     {
-        public static SleepEfficiencyParameterData GetSleepEfficiencyData(IWorkspace workspace, PSGType psgType)
+        public static SleepEfficiencyParameterData GetSleepEfficiencyData(this IWorkspace workspace, PSGType psgType)
         {
             var np = workspace.Periods.Analysis;
             IInterpreter statsInterpreter = workspace.StatsInterpreterIn(np);
@@ -46,7 +46,7 @@ namespace Lorvitor.ApplicationModel
             };
         }
 
-        public static SleepDurationParameterData GetSleepDurationData(IWorkspace workspace, PSGType psgType)
+        public static SleepDurationParameterData GetSleepDurationData(this IWorkspace workspace, PSGType psgType)
         {
             string label;
 
@@ -87,7 +87,7 @@ namespace Lorvitor.ApplicationModel
             };
         }
 
-        public static List<SleepStageColorPercentage> GetSleepStagesData(IWorkspace workspace, PSGType type)
+        public static List<SleepStageColorPercentage> GetSleepStagesData(this IWorkspace workspace, PSGType type)
         {
             var sleepStageColorPercentages = new List<SleepStageColorPercentage>();
             

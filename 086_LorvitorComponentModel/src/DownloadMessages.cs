@@ -32,6 +32,9 @@ namespace Lorvitor.ComponentModel
         NONE = None, Preparing = StartingDownload, InProgress = Progress, Downloading = Progress,
         DataInProgress = DataDownload, DataDownloaded = DataDownload, Finished = EndingDownload, DownloadComplete = EndingDownload,
         Licensed = Unlicensed, // the reason given when a licence exception ends the download
-        Cancelled = 0x0100, Success = 0x0200, Merging = 0x0400, Dropped = 0x0800, CoRelationCalculation = 0x1000, PatientIDEncrypted = 0x2000
+        Cancelled = 0x0100, Success = 0x0200, Merging = 0x0400, Dropped = 0x0800, CoRelationCalculation = 0x1000, PatientIDEncrypted = 0x2000,
+        // 145's start page and download dialog: the same steps under its names, and a new bit for the analysis after a download
+        Data = DataDownload, Audio = MediaDownload, Failed = Error, Analysing = 0x4000,
+        Download_Incomplete_Stopped = Cancelled, Download_Error_CorruptFile = Error, Download_Completed_Clean = EndingDownload, DoubleBridge_DataFound_Keep = DataDownload
     }
 }

@@ -411,7 +411,9 @@ namespace Lorvitor.ComponentModel {
 			END_IN_START = 128, START_IN_END = 256, END_BEFORE_START = 512, START_AFTER_END = 1024, // names 156's MarkerFilterDescriptionUI uses (which of its three bars are valid); no IsRelatedTo entry
 			Containing = 32, CoveringLeft = 64, // 001's rule tags (AssociatedRule: trigger extended right / window both sides); no IsRelatedTo entry
 			Contains = LiesWithin, // 151's SpectralController: the scoring caret lies within the axis range
-			Intersecting = Overlaps // 151's flow-volume view: baseline markers that intersect a span
+			Intersecting = Overlaps, // 151's flow-volume view: baseline markers that intersect a span
+			Overlap = Overlaps, OverlappingPartly = Overlaps, ContainsOrIntersectsOrEquals = Overlaps, Equal = Overlaps, // 145's result views: markers met in the plotted span (Equal: arousals in the day's enclosure)
+			From = StartsIn // 145's PeriodsView: markers starting at the clicked time (a zero-length period)
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ namespace Lorvitor.ScoringEngine.Core
         /// If the user does not want them, they want N1, etc...
         /// Activity is not added as sleep-related.
         /// </summary>
-        public static MarkerType[] GetMarkerTypesForPSGType(PSGType psgType, bool includeWake)
+        public static MarkerType[] GetMarkerTypesForPSGType(this PSGType psgType, bool includeWake)
         {
             // None falls back to the PSG set, so an unclassified recording still gets the sleep
             // stage types.

@@ -32,7 +32,7 @@ namespace BraneRix.PelmeRel
         {
 
             AxisLabel = "CO2";
-            AxisImage = Resources.co2;
+            AxisImage = Properties.Resources.co2;
 
             Visibility = GroupViewVisibility.ActiveAndAnySignalViewVisible;
 

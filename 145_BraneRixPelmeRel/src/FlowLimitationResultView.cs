@@ -22,7 +22,7 @@ namespace BraneRix.PelmeRel
             AxisImage = Images.FlowLimitation_24;
             Visibility = GroupViewVisibility.ActiveAndAnySignalViewVisible;
 
-            var flView = new PeriodView(Info, 10, Color.FromArgb(120, Color.SaddleBrown), FullTypes.Breath.Limitation, normalizedView: true)
+            var flView = new PeriodView(Info, 10, Color.FromArgb(120, Color.SaddleBrown), FullTypes.Breath.Limitation, true)
             {
                 AutoArrange = false,
                 YMargin = 19,

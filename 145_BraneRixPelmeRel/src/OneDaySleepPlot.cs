@@ -220,7 +220,7 @@ namespace BraneRix.PelmeRel
             // Seeds parameter state from settings. Later changes arrive through ParameterChanged.
             foreach (var enabledParam in _data.Workspace.Application.Settings.ParameterPanelManager.GetEnabled())
             {
-                _parameterManagers.SetEnabled(enabledParam, value: true);
+                _parameterManagers.SetEnabled(enabledParam, enabled: true);
             }
         }
 
@@ -839,7 +839,7 @@ namespace BraneRix.PelmeRel
             {
                 // Resizes and InvalidateContent share this one debounce, with an interval of 1000.
                 _refreshDebounceDispatcher.Debounce(
-                    interval: 1000,
+                    intervalInMilliseconds: 1000,
                     (p) =>
                     {
                         RefreshViews();

@@ -215,7 +215,7 @@ namespace BraneRix.PelmeRel
 			}
 
 			builder.AppendLine();
-			builder.Append(string.Format(L.AtTimeForDuration, marker.Period.From.ToLongTimeString(), TimeSpanUtils.TimespanToFormatText(duration)));
+			builder.Append(string.Format(L.AtTimeForDuration, marker.Period.From.ToLongTimeString(), TimeSpanUtils.TimespanToFormatText(duration, true)));
 
 			if (showPeakToPeakValue)
 			{

@@ -9,11 +9,11 @@ using BraneRix.UI.Forms.Controls;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
 using Images = Lorvitor.CommonImages.Images;
-using CommonStrings = Lorvitor.CommonStrings.Strings;
 using CommonStyles = Lorvitor.CommonStyles.Colors;
 
 namespace BraneRix.PelmeRel
 {
+    using CommonStrings = Lorvitor.CommonStrings.Strings; // inside the namespace: BraneRix.CommonStrings (a namespace) hid it
     /// <summary>
     /// Start-page card showing the recording date, the subject name, a review-status selector, and
     /// buttons to view or print the study report. It is bound to its data only through the

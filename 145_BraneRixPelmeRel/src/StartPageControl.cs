@@ -322,14 +322,14 @@ namespace BraneRix.PelmeRel
         {
             _isLoading = false;
             // Disposing the load progress waits until the message loop goes idle.
-            Application.Idle += Application_Idle;
+            System.Windows.Forms.Application.Idle += Application_Idle;
         }
 
         private void Application_Idle(object sender, EventArgs e)
         {
             // Application.Idle is static. Unhooking first makes this run once and stops it from
             // holding this control.
-            Application.Idle -= Application_Idle;
+            System.Windows.Forms.Application.Idle -= Application_Idle;
             if (_recordingResultsPage.LoadProgress != null)
             {
                 _recordingResultsPage.LoadProgress.StopProgress();

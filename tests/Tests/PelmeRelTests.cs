@@ -28,7 +28,7 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
 
-            Assert.Equal(new[] { "OnlineSettingsStartPageSheetPlugin", "OnlineStartPageSheetPlugin" }, found.Select(p => p.GetType().Name));
+            Assert.Equal(new[] { "LorvitorStartPageSheetPlugin", "OnlineSettingsStartPageSheetPlugin", "OnlineStartPageSheetPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
             Assert.All(found, p => Assert.Equal(PluginType.Sheet, p.Type));
         }
 
@@ -43,7 +43,7 @@ namespace Tests
             // the parameter panel's managers, on the made recording's whole period
             var recording = (BraneRix.DataEngine.Recording)workspace.Recording;
             var whole = new Period(new DateTime(2024, 3, 1, 22, 0, 0), TimeSpan.FromSeconds(120)); // SheetsTests' recording
-            var info = new SleepPlotInfo { Sheet = sheet, ReportPeriod = new StatsInPeriod(new Statistics(recording.Scorings.Active, recording.Signals, recording.PeriodHandler, whole, null), whole) };
+            var info = new BraneRix.PelmeRel.SleepPlotInfo { Workspace = workspace, ReportPeriod = new StatsInPeriod(new Statistics(recording.Scorings.Active, recording.Signals, recording.PeriodHandler, whole, null), whole) };
             var managers = new ParameterManagers();
             var results = managers.CalculateAll(info).ToList();
             var thorax = results.Single(r => r.Result?.Identifier == "ThoraxQualityParameter").Result;

@@ -19,6 +19,12 @@ namespace Lorvitor.ComponentModel.Constants
 		public static readonly Guid BlankTrendTemplateID = new Guid("51510000-0000-0000-0000-000000000003");
 	}
 
+	/// <summary>145's start page: the download message that ends a download.</summary>
+	public static class Messages
+	{
+		public const DownloadMessages Finished = DownloadMessages.EndingDownload;
+	}
+
 	public static class Settings
 	{
 		/// <summary>Mutable process-wide defaults, as in the old API.</summary>
@@ -59,6 +65,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int RecordingServerDownloadTimeoutInSeconds; // set only when the program's config gives it
 		public static bool EnableDataExchange = true;
 		public static string[] WindowTimeSpans = { "00:00:30", "00:01:00", "00:02:00", "00:03:00", "00:04:00", "00:05:00", "00:10:00", "00:15:00", "00:20:00", "00:30:00", "00:40:00", "00:50:00", "01:00:00", "01:30:00", "02:00:00", "04:00:00" }; // 130's TimeSpanCommand presets (028's list)
+		public static string LibraryTab = "Library"; // the key of 145's start page library tab (saved as the selected tab)
 		public static int RecordingsResumableWithinHours = 24; // an online recording's flag (.orc) is kept, and it can be resumed, this long
 	}
 

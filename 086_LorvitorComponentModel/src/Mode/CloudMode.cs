@@ -16,6 +16,7 @@ namespace Lorvitor.ComponentModel.Mode
         PROD, // name 130's ResetLibraryCommand uses (the library may be reset only in this mode)
         FullCloudMode, AirGapMode, // names 156's TechnicianInfoPage uses (the technician name is hidden in these modes)
         Test, // name 156's GeneralPage uses (a cloud test mode: it hides the local data-location, auto-save and epoch settings as in Cloud)
+        CloudStudies = Cloud, // name 145's results page uses (a cloud workspace's study opened in cloud mode)
         WorkspaceManager, // name 046's AnalysisProtocolSheetPlugin uses (no Analysis menu in this mode)
         Offline = None, LocalMode = None // names 151's scorings controller and entry use for the plain local program (not in cloud mode)
     }

@@ -35,6 +35,9 @@ namespace BraneRix.PelmeRel
 
         public override bool IsLoaded { get { return true; } }
 
+        /// <summary>The worker that computes the day plots' traces (their polygon caches) in the background.</summary>
+        public BraneRix.UI.Core.Polygons.PolygonFetcherF Fetcher { get; } = new BraneRix.UI.Core.Polygons.PolygonFetcherF();
+
         /// <summary>True while a home-page plugin's page is shown (set by StartPageControl).</summary>
         public bool MainPageActive { get; set; }
 

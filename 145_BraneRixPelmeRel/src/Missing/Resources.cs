@@ -72,8 +72,44 @@ namespace BraneRix.PelmeRel.Properties
             get { return ResourceManager.GetString("RDI", resourceCulture); }
         }
 
+        internal static string RIPPhase
+        {
+            get { return ResourceManager.GetString("RIPPhase", resourceCulture); }
+        }
+
+        internal static string RecordingHasBeenSuccessfullyDownloaded
+        {
+            get { return ResourceManager.GetString("RecordingHasBeenSuccessfullyDownloaded", resourceCulture); }
+        }
+
+        internal static string DownloadDone
+        {
+            get { return ResourceManager.GetString("DownloadDone", resourceCulture); }
+        }
+
+        internal static string AreYouSureYouWantToCancelDownload
+        {
+            get { return ResourceManager.GetString("AreYouSureYouWantToCancelDownload", resourceCulture); }
+        }
+
+        internal static string AnswerYes
+        {
+            get { return ResourceManager.GetString("AnswerYes", resourceCulture); }
+        }
+
+        internal static string AnswerNo
+        {
+            get { return ResourceManager.GetString("AnswerNo", resourceCulture); }
+        }
+
         // images 145's online start page uses (no image came with the part): blank placeholders
         internal static System.Drawing.Image RoomIconSmall => new System.Drawing.Bitmap(16, 16);
         internal static System.Drawing.Image QuestionMarkIcon => new System.Drawing.Bitmap(16, 16);
+        // images of 145's result views and start page: blank placeholders
+        internal static System.Drawing.Image co2 => new System.Drawing.Bitmap(24, 24);
+        internal static System.Drawing.Image Library => new System.Drawing.Bitmap(24, 24);
+        internal static System.Drawing.Image LibrarySelected => new System.Drawing.Bitmap(24, 24);
+        internal static System.Drawing.Image LibraryHover => new System.Drawing.Bitmap(24, 24);
+        internal static System.Drawing.Image DalbevikMetroLogo => new System.Drawing.Bitmap(200, 60);
     }
 }

@@ -31,7 +31,7 @@ namespace BraneRix.PelmeRel
 
         public IWorkspace Workspace { get; set; }
         public LorvitorStartPageSheet Sheet { get; set; }
-        public BitmapFetcher Fetcher { get; set; }
+        public BraneRix.UI.Core.Polygons.PolygonFetcherF Fetcher { get; set; } // the sheet's, shared by the views' polygon caches
         public IInterpreter Interpreter { get; private set; }
         public IParameters Parameters { get; private set; }
 

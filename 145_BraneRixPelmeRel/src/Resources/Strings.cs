@@ -327,6 +327,54 @@ namespace BraneRix.PelmeRel.Resources
             }
         }
 
+        internal static string SleepHypnogram
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("SleepHypnogram", Strings.resourceCulture);
+            }
+        }
+
+        internal static string AnalysisStart
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("AnalysisStart", Strings.resourceCulture);
+            }
+        }
+
+        internal static string AnalysisStop
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("AnalysisStop", Strings.resourceCulture);
+            }
+        }
+
+        internal static string StudyResults
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("StudyResults", Strings.resourceCulture);
+            }
+        }
+
+        internal static string UnlicensedDevice
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("UnlicensedDevice", Strings.resourceCulture);
+            }
+        }
+
+        internal static string DownloadStudyError
+        {
+            get
+            {
+                return Strings.ResourceManager.GetString("DownloadStudyError", Strings.resourceCulture);
+            }
+        }
+
         internal Strings()
         {
         }
