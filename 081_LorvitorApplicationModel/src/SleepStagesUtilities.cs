@@ -21,6 +21,7 @@ namespace Lorvitor.ApplicationModel
 
             switch (psgType)
             {
+                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
                 case PSGType.PSG:
                     param = workspace.Application.Parameters.Get("EstimatedSleepEfficiency");
                     label = Strings.Parameter_EstimatedSleepEfficiency;
@@ -52,6 +53,7 @@ namespace Lorvitor.ApplicationModel
 
             switch (psgType)
             {
+                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
                 case PSGType.PSG: 
                     label = Strings.Parameter_EstimatedTotalSleepTime;
                     break;
@@ -94,6 +96,7 @@ namespace Lorvitor.ApplicationModel
             IStatistics scope;
             switch (type)
             {
+                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
                 case PSGType.PSG:
                     return sleepStageColorPercentages;
                 case PSGType.NAP:

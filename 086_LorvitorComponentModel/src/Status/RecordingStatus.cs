@@ -11,6 +11,6 @@ namespace Lorvitor.ComponentModel.Status
         RecordingIsReviewed,
         RecordingIsInterpreted,
         RecordingIsDone,
-        Unknown // 020's RecordingInfo starts and falls back to this
+        Unknown = RecordingIsNew // 020's RecordingInfo starts and falls back to this (TryParse's default, 0); 145's status list has the six statuses only
     }
 }
