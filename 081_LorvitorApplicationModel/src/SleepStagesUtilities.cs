@@ -10,9 +10,9 @@ using Lorvitor.ScoringEngine.Core;
 
 namespace Lorvitor.ApplicationModel
 {
-    public abstract class SleepStagesUtilities
+    public static class SleepStagesUtilities // static: 145's SleepStagesPanel calls its methods as IWorkspace extensions
     {
-        public static SleepEfficiencyParameterData GetSleepEfficiencyData(IWorkspace workspace, PSGType psgType)
+        public static SleepEfficiencyParameterData GetSleepEfficiencyData(this IWorkspace workspace, PSGType psgType)
         {
             var np = workspace.Periods.Analysis;
             IInterpreter statsInterpreter = workspace.StatsInterpreterIn(np);
@@ -21,6 +21,7 @@ namespace Lorvitor.ApplicationModel
 
             switch (psgType)
             {
+                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
                 case PSGType.PSG:
                     param = workspace.Application.Parameters.Get("EstimatedSleepEfficiency");
                     label = Strings.Parameter_EstimatedSleepEfficiency;
@@ -46,12 +47,13 @@ namespace Lorvitor.ApplicationModel
             };
         }
 
-        public static SleepDurationParameterData GetSleepDurationData(IWorkspace workspace, PSGType psgType)
+        public static SleepDurationParameterData GetSleepDurationData(this IWorkspace workspace, PSGType psgType)
         {
             string label;
 
             switch (psgType)
             {
+                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
                 case PSGType.PSG: 
                     label = Strings.Parameter_EstimatedTotalSleepTime;
                     break;
@@ -87,13 +89,14 @@ namespace Lorvitor.ApplicationModel
             };
         }
 
-        public static List<SleepStageColorPercentage> GetSleepStagesData(IWorkspace workspace, PSGType type)
+        public static List<SleepStageColorPercentage> GetSleepStagesData(this IWorkspace workspace, PSGType type)
         {
             var sleepStageColorPercentages = new List<SleepStageColorPercentage>();
             
             IStatistics scope;
             switch (type)
             {
+                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
                 case PSGType.PSG:
                     return sleepStageColorPercentages;
                 case PSGType.NAP:
