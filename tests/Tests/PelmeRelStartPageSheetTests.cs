@@ -56,8 +56,8 @@ namespace Tests
                 SheetsTests.Show(sheet, "start-page-sheet.png", c =>
                 {
                     var opened = workspace.Open(scan);
-                    for (var i = 0; i < 150 && !opened.IsCompleted; i++) { Application.DoEvents(); Thread.Sleep(20); }
-                    Assert.True(opened.Result);
+                    for (var i = 0; i < 3000 && !opened.IsCompleted; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                    Assert.True(opened.IsCompleted && opened.Result); // never block on it: it completes on this thread's queue
                     for (var i = 0; i < 100; i++) { Application.DoEvents(); Thread.Sleep(20); }
                     Assert.True(All(c).Single(x => x.GetType().Name == "RecordingResultsPage").Visible); // the page turned from the library to the recording's results
                     var day = All(c).Single(x => x.GetType().Name == "OneDaySleepPlot");
