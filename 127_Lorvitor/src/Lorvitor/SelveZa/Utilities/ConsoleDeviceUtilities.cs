@@ -1,5 +1,8 @@
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
+using QuadeZo.QuadeZo;
+using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace Lorvitor.SelveZa.Utilities
@@ -11,10 +14,14 @@ namespace Lorvitor.SelveZa.Utilities
     public static class ConsoleDeviceUtilities
     {
         /// <summary>
-        /// The device at a drive path. Reading a device's drive needs the device itself: a plain stand-in, it finds no device
-        /// (null), which /info reports as a device it can't read.
+        /// The device at a drive path, as /scan names it (a portable device by its serial, a drive by its name, ignoring case),
+        /// found as /scan finds devices (098's listener); null when no connected device has that path, which /info reports
+        /// as a device it can't read.
         /// </summary>
-        public static DownloadDeviceInformation ScanDrive(ILorvitorCommandContext context, string drivePath) => null;
+        public static DownloadDeviceInformation ScanDrive(ILorvitorCommandContext context, string drivePath)
+            => LorvitorDeviceListener.LocatePortableMediaDevices(null, new List<string>())
+                .Concat(LorvitorDeviceListener.LocateOtherDevices())
+                .FirstOrDefault(d => string.Equals(d.volumeName, drivePath, StringComparison.OrdinalIgnoreCase)).deviceInfo;
 
         /// <summary>
         /// The download device for a found device, made by the device plugin of the device's id or, where no plugin has that
