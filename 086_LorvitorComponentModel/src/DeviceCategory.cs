@@ -23,6 +23,7 @@ namespace Lorvitor.ComponentModel
         Virtual = 23, // 099's virtual A1 SAS device entry; a new number
         SleepProMeasurementDevice = 20, Polysomnography = 21, Polysomnography1 = 22, // 096's R40 amplifier (device, plugin, device information); new numbers
         Patient = 24, // 149's SenTec SDM; a new number
+        NonSpecificPurpose = Other, // 098's C1 ADC device (the access point's analog inputs)
         Record = DownloadRecorder, // 145's start page: a recorder connected for download opens the results page
         RecordingDevice = DownloadRecorder, Imported = DownloadRecorder, // 098's A1 portable and drive download devices
         DC_Video = VideoCamera, PAP = Flowgenerator, Main = OnlineRecorder, Mainkit = 25, // names 140 uses (a PSG kit: a new number)

@@ -9,5 +9,6 @@ namespace Lorvitor.ComponentModel
 		Unlicensed,
 		AdcUnlicenced,
 		Valid = Licensed, // 140's OnlineRecordingConnector
+		NotLicensed = Unlicensed, AcOnly = AdcUnlicenced, // 098's C1 access point (no licence / its licence allows AC channels only)
 	}
 }

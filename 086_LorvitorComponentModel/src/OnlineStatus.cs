@@ -44,6 +44,7 @@ namespace Lorvitor.ComponentModel
 		Online_only_devices, Stopping, // named by 094's Dispatcher (online / only its devices online / stopping)
 		Started, Connected, Stopped, // named by 044's FingerLink device (its writer set / data arriving / stopped); Started also by 157
 		NotStarted, Starting, Previewing, Ending, Available, NotFound, // named by 157's video devices (video stream states)
-		Configuring, DeviceNotConnected, ReceiveingRecordingData // named by 096's R40 amplifier (configuring / heartbeat lost / data arriving)
+		Configuring, DeviceNotConnected, ReceiveingRecordingData, // named by 096's R40 amplifier (configuring / heartbeat lost / data arriving)
+		Activated, Deactivated, Searching // named by 098's C1 ADC device (its data arrives / stopped) and access point (looking for a recorder)
 	}
 }

@@ -69,6 +69,7 @@ namespace Lorvitor.ComponentModel
 
 		/// A tag which marks a signal type as impedance.
 		public const string ImpedancePrefix = "Imp.";
+		public const string BatteryVoltage = "BatteryVoltage"; // 098's A1 online device: the battery channel's name (020's SignalUtilities names it so)
 
 		public static string GetImpedanceType(string fullType)
 		{

@@ -37,6 +37,8 @@ namespace Lorvitor.DeviceFrameworkFW
                 if (createdDevice != null)
                 {
                     device.Add(createdDevice);
+                    if (d.ChildDevices.Count > 0)
+                        InsertChildren(createdDevice as IParentDevice, d); // the room's devices under it (an access point's recorders)
                 }
             });
 

@@ -16,7 +16,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <summary>
         /// Returns a string value for the given ID of the LorvitorA1DownloadDevicePlugin, which is a static value.
         /// </summary>
-        public override string ID => "b27e19e0-13af-4762-9cac-123f4948521c";
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID; // the id an A1's device information carries
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorA1DownloadDevicePlugin, which is a static value.
         /// </summary>

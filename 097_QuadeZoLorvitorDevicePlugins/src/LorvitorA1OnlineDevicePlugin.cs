@@ -17,7 +17,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a string value for the given ID of the LorvitorA1OnlineDevicePlugin, which is unique.
         /// The ID corresponds to the ModelName in the XML file in the Data Engine
         /// </summary>
-        public override string ID => "6c6cc47f-6810-4e88-9e70-6db72bcebbd1";
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorA1_OnlineDevice_ID; // the id rooms and the online recording give an online A1
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorA1OnlineDevicePlugin, which is a static value.
         /// </summary>
@@ -31,17 +31,17 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Online.
         /// The Category corresponds to the <DeviceType> at the beginning of the XML file in the Data Engine.
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.Online;
+        public override DeviceCategory Category => DeviceCategory.OnlineRecorder; // 086: OnlineRecorder
         /// <summary>
         /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. This PlugIn
         /// is for the original version of the Lorvitor A1, so its family is considered Lorvitor (not LorvitorS/LorvitorA1S). 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.Lorvitor;
+        public override DeviceFamily Family => DeviceFamily.A1; // 086 names the family A1
         /// <summary>
         /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeI.
         /// The Lorvitor A1 was the first generation of the Lorvitor line of devices. 
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.TypeI;
+        public override DeviceGeneration Generation => DeviceGeneration.First; // 086: First
         /// <summary>
         /// This is the Constructor for the Lorvitor A1 Device (A1 Leases). 
         /// </summary>

@@ -16,7 +16,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a string value for the given ID of the LorvitorC1AccessPointPlugin, which is unique.
         /// The ID corresponds to the ModelName in the XML file in the Data Engine.
         /// </summary>
-        public override string ID => "5c81e544-6760-4355-a543-3ddc2a9bac6c";
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorC1AccessPoint_Device_ID; // the id rooms and the online recording give a C1
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorC1AccessPointPlugin, which is a static value.
         /// </summary>
@@ -31,12 +31,12 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.LorvitorC. The AccessPoint (LorvitorC1)
         /// is still considered to be of the Lorvitor family. 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.LorvitorC;
+        public override DeviceFamily Family => DeviceFamily.C1; // 086 names the family C1
         /// <summary>
         /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeI.
         /// The LorvitorC1 is the first generation of the Lorvitor C devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.TypeI;
+        public override DeviceGeneration Generation => DeviceGeneration.First; // 086: First
         /// <summary>
         /// Constructor for a New Lorvitor C1 Access Point Device
         /// </summary>
@@ -66,7 +66,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns the Device Category, in this case DeviceCategory.Timemark which is for site Devices that are not Recorder Devices,
         /// that don't use a DataBlock interval, and that Connect to the Router via an Ethernet cable in the Clinic.  
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.Timemark;
+        public override DeviceCategory Category => DeviceCategory.AccessPoint; // 086: AccessPoint
         /// <summary>
         /// Checks the RecordingType of the Recorder. Returns true if the Recorder is an Online RecordingType. For the LorvitorC1AccessPoint,
         /// even though it is not technically a Recorder Device, it is still connected to an Online Downloader in the Clinic
@@ -83,7 +83,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// with a device that is a .Network connection device like the Lorvitor Router/DayStation</returns>
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
         {
-            // Online is the only recording type accepted, even though Category is Timemark rather
+            // Online is the only recording type accepted, even though Category is AccessPoint rather
             // than Online. Every other recording type returns false, so the access point is
             // offered only in Online router configurations.
             return recordingType == RecordingTypeEnum.Online; // Allow to be used in Online Global Settings Router Configurations

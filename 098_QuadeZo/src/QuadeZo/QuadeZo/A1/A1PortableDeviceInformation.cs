@@ -50,7 +50,7 @@ namespace QuadeZo.QuadeZo.A1
         private void InitializeDeviceInfo()
         {
             // The same id is passed to SetupParser when the template is read from WOZSETUP.INI.
-            Id = "QuadeZo.QuadeZo.A1.LorvitorA1OnlineDevice" /* typeof(LorvitorA1OnlineDevice).FullName: that class is left out */;
+            Id = DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID; // the id an A1 recorder's information carries (020's drive A1, /scan), which its download plugin has
             Name = Strings.LorvitorA1;
             Category = DeviceCategory.Sensor;
             // Reading DeviceModel parses DEV_INFO.INI and stores it in Model when Model is null,
@@ -125,7 +125,7 @@ namespace QuadeZo.QuadeZo.A1
                 if (streamWozSetup != null)
                 {
                     var setupParser = new SetupParser();
-                    _template = setupParser.ToTemplate(streamWozSetup.ReadAllText(Encoding.UTF8), "QuadeZo.QuadeZo.A1.LorvitorA1OnlineDevice" /* typeof(LorvitorA1OnlineDevice).FullName: that class is left out */);
+                    _template = setupParser.ToTemplate(streamWozSetup.ReadAllText(Encoding.UTF8), typeof(LorvitorA1OnlineDevice).FullName);
                     streamWozSetup.Close();
                 }
 

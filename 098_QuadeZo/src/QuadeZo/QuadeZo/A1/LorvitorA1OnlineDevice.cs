@@ -79,7 +79,7 @@ namespace QuadeZo.QuadeZo.A1
                 return;
             }
 
-            var device = _childDevices.FirstOrDefault(a => a.ID == sppTemplate.DeviceSerial);
+            var device = _childDevices.FirstOrDefault(a => a.ID.ToString() == sppTemplate.DeviceSerial);
             if (device == null)
             {
                 _log.InfoFormat("Spp device not found by serial {0}", sppTemplate.DeviceSerial);
@@ -87,7 +87,7 @@ namespace QuadeZo.QuadeZo.A1
             }
 
             var buffer = e.Data;
-            var data = new EventArgs<ComponentModel.SerializedPackage>(new SerializedPackage(device.ID, buffer, e.TimeStamp));
+            var data = new EventArgs<SerializedPackage>(new SerializedPackage(device.ID, buffer, e.TimeStamp));
             OnRelayData(data);
         }
 

@@ -160,7 +160,7 @@ namespace QuadeZo.QuadeZo.C1
                 // null if none does.
                 IPAddress deviceIp = null;
 
-                foreach (var device in allData["data"]["RemoteDevices"])
+                foreach (var device in allData["data"]["RemoteDevices"].Values().OfType<JObject>()) // the devices: its object entries (beside Serial, BluetoothState, BluetoothDevices)
                 {
                     var type = (string)device["Type"];
                     var serialNumber = (string)device["SerialNumber"];

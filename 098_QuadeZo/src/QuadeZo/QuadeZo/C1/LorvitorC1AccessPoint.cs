@@ -15,10 +15,8 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using BraneRix.DataEngine.DeviceSupport;
-using Lorvitor.DataManagement.RecordingStore;
 using System.Security.Authentication;
 using Lorvitor.PortableDevices;
-using QuadeZo.QuadeZo.A1.Adapter;
 using Newtonsoft.Json.Converters;
 
 
@@ -497,13 +495,15 @@ namespace QuadeZo.QuadeZo.C1
             }
         }
 
+        public void AttachDevice(IDevice device) => childDevices.Add(device); // 095's DeviceFactory attaches the room's children
+
         public List<IDataPump> PrepareRecording()
         {
             var datapumps = new List<IDataPump>();
             // The worker threads of the parallel query do not inherit the caller's UI culture, so
             // it is copied onto each one before any localized text is produced.
             var myCultureInfo = Thread.CurrentThread.CurrentUICulture; 
-            var onlineDevices = ChildDevices.OfType<IOnlineDevice>().ToList();
+            var onlineDevices = ChildDevices.OfType<IOnlineDevice>().OfType<IDevice>().ToList();
             // Devices are handled in parallel, so the order of the returned pumps does not follow
             // ChildDevices, and a device with no stream adds a null entry.
             onlineDevices.AsParallel().ForAll(onlineDevice =>
@@ -593,7 +593,7 @@ namespace QuadeZo.QuadeZo.C1
                         // The Bluetooth settings are fetched and bonded before any stream is
                         // requested, because the streams only exist once the hub has connected
                         // each channel.
-                        var btSettings = LorvitorA1AccessPointAdapter.GetBluetoothSettings(this, (LorvitorOnlineDevice)dev);
+                        var btSettings = AccessPointUtilities.GetDeviceBluetoothSettings(this, (LorvitorOnlineDevice)dev);
                         // Status is set to Connecting only when the device is neither Online nor
                         // Offline, so a known state is not overwritten.
                         if (((LorvitorOnlineDevice)dev).Status.NotIn(OnlineStatus.Online, OnlineStatus.Offline))
@@ -607,9 +607,9 @@ namespace QuadeZo.QuadeZo.C1
                         if (btSettings.Channels.Count == 2)
                         {
                             var cmdSettings =
-                                btSettings.Channels.FirstOrDefault(c => c.Datastream == BluetoothDataStreamType.LORVITOR_V2_CMD);
+                                btSettings.Channels.FirstOrDefault(c => c.StreamType == LorvitorStreamtypeCmd); // 094's channel names its stream type
                             var dataSettings =
-                                btSettings.Channels.FirstOrDefault(c => c.Datastream == BluetoothDataStreamType.LORVITOR_V2_DATA);
+                                btSettings.Channels.FirstOrDefault(c => c.StreamType == LorvitorStreamtypeData);
                             Log.DebugFormat("HandleBluetoothRecording: EEG-I detected.");
                             var cmd = GetDeviceStream(cmdSettings.Port, LorvitorStreamtypeData, dev.Name);
                             var serialEeg1Data = GetDeviceStream(dataSettings.Port, LorvitorStreamtypeData, dev.Name);
@@ -629,7 +629,7 @@ namespace QuadeZo.QuadeZo.C1
                             {
                                 Log.DebugFormat("HandleBluetoothRecording: Old A1 firmware detected");
                                 var dataStream = this.GetDeviceStream(btSettingChannel.Port,
-                                    C1NetworkCommunication.C1AccessPointRequest.LorvitorStreamtypeData, dev.Name);
+                                    LorvitorStreamtypeData, dev.Name);
                                 if (dataStream != null && this.isStopping == false)
                                 {
                                     // The cast assumes the stream provider returns a
@@ -724,7 +724,7 @@ namespace QuadeZo.QuadeZo.C1
             }
             btSettings.Channels.ForEach(c =>
             {
-                this.ConnectBluetoothSerial(btSettings.BDA, c.Port, c.Datastream, c.PIN);
+                this.AssociateWithA1Port(btSettings.BDA, c.Port, c.StreamType, btSettings.Pin); // the hub's Bluetooth serial link to the A1
             });
         }
 
@@ -809,6 +809,8 @@ namespace QuadeZo.QuadeZo.C1
         #endregion
 
         #region Public Methods
+
+        public void Stop() => StoppOngoingConnections(); // 094's Dispatcher stops its access points
 
         public void StoppOngoingConnections()
         {

@@ -30,6 +30,9 @@ namespace QuadeZo.QuadeZo.C1
 
         public String Status { get; private set; }
 
+        /// <summary>How the device is connected to the hub: the state its status names (Online, App), else Offline.</summary>
+        public A1.Enums.ConnectionState ConnectionState => Enum.TryParse(Status, true, out A1.Enums.ConnectionState state) ? state : A1.Enums.ConnectionState.Offline;
+
         public Boolean BluetoothConnected { get; private set; }
 
         public String StreamType { get; private set; }

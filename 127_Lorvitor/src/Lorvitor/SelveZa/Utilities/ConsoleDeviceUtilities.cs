@@ -17,13 +17,9 @@ namespace Lorvitor.SelveZa.Utilities
         public static DownloadDeviceInformation ScanDrive(ILorvitorCommandContext context, string drivePath) => null;
 
         /// <summary>
-        /// The download device for a found device, made by the device plugin of the device's id or, where no plugin has that
-        /// id (098's listener gives a portable A1 its online device's type name), by the download recorders' plugin of the
-        /// device's name (a plugin's device information carries the plugin's name); null without one.
+        /// The download device for a found device, made by the device plugin of the device's id; null without one.
         /// </summary>
         public static IDownloadDevice CreateDownloadDevice(ILorvitorCommandContext context, DownloadDeviceInformation device)
-            => (PluginUtilities.GetDevicePlugin(device.Id)
-                ?? PluginUtilities.GetDevicePluginsOfCategory(DeviceCategory.DownloadRecorder).FirstOrDefault(p => p.Name == device.Name))
-               ?.CreateDevice(device) as IDownloadDevice;
+            => PluginUtilities.GetDevicePlugin(device.Id)?.CreateDevice(device) as IDownloadDevice;
     }
 }

@@ -97,8 +97,8 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 : NotApplicable;
             string freeSpace = string.Empty;
             // A1 devices have no drive volume to query, so their free-space field and its
-            // separator are left out entirely. (098's listener gives such an A1 its online device's type name as id.)
-            if (downloadDeviceInformation.Id != "QuadeZo.QuadeZo.A1.LorvitorA1OnlineDevice")
+            // separator are left out entirely.
+            if (downloadDeviceInformation.Id != "TelmeTec.A1Device")
             {
                 DriveInfo info = new DriveInfo(volumeName);
                 // Bytes to megabytes at one decimal, e.g. 524288000 bytes prints as 500.

@@ -1,0 +1,137 @@
+// The online-device base of 098's A1 and A1s online devices (in no part; written from its callers: LorvitorA1OnlineDevice's
+// overrides, the C1 access point's pump and status calls, 094's Dispatcher and 095's RootDevice). The bytes the device's pump
+// reads arrive in Parse; they are cut into 020's Lorvitor packets (header checksum, type, size, payload and its checksum, as
+// the recorder's files hold them) and handed in order to the data manager the device makes, which writes the channels and
+// their samples into the recording's writer. The first packet sets the device Online.
+using System;
+using System.Collections.Generic;
+using BraneRix.DataEngine.DeviceSupport;
+using BraneRix.DataEngine.DeviceSupport.Common;
+using BraneRix.DataEngine.DeviceSupport.Common.Packets;
+using Lorvitor.ComponentModel;
+using Lorvitor.SystemUtilities;
+
+namespace QuadeZo.QuadeZo.Common
+{
+    public abstract class LorvitorOnlineDevice : DeviceBase, IOnlineDevice, IOnlineRelayDevice
+    {
+        protected readonly List<IDevice> _childDevices = new List<IDevice>();
+        private readonly List<byte> _received = new List<byte>();
+        private LorvitorDeviceDataManager _dataManager;
+        private IRecordingWriter _writer;
+        private OnlineStatus _status;
+
+        public event EventHandler<OnlineStatusChangeEventArgs> StatusChanged;
+        public event EventHandler<EventArgs<SerializedPackage>> RelayData;
+
+        public override Version Version => new Version(1, 0);
+        public override DeviceCategory Category => DeviceCategory.OnlineRecorder;
+
+        /// <summary>The largest payload the device's Bluetooth link carries at once.</summary>
+        protected abstract int OptimalBluetoothPayloadSize { get; }
+        /// <summary>Fits the recording template to what the device records before it is sent.</summary>
+        protected abstract void ConvertTemplateToDeviceCompatibility();
+        /// <summary>The data manager that writes the device's packets.</summary>
+        protected abstract LorvitorDeviceDataManager InitializeDataManager();
+        /// <summary>The setup file the device records by.</summary>
+        protected abstract byte[] PrepareSetupIni();
+
+        public OnlineStatus Status
+        {
+            get => _status;
+            set => SetStatus(value, StatusMessage);
+        }
+
+        public string StatusMessage { get; set; }
+        public bool RequiresInitialization => false;
+        public bool IsInitialized => true;
+
+        public void SetStatus(OnlineStatus status, string message)
+        {
+            var old = _status;
+            _status = status;
+            StatusMessage = message;
+            if (old != status)
+                StatusChanged?.Invoke(this, new OnlineStatusChangeEventArgs(this, message, old, status));
+        }
+
+        public void SetWriter(IRecordingWriter writer) => _writer = writer;
+
+        public void Initialize() { }
+
+        /// <summary>A new data manager over the writer, once per start (the Dispatcher may start a device twice).</summary>
+        public void Start()
+        {
+            lock (_received)
+            {
+                if (_dataManager != null)
+                    return;
+                _received.Clear();
+                _dataManager = InitializeDataManager();
+                _dataManager.RecordingWriter = _writer;
+                _dataManager.DeviceId = TypeID;
+                _dataManager.DeviceSerial = Serial;
+                _dataManager.FirmwareVersion = DeviceInfo.FirmwareVersion;
+            }
+        }
+
+        public void Stop()
+        {
+            lock (_received)
+                _dataManager = null;
+            SetStatus(OnlineStatus.Offline, string.Empty);
+        }
+
+        public void ReStart()
+        {
+            Stop();
+            Start();
+        }
+
+        public void Parse(SerializedPackage package)
+        {
+            var packets = new List<LorvitorPacket>();
+            LorvitorDeviceDataManager manager;
+            lock (_received)
+            {
+                manager = _dataManager;
+                if (manager == null || package?.Data == null)
+                    return;
+                _received.AddRange(package.Data);
+                var pos = 0;
+                while (pos + LorvitorPacket.PACKET_HEADER_SIZE <= _received.Count)
+                {
+                    uint checksum = (uint)(_received[pos + 1] | _received[pos + 2] << 8), type = _received[pos + 3];
+                    int size = _received[pos + 4] | _received[pos + 5] << 8;
+                    if (_received[pos] != LorvitorRawDataContainer.CalculateHeaderChecksum(checksum, type, (uint)size))
+                    {
+                        pos++; // not a packet's start: look for the next one
+                        continue;
+                    }
+                    if (pos + LorvitorPacket.PACKET_HEADER_SIZE + size > _received.Count)
+                        break; // the rest of the packet comes with the next bytes
+                    var payload = _received.GetRange(pos + LorvitorPacket.PACKET_HEADER_SIZE, size).ToArray();
+                    if (LorvitorRawDataContainer.CalculateChecksum(payload, type) != checksum)
+                    {
+                        pos++;
+                        continue;
+                    }
+                    pos += LorvitorPacket.PACKET_HEADER_SIZE + size;
+                    var packet = LorvitorPacketBuilder.BuildPacket(new LorvitorRawDataContainer(payload, type));
+                    if (packet != null)
+                        packets.Add(packet);
+                }
+                _received.RemoveRange(0, pos);
+                foreach (var packet in packets)
+                    manager.AddPacket(packet, package.TimeStamp ?? DateTime.Now);
+            }
+            if (packets.Count > 0 && Status != OnlineStatus.Online)
+                SetStatus(OnlineStatus.Online, string.Empty);
+        }
+
+        public void Parse(JsonSerializedPackage package) { }
+
+        /// <summary>Hands a child device's data (the recorder relays its serial devices) to the Dispatcher.</summary>
+        protected void OnRelayData(EventArgs<SerializedPackage> data) => RelayData?.Invoke(this, data);
+    }
+}
