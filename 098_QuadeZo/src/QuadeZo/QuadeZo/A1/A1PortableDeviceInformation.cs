@@ -49,7 +49,7 @@ namespace QuadeZo.QuadeZo.A1
         /// </summary>
         private void InitializeDeviceInfo()
         {
-            // The same id is passed to SetupParser when the template is read from WOZSETUP.INI.
+            // The template read from WOZSETUP.INI names the online device's type instead (below).
             Id = DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID; // the id an A1 recorder's information carries (020's drive A1, /scan), which its download plugin has
             Name = Strings.LorvitorA1;
             Category = DeviceCategory.Sensor;
