@@ -13,6 +13,33 @@ namespace Lorvitor.ChartingLib
         #region Methods
 
         /// <summary>
+        /// The entry 154's line chart calls (in no part, written): the signal of the settings' group (its optimal
+        /// filter applied) over the active (or the selected named) period, drawn by 156's SignalViewControl.
+        /// </summary>
+        public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, IWorkspace workspace)
+        {
+            var data = SettingsDeserializer.Deserialize<Settings.LineChartData>(definition) ?? new Settings.LineChartData();
+            Period period = workspace.Periods.Active;
+            if (!string.IsNullOrEmpty(data.SelectedPeriod))
+                period = workspace.Statistics.Active.InAnalysis[period][Lorvitor.ParameterLibrary.Periods.NamedPeriods.FromContent(data.SelectedPeriod)].Periods.Content.Enclosing;
+            var signal = FindFilteredSignalInGroup(workspace, data.InputSignalGroup);
+            var control = new BraneRix.UI.Forms.Controls.SignalViewControl
+            {
+                Size = size, Padding = 0, ShowTimeAxisGrid = data.ShowTimeGrid, ShowValueAxisGrid = data.ShowValueGrid,
+                ShowXAxis = data.ShowXAxis && !period.IsEmpty, ShowYAxis = data.ShowYAxis, ShowYLabel = data.ShowYLabel, DrawBorder = data.DrawBorder
+            };
+            if (!string.IsNullOrEmpty(data.SignalColor))
+                control.SignalColor = System.Drawing.ColorTranslator.FromHtml(data.SignalColor);
+            control.Initialize(signal, period);
+            double low = data.AxisLow, high = data.AxisHigh;
+            if (data.AutoScale && signal != null)
+                signal.GetSampledMinMax(period.From, period.To, out low, out high);
+            control.YAxis.SetLowHigh(low, high);
+            control.RenderTo(canvas);
+            control.Dispose();
+        }
+
+        /// <summary>
         /// Finds the proper signal to plot based on the signal group and the active filter.
         /// </summary>
         /// <param name="workspace">The workspace.</param>

@@ -1,3 +1,8 @@
+using BraneRix.UI.Forms.Controls;
+using Lorvitor.CommonStrings;
+using Lorvitor.ComponentModel;
+using Lorvitor.DataManagementFW.EventTypes;
+using Lorvitor.ParameterLibrary.Periods;
 using Lorvitor.ChartingLib.Settings;
 using Newtonsoft.Json;
 
@@ -6,11 +11,46 @@ namespace Lorvitor.ChartingLib
     public static class PositionChart
     {
         /// <summary>
-        /// The entry 154's charts call (in no part, written): the chart's drawing is in no part, so it draws nothing and
-        /// the chart's frame stays blank.
+        /// The entry 154's charts call (in no part, written from 154's older PositionChart.DrawContents): the five
+        /// positions' rows (supine accented where set) over the active (or the selected named) period, drawn by 156's
+        /// HypnogramViewControl.
         /// </summary>
         public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)
         {
+            var data = GetPositionData(definition) ?? new PositionChartData();
+            Period period = workspace.Periods.Active;
+            IStatistics stats = workspace.Statistics.Active.InAnalysis[period];
+            if (!string.IsNullOrEmpty(data.SelectedPeriod))
+            {
+                stats = stats[NamedPeriods.FromContent(data.SelectedPeriod)];
+                period = stats.Periods.Content.Enclosing;
+            }
+            var control = new HypnogramViewControl(period)
+            {
+                Size = size, Padding = 0, ShowTimeAxisGrid = data.ShowTimeAxisGrid, ShowValueAxisGrid = data.ShowValueAxisGrid,
+                ShowXAxis = data.ShowXAxis, ShowYAxis = data.ShowYAxis, ShowYLabel = data.ShowYLabel, DrawBorder = data.DrawBorder
+            };
+            AddGroup(control, FullTypes.Position.Upright, false, workspace);
+            AddGroup(control, FullTypes.Position.Supine, data.HighlightSupine, workspace);
+            AddGroup(control, FullTypes.Position.Left, false, workspace);
+            AddGroup(control, FullTypes.Position.Right, false, workspace);
+            AddGroup(control, FullTypes.Position.Prone, false, workspace);
+            control.SetMarkers(stats.Markers.OverlappingReference[Types.Position].Merged.Items);
+            control.YAxisLabel = Strings.Position;
+            control.RenderTo(canvas);
+            control.Dispose();
+        }
+
+        /// <summary>Adds one position row; highlighted, a light-blue copy of its event type.</summary>
+        private static void AddGroup(HypnogramViewControl control, MarkerType markerType, bool highlight, Lorvitor.ApplicationModel.IWorkspace workspace)
+        {
+            IEventType eventType = workspace.Application.Events.Types[markerType];
+            if (highlight)
+            {
+                string label = eventType.Properties.ShortLabel.Length > 0 ? eventType.Properties.ShortLabel : eventType.Properties.Label;
+                eventType = EventUtilities.CreatePositionType(markerType.ToString(), label, System.Drawing.Color.LightBlue);
+            }
+            control.AddScoringGroup(eventType);
         }
 
         #region Private Methods

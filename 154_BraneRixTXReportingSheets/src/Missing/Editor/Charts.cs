@@ -1,8 +1,9 @@
 // Written for this build from their callers (in no part): the charts 154's chart registry TXCharts lists and no part
-// holds as TXCharts (083 has only empty static classes of these names, and no single-body-source or doughnut chart):
-// each is found by its id in a report's chart definition and made with its empty settings; their drawing is in no
-// part, so they draw nothing (the base's default) and have no settings dialog. The severity indicator's control and
-// the cumulative pressure chart's drawing helper, which their charts call, and the PAP editor's label dialog.
+// holds as TXCharts (083 has static classes of these names, and no single-body-source or doughnut chart): each is found
+// by its id in a report's chart definition and made with its empty settings; the line, hypnodensity and sleep-stage bar
+// charts draw through 083's (their DrawContents, with their default settings); the single-body-source and doughnut
+// charts' drawing is in no part, so they draw nothing (the base's default). None has a settings dialog. The severity
+// indicator's control and the cumulative pressure chart's drawing helper, which their charts call, and the PAP editor's label dialog.
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
@@ -24,18 +25,21 @@ namespace BraneRix.TXReportingSheets.Charts
 
     internal class LineChart : SettinglessChart
     {
+        public override void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace) => Lorvitor.ChartingLib.LineChart.DrawContents(canvas, size, definition, workspace);
         public override string Label => "Line chart";
         public override string Id => "LineChart";
     }
 
     internal class HypnodensityChart : SettinglessChart
     {
+        public override void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace) => Lorvitor.ChartingLib.HypnodensityChart.DrawContents(canvas, size, definition, workspace);
         public override string Label => Strings.HypnodensityInfo;
         public override string Id => "Hypnodensity";
     }
 
     internal class SleepStagesBarChart : SettinglessChart
     {
+        public override void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace) => Lorvitor.ChartingLib.SleepStagesBarChart.DrawContents(canvas, size, definition, workspace);
         public override string Label => Strings.SleepStages;
         public override string Id => "SleepStagesBar";
     }
@@ -52,10 +56,25 @@ namespace BraneRix.TXReportingSheets.Charts
         public override string Id => "SleepStagesDoughnut";
     }
 
-    /// <summary>The cumulative pressure chart's drawing (in no part): draws nothing.</summary>
+    /// <summary>
+    /// The cumulative pressure chart's drawing (in no part): the share of time at each PAP pressure over the active (or
+    /// the selected named) period, drawn by 156's CumulativePressureGraphControl with the chart's settings.
+    /// </summary>
     internal static class CumulativePressureChartUtilities
     {
-        public static void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace) { }
+        public static void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace)
+        {
+            var data = new CumulativePressureChart().GetDataObject(definition) ?? new CumulativePressureChartData();
+            Lorvitor.ComponentModel.Period period = workspace.Periods.Active;
+            if (!string.IsNullOrEmpty(data.SelectedPeriod))
+                period = workspace.Statistics.Active.InAnalysis[period][Lorvitor.ParameterLibrary.Periods.NamedPeriods.FromContent(data.SelectedPeriod)].Periods.Content.Enclosing;
+            using (var control = new BraneRix.UI.Forms.Controls.CumulativePressureGraphControl(workspace, period)
+            {
+                Size = size, ShowGrid = data.ShowGrid, ShowBorder = data.DrawBorder, ShowThreshold = data.ShowThreshold,
+                ThresholdValue = data.ThresholdValue, ShowLegend = data.ShowLegend
+            })
+                control.RenderTo(canvas);
+        }
     }
 
     /// <summary>Two severity scales (normal &lt; 5, mild &lt; 15, moderate &lt; 30, severe) with the AHI and ODI marked on them.</summary>
