@@ -294,6 +294,7 @@ namespace BraneRix.TXReportingSheets
 			// The frame is the chart size divided by 20, in points. For example, 4000 x 2000
 			// becomes 200 x 100 pt. Unlike ReplaceImage, no scaling percentage is applied.
 			System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(hdc, new System.Drawing.RectangleF(0, 0, chart.Size.Width / 20, chart.Size.Height / 20), System.Drawing.Imaging.MetafileFrameUnit.Point);
+			byte[] picture = null;
 			System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(metafile);
 			try
 			{
@@ -317,6 +318,9 @@ namespace BraneRix.TXReportingSheets
 				// receives.
 				DrawContents(graphics, new System.Drawing.Size(width - 2, height - 2), chart.Name, workspace);
 			}
+			// Mono: libgdiplus records no metafile (its header and graphics have no resolution, and gdi32's
+			// GetEnhMetaFileBits is not there): the chart is drawn into a PNG picture of the frame's size instead
+			catch (ArgumentException) { picture = DrawPicture(chart.Size.Width / 20, chart.Size.Height / 20, chart.Name, workspace); }
 			finally
 			{
 				if (graphics != null)
@@ -331,7 +335,7 @@ namespace BraneRix.TXReportingSheets
 
 			using (System.IO.FileStream fileStream = new System.IO.FileStream(temporaryFilename, System.IO.FileMode.Create, System.IO.FileAccess.Write))
 			{
-				SaveMetafile(fileStream, metafile);
+				if (picture != null) fileStream.Write(picture, 0, picture.Length); else SaveMetafile(fileStream, metafile);
 			}
 			metafile.Dispose();
 
@@ -355,6 +359,26 @@ namespace BraneRix.TXReportingSheets
 			resultImage.Name = chart.Name;
 
 			System.IO.File.Delete(temporaryFilename);
+		}
+
+		/// <summary>
+		/// Mono's stand-in for the chart's metafile: DrawContents into a PNG of width x height points (at 96 dpi), with
+		/// the metafile's one-point margin.
+		/// </summary>
+		private byte[] DrawPicture(int width, int height, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)
+		{
+			using (var bitmap = new System.Drawing.Bitmap(width * 96 / 72, height * 96 / 72))
+			using (var stream = new System.IO.MemoryStream())
+			{
+				using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+				{
+					graphics.ScaleTransform(96f / 72, 96f / 72);
+					graphics.TranslateTransform(1, 1);
+					DrawContents(graphics, new System.Drawing.Size(width - 2, height - 2), definition, workspace);
+				}
+				bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+				return stream.ToArray();
+			}
 		}
 
 		/// <summary>

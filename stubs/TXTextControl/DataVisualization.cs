@@ -1,5 +1,6 @@
 // Part of the TX Text Control stand-in (which can't be had here): chart frames and images in a document, as far
-// as 154's charts call them. The stand-in's files keep neither: they live in memory with their properties only.
+// as 154's charts call them. The internal format (.docx) keeps them (ServerTextControl.Save/Load): a chart frame as a
+// content control tagged with its size and position, named by its definition; an image as an inline picture of its bytes.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -24,8 +25,19 @@ namespace TXTextControl
 
     public class Image : FrameBase
     {
-        public Image(string fileName, int filterIndex) { FileName = fileName; }
+        /// <summary>Reads the picture's file; the image's size (twips) is the picture's.</summary>
+        public Image(string fileName, int filterIndex)
+        {
+            FileName = fileName;
+            if (!System.IO.File.Exists(fileName)) return;
+            Data = System.IO.File.ReadAllBytes(fileName);
+            using (var picture = System.Drawing.Image.FromStream(new System.IO.MemoryStream(Data)))
+                Size = new Size((int)(picture.Width * 1440 / picture.HorizontalResolution), (int)(picture.Height * 1440 / picture.VerticalResolution));
+        }
+        internal Image(byte[] data) { Data = data; }
         public string FileName { get; }
+        /// <summary>The picture's file as read when the image was made (the caller deletes the file after adding it).</summary>
+        public byte[] Data { get; }
         public int HorizontalScaling { get; set; } = 100;
         public int VerticalScaling { get; set; } = 100;
         public ImageSaveMode SaveMode { get; set; }

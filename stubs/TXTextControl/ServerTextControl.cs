@@ -1,7 +1,7 @@
 // Stand-in for TX Text Control's ServerTextControl, which can't be had here. It holds a document as
 // paragraphs of text and fields; .docx is read and written with DocumentFormat.OpenXml (text, tabs,
-// breaks, simple and complex fields), RTF as plain paragraphs with \field groups. Formatting, tables
-// and images are not kept; binary Word (.doc/.dot) is not read. Its internal format (InternalUnicodeFormat) is .docx here.
+// breaks, simple and complex fields, chart frames and images: DataVisualization.cs), RTF as plain paragraphs with \field
+// groups. Formatting and tables are not kept; binary Word (.doc/.dot) is not read. Its internal format (InternalUnicodeFormat) is .docx here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,12 +18,12 @@ namespace TXTextControl
         // Each paragraph holds strings and ApplicationFields in document order.
         private List<List<object>> _paragraphs = new List<List<object>>();
 
-        public void Create() { _paragraphs = new List<List<object>>(); }
+        public void Create() { _paragraphs = new List<List<object>>(); Charts.Clear(); Images.Clear(); }
 
         public ApplicationFieldCollection ApplicationFields =>
             new ApplicationFieldCollection(_paragraphs.SelectMany(p => p.OfType<ApplicationField>()).ToList(), this);
 
-        /// <summary>Form fields, charts and images: the stand-in reads none from files; charts and images added are kept in memory.</summary>
+        /// <summary>Form fields (kept in memory only), chart frames and images (kept in the internal format, .docx).</summary>
         public List<FormField> FormFields { get; } = new List<FormField>();
         public DataVisualization.ChartCollection Charts { get; } = new DataVisualization.ChartCollection();
         public ImageCollection Images { get; } = new ImageCollection();
@@ -95,13 +95,36 @@ namespace TXTextControl
             _paragraphs = new List<List<object>>();
             using (var stream = new MemoryStream(data))
             using (var doc = WordprocessingDocument.Open(stream, false))
+            {
+                Charts.Clear(); Images.Clear();
                 foreach (var p in doc.MainDocumentPart.Document.Body.Descendants<W.Paragraph>())
                 {
-                    var items = new List<object>();
-                    new DocxFieldReader(items).Walk(p);
-                    _paragraphs.Add(items);
+                    var frame = p.Ancestors<W.SdtBlock>().Select(b => b.SdtProperties?.GetFirstChild<W.Tag>()?.Val?.Value).FirstOrDefault(t => t != null && t.StartsWith(ChartTag));
+                    var drawing = p.Descendants<W.Drawing>().FirstOrDefault();
+                    if (frame != null)
+                    {
+                        var n = frame.Split(' ').Skip(1).Select(int.Parse).ToArray();
+                        Charts.Add(new DataVisualization.ChartFrame(null) { Name = p.Ancestors<W.SdtBlock>().First().SdtProperties.GetFirstChild<W.SdtAlias>().Val, Size = new System.Drawing.Size(n[0], n[1]), TextPosition = n[2] });
+                    }
+                    else if (drawing != null)
+                    {
+                        var docPr = drawing.Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties>().First();
+                        var extent = drawing.Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>().First();
+                        var part = doc.MainDocumentPart.GetPartById(drawing.Descendants<DocumentFormat.OpenXml.Drawing.Blip>().First().Embed);
+                        using (var bytes = new MemoryStream()) { using (var s = part.GetStream()) s.CopyTo(bytes);
+                            Images.Add(new Image(bytes.ToArray()) { Name = docPr.Name, Size = new System.Drawing.Size((int)(extent.Cx / 635), (int)(extent.Cy / 635)) }, int.Parse(docPr.Description ?? "0")); }
+                    }
+                    else
+                    {
+                        var items = new List<object>();
+                        new DocxFieldReader(items).Walk(p);
+                        _paragraphs.Add(items);
+                    }
                 }
+            }
         }
+
+        private const string ChartTag = "TXChartFrame";
 
         public void Save(out string text, StringStreamType type) { text = Rtf.Write(_paragraphs); }
 
@@ -116,7 +139,18 @@ namespace TXTextControl
                         body.Append(new W.Paragraph(items.Select(i => i is ApplicationField f
                             ? (OpenXmlElement)new W.SimpleField(TextRun(f.Text)) { Instruction = Instruction(f) }
                             : TextRun((string)i))));
-                    doc.AddMainDocumentPart().Document = new W.Document(body);
+                    var main = doc.AddMainDocumentPart();
+                    foreach (var c in Charts)
+                        body.Append(new W.SdtBlock(new W.SdtProperties(new W.SdtAlias { Val = c.Name }, new W.Tag { Val = $"{ChartTag} {c.Size.Width} {c.Size.Height} {c.TextPosition}" }),
+                            new W.SdtContentBlock(new W.Paragraph())));
+                    int id = 0;
+                    foreach (var image in Images.Where(i => i.Data != null))
+                    {
+                        var part = main.AddImagePart(image.Data[0] == 0x89 ? ImagePartType.Png : ImagePartType.Emf);
+                        using (var bytes = new MemoryStream(image.Data)) part.FeedData(bytes);
+                        body.Append(new W.Paragraph(new W.Run(Picture(++id, main.GetIdOfPart(part), image))));
+                    }
+                    main.Document = new W.Document(body);
                 }
                 data = stream.ToArray();
             }
@@ -137,6 +171,18 @@ namespace TXTextControl
         }
 
         public void Dispose() { }
+
+        /// <summary>An inline picture of the image's part, its size (twips) in EMUs, named as the image, its text position as its description.</summary>
+        private static W.Drawing Picture(int id, string part, Image image)
+        {
+            string name = System.Security.SecurityElement.Escape(image.Name ?? ""), size = $"cx=\"{image.Size.Width * 635L}\" cy=\"{image.Size.Height * 635L}\"";
+            return new W.Drawing("<w:drawing xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><wp:inline xmlns:wp=\"http://schemas.openxmlformats.org/drawingml/2006/wordprocessingDrawing\">"
+                + $"<wp:extent {size}/><wp:docPr id=\"{id}\" name=\"{name}\" descr=\"{image.TextPosition}\"/><a:graphic xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\">"
+                + "<a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/picture\"><pic:pic xmlns:pic=\"http://schemas.openxmlformats.org/drawingml/2006/picture\">"
+                + $"<pic:nvPicPr><pic:cNvPr id=\"{id}\" name=\"{name}\"/><pic:cNvPicPr/></pic:nvPicPr><pic:blipFill><a:blip r:embed=\"{part}\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"/>"
+                + $"<a:stretch><a:fillRect/></a:stretch></pic:blipFill><pic:spPr><a:xfrm><a:off x=\"0\" y=\"0\"/><a:ext {size}/></a:xfrm><a:prstGeom prst=\"rect\"/></pic:spPr>"
+                + "</pic:pic></a:graphicData></a:graphic></wp:inline></w:drawing>");
+        }
 
         private static W.Run TextRun(string text) => new W.Run(new W.Text(text ?? "") { Space = SpaceProcessingModeValues.Preserve });
 

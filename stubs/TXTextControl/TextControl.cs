@@ -93,6 +93,15 @@ namespace TXTextControl
                 }
                 y += Font.Height;
             }
+            // chart frames (a grey frame of their size) and images (their pictures) below the text, at 15 twips a pixel
+            foreach (var frame in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Concat<FrameBase>(_document.Charts, _document.Images), f => f.TextPosition))
+            {
+                var bounds = new RectangleF(4, y + 4, frame.Size.Width / 15f, frame.Size.Height / 15f);
+                if (frame is Image image && image.Data != null)
+                    using (var picture = System.Drawing.Image.FromStream(new System.IO.MemoryStream(image.Data))) e.Graphics.DrawImage(picture, bounds);
+                else e.Graphics.DrawRectangle(Pens.LightGray, bounds.X, bounds.Y, bounds.Width, bounds.Height);
+                y = bounds.Bottom;
+            }
         }
 
         /// <summary>The control's document: every change first keeps an undo step.</summary>
