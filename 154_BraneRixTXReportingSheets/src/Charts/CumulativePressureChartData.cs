@@ -15,7 +15,7 @@ namespace BraneRix.TXReportingSheets.Charts
         /// </summary>
         public CumulativePressureChartData()
         {
-            SelectedPeriod = "PAP";
+            SelectedPeriod = "Pap";
             ShowGrid = false;
             DrawBorder = false;
             ShowThreshold = true;
