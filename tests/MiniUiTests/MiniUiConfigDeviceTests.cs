@@ -31,7 +31,7 @@ namespace MiniUiTests;
 /// </summary>
 public class MiniUiConfigDeviceTests
 {
-    private const string DeviceId = "QuadeZo.QuadeZo.A1.LorvitorA1OnlineDevice"; // the id 098's listener gives an A1
+    private const string DeviceId = DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID; // the id 098's listener gives an A1
 
     /// <summary>One plugin list a run (PluginLoader takes it once): the upload test's, with this test's device added.</summary>
     private static void AddDevicePlugin(string folder)
@@ -45,7 +45,8 @@ public class MiniUiConfigDeviceTests
         var plugin = Answering<IDevicePlugin>.Make(new()
         {
             ["get_Type"] = _ => PluginType.Device, ["get_Family"] = _ => DeviceFamily.A1, ["get_ID"] = _ => DeviceId,
-            ["get_Generation"] = _ => DeviceGeneration.First, ["CreateDevice"] = _ => device
+            ["get_Generation"] = _ => DeviceGeneration.First, ["CreateDevice"] = _ => device,
+            ["CanBeUsedInRecordingType"] = _ => true
         });
         var field = typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static)!;
         field.SetValue(null, ((IPlugin[])field.GetValue(null)!).Append(plugin).ToArray());

@@ -95,7 +95,8 @@ public class MiniUiUploadFlowTests
         {
             Answering<IDevicePlugin>.Make(new()
             {
-                ["get_Type"] = _ => PluginType.Device, ["get_Family"] = _ => DeviceFamily.Unknown, ["get_ID"] = _ => "TelmeTec.A1DownloadDevice", ["CreateDevice"] = _ => device
+                ["get_Type"] = _ => PluginType.Device, ["get_Family"] = _ => DeviceFamily.Unknown, ["get_ID"] = _ => "TelmeTec.A1DownloadDevice", ["CreateDevice"] = _ => device,
+                ["CanBeUsedInRecordingType"] = _ => false
             })
         });
         return folder;
