@@ -19,6 +19,7 @@ namespace Lorvitor.ApplicationModel
         /// runs.
         /// </summary>
         private DispatcherTimer timer;
+        private System.Windows.Forms.Timer monoTimer; // Mono: Debounce's timer there
         /// <summary>
         /// Starts a year in the past so that the first Throttle call never shortens its interval.
         /// </summary>
@@ -47,6 +48,17 @@ namespace Lorvitor.ApplicationModel
 
             if (disp == null)
                 disp = Dispatcher.CurrentDispatcher;
+
+            // Mono: its Dispatcher is not pumped by the Windows Forms message loop (Windows' is, through the thread's
+            // window messages), so a DispatcherTimer never ticks on a Windows Forms thread; a Windows Forms timer does
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                monoTimer?.Dispose();
+                monoTimer = new System.Windows.Forms.Timer { Interval = intervalInMilliseconds };
+                monoTimer.Tick += (s, e) => { ((IDisposable)s).Dispose(); monoTimer = null; action.Invoke(param); };
+                monoTimer.Start();
+                return;
+            }
 
             // timer is recreated for each event and effectively
             // debounces the events by resetting the interval

@@ -16,7 +16,8 @@ namespace Tests
 {
     // 145's start page sheet (issue 18): created through its plugin on 155's Workspace, which then opens a recording written by
     // 111's writer, as the program does from its start page: the page turns to the recording's results, whose overview holds one
-    // day plot (OneDaySleepPlot) with its result views over the recording's signals. A PNG is saved in the temp folder.
+    // day plot (OneDaySleepPlot) with its result views over the recording's signals (the SpO2 trace in its desaturation row).
+    // A PNG is saved in the temp folder.
     [Collection("PluginLoader")]
     public class PelmeRelStartPageSheetTests
     {
@@ -27,12 +28,12 @@ namespace Tests
         {
             var dir = Path.Combine(Path.GetTempPath(), "startpage-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) })
+            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0), (SignalTypes.Saturation, "SpO2", 1.0) })
             {
                 var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
                 var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
                 signal.CreateSession(Start);
-                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 600)).Select(i => 100 * Math.Sin(i / rate)).ToArray()));
+                Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 600)).Select(i => rate == 1 ? 94 + 4 * Math.Sin(i / 60.0) : 100 * Math.Sin(i / rate)).ToArray()));
                 signal.ActiveSession.Close();
                 signal.Dispose();
             }
@@ -58,10 +59,12 @@ namespace Tests
                     var opened = workspace.Open(scan);
                     for (var i = 0; i < 3000 && !opened.IsCompleted; i++) { Application.DoEvents(); Thread.Sleep(20); }
                     Assert.True(opened.IsCompleted && opened.Result); // never block on it: it completes on this thread's queue
+                    Application.RaiseIdle(EventArgs.Empty); // the message loop goes idle (DoEvents does not raise it): the page drops its load progress
                     for (var i = 0; i < 100; i++) { Application.DoEvents(); Thread.Sleep(20); }
                     Assert.True(All(c).Single(x => x.GetType().Name == "RecordingResultsPage").Visible); // the page turned from the library to the recording's results
                     var day = All(c).Single(x => x.GetType().Name == "OneDaySleepPlot");
                     Assert.Same(workspace, day.GetType().GetProperty("Workspace").GetValue(day));
+                    ((ScrollableControl)day.Parent).AutoScrollPosition = new System.Drawing.Point(0, day.Height); // scrolled down to the SpO2 trace (desaturation row)
                 });
             }
             finally { SynchronizationContext.SetSynchronizationContext(previous); }

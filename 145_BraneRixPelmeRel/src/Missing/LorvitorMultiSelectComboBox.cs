@@ -19,6 +19,8 @@ namespace BraneRix.UI.Forms.Controls
 
         public event EventHandler<ComboBoxItemClickedArgs> ComboBoxItemClickedChanged;
 
+        public LorvitorMultiSelectComboBox() { BackColor = Color.White; }
+
         public int HeaderWidth { get; set; }
         public Image Icon { get; set; }
         public Image ClickIcon { get; set; }
