@@ -81,7 +81,7 @@ namespace Tests
         }
     
         [Fact]
-        public void Snoring_and_limb_movement_pages_show_their_detectors_settings_and_apply_edits()
+        public void Snoring_limb_movement_and_bruxism_pages_show_their_detectors_settings_and_apply_edits()
         {
             var snoring = new Lorvitor.DetectorUI.Snoring.AdvancedSnoringAppDetectorPlugin();
             var snore = (Lorvitor.Detectors.Snoring.AdvancedSnoringDetectorSettings)ShowPage(snoring, snoring.CreateSettings(), "snoring-page.png", boxes =>
@@ -99,6 +99,12 @@ namespace Tests
                 boxes.Single(b => b.Text == "300").Text = "250";
             });
             Assert.Equal(2.5e-4, lm.MaximumAllowedAmplitude, 10);
+
+            // The bruxism page is 010's, handed out by 093's wrapper over 092's settings.
+            var bruxism = new Lorvitor.DetectorUI.Bruxism.BruxismAppDetectorPlugin();
+            var brux = (Lorvitor.Detectors.Bruxism.BruxismSettings)ShowPage(bruxism, bruxism.CreateSettings(), "bruxism-page.png",
+                boxes => boxes.Single(b => b.Text == "60").Text = "45");   // the longest tonic episode, in seconds
+            Assert.Equal(45, brux.TonicMaximumDuration);
         }
 
         [Fact]

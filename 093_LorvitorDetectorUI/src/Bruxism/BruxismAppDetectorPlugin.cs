@@ -1,6 +1,7 @@
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.Detectors.Bruxism;
+using BraneRix.PSGDetectors;
 using System.Windows.Forms;
 
 namespace Lorvitor.DetectorUI.Bruxism

@@ -1,6 +1,9 @@
 using System;
 using System.Windows.Forms;
 using PS = BraneRix.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Lorvitor.Detectors.Bruxism;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
 using CS = BraneRix.CommonStrings;
@@ -12,7 +15,7 @@ namespace BraneRix.PSGDetectors
 	/// load or when DataSource is set, writes them back in Apply, and raises DataSourceChanged on
 	/// every field edit.
 	/// </summary>
-	public class BruxismPropertyPage : UserControl, PS.ITaskControl, PS.ITaskPaneActions
+	public class BruxismPropertyPage : UserControl, ITaskControl, ITaskPaneActions
 	{
         #region private
         private void InitializeComponent()
@@ -421,7 +424,7 @@ namespace BraneRix.PSGDetectors
 		}
 		
 		private BruxismSettings bruxismData;
-		private PS.IWorkspace workspace;
+		private IWorkspace workspace;
 		private System.ComponentModel.IContainer components = null;
 		private GroupBox groupBoxPhasic;
 		private GroupBox groupBoxTonic;
@@ -562,7 +565,7 @@ namespace BraneRix.PSGDetectors
 			}
 		}
 		
-		public PS.IWorkspace Workspace
+		public IWorkspace Workspace
 		{	
 			get 
 			{
