@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -25,12 +26,46 @@ namespace Tests
                 ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events }),
                 ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
             });
+            using (var bmp = Generated(workspace, "Charting;PositionChart;{\"ShowXAxis\":false,\"ShowYAxis\":false,\"DrawBorder\":false,\"HighlightSupine\":false,\"ShowTimeAxisGrid\":false}"))
+            {
+                // rows top to bottom: upright, supine, left, right, prone; the first hour (left half) supine, the second left
+                int Line(int x) { for (int y = 0; y < bmp.Height; y++) if (bmp.GetPixel(x, y).A > 0 && bmp.GetPixel(x, y).GetBrightness() < 0.5f) return y; return -1; }
+                int quarter = bmp.Width / 4, fifth = bmp.Height / 5;
+                Assert.InRange(Line(quarter), fifth, 2 * fifth);
+                Assert.InRange(Line(3 * quarter), 2 * fifth, 3 * fifth);
+            }
+        }
+
+        [Fact]
+        public void A_templates_cumulative_pressure_chart_is_generated_over_a_night_with_a_PAP_pressure_signal()
+        {
+            // PAP titration over the whole night (the chart's default period is the PAP period)
+            var night = ReportPartsTests.MadeNight(s => { s.Add(new Marker(new Period(ReportPartsTests.T0, TimeSpan.FromSeconds(1)), FullTypes.Period.PapTitrationStart));
+                s.Add(new Marker(new Period(ReportPartsTests.T0.AddSeconds(7199), TimeSpan.FromSeconds(1)), FullTypes.Period.PapTitrationStop)); });
+            // the program's signal types with a PAP group holding the made night's mask pressure (8 then 12 cmH2O)
+            var types = new BraneRix.DataEngine.SignalTyping.SignalTypeManager();
+            types.Groups.Add(new BraneRix.DataEngine.SignalTyping.SignalGroup("PAP", "PAP", false, new[] { SignalTypes.MaskPressure }));
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = types }),
+                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
+            });
+            using (var bmp = Generated(workspace, "Charting;CumulativePressureGraph;{}"))
+            {
+                bmp.Save(Path.Combine(Path.GetTempPath(), "cumulative-pressure.png"));
+                var blue = Lorvitor.CommonStyles.Colors.LorvitorBlue.Primary.ToArgb();
+                Assert.Contains(Enumerable.Range(0, bmp.Width * bmp.Height), i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb() == blue);
+            }
+        }
+
+        /// <summary>A template holding one chart frame of this definition, generated over the workspace (GenerateReport: the registry's chart, ReplaceChart): the picture it became.</summary>
+        private static Bitmap Generated(IWorkspace workspace, string definition)
+        {
             byte[] template, report;
             using (var tx = new ServerTextControl())
             {
                 tx.Create();
-                tx.Charts.Add(new TXTextControl.DataVisualization.ChartFrame(null) { Size = new Size(8000, 2000),
-                    Name = "Charting;PositionChart;{\"ShowXAxis\":false,\"ShowYAxis\":false,\"DrawBorder\":false,\"HighlightSupine\":false,\"ShowTimeAxisGrid\":false}" });
+                tx.Charts.Add(new TXTextControl.DataVisualization.ChartFrame(null) { Size = new Size(8000, 2000), Name = definition });
                 tx.Save(out template, BinaryStreamType.InternalUnicodeFormat);
             }
             report = WordReportEditorControl.GenerateReport(template, workspace, new TXCharts(), new System.Threading.CancellationTokenSource());
@@ -39,14 +74,7 @@ namespace Tests
                 tx.Create();
                 tx.Load(report, BinaryStreamType.InternalUnicodeFormat, null);
                 Assert.Empty(tx.Charts);
-                using (var bmp = new Bitmap(new MemoryStream(tx.Images.Single().Data)))
-                {
-                    // rows top to bottom: upright, supine, left, right, prone; the first hour (left half) supine, the second left
-                    int Line(int x) { for (int y = 0; y < bmp.Height; y++) if (bmp.GetPixel(x, y).A > 0 && bmp.GetPixel(x, y).GetBrightness() < 0.5f) return y; return -1; }
-                    int quarter = bmp.Width / 4, fifth = bmp.Height / 5;
-                    Assert.InRange(Line(quarter), fifth, 2 * fifth);
-                    Assert.InRange(Line(3 * quarter), 2 * fifth, 3 * fifth);
-                }
+                return new Bitmap(new MemoryStream(tx.Images.Single().Data));
             }
         }
     }

@@ -18,7 +18,7 @@ namespace Tests
     [Collection("PluginLoader")]
     public class ReportPartsTests
     {
-        private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
+        internal static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
         private const int Seconds = 7200; // two hours of sleep
 
         /// <summary>A made signal at 1 Hz, its samples given by the second.</summary>

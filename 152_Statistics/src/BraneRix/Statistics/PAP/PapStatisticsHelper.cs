@@ -134,7 +134,7 @@ namespace BraneRix.Statistics.PAP
 
 		public static bool HasTxModeEvents(IRecording recording)
 		{
-			return ((IEnumerable<Marker>)((IFinder)recording.Scorings.DeviceEvents).Find(Period.Any, Period.Relation.Overlaps, (Expression)FullTypes.Device.Settings).ToMarkers()).Where(delegate(Marker x)
+			return recording.Scorings.DeviceEvents != null && ((IEnumerable<Marker>)((IFinder)recording.Scorings.DeviceEvents).Find(Period.Any, Period.Relation.Overlaps, (Expression)FullTypes.Device.Settings).ToMarkers()).Where(delegate(Marker x)
 			{
 				return x.Properties.ContainsKey(PapStatisticsHelper.personalKeyOxygenFlowRate);
 			}).Any<Marker>();
