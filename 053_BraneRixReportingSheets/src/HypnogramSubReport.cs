@@ -113,7 +113,8 @@ namespace BraneRix.ReportingSheets
 					_SignalOverviewImage.Height * g.DpiY));
 
 			IntPtr hdc = g.GetHdc();
-			Metafile file = new Metafile(hdc, EmfType.EmfOnly);
+			// Mono: libgdiplus records nothing into a metafile (an empty 0x0 one that saves nothing); a bitmap of the graph's size takes the drawing
+			Image file = Type.GetType("Mono.Runtime") == null ? (Image)new Metafile(hdc, EmfType.EmfOnly) : new Bitmap(graph.Width, graph.Height);
 			using (Graphics graph_g = Graphics.FromImage(file))
 			{
 				graph.RenderTo(graph_g);

@@ -58,6 +58,32 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void The_report_viewers_hypnogram_part_draws_the_made_nights_N2()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
+            var stages = new ReportSubReportsTests.Group { Name = "Stages", Types = new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.REM, FullTypes.Sleep.N1, FullTypes.Sleep.N2, FullTypes.Sleep.N3 }.Select(t => types[t]).ToArray() };
+            var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types, ["get_Groups"] = new ReportSubReportsTests.Groups(stages) });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events }),
+                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
+            });
+            var properties = new PropertyBag();
+            properties["MarkerGroup"] = "Stages";
+            var part = (DataDynamics.ActiveReports.ActiveReport)new BraneRix.ReportingSheets.HypnogramSubReportPlugin().CreateReportPart(workspace);
+            ((IReportPart)part).Context = new BraneRix.ReportEngine.ReportContext(workspace, RecordingPeriod.Recording(night.Recording), properties);
+            part.Run();
+            using (var bmp = new Bitmap(part.Sections.SelectMany(s => s.Controls).OfType<DataDynamics.ActiveReports.Picture>().Single().Image))
+            {
+                bmp.Save(Path.Combine(Path.GetTempPath(), "hypnogram-part.png"));
+                // the stage line (rows top to bottom: wake, REM, N1, N2, N3, then the time axis) in the N2 row all night
+                int Line(int x) { for (int y = 0; y < bmp.Height; y++) if (bmp.GetPixel(x, y).A > 0 && bmp.GetPixel(x, y).GetBrightness() < 0.5f) return y; return -1; }
+                Assert.All(new[] { bmp.Width / 4, bmp.Width / 2, 3 * bmp.Width / 4 }, x => Assert.InRange(Line(x), 45 * bmp.Height / 100, 65 * bmp.Height / 100));
+            }
+        }
+
         /// <summary>A template holding one chart frame of this definition, generated over the workspace (GenerateReport: the registry's chart, ReplaceChart): the picture it became.</summary>
         private static Bitmap Generated(IWorkspace workspace, string definition)
         {

@@ -36,7 +36,7 @@ namespace Tests
             });
         }
 
-        class Group : IEventGroup
+        internal class Group : IEventGroup
         {
             public string Name { get; set; }
             public string Label => Name;
@@ -46,7 +46,7 @@ namespace Tests
             public bool HasScoringEvents => false;
         }
 
-        class Groups : List<IEventGroup>, IEventGroups
+        internal class Groups : List<IEventGroup>, IEventGroups
         {
             public Groups(IEventGroup group) { Add(group); }
             public IEventGroup this[string name] => Find(g => g.Name == name);
