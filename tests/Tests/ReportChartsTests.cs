@@ -84,6 +84,26 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void A_templates_sleep_stages_doughnut_is_generated_into_a_ring_of_the_made_nights_N2()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
+            var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events }),
+                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
+            });
+            using (var bmp = Generated(workspace, "Charting;SleepStagesDoughnut;{}"))
+            {
+                bmp.Save(Path.Combine(Path.GetTempPath(), "sleep-stages-doughnut.png"));
+                // the night all N2: the ring (between a quarter and half of the picture's height from its middle) in N2's colour
+                var n2 = types[FullTypes.Sleep.N2].Properties.CaptionColor.ToArgb();
+                Assert.All(new[] { -3, 3 }, d => Assert.Equal(n2, bmp.GetPixel(bmp.Width / 2 + d * bmp.Height / 8, bmp.Height / 2).ToArgb()));
+            }
+        }
+
         /// <summary>A template holding one chart frame of this definition, generated over the workspace (GenerateReport: the registry's chart, ReplaceChart): the picture it became.</summary>
         private static Bitmap Generated(IWorkspace workspace, string definition)
         {

@@ -5,6 +5,7 @@
 // charts' drawing is in no part, so they draw nothing (the base's default). None has a settings dialog. The severity
 // indicator's control and the cumulative pressure chart's drawing helper, which their charts call, and the PAP editor's label dialog.
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.CommonStrings;
@@ -52,6 +53,26 @@ namespace BraneRix.TXReportingSheets.Charts
 
     internal class SleepStagesDoughnutChart : SettinglessChart
     {
+        /// <summary>
+        /// Each of the recording's stages (its PSG type's, wake included) as its share of the active period, in the stage's
+        /// colour, drawn as 145's ring of the sleep stages (SleepStagePieChart) with the time in the stages other than wake in its middle.
+        /// </summary>
+        public override void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace)
+        {
+            var types = Lorvitor.ScoringEngine.Core.ScoringUtilities.GetMarkerTypesForPSGType(Lorvitor.ScoringEngine.Core.ScoringExtensions.FindPSGType(workspace.Recording.Scorings.Active), true);
+            var statistics = workspace.Statistics.Active.InAnalysis[workspace.Periods.Active].AsReference();
+            // as 081's GetSleepStagesData gives a stage: its share (none where NaN), label and caption colour
+            var stages = types.Select(t => (Type: t, Share: statistics[t].Periods, Info: workspace.Application.Events.Types[t])).Where(s => !double.IsNaN(s.Share.DurationPercentage)).ToArray();
+            using (var chart = new BraneRix.UI.Forms.Controls.SleepStagePieChart { Size = size, BackColor = Color.White })
+            using (var picture = new Bitmap(size.Width, size.Height))
+            {
+                chart.UpdateInfo(stages.Select(s => s.Info.Properties.Label), stages.Select(s => s.Share.DurationPercentage), stages.Select(s => s.Info.Properties.CaptionColor),
+                    new System.TimeSpan(stages.Where(s => !s.Type.Matches(Lorvitor.ComponentModel.FullTypes.Sleep.Wake)).Sum(s => s.Share.TotalDuration.Ticks)));
+                chart.DrawToBitmap(picture, new Rectangle(Point.Empty, size));
+                canvas.DrawImage(picture, 0, 0);
+            }
+        }
+
         public override string Label => Strings.SleepStages + " (doughnut)";
         public override string Id => "SleepStagesDoughnut";
     }
