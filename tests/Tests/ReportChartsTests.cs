@@ -104,6 +104,36 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void A_templates_spectrogram_is_generated_from_a_made_EEG_in_its_signal_group()
+        {
+            // a 10 Hz sine (100 Hz sampling, 4 minutes) as the EEG in the signal group the chart's settings name
+            var eeg = new MoreDetectorPluginsTests.MadeSignal("EEG-C4-A1", 100, Enumerable.Range(0, 24000).Select(i => 100 * Math.Sin(2 * Math.PI * i / 10.0)).ToArray());
+            var recording = new BraneRix.DataEngine.Recording(new BraneRix.DataEngine.RecordingInfo(), new BraneRix.DataEngine.Signals(new ISignal[] { eeg }), new Lorvitor.ScoringEngine.Scorings(), null, null);
+            var active = new PeriodInfo(new Period(eeg.StartTime, eeg.StopTime), null);
+            var statistics = new BraneRix.Statistics.StatisticsManager(active);
+            statistics.Initialize(recording, location => eeg);
+            var periods = new BraneRix.Statistics.Periods.PeriodsManager(active);
+            Assert.True(periods.Initialize(recording, statistics).Wait(TimeSpan.FromMinutes(1)));
+            var types = new BraneRix.DataEngine.SignalTyping.SignalTypeManager();
+            types.Groups.Add(new BraneRix.DataEngine.SignalTyping.SignalGroup("EEG", "EEG", false, new[] { eeg.Info.Type }));
+            var plugins = new BraneRix.UI.Core.AppPlugins(new IPlugin[] { new Lorvitor.DerivedSignals.CustomDerivedSignals.PeriodogramSignalPlugin() });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = types, ["get_Plugins"] = plugins }),
+                ["get_IsLoaded"] = true, ["get_Recording"] = recording, ["get_Statistics"] = statistics, ["get_Periods"] = periods,
+            });
+            using (var bmp = Generated(workspace, "Charting;Spectrogram;{\"InputSignalGroup\":\"EEG\"}"))
+            {
+                bmp.Save(Path.Combine(Path.GetTempPath(), "spectrogram-chart.png"));
+                // 0 to 25 Hz bottom to top (above the time axis): the sine's band about half-way up saturates the colour map
+                // (white), 20 Hz is coloured
+                bool Coloured(int y) { var c = bmp.GetPixel(3 * bmp.Width / 8, y); return Math.Max(c.R, Math.Max(c.G, c.B)) - Math.Min(c.R, Math.Min(c.G, c.B)) > 40; }
+                Assert.False(Coloured(55 * bmp.Height / 100));
+                Assert.True(Coloured(20 * bmp.Height / 100));
+            }
+        }
+
         /// <summary>A template holding one chart frame of this definition, generated over the workspace (GenerateReport: the registry's chart, ReplaceChart): the picture it became.</summary>
         private static Bitmap Generated(IWorkspace workspace, string definition)
         {
