@@ -20,6 +20,7 @@ namespace Lorvitor.ApplicationModel
 		Add = AddNew, // 158's generic video UI plugin's name for it
 		AddNew = 64, // 101's LoFlo UI plugin (it adds new devices); a new flag
 		Edit = 256, // 011's R40 UI plugin (editing only); a new flag
-		AcceptsDevice = 512 // 013's playback UI plugin (a device it takes as it is); a new flag
+		AcceptsDevice = 512, // 013's playback UI plugin (a device it takes as it is); a new flag
+		ByID = 1024 // 144's OnlineDeviceUIPlugin (an online device identified by its id and serial); a new flag
 	}
 }

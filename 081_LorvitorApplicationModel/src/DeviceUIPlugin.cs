@@ -84,7 +84,10 @@ namespace Lorvitor.ApplicationModel
 
         public abstract bool FirmwareUpgradeAvailable(DeviceInformation deviceInfo);
 
-        public abstract void UpgradeFirmware(IWorkspace workspace, IDevice device);
+        /// <summary>
+        /// Does nothing unless a subclass overrides it (016's online UI plugins, of another version of this base, don't).
+        /// </summary>
+        public virtual void UpgradeFirmware(IWorkspace workspace, IDevice device) { }
 
         public abstract void RegisterUIHandlers(IDeviceUIHandler handler);
 

@@ -16,7 +16,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <summary>
         /// Returns a string value for the given ID of the LorvitorT3DevicePlugin, which is a static value.
         /// </summary>
-        public override string ID => "9d8c614e-0ddf-4ab2-a340-5ec43c937b75";
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorT3_Device_ID; // the id a T3's device information carries
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorT3DevicePlugin, which is a static value.
         /// </summary>

@@ -1,13 +1,23 @@
+using Lorvitor.SelveZa.Utilities;
+
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
-    /// Stand-in for the USB-media ejector the /eject task calls (EjectUSBMedia: in no part; it ejects a Windows volume through
-    /// the device APIs). A plain stand-in: it finds no device, so Eject returns false.
+    /// The USB-media ejector the /eject task calls (EjectUSBMedia: in no part; it ejects a Windows volume through the device
+    /// APIs). Written for this build: it finds the device at the path as /scan and /info do (ConsoleDeviceUtilities.ScanDrive)
+    /// and ejects it through its download device (098's Eject); a path that names no device ejects nothing (false).
     /// </summary>
-    internal class EjectUSBMedia
+    public class EjectUSBMedia
     {
-        public EjectUSBMedia(string devicePath) { }
+        private readonly string _devicePath;
 
-        public bool Eject() => false;
+        public EjectUSBMedia(string devicePath) { _devicePath = devicePath; }
+
+        public bool Eject()
+        {
+            var info = ConsoleDeviceUtilities.ScanDrive(null, _devicePath);
+            var device = info == null ? null : ConsoleDeviceUtilities.CreateDownloadDevice(null, info);
+            return device != null && device.Eject(false).Result;
+        }
     }
 }
