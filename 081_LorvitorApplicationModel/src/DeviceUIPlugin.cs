@@ -7,6 +7,14 @@ namespace Lorvitor.ApplicationModel
 {
     public abstract class DeviceUIPlugin : IDeviceUIPlugin, IPlugin
     {
+        // The callback names of another version of this base (016's UI plugins register under them), joined to the names
+        // 140's DeviceUIHandler asks for; IsActivated (whether a C1 has a network connection) nothing asks for.
+        public const string AcquisitionTemplate = "RecordingTemplate";
+        public const string ConnectionSetup = "ConfigureDevice";
+        public const string ConnectionSettings = "ManageDevice";
+        public const string FirmwareSetup = "UpgradeFirmware";
+        public const string IsActivated = "IsActivated";
+
         public abstract string ID { get; }
 
         public abstract string Name { get; }

@@ -9,6 +9,14 @@ namespace BraneRix.UI.Core
     public class DeviceManagementBaseDialog : Form
     {
         protected Panel panel1;
+        private Label _subHeader;
+
+        /// <summary>The text under the dialog's title (144's C1 firmware dialog sets it): a label along the top, made when set.</summary>
+        public string SubHeaderText
+        {
+            get => _subHeader?.Text;
+            set { if (_subHeader == null) Controls.Add(_subHeader = new Label { Dock = DockStyle.Top, Height = 24 }); _subHeader.Text = value; }
+        }
 
         public DeviceManagementBaseDialog()
         {

@@ -115,10 +115,10 @@ namespace Tests
 
         /// <summary>The plugins (140, 013) through the loader, a room "Bed 3" with the playback device, an online recording
         /// type naming it, and a workspace with 140's add-in registered; gives the workspace's device UI handler.</summary>
-        static (Workspace, IDeviceUIHandler, DeviceInformation) OnlineSetUp()
+        static (Workspace, IDeviceUIHandler, DeviceInformation) OnlineSetUp(params Type[] more)
         {
             var plugins = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "devices-online-" + Guid.NewGuid().ToString("N"), "Plugins")).FullName;
-            foreach (var type in new[] { typeof(BraneRix.Devices.DevicesTaskWindowPlugin), typeof(BraneRix.Devices.ReplayDeviceUI.ReplayDeviceUIPlugin) })
+            foreach (var type in new[] { typeof(BraneRix.Devices.DevicesTaskWindowPlugin), typeof(BraneRix.Devices.ReplayDeviceUI.ReplayDeviceUIPlugin) }.Concat(more))
                 File.Copy(type.Assembly.Location, Path.Combine(plugins, Path.GetFileName(type.Assembly.Location)));
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             DevicesAppProxy.Plugins = new AppPlugins(PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins));
@@ -145,6 +145,20 @@ namespace Tests
         {
             var (workspace, handler, _) = OnlineSetUp();
 
+            var seen = ShowWizard(workspace, handler, "online-recording-wizard.png", out var result);
+            Assert.Contains("OnlineRecordingTypeWizardPage", seen);
+            Assert.Contains("RecordingDeviceControl", seen); // the room's playback device, offered for the recording type
+            // an attended recording goes through a C1 access point: a room without one can't start (the page refuses Finish)
+            Assert.Contains("OnlineRecordingTypeWizardPage invalid", seen);
+            Assert.Contains("OnlineSubjectInfoWizardPage valid", seen);
+            Assert.Equal(StartOnlineRecordingResult.Canceled, result);
+            Assert.False(workspace.IsLoaded);
+        }
+
+        // opens the handler's online-recording wizard, notes its controls, its pages' validity and its device rows' ids, saves a
+        // screenshot and cancels it
+        static List<string> ShowWizard(Workspace workspace, IDeviceUIHandler handler, string png, out StartOnlineRecordingResult result)
+        {
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -154,26 +168,40 @@ namespace Tests
                 timer.Stop();
                 for (var i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 seen.AddRange(All(wizard).Select(c => c.GetType().Name));
+                seen.AddRange(All(wizard).Where(c => c.GetType().Name == "RecordingDeviceControl") // 140 as the loader loaded it
+                    .Select(r => ((DeviceInformation)r.GetType().GetProperty("DeviceInformation").GetValue(r)).Id));
                 seen.AddRange(All(wizard).OfType<WizardPage>().Select(pg => pg.GetType().Name + (pg.IsValid ? " valid" : " invalid")));
                 using (var bmp = new Bitmap(wizard.Width, wizard.Height))
                 {
                     using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, Point.Empty, wizard.Size);
-                    bmp.Save(Path.Combine(Path.GetTempPath(), "online-recording-wizard.png"));
+                    bmp.Save(Path.Combine(Path.GetTempPath(), png));
                 }
                 wizard.DialogResult = DialogResult.Cancel;
             };
             timer.Start();
-            StartOnlineRecordingResult result;
             try { result = handler.ShowStartOnlineRecordingDialogAsync(workspace, OnlineAppProxy.Room.Id, null).Result; }
             finally { timer.Dispose(); }
+            return seen;
+        }
 
-            Assert.Contains("OnlineRecordingTypeWizardPage", seen);
-            Assert.Contains("RecordingDeviceControl", seen); // the room's playback device, offered for the recording type
-            // an attended recording goes through a C1 access point: a room without one can't start (the page refuses Finish)
-            Assert.Contains("OnlineRecordingTypeWizardPage invalid", seen);
-            Assert.Contains("OnlineSubjectInfoWizardPage valid", seen);
+        // a room with a C1 access point and an online A1 under it (097's device plugins): 016's C1 UI plugin (over 144) gives the
+        // C1 its row, and the room is legal, so the recording type page lets the recording start
+        [Fact]
+        public void The_online_recording_wizard_offers_a_rooms_C1_access_point_and_can_start()
+        {
+            var (workspace, handler, playback) = OnlineSetUp(typeof(BraneRix.Devices.AlsaVia.C1.LorvitorC1AccessPointUiPlugin), typeof(QuadeZo.LorvitorDevicePlugins.LorvitorC1AccessPointPlugin));
+            var c1 = new DeviceInformation { Id = DeviceUtilities.DeviceIDs.LorvitorC1AccessPoint_Device_ID, Serial = "C1-0007", Name = "C1", Guid = Guid.NewGuid(), Category = DeviceCategory.AccessPoint, ConnectionType = ConnectionType.Original };
+            c1.Properties["Host_Name"] = "127.0.0.1:1"; // no C1 answers there: its description has no licence row
+            var a1 = new DeviceInformation { Id = DeviceUtilities.DeviceIDs.LorvitorA1_OnlineDevice_ID, Serial = "A1-0042", Name = "A1", Guid = Guid.NewGuid(), Category = DeviceCategory.OnlineRecorder, ConnectionType = ConnectionType.Lan };
+            c1.Image = a1.Image = playback.Image;
+            OnlineAppProxy.Room = Lorvitor.Rooms.RoomCreator.CreateRoom(Guid.NewGuid(), "Bed 4", new List<DeviceInformation> { c1, a1 });
+            OnlineAppProxy.Online.DeviceAndTemplateIds.Clear();
+            OnlineAppProxy.Online.DeviceAndTemplateIds[c1.Id] = OnlineAppProxy.Online.DeviceAndTemplateIds[a1.Id] = "";
+
+            var seen = ShowWizard(workspace, handler, "online-recording-wizard-c1.png", out var result);
+            Assert.Contains(c1.Id, seen);
+            Assert.Contains("OnlineRecordingTypeWizardPage valid", seen);
             Assert.Equal(StartOnlineRecordingResult.Canceled, result);
-            Assert.False(workspace.IsLoaded);
         }
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
