@@ -191,7 +191,7 @@ namespace Tests
         {
             var (workspace, handler, playback) = OnlineSetUp(typeof(BraneRix.Devices.AlsaVia.C1.LorvitorC1AccessPointUiPlugin), typeof(QuadeZo.LorvitorDevicePlugins.LorvitorC1AccessPointPlugin));
             var c1 = new DeviceInformation { Id = DeviceUtilities.DeviceIDs.LorvitorC1AccessPoint_Device_ID, Serial = "C1-0007", Name = "C1", Guid = Guid.NewGuid(), Category = DeviceCategory.AccessPoint, ConnectionType = ConnectionType.Original };
-            c1.Properties["Host_Name"] = "127.0.0.1:1"; // no C1 answers there: its description has no licence row
+            c1.Properties["ControlURI"] = "127.0.0.1:1"; // the C1's address: none answers there, so its description has no licence row
             var a1 = new DeviceInformation { Id = DeviceUtilities.DeviceIDs.LorvitorA1_OnlineDevice_ID, Serial = "A1-0042", Name = "A1", Guid = Guid.NewGuid(), Category = DeviceCategory.OnlineRecorder, ConnectionType = ConnectionType.Lan };
             c1.Image = a1.Image = playback.Image;
             OnlineAppProxy.Room = Lorvitor.Rooms.RoomCreator.CreateRoom(Guid.NewGuid(), "Bed 4", new List<DeviceInformation> { c1, a1 });

@@ -99,9 +99,9 @@ namespace BraneRix.Devices.AlsaVia.C1
 		private bool? C1DataChannelLicensed(DeviceInformation deviceInformation)
 		{
 
-			// Requires a "Host_Name" entry in Properties; the dictionary indexer throws if it is
-			// absent.
-			var c1NetworkComm = new C1NetworkCommunication(new Uri($"http://{deviceInformation.Properties["Host_Name"]}/config"), deviceInformation.Serial,
+			// Requires the C1's address, its "ControlURI" entry in Properties (the setting 098's access point reads; this
+			// plugin named it "Host_Name", which nothing sets); without it the URI does not parse.
+			var c1NetworkComm = new C1NetworkCommunication(new Uri($"http://{deviceInformation.Properties["ControlURI"]}/config"), deviceInformation.Serial,
 				deviceInformation.HashedPassword);
 
 			var license = c1NetworkComm.GetC1License();
@@ -143,7 +143,7 @@ namespace BraneRix.Devices.AlsaVia.C1
 
 		private bool IsActivated(DeviceInformation deviceInfo)
 		{
-			var c1NetworkComm = new C1NetworkCommunication(new Uri($"http://{deviceInfo.Properties["Host_Name"]}/config"), deviceInfo.Serial,
+			var c1NetworkComm = new C1NetworkCommunication(new Uri($"http://{deviceInfo.Properties["ControlURI"]}/config"), deviceInfo.Serial,
 				deviceInfo.HashedPassword);
 
 			// Only the NoExistingNetworkConnection code counts as not activated; every other
