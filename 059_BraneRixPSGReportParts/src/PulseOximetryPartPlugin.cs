@@ -1,5 +1,6 @@
 using System.Drawing;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.CommonStrings;
 using BraneRix.PSGReportParts.Properties;
 

@@ -1,7 +1,7 @@
 using DataDynamics.ActiveReports;
-using BraneRix.ApplicationModel;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.PSGReportParts.Properties;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;

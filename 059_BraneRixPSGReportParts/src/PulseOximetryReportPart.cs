@@ -5,7 +5,9 @@ using System.Drawing;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Base;
@@ -246,7 +248,8 @@ namespace BraneRix.PSGReportParts
                         // Each drop marker is widened by 40 s. The inverse within the enclosing
                         // in-bed span keeps only the time away from drops, and its average is the
                         // baseline value.
-                        var spo2NotNearDesatAll = allSpo2Data.Markers[FullTypes.OxygenSaturation.Drop].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(40)).Periods.Content.Inverted( allSpo2Data.Periods.Content.Enclosing);
+                        // ExpandMarkerPeriodsBy and the per-drop Signal are IStatistics' (the marker statistics have neither).
+                        var spo2NotNearDesatAll = allSpo2Data[FullTypes.OxygenSaturation.Drop].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(40)).Periods.Content.Inverted( allSpo2Data.Periods.Content.Enclosing);
                         var spo2AllDataNotNearDesat = allSpo2Data[spo2NotNearDesatAll].Signal(saturationSignal)[x => x > 50 && x <= 100];
                         textBox1.Text = ReportFormat.Value(spo2AllDataNotNearDesat.Average);
 
@@ -276,7 +279,7 @@ namespace BraneRix.PSGReportParts
 
                         // This gives one epoch per drop marker. PeakToPeak is the depth of that
                         // drop, and Min is its lowest in-range value.
-                        var epochsAll = allSpo2Data.Markers[FullTypes.OxygenSaturation.Drop].Signal(saturationSignal)[x => x > 50 && x <= 100];
+                        var epochsAll = allSpo2Data[FullTypes.OxygenSaturation.Drop].Signal(saturationSignal)[x => x > 50 && x <= 100];
 
                         _averageDesatDropAll.Text = ReportFormat.Value(epochsAll.Epochs.Average(x => x.PeakToPeak));
                         _averageLowDesatAll.Text = ReportFormat.Value(epochsAll.Epochs.Average(x => x.Min));
@@ -294,7 +297,7 @@ namespace BraneRix.PSGReportParts
                             _averageSpO2SupineTextBox.Text = ReportFormat.Value(spo2SupineData.Average);
                             _lowestSpO2SupineTextBox.Text = ReportFormat.Value(spo2SupineData.Min.Value);
 
-                            var spo2NotNeatDesatSupine = supineSpo2Data.Markers[FullTypes.OxygenSaturation.Drop].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(40)).Periods.Content.Inverted(supineSpo2Data.Periods.Content.Enclosing);
+                            var spo2NotNeatDesatSupine = supineSpo2Data[FullTypes.OxygenSaturation.Drop].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(40)).Periods.Content.Inverted(supineSpo2Data.Periods.Content.Enclosing);
                             var spo2SupineDataNotNearDesat = supineSpo2Data[spo2NotNeatDesatSupine].Signal(saturationSignal)[x => x > 50 && x <= 100];
                             textBox3.Text = ReportFormat.Value(spo2SupineDataNotNearDesat.Average);
 
@@ -315,7 +318,7 @@ namespace BraneRix.PSGReportParts
                             _desat90SupineTextBox.Text = ReportFormat.Index(desat90Supine / supineSpo2Data.Periods.TotalDuration.TotalHours);
                             _desat85SupineTextBox.Text = ReportFormat.Index(desat85Supine / supineSpo2Data.Periods.TotalDuration.TotalHours);
 
-                            var epochsSupine = supineSpo2Data.Markers[FullTypes.OxygenSaturation.Drop].Signal(saturationSignal)[x => x > 50 && x <= 100];
+                            var epochsSupine = supineSpo2Data[FullTypes.OxygenSaturation.Drop].Signal(saturationSignal)[x => x > 50 && x <= 100];
 
                             _averageDesatDropSupine.Text = ReportFormat.Value(epochsSupine.Epochs.Average(x => x.PeakToPeak));
                             _averageLowDesatSupine.Text = ReportFormat.Value(epochsSupine.Epochs.Average(x => x.Min));
@@ -406,7 +409,7 @@ namespace BraneRix.PSGReportParts
 
             // Each block holds 600 seconds' worth of samples. At 1 Hz that is 600 samples, and at
             // 4 Hz it is 2400.
-            var _Line = new BlockLine((int)(600 * pulseSignal.SamplingRate));
+            var _Line = new BlockLine((int)(600 * pulseSignal.Info.SamplingRate));
             SignalReader sr = new SignalReader(pulseSignal, 10000, periods);
             sr.ReceiveData += new EventHandler<SignalReader.SignalReaderEventArgs>((sender, e) =>
             {

@@ -125,11 +125,11 @@ namespace Tests
             var loaded = PluginLoader.LoadPlugins(PluginType.ReportPart, plugins);
             var found = loaded.Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
             // the report editor lists each part with its thumbnail (eleven plugins give none)
-            Assert.Equal(31, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
+            Assert.Equal(32, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
             Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "ComparisonHeaderReportPartPlugin", "CPAPOverviewReportPartPlugin", "CPAPReportPartPlugin", "CPAPSequenceReportPart2Plugin", "CPAPSequenceReportPartPlugin", "CPAPSummaryReportPart2Plugin", "CPAPSummaryReportPartPlugin", "DesaturationReportPartPlugin", "EtCO2ReportPartPlugin", "FlowLimitationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OximetryHistogramReportPartPlugin", "OximetryReportPartPlugin",
-                "PatientInformationReportPartPlugin", "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PeriodicBreathingSequenceReportPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
+                "PatientInformationReportPartPlugin", "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PeriodicBreathingSequenceReportPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "PulseOximetryPartPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespirationPartPlugin", "RespiratoryReportPartPlugin", "SleepOverviewReportPartPlugin", "SleepStatisticsGraphPlugin", "SleepSummaryReportPartPlugin", "SnoreTrainSequenceReportPartPlugin", "SnoringAudioReportPartPlugin", "SummaryByPositionReportPartPlugin", "SummaryReportPartPlugin" }, found);
         }
 

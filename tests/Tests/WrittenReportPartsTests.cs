@@ -250,5 +250,32 @@ namespace Tests
             Assert.Equal("Ada Lovelace (S-1)", Field(header, "_subject"));
             Assert.EndsWith(": tech", Field(header, "_referenceScoring"));
         }
+
+        [Fact]
+        public void Pulse_oximetry_part_counts_drops_below_its_editors_thresholds()
+        {
+            var night = ReportPartsTests.MadeNight();     // 10 drops of 20 s to 84 %, 5 in the supine hour
+            var plugin = new BraneRix.PSGReportParts.PulseOximetryPartPlugin();
+            var report = Generate(plugin, night);
+            Assert.Equal("10", Field(report, "_desatCount"));
+            Assert.Equal("5.0", Field(report, "_odiTextBox"));
+            Assert.Equal("5", Field(report, "_desatCountSupine"));
+            Assert.Equal("94.7", Field(report, "_averageSpO2TextBox"));
+            Assert.Equal("95.0", Field(report, "textBox1"));             // baseline: away from the drops
+            Assert.Equal("2.8", Field(report, "_spO2Below90All"));      // 200 s of 2 hours
+            Assert.Equal("11.0", Field(report, "_averageDesatDropAll"));
+            Assert.Equal("5.0", Field(report, "_desat85TextBox"));       // 84 % is below the default 85
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("Desat.Threshold2", true).Single().Text = "80";
+                ((ITaskControl)editor).Apply();
+            }
+            report = Generate(plugin, night, properties);
+            Assert.Equal("0.0", Field(report, "_desat85TextBox"));       // but not below 80
+            Assert.Equal("5.0", Field(report, "_desat90TextBox"));
+        }
+
     }
 }
