@@ -3,11 +3,12 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using DataDynamics.ActiveReports.Chart;
 using BraneRix.CommonStrings;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.ReportEngine;
 using BraneRix.Statistics;
 using System.Linq;
-using BraneRix.ComponentModel.Parameters;
 using System.Xml.XPath;
 
 namespace BraneRix.PSGReportParts
@@ -49,8 +50,8 @@ namespace BraneRix.PSGReportParts
             _indexDesatSupine.Text = ReportFormat.Index(statsInPosition.Markers[FullTypes.OxygenSaturation.Drop].Periods.CountPerHour);
             // Snoring and paradoxical breathing are shown as a percentage of the time in this
             // position, not as a count, even though the field names say count.
-            _countSnoresSupine.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage);
-            _countParadoxicalSupine.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Breathing.Paradoxical].Periods.DurationPercentage);
+            _countSnoresSupine.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage, true);
+            _countParadoxicalSupine.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Breathing.Paradoxical].Periods.DurationPercentage, true);
             // Without a saturation signal the average SpO2 fields are not assigned, so they keep
             // whatever text they already had.
             if (wave != null)
@@ -66,8 +67,8 @@ namespace BraneRix.PSGReportParts
             _countHypProne.Text = ReportFormat.Count(statsInPosition.Markers[Types.Hypopnea].Periods.Count);
             _countDesatProne.Text = ReportFormat.Count(statsInPosition.Markers[FullTypes.OxygenSaturation.Drop].Periods.Count);
             _indexDesatProne.Text = ReportFormat.Index(statsInPosition.Markers[FullTypes.OxygenSaturation.Drop].Periods.CountPerHour);
-            _countSnoresProne.Text = ReportFormat.Percentage(statsInPosition.Markers[FullTypes.Snore.Train].OverlappingReference.Periods.DurationPercentage);
-            _countParadoxicalProne.Text = ReportFormat.Percentage(statsInPosition.Markers[FullTypes.Breathing.Paradoxical].OverlappingReference.Periods.DurationPercentage);
+            _countSnoresProne.Text = ReportFormat.Percentage(statsInPosition.Markers[FullTypes.Snore.Train].OverlappingReference.Periods.DurationPercentage, true);
+            _countParadoxicalProne.Text = ReportFormat.Percentage(statsInPosition.Markers[FullTypes.Breathing.Paradoxical].OverlappingReference.Periods.DurationPercentage, true);
             if (wave != null)
             {
                 _averageSpO2Prone.Text = ReportFormat.Value(statsInPosition.Signal(wave).Average);
@@ -81,8 +82,8 @@ namespace BraneRix.PSGReportParts
             _countHypLeft.Text = ReportFormat.Count(statsInPosition.Markers[Types.Hypopnea].Periods.Count);
             _countDesatLeft.Text = ReportFormat.Count(statsInPosition.Markers[FullTypes.OxygenSaturation.Drop].Periods.Count);
             _indexDesatLeft.Text = ReportFormat.Index(statsInPosition.Markers[FullTypes.OxygenSaturation.Drop].Periods.CountPerHour);
-            _countSnoresLeft.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage);
-            _countParadoxicalLeft.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Breathing.Paradoxical].Periods.DurationPercentage);
+            _countSnoresLeft.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage, true);
+            _countParadoxicalLeft.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Breathing.Paradoxical].Periods.DurationPercentage, true);
             if (wave != null)
             {
                 _averageSpO2Left.Text = ReportFormat.Value(statsInPosition.Signal(wave).Average);
@@ -96,8 +97,8 @@ namespace BraneRix.PSGReportParts
             _countHypRight.Text = ReportFormat.Count(statsInPosition.Markers[Types.Hypopnea].Periods.Count);
             _countDesatRight.Text = ReportFormat.Count(statsInPosition.Markers[FullTypes.OxygenSaturation.Drop].Periods.Count);
             _indexDesatRight.Text = ReportFormat.Index(statsInPosition.Markers[FullTypes.OxygenSaturation.Drop].Periods.CountPerHour);
-            _countSnoresRight.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage);
-            _countParadoxicalRight.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Breathing.Paradoxical].Periods.DurationPercentage);
+            _countSnoresRight.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Snore.Train].Periods.DurationPercentage, true);
+            _countParadoxicalRight.Text = ReportFormat.Percentage(statsInPosition.AsReference()[FullTypes.Breathing.Paradoxical].Periods.DurationPercentage, true);
             if (wave != null)
             {
                 _averageSpO2Right.Text = ReportFormat.Value(statsInPosition.Signal(wave).Average);
@@ -156,24 +157,24 @@ namespace BraneRix.PSGReportParts
             // %.
             TimeSpan d = stats.Periods.TotalDuration;
             _totalDurationAHPercentage.Text =
-                ReportFormat.PercentageOf(stats.Markers[Types.Apnea | Types.Hypopnea].Periods.TotalDuration, d);
+                ReportFormat.PercentageOf(stats.Markers[Types.Apnea | Types.Hypopnea].Periods.TotalDuration, d, true);
             _totalDurationOAPercentage.Text =
-                ReportFormat.PercentageOf(stats.Markers[FullTypes.Apnea.Obstructive].Periods.TotalDuration, d);
+                ReportFormat.PercentageOf(stats.Markers[FullTypes.Apnea.Obstructive].Periods.TotalDuration, d, true);
             _totalDurationMACAPercentage.Text =
                 ReportFormat.PercentageOf(stats.Markers[FullTypes.Apnea.Mixed | FullTypes.Apnea.Central]
-                .Periods.TotalDuration, d);
+                .Periods.TotalDuration, d, true);
             _totalDurationHypPercentage.Text =
-                ReportFormat.PercentageOf(stats.Markers[Types.Hypopnea].Periods.TotalDuration, d);
+                ReportFormat.PercentageOf(stats.Markers[Types.Hypopnea].Periods.TotalDuration, d, true);
             _totalDurationDesatsPercentage.Text =
-                ReportFormat.PercentageOf(stats.Markers[FullTypes.OxygenSaturation.Drop].Periods.TotalDuration, d);
+                ReportFormat.PercentageOf(stats.Markers[FullTypes.OxygenSaturation.Drop].Periods.TotalDuration, d, true);
             _totalDurationSnoresPercentage.Text =
-                ReportFormat.PercentageOf(stats[FullTypes.Snore.Train].Periods.TotalDuration, stats.Periods.TotalDuration);
+                ReportFormat.PercentageOf(stats[FullTypes.Snore.Train].Periods.TotalDuration, stats.Periods.TotalDuration, true);
             _totalDurationParadoxicalPercentage.Text =
-                ReportFormat.PercentageOf(stats[FullTypes.Breathing.Paradoxical].Periods.TotalDuration, d);
+                ReportFormat.PercentageOf(stats[FullTypes.Breathing.Paradoxical].Periods.TotalDuration, d, true);
             _totalDurationAwakeningPercentage.Text =
-                ReportFormat.PercentageOf(stats[FullTypes.Activity.Movement].Periods.TotalDuration, d);
+                ReportFormat.PercentageOf(stats[FullTypes.Activity.Movement].Periods.TotalDuration, d, true);
             _totalDurationPulsePercentage.Text =
-                ReportFormat.PercentageOf(stats.Markers[FullTypes.Arrhythmia.Bradycardia | FullTypes.Arrhythmia.Tachycardia].Periods.TotalDuration, d);
+                ReportFormat.PercentageOf(stats.Markers[FullTypes.Arrhythmia.Bradycardia | FullTypes.Arrhythmia.Tachycardia].Periods.TotalDuration, d, true);
 
             //average event durations
 
@@ -280,8 +281,8 @@ namespace BraneRix.PSGReportParts
             // Age starts as the empty marker and is replaced only when both the recording start
             // and the age are present.
             _ageLabel.Text = ReportFormat.Empty;
-            if (info.RecordingStart != null && info.SubjectInfo.Age != null)
-                _ageLabel.Text = info.SubjectInfo.Age.Value.ToString();
+            if (info.RecordingStart != null && info.SubjectInfo.GetAgeAt(DateTime.Today) != null)
+                _ageLabel.Text = info.SubjectInfo.GetAgeAt(DateTime.Today).Value.ToString();
             
             
             _bmiLabel.Text = ReportFormat.Value(info.SubjectInfo.BMI);

@@ -1,10 +1,10 @@
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using System.Windows.Forms;
-using BraneRix.SignalProcessing.DataSource;
 using BraneRix.Statistics;
 using BraneRix.ReportEngine;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.PSGReportParts
 {

@@ -5,14 +5,14 @@ using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Chart;
 
 using BraneRix.DetectorLibrary;
-using BraneRix.ApplicationModel;
 using BraneRix.Statistics;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.ParameterLibrary;
 
 namespace BraneRix.PSGReportParts
 {
-	public partial class OnePageSummaryReportPart : DataDynamics.ActiveReports.ActiveReport, BraneRix.ComponentModel.IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
+	public partial class OnePageSummaryReportPart : DataDynamics.ActiveReports.ActiveReport, IReportPart, BraneRix.ReportEngine.IReportPeriodsProvider
 	{
     /// <summary>
     /// Value fields clear Text after ApplyResources, so only caption labels keep resource text;

@@ -5,7 +5,8 @@ using System.Linq;
 
 using BraneRix.Statistics;
 using BraneRix.ReportEngine;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.CommonStrings;
 

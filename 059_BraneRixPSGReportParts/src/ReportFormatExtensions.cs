@@ -1,7 +1,7 @@
 // Written for this build: the respiratory part calls the report formats as extension methods of the values
 // (count.Count(), index.Index0(), duration.DurationSeconds(false), ...), a form no part holds; they hand on to
 // ReportFormat (021), which holds these formats as static methods. The pulse oximetry and one-page summary parts
-// find their signals in the same form (workspace.GetSaturationSignal()): they hand on to 081's SignalUtility.
+// call more formats, and find their signals, in the same form (workspace.GetSaturationSignal()): they hand on to 081's SignalUtility.
 using System;
 
 namespace BraneRix.PSGReportParts
@@ -13,11 +13,21 @@ namespace BraneRix.PSGReportParts
         public static string PercentageCell0(this double percentage) => BraneRix.ComponentModel.ReportFormat.PercentageCell0(percentage);
         public static string DurationSeconds(this TimeSpan duration, bool includeFractions) => BraneRix.ComponentModel.ReportFormat.DurationSeconds(duration, includeFractions);
         public static string DurationMinutes(this TimeSpan duration, bool includeFractions) => BraneRix.ComponentModel.ReportFormat.DurationMinutes(duration, includeFractions);
+        // the one-page summary's
+        public static string DurationMinutes(this TimeSpan duration) => BraneRix.ComponentModel.ReportFormat.DurationMinutes(duration);
+        public static string DurationHours(this TimeSpan duration) => BraneRix.ComponentModel.ReportFormat.DurationHours(duration);
+        public static string PercentageOf(this TimeSpan duration, TimeSpan reference, bool includeFractions) => BraneRix.ComponentModel.ReportFormat.PercentageOf(duration, reference, includeFractions);
+        public static string Value(this double value) => BraneRix.ComponentModel.ReportFormat.Value(value);
+        public static string Percentage(this double percentage, bool useFraction) => BraneRix.ComponentModel.ReportFormat.Percentage(percentage, useFraction);
+        public static string PercentageCell(this double percentage) => BraneRix.ComponentModel.ReportFormat.PercentageCell(percentage);
     }
 
     internal static class WorkspaceSignalExtensions
     {
         public static Lorvitor.ComponentModel.ISignal GetSaturationSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetSaturationSignal(workspace);
         public static Lorvitor.ComponentModel.ISignal GetPulseSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetPulseSignal(workspace);
+        public static Lorvitor.ComponentModel.ISignal GetCannulaFlowSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetCannulaFlowSignal(workspace);
+        public static Lorvitor.ComponentModel.ISignal GetThoraxSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetThoraxSignal(workspace);
+        public static Lorvitor.ComponentModel.ISignal GetAbdomenSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetAbdomenSignal(workspace);
     }
 }

@@ -28,7 +28,7 @@ namespace Tests
         }
 
         private static string Field(ActiveReport report, string name) =>
-            report.Sections.SelectMany(s => s.Controls).OfType<TextBox>().Single(c => c.Name == name).Text;
+            report.Sections.SelectMany(s => s.Controls).OfType<Label>().Single(c => c.Name == name).Text;
 
         [Fact]
         public void Respiratory_arousal_and_heart_rate_parts_count_and_index_the_made_nights_events()
@@ -277,5 +277,28 @@ namespace Tests
             Assert.Equal("5.0", Field(report, "_desat90TextBox"));
         }
 
+        [Fact]
+        public void One_page_summary_gives_indices_by_position_oximetry_and_quality_with_its_editors_thresholds()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var plugin = new BraneRix.PSGReportParts.ApneaScreen.OnePageSummaryReportPartPlugin();
+            var report = Generate(plugin, night);
+            Assert.Equal("5.0", Field(report, "_indexAH"));
+            Assert.Equal("5", Field(report, "_countAHSupine"));
+            Assert.Equal("2.8", Field(report, "_totalDurationAHPercentage"));    // 200 s of 2 hours
+            Assert.Equal("95.0", Field(report, "_oximetryBasalO2"));
+            Assert.Equal("10", Field(report, "_oximetryEventsLT85"));
+            Assert.Equal("2", Field(report, "_totalEventsPulse"));
+            Assert.Equal("QualityExcellent", Field(report, "_qualityOximeterLabel"));   // no artifacts
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("Desat.Threshold2", true).Single().Text = "80";
+                ((ITaskControl)editor).Apply();
+            }
+            Assert.Equal("0", Field(Generate(plugin, night, properties), "_oximetryEventsLT85"));
+        }
     }
 }

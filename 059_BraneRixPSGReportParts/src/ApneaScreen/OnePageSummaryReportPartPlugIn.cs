@@ -1,7 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.Statistics;
 using BraneRix.PSGReportParts.ApneaScreen;
 using BraneRix.CommonStrings;

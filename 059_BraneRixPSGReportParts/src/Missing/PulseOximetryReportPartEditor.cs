@@ -2,6 +2,8 @@
 // (053's ReportEditorControl) shows it as an ITaskControl, hands it the part's saved PropertyBag and, on Apply, saves
 // the bag it returns. It edits the six thresholds the pulse oximetry part reads from its context's properties, with
 // that part's defaults (drops and SpO2 time below 90 and 85 %, pulse time above 100 and below 40 bpm).
+// OnePageSummaryReportPartEditor (in no part either), which the one-page summary's plugin hands out, edits the same six
+// thresholds, which that part reads with the same defaults.
 using System;
 using System.Windows.Forms;
 using Lorvitor.ComponentModel;
@@ -121,5 +123,9 @@ namespace BraneRix.PSGReportParts
 			Size = new System.Drawing.Size(433, 26 * Keys.Length + 24);
 			Load += Editor_Load;
 		}
+	}
+
+	public class OnePageSummaryReportPartEditor : PulseOximetryReportPartEditor
+	{
 	}
 }
