@@ -423,7 +423,8 @@ namespace Lorvitor.ComponentModel {
 			Any,
 			StartOf,
 			Center,
-			EndOf
+			EndOf,
+			EndToStart = EndOf // name 059's AASM movement table uses: an arousal starting within the window after the movement's end
 		}
 		
 		/// <summary>

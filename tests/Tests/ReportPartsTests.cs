@@ -127,7 +127,7 @@ namespace Tests
             // the report editor lists each part with its thumbnail (eleven plugins give none)
             Assert.Equal(33, loaded.Count(p => ((ReportPartPlugin)p).Thumbnail != null));
 
-            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
+            Assert.Equal(new[] { "AasmArousalEventsPlugin", "AasmCardiacEventsPlugin", "AasmMovementEventsPlugin", "AasmRespiratoryEventsReportPartPlugin", "ApneaDaysReportPartPlugin", "ApneaStatisticsReportPartPlugin", "ArousalSummaryPartPlugin", "BruxismAssociationPartPlugin",
                 "BruxismOverviewPartPlugin", "BruxismSummaryPartPlugin", "ComparisonHeaderReportPartPlugin", "CPAPOverviewReportPartPlugin", "CPAPReportPartPlugin", "CPAPSequenceReportPart2Plugin", "CPAPSequenceReportPartPlugin", "CPAPSummaryReportPart2Plugin", "CPAPSummaryReportPartPlugin", "DesaturationReportPartPlugin", "EtCO2ReportPartPlugin", "FlowLimitationReportPartPlugin", "HeartRateReportPartPlugin", "LargeAnimalSleepOverviewReportPartPlugin", "LargeAnimalSleepStatisticsGraphPlugin", "LargeAnimalSleepSummaryReportPartPlugin", "LargeAnimalSleepTransitionReportPartPlugin", "OnePageSummaryReportPartPlugin", "OximetryHistogramReportPartPlugin", "OximetryReportPartPlugin",
                 "PatientInformationReportPartPlugin", "PatientInfoSubReportPlugin", "PeriodicBreathingPartPlugin", "PeriodicBreathingSequenceReportPartPlugin", "PositionPartPlugin", "PSGSummaryPlugin", "PulseOximetryPartPlugin", "RecordingInformationReportPartPlugin", "RespirationOverviewPartPlugin",
                 "RespirationPartPlugin", "RespiratoryReportPartPlugin", "SleepOverviewReportPartPlugin", "SleepStatisticsGraphPlugin", "SleepSummaryReportPartPlugin", "SnoreTrainSequenceReportPartPlugin", "SnoringAudioReportPartPlugin", "SummaryByPositionReportPartPlugin", "SummaryReportPartPlugin" }, found);
@@ -207,9 +207,14 @@ namespace Tests
         }
 
         [Fact]
-        public void AASM_event_tables_count_apneas_arousals_and_arrhythmias_of_a_made_night()
+        public void AASM_event_tables_count_apneas_arousals_arrhythmias_and_limb_movements_of_a_made_night()
         {
-            var night = MadeNight();
+            // 4 periodic limb movements of 2 s; the arousals at 300 and 1500 s start 2 s after the first two end
+            var night = MadeNight(scoring =>
+            {
+                foreach (int at in new[] { 296, 1496, 2000, 4000 })
+                    scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.LimbMovement.Periodic));
+            });
 
             var respiratory = Generate(new BraneRix.PSGReportParts.AASM.AasmRespiratoryEventsReportPartPlugin(), night);
             Assert.Equal("10", Field(respiratory, "_aCount"));
@@ -224,6 +229,12 @@ namespace Tests
             var cardiac = Generate(new BraneRix.PSGReportParts.AASM.AasmCardiacEventsPlugin(), night);
             Assert.Equal("2", Field(cardiac, "_bradycardiaCount"));
             Assert.Equal("0", Field(cardiac, "_asystoleCount"));
+
+            var movements = Generate(new BraneRix.PSGReportParts.AASM.AasmMovementEventsPlugin(), night);
+            Assert.Equal("4", Field(movements, "_plmsCount"));
+            Assert.Equal("2.0", Field(movements, "_plmsIndex"));
+            Assert.Equal("2", Field(movements, "_plmsWithArousalsCount"));   // an arousal within 6 s of the movement's end
+            Assert.Equal("1.0", Field(movements, "_plmsWithArousalsIndex"));
         }
     }
 }
