@@ -5,7 +5,10 @@ namespace BraneRix.PSGReportParts
     using System.Data;
     using System.Resources;
     using System.Text;
-    using ComponentModel;
+    using Lorvitor.ComponentModel;
+    using Lorvitor.ApplicationModel;
+    using Lorvitor.ApplicationModel.Extensions;
+    using ReportFormat = global::BraneRix.ComponentModel.ReportFormat;
     using DataDynamics.ActiveReports;
     using global::BraneRix.CommonStrings;
     using ReportEngine;
@@ -141,7 +144,7 @@ namespace BraneRix.PSGReportParts
                 // whole recording, not one day.
                 foreach (Period daysPeriod in Context.Workspace.GetDays())
                 {
-                    StatsInPeriod dayStats = Context.Workspace.Statistics.In(daysPeriod);
+                    IStatsInPeriod dayStats = Context.Workspace.Statistics.In(daysPeriod);
                     Periods dayInBed = dayStats.InBed.Periods.Content;
                     DateTime start = dayStats.InAnalysis.Periods.From;
                     DateTime end = dayStats.InAnalysis.Periods.To;

@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -32,7 +33,7 @@ namespace BraneRix.PSGReportParts
         /// </summary>
         /// <param name="workspace">The workspace to create the report part in.</param>
         /// <returns>A report part instance.</returns>
-        public override IReportPart CreateReportPart(BraneRix.ComponentModel.IWorkspace workspace)
+        public override IReportPart CreateReportPart(IWorkspace workspace)
         {
             // The workspace argument is not used; every call returns a new, independent part
             // instance.

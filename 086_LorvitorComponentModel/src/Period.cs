@@ -413,7 +413,8 @@ namespace Lorvitor.ComponentModel {
 			Contains = LiesWithin, // 151's SpectralController: the scoring caret lies within the axis range
 			Intersecting = Overlaps, // 151's flow-volume view: baseline markers that intersect a span
 			Overlap = Overlaps, OverlappingPartly = Overlaps, ContainsOrIntersectsOrEquals = Overlaps, Equal = Overlaps, // 145's result views: markers met in the plotted span (Equal: arousals in the day's enclosure)
-			From = StartsIn // 145's PeriodsView: markers starting at the clicked time (a zero-length period)
+			From = StartsIn, // 145's PeriodsView: markers starting at the clicked time (a zero-length period)
+			Enclose = LiesWithin // 059's epoch comparison: the markers the epoch encloses
 		}
 
 		/// <summary>

@@ -13,6 +13,7 @@ namespace Tests
         {
             var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
             _values.TryGetValue(call.MethodName, out object value);
+            if (value is System.Func<object[], object> answer) value = answer(call.Args);   // an answer that depends on the arguments
             return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
         }
     }

@@ -300,5 +300,36 @@ namespace Tests
             }
             Assert.Equal("0", Field(Generate(plugin, night, properties), "_oximetryEventsLT85"));
         }
+
+        [Fact]
+        public void Epoch_comparison_counts_the_epochs_whose_markers_differ_between_two_scorings()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var scorings = (Lorvitor.ScoringEngine.Scorings)night.Recording.Scorings;
+            var key = new ScoringKey("ref", "manual", ScoringType.Manual, T0);
+            var reference = (IAddMarkers)scorings.New(key);
+            foreach (var marker in scorings.Active.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
+                if (!(marker.Key.Type.Equals(FullTypes.Apnea.Obstructive) && marker.Period.From > T0.AddHours(1.5)))
+                    reference.Add(marker);                   // the reference lacks the 2 apneas of the last half hour
+            scorings.Groups.New("ref").Add(key);             // saved as the group "ref", as the scoring dialog does
+            scorings.Save(Answering<IScoringWriter>.Make(new System.Collections.Generic.Dictionary<string, object> { ["Add"] = true }));
+            var names = new System.Collections.Generic.Dictionary<string, object> { ["SubjectScoring"] = "", ["ReferenceScoring"] = "ref" };
+            var workspace = Answering<IWorkspace>.Make(new System.Collections.Generic.Dictionary<string, object>
+            {
+                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
+                ["get_Properties"] = Answering<IWorkspaceProperties>.Make(new System.Collections.Generic.Dictionary<string, object> { ["GetStringValue"] = (Func<object[], object>)(a => names[(string)a[0]]) }),
+                ["DateToEpoch"] = (Func<object[], object>)(a => (int)(((DateTime)a[0] - T0).TotalSeconds / 30)),
+                ["EpochToDate"] = (Func<object[], object>)(a => T0.AddSeconds(30 * (int)a[0])),
+            });
+            var report = Generate(new BraneRix.PSGReportParts.EpochComparisonReportPartPlugin(), workspace);
+            Assert.Equal("240", Field(report, "_epochTotal"));
+            Assert.Equal("2", Field(report, "_incorrectRespiratory"));
+            Assert.Equal("0", Field(report, "_incorrectDesaturations"));
+            Assert.StartsWith("99.2", Field(report, "_totalPercentCorrect"));     // 238 of 240 epochs agree
+            var rows = report.Sections.SelectMany(x => x.Controls).OfType<SubReport>().Single().Report;
+            Assert.Equal("217", Field(rows, "Epoch_1"));                          // the apnea at 6520 s
+            Assert.Equal("OA", Field(rows, "Subj.Resp_1"));
+            Assert.Equal("-", Field(rows, "Ref.Resp_1"));
+        }
     }
 }
