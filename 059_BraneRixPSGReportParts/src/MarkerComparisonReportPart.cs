@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 using BraneRix.Statistics;
 using BraneRix.CommonStrings;
-using BraneRix.ParameterLibrary.Periods;
+using Lorvitor.ParameterLibrary.Periods;
 using BraneRix.ReportEngine;
-using BraneRix.DetectorLibrary.Periodic;
 
 namespace BraneRix.PSGReportParts
 {
@@ -79,10 +80,11 @@ namespace BraneRix.PSGReportParts
                 var subjectQuery = _context.Workspace.Recording.Scorings.Queries.Open(subjectScoringGroup);
                 var referenceQuery = _context.Workspace.Recording.Scorings.Queries.Open(referenceScoringGroup);
 
+                // The newer statistics take the recording's period handler (which holds its upright setting), as 152's StatisticsManager does.
                 var subjectStatistics = new Statistics.Statistics(
-                    subjectQuery, _context.Workspace.Recording.Signals, Context.Period, null, _context.Workspace.Recording.Info.IncludeUprightPosition)[NamedPeriods.Analysis];
+                    subjectQuery, _context.Workspace.Recording.Signals, _context.Workspace.Recording.PeriodHandler, Context.Period, null)[NamedPeriods.Analysis];
                 var referenceStatistics = new Statistics.Statistics(
-                    referenceQuery, _context.Workspace.Recording.Signals, Context.Period, null, _context.Workspace.Recording.Info.IncludeUprightPosition)[NamedPeriods.Analysis];
+                    referenceQuery, _context.Workspace.Recording.Signals, _context.Workspace.Recording.PeriodHandler, Context.Period, null)[NamedPeriods.Analysis];
 
                 // Whole recording span rounded out to enclosing days; both scorings use the same
                 // span so their figures are comparable.

@@ -1,7 +1,10 @@
 using System;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
+using Lorvitor.ComponentModel.UI;
+using Utilities = BraneRix.ComponentModel.Utilities;
 
 namespace BraneRix.PSGReportParts
 {

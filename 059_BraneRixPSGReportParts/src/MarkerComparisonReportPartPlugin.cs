@@ -1,5 +1,6 @@
 using System;
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using System.Windows.Forms;
 using System.Drawing;
 using BraneRix.CommonStrings;

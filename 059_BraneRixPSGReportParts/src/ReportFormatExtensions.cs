@@ -24,6 +24,8 @@ namespace BraneRix.PSGReportParts
 
     internal static class WorkspaceSignalExtensions
     {
+        // the marker comparison's translation pass, in the same form
+        public static void UpdateTranslations(this DataDynamics.ActiveReports.ControlCollection controls) => Utils.UpdateTranslations(controls);
         public static Lorvitor.ComponentModel.ISignal GetSaturationSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetSaturationSignal(workspace);
         public static Lorvitor.ComponentModel.ISignal GetPulseSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetPulseSignal(workspace);
         public static Lorvitor.ComponentModel.ISignal GetCannulaFlowSignal(this Lorvitor.ApplicationModel.IWorkspace workspace) => Lorvitor.ApplicationModel.SignalUtility.GetCannulaFlowSignal(workspace);

@@ -301,8 +301,9 @@ namespace Tests
             Assert.Equal("0", Field(Generate(plugin, night, properties), "_oximetryEventsLT85"));
         }
 
-        [Fact]
-        public void Epoch_comparison_counts_the_epochs_whose_markers_differ_between_two_scorings()
+        /// <summary>The made night scored twice, saved as the groups "tech" and "ref" (the reference lacks the 2 apneas of the
+        /// last half hour), and a workspace whose properties name them as the comparison parts read them.</summary>
+        private static IWorkspace TwoScorings()
         {
             var night = ReportPartsTests.MadeNight();
             var scorings = (Lorvitor.ScoringEngine.Scorings)night.Recording.Scorings;
@@ -310,17 +311,24 @@ namespace Tests
             var reference = (IAddMarkers)scorings.New(key);
             foreach (var marker in scorings.Active.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
                 if (!(marker.Key.Type.Equals(FullTypes.Apnea.Obstructive) && marker.Period.From > T0.AddHours(1.5)))
-                    reference.Add(marker);                   // the reference lacks the 2 apneas of the last half hour
-            scorings.Groups.New("ref").Add(key);             // saved as the group "ref", as the scoring dialog does
+                    reference.Add(marker);
+            scorings.Groups.New("tech").Add(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            scorings.Groups.New("ref").Add(key);             // saved as groups, as the scoring dialog does
             scorings.Save(Answering<IScoringWriter>.Make(new System.Collections.Generic.Dictionary<string, object> { ["Add"] = true }));
-            var names = new System.Collections.Generic.Dictionary<string, object> { ["SubjectScoring"] = "", ["ReferenceScoring"] = "ref" };
-            var workspace = Answering<IWorkspace>.Make(new System.Collections.Generic.Dictionary<string, object>
+            var names = new System.Collections.Generic.Dictionary<string, object> { ["SubjectScoring"] = "tech", ["ReferenceScoring"] = "ref" };
+            return Answering<IWorkspace>.Make(new System.Collections.Generic.Dictionary<string, object>
             {
                 ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
                 ["get_Properties"] = Answering<IWorkspaceProperties>.Make(new System.Collections.Generic.Dictionary<string, object> { ["GetStringValue"] = (Func<object[], object>)(a => names[(string)a[0]]) }),
                 ["DateToEpoch"] = (Func<object[], object>)(a => (int)(((DateTime)a[0] - T0).TotalSeconds / 30)),
                 ["EpochToDate"] = (Func<object[], object>)(a => T0.AddSeconds(30 * (int)a[0])),
             });
+        }
+
+        [Fact]
+        public void Epoch_comparison_counts_the_epochs_whose_markers_differ_between_two_scorings()
+        {
+            var workspace = TwoScorings();
             var report = Generate(new BraneRix.PSGReportParts.EpochComparisonReportPartPlugin(), workspace);
             Assert.Equal("240", Field(report, "_epochTotal"));
             Assert.Equal("2", Field(report, "_incorrectRespiratory"));
@@ -331,5 +339,38 @@ namespace Tests
             Assert.Equal("OA", Field(rows, "Subj.Resp_1"));
             Assert.Equal("-", Field(rows, "Ref.Resp_1"));
         }
+
+        [Fact]
+        public void Marker_comparison_gives_each_counts_difference_and_marks_those_over_its_editors_threshold()
+        {
+            var workspace = TwoScorings();
+            var plugin = new BraneRix.PSGReportParts.MarkerComparisonReportPartPlugin();
+            Func<PropertyBag, ActiveReport> rows = p => SubReportOf(Generate(plugin, workspace, p));
+            var table = rows(null);
+            Assert.Equal("Report_AplusH Count, Total", Field(table, "Description_2"));
+            Assert.Equal("10", Field(table, "Subj_2"));
+            Assert.Equal("8", Field(table, "Ref_2"));
+            Assert.Equal("-25.0", Field(table, "PDiff_2"));          // (8 - 10) / 8
+            Assert.Equal(System.Drawing.Color.Red, Cell(table, "PDiff_2").ForeColor);   // over the default 20 %
+            Assert.Equal("0.0", Field(table, "PDiff_8"));            // arousals agree
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("_warningThresholdTextBox", true).Single().Text = "30";
+                ((System.Windows.Forms.CheckBox)editor.Controls.Find("_showDetailsCheckBox", true).Single()).Checked = true;
+                ((ITaskControl)editor).Apply();
+            }
+            table = rows(properties);
+            Assert.Equal("Report_AplusH Count, Total", Field(table, "Description_11"));   // the details: 9 more times first
+            Assert.NotEqual(System.Drawing.Color.Red, Cell(table, "PDiff_11").ForeColor);   // 25 % is not over 30 %
+            Assert.Equal("Report_AplusH Count, NonSupine", Field(table, "Description_13"));
+            Assert.Equal("3", Field(table, "Ref_13"));               // the 2 missing apneas are in the left hour
+        }
+
+        private static ActiveReport SubReportOf(ActiveReport report) => report.Sections.SelectMany(x => x.Controls).OfType<SubReport>().Single().Report;
+
+        private static Label Cell(ActiveReport report, string name) => report.Sections.SelectMany(s => s.Controls).OfType<Label>().Single(c => c.Name == name);
     }
 }
