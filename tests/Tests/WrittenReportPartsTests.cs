@@ -28,7 +28,7 @@ namespace Tests
         }
 
         private static string Field(ActiveReport report, string name) =>
-            report.Sections.SelectMany(s => s.Controls).OfType<TextBox>().Single(c => c.Name == name).Text;
+            report.Sections.SelectMany(s => s.Controls).OfType<Label>().Single(c => c.Name == name).Text;
 
         [Fact]
         public void Respiratory_arousal_and_heart_rate_parts_count_and_index_the_made_nights_events()
@@ -250,5 +250,127 @@ namespace Tests
             Assert.Equal("Ada Lovelace (S-1)", Field(header, "_subject"));
             Assert.EndsWith(": tech", Field(header, "_referenceScoring"));
         }
+
+        [Fact]
+        public void Pulse_oximetry_part_counts_drops_below_its_editors_thresholds()
+        {
+            var night = ReportPartsTests.MadeNight();     // 10 drops of 20 s to 84 %, 5 in the supine hour
+            var plugin = new BraneRix.PSGReportParts.PulseOximetryPartPlugin();
+            var report = Generate(plugin, night);
+            Assert.Equal("10", Field(report, "_desatCount"));
+            Assert.Equal("5.0", Field(report, "_odiTextBox"));
+            Assert.Equal("5", Field(report, "_desatCountSupine"));
+            Assert.Equal("94.7", Field(report, "_averageSpO2TextBox"));
+            Assert.Equal("95.0", Field(report, "textBox1"));             // baseline: away from the drops
+            Assert.Equal("2.8", Field(report, "_spO2Below90All"));      // 200 s of 2 hours
+            Assert.Equal("11.0", Field(report, "_averageDesatDropAll"));
+            Assert.Equal("5.0", Field(report, "_desat85TextBox"));       // 84 % is below the default 85
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("Desat.Threshold2", true).Single().Text = "80";
+                ((ITaskControl)editor).Apply();
+            }
+            report = Generate(plugin, night, properties);
+            Assert.Equal("0.0", Field(report, "_desat85TextBox"));       // but not below 80
+            Assert.Equal("5.0", Field(report, "_desat90TextBox"));
+        }
+
+        [Fact]
+        public void One_page_summary_gives_indices_by_position_oximetry_and_quality_with_its_editors_thresholds()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var plugin = new BraneRix.PSGReportParts.ApneaScreen.OnePageSummaryReportPartPlugin();
+            var report = Generate(plugin, night);
+            Assert.Equal("5.0", Field(report, "_indexAH"));
+            Assert.Equal("5", Field(report, "_countAHSupine"));
+            Assert.Equal("2.8", Field(report, "_totalDurationAHPercentage"));    // 200 s of 2 hours
+            Assert.Equal("95.0", Field(report, "_oximetryBasalO2"));
+            Assert.Equal("10", Field(report, "_oximetryEventsLT85"));
+            Assert.Equal("2", Field(report, "_totalEventsPulse"));
+            Assert.Equal("QualityExcellent", Field(report, "_qualityOximeterLabel"));   // no artifacts
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("Desat.Threshold2", true).Single().Text = "80";
+                ((ITaskControl)editor).Apply();
+            }
+            Assert.Equal("0", Field(Generate(plugin, night, properties), "_oximetryEventsLT85"));
+        }
+
+        /// <summary>The made night scored twice, saved as the groups "tech" and "ref" (the reference lacks the 2 apneas of the
+        /// last half hour), and a workspace whose properties name them as the comparison parts read them.</summary>
+        private static IWorkspace TwoScorings()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var scorings = (Lorvitor.ScoringEngine.Scorings)night.Recording.Scorings;
+            var key = new ScoringKey("ref", "manual", ScoringType.Manual, T0);
+            var reference = (IAddMarkers)scorings.New(key);
+            foreach (var marker in scorings.Active.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers())
+                if (!(marker.Key.Type.Equals(FullTypes.Apnea.Obstructive) && marker.Period.From > T0.AddHours(1.5)))
+                    reference.Add(marker);
+            scorings.Groups.New("tech").Add(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            scorings.Groups.New("ref").Add(key);             // saved as groups, as the scoring dialog does
+            scorings.Save(Answering<IScoringWriter>.Make(new System.Collections.Generic.Dictionary<string, object> { ["Add"] = true }));
+            var names = new System.Collections.Generic.Dictionary<string, object> { ["SubjectScoring"] = "tech", ["ReferenceScoring"] = "ref" };
+            return Answering<IWorkspace>.Make(new System.Collections.Generic.Dictionary<string, object>
+            {
+                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
+                ["get_Properties"] = Answering<IWorkspaceProperties>.Make(new System.Collections.Generic.Dictionary<string, object> { ["GetStringValue"] = (Func<object[], object>)(a => names[(string)a[0]]) }),
+                ["DateToEpoch"] = (Func<object[], object>)(a => (int)(((DateTime)a[0] - T0).TotalSeconds / 30)),
+                ["EpochToDate"] = (Func<object[], object>)(a => T0.AddSeconds(30 * (int)a[0])),
+            });
+        }
+
+        [Fact]
+        public void Epoch_comparison_counts_the_epochs_whose_markers_differ_between_two_scorings()
+        {
+            var workspace = TwoScorings();
+            var report = Generate(new BraneRix.PSGReportParts.EpochComparisonReportPartPlugin(), workspace);
+            Assert.Equal("240", Field(report, "_epochTotal"));
+            Assert.Equal("2", Field(report, "_incorrectRespiratory"));
+            Assert.Equal("0", Field(report, "_incorrectDesaturations"));
+            Assert.StartsWith("99.2", Field(report, "_totalPercentCorrect"));     // 238 of 240 epochs agree
+            var rows = report.Sections.SelectMany(x => x.Controls).OfType<SubReport>().Single().Report;
+            Assert.Equal("217", Field(rows, "Epoch_1"));                          // the apnea at 6520 s
+            Assert.Equal("OA", Field(rows, "Subj.Resp_1"));
+            Assert.Equal("-", Field(rows, "Ref.Resp_1"));
+        }
+
+        [Fact]
+        public void Marker_comparison_gives_each_counts_difference_and_marks_those_over_its_editors_threshold()
+        {
+            var workspace = TwoScorings();
+            var plugin = new BraneRix.PSGReportParts.MarkerComparisonReportPartPlugin();
+            Func<PropertyBag, ActiveReport> rows = p => SubReportOf(Generate(plugin, workspace, p));
+            var table = rows(null);
+            Assert.Equal("Report_AplusH Count, Total", Field(table, "Description_2"));
+            Assert.Equal("10", Field(table, "Subj_2"));
+            Assert.Equal("8", Field(table, "Ref_2"));
+            Assert.Equal("-25.0", Field(table, "PDiff_2"));          // (8 - 10) / 8
+            Assert.Equal(System.Drawing.Color.Red, Cell(table, "PDiff_2").ForeColor);   // over the default 20 %
+            Assert.Equal("0.0", Field(table, "PDiff_8"));            // arousals agree
+
+            var properties = new PropertyBag();
+            using (var editor = plugin.CreateEditor())
+            {
+                ((ITaskControl)editor).DataSource = properties;
+                editor.Controls.Find("_warningThresholdTextBox", true).Single().Text = "30";
+                ((System.Windows.Forms.CheckBox)editor.Controls.Find("_showDetailsCheckBox", true).Single()).Checked = true;
+                ((ITaskControl)editor).Apply();
+            }
+            table = rows(properties);
+            Assert.Equal("Report_AplusH Count, Total", Field(table, "Description_11"));   // the details: 9 more times first
+            Assert.NotEqual(System.Drawing.Color.Red, Cell(table, "PDiff_11").ForeColor);   // 25 % is not over 30 %
+            Assert.Equal("Report_AplusH Count, NonSupine", Field(table, "Description_13"));
+            Assert.Equal("3", Field(table, "Ref_13"));               // the 2 missing apneas are in the left hour
+        }
+
+        private static ActiveReport SubReportOf(ActiveReport report) => report.Sections.SelectMany(x => x.Controls).OfType<SubReport>().Single().Report;
+
+        private static Label Cell(ActiveReport report, string name) => report.Sections.SelectMany(s => s.Controls).OfType<Label>().Single(c => c.Name == name);
     }
 }
