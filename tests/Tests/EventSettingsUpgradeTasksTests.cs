@@ -8,8 +8,11 @@ using Xunit;
 namespace Tests
 {
     // 126's event and application-settings upgrade tasks (issue 7), each run on settings databases of an older layout.
-    public class EventSettingsUpgradeTasksTests
+    public class EventSettingsUpgradeTasksTests : System.IDisposable
     {
+        // the upgrade tasks hand their (deleted) databases to the settings manager, which later tests read: handed back
+        public void Dispose() => Lorvitor.ComponentModel.SettingsPropertiesManager.SetDatabases(null, null);
+
         static readonly string SingleClickKey = (string)typeof(DatabaseUpgrader).Assembly
             .GetType("Lorvitor.DataManagementFW.EventTypes.EventTypeSettings")
             .GetField("SingleClickLocationGroups", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);

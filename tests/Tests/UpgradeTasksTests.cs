@@ -10,8 +10,11 @@ namespace Tests
 {
     // 126's user signal-groups task (issue 7): groups of the old settings database join the new one, except where the
     // new one has a group of that name already, whatever its case.
-    public class UpgradeTasksTests
+    public class UpgradeTasksTests : System.IDisposable
     {
+        // the upgrade tasks hand their (deleted) databases to the settings manager, which later tests read: handed back
+        public void Dispose() => Lorvitor.ComponentModel.SettingsPropertiesManager.SetDatabases(null, null);
+
         [Fact]
         public void UserSignalGroups_AddsTheOldGroups_ButKeepsANewGroupOfTheSameNameInAnyCase()
         {

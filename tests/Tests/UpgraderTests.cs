@@ -10,8 +10,11 @@ using Xunit;
 
 namespace Tests
 {
-    public class UpgraderTests
+    public class UpgraderTests : System.IDisposable
     {
+        // the upgrade tasks hand their (deleted) databases to the settings manager, which later tests read: handed back
+        public void Dispose() => Lorvitor.ComponentModel.SettingsPropertiesManager.SetDatabases(null, null);
+
         static string Bands(params PowerbandDescription[] bands) => PowerbandDescription.ToXml(bands);
 
         static void MakeSettingsDb(string path, Version version, string powerbandsXml, string signalGroup)
