@@ -67,7 +67,8 @@ namespace BraneRix.ReportingSheets
 			// The device context is only a reference for the metafile; it is released after
 			// rendering, once the metafile graphics have been disposed.
 			IntPtr hdc = g.GetHdc();
-			Metafile metafile = new Metafile(hdc, EmfType.EmfOnly);
+			// Mono: libgdiplus records nothing into a metafile (an empty 0x0 one that saves nothing); a bitmap of the graph's size takes the drawing
+			Image metafile = Type.GetType("Mono.Runtime") == null ? (Image)new Metafile(hdc, EmfType.EmfOnly) : new Bitmap(barView.Width, barView.Height);
 			using (Graphics metaGraphics = Graphics.FromImage(metafile))
 				barView.RenderTo(metaGraphics);
 

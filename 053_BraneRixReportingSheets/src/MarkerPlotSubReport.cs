@@ -97,7 +97,8 @@ namespace BraneRix.ReportingSheets
 					_markerRadarImage.Height * g.DpiY));
 
 			IntPtr hdc = g.GetHdc();
-			Metafile file = new Metafile(hdc, EmfType.EmfOnly);
+			// Mono: libgdiplus records nothing into a metafile (an empty 0x0 one that saves nothing); a bitmap of the plot's size takes the drawing
+			Image file = Type.GetType("Mono.Runtime") == null ? (Image)new Metafile(hdc, EmfType.EmfOnly) : new Bitmap(mbar.Width, mbar.Height);
 			using (Graphics graph_g = Graphics.FromImage(file))
 			{
 				mbar.RenderTo(graph_g);

@@ -72,7 +72,8 @@ namespace BraneRix.ReportingSheets
         IntPtr hdc = graphics.GetHdc();
         // An EMF-only metafile keeps the drawing as vector records, so Stretch mode can scale it
         // to the picture without pixel loss.
-        Metafile mf = new Metafile(hdc, EmfType.EmfOnly);
+        // Mono: libgdiplus records nothing into a metafile (an empty 0x0 one that saves nothing); a bitmap of the graph's size takes the drawing
+        Image mf = Type.GetType("Mono.Runtime") == null ? (Image)new Metafile(hdc, EmfType.EmfOnly) : new Bitmap(markerViewControl.Width, markerViewControl.Height);
         using (Graphics mfgraphics = Graphics.FromImage(mf))
         {
           markerViewControl.RenderTo(mfgraphics);

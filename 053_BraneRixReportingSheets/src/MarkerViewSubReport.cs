@@ -78,7 +78,8 @@ namespace BraneRix.ReportingSheets
 				IntPtr hdc = graphics.GetHdc();
 				// The metafile takes its reference resolution from the control's device context,
 				// so that handle must stay open until drawing has finished.
-				System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(hdc, System.Drawing.Imaging.EmfType.EmfOnly);
+				// Mono: libgdiplus records nothing into a metafile (an empty 0x0 one that saves nothing); a bitmap of the graph's size takes the drawing
+				System.Drawing.Image metafile = Type.GetType("Mono.Runtime") == null ? (System.Drawing.Image)new System.Drawing.Imaging.Metafile(hdc, System.Drawing.Imaging.EmfType.EmfOnly) : new System.Drawing.Bitmap(mvc.Width, mvc.Height);
 				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(metafile))
 				{
 					mvc.RenderTo(g);

@@ -122,7 +122,8 @@ namespace BraneRix.ReportingSheets
 
 							// Records into an enhanced metafile referenced to the screen device,
 							// so the report gets vector drawing commands rather than a bitmap.
-							var metafile = new Metafile(hdc, EmfType.EmfOnly);
+							// Mono: libgdiplus records nothing into a metafile (an empty 0x0 one that saves nothing); a bitmap of the graphs' stack's size takes the drawing
+							var metafile = Type.GetType("Mono.Runtime") == null ? (Image)new Metafile(hdc, EmfType.EmfOnly) : new Bitmap((int)totalWidth, (int)Math.Ceiling(totalHeight));
 
 							using (var metaGraphics = Graphics.FromImage(metafile))
 							{
