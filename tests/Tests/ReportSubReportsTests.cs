@@ -146,6 +146,36 @@ namespace Tests
             Assert.NotNull(picture.Image);
             using (var g = new System.Windows.Forms.Control().CreateGraphics())
                 Assert.Equal((20 + 150 + 5) / g.DpiY, picture.Height, 3);   // the two graphs, the last one's time axis and the gaps
+            Assert.True(Drawn(picture.Image, "signal-overview-part.png"));
+        }
+
+        // a picture that holds a drawing (dark opaque pixels: axes, labels, bars), saved to the temp folder to look at
+        static bool Drawn(System.Drawing.Image image, string name)
+        {
+            using (var bmp = new System.Drawing.Bitmap(image))
+            {
+                bmp.Save(Path.Combine(Path.GetTempPath(), name));
+                return Enumerable.Range(0, bmp.Width * bmp.Height).Select(i => bmp.GetPixel(i % bmp.Width, i / bmp.Width)).Any(c => c.A > 0 && c.GetBrightness() < 0.5f);
+            }
+        }
+
+        // the marker view, plot, value and bar parts picture the made night's apneas and drops (under Mono in a bitmap:
+        // libgdiplus records no metafile)
+        [Fact]
+        public void Marker_parts_picture_the_made_nights_apneas_and_drops()
+        {
+            var night = MadeNight();
+            var properties = new PropertyBag();
+            properties["MarkerTypes"] = FullTypes.Apnea.Obstructive + ";" + FullTypes.OxygenSaturation.Drop + ";";
+            properties["MarkerFilterType"] = 2;   // the plot: the group's types
+            properties["MarkerGroup"] = "Apneas";
+            Assert.All(new ReportPartPlugin[] { new MarkerViewSubReportPlugin(), new MarkerPlotSubReportPlugin(), new MarkerValueSubReportPlugin(), new MarkerBarViewSubReportPlugin() }, plugin =>
+            {
+                var part = (ActiveReport)plugin.CreateReportPart(night);
+                ((IReportPart)part).Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
+                part.Run();
+                Assert.True(Drawn(part.Sections.SelectMany(s => s.Controls).OfType<Picture>().Single().Image, part.GetType().Name + ".png"), part.GetType().Name);
+            });
         }
     
         // 073's large-animal sleep statistics graph: the stages' minutes and shares of the made night (2 hours of N2)
