@@ -166,9 +166,7 @@ namespace BraneRix.UI.Forms.Controls
 					foreach (Marker marker in markerEntry.Markers)
 					{
 						Color markercolor = markerEntry.ColorFor(marker);
-						// Markers are skipped while Query is null, so no bars are drawn until
-						// Query is set.
-						if (marker.Period.IsEmpty || Query == null || Query.MarkerIsWakeCriticalAndStartsInWake(marker))
+						if (marker.Period.IsEmpty || (Query != null && Query.MarkerIsWakeCriticalAndStartsInWake(marker)))
 							continue;
 						Period period = marker.Period;
 						// clip markers to field of view
