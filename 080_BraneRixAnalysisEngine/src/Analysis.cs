@@ -128,6 +128,37 @@ namespace BraneRix.AnalysisEngine
             }
         }
 
+        /// <summary>
+        /// The older base's call (033's Analysis): runs the given detector instances, no protocol; a start while
+        /// another analysis runs is refused.
+        /// </summary>
+        public void Start(IDetector[] detectors, TimeSpan epochDuration, Period analysisPeriod, bool useCallingThread)
+        {
+            if (engine.Status == AnalysisEngineStatus.Scoring || engine.Status == AnalysisEngineStatus.Running)
+            {
+                log.Info("Analysis engine busy running another analysis");
+                return;
+            }
+            cancellation       = new CancellationTokenSource();
+            activeProtocol     = null;
+            period             = analysisPeriod;
+            runOnCallingThread = useCallingThread;
+            engine.Entries.Clear();
+            foreach (IDetector detector in detectors)
+                engine.Entries.Add(detector);
+            ApplyEpochDuration(epochDuration);
+
+            AnalysisStarted?.Invoke(this, new AnalysisEventArgs(this));
+
+            if (runOnCallingThread)
+                Run();
+            else
+            {
+                analysisThread = new Thread(Run) { Name = "AnalysisThread", IsBackground = true, CurrentUICulture = new CultureInfo(cultureName) };
+                analysisThread.Start();
+            }
+        }
+
         private void ApplyEpochDuration(TimeSpan timeSpan)
         {
             foreach (EngineEntry entry in engine.Entries.All)

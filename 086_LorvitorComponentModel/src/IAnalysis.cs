@@ -48,6 +48,11 @@ namespace Lorvitor.ComponentModel
         void Start(IAnalysisProtocol protocol, TimeSpan epochDuration, Period analysisPeriod, bool useCallingThread);
 
         /// <summary>
+        /// Starts the analysis engine with the given detectors (the older base's call, 075's tuning sheet uses it)
+        /// </summary>
+        void Start(IDetector[] detectors, TimeSpan epochDuration, Period analysisPeriod, bool useCallingThread);
+
+        /// <summary>
         /// Stops the analysis engine
         /// </summary>
         void Stop();

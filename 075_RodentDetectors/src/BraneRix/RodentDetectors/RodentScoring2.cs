@@ -159,8 +159,11 @@ namespace BraneRix.RodentDetectors
         {
             // The load-protocol dialog searches saved protocols for this exact string, so changing
             // it hides every protocol that already uses this plugin.
-            get { return "{C60C213B-72E6-46dc-854F-0AD376378BB4}"; }
+            get { return PLUGINID; }
         }
+
+        /// <summary>The ID, which the tuning sheet's plugin shares (its callers' name)</summary>
+        public const string PLUGINID = "{C60C213B-72E6-46dc-854F-0AD376378BB4}";
 
         /// <summary>
         /// Gets the name of this plugin

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 
 namespace BraneRix.RodentDetectors
 {
@@ -24,7 +25,7 @@ namespace BraneRix.RodentDetectors
         {
             if (workspace != null)
             {
-                foreach (IAnalysisProtocol protocol in workspace.AnalysisProtocols.List())
+                foreach (IAnalysisProtocol protocol in workspace.Application.AnalysisProtocolManager.Protocols.List())
                 {
                     if (protocol.FindEntry("{C60C213B-72E6-46dc-854F-0AD376378BB4}") != null)
                         listBox1.Items.Add(protocol);

@@ -7,7 +7,8 @@ namespace BraneRix.RodentDetectors
 	using System.Resources;
 	using System.Diagnostics.CodeAnalysis;
 
-	using BraneRix.ComponentModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.ApplicationModel;
 	using BraneRix.UI.Forms;
 	using BraneRix.UI.Forms.Controls;
 
@@ -63,10 +64,10 @@ namespace BraneRix.RodentDetectors
 		{
 			this.InitializeComponent();
 			this.workspace = workspace;
-			this.workspace.ActivePeriodChanged += new EventHandler( this.ActivePeriodChanged );
-			this.workspace.Analysis.AnalysisStarted += new AnalysisEventHandler( this.AnalysisStarted );
-			this.workspace.Analysis.AnalysisEnded += new AnalysisEventHandler( this.AnalysisEnded );
-			this.workspace.Analysis.ProgressUpdate += new AnalysisEventHandler( this.AnalysisProgressChanged );
+			this.workspace.Periods.ActivePeriodChanged += new EventHandler( this.ActivePeriodChanged );
+			this.workspace.Analysis.AnalysisStarted += new EventHandler<AnalysisEventArgs>( this.AnalysisStarted );
+			this.workspace.Analysis.AnalysisEnded += new EventHandler<AnalysisEventArgs>( this.AnalysisEnded );
+			this.workspace.Analysis.ProgressUpdate += new EventHandler<AnalysisEventArgs>( this.AnalysisProgressChanged );
 		}
 
 		/// <summary>
@@ -155,7 +156,7 @@ namespace BraneRix.RodentDetectors
 
 			if( disposing )
 			{
-				this.workspace.ActivePeriodChanged -= this.ActivePeriodChanged;
+				this.workspace.Periods.ActivePeriodChanged -= this.ActivePeriodChanged;
 				this.workspace.Analysis.AnalysisStarted -= this.AnalysisStarted;
 				this.workspace.Analysis.AnalysisEnded -= this.AnalysisEnded;
 				this.workspace.Analysis.ProgressUpdate -= this.AnalysisProgressChanged;
@@ -225,7 +226,7 @@ namespace BraneRix.RodentDetectors
 
 			if( null == signal && !string.IsNullOrEmpty( source.Group ) )
 			{
-				var group = this.workspace.Application.SignalTypes.FindGroup( source.Group );
+				var group = this.workspace.Application.SignalTypes.Groups.Find( source.Group );
 				if( null != group )
 				{
 					signal = this.workspace.Recording.Signals[ group ];
@@ -250,19 +251,19 @@ namespace BraneRix.RodentDetectors
 
 		private void CreateHypnogram()
 		{
-			this.hypnogramControl.Initialize( this.workspace, this.sheet, this.sheet.TimeAxis, false );
+			this.hypnogramControl.Initialize( this.sheet, false );
 		}
 
 		private void CreateDetector()
 		{
-			var plugin = this.workspace.Application.Plugins.Find( RodentScoring2DetectorPlugin.PLUGINID );
-			// The sheet is only created when the registered plugin is a sheet plugin; otherwise
-			// sheet stays null.
+			// The signal view under the hypnogram is the program's signal sheet: the sheet plugin under the scoring
+			// plugin's ID is the tuning sheet's own, which would host itself again.
+			var plugin = this.workspace.Application.SheetPlugins.FindSheet( "BraneRix.SignalSheet" );
 			if( null != plugin && plugin is ISheetPlugin )
 			{
 				this.sheet = ( (ISheetPlugin)plugin ).CreateSheet( workspace ) as ISignalSheet;
 
-				var template = this.workspace.Application.Templates.FindTemplate( BraneRix.ComponentModel.Constants.Sheets.BlankTemplateID );
+				var template = this.workspace.Application.Templates.FindTemplate( Lorvitor.ComponentModel.Constants.Sheets.BlankTemplateID );
 				if( null != template )
 				{
 					template.Apply( this.sheet );
@@ -357,42 +358,19 @@ namespace BraneRix.RodentDetectors
 				if( dlg.ShowDialog( this ) == DialogResult.OK )
 				{
 					var protocol = this.workspace.Application.AnalysisProtocolManager.Create( dlg.ProtocolName );
-					protocol.AddDetector( new RodentScoring2DetectorPlugin().ID, this.SerializeDetector() );
+					// the newer base's protocol entry takes the settings themselves (ApplySettings); its protocols
+					// are the application's, bound to no recording or subject (the dialog's SaveLocal/SavePerID)
+					var entry = new AnalysisProtocolEntry( RodentScoring2DetectorPlugin.PLUGINID, new RodentScoring2DetectorPlugin().Version );
+					entry.ApplySettings( this.settings );
+					protocol.AddDetector( entry );
 
-					// SaveLocal takes precedence; a protocol is bound either to this recording or
-					// to this subject, never both.
-					if( dlg.SaveLocal )
-					{
-						protocol.Info.RecordingID = this.workspace.Recording.Info.RecID;
-					}
-					else if( dlg.SavePerID )
-					{
-						protocol.Info.SubjectID = this.workspace.Recording.Info.SubjectInfo.ID;
-					}
-
-					this.workspace.AnalysisProtocols.Add( protocol );
-					this.workspace.AnalysisProtocols.Save();
+					this.workspace.Application.AnalysisProtocolManager.Protocols.Save( protocol );
 				}
 			}
 			finally
 			{
 				dlg.Dispose();
 			}
-		}
-
-		private string SerializeDetector()
-		{
-			var s = new System.IO.StringWriter();
-			System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter( s );
-			xw.Formatting = System.Xml.Formatting.Indented;
-			var serializable = this.settings as IPersistsXML;
-			if( null != serializable )
-			{
-				serializable.Save( xw );
-				return s.GetStringBuilder().ToString();
-			}
-			// Settings that do not implement IPersistsXML are saved as an empty string.
-			return string.Empty;
 		}
 
 		/// <summary>
@@ -411,7 +389,7 @@ namespace BraneRix.RodentDetectors
 			{
 				settingsContainer.Settings = this.settings;
 			}
-			this.workspace.Analysis.Start( new IDetector[] { detector }, this.workspace.EpochSize, this.workspace.ActivePeriod, false );
+			this.workspace.Analysis.Start( new IDetector[] { detector }, this.workspace.EpochSize, this.workspace.Periods.Active, false );
 		}
 
 		private void ApplyEditor()
@@ -442,9 +420,9 @@ namespace BraneRix.RodentDetectors
 							// Replaces the settings object, so the editor is rebound to the new
 							// instance; the cast yields null if the plugin returns another
 							// settings type.
-							this.settings = plugin.CreateSettings( entry.Settings ) as SleepDetectorSettings;
+							this.settings = plugin.CreateSettings( entry.SettingsDescription ) as SleepDetectorSettings;
 							( (ITaskControl)this.detectorPage ).DataSource = this.settings;
-							this.labelNowEditing.Text = Strings.MS5_DETECTOR_EDITING + protocol.Info.Label;
+							this.labelNowEditing.Text = Strings.MS5_DETECTOR_EDITING + protocol.Name;
 						}
 					}
 				}
@@ -641,16 +619,13 @@ namespace BraneRix.RodentDetectors
                         | System.Windows.Forms.AnchorStyles.Left )
                         | System.Windows.Forms.AnchorStyles.Right ) ) );
 			this.hypnogramControl.BackColor = System.Drawing.Color.White;
-			this.hypnogramControl.CanCalculateInBackground = true;
+			// the older control's CanCalculateInBackground, RestrictMaxTimeSpan, RibbonVisible (Initialize's default), saved
+			// Properties and HypnogramTime.SpinningWheel axis: 156's HypnogramControl has none of them
 			this.hypnogramControl.DrawSelection = true;
 			this.hypnogramControl.Location = new System.Drawing.Point( 3, 3 );
 			this.hypnogramControl.Name = "hypnogramControl";
-			this.hypnogramControl.Properties = ( ( BraneRix.ComponentModel.PropertyBag )( resources.GetObject( "hypnogramControl.Properties" ) ) );
-			this.hypnogramControl.RestrictMaxTimeSpan = true;
-			this.hypnogramControl.RibbonVisible = true;
 			this.hypnogramControl.Size = new System.Drawing.Size( 1238, 101 );
 			this.hypnogramControl.TabIndex = 0;
-			this.hypnogramControl.TimeAxisType = BraneRix.UI.Forms.Controls.HypnogramTime.SpinningWheel;
 			// 
 			// flowLayoutPanel1
 			// 

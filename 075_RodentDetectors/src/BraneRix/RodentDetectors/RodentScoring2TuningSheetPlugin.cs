@@ -1,7 +1,8 @@
 namespace BraneRix.RodentDetectors
 {
 	using System;
-	using BraneRix.ComponentModel;
+	using Lorvitor.ComponentModel;
+	using Lorvitor.ApplicationModel;
 
 	/// <summary>
 	/// Registers the tuning sheet under the same ID as the scoring detector plugin, which
@@ -39,7 +40,7 @@ namespace BraneRix.RodentDetectors
 
 		public override SheetCategory Category
 		{
-			get { return SheetCategory.Integrated; }
+			get { return SheetCategory.Tool; }
 		}
 
 		/// <summary>
@@ -54,7 +55,7 @@ namespace BraneRix.RodentDetectors
 		public override InstanceCount InstanceCount
 		{
 			// Only one tuning sheet may exist per workspace.
-			get { return( InstanceCount.SingleInstance ); }
+			get { return( InstanceCount.OnlyOne ); }
 		}
 
 		public override Type SheetType

@@ -1,0 +1,18 @@
+namespace BraneRix.RodentDetectors
+{
+    /// <summary>
+    /// Written for this build (no part held it): the texts the tuning sheet asks for, each its name as its text (the
+    /// progress its format's argument).
+    /// </summary>
+    internal static class Strings
+    {
+        public static string MS5_DETECTOR_NAME => "MS5_DETECTOR_NAME";
+        public static string MS5_DETECTOR_ANALYZING => "MS5_DETECTOR_ANALYZING {0}";
+        public static string MS5_DETECTOR_EDITING => "MS5_DETECTOR_EDITING ";
+        public static string DETECTOR_MS5_EDIT_UNASSIGNED => "DETECTOR_MS5_EDIT_UNASSIGNED";
+        public static string MS5_CHANNEL_EMG => "MS5_CHANNEL_EMG";
+        public static string MS5_CHANNEL_EOGHIQ => "MS5_CHANNEL_EOGHIQ";
+        public static string MS5_CHANNEL_EOGLOW => "MS5_CHANNEL_EOGLOW";
+        public static string MS5_CHANNEL_EEGPARIETAL => "MS5_CHANNEL_EEGPARIETAL";
+    }
+}
