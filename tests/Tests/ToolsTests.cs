@@ -17,15 +17,15 @@ namespace Tests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
 
-        internal static Workspace Open(double seconds, double rate = 10, Func<int, double> sample = null)
+        internal static Workspace Open(double seconds, double rate = 10, Func<int, double> sample = null, SignalType type = null, Lorvitor.ApplicationModel.IApplication application = null)
         {
             SettingsPropertiesManager.SetDatabases(null, null);   // process-wide: an earlier test's databases may be gone
             var dir = LorvitorTasksTests.NewFolder();
-            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", rate,
+            LorvitorTasksTests.WriteSignal(dir, type ?? SignalTypes.ThoraxBeltAC, "Thorax", rate,
                 Enumerable.Range(0, (int)(seconds * rate)).Select(sample ?? (i => 0.5 * (i % 20))).ToArray());
             var scan = new LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
-            var workspace = new Workspace(false, new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
+            var workspace = new Workspace(false, application ?? new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
             return workspace;
         }
@@ -36,14 +36,14 @@ namespace Tests
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
             foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin), typeof(Lorvitor.Framework.Associations.Arousals.ArousalToolPlugin),
-                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.Framework.Associations.LimbMovement.UpdatePLMPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin) })
+                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.Framework.Associations.LimbMovement.UpdatePLMPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin), typeof(BraneRix.PSGDetectors.UpdatePLMPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin" }, found);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Where(p => p is Lorvitor.ApplicationModel.IToolPlugin || p.GetType().Assembly.GetName().Name != "BraneRix.PSGDetectors").Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin", "UpdatePLMPlugin" }, found);
         }
 
         [Fact]
@@ -104,6 +104,56 @@ namespace Tests
             var plm = Assert.Single(scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovements.Periodic).ToMarkers());
             Assert.Equal(Start.AddSeconds(10), plm.Period.From);
             Assert.Equal(Start.AddSeconds(72), plm.Period.To);
+            workspace.Close().Wait();
+        }
+
+        /// <summary>An application with the program's settings over in-memory databases and the leg group of signal types.</summary>
+        public class LegsAppProxy : WorkspaceTests.ApplicationProxy
+        {
+            readonly object _settings = Activator.CreateInstance(typeof(Workspace).Assembly.GetType("BraneRix.UI.Core.ApplicationDataSettings"),
+                BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), null);
+            readonly BraneRix.DataEngine.SignalTyping.SignalTypeManager _types = new BraneRix.DataEngine.SignalTyping.SignalTypeManager();
+            public LegsAppProxy() => _types.Groups.Add("LimbMovement", "LimbMovement", new[] { SignalTypes.LimbMovement });
+            protected override object Invoke(System.Reflection.MethodInfo method, object[] args) =>
+                method.Name == "get_Settings" ? _settings : method.Name == "get_SignalTypes" ? _types : base.Invoke(method, args);
+        }
+
+        /// <summary>Runs a tool as the Tools menu does, accepting its dialog (T) when it shows; a dialog left open is closed.</summary>
+        internal static void RunAccepting<T>(Lorvitor.ApplicationModel.ToolPlugin tool, Workspace workspace, Action<T> accept) where T : System.Windows.Forms.Form
+        {
+            int ticks = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (dialog != null && dialog.Visible) { timer.Stop(); accept(dialog); }
+                    else if (++ticks > 100) { timer.Stop(); foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<T>().ToArray()) f.Close(); }
+                };
+                timer.Start();
+                tool.RunTool(workspace);
+            }
+        }
+
+        [Fact]
+        public void Older_PLM_tools_dialog_lists_the_leg_signal_and_its_join_marks_each_merged_limb_movement_periodic()
+        {
+            // 010's tool: one PLM joined over the chosen legs (the default). Its PLM-rule locator is fed nothing (its handler
+            // is null in the part): each limb movement, merged with one within 0.5 s, becomes a periodic marker.
+            var workspace = Open(300, type: SignalTypes.LimbMovement, application: System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, LegsAppProxy>());
+            var scoring = workspace.Recording.Scorings.Active;
+            foreach (var at in new[] { 10.0, 12.3, 30, 50 })
+                scoring.Add(new Marker(new Period(Start.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.LimbMovement.Default, SignalTypes.LimbMovement));
+            string[] listed = null;
+            RunAccepting<BraneRix.PSGDetectors.UpdatePLMToolDialog>(new BraneRix.PSGDetectors.UpdatePLMPlugin(), workspace, d =>
+            {
+                listed = d.Signals.Select(x => x.Info.Label).ToArray();
+                d.AcceptButton.PerformClick();
+            });
+            Assert.Equal(new[] { "Thorax" }, listed);
+            var plms = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovement.Periodic).ToMarkers().OrderBy(m => m.Period.From).ToArray();
+            Assert.Equal(new[] { 10.0, 30, 50 }, plms.Select(m => (m.Period.From - Start).TotalSeconds));
+            Assert.Equal(Start.AddSeconds(14.3), plms[0].Period.To);
             workspace.Close().Wait();
         }
 

@@ -2,7 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.DetectorLibrary;
 using BraneRix.DetectorLibrary.Components;
 
@@ -32,7 +33,7 @@ namespace BraneRix.PSGDetectors
         /// Runs this tool.
         /// </summary>
         /// <param name="workspace">The workspace the tool is running in. This is required if this tool is a workspace tool.</param>
-        public override void RunTool(IWorkspace workspace)
+        public override void RunTool(IWorkspace workspace, bool supressUI = false)
         {
             // bail out if there's no workspace loaded (therefore no recording)
             if (workspace == null || !workspace.IsLoaded)
@@ -62,13 +63,13 @@ namespace BraneRix.PSGDetectors
                         EventHandler<PeriodEventArgs> onPeriodFound = null;
 
                         // remove all markers of that signal type first, regardless of the method
-                        IFindResult existingResults = workspace.Recording.Scorings.Active.Find((Expression)signal.Type & (Expression)FullTypes.LimbMovements.Periodic);
+                        IFindResult existingResults = workspace.Recording.Scorings.Active.Find((Expression)signal.Info.Type & (Expression)FullTypes.LimbMovements.Periodic);
 
                         foreach (Marker result in existingResults.ToMarkers())
                             ((IAddRemoveMarkers)workspace.Recording.Scorings.Active).Remove(result);
 
                         // add missing PLMs
-                        IFindResult periodicResults = workspace.Recording.Scorings.Active.Find((Expression)signal.Type & ((Expression)FullTypes.LimbMovement.Twitch | (Expression)FullTypes.LimbMovement.Default));
+                        IFindResult periodicResults = workspace.Recording.Scorings.Active.Find((Expression)signal.Info.Type & ((Expression)FullTypes.LimbMovement.Twitch | (Expression)FullTypes.LimbMovement.Default));
 
 
                         // In per-signal mode, each signal's limb movements are grouped on their
@@ -130,10 +131,10 @@ namespace BraneRix.PSGDetectors
 
                         plmLocator2.PeriodFound += delegate(object locator, PeriodEventArgs ev)
                         {
-                            // Each merged period becomes a periodic limb-movement marker, using
-                            // the first locator's Period as the extra argument.
-                            Marker plm2 = new Marker(ev.Period, FullTypes.LimbMovement.Periodic,
-                                plmLocator.Period);
+                            // Each merged period becomes a periodic limb-movement marker.
+                            // (the older Marker's third argument, the locator's Period, has no place in 086's
+                            // Marker, whose third is a signal location; neither locator holds a Period)
+                            Marker plm2 = new Marker(ev.Period, FullTypes.LimbMovement.Periodic);
 
                             ((IAddRemoveMarkers)workspace.Recording.Scorings.Active).Add(plm2);
                         };

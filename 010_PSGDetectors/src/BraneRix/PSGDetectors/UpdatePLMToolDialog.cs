@@ -4,7 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BraneRix.ComponentModel;
+using Lorvitor.ComponentModel;
+using Lorvitor.ApplicationModel;
 using BraneRix.UI.Forms.Controls;
 
 namespace BraneRix.PSGDetectors
@@ -82,7 +83,7 @@ namespace BraneRix.PSGDetectors
             // Signals by default.
             if (signal != null && !SignalIsContainedInListView(signal))
             {
-                ListViewItem item = new ListViewItem(signal.Label);
+                ListViewItem item = new ListViewItem(signal.Info.Label);
                 item.Tag = signal;
                 item.Checked = true;
                 this.listView1.Items.Add(item);
@@ -159,11 +160,10 @@ namespace BraneRix.PSGDetectors
         private void UpdateDataBindings()
         {
             // Runs only on OK, after validation has passed for each box. If int.TryParse fails,
-            // numberOfLMs becomes 0. If the invariant parse fails, the interval keeps its earlier
-            // value, because it is passed by ref.
+            // numberOfLMs becomes 0. If the invariant parse fails, the interval becomes NaN.
             int.TryParse(this.nudNumberOfLMs.Text, out this.numberOfLMs);
-            Utilities.TryParseInvariant(this.nudMinimumInterval.Text, ref this.minimumInterval);
-            Utilities.TryParseInvariant(this.nudMaximumInterval.Text, ref this.maximumInterval);
+            Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this.nudMinimumInterval.Text, out this.minimumInterval);
+            Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this.nudMaximumInterval.Text, out this.maximumInterval);
             this.joinIntoOnePLM = this.checkBoxJoinIntoOnePLM.Checked;
         }
 
@@ -232,7 +232,7 @@ namespace BraneRix.PSGDetectors
         private void nudMinimumInterval_Validating(object sender, CancelEventArgs e)
         {
             double value = 0;
-            if (Utilities.TryParseInvariant(this.nudMinimumInterval.Text, ref value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this.nudMinimumInterval.Text, out value))
             {
                 // The accepted range is 0 to 600 seconds, with both ends included. Nothing here
                 // compares the minimum interval with the maximum, so a minimum larger than the
@@ -261,7 +261,7 @@ namespace BraneRix.PSGDetectors
         private void nudMaximumInterval_Validating(object sender, CancelEventArgs e)
         {
             double value = 0;
-            if (Utilities.TryParseInvariant(this.nudMaximumInterval.Text, ref value))
+            if (Lorvitor.SystemUtilities.DoubleUtils.TryParseInvariant(this.nudMaximumInterval.Text, out value))
             {
                 // Has the same 0 to 600 second range as the minimum interval and is likewise
                 // checked only against its own bounds.
