@@ -36,14 +36,14 @@ namespace Tests
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
             foreach (var type in new[] { typeof(Lorvitor.SleepTimeTool.SleepTimePlugin), typeof(Lorvitor.Framework.Associations.Arousals.ArousalToolPlugin),
-                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.Framework.Associations.LimbMovement.UpdatePLMPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin), typeof(BraneRix.PSGDetectors.UpdatePLMPlugin) })
+                typeof(BraneRix.SettingsImportExport.SettingsImportExportToolPlugin), typeof(Lorvitor.Framework.Associations.LimbMovement.UpdatePLMPlugin), typeof(Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin), typeof(BraneRix.PSGDetectors.UpdatePLMPlugin), typeof(Lorvitor.DetectorUI.LimbMovement.UpdatePLMPlugin) })
             {
                 var dll = new Uri(type.Assembly.CodeBase).LocalPath;
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Where(p => p is Lorvitor.ApplicationModel.IToolPlugin || p.GetType().Assembly.GetName().Name != "BraneRix.PSGDetectors").Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin", "UpdatePLMPlugin" }, found);
+            var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Where(p => p is Lorvitor.ApplicationModel.IToolPlugin || !new[] { "BraneRix.PSGDetectors", "Lorvitor.DetectorUIPlugin" }.Contains(p.GetType().Assembly.GetName().Name)).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin", "UpdatePLMPlugin", "UpdatePLMPlugin" }, found);
         }
 
         [Fact]
@@ -154,6 +154,26 @@ namespace Tests
             var plms = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovement.Periodic).ToMarkers().OrderBy(m => m.Period.From).ToArray();
             Assert.Equal(new[] { 10.0, 30, 50 }, plms.Select(m => (m.Period.From - Start).TotalSeconds));
             Assert.Equal(Start.AddSeconds(14.3), plms[0].Period.To);
+            workspace.Close().Wait();
+        }
+
+        [Fact]
+        public void DetectorUI_PLM_wizard_applied_scores_four_limb_movements_20_s_apart_on_the_leg_as_one_periodic()
+        {
+            // 093's tool: its settings page lists the leg signal; Finish applies it and its results page runs the PLM update
+            var workspace = Open(300, type: SignalTypes.LimbMovement, application: System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, LegsAppProxy>());
+            var scoring = workspace.Recording.Scorings.Active;
+            foreach (var at in new[] { 10, 30, 50, 70, 200, 220 })
+                scoring.Add(new Marker(new Period(Start.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.LimbMovement.Default, SignalTypes.LimbMovement));
+            RunAccepting<Lorvitor.DetectorUI.LimbMovement.PLMToolWizardDialog>(new Lorvitor.DetectorUI.LimbMovement.UpdatePLMPlugin(), workspace, d =>
+            {
+                var finish = (System.Windows.Forms.Button)typeof(BraneRix.UI.Forms.WizardDialog).GetField("_finishButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(d);
+                finish.PerformClick();   // applies the settings page and runs the update on the results page
+                finish.PerformClick();   // closes
+            });
+            var plm = Assert.Single(scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovements.Periodic).ToMarkers());
+            Assert.Equal(Start.AddSeconds(10), plm.Period.From);
+            Assert.Equal(Start.AddSeconds(72), plm.Period.To);
             workspace.Close().Wait();
         }
 

@@ -1,0 +1,13 @@
+// Written for this build from its callers (in no part): what 093's PLM update wizard's settings page hands its results
+// page, the PLM tool's settings (086's PLMToolSettings, its defaults to start) and the leg signals chosen.
+using Lorvitor.ComponentModel;
+
+namespace Lorvitor.DetectorUI.LimbMovement
+{
+	public class ConfigurationInfo
+	{
+		public PLMToolSettings Settings { get; set; } = PLMToolSettings.Default;
+
+		public ISignal[] Signals { get; set; } = new ISignal[0];
+	}
+}
