@@ -379,6 +379,11 @@ namespace Lorvitor.ComponentModel
 		public const string GroupEmg = "EMG.Temporalis";
 		public const string GroupSummary = "Resp.Flattening";
 		public const string SET_PRESSURE_NAME = "Set Pressure";
+		// Names 093's single body source tool reads (no part gives them; chosen): the PPI signal's type and the signal groups
+		// of the left and right raw impedance signals.
+		public const string PPI = "PPI";
+		public const string LeftImpedanceRaw = "LeftImpedanceRaw";
+		public const string RightImpedanceRaw = "RightImpedanceRaw";
 		public static readonly SignalType Flow = SignalType.Parse("Resp.Flow");
 		public static readonly SignalType Pressure = SignalType.Parse("Resp.Pressure");
 		public static readonly Named RESPIRATIONRATE = new Named("Resp.Rate.RIP", "Resp.Rate.RIP");

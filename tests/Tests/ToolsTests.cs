@@ -43,7 +43,7 @@ namespace Tests
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Where(p => p is Lorvitor.ApplicationModel.IToolPlugin || !new[] { "BraneRix.PSGDetectors", "Lorvitor.DetectorUIPlugin" }.Contains(p.GetType().Assembly.GetName().Name)).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin", "UpdatePLMPlugin", "UpdatePLMPlugin" }, found);
+            Assert.Equal(new[] { "ArousalToolPlugin", "ImportExportPlugin", "SettingsImportExportToolPlugin", "SingleBodySourceToolPlugin", "SleepTimePlugin", "UpdatePLMPlugin", "UpdatePLMPlugin", "UpdatePLMPlugin" }, found);
         }
 
         [Fact]
@@ -107,15 +107,45 @@ namespace Tests
             workspace.Close().Wait();
         }
 
-        /// <summary>An application with the program's settings over in-memory databases and the leg group of signal types.</summary>
+        /// <summary>An application with the program's settings over in-memory databases and the leg and impedance groups of signal types.</summary>
         public class LegsAppProxy : WorkspaceTests.ApplicationProxy
         {
             readonly object _settings = Activator.CreateInstance(typeof(Workspace).Assembly.GetType("BraneRix.UI.Core.ApplicationDataSettings"),
                 BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), null);
             readonly BraneRix.DataEngine.SignalTyping.SignalTypeManager _types = new BraneRix.DataEngine.SignalTyping.SignalTypeManager();
-            public LegsAppProxy() => _types.Groups.Add("LimbMovement", "LimbMovement", new[] { SignalTypes.LimbMovement });
+            public LegsAppProxy()
+            {
+                _types.Groups.Add("LimbMovement", "LimbMovement", new[] { SignalTypes.LimbMovement });
+                _types.Groups.Add(SignalTypes.LeftImpedanceRaw, SignalTypes.LeftImpedanceRaw, new[] { LeftImpedance });
+            }
             protected override object Invoke(System.Reflection.MethodInfo method, object[] args) =>
                 method.Name == "get_Settings" ? _settings : method.Name == "get_SignalTypes" ? _types : base.Invoke(method, args);
+        }
+
+        static readonly SignalType LeftImpedance = SignalType.Parse("Impedance", "Left");
+
+        [Fact]
+        public void Single_body_source_tool_finds_the_impedance_and_PPI_signals_of_one_body_day_by_day()
+        {
+            // 32 min of a 0.25 Hz wave in the PPI and left impedance signals (10 Hz): 16 epochs of 120 s, coherent
+            var dir = LorvitorTasksTests.NewFolder();
+            var wave = Enumerable.Range(0, 19200).Select(i => 50 * Math.Sin(2 * Math.PI * 0.25 * i / 10.0) + (i * 7919 % 13) / 13.0).ToArray();
+            LorvitorTasksTests.WriteSignal(dir, SignalType.Parse(SignalTypes.PPI), "PPI", 10, wave);
+            LorvitorTasksTests.WriteSignal(dir, LeftImpedance, "Left", 10, wave.Select(v => 2 * v + 100).ToArray());
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new Workspace(false, System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, LegsAppProxy>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+
+            // run silently (as without a UI): on its own thread, the result stored on the recording's info
+            workspace.Recording.Info.SingleBodySourceInfo = null;
+            new Lorvitor.DetectorUI.SingleBodySource.SingleBodySourceToolPlugin().RunTool(workspace, true);
+            for (int i = 0; i < 600 && workspace.Recording.Info.SingleBodySourceInfo == null; i++)
+                System.Threading.Thread.Sleep(100);
+            var day = Assert.Single(workspace.Recording.Info.SingleBodySourceInfo);
+            Assert.Equal(Lorvitor.ComponentModel.Status.SingleBodySourceStatus.SameBody, day.Status);
+            Assert.True(day.Coherence > 0.8, day.Coherence.ToString());
+            workspace.Close().Wait();
         }
 
         /// <summary>Runs a tool as the Tools menu does, accepting its dialog (T) when it shows; a dialog left open is closed.</summary>

@@ -25,6 +25,12 @@ namespace Lorvitor.ComponentModel.Constants
 		public const DownloadMessages Finished = DownloadMessages.EndingDownload;
 	}
 
+	/// <summary>IDs of tool plugins (chosen: no part gives them).</summary>
+	public static class ToolPlugins
+	{
+		public const string SingleBodySource = "Lorvitor.DetectorUI.SingleBodySourceTool"; // 093's single body source tool
+	}
+
 	public static class Settings
 	{
 		/// <summary>Mutable process-wide defaults, as in the old API.</summary>

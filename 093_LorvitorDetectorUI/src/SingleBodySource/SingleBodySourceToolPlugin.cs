@@ -140,8 +140,7 @@ namespace Lorvitor.DetectorUI.SingleBodySource
 
                 foreach (var s in impedanceSignals)
                 {
-                    // The impedance signals are added to the reader but not passed to Process,
-                    // which only gets the PPI epoch.
+                    // Process gets the impedance epochs (each against the PPI epoch).
                     streamReader.AddSignal(s.Key, new SignalDisplayFilter(s.Value, double.NaN, 10.0));
                 }
 
@@ -169,7 +168,7 @@ namespace Lorvitor.DetectorUI.SingleBodySource
                         }
                     }
 
-                    singleBodySourceCalculator.Process(epochs.Where(e => e.Name == SignalTypes.PPI).ToList(), epochs.FirstOrDefault(e => e.Name == SignalTypes.PPI));
+                    singleBodySourceCalculator.Process(epochs.Where(e => e.Label != SignalTypes.PPI).ToList(), epochs.FirstOrDefault(e => e.Label == SignalTypes.PPI));
                 }
 
                 singleBodySourceResults.Add(new SingleBodySourcePeriodInfo(day, singleBodySourceCalculator.Result, singleBodySourceCalculator.NumericalResult));
