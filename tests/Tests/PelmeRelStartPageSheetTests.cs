@@ -50,9 +50,7 @@ namespace Tests
             var sheet = workspace.AddNewSheet(registry.FindSheet("BraneRix.LorvitorStartPage"), true);
             Assert.Equal("LorvitorStartPageSheet", sheet.GetType().Name); // the loader's copy of the plugin assembly
 
-            var previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
+            using (new FormsContext()) // the open's continuations come back to this thread's queue, pumped below
             {
                 SheetsTests.Show(sheet, "start-page-sheet.png", c =>
                 {
@@ -67,7 +65,6 @@ namespace Tests
                     ((ScrollableControl)day.Parent).AutoScrollPosition = new System.Drawing.Point(0, day.Height); // scrolled down to the SpO2 trace (desaturation row)
                 });
             }
-            finally { SynchronizationContext.SetSynchronizationContext(previous); }
         }
 
         // SheetsTests' application, with the recording library's indexer (155's, over in-memory databases) that the start page's library lists
