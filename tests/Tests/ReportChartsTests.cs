@@ -18,14 +18,7 @@ namespace Tests
         [Fact]
         public void A_templates_position_chart_is_generated_into_a_picture_of_the_supine_hour_and_the_left_hour()
         {
-            var night = ReportPartsTests.MadeNight();
-            var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
-            var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types });
-            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
-            {
-                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events }),
-                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
-            });
+            var workspace = NightWorkspace();
             using (var bmp = Generated(workspace, "Charting;PositionChart;{\"ShowXAxis\":false,\"ShowYAxis\":false,\"DrawBorder\":false,\"HighlightSupine\":false,\"ShowTimeAxisGrid\":false}"))
             {
                 // rows top to bottom: upright, supine, left, right, prone; the first hour (left half) supine, the second left
@@ -87,19 +80,12 @@ namespace Tests
         [Fact]
         public void A_templates_sleep_stages_doughnut_is_generated_into_a_ring_of_the_made_nights_N2()
         {
-            var night = ReportPartsTests.MadeNight();
-            var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
-            var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types });
-            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
-            {
-                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events }),
-                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
-            });
+            var workspace = NightWorkspace();
             using (var bmp = Generated(workspace, "Charting;SleepStagesDoughnut;{}"))
             {
                 bmp.Save(Path.Combine(Path.GetTempPath(), "sleep-stages-doughnut.png"));
                 // the night all N2: the ring (between a quarter and half of the picture's height from its middle) in N2's colour
-                var n2 = types[FullTypes.Sleep.N2].Properties.CaptionColor.ToArgb();
+                var n2 = workspace.Application.Events.Types[FullTypes.Sleep.N2].Properties.CaptionColor.ToArgb();
                 Assert.All(new[] { -3, 3 }, d => Assert.Equal(n2, bmp.GetPixel(bmp.Width / 2 + d * bmp.Height / 8, bmp.Height / 2).ToArgb()));
             }
         }
@@ -135,6 +121,20 @@ namespace Tests
         }
 
         /// <summary>A template holding one chart frame of this definition, generated over the workspace (GenerateReport: the registry's chart, ReplaceChart): the picture it became.</summary>
+        // ReportPartsTests' made night in a workspace whose application has the default event types
+        private static IWorkspace NightWorkspace()
+        {
+            var night = ReportPartsTests.MadeNight();
+            var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
+            var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            {
+                ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events }),
+                ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
+            });
+            return workspace;
+        }
+
         private static Bitmap Generated(IWorkspace workspace, string definition)
         {
             byte[] template, report;
