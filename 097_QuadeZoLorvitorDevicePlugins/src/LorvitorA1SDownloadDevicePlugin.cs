@@ -25,17 +25,17 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. The LorvitorS/LorvitorA1S
         /// is still considered to be of the Lorvitor family. 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.Lorvitor;
+        public override DeviceFamily Family => DeviceFamily.A1; // 086 names the family A1
         /// <summary>
         /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeII.
         /// The LorvitorA1S is the second generation of the Lorvitor devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.TypeII;
+        public override DeviceGeneration Generation => DeviceGeneration.Second; // 086: Second
         /// <summary>
         /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Download. Sets
         /// the Category for grouping in the Recorder Admin Web UI on Add Recorders > Import From File > Radio button List 
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.Download;
+        public override DeviceCategory Category => DeviceCategory.DownloadRecorder; // 086: DownloadRecorder
 
         /// <summary>
         /// This method is a placeholder because the LorvitorA1S Plugin will not be used in the SendToRecorder_ FileServerPlugin,
@@ -79,7 +79,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         {
             // Only Ambulatory matches, the same type the A1 download plugin accepts. Online and
             // Holter recordings never list this device.
-            return recordingType == RecordingTypeEnum.Ambulatory;
+            return recordingType == RecordingTypeEnum.A1Ambulatory; // 086: A1Ambulatory
         }
     }
 }

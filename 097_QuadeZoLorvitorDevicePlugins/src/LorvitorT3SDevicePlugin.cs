@@ -26,17 +26,17 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.LorvitorS. This is the
         /// T3s Device, which is still in the LorvitorS lineup of devices, even though it is initially based on the LorvitorA1S.
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.LorvitorS;
+        public override DeviceFamily Family => DeviceFamily.T3; // 086 names the family T3
         /// <summary>
         /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeII.
         /// The LorvitorT3S is the Second Generation of the LorvitorS devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.TypeII;
+        public override DeviceGeneration Generation => DeviceGeneration.Second; // 086: Second
         /// <summary>
         /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Download. Sets
         /// the Category for grouping in the Recorder Admin Web UI on Add Recorders > Import From File > Radio button List 
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.Download;
+        public override DeviceCategory Category => DeviceCategory.DownloadRecorder; // 086: DownloadRecorder
         /// <summary>
         /// This method is a placeholder because the LorvitorT3S Plugin will be used when we have the SendToRecorder_ FileServerPlugin implemented.
         /// Currently, the DMEA will not be sending raw data to the LorvitorT3S for replay testing, so we do not need a LorvitorT3SDownloadableDevice with the option
@@ -73,7 +73,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         {
             // Holter is the only match, the same as the T3 plugin. A value outside the enum also
             // returns false.
-            return recordingType == RecordingTypeEnum.Holter;
+            return recordingType == RecordingTypeEnum.T3Ambulatory; // 086: T3Ambulatory
         }
     }
 }

@@ -61,6 +61,10 @@ namespace BraneRix.DataEngine.DeviceSupport
         NotConfigured = 0,
         Mask = 1,
         Cannula = 2,
-        MaskAndCannula = 3
+        MaskAndCannula = 3,
+        // the names 098's A1s download device uses for the same types
+        None = NotConfigured,
+        Nasal = Cannula,
+        Both = MaskAndCannula
     }
 }

@@ -18,6 +18,12 @@ namespace QuadeZo.QuadeZo.Common.Constants
         public const string Command = "COMMAND.TXT";
     }
 
+    // the file the second-generation recorder answers a command in (beside COMMAND.TXT on its command drive)
+    public static class CommandConstants
+    {
+        public const string STATUS_FILE = "STATUS.TXT";
+    }
+
     public static class LorvitorFiles
     {
         public const string HasFilesSearchPattern = "*." + Extensions.Info;

@@ -36,7 +36,14 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
             AnotherSensorConnected = 50,
             Error = 57,
             CommandNotParsed = 63,
-            Unknown = 64
+            Unknown = 64,
+            // the later command protocol's names (098's second-generation download device): the same states
+            NotFound = NotConnected,
+            ConnectedToOtherDevice = AnotherSensorConnected,
+            // later codes this protocol never gives
+            Connecting = 65,
+            Connected3rd = 66,
+            Connected4th = 67
         }
 
         #endregion Enumerations

@@ -23,7 +23,12 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
         /// <summary>
         /// 0x40 lies outside the range of codes the device returns.
         /// </summary>
-        Unknown = 0x40
+        Unknown = 0x40,
+        // the later command protocol's names (098's second-generation download device): the same states
+        InvalidParameter = TimestampInvalid,
+        FailedToSet = CommunicationError,
+        // a later code this protocol never gives
+        Hanging_On = 0x41
     }
 
     public enum StatusResponse
@@ -32,7 +37,9 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
         CalibrationNotWithinLimits = 0x32,
         CalibrationCheckOperationIsRunning = 0x33,
         Unknown = 0x34,
-        CommandNotParsed = 0x3f
+        CommandNotParsed = 0x3f,
+        // the later command protocol's name (098's second-generation download device): calibration valid
+        Success = CalibrationWithinLimits
 
     }
 

@@ -1,4 +1,5 @@
 using QuadeZo.QuadeZo.Common;
+using QuadeZo.QuadeZo.A1;
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
 using BraneRix.DataEngine.DeviceSupport;
@@ -14,7 +15,7 @@ namespace QuadeZo.QuadeZo.A1s
 
         public override IEnumerable<ChannelTemplate> GetCoreChannels()
         {
-            return A1sChannelUtilities.GetCoreChannels();
+            return LorvitorA1sUtilities.GetCoreChannels();
         }
 
         public override ChannelTemplate GetNasalPressureChannel()
@@ -49,7 +50,7 @@ namespace QuadeZo.QuadeZo.A1s
             // rebuilt as core channels, then audio, then pressure.
             var templatePressureType = LorvitorPSGDeviceUtilities.DetermineTemplatePressureType(template);
 
-            A1sChannelUtilities.RemoveDeviceChannels(template);
+            LorvitorA1sUtilities.RemoveDefaultChannelsFromTemplate(template);
             template.Channels.AddRange(GetCoreChannels());
 
             if (hasAudioChannel)

@@ -7,6 +7,10 @@ using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.DeviceFrameworkCore;
 using BraneRix.DataEngine.DeviceSupport.Common.Commands;
+using QuadeZo.QuadeZo.Common.Constants;
+using QuadeZo.QuadeZo.Common.os;
+// the later protocol's name for the states 020's alarm check reads back
+using AlarmClockStatusCheck = BraneRix.DataEngine.DeviceSupport.Common.Commands.DeviceClockStatus;
 
 namespace QuadeZo.QuadeZo.Common
 {
@@ -271,7 +275,7 @@ namespace QuadeZo.QuadeZo.Common
         {
             // The file is opened unbuffered so that each read fetches what the device currently
             // holds, rather than a cached copy from an earlier command.
-            using (var fileStream = new FileStream(Path.Combine(this.CommandPath, CommandConstants.STATUS_FILE),
+            using (var fileStream = new FileStream(System.IO.Path.Combine(this.CommandPath, CommandConstants.STATUS_FILE),
                 FileMode.Open,
                 FileAccess.Read,
                 FileShare.Read,
@@ -326,7 +330,7 @@ namespace QuadeZo.QuadeZo.Common
                 await Task.Delay(100);
 
                 ActivationMode activationMode = ActivationMode.ActivationUnknown;
-                if (GetBluetoothActivationModeCommand.ParseActivationMode(this.ReadDeviceStatus(), ref activationMode))
+                if (GetBluetoothActivationModeCommand.ParseActivationMode(this.ReadDeviceStatus(), out activationMode))
                 {
                     if (activationMode != ActivationMode.ActivationUnknown)
                     {
