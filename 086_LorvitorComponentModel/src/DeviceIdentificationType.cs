@@ -12,6 +12,7 @@ namespace Lorvitor.ComponentModel
         DeviceName = 9, // 044's FingerLink: told apart by its device name
         Static = 10, // 147's ResMed serial adapter: identified by its configuration alone; a new number
         Serial = 11, Programmable = 12, // 149's SenTec plugins: by the serial number under a parent device, else programmed; new numbers
-        BDA = 2
+        BDA = 2,
+        Auto = SelfIdentification // 144's recording type page: a sensor the recorder finds itself (neither PIN nor address entered)
     }
 }

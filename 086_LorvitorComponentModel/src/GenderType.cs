@@ -12,6 +12,7 @@ namespace Lorvitor.ComponentModel
         Female,
         Unknown,
         NotSet = Unknown, // 140's subject page: no gender chosen
+        Unspecified = Unknown, // 144's subject page: no gender chosen
         Nonbinary // 020's SubjectInfo reads and writes it (stored by name)
     }
 }

@@ -66,6 +66,16 @@ namespace Lorvitor.ComponentModel
 
         public ScheduleTemplates Schedules { get; private set; }
 
+        // 144's recording type page (in no part): the template's sensors cleared, and a recording type's sensors added
+        // (those of a device the template has none of)
+        public void ClearSppChannelsFromTemplate() => SPPChannels.Clear();
+
+        public void AddSppChannelsToTemplate(RecordingType recordingType)
+        {
+            foreach (var spp in recordingType.SPPChannels.Where(spp => !SPPChannels.ContainsDeviceId(spp.DeviceID)).ToList())
+                SPPChannels.Add(spp);
+        }
+
         public ReferenceTemplates References { get; private set; }
 
         public bool IsTranslated { get; set; }

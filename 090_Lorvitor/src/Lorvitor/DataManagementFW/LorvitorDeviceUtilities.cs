@@ -72,6 +72,52 @@ namespace Lorvitor.DataManagementFW
         }
 
         /// <summary>
+        /// Configures a download device for its next recording (144's ConfigureDevicePage; 061's helper of that name): the
+        /// template made device-compatible with a new recording id, its SETUP.INI (of the device's parser version) and
+        /// TEMPLATE.XML, the patient file (PATINF.NPF above V2, else PatientInfo.npf), the old study files deleted, the
+        /// configuration files for V3/V4, then the clock set (to the time zone's now; local without one) and the recording
+        /// scheduled at the template's first schedule's start. An empty SETUP.INI throws.
+        /// </summary>
+        public static async Task ConfigureDevice(IDownloadDevice device, RecordingTemplate recordingTemplate, SetupParserVersion configurationVersion,
+            ISubjectInfo subjectInfo, Lorvitor.ApplicationModel.IDeviceManager deviceManager, IBioCalibrationManager bioCalibrationManager, TimeZoneInfo timeZone)
+        {
+            if (device == null) throw new ArgumentNullException(nameof(device));
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName().Replace(".", ""));
+            System.IO.Directory.CreateDirectory(folder);
+            device.ConvertTemplateToDeviceCompatibility(recordingTemplate);
+            recordingTemplate.RecordingID = Guid.NewGuid().ToString();
+            var ini = new BraneRix.DataEngine.DeviceSupport.SetupParser().FromTemplate(recordingTemplate, configurationVersion);
+            if (string.IsNullOrEmpty(ini)) throw new ArgumentException("Invalid device profile.");
+            var patientFile = (int)configurationVersion > (int)SetupParserVersion.V2 ? "PATINF.NPF" : "PatientInfo.npf";
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "SETUP.INI"), ini, System.Text.Encoding.ASCII);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "TEMPLATE.XML"), recordingTemplate.ToXML());
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, patientFile), BraneRix.DataEngine.FileFormat.LorvitorPatientInfo.ToEncryptedString(subjectInfo));
+
+            device.DeleteStudyFilesOnDevice();
+            foreach (var name in new[] { "SETUP.INI", "TEMPLATE.XML", patientFile })
+                device.CopyFileToConfig(System.IO.Path.Combine(folder, name), name, false);
+            if (configurationVersion == SetupParserVersion.V3 || configurationVersion == SetupParserVersion.V4)
+                CopyConfigurationFilesToDevice(deviceManager, bioCalibrationManager, device);
+
+            var start = recordingTemplate.Schedules.FirstOrDefault()?.Start;
+            await device.SetDeviceClockAndScheduleRecording(timeZone == null ? DateTime.Now : TimeZoneInfo.ConvertTime(DateTime.Now, timeZone),
+                start > DateTime.MinValue ? start : null);
+            System.IO.Directory.Delete(folder, true);
+        }
+
+        /// <summary>The id a second-generation recorder's templates are kept under: its first-generation twin's (061).</summary>
+        public static string GetDeviceFallBackId(string deviceId)
+        {
+            switch (deviceId)
+            {
+                case "TelmeTec.T3SDevice": return "TelmeTec.T3Device";
+                case "TelmeTec.A1SDevice": return "TelmeTec.A1Device";
+                case "TelmeTec.A1SOnlineDevice": return "TelmeTec.A1OnlineDevice";
+                default: return deviceId;
+            }
+        }
+
+        /// <summary>
         /// Writes the device's recording templates (RECTEMP.GZ) and the bio-calibrations (BIOCAL.GZ), each gzipped, to the
         /// device's configuration; a failure stops the rest, as in 061.
         /// </summary>

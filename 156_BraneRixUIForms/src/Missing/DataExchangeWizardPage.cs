@@ -11,7 +11,9 @@ namespace BraneRix.Devices
     // which shows it first when the application's data exchange (e.g. 141's GDT) has subjects scheduled, or always with
     // the "StrictDataExchange" setting (default true) outside cloud mode: the scheduled subjects, of which the chosen one
     // becomes the recording's subject. With the strict setting a subject must be chosen; otherwise the page may be passed.
-    internal class DataExchangeWizardPage : WizardPage
+    // In Core (namespace BraneRix.Devices, which both callers are in): 144's A1/T3 configuration wizards show it too
+    // (their DeviceUIContext is a RecordingConfig).
+    public class DataExchangeWizardPage : WizardPage
     {
         private readonly RecordingConfig _config;
         private readonly bool _strict;
