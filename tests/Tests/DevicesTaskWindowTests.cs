@@ -205,5 +205,50 @@ namespace Tests
         }
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        // 016's A1S and T3S UI plugins (through the loader) on a second-generation recorder seen as a folder (DEVICE.INI) whose
+        // command folder answers "drive format OK" in STATUS.TXT: their configure callback opens 144's configuration wizard
+        [Theory]
+        [InlineData("T3S", typeof(BraneRix.Devices.AlsaVia.T3S.LorvitorT3SDeviceUIPlugin), "LorvitorT3ConfigureDeviceDialog")]
+        [InlineData("A1S", typeof(BraneRix.Devices.AlsaVia.A1S.LorvitorA1SDeviceUIPlugin), "LorvitorPSGDeviceConfigurationWizard")]
+        public void A_second_generation_recorders_configure_callback_opens_its_configuration_wizard(string type, Type uiPlugin, string wizardName)
+        {
+            var (workspace, _, _) = OnlineSetUp(uiPlugin);
+            var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "recorder-" + Guid.NewGuid().ToString("N"))).FullName;
+            var command = Directory.CreateDirectory(drive + "-command").FullName;
+            File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=" + type + "\r\nSerialNumber=S-0009\r\n[DigitalBoard]\r\nFirmware=3.1\r\n");
+            File.WriteAllText(Path.Combine(command, "STATUS.TXT"), "$CMD$DriveStatus=0;");
+            var info = BraneRix.DataEngine.DeviceSupport.LorvitorDownloadDeviceUtilities.GetDeviceInfoFromIni(drive);
+            info.CommandDriveName = command;
+            var device = type == "T3S" ? new QuadeZo.LorvitorDevicePlugins.LorvitorT3SDevicePlugin().CreateDevice(info) : new QuadeZo.LorvitorDevicePlugins.LorvitorA1SDownloadDevicePlugin().CreateDevice(info);
+            workspace.SelectedDownloadDeviceInfo = info;
+            var registered = new List<object[]>();
+            var plugin = DevicesAppProxy.Plugins.Items.OfType<DeviceUIPlugin>().Single(p => p.GetType().FullName == uiPlugin.FullName);
+            plugin.RegisterUIHandlers(Answering<IDeviceUIHandler>.Make(new Dictionary<string, object> { ["RegisterCallbackHandler"] = (Func<object[], object>)(a => { registered.Add(a); return null; }) }));
+            var configure = registered.Select(a => a[2]).OfType<DeviceUIBasic>().Single(d => d.Method.Name.Contains("Configur"));
+
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var wizard = Application.OpenForms.OfType<WizardDialog>().FirstOrDefault(f => f.Visible);
+                if (wizard == null) return;
+                timer.Stop();
+                for (var i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                seen.Add(wizard.GetType().Name);
+                seen.AddRange(wizard.Wizard.WizardPages.Select(pg => pg.GetType().Name));
+                using (var bmp = new Bitmap(wizard.Width, wizard.Height))
+                {
+                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, Point.Empty, wizard.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), type + "-configuration-wizard.png"));
+                }
+                wizard.DialogResult = DialogResult.Cancel;
+            };
+            timer.Start();
+            try { configure(workspace, device); }
+            finally { timer.Dispose(); }
+            Assert.Equal(new[] { wizardName, "LorvitorAmbulatoryRecordingTypeSelectionPage", "ScheduleRecordingWizardPage", "SubjectInfoWizardPage" }, seen);
+            Assert.Equal("$CMD$PressureAutoZeroCalibrate=Enable", File.ReadAllText(Path.Combine(command, "COMMAND.TXT"))); // the calibration started first
+        }
     }
 }

@@ -203,6 +203,16 @@ namespace Tests
         }
 
         [Fact]
+        public void The_programs_loader_lists_016s_recorder_UI_plugins()
+        {
+            var found = Loaded(PluginType.DeviceUI, typeof(BraneRix.Devices.AlsaVia.T3.LorvitorT3RecordingTemplateWizard), typeof(BraneRix.Devices.AlsaVia.T3S.LorvitorT3SDeviceUIPlugin));
+            foreach (var t in new[] { typeof(BraneRix.Devices.AlsaVia.A1.LorvitorPSGDeviceUIPlugin), typeof(BraneRix.Devices.AlsaVia.A1S.LorvitorA1SDeviceUIPlugin),
+                typeof(BraneRix.Devices.AlsaVia.T3.LorvitorT3DeviceUIPlugin), typeof(BraneRix.Devices.AlsaVia.T3S.LorvitorT3SDeviceUIPlugin),
+                typeof(BraneRix.Devices.AlsaVia.A1.LorvitorA1OnlineDeviceUIPlugin), typeof(BraneRix.Devices.AlsaVia.C1.LorvitorC1AccessPointUiPlugin) })
+                Assert.Contains(t.FullName, found);
+        }
+
+        [Fact]
         public void T3_recording_template_wizard_opens_on_the_template_and_offers_its_three_pages()
         {
             var application = SensorsApplication("Cup");
