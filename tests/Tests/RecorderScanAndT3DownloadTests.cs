@@ -62,5 +62,32 @@ namespace Tests
             Assert.Equal(80, session.NumberOfSamples);
             foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
         }
+
+        // the configuration wizards' last step (144's ConfigureDevicePage) over a T3S seen as a folder: its setup, template and
+        // patient files written to it, its clock set through the command drive; a clock status of an invalid time fails it
+        [Fact]
+        public void Configuring_a_T3S_writes_its_setup_files_and_fails_on_a_clock_it_refuses()
+        {
+            var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "t3s-drive-" + Guid.NewGuid().ToString("N"))).FullName;
+            var command = Directory.CreateDirectory(drive + "-command").FullName;
+            File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=T3S\r\nSerialNumber=S-0009\r\n[DigitalBoard]\r\nFirmware=3.1\r\n");
+            var info = BraneRix.DataEngine.DeviceSupport.LorvitorDownloadDeviceUtilities.GetDeviceInfoFromIni(drive);
+            info.CommandDriveName = command;
+            var device = (IDownloadDevice)new QuadeZo.LorvitorDevicePlugins.LorvitorT3SDevicePlugin().CreateDevice(info);
+            var version = Lorvitor.DataManagementFW.LorvitorDeviceUtilities.GetVersionFromDevice(info);
+            Assert.Equal(SetupParserVersion.V4, version);
+
+            File.WriteAllText(Path.Combine(command, "STATUS.TXT"), "$CMD$DeviceClockStatus=0;"); // set
+            var template = new RecordingTemplate { Name = "Home" };
+            Lorvitor.DataManagementFW.LorvitorDeviceUtilities.ConfigureDevice(device, template, version, new SubjectInfo("Ada", "P-17"), null, null, null).Wait(10000);
+            Assert.StartsWith("Version=4", File.ReadAllText(Path.Combine(drive, "SETUP.INI"))); // the T3S parser version
+            Assert.Equal(template.RecordingID, RecordingTemplate.FromXml(File.ReadAllText(Path.Combine(drive, "TEMPLATE.XML"))).RecordingID);
+            Assert.Equal("P-17", BraneRix.DataEngine.FileFormat.LorvitorPatientInfo.FromEncryptedString(File.ReadAllText(Path.Combine(drive, "PATINF.NPF"))).ID);
+            Assert.StartsWith("$CMD$DeviceClockStatus", File.ReadAllText(Path.Combine(command, "COMMAND.TXT"))); // the clock checked last
+
+            File.WriteAllText(Path.Combine(command, "STATUS.TXT"), "$CMD$DeviceClockStatus=1;"); // an invalid time stamp
+            var failed = Assert.Throws<AggregateException>(() => Lorvitor.DataManagementFW.LorvitorDeviceUtilities.ConfigureDevice(device, template, version, new SubjectInfo(), null, null, null).Wait(10000));
+            Assert.StartsWith("Failed to set clock", failed.InnerException.Message);
+        }
     }
 }
