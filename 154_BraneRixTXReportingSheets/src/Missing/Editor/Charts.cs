@@ -1,8 +1,8 @@
 // Written for this build from their callers (in no part): the charts 154's chart registry TXCharts lists and no part
 // holds as TXCharts (083 has static classes of these names, and no single-body-source or doughnut chart): each is found
 // by its id in a report's chart definition and made with its empty settings; the line, hypnodensity and sleep-stage bar
-// charts draw through 083's (their DrawContents, with their default settings); the single-body-source and doughnut
-// charts' drawing is in no part, so they draw nothing (the base's default). None has a settings dialog. The severity
+// charts draw through 083's (their DrawContents, with their default settings), the doughnut through 145's ring; the
+// single-body-source chart's drawing is in no part, so it draws nothing (the base's default). None has a settings dialog. The severity
 // indicator's control and the cumulative pressure chart's drawing helper, which their charts call, and the PAP editor's label dialog.
 using System.Drawing;
 using System.Linq;
