@@ -37,7 +37,7 @@ namespace Tests
             finally { typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null); }
         }
 
-        static void WriteSignal(string dir, SignalType type, string label, double rate, double[] samples)
+        internal static void WriteSignal(string dir, SignalType type, string label, double rate, double[] samples)
         {
             var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 1, HASH = "rec-1" };
             var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);

@@ -2,9 +2,11 @@ namespace BraneRix.DataEngine.NGenFileFormat
 {
     using System;
     using System.IO;
+    using System.Threading;
+    using System.Threading.Tasks;
     using System.Xml;
     using System.Xml.XPath;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
 
     /// <summary>
     /// Scan result for a session folder found by NGenScanner; the files passed in are the scoring,
@@ -12,7 +14,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
     /// </summary>
     public class NGenScanResult : ScanResult
     {
-        public NGenScanResult(RecordingLocation info, string[] fileNames)
+        public NGenScanResult(IRecordingStorage info, string[] fileNames)
             : base(info)
         {
             base.AddFiles(fileNames);
@@ -50,21 +52,21 @@ namespace BraneRix.DataEngine.NGenFileFormat
             }
         }
 
-        protected override void OnLoadMarkers(ref IScorings scorings, ref ISignals signals)
+        protected override Task OnLoadMarkers(TemporaryScorings scorings, ISignals signals, CancellationToken cancellationToken)
         {
             string ext;
             
-            ext = this.Info.Location.RecordingName;
+            ext = this.Info.Storage.RecordingName;
             // The marker reader is pointed at the session folder, so ".ngen" is appended when the
             // recording name lacks it.
             if (!ext.EndsWith(".ngen"))
                 ext += ".ngen";
             
-            var reader = new S1XmlScoringReader(new RecordingLocation(this.Info.Location.Directory, ext));
-            scorings.Load(reader);
+            var reader = new S1XmlScoringReader(new RecordingStorage(this.Info.Storage.Directory, ext));
+            return scorings.Load(reader, cancellationToken);
         }
 
-        protected override RecordingInfo OnLoadRecordingInfo(RecordingLocation location)
+        protected override RecordingInfo OnLoadRecordingInfo(IRecordingStorage location)
         {
             var directory = location.StoragePath;
             // The recording file lives inside the ".ngen" folder, so the suffix is added when the
@@ -72,21 +74,21 @@ namespace BraneRix.DataEngine.NGenFileFormat
             if (!directory.EndsWith(".ngen"))
                 directory += ".ngen";
 
-            var file = Path.Combine(directory, "recording.xml");
+            var file = System.IO.Path.Combine(directory, "recording.xml");
             try
             {
                 if (File.Exists(file))
                 {
                     using (var fileStream = new FileStream(file, FileMode.Open, FileAccess.Read))
                     {
-                        var serializer = new System.Xml.Serialization.XmlSerializer(typeof(RecordingInfo), new[] { typeof(SubjectInfo), typeof(RecordingLocation) });
+                        var serializer = new System.Xml.Serialization.XmlSerializer(typeof(RecordingInfo), new[] { typeof(SubjectInfo), typeof(RecordingStorage) });
                         // DTDs are refused and no resolver is set, so the file cannot pull in
                         // external entities while it is read.
                         var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
                         var result = serializer.Deserialize(XmlReader.Create(fileStream, settings)) as RecordingInfo;
                         fileStream.Close();
                         if (result != null)
-                            result.Location = location;
+                            result.Storage = location;
                         return result;
                     }
                 }

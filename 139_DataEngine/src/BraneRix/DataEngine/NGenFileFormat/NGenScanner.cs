@@ -3,7 +3,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using BraneRix.ComponentModel;
+    using Lorvitor.ComponentModel;
 
     /// <summary>
     /// Finds sessions one folder level below the given path; each subfolder holding session files
@@ -47,7 +47,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
                     }
 
                     if (files.Count > 0)
-                        locations.Add(new NGenScanResult(new RecordingLocation(path, name), files.ToArray()));
+                        locations.Add(new NGenScanResult(new RecordingStorage(path, name), files.ToArray()));
                 }
                 catch
                 {

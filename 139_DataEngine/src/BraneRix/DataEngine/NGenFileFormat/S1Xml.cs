@@ -32,7 +32,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
 
         internal static string CreateFileName(string first, string second)
         {
-            var format = "{0}_{1}";
+            var format = "{0}.{1}";
             var result = string.Format(format, first, second);
             return result;
         }

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.XPath;
 
-using BraneRix.ComponentModel;
-using BraneRix.ScoringEngine;
+using Lorvitor.ComponentModel;
+using Lorvitor.ScoringEngine;
+using Lorvitor.ScoringEngine.Groups;
 
 namespace BraneRix.DataEngine.NGenFileFormat
 {
@@ -15,16 +18,16 @@ namespace BraneRix.DataEngine.NGenFileFormat
     /// </summary>
     public class S1XmlScoringReader : IScoringReader
     {
-        private RecordingLocation _recording;
+        private IRecordingStorage _recording;
 
-        public S1XmlScoringReader(RecordingLocation info)
+        public S1XmlScoringReader(IRecordingStorage info)
         {
             this._recording = info;
         }
 
         #region IScoringReader members
 
-        public ScoringLoadResults Load()
+        public Task<ScoringLoadResults> Load(CancellationToken cancellationToken)
         {
             var results = new ScoringLoadResults();
             
@@ -53,7 +56,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
 								results.Active = revision.Content;
                 File.Delete(activeTemp);
             }
-            return results;
+            return Task.FromResult(results);
         }
         #endregion IScoringReader members
 
@@ -62,11 +65,10 @@ namespace BraneRix.DataEngine.NGenFileFormat
         /// Requires revision, title, number and date elements; if one is missing its navigator is
         /// null and a NullReferenceException is thrown.
         /// </summary>
-        private static IRevision LoadRevision(string path)
+        internal static IRevision LoadRevision(string path)
         {
-            var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
             XPathDocument document;
-            using (var xmlReader = XmlReader.Create(path, settings))
+            using (var xmlReader = S1XmlMarkerLoader.CreateReader(path))
                 document = new XPathDocument(xmlReader);
             var navigator = document.CreateNavigator();
             var root = navigator.SelectSingleNode("revision");
@@ -92,30 +94,23 @@ namespace BraneRix.DataEngine.NGenFileFormat
               deleted = Convert.ToBoolean(isDeleted.Value);
             var dc = Convert.ToDateTime(root.SelectSingleNode("date").Value);
             var keys = LoadScoringKeys(root);
-            var conditions = LoadScoringConditions(root);
             if (version > 0)
-                return new Revision(name, version, string.Empty, tags, null, dc, keys, conditions, deleted);
-            return new Revision(name, version, string.Empty, tags, null, dc, keys, conditions, deleted);
+                return new Revision(name, version, string.Empty, new ScoringCommentsByCategory(), dc, keys, deleted);
+            return new Revision(name, version, string.Empty, new ScoringCommentsByCategory(), dc, keys, deleted);
         }
 
         private static void LoadMarkers(string path, ref ScoringLoadResults results)
         {
             // Marker content is read from the file only on demand; .scr files load read-only.
-            var markers = new LoadOnDemandMarkers(new S1XmlMarkerLoader(path, false));
+            var markers = new LoadOnDemandMarkers(new S1XmlMarkerLoader(path, false), 0);
             results.Add(S1XmlMarkerLoader.GetKey(path), markers);
         }
 
         private static void LoadTemporaryMarkers(string path, ref ScoringLoadResults results)
         {
             // Temporary .add files load as writable markers.
-            var markers = new LoadOnDemandWritableMarkers(new S1XmlMarkerLoader(path, true));
+            var markers = new LoadOnDemandWritableMarkers(new S1XmlMarkerLoader(path, true), 0);
             results.Add(S1XmlMarkerLoader.GetKey(path), markers);
-        }
-
-        private static List<IScoringRule> LoadScoringConditions(XPathNavigator root)
-        {
-            var results = new List<IScoringRule>();
-            return results;
         }
 
         private static List<ScoringKey> LoadScoringKeys(XPathNavigator root)
@@ -141,13 +136,13 @@ namespace BraneRix.DataEngine.NGenFileFormat
     public class S1XmlScoringWriter : IScoringWriter
     {
         #region Construction
-        private RecordingLocation _recording;
-        public S1XmlScoringWriter(RecordingLocation info)
+        private IRecordingStorage _recording;
+        public S1XmlScoringWriter(IRecordingStorage info)
         {
             this._recording = info;
         }
 
-        public S1XmlScoringWriter(string path) : this(new RecordingLocation(path))
+        public S1XmlScoringWriter(string path) : this(new RecordingStorage(path))
         {
         }
         #endregion Construction
@@ -174,15 +169,6 @@ namespace BraneRix.DataEngine.NGenFileFormat
                 writer.WriteAttributeString("deleted", true.ToString());
             writer.WriteValue(content.Name);
             writer.WriteEndElement();
-            
-            // The tags element is left out when there are no tags; the reader then takes the tags
-            // as empty.
-            if (content.Tags.Count > 0)
-            {
-                writer.WriteStartElement("tags");
-                writer.WriteValue(content.Tags.ToString());
-                writer.WriteEndElement();
-            }
 
             writer.WriteStartElement("number");
             writer.WriteValue(version);
@@ -193,28 +179,11 @@ namespace BraneRix.DataEngine.NGenFileFormat
             writer.WriteEndElement();
 
             WriteScoringKeys(content.Keys, writer);
-            WriteScoringRules(content.Rules, writer);
 
             writer.WriteEndElement();
             writer.WriteEndDocument();
         }
 
-        private static void WriteScoringRules(IScoringRule[] rules, XmlTextWriter writer)
-        {
-            // No rules element is written when there are no rules.
-            if (rules.Length <= 0) return;
-
-            writer.WriteStartElement("rules");
-            foreach (var item in rules)
-            {
-                writer.WriteStartElement("rule");
-                writer.WriteStartAttribute("guid");
-                writer.WriteValue(item.Identifier);
-                writer.WriteEndAttribute();
-                writer.WriteEndElement();
-            }
-            writer.WriteEndElement();
-        }
         private static void WriteScoringKeys(ScoringKey[] keys, XmlTextWriter writer)
         {
             writer.WriteStartElement("keys");
@@ -226,13 +195,13 @@ namespace BraneRix.DataEngine.NGenFileFormat
             }
             writer.WriteEndElement();
         }
-        private static bool WriteScoringMarkers(XmlTextWriter writer, IReadableMarkers markers)
+        private static bool WriteScoringMarkers(XmlTextWriter writer, IMarkerContainer markers)
         {
             // Returns true only if excluded or included markers were written, so the caller can
             // drop a file that would hold no markers.
             bool written = false;
             writer.WriteStartElement("markers");
-            var found = markers.Find(ScoreAction.Exclude);
+            var found = markers.Find(ScoreAction.Removed, new Periods(Period.Any), Period.Relation.Overlaps, Expression.All);
             if (found.Count > 0)
             {
                 writer.WriteStartElement("excluded");
@@ -241,7 +210,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
                 written = true;
             }
 
-            found = markers.Find(ScoreAction.Include);
+            found = markers.Find(ScoreAction.Added, new Periods(Period.Any), Period.Relation.Overlaps, Expression.All);
             if (found.Count > 0)
             {
                 writer.WriteStartElement("included");
@@ -252,9 +221,9 @@ namespace BraneRix.DataEngine.NGenFileFormat
             writer.WriteEndElement(); // end of marker group
             return written;
         }
-        private static void WriteScoringMarkers(XmlTextWriter writer, IMarkerResults results)
+        private static void WriteScoringMarkers(XmlTextWriter writer, IFindResult results)
         {
-            foreach (var item in results)
+            foreach (var item in results.ToMarkers())
             {
                 writer.WriteStartElement("marker");
 
@@ -267,7 +236,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
                 writer.WriteEndElement();
 
                 writer.WriteStartElement("comment");
-                writer.WriteValue(item.Notes);
+                writer.WriteValue(item.Properties.ContainsKey(MarkerProperties.LegacyNotesKey) ? item.Properties[MarkerProperties.LegacyNotesKey].Value : string.Empty);
                 writer.WriteEndElement();
 
                 writer.WriteStartElement("report");
@@ -340,7 +309,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
         #endregion Write
 
         #region Save
-        private static bool WriteFile(ScoringKey key, IReadableMarkers markers, string file)
+        private static bool WriteFile(ScoringKey key, IMarkerContainer markers, string file)
         {
             bool results;
             using (var writer = new XmlTextWriter(file, null))
@@ -364,7 +333,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
             return results;
         }
 
-        private bool SaveMarkers(ScoringKey key, IReadableMarkers markers, string file)
+        private bool SaveMarkers(ScoringKey key, IMarkerContainer markers, string file)
         {
             // The session folder is created on first save.
             if (!Directory.Exists(_recording.StoragePath))
@@ -374,14 +343,19 @@ namespace BraneRix.DataEngine.NGenFileFormat
         #endregion
 
         #region IScoringWriter members
-        public bool AddToTemporary(ScoringKey key, IReadableMarkers markers)
+        public bool AddToTemporary(ScoringKey key, IMarkerContainer markers)
         {
             var file = CreateFileName(_recording.StoragePath, key, "add");
             return SaveMarkers(key, markers, file);
         }
 
-        public void AddToTemporary(IRevisionContent content)
+        public void AddToTemporary(Dictionary<ScoringKey, IMarkerContainer> scoringKey2MarkerContainer, IRevisionContent content)
         {
+            foreach (var item in scoringKey2MarkerContainer)
+                AddToTemporary(item.Key, item.Value);
+            // Scorings.AutoSave hands no content when the active group lists no scoring.
+            if (content == null)
+                return;
             var file = Path.Combine(_recording.StoragePath, "recording.xml");
             using (var writer = new XmlTextWriter(file, null))
             {
@@ -407,7 +381,7 @@ namespace BraneRix.DataEngine.NGenFileFormat
             }
         }
 
-        public bool Add(ScoringKey key, IReadableMarkers markers)
+        public bool Add(ScoringKey key, IMarkerContainer markers)
         {
             var file = CreateFileName(_recording.StoragePath, key, "scr");
             return SaveMarkers(key, markers, file);
@@ -423,6 +397,26 @@ namespace BraneRix.DataEngine.NGenFileFormat
                 WriteRevision(revision, writer);
             }
             return true;
+        }
+
+        /// <summary>
+        /// Deletes the group files of every version of the named revision.
+        /// </summary>
+        public bool DeleteAll(string revisionName)
+        {
+            var deleted = false;
+            foreach (var item in Directory.GetFiles(_recording.StoragePath, string.Format("*.{0}", S1Xml.GroupFileExtension)))
+            {
+                if (S1XmlScoringReader.LoadRevision(item).Content.Name != revisionName)
+                    continue;
+                File.Delete(item);
+                deleted = true;
+            }
+            return deleted;
+        }
+
+        public void DisposeForTesting()
+        {
         }
         #endregion IScoringWriter members
     }
