@@ -221,6 +221,10 @@ namespace Lorvitor.ComponentModel
         // Names 145's ArtifactsView flags (green or red) when a device reports them; new numbers, 7xx. Undefined: a marker without an EventID.
         Undefined = NotSet,
         EnterUnattachedWalk = 700, ExitUnattachedWalk = 701, CircuitCheck = 702, ExitDormLobby = 703, NightlyCleaning = 704, EnergyFromVisor = 705, ExitVisor = 706,
-        Indigestion = 710, Leakage = 711, Malfunction = 712, Autofunction = 713, Lights_Other = 714, HousekeepingMove = 715, Constipation = 716, OutOfLobby = 717, DormLobbyRounding = 718
+        Indigestion = 710, Leakage = 711, Malfunction = 712, Autofunction = 713, Lights_Other = 714, HousekeepingMove = 715, Constipation = 716, OutOfLobby = 717, DormLobbyRounding = 718,
+        // The online recorder's event names: the battery level and a serial device's connect and disconnect are the events
+        // above; low power, overheating and the impedance kill switches are new numbers.
+        Battery = BatteryStatus, Connect = DeviceConnected, Disconnect = DeviceDisconnected,
+        LowPower = 124, Overheat = 125, Impedance = 603
     }
 }

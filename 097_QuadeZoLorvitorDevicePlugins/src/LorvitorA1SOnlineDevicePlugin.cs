@@ -17,7 +17,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a string value for the given ID of the LorvitorA1SOnlineDevicePlugin, which is unique.
         /// The ID corresponds to the ModelName in the XML file in the Data Engine.
         /// </summary>
-        public override string ID => "cf959012-2729-47e1-8c8c-dc17a434b34b";
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorA1S_OnlineDevice_ID;
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorA1SOnlineDevicePlugin, which is a static value.
         /// </summary>
@@ -26,17 +26,17 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Online.
         /// The Category corresponds to the <DeviceType> at the beginning of the XML file in the Data Engine.
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.Online;
+        public override DeviceCategory Category => DeviceCategory.OnlineRecorder;
         /// <summary>
         /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. The LorvitorS/LorvitorA1S
         /// is still considered to be of the Lorvitor family. 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.Lorvitor;
+        public override DeviceFamily Family => DeviceFamily.A1;
         /// <summary>
         /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeII.
         /// The LorvitorA1S is the second generation of the Lorvitor devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.TypeII;
+        public override DeviceGeneration Generation => DeviceGeneration.Second;
         
         /// <summary>
         /// Instantiates a new Lorvitor A1S Device using the Constructor for that device (LorvitorA1SOnlineDevice)

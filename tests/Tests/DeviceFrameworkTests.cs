@@ -36,7 +36,7 @@ namespace Tests
             }
             typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins).Select(p => p.GetType().Name).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "A1AmbulatoryRecordingTypeFamilyPlugin", "LorvitorA1DownloadDevicePlugin", "LorvitorA1OnlineDevicePlugin", "LorvitorA1SDownloadDevicePlugin", "LorvitorC1AccessPointPlugin", "LorvitorDeviceListenerPlugin", "LorvitorFingerLinkDevicePlugin", "LorvitorT3DevicePlugin", "LorvitorT3SDevicePlugin",
+            Assert.Equal(new[] { "A1AmbulatoryRecordingTypeFamilyPlugin", "LorvitorA1DownloadDevicePlugin", "LorvitorA1OnlineDevicePlugin", "LorvitorA1SDownloadDevicePlugin", "LorvitorA1SOnlineDevicePlugin", "LorvitorC1AccessPointPlugin", "LorvitorDeviceListenerPlugin", "LorvitorFingerLinkDevicePlugin", "LorvitorT3DevicePlugin", "LorvitorT3SDevicePlugin",
                 "OnlineRecordingTypeFamilyPlugin", "T3AmbulatoryRecordingTypeFamilyPlugin" }, found);
         }
 

@@ -31,6 +31,8 @@ namespace QuadeZo.QuadeZo.Common.Constants
 
     public static class DeviceConstants
     {
+        public const string Device_TypeID_LorvitorA1S = Lorvitor.ComponentModel.DeviceUtilities.DeviceIDs.LorvitorA1S_OnlineDevice_ID;
+
         public static class DeviceProfileType
         {
             public const string SleepStudy = "SleepStudy";

@@ -8,21 +8,36 @@ using System.Collections.Generic;
 using BraneRix.DataEngine.DeviceSupport;
 using BraneRix.DataEngine.DeviceSupport.Common;
 using BraneRix.DataEngine.DeviceSupport.Common.Packets;
+using BraneRix.DataEngine.DeviceSupport.Common.Events;
+using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.SystemUtilities;
 
 namespace QuadeZo.QuadeZo.Common
 {
-    public abstract class LorvitorOnlineDevice : DeviceBase, IOnlineDevice, IOnlineRelayDevice
+    public abstract class LorvitorOnlineDevice : DeviceBase, IOnlineDevice, IOnlineRelayDevice, IOnlineMessagingDevice
     {
+        /// <summary>The link a packet came in on: the device's data stream or its command channel.</summary>
+        public enum LorvitorDeviceChannelType
+        {
+            Data,
+            Command
+        }
+
         protected readonly List<IDevice> _childDevices = new List<IDevice>();
         private readonly List<byte> _received = new List<byte>();
         private LorvitorDeviceDataManager _dataManager;
-        private IRecordingWriter _writer;
+        protected IRecordingWriter _writer;
         private OnlineStatus _status;
+        private LorvitorOnlineDeviceCommandManager _commandManager;
+        private LorvitorOnlineDeviceStateManager _stateManager;
+        private LorvitorOnlineDeviceEventManager _eventManager;
+        private readonly LorvitorOnlineDeviceFileManager _fileManager = new LorvitorOnlineDeviceFileManager();
 
         public event EventHandler<OnlineStatusChangeEventArgs> StatusChanged;
         public event EventHandler<EventArgs<SerializedPackage>> RelayData;
+        public event EventHandler<WriteToDeviceArs> SendToDevice;
 
         public override Version Version => new Version(1, 0);
         public override DeviceCategory Category => DeviceCategory.OnlineRecorder;
@@ -59,7 +74,7 @@ namespace QuadeZo.QuadeZo.Common
 
         public void Initialize() { }
 
-        /// <summary>A new data manager over the writer, once per start (the Dispatcher may start a device twice).</summary>
+        /// <summary>A new data manager over the writer and running online managers, once per start (the Dispatcher may start a device twice).</summary>
         public void Start()
         {
             lock (_received)
@@ -72,13 +87,30 @@ namespace QuadeZo.QuadeZo.Common
                 _dataManager.DeviceId = TypeID;
                 _dataManager.DeviceSerial = Serial;
                 _dataManager.FirmwareVersion = DeviceInfo.FirmwareVersion;
+
+                _commandManager = new LorvitorOnlineDeviceCommandManager(Properties.GetString("PinNumber", string.Empty), false);
+                _commandManager.SendCommand += (sender, e) => SendToDevice?.Invoke(this, new WriteToDeviceArs { DeviceInstanceId = ID, Data = e.Packet.GetSerializedPacket() });
+                _commandManager.PinStateUpdate += OnPinStateUpdate;
+                _commandManager.FileChunkUploadRequestedResponse += _fileManager.FileChunkUploadRequestedResponse;
+                _commandManager.FileDownloadRequestedResponse += _fileManager.FileDownloadRequestedResponse;
+                _commandManager.StartProcessor();
+                _stateManager = new LorvitorOnlineDeviceStateManager(TypeID) { RecordingWriter = _writer };
+                _stateManager.StartProcessor();
+                _stateManager.ResetLastTime();
+                _eventManager = new LorvitorOnlineDeviceEventManager { RecordingWriter = _writer };
+                _eventManager.StartProcessor();
             }
         }
 
         public void Stop()
         {
             lock (_received)
+            {
                 _dataManager = null;
+                _commandManager?.StopProcessor();
+                _stateManager?.Dispose();
+                _eventManager?.Dispose();
+            }
             SetStatus(OnlineStatus.Offline, string.Empty);
         }
 
@@ -92,9 +124,15 @@ namespace QuadeZo.QuadeZo.Common
         {
             var packets = new List<LorvitorPacket>();
             LorvitorDeviceDataManager manager;
+            LorvitorOnlineDeviceCommandManager commands;
+            LorvitorOnlineDeviceStateManager states;
+            LorvitorOnlineDeviceEventManager events;
             lock (_received)
             {
                 manager = _dataManager;
+                commands = _commandManager;
+                states = _stateManager;
+                events = _eventManager;
                 if (manager == null || package?.Data == null)
                     return;
                 _received.AddRange(package.Data);
@@ -125,11 +163,53 @@ namespace QuadeZo.QuadeZo.Common
                 foreach (var packet in packets)
                     manager.AddPacket(packet, package.TimeStamp ?? DateTime.Now);
             }
+            // the online managers outside the lock: a refused PIN waits here for the PIN the user gives
+            var channelType = package.DataSource == StreamSource.CommandChannel ? LorvitorDeviceChannelType.Command : LorvitorDeviceChannelType.Data;
+            foreach (var packet in packets)
+            {
+                commands.AddPacket(packet);
+                if (packet.PacketType == (uint)LorvitorPacketType.Time)
+                    commands.SetTime();
+                else if (packet is LorvitorPacketLocalTime localTime)
+                    commands.HandleLocalTimePacket(localTime);
+                else if (packet is LorvitorPacketFile)
+                    _fileManager.AddPacket(packet);
+                states.AddPacket(packet, channelType);
+                events.AddPacket(packet);
+            }
             if (packets.Count > 0 && Status != OnlineStatus.Online)
                 SetStatus(OnlineStatus.Online, string.Empty);
         }
 
         public void Parse(JsonSerializedPackage package) { }
+
+        /// <summary>
+        /// Logged in: the setup made from the template goes to the recorder, which then streams and records. A refused PIN
+        /// is reported (PinNeeded); a PIN given in answer is used for the next login.
+        /// </summary>
+        private void OnPinStateUpdate(object sender, PinUpdateArgs e)
+        {
+            if (e.IsAuthenticated)
+            {
+                if (RecordingTemplate != null)
+                {
+                    ConvertTemplateToDeviceCompatibility();
+                    _fileManager.UploadFile(PrepareSetupIni(), LorvitorDeviceConstants.File_SetupIni, _commandManager);
+                }
+                _commandManager.StartStreamAndRecording();
+            }
+            else if (e.NeedsPin)
+            {
+                StatusMessage = Strings.PinRequired;
+                var args = new PinNeededEventArgs();
+                PinNeeded?.Invoke(this, args);
+                if (args.PinSet)
+                {
+                    Properties["PinNumber"] = args.Pin;
+                    _commandManager.SetPin(args.Pin);
+                }
+            }
+        }
 
         /// <summary>Hands a child device's data (the recorder relays its serial devices) to the Dispatcher.</summary>
         protected void OnRelayData(EventArgs<SerializedPackage> data) => RelayData?.Invoke(this, data);

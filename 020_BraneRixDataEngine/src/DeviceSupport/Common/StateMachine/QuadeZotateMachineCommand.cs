@@ -15,6 +15,17 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.StateMachine
         ResultOk,
         NotAuthenticated,
         StartLoginComplete,
+        // the later packet protocol's names for the same steps
+        CommandSend = SendCommand,
+        CommandExecutionDone = CommandResponseReceived,
+        TimeRequested = FileHeaderReceived,
+        LoginStatus = LoginPromptReceived,
+        RcvPasswordChallenge = PassWordChallengeReceived,
+        RcvPinChallenge = PinChallengeReceived,
+        ResultDeviceBusy = SupplyPin,
+        CommandInformationSend = ResultOk,
+        LoginReceived = NotAuthenticated,
+        DeviceInformationSend = StartLoginComplete,
     }
     /// <summary>
     /// Which reply the state machine is waiting for next.
@@ -29,5 +40,14 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.StateMachine
         WaitingForPinChallengeResponse,
         WaitingForCommandResult,
         WaitingForCommand,
+        // the later packet protocol's names for the same states
+        Idle = WaitingForFileHeader,
+        WaitingForLoginStatus = WaitingForLoginPrompt,
+        CheckAccess = WaitingForPassWordChallenge,
+        AuthenticationResponse = WaitingForStartLoginComplete,
+        HandlePasswordChallenge = WaitingForLoginResult,
+        HandlePinChallenge = WaitingForPinChallengeResponse,
+        Authenticated = WaitingForCommand,
+        CommandResultResponse = WaitingForCommandResult,
     }
 }

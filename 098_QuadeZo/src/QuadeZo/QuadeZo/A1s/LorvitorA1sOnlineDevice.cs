@@ -1,7 +1,7 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonStrings;
-using Lorvitor.DataManagement.Common;
 using QuadeZo.QuadeZo.Common;
+using QuadeZo.QuadeZo.Common.Constants;
 using Lorvitor.SystemUtilities;
 using BraneRix.DataEngine.DeviceSupport;
 using BraneRix.DataEngine.DeviceSupport.Common;
@@ -10,6 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+// the later name of the data engine's regulator (the same constructor and ProcessPackets)
+using IrregularSamplingRateRegulator = BraneRix.DataEngine.DeviceSupport.Common.SamplingRateRegulator;
 
 namespace QuadeZo.QuadeZo.A1s
 {
@@ -59,8 +61,8 @@ namespace QuadeZo.QuadeZo.A1s
 
             // remove the high level script generated channels 
             // that will be replaced by pressure
-            SignalUtilities.ReplaceA1sPressureChoiceWithDefaults(RecordingTemplate);
-            RecordingTemplate.Channels.AddRange(SignalUtilities.GetA1sPeripheralChannels());
+            LorvitorA1sUtilities.RemoveDefaultChannelsFromTemplate(RecordingTemplate);
+            RecordingTemplate.Channels.AddRange(LorvitorA1sUtilities.GetCoreChannels());
 
             // Exactly one raw pressure channel is added: combined when both pressures were
             // present, otherwise the single one that was there. None is added if neither was

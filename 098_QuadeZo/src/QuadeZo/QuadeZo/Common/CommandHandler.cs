@@ -111,7 +111,7 @@ namespace QuadeZo.QuadeZo.Common
         /// </summary>
         public void AddPacket(LorvitorPacket packet)
         {
-            switch (packet.PacketType)
+            switch ((LorvitorPacketType)packet.PacketType)
             {
                 case LorvitorPacketType.Time:
                     _Logger.Info("Time requested, perform auto record schedule update");

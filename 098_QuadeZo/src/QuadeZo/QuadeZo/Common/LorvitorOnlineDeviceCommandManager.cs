@@ -66,7 +66,7 @@ namespace QuadeZo.QuadeZo.Common {
 		public LorvitorOnlineDeviceCommandManager(string pin, bool isReplaying) {
 			_isReplaying = isReplaying;
 			_commandHandler = new CommandHandler(pin, isReplaying);
-			_commandHandler.StateUpdate += IsClockOffsetSetStateChanged;
+			_commandHandler.StateUpdate += HandleEvents;
 			_commandHandler.FileChunkUploadRequestedResponse += FileChunkUploadRequested;
 			_commandHandler.FileDownloadRequestedResponse += FileDownloadRequested;
 			_commandHandler.SendPacketToDevice += SendPacket;

@@ -1,0 +1,9 @@
+// Stand-in for the Bluetooth sensor the A1s relays (its driver and data format in no part): no device is one.
+using BraneRix.DataEngine.DeviceSupport;
+
+namespace QuadeZo.QuadeZo.Common
+{
+    public abstract class LightropiDevice : DeviceBase
+    {
+    }
+}
