@@ -686,18 +686,18 @@ namespace BraneRix.UI.Core
         public List<DeviceInformation> ConnectedRecordingDevicesAtStartup { get; set; }
 
         /// <summary>
-        /// Lets go of the current device (no device is driven from here).
+        /// Ejects and resets the selected download device through the device UI handler that the devices plugin registered.
         /// </summary>
         public Task EjectDevice(bool checkPressureCalibration)
         {
-            CurrentDevice = null;
-            DeviceStatus = DeviceStatus.None;
-            return Task.FromResult(0);
+            var handler = GetService(typeof(IDeviceUIHandler)) as IDeviceUIHandler;
+            return handler != null ? handler.EjectDeviceAsync(this, checkPressureCalibration) : Task.FromResult(false);
         }
 
         public bool ResetDevice()
         {
-            return false;
+            var handler = GetService(typeof(IDeviceUIHandler)) as IDeviceUIHandler;
+            return handler != null && handler.ResetDevice(this);
         }
 
         public void NewSignalsInRecording(IEnumerable<ISignal> signal)

@@ -213,7 +213,41 @@ namespace Tests
         [InlineData("A1S", typeof(BraneRix.Devices.AlsaVia.A1S.LorvitorA1SDeviceUIPlugin), "LorvitorPSGDeviceConfigurationWizard")]
         public void A_second_generation_recorders_configure_callback_opens_its_configuration_wizard(string type, Type uiPlugin, string wizardName)
         {
-            var (workspace, _, _) = OnlineSetUp(uiPlugin);
+            var seen = new List<string>();
+            var (_, command) = Configure(type, uiPlugin, (wizard, workspace) =>
+            {
+                seen.Add(wizard.GetType().Name);
+                seen.AddRange(wizard.Wizard.WizardPages.Select(pg => pg.GetType().Name));
+                using (var bmp = new Bitmap(wizard.Width, wizard.Height))
+                {
+                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, Point.Empty, wizard.Size);
+                    bmp.Save(Path.Combine(Path.GetTempPath(), type + "-configuration-wizard.png"));
+                }
+            });
+            Assert.Equal(new[] { wizardName, "LorvitorAmbulatoryRecordingTypeSelectionPage", "ScheduleRecordingWizardPage", "SubjectInfoWizardPage" }, seen);
+            Assert.Equal("$CMD$PressureAutoZeroCalibrate=Enable", File.ReadAllText(Path.Combine(command, "COMMAND.TXT"))); // the calibration started first
+        }
+
+        // the wizard's configuration done (its configuration page's ConfigurationCompleted), the workspace hands the eject to 140's
+        // handler: the recorder (a folder here, which its download device ejects as a local one) leaves the device list
+        [Fact]
+        public void Configuring_a_folder_recorder_ends_with_it_ejected()
+        {
+            var (info, _) = Configure("A1S", typeof(BraneRix.Devices.AlsaVia.A1S.LorvitorA1SDeviceUIPlugin), (wizard, workspace) =>
+            {
+                DevicesAppProxy.Devices.Add(workspace.SelectedDownloadDeviceInfo);
+                wizard.GetType().GetMethod("OnConfigurationCompleted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, new object[] { null, EventArgs.Empty });
+            });
+            for (var i = 0; i < 100 && DevicesAppProxy.Devices.GetScannedDevices().Contains(info); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            Assert.DoesNotContain(info, DevicesAppProxy.Devices.GetScannedDevices());
+        }
+
+        /// <summary>A second-generation recorder of the type seen as a folder, selected in a workspace set up with the UI plugin
+        /// and 097's download plugins; its UI plugin's configure callback opens the configuration wizard, handed to shown and then
+        /// cancelled. Gives the recorder and its command folder.</summary>
+        static (DownloadDeviceInformation, string) Configure(string type, Type uiPlugin, Action<WizardDialog, Workspace> shown)
+        {
+            var (workspace, _, _) = OnlineSetUp(uiPlugin, typeof(QuadeZo.LorvitorDevicePlugins.LorvitorA1SDownloadDevicePlugin));
             var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "recorder-" + Guid.NewGuid().ToString("N"))).FullName;
             var command = Directory.CreateDirectory(drive + "-command").FullName;
             File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=" + type + "\r\nSerialNumber=S-0009\r\n[DigitalBoard]\r\nFirmware=3.1\r\n");
@@ -227,7 +261,6 @@ namespace Tests
             plugin.RegisterUIHandlers(Answering<IDeviceUIHandler>.Make(new Dictionary<string, object> { ["RegisterCallbackHandler"] = (Func<object[], object>)(a => { registered.Add(a); return null; }) }));
             var configure = registered.Select(a => a[2]).OfType<DeviceUIBasic>().Single(d => d.Method.Name.Contains("Configur"));
 
-            var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -235,20 +268,13 @@ namespace Tests
                 if (wizard == null) return;
                 timer.Stop();
                 for (var i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-                seen.Add(wizard.GetType().Name);
-                seen.AddRange(wizard.Wizard.WizardPages.Select(pg => pg.GetType().Name));
-                using (var bmp = new Bitmap(wizard.Width, wizard.Height))
-                {
-                    using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(wizard.Location, Point.Empty, wizard.Size);
-                    bmp.Save(Path.Combine(Path.GetTempPath(), type + "-configuration-wizard.png"));
-                }
+                shown(wizard, workspace);
                 wizard.DialogResult = DialogResult.Cancel;
             };
             timer.Start();
             try { configure(workspace, device); }
             finally { timer.Dispose(); }
-            Assert.Equal(new[] { wizardName, "LorvitorAmbulatoryRecordingTypeSelectionPage", "ScheduleRecordingWizardPage", "SubjectInfoWizardPage" }, seen);
-            Assert.Equal("$CMD$PressureAutoZeroCalibrate=Enable", File.ReadAllText(Path.Combine(command, "COMMAND.TXT"))); // the calibration started first
+            return (info, command);
         }
     }
 }
