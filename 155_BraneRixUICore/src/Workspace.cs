@@ -400,12 +400,14 @@ namespace BraneRix.UI.Core
         }
 
         /// <summary>
-        /// Writes the recording's info to its database; lockRecording is not read here.
+        /// Writes the recording's info to its database; with lockRecording the recording is locked there for the user.
         /// </summary>
         public void UpdateRecordingDatabase(bool lockRecording)
         {
             if (Recording != null)
                 _dataWrapper?.SaveRecordingInfo(Recording.Info);
+            if (lockRecording)
+                Data?.LockRecording(Application.Security?.Identity?.Name);
         }
 
         public RecordingLock GetOriginalLock(string path)

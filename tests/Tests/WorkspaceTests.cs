@@ -93,6 +93,32 @@ namespace Tests
             Assert.False(finished);
         }
 
+        // 145's download dialog, its study downloaded, updates the recording's database asking for the lock: the recording
+        // is locked in its own database (an update without it locks nothing)
+        [Fact]
+        public void Updating_the_recording_database_with_the_lock_locks_the_recording()
+        {
+            var workspace = Opened<WorkflowStepsTests.AppProxy>(new double[600]);
+
+            workspace.UpdateRecordingDatabase(false);
+            Assert.Null(workspace.Data.GetActiveLock());
+            workspace.UpdateRecordingDatabase(true);
+            Assert.NotNull(workspace.Data.GetActiveLock());
+        }
+
+        /// <summary>A workspace (over the given application) opened on a thorax belt of the samples at 1 Hz from Start.</summary>
+        static Workspace Opened<TApplication>(double[] samples) where TApplication : DispatchProxy
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lorvitor-ws-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, samples);
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            var workspace = new Workspace(true, DispatchProxy.Create<IApplication, TApplication>()) { AddToLibrary = false };
+            Assert.True(workspace.Open(scan).Result);
+            return workspace;
+        }
+
         public class Answers : DispatchProxy
         {
             public Func<MethodInfo, object> Answer;
