@@ -763,17 +763,16 @@ namespace BraneRix.UI.Core
         public IInterpreter Interpreter => _interpreter ?? (_interpreter = new WorkspaceInterpreter(this));
 
         /// <summary>
-        /// The workspace's interpreter over the given period's statistics (no statistical interpreter of the new API
-        /// is in the build: 113's StatisticalInterpreter is left out), so the workspace definitions answer.
+        /// The given period's statistics (in analysis) interpreted, then the workspace definitions.
         /// </summary>
         public IInterpreter StatsInterpreterIn(Period period)
         {
-            return Interpreter;
+            return new Lorvitor.ParameterLibrary.Core.CompositeInterpreter(new PeriodStatsInterpreter(Statistics.In(period).InAnalysis, period), Interpreter);
         }
 
         public IInterpreter StatsInterpreterIn(Lorvitor.ComponentModel.Periods periods)
         {
-            return Interpreter;
+            return new Lorvitor.ParameterLibrary.Core.CompositeInterpreter(new PeriodStatsInterpreter(Statistics.RecordingStats[periods].InAnalysis(), periods.Enclosing), Interpreter);
         }
 
         public long MarkerChangeID => Interlocked.Read(ref _markerChangeId);

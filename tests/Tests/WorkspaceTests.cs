@@ -93,6 +93,29 @@ namespace Tests
             Assert.False(finished);
         }
 
+        // a recording over two days (noon to noon), 14 obstructive apneas in the first one, 48 in the second: an apnea index
+        // (apneas an hour of the signals) per day, through each day's statistics interpreter, as 145's indices panel asks for it
+        [Fact]
+        public void Two_days_with_different_apneas_give_different_per_day_apnea_indices()
+        {
+            var workspace = Opened<ApplicationProxy>(new double[30 * 3600]);
+            foreach (var minutes in Enumerable.Range(0, 14).Select(i => 30 + 60 * i).Concat(Enumerable.Range(0, 48).Select(i => 14 * 60 + 20 * i)))
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(new Period(Start.AddMinutes(minutes), TimeSpan.FromSeconds(15)), FullTypes.Apnea.Obstructive)));
+            var index = new Lorvitor.ParameterLibrary.Models.Methods.MarkerCountPerHour();
+            index.Arguments.Set(new Lorvitor.ParameterLibrary.Models.MethodArgument(index.Uid, "m1", Lorvitor.ParameterLibrary.Models.MethodArgument.ArgType.Marker, "MarkerType:Apnea Obstructive"));
+            index.Arguments.Set(new Lorvitor.ParameterLibrary.Models.MethodArgument(index.Uid, "p1", Lorvitor.ParameterLibrary.Models.MethodArgument.ArgType.Period, "Signals"));
+            IParameter ahi = new Lorvitor.ParameterLibrary.CustomWorkspaceParameter(new Lorvitor.ParameterLibrary.Models.CustomParameter(index), true);
+
+            var days = Lorvitor.ApplicationModel.Extensions.WorkspaceExtensions.GetDays(workspace).ToArray();
+            Assert.Equal(2, days.Length);
+            Assert.Equal(1.0, Convert.ToDouble(ahi.GetValue(workspace.StatsInterpreterIn(days[0]))), 2);
+            Assert.Equal(3.0, Convert.ToDouble(ahi.GetValue(workspace.StatsInterpreterIn(days[1]))), 2);
+            // a period method (the signals' time) reads each day's own periods
+            var time = new Lorvitor.ParameterLibrary.Models.Methods.PeriodTotalDuration();
+            time.Arguments.Set(new Lorvitor.ParameterLibrary.Models.MethodArgument(time.Uid, "p1", Lorvitor.ParameterLibrary.Models.MethodArgument.ArgType.Period, "Signals"));
+            Assert.Equal(16.0, ((TimeSpan)workspace.StatsInterpreterIn(days[1]).Interpret(time.Definition)).TotalHours, 3);
+        }
+
         // 145's download dialog, its study downloaded, updates the recording's database asking for the lock: the recording
         // is locked in its own database (an update without it locks nothing)
         [Fact]
