@@ -400,12 +400,14 @@ namespace BraneRix.UI.Core
         }
 
         /// <summary>
-        /// Writes the recording's info to its database; lockRecording is not read here.
+        /// Writes the recording's info to its database; with lockRecording the recording is locked there for the user.
         /// </summary>
         public void UpdateRecordingDatabase(bool lockRecording)
         {
             if (Recording != null)
                 _dataWrapper?.SaveRecordingInfo(Recording.Info);
+            if (lockRecording)
+                Data?.LockRecording(Application.Security?.Identity?.Name);
         }
 
         public RecordingLock GetOriginalLock(string path)
@@ -686,18 +688,18 @@ namespace BraneRix.UI.Core
         public List<DeviceInformation> ConnectedRecordingDevicesAtStartup { get; set; }
 
         /// <summary>
-        /// Lets go of the current device (no device is driven from here).
+        /// Ejects and resets the selected download device through the device UI handler that the devices plugin registered.
         /// </summary>
         public Task EjectDevice(bool checkPressureCalibration)
         {
-            CurrentDevice = null;
-            DeviceStatus = DeviceStatus.None;
-            return Task.FromResult(0);
+            var handler = GetService(typeof(IDeviceUIHandler)) as IDeviceUIHandler;
+            return handler != null ? handler.EjectDeviceAsync(this, checkPressureCalibration) : Task.FromResult(false);
         }
 
         public bool ResetDevice()
         {
-            return false;
+            var handler = GetService(typeof(IDeviceUIHandler)) as IDeviceUIHandler;
+            return handler != null && handler.ResetDevice(this);
         }
 
         public void NewSignalsInRecording(IEnumerable<ISignal> signal)
@@ -761,17 +763,16 @@ namespace BraneRix.UI.Core
         public IInterpreter Interpreter => _interpreter ?? (_interpreter = new WorkspaceInterpreter(this));
 
         /// <summary>
-        /// The workspace's interpreter over the given period's statistics (no statistical interpreter of the new API
-        /// is in the build: 113's StatisticalInterpreter is left out), so the workspace definitions answer.
+        /// The given period's statistics (in analysis) interpreted, then the workspace definitions.
         /// </summary>
         public IInterpreter StatsInterpreterIn(Period period)
         {
-            return Interpreter;
+            return new Lorvitor.ParameterLibrary.Core.CompositeInterpreter(new PeriodStatsInterpreter(Statistics.In(period).InAnalysis, period), Interpreter);
         }
 
         public IInterpreter StatsInterpreterIn(Lorvitor.ComponentModel.Periods periods)
         {
-            return Interpreter;
+            return new Lorvitor.ParameterLibrary.Core.CompositeInterpreter(new PeriodStatsInterpreter(Statistics.RecordingStats[periods].InAnalysis(), periods.Enclosing), Interpreter);
         }
 
         public long MarkerChangeID => Interlocked.Read(ref _markerChangeId);
