@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -47,8 +48,8 @@ namespace Tests
             Assert.Contains(found, p => p.GetType().Name == "SignalSheetPlugin" && p.Type == PluginType.Sheet);
         }
 
-        [Fact]
-        public void The_signal_sheet_shows_the_recording_traces_and_an_epoch_scored_on_its_canvas_changes_the_scoring()
+        // the recording (thorax 10 Hz, abdomen 5 Hz: 100 sin(t), 120 s) opened by the workspace, and its signal sheet
+        static (BraneRix.UI.Core.Workspace, SignalSheet) OpenSheet()
         {
             // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
             foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
@@ -75,6 +76,13 @@ namespace Tests
             Assert.True(workspace.Open(scan).Result);
             var sheet = (SignalSheet)workspace.AddNewSheet(new SignalSheetPlugin(), true);
             sheet.CreateTemplate = new AllSignalsTemplate();
+            return (workspace, sheet);
+        }
+
+        [Fact]
+        public void The_signal_sheet_shows_the_recording_traces_and_an_epoch_scored_on_its_canvas_changes_the_scoring()
+        {
+            var (workspace, sheet) = OpenSheet();
             SheetsTests.Show(sheet, "signal-sheet.png", c =>
             {
                 sheet.CreateTemplate.Apply(sheet);
@@ -95,6 +103,72 @@ namespace Tests
             var scored = workspace.Recording.Scorings.Active.Find(caret.Period).ToMarkers().Where(m => m.Key.Type.CompareTo(FullTypes.Sleep.N2) == 0).ToArray();
             Assert.Equal(new[] { caret.Period.From }, scored.Select(m => m.Period.From));
             workspace.Sheets.Close(sheet); // as the main window closes it: the canvas stops drawing
+        }
+
+        // the pixels of the trace's colour, as the view draws itself on its canvas
+        static string Ink(SignalView view)
+        {
+            var b = view.PixelBounds;
+            using (var bmp = new Bitmap(b.Width, b.Height))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.TranslateTransform(-b.X, -b.Y);
+                    view.Draw(new BraneRix.SignalSheets.Drawing.DrawEventArgs(g, 0, null, b, false, false));
+                }
+                return string.Concat(Enumerable.Range(0, b.Width * b.Height).Select(i => bmp.GetPixel(i % b.Width, i / b.Width).ToArgb() == view.SignalColor.ToArgb() ? '1' : '0'));
+            }
+        }
+
+        [Fact]
+        public void A_low_pass_filter_restored_on_a_trace_changes_the_samples_it_draws()
+        {
+            var (workspace, sheet) = OpenSheet();
+            sheet.CanCalculateInBackground = false; // as printing draws it: the polygons at once
+            SheetsTests.Show(sheet, "signal-sheet-filtered.png", c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                sheet.IsVisible = true;
+                // the sheet's model, its thorax trace given a 0.1 Hz low-pass filter, restored on the sheet
+                var model = (Lorvitor.ApplicationModel.SheetModels.SignalSheetModelBase)sheet.GetModel();
+                model.Views.OfType<Lorvitor.ApplicationModel.SheetModels.SignalViews.SignalView>().Single(v => v.Label == "Thorax").HFF = 0.1;
+                model.RestoreSheet(sheet, false, false, false);
+                var view = (SignalView)sheet.SignalCanvas.GetView(sheet.Signals.Single(s => s.Info.Label == "Thorax"));
+                Assert.Equal(0.1, view.HFF);
+                var filtered = Ink(view);
+                view.HFF = 0;
+                view.CreateFilter();
+                var plain = Ink(view);
+                Assert.Contains('1', filtered);
+                Assert.Contains('1', plain);
+                Assert.NotEqual(plain, filtered);
+            });
+            workspace.Sheets.Close(sheet);
+        }
+
+        [Fact]
+        public void The_main_windows_copy_command_puts_the_active_traces_samples_on_the_clipboard()
+        {
+            var (workspace, sheet) = OpenSheet();
+            SheetsTests.Show(sheet, "signal-sheet-copy.png", c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                sheet.IsVisible = true;
+                sheet.ActiveSignal = sheet.Signals.Single(s => s.Info.Label == "Thorax");
+                var copy = new Lorvitor.Dalbevik.Commands.CopyCommand(new System.Windows.Forms.ToolStripMenuItem());
+                workspace.CommandManager.Add(copy);
+                copy.Invoke().Wait();
+            });
+            // the window's 30 s at 10 Hz: a line a sample, its time and its value (100 sin(t), as written in steps of 0.5)
+            var lines = System.Windows.Forms.Clipboard.GetText().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(300, lines.Length);
+            for (var i = 0; i < lines.Length; i += 50)
+            {
+                var fields = lines[i].Split('\t');
+                var t = (DateTime.Parse(fields[0]) - DateTime.Parse("2024-03-01 22:00:00")).TotalSeconds;
+                Assert.Equal(100 * Math.Sin(t), double.Parse(fields[1]), 0);
+            }
+            workspace.Sheets.Close(sheet);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace BraneRix.SignalSheets.Core
 {
 	public class SignalView : TimeView, ISignalView, IPolygonCacheOwner, INotifyAsynchWorkDone
 	{
-		private ISignal _signal;
+		private ISignal _signal, _shownSignal;
 		private readonly ISignalSheet _sheet;
 		private readonly ValueAxis _valueAxis = new ValueAxis();
 		private readonly PolygonFetcher _fetcher;
@@ -37,7 +37,7 @@ namespace BraneRix.SignalSheets.Core
 
 		public SignalView(ISignal signal, ISignalSheet sheet, ITimeAxis timeAxis, PolygonFetcher fetcher) : base(timeAxis)
 		{
-			_signal = signal;
+			_signal = _shownSignal = signal;
 			_sheet = sheet;
 			_fetcher = fetcher;
 			Label = signal?.Info.Label;
@@ -63,8 +63,7 @@ namespace BraneRix.SignalSheets.Core
 		public void SubstituteSignal(ISignal signal)
 		{
 			_signal = signal;
-			ClearCache();
-			Redraw();
+			CreateFilter();
 		}
 
 		#region Polygon cache
@@ -73,7 +72,7 @@ namespace BraneRix.SignalSheets.Core
 		{
 			get {
 				if (_cache == null && _signal != null)
-					_cache = new PolygonCache(this, TimeAxis, _valueAxis, _signal, _fetcher) { CalculateInBackground = _calculateInBackground };
+					_cache = new PolygonCache(this, TimeAxis, _valueAxis, _shownSignal, _fetcher) { CalculateInBackground = _calculateInBackground };
 				return _cache;
 			}
 		}
@@ -165,10 +164,12 @@ namespace BraneRix.SignalSheets.Core
 						int y = Inverted ? bounds.Height - points[i].Y : points[i].Y;
 						shifted[i] = new Point((int)(part.Range.Start - offset) + points[i].X + bounds.X, y + bounds.Y);
 					}
-					if (DrawAsStepPlot || FillPlot)
-						canvas.DrawLines(pen, shifted);
-					else
-						canvas.DrawLines(pen, shifted);
+					if (DrawAsStepPlot)
+						shifted = shifted.SelectMany((p, i) => i == 0 ? new[] { p } : new[] { new Point(p.X, shifted[i - 1].Y), p }).ToArray();
+					if (FillPlot)
+						using (var brush = new SolidBrush(Color.FromArgb(128, _signalColor)))
+							canvas.FillPolygon(brush, shifted.Concat(new[] { new Point(shifted[shifted.Length - 1].X, bounds.Bottom), new Point(shifted[0].X, bounds.Bottom) }).ToArray());
+					canvas.DrawLines(pen, shifted);
 				}
 			}
 		}
@@ -348,8 +349,24 @@ namespace BraneRix.SignalSheets.Core
 
 		public void Copy() => Copy(true, false);
 
+		/// <summary>Puts the trace's samples on the clipboard: time and value a line, in the sheet's selections, else in the window.</summary>
 		protected virtual void Copy(bool asData, bool asImage)
 		{
+			if (!asData || _shownSignal == null)
+				return;
+			var text = new System.Text.StringBuilder();
+			var areas = SignalSheet != null && SignalSheet.Selections.Items.Length > 0
+				? SignalSheet.Selections.Items.Select(a => Tuple.Create(a.From, a.To)) : new[] { Tuple.Create(TimeAxis.Low, TimeAxis.High) };
+			foreach (var area in areas)
+				foreach (ISession session in _shownSignal.Sessions.FromTimeRange(area.Item1, area.Item2, false)) {
+					long from = Math.Max(0, session.DateToIndex(area.Item1)), to = Math.Min(session.NumberOfSamples, session.DateToIndex(area.Item2));
+					double[] samples = to > from ? session.ReadSamples(from, to - from, ReadOptions.None) : new double[0];
+					for (int i = 0; i < samples.Length; i++)
+						text.Append(session.IndexToDate(from + i)).Append('\t').Append(samples[i]).AppendLine();
+				}
+			var data = new DataObject();
+			data.SetData(DataFormats.Text, true, text.ToString());
+			Clipboard.SetDataObject(data, true);
 		}
 
 		public void OnTimeAxisSpanChanged() => ClearCache();
@@ -364,7 +381,24 @@ namespace BraneRix.SignalSheets.Core
 		public void OnNewSwipePageBegin() => ClearCache();
 		public void OnStartSwiping() { }
 		public void OnStopSwiping() => ClearCache();
-		public void CreateFilter() => ClearCache();
+
+		/// <summary>Draws the signal through the display filters set on the view: frontal, low and high cut-off and powerline, ECG artifact (against the recording's ECG).</summary>
+		public void CreateFilter()
+		{
+			_shownSignal = _signal;
+			if (_signal != null) {
+				if (FrontalSignalDisplayFilter && BraneRix.DataEngine.FrontalSignalDisplayFilter.ApplicableSignalTypes.Contains(_signal.Info.Type))
+					_shownSignal = new BraneRix.DataEngine.FrontalSignalDisplayFilter(_shownSignal);
+				if (LFF > 0 || HFF > 0 || PowerlineFilter)
+					_shownSignal = new BraneRix.DataEngine.SignalDisplayFilter(_shownSignal, LFF, HFF, PowerlineFilter, false, _signal.IsOnline, false);
+				ISignal ecg = EcgArtifactFilter ? Workspace?.Recording?.Signals[SignalTypes.EKG] : null;
+				if (ecg != null)
+					_shownSignal = new BraneRix.DataEngine.EcgAdaptiveFilterSignal(_shownSignal, ecg);
+			}
+			ClearCache();
+			_cache = null;
+			Redraw();
+		}
 
 		public virtual void AddAxisLine()
 		{
@@ -387,6 +421,7 @@ namespace BraneRix.SignalSheets.Core
 		public void SetMarkerGroup(IEventGroup group) => _markerGroup = group;
 
 		public override bool IsGroupable => true;
+		public override ISheetViewModel GetModel() => new Lorvitor.ApplicationModel.SheetModels.SignalViews.SignalView(this);
 		public override bool DrawTimeAxis { get { return _drawTimeAxis; } set { _drawTimeAxis = value; } }
 		public override bool DrawAxisGrid { get { return _drawAxisGrid; } set { _drawAxisGrid = value; } }
 		public override bool DrawAxisGridBordered { get { return _drawAxisGridBordered; } set { _drawAxisGridBordered = value; } }

@@ -328,6 +328,7 @@ namespace Lorvitor.ApplicationModel.SheetModels.SignalViews
             view.HFF = HFF;
             view.LFF = LFF;
             view.FillPlot = FillSignal;
+            view.CreateFilter();
             // An entry without an id gets a new one here, so the model is changed as a side effect
             // of restoring.
             if (ID == Guid.Empty)
