@@ -137,10 +137,19 @@ namespace Tests
         static readonly DateTime Start = new DateTime(2024, 3, 4, 22, 0, 0);
 
         // a recording made by the program's own writer (one belt signal, 60 s), opened in a workspace, with a video channel
-        // whose one part (a file in the recording's folder) starts 10 s into the recording and lasts 40 s
+        // whose one part (a file in the recording's folder, listed in its Video.idx) starts 10 s into the recording and lasts
+        // 40 s: an AVI's headers (its main header: 40 ms a frame, 1000 frames)
         static Workspace RecordingWithVideo(out string videoFile)
         {
             var dir = NewFolder();
+            videoFile = Path.Combine(dir, "Video_00_000.avi");
+            using (var avi = new BinaryWriter(File.Create(videoFile)))
+            {
+                avi.Write(Encoding.ASCII.GetBytes("RIFF\0\0\0\0AVI LIST\0\0\0\0hdrlavih"));
+                foreach (var field in new[] { 56, 40000, 0, 0, 0, 1000, 0, 1, 0, 320, 240, 0, 0, 0, 0 })
+                    avi.Write(field);
+            }
+            File.WriteAllText(Path.Combine(dir, "Video.idx"), "Video_00_000.avi;" + Lorvitor.ComponentModel.Extensions.DateTimeExtensions.ToCompactISOString(Start.AddSeconds(10), true) + Environment.NewLine);
             var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, HASH = "rec-v" };
             var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(dir, template, true, false);
             signal.CreateSession(Start);
@@ -154,13 +163,17 @@ namespace Tests
             workspace.AddService(typeof(IDispatcher), new Dispatcher());
             // awaited off the test thread: once a control is made there, WinForms' synchronisation context would wait for a message loop
             Assert.True(System.Threading.Tasks.Task.Run(() => workspace.Open(scan)).Result);
-
-            videoFile = Path.Combine(dir, "Video_00_000.wmv");
-            File.WriteAllBytes(videoFile, new byte[16]);
-            var channel = new MediaChannel(MediaType.Video, 0);
-            channel.Parts.Add(new MediaPart(videoFile, Start.AddSeconds(10), TimeSpan.FromSeconds(40)));
-            workspace.Recording.MediaChannels.Add(channel);
             return workspace;
+        }
+
+        [Fact]
+        public void A_recording_with_a_video_index_opens_with_its_video_parts()
+        {
+            var workspace = RecordingWithVideo(out var videoFile);
+            var channel = Assert.Single(workspace.Recording.MediaChannels);
+            Assert.Equal((MediaType.Video, 0), (channel.Type, channel.ChannelNumber));
+            var part = Assert.Single(channel.Parts);
+            Assert.Equal((videoFile, Start.AddSeconds(10), TimeSpan.FromSeconds(40)), (part.Path, part.StartTime, part.Duration));
         }
 
         // the pane's time from the sheet's time axis (VideoPlayerView2 hands Low + TimeMarker on), off the test thread as above
