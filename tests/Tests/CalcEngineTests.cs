@@ -77,6 +77,8 @@ namespace Tests
             // an unknown name is no cell reference
             var e = Assert.Throws<ArgumentException>(() => engine.ParseAndComputeFormula("=A1+FOO"));
             Assert.Equal(engine.FormulaErrorStrings[7], e.Message);
+            // a function given a wrong argument answers the wrong-arguments error
+            Assert.Equal(engine.FormulaErrorStrings[28], engine.ParseAndComputeFormula("=LOG(A1,2,3)"));
             // a formula typed into the grid with an unmatched parenthesis shows the error value
             grid.SetValueRowCol("=(A1+1", 2, 2);
             Assert.Equal(engine.FormulaErrorStrings[8], grid.GetValueRowCol(2, 2));

@@ -88,6 +88,14 @@ namespace Tests
         }
     
         [Fact]
+        public void A_sumif_formula_column_sums_the_rows_whose_value_meets_its_criterion()
+        {
+            var sheet = OpenGrid(out var markers);
+            var sumif = (Column)sheet.CreateFormulaColumn("SUMIF([" + markers.Name + "], 50, [" + markers.Name + "])", true);
+            Assert.Equal(new[] { 0, 50, 0.0 }, Enumerable.Range(0, MarkersPerEpoch.Length).Select(i => (double)sumif.GetRawValue(i)));
+        }
+
+        [Fact]
         public void The_formula_page_refuses_a_malformed_formula_and_an_unknown_column()
         {
             var sheet = OpenGrid(out var markers);

@@ -570,12 +570,14 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 			string range = args[0];
 			string search = args[1];
 			// A criterion that starts with the jf character and has no following < or > gets a
-			// leading "=". Any other criterion has jf stripped out. This way each cell text plus
-			// the criterion forms a comparison expression.
+			// leading "=". Any other criterion has jf stripped out, and gets "=" when no comparison
+			// leads it. This way each cell text plus the criterion forms a comparison expression.
 			if( search.Length > 1 && search[0] == jf[0] && "<>".IndexOf(search[1]) == -1 ) 
 				search = "=" + search;
 			else 
 				search = search.Replace(jf, string.Empty);
+			if( search.Length > 0 && "<>=".IndexOf(search[0]) == -1 )
+				search = "=" + search;
 
             string[] criteriaCells;
 			string[] sumValues;

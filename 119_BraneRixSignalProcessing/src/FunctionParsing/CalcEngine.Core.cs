@@ -39,12 +39,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         private int id { get { return error14; } }
         private int ir { get { return error28; } }
 
-        /// <summary>Error index used by the math functions for a bad argument. Nothing in the code
-        /// tells which entry of FormulaErrorStrings it is (it lies past ir, the last one), so
-        /// asking for it fails.</summary>
+        /// <summary>Error index used by the math functions for a bad argument: the wrong-arguments
+        /// error (ir), as the code tells of no other entry for it.</summary>
         private int it
         {
-            get { throw new NotSupportedException("CalcEngine: error index 'it' is unknown (argument error)"); }
+            get { return ir; }
         }
 
         /// <summary>The quote that encloses text ("text within quotes", isTIC): quoteString.</summary>
@@ -406,15 +405,16 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             return (lo + hi) / 2;
         }
 
-        /// <summary>SUMIF's criteria handling of time values: not told by the code.</summary>
+        /// <summary>SUMIF's criterion on one cell ("A1" + "&gt;3") parsed as a formula.</summary>
         private string ParenthasizeTimeFormulaElement(string s)
         {
-            throw new NotSupportedException("CalcEngine: SUMIF criteria (ParenthasizeTimeFormulaElement) are not known");
+            return DoParseFormula(s);
         }
 
+        /// <summary>The parsed criterion's value (TRUE or FALSE).</summary>
         private string CleanTimesFromArgs(string s)
         {
-            throw new NotSupportedException("CalcEngine: SUMIF criteria (CleanTimesFromArgs) are not known");
+            return DoComputeFormula(s);
         }
     }
 }
