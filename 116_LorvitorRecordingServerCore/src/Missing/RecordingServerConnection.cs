@@ -46,12 +46,15 @@ namespace Lorvitor.RecordingServerCore
 
 		public bool ScoringIsFinalized { get; private set; }
 
+		private readonly ILogger _logger;
+
 		protected RecordingServerConnection(string uri, string recordingId, string scoringId, string userId, ILogger logger)
 			: this(uri, recordingId, scoringId, userId)
 		{
+			_logger = logger;
 		}
 
-		protected virtual ILogger GetLogger() => null;
+		protected virtual ILogger GetLogger() => _logger;
 
 		/// <summary>No retries unless a connection gives its own policy.</summary>
 		protected virtual AsyncRetryPolicy GetBasicRetryPolicy() => CreateRetryPolicy(IsBasicRetryRpcStatus, 0, _ => TimeSpan.Zero, (_, n) => "");
