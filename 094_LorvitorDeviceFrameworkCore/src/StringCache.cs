@@ -13,11 +13,11 @@ namespace Lorvitor.DeviceFrameworkCore
     /// The framework's settings that DataPump reads: DumpData (record the raw traffic of each pump to a local store);
     /// off unless set.
     /// </summary>
-    internal static class Constants
+    public static class Constants
     {
-        internal static class Settings
+        public static class Settings
         {
-            internal static bool DumpData { get; set; }
+            public static bool DumpData { get; set; }
         }
     }
 }

@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using BraneRix.DataEngine.DeviceSupport;
 using Lorvitor.ComponentModel;
 using Lorvitor.DeviceFrameworkCore;
+using Lorvitor.DeviceFrameworkFW.DataPumps;
+using Lorvitor.DeviceFrameworkFW.Models;
 
 namespace Lorvitor.DeviceFrameworkFW
 {
@@ -91,7 +93,7 @@ namespace Lorvitor.DeviceFrameworkFW
 
         /// <summary>
         /// Starts the recording in the background: a Dispatcher over the writer takes each device with the pump its parent
-        /// device gives for it (none for a device that brings its own transport).
+        /// device gives for it, or the network pump its settings name (none for a device that brings its own transport).
         /// </summary>
         public void StartAsync(IRecordingWriter writer, List<RecordingTemplate> recordingTemplates, string recordingId)
         {
@@ -108,11 +110,26 @@ namespace Lorvitor.DeviceFrameworkFW
                 dispatcher.AddParent(parent);
             foreach (var device in AllDevices(_devices))
             {
-                var pump = parents.Select(p => p.GetDataPump(device.ID)).FirstOrDefault(p => p != null);
+                var pump = parents.Select(p => p.GetDataPump(device.ID)).FirstOrDefault(p => p != null) ?? CreateNetworkPump(device);
                 dispatcher.AddDevice(pump, device);
             }
             dispatcher.Start();
             Status = OnlineStatus.Recording;
+        }
+
+        /// <summary>The pump of a device reached over the network by itself, at the address its settings hold.</summary>
+        private static IDataPump CreateNetworkPump(IDevice device)
+        {
+            if (!device.Properties.ValueExists("IPAddress"))
+                return null;
+            var ipAddress = device.Properties["IPAddress"].ToString();
+            switch (device.TypeID)
+            {
+                case DeviceUtilities.DeviceIDs.ResMed_TxLink2:
+                    return new TxLink2Pump(device.ID, new TxLink2Config(ipAddress));
+                default:
+                    return null;
+            }
         }
 
         public void StopAsync() => Task.Run(() => Stop());

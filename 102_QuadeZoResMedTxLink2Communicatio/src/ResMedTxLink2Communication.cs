@@ -18,6 +18,14 @@ namespace QuadeZo.ResMedTxLink2Communication
     {
         private static readonly ILog Log = LogManager.GetLogger(typeof(ResMedTxLink2Communication));
 
+        /// <summary>
+        /// The WebSocket API of the observers: the scheme put before the device's address, the port and API root put
+        /// after it, and the endpoint of the channel information and settings profile requests.
+        /// </summary>
+        internal const string TxLink2WebSocketApiIpAddress = "wss://";
+        internal const string TxLink2WebSocketApiPort = ":9090/v1/";
+        internal const string TxLink2ChannelInfoObserver_TxLinkWebSocketApiEndPointUri = "HmiInfo";
+
         public static TxLink2GetCertificateResponse GetTxLink2RootCertificateInfo(string ipAddress)
         {
             // Blocks the calling thread until the async query completes or its 3-second limit
@@ -115,8 +123,8 @@ namespace QuadeZo.ResMedTxLink2Communication
 
         private static byte[] GetClientCertificateData()
         {
-            // PKCS#12 client certificate placeholder
-            return new byte[] { 0x00 };
+            // PKCS#12 client certificate: a self-signed stand-in (CN=TxLink2 client stand-in)
+            return Convert.FromBase64String("MIIGFQIBAzCCBd8GCSqGSIb3DQEHAaCCBdAEggXMMIIFyDCCAscGCSqGSIb3DQEHBqCCArgwggK0AgEAMIICrQYJKoZIhvcNAQcBMBwGCiqGSIb3DQEMAQMwDgQId3+05HCZllcCAggAgIICgOx3MV9lOnK2HwGzQlprViHKXmMdXWzxEudLLxz/2e9nKUoLWYMJ0JeMxgX+7tbvHh0iGSuNw4hBXxsYoJDMDV6N7Nu8fIBL565qv4nzCvFeogfdxX7SlgOcgSVY423AEMx7m9MPZdq6bhxXvlUfWQNv367YXY0O5xmlEgXwFqT+PPgO8KDTckIMKx1LIFKmppsrrl5VjthvqDJuI6DsczK6ToBvxAPtKvj8MZTngkrhlwTmQ1f+BFuhEHbsQ308oyAOomPP2bF/8IdzdCwyY/L9h6niMC0azmvfH8Sfaes9sQTONBnFrvXbcMK97QtrFrEwxgeFJ6EFiFiBHRjjeeUGLCU8+E5THOjitWJB1m+WZLSIodP+4MkXimsp9mnRshIbIZP7MdziwI8ePgZ27EayagmIT+N+HBEmCCB1rUyDlUJY60KK++oDQNJT4HCmB0rLUQ5pHvnWTa+yjAFbIGri9iSSFvnIm3z74ZTIG+Qzbzr8lqnLETmP5HfyaAqkre9Dli80RVOw9JvFAFwh/nLWaMy7OYxZuHITHQLqv1YsUelmrNhN9ocbNsQ68FCLBDVPlonakGm578ZZThAwXpKu8jv9piOf09UOHIkiq8FdiWK0aL/9wneDr+c3LGS6MqBzaidHyv+erqM4Lv5mZYL9mPKJnaz/bJEEHohYSeId0GvDFznyrbqr3mXYx/LqQkDmUhHgLNmg3sdqL6xx5/IGYlBrfXM2oNgmNnD8AX1AWZGZPduUz4JEcbAl4UIelZXIvfszkgaFVv5PFbSBEo/yf8N/Hgq4RgzBdSPFqt+AsFhqViNKpAb85WDJrZIo1LDczHWJXF6wt95b9lIUTEcwggL5BgkqhkiG9w0BBwGgggLqBIIC5jCCAuIwggLeBgsqhkiG9w0BDAoBAqCCAqYwggKiMBwGCiqGSIb3DQEMAQMwDgQIsmZiC1NgMy0CAggABIICgPIX4vSfyjadQYb26qGVcuC3/JCw0rmTCatb1Va4Fxy+FSgwDkdj33Hka2l9/rkKvT3oCJ1mYSZC4lddJFhggOyeZumHxWKThMVtlV0gWyvOLEEXtpXKhhwsvG8TIy7V3WQQ/b3KaNpPToFu0jbxNSBFlJ9L8fONmovpwvrarrEVsu4FsMiBcKIm2TulChmAyLRrM6X108uS4LfwRlTkOnS2esyg0v2RVDM1zXCZzQOqKKcH4OpJgMZ8PUb5lJDJs6PIFWT69iVWMX6RzCuPHI0W8Nh/FFS7fkugr3oipccOqha867/eWTHTHESG1kH6tvIo2Ig8aSQVhLMI5Fpe4o/x7fZbItywyXi1cCKig31mxo5i1JIPxlgwb+YzjUEe0c2SUVAVcqZvScnG5lYDCnSFaL798TqNdIeJv9p9Ja6sEHTE5T6RoIx2Pa3InWniqLEVNl5Pr3v0v7EfFpLvIdhoKA9iz42dMHzjpl+t5bBRXPq5dgzIkyt+4FsHjDTwNgqI73aOv2hgJnaJqq77/bXxo0BWxvR3uR7P1PCIaSgFcyl19my8MVwhQ0+6AbEi1FvRzvjxLxmn/DGbG05fHI3h+rsPdJfJ2hie3+rjFldhuQMaVRzIa3XApeM+N9nVhHQBRKWRiW475cCeCwSHwksGT0KAV2XmYG6RMLLYe31LE0gnB2MGVQRki0b4hwwKABooikf38oye7Md8kl1HoGBhI6PXGHYP/LZZkGCa+KexALsXDbsaSLAn7ePvq7GvPItkQqwPaeNhMmff1qWJmv+1078WZMCFT5tvxOT7t0ncYFExxlyAY5bZQ5oBorEuYudsRxtWZWyfphph6XyjTPQxJTAjBgkqhkiG9w0BCRUxFgQUpnAlOBUFeBXlDqEuL+KojyYeg0gwLTAhMAkGBSsOAwIaBQAEFCi8UFAxNepJD90R2kLkxBT3qr7dBAgjSYnUXEDcwQ==");
         }
     }
 }

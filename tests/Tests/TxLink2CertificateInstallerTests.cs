@@ -35,11 +35,48 @@ namespace Tests
             }
         }
 
-        static string ReadHeaders(NetworkStream stream)
+        static string ReadHeaders(Stream stream)
         {
             var text = new StringBuilder();
             while (!text.ToString().EndsWith("\r\n\r\n")) text.Append((char)stream.ReadByte());
             return text.ToString();
+        }
+
+        /// <summary>A WebSocket's opening handshake answered; gives the path the client asked for.</summary>
+        internal static string AcceptWebSocket(Stream stream)
+        {
+            var lines = ReadHeaders(stream).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            var key = lines.First(l => l.StartsWith("Sec-WebSocket-Key:", StringComparison.OrdinalIgnoreCase)).Substring(18).Trim();
+            var accept = Convert.ToBase64String(SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
+            var reply = Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n\r\n");
+            stream.Write(reply, 0, reply.Length);
+            return lines[0].Split(' ')[1];
+        }
+
+        /// <summary>The client's next (masked) frame as text; null once it closes.</summary>
+        internal static string ReadFrame(Stream stream)
+        {
+            int opcode = stream.ReadByte();
+            if (opcode < 0 || (opcode & 0x0F) == 8) return null;
+            int length = stream.ReadByte() & 0x7F;
+            if (length == 126) length = (stream.ReadByte() << 8) | stream.ReadByte();
+            var masked = new byte[4 + length];
+            for (int read = 0; read < masked.Length;)
+            {
+                int n = stream.Read(masked, read, masked.Length - read);
+                if (n <= 0) return null;
+                read += n;
+            }
+            return Encoding.UTF8.GetString(masked.Skip(4).Select((b, i) => (byte)(b ^ masked[i % 4])).ToArray());
+        }
+
+        internal static void WriteFrame(Stream stream, string text)
+        {
+            var payload = Encoding.UTF8.GetBytes(text);
+            var head = payload.Length < 126 ? new byte[] { 0x81, (byte)payload.Length } : new byte[] { 0x81, 126, (byte)(payload.Length >> 8), (byte)payload.Length };
+            var frame = head.Concat(payload).ToArray();
+            stream.Write(frame, 0, frame.Length);
+            stream.Flush();
         }
 
         /// <summary>One WebSocket exchange: the handshake, the client's request frame read, one text frame sent back.</summary>
@@ -48,20 +85,9 @@ namespace Tests
             using (var client = listener.AcceptTcpClient())
             using (var stream = client.GetStream())
             {
-                var key = ReadHeaders(stream).Split(new[] { "\r\n" }, StringSplitOptions.None)
-                    .First(l => l.StartsWith("Sec-WebSocket-Key:", StringComparison.OrdinalIgnoreCase)).Substring(18).Trim();
-                var accept = Convert.ToBase64String(SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
-                var reply = Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n\r\n");
-                stream.Write(reply, 0, reply.Length);
-                stream.ReadByte();
-                int length = stream.ReadByte() & 0x7F;
-                if (length == 126) length = (stream.ReadByte() << 8) | stream.ReadByte();
-                var masked = new byte[4 + length];
-                for (int read = 0; read < masked.Length;) read += stream.Read(masked, read, masked.Length - read);
-                var payload = Encoding.UTF8.GetBytes(answer);
-                var frame = new byte[] { 0x81, 126, (byte)(payload.Length >> 8), (byte)payload.Length }.Concat(payload).ToArray();
-                stream.Write(frame, 0, frame.Length);
-                stream.Flush();
+                AcceptWebSocket(stream);
+                ReadFrame(stream);
+                WriteFrame(stream, answer);
                 try { while (stream.ReadByte() >= 0) { } } catch (IOException) { } // until the client closes
             }
         }

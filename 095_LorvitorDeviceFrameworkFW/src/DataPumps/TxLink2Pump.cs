@@ -111,7 +111,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 			{
 				var manufInfo = await ResMedTxLink2Communication.GetFlowGeneratorInformation(_ipAddress, _cancellationTokenSource.Token);
 
-				var manufInfoPackage = new JsonSerializedPackage(DeviceInstanceId, manufInfo, "TxLink2ManufactureInformation", DeviceClock.Now);
+				var manufInfoPackage = new JsonSerializedPackage(DeviceInstanceId, manufInfo, "DeviceInfo", DeviceClock.Now);
 				Dispatcher.Dispatch(manufInfoPackage);
 				TxLink2FlowGeneratorInfoResponse? info = JsonConvert.DeserializeObject<TxLink2FlowGeneratorInfoResponse>(Encoding.UTF8.GetString(manufInfo));
 				// A device error in the manufacturer reply ends the read and raises connection
@@ -130,7 +130,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 
 				var flowGeneratorInfoBytes = await infoObserver.GetChannelInfoBytesAsync(_cancellationTokenSource.Token);
 
-				var flowGeneratorInfoPackage = new JsonSerializedPackage(DeviceInstanceId, flowGeneratorInfoBytes, "TxLink2FlowGeneratorInformation", DeviceClock.Now);
+				var flowGeneratorInfoPackage = new JsonSerializedPackage(DeviceInstanceId, flowGeneratorInfoBytes, "ChannelInfo", DeviceClock.Now);
 				Dispatcher.Dispatch(flowGeneratorInfoPackage);
 				Dispatch(flowGeneratorInfoBytes, $@"{(int)StreamSource.Controller}-TxLink2FlowGeneratorInformation");
 
@@ -158,7 +158,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 		private Task ParseInfoBytesAsync(byte[] bytes)
 		{
 			const string packageName = "TxLink2Inf";
-			var package = new JsonSerializedPackage(DeviceInstanceId, bytes, packageName, DeviceClock.Now);
+			var package = new JsonSerializedPackage(DeviceInstanceId, bytes, "SettingsProfile", DeviceClock.Now);
 			Dispatcher.Dispatch(package);
 			Dispatch(bytes, $@"{(int)StreamSource.Controller}-{packageName}");
 			return Task.CompletedTask;
@@ -194,7 +194,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 
 		private void ParseBytes(byte[] bytes)
 		{
-			var package = new JsonSerializedPackage(DeviceInstanceId, bytes, "TxLink2Signals", DeviceClock.Now);
+			var package = new JsonSerializedPackage(DeviceInstanceId, bytes, "SignalData", DeviceClock.Now);
 			Dispatcher.Dispatch(package);
 			Dispatch(bytes, $@"{(int)StreamSource.Controller}-TxLink2Signals");
 
