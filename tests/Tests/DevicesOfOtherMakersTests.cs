@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 149 (SenTec), 051/013 (playback device), 147 (ResMed): devices of other makers (issue 22). No device is here:
+    // 149 (SenTec), 051/013 (playback device), 147 (ResMed, the S10 too: issue 31): devices of other makers (issue 22). No device is here:
     // each test hands the driver the bytes its link would deliver and reads back what 020's RecordingWriter wrote.
     [Collection("PluginLoader")] // PluginLoader's cache and the device clock are process-wide
     public class DevicesOfOtherMakersTests
@@ -128,6 +128,36 @@ namespace Tests
             Assert.Equal(FullTypes.Flowgenerator.ApneaOpen.ToString(), apnea.Key.Type.ToString());
             Assert.Equal(TimeSpan.FromSeconds(10), apnea.Period.Duration);
             Assert.Equal("12", apnea.Properties["SetPressure"].Value);
+        }
+
+        [Fact]
+        public void S10_serial_frames_are_written_as_flow_breath_values_and_apnea_events()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ResMedDevices.S10.ResmedS10Device();
+            device.SetWriter(writer);
+            var markers = new List<Marker>();
+            recording.Scorings.DeviceEvents.MarkerAdded += (s, e) => markers.Add(e.Marker);
+            string Frame(char descriptor, string text) => Encoding.ASCII.GetString(BraneRix.Devices.ResMedDevices.S10.SerialParser.Frame(descriptor, text));
+            // a second of 25 PMD samples (mask pressure 500 = 10 cmH2O, flow -0.6, then 0, 0.6, ...; leak 300 = 30 l/min),
+            // a damaged one (flow 60, its CRC broken), the minute ventilation and rate answers and an open apnea of 10 s
+            var second = string.Concat(Enumerable.Range(0, 25).Select(i => Frame('L', "PMD" + i.ToString("X2") + "01F4" + ((short)((i - 1) * 6)).ToString("X4") + "012C")))
+                + Frame('L', "PMD1901F40258012C").Substring(0, 20) + "0000"
+                + Frame('R', "S #MVT 0050") + Frame('R', "S #RRR 0050") + Frame('L', "APN0102000A");
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(second.Substring(0, 100)), T0.AddSeconds(0.2)));
+            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(second.Substring(100)), T0.AddSeconds(1)));
+            writer.Dispose();
+
+            var flow = Samples(recording, SignalTypes.FG_PatientFlow);
+            Assert.Equal(new[] { -0.6, 0, 0.6, 1.2, 1.8 }, flow.Take(5));
+            Assert.DoesNotContain(60.0, flow); // the damaged frame
+            Assert.Equal(new[] { 30.0 }, Samples(recording, SignalTypes.FG_FilteredLeak));
+            Assert.Equal(new[] { 10.0 }, Samples(recording, SignalTypes.FG_MaskPressure));
+            Assert.Equal(new[] { 10.0 }, Samples(recording, SignalTypes.FG_MinuteVentilation));
+            Assert.Equal(new[] { 16.0 }, Samples(recording, SignalTypes.FG_RespiratoryRate));
+            var apnea = Assert.Single(markers);
+            Assert.Equal(FullTypes.Flowgenerator.ApneaOpen.ToString(), apnea.Key.Type.ToString());
+            Assert.Equal(TimeSpan.FromSeconds(10), apnea.Period.Duration);
         }
 
         [Fact]

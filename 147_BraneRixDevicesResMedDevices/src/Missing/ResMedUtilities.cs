@@ -20,7 +20,7 @@ namespace BraneRix.Devices.ResMedDevices
             return template;
         }
 
-        /// <summary>The flow generator's channels: flow, leak and mask pressure at 25 Hz, the breath values at 1 Hz.</summary>
+        /// <summary>The flow generator's channels: flow, leak and mask pressure at 25 Hz, the breath values and pressures at 1 Hz.</summary>
         public static RecordingTemplate GetRecordingTemplate(string deviceId, string serial)
         {
             var template = new RecordingTemplate();
@@ -39,6 +39,11 @@ namespace BraneRix.Devices.ResMedDevices
             Add(SignalTypes.FG_PressureSnore, "Snore pressure", "cmH2O", 1);
             Add(SignalTypes.FG_PressureFlattening, "Flattening pressure", "cmH2O", 1);
             Add(SignalTypes.FG_SetPressure, "Set pressure", "cmH2O", 1);
+            Add(SignalTypes.FG_MinuteVentilation, "Minute ventilation", "l/min", 1);
+            Add(SignalTypes.FG_RespiratoryRate, "Respiratory rate", "bpm", 1);
+            Add(SignalTypes.FG_AutoPressure, "Auto pressure", "cmH2O", 1);
+            Add(SignalTypes.FG_MaxPressure, "Max pressure", "cmH2O", 1);
+            Add(SignalTypes.FG_MinPressure, "Min pressure", "cmH2O", 1);
             return template;
         }
 
