@@ -127,7 +127,7 @@ namespace BraneRix.Devices.ResMedDevicesUI
             {
                 // Only AddNewDevice is advertised, although RegisterUIHandlers also registers a
                 // ManageDevice callback.
-                return DeviceUICaps.AddNewDevice;
+                return DeviceUICaps.AddNewDeviceWizard;
             }
         }
 

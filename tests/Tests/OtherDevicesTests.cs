@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -10,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 109, 146, 100, 149, 143: recording devices of other makers. No device is here: each test hands the driver the
+    // 109, 146, 100, 149, 143 (and 148's manual TxLink UI plugin, issue 31): recording devices of other makers. No device is here: each test hands the driver the
     // bytes its transport would deliver and reads back what it wrote into a recording through 020's RecordingWriter.
     [Collection("PluginLoader")] // PluginLoader's cache is process-wide
     public class OtherDevicesTests
@@ -205,12 +206,12 @@ namespace Tests
             Assert.Equal("00:80:98:AA:BB:CC", info.Properties["BluetoothAddress"]);
         }
     
-        [Fact]
-        public void The_older_loader_lists_the_SenTec_device_UI_plugins()
+        /// <summary>The ids of the device UI plugins the older loader (021's AppUtilities) finds in the plugin type's assembly.</summary>
+        static List<string> OlderLoaderDeviceUIPlugins(Type pluginType)
         {
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
-            var dll = new Uri(typeof(BraneRix.Devices.SentecDevicesUI.SentecOnlineDevicesUIPlugin).Assembly.CodeBase).LocalPath;
+            var dll = new Uri(pluginType.Assembly.CodeBase).LocalPath;
             File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
             var setPluginsPath = typeof(BraneRix.ComponentModel.PathInfo).GetMethod("SetPluginsPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             var cache = typeof(BraneRix.ComponentModel.AppUtilities).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
@@ -219,14 +220,63 @@ namespace Tests
             cache.SetValue(null, null);
             try
             {
-                var found = BraneRix.ComponentModel.AppUtilities.LoadPlugins(null, BraneRix.ComponentModel.PluginType.DeviceUI).Select(p => p.ID).OrderBy(id => id);
-                Assert.Equal(new[] { "TelmeTec.SenTecSDMOnlineUI", "TelmeTec.SenTecSDMOnlineUIManual" }, found);
+                return BraneRix.ComponentModel.AppUtilities.LoadPlugins(null, BraneRix.ComponentModel.PluginType.DeviceUI).Select(p => p.ID).OrderBy(id => id).ToList();
             }
             finally
             {
                 setPluginsPath.Invoke(null, new object[] { pluginsPath });
                 cache.SetValue(null, null);
             }
+        }
+
+        [Fact]
+        public void The_older_loader_lists_the_SenTec_device_UI_plugins()
+        {
+            Assert.Equal(new[] { "TelmeTec.SenTecSDMOnlineUI", "TelmeTec.SenTecSDMOnlineUIManual" },
+                OlderLoaderDeviceUIPlugins(typeof(BraneRix.Devices.SentecDevicesUI.SentecOnlineDevicesUIPlugin)));
+        }
+
+        [Fact]
+        public void The_older_loader_lists_the_manual_TxLink_UI_plugin_whose_configuration_page_and_management_dialog_take_an_address()
+        {
+            Assert.Equal(new[] { "TelmeTec.ResMedTxLinkUIManual" }, OlderLoaderDeviceUIPlugins(typeof(BraneRix.Devices.ResMedDevicesUI.ResMedTxLinkDeviceUIManualPlugin)));
+
+            // the callbacks the plugin registers, its add-device wizard's page shown in a wizard dialog
+            var callbacks = new Dictionary<string, object>();
+            var handler = UICoreJobsTests.Calls.Of<BraneRix.ComponentModel.IDeviceUIHandler>((name, args) =>
+            {
+                if (name == "RegisterCallbackHandler") callbacks[(string)args[1]] = args[2];
+                return null;
+            });
+            new BraneRix.Devices.ResMedDevicesUI.ResMedTxLinkDeviceUIManualPlugin().RegisterUIHandlers(handler);
+            var page = (BraneRix.UI.Forms.WizardPage)Assert.Single(((BraneRix.ComponentModel.DeviceUIWizard)callbacks["AddNewDevice"])(null, null));
+            using (var dialog = new BraneRix.UI.Forms.WizardDialog())
+            {
+                dialog.Wizard.AddWizardPage(page);
+                dialog.Show();
+                Assert.False(page.IsValid);
+                var address = page.Controls.OfType<System.Windows.Forms.TextBox>().Single();
+                address.Text = "127.0.0.1";
+                Assert.True(page.IsValid);
+                RoomsAndRecordingTypesTests.Shot(dialog, "txlink-configuration-page");
+            }
+
+            // the management dialog shows the device's address and stores a changed one on OK
+            var properties = new BraneRix.ComponentModel.PropertyBag();
+            properties["IPAddress"] = "127.0.0.1";
+            var device = UICoreJobsTests.Calls.Of<BraneRix.ComponentModel.IDevice>((name, args) => name == "get_Properties" ? properties : null);
+            using (var manage = new BraneRix.Devices.ResMedDevicesUI.ResMedTxLinkDeviceManagementDialog(device))
+            {
+                manage.Show();
+                var address = manage.Controls.OfType<System.Windows.Forms.TextBox>().Single();
+                Assert.Equal("127.0.0.1", address.Text);
+                address.Text = "not an address";
+                Assert.False(manage.AcceptButton is System.Windows.Forms.Button ok && ok.Enabled);
+                address.Text = "127.0.0.2";
+                manage.DialogResult = System.Windows.Forms.DialogResult.OK;
+                manage.Close();
+            }
+            Assert.Equal("127.0.0.2", properties["IPAddress"]);
         }
     }
 }

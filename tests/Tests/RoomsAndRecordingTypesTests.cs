@@ -22,7 +22,7 @@ namespace Tests
 
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        private static string Shot(Form form, string name)
+        internal static string Shot(Form form, string name)
         {
             Directory.CreateDirectory(ShotFolder);
             var path = Path.Combine(ShotFolder, name + ".png");
