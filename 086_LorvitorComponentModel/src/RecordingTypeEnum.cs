@@ -17,6 +17,7 @@ namespace Lorvitor.ComponentModel
         Resmed, // 147's ResMed serial adapter is offered for it; appended
         Monitor, // 149's SenTec SDM plugins are offered only for it; appended
         LorvitorA1, LorvitorT3, // 061's study categories of the recording server's recording types (A1, T3 recorders); appended
+        CustomLogging, // 147's ResMed TxLink is offered only for it; appended
         Unattended = A1Ambulatory, Diagnostic = T3Ambulatory // 144's A1 and T3 configuration wizards name the ambulatory families so
     }
 }

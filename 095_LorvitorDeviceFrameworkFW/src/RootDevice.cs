@@ -127,6 +127,8 @@ namespace Lorvitor.DeviceFrameworkFW
             {
                 case DeviceUtilities.DeviceIDs.ResMed_TxLink2:
                     return new TxLink2Pump(device.ID, new TxLink2Config(ipAddress));
+                case DeviceUtilities.DeviceIDs.ResMed_TxLink:
+                    return new TxLinkPump(device.ID, new TxLinkConfig(ipAddress));
                 default:
                     return null;
             }

@@ -25,7 +25,7 @@ namespace BraneRix.Devices.ResMedDevices
         private readonly TimeSpan _dataTimeOut = TimeSpan.FromSeconds(10);
 
         private double _slowDataSamplingRate = double.NaN;
-        private readonly CircularBuffer<double> _slowDataSamplingRates = new CircularBuffer<double>(_maxSlowDataSamplingRates);
+        private readonly BraneRix.SignalProcessing.DataTypes.CircularBuffer<double> _slowDataSamplingRates = new BraneRix.SignalProcessing.DataTypes.CircularBuffer<double>(_maxSlowDataSamplingRates);
         private PropertyBag _lastSettings;
         private bool _displayLeakInLitersPerMinute;
         private OnlineStatus _status = OnlineStatus.Idle;
@@ -54,7 +54,7 @@ namespace BraneRix.Devices.ResMedDevices
         #region IDevice Overloads
 
         /// <inheritdoc cref="IDevice.Category" />
-        public override DeviceCategory Category => DeviceCategory.Respiratory;
+        public override DeviceCategory Category => DeviceCategory.Flowgenerator;
 
         /// <inheritdoc cref="IDevice.Name" />
         public override string Name => Strings.ResMedTxLinkName;

@@ -18,7 +18,7 @@ namespace BraneRix.Devices.ResMedDevices
 
         public DeviceListenerCaps ListensTo
         {
-            get { return DeviceListenerCaps.UPnP; }
+            get { return DeviceListenerCaps.UPNP; }
         }
 
         public void Scan()
@@ -68,9 +68,9 @@ namespace BraneRix.Devices.ResMedDevices
                 Id = "TelmeTec.ResMedTxLink",
                 Serial = address.ToString(),
                 Name = description.DeviceModelName,
-                Category = DeviceCategory.Ventilator,
+                Category = DeviceCategory.Flowgenerator,
                 HardwareVersion = description.SpecVersion,
-                ConnectionType = ConnectionType.LAN,
+                ConnectionType = ConnectionType.Lan,
                 Properties = { ["IPAddress"] = address.ToString() }
             };
             // Devices found here are never added to the list, so this check only sees entries put

@@ -23,7 +23,7 @@ namespace BraneRix.Devices.ResMedDevices
             return new ResMedTxLinkDevice();
         }
 
-        public override DeviceCategory Category => DeviceCategory.Respiratory;
+        public override DeviceCategory Category => DeviceCategory.Flowgenerator;
 
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
         {

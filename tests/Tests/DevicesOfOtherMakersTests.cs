@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_and_TxLink2_plugins()
+        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_TxLink_and_TxLink2_plugins()
         {
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
@@ -47,10 +47,12 @@ namespace Tests
             {
                 var found = PluginLoader.LoadPlugins(PluginType.DeviceListener, plugins).Select(p => p.ID).ToList();
                 Assert.Contains("SentecOnline", found);
+                Assert.Contains("TelmeTec.ResMedTxLinkListener", found);
                 cache.SetValue(null, null);
                 var devices = PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID).ToList();
                 Assert.Contains("TelmeTec.ResMedSerialAdapter", devices);
                 Assert.Contains("TelmeTec.ResMedTxLink2", devices);
+                Assert.Contains("TelmeTec.ResMedTxLink", devices);
             }
             finally { cache.SetValue(null, null); }
         }

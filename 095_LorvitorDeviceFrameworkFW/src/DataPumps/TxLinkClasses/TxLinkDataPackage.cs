@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace BraneRix.Devices.ResMedDevices
+namespace Lorvitor.DeviceFrameworkFW.DataPumps.TxLinkClasses
 {
-    internal class TxLinkDataPackage
+    [Serializable]
+    public class TxLinkDataPackage
     {
         public DateTime LocalTime { get; set; }
         public DateTime CurrentTime { get; set; }
@@ -37,6 +38,11 @@ namespace BraneRix.Devices.ResMedDevices
         internal void AddEvent(TxLinkEvent txLinkEvent)
         {
             _events.Add(txLinkEvent);
+        }
+
+        public void SetEvents(IEnumerable<TxLinkEvent> events)
+        {
+            _events = events.ToList();
         }
     }
 }
