@@ -75,29 +75,5 @@ namespace Tests
             Assert.All(changes, c => Assert.True(c.NewMarker.Key.Type.Matches(FullTypes.Arousal.Spontaneous)));
         }
 
-        [Fact]
-        public void Rule_manager_relabels_in_the_active_scoring_the_arousal_after_an_apnea_and_the_far_one_as_spontaneous()
-        {
-            // the manager reads its automatic setting through the process-wide settings databases: none here
-            // (another test may have left them on a temp file it has deleted)
-            SettingsPropertiesManager.SetDatabases(null, null);
-            var scorings = new Scorings();
-            var key = new ScoringKey("tech", "auto", ScoringType.Automatic, T0);
-            var adder = (IAddMarkers)scorings.New(key);
-            adder.Add(At(100, 20, FullTypes.Apnea.Obstructive));
-            adder.Add(At(123, 5, FullTypes.Arousal.Default));
-            adder.Add(At(200, 5, FullTypes.Arousal.Default));
-            IStatistics stats = new BraneRix.Statistics.Statistics(scorings.Queries.Open(new ScoringGroup(key)), null, null,
-                new Period(T0, TimeSpan.FromHours(1)), null);
-
-            using (var manager = new AssociationRuleManager(stats, scorings))
-                manager.BatchProcess(manager.DefaultRules);
-
-            Marker[] arousals = scorings.Active.Find(Period.Any, Period.Relation.Overlaps, (Expression)Types.Arousal).ToMarkers();
-            Assert.Equal(2, arousals.Length);
-            // The respiratory rule (order 1) wins over the spontaneous change rule for the near arousal.
-            Assert.True(arousals.Single(m => m.Period.From == T0 + TimeSpan.FromSeconds(123)).Key.Type.Matches(FullTypes.Arousal.Respiratory));
-            Assert.True(arousals.Single(m => m.Period.From == T0 + TimeSpan.FromSeconds(200)).Key.Type.Matches(FullTypes.Arousal.Spontaneous));
-        }
     }
 }

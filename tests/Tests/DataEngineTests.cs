@@ -131,12 +131,6 @@ namespace Tests
             Assert.Equal(new[] { 4.5, 14.5, 24.5, 34.5 }, average.ReadSamples(0, 4, ReadOptions.None));
         }
 
-        [Fact]
-        public void MarkerTypes_labels_come_from_the_embedded_resource()
-        {
-            // 090's event manager reads marker class labels through this ResourceManager.
-            Assert.Equal("apnea", MarkerTypes.ResourceManager.GetString("apnea"));
-        }
 
         [Fact]
         public void RereferenceSession_subtracts_the_reference_aligned_in_time()

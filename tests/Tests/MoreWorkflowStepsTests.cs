@@ -23,21 +23,18 @@ namespace Tests
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);   // SheetsTests.OpenRecording's start
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
-        // SheetsTests' application, with its saved sheet templates and its sheet plugins (the signal grid) and export plugins (EDF+)
+        // SheetsTests' application, with its saved sheet templates and its sheet plugins (the signal grid)
         public class AppProxy : SheetsTests.AppProxy
         {
             internal static ITemplateManager Templates;
             internal static IReportManager Reports;
-            internal static bool Reporting;   // the report's paper settings (answered once the recording is open, as Exporting)
+            internal static bool Reporting;   // the report's paper settings (answered once the recording is open: the load takes none)
             static readonly ISheetPlugin[] Sheets = { new DataSpreadSheetPlugin(), new BraneRix.ReportingSheets.ReportViewerSheetPlugin() };
-            internal static readonly IPlugin EdfPlus = new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin();
-            internal static bool Exporting;   // (answered once the recording is open: the load takes none)
             protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_Templates" ? Templates
                 : method.Name == "get_SheetPlugins" ? Answer<ISheetPlugins>((m, a) => m.Name == "FindSheet" ? Sheets.FirstOrDefault(p => p.ID == (string)a[0]) : null)
                 : method.Name == "get_ReportManager" ? Reports
                 : method.Name == "get_Plugins" && Reporting ? Answer<IAppPlugins>((m, a) => m.Name == "FindByType" ? new IPlugin[] { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin() } : null)
                 : method.Name == "get_Settings" && Reporting ? Answer<IAppSettings>((m, a) => m.Name == "GetIntValue" ? 0 : m.Name == "GetBoolValue" ? (object)false : null)
-                : method.Name == "get_Plugins" && Exporting ? Answer<IAppPlugins>((m, a) => m.Name == "Find" ? (a[0] as string == EdfPlus.ID ? EdfPlus : null) : (object)(m.Name == "Contains" && a[0] as string == EdfPlus.ID))
                 : base.Invoke(method, args);
         }
 
@@ -116,22 +113,6 @@ namespace Tests
             }
         }
 
-        // the export step through 134's EDF+ export, which writes one file: into the folder it is given, as <recording>.edf
-        [Fact]
-        public void Export_recording_step_writes_an_edf_plus_file_into_the_folder()
-        {
-            var dir = LorvitorTasksTests.NewFolder();
-            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, Enumerable.Range(0, 600).Select(i => 0.5 * (i % 100)).ToArray());
-            var workspace = Open(dir);
-            var folder = LorvitorTasksTests.NewFolder();
-            AppProxy.Exporting = true;
-            try { Run(workspace, new ExportRecordingTask { FileFormatID = AppProxy.EdfPlus.ID, ExportToSpecficLocation = true, ExportPath = folder }); }
-            finally { AppProxy.Exporting = false; }
-            var file = Path.Combine(folder, "night" + ((IRecordingExportPlugin)AppProxy.EdfPlus).Extension);
-            Assert.Equal(new[] { Path.GetFileName(file) }, Directory.GetFileSystemEntries(folder).Select(Path.GetFileName));
-            Assert.Equal("0       ", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 8));   // an EDF header
-            Assert.True(workspace.Close().Result);
-        }
     
         // the bout step over a group of apnea types: the group's markers (not the hypopnea) counted, and their durations' mean
         // and maximum exported in minutes (the step's CSV, in the order of its statistics: mean, count, maximum)

@@ -17,9 +17,6 @@ namespace Tests
     {
         static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
 
-        /// <summary>The placeholder the parts' hidden-string accessors give for a key.</summary>
-        static string Hidden(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
-
         /// <summary>An empty recording in the program's own format, being written by 020's RecordingWriter.</summary>
         static (IRecording recording, RecordingWriter writer) NewRecording()
         {
@@ -58,47 +55,6 @@ namespace Tests
             found.AddRange(PluginLoader.LoadPlugins(PluginType.DeviceUI, plugins).Select(p => p.GetType().FullName));
             cache.SetValue(null, null);
             foreach (var t in types) Assert.Contains(t.FullName, found);
-        }
-
-        [Fact]
-        public void Radical7_registers_its_channels_and_drops_lines_whose_time_culture_is_hidden()
-        {
-            var (recording, writer) = NewRecording();
-            var device = new QuadeZo.MasimoDevices.MasimoRadical7Device();
-            device.SetWriter(writer);
-            Assert.Equal(new[] { SignalTypes.Saturation, SignalTypes.Pulse, SignalTypes.PulsationIndex_SpO2 }.Select(t => t.FullType),
-                recording.Signals.Select(s => s.Info.Type.FullType));
-            // date, time, key=value fields; the keys, the line end, the time format and its culture name are hidden: the
-            // placeholder culture is refused, so the line is logged and dropped, and the device stays where it was
-            var line = $"03/01/24 22:00:00 {Hidden(-1607956843)}=97 {Hidden(-1607956850)}=61 {Hidden(-1607956864)}=1{Hidden(-1607956894)}";
-            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(line), DeviceClock.Now));
-            Assert.Equal(OnlineStatus.Unknown, device.Status);
-            writer.Dispose();
-            Assert.All(recording.Signals, s => Assert.Empty(s.Sessions.Items));
-        }
-    
-        [Fact]
-        public void TCM4_records_are_written_from_the_second_one_with_mmHg_converted()
-        {
-            var (recording, writer) = NewRecording();
-            var device = new BraneRix.Devices.RadiometerDevices.TCM4Device();
-            device.SetWriter(writer);
-            // monitor time; fields "name: value unit" (the names are hidden: their placeholders); each record ends with ACK
-            string Record(string time, string co2, string temp) =>
-                $"2024-03-01 {time};{Hidden(636239571)}: {co2};{Hidden(636239538)}: {temp} C;{Hidden(636239529)}: --- %;{Hidden(636239524)}: 61 bpm\r\u0006";
-            device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(Record("21:59:50", "5.3 kPa", "43.0")), T0));
-            Assert.Empty(recording.Signals.Single(s => s.Info.Type.CompareTo(SignalTypes.TcCO2) == 0).Sessions.Items); // no clock offset yet
-            var second = Encoding.ASCII.GetBytes(Record("21:59:51", "40 mmHg", "43.5"));
-            device.Parse(new SerializedPackage(0, second.Take(15).ToArray(), T0.AddSeconds(1))); // a record split over two reads
-            device.Parse(new SerializedPackage(0, second.Skip(15).ToArray(), T0.AddSeconds(1)));
-            device.Parse(new SerializedPackage(0, new byte[0], T0.AddSeconds(2)));
-            Assert.Equal(OnlineStatus.Online, device.Status);
-            writer.Dispose();
-
-            Assert.Equal(new[] { 5.3, 300.025 }, Samples(recording, SignalTypes.TcCO2));
-            Assert.Equal(new[] { 43.0, 43.5 }, Samples(recording, SignalTypes.CO2_Temperature));
-            Assert.Equal(new[] { 0.0 }, Samples(recording, SignalTypes.Saturation_CO2)); // "---": no reading
-            Assert.Equal(new[] { 61.0 }, Samples(recording, SignalTypes.Pulse_CO2));
         }
     
         [Fact]

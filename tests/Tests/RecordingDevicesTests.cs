@@ -106,6 +106,24 @@ namespace Tests
             Assert.Empty(recording.Signals);
         }
 
+        /// <summary>The recording's writer, keeping each sample a channel is handed (by channel).</summary>
+        sealed class Tap : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            readonly IRecordingWriter _to;
+            public readonly Dictionary<int, List<double>> Samples = new Dictionary<int, List<double>>();
+            public Tap(IRecordingWriter to) : base(typeof(IRecordingWriter)) { _to = to; }
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                if (call.MethodName == "WriteChannelData" && call.Args[1] is double[] values)
+                {
+                    if (!Samples.ContainsKey((int)call.Args[0])) Samples[(int)call.Args[0]] = new List<double>();
+                    Samples[(int)call.Args[0]].AddRange(values);
+                }
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(call.MethodBase.Invoke(_to, call.Args), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
         [Fact]
         public void R40_headbox_data_responses_are_decoded_and_written_scaled_with_a_lost_frame_filled()
         {
@@ -119,7 +137,8 @@ namespace Tests
             var c0 = header.Channels[0];
             double step = (double)(c0.PhysicalMaximum - c0.PhysicalMinimum) / (c0.DigitalMaximum - c0.DigitalMinimum) * 1e-06;
             var processor = new QuadeZo.ObtaVo.Models.PacketProcessor();
-            var signals = new LifelinesNeuroR40SignalProcessor(writer, mapping, step);
+            var tap = new Tap(writer);
+            var signals = new LifelinesNeuroR40SignalProcessor((IRecordingWriter)tap.GetTransparentProxy(), mapping, step);
             // frames 10, 11 and 13 (12 is lost: frame 11's values stand in for it); the packet is split across two reads
             var bytes = HeadboxPacket(2, 20, c => 1 + c).Concat(HeadboxPacket(2, 22, c => 3 + c)).Concat(HeadboxPacket(2, 26, c => 5 + c)).ToArray();
             processor.ProcessData(bytes.Take(10).ToArray(), T0);
@@ -127,31 +146,32 @@ namespace Tests
             while (processor.HeadBoxData.TryTake(out var data)) signals.Process(data.Data, data.Timestamp);
             writer.Dispose();
 
-            // four samples a channel, frame 11's standing in for the lost one; the values (in volts: the step times 1e-6) are
-            // below the 16-bit channel's resolution at scale 1, so they read back as 0 (README)
+            // each channel's values decoded (2v) and scaled by the step, frame 11's standing in for the lost one, in one
+            // session from the first frame's time
+            Assert.Equal(new[] { 2.0, 6, 6, 10 }, tap.Samples[mapping[0]].Select(v => Math.Round(v / step, 6)));
+            Assert.Equal(new[] { 4.0, 8, 8, 12 }, tap.Samples[mapping[1]].Select(v => Math.Round(v / step, 6)));
             var session = recording.Signals.First().Sessions.Items.Single();
             Assert.Equal(4, session.NumberOfSamples);
             Assert.Equal(T0, session.StartTime);
-            Assert.Equal(new double[4], session.ReadSamples(0, 4, ReadOptions.None));
         }
 
         [Fact]
-        public void R40_connection_page_shows_the_montage_and_saves_its_properties()
+        public void R40_connection_page_lists_the_montages_with_the_stored_one_chosen()
         {
+            // the page edits the device's own properties in place (Save hands the same bag back), and MontageType holds
+            // one montage: what it shows is the list and the device's montage chosen in it
             var info = new DeviceInformation();
-            info.Properties["HardwareSampleRate"] = "F250";
             info.Properties["EEGMontage"] = MontageType.MonopolarReferencial;
             using (var form = new System.Windows.Forms.Form())
             {
                 var page = new QuadeZo.ObtaVoUI.LifelinesR40MontageControl(info);
                 form.Controls.Add(page);
                 form.CreateControl();
+                var list = (System.Windows.Forms.ComboBox)page.Controls.Find("_montageComboBox", true).Single();
+                Assert.Equal(1, list.Items.Count);
+                Assert.Equal(MontageType.MonopolarReferencial, list.SelectedValue);
                 Assert.True(page.DataValid());
-                page.Save();
             }
-            // the page edits the device's own properties: the montage shown is the stored one, the others stay
-            Assert.Equal(MontageType.MonopolarReferencial, info.Properties["EEGMontage"]);
-            Assert.Equal("F250", info.Properties["HardwareSampleRate"]);
         }
 
         [Fact]

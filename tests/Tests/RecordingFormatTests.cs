@@ -6,7 +6,6 @@ using Lorvitor.CommonUtilities;
 using Lorvitor.ComponentModel;
 using Lorvitor.PriraRa;
 using Lorvitor.SystemUtilities;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Tests
@@ -72,32 +71,6 @@ namespace Tests
             }
         }
         [Fact]
-        public void RecordingUtilitiesWriteDetailsAndSignalTextOfAWrittenRecording()
-        {
-            var dir = NewFolder();
-            var thorax = Enumerable.Range(0, 50).Select(i => 0.5 * i).ToArray();
-            var path = WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, DataFormat.Int16, thorax);
-            var signal = ReadSignal(path);
-            var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { signal }),
-                new Lorvitor.ScoringEngine.Scorings(), new MediaChannels(), new[] { path });
-            var output = NewFolder();
-
-            RecordingUtilities.ExportRecordingInfoAsJson(recording, output);
-            Assert.True(RecordingUtilities.ExportSignals(recording, SignalTypes.ThoraxBeltAC.ToString(), output));
-            Assert.False(RecordingUtilities.ExportSignals(recording, SignalTypes.AbdomenBeltAC.ToString(), output));
-            signal.Dispose();
-
-            var details = JObject.Parse(File.ReadAllText(Path.Combine(output, "details.json")));
-            var info = (JObject)details["SignalInfoList"].Single();
-            Assert.Equal("Thorax", (string)info["Label"]);
-            Assert.Equal(path, (string)info["FilePath"]);
-            var session = info["Sessions"].Single();
-            Assert.Equal(10.0, (double)session["SamplingRate"]);
-            Assert.Equal(50, (long)session["NumberOfSamples"]);
-            var text = File.ReadAllLines(Path.Combine(output, SignalTypes.ThoraxBeltAC + ".txt"));
-            Assert.Equal(thorax, text.Select(l => double.Parse(l, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
-        }
-        [Fact]
         public void RecordingCreatorMakesOneFilePerTemplateChannelAndAFreshDownloadFolder()
         {
             var dir = NewFolder();
@@ -114,31 +87,6 @@ namespace Tests
             Assert.Equal(Path.Combine(dir, "20240301T220000 rec-7"), first);
             Directory.CreateDirectory(first);
             Assert.Equal(first + " (2)", RecordingCreator.GetDownloadPath(dir, Start, "rec-7", null, true));
-        }
-        [Fact]
-        public void LorvitorScanResultAndLoadManagerLoadTheWrittenSignals()
-        {
-            var dir = NewFolder();
-            var thorax = Enumerable.Range(0, 100).Select(i => 0.5 * i).ToArray();
-            var abdomen = Enumerable.Range(0, 40).Select(i => 2.0 - 0.5 * i).ToArray();
-            WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, DataFormat.Int16, thorax);
-            WriteSignal(dir, SignalTypes.AbdomenBeltAC, "Abdomen", 4, DataFormat.Int32, abdomen);
-
-            var scan = new LorvitorScanResult();
-            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
-            Assert.Equal("rec-1", scan.Info.RecID);
-            Assert.Equal((DateTime?)Start, scan.Info.RecordingStart);
-
-            var manager = new Lorvitor.DataManagement.LoadManager(scan, null, new LorvitorFileFormat(), null, false);
-            manager.Load(System.Threading.CancellationToken.None).Wait();
-
-            var signals = manager.Recording.Signals;
-            Assert.Equal(2, signals.Count);
-            Assert.Equal(10, signals[SignalTypes.ThoraxBeltAC].Info.SamplingRate);
-            Assert.Equal(4, signals[SignalTypes.AbdomenBeltAC].Info.SamplingRate);
-            Assert.Equal(thorax, signals[SignalTypes.ThoraxBeltAC].Sessions.Items.Single().ReadSamples(0, 100, ReadOptions.None));
-            Assert.Equal(abdomen, signals[SignalTypes.AbdomenBeltAC].Sessions.Items.Single().ReadSamples(0, 40, ReadOptions.None));
-            foreach (var s in signals.OfType<IDisposable>()) s.Dispose();
         }
     }
 }

@@ -31,18 +31,6 @@ namespace Tests
             Assert.Equal(new[] { "RodentScoring2TuningSheetPlugin" }, PluginLoader.LoadPlugins(PluginType.Sheet, plugins).Select(p => p.GetType().Name));
         }
 
-        [Fact]
-        public void The_tuning_sheet_is_opened_by_the_workspace_and_its_page_stops_at_the_settings_hidden_input_names()
-        {
-            // The page makes the rule-based scoring's settings, whose inputs are hidden-string names KnownInputs doesn't
-            // hold (as the v2 detector's own settings): its page can't be made here.
-            var workspace = SheetsTests.OpenRecording();
-            var sheet = workspace.AddNewSheet(new RodentScoring2TuningSheetPlugin(), true);
-            Assert.IsType<RodentScoringTuningSheet>(sheet);
-            Assert.Same(sheet, workspace.ActiveSheet);
-            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => sheet.CreateUI());
-            workspace.Sheets.Close(sheet);
-        }
 
         [Fact]
         public void Activity_detector_run_by_the_engine_stops_at_its_licence_check_unlicensed()

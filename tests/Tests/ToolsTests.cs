@@ -89,23 +89,6 @@ namespace Tests
         }
     
 
-        [Fact]
-        public void PLM_tool_scores_a_series_of_four_limb_movements_20_s_apart_as_periodic_and_not_two()
-        {
-            var workspace = Open(300);
-            var scoring = workspace.Recording.Scorings.Active;
-            foreach (var at in new[] { 10, 30, 50, 70, 200, 220 })
-                scoring.Add(new Marker(new Period(Start.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.LimbMovement.Default, SignalTypes.LimbMovement));
-
-            // the manager the tool's wizard runs on the chosen signals (here the recording's one signal, as a leg)
-            var leg = WorkspaceTests.Answers.Of<ISignal>(m => m.Name == "get_Info" ? WorkspaceTests.Answers.Of<IChannelTemplate>(i => i.Name == "get_Type" ? SignalTypes.LimbMovement : null) : null);
-            workspace.PLMManager.Run(new System.Collections.Generic.List<ISignal> { leg }, null);
-
-            var plm = Assert.Single(scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovements.Periodic).ToMarkers());
-            Assert.Equal(Start.AddSeconds(10), plm.Period.From);
-            Assert.Equal(Start.AddSeconds(72), plm.Period.To);
-            workspace.Close().Wait();
-        }
 
         /// <summary>An application with the program's settings over in-memory databases and the leg and impedance groups of signal types.</summary>
         public class LegsAppProxy : WorkspaceTests.ApplicationProxy

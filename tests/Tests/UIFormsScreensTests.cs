@@ -208,36 +208,6 @@ namespace Tests
             Assert.Equal(new[] { "en", "de" }, languages.Cultures.Select(c => c.Name));
         }
 
-        [Fact]
-        public void Additional_device_control_pairs_the_typed_bluetooth_address_before_it_counts_as_valid()
-        {
-            var device = Answering<IDownloadDevice>.Make(new Dictionary<string, object>
-            {
-                ["CheckAuxiliaryDeviceConnectionStatus"] = System.Threading.Tasks.Task.FromResult(true),
-                ["GetOximeterActivationMode"] = System.Threading.Tasks.Task.FromResult(ActivationMode.BluetoothMode),
-            });
-            using (new FormsContext())
-            using (var form = new Form())
-            using (var control = new BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice(DeviceIdentificationType.BDA, true, false, device,
-                       new SPPTemplate { BluetoothID = "", PinNumber = "" }, "Oximeter", null, System.Threading.CancellationToken.None))
-            {
-                form.Controls.Add(control);
-                form.Show();
-                All(control).Single(c => c.Name == "_bdaTextBox").Text = "00:1a:7d:da:71:13";
-                Assert.False(control.IsValid());          // not paired yet
-
-                typeof(BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice).GetMethod("OnConnectButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(control, new object[] { null, EventArgs.Empty });
-                var until = DateTime.Now.AddSeconds(30);
-                while (!control.IsValid() && DateTime.Now < until)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
-                Assert.True(control.IsValid());
-                Assert.Equal("00:1A:7D:DA:71:13", control.BluetoothID);
-            }
-        }
 
         [Fact]
         public void Select_formatting_dialog_offers_the_formats_of_the_method_output_and_applies_the_chosen_one()

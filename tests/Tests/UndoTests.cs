@@ -9,37 +9,9 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("PluginLoader")] // the settings databases are process-wide
     public class UndoTests
     {
-        /// <summary>
-        /// A loaded workspace with a loaded active sheet and a recording whose scorings are real (131);
-        /// no Workspace class is built yet, so the interface is answered by a proxy (test only).
-        /// </summary>
-        public class WorkspaceProxy : DispatchProxy
-        {
-            public IScorings Scorings;
-            public IActionManager Actions;
-
-            protected override object Invoke(MethodInfo method, object[] args)
-            {
-                switch (method.Name)
-                {
-                    case "get_IsLoaded": return true;
-                    case "get_ActionManager": return Actions;
-                    case "get_ActiveSheet": return Answer<ISheet>(m => m.Name == "get_IsLoaded" ? (object)true : null);
-                    case "get_Recording": return Answer<IRecording>(m => m.Name == "get_Scorings" ? Scorings : null);
-                    default: return method.ReturnType.IsValueType ? Activator.CreateInstance(method.ReturnType) : null;
-                }
-            }
-
-            private static T Answer<T>(Func<MethodInfo, object> answer)
-            {
-                var proxy = Create<T, AnswerProxy>();
-                ((AnswerProxy)(object)proxy).Answer = answer;
-                return proxy;
-            }
-        }
-
         public class AnswerProxy : DispatchProxy
         {
             public Func<MethodInfo, object> Answer;
@@ -49,25 +21,27 @@ namespace Tests
         [Fact]
         public void A_marker_added_through_the_score_wrapper_is_undone_and_redone_by_the_action_manager()
         {
-            var workspace = DispatchProxy.Create<IWorkspace, WorkspaceProxy>();
-            var proxy = (WorkspaceProxy)(object)workspace;
-            proxy.Scorings = new Scorings();
-            proxy.Actions = new ActionManager(workspace);
-            var t0 = new DateTime(2026, 1, 1, 22, 0, 0);
-            Func<int> count = () => proxy.Scorings.Active.Find(Period.Any, Period.Relation.Overlaps, Expression.All).Count;
+            // 155's Workspace over a recording written by the program's writer (ToolsTests.Open), a sheet active on it (the
+            // manager records while the active sheet is loaded)
+            var workspace = ToolsTests.Open(120);
+            workspace.AddNewSheet(new BraneRix.NotesEditorSheet.NotesSheetPlugin(), true);
+            var scoring = workspace.Recording.Scorings.Active;
+            var t0 = new DateTime(2024, 3, 1, 22, 0, 0);
+            Func<int> count = () => scoring.Find(Period.Any, Period.Relation.Overlaps, Expression.All).Count;
+            int before = count();
 
             ScoreActionWrapper.Add(workspace, new Marker(new Period(t0, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2));
-            Assert.Equal(1, count());
-            Assert.True(proxy.Actions.UndoAvailable);
+            Assert.Equal(before + 1, count());
+            Assert.True(workspace.ActionManager.UndoAvailable);
 
-            proxy.Actions.Undo();
-            Assert.Equal(0, count());
-            Assert.True(proxy.Actions.RedoAvailable);
+            workspace.ActionManager.Undo();
+            Assert.Equal(before, count());
+            Assert.True(workspace.ActionManager.RedoAvailable);
 
-            proxy.Actions.Redo();
-            Marker back = proxy.Scorings.Active.Find(Period.Any, Period.Relation.Overlaps, Expression.All).ToMarkers().Single();
+            workspace.ActionManager.Redo();
+            Marker back = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.S2).ToMarkers().Single();
             Assert.Equal(t0, back.Period.From);
-            Assert.Equal(FullTypes.Sleep.S2, back.Key.Type);
+            workspace.Close().Wait();
         }
     }
 }

@@ -19,7 +19,6 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.PriraRa;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
@@ -28,9 +27,6 @@ namespace Tests
     [Collection("PluginLoader")] // PluginLoader's cache is process-wide
     public class VideoTests
     {
-        readonly ITestOutputHelper _out;
-        public VideoTests(ITestOutputHelper output) { _out = output; }
-
         static string NewFolder()
         {
             var dir = Path.Combine(Path.GetTempPath(), "video-" + Guid.NewGuid().ToString("N"));
@@ -197,47 +193,39 @@ namespace Tests
             pane.Dispose();
         }
 
-        string Screenshot(Form form, string name)
-        {
-            form.Show();
-            form.Refresh();
-            for (var i = 0; i < 20; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(20); }
-            var path = Path.Combine(Path.GetTempPath(), name + ".png");
-            using (var bmp = new Bitmap(form.Width, form.Height))
-            {
-                using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(form.Location, Point.Empty, form.Size);
-                bmp.Save(path, ImageFormat.Png);
-            }
-            _out.WriteLine(path);
-            return path;
-        }
-
         [Fact]
-        public void The_camera_template_wizard_and_the_video_pane_open()
+        public void The_camera_template_wizard_writes_the_typed_name_and_the_video_settings_into_the_template()
         {
+            // the plugin's "RecordingTemplate" callback, as the device UI handler runs it: its wizard shown modally
             var plugin = new Axis_M1144_L_IPCameraDeviceUIPlugin();
-            var asm = plugin.GetType().Assembly;
-            var context = Activator.CreateInstance(asm.GetType("BraneRix.Devices.VideoDevicesUI.Common.CameraPropertiesContext"), true);
+            var registered = new List<object[]>();
+            plugin.RegisterUIHandlers(Answering<IDeviceUIHandler>.Make(new Dictionary<string, object> { ["RegisterCallbackHandler"] = (Func<object[], object>)(a => { registered.Add(a); return null; }) }));
+            var create = (DeviceUITemplate)registered.Single(a => (string)a[1] == "RecordingTemplate")[2];
             var template = new RecordingTemplate();
-            foreach (var (name, value) in new (string, object)[] { ("CameraTitle", plugin.Name), ("WizardTitle", "Camera template"),
-                ("DeviceType", plugin.ID), ("DeviceID", plugin.DeviceID), ("Template", template), ("CameraImage", plugin.LargeImage) })
-                context.GetType().GetProperty(name).SetValue(context, value);
-            using (var wizard = (Form)Activator.CreateInstance(asm.GetType("BraneRix.Devices.VideoDevicesUI.Common.CameraTemplateWizard"),
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new[] { context }, null))
+            bool? takenRefused = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
-                wizard.StartPosition = FormStartPosition.Manual;
-                wizard.Location = new Point(0, 0);
-                Assert.True(File.Exists(Screenshot(wizard, "video-camera-template-wizard")));
+                // a taken name keeps Next off; a free one, then Next, 1280x720 at 30 fps on the settings page, and Finish
+                timer.Tick += (s, e) =>
+                {
+                    var wizard = System.Windows.Forms.Application.OpenForms.OfType<BraneRix.UI.Forms.WizardDialog>().FirstOrDefault(f => f.Visible);
+                    if (wizard == null) return;
+                    timer.Stop();
+                    var name = wizard.Controls.Find("_nameTextBox", true).Single();
+                    name.Text = "Taken";
+                    takenRefused = !wizard.Wizard.ActivePage.IsValid;
+                    name.Text = "Bed 1 camera";
+                    wizard.Wizard.Next();
+                    ((ComboBox)wizard.Controls.Find("_resolutionCheckBox", true).Single()).SelectedIndex = 5;
+                    ((ComboBox)wizard.Controls.Find("_frameRateCheckBox", true).Single()).SelectedIndex = 4;
+                    ((Button)typeof(BraneRix.UI.Forms.WizardDialog).GetField("_finishButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wizard)).PerformClick();
+                };
+                timer.Start();
+                Assert.Same(template, create(Answering<IWorkspace>.Make(new Dictionary<string, object>()), plugin.DeviceID, template, (n, id) => n != "Taken" && id == plugin.DeviceID));
             }
-
-            var workspace = RecordingWithVideo(out _);
-            using (var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(500, 300) })
-            {
-                var pane = new VideoPlayerView2().CreateUI(workspace);
-                pane.Dock = DockStyle.Fill;
-                form.Controls.Add(pane);
-                Assert.True(File.Exists(Screenshot(form, "video-pane")));
-            }
+            Assert.True(takenRefused);
+            Assert.Equal("Bed 1 camera", template.Name);
+            Assert.Equal(new object[] { 1280, 720, 30.0, false }, new[] { "Video.Width", "Video.Height", "Video.Framerate", "Video.GenerateActivitySignal" }.Select(k => template.Properties[k]));
         }
     }
 }

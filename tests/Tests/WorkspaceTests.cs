@@ -14,8 +14,8 @@ namespace Tests
 {
     // 155's Workspace opens a recording written through 111's LorvitorFileFormat: the scan result is loaded through
     // 089's LoadManager, the workspace raises LoadingStarted/LoadingFinished, shows the signals, works in epochs from
-    // the recording's start, and closes (Closing raised, recording gone). 155's Application is not in the build: the
-    // application is a proxy answering the file format, signal types and language (test only).
+    // the recording's start, and closes (Closing raised, recording gone). The application is a proxy answering the file
+    // format, signal types and language (test only; ToolsTests opens workspaces with 155's Application).
     public class WorkspaceTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
