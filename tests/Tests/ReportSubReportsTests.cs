@@ -146,36 +146,38 @@ namespace Tests
             Assert.NotNull(picture.Image);
             using (var g = new System.Windows.Forms.Control().CreateGraphics())
                 Assert.Equal((20 + 150 + 5) / g.DpiY, picture.Height, 3);   // the two graphs, the last one's time axis and the gaps
-            Assert.True(Drawn(picture.Image, "signal-overview-part.png"));
+            // the SpO2 graph's lower half (below 90 %): the night's ten drops
+            Assert.Equal(10, Marks(picture.Image, "signal-overview-part.png", 40, 80));
         }
 
-        // a picture that holds a drawing (dark opaque pixels: axes, labels, bars), saved to the temp folder to look at
-        static bool Drawn(System.Drawing.Image image, string name)
+        // the marks a picture draws over its time axis: runs of columns holding dark opaque pixels in the rows given (runs
+        // closer than 4 pixels joined: a drop's fall and rise), right of the y axis' labels (the left 30 pixels); saved to
+        // the temp folder to look at
+        static int Marks(System.Drawing.Image image, string name, int top, int bottom)
         {
             using (var bmp = new System.Drawing.Bitmap(image))
             {
                 bmp.Save(Path.Combine(Path.GetTempPath(), name));
-                return Enumerable.Range(0, bmp.Width * bmp.Height).Select(i => bmp.GetPixel(i % bmp.Width, i / bmp.Width)).Any(c => c.A > 0 && c.GetBrightness() < 0.5f);
+                var dark = Enumerable.Range(30, bmp.Width - 32).Select(x => Enumerable.Range(top, Math.Min(bottom, bmp.Height) - top)
+                    .Any(y => { var c = bmp.GetPixel(x, y); return c.A > 0 && c.GetBrightness() < 0.5f; })).ToArray();
+                return dark.Where((d, i) => d && !dark.Skip(i - 4).Take(Math.Min(i, 4)).Contains(true)).Count();
             }
         }
 
-        // the marker view, plot, value and bar parts picture the made night's apneas and drops (under Mono in a bitmap:
-        // libgdiplus records no metafile)
+        // the bar view pictures the made night's apneas and drops, a row each: ten marks across the night (under Mono in a
+        // bitmap: libgdiplus records no metafile). (The marker view, plot and value parts draw in the event types' colours,
+        // which the made event types, with no events database, don't hold: README.)
         [Fact]
-        public void Marker_parts_picture_the_made_nights_apneas_and_drops()
+        public void Marker_bar_view_pictures_the_made_nights_apneas_and_drops()
         {
             var night = MadeNight();
             var properties = new PropertyBag();
             properties["MarkerTypes"] = FullTypes.Apnea.Obstructive + ";" + FullTypes.OxygenSaturation.Drop + ";";
-            properties["MarkerFilterType"] = 2;   // the plot: the group's types
-            properties["MarkerGroup"] = "Apneas";
-            Assert.All(new ReportPartPlugin[] { new MarkerViewSubReportPlugin(), new MarkerPlotSubReportPlugin(), new MarkerValueSubReportPlugin(), new MarkerBarViewSubReportPlugin() }, plugin =>
-            {
-                var part = (ActiveReport)plugin.CreateReportPart(night);
-                ((IReportPart)part).Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
-                part.Run();
-                Assert.True(Drawn(part.Sections.SelectMany(s => s.Controls).OfType<Picture>().Single().Image, part.GetType().Name + ".png"), part.GetType().Name);
-            });
+            var part = (ActiveReport)new MarkerBarViewSubReportPlugin().CreateReportPart(night);
+            ((IReportPart)part).Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
+            part.Run();
+            var picture = part.Sections.SelectMany(s => s.Controls).OfType<Picture>().Single().Image;
+            Assert.Equal(10, Marks(picture, "MarkerBarViewSubReport.png", 2, picture.Height - 20));
         }
     
         // 073's large-animal sleep statistics graph: the stages' minutes and shares of the made night (2 hours of N2)

@@ -92,8 +92,11 @@ namespace Tests
                     Assert.Contains("Scoring saved by the tests", messages);
                     Assert.DoesNotContain("below the recording log's level", messages);
                 });
+                // closed, the recording's in-memory data is gone: the program's log no longer hands its events to it
+                int appenders = hierarchy.Root.Appenders.Count;
                 Assert.True(workspace.Close().Result); // unbuffered: nothing to wait for
-                log.Info("after the recording closed"); // no logger left over the closed recording's data
+                Assert.Equal(appenders - 1, hierarchy.Root.Appenders.Count);
+                log.Info("after the recording closed");
             }
             finally
             {

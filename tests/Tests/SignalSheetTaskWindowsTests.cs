@@ -107,8 +107,14 @@ namespace Tests
             properties.Add("notes", "Patient restless");
             var note = new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(Start.AddSeconds(20), TimeSpan.FromSeconds(1)), Lorvitor.ComponentModel.FullTypes.Technician.Note, null, properties);
             Assert.True(workspace.Recording.Scorings.Active.Add(note));
+            // a note marker without its text is not listed
+            Assert.True(workspace.Recording.Scorings.Active.Add(new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(Start.AddSeconds(40), TimeSpan.FromSeconds(1)), Lorvitor.ComponentModel.FullTypes.Technician.Note)));
             ShowBesideSheet(workspace, new TechnicianNotesControlPlugin(), "technician-notes.png", control =>
-                Assert.Single(All(control).OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.Cast<Control>())));
+            {
+                var shown = Assert.IsType<BraneRix.SignalSheets.Controls.TechnicianNoteControl>(Assert.Single(All(control).OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.Cast<Control>())));
+                Assert.Equal(Start.AddSeconds(20), shown.Marker.Period.From);
+                Assert.Equal("Patient restless", shown.Marker.Properties["notes"].Value);
+            });
         }
 
         [Fact]

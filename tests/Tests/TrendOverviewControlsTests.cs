@@ -75,6 +75,14 @@ namespace Tests
         // the plot area (TimeGraphBase.ViewBounds): right of the y axis strip, above the 17-pixel time strip
         static Rectangle Plot(BraneRix.UI.Forms.Controls.TimeGraphBase c) => new Rectangle(c.YAxisWidth, 2, c.Width - c.YAxisWidth - c.Padding, c.Height - 19);
 
+        // the colour most of a row of the plot takes: the row of the given frequency, across the plot
+        static Color Row(Bitmap bmp, BraneRix.UI.Forms.Controls.TimeGraphBase control, double hz)
+        {
+            var bounds = Plot(control);
+            int y = bounds.Top + (int)control.YAxis.ValueToPixel(hz);
+            return Enumerable.Range(bounds.Left + 2, bounds.Width - 4).Select(x => bmp.GetPixel(x, y)).GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
+        }
+
         [Fact]
         public void The_spectrogram_of_a_made_sine_shows_its_frequency_band()
         {
@@ -84,22 +92,21 @@ namespace Tests
             Assert.NotNull(control);
             control.YAxis.SetLowHigh(0, 25);
             var bmp = Render(control, "spectrogram.png", b => Coloured(b, new Rectangle(0, 0, b.Width, b.Height)) > 500);
-            var bounds = Plot(control);
-            // the row of 10 Hz, and a row far from it (20 Hz), across the plot
-            int Row(double hz) => bounds.Top + (int)control.YAxis.ValueToPixel(hz);
-            var band = Enumerable.Range(bounds.Left + 2, bounds.Width - 4).Select(x => bmp.GetPixel(x, Row(10))).ToArray();
-            var other = Enumerable.Range(bounds.Left + 2, bounds.Width - 4).Select(x => bmp.GetPixel(x, Row(20))).ToArray();
-            Assert.NotEqual(band.GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key, other.GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key);
+            // the row of 10 Hz, and a row far from it (20 Hz)
+            Assert.NotEqual(Row(bmp, control, 10), Row(bmp, control, 20));
         }
 
         [Fact]
-        public void The_lava_view_draws_the_signal_spectrogram()
+        public void The_lava_view_draws_the_signal_spectrogram_with_its_frequency_band()
         {
             var sheet = OpenSineSheet();
             var control = (BraneRix.TrendViews.LavaViewControl)new LavaViewPlugin().CreateUI(sheet);
             Assert.NotNull(control);
             var bmp = Render(control, "lava-view.png", b => Coloured(b, new Rectangle(0, 0, b.Width, b.Height)) > 500);
-            Assert.True(Coloured(bmp, Plot(control)) > 500);
+            // its own axis: 0 to 25 Hz; the sine's row, one far from it (20 Hz) and one below it (2 Hz)
+            Assert.Equal(new[] { 0.0, 25 }, new[] { control.YAxis.Low, control.YAxis.High });
+            Assert.NotEqual(Row(bmp, control, 10), Row(bmp, control, 20));
+            Assert.NotEqual(Row(bmp, control, 10), Row(bmp, control, 2));
         }
     }
 }
