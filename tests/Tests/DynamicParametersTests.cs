@@ -52,21 +52,6 @@ namespace Tests
             }
         }
 
-        /// <summary>Collects what a registration adds.</summary>
-        private sealed class Collected : List<IParameter>, IParameters
-        {
-            public event EventHandler Modified { add { } remove { } }
-            public IParameter GetByName(string name) => throw new NotSupportedException();
-            public IParameter Get(string definition) => throw new NotSupportedException();
-            public IEnumerable<string> Categories => throw new NotSupportedException();
-            public IParameter Parse(string code) => throw new NotSupportedException();
-            public void Initialize() { }
-            public void RaiseModifiedChanged() { }
-            public void SaveParameter(CustomParameter parameter, CustomParameter inputParameter) => throw new NotSupportedException();
-            public IList<CustomParameter> GetExportableItems() => throw new NotSupportedException();
-            void IParameters.Remove(IParameter parameter) => Remove(parameter);
-        }
-
         private static object Value(object result, string name) => result.GetType().GetProperty(name).GetValue(result);
 
         [Fact]
@@ -86,13 +71,11 @@ namespace Tests
             var statistics = new Statistics(scorings.Active, recording.Signals, recording.PeriodHandler, new Period(T0, TimeSpan.FromSeconds(120)), null);
             var inPeriod = new StatsInPeriod(statistics, new Period(T0, TimeSpan.FromSeconds(120)));
 
-            var parameters = new Collected();
-            HypoxicBurdenParameters.RegisterParameters(parameters);
-            Assert.Equal(9, parameters.Count);
+            var parameters = GeneralParametersTests.Registered(HypoxicBurdenParameters.RegisterParameters);
+            Assert.Equal(9, parameters.Count());
 
-            // In registration order: overall, supine, non-supine, REM, ...
-            object supine = ((IStatsInPeriodRecordingPeriodsParameter)parameters[1]).GetValue(inPeriod, recording, null);
-            object rem = ((IStatsInPeriodRecordingPeriodsParameter)parameters[3]).GetValue(inPeriod, recording, null);
+            object supine = ((IStatsInPeriodRecordingPeriodsParameter)parameters.Get(Lorvitor.CommonStrings.Strings.HypoxicBurdenSupineDefinition)).GetValue(inPeriod, recording, null);
+            object rem = ((IStatsInPeriodRecordingPeriodsParameter)parameters.Get(Lorvitor.CommonStrings.Strings.HypoxicBurdenREMDefinition)).GetValue(inPeriod, recording, null);
 
             Assert.Equal(TimeSpan.FromSeconds(60), Value(supine, "AverageBurden"));
             Assert.Equal(TimeSpan.FromSeconds(30), Value(rem, "AverageBurden"));

@@ -12,25 +12,20 @@ namespace Tests
 {
     public class GeneralParametersTests
     {
-        private sealed class Collected : List<IParameter>, IParameters
+        /// <summary>081's Parameters, the application's set (nothing stored, no custom subject field), holding what the
+        /// registration adds.</summary>
+        internal static Lorvitor.ApplicationModel.Parameters Registered(Action<IParameters> register)
         {
-            public event EventHandler Modified { add { } remove { } }
-            public IParameter GetByName(string name) => throw new NotSupportedException();
-            public IParameter Get(string definition) => this.First(p => p.Definition == definition);
-            public IEnumerable<string> Categories => throw new NotSupportedException();
-            public IParameter Parse(string code) => throw new NotSupportedException();
-            public void Initialize() { }
-            public void RaiseModifiedChanged() { }
-            public void SaveParameter(CustomParameter parameter, CustomParameter inputParameter) => throw new NotSupportedException();
-            public IList<CustomParameter> GetExportableItems() => throw new NotSupportedException();
-            void IParameters.Remove(IParameter parameter) => Remove(parameter);
+            var indexer = Answering<Lorvitor.ApplicationModel.IRecordingIndexer>.Make(new Dictionary<string, object> { ["get_CustomFields"] = new MemoryCustomSubjectFields(null) });
+            var parameters = new Lorvitor.ApplicationModel.Parameters(Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object> { ["get_RecordingIndexer"] = indexer }), null);
+            register(parameters);
+            return parameters;
         }
 
         [Fact]
         public void SubjectDateOfBirthIsWrittenAndReadThroughTheRegistration()
         {
-            var parameters = new Collected();
-            GeneralParameters.RegisterParameters(parameters);
+            var parameters = Registered(GeneralParameters.RegisterParameters);
             var dob = (SubjectInfoWriteableParameter)parameters.Get("SubjectDOB");
             var subject = new SubjectInfo();
 

@@ -35,32 +35,6 @@ namespace Tests
             }
         }
 
-        private sealed class Collected : List<IParameter>, IParameters
-        {
-            public event EventHandler Modified { add { } remove { } }
-            public IParameter GetByName(string name) => throw new NotSupportedException();
-            public IParameter Get(string definition) => this.First(p => p.Definition == definition);
-            public IEnumerable<string> Categories => throw new NotSupportedException();
-            public IParameter Parse(string code) => throw new NotSupportedException();
-            public void Initialize() { }
-            public void RaiseModifiedChanged() { }
-            public void SaveParameter(CustomParameter parameter, CustomParameter inputParameter) => throw new NotSupportedException();
-            public IList<CustomParameter> GetExportableItems() => throw new NotSupportedException();
-            void IParameters.Remove(IParameter parameter) => Remove(parameter);
-        }
-
-        /// <summary>The statistics of one period, as the program's manager hands its active period.</summary>
-        private sealed class Manager : IStatisticsManager
-        {
-            public Manager(IStatistics statistics, IStatsInPeriod active) { RecordingStats = statistics; Active = active; }
-            public IStatistics RecordingStats { get; }
-            public IStatsInPeriod Active { get; }
-            public void Initialize(IRecording recording, Func<SignalLocation, ISignal> getSignal) { }
-            public IStatsInPeriod In(Period period) => throw new NotSupportedException();
-            public IStatsInPeriod In(PeriodInfo period) => throw new NotSupportedException();
-            public void Dispose() { }
-        }
-
         private static Period Minutes(double from, double to) => new Period(T0.AddMinutes(from), T0.AddMinutes(to));
 
         /// <summary>
@@ -68,7 +42,7 @@ namespace Tests
         /// ten minutes, on the left side after. Apneas at 3, 5 (supine) and 13 min (left); hypopneas at 4 (supine,
         /// with a 4 % drop) and 14 min (left, with a 3 % drop).
         /// </summary>
-        private static Manager MadeNight(params Marker[] more)
+        private static IStatisticsManager MadeNight(params Marker[] more)
         {
             var scorings = new Scorings();
             var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
@@ -95,15 +69,16 @@ namespace Tests
             return ManagerOf(scorings, Seconds);
         }
 
-        private static Manager ManagerOf(Scorings scorings, int seconds)
+        // 152's manager over the recording, its active period the whole of it
+        private static IStatisticsManager ManagerOf(Scorings scorings, int seconds)
         {
-            var recording = new Recording(null, new Signals(new ISignal[] { new SpO2Signal(seconds) }), scorings, null, null);
-            var whole = new Period(T0, TimeSpan.FromSeconds(seconds));
-            var statistics = new Statistics(scorings.Active, recording.Signals, recording.PeriodHandler, whole, null);
-            return new Manager(statistics, new StatsInPeriod(statistics, whole));
+            var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { new SpO2Signal(seconds) }), scorings, null, null);
+            var manager = new StatisticsManager(new PeriodInfo(new Period(T0, TimeSpan.FromSeconds(seconds)), null));
+            manager.Initialize(recording, null);
+            return manager;
         }
 
-        private static object Value(Collected parameters, string definition, IStatisticsManager manager)
+        private static object Value(IParameters parameters, string definition, IStatisticsManager manager)
         {
             var parameter = parameters.Get(definition);
             return parameter is IStatisticsStatsInBedParameter inBed ? inBed.GetValue(manager, null) : ((IStatisticsParameter)parameter).GetValue(manager);
@@ -112,8 +87,7 @@ namespace Tests
         [Fact]
         public void PSG_parameters_give_the_sleep_latencies_and_durations_of_a_made_night()
         {
-            var parameters = new Collected();
-            PSGParameters.RegisterParameters(parameters);
+            var parameters = GeneralParametersTests.Registered(PSGParameters.RegisterParameters);
             var manager = MadeNight();
 
             Assert.Equal(TimeSpan.FromMinutes(2), Value(parameters, "c2d76507", manager));   // sleep latency
@@ -127,11 +101,12 @@ namespace Tests
         [Fact]
         public void REI_counts_apneas_and_hypopneas_per_hour_overall_by_position_and_with_a_4_percent_drop()
         {
-            var parameters = new Collected();
-            REIParameters.RegisterParameters(parameters);
-            Assert.Equal(6, parameters.Count);
+            var parameters = GeneralParametersTests.Registered(REIParameters.RegisterParameters);
+            Assert.Equal(6, parameters.Count());
             var manager = MadeNight();
-            double[] values = parameters.Cast<IStatisticsParameter>().Select(p => (double)p.GetValue(manager)).ToArray();
+            double[] values = new[] { Lorvitor.CommonStrings.Strings.REI, Lorvitor.CommonStrings.Strings.REISupine, Lorvitor.CommonStrings.Strings.REINonSupine,
+                Lorvitor.CommonStrings.Strings.REIWithDesat4Percent, Lorvitor.CommonStrings.Strings.REISupineWithDesat4Percent, Lorvitor.CommonStrings.Strings.REINonSupineWithDesat4Percent }
+                .Select(d => (double)((IStatisticsParameter)parameters.Get(d)).GetValue(manager)).ToArray();
 
             // 20 analysed minutes, 10 supine and 10 not: 5 events in 1/3 h; 3 and 2 in 1/6 h each.
             Assert.Equal(15.0, values[0], 6);
@@ -161,8 +136,7 @@ namespace Tests
                 scoring.Add(new Marker(new Period(nap.To, nap.To), FullTypes.Period.NapStop));
             }
             var manager = ManagerOf(scorings, 41 * 60);
-            var parameters = new Collected();
-            PSGParameters.RegisterParameters(parameters);
+            var parameters = GeneralParametersTests.Registered(PSGParameters.RegisterParameters);
 
             Assert.Equal(TimeSpan.FromMinutes(6), Value(parameters, "c2d76440", manager));   // nap 1 sleep latency
             Assert.Equal(TimeSpan.MinValue, Value(parameters, "c2d7642e", manager));         // nap 2: no sleep, no value
@@ -176,8 +150,7 @@ namespace Tests
             // Cheyne-Stokes 2-10 min over the apneas at 3:00-3:15 and 5:00-5:15 and the hypopnea at 4:00-4:20:
             // two cycles between them, 45 s and 40 s.
             var manager = MadeNight(new Marker(Minutes(2, 10), FullTypes.Breathing.CheyneStokes));
-            var parameters = new Collected();
-            PSGParameters.RegisterParameters(parameters);
+            var parameters = GeneralParametersTests.Registered(PSGParameters.RegisterParameters);
 
             Assert.Equal(2, Value(parameters, "c2d76367", manager));                          // cycle count
             Assert.Equal(42.5, (double)Value(parameters, "c2d7634c", manager), 6);           // average cycle duration (s)

@@ -37,27 +37,8 @@ namespace Tests
             protected override object Invoke(MethodInfo method, object[] args) => Answer(method, args);
         }
 
-        // A made set: the general parameters (103) registered in a list.
-        private sealed class Collected : List<IParameter>, IParameters
-        {
-            public event EventHandler Modified { add { } remove { } }
-            public IParameter GetByName(string name) => null;
-            public IParameter Get(string definition) => this.First(p => p.Definition == definition);
-            public IEnumerable<string> Categories => this.Select(p => p.Category).Distinct();
-            public IParameter Parse(string code) => null;
-            public void Initialize() { }
-            public void RaiseModifiedChanged() { }
-            public void SaveParameter(Lorvitor.ParameterLibrary.Models.CustomParameter parameter, Lorvitor.ParameterLibrary.Models.CustomParameter inputParameter) { }
-            public IList<Lorvitor.ParameterLibrary.Models.CustomParameter> GetExportableItems() => null;
-            void IParameters.Remove(IParameter parameter) => Remove(parameter);
-        }
-
-        private static IParameters MadeParameters()
-        {
-            var parameters = new Collected();
-            GeneralParameters.RegisterParameters(parameters);
-            return parameters;
-        }
+        // the general parameters (103) registered in the application's set
+        private static IParameters MadeParameters() => GeneralParametersTests.Registered(GeneralParameters.RegisterParameters);
 
         [Fact]
         public void Parameters_control_lists_a_made_set_by_category_and_narrows_it_by_the_search_text()
@@ -148,7 +129,7 @@ namespace Tests
         // A made set with one user (custom, writable) parameter besides the general ones.
         private static (IParameters, CustomWorkspaceParameter) MadeParametersWithCustom()
         {
-            var parameters = (Collected)MadeParameters();
+            var parameters = (Lorvitor.ApplicationModel.Parameters)MadeParameters();
             var custom = new Lorvitor.ParameterLibrary.Models.CustomParameter(new Lorvitor.ParameterLibrary.Models.MethodModels().ListSorted().First());
             custom.Name.Value = "My index";
             custom.Category.Value = "Mine";
