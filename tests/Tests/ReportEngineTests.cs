@@ -16,37 +16,6 @@ namespace Tests
 {
     public class ReportEngineTests
     {
-        /// <summary>Report templates as .docx files in a local and a global folder.</summary>
-        private class FolderTemplates : IReportTemplateSettingsProvider
-        {
-            private readonly string _local, _global;
-            public FolderTemplates(string local, string global) { _local = local; _global = global; }
-            private static List<ReportTemplateEntry> In(string dir, bool global) =>
-                Directory.GetFiles(dir, "*.docx").Select(f => new ReportTemplateEntry(Path.GetFileNameWithoutExtension(f), "", global)).ToList();
-            private string PathOf(ReportTemplateEntry e) => Path.Combine(e.IsGlobal ? _global : _local, e.Name + ".docx");
-            public List<ReportTemplateEntry> GetReportTemplateEntries() => GetLocalReportTemplateEntries().Concat(GetGlobalReportTemplateEntries()).ToList();
-            public List<ReportTemplateEntry> GetLocalReportTemplateEntries() => In(_local, false);
-            public List<ReportTemplateEntry> GetGlobalReportTemplateEntries() => In(_global, true);
-            public IReportDescription GetReportTemplate(ReportTemplateEntry e) => new FileReportDescription(PathOf(e), e.Category);
-            public void Save(IReportDescription d, ReportTemplateEntry toUpdate) => File.WriteAllBytes(Path.Combine(_local, d.Name + ".docx"), d.Content);
-            public void Remove(ReportTemplateEntry e) => File.Delete(PathOf(e));
-            public void Rename(ReportTemplateEntry e, string newName, string newCategory) => File.Move(PathOf(e), Path.Combine(Path.GetDirectoryName(PathOf(e)), newName + ".docx"));
-        }
-
-        private class MemorySnippets : ISnippetSettingsProvider
-        {
-            public readonly List<SnippetDescription> Stored = new List<SnippetDescription>();
-            public List<SnippetEntry> GetSnippetEntries() => Stored.Select(s => new SnippetEntry(s.Name, s.Category, false)).ToList();
-            public ISnippetDescription GetSnippet(SnippetEntry e) => Stored.First(s => s.Name == e.Name && s.Category == e.Category);
-            public void Save(string name, string category, byte[] content, SnippetEntry toUpdate)
-            {
-                if (toUpdate != null) Stored.RemoveAll(s => s.Name == toUpdate.Name && s.Category == toUpdate.Category);
-                Stored.Add(new SnippetDescription(name, category, content));
-            }
-            public void Remove(SnippetEntry e) => Stored.RemoveAll(s => s.Name == e.Name && s.Category == e.Category);
-            public void Rename(SnippetEntry e, string newName) => GetSnippet(e).Name = newName;
-        }
-
         /// <summary>A .docx whose one paragraph holds the given runs and fields.</summary>
         private static byte[] Docx(params DocumentFormat.OpenXml.OpenXmlElement[] content)
         {
@@ -74,7 +43,7 @@ namespace Tests
             File.WriteAllBytes(Path.Combine(global, "Sleep Report [AASM 2.6].docx"), Docx(Run("Sleep {2.6}")));
             File.WriteAllBytes(Path.Combine(local, "Sleep Report [AASM 3].docx"), Docx(Run("Sleep 3")));
             File.WriteAllBytes(Path.Combine(local, "Cardio.docx"), Docx(Run("Cardio")));
-            var manager = new ReportManager(new FolderTemplates(local, global));
+            var manager = new ReportManager(new BraneRix.UI.Core.ReportFolderSettingsProvider(local, global));
 
             Assert.Equal(new[] { "Cardio", "Sleep Report [AASM 3]" }, manager.LocalReports.Select(r => r.Name).OrderBy(n => n));
             Assert.Equal("Sleep Report [AASM 2.6]", manager.GlobalReports.Single().Name);
@@ -95,21 +64,21 @@ namespace Tests
         [Fact]
         public void Snippet_manager_stores_trimmed_snippets_and_reads_them_back()
         {
-            var provider = new MemorySnippets();
-            var manager = new SnippetManager(provider);
+            var manager = new SnippetManager(new BraneRix.UI.Core.SnippetFolderSettingsProvider(NewFolder(), NewFolder()));
             var text = Encoding.UTF8.GetBytes("Normal sleep architecture.\r\n");
 
             Assert.True(manager.Save(" Intro ", "  ", text));
             SnippetEntry entry = manager.Snippets.Single();
-            // Name trimmed, blank category stored as null.
+            // Name trimmed, a blank category none: the snippet stands at the folder's top.
             Assert.Equal("Intro", entry.Name);
-            Assert.Null(entry.Category);
+            Assert.Equal("", entry.Category);
             Assert.Equal(text, manager.GetSnippet(entry).Content);
             Assert.Equal("Intro (1)", manager.GetValidSnippetName("Intro", null));
 
             // Saving under the same name replaces the snippet.
-            Assert.True(manager.Save("Intro", null, new byte[] { 1 }));
-            Assert.Equal(new byte[] { 1 }, manager.GetSnippet(manager.Snippets.Single()).Content);
+            var shorter = Encoding.UTF8.GetBytes("Normal sleep.");
+            Assert.True(manager.Save("Intro", null, shorter));
+            Assert.Equal(shorter, manager.GetSnippet(manager.Snippets.Single()).Content);
         }
 
         [Fact]
