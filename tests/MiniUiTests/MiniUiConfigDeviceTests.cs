@@ -26,39 +26,20 @@ namespace MiniUiTests;
 /// The configuration mini program's flow on 061's view models, wired as 003's App wires them: the preamble gets the
 /// recording's configuration and patient from the recording server's stand-in, finds an A1 that the portable-device
 /// stand-in folder presents (098's device listener), and steps Configure, Schedule, Finish; the finish step has the
-/// device configured. The download device is a stand-in (none is built) that copies the configuration files it is
-/// handed into the A1's folder.
+/// device configured: 097's A1 plugin (registered as the upload test registers the program's download plugins) makes
+/// 098's A1 device, which writes the configuration files onto the A1 (the portable-device stand-in's folder).
 /// </summary>
 public class MiniUiConfigDeviceTests
 {
-    private const string DeviceId = DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID; // the id 098's listener gives an A1
-
-    /// <summary>One plugin list a run (PluginLoader takes it once): the upload test's, with this test's device added.</summary>
-    private static void AddDevicePlugin(string folder)
-    {
-        RuntimeHelpers.RunClassConstructor(typeof(MiniUiUploadFlowTests).TypeHandle);
-        var device = Answering<IStandInDownloadDevice>.Make(new()
-        {
-            ["CopyFileToConfig"] = a => { File.Copy((string)a![0]!, Path.Combine(folder, (string)a[1]!), true); return null; },
-            ["SetDeviceClockAndScheduleRecording"] = _ => Task.CompletedTask
-        });
-        var plugin = Answering<IDevicePlugin>.Make(new()
-        {
-            ["get_Type"] = _ => PluginType.Device, ["get_Family"] = _ => DeviceFamily.A1, ["get_ID"] = _ => DeviceId,
-            ["get_Generation"] = _ => DeviceGeneration.First, ["CreateDevice"] = _ => device,
-            ["CanBeUsedInRecordingType"] = _ => true
-        });
-        var field = typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static)!;
-        field.SetValue(null, ((IPlugin[])field.GetValue(null)!).Append(plugin).ToArray());
-    }
-
     [Fact]
     public async Task TheFlowFromPreambleToFinish_WritesTheRecordingsConfigurationOntoTheConnectedA1()
     {
         var devices = Path.Combine(Path.GetTempPath(), "cfg-" + Guid.NewGuid().ToString("N"));
         var a1 = Directory.CreateDirectory(Path.Combine(devices, "Lorvitor#A1-0042")).FullName;
         File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0042\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
-        AddDevicePlugin(a1);
+        // the program's download plugins (registered once a run); the A1's configuration folder
+        RuntimeHelpers.RunClassConstructor(typeof(MiniUiUploadFlowTests).TypeHandle);
+        string OnA1(string name) => Path.Combine(a1, Lorvitor.CommonStrings.Strings.ConfigDirectory + name);
         var certificates = (string)typeof(MiniUiUploadFlowTests).GetField("CertificateFolder", BindingFlags.NonPublic | BindingFlags.Static)!.GetValue(null)!;
         var recordingServer = new server::RecordingServer.Server(File.ReadAllText(Path.Combine(certificates, "cert.pem")),
             File.ReadAllText(Path.Combine(certificates, "key.pem")));
@@ -134,14 +115,14 @@ public class MiniUiConfigDeviceTests
 
             Assert.True(await preamble.FinishStepViewModel.Configuration);
             Assert.Equal(ConfigFinishStepEnum.ConfigurationSuccessful, preamble.FinishStepViewModel.FinishState);
-            var written = new SetupParser().ToTemplate(File.ReadAllText(Path.Combine(a1, "SETUP.INI")), "TelmeTec.A1Device");
+            var written = new SetupParser().ToTemplate(File.ReadAllText(OnA1("SETUP.INI")), "TelmeTec.A1Device");
             Assert.Equal("rec-9", written.RecordingID);
             Assert.Equal("Thorax", written.Channels.Cast<ChannelTemplate>().Single().Label);
             Assert.Equal(start, LorvitorDeviceUtilitiesHelper.GetRecordingStartTime(written));
-            Assert.Equal("rec-9", RecordingTemplate.FromXml(File.ReadAllText(Path.Combine(a1, "TEMPLATE.XML"))).RecordingID);
+            Assert.Equal("rec-9", RecordingTemplate.FromXml(File.ReadAllText(OnA1("TEMPLATE.XML"))).RecordingID);
             // the patient file (020's encrypted patient info; only the recorder reads it), the recording types and the calibrations
-            Assert.NotEmpty(File.ReadAllText(Path.Combine(a1, "PATINF.NPF")));
-            Assert.True(File.Exists(Path.Combine(a1, "RECTEMP.GZ")) && File.Exists(Path.Combine(a1, "BIOCAL.GZ")));
+            Assert.NotEmpty(File.ReadAllText(OnA1("PATINF.NPF")));
+            Assert.True(File.Exists(OnA1("RECTEMP.GZ")) && File.Exists(OnA1("BIOCAL.GZ")));
         }
         finally
         {

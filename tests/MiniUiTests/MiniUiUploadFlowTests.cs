@@ -21,8 +21,8 @@ namespace MiniUiTests;
 /// <summary>
 /// The upload mini program's flow (163's managers and transfer helper over 061's services): a device's import copies its
 /// recording to temporary storage and uploads it over gRPC to the recording server's stand-in on loopback (TLS, with a
-/// certificate made here). The download device is a stand-in (no download device is built): it streams the files of
-/// its folder in the portable-device stand-in's layout (`<vendor id>#<serial>`).
+/// certificate made here). The device is an A1 mounted as a drive (a folder with its DEVICE.INI), downloaded by 098's
+/// download device that 097's A1 plugin makes (the plugins registered as 163's App registers them).
 /// </summary>
 public class MiniUiUploadFlowTests
 {
@@ -45,9 +45,7 @@ public class MiniUiUploadFlowTests
         return dir;
     }
 
-    public interface IStandInDownloadDevice : IDevice, IDownloadDevice { }
-
-    /// <summary>Answers each call by name from a table (the stand-in device and its plugin).</summary>
+    /// <summary>Answers each call by name from a table (the services the flows are handed).</summary>
     public class Answering<T> : DispatchProxy where T : class
     {
         public Dictionary<string, Func<object?[]?, object?>> Answers = new();
@@ -70,8 +68,9 @@ public class MiniUiUploadFlowTests
 
     private static string MakeDevice()
     {
-        var folder = Path.Combine(Path.GetTempPath(), "pd-" + Guid.NewGuid().ToString("N"), "a1#sn4711"); // the writer lower-cases its file paths
+        var folder = Path.Combine(Path.GetTempPath(), "a1-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "DEVICE.INI"), "[DeviceInfo]\r\nType=A1\r\nSerialNumber=SN4711\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
         // a signal written by the program's own writer (111's LorvitorFileFormat)
         var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
         var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(folder, template, true, false);
@@ -81,24 +80,7 @@ public class MiniUiUploadFlowTests
         signal.Dispose();
         File.WriteAllText(Path.Combine(folder, "SETUP.INI"), "[Recording]\nId=rec-42\n");
         File.WriteAllText(Path.Combine(folder, "OLD.BAK"), "not uploaded");
-        var device = Answering<IStandInDownloadDevice>.Make(new()
-        {
-            ["StreamFilesFromDevice"] = a =>
-            {
-                foreach (var file in Directory.GetFiles(folder))
-                    File.Copy(file, Path.Combine((string)a![0]!, Path.GetFileName(file)), true);
-                ((IProgress<double>)a![1]!).Report(1);
-                return true;
-            }
-        });
-        PluginLoader.RegisterPlugins(new IPlugin[]
-        {
-            Answering<IDevicePlugin>.Make(new()
-            {
-                ["get_Type"] = _ => PluginType.Device, ["get_Family"] = _ => DeviceFamily.Unknown, ["get_ID"] = _ => "TelmeTec.A1DownloadDevice", ["CreateDevice"] = _ => device,
-                ["CanBeUsedInRecordingType"] = _ => false
-            })
-        });
+        PluginLoader.RegisterPlugins(QuadeZo.LorvitorDevicePlugins.DevicePlugins.DownloadDevices().ToArray());
         return folder;
     }
 
@@ -127,8 +109,9 @@ public class MiniUiUploadFlowTests
         recordings.Initialize();
         var states = new List<RecordingState>();
         transactions.RecordingStateChanged += (_, e) => states.Add(e.NewRecordingState);
-        var deviceModel = new DeviceModel(new DownloadDeviceInformation { Id = "TelmeTec.A1DownloadDevice", Serial = "SN4711", RecordingID = recordingId },
-            DeviceState.Connected);
+        var device = BraneRix.DataEngine.DeviceSupport.LorvitorDownloadDeviceUtilities.GetDeviceInfoFromIni(DeviceFolder);
+        device.RecordingID = recordingId;
+        var deviceModel = new DeviceModel(device, DeviceState.Connected);
         transactions.NotifyImportFromDevice(deviceModel);
         var model = recordings.RecordingModels.Single(m => m.RecordingId == recordingId);
         await UploadEnded(model);
