@@ -28,7 +28,8 @@ namespace Tests
         {
             internal static ITemplateManager Templates;
             internal static IReportManager Reports;
-            internal static bool Reporting;   // the report's paper settings (answered once the recording is open: the load takes none)
+            // the report's paper settings (answered once the recording is open: the load takes none)
+            internal static bool Reporting;
             static readonly ISheetPlugin[] Sheets = { new DataSpreadSheetPlugin(), new BraneRix.ReportingSheets.ReportViewerSheetPlugin() };
             protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_Templates" ? Templates
                 : method.Name == "get_SheetPlugins" ? Answer<ISheetPlugins>((m, a) => m.Name == "FindSheet" ? Sheets.FirstOrDefault(p => p.ID == (string)a[0]) : null)

@@ -9,7 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("PluginLoader")] // the settings databases are process-wide
+    // (the settings databases are process-wide)
+    [Collection("PluginLoader")]
     public class UndoTests
     {
         public class AnswerProxy : DispatchProxy
