@@ -3,5 +3,8 @@
 // (ResourceStrings.Designer.cs); one class of that name per assembly, so this adds to it.
 internal sealed partial class ResourceStrings
 {
-    internal static string GetString(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string GetString(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }

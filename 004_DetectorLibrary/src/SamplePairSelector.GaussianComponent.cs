@@ -4,8 +4,14 @@ internal sealed partial class SamplePairSelector
     // deviation it was made with.
     private sealed partial class GaussianComponent
     {
-        public double GetMean() => mean;
+        public double GetMean()
+        {
+            return mean;
+        }
 
-        public double GetSD() => sd;
+        public double GetSD()
+        {
+            return sd;
+        }
     }
 }

@@ -6,6 +6,9 @@ namespace BraneRix.Logging
     /// </summary>
     internal static class ACS
     {
-        internal static string gx(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+        internal static string gx(int key)
+        {
+            return "#" + (key & 0xFFFFFF).ToString("X6");
+        }
     }
 }

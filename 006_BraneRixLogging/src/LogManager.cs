@@ -18,7 +18,7 @@ namespace BraneRix.Logging
             _logger.Open();
         }
 
-        public ILogger Logger => _logger;
+        public ILogger Logger { get { return _logger; } }
 
         public bool RegisterLogger(string id, ILogger logger)
         {
@@ -29,7 +29,10 @@ namespace BraneRix.Logging
             return true;
         }
 
-        public bool UnregisterLogger(string id) => UnregisterLogger(id, true);
+        public bool UnregisterLogger(string id)
+        {
+            return UnregisterLogger(id, true);
+        }
 
         public bool UnregisterLogger(string id, bool close)
         {
@@ -42,7 +45,10 @@ namespace BraneRix.Logging
             return true;
         }
 
-        public bool ContainsLogger(string id) => _loggers.ContainsKey(id);
+        public bool ContainsLogger(string id)
+        {
+            return _loggers.ContainsKey(id);
+        }
 
         public void Close()
         {

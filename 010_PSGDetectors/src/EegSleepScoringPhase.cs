@@ -5,7 +5,7 @@ using BraneRix.PSGDetectors;
 internal sealed class EegSleepScoringPhase : SignalAnalysisPhase
 {
     // Scores nothing itself.
-    public override Expression ScoredMarkers => null;
+    public override Expression ScoredMarkers { get { return null; } }
     private readonly EEGSleepScoringDetectorSettings settings;
 
     public EegSleepScoringPhase(EEGSleepScoringDetectorSettings settings)

@@ -11,7 +11,7 @@ using FullTypes = Lorvitor.ComponentModel.FullTypes;
 sealed class EmgSleepScoringPhase : SignalAnalysisPhase
 {
     // Scores each epoch as slow-wave sleep or wake.
-    public override Expression ScoredMarkers => FullTypes.Sleep.SWS | FullTypes.Sleep.Wake;
+    public override Expression ScoredMarkers { get { return FullTypes.Sleep.SWS | FullTypes.Sleep.Wake; } }
     private SynchronousStreamReader m_syncStreamReader = null;
     private readonly EMGSleepScoringSettings m_settings = null;
 

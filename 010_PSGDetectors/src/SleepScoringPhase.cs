@@ -11,7 +11,7 @@ using BraneRix.PSGDetectors;
 sealed class SleepScoringPhase : AnalysisPhase
 {
     // Stages the epochs into the store; the marker phase scores them.
-    public override Expression ScoredMarkers => null;
+    public override Expression ScoredMarkers { get { return null; } }
     private readonly SleepScoringDetectorSettings m_settings = null;
     private EpochStore m_epochScores = null;
     private double m_progress = 0;

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 internal sealed class SleepStageMarkerPhase : AnalysisPhase
 {
 	// Scores the staged epochs.
-	public override Expression ScoredMarkers => FullTypes.Sleep.Wake | FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3 | FullTypes.Sleep.REM;
+	public override Expression ScoredMarkers { get { return FullTypes.Sleep.Wake | FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3 | FullTypes.Sleep.REM; } }
 	private readonly SleepScoringDetectorSettings settings;
 	private EpochStore epochStore;
 

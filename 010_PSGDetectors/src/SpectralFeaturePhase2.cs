@@ -19,7 +19,7 @@ using Lorvitor.ScoringEngine.Core;
 internal sealed class SpectralFeaturePhase2 : SignalAnalysisPhase
 {
     // Computes the epochs' features into the store; scores nothing.
-    public override Expression ScoredMarkers => null;
+    public override Expression ScoredMarkers { get { return null; } }
     SynchronousStreamReader reader;
     private readonly SleepScoringDetectorSettings settings;
     private EpochStore epochStore;

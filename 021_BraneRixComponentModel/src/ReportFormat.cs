@@ -685,8 +685,11 @@ namespace BraneRix.ComponentModel
         }
 
         // the newer base's period statistics (086), which the report parts pointed at it hand in
-        public static string IndexFrom(int count, Lorvitor.ComponentModel.PeriodStatistics time) =>
-            time.TotalDuration.TotalMinutes > 5 ? (count / time.TotalDuration.TotalHours).ToString("f1") : Empty;
+        public static string IndexFrom(int count, Lorvitor.ComponentModel.PeriodStatistics time)
+        {
+            return 
+                time.TotalDuration.TotalMinutes > 5 ? (count / time.TotalDuration.TotalHours).ToString("f1") : Empty;
+        }
 
         public static string IndexFrom(int count, PeriodStatistics time)
         {

@@ -4,5 +4,8 @@
 /// </summary>
 internal static partial class EmbeddedStrings
 {
-    internal static string Lookup(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string Lookup(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }

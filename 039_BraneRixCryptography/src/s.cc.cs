@@ -6,6 +6,9 @@ namespace libx
 {
 	internal static class s
 	{
-		internal static string cc(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+		internal static string cc(int key)
+		{
+			return "#" + (key & 0xFFFFFF).ToString("X6");
+		}
 	}
 }

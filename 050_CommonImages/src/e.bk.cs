@@ -4,5 +4,8 @@
 /// </summary>
 internal static class e
 {
-	internal static string bk(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+	internal static string bk(int key)
+	{
+		return "#" + (key & 0xFFFFFF).ToString("X6");
+	}
 }

@@ -64,8 +64,11 @@ namespace BraneRix.Viewer
         }
 
         // whether one of the console handlers takes the arguments (Program.Main asks before its own start)
-        public static bool CanHandle(string[] args) =>
-            System.Linq.Enumerable.Any(GetCommandLineHandlers(), h => h.Activation == CommandlineActivation.Compiled && h.CanHandle(args));
+        public static bool CanHandle(string[] args)
+        {
+            return 
+                System.Linq.Enumerable.Any(GetCommandLineHandlers(), h => h.Activation == CommandlineActivation.Compiled && h.CanHandle(args));
+        }
 
         private static void PrintSpecificHelp(string[] args)
         {

@@ -93,7 +93,7 @@ namespace BraneRix.UI.BatchProcessing
         /// <summary>
         /// When cloning this sheet, return an instance of the corresponding plugin.
         /// </summary>
-        public override int GroupCategory => new BatchSheetPlugin().GroupCategory;
+        public override int GroupCategory { get { return new BatchSheetPlugin().GroupCategory; } }
 
         public override ISheetPlugin Plugin
         {

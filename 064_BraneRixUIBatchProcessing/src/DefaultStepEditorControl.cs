@@ -24,8 +24,8 @@ namespace BraneRix.UI.BatchProcessing
             InitializeComponent();
         }
 
-        public bool ShowNumber => false;
-        public bool CanCollapse => false;
+        public bool ShowNumber { get { return false; } }
+        public bool CanCollapse { get { return false; } }
 
         /// <summary>
         /// Determine if this plug-in can close.

@@ -148,7 +148,7 @@ namespace BraneRix.UI.BatchProcessing
         #endregion
 
         #region ISheetBase Members
-        public override int GroupCategory => new WorkflowEditorSheetPlugin().GroupCategory;
+        public override int GroupCategory { get { return new WorkflowEditorSheetPlugin().GroupCategory; } }
 
         public override ISheetPlugin Plugin
         {

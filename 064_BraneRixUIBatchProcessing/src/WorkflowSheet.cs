@@ -75,7 +75,7 @@ namespace BraneRix.UI.BatchProcessing {
       get { return true; }
     }
 
-    public override int GroupCategory => new WorkflowSheetPlugin().GroupCategory;
+    public override int GroupCategory { get { return new WorkflowSheetPlugin().GroupCategory; } }
 
     public override ISheetPlugin Plugin {
       get {

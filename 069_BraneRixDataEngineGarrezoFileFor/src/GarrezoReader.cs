@@ -261,7 +261,14 @@ internal sealed class GarrezoReader
     }
     // The readable names GarrezoSession and GarrezoScanResult call, and the obfuscated loader's km(), over the same
     // header and the same read.
-    public Header Header => file;
-    internal Header km() => file;
-    internal double[] ReadData(DataBlock block, int[] indices, double scale, double offset, int channel) => ReadSamples(block, indices, scale, offset, channel);
+    public Header Header { get { return file; } }
+    internal Header km()
+    {
+        return file;
+    }
+
+    internal double[] ReadData(DataBlock block, int[] indices, double scale, double offset, int channel)
+    {
+        return ReadSamples(block, indices, scale, offset, channel);
+    }
 }

@@ -124,10 +124,10 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 		}
 
 		// The newer IScanResult's members the old one did not have: a virtual recording holds no data files of its own.
-		public string[] DataFiles => Files;
+		public string[] DataFiles { get { return Files; } }
 		public string ScoringOwner { get; set; } = "";
-		public string StoragePath => _info.Storage.StoragePath;
-		public bool HasALocalDatabase => false;
+		public string StoragePath { get { return _info.Storage.StoragePath; } }
+		public bool HasALocalDatabase { get { return false; } }
 		public bool IsLocked { get; set; }
 
 		public IRecordingInfo Info

@@ -48,7 +48,7 @@ private void ProcessEnvelope(DoubleVector buffer)
 		}
 	}
 	private EMGActivitySettings Settings;
-	public override Expression ScoredMarkers => FullTypes.Activity.Movement;
+	public override Expression ScoredMarkers { get { return FullTypes.Activity.Movement; } }
 	public EmgActivityAnalysis(EMGActivitySettings settings) : base() { this.Settings = settings; }
 
 	public override bool Initialize()

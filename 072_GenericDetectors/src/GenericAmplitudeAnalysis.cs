@@ -15,7 +15,7 @@ private double sampling_rate;
 
 private GenericAmplitudeDetectorSettings settings;
 
-	public override Expression ScoredMarkers => MarkerType.Parse(this.settings.MarkerType);
+	public override Expression ScoredMarkers { get { return MarkerType.Parse(this.settings.MarkerType); } }
 
 private string stream_name;private TimeSpan prepend_duration = TimeSpan.Zero;private TimeSpan append_duration = TimeSpan.Zero;
 	

@@ -4,5 +4,8 @@
 /// </summary>
 internal static class StringLookup
 {
-    internal static string DecodeString(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string DecodeString(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }

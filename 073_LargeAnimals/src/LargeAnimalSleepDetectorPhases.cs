@@ -17,8 +17,14 @@ internal sealed class SleepScoringPhase : AnalysisPhase {
 	private ScoringRulesEngine rulesEngine = new ScoringRulesEngine();
 
 	// Scores the epochs' stages, as staged and merged before it.
-	public override Expression ScoredMarkers => FullTypes.Sleep.Wake | FullTypes.Sleep.ActiveWake | FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3
-		| FullTypes.Sleep.REM | FullTypes.Sleep.Artifact | FullTypes.Sleep.Paradoxical | FullTypes.Sleep.SWS1 | FullTypes.Sleep.SWS2;
+	public override Expression ScoredMarkers
+	{
+		get
+		{
+			return FullTypes.Sleep.Wake | FullTypes.Sleep.ActiveWake | FullTypes.Sleep.N1 | FullTypes.Sleep.N2 | FullTypes.Sleep.N3
+				| FullTypes.Sleep.REM | FullTypes.Sleep.Artifact | FullTypes.Sleep.Paradoxical | FullTypes.Sleep.SWS1 | FullTypes.Sleep.SWS2;
+		}
+	}
 	private int iteration;
 
 	// ====================================================================
@@ -114,7 +120,7 @@ internal sealed class PowerbandAnalysisPhase : SignalAnalysisPhase {
 	private SynchronousStreamReader reader;
 
 	// Measures the power bands into the shared recording; scores nothing.
-	public override Expression ScoredMarkers => null;
+	public override Expression ScoredMarkers { get { return null; } }
 	private LargeAnimalSleepDetectorSettings settings;
 	private PeriodogramPowerbands pow;
 	private SleepRecording recording;

@@ -14,7 +14,7 @@ internal sealed class SleepStaging : AnalysisPhase
     private SleepRecording m_ChannelAnalyzer;
 
     // Stages the epochs into the shared recording; the scoring phase scores them.
-    public override Expression ScoredMarkers => null;
+    public override Expression ScoredMarkers { get { return null; } }
     private int m_EpochIndex;
     private int m_StreamCount;
 

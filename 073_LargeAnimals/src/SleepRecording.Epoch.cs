@@ -7,18 +7,27 @@ internal sealed partial class SleepRecording
 {
 	internal sealed partial class Epoch
 	{
-		public double[] getEmgData() => _emgData;
+		public double[] getEmgData()
+		{
+			return _emgData;
+		}
 
-		public double getAbsoluteDelta() => m_absoluteDelta;
+		public double getAbsoluteDelta()
+		{
+			return m_absoluteDelta;
+		}
 
-		public double getAmplitude() => m_amplitudeMax;
+		public double getAmplitude()
+		{
+			return m_amplitudeMax;
+		}
 
-		public double[] PostureSpan => _emgData;
+		public double[] PostureSpan { get { return _emgData; } }
 
-		public double MovementIndex => m_absoluteDelta;
+		public double MovementIndex { get { return m_absoluteDelta; } }
 
-		public double TDM => m_amplitudeMax;
+		public double TDM { get { return m_amplitudeMax; } }
 
-		public double ActigraphyLevel => m_zeroCutsRate;
+		public double ActigraphyLevel { get { return m_zeroCutsRate; } }
 	}
 }

@@ -15,7 +15,7 @@ using BraneRix.LargeAnimals.Analysis;
 internal sealed class StatisticsPhase : AnalysisPhase
 {
 	// Builds the reference levels from the shared recording; scores nothing.
-	public override Expression ScoredMarkers => null;
+	public override Expression ScoredMarkers { get { return null; } }
 	#region Fields
 
 	private LargeAnimalSleepDetectorSettings _settings;

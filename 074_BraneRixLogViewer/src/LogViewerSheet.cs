@@ -48,7 +48,7 @@ namespace BraneRix.LogViewer
         }
 
         // the newer base's sheet group (the older base had none): its plugin's
-        public override int GroupCategory => new LogViewerSheetPlugin().GroupCategory;
+        public override int GroupCategory { get { return new LogViewerSheetPlugin().GroupCategory; } }
 
         public override int HelpID
         {

@@ -45,7 +45,7 @@ sealed class ActivityClassificationPhase : AnalysisPhase
     public override PhaseDuration Duration { get { return PhaseDuration.Long; } }
 
     // Stages the logged epochs; the scorer scores them.
-    public override Expression ScoredMarkers => null;
+    public override Expression ScoredMarkers { get { return null; } }
 
     public override bool Initialize()
 	{

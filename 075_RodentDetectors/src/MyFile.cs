@@ -150,8 +150,14 @@ internal sealed class SleepScorer : AnalysisPhase
     }
 
     // Scores the epochs' stages.
-    public override Expression ScoredMarkers => FullTypes.Sleep.Wake | FullTypes.Sleep.ActiveWake | FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1
-        | FullTypes.Sleep.SWS2 | FullTypes.Sleep.Paradoxical | FullTypes.Sleep.Artifact;
+    public override Expression ScoredMarkers
+    {
+        get
+        {
+            return FullTypes.Sleep.Wake | FullTypes.Sleep.ActiveWake | FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1
+                | FullTypes.Sleep.SWS2 | FullTypes.Sleep.Paradoxical | FullTypes.Sleep.Artifact;
+        }
+    }
 
     public override bool Initialize()
     {

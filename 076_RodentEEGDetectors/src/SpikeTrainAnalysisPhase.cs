@@ -18,7 +18,7 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
     SpikeTrainDetectorSettings settings;
 
     // Scores spike trains and, when asked to, each spike.
-    public override Expression ScoredMarkers => FullTypes.Spikes.Train | FullTypes.Spikes.Spike;
+    public override Expression ScoredMarkers { get { return FullTypes.Spikes.Train | FullTypes.Spikes.Spike; } }
 
     StaticThresholdLocator spikesUpLocator;
     StaticThresholdLocator spikesDownLocator;

@@ -59,7 +59,10 @@ namespace Lorvitor.DataManagement
 		}
 
 		// added for 116's RecordingServerInLabScanResult (its caller): reads the type as 155's LocalRecordingDataWrapper does
-		public RecordingType GetRecordingType() => _data.TableExists<RecordingType>() ? _data.All<RecordingType>().ConvertTo<RecordingType>().FirstOrDefault() : null;
+		public RecordingType GetRecordingType()
+		{
+			return _data.TableExists<RecordingType>() ? _data.All<RecordingType>().ConvertTo<RecordingType>().FirstOrDefault() : null;
+		}
 
 		public IEnumerable<SingleBodySourcePeriodInfo> GetSingleBodySourcePeriodInfos()
 		{

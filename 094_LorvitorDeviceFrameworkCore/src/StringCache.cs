@@ -6,7 +6,10 @@ namespace Lorvitor.DeviceFrameworkCore
     /// </summary>
     internal static class StringCache
     {
-        public static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("x6");
+        public static string Get(int key)
+        {
+            return "#" + (key & 0xFFFFFF).ToString("x6");
+        }
     }
 
     /// <summary>

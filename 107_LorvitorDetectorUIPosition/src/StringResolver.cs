@@ -5,5 +5,8 @@
 /// </summary>
 internal static class StringResolver
 {
-    internal static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string Get(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }

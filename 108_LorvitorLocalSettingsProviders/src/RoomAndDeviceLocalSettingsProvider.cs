@@ -21,7 +21,10 @@ namespace Lorvitor.LocalSettingsProviders
 			_data = data;
 		}
 
-		public List<Room> GetRooms() => _data.All<Room>().ConvertTo<Room>().ToList();
+		public List<Room> GetRooms()
+		{
+			return _data.All<Room>().ConvertTo<Room>().ToList();
+		}
 
 		public void SaveRoom(Room room)
 		{
@@ -29,9 +32,15 @@ namespace Lorvitor.LocalSettingsProviders
 			_data.Write(room);
 		}
 
-		public void DeleteRoom(Guid id) => _data.Delete<Room>("Guid = @guid", id.ToString());
+		public void DeleteRoom(Guid id)
+		{
+			_data.Delete<Room>("Guid = @guid", id.ToString());
+		}
 
-		public List<DeviceInformation> GetDevices() => _data.All<DeviceInformation>().ConvertTo<DeviceInformation>().ToList();
+		public List<DeviceInformation> GetDevices()
+		{
+			return _data.All<DeviceInformation>().ConvertTo<DeviceInformation>().ToList();
+		}
 
 		public void SaveDevice(DeviceInformation device)
 		{
@@ -39,16 +48,28 @@ namespace Lorvitor.LocalSettingsProviders
 			_data.Write(device);
 		}
 
-		public void DeleteDevice(Guid id) => _data.Delete<DeviceInformation>("Guid = @guid", id.ToString());
+		public void DeleteDevice(Guid id)
+		{
+			_data.Delete<DeviceInformation>("Guid = @guid", id.ToString());
+		}
 
-		public List<RoomDeviceConnection> GetRoomDeviceConnections() =>
-			_data.All<RoomDeviceConnection>().ConvertTo<RoomDeviceConnection>().ToList();
+		public List<RoomDeviceConnection> GetRoomDeviceConnections()
+		{
+			return 
+				_data.All<RoomDeviceConnection>().ConvertTo<RoomDeviceConnection>().ToList();
+		}
 
-		public List<RoomDeviceConnection> GetRoomDeviceConnectionsFromDeviceId(Guid deviceId) =>
-			_data.Filtered<RoomDeviceConnection>("DeviceGuid = @device", deviceId.ToString()).ConvertTo<RoomDeviceConnection>().ToList();
+		public List<RoomDeviceConnection> GetRoomDeviceConnectionsFromDeviceId(Guid deviceId)
+		{
+			return 
+				_data.Filtered<RoomDeviceConnection>("DeviceGuid = @device", deviceId.ToString()).ConvertTo<RoomDeviceConnection>().ToList();
+		}
 
-		public List<RoomDeviceConnection> GetRoomDeviceConnectionsFromRoomId(Guid roomId) =>
-			_data.Filtered<RoomDeviceConnection>("RoomGuid = @room", roomId.ToString()).ConvertTo<RoomDeviceConnection>().ToList();
+		public List<RoomDeviceConnection> GetRoomDeviceConnectionsFromRoomId(Guid roomId)
+		{
+			return 
+				_data.Filtered<RoomDeviceConnection>("RoomGuid = @room", roomId.ToString()).ConvertTo<RoomDeviceConnection>().ToList();
+		}
 
 		public void SaveRoomDeviceConnection(RoomDeviceConnection roomDeviceConnection)
 		{
@@ -57,9 +78,15 @@ namespace Lorvitor.LocalSettingsProviders
 			_data.Write(roomDeviceConnection);
 		}
 
-		public void DeleteRoomDeviceConnections(Guid roomId) => _data.Delete<RoomDeviceConnection>("RoomGuid = @room", roomId.ToString());
+		public void DeleteRoomDeviceConnections(Guid roomId)
+		{
+			_data.Delete<RoomDeviceConnection>("RoomGuid = @room", roomId.ToString());
+		}
 
 		/// <summary>Removes the connections of one device (in any room).</summary>
-		public void DeleteRoomDeviceConnection(Guid deviceId) => _data.Delete<RoomDeviceConnection>("DeviceGuid = @device", deviceId.ToString());
+		public void DeleteRoomDeviceConnection(Guid deviceId)
+		{
+			_data.Delete<RoomDeviceConnection>("DeviceGuid = @device", deviceId.ToString());
+		}
 	}
 }

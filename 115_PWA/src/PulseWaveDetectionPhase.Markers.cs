@@ -7,7 +7,10 @@ using static Lorvitor.CommonStrings.Strings;
 // period the threshold phase found.
 internal sealed partial class PulseWaveDetectionPhase
 {
-	private IStream GetPlethStream() => Streams[PlethChannel];
+	private IStream GetPlethStream()
+	{
+		return Streams[PlethChannel];
+	}
 
 	private void locator_MarkerFound(object sender, EventArgs<DataIndexRange<double>> e)
 	{

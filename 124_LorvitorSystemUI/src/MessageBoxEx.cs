@@ -20,29 +20,53 @@ namespace Lorvitor.SystemUI
 
         public static double MaxHeightFactor { get; set; } = 0.8;
 
-        public static DialogResult Show(string text) =>
-            Show(null, text, string.Empty);
+        public static DialogResult Show(string text)
+        {
+            return 
+                Show(null, text, string.Empty);
+        }
 
-        public static DialogResult Show(string text, string caption) =>
-            Show(null, text, caption);
+        public static DialogResult Show(string text, string caption)
+        {
+            return 
+                Show(null, text, caption);
+        }
 
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) =>
-            Show(null, text, caption, buttons);
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
+        {
+            return 
+                Show(null, text, caption, buttons);
+        }
 
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) =>
-            Show(null, text, caption, buttons, icon);
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return 
+                Show(null, text, caption, buttons, icon);
+        }
 
-        public static DialogResult Show(IWin32Window owner, string text) =>
-            Show(owner, text, string.Empty);
+        public static DialogResult Show(IWin32Window owner, string text)
+        {
+            return 
+                Show(owner, text, string.Empty);
+        }
 
-        public static DialogResult Show(IWin32Window owner, string text, string caption) =>
-            Show(owner, text, caption, MessageBoxButtons.OK);
+        public static DialogResult Show(IWin32Window owner, string text, string caption)
+        {
+            return 
+                Show(owner, text, caption, MessageBoxButtons.OK);
+        }
 
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) =>
-            Show(owner, text, caption, buttons, MessageBoxIcon.None);
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons)
+        {
+            return 
+                Show(owner, text, caption, buttons, MessageBoxIcon.None);
+        }
 
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) =>
-            Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return 
+                Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+        }
 
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon,
             MessageBoxDefaultButton defaultButton) =>

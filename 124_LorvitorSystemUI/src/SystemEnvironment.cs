@@ -3,6 +3,6 @@ namespace Lorvitor.SystemUI
     /// <summary>Facts of the system the program runs on, as the dialogs ask for them.</summary>
     internal static class SystemEnvironment
     {
-        public static string NewLine => System.Environment.NewLine;
+        public static string NewLine { get { return System.Environment.NewLine; } }
     }
 }

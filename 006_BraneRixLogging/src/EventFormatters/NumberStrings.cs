@@ -3,11 +3,20 @@ namespace BraneRix.Logging.EventFormatters
     /// <summary>Tables of zero-padded numbers, indexed by the number, for fast timestamp formatting.</summary>
     internal static class NumberStrings
     {
-        internal static string[] GetYearStrings() => Table(10000, "D4");
+        internal static string[] GetYearStrings()
+        {
+            return Table(10000, "D4");
+        }
 
-        internal static string[] GetTwoDigitStrings() => Table(100, "D2");
+        internal static string[] GetTwoDigitStrings()
+        {
+            return Table(100, "D2");
+        }
 
-        internal static string[] GetMillisecondStrings() => Table(1000, "D3");
+        internal static string[] GetMillisecondStrings()
+        {
+            return Table(1000, "D3");
+        }
 
         private static string[] Table(int count, string format)
         {

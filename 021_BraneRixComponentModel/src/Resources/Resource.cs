@@ -16,10 +16,10 @@ namespace BraneRix.ComponentModel.Resources {
 
         public static global::System.Globalization.CultureInfo Culture { get; set; }
 
-        public static string Log_Viewer => ResourceManager.GetString("Log_Viewer", Culture);
-        public static string Print_Error => ResourceManager.GetString("Print_Error", Culture);
-        public static string Application_Log_File_Print_String => ResourceManager.GetString("Application_Log_File_Print_String", Culture);
-        public static string AppName => ResourceManager.GetString("AppName", Culture);
-        public static string Approval_Statistics_Labels_Subject_txt => ResourceManager.GetString("Approval_Statistics_Labels_Subject_txt", Culture);
+        public static string Log_Viewer { get { return ResourceManager.GetString("Log_Viewer", Culture); } }
+        public static string Print_Error { get { return ResourceManager.GetString("Print_Error", Culture); } }
+        public static string Application_Log_File_Print_String { get { return ResourceManager.GetString("Application_Log_File_Print_String", Culture); } }
+        public static string AppName { get { return ResourceManager.GetString("AppName", Culture); } }
+        public static string Approval_Statistics_Labels_Subject_txt { get { return ResourceManager.GetString("Approval_Statistics_Labels_Subject_txt", Culture); } }
     }
 }

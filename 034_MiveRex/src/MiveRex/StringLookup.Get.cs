@@ -4,7 +4,10 @@
 /// </summary>
 internal static partial class StringLookup
 {
-    internal static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string Get(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }
 
 internal enum LookupOptions

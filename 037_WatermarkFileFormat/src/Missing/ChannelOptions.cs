@@ -31,11 +31,34 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
         }
 
         internal SignalType SType { get; }
-        internal bool IsEnabled() => _enabled;
-        internal bool IsInverted() => _inverted;
-        internal double GetLowLimit() => _low;
-        internal double GetHighLimit() => _high;
-        internal double GetOffset() => _step;
-        internal string GetName() => _name;
+        internal bool IsEnabled()
+        {
+            return _enabled;
+        }
+
+        internal bool IsInverted()
+        {
+            return _inverted;
+        }
+
+        internal double GetLowLimit()
+        {
+            return _low;
+        }
+
+        internal double GetHighLimit()
+        {
+            return _high;
+        }
+
+        internal double GetOffset()
+        {
+            return _step;
+        }
+
+        internal string GetName()
+        {
+            return _name;
+        }
     }
 }

@@ -24,12 +24,39 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
             _channelDirectory = Path.Combine(path, "Wx16 Data " + folderID);
         }
 
-        internal Period GetPeriod() => _period;
-        internal string GetChannelDirectory() => _channelDirectory;
-        internal string GetDataDirectory() => Path.Combine(_channelDirectory, "Data", "Signals");
-        internal string GetSegmentPath(int index) => Path.Combine(GetDataDirectory(), _recId + "_" + index.ToString("D5") + ".xmlt");
-        internal string GetRecordPath(int index) => Path.Combine(GetDataDirectory(), _recId + "_" + index.ToString("D5") + ".pns");
-        internal string GetStatePath() => Path.Combine(_channelDirectory, _recId + ".pnf");
-        internal void SetLocked(bool locked) => _locked = locked;
+        internal Period GetPeriod()
+        {
+            return _period;
+        }
+
+        internal string GetChannelDirectory()
+        {
+            return _channelDirectory;
+        }
+
+        internal string GetDataDirectory()
+        {
+            return Path.Combine(_channelDirectory, "Data", "Signals");
+        }
+
+        internal string GetSegmentPath(int index)
+        {
+            return Path.Combine(GetDataDirectory(), _recId + "_" + index.ToString("D5") + ".xmlt");
+        }
+
+        internal string GetRecordPath(int index)
+        {
+            return Path.Combine(GetDataDirectory(), _recId + "_" + index.ToString("D5") + ".pns");
+        }
+
+        internal string GetStatePath()
+        {
+            return Path.Combine(_channelDirectory, _recId + ".pnf");
+        }
+
+        internal void SetLocked(bool locked)
+        {
+            _locked = locked;
+        }
     }
 }

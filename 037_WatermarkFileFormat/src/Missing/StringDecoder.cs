@@ -5,5 +5,8 @@
 /// </summary>
 internal static class StringDecoder
 {
-    internal static string DecodeString(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string DecodeString(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }

@@ -10,18 +10,24 @@ namespace BraneRix.PSGPTT
     /// <summary>Registers the pulse-transit-time section (PTT drops near respiratory events, desaturations and limb movements; PTT values).</summary>
     public sealed class PTTReportPartPlugin : ReportPartPlugin
     {
-        public override string Category => Strings.CategoryRespiratory;
+        public override string Category { get { return Strings.CategoryRespiratory; } }
 
-        public override System.Drawing.Image Thumbnail => null;
+        public override System.Drawing.Image Thumbnail { get { return null; } }
 
-        public override IReportPart CreateReportPart(IWorkspace workspace) => new PTTReportPart();
+        public override IReportPart CreateReportPart(IWorkspace workspace)
+        {
+            return new PTTReportPart();
+        }
 
-        public override string ID => "BraneRix.ReportPart.PTT";
+        public override string ID { get { return "BraneRix.ReportPart.PTT"; } }
 
-        public override string Name => "PTT Summary";
+        public override string Name { get { return "PTT Summary"; } }
 
-        public override Version Version => new Version(1, 0, 0);
+        public override Version Version { get { return new Version(1, 0, 0); } }
 
-        public override Control CreateEditor() => null;
+        public override Control CreateEditor()
+        {
+            return null;
+        }
     }
 }

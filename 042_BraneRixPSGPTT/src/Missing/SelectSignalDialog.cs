@@ -25,6 +25,6 @@ namespace BraneRix.PSGPTT
         }
 
         /// <summary>The chosen signal, null while none is chosen.</summary>
-        public ISignal SelectedSignal => _list.SelectedIndex < 0 ? null : _signals[_list.SelectedIndex];
+        public ISignal SelectedSignal { get { return _list.SelectedIndex < 0 ? null : _signals[_list.SelectedIndex]; } }
     }
 }

@@ -6,8 +6,14 @@ namespace BraneRix.DataEngine.CedSonFileFormat
     /// </summary>
     internal static class Resources2
     {
-        internal static string GetStringOne() => "StringOne";
+        internal static string GetStringOne()
+        {
+            return "StringOne";
+        }
 
-        internal static string GetStringTwo() => "StringTwo";
+        internal static string GetStringTwo()
+        {
+            return "StringTwo";
+        }
     }
 }

@@ -26,52 +26,119 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         private readonly List<DataBlockCollection> _sessions = new List<DataBlockCollection>();
 
         // The file signature (its first 32-bit word), which tells the variant.
-        public uint cl() => _version;
-        public void cl(uint version) => _version = version;
-        public uint Version => _version;
+        public uint cl()
+        {
+            return _version;
+        }
+
+        public void cl(uint version)
+        {
+            _version = version;
+        }
+        public uint Version { get { return _version; } }
 
         // The recording start (date and time words of the header).
-        public void cl(DateTime startTime) => _startTime = startTime;
-        public DateTime jq() => _startTime;
-        public DateTime StartTime => _startTime;
+        public void cl(DateTime startTime)
+        {
+            _startTime = startTime;
+        }
+
+        public DateTime jq()
+        {
+            return _startTime;
+        }
+        public DateTime StartTime { get { return _startTime; } }
 
         // The 40-character text field, and the long text field (the comment).
-        public void cl(string title) => _title = title;
-        public string Title => _title;
-        public void cm(string comment) => _comment = comment;
-        public string Comment => _comment;
+        public void cl(string title)
+        {
+            _title = title;
+        }
+        public string Title { get { return _title; } }
+        public void cm(string comment)
+        {
+            _comment = comment;
+        }
+        public string Comment { get { return _comment; } }
 
         // The base sampling rate of the file (samples per second of a divider of 1).
-        public void cl(float samplingRate) => _samplingRate = samplingRate;
-        public void cl(double samplingRate) => _samplingRate = samplingRate;
-        public double js() => _samplingRate;
-        public double BlockSamples => _samplingRate;
+        public void cl(float samplingRate)
+        {
+            _samplingRate = samplingRate;
+        }
+
+        public void cl(double samplingRate)
+        {
+            _samplingRate = samplingRate;
+        }
+
+        public double js()
+        {
+            return _samplingRate;
+        }
+        public double BlockSamples { get { return _samplingRate; } }
 
         // The sample digits the signature gives.
-        public void cl(int digits) => _digits = digits;
-        public int Digits => _digits;
+        public void cl(int digits)
+        {
+            _digits = digits;
+        }
+        public int Digits { get { return _digits; } }
 
         // The number of channels (block headers and group headers).
-        public void cm(int channelCount) => _channelCount = channelCount;
-        public int jt() => _channelCount;
+        public void cm(int channelCount)
+        {
+            _channelCount = channelCount;
+        }
+
+        public int jt()
+        {
+            return _channelCount;
+        }
 
         // The highest sampling-rate divider of the channels: the rows of one acquisition cycle.
-        public void co(int highestDivider) => _highestDivider = highestDivider;
-        public int co() => _highestDivider;
+        public void co(int highestDivider)
+        {
+            _highestDivider = highestDivider;
+        }
+
+        public int co()
+        {
+            return _highestDivider;
+        }
 
         // The bytes of a data block's own header after its timestamps: its counters and markers.
-        public void cp(int bytes) => _blockHeaderBytes = bytes;
-        public int cp() => _blockHeaderBytes;
+        public void cp(int bytes)
+        {
+            _blockHeaderBytes = bytes;
+        }
 
-        public List<BlockHeader> ju() => _channels;
-        public List<BlockHeader> Channels => _channels;
-        public List<GroupHeader> jv() => _acqChannels;
-        public List<GroupHeader> AcqChannels => _acqChannels;
+        public int cp()
+        {
+            return _blockHeaderBytes;
+        }
+
+        public List<BlockHeader> ju()
+        {
+            return _channels;
+        }
+        public List<BlockHeader> Channels { get { return _channels; } }
+        public List<GroupHeader> jv()
+        {
+            return _acqChannels;
+        }
+        public List<GroupHeader> AcqChannels { get { return _acqChannels; } }
         // The channel of each sample slot of an acquisition cycle.
-        public List<int> jw() => _channelToAcqChannel;
-        public List<int> ChannelToAcqChannel => _channelToAcqChannel;
+        public List<int> jw()
+        {
+            return _channelToAcqChannel;
+        }
+        public List<int> ChannelToAcqChannel { get { return _channelToAcqChannel; } }
         // The sessions: runs of data blocks without gaps.
-        public List<DataBlockCollection> jx() => _sessions;
+        public List<DataBlockCollection> jx()
+        {
+            return _sessions;
+        }
     }
 
     /// <summary>Written for this build (in no part): the header of the older (PVPM3) variant.</summary>
@@ -79,7 +146,10 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     {
         private uint _dataEnd;
 
-        public void ec(uint dataEnd) => _dataEnd = dataEnd;
+        public void ec(uint dataEnd)
+        {
+            _dataEnd = dataEnd;
+        }
     }
 
     /// <summary>Written for this build (in no part): the header of the extended (PVPM4) variant, with its end of data.</summary>
@@ -88,9 +158,20 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         private long _dataEnd;
         private int _groups;
 
-        public void dg(long dataEnd) => _dataEnd = dataEnd;
-        public long dg() => _dataEnd;
-        public void dg(int groups) => _groups = groups;
+        public void dg(long dataEnd)
+        {
+            _dataEnd = dataEnd;
+        }
+
+        public long dg()
+        {
+            return _dataEnd;
+        }
+
+        public void dg(int groups)
+        {
+            _groups = groups;
+        }
     }
 
     /// <summary>
@@ -117,9 +198,20 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         public int NumberOfSamples { get; }
         public long Offset { get; }
 
-        public long dc() => _position;
-        public uint kb() => _dataBytes;
-        public int kd() => NumberOfSamples;
+        public long dc()
+        {
+            return _position;
+        }
+
+        public uint kb()
+        {
+            return _dataBytes;
+        }
+
+        public int kd()
+        {
+            return NumberOfSamples;
+        }
     }
 
     /// <summary>
@@ -129,11 +221,18 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     {
         private readonly List<DataBlock> _blocks = new List<DataBlock>();
 
-        public void aq(long sampleCount) => FilesTotalLength = sampleCount;
-        public void aq(List<DataBlock> blocks) => _blocks.AddRange(blocks);
+        public void aq(long sampleCount)
+        {
+            FilesTotalLength = sampleCount;
+        }
+
+        public void aq(List<DataBlock> blocks)
+        {
+            _blocks.AddRange(blocks);
+        }
 
         public long FilesTotalLength { get; private set; }
-        public List<DataBlock> Blocks => _blocks;
-        public DateTime StartTime => _blocks.Count > 0 ? _blocks[0].StartTime : DateTime.MinValue;
+        public List<DataBlock> Blocks { get { return _blocks; } }
+        public DateTime StartTime { get { return _blocks.Count > 0 ? _blocks[0].StartTime : DateTime.MinValue; } }
     }
 }

@@ -24,7 +24,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat.Media
         private BinaryReader _reader;
         private readonly List<RiffSegment> _segments = new List<RiffSegment>();
 
-        public IEnumerable<RiffSegment> Segments => _segments;
+        public IEnumerable<RiffSegment> Segments { get { return _segments; } }
 
         public static int ToFourCC(string text)
         {

@@ -10,40 +10,43 @@ namespace BraneRix.TordeRex
         private static readonly ResourceManager Manager = new ResourceManager("BraneRix.TordeRex.Strings", typeof(Strings).Assembly);
 
         /// <summary>A text of the part's strings by its name (the transition plugins' IDs).</summary>
-        internal static string LS(string name) => Manager.GetString(name);
+        internal static string LS(string name)
+        {
+            return Manager.GetString(name);
+        }
 
-        internal static string StateColumn => LS("StateColumn");
-        internal static string MinutesPerHourColumn => LS("MinutesPerHourColumn");
-        internal static string MeanColumn => LS("MeanColumn");
-        internal static string StandardDeviationColumn => LS("StandardDeviationColumn");
-        internal static string MinimumColumn => LS("MinimumColumn");
-        internal static string MaximumColumn => LS("MaximumColumn");
-        internal static string RodentSleepEpisodeSummary2Name => LS("RodentSleepEpisodeSummary2Name");
-        internal static string SummariesCategory => LS("SummariesCategory");
-        internal static string RodentSleepTransitions2ReportPartPluginName => LS("RodentSleepTransitions2ReportPartPluginName");
-        internal static string RodentSleepTransitionReportPartPluginCategory => LS("RodentSleepTransitionReportPartPluginCategory");
-        internal static string MinimumEpochRangeError => LS("MinimumEpochRangeError");
-        internal static string MinimumEpochInvalidError => LS("MinimumEpochInvalidError");
-        internal static string SpikeTrainSummaryName => LS("SpikeTrainSummaryName");
-        internal static string SpikeTrainSummariesCategory => LS("SpikeTrainSummariesCategory");
+        internal static string StateColumn { get { return LS("StateColumn"); } }
+        internal static string MinutesPerHourColumn { get { return LS("MinutesPerHourColumn"); } }
+        internal static string MeanColumn { get { return LS("MeanColumn"); } }
+        internal static string StandardDeviationColumn { get { return LS("StandardDeviationColumn"); } }
+        internal static string MinimumColumn { get { return LS("MinimumColumn"); } }
+        internal static string MaximumColumn { get { return LS("MaximumColumn"); } }
+        internal static string RodentSleepEpisodeSummary2Name { get { return LS("RodentSleepEpisodeSummary2Name"); } }
+        internal static string SummariesCategory { get { return LS("SummariesCategory"); } }
+        internal static string RodentSleepTransitions2ReportPartPluginName { get { return LS("RodentSleepTransitions2ReportPartPluginName"); } }
+        internal static string RodentSleepTransitionReportPartPluginCategory { get { return LS("RodentSleepTransitionReportPartPluginCategory"); } }
+        internal static string MinimumEpochRangeError { get { return LS("MinimumEpochRangeError"); } }
+        internal static string MinimumEpochInvalidError { get { return LS("MinimumEpochInvalidError"); } }
+        internal static string SpikeTrainSummaryName { get { return LS("SpikeTrainSummaryName"); } }
+        internal static string SpikeTrainSummariesCategory { get { return LS("SpikeTrainSummariesCategory"); } }
     }
 
     /// <summary>The epoch breakdown plugins' names, category and thumbnails.</summary>
     internal static class Resources
     {
-        internal static string COMBINED => Strings.LS("COMBINED");
-        internal static string RodentEpochBreakdownPlugin_Label => Strings.LS("RodentEpochBreakdownPlugin_Label");
-        internal static string RodentEpochBreakdownCombinedPlugin_Label => Strings.LS("RodentEpochBreakdownCombinedPlugin_Label");
-        internal static string RodentEpochBreakdown2Plugin_Label => Strings.LS("RodentEpochBreakdown2Plugin_Label");
-        internal static string RodentEpochBreakdownCombined2Plugin_Label => Strings.LS("RodentEpochBreakdownCombined2Plugin_Label");
-        internal static Image rodent_epoch_breakdown_plugin => new Bitmap(16, 16);
-        internal static Image rodent_epoch_breakdown_combined_plugin => new Bitmap(16, 16);
-        internal static Image rodent_epoch_breakdown2_plugin => new Bitmap(16, 16);
-        internal static Image rodent_epoch_breakdown2_combined_plugin => new Bitmap(16, 16);
-        internal static Image SleepStatistics => new Bitmap(16, 16);
-        internal static Image SleepStatistics2 => new Bitmap(16, 16);
-        internal static Image SpikeTrainEpisode => new Bitmap(16, 16);
-        internal static Image PartSpikeTrainSummary => new Bitmap(16, 16);
+        internal static string COMBINED { get { return Strings.LS("COMBINED"); } }
+        internal static string RodentEpochBreakdownPlugin_Label { get { return Strings.LS("RodentEpochBreakdownPlugin_Label"); } }
+        internal static string RodentEpochBreakdownCombinedPlugin_Label { get { return Strings.LS("RodentEpochBreakdownCombinedPlugin_Label"); } }
+        internal static string RodentEpochBreakdown2Plugin_Label { get { return Strings.LS("RodentEpochBreakdown2Plugin_Label"); } }
+        internal static string RodentEpochBreakdownCombined2Plugin_Label { get { return Strings.LS("RodentEpochBreakdownCombined2Plugin_Label"); } }
+        internal static Image rodent_epoch_breakdown_plugin { get { return new Bitmap(16, 16); } }
+        internal static Image rodent_epoch_breakdown_combined_plugin { get { return new Bitmap(16, 16); } }
+        internal static Image rodent_epoch_breakdown2_plugin { get { return new Bitmap(16, 16); } }
+        internal static Image rodent_epoch_breakdown2_combined_plugin { get { return new Bitmap(16, 16); } }
+        internal static Image SleepStatistics { get { return new Bitmap(16, 16); } }
+        internal static Image SleepStatistics2 { get { return new Bitmap(16, 16); } }
+        internal static Image SpikeTrainEpisode { get { return new Bitmap(16, 16); } }
+        internal static Image PartSpikeTrainSummary { get { return new Bitmap(16, 16); } }
     }
 
     /// <summary>The sleep statistics plugins' names and category (in no part): texts as their names.</summary>
@@ -51,9 +54,20 @@ namespace BraneRix.TordeRex
     {
         internal static class localStrings
         {
-            internal static string RSSepochSummeryString() => Strings.LS("RSSepochSummeryString");
-            internal static string RSS2EpochSummaryStrings() => Strings.LS("RSS2EpochSummaryStrings");
-            internal static string RSSleepAnalysisString() => Strings.LS("RSSleepAnalysisString");
+            internal static string RSSepochSummeryString()
+            {
+                return Strings.LS("RSSepochSummeryString");
+            }
+
+            internal static string RSS2EpochSummaryStrings()
+            {
+                return Strings.LS("RSS2EpochSummaryStrings");
+            }
+
+            internal static string RSSleepAnalysisString()
+            {
+                return Strings.LS("RSSleepAnalysisString");
+            }
         }
     }
 
@@ -68,7 +82,7 @@ namespace BraneRix.TordeRex
 
     internal static class Thumbnails
     {
-        internal static Image RodentSleepTransitionPlugin_2 => new Bitmap(16, 16);
+        internal static Image RodentSleepTransitionPlugin_2 { get { return new Bitmap(16, 16); } }
     }
 }
 
@@ -76,7 +90,7 @@ namespace BraneRix.TordeRex.Properties
 {
     internal static class Resources
     {
-        internal static Image Report => new Bitmap(16, 16);
-        internal static Image RodentSleep => new Bitmap(16, 16);
+        internal static Image Report { get { return new Bitmap(16, 16); } }
+        internal static Image RodentSleep { get { return new Bitmap(16, 16); } }
     }
 }

@@ -22,7 +22,7 @@ namespace BraneRix.RodentDetectors
 
         public ActivityDetectionPhase(ActivitySettings settings) { _settings = settings; }
 
-        public override Expression ScoredMarkers => FullTypes.Activity.Movement;
+        public override Expression ScoredMarkers { get { return FullTypes.Activity.Movement; } }
 
         public override bool Initialize()
         {

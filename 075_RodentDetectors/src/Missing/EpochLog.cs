@@ -21,18 +21,50 @@ internal sealed class EpochLog
         this.epochDuration = epochDuration;
     }
 
-    public void Add(EpochFeatures epoch) => epochs.Add(epoch);
+    public void Add(EpochFeatures epoch)
+    {
+        epochs.Add(epoch);
+    }
 
-    public DateTime GetStartTime() => startTime;
-    public TimeSpan GetEpochDuration() => epochDuration;
-    public int GetExpectedEpochCount() => epochs.Count;
-    public DateTime GetEpochTime(int index) => startTime + TimeSpan.FromTicks(epochDuration.Ticks * index);
+    public DateTime GetStartTime()
+    {
+        return startTime;
+    }
+
+    public TimeSpan GetEpochDuration()
+    {
+        return epochDuration;
+    }
+
+    public int GetExpectedEpochCount()
+    {
+        return epochs.Count;
+    }
+
+    public DateTime GetEpochTime(int index)
+    {
+        return startTime + TimeSpan.FromTicks(epochDuration.Ticks * index);
+    }
     /// <summary>The epoch's features, or null for an epoch that was not logged.</summary>
-    public EpochFeatures GetEpoch(int index) => index < epochs.Count ? epochs[index] : null;
+    public EpochFeatures GetEpoch(int index)
+    {
+        return index < epochs.Count ? epochs[index] : null;
+    }
 
-    public double GetDeltaThreshold() => Median(epochs.Where(e => e.GetDeltaPower() != null).Select(e => e.GetDeltaPower()[0]));
-    public double GetRatioThreshold() => Median(epochs.Where(e => e.GetBandPowers() != null && e.GetBandPowers()[0] > 0).Select(e => e.GetBandPowers()[1] / e.GetBandPowers()[0]));
-    public double GetRmsThreshold() => Median(epochs.Select(e => e.GetRms()).Where(r => !double.IsNaN(r)));
+    public double GetDeltaThreshold()
+    {
+        return Median(epochs.Where(e => e.GetDeltaPower() != null).Select(e => e.GetDeltaPower()[0]));
+    }
+
+    public double GetRatioThreshold()
+    {
+        return Median(epochs.Where(e => e.GetBandPowers() != null && e.GetBandPowers()[0] > 0).Select(e => e.GetBandPowers()[1] / e.GetBandPowers()[0]));
+    }
+
+    public double GetRmsThreshold()
+    {
+        return Median(epochs.Select(e => e.GetRms()).Where(r => !double.IsNaN(r)));
+    }
 
     private static double Median(IEnumerable<double> values)
     {
@@ -61,14 +93,44 @@ internal sealed class EpochLog
             this.excluded = excluded;
         }
 
-        public int yb() => stage;
+        public int yb()
+        {
+            return stage;
+        }
         public void SetStage(int value) { stage = value; }
-        public double[] GetDeltaPower() => deltaPower;
-        public double[] GetBandPowers() => bandPowers;
-        public double GetRms() => rms;
-        public double GetSpindleDensity() => spindleDensity;
-        public bool HasArtifact() => artifact;
-        public bool IsSaturated() => saturated;
-        public bool IsExcluded() => excluded;
+        public double[] GetDeltaPower()
+        {
+            return deltaPower;
+        }
+
+        public double[] GetBandPowers()
+        {
+            return bandPowers;
+        }
+
+        public double GetRms()
+        {
+            return rms;
+        }
+
+        public double GetSpindleDensity()
+        {
+            return spindleDensity;
+        }
+
+        public bool HasArtifact()
+        {
+            return artifact;
+        }
+
+        public bool IsSaturated()
+        {
+            return saturated;
+        }
+
+        public bool IsExcluded()
+        {
+            return excluded;
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace BraneRix.RodentDetectors
 
         public EpochLogPhase(SleepDetectorSettings settings, EpochLog log) { _settings = settings; _log = log; }
 
-        public override Expression ScoredMarkers => null;
+        public override Expression ScoredMarkers { get { return null; } }
 
         public override bool Initialize()
         {
@@ -65,7 +65,7 @@ namespace BraneRix.RodentDetectors
             return !_reader.IsAtEnd;
         }
 
-        public override bool IsDone => _reader == null || _reader.IsAtEnd;
+        public override bool IsDone { get { return _reader == null || _reader.IsAtEnd; } }
 
         public override void Finalizing()
         {

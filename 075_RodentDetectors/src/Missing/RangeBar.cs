@@ -47,10 +47,17 @@ namespace BraneRix.UI.Forms.Controls
             Invalidate();
         }
 
-        private bool Vertical => Orientation == RangeBarOrientation.Vertical;
-        private int Length => Math.Max(1, (Vertical ? Height : Width) - HeightOfMark);
-        private int ToPixel(int value) => HeightOfMark / 2 + (int)((long)(value - totalMinimum) * Length / Math.Max(1, totalMaximum - totalMinimum));
-        private int ToValue(int pixel) => totalMinimum + (int)Math.Round((double)(pixel - HeightOfMark / 2) * (totalMaximum - totalMinimum) / Length);
+        private bool Vertical { get { return Orientation == RangeBarOrientation.Vertical; } }
+        private int Length { get { return Math.Max(1, (Vertical ? Height : Width) - HeightOfMark); } }
+        private int ToPixel(int value)
+        {
+            return HeightOfMark / 2 + (int)((long)(value - totalMinimum) * Length / Math.Max(1, totalMaximum - totalMinimum));
+        }
+
+        private int ToValue(int pixel)
+        {
+            return totalMinimum + (int)Math.Round((double)(pixel - HeightOfMark / 2) * (totalMaximum - totalMinimum) / Length);
+        }
 
         protected override void OnPaint(PaintEventArgs e)
         {

@@ -21,10 +21,10 @@ namespace BraneRix.RodentDetectors
             return this.Control;
         }
 
-        public override ISheetPlugin Plugin => new RodentScoring2TuningSheetPlugin();
+        public override ISheetPlugin Plugin { get { return new RodentScoring2TuningSheetPlugin(); } }
 
-        public override int GroupCategory => 0;
+        public override int GroupCategory { get { return 0; } }
 
-        public override bool IsLoaded => true;
+        public override bool IsLoaded { get { return true; } }
     }
 }

@@ -24,8 +24,14 @@ namespace BraneRix.RodentDetectors
 
         public RodentSleepScoringPhase(RodentSleepScoringSettings settings) { _settings = settings; }
 
-        public override Expression ScoredMarkers => FullTypes.Sleep.ActiveWake | FullTypes.Sleep.Wake | FullTypes.Sleep.Paradoxical |
-            FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1 | FullTypes.Sleep.SWS2 | FullTypes.Sleep.Artifact;
+        public override Expression ScoredMarkers
+        {
+            get
+            {
+                return FullTypes.Sleep.ActiveWake | FullTypes.Sleep.Wake | FullTypes.Sleep.Paradoxical |
+                    FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1 | FullTypes.Sleep.SWS2 | FullTypes.Sleep.Artifact;
+            }
+        }
 
         public override bool Initialize()
         {
@@ -76,7 +82,7 @@ namespace BraneRix.RodentDetectors
             return paradoxical ? FullTypes.Sleep.Paradoxical : FullTypes.Sleep.Wake;
         }
 
-        public override bool IsDone => _reader == null || _reader.IsAtEnd;
+        public override bool IsDone { get { return _reader == null || _reader.IsAtEnd; } }
 
         public override void Finalizing()
         {

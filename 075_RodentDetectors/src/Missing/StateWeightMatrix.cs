@@ -16,7 +16,10 @@ internal sealed class StateWeightMatrix
                 weights[from, to] = 1;
     }
 
-    public void SetWeight(int from, int to, double weight) => weights[from, to] = weight;
+    public void SetWeight(int from, int to, double weight)
+    {
+        weights[from, to] = weight;
+    }
 
     public void ApplyWeights(int from, ref double[] scores)
     {

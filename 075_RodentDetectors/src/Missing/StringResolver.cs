@@ -4,5 +4,8 @@
 /// </summary>
 internal static class StringResolver
 {
-    internal static string GetString(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string GetString(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }

@@ -6,13 +6,13 @@ namespace BraneRix.RodentDetectors
     /// </summary>
     internal static class Strings
     {
-        public static string MS5_DETECTOR_NAME => "MS5_DETECTOR_NAME";
-        public static string MS5_DETECTOR_ANALYZING => "MS5_DETECTOR_ANALYZING {0}";
-        public static string MS5_DETECTOR_EDITING => "MS5_DETECTOR_EDITING ";
-        public static string DETECTOR_MS5_EDIT_UNASSIGNED => "DETECTOR_MS5_EDIT_UNASSIGNED";
-        public static string MS5_CHANNEL_EMG => "MS5_CHANNEL_EMG";
-        public static string MS5_CHANNEL_EOGHIQ => "MS5_CHANNEL_EOGHIQ";
-        public static string MS5_CHANNEL_EOGLOW => "MS5_CHANNEL_EOGLOW";
-        public static string MS5_CHANNEL_EEGPARIETAL => "MS5_CHANNEL_EEGPARIETAL";
+        public static string MS5_DETECTOR_NAME { get { return "MS5_DETECTOR_NAME"; } }
+        public static string MS5_DETECTOR_ANALYZING { get { return "MS5_DETECTOR_ANALYZING {0}"; } }
+        public static string MS5_DETECTOR_EDITING { get { return "MS5_DETECTOR_EDITING "; } }
+        public static string DETECTOR_MS5_EDIT_UNASSIGNED { get { return "DETECTOR_MS5_EDIT_UNASSIGNED"; } }
+        public static string MS5_CHANNEL_EMG { get { return "MS5_CHANNEL_EMG"; } }
+        public static string MS5_CHANNEL_EOGHIQ { get { return "MS5_CHANNEL_EOGHIQ"; } }
+        public static string MS5_CHANNEL_EOGLOW { get { return "MS5_CHANNEL_EOGLOW"; } }
+        public static string MS5_CHANNEL_EEGPARIETAL { get { return "MS5_CHANNEL_EEGPARIETAL"; } }
     }
 }

@@ -25,7 +25,7 @@ namespace BraneRix.RodentDetectors
 
         public ThetaDetectionPhase(ThetaSettings settings) { _settings = settings; }
 
-        public override Expression ScoredMarkers => FullTypes.Signal.Theta;
+        public override Expression ScoredMarkers { get { return FullTypes.Signal.Theta; } }
 
         public override bool Initialize()
         {

@@ -24,22 +24,40 @@ namespace BraneRix.Workflow.Tasks
 
         public string Name { get; }
 
-        public MarkerType[] Types => (MarkerType[])_types.Clone();
+        public MarkerType[] Types { get { return (MarkerType[])_types.Clone(); } }
 
-        public Expression Expression => _types.Length == 0 ? null : _types.Aggregate((Expression)null, (e, t) => ReferenceEquals(e, null) ? t : e | t);
+        public Expression Expression { get { return _types.Length == 0 ? null : _types.Aggregate((Expression)null, (e, t) => ReferenceEquals(e, null) ? t : e | t); } }
 
-        public BoutGroup Clone() => new BoutGroup(Name, _types);
+        public BoutGroup Clone()
+        {
+            return new BoutGroup(Name, _types);
+        }
 
         /// <summary>The group's types, as the editor lists them.</summary>
-        public string Description() => string.Join(", ", _types.Select(t => t.ToString()));
+        public string Description()
+        {
+            return string.Join(", ", _types.Select(t => t.ToString()));
+        }
 
-        public override bool Equals(object obj) => obj is BoutGroup other && string.Equals(Name, other.Name, StringComparison.CurrentCultureIgnoreCase)
-            && _types.OrderBy(t => t.ToString()).SequenceEqual(other._types.OrderBy(t => t.ToString()));
+        public override bool Equals(object obj)
+        {
+            return obj is BoutGroup other && string.Equals(Name, other.Name, StringComparison.CurrentCultureIgnoreCase)
+                && _types.OrderBy(t => t.ToString()).SequenceEqual(other._types.OrderBy(t => t.ToString()));
+        }
 
-        public override int GetHashCode() => (Name ?? "").ToUpperInvariant().GetHashCode();
+        public override int GetHashCode()
+        {
+            return (Name ?? "").ToUpperInvariant().GetHashCode();
+        }
 
-        public static bool operator ==(BoutGroup a, BoutGroup b) => ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && a.Equals(b));
+        public static bool operator ==(BoutGroup a, BoutGroup b)
+        {
+            return ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && a.Equals(b));
+        }
 
-        public static bool operator !=(BoutGroup a, BoutGroup b) => !(a == b);
+        public static bool operator !=(BoutGroup a, BoutGroup b)
+        {
+            return !(a == b);
+        }
     }
 }

@@ -6,113 +6,304 @@ using System.Drawing;
 
 internal static class LabelStrings
 {
-    internal static string SetEpochSizeEditor_14() => "#SetEpochSizeEditor_14";
-    internal static string SignalGrid_Object_Label() => "#SignalGrid_Object_Label";
-    internal static string Reporting_Category() => "#Reporting_Category";
-    internal static string gl() => "#gl";
-    internal static string ExportsCategory() => "#ExportsCategory";
-    internal static string BoutTask() => "#BoutTask";
-    internal static string Validation_TaskName() => "#Validation_TaskName";
-    internal static string GenerateReportTask_GenerateReport() => "#GenerateReportTask_GenerateReport";
-    internal static string GenerateReportTaskPlugin_Name() => "#GenerateReportTaskPlugin_Name";
-    internal static string SetEpochSizeTaskPlugin_0() => "#SetEpochSizeTaskPlugin_0";
-    internal static string SetEpochSizeTask_8() => "#SetEpochSizeTask_8";
-    internal static string OutputCategory => "OutputCategory";
-    internal static string SaveWorkspaceTask => "SaveWorkspaceTask";
-    internal static string SetEpochSizeEditor => "SetEpochSizeEditor";
-    internal static string SetEpochSizeTask => "SetEpochSizeTask";
-    internal static string SetEpochSizeTaskPlugin => "SetEpochSizeTaskPlugin";
-    internal static string WorkspaceCategory => "WorkspaceCategory";
-    internal static string gn() => "#gn";
-    internal static string gp() => "#gp";
-    internal static string gr() => "#gr";
-    internal static string gu() => "#gu";
-    internal static string gv() => "#gv";
-    internal static string gw() => "#gw";
-    internal static string he() => "#he";
-    internal static string hf() => "#hf";
-    internal static string SaveScoringTask => "SaveScoringTask";
-    internal static string SaveScoringTaskTitle => "SaveScoringTaskTitle";
-    internal static string SelectScoringEditor_35() => "#SelectScoringEditor_35";
-    internal static string SelectScoringEditor_4() => "#SelectScoringEditor_4";
-    internal static string DataProcessingCategory => "DataProcessingCategory";
-    internal static string RunAnalysisTask => "RunAnalysisTask";
-    internal static string RunAnalysisTaskTitle => "RunAnalysisTaskTitle";
-    internal static string RunAnalysis_Help() => "#RunAnalysis_Help";
-    internal static string RunAnalysis_Title() => "#RunAnalysis_Title";
-    internal static string FrequencyDetail() => "#FrequencyDetail";
-    internal static string ResultParameterCategory() => "#ResultParameterCategory";
-    internal static string ScoringComparisonTask_0() => "#ScoringComparisonTask_0";
-    internal static string ScoringComparisonTask_1() => "#ScoringComparisonTask_1";
-    internal static string ScoringComparisonTask_11() => "#ScoringComparisonTask_11";
-    internal static string ScoringComparisonTask_3() => "#ScoringComparisonTask_3";
-    internal static string ScoringComparisonTask_4() => "#ScoringComparisonTask_4";
-    internal static string ScoringComparison_Category() => "#ScoringComparison_Category";
-    internal static string ScoringComparison_Label() => "#ScoringComparison_Label";
-    internal static string hg() => "#hg";
-    internal static string ReviewScoringDesc => "ReviewScoringDesc";
-    internal static string ReviewScoring => "ReviewScoring";
-    internal static string TabHelp_Reports() => "#TabHelp_Reports";
+    internal static string SetEpochSizeEditor_14()
+    {
+        return "#SetEpochSizeEditor_14";
+    }
+
+    internal static string SignalGrid_Object_Label()
+    {
+        return "#SignalGrid_Object_Label";
+    }
+
+    internal static string Reporting_Category()
+    {
+        return "#Reporting_Category";
+    }
+
+    internal static string gl()
+    {
+        return "#gl";
+    }
+
+    internal static string ExportsCategory()
+    {
+        return "#ExportsCategory";
+    }
+
+    internal static string BoutTask()
+    {
+        return "#BoutTask";
+    }
+
+    internal static string Validation_TaskName()
+    {
+        return "#Validation_TaskName";
+    }
+
+    internal static string GenerateReportTask_GenerateReport()
+    {
+        return "#GenerateReportTask_GenerateReport";
+    }
+
+    internal static string GenerateReportTaskPlugin_Name()
+    {
+        return "#GenerateReportTaskPlugin_Name";
+    }
+
+    internal static string SetEpochSizeTaskPlugin_0()
+    {
+        return "#SetEpochSizeTaskPlugin_0";
+    }
+
+    internal static string SetEpochSizeTask_8()
+    {
+        return "#SetEpochSizeTask_8";
+    }
+    internal static string OutputCategory { get { return "OutputCategory"; } }
+    internal static string SaveWorkspaceTask { get { return "SaveWorkspaceTask"; } }
+    internal static string SetEpochSizeEditor { get { return "SetEpochSizeEditor"; } }
+    internal static string SetEpochSizeTask { get { return "SetEpochSizeTask"; } }
+    internal static string SetEpochSizeTaskPlugin { get { return "SetEpochSizeTaskPlugin"; } }
+    internal static string WorkspaceCategory { get { return "WorkspaceCategory"; } }
+    internal static string gn()
+    {
+        return "#gn";
+    }
+
+    internal static string gp()
+    {
+        return "#gp";
+    }
+
+    internal static string gr()
+    {
+        return "#gr";
+    }
+
+    internal static string gu()
+    {
+        return "#gu";
+    }
+
+    internal static string gv()
+    {
+        return "#gv";
+    }
+
+    internal static string gw()
+    {
+        return "#gw";
+    }
+
+    internal static string he()
+    {
+        return "#he";
+    }
+
+    internal static string hf()
+    {
+        return "#hf";
+    }
+    internal static string SaveScoringTask { get { return "SaveScoringTask"; } }
+    internal static string SaveScoringTaskTitle { get { return "SaveScoringTaskTitle"; } }
+    internal static string SelectScoringEditor_35()
+    {
+        return "#SelectScoringEditor_35";
+    }
+
+    internal static string SelectScoringEditor_4()
+    {
+        return "#SelectScoringEditor_4";
+    }
+    internal static string DataProcessingCategory { get { return "DataProcessingCategory"; } }
+    internal static string RunAnalysisTask { get { return "RunAnalysisTask"; } }
+    internal static string RunAnalysisTaskTitle { get { return "RunAnalysisTaskTitle"; } }
+    internal static string RunAnalysis_Help()
+    {
+        return "#RunAnalysis_Help";
+    }
+
+    internal static string RunAnalysis_Title()
+    {
+        return "#RunAnalysis_Title";
+    }
+
+    internal static string FrequencyDetail()
+    {
+        return "#FrequencyDetail";
+    }
+
+    internal static string ResultParameterCategory()
+    {
+        return "#ResultParameterCategory";
+    }
+
+    internal static string ScoringComparisonTask_0()
+    {
+        return "#ScoringComparisonTask_0";
+    }
+
+    internal static string ScoringComparisonTask_1()
+    {
+        return "#ScoringComparisonTask_1";
+    }
+
+    internal static string ScoringComparisonTask_11()
+    {
+        return "#ScoringComparisonTask_11";
+    }
+
+    internal static string ScoringComparisonTask_3()
+    {
+        return "#ScoringComparisonTask_3";
+    }
+
+    internal static string ScoringComparisonTask_4()
+    {
+        return "#ScoringComparisonTask_4";
+    }
+
+    internal static string ScoringComparison_Category()
+    {
+        return "#ScoringComparison_Category";
+    }
+
+    internal static string ScoringComparison_Label()
+    {
+        return "#ScoringComparison_Label";
+    }
+
+    internal static string hg()
+    {
+        return "#hg";
+    }
+    internal static string ReviewScoringDesc { get { return "ReviewScoringDesc"; } }
+    internal static string ReviewScoring { get { return "ReviewScoring"; } }
+    internal static string TabHelp_Reports()
+    {
+        return "#TabHelp_Reports";
+    }
 }
 
 internal static class Resources2
 {
-    internal static string SelectDayPeriodTaskPlugin_0 => "SelectDayPeriodTaskPlugin_0";
-    internal static string SelectDayPeriodTask_4 => "SelectDayPeriodTask_4";
-    internal static string SelectPeriodTask_0 => "SelectPeriodTask_0";
-    internal static string SelectPeriodTask_1 => "SelectPeriodTask_1";
-    internal static string SelectRelativePeriodTaskPlugin_1 => "SelectRelativePeriodTaskPlugin_1";
-    internal static string SelectRelativePeriodTask_2 => "SelectRelativePeriodTask_2";
-    internal static string SelectRelativePeriodTask_3 => "SelectRelativePeriodTask_3";
-    internal static string SelectRelativePeriodTask_5 => "SelectRelativePeriodTask_5";
-    internal static string SelectScoringTask_0 => "SelectScoringTask_0";
-    internal static string SelectScoringTask_1 => "SelectScoringTask_1";
-    internal static string SelectScoringTask_2 => "SelectScoringTask_2";
-    internal static string SelectScoringTask_3 => "SelectScoringTask_3";
-    internal static string SelectScoringTask_4 => "SelectScoringTask_4";
-    internal static string SelectWholeRecordingPeriodTaskPlugin_0 => "SelectWholeRecordingPeriodTaskPlugin_0";
-    internal static string SetEpochSizeTask_5 => "SetEpochSizeTask_5";
-    internal static string SetEpochSizeTask_6 => "SetEpochSizeTask_6";
-    internal static string SelectDayPeriodTaskPlugin_1 => "SelectDayPeriodTaskPlugin_1";
-    internal static string SelectDayPeriodTask_1 => "SelectDayPeriodTask_1";
-    internal static string SelectDayPeriodTask_3 => "SelectDayPeriodTask_3";
-    internal static string SelectDayPeriodTask_5 => "SelectDayPeriodTask_5";
-    internal static string SelectPeriodTask_2 => "SelectPeriodTask_2";
-    internal static string SelectPeriodTask_3 => "SelectPeriodTask_3";
-    internal static string ScoringComparisonTask_10 => "ScoringComparisonTask_10";
-    internal static string ScoringComparisonTask_12 => "ScoringComparisonTask_12";
-    internal static string ScoringComparisonTask_8 => "ScoringComparisonTask_8";
-    internal static string ScoringComparisonTask_9 => "ScoringComparisonTask_9";
+    internal static string SelectDayPeriodTaskPlugin_0 { get { return "SelectDayPeriodTaskPlugin_0"; } }
+    internal static string SelectDayPeriodTask_4 { get { return "SelectDayPeriodTask_4"; } }
+    internal static string SelectPeriodTask_0 { get { return "SelectPeriodTask_0"; } }
+    internal static string SelectPeriodTask_1 { get { return "SelectPeriodTask_1"; } }
+    internal static string SelectRelativePeriodTaskPlugin_1 { get { return "SelectRelativePeriodTaskPlugin_1"; } }
+    internal static string SelectRelativePeriodTask_2 { get { return "SelectRelativePeriodTask_2"; } }
+    internal static string SelectRelativePeriodTask_3 { get { return "SelectRelativePeriodTask_3"; } }
+    internal static string SelectRelativePeriodTask_5 { get { return "SelectRelativePeriodTask_5"; } }
+    internal static string SelectScoringTask_0 { get { return "SelectScoringTask_0"; } }
+    internal static string SelectScoringTask_1 { get { return "SelectScoringTask_1"; } }
+    internal static string SelectScoringTask_2 { get { return "SelectScoringTask_2"; } }
+    internal static string SelectScoringTask_3 { get { return "SelectScoringTask_3"; } }
+    internal static string SelectScoringTask_4 { get { return "SelectScoringTask_4"; } }
+    internal static string SelectWholeRecordingPeriodTaskPlugin_0 { get { return "SelectWholeRecordingPeriodTaskPlugin_0"; } }
+    internal static string SetEpochSizeTask_5 { get { return "SetEpochSizeTask_5"; } }
+    internal static string SetEpochSizeTask_6 { get { return "SetEpochSizeTask_6"; } }
+    internal static string SelectDayPeriodTaskPlugin_1 { get { return "SelectDayPeriodTaskPlugin_1"; } }
+    internal static string SelectDayPeriodTask_1 { get { return "SelectDayPeriodTask_1"; } }
+    internal static string SelectDayPeriodTask_3 { get { return "SelectDayPeriodTask_3"; } }
+    internal static string SelectDayPeriodTask_5 { get { return "SelectDayPeriodTask_5"; } }
+    internal static string SelectPeriodTask_2 { get { return "SelectPeriodTask_2"; } }
+    internal static string SelectPeriodTask_3 { get { return "SelectPeriodTask_3"; } }
+    internal static string ScoringComparisonTask_10 { get { return "ScoringComparisonTask_10"; } }
+    internal static string ScoringComparisonTask_12 { get { return "ScoringComparisonTask_12"; } }
+    internal static string ScoringComparisonTask_8 { get { return "ScoringComparisonTask_8"; } }
+    internal static string ScoringComparisonTask_9 { get { return "ScoringComparisonTask_9"; } }
 }
 
 internal static class AssetResources
 {
-    internal static Image aqq() => new Bitmap(16, 16);
-    internal static Image uo() => new Bitmap(16, 16);
-    internal static Image RunningAnalysis() => new Bitmap(16, 16);
-    internal static Image RunningReports() => new Bitmap(16, 16);
-    internal static Image ChecklistImage() => new Bitmap(16, 16);
-    internal static Image NoteBook() => new Bitmap(16, 16);
-    internal static Image Icons_22x20_warnyellow => new Bitmap(22, 20);
-    internal static Image DocumentReviewScoring => new Bitmap(16, 16);
-    internal static string aqs() => "#aqs";
-    internal static string GetCaption() => "#GetCaption";
-    internal static string ManualScoreInstructions() => "#ManualScoreInstructions";
-    internal static string ManualScore_CompleteMessage() => "#ManualScore_CompleteMessage";
-    internal static string ManualScore_NoRelatedGroup() => "#ManualScore_NoRelatedGroup";
-    internal static string ManualScore_NoScorerName() => "#ManualScore_NoScorerName";
-    internal static string ReviewerNameNotSpecified => "ReviewerNameNotSpecified";
+    internal static Image aqq()
+    {
+        return new Bitmap(16, 16);
+    }
+
+    internal static Image uo()
+    {
+        return new Bitmap(16, 16);
+    }
+
+    internal static Image RunningAnalysis()
+    {
+        return new Bitmap(16, 16);
+    }
+
+    internal static Image RunningReports()
+    {
+        return new Bitmap(16, 16);
+    }
+
+    internal static Image ChecklistImage()
+    {
+        return new Bitmap(16, 16);
+    }
+
+    internal static Image NoteBook()
+    {
+        return new Bitmap(16, 16);
+    }
+    internal static Image Icons_22x20_warnyellow { get { return new Bitmap(22, 20); } }
+    internal static Image DocumentReviewScoring { get { return new Bitmap(16, 16); } }
+    internal static string aqs()
+    {
+        return "#aqs";
+    }
+
+    internal static string GetCaption()
+    {
+        return "#GetCaption";
+    }
+
+    internal static string ManualScoreInstructions()
+    {
+        return "#ManualScoreInstructions";
+    }
+
+    internal static string ManualScore_CompleteMessage()
+    {
+        return "#ManualScore_CompleteMessage";
+    }
+
+    internal static string ManualScore_NoRelatedGroup()
+    {
+        return "#ManualScore_NoRelatedGroup";
+    }
+
+    internal static string ManualScore_NoScorerName()
+    {
+        return "#ManualScore_NoScorerName";
+    }
+    internal static string ReviewerNameNotSpecified { get { return "ReviewerNameNotSpecified"; } }
 }
 
 internal static class StringTable
 {
     // (a valid XML name: the bout step names its saved elements with these)
-    internal static string Get(int key) => "_" + (key & 0xFFFFFF).ToString("X6");
-    internal static string GetString(int key) => Get(key);
-    internal static string tz(int key) => Get(key);
+    internal static string Get(int key)
+    {
+        return "_" + (key & 0xFFFFFF).ToString("X6");
+    }
+
+    internal static string GetString(int key)
+    {
+        return Get(key);
+    }
+
+    internal static string tz(int key)
+    {
+        return Get(key);
+    }
 }
 
 internal static class StringLookup
 {
-    internal static string tz(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+    internal static string tz(int key)
+    {
+        return "#" + (key & 0xFFFFFF).ToString("X6");
+    }
 }

@@ -18,12 +18,15 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
             _grid.PropertyValueChanged += (s, e) => _task.MarkDirty();
         }
 
-        public bool CanClose => true;
-        public bool HasInfo => false;
-        public int HelpID => 0;
-        public bool ShowNumber => true;
-        public bool CanCollapse => true;
-        public bool Closing() => true;
+        public bool CanClose { get { return true; } }
+        public bool HasInfo { get { return false; } }
+        public int HelpID { get { return 0; } }
+        public bool ShowNumber { get { return true; } }
+        public bool CanCollapse { get { return true; } }
+        public bool Closing()
+        {
+            return true;
+        }
         public void UpdateData() { }
 
         public WorkflowTask Task

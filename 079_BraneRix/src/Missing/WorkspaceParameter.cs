@@ -21,7 +21,10 @@ namespace BraneRix.Workflow.Tasks
 
         public WorkspaceParameter() { }   // a computed value: the bout step's (BoutParameter's GetValue)
 
-        public virtual object GetValue(IWorkspace workspace) => _value;
+        public virtual object GetValue(IWorkspace workspace)
+        {
+            return _value;
+        }
         public string GetValueAsString(IWorkspace workspace) { var value = GetValue(workspace); return value is double ? string.Format("{0:G}", value) : value.ToString(); }
     }
 }

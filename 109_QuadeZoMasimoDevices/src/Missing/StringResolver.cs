@@ -7,6 +7,9 @@ namespace QuadeZo.MasimoDevices
     /// </summary>
     internal static class StringResolver
     {
-        internal static string ResolveString(int key) => "#" + (key & 0xFFFFFF).ToString("X6");
+        internal static string ResolveString(int key)
+        {
+            return "#" + (key & 0xFFFFFF).ToString("X6");
+        }
     }
 }

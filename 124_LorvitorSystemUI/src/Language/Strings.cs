@@ -10,17 +10,23 @@ namespace Lorvitor.Language
     {
         private static ResourceManager _resourceManager;
 
-        internal static ResourceManager ResourceManager =>
-            _resourceManager ?? (_resourceManager = new ResourceManager("Lorvitor.Language.Strings", typeof(Strings).Assembly));
+        internal static ResourceManager ResourceManager
+        {
+            get
+            {
+                return 
+                    _resourceManager ?? (_resourceManager = new ResourceManager("Lorvitor.Language.Strings", typeof(Strings).Assembly));
+            }
+        }
 
-        internal static string OkButtonLabel => ResourceManager.GetString(nameof(OkButtonLabel));
-        internal static string CancelDialogButtonLabel => ResourceManager.GetString(nameof(CancelDialogButtonLabel));
-        internal static string YesButtonLabel => ResourceManager.GetString(nameof(YesButtonLabel));
-        internal static string NoButtonLabel => ResourceManager.GetString(nameof(NoButtonLabel));
-        internal static string AbortButtonLabel => ResourceManager.GetString(nameof(AbortButtonLabel));
-        internal static string RetryButtonLabel => ResourceManager.GetString(nameof(RetryButtonLabel));
-        internal static string IgnoreButtonLabel => ResourceManager.GetString(nameof(IgnoreButtonLabel));
-        internal static string QuitButtonLabel => ResourceManager.GetString(nameof(QuitButtonLabel));
-        internal static string Details => ResourceManager.GetString(nameof(Details));
+        internal static string OkButtonLabel { get { return ResourceManager.GetString(nameof(OkButtonLabel)); } }
+        internal static string CancelDialogButtonLabel { get { return ResourceManager.GetString(nameof(CancelDialogButtonLabel)); } }
+        internal static string YesButtonLabel { get { return ResourceManager.GetString(nameof(YesButtonLabel)); } }
+        internal static string NoButtonLabel { get { return ResourceManager.GetString(nameof(NoButtonLabel)); } }
+        internal static string AbortButtonLabel { get { return ResourceManager.GetString(nameof(AbortButtonLabel)); } }
+        internal static string RetryButtonLabel { get { return ResourceManager.GetString(nameof(RetryButtonLabel)); } }
+        internal static string IgnoreButtonLabel { get { return ResourceManager.GetString(nameof(IgnoreButtonLabel)); } }
+        internal static string QuitButtonLabel { get { return ResourceManager.GetString(nameof(QuitButtonLabel)); } }
+        internal static string Details { get { return ResourceManager.GetString(nameof(Details)); } }
     }
 }

@@ -32,14 +32,45 @@ namespace BraneRix.DataEngine
             return FromBytes(value, startIndex, bytesToConvert);
         }
 
-        public short ToInt16(byte[] value, int startIndex) => unchecked((short)CheckedFromBytes(value, startIndex, 2));
-        public int ToInt32(byte[] value, int startIndex) => unchecked((int)CheckedFromBytes(value, startIndex, 4));
-        public long ToInt64(byte[] value, int startIndex) => CheckedFromBytes(value, startIndex, 8);
-        public ushort ToUInt16(byte[] value, int startIndex) => unchecked((ushort)CheckedFromBytes(value, startIndex, 2));
-        public uint ToUInt32(byte[] value, int startIndex) => unchecked((uint)CheckedFromBytes(value, startIndex, 4));
-        public ulong ToUInt64(byte[] value, int startIndex) => unchecked((ulong)CheckedFromBytes(value, startIndex, 8));
-        public float ToSingle(byte[] value, int startIndex) => BitConverter.ToSingle(BitConverter.GetBytes(ToInt32(value, startIndex)), 0);
-        public double ToDouble(byte[] value, int startIndex) => BitConverter.Int64BitsToDouble(ToInt64(value, startIndex));
+        public short ToInt16(byte[] value, int startIndex)
+        {
+            return unchecked((short)CheckedFromBytes(value, startIndex, 2));
+        }
+
+        public int ToInt32(byte[] value, int startIndex)
+        {
+            return unchecked((int)CheckedFromBytes(value, startIndex, 4));
+        }
+
+        public long ToInt64(byte[] value, int startIndex)
+        {
+            return CheckedFromBytes(value, startIndex, 8);
+        }
+
+        public ushort ToUInt16(byte[] value, int startIndex)
+        {
+            return unchecked((ushort)CheckedFromBytes(value, startIndex, 2));
+        }
+
+        public uint ToUInt32(byte[] value, int startIndex)
+        {
+            return unchecked((uint)CheckedFromBytes(value, startIndex, 4));
+        }
+
+        public ulong ToUInt64(byte[] value, int startIndex)
+        {
+            return unchecked((ulong)CheckedFromBytes(value, startIndex, 8));
+        }
+
+        public float ToSingle(byte[] value, int startIndex)
+        {
+            return BitConverter.ToSingle(BitConverter.GetBytes(ToInt32(value, startIndex)), 0);
+        }
+
+        public double ToDouble(byte[] value, int startIndex)
+        {
+            return BitConverter.Int64BitsToDouble(ToInt64(value, startIndex));
+        }
 
         /// <summary>A decimal as its four 32-bit parts (low, middle, high, flags), each in this byte order.</summary>
         public decimal ToDecimal(byte[] value, int startIndex)

@@ -183,8 +183,8 @@ namespace BraneRix.GenericDetectors
 
         public bool CanClose { get { return true; } }
         public bool HasInfo { get { return true; } }
-        public bool ShowNumber => true;
-        public bool CanCollapse => true;
+        public bool ShowNumber { get { return true; } }
+        public bool CanCollapse { get { return true; } }
         public int HelpID { get { return 1702; } }
 
         void InitializeUI()

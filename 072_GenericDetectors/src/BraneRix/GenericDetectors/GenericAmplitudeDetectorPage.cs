@@ -165,9 +165,9 @@ namespace BraneRix.GenericDetectors
             }
         }
 
-        public bool ShowNumber => true;
+        public bool ShowNumber { get { return true; } }
 
-        public bool CanCollapse => true;
+        public bool CanCollapse { get { return true; } }
 
         public bool HasInfo
         {

@@ -193,8 +193,8 @@ namespace BraneRix.RodentDetectors
             get { return true; }
         }
 
-        public bool ShowNumber => true;
-        public bool CanCollapse => true;
+        public bool ShowNumber { get { return true; } }
+        public bool CanCollapse { get { return true; } }
         public bool HasInfo
         {
             get { return true; }

@@ -245,8 +245,8 @@ namespace BraneRix.RodentDetectors
       }
     }
 
-    public bool ShowNumber => true;
-    public bool CanCollapse => true;
+    public bool ShowNumber { get { return true; } }
+    public bool CanCollapse { get { return true; } }
     public bool HasInfo
     {
       get

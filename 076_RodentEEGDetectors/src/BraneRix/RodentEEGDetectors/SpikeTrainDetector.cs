@@ -6,7 +6,10 @@ namespace BraneRix.RodentEEGDetectors
 {
     public sealed class SpikeTrainDetector : DetectorBase<SpikeTrainDetectorSettings>, IDisposable
     {
-        protected override void Initialize() => AddPhase(new SpikeTrainAnalysisPhase(Settings));
+        protected override void Initialize()
+        {
+            AddPhase(new SpikeTrainAnalysisPhase(Settings));
+        }
 
         public void Dispose() { }
     }

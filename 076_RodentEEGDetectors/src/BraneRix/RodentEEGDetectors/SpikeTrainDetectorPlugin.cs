@@ -10,13 +10,24 @@ namespace BraneRix.RodentEEGDetectors
 {
     public sealed class SpikeTrainDetectorPlugin : AppDetectorPlugin
     {
-        public override string Category => Strings.CategoryGeneral;
-        public override string ID => "BraneRix.RodentEEGDetectors.SpikeTrainDetectorPlugin";
-        public override string Name => UiResources.GetLabelText();
-        public override string Description => UiResources.GetMessageText();
-        public override Version Version => new Version(1, 0);
-        public override IDetector CreateDetector() => new SpikeTrainDetector();
-        public override DetectorSettings CreateSettings() => new SpikeTrainDetectorSettings();
-        public override Control CreateUI() => new SpikeTrainDetectorPropertyPage();
+        public override string Category { get { return Strings.CategoryGeneral; } }
+        public override string ID { get { return "BraneRix.RodentEEGDetectors.SpikeTrainDetectorPlugin"; } }
+        public override string Name { get { return UiResources.GetLabelText(); } }
+        public override string Description { get { return UiResources.GetMessageText(); } }
+        public override Version Version { get { return new Version(1, 0); } }
+        public override IDetector CreateDetector()
+        {
+            return new SpikeTrainDetector();
+        }
+
+        public override DetectorSettings CreateSettings()
+        {
+            return new SpikeTrainDetectorSettings();
+        }
+
+        public override Control CreateUI()
+        {
+            return new SpikeTrainDetectorPropertyPage();
+        }
     }
 }

@@ -212,9 +212,9 @@ namespace BraneRix.RodentEEGDetectors
 
         }
 
-        public bool ShowNumber => true;
+        public bool ShowNumber { get { return true; } }
 
-        public bool CanCollapse => true;
+        public bool CanCollapse { get { return true; } }
 
         public int HelpID
         {

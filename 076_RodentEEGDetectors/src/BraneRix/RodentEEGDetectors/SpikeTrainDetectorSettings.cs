@@ -160,7 +160,7 @@ namespace BraneRix.RodentEEGDetectors {
         /// <summary>
         /// The name of the one input source, which the phase opens as its stream
         /// </summary>
-        public string Channel => InputSources[0].Name;
+        public string Channel { get { return InputSources[0].Name; } }
 
         public bool UseHPFilter {
             get { return useHpFilter; }

@@ -27,7 +27,10 @@ namespace Lorvitor.PortableDevices
             return Directory.Exists(full) ? new DeviceObject(full) : null;
         }
 
-        public Stream OpenReadObject(string objectId) => File.OpenRead(objectId);
+        public Stream OpenReadObject(string objectId)
+        {
+            return File.OpenRead(objectId);
+        }
 
         public Stream OpenWrite(string path, long length, bool allowOverwrite)
         {

@@ -23,6 +23,9 @@ namespace Lorvitor.PortableDevices
         public long FileSize { get; }
 
         /// <summary>The files of this folder whose names match the pattern (e.g. "*.*").</summary>
-        public IEnumerable<DeviceObject> GetFiles(string pattern) => Directory.GetFiles(Id, pattern).Select(f => new DeviceObject(f)).ToArray();
+        public IEnumerable<DeviceObject> GetFiles(string pattern)
+        {
+            return Directory.GetFiles(Id, pattern).Select(f => new DeviceObject(f)).ToArray();
+        }
     }
 }

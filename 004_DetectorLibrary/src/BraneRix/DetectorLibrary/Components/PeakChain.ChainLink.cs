@@ -6,9 +6,15 @@ namespace BraneRix.DetectorLibrary.Components
         // (its SamplesInRange) plus the sum of the weights given with them.
         private sealed partial class ChainLink
         {
-            public SamplesInRange GetRange() => range;
+            public SamplesInRange GetRange()
+            {
+                return range;
+            }
 
-            public double GetWeight() => weight;
+            public double GetWeight()
+            {
+                return weight;
+            }
 
             public void Add(double value, double sampleWeight)
             {

@@ -89,7 +89,7 @@ namespace BraneRix.DetectorLibrary.Phases
         }
 
         // Scores no markers itself.
-        public override Expression ScoredMarkers => null;
+        public override Expression ScoredMarkers { get { return null; } }
 
         public override void Finalizing()
         {

@@ -74,7 +74,7 @@ namespace BraneRix.DetectorLibrary.Phases
         }
 
         // Scores apneas (by type) and hypopneas.
-        public override Expression ScoredMarkers => FullTypes.Apnea.Any | FullTypes.Hypopnea.Default;
+        public override Expression ScoredMarkers { get { return FullTypes.Apnea.Any | FullTypes.Hypopnea.Default; } }
 
         public override void Finalizing()
         {

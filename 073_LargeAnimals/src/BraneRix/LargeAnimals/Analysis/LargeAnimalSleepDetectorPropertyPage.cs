@@ -156,9 +156,9 @@ namespace BraneRix.LargeAnimals.Analysis
       get { return true; }
       }
 
-    public bool ShowNumber => true;
+    public bool ShowNumber { get { return true; } }
 
-    public bool CanCollapse => true;
+    public bool CanCollapse { get { return true; } }
 
     public bool HasInfo
       {

@@ -58,7 +58,7 @@ namespace BraneRix.UI.StartPageSheet
             get { return true; }
         }
 
-        public override int GroupCategory => new StartPageSheetPlugin().GroupCategory;
+        public override int GroupCategory { get { return new StartPageSheetPlugin().GroupCategory; } }
 
         private StartPageControl _startPageControl;
     }

@@ -11,12 +11,12 @@ namespace BraneRix.Workflow.Engine.Properties
 
         internal static global::System.Globalization.CultureInfo Culture { get; set; }
 
-        internal static string Done => ResourceManager.GetString("Done", Culture);
+        internal static string Done { get { return ResourceManager.GetString("Done", Culture); } }
 
-        internal static string Reset => ResourceManager.GetString("Reset", Culture);
+        internal static string Reset { get { return ResourceManager.GetString("Reset", Culture); } }
 
-        internal static string Stopped => ResourceManager.GetString("Stopped", Culture);
+        internal static string Stopped { get { return ResourceManager.GetString("Stopped", Culture); } }
 
-        internal static string Workflow => ResourceManager.GetString("Workflow", Culture);
+        internal static string Workflow { get { return ResourceManager.GetString("Workflow", Culture); } }
     }
 }

@@ -11,6 +11,6 @@ namespace BraneRix.Workflow.Engine.Resources
 
         internal static global::System.Globalization.CultureInfo Culture { get; set; }
 
-        internal static string WorkflowContinued => ResourceManager.GetString("WorkflowContinued", Culture);
+        internal static string WorkflowContinued { get { return ResourceManager.GetString("WorkflowContinued", Culture); } }
     }
 }

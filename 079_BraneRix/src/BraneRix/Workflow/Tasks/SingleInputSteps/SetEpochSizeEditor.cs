@@ -37,8 +37,8 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
         }
 
         // 028's ITaskPaneActions' later members, answered as the other task pages answer them
-        public bool ShowNumber => true;
-        public bool CanCollapse => true;
+        public bool ShowNumber { get { return true; } }
+        public bool CanCollapse { get { return true; } }
 
         public bool Closing()
         {
