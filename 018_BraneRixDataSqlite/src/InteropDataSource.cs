@@ -17,6 +17,12 @@ namespace BraneRix.Data.Sqlite
         /// </summary>
         private readonly Dictionary<int, ConnectionStore> _connections;
 
+        static InteropDataSource()
+        {
+            // Microsoft.Data.Sqlite's native SQLite: sqlite3mc (SQLite with encryption)
+            SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_sqlite3mc());
+        }
+
         public InteropDataSource(string dbFile = null)
         {
             _connections = new Dictionary<int, ConnectionStore>();

@@ -13,10 +13,6 @@ namespace BraneRix.DataEngine
     public static partial class RecordingCreator
     {
         /// <summary>
-        /// Free bytes (available to this user) and total bytes of the drive that holds the folder;
-        /// false, with both 0, when the drive cannot be read.
-        /// </summary>
-        /// <summary>
         /// A new recording in the folder with one writable signal per channel of the template, made
         /// by the file format; the folder is created when missing.
         /// </summary>
@@ -40,7 +36,7 @@ namespace BraneRix.DataEngine
             recording.Signals.Factory = new SignalManager(calculateDerivedAfterDownload);
             recording.Signals.Factory.SetWritableFileFormat(fileFormat, path);
             recording.Signals.Factory.SetDerivedSignalPlugins(derivedSignalPlugins ?? new IPlugin[0]);
-            recording.FileFormat = fileFormat; // RecordingWriter makes the signals of a recorded channel in it
+            recording.FileFormat = fileFormat;
             return recording;
         }
 
@@ -63,21 +59,20 @@ namespace BraneRix.DataEngine
             return path;
         }
 
+        /// <summary>
+        /// Free bytes (available to this user) and total bytes of the drive that holds the folder;
+        /// false, with both 0, when the drive cannot be read.
+        /// </summary>
         public static bool DriveFreeBytes(string folderName, out ulong freeBytesAvailable, out ulong totalNumberOfBytes)
         {
             freeBytesAvailable = 0;
             totalNumberOfBytes = 0;
-            try
-            {
-                var drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(folderName)));
-                freeBytesAvailable = (ulong)drive.AvailableFreeSpace;
-                totalNumberOfBytes = (ulong)drive.TotalSize;
-                return true;
-            }
-            catch (Exception e) when (e is IOException || e is ArgumentException || e is UnauthorizedAccessException || e is NotSupportedException)
-            {
+            var drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(folderName)));
+            if (!drive.IsReady)
                 return false;
-            }
+            freeBytesAvailable = (ulong)drive.AvailableFreeSpace;
+            totalNumberOfBytes = (ulong)drive.TotalSize;
+            return true;
         }
     }
 }

@@ -37,10 +37,10 @@ namespace BraneRix.DataEngine.DerivedSignals
             ((ChannelTemplate)Info).Name = "Good Points - Derived Signal";
 
             SetSourceType(SourceType.Custom);
+            Info.Unit = Units;
 
             // The base initializer runs last, after the signal type, label and name above are set.
-            Info.Unit = Units; // the new model's template holds the unit
-      return base.Initialize();
+            return base.Initialize();
         }
 
         /// <summary>

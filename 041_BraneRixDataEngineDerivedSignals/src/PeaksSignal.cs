@@ -40,9 +40,9 @@ namespace BraneRix.DataEngine.DerivedSignals
             ((ChannelTemplate)Info).Name = "Peaks - Derived Signal";
 
             SetSourceType(SourceType.Custom);
+            Info.Unit = Units;
 
-            Info.Unit = Units; // the new model's template holds the unit
-      return base.Initialize();
+            return base.Initialize();
         }
 
         public string Units

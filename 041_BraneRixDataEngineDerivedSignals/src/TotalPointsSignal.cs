@@ -31,9 +31,9 @@ namespace BraneRix.DataEngine.DerivedSignals
             ((ChannelTemplate)Info).Name = "Total Points - Derived Signal";
 
             SetSourceType(SourceType.Spectral);
+            Info.Unit = Units;
 
-            Info.Unit = Units; // the new model's template holds the unit
-      return base.Initialize();
+            return base.Initialize();
         }
 
         /// <summary>

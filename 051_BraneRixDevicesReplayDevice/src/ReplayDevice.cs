@@ -305,10 +305,10 @@ namespace BraneRix.Devices.ReplayDevice
         }
 
         /// <summary>
-        /// Finds a writable signal that matches a source signal
+        /// Finds the channel that takes a source signal
         /// </summary>
         /// <param name="signal">The source signal</param>
-        /// <returns>A writable signal or <b>null</b> if no signal found</returns>
+        /// <returns>The channel's number, or -1 if no channel found</returns>
         int FindSignal(ISignal signal)
         {
             // Signals are matched by type, so only one target per signal type can receive data.

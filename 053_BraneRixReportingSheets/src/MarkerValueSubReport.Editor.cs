@@ -6,11 +6,12 @@ using System.Windows.Forms;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel.UI;
-using Utilities = BraneRix.ComponentModel.Utilities;   // the older helpers (TryParseInvariant, locale-independent doubles)
+using Utilities = BraneRix.ComponentModel.Utilities;
 
 namespace BraneRix.ReportingSheets
 {
-	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
+    using CommonStrings = BraneRix.CommonStrings.Strings;
+
     /// <summary>
     /// Summary description for MarkerValueSubReportEditor.
     /// </summary>

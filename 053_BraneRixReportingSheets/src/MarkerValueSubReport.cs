@@ -14,7 +14,8 @@ using System.Windows.Forms;
 
 namespace BraneRix.ReportingSheets
 {
-	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
+  using CommonStrings = BraneRix.CommonStrings.Strings;
+
   public partial class MarkerValueSubReport : DataDynamics.ActiveReports.ActiveReport, IReportPart
   {
     private IReportContext _context;

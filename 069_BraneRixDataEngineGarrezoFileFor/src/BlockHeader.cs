@@ -59,15 +59,15 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         }
 
         /// <summary>
+        /// The channel's samples per second (its divider counts 0.1 ms steps), which the loader sums over the channels to
+        /// find a data block's duration from its bytes (2 per sample).
+        /// </summary>
+        public double TotalSampleBytesInDataBlock { get { return Type > 0 ? GarrezoUtilities.GetSamplingRateFromSamplingRateDivider((ushort) SamplingRateDivider) : 0; } }
+
+        /// <summary>
         /// How many rows pass between samples of this channel. A value of 1 or less samples it on
         /// every row.
         /// </summary>
-        /// <summary>
-        /// The channel's samples per second (its divider counts 0.1 ms steps), which the loader sums over the channels to
-        /// find a data block's duration from its bytes (2 per sample). Written for this build: the loader's one caller.
-        /// </summary>
-        public double TotalSampleBytesInDataBlock => Type > 0 ? GarrezoUtilities.GetSamplingRateFromSamplingRateDivider((ushort) SamplingRateDivider) : 0;
-
         public int SamplingRateDivider
         {
             get

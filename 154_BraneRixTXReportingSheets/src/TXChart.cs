@@ -318,9 +318,11 @@ namespace BraneRix.TXReportingSheets
 				// receives.
 				DrawContents(graphics, new System.Drawing.Size(width - 2, height - 2), chart.Name, workspace);
 			}
-			// Mono: libgdiplus records no metafile (its header and graphics have no resolution, and gdi32's
-			// GetEnhMetaFileBits is not there): the chart is drawn into a PNG picture of the frame's size instead
-			catch (ArgumentException) { picture = DrawPicture(chart.Size.Width / 20, chart.Size.Height / 20, chart.Name, workspace); }
+			catch (ArgumentException)
+			{
+				// Mono: the metafile's graphics have no resolution (ScaleTransform throws); the chart is drawn into a picture
+				picture = DrawPicture(chart.Size.Width / 20, chart.Size.Height / 20, chart.Name, workspace);
+			}
 			finally
 			{
 				if (graphics != null)
@@ -335,7 +337,10 @@ namespace BraneRix.TXReportingSheets
 
 			using (System.IO.FileStream fileStream = new System.IO.FileStream(temporaryFilename, System.IO.FileMode.Create, System.IO.FileAccess.Write))
 			{
-				if (picture != null) fileStream.Write(picture, 0, picture.Length); else SaveMetafile(fileStream, metafile);
+				if (picture != null)
+					fileStream.Write(picture, 0, picture.Length);
+				else
+					SaveMetafile(fileStream, metafile);
 			}
 			metafile.Dispose();
 
@@ -382,10 +387,6 @@ namespace BraneRix.TXReportingSheets
 		}
 
 		/// <summary>
-		/// Gets a value indicating whether the chart is to be resized horizontally to the width of
-		/// the text (default false - a chart can be resized arbitrarily)
-		/// </summary>
-		/// <summary>
 		/// The size of a new chart's placeholder
 		/// </summary>
 		protected virtual System.Drawing.Size PlaceholderSize => new System.Drawing.Size(200, 100);
@@ -395,6 +396,10 @@ namespace BraneRix.TXReportingSheets
 		/// </summary>
 		public virtual int? DefaultHeight => null;
 
+		/// <summary>
+		/// Gets a value indicating whether the chart is to be resized horizontally to the width of
+		/// the text (default false - a chart can be resized arbitrarily)
+		/// </summary>
 		public virtual bool AutoFitToWidth
 		{
 			get

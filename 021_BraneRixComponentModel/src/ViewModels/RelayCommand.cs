@@ -14,7 +14,7 @@ namespace BraneRix.ComponentModel.ViewModels
 
         public RelayCommand(Action execute, Func<bool> canExecute = null)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            _execute = execute;
             _canExecute = canExecute;
         }
 
@@ -31,12 +31,17 @@ namespace BraneRix.ComponentModel.ViewModels
                 _execute();
         }
 
-        // the name and parameterless calls 156's SelectFormattingDialog and SelectSignalDialog use
         public event EventHandler RequerySuggested { add { CanExecuteChanged += value; } remove { CanExecuteChanged -= value; } }
 
-        public bool CanExecute() => CanExecute(null);
+        public bool CanExecute()
+        {
+            return CanExecute(null);
+        }
 
-        public void Execute() => Execute(null);
+        public void Execute()
+        {
+            Execute(null);
+        }
 
         public void RaiseRequerySuggested()
         {

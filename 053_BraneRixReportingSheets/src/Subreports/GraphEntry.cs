@@ -6,7 +6,8 @@ using System.Windows.Forms;
 
 namespace BraneRix.ReportingSheets.Subreports
 {
-	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
+    using CommonStrings = BraneRix.CommonStrings.Strings;
+
     /// <summary>
     /// One graph kind that can go into a sheet. Each subclass supplies its enum value, its editor
     /// control, a display name and a short details string for the list view.

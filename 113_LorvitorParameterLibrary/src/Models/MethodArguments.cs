@@ -19,10 +19,6 @@ namespace Lorvitor.ParameterLibrary.Models
         private string _FormatUid;
 
         /// <summary>
-        /// The format uid starts as an empty string rather than null, so FormatUid is never null
-        /// unless set later.
-        /// </summary>
-        /// <summary>
         /// Some methods pass a hidden-string key (an int) where the uid text stood; its accessor
         /// decodes nothing, the key gives a placeholder (see HiddenString).
         /// </summary>
@@ -30,6 +26,10 @@ namespace Lorvitor.ParameterLibrary.Models
         {
         }
 
+        /// <summary>
+        /// The format uid starts as an empty string rather than null, so FormatUid is never null
+        /// unless set later.
+        /// </summary>
         public MethodArguments(string ownerUid)
         {
             SetStringValue(ownerUid);
@@ -153,10 +153,6 @@ namespace Lorvitor.ParameterLibrary.Models
             _modified?.Invoke(this, new EventArgs());
         }
 
-        /// <summary>
-        /// An empty or null ownerUid falls back to the owner stored in the JSON; missing Args or
-        /// Conditions arrays give empty collections.
-        /// </summary>
         /// <summary>The keys ToJson writes (the names of its anonymous object's members).</summary>
         private static class DataKeys
         {
@@ -166,6 +162,10 @@ namespace Lorvitor.ParameterLibrary.Models
             public const string OwnerUid = "OwnerUid";
         }
 
+        /// <summary>
+        /// An empty or null ownerUid falls back to the owner stored in the JSON; missing Args or
+        /// Conditions arrays give empty collections.
+        /// </summary>
         public static MethodArguments FromJson(string json, string ownerUid)
         {
             var jObject = JObject.Parse(json);

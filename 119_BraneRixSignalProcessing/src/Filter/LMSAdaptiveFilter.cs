@@ -73,14 +73,6 @@ namespace BraneRix.SignalProcessing.Filter
 		}
 
 		/// <summary>
-		/// Returns the normalization value.
-		/// </summary>
-		/// <param name="errorValue">Error value</param>
-		/// <returns>Normalization value</returns>
-		/// <remarks>
-		/// Derived classes should override this to return the normalization value.
-		/// </remarks>
-		/// <summary>
 		/// Estimates the perturbance part of each perturbed sample from the last Size perturbance
 		/// samples and gives back the error (perturbed minus estimate); each tap forgets by the
 		/// forgetting factor and learns by step size times normalisation times error times input.
@@ -117,6 +109,14 @@ namespace BraneRix.SignalProcessing.Filter
 			return output;
 		}
 
+		/// <summary>
+		/// Returns the normalization value.
+		/// </summary>
+		/// <param name="errorValue">Error value</param>
+		/// <returns>Normalization value</returns>
+		/// <remarks>
+		/// Derived classes should override this to return the normalization value.
+		/// </remarks>
 		protected virtual double GetNormalizationValue(double errorValue)
 		{
 			// 1.0 leaves the step size unscaled, giving plain LMS.

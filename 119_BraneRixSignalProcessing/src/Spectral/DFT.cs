@@ -14,9 +14,6 @@ namespace BraneRix.SignalProcessing.Spectral
       }
 
       /// <summary>
-      /// Normalizing selects the scaled transform flag; otherwise the transform is unscaled.
-      /// </summary>
-      /// <summary>
       /// As ForwardDirect(data, normalize), its magnitude divided by the window's scaling factor.
       /// </summary>
       public static Spectrum ForwardDirect(double[] data, bool normalize, double windowScaling)
@@ -25,6 +22,9 @@ namespace BraneRix.SignalProcessing.Spectral
          return new Spectrum(System.Array.ConvertAll(s.RealPart, v => v / windowScaling), System.Array.ConvertAll(s.ImagPart, v => v / windowScaling), s.InputSize);
       }
 
+      /// <summary>
+      /// Normalizing selects the scaled transform flag; otherwise the transform is unscaled.
+      /// </summary>
       public static Spectrum ForwardDirect(double[] data, bool normalize)
       {
          IppsTransfromFlag flag = normalize ? IppsTransfromFlag.IppsTransformScaled : IppsTransfromFlag.None;

@@ -110,16 +110,7 @@ namespace BraneRix.SignalProcessing.Spectral
       }
 
       /// <summary>
-      /// Calculate the expected FFT magnitude of a given buffer size.
-      /// </summary>
-      /// <param name="size">
-      /// The buffer size to use to calculate the FFT magnitude.
-      /// </param>
-      /// <returns>
-      /// An FFT magnitude size.
-      /// </returns>
-      /// <summary>
-      /// The largest FFT length (a power of two) that fits in size samples (077 cuts its epoch to it).
+      /// The largest FFT length (a power of two) that fits in size samples.
       /// </summary>
       public static int FFTLength(int size)
       {
@@ -136,6 +127,15 @@ namespace BraneRix.SignalProcessing.Spectral
          return new Spectrum(Array.ConvertAll(s.RealPart, v => v / f), Array.ConvertAll(s.ImagPart, v => v / f), s.InputSize);
       }
 
+      /// <summary>
+      /// Calculate the expected FFT magnitude of a given buffer size.
+      /// </summary>
+      /// <param name="size">
+      /// The buffer size to use to calculate the FFT magnitude.
+      /// </param>
+      /// <returns>
+      /// An FFT magnitude size.
+      /// </returns>
       public static int NextFFTLength(int size)
       {
          return OrderToLength(LengthToOrder(size));

@@ -153,10 +153,13 @@ namespace BraneRix.SignalSheets.Drawing
 
 		private BufferedGraphics AllocateBuffer(Graphics controlCanvas, ref IntPtr controlDC, Rectangle area)
 		{
-			try {
+			try
+			{
 				return _bufferContext.Allocate(controlDC, area);
-			} catch (NotImplementedException) {
-				// Mono: no buffer over a device context (NotImplementedException); the buffer draws to the control's Graphics
+			}
+			catch (NotImplementedException)
+			{
+				// Mono: no buffer over a device context; the buffer draws to the control's Graphics
 				controlCanvas.ReleaseHdc();
 				controlDC = IntPtr.Zero;
 				return _bufferContext.Allocate(controlCanvas, area);
@@ -191,11 +194,15 @@ namespace BraneRix.SignalSheets.Drawing
                         Paint.Invoke(paintArgs);
                     }
                     vramBuffer.Graphics.TranslateTransform (0, visibleYOffset);
-                    if (controlDC == IntPtr.Zero) vramBuffer.Render(); else vramBuffer.Render(controlDC);
+                    if (controlDC == IntPtr.Zero)
+                        vramBuffer.Render();
+                    else
+                        vramBuffer.Render(controlDC);
                 }
                 BraneRix.UI.Forms.Win32.WindowsAPI.SelectClipRgn(controlDC, IntPtr.Zero);
                 BraneRix.UI.Forms.Win32.WindowsAPI.DeleteObject(hRgn);
-                if (controlDC != IntPtr.Zero) controlCanvas.ReleaseHdc();
+                if (controlDC != IntPtr.Zero)
+                    controlCanvas.ReleaseHdc();
             }
             catch
             {

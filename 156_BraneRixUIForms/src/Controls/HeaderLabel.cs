@@ -5,13 +5,13 @@ using System.Windows.Forms;
 
 namespace BraneRix.UI.Forms.Controls
 {
-  public class HeaderLabel : Label
-  {
-    /// <summary>Space kept free at the right of the text, in pixels.</summary>
-    public int RightMargin
+    public class HeaderLabel : Label
     {
-      get { return Padding.Right; }
-      set { Padding = new Padding(Padding.Left, Padding.Top, value, Padding.Bottom); }
+        /// <summary>Space kept free at the right of the text, in pixels.</summary>
+        public int RightMargin
+        {
+            get { return Padding.Right; }
+            set { Padding = new Padding(Padding.Left, Padding.Top, value, Padding.Bottom); }
+        }
     }
-  }
 }

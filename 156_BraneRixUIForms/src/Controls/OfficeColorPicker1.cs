@@ -8,39 +8,39 @@ using System.Windows.Forms;
 
 namespace BraneRix.UI.Forms.Controls
 {
-  public class OfficeColorPicker1 : FlowLayoutPanel
-  {
-    private static readonly Color[] Palette =
+    public class OfficeColorPicker1 : FlowLayoutPanel
     {
-      Color.Black, Color.White, Color.Gray, Color.DarkGray, Color.Red, Color.DarkRed, Color.Orange, Color.Yellow,
-      Color.Green, Color.DarkGreen, Color.Cyan, Color.Blue, Color.DarkBlue, Color.Purple, Color.Magenta, Color.Brown
-    };
-
-    private Color _selectedColor;
-
-    public OfficeColorPicker1(Color color)
-    {
-      _selectedColor = color;
-      Width = 8 * 22;
-      Height = 2 * 22;
-      foreach (var swatch in Palette)
-      {
-        var button = new Button { BackColor = swatch, Width = 18, Height = 18, Margin = new Padding(2), FlatStyle = FlatStyle.Flat };
-        button.Click += (s, e) =>
+        private static readonly Color[] Palette =
         {
-          _selectedColor = swatch;
-          SelectedColorChanged?.Invoke(this, EventArgs.Empty);
+            Color.Black, Color.White, Color.Gray, Color.DarkGray, Color.Red, Color.DarkRed, Color.Orange, Color.Yellow,
+            Color.Green, Color.DarkGreen, Color.Cyan, Color.Blue, Color.DarkBlue, Color.Purple, Color.Magenta, Color.Brown
         };
-        Controls.Add(button);
-      }
-    }
 
-    public event EventHandler SelectedColorChanged;
+        private Color _selectedColor;
 
-    public Color SelectedColor
-    {
-      get { return _selectedColor; }
-      set { _selectedColor = value; }
+        public OfficeColorPicker1(Color color)
+        {
+            _selectedColor = color;
+            Width = 8 * 22;
+            Height = 2 * 22;
+            foreach (var swatch in Palette)
+            {
+                var button = new Button { BackColor = swatch, Width = 18, Height = 18, Margin = new Padding(2), FlatStyle = FlatStyle.Flat };
+                button.Click += (s, e) =>
+                {
+                    _selectedColor = swatch;
+                    SelectedColorChanged?.Invoke(this, EventArgs.Empty);
+                };
+                Controls.Add(button);
+            }
+        }
+
+        public event EventHandler SelectedColorChanged;
+
+        public Color SelectedColor
+        {
+            get { return _selectedColor; }
+            set { _selectedColor = value; }
+        }
     }
-  }
 }

@@ -7,31 +7,31 @@ using System.Windows.Forms;
 
 namespace BraneRix.UI.Forms.Controls
 {
-  public class SectionDivider : Control
-  {
-    private string _label = string.Empty;
-
-    public SectionDivider()
+    public class SectionDivider : Control
     {
-      SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.UserPaint, true);
-      TabStop = false;
-    }
+        private string _label = string.Empty;
 
-    [DefaultValue("")]
-    public string Label
-    {
-      get { return _label; }
-      set { _label = value ?? string.Empty; Invalidate(); }
-    }
+        public SectionDivider()
+        {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.UserPaint, true);
+            TabStop = false;
+        }
 
-    protected override void OnPaint(PaintEventArgs e)
-    {
-      base.OnPaint(e);
-      var textSize = TextRenderer.MeasureText(e.Graphics, _label, Font);
-      TextRenderer.DrawText(e.Graphics, _label, Font, new Point(0, (Height - textSize.Height) / 2), ForeColor);
-      int x = _label.Length > 0 ? textSize.Width + 4 : 0, y = Height / 2;
-      if (x < Width)
-        e.Graphics.DrawLine(SystemPens.ControlDark, x, y, Width, y);
+        [DefaultValue("")]
+        public string Label
+        {
+            get { return _label; }
+            set { _label = value ?? string.Empty; Invalidate(); }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var textSize = TextRenderer.MeasureText(e.Graphics, _label, Font);
+            TextRenderer.DrawText(e.Graphics, _label, Font, new Point(0, (Height - textSize.Height) / 2), ForeColor);
+            int x = _label.Length > 0 ? textSize.Width + 4 : 0, y = Height / 2;
+            if (x < Width)
+                e.Graphics.DrawLine(SystemPens.ControlDark, x, y, Width, y);
+        }
     }
-  }
 }

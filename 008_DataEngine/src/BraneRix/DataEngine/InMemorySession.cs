@@ -39,12 +39,15 @@ namespace BraneRix.DataEngine
             _scale = scale;
         }
 
+        /// <summary>Held in memory at its nominal rate, so a time stamp needs no correction.</summary>
+        public DateTime UpdateTimeStamp(DateTime timeStamp)
+        {
+            return timeStamp;
+        }
+
         /// <summary>
         /// The timestamp for the end of the recording. This value is computed from the total samples written.
         /// </summary>
-        /// <summary>Held in memory at its nominal rate, so a time stamp needs no correction.</summary>
-        public DateTime UpdateTimeStamp(DateTime timeStamp) => timeStamp;
-
         public override DateTime StopTime
         {
             // Computed from every sample ever written, not from what the buffer still holds, so

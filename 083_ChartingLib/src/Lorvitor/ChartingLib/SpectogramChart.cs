@@ -8,20 +8,19 @@ namespace Lorvitor.ChartingLib
 {
 	public static class SpectogramChart
 	{
-        /// <summary>
-        /// The entry 154's charts call (in no part, written): the spectrogram of the signal in the settings' group (else
-        /// the recording's first bipolar EEG) over the active period, drawn by 153's report spectrogram control
-        /// ReportLavaViewControl, which nothing else creates.
-        /// </summary>
-        public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)
-        {
-            var cfg = SettingsDeserializer.Deserialize<SignalBinding>(definition) ?? new SignalBinding();
-            using (var control = new ReportLavaViewControl { Size = size })
-            {
-                control.Initialize(FindInputSignal(workspace, cfg), workspace.Periods.Active, workspace);
-                control.RenderTo(canvas);
-            }
-        }
+		/// <summary>
+		/// The spectrogram of the signal in the settings' group (else the recording's first bipolar EEG) over the
+		/// active period, drawn by the report spectrogram control ReportLavaViewControl.
+		/// </summary>
+		public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)
+		{
+			var cfg = SettingsDeserializer.Deserialize<SignalBinding>(definition) ?? new SignalBinding();
+			using (var control = new ReportLavaViewControl { Size = size })
+			{
+				control.Initialize(FindInputSignal(workspace, cfg), workspace.Periods.Active, workspace);
+				control.RenderTo(canvas);
+			}
+		}
 
 		private static ISignal FindInputSignal(IWorkspace workspace, SignalBinding cfg)
 		{

@@ -5,7 +5,8 @@ using TimeSpan = System.TimeSpan;
 
 namespace BraneRix.Statistics.PAP
 {
-    using Periods = Lorvitor.ComponentModel.Periods;
+	using Periods = Lorvitor.ComponentModel.Periods;
+
 	/// <summary>
 	/// Works out PAP therapy periods once, when it is built, and exposes them by mode.
 	/// </summary>

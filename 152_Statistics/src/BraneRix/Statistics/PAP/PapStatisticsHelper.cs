@@ -7,7 +7,8 @@ using FullTypes = Lorvitor.ComponentModel.FullTypes;
 
 namespace BraneRix.Statistics.PAP
 {
-    using Periods = Lorvitor.ComponentModel.Periods;
+	using Periods = Lorvitor.ComponentModel.Periods;
+
 	public static class PapStatisticsHelper
 	{
 		private static readonly ILog _logger = LogManager.GetLogger(typeof(PapStatisticsHelper));
