@@ -11,7 +11,7 @@ using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.DetectorLibrary.Extensions;
-using Constants = Lorvitor.ComponentModel.Constants; // 086 holds Constants as a namespace (Lorvitor.ComponentModel.Constants.Settings)
+using Constants = Lorvitor.ComponentModel.Constants;
 using log4net;
 
 namespace Associations.Engine

@@ -11,7 +11,7 @@ namespace BraneRix.Logging
     public class LogManager : ILogManager
     {
         private readonly Dictionary<string, ILogger> _loggers = new Dictionary<string, ILogger>();
-        private readonly Loggers.CompositeLogger _logger = new Loggers.CompositeLogger(new Logger[0]); // forwards each event as it comes
+        private readonly Loggers.CompositeLogger _logger = new Loggers.CompositeLogger(new Logger[0]);
 
         public LogManager()
         {

@@ -1,6 +1,6 @@
 using System.Drawing;
 using Lorvitor.ComponentModel;
-using MarkerTemplate = Lorvitor.DataManagement.EventTypes.Legacy.MarkerTemplate; // one copy: 090's twin (008's needs display types in no part)
+using MarkerTemplate = Lorvitor.DataManagement.EventTypes.Legacy.MarkerTemplate;
 using BraneRix.DataEngine;
 using Lorvitor.ComponentModel.Extensions;
 using Constants = Lorvitor.ComponentModel.Constants;

@@ -476,7 +476,7 @@ namespace BraneRix.Data.Sqlite
 
                     foreach (var table in tables)
                     {
-                        ExecuteNonQuery(string.Format("DROP TABLE IF EXISTS \"{0}\"", table));   // quoted, as in AdoData.CreateReader
+                        ExecuteNonQuery(string.Format("DROP TABLE IF EXISTS \"{0}\"", table));
                         if (_existingTables.Contains(table))
                         {
                             _existingTables.Remove(table);

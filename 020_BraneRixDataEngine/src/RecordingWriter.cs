@@ -734,7 +734,7 @@ namespace BraneRix.DataEngine
         /// </summary>
         public void WriteEvent(Marker marker)
         {
-            ((IAddMarkers)_recording.Scorings.DeviceEvents).Add(marker); // the recording's device events are WritableDeviceEvents
+            ((IAddMarkers)_recording.Scorings.DeviceEvents).Add(marker);
         }
 
         /// <summary>

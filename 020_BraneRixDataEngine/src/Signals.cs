@@ -594,7 +594,7 @@ namespace BraneRix.DataEngine
                     return DateTime.MinValue;
                 }
 
-                var startTime = _startTime; // read once: another thread may reset it (null) meanwhile
+                var startTime = _startTime;
                 if (!startTime.HasValue || startTime == DateTime.MaxValue)
                 {
                     _startTime = startTime = CalculateStartTime();

@@ -27,7 +27,7 @@ namespace BraneRix.DataEngine
             // Only this constructor sets the database path; Load always opens this file and
             // replaces any IData passed to the other constructor.
             _dbFilePath = Path.Combine(ComponentModelUtilities.LocalApplicationPath, "UploadHistory.ndb");
-            Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath); // a new user's profile has no such folder yet
+            Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath);
         }
 
         public UploadEntryManager(IData data)

@@ -10,7 +10,7 @@ namespace BraneRix.ComponentModel
         Epoch3D = 3,
         Event = 4,
         Custom = 5,
-        ScoringSubset, StatisticalCalculation, ConsensusScoring, ManualScoring, // names 156's DerivedSignalBridge uses (its default derive types)
-        Grid // name 156's SignalGridWizard uses (the signal grid derivation)
+        ScoringSubset, StatisticalCalculation, ConsensusScoring, ManualScoring,
+        Grid
     }
 }

@@ -16,7 +16,7 @@ namespace BraneRix.ComponentModel
         Manage          = 1 << 3,
         Photic          = 1 << 4,
         Templates       = 1 << 5,
-        Default = None, AddNewDeviceWizard = 1 << 7, // 049's SenTec UI plugins (no caps; the add-device wizard); a new flag
-        UIDevicePlugin  = 1 << 6 // name 156's AddRecordingTemplateDialog uses (a device UI plugin that offers a device for templates)
+        Default = None, AddNewDeviceWizard = 1 << 7,
+        UIDevicePlugin  = 1 << 6
     }
 }

@@ -9,6 +9,6 @@ namespace BraneRix.ComponentModel
         Box = 1,
         Note = 2,
         Label = 3,
-        CapPulseWidth, NumberOfPulses // 008's legacy MarkerTemplate: pulse markers shown by pulse width or by pulse count
+        CapPulseWidth, NumberOfPulses
     }
 }

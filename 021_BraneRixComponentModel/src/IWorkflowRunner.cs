@@ -21,7 +21,7 @@ namespace BraneRix.ComponentModel
         Guid ProtocolID { get; }
 
         String Name { get; }
-        Lorvitor.ApplicationModel.IWorkspace Workspace { get; } // the program's (new API) workspace: 155's Workspace runs the workflows
+        Lorvitor.ApplicationModel.IWorkspace Workspace { get; }
 
         String ExportPath { get; set; }
 

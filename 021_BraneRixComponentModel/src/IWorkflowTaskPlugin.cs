@@ -6,7 +6,7 @@ namespace BraneRix.ComponentModel
     /// <summary>
     /// A plugin that adds a kind of workflow task, with its own run wizard and edit editor.
     /// </summary>
-    public interface IWorkflowTaskPlugin : Lorvitor.ComponentModel.IPlugin // the newer base, which the program's loader (086) finds
+    public interface IWorkflowTaskPlugin : Lorvitor.ComponentModel.IPlugin
     {
         /// <summary>
         /// Retrieve the category name for the task

@@ -1,5 +1,5 @@
 using BraneRix.ComponentModel;
-using SerialSignalReader = Lorvitor.ComponentModel.SerialSignalReader; // the one built (021's form is left out there)
+using SerialSignalReader = Lorvitor.ComponentModel.SerialSignalReader;
 
 /// <summary>
 /// Holds the per-channel conversion settings and the reader used for one channel. Plain get/set

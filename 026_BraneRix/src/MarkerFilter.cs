@@ -166,7 +166,7 @@ internal sealed class MarkerFilter : IClearable, IFinder, IMarkerQuery
 	private bool Check2( MarkerKey key )
 	{
 		// This calls the parameterless Find on this object, not a search for the given key.
-		return this.Find( Period.Any, Period.Relation.Overlaps, Expression.All ).Count > 0; // the parameterless Find of 031's old-API FinderExtensions (left out: one copy with 132's)
+		return this.Find( Period.Any, Period.Relation.Overlaps, Expression.All ).Count > 0;
 	}
 
 	/// <summary>

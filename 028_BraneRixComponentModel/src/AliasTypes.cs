@@ -7,6 +7,6 @@ namespace BraneRix.ComponentModel
     {
         Signal,
         Marker,
-        ByType // name 156's SignalMappingEditor uses (an alias found by the signal's source type)
+        ByType
     }
 }

@@ -622,7 +622,7 @@ namespace BraneRix.ComponentModel
 			public static double PowerlineFilter = 50.0;
 
 			public static double MinimumAnalysisRegionDuration= 5.0;
-			public static bool NormalizeSpectrumCalculations = false; // 077: false divides its spectra by sqrt(N) itself
+			public static bool NormalizeSpectrumCalculations = false;
 
 			public static bool SynchornizeT3Time = true;
 

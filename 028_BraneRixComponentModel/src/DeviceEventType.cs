@@ -49,6 +49,6 @@ namespace BraneRix.ComponentModel
         ImpedanceCheckStarted = 600,
         ImpedanceCheckEnded = 601,
         ImpedanceValue = 602,
-        Special = 0 // DeviceEvent.FromString: a type number this enum does not know
+        Special = 0
     }
 }

@@ -14,6 +14,6 @@ namespace BraneRix.ComponentModel
         Ticks,
         Text,
         Blob,
-        String = Text, CurrentString = Text, Integer = Long // names 026, 152 and 008 use for the same stored types (as 086's FieldType)
+        String = Text, CurrentString = Text, Integer = Long
     }
 }

@@ -47,7 +47,7 @@ namespace BraneRix.ComponentModel
 
             // At the 2000th sample the buffer seeds the internal calculator; setting it to null
             // marks the switch-over that Centile checks.
-            _calculator = new Histogram(_samples);  // the internal calculator is the bucket Histogram of this part
+            _calculator = new Histogram(_samples);
             _samples = null;
         }
 

@@ -19,6 +19,6 @@ namespace BraneRix.ComponentModel
 
         void Close();
 
-        ILogEntry[] Logs (Lorvitor.ComponentModel.IData data); // the data 006's DbLogger writes the entries to
+        ILogEntry[] Logs (Lorvitor.ComponentModel.IData data);
     }
 }

@@ -68,6 +68,6 @@ namespace BraneRix.ComponentModel
         EdfImport = 60,
         EdfExport = 61,
         Basic = 62,
-        RTPS = 70, SurveillanceVideo = 71, Unlimited = 72 // 140's video licence names them; new numbers
+        RTPS = 70, SurveillanceVideo = 71, Unlimited = 72
     }
 }

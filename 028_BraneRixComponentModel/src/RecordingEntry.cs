@@ -494,7 +494,7 @@ namespace BraneRix.ComponentModel
             DbSchema entrySchema = new DbSchema("Recording", "Guid");
 
             // Create the recording schema. The Guid (associated to the files) is used as primary column.
-            entrySchema.AddField(Columns.Guid, FieldType.Text, true, true); // by position, as its neighbours (DbSchema names the two flags isIdentifier, isIndexed)
+            entrySchema.AddField(Columns.Guid, FieldType.Text, true, true);
 
             // The path to the recording file relative to the device folder.
             entrySchema.AddField(Columns.Path, FieldType.Text, true, true);

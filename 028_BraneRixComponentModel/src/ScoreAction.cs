@@ -7,6 +7,6 @@ namespace BraneRix.ComponentModel
     {
         Added,
         Removed,
-        None // 026's "no action" for plain finds (added after Removed, values unchanged)
+        None
     }
 }

@@ -30,6 +30,6 @@ namespace BraneRix.ComponentModel
         /// </summary>
         Undefined = 4,
 
-        PrefMarker, AdjMarker, OrderArbiter // layer kinds 026's revisions order by (added after Undefined, values unchanged)
+        PrefMarker, AdjMarker, OrderArbiter
     }
 }

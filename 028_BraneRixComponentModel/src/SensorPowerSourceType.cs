@@ -9,6 +9,6 @@ namespace BraneRix.ComponentModel
         AC = 1,
         /// <summary>DC is applied on the signal for sensor combustion.</summary>
         DC = 2,
-        ConstantCurrent, ConstantVoltage // names 156's AddEditSensorDialog uses (external power of a sensor)
+        ConstantCurrent, ConstantVoltage
     }
 }

@@ -133,7 +133,7 @@ namespace BraneRix.ComponentModel
         {
             // Samples are fed one at a time in session order, through batches of 10000, so the
             // whole period is never held in memory at once.
-            var results = new Epoch();  // q/fp: the obfuscated names of this part's Epoch/AddValue
+            var results = new Epoch();
 
             foreach (SessionSamplesBatch batch in session.ReadBatchesIn(period, 10000))
             {

@@ -31,7 +31,7 @@ namespace BraneRix.ComponentModel
 
         /// <summary>Impedance</summary>
         Impedance = 9,
-        CapBank, Voltage, EMS, // 008's ChannelInfoPackage: a capacitor-bank channel, a bipolar voltage channel, a single-ended EMS channel
-        Ecg, DerivedSignal // names 156's SignalMappingEditor (ECG signals) and DerivedSignalInputPage (derived signals) use
+        CapBank, Voltage, EMS,
+        Ecg, DerivedSignal
     }
 }

@@ -766,7 +766,7 @@ namespace BraneRix.Devices.AlsaVia
             // 
             resources.ApplyResources(this._custonDurationTextBox, "_custonDurationTextBox");
             this._custonDurationTextBox.Name = "_custonDurationTextBox";
-            this._custonDurationTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating; // the numeric box is 081's: Decimal is its Floating
+            this._custonDurationTextBox.Type = Lorvitor.ApplicationModel.ViewModels.NumericType.Floating;
             this._custonDurationTextBox.TextChanged += new System.EventHandler(this.OnCustomDurationTextBoxChanged);
             // 
             // _updateTimer

@@ -23,7 +23,7 @@ namespace BraneRix.DataEngine.DerivedSignals {
       ((ChannelTemplate)Info).Name = "Bad Points - Derived Signal";
       SetSourceType(SourceType.DecompositionFilter);
 
-      Info.Unit = Units; // the new model's template holds the unit
+      Info.Unit = Units;
       return base.Initialize();
     }
 

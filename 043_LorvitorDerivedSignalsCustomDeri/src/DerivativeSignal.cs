@@ -49,7 +49,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
 
 	public class DerivativeSignal : CustomDerivedSignal
 	{
-		public const string SignalType = "BraneRix.DerivativeSignal"; // the plugin's ID, as 041's plugin gives it
+		public const string SignalType = "BraneRix.DerivativeSignal";
 		protected override void OnInitialize()
 		{
 			// Exactly one source is required. Zero sources also throw here, despite the message

@@ -11,7 +11,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
 using BraneRix.AnalysisProtocolSheet.Resources;
 using IServiceProvider= System.IServiceProvider;
-using Constants = Lorvitor.ComponentModel.Constants; // the new API's settings (a namespace), as 130 imports it
+using Constants = Lorvitor.ComponentModel.Constants;
 
 namespace BraneRix.AnalysisProtocolSheet
 {

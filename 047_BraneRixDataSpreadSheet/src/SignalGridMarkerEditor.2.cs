@@ -95,7 +95,7 @@ namespace BraneRix.DataSpreadSheet
         }
     }
 
-#if BOUT_MARKER_EDITOR // one copy: SignalGridMarkerEditor.cs is built (its MarkerFormat is what the UI above edits)
+#if BOUT_MARKER_EDITOR
       /// <summary>
       /// Editor page shown only for columns that carry a BoutFormat.
       /// </summary>

@@ -217,7 +217,7 @@ namespace BraneRix.Devices.ReplayDevice
                             targetSignal = FindSignal(signal);
                             // Caching -1 as well means a source signal with no writable target
                             // is looked up only once.
-                            targetSignals[signal] = targetSignal; // set to -1 if not found - this is to speed up the lookup
+                            targetSignals[signal] = targetSignal;
                         }
                         if (targetSignal == -1)
                             continue;

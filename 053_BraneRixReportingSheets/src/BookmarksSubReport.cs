@@ -61,7 +61,7 @@ namespace BraneRix.ReportingSheets
                             notes += " - " + bookmark.Notes;
                         }
                         _notesLabel.Text = notes;
-                        Image bmp = Image.FromStream(new System.IO.MemoryStream(bookmark.Screenshot.GetImageBytes()));  // 086 keeps the image in the bookmark
+                        Image bmp = Image.FromStream(new System.IO.MemoryStream(bookmark.Screenshot.GetImageBytes()));
                         Bitmap newBmp = new Bitmap(bmp);
                         // Turning the image by 270 degrees lays it out for the portrait page;
                         // height and width swap.

@@ -101,10 +101,10 @@ namespace BraneRix.ReportingSheets
       // Text that does not parse leaves any stored PageDuration unchanged. A value that parses is
       // stored even when it is outside the range that Validating enforces.
       if (int.TryParse(pageBoundariesText.Text, out pageDuration))
-        dataSource["GraphHeight"] = pageDuration;   // the part reads the graph height under this name
+        dataSource["GraphHeight"] = pageDuration;
       // The marker set is stored by name and found again by name in LoadDataSource.
       if (markerSetList.SelectedItem != null)
-        dataSource["MarkerGroup"] = (markerSetList.SelectedItem as IEventGroup).Name;   // the part reads the group under this name
+        dataSource["MarkerGroup"] = (markerSetList.SelectedItem as IEventGroup).Name;
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using Lorvitor.ScoringEngine.Core;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel.UI;
-using Utilities = BraneRix.ComponentModel.Utilities;   // the older helpers (TryParseInvariant, locale-independent doubles)
+using Utilities = BraneRix.ComponentModel.Utilities;
 using BraneRix.CommonStrings;
 using BraneRix.Statistics;
 using BraneRix.UI.Forms;

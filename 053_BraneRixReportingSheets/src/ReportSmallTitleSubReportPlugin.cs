@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace BraneRix.ReportingSheets
 {
-	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
+	using CommonStrings = BraneRix.CommonStrings.Strings;
 	/// <summary>
 	/// Registers the small title part with the host. The host pairs it with ReportTitleEditor for
 	/// editing its settings.

@@ -9,7 +9,7 @@ using BraneRix.UI;
 
 namespace BraneRix.ReportingSheets
 {
-	using CommonStrings = BraneRix.CommonStrings.Strings;  // inside the namespace: BraneRix.CommonStrings would hide it
+	using CommonStrings = BraneRix.CommonStrings.Strings;
 	/// <summary>
 	/// Task-pane editor for the title section. It holds one setting, ShowCompanyInfo, in a
 	/// PropertyBag that the host reads and replaces through DataSource.

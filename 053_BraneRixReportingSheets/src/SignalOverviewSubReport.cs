@@ -15,7 +15,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.SystemUtilities.Extensions;
-using Constants = BraneRix.ComponentModel.Constants;   // the older constants (the night-time defaults)
+using Constants = BraneRix.ComponentModel.Constants;
 using BraneRix.CommonStrings;
 using Lorvitor.DataManagementFW.EventTypes;
 using BraneRix.ReportEngine;

@@ -10,7 +10,7 @@ using BraneRix.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel.UI;
-using Utilities = BraneRix.ComponentModel.Utilities;   // the older helpers (TryParseInvariant, locale-independent doubles)
+using Utilities = BraneRix.ComponentModel.Utilities;
 using BraneRix.DataEngine;
 using BraneRix.ReportingSheets.Properties;
 using BraneRix.UI.Forms.Controls;
@@ -381,7 +381,7 @@ namespace BraneRix.ReportingSheets
    {
     foreach (ISignal signal in _workspace.Recording.Signals)
     {
-     _signalTypeComboBox.Items.Add(signal.Info.Type);   // the newer signal keeps its type in its channel template
+     _signalTypeComboBox.Items.Add(signal.Info.Type);
     }
    }
    else

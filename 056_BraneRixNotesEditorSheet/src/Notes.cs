@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BraneRix.CommonStrings;
-using Lorvitor.ApplicationModel; // the new API: TechNotePanel takes its IWorkspace
+using Lorvitor.ApplicationModel;
 using BraneRix.UI.Forms;
 
 namespace BraneRix.NotesEditorSheet

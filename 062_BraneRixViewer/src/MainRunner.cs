@@ -11,7 +11,7 @@ namespace BraneRix.Viewer
     /// Entry logic: prints help or dispatches arguments to every matching command handler, with a
     /// console progress ticker.
     /// </summary>
-    public class MainRunner // started by the exe's Program.Main (130) for its console handlers
+    public class MainRunner
     {
         private string[] _args;
         private bool _running;

@@ -7,7 +7,7 @@ namespace BraneRix.UI.BatchProcessing {
   using BraneRix.ComponentModel.Properties;
   using System.ComponentModel;
   using BraneRix.Licensing;
-  using IWorkspace = Lorvitor.ApplicationModel.IWorkspace; // 081's, which the program's workspaces implement
+  using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
   using AppSheet = Lorvitor.ApplicationModel.AppSheet;
   using ISheetPlugin = Lorvitor.ApplicationModel.ISheetPlugin;
 

@@ -6,7 +6,7 @@ namespace BraneRix.UI.BatchProcessing {
   using BraneRix.ComponentModel;
   using BraneRix.UI.Forms;
   using BraneRix.UI.BatchProcessing.Resources;
-  using IWorkspace = Lorvitor.ApplicationModel.IWorkspace; // 081's, which the program's workspaces implement
+  using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
   using ISheet = Lorvitor.ApplicationModel.ISheet;
   using SheetCategory = Lorvitor.ApplicationModel.SheetCategory;
   using SheetsPlugin = Lorvitor.ApplicationModel.SheetsPlugin;

@@ -118,7 +118,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
 
                     // The key is created lazily, only once a channel actually has markers.
                     if (this._markerChannel == null && markers.Length > 0){
-                        ScoringKey key = new ScoringKey(string.Empty, StringResolver.GetString(1549765103), ScoringType.Imported); // NonStagingScoring is in neither 028's nor 086's ScoringType: markers imported from the file
+                        ScoringKey key = new ScoringKey(string.Empty, StringResolver.GetString(1549765103), ScoringType.Imported);
                         this._markerChannel = new KeyToMarkers(key);
                     }
 

@@ -22,7 +22,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
         #region Constructors
 
         public SonSignal(string title, string unit, double physicalMinimum, double physicalMaximum, int channelIndex)
-            : base(new ChannelTemplate { Label = title, Type = new SignalType(title), Unit = unit, ChannelNumber = channelIndex }) // the old base took the physical range, which 020's Signal does not hold
+            : base(new ChannelTemplate { Label = title, Type = new SignalType(title), Unit = unit, ChannelNumber = channelIndex })
         {
         }
 

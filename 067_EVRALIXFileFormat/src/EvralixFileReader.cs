@@ -270,7 +270,7 @@ internal sealed class EvralixFileReader
         for (i = 0; i < nbins; i++)
         {
             EVRALIXBin bin = ReadBin(br, ref bytesRead);
-            tridef.Bins.Add(bin); // called as dm, EVRALIXBins' Add
+            tridef.Bins.Add(bin);
         }
         if (loadReserved)
         {
@@ -447,7 +447,7 @@ internal sealed class EvralixFileReader
                                 // the signal rejects, is dropped without stopping the record.
                                 try
                                 {
-                                    parameters[j].CheckSampleGap(sampleTime); // called as ee, the signal's gap check
+                                    parameters[j].CheckSampleGap(sampleTime);
                                     parameters[j].AddParameter(values[j], sampleTime, recordTime);
                                 }
                                 catch

@@ -91,7 +91,7 @@ internal sealed class EvralixScoringReader : IScoringReader
 					markerType = FullTypes.Technician.Note;
 				}
 				// Every marker spans exactly ten seconds from the shifted timestamp.
-				key.Markers.Add(new Marker(new Period(dateOnly, dateOnly + TimeSpan.FromSeconds(10.0)), markerType, signalType, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, technicianNote) }))); // the old Marker kept its text as the legacy notes
+				key.Markers.Add(new Marker(new Period(dateOnly, dateOnly + TimeSpan.FromSeconds(10.0)), markerType, signalType, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, technicianNote) })));
 			}
 		}
 		catch (Exception exception)
@@ -108,7 +108,7 @@ internal sealed class EvralixScoringReader : IScoringReader
 				results.Add(value.Key, value.Markers);
 				keys.Add(value.Key);
 			}
-			results.Revisions.Add(new Revision(ResourceStrings.GetTitleText(), 0, string.Empty, null, DateTime.Now, keys)); // the newer Revision takes comments by category where the old one took a text and its comments
+			results.Revisions.Add(new Revision(ResourceStrings.GetTitleText(), 0, string.Empty, null, DateTime.Now, keys));
 		}
 		return System.Threading.Tasks.Task.FromResult(results);
 	}

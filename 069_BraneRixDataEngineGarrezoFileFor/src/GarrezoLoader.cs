@@ -704,13 +704,13 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                     // Each note becomes a one-second marker, typed after the first signal, or null
                     // when there are no signals.
                     markers.Add(new Marker(new Period(timeStamp, TimeSpan.FromSeconds(1.0)), FullTypes.Technician.Note, tType,
-                        new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, string.IsNullOrEmpty(val) ? string.Empty : val.Trim()) }))); // the old Marker kept its text as the legacy notes
+                        new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, string.IsNullOrEmpty(val) ? string.Empty : val.Trim()) })));
                 }
             }
 
-            var key = new ScoringKey(Resources.String27, category, ScoringType.Manual); // ScoringType.Technician is in no part: a technician's notes are manual scoring
+            var key = new ScoringKey(Resources.String27, category, ScoringType.Manual);
             results.Add(key, markers);
-            results.Revisions.Add(new Revision(category, 0, Resources.String27, null, DateTime.Now, new[] { key }, false)); // the newer Revision takes comments by category where the old one took a text and its comments
+            results.Revisions.Add(new Revision(category, 0, Resources.String27, null, DateTime.Now, new[] { key }, false));
             scorings.Load(results);
         }
 

@@ -1,7 +1,7 @@
 using System;
 using Lorvitor.ComponentModel;
 using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy;
-using TimeZoneInformation = System.TimeZone; // the older time-zone helper (in no part) under the framework's name: the same members
+using TimeZoneInformation = System.TimeZone;
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {

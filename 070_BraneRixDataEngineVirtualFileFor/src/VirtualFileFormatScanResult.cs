@@ -327,7 +327,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
             template.HASH = Info.RecID;
             // Files is always empty, so this name always reads "VFF 1 files".
             template.Name = "VFF " + (this.Files.Length + 1).ToString() + " files";
-            template.DeviceType = "VirtualFile"; // the newer template names the old one's Type DeviceType
+            template.DeviceType = "VirtualFile";
             // _scanResults is never filled here, so no channels are added.
             foreach (IScanResult result in _scanResults)
             {

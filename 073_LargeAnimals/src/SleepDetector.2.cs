@@ -138,7 +138,7 @@ internal sealed class SleepStaging : AnalysisPhase
                     // The position of the largest weighted score picks the stage. DetermineType
                     // maps it, so the order of the six scores must match TranslateToIndex.
                     Int32 max_index = 0;
-                    max_index = Array.IndexOf(decision, Maths.Max(decision));   // the first largest, as 029's Max(vector, out index) gave it
+                    max_index = Array.IndexOf(decision, Maths.Max(decision));
 
                     MarkerType type = DetermineType(max_index);
                     AppendMark(DetermineType(max_index));

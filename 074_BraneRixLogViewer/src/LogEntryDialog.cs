@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Lorvitor.ApplicationModel;
-using ILogEntry = BraneRix.ComponentModel.ILogEntry; // the log entries (028)
+using ILogEntry = BraneRix.ComponentModel.ILogEntry;
 using BraneRix.ComponentModel.Resources;
 
 namespace BraneRix.LogViewer

@@ -5,7 +5,7 @@ using System.Drawing.Printing;
 
 using BraneRix.UI.Forms;
 using Lorvitor.ApplicationModel;
-using ILogEntry = BraneRix.ComponentModel.ILogEntry; // the log entries (028)
+using ILogEntry = BraneRix.ComponentModel.ILogEntry;
 using Utilities = BraneRix.ComponentModel.Utilities;
 using BraneRix.ComponentModel.Resources;
 
@@ -73,7 +73,7 @@ namespace BraneRix.LogViewer
 			if( _workspace == null )
 				return;
 
-			ILogEntry[] logs = _workspace.LogManager.Logs( _workspace.Application.LocalData ); // the older IApplication.Data: the newer one's local database
+			ILogEntry[] logs = _workspace.LogManager.Logs( _workspace.Application.LocalData );
 			foreach( ILogEntry entry in logs )
 				Insert( entry, _appListView );
 		}
@@ -115,7 +115,7 @@ namespace BraneRix.LogViewer
 				}
 				catch( Exception exc )
 				{
-					Utilities.LogException( exc, _workspace.LogManager.Logger, "Error printing log." ); // the newer IApplication has no such logger: the log manager's
+					Utilities.LogException( exc, _workspace.LogManager.Logger, "Error printing log." );
 					MessageBox.Show( this, string.Format( Resource.Print_Error, Application.ProductName, exc.Message ), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
 				}
 			}
@@ -169,7 +169,7 @@ namespace BraneRix.LogViewer
 		private void _helpLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			if( _sheet != null )
-				AppUtilities.ShowHelp( this ); // the newer base's help takes no topic
+				AppUtilities.ShowHelp( this );
 		}
 
 		private void _dataListView_DoubleClick(object sender, EventArgs e)

@@ -282,7 +282,7 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
         DateTime t1 = Streams[settings.Channel].PositionToTime(e.Data.FirstIndex);
         DateTime t2 = Streams[settings.Channel].PositionToTime(e.Data.LastIndex);
 
-        MarkedPeriod period = new MarkedPeriod(t1, t2, true);   // the newer locators report only the periods they accept
+        MarkedPeriod period = new MarkedPeriod(t1, t2, true);
         try
         {
             if (!sortedMarkers.ContainsKey(t1))

@@ -247,7 +247,7 @@ namespace BraneRix.AnalysisEngine
                     IScoring scoring = null;
                     // Only detectors that ask for a scoring get one; the rest receive null.
                     if(entry.GetInstance().CreateScoring)
-                        scoring = scorings.New(new ScoringKey(dep, id, ScoringType.Automatic)); // a detector-made scoring (080 names it Protocol, 033 Generated; 086 and 131 know it as Automatic)
+                        scoring = scorings.New(new ScoringKey(dep, id, ScoringType.Automatic));
 
                     string app = Constants.Application.BareApplicationName;
                     // Unlike line 192, this assumes a protocol is set; without one the

@@ -9,6 +9,6 @@ namespace Lorvitor.ApplicationModel
 		Copy,
 		Move,
 		Link,
-		ShouldAddAsNew // name 156's AskUserAboutDragOperations uses (the drop handler wants the items added as new)
+		ShouldAddAsNew
 	}
 }

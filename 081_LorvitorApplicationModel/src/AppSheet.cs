@@ -237,7 +237,7 @@ namespace Lorvitor.ApplicationModel
         /// </summary>
         public abstract ISheetPlugin Plugin { get; }
 
-        public virtual int HelpID { get { return 0; } } // the older AppSheet's member, overridden by 056's and 074's sheets
+        public virtual int HelpID { get { return 0; } }
 
         /// <summary>
         /// Derived classes should create their user interface here.

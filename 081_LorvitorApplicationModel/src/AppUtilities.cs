@@ -584,7 +584,7 @@ namespace Lorvitor.ApplicationModel
         }
 
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        public static List<DeviceType> GetAddableDeviceTypes(RecordingTypeEnum recordingTypeEnum = RecordingTypeEnum.Online) // 055's room devices: Online
+        public static List<DeviceType> GetAddableDeviceTypes(RecordingTypeEnum recordingTypeEnum = RecordingTypeEnum.Online)
         {
             List<DeviceType> addableDeviceTypes = new List<DeviceType>();
             // Within each family only one plugin is offered, the one with the lowest Generation

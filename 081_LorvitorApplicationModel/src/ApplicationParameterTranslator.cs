@@ -45,7 +45,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// For use without a workspace; only interpretable parameters are supported.
         /// </summary>
-        public static object GetValue(this IParameter parameter, IInterpreter interpreter) // an extension: 145's indices panel calls param.GetValue(interpreter)
+        public static object GetValue(this IParameter parameter, IInterpreter interpreter)
         {
             switch (parameter)
             {

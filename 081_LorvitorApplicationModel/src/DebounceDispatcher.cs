@@ -19,7 +19,8 @@ namespace Lorvitor.ApplicationModel
         /// runs.
         /// </summary>
         private DispatcherTimer timer;
-        private System.Windows.Forms.Timer monoTimer; // Mono: Debounce's timer there
+        // Mono: Debounce's timer there
+        private System.Windows.Forms.Timer monoTimer;
         /// <summary>
         /// Starts a year in the past so that the first Throttle call never shortens its interval.
         /// </summary>

@@ -11,7 +11,7 @@ namespace Lorvitor.ApplicationModel
 		// names 130's commands use: the workspace records from a device / plays a file back
 		Recording,
 		Playback,
-	    Running, InUse, Acquiring, // names 151's signal sheet uses
-	    Unknown = None, Loaded = Downloading, OnlineRecording = Recording // names 140 uses (no device / a download device loaded / recording online)
+	    Running, InUse, Acquiring,
+	    Unknown = None, Loaded = Downloading, OnlineRecording = Recording
 	}
 }

@@ -8,6 +8,6 @@ namespace Lorvitor.ApplicationModel
 		LowValue,
 		HighValue,
 		CenterValue,
-	    North, South, East, West // names 151's signal sheet uses
+	    North, South, East, West
 	}
 }

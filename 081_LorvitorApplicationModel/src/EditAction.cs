@@ -11,7 +11,7 @@ namespace Lorvitor.ApplicationModel
 		Edit,
 		View,
 		NoAction,
-		Novel, Edited, EditNew, Recreate, // names 154's report editor sheet uses
-		Print // name 145's recording info panel sets on the report sheet it opens to print
+		Novel, Edited, EditNew, Recreate,
+		Print
 	}
 }

@@ -112,7 +112,7 @@ namespace Lorvitor.ApplicationModel
 		IRecordingExports Exports { get; }
 		IReportManager ReportManager { get; }
 		ISnippetManager SnippetManager { get; }
-		IData LocalData { get; }  // the local and global settings databases: 156's TechNotePanel keeps its text snippets (Phrase) there, ToolsOptionsDialog/pages load settings from them
+		IData LocalData { get; }
 		IData GlobalData { get; }
 
 		/// <summary>
@@ -131,9 +131,9 @@ namespace Lorvitor.ApplicationModel
 		/// Whether the app should exit when the recording window closes
 		/// </summary>
 		bool ExitOnRecordingClose { get; set; }
-		Action DeleteLocalRecordingFiles { get; set; } // set by 130's /online handler (removes the recording's local folder at exit)
-		Func<IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; } // set by 130's /online handler (uploads the recording before exit)
-		Func<IWorkspace, bool> AskUserToUploadRecording { get; set; } // set by 130's /online handler (the close-time upload prompt)
+		Action DeleteLocalRecordingFiles { get; set; }
+		Func<IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; }
+		Func<IWorkspace, bool> AskUserToUploadRecording { get; set; }
 
 		IData CreateDBData(string path);
 		/// <summary>

@@ -20,9 +20,9 @@ namespace Lorvitor.ApplicationModel
         Powerbands,
         UploadRecording,
         SignalDownload,
-		ColumnProperties, // name 142's MarkerGridSheetControl uses (a grid column's formatting dialog)
-	    SignalProperties, SheetProperties, SignalSheetPropertiesDialog, ReferencedSignal, ManageSignals, AddDerivedSignal, OnlineSubjectInfo // names 151's signal sheet uses
-	    , Events = MarkerTypes, AddScoringEditor = MarkerTypes, NewFilter = DerivedSignal, NewReference = RereferencedSignal, SubjectInfo = OnlineSubjectInfo // names 151's event list, technician notes (an event type's editor) and signal selection (a new filter or re-reference) use; 144's subject page names the subject's dialog SubjectInfo
+		ColumnProperties,
+	    SignalProperties, SheetProperties, SignalSheetPropertiesDialog, ReferencedSignal, ManageSignals, AddDerivedSignal, OnlineSubjectInfo
+	    , Events = MarkerTypes, AddScoringEditor = MarkerTypes, NewFilter = DerivedSignal, NewReference = RereferencedSignal, SubjectInfo = OnlineSubjectInfo
 	}
 
 	public interface IDialogs

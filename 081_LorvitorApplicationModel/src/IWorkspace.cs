@@ -117,8 +117,8 @@ namespace Lorvitor.ApplicationModel
         Task EjectDevice(bool checkPressureCalibration);
         bool ResetDevice();
         ILoadLogger LoadLogger { get; }
-        BraneRix.ComponentModel.ILogManager LogManager { get; } // the older IWorkspace's members 074's log viewer reads: the log manager and
-        IData Data { get; }                                    // the recording's database (null when it has none)
+        BraneRix.ComponentModel.ILogManager LogManager { get; }
+        IData Data { get; }
         IActionManager ActionManager { get; }
         bool ActivateLoadedSheets { get; set; }
         bool AddToLibrary { get; set; }

@@ -7,7 +7,7 @@ namespace Lorvitor.ApplicationModel
     {
         AllowMany,
         OnlyOne,
-        Singleton = OnlyOne, // name 151's settings sheet plugin uses
-        Multiple = AllowMany // name 154's report editor sheet plugin uses
+        Singleton = OnlyOne,
+        Multiple = AllowMany
     }
 }

@@ -10,8 +10,8 @@ namespace Lorvitor.ApplicationModel
         Micro = -2,
         Milli = -1,
         None = 0,
-        One = None, // name 151's Signal3DView uses (no scaling)
-        pico = Pico, nano = Nano, micro = Micro, milli = Milli, NONE = None, kilo = Kilo, mega = Mega, giga = Giga, tera = Tera, COUNT = 5, // names 151's AxisFormattingControl uses
+        One = None,
+        pico = Pico, nano = Nano, micro = Micro, milli = Milli, NONE = None, kilo = Kilo, mega = Mega, giga = Giga, tera = Tera, COUNT = 5,
         Kilo = 1,
         Mega = 2,
         Giga = 3,

@@ -10,9 +10,9 @@ namespace Lorvitor.ApplicationModel
         PlayHalfPage,
         PlayFast,
         PlayWithSwipe,
-        Disconnected, // name 130's CloseRecordingCommand uses: the device behind the sheet stopped recording
-        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd, // names 151's signal sheet uses
-        Real = RealTime, Playback = PlayBackToEnd + 1, // names 140's OnlineRecordingConnector uses (live following / playback after the recording stopped; a new number)
-        Manual = Stopped // name 145's day plot uses: no playback runs, the sync time is moved by hand
+        Disconnected,
+        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd,
+        Real = RealTime, Playback = PlayBackToEnd + 1,
+        Manual = Stopped
     }
 }

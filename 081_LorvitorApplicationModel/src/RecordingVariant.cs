@@ -7,6 +7,6 @@ namespace Lorvitor.ApplicationModel
     {
         SAS,
         Other,
-        Byte, Lorvitor // names 151's SignalSheet uses (a recording with all the byte device's signal types, or not)
+        Byte, Lorvitor
     }
 }

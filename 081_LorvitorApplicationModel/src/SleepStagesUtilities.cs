@@ -10,7 +10,7 @@ using Lorvitor.ScoringEngine.Core;
 
 namespace Lorvitor.ApplicationModel
 {
-    public static class SleepStagesUtilities // static: 145's SleepStagesPanel calls its methods as IWorkspace extensions
+    public static class SleepStagesUtilities
     {
         public static SleepEfficiencyParameterData GetSleepEfficiencyData(this IWorkspace workspace, PSGType psgType)
         {
@@ -21,7 +21,7 @@ namespace Lorvitor.ApplicationModel
 
             switch (psgType)
             {
-                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
+                case PSGType.None:
                 case PSGType.PSG:
                     param = workspace.Application.Parameters.Get("EstimatedSleepEfficiency");
                     label = Strings.Parameter_EstimatedSleepEfficiency;
@@ -53,7 +53,7 @@ namespace Lorvitor.ApplicationModel
 
             switch (psgType)
             {
-                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
+                case PSGType.None:
                 case PSGType.PSG: 
                     label = Strings.Parameter_EstimatedTotalSleepTime;
                     break;
@@ -96,7 +96,7 @@ namespace Lorvitor.ApplicationModel
             IStatistics scope;
             switch (type)
             {
-                case PSGType.None: // 145's Unknown: a scoring without stages gives no stage data, as PSG does here
+                case PSGType.None:
                 case PSGType.PSG:
                     return sleepStageColorPercentages;
                 case PSGType.NAP:

@@ -10,8 +10,8 @@ namespace Lorvitor.ComponentModel
         ProgrammedMode = 2,
         SpotCheckMode = 3,
         BluetoothMode = 4,
-        Unknown = NotSet, ActivationUnknown = NotSet, // 098's download devices: no oximeter mode read
-        EitherWrist = 5, // 098's LorvitorDownloadDevice; a new number
-        SerialWireless = BluetoothMode // 061's name: the oximeter sends over its wireless (Bluetooth) link
+        Unknown = NotSet, ActivationUnknown = NotSet,
+        EitherWrist = 5,
+        SerialWireless = BluetoothMode
     }
 }

@@ -30,6 +30,6 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         Initializing,
 
-        Scoring, Loading = Idle, Ready = Idle, Succeeded = Finished // 080's names: its Status starts at Loading and Analysis.Run processes while Ready
+        Scoring, Loading = Idle, Ready = Idle, Succeeded = Finished
     }
 }

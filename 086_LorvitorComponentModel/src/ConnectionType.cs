@@ -26,18 +26,18 @@ namespace Lorvitor.ComponentModel
         ADC = 5,
         PinNumber = 7,
         USB_Via_C1 = 8,
-        Wireless = 9, // 020's device delays name it (Wi-Fi devices); a new number
+        Wireless = 9,
         /// <summary>
         /// Unknown is -1, so it is not the default value; an unset field reads as Lan (0).
         /// </summary>
         Unknown = -1,
-        VirtualDevice = 10, // 020's serial-decoding virtual devices; a new number
-        PublicHub = 11, // 090's RoomAndDeviceManager labels a device reached through the public hub; a new number
-        LocalSubnet = 12, // 090: a device found on the local subnet; a new number
-        Discovered = 13, // 090: a device found by a scan; a new number
-        Other = 15, // 098's device listener: an A1 found by UPnP; a new number
-        Network = 16, // 157's generic video listener: an IP camera found by UPnP; a new number
-        WiFi = Wireless, // 096's R40 amplifier (its Wi-Fi link)
-        Original = 14 // 055's RoomCreator: a device on its own connection to the PC (a room's tree root: C1 access point, A1 online); a new number
+        VirtualDevice = 10,
+        PublicHub = 11,
+        LocalSubnet = 12,
+        Discovered = 13,
+        Other = 15,
+        Network = 16,
+        WiFi = Wireless,
+        Original = 14
     }
 }

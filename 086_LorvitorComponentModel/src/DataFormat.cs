@@ -25,9 +25,9 @@ namespace Lorvitor.ComponentModel
         /// Non-numeric payload, used for video samples.
         /// </summary>
         Struct, // Used mainly for video data
-        Device, Descriptive, // 020's device packets (LorvitorPacketChannelData): bytes handed on as they are
-        float32 = Float, // 146's templates
-        Float32 = Float, DataFormatSingle = Float, // names 123's belt signals use for 4-byte floats
-        I16Sample = Int16 // 096's R40 channels
+        Device, Descriptive,
+        float32 = Float,
+        Float32 = Float, DataFormatSingle = Float,
+        I16Sample = Int16
     }
 }

@@ -11,6 +11,6 @@ namespace Lorvitor.ComponentModel
         Running,
         Finished,
         Failed,
-        InProgress = Running, Failure = Failed // 080's names for the same results
+        InProgress = Running, Failure = Failed
     }
 }

@@ -35,6 +35,6 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         Initializing = 5,
 
-        Ready = New, Initialized = Idle, Failure = Failed // 080's names for the same states (its AnalysisEntries.Idle lists the Initialized ones)
+        Ready = New, Initialized = Idle, Failure = Failed
     }
 }

@@ -7,7 +7,7 @@ namespace Lorvitor.ComponentModel
 	{
         Viewing,
 		Recording,
-		Device = Recording, Emulator = Viewing, // names 140's OnlineRecordingConnector uses (recording from the device / previewing)
-		Background // 020's DeviceBase default: connected, neither viewing nor recording
+		Device = Recording, Emulator = Viewing,
+		Background
 	}
 }

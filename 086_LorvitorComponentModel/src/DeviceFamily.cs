@@ -14,8 +14,8 @@ namespace Lorvitor.ComponentModel
         T3,
         ElratroOximeter,
         Unknown,
-        TheE4, // 081's AppUtilities lists every plugin of this family (020 names it TripleO)
+        TheE4,
         TripleO = TheE4,
-        LorvitorSAS = A1SAS // 099's virtual A1 SAS device names the family so
+        LorvitorSAS = A1SAS
     }
 }

@@ -21,8 +21,8 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Set far from the other values so new generations can be added before it.
         /// </summary>
-        Third = 3, // 143's Elratro BLE oximeter (ThirdGen); a new number
-        LorvitorSASA1 = 4, // 099's virtual A1 SAS device; a new number
+        Third = 3,
+        LorvitorSASA1 = 4,
         Unknown = 999
     }
 }

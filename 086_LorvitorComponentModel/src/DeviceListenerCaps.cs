@@ -15,8 +15,8 @@ namespace Lorvitor.ComponentModel
         None = 0,
         VolumeChange = 1,
         Scan = 2,
-        LocalDevices = 4, NetworkDevices = 8, // 098's device listener (local portable/removable devices, UPnP network devices); new bits
-        UPNP = NetworkDevices, // 157's Axis listener names the UPnP bit so
-        Network = Scan | NetworkDevices // 157's D-Link listener: it scans the network itself (UDP broadcast) and takes UPnP finds
+        LocalDevices = 4, NetworkDevices = 8,
+        UPNP = NetworkDevices,
+        Network = Scan | NetworkDevices
     }
 }

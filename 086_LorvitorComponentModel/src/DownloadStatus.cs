@@ -9,9 +9,9 @@ namespace Lorvitor.ComponentModel
         ReadyToRecord,
         ContainsStudy,
         Error,
-        Downloaded = 4, NotDownloaded = 5, Resume = 6, // 098's A1 portable device: its study downloaded, not yet, or partly (to resume); new numbers
-        Valid = ContainsStudy, // 144's DeviceUiUtilities: a device holding a study
-        Failed = Error, HasData = ContainsStudy, Configured = ReadyToRecord, NoData = Idle, // 098's LorvitorDownloadDevice
-        Ready = ContainsStudy // 140's DeviceUIHandler: a study ready to download
+        Downloaded = 4, NotDownloaded = 5, Resume = 6,
+        Valid = ContainsStudy,
+        Failed = Error, HasData = ContainsStudy, Configured = ReadyToRecord, NoData = Idle,
+        Ready = ContainsStudy
     }
 }

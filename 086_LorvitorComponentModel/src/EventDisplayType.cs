@@ -24,6 +24,6 @@ namespace Lorvitor.ComponentModel
         /// Creates a label with it's name at the start of the event
         /// </summary>
         Label,
-        Ellipse, Auxiliary, Image, ExtendedLog, TextBookmark // names 151's signal sheet uses
+        Ellipse, Auxiliary, Image, ExtendedLog, TextBookmark
     }
 }

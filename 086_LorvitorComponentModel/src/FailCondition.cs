@@ -14,6 +14,6 @@ namespace Lorvitor.ComponentModel
         /// All phases must fail for the epoch to finalize as failed
         /// </summary>
         AllPhasesFail,
-        FailOnEmptyScoringResults // 040's pediatric detector names it; DetectorBase treats it as AllPhasesFail (no base checks the results)
+        FailOnEmptyScoringResults
     }
 }

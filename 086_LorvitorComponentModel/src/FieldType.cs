@@ -11,9 +11,9 @@ namespace Lorvitor.ComponentModel
     Ticks,
     Text,
     Blob,
-    String = Text, Integer = Long, Int16 = Long, Int32 = Long, Boolean = Bool, Date = Ticks, DateTime = Ticks, Flag = Bool, SmallBlob = Blob, // names 020 and 108 use for the same stored types
-    Varchar = Text, // 140's media-profile export table
-    TimeSpan // named by 156 AllSettingsPage (edited with the number dialog); no stored value has it
+    String = Text, Integer = Long, Int16 = Long, Int32 = Long, Boolean = Bool, Date = Ticks, DateTime = Ticks, Flag = Bool, SmallBlob = Blob,
+    Varchar = Text,
+    TimeSpan
   };
 
   public static class FieldTypeExtensions

@@ -323,7 +323,7 @@ namespace Lorvitor.ComponentModel
          public static readonly MarkerType Train = MarkerType.Parse("Snore-Train");
       }
 
-      public sealed class Spikes // 076's spike-train detector names it (028's FullTypes.Spike/SpikeSingle in the older form)
+      public sealed class Spikes
       {
          public static readonly MarkerType Train = MarkerType.Parse("Spikes-Train");
          public static readonly MarkerType Spike = MarkerType.Parse("Spikes-Spike");

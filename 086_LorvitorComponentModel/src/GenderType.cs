@@ -11,8 +11,8 @@ namespace Lorvitor.ComponentModel
         Male,
         Female,
         Unknown,
-        NotSet = Unknown, // 140's subject page: no gender chosen
-        Unspecified = Unknown, // 144's subject page: no gender chosen
-        Nonbinary // 020's SubjectInfo reads and writes it (stored by name)
+        NotSet = Unknown,
+        Unspecified = Unknown,
+        Nonbinary
     }
 }

@@ -12,7 +12,7 @@ namespace Lorvitor.ComponentModel
     public interface IAccessPoint : IDevice, IDisposable
     {
         event DeviceBdaFoundHandler DeviceBdaFound;
-        void Stop(); // 094's Dispatcher stops the access points when the recording stops
+        void Stop();
 
         /// <summary>
         /// Raises DeviceBdaFound with the details of the found device.

@@ -20,7 +20,7 @@ namespace Lorvitor.ComponentModel
         /// The template this device uses.
         /// </summary>
         RecordingTemplate RecordingTemplate { get; }
-        IDeviceInfo DeviceInfo { get; } // the device's info, as IDevice gives it (every download device is a DeviceBase)
+        IDeviceInfo DeviceInfo { get; }
 
         /// <summary>
         /// Download the data from device. Calls the progress callback periodically.

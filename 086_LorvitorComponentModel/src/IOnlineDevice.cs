@@ -40,7 +40,7 @@ namespace Lorvitor.ComponentModel
         /// Identifier for the device (1-10 -> 1-10 -> A2Xxx, monitor adds 100)
         /// </summary>
         int ID { get; }
-        string Name { get; } // 094's Dispatcher logs them (its online devices are IDevices)
+        string Name { get; }
         string TypeID { get; }
         /// <summary>
         /// Expressed in milliseconds. When this is enabled (i.e. value is not null)

@@ -16,7 +16,7 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         /// <param name="populateDevices">If true, the devices of the rooms will be populated.</param>
         /// <returns> A list of rooms</returns>
-        IList<Room> GetRooms(bool populateDevices = true); // 055's RoomController calls it without (it shows the devices)
+        IList<Room> GetRooms(bool populateDevices = true);
 
         /// <summary>
         /// Gets the room.
@@ -24,7 +24,7 @@ namespace Lorvitor.ComponentModel
         /// <param name="roomId">The room id.</param>
         /// <param name="populateDevices">If true, the devices of the rooms will be populated.</param>
         /// <returns>A room</returns>
-        Room GetRoom(Guid roomId, bool populateDevices = true); // as GetRooms
+        Room GetRoom(Guid roomId, bool populateDevices = true);
 
         /// <summary>
         /// Saves the room to the database, if it exists, update device, else create a new one.

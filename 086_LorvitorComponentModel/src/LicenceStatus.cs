@@ -8,7 +8,7 @@ namespace Lorvitor.ComponentModel
 		Licensed,
 		Unlicensed,
 		AdcUnlicenced,
-		Valid = Licensed, // 140's OnlineRecordingConnector
-		NotLicensed = Unlicensed, AcOnly = AdcUnlicenced, // 098's C1 access point (no licence / its licence allows AC channels only)
+		Valid = Licensed,
+		NotLicensed = Unlicensed, AcOnly = AdcUnlicenced,
 	}
 }

@@ -25,6 +25,6 @@ namespace Lorvitor.ComponentModel
 		/// </summary>
 		Tamper,
 
-		Disabled, // name 151's AddViewsControl uses (tool views it does not offer)
+		Disabled,
 	}
 }

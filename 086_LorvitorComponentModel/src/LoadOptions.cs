@@ -12,7 +12,7 @@ namespace Lorvitor.ComponentModel
 		Media = 1 << 3,
 		FilesOnly = 1 << 4,
 		DeviceEvents = 1 << 5,
-		PatientInfoOnly = 1 << 6, Signals = Waveforms, Events = DeviceEvents, Files = FilesOnly, SubjectInfo = PatientInfoOnly, // names 020 uses
+		PatientInfoOnly = 1 << 6, Signals = Waveforms, Events = DeviceEvents, Files = FilesOnly, SubjectInfo = PatientInfoOnly,
 
 		/// <summary>
 		/// All leaves out FilesOnly and PatientInfoOnly. Add those explicitly when they are wanted.

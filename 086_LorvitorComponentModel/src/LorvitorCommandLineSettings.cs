@@ -18,7 +18,7 @@ namespace Lorvitor.ComponentModel
         public string BasePath { get; set; }
         public string AnalysisProtocol { get; set; }
         public string ExportGraphConfigurationFile { get; set; }
-        public int GraphWidth { get; set; } = 700; // the width 127's /graph task draws at (the older settings' default; nothing sets another)
+        public int GraphWidth { get; set; } = 700;
         public string ExportReportTemplate { get; set; }
         public string ExportReportExtension { get; set; }
         /// <summary>

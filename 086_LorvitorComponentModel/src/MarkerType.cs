@@ -13,7 +13,7 @@ namespace Lorvitor.ComponentModel
 	{
 		public delegate string TypeLabelDelegate(MarkerType type);
 		public const string FilterKey = "MarkerType";
-		public const string VideoStreamStatus = "VideoStreamStatus", ServerDown = "ServerDown"; // preset types of 090's EventTypes; values in no part, taken from the names
+		public const string VideoStreamStatus = "VideoStreamStatus", ServerDown = "ServerDown";
 		/// <summary>
 		/// Filter definitions look like "MarkerType:name-classification".
 		/// </summary>

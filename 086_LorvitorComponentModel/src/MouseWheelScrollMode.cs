@@ -8,6 +8,6 @@ namespace Lorvitor.ComponentModel
 		TenthPage,
 		OneEpoch,
 		FullPage,
-	    Page, SingleTenthPage // names 151's signal sheet uses
+	    Page, SingleTenthPage
 	}
 }

@@ -37,14 +37,14 @@ namespace Lorvitor.ComponentModel
 		[EnumDescription("WARNING_ONLINE_STATUS", typeof(NsrStrings))]
 		Warning,
 		[EnumDescription("LOST_ONLINE_STATUS", typeof(NsrStrings))]
-		Lost, // named by 130's UpdateSignalStatusBarCommand (connection to the device lost)
-		Disconnected, // named by 143's Elratro 3150 (its serial link is gone)
-		Online, // named by 109's Radical-7 device (data arrives)
-		Connecting, Complete, // named by 156's InitializeOnlineDeviceDialog (the device is connecting / its initialisation has ended)
-		Online_only_devices, Stopping, // named by 094's Dispatcher (online / only its devices online / stopping)
-		Started, Connected, Stopped, // named by 044's FingerLink device (its writer set / data arriving / stopped); Started also by 157
-		NotStarted, Starting, Previewing, Ending, Available, NotFound, // named by 157's video devices (video stream states)
-		Configuring, DeviceNotConnected, ReceiveingRecordingData, // named by 096's R40 amplifier (configuring / heartbeat lost / data arriving)
-		Activated, Deactivated, Searching // named by 098's C1 ADC device (its data arrives / stopped) and access point (looking for a recorder)
+		Lost,
+		Disconnected,
+		Online,
+		Connecting, Complete,
+		Online_only_devices, Stopping,
+		Started, Connected, Stopped,
+		NotStarted, Starting, Previewing, Ending, Available, NotFound,
+		Configuring, DeviceNotConnected, ReceiveingRecordingData,
+		Activated, Deactivated, Searching
 	}
 }

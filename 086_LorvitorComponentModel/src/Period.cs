@@ -407,14 +407,14 @@ namespace Lorvitor.ComponentModel {
 			/// </summary>
 			AttachedTo = AttachedToStart | AttachedToEnd,
 			StartsBefore = 25,
-			Intersect = Overlaps, // name 151's TechnicianNotesControl uses
-			END_IN_START = 128, START_IN_END = 256, END_BEFORE_START = 512, START_AFTER_END = 1024, // names 156's MarkerFilterDescriptionUI uses (which of its three bars are valid); no IsRelatedTo entry
-			Containing = 32, CoveringLeft = 64, // 001's rule tags (AssociatedRule: trigger extended right / window both sides); no IsRelatedTo entry
-			Contains = LiesWithin, // 151's SpectralController: the scoring caret lies within the axis range
-			Intersecting = Overlaps, // 151's flow-volume view: baseline markers that intersect a span
-			Overlap = Overlaps, OverlappingPartly = Overlaps, ContainsOrIntersectsOrEquals = Overlaps, Equal = Overlaps, // 145's result views: markers met in the plotted span (Equal: arousals in the day's enclosure)
-			From = StartsIn, // 145's PeriodsView: markers starting at the clicked time (a zero-length period)
-			Enclose = LiesWithin // 059's epoch comparison: the markers the epoch encloses
+			Intersect = Overlaps,
+			END_IN_START = 128, START_IN_END = 256, END_BEFORE_START = 512, START_AFTER_END = 1024,
+			Containing = 32, CoveringLeft = 64,
+			Contains = LiesWithin,
+			Intersecting = Overlaps,
+			Overlap = Overlaps, OverlappingPartly = Overlaps, ContainsOrIntersectsOrEquals = Overlaps, Equal = Overlaps,
+			From = StartsIn,
+			Enclose = LiesWithin
 		}
 
 		/// <summary>
@@ -425,7 +425,7 @@ namespace Lorvitor.ComponentModel {
 			StartOf,
 			Center,
 			EndOf,
-			EndToStart = EndOf // name 059's AASM movement table uses: an arousal starting within the window after the movement's end
+			EndToStart = EndOf
 		}
 		
 		/// <summary>
@@ -435,8 +435,8 @@ namespace Lorvitor.ComponentModel {
 			OnsetToOnset,
 			AnyToOnset,
 			EndToOnset,
-			Onset = OnsetToOnset, Overlaps = AnyToOnset, End = EndToOnset, // 020's names (its ComparisonRelationHelper labels them OnsetToOnset, AnyToOnset, EndToOnset)
-			FirstOnsetsCloserThan = OnsetToOnset, AnyOnset = AnyToOnset, SecondOnsetAfterFirstEnd = EndToOnset // 001's names (its labels: OnsetToOnset, AnyToOnset, EndToOnset)
+			Onset = OnsetToOnset, Overlaps = AnyToOnset, End = EndToOnset,
+			FirstOnsetsCloserThan = OnsetToOnset, AnyOnset = AnyToOnset, SecondOnsetAfterFirstEnd = EndToOnset
 		}
 		
 		/// <summary>

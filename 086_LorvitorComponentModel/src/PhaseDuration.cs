@@ -24,9 +24,9 @@ namespace Lorvitor.ComponentModel
 		/// Exactly 5 minutes.
 		/// </summary>
 		Long,
-		Variable, Unbounded, // names 010's sleep-staging phases use; DetectorBase weighs them as Normal
-		MultipleLoop, Singular, Instantaneous, // names 073's large-animal phases use; DetectorBase weighs them as Normal
-		Continuous, // the name 023's body-sleep phase uses; DetectorBase weighs it as Normal
-		None, // the name 120's stage-scoring phase uses; DetectorBase weighs it as Normal
+		Variable, Unbounded,
+		MultipleLoop, Singular, Instantaneous,
+		Continuous,
+		None,
 	}
 }

@@ -76,7 +76,7 @@ namespace Lorvitor.ComponentModel
 		/// Plugin is a options UI
 		/// </summary>
 		Options,
-		OptionsPlugin = Options, // name 151's SettingsSheet uses
+		OptionsPlugin = Options,
 
 		/// <summary>
 		/// Plugin exchanges data with other plugins or existing data

@@ -11,7 +11,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Gets device plugin with specified ID.
         /// </summary>
-        public static IDevicePlugin GetDevicePlugin(this string deviceId) // an extension: 055 calls id.GetDevicePlugin()
+        public static IDevicePlugin GetDevicePlugin(this string deviceId)
         {
             // Every device-type plugin must implement IDevicePlugin, or Cast throws while the
             // results are enumerated.

@@ -6,14 +6,14 @@ namespace Lorvitor.ComponentModel
 	public enum ReadOptions
 	{
 		None = 0,
-		StandardizeToMillivolts = None, // 077's read: the sessions' samples come in the signal's physical unit
+		StandardizeToMillivolts = None,
 		/// <summary>
 		/// When set, invalid data is filled with zeros in what is read.
 		/// </summary>
 		ZeroFillInvalidData = 1 << 0,
-		Default = None, Nothing = None, // Nothing: name 145's spectrogram cache reads with
+		Default = None, Nothing = None,
 		 // name 123's pulse-wave amplitude signal reads with
-		OmitMissingValues = 1 << 5, // flag 043's power-ratio session reads with (0 in place of a missing epoch)
+		OmitMissingValues = 1 << 5,
 		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3, Position = 1 << 4, Calibrated = 1 << 6 /* name 151's AbsouluteValueView reads with */, SynchronizedInterpolated = 1 << 7 /* name 151's position view reads with */, FromLeft = 1 << 8 /* name 151's set-pressure view reads one sample with (the sample at the index DateToIndex gives) */ // Position: named by 135's EBMExport (no reader tests it); flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
 	}
 }

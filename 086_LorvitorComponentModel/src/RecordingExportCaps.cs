@@ -27,10 +27,10 @@ namespace Lorvitor.ComponentModel
 		SignalLabeling = 1 << 11,
 		AllowsMultiplePeriods = 1 << 12,
 		AllowsMultipleSignals = 1 << 13,
-		DerivedSignalsOnly = 1 << 14, // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
-		Period = 1 << 15, // named by 134's EDF export plugins: the export takes a period
-		Subject = 1 << 16, // named by 134's EDF export plugins: the export writes the subject's details
-		ExportScale = 1 << 17, ExportResponse = 1 << 18, // named by 136's ISHNE export plugin: it writes each lead's scale and frequency response
+		DerivedSignalsOnly = 1 << 14,
+		Period = 1 << 15,
+		Subject = 1 << 16,
+		ExportScale = 1 << 17, ExportResponse = 1 << 18,
 		// named by 135's EBMExportPlugin: only a dated backup may change the date, the format is continuous, the period may be restricted
 		ChangeDateBackupOnly = 1 << 19,
 		ContinuousFormat = 1 << 20,

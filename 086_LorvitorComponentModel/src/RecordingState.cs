@@ -13,8 +13,8 @@ namespace Lorvitor.ComponentModel
 		UploadError,
 		UploadComplete,
 		RecordingInProgress,
-		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry, // later states 020's UploadEntryManager uses
-		LocalOnly, // 130's /online handler logs an in-lab recording kept local with it
-		New, Pending, Available, InProgress, ImportFailed, Uploaded, UploadFailed, RemovedFromDatabase, RemovedFromDevice, CannotRemove // 163's upload models and managers use these
+		Analyzing, InLab, UploadRetry, WaitingForAnalysisResult, WaitingForUpload, WaitingForUploadRetry,
+		LocalOnly,
+		New, Pending, Available, InProgress, ImportFailed, Uploaded, UploadFailed, RemovedFromDatabase, RemovedFromDevice, CannotRemove
 	}
 }

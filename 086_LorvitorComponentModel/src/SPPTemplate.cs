@@ -24,7 +24,7 @@ namespace Lorvitor.ComponentModel {
       Off,
       Software,
       Hardware,
-      Rtscts = Hardware // 146's templates: RTS/CTS is the hardware flow control
+      Rtscts = Hardware
     }
 
     /// <summary>

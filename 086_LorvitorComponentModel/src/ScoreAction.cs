@@ -13,6 +13,6 @@ namespace Lorvitor.ComponentModel
 		/// <summary>
 		/// Marker / phase was removed.
 		/// </summary>
-		Removed, Unknown, AnyMatching // the last two: names 020 uses (added after Removed, values unchanged)
+		Removed, Unknown, AnyMatching
 	}
 }

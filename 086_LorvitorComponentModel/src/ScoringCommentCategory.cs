@@ -22,6 +22,6 @@ namespace Lorvitor.ComponentModel
 		/// </summary>
 		Automatic,
 
-		Detector // 080: a detector's analysis description
+		Detector
 	}
 }

@@ -23,7 +23,7 @@ namespace Lorvitor.ComponentModel
 
 		Device,
 
-		Undefined, Range, Point, Detector, Film, Basic, Objective, // Range..Film: kinds 131/132 sort and guard on; Basic, Objective: kinds 020 uses (added after Undefined, values unchanged)
-	    Target, ProcessingLog, HumanScoring, Calculated, Display, Filtered // names 151's signal sheet uses
+		Undefined, Range, Point, Detector, Film, Basic, Objective,
+	    Target, ProcessingLog, HumanScoring, Calculated, Display, Filtered
 	}
 }

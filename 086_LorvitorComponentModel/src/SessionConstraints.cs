@@ -15,6 +15,6 @@ namespace Lorvitor.ComponentModel
 		Artifact = 1 << 0,
 		InvalidData = 1 << 1,
 		NanPeriods = 1 << 2,
-		Gap = 1 << 3, ArtifactStartStop = 1 << 4 // 080's SignalStream: start a new range at gap markers / artifact starts and stops
+		Gap = 1 << 3, ArtifactStartStop = 1 << 4
 	}
 }

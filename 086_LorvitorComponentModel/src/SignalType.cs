@@ -69,7 +69,7 @@ namespace Lorvitor.ComponentModel
 
 		/// A tag which marks a signal type as impedance.
 		public const string ImpedancePrefix = "Imp.";
-		public const string BatteryVoltage = "BatteryVoltage"; // 098's A1 online device: the battery channel's name (020's SignalUtilities names it so)
+		public const string BatteryVoltage = "BatteryVoltage";
 
 		public static string GetImpedanceType(string fullType)
 		{
@@ -285,7 +285,7 @@ namespace Lorvitor.ComponentModel
 		/// <summary>
 		/// Synonym for the constructor - included to make library more consistent.
 		/// </summary>
-		public static SignalType Parse(SignalType signalType, System.Version version) => signalType; // a type is named alike in every format version read
+		public static SignalType Parse(SignalType signalType, System.Version version) => signalType;
 		public static SignalType Parse(string mainType, string subType)
 		{
 			return new SignalType(mainType, subType, string.Empty);

@@ -9,6 +9,6 @@ namespace Lorvitor.ComponentModel
 		StartOnBelt,
 		Manual,
 		Scheduled,
-		StartRecordingOnBeltsT3 = StartOnBelt, // 061's name, written to a template's DeviceStartupType
+		StartRecordingOnBeltsT3 = StartOnBelt,
 	}
 }

@@ -13,6 +13,6 @@ namespace Lorvitor.ComponentModel
 		/// Represents a stream that returns an id of the channel, and the corresponding state or action taken by the ILorvitorDevice
 		/// </summary>
 		Command,
-		DataProducing, CommandChannel // named by 094's DoubleChannelDatapump (its data and command streams)
+		DataProducing, CommandChannel
 	}
 }

@@ -10,6 +10,6 @@ namespace QuadeZo.ObtaVo {
         /// Finished is an alias of Success, so both compare equal.
         /// </summary>
         Finished = Success,
-        Valid = Success, Invalid = ConfigurationWasInvalid, // the names the config manager sets
+        Valid = Success, Invalid = ConfigurationWasInvalid,
     };
 }

@@ -306,7 +306,7 @@ namespace Lorvitor.RecordingTypes
             List<WorkspacePerspective> workspaceLayouts,
             IAnalysisProtocols analysisProtocols,
             List<ReportTemplateEntry> reports,
-            bool allowEditName = true) // true: the controller's new-type path lets the name be typed
+            bool allowEditName = true)
         {
             _recordingType = recordingType;
             InitializeComponent();

@@ -8,7 +8,7 @@ using log4net;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
-using Lorvitor.DataManagement.DeviceSupport; // MediaProfileManager (155)
+using Lorvitor.DataManagement.DeviceSupport;
 using Strings = Lorvitor.CommonStrings.Strings;
 
 #endregion

@@ -80,7 +80,7 @@ internal sealed partial class FeatureExtractionPhase : SignalAnalysisPhase
             reader = SynchronousStreamReader.CreateFromStreams(Streams, settings.EpochDuration, DateTime.MinValue, DateTime.MaxValue);
         }
 
-        var durationsInSeconds = Streams.Names.ToDictionary(n => n, n => Streams[n].SamplingRate); // the calculator takes sampling rates
+        var durationsInSeconds = Streams.Names.ToDictionary(n => n, n => Streams[n].SamplingRate);
         calculator = new SleepScoringFeatureCalculator(durationsInSeconds, featuresNames, 1);
 
         ConnectSessionEvents();

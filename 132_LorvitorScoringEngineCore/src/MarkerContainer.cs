@@ -151,7 +151,7 @@ namespace Lorvitor.ScoringEngine.Core
                 switch (action)
                 {
                     case ScoreAction.Added:
-                    case ScoreAction.Unknown: case ScoreAction.AnyMatching: // 020's DeviceEvents/InMemoryDeviceEvents ask by these names (read by 153's ArtifactsView): the present markers
+                    case ScoreAction.Unknown: case ScoreAction.AnyMatching:
                         return _added.Find(periodsToFind, relation, expression);
 
                     case ScoreAction.Removed:

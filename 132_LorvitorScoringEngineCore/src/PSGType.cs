@@ -12,7 +12,7 @@ namespace Lorvitor.ScoringEngine.Core
         // the older names 151's HypnodensityControl uses: wake/REM/NREM (body-sleep) types, and polygraphy's sleep/awake
         PSG_SAS = BodySleep,
         PG = SleepAwake,
-        Unknown = None, // 145's name for a scoring without stages
+        Unknown = None,
         // the other version's names (081's SleepStagesUtilities, 145's sleep-stage views): NAP is the body-sleep (sleep-type)
         // scoring, as 156's views label BodySleep; SEL the sleep/awake scoring; MWT (wakefulness test) a new value nothing here finds
         NAP = BodySleep, SEL = SleepAwake, MWT = 4

@@ -124,7 +124,7 @@ namespace Lorvitor.ScoringEngine.Core
 
 				return new StagingResult(
 					_epochDuration,
-					_types.ToArray(), // all types: the entries keep their container type indexes
+					_types.ToArray(),
 					results);
 			}
 		}

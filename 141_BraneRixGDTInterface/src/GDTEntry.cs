@@ -65,7 +65,7 @@ namespace BraneRix.GDTInterface
             StringBuilder sb = new StringBuilder();
             sb.Append(size.ToString("D3"));
             sb.Append(_id.ToString("D4"));
-            sb.Append(_data).Append("\r\n"); // GDT lines end in CR LF on every host (AppendLine gave Mono's bare LF)
+            sb.Append(_data).Append("\r\n");
             return sb.ToString();
         }
 

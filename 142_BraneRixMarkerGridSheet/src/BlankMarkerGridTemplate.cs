@@ -3,7 +3,7 @@ using Lorvitor.ComponentModel;
 using BraneRix.MarkerGridSheet.Resources;
 using BraneRix.UI.Core;
 using System;
-using Constants = BraneRix.ComponentModel.Constants; // the sheets' ids (028)
+using Constants = BraneRix.ComponentModel.Constants;
 
 namespace BraneRix.MarkerGridSheet
 {

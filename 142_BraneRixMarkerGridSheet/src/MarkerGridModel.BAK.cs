@@ -1,5 +1,5 @@
 using System;
-using Constants = BraneRix.ComponentModel.Constants; // the sheets' ids (028)
+using Constants = BraneRix.ComponentModel.Constants;
 using System.Collections.Generic;
 
 using Lorvitor.ApplicationModel;

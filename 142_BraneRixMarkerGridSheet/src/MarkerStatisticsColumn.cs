@@ -5,7 +5,7 @@ using Lorvitor.ComponentModel;
 using BraneRix.MarkerGridSheet.Formats;
 using BraneRix.MarkerGridSheet.Resources;
 
-using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode; // one copy: 047's (142's written copy is left out)
+using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode;
 namespace BraneRix.MarkerGridSheet {
     /// <summary>
     /// Grid column showing one per-marker statistic (count, rate, duration, coverage) for the

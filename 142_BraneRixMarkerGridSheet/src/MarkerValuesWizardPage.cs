@@ -5,7 +5,7 @@ using BraneRix.UI.Forms;
 using BraneRix.MarkerGridSheet.Formats;
 using BraneRix.MarkerGridSheet.Resources;
 
-using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode; // one copy: 047's (142's written copy is left out)
+using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode;
 namespace BraneRix.MarkerGridSheet
 {
     public partial class MarkerValuesWizardPage : WizardPage

@@ -67,7 +67,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = 3,
                 Format = DataFormat.Int16,
                 Label = Strings.Label_SpO2,
-                Name = "SpO2", // the name ElratroOximeterSerialDecoder finds the channel by
+                Name = "SpO2",
                 Type = SignalTypes.Saturation,
                 Scale = 0.1,
                 Offset = 0,
@@ -85,7 +85,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = 3,
                 Format = DataFormat.Int16,
                 Label = "SpO2BB",
-                Name = "SpO2_BB", // the name ElratroOximeterSerialDecoder finds the channel by
+                Name = "SpO2_BB",
                 Type = SignalTypes.SaturationBB,
                 Scale = 0.1,
                 Offset = 0,
@@ -103,7 +103,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = 3,
                 Format = DataFormat.Int16,
                 Label = Strings.Label_Pulse,
-                Name = "Pulse", // the name ElratroOximeterSerialDecoder finds the channel by
+                Name = "Pulse",
                 Type = SignalTypes.Pulse,
                 Scale = 0.1,
                 Offset = 0,
@@ -121,7 +121,7 @@ namespace BraneRix.Devices.ElratroDevices
                 SamplingRate = FrameRate,
                 Format = DataFormat.Int16,
                 Label = Strings.PulseWave,
-                Name = "Pleth.Elratro", // the name ElratroOximeterSerialDecoder finds the channel by
+                Name = "Pleth.Elratro",
                 Type = SignalTypes.Pleth,
                 Scale = 1.0,
                 Offset = 0,

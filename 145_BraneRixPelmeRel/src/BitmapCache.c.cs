@@ -8,8 +8,8 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
 using BraneRix.SignalProcessing;
 using BraneRix.UI.Core;
-using ColorMap = Lorvitor.ApplicationModel.ColorMap; // the spectrogram's colour map, not System.Drawing.Imaging's
-using ColorPalette = System.Drawing.Imaging.ColorPalette; // a bitmap's palette, not 155's
+using ColorMap = Lorvitor.ApplicationModel.ColorMap;
+using ColorPalette = System.Drawing.Imaging.ColorPalette;
 
 namespace BraneRix.PelmeRel
 {

@@ -33,7 +33,7 @@ namespace BraneRix.PelmeRel
         {
 
             // Visibility follows the scoring epochs inside the analysed part of the report period.
-            var sleepStatistics = new BraneRix.ReportEngine.SleepStatistics(reportPeriod.InAnalysis); // 038's, built
+            var sleepStatistics = new BraneRix.ReportEngine.SleepStatistics(reportPeriod.InAnalysis);
             // With zero epochs the hypnogram is hidden, and the group, which needs a visible
             // child, hides with it.
             _view.Visible = sleepStatistics.NumberOfScoringEpochs > 0;

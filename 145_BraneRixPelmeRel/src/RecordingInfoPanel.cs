@@ -13,7 +13,7 @@ using CommonStyles = Lorvitor.CommonStyles.Colors;
 
 namespace BraneRix.PelmeRel
 {
-    using CommonStrings = Lorvitor.CommonStrings.Strings; // inside the namespace: BraneRix.CommonStrings (a namespace) hid it
+    using CommonStrings = Lorvitor.CommonStrings.Strings;
     /// <summary>
     /// Start-page card showing the recording date, the subject name, a review-status selector, and
     /// buttons to view or print the study report. It is bound to its data only through the

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using log4net;
 using Lorvitor.ApplicationModel;
-using Lorvitor.ApplicationModel.Extensions; // 081's IWorkspace.GetDays
+using Lorvitor.ApplicationModel.Extensions;
 using Lorvitor.ComponentModel;
 using Lorvitor.CommonImages;
 using Lorvitor.CommonStrings;

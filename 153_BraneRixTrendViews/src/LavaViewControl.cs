@@ -111,7 +111,7 @@ namespace BraneRix.TrendViews
         /// </summary>
         private void OnYAxisChanged(object sender, EventArgs e)
         {
-            _view?.SignalView.ValueAxis.SetLowHigh(YAxis.Low, YAxis.High); // as the spectrogram control: runs while the axis is set up, before _view exists
+            _view?.SignalView.ValueAxis.SetLowHigh(YAxis.Low, YAxis.High);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

@@ -126,7 +126,7 @@ namespace BraneRix.TrendViews
 		public bool ContainsSleepStages()
 		{
 			IMarkers scorings = Workspace?.Recording?.Scorings?.Active;
-			return scorings != null && Lorvitor.ScoringEngine.Core.ScoringExtensions.FindPSGType(scorings) != Lorvitor.ScoringEngine.Core.PSGType.None; // 132's "no stages" value (145 names it Unknown)
+			return scorings != null && Lorvitor.ScoringEngine.Core.ScoringExtensions.FindPSGType(scorings) != Lorvitor.ScoringEngine.Core.PSGType.None;
 		}
 
 		public bool IsVisible

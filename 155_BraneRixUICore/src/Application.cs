@@ -1282,7 +1282,7 @@ namespace BraneRix.UI.Core
             }
         }
 
-        public IData LocalData => _localData;   // 081 IApplication.LocalData/GlobalData (156's TechNotePanel)
+        public IData LocalData => _localData;
         public IData GlobalData => _globalData;
 
         public ISnippetManager SnippetManager
@@ -1362,9 +1362,9 @@ namespace BraneRix.UI.Core
         }
 
         public bool ExitOnRecordingClose { get; set; }
-        public Action DeleteLocalRecordingFiles { get; set; } // set by 130's /online handler
-        public Func<System.Windows.Forms.IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; } // set by 130's /online handler
-        public Func<IWorkspace, bool> AskUserToUploadRecording { get; set; } // set by 130's /online handler
+        public Action DeleteLocalRecordingFiles { get; set; }
+        public Func<System.Windows.Forms.IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; }
+        public Func<IWorkspace, bool> AskUserToUploadRecording { get; set; }
 
         void OnCustomFieldsChanged(object sender, EventArgs e)
         {

@@ -178,7 +178,7 @@ namespace BraneRix.UI.Core
     /// <value>The type of the search.</value>
     public SearchType SearchType
     {
-      get { return Count > 0 ? SearchType.Time : SearchType.NotSet; } // 086's SearchType has no Single/None: a dates navigator searches by time
+      get { return Count > 0 ? SearchType.Time : SearchType.NotSet; }
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ using Lorvitor.ComponentModel.RecordingLibrary;
 using Lorvitor.SystemUI;
 using Lorvitor.SystemUtilities;
 using BraneRix.DataEngine.FileFormat;
-using BraneRix.DataEngine; // RecordingCreator
+using BraneRix.DataEngine;
 
 namespace BraneRix.UI.Core
 {
@@ -182,7 +182,7 @@ namespace BraneRix.UI.Core
                     {
                         // recording was already opened, this will cause the device status to be set to DeviceStatus.CancellingDownload
 
-                        workspace.DeviceStatus = DeviceStatus.None; // 081's DeviceStatus has no NoDevice: None
+                        workspace.DeviceStatus = DeviceStatus.None;
                         workspace.CurrentDevice = null;
 
                         _logger.Debug("Unable to download recording because it is already open in another instance of Dalbevik.");
@@ -196,7 +196,7 @@ namespace BraneRix.UI.Core
                     // Any failure while opening closes the recording just created, so its files
                     // are not left open.
                     recording.Close();
-                    workspace.DeviceStatus = DeviceStatus.None; // 081's DeviceStatus has no NoDevice: None
+                    workspace.DeviceStatus = DeviceStatus.None;
                     workspace.CurrentDevice = null;
 
                     _logger.Debug("Unable to download recording because it is already open in another instance of Dalbevik.");

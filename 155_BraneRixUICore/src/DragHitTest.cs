@@ -14,7 +14,7 @@ namespace BraneRix.UI.Core
         InResizeN,
         InResizeW,
         InResizeE,
-        InText, // appended: 156 PostitNoteControl names it (text area)
-        Move, Title, Content, ScaleN, ScaleS, ScaleE, ScaleW, ScaleSE // names 151's signal sheet uses
+        InText,
+        Move, Title, Content, ScaleN, ScaleS, ScaleE, ScaleW, ScaleSE
     }
 }

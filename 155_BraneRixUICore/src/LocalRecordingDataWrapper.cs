@@ -26,7 +26,7 @@ namespace BraneRix.UI.Core
             _isReadOnly = isReadOnly;
         }
 
-        public IData Data => _data; // the recording's database (155's Workspace.Data)
+        public IData Data => _data;
 
         public void SaveAllProperties(IRecordingInfo info)
         {

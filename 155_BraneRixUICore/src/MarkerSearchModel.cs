@@ -56,7 +56,7 @@ namespace BraneRix.UI.Core
         public SearchType CurrentSearchType
         {
             // A term with '#' is reported as an expression search whatever navigator matched.
-            get { return _navigator != null ? (_searchTerm != null && _searchTerm.Contains("#")) ? SearchType.Expression : _navigator.SearchType : SearchType.NotSet; } // 086's SearchType has no None: NotSet
+            get { return _navigator != null ? (_searchTerm != null && _searchTerm.Contains("#")) ? SearchType.Expression : _navigator.SearchType : SearchType.NotSet; }
         }
 
         public object FoundItem

@@ -501,7 +501,7 @@ namespace BraneRix.UI.Core
         {
             try
             {
-                string filterText = searchFilter.Query?.Trim(); // the parameterless filter (every recording of the set) has no query
+                string filterText = searchFilter.Query?.Trim();
                 string sortOrder = searchFilter.Ascending == true ? "COLLATE NOCASE ASC" : "COLLATE NOCASE  DESC";
                 var args = new List<object>();
 

@@ -28,7 +28,7 @@ namespace BraneRix.UI.Core
                 // The rich text box may put control words (and a space) before the Base64 text when it writes the field back.
                 var encoded = ControlWord.Replace(m.Groups["def"].Value, "").Trim();
                 if (!Base64.IsMatch(encoded))
-                    return m.Value;   // not a parameter field
+                    return m.Value;
                 var definition = Encoding.ASCII.GetString(Convert.FromBase64String(encoded));
                 var parameter = workspace.Application.Parameters.Get(definition);
                 if (parameter == null)

@@ -40,7 +40,7 @@ namespace BraneRix.UI.Core
 		{
 			Horizontal,
 			Vertical,
-			Bottom = Horizontal, Left = Vertical // names 151's Signal3DView uses
+			Bottom = Horizontal, Left = Vertical
 		}
 		#endregion
 

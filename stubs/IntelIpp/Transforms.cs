@@ -218,7 +218,7 @@ namespace SignalProcessingIpp
             => Design(size, windowType, t => Band(frequency, t), normalize ? 0.0 : -1);
 
         public static double[] HighPassFilter(double frequency, int size, WindowType windowType, bool normalize = true)
-            => Design(size, windowType, t => Band(0.5, t) - Band(frequency, t), normalize ? (frequency + 0.5) / 2 : -1); // mid-passband: an even-length design is 0 at 0.5
+            => Design(size, windowType, t => Band(0.5, t) - Band(frequency, t), normalize ? (frequency + 0.5) / 2 : -1);
 
         public static double[] BandPassFilter(double lowerFrequency, double upperFrequency, int size, WindowType windowType, bool normalize = true)
             => Design(size, windowType, t => Band(upperFrequency, t) - Band(lowerFrequency, t), normalize ? (lowerFrequency + upperFrequency) / 2 : -1);

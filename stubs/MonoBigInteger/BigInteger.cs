@@ -75,10 +75,10 @@ namespace Mono.Cryptography
         {
             var bytes = new byte[(bits + 7) / 8 + 1];
             fill(bytes);
-            bytes[bytes.Length - 1] = 0;                       // positive
+            bytes[bytes.Length - 1] = 0;
             int extra = (bytes.Length - 1) * 8 - bits;
-            bytes[bytes.Length - 2] &= (byte)(0xFF >> extra);     // exactly `bits` bits ...
-            bytes[bytes.Length - 2] |= (byte)(0x80 >> extra);     // ... with the top one set
+            bytes[bytes.Length - 2] &= (byte)(0xFF >> extra);
+            bytes[bytes.Length - 2] |= (byte)(0x80 >> extra);
             return new Num(bytes);
         }
 

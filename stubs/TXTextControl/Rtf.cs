@@ -80,7 +80,7 @@ namespace TXTextControl
                     int numStart = i;
                     if (i < rtf.Length && (rtf[i] == '-' || char.IsDigit(rtf[i]))) { i++; while (i < rtf.Length && char.IsDigit(rtf[i])) i++; }
                     string number = rtf.Substring(numStart, i - numStart);
-                    if (i >= rtf.Length || rtf[i] != ' ') i--;   // a space ends the control word and is dropped
+                    if (i >= rtf.Length || rtf[i] != ' ') i--;
                     switch (word)
                     {
                         case "par": if (!g.Skip && g.Target == text) { Flush(); paragraphs.Add(items); items = new List<object>(); } break;

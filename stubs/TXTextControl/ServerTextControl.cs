@@ -203,7 +203,7 @@ namespace TXTextControl
         private class DocxFieldReader
         {
             private readonly List<object> _items;
-            private StringBuilder _instruction, _result;   // set while inside a complex field
+            private StringBuilder _instruction, _result;
             public DocxFieldReader(List<object> items) { _items = items; }
 
             public void Walk(OpenXmlElement element)

@@ -69,9 +69,9 @@ namespace VidGrabNoForm
                     }
 
                     var microSecondsPerFrame = reader.ReadUInt32();
-                    reader.ReadBytes(12); // max bytes per second, padding granularity, flags
+                    reader.ReadBytes(12);
                     frameCount = reader.ReadUInt32();
-                    reader.ReadBytes(12); // initial frames, streams, suggested buffer size
+                    reader.ReadBytes(12);
                     videoWidth = reader.ReadInt32();
                     videoHeight = reader.ReadInt32();
                     if (microSecondsPerFrame == 0)
@@ -79,7 +79,7 @@ namespace VidGrabNoForm
                         return false;
                     }
 
-                    duration = frameCount * microSecondsPerFrame * 10L; // 100-ns units
+                    duration = frameCount * microSecondsPerFrame * 10L;
                     framesPerSecond = 1000000.0 / microSecondsPerFrame;
                     return true;
                 }

@@ -23,7 +23,7 @@ namespace csmatio.io
         public MatFileReader(Stream stream, MatFileFilter filter)
         {
             var reader = new BinaryReader(stream);
-            reader.ReadBytes(128);   // text header, subsystem offset, version and endian indicator
+            reader.ReadBytes(128);
             while (stream.Position < stream.Length)
             {
                 int type = reader.ReadInt32(), size = reader.ReadInt32();

@@ -456,7 +456,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         public const string Battery_Alkaline = "Alkaline";
         public const string Battery_Lithium = "Lithium";
         public const string Battery_NiMH = "NiMH";
-        public const string OxConfig_SpO2Only = "Spo2", OxConfig_SpO2Pulse = "Pulse", OxConfig_All = "LRate"; // for 008's SpO2Configuration (p089): the oximeter line names 089's ASDBConfiguration passes it
+        public const string OxConfig_SpO2Only = "Spo2", OxConfig_SpO2Pulse = "Pulse", OxConfig_All = "LRate";
 
 
         /// <summary>
@@ -477,7 +477,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         /// Maps a device type string to its device identifier. Matching is exact and
         /// case-sensitive, so "t3" or any other type returns null.
         /// </summary>
-        public const string INTERMEDIATE_DEVICE_ID = "TelmeTec.T3Device"; // intermediate (.nif) downloads are the T3's (RecordingDownloaderVersion2 registers them so)
+        public const string INTERMEDIATE_DEVICE_ID = "TelmeTec.T3Device";
         public static string GetDeviceIdFromDeviceType(string deviceType)
         {
             switch (deviceType)

@@ -470,7 +470,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             var lstSensors = new List<ISensor>(subTypes.Length);
             // Each sensor uses its subtype as its name, label and subtype, and is sampled at
             // 250.02 Hz.
-            lstSensors.AddRange(subTypes.Select(subType => new Lorvitor.ComponentModel.Sensor // not 008's BraneRix.DataEngine.DeviceSupport.Sensor (old-API ISensor)
+            lstSensors.AddRange(subTypes.Select(subType => new Lorvitor.ComponentModel.Sensor
             {
                 Category = mainType,
                 DefaultSamplingRate = 250.02,

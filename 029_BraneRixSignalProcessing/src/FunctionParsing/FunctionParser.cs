@@ -34,8 +34,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             parameters.GenerateInMemory = true;
             parameters.GenerateExecutable = false;
             // Define the assembly dependancies
-            parameters.ReferencedAssemblies.Add("System.dll"); // Mono: file names are case-sensitive off Windows
-            parameters.ReferencedAssemblies.Add(typeof(FunctionParser<T>).Assembly.Location); // the assembly this part is built into (once BraneRix.SignalProcessing.dll)
+            // Mono: file names are case-sensitive off Windows
+            parameters.ReferencedAssemblies.Add("System.dll");
+            parameters.ReferencedAssemblies.Add(typeof(FunctionParser<T>).Assembly.Location);
             OnAddAssembly(parameters.ReferencedAssemblies);
             // Generate the source code
             string sourceCode = OnGenerateSource();

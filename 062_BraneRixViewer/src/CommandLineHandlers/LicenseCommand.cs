@@ -61,7 +61,7 @@ namespace BraneRix.Viewer.CommandLineHandlers
             _app = new BraneRix.UI.Core.Application();
             _app.InitializeData();
             _app.InitializeApplicationSettings();
-            _app.Initialize(false); // 155's Application: no folder watchers for a command-line run (as 127's console commands)
+            _app.Initialize(false);
         }
 
         public void Finalize(ILogger logger)

@@ -62,12 +62,12 @@ namespace BraneRix.Viewer.CommandLineHandlers
             _app = new BraneRix.UI.Core.Application();
             _app.InitializeData();
             _app.InitializeApplicationSettings();
-            _app.Initialize(false); // 155's Application: no folder watchers for a command-line run (as LicenseCommand)
+            _app.Initialize(false);
         }
 
         public void Finalize(ILogger logger)
         {
-            _app.Close().Wait(); // 155's Application closes asynchronously
+            _app.Close().Wait();
         }
 
         public void Activate(object state, CommandActivationInfo info, params string[] args)

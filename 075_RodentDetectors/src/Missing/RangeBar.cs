@@ -20,7 +20,7 @@ namespace BraneRix.UI.Forms.Controls
         public event RangeChangedEventHandler RangeChanging;
 
         private int totalMinimum, totalMaximum = 10, rangeMinimum, rangeMaximum = 10;
-        private int dragged = -1;   // 0: the lower mark, 1: the upper mark
+        private int dragged = -1;
 
         public RangeBar()
         {

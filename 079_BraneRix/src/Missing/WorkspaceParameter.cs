@@ -19,7 +19,7 @@ namespace BraneRix.Workflow.Tasks
         public string Name { get { return Definition; } set { Definition = value; } }
         public string CategoryLabel { get { return Category; } set { Category = value; } }
 
-        public WorkspaceParameter() { }   // a computed value: the bout step's (BoutParameter's GetValue)
+        public WorkspaceParameter() { }
 
         public virtual object GetValue(IWorkspace workspace)
         {

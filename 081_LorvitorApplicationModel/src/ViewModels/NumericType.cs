@@ -7,6 +7,6 @@ namespace Lorvitor.ApplicationModel.ViewModels
     {
         Integer,
         Floating,
-        Double = Floating, FractionalNumber = Floating // 158's video pages' names for it
+        Double = Floating, FractionalNumber = Floating
     }
 }

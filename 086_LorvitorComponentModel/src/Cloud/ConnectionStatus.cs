@@ -26,6 +26,6 @@ namespace Lorvitor.ComponentModel.Cloud
 		/// </summary>
 		Lost,
 		Resumed,
-		UserError, Success // names 130's ConnectionStatusToolMenu uses
+		UserError, Success
 	}
 }

@@ -28,7 +28,7 @@ namespace Lorvitor.ComponentModel.Constants
 	/// <summary>IDs of tool plugins (chosen: no part gives them).</summary>
 	public static class ToolPlugins
 	{
-		public const string SingleBodySource = "Lorvitor.DetectorUI.SingleBodySourceTool"; // 093's single body source tool
+		public const string SingleBodySource = "Lorvitor.DetectorUI.SingleBodySourceTool";
 	}
 
 	public static class Settings
@@ -37,42 +37,42 @@ namespace Lorvitor.ComponentModel.Constants
 		public static bool IgnoreSegmentsDuringDownload = false;
 		public static TimeSpan IgnoreSegmentsDuration = TimeSpan.FromMinutes(2.00);
 		public static bool AdminMode = false;
-		public static IConsoleRecordingConfiguration ConsoleRecordingConfiguration; // set by the /configure command-line handler (130)
+		public static IConsoleRecordingConfiguration ConsoleRecordingConfiguration;
 		public static string UserName = string.Empty;
-		public static string[] FieldsHiddenInCloudServerMode = new string[0]; // names of fields not shown in cloud server mode; 156's ParametersControl copies it
-		public static string[] WakeCriticalMarkerDefinitions = new string[0]; // set from the "WakeCriticalMarkers" setting (155)
-		public static int DefaultEpochDuration = 30; // 028's values; 020 reads them
+		public static string[] FieldsHiddenInCloudServerMode = new string[0];
+		public static string[] WakeCriticalMarkerDefinitions = new string[0];
+		public static int DefaultEpochDuration = 30;
 		public static double PowerlineFilter = 50.0;
 		public static bool ApplyAliasingAutomatically = true;
-		public static int AudioGain = 100; // percent; set from the "T3.AudioGain" setting (155)
-		public static EventVisibility EventVisibility = EventVisibility.Editable; // set from the "EventVisibility" setting (155, 156)
-		public static string DeviceNetworkAdapter = string.Empty; // the adapter id devices are looked for on; set from LocalAppSettings (155)
-		public static int UPnPTimeout = 3000; // milliseconds; set from the "UPnPTimeout" setting, default 3000 (155)
-		public static bool UseFolderContentHashForLocationScanning = false; // set from the application settings (155); 155's library scan reads it
-		public static int DirectoryExistsCheckTimeoutMilliseconds = 500; // set from the "DirectoryExistsCheckTimeoutMilliseconds" setting, default 500 (155)
-		public static string DefaultStartSheet = "Home"; // 028's value; 130's /online and /settings handlers set it
-		public static Mode.CloudMode CloudMode = Mode.CloudMode.None; // 089's LoadManager reads it (None: not in cloud mode)
+		public static int AudioGain = 100;
+		public static EventVisibility EventVisibility = EventVisibility.Editable;
+		public static string DeviceNetworkAdapter = string.Empty;
+		public static int UPnPTimeout = 3000;
+		public static bool UseFolderContentHashForLocationScanning = false;
+		public static int DirectoryExistsCheckTimeoutMilliseconds = 500;
+		public static string DefaultStartSheet = "Home";
+		public static Mode.CloudMode CloudMode = Mode.CloudMode.None;
 		// set by 155's Application.InitializeApplicationSettings from the stored settings (defaults: 028's where it has them)
 		public static bool SynchronizeT3Time = true;
 		public static int DownloadFolderOption = 0;
 		public static bool HalfPageFlip = true;
 		public static MouseWheelScrollMode MouseWheelScrollingMode = MouseWheelScrollMode.FullPage;
-		public static string DefaultMarkerGroup = "Default"; // the event group 151's hypnogram and position views show when none is set
-		public static int WatermarkOpacity = 40; // percent (151 BackgroundLayer's example value)
+		public static string DefaultMarkerGroup = "Default";
+		public static int WatermarkOpacity = 40;
 		public static WatermarkVerticalLocation WatermarkLocation = WatermarkVerticalLocation.Center;
 		public static bool AllowedToOpenALockedRecording = false;
-		public static bool CopyRecordingLocally = false; // 156 AdvancedPage sets it from the "CopyRecordingToTemp" setting (used by: AdvancedPage)
+		public static bool CopyRecordingLocally = false;
 		public static System.Drawing.Color DefaultSelectionColor = System.Drawing.Color.Blue;
 		public static bool CalculateAndDisplaySingleBodySource = true;
 		public static bool RequireUserAuthentication = false;
 		public static bool EnableAuditLogging = false;
 		public static bool SsiEnabled = false;
 		public static SsiDurationHours SsiDuration = SsiDurationHours.NoCustomDuration;
-		public static int RecordingServerDownloadTimeoutInSeconds; // set only when the program's config gives it
+		public static int RecordingServerDownloadTimeoutInSeconds;
 		public static bool EnableDataExchange = true;
-		public static string[] WindowTimeSpans = { "00:00:30", "00:01:00", "00:02:00", "00:03:00", "00:04:00", "00:05:00", "00:10:00", "00:15:00", "00:20:00", "00:30:00", "00:40:00", "00:50:00", "01:00:00", "01:30:00", "02:00:00", "04:00:00" }; // 130's TimeSpanCommand presets (028's list)
-		public static string LibraryTab = "Library"; // the key of 145's start page library tab (saved as the selected tab)
-		public static int RecordingsResumableWithinHours = 24; // an online recording's flag (.orc) is kept, and it can be resumed, this long
+		public static string[] WindowTimeSpans = { "00:00:30", "00:01:00", "00:02:00", "00:03:00", "00:04:00", "00:05:00", "00:10:00", "00:15:00", "00:20:00", "00:30:00", "00:40:00", "00:50:00", "01:00:00", "01:30:00", "02:00:00", "04:00:00" };
+		public static string LibraryTab = "Library";
+		public static int RecordingsResumableWithinHours = 24;
 	}
 
 	/// <summary>A custom SSI duration, in seconds as stored in the "SSIUseCustomDurationSeconds" setting (155).</summary>
@@ -81,7 +81,7 @@ namespace Lorvitor.ComponentModel.Constants
 		NoCustomDuration = 0,
 		FourHours = 4 * 3600,
 		SixHours = 6 * 3600,
-		Six = SixHours, Default = NoCustomDuration // the names 144's device options page sets
+		Six = SixHours, Default = NoCustomDuration
 	}
 
 	/// <summary>139's SqliteRecording.Type: a workspace database is the native format (028's NativeFileFormatName, which 020's

@@ -18,7 +18,7 @@ namespace Lorvitor.ComponentModel
     /// Dictionary of any serializable values that can be written into xml and back
     /// </summary>
     [Serializable]
-    public class PropertyBag : IXmlSerializable, System.Collections.IEnumerable // enumerable for the collection initializers 151's tool views write
+    public class PropertyBag : IXmlSerializable, System.Collections.IEnumerable
     {
         /// <summary>
         /// Keys are compared with the default ordinal, case-sensitive string comparer, so "Name"
@@ -297,7 +297,7 @@ namespace Lorvitor.ComponentModel
             // fetched.
             doc.XmlResolver = null;
             doc.LoadXml(xml);
-            this.ReadXml((XmlNode)doc); // the node above Bag (ReadXml(XmlNode) reads Bag/Property below it)
+            this.ReadXml((XmlNode)doc);
         }
 
         /// <summary>

@@ -12,8 +12,8 @@ namespace Lorvitor.ComponentModel.Mode
         Viewing,
         Recording,
         Stopping,
-        Standby = StandBy, ViewingPaused = Viewing, StartingRecording = Recording, Cancelling = Cancelled, // names 140's OnlineRecordingConnector uses
-        Stopped = 7, ReStartViewing = 8, // 140's connector: stopped (not yet or no longer recording), restarting the preview; new numbers
-        Server, // 130's /online handler tells the server the recording stays local with it
+        Standby = StandBy, ViewingPaused = Viewing, StartingRecording = Recording, Cancelling = Cancelled,
+        Stopped = 7, ReStartViewing = 8,
+        Server,
     }
 }

@@ -11,7 +11,7 @@ namespace Lorvitor.ComponentModel.Status
         RecordingIsReviewed,
         RecordingIsInterpreted,
         RecordingIsDone,
-        Unknown = RecordingIsNew // 020's RecordingInfo starts and falls back to this (TryParse's default, 0); 145's status list has the six statuses only
-        , Open = RecordingIsDone + 1, Normal // 140's online recording: being recorded / recorded and stopped (new numbers)
+        Unknown = RecordingIsNew
+        , Open = RecordingIsDone + 1, Normal
     }
 }

@@ -8,6 +8,6 @@ namespace Lorvitor.ComponentModel.Status
         NotAnalyzed,
         Approved,
         Inconclusive,
-        SameBody, DifferentBody, Failed, Unknown, PoorSignalQuality, InsufficeintInputStreams // the values 091/092/093/145 use
+        SameBody, DifferentBody, Failed, Unknown, PoorSignalQuality, InsufficeintInputStreams
     }
 }

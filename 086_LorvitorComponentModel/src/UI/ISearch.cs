@@ -13,8 +13,8 @@ namespace Lorvitor.ComponentModel.UI
         Signals,
         Text,
         NotSet,
-        All, // name 130's FindInSheetListView uses: every kind of completion
-        Expression // name 155's MarkerSearchModel uses: a term with '#' (an expression search)
+        All,
+        Expression
     }
 
     /// <summary>

@@ -3,6 +3,6 @@ namespace QuadeZo.ObtaVo.Models {
     public enum HeaderFormat {
         Standard,
         Trackit,
-        Default = Standard, Legacy = Standard, // names Prefilters and Reserved2s use for the standard format
+        Default = Standard, Legacy = Standard,
     }
 }

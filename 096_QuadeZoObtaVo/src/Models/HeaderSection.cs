@@ -14,6 +14,6 @@ namespace QuadeZo.ObtaVo.Models
         SamplesPerSec,
         Reserved2,
         All,
-        None = Header // the fixed header alone (the name ToString reads; the write request sets Header)
+        None = Header
     }
 }

@@ -16,6 +16,6 @@ namespace QuadeZo.ObtaVo.Models
         Bit7 = 6,
         Bit7Gain16 = 7,
         Bit23 = 8,
-        Bit8 = 9 // named by DataResponse (not supported for its data types)
+        Bit8 = 9
     }
 }

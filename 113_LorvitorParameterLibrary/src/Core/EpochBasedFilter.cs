@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
-using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter; // 113's own ValuesFilter is left out
+using ValuesFilter = BraneRix.ParameterLibrary.Core.ValuesFilter;
 
 namespace Lorvitor.ParameterLibrary.Core
 {

@@ -55,7 +55,7 @@ namespace Lorvitor.ParameterLibrary.Core
         private static Expression Parse(string item)
         {
             item = item.Trim();
-            Expression filterDef = (Expression)MarkerType.FromFilterDef(item) ?? TypeName.FromFilterDef(item); if (filterDef != null) return filterDef; // 086's "MarkerType:x" / "MarkerGroup:x" filter definitions (what IFilterDef.AsFilterDefinition writes)
+            Expression filterDef = (Expression)MarkerType.FromFilterDef(item) ?? TypeName.FromFilterDef(item); if (filterDef != null) return filterDef;
             // The pattern defines no "neg" group, so negative is always false here and the result
             // is never inverted. Any trailing ",n" or ";n" count is matched but not used.
             Match parts = Regex.Match(item, @"^(:\s*)?\$(?<type>[,;])\s*(?<name>[^,;]+)\s*((,\s*(?<argc>\d+))|(;\s*(?<argm>\d+)))?$");

@@ -131,7 +131,7 @@ namespace Lorvitor.ParameterLibrary.Core
          if (match.Success)
          {
             filterDef = filterDef.Substring(match.Length);
-            return match.Groups["MethodDefExpr"].Value.Split('|').Select(MethodDefBuilder.Compile).Aggregate((a, b) => a | b); // Compile: the name 113's MethodDefBuilder gives it; a set's entries are joined by "|" (ToRestriction) and OR'd
+            return match.Groups["MethodDefExpr"].Value.Split('|').Select(MethodDefBuilder.Compile).Aggregate((a, b) => a | b);
          }
 
          return null;
@@ -216,7 +216,7 @@ namespace Lorvitor.ParameterLibrary.Core
          if (match.Success)
          {
             filterDef = Regex.Replace(filterDef, pattern, string.Empty);
-            string methodDefExpr = match.Value; // ToExpression reads the restriction with its "Restrict(...)" around it
+            string methodDefExpr = match.Value;
             expression = TypeBasedFilter.ToExpression(type, ref methodDefExpr);
          }
 

@@ -21,8 +21,8 @@ namespace Lorvitor.ParameterLibrary.Models
 			Value,
 			PositiveValue,
 			PositiveInteger,
-			Type, TimeSpan, Enum, // 001's kinds (marker-type filter, TimeSpan text, enum name); stored by name
-			Filter // name 154's data chart lists a method's filter argument by
+			Type, TimeSpan, Enum,
+			Filter
 		}
 
 		/// <summary>

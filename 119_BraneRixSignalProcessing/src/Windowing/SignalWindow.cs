@@ -14,12 +14,12 @@ namespace BraneRix.SignalProcessing.Windowing
 		Hanning,
 		Rectangular,
 		Kaiser,
-		Welch, // parabolic window 091's FlatteningIndexCalculator weights breaths with
-		Cosine, // sine-shaped window 091's SleepScoringFeatureCalculator and 041's ZRatioSession take spectra with
-		Flattop, Gaussian, // windows 043's spectrum and filter editors offer
-		Rectangle = Rectangular, None = Rectangular, Barlett = Bartlett, Triangle = Bartlett, Hann = Hanning, HammingWindow = Hamming, Triangular = Bartlett, FlatTop = Flattop, // names 043 and 041 use
-		BlackmanHarris = Gaussian + 1, // the window 151's AR spectrum dialog offers
-		RECTANGULAR = Rectangular, HANNING = Hanning, HAMMING = Hamming, FLATTOP = Flattop, BLACKMAN_HARRIS = BlackmanHarris // the names 151's AR spectrum dialog uses
+		Welch,
+		Cosine,
+		Flattop, Gaussian,
+		Rectangle = Rectangular, None = Rectangular, Barlett = Bartlett, Triangle = Bartlett, Hann = Hanning, HammingWindow = Hamming, Triangular = Bartlett, FlatTop = Flattop,
+		BlackmanHarris = Gaussian + 1,
+		RECTANGULAR = Rectangular, HANNING = Hanning, HAMMING = Hamming, FLATTOP = Flattop, BLACKMAN_HARRIS = BlackmanHarris
 	}
 
 	/// <summary>

@@ -14,7 +14,7 @@ namespace Lorvitor.ScoringEngine.Groups
 		private DateTime _dateCreated;
 		private RevisionContent _content;
 
-		public Revision(string name, int version, string owner, IScoringCommentsByCategory comments, DateTime dateCreated, IEnumerable<ScoringKey> keys, bool deleted = false) // 135's S3MarkerLoader names no deleted flag
+		public Revision(string name, int version, string owner, IScoringCommentsByCategory comments, DateTime dateCreated, IEnumerable<ScoringKey> keys, bool deleted = false)
 		{
             Initialize(name, version, owner, comments, dateCreated, keys, deleted);
 		}

@@ -6,7 +6,7 @@ using Lorvitor.ComponentModel;
 using static Lorvitor.ComponentModel.Period;
 using Lorvitor.ComponentModel.Extensions;
 
-using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode; // one copy: 047's (142's written copy is left out)
+using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode;
 namespace BraneRix.MarkerGridSheet.Formats
 {
     public class MarkerStatisticsFormat : MarkerFormat

@@ -2,7 +2,7 @@ using Lorvitor.ApplicationModel;
 using static Lorvitor.ComponentModel.Period;
 using System.Windows.Forms;
 
-using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode; // one copy: 047's (142's written copy is left out)
+using MarkerProcessingMode = BraneRix.DataSpreadSheet.MarkerProcessingMode;
 namespace BraneRix.MarkerGridSheet.Formats
 {
     public partial class MarkerStatisticsFormatUI : UserControl

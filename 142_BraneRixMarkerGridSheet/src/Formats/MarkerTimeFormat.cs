@@ -15,7 +15,7 @@ namespace BraneRix.MarkerGridSheet.Formats
             DateTime,
             Seconds,
             Custom,
-            DateAndTime = DateTime // the name the time columns use
+            DateAndTime = DateTime
         }
 
         public TimeFormat Format { get; set; } = TimeFormat.Time;

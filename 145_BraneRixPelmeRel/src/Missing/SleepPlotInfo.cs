@@ -31,7 +31,7 @@ namespace BraneRix.PelmeRel
 
         public IWorkspace Workspace { get; set; }
         public LorvitorStartPageSheet Sheet { get; set; }
-        public BraneRix.UI.Core.Polygons.PolygonFetcherF Fetcher { get; set; } // the sheet's, shared by the views' polygon caches
+        public BraneRix.UI.Core.Polygons.PolygonFetcherF Fetcher { get; set; }
         public IInterpreter Interpreter { get; private set; }
         public IParameters Parameters { get; private set; }
 
@@ -71,7 +71,7 @@ namespace BraneRix.PelmeRel
         public bool ContainsSleepStages()
         {
             IMarkers scorings = Workspace?.Recording?.Scorings?.Active;
-            return scorings != null && scorings.FindPSGType() != PSGType.None; // 132's "no stages" value (145 names it Unknown)
+            return scorings != null && scorings.FindPSGType() != PSGType.None;
         }
 
         public void RaiseViewNeedsRedraw(ResultView view) { ViewNeedsRedrawing?.Invoke(view, EventArgs.Empty); }

@@ -238,7 +238,7 @@ namespace BraneRix.PelmeRel.Resources
             }
         }
 
-        internal static string StartPage // name 145's OnlineSettingsStartPageSheet uses
+        internal static string StartPage
         {
             get
             {
@@ -246,7 +246,7 @@ namespace BraneRix.PelmeRel.Resources
             }
         }
 
-        internal static string FailedToGetConfigurationInfoText // name 145's OnlineStartPageControl uses
+        internal static string FailedToGetConfigurationInfoText
         {
             get
             {

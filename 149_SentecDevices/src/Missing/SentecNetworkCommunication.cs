@@ -31,7 +31,7 @@ public static class SentecNetworkCommunication
                     found.Add(info);
                 }
             }
-            catch (SocketException) { } // no more answers
+            catch (SocketException) { }
         }
         return found;
     }

@@ -117,7 +117,7 @@ namespace BraneRix.SignalSheets.Controls
                 PropertyBag bag = new PropertyBag();
                 if (Signal != null)
                 {
-                    bag["Type"] = "Signal"; // the kind 151's overview container restores it by
+                    bag["Type"] = "Signal";
                     bag["Signal"] = Signal.GetDescription();
                     bag["YAxisLow"] = YAxis.Low;
                     bag["YAxisHigh"] = YAxis.High;

@@ -126,7 +126,7 @@ namespace BraneRix.SignalSheets.Controls
 		public int MaximumTimeMarkerSamples { get { return _maximumTimeMarkerSamples; } set { _maximumTimeMarkerSamples = value; } }
 		public string ViewName { get { return _viewName; } set { _viewName = value; } }
 		public string WindowText { get { return _windowText; } }
-		public BraneRix.UI.Forms.Controls.GraphBase.ViewState State { get { return (BraneRix.UI.Forms.Controls.GraphBase.ViewState)_state; } } // the graphs take it; the names stand in the same order
+		public BraneRix.UI.Forms.Controls.GraphBase.ViewState State { get { return (BraneRix.UI.Forms.Controls.GraphBase.ViewState)_state; } }
 
 		/// <summary>
 		/// Gets the information text.

@@ -115,7 +115,8 @@ namespace BraneRix.SignalSheets.Controls
             {
                 if (value)
                 {
-                    if (Height <= 1) // Mono: the strip made at height 0 reports 1 once it is placed in its parent
+                    // Mono: the strip made at height 0 reports 1 once it is placed in its parent
+                    if (Height <= 1)
                         Height = MaxHeight;
 
                     Visible = true;
@@ -421,7 +422,8 @@ namespace BraneRix.SignalSheets.Controls
                         height = Math.Max(height, control.Height);
                 }
 
-                if (height > 1) // Mono: a holder laid out at the closed strip's height 0 reports 1
+                // Mono: a holder laid out at the closed strip's height 0 reports 1
+                if (height > 1)
                     return height;
 
                 return DefaultHeight;

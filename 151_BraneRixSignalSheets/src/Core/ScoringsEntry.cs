@@ -13,8 +13,8 @@ using Lorvitor.ParameterLibrary;
 using Lorvitor.ParameterLibrary.Periods;
 using BraneRix.UI.Forms;
 using BraneRix.UI.Rendering;
-using ToolTip=System.Windows.Forms.ToolTip; // Lorvitor.ApplicationModel.ToolTip is in no part; the file names no ToolTip
-using Mode = Lorvitor.ComponentModel.Mode.CloudMode; // the file names the enum Mode
+using ToolTip=System.Windows.Forms.ToolTip;
+using Mode = Lorvitor.ComponentModel.Mode.CloudMode;
 
 namespace BraneRix.SignalSheets.Core
 {
@@ -272,7 +272,7 @@ namespace BraneRix.SignalSheets.Core
             foreach (var group in Workspace.Periods.DynamicPeriods.Groups)
             {
                 // In cloud mode, groups whose marker type contains "-analysis" are left out.
-                if (Constants.Settings.CloudMode != Mode.Cloud || // the built enum names cloud mode Cloud
+                if (Constants.Settings.CloudMode != Mode.Cloud ||
                     !group.FromInfo.MarkerType.ToString().Contains("-analysis"))
                 {
                     var toolStripMenuItem = new ToolStripMenuItem(group.FromInfo.Label) {Tag = group.FromInfo};

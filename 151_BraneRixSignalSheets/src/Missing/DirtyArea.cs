@@ -35,7 +35,7 @@ namespace BraneRix.SignalSheets.Drawing
 
 		public void ResetArea()
 		{
-			lock (this) {	// a sheet's timer and a pool thread may reset it together: its region is freed once
+			lock (this) {
 				_region?.Dispose();
 				_region = null;
 				_bounds = Rectangle.Empty;

@@ -49,7 +49,7 @@ namespace Transitions
 			foreach (var transition in _transitions.ToArray())
 			{
 				if (_timer == null)
-					return; // disposed by a completion handler
+					return;
 				if (transition.onTimer())
 					_transitions.Remove(transition);
 			}

@@ -11,7 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Lorvitor.CommonStrings;
-using Constants = BraneRix.ComponentModel.Constants; // ArchiveFolderNameOptions is in 028's Constants only
+using Constants = BraneRix.ComponentModel.Constants;
 
 namespace BraneRix.UI.Forms.Controls
 {

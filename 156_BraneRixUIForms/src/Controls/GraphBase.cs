@@ -36,7 +36,7 @@ namespace BraneRix.UI.Forms.Controls
             TooManySamples,
             InvalidSamples,
             Failure,
-            Processing, Ready, NotInitialized, Drawn // 151's spectra set these while they read samples; the reader's state replaces them
+            Processing, Ready, NotInitialized, Drawn
         }
 
         private readonly ValueAxis _yAxis;

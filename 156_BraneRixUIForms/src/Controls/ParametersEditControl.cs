@@ -71,7 +71,7 @@ namespace BraneRix.UI.Forms.Controls
                         UpdateFormatsButtonState();
                         break;
 
-                    case "Example":  // CustomParameterVm raises it for a new active method
+                    case "Example":
                         UpdateExample();
                         break;
 

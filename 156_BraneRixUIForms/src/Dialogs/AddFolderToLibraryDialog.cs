@@ -6,7 +6,7 @@ using System.IO;
 
 using BraneRix.ComponentModel;
 using BraneRix.UI.Core;
-using IScanResult = Lorvitor.ComponentModel.IScanResult; // 155's RecordingIndexer.Scan gives the newer scan results
+using IScanResult = Lorvitor.ComponentModel.IScanResult;
 
 namespace BraneRix.UI.Forms.Dialogs
 {

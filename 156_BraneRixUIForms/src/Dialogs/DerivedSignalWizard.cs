@@ -7,7 +7,7 @@ using BraneRix.ComponentModel;
 
 namespace BraneRix.UI.Forms.Dialogs
 {
-    using CommonStrings = BraneRix.CommonStrings.Strings; // inside the namespace: outside, the namespace BraneRix.CommonStrings hides it
+    using CommonStrings = BraneRix.CommonStrings.Strings;
     /// <summary>
     /// A Wizard that lets users create a derived signal from within Application Software. 
     /// </summary>

@@ -46,7 +46,7 @@ namespace BraneRix.UI.Forms.Settings
         {
             // Without a workspace the list stays empty.
             if (_workspace != null)
-                _templateListBox.SetTemplates(_workspace.Application.Templates.SheetTemplates, true, false, null); // no layout check: the list box then lets every removal go ahead
+                _templateListBox.SetTemplates(_workspace.Application.Templates.SheetTemplates, true, false, null);
         }
 
         /// <summary> 

@@ -49,7 +49,7 @@ namespace BraneRix.UI.Forms.Settings
                 _statusTextBox.Text = PluginsOverviewPage.GetStatusText(_plugin.Status);
                 _idTextBox.Text = _plugin.ID;
                 _versionTextBox.Text = _plugin.Version.ToString();
-                _supplierTextBox.Text = (_plugin as BraneRix.ComponentModel.IPlugin)?.Supplier; // supplier and its address: only the older plugin base has them
+                _supplierTextBox.Text = (_plugin as BraneRix.ComponentModel.IPlugin)?.Supplier;
                 _supplierURL.Text = (_plugin as BraneRix.ComponentModel.IPlugin)?.SupplierURL;
                 _locationLinkLabel.Text = _plugin.GetType().Assembly.Location;
                 _descriptionTextBox.Text = _plugin.Description;

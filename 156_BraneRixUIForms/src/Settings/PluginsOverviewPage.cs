@@ -91,7 +91,7 @@ namespace BraneRix.UI.Forms.Settings
 
           // Sub-items must be added in column order (supplier, version, licensed, status) to line
           // up with the headers.
-          item.SubItems.Add((plugin as BraneRix.ComponentModel.IPlugin)?.Supplier ?? string.Empty); // the supplier: only the older plugin base has it
+          item.SubItems.Add((plugin as BraneRix.ComponentModel.IPlugin)?.Supplier ?? string.Empty);
           item.SubItems.Add(plugin.Version.ToString());
 
           string licensedText = string.Empty;

@@ -56,14 +56,14 @@ namespace BraneRix.Devices.VideoDevicesUI.Generic
 							var response = UPnPSearchResponse.Parse(Encoding.UTF8.GetString(buffer, 0, socket.Receive(buffer)));
 							IUPnPDescription description = null;
 							try { description = response == null ? null : UPnPDescription.Parse(HTTPUtilities.HTTPRequest(response.Location, 3000)); }
-							catch (Exception) { } // a device whose description can't be read is skipped, as 155's Devices does
+							catch (Exception) { }
 							if (description == null)
 								continue;
 							description.IPAddress = NetworkUtilities.IPAddressFromURL(response.Location);
 							found.Add(description);
 						}
 					}
-					catch (SocketException) { } // the search time is over
+					catch (SocketException) { }
 				}
 			}
 			return found;

@@ -270,7 +270,7 @@ namespace RecordingServer
         internal class BookmarksImpl : BookmarksService.BookmarksServiceBase
         {
             private readonly CloudRecordingStore _store;
-            private readonly ImportStore _files; // serves the screenshots by URL
+            private readonly ImportStore _files;
             public BookmarksImpl(CloudRecordingStore store, ImportStore files) { _store = store; _files = files; }
 
             public override Task GetBookmarks(GetBookmarksRequest request, IServerStreamWriter<GetBookmarksResponse> responseStream, ServerCallContext context)

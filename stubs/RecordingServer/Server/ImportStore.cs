@@ -200,7 +200,7 @@ namespace RecordingServer
                         RecordingStatus = _store._recordings.ContainsKey(request.RecordingId)
                             ? Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingStatus.Uploaded : Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording.RecordingStatus.Unknown
                     };
-                _deviceConfigs.Describe(request.RecordingId, recording); // its device and configured recording type
+                _deviceConfigs.Describe(request.RecordingId, recording);
                 return Task.FromResult(recording);
             }
         }

@@ -113,7 +113,7 @@ namespace RecordingServer
         public Task StopAsync()
         {
             _imports.Stop();
-            return _server.KillAsync(); // ends the open streams (a cloud recording's scoring, notes… feeds) too
+            return _server.KillAsync();
         }
 
         private class PatientInfoImpl : PatientInfoService.PatientInfoServiceBase

@@ -9,5 +9,5 @@ public enum DeviceState
     ReadyToImport,
     Importing,
     Done,
-    Empty, Connected, NotUploaded // 163's device models and manager use these
+    Empty, Connected, NotUploaded
 }

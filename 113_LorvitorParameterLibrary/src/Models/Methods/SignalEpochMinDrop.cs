@@ -1,6 +1,6 @@
 // The new-API form of 007's BraneRix.ParameterLibrary.Models.Methods.SignalEpochMinDrop (113 came without it; the
 // parameter parsers of 081 build it), over 007's engine like 113's other methods.
-using Strings = BraneRix.CommonStrings.Strings; // the SignalEpochMethod* texts stand only in 054
+using Strings = BraneRix.CommonStrings.Strings;
 
 using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
 using MethodDefBuilder = BraneRix.ParameterLibrary.Core.MethodDefBuilder;

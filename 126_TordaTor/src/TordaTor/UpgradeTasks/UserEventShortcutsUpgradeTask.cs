@@ -1,6 +1,6 @@
 using System.Linq;
 using Lorvitor.ComponentModel;
-using Lorvitor.ComponentModel.Extensions; // IData.Version
+using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.DataManagement.EventTypes.Legacy;
 using Lorvitor.Upgrader.Helpers;
 

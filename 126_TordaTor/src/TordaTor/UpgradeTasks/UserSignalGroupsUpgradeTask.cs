@@ -8,7 +8,7 @@ using SignalType = Lorvitor.ComponentModel.SignalType;
 
 namespace TordaTor.UpgradeTasks
 {
-    using SignalGroup = BraneRix.DataEngine.SignalTyping.SignalGroup; // 111 has a SignalGroup of its own in the global namespace
+    using SignalGroup = BraneRix.DataEngine.SignalTyping.SignalGroup;
     /// <summary>
     /// Merges the user's signal types and groups from OldDb into NewDb's settings; groups NewDb
     /// already has are kept as they are.

@@ -14,7 +14,7 @@ namespace BraneRix.Viewer
 	{
 		private ToolStripButton _button;
 
-		public AutoSaveWorkspaceCommand(ToolStripMenuItem menuItem) : this(menuItem, null) { } // the main window's call (menu item only)
+		public AutoSaveWorkspaceCommand(ToolStripMenuItem menuItem) : this(menuItem, null) { }
 
 		/// <summary>
 		/// Initializes a new instance of the command class.

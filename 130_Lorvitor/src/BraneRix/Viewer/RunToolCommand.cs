@@ -83,7 +83,7 @@ namespace BraneRix.Viewer
             {
                 // Tools that are not licensed are left out. A plugin that throws while being
                 // queried is skipped, so the menu still opens.
-                if (tool.Licensing != LicensingStatus.LicenseIsInvalid) // the new API's name for "not licensed" (as NewToolViewCommand)
+                if (tool.Licensing != LicensingStatus.LicenseIsInvalid)
                 {
                     if (!ItemExists(tool))
                     {

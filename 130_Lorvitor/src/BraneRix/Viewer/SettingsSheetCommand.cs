@@ -14,7 +14,7 @@ namespace BraneRix.Viewer
 	public class SettingsSheetCommand : MenuCommand
 	{
 		private ToolStripButton _button;
-		public SettingsSheetCommand(ToolStripMenuItem menuItem) : this(null, menuItem) { } // the main window's call (the workspace is not used)
+		public SettingsSheetCommand(ToolStripMenuItem menuItem) : this(null, menuItem) { }
 		public SettingsSheetCommand(IWorkspace workspace, ToolStripMenuItem menuItem)
             : base(menuItem)
         {

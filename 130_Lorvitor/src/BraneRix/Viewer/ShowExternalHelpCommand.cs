@@ -68,7 +68,7 @@ namespace BraneRix.Viewer
 			string filename = e.ClickedItem.Tag as string;
 			if(!string.IsNullOrEmpty(filename))
 			{
-				Lorvitor.SystemUtilities.FileSystemUtils.OpenFile(filename); // the new API's home of 028's Utilities.OpenFile
+				Lorvitor.SystemUtilities.FileSystemUtils.OpenFile(filename);
 			}
 		}
 

@@ -79,7 +79,7 @@ using BraneRix.Viewer.Resources;
                 // The help ID falls back to 0 when there is no workspace or no active sheet.
                 if (_workspace != null && _workspace.ActiveSheet != null)
                 {
-                    helpID = (_workspace.ActiveSheet as Lorvitor.ComponentModel.UI.ITaskPaneActions)?.HelpID ?? 0; // 081's ISheet has no HelpID of its own
+                    helpID = (_workspace.ActiveSheet as Lorvitor.ComponentModel.UI.ITaskPaneActions)?.HelpID ?? 0;
                 }
                 ShowHelp(helpID);
             }
@@ -89,7 +89,7 @@ using BraneRix.Viewer.Resources;
                 // Both branches call the same helper, and any ID of zero or below is sent as 0.
                 if (helpID > 0)
                 {
-                    AppUtilities.ShowHelp(_parent); // 081's help takes no ID: it opens the software manual
+                    AppUtilities.ShowHelp(_parent);
                 }
                 else
                 {

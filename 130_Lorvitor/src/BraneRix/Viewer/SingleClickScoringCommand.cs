@@ -42,7 +42,7 @@ namespace BraneRix.Viewer
 
         private ToolStripButton _button;
 
-        public SingleClickScoringCommand(ToolStripButton button) : this(null, button) { } // the main window's call (the workspace is not used)
+        public SingleClickScoringCommand(ToolStripButton button) : this(null, button) { }
 
         public SingleClickScoringCommand(IWorkspace workspace, ToolStripButton button)
         {

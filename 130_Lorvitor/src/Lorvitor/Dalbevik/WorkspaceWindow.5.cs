@@ -27,7 +27,7 @@ namespace Lorvitor.Dalbevik
     using Lorvitor.CommonImages;
     using LorvitorConstants = Lorvitor.ComponentModel.Constants;
     using Thread = System.Threading.Thread;
-    using LorvitorAboutDialog = BraneRix.Viewer.AboutDialog; // one About box under two names: the main windows ask for LorvitorAboutDialog, 130 holds AboutDialog
+    using LorvitorAboutDialog = BraneRix.Viewer.AboutDialog;
 
     /// <summary>
     /// LORVITOR thin client user interface.

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 
 using Lorvitor.ApplicationModel;
 using Lorvitor.VideoUtilitiesFW;
-using VideoFileEntry = BraneRix.DEBUG.VideoFileEntry; // in 035 (the newer copy in Lorvitor.VideoUtilitiesFW is in no part)
+using VideoFileEntry = BraneRix.DEBUG.VideoFileEntry;
 
 namespace BraneRix.UI.Forms.Controls.VideoImport
 {

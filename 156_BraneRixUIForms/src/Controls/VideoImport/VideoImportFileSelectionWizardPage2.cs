@@ -14,7 +14,7 @@ using Lorvitor.VideoUtilitiesFW;
 using BraneRix.UI.Forms.Dialogs;
 using Size = System.Drawing.Size;
 using Lorvitor.SystemUtilities.Extensions;
-using VideoInfo = BraneRix.DEBUG.VideoInfo; // in 035, as the bridge's VideoFileEntry
+using VideoInfo = BraneRix.DEBUG.VideoInfo;
 using VideoFileEntry = BraneRix.DEBUG.VideoFileEntry;
 
 namespace BraneRix.UI.Forms.Controls.VideoImport

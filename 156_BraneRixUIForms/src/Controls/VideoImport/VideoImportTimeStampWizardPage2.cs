@@ -7,7 +7,7 @@ using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 using Lorvitor.VideoUtilitiesFW;
-using VideoFileEntry = BraneRix.DEBUG.VideoFileEntry; // in 035, as the bridge's
+using VideoFileEntry = BraneRix.DEBUG.VideoFileEntry;
 
 namespace BraneRix.UI.Forms.Controls.VideoImport
 {

@@ -55,7 +55,7 @@ public partial class RecordingModel : ObservableObject, IUploadModel
 
     public string RecordingId { get; }
     public string DeviceSerialNumber { get; }
-    public string RecordingSerialId => RecordingId + "_" + DeviceSerialNumber; // as StringFormatHelper makes it
+    public string RecordingSerialId => RecordingId + "_" + DeviceSerialNumber;
     public string TemporaryStoragePath { get; }
 
     public RecordingState CurrentRecordingState

@@ -6,7 +6,7 @@ namespace BraneRix.DataEngine.Aliasing
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Xml;
-    using Strings = Lorvitor.CommonStrings.Strings; // the Strings that has ID (084)
+    using Strings = Lorvitor.CommonStrings.Strings;
 
     /// <summary>
     /// Holds the aliases of one category, at most one per pair of source type and alias type; the

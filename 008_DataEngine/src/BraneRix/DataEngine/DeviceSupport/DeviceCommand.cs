@@ -11,7 +11,7 @@ namespace BraneRix.DataEngine.DeviceSupport
     {
         public int Key { get; set; }
         public int RepeatCount { get; set; }
-        public virtual int MaxRepeatCount { get; set; } // virtual: PutFileCommand fixes its own (3)
+        public virtual int MaxRepeatCount { get; set; }
 
         /// <summary>Number of parameter bytes after the command code.</summary>
         public abstract int Size { get; }

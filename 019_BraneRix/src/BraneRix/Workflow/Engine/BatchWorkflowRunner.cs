@@ -208,7 +208,7 @@ namespace BraneRix.Workflow.Engine
                 finally
                 {
                     // The workspace is closed even if the run or the collection throws.
-                    workspace.Close().Wait(); // 155's workspace closes asynchronously
+                    workspace.Close().Wait();
                 }
             }
         }
@@ -244,7 +244,7 @@ namespace BraneRix.Workflow.Engine
             if (result != null)
             {
                 IWorkspace workspace = _application.NewWorkspace(true);
-                workspace.Open(result).Wait(); // 155's workspace opens asynchronously
+                workspace.Open(result).Wait();
                 // A workspace that opened but did not load counts as no workspace.
                 return (workspace != null && workspace.IsLoaded) ? workspace : null;
             }

@@ -1,6 +1,6 @@
 using System;
 using BraneRix.ComponentModel;
-using SIUnit = Lorvitor.ComponentModel.SIUnit; // 086's (the one built)
+using SIUnit = Lorvitor.ComponentModel.SIUnit;
 
 namespace BraneRix.DataEngine.LorvitorFileFormat
 {

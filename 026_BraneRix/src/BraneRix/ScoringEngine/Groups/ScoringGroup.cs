@@ -17,7 +17,7 @@ namespace BraneRix.ScoringEngine.Groups {
         public event EventHandler KeysModified;
 
         internal ScoringGroup(params ScoringKey[] keys) :
-            this(new RevisionContent(string.Empty, null, System.Linq.Enumerable.Reverse(keys), false)) { // Enumerable's: latest C# binds keys.Reverse() to the in-place span Reverse
+            this(new RevisionContent(string.Empty, null, System.Linq.Enumerable.Reverse(keys), false)) {
         }
 
         internal ScoringGroup(IRevisionContent revision) { this.Load(revision); }

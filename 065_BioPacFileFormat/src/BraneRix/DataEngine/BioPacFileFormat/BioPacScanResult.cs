@@ -26,7 +26,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
 
             _mainFilename = filename;
 
-            _cacheFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(_mainFilename), // ScanResult.Path hides System.IO.Path here
+            _cacheFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(_mainFilename),
                                           "DAQ User Information.txt");
 
             LoadInformation();     

@@ -37,7 +37,7 @@ namespace BraneRix.DataEngine.BioPacFileFormat
 
         public override long NumberOfSamples
         {
-            get { return _physiology.SampleCount; } // the header's byte count over the sample size (the byte count itself was read as the count)
+            get { return _physiology.SampleCount; }
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using Lorvitor.ComponentModel;
-using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy; // the older model's interface (028), in no newer form
+using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {

@@ -1,6 +1,6 @@
 using System;
 using Lorvitor.ComponentModel;
-using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy; // the older model's interface (028), in no newer form
+using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy;
 using BraneRix.DataEngine.EVRALIXFileFormat;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
@@ -72,7 +72,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 		{
 			get
 			{
-				return SourceType.Parameters; // WaveformBased is in neither SourceType: a parameter signal
+				return SourceType.Parameters;
 			}
 		}
 		

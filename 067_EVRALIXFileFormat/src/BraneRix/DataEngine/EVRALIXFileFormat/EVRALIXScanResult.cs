@@ -223,7 +223,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
         {
             for (int idx = 0; idx < editor.Count; idx++)
             {
-                MetadataAttribute attribute = editor[idx]; // the metadata editor's attribute type (VideoAttribute in no part)
+                MetadataAttribute attribute = editor[idx];
                 if (attribute != null)
                 {
                     if (String.Compare(attribute.Name, "TITLE", StringComparison.CurrentCultureIgnoreCase) == 0)

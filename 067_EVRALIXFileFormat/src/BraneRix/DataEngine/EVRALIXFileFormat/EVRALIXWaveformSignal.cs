@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Lorvitor.ComponentModel;
-using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy; // the older model's interface (028), in no newer form
+using ITimeZoneDependancy = BraneRix.ComponentModel.ITimeZoneDependancy;
 
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {
@@ -28,7 +28,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             bool mono,
             int id,
             double range)
-            : base(new ChannelTemplate { Label = dataType, Type = new SignalType(dataType), Unit = units, ChannelNumber = id }) // the old base also took the range, which 020's Signal does not hold
+            : base(new ChannelTemplate { Label = dataType, Type = new SignalType(dataType), Unit = units, ChannelNumber = id })
         {
             this._mono = mono;
             this.session = null;

@@ -27,7 +27,7 @@ public class Garrezo2ExperimentEvent
     /// </summary>
     public Marker ToMarker(SignalType type)
     {
-        return new Marker(new Period(EventTime, EventTime.AddSeconds(1)), FullTypes.Technician.Note, type, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, EventName) })); // the old Marker kept its text as the legacy notes
+        return new Marker(new Period(EventTime, EventTime.AddSeconds(1)), FullTypes.Technician.Note, type, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, EventName) }));
     }
 
     #endregion

@@ -152,7 +152,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                 "garrezo_badmark_events",
                 0,
                 "garrezo_badmark_events",
-                null, // the newer Revision takes comments by category where the old one took a text and its comments
+                null,
                 signals.StartTime,
                 new ScoringKey[] { key },
                 false

@@ -43,7 +43,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             string text = String.Format(@"User: {0}" + Environment.NewLine + @"Created: {1}" + Environment.NewLine + @"Note: {2}", UserName, CreatedTime, NoteText);
             // A note is a one-second marker starting at NoteTime, so 10:00:00 becomes 10:00:00 to
             // 10:00:01.
-            return new Marker(new Period(NoteTime, NoteTime.AddSeconds(1.0)), FullTypes.Technician.Note, signalType, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, text) })); // the old Marker kept its text as the legacy notes
+            return new Marker(new Period(NoteTime, NoteTime.AddSeconds(1.0)), FullTypes.Technician.Note, signalType, new MarkerProperties(new[] { new MarkerProperty(MarkerProperties.LegacyNotesKey, text) }));
         }
         #endregion Methods
     }

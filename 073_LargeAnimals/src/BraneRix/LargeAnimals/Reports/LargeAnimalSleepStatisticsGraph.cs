@@ -109,7 +109,7 @@ namespace BraneRix.LargeAnimals.Reports
             {
                 DataDynamics.ActiveReports.Chart.DataPoint point = new DataDynamics.ActiveReports.Chart.DataPoint();
 
-                IEventType markerType = Context.Workspace.Application.Events.Types[type];   // the newer application's event types
+                IEventType markerType = Context.Workspace.Application.Events.Types[type];
                 // GetTotalPercentage gives a fraction of the recording, so it is scaled to
                 // percent. For example, 0.2345 becomes 23.45.
                 double percentage = sleepStats.GetTotalPercentage(type) * 100;

@@ -65,7 +65,7 @@ namespace BraneRix.LargeAnimals.Reports
             {
                 // The counts come from the loosely merged sleep markers, so the grid follows that
                 // merge and not the raw marker list.
-                var Stats = Context.Statistics.Markers[Types.Sleep].Merged;   // the newer statistics' merged set (the older MergedLoosely)
+                var Stats = Context.Statistics.Markers[Types.Sleep].Merged;
 
                 // The digits in the text box names do not give the grid cell. The box's Left and
                 // Top do. In this first row, the from stage is active wake and the boxes sit at

@@ -178,7 +178,7 @@ namespace BraneRix.Workflow.Tasks
 			{
 				// Only scoring marker classes are offered. With no workspace the list stays empty
 				// and a group's saved types have nothing to check.
-				foreach (IMarkerClass markerClass in _workspace.Application.Events.Groups)   // the older marker-type catalog's classes
+				foreach (IMarkerClass markerClass in _workspace.Application.Events.Groups)
 				{
 					if (markerClass.HasScoringEvents)
 					{

@@ -150,7 +150,7 @@ namespace BraneRix.Workflow.Tasks
 			PeriodStatistics statistics;
 			// Every statistic is read from the loosely merged marker statistics for the group's
 			// expression.
-			statistics = workspace.Statistics.Active.InAnalysis.Markers[_group.Expression].Merged.Periods;   // the older ActiveStatistics, MergedLoosely
+			statistics = workspace.Statistics.Active.InAnalysis.Markers[_group.Expression].Merged.Periods;
 			switch (_statistic)
 			{
 			case BoutStatisitc.Count:

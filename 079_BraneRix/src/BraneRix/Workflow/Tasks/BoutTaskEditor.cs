@@ -159,7 +159,7 @@ namespace BraneRix.Workflow.Tasks
             {
                 // Only scoring classes are listed; every type of each such class becomes one item
                 // tagged with its IMarkerTypeInfo.
-                foreach (IMarkerClass imc in m_Workspace.Application.Events.Groups)   // the older marker-type catalog's classes
+                foreach (IMarkerClass imc in m_Workspace.Application.Events.Groups)
                 {
                     if (imc.HasScoringEvents)
                     {

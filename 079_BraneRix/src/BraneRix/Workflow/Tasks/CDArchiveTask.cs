@@ -101,7 +101,7 @@ namespace BraneRix.Workflow.Tasks
         public void BurnRecording()
         {
             // Add files to burn list
-            AddDirectoryToCD( Instance.Workspace.Recording.Storage.Directory );   // the recording's Location is the program's Storage
+            AddDirectoryToCD( Instance.Workspace.Recording.Storage.Directory );
 
             // Burn disc
             _cdBurner.RecordDisc( false, true );

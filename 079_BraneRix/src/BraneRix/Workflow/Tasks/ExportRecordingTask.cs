@@ -90,7 +90,7 @@ namespace BraneRix.Workflow.Tasks
                     string dir = ExportToSpecficLocation ? ExportPath : base.Instance.ExportPath;
                     // Consolidated formats write one file named after the recording plus the
                     // format's extension; other formats get a folder named after the recording.
-                    if ((export.Caps & RecordingExportCaps.SingleFile) == RecordingExportCaps.SingleFile)   // the older Consolidated
+                    if ((export.Caps & RecordingExportCaps.SingleFile) == RecordingExportCaps.SingleFile)
                     {
                         dir = System.IO.Path.Combine(dir, this.Instance.Workspace.Recording.Storage.RecordingName + export.Extension);
                     }

@@ -111,7 +111,7 @@ namespace BraneRix.Workflow.Tasks
                 // A format not listed here gets no extension.
                 switch (_exportFormat)
                 {
-                    case ExportFormat.Pdf:   // the older ActiveReports/PageLayout document (.aof): the program's report viewer writes PDF
+                    case ExportFormat.Pdf:
                         path += ".pdf";
                         break;
                     case ExportFormat.Text:
@@ -159,7 +159,7 @@ namespace BraneRix.Workflow.Tasks
         {
             try
             {
-                var reportstemps = Instance.Workspace.Application.ReportManager.Reports;   // the program's entries (ReportTemplateEntry)
+                var reportstemps = Instance.Workspace.Application.ReportManager.Reports;
 
                 foreach (var reportstemp in reportstemps)
                 {

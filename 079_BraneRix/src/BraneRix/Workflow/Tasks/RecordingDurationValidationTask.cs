@@ -151,7 +151,7 @@ namespace BraneRix.Workflow.Tasks
                 if (Instance.Workspace.Recording.Duration < MinimumDuration)
                 {
                     stMsg = string.Format(Resources.RecordingDurationValidationTask_Warning, Instance.Workspace.Recording.Storage.RecordingName, MinimumDuration.TotalHours, Instance.Workspace.Recording.Duration.TotalHours);
-                    Instance.Logger.Warning(stMsg);   // the runner's logger: the program's workspace has none
+                    Instance.Logger.Warning(stMsg);
                     // The ID is taken from a new plugin instance, so the task and its plugin
                     // always report the same identifier.
                     if (StopOnValidationFail) 

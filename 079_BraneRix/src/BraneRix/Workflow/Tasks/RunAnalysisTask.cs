@@ -178,7 +178,7 @@ namespace BraneRix.Workflow.Tasks
         public void RunProtocol(IWorkspace workspace)
         {
             // The protocol runs only while the step is running (started, its protocol not yet done).
-            if (base.Status == TaskState.Running)   // 021's runner marks a step Running before it starts it (the older NotStarted)
+            if (base.Status == TaskState.Running)
             {
                 // An embedded protocol takes precedence over the stored name. If the name is not
                 // found, no analysis is started.

@@ -52,7 +52,7 @@ namespace BraneRix.Workflow.Tasks
         protected override bool OnStarted()
         {
             // Any exception from saving reaches the caller, and the step does not complete.
-            base.Instance.Workspace.Save().Wait(); // the program's workspace saves asynchronously
+            base.Instance.Workspace.Save().Wait();
             return true;
         }
 

@@ -512,7 +512,7 @@ namespace BraneRix.DetectorLibrary.Components
 		//same as matlab (xcorr() function)
 		public static double[] CrossCorrelation(double[] data1, double[] data2)
 		{
-			var x = Enumerable.Reverse(data1).ToArray(); // Enumerable: latest C# would bind array.Reverse() to the in-place Span one
+			var x = Enumerable.Reverse(data1).ToArray();
 			var c = Convolution.Convolute(x, data2);
 			// A breath with all zero samples has norm 0, which makes the normalisation infinite or
 			// NaN.

@@ -14,7 +14,7 @@ namespace BraneRix.DetectorLibrary.Components
             ExcludeTooShort = 1,
             ExcludeTooLong,
             ExcludeTooShortLong,
-            InspiratorySign, MinimumPeakTimeDifference // names 123's and 057's flattening signals use; no rule of their own here, every breath is kept
+            InspiratorySign, MinimumPeakTimeDifference
         }
 
         private delegate bool RangeRule(LengthClass result);

@@ -14,7 +14,7 @@ namespace BraneRix.DetectorLibrary.Components
         {
             Rate,
             Variability,
-            BpmMedianMinus, Frequency // names 123's and 057's heart-rate signals use: beats per minute, as Rate
+            BpmMedianMinus, Frequency
         }
 
         private delegate double VariabilityTransform(double raw);

@@ -56,6 +56,6 @@ namespace BraneRix.DetectorLibrary.Components
         /// </summary>
         LessOrEqual,
 
-        GreaterThan = Greater, GreaterThanOrEqual = GreaterOrEqual, LessThan = Less, LessThanOrEqual = LessOrEqual // names 041's peaks editor uses
+        GreaterThan = Greater, GreaterThanOrEqual = GreaterOrEqual, LessThan = Less, LessThanOrEqual = LessOrEqual
     }
 }

@@ -196,7 +196,7 @@ namespace BraneRix.DetectorLibrary.Components {
         public enum PeriodLocationMethod {
             OffsetToOnset = 0,  // Default value
             OnsetToOnset,
-            YoungAASM = OnsetToOnset, // the name 010's PLM tool uses: the AASM rule measures limb movements onset to onset
+            YoungAASM = OnsetToOnset,
         }
         #endregion
     }

@@ -14,9 +14,9 @@ using Lorvitor.SystemUtilities;
 using OneOf;
 using SystemUtilitiesFW;
 using System.Windows.Forms;
-using Constants = Lorvitor.ComponentModel.Constants; // Core's namespace of the settings
+using Constants = Lorvitor.ComponentModel.Constants;
 using Mode = Lorvitor.ComponentModel.Mode;
-using Utilities = Lorvitor.ComponentModel.Utilities; // GetLocalCloudRecordingFolderPath (SystemUtilities has a Utilities too)
+using Utilities = Lorvitor.ComponentModel.Utilities;
 
 namespace Lorvitor.Dalbevik.CommandLineHandlers
 {

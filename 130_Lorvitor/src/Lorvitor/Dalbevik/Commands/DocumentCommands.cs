@@ -87,7 +87,7 @@ namespace Lorvitor.Dalbevik.Commands
                 assignPerspective.Click += OnPerspectiveItemClick;
             }
 
-            foreach (var perspective in Enumerable.Reverse(perspectives)) // Enumerable's: latest C# binds perspectives.Reverse() to the in-place span Reverse
+            foreach (var perspective in Enumerable.Reverse(perspectives))
             {
                 var perspectiveCommand = new ToolStripMenuItem(perspective.Label);
                 perspectiveCommand.Tag = perspective;

@@ -120,7 +120,7 @@ namespace Lorvitor.Dalbevik.Commands
         protected override void UpdateUI(IWorkspace workspace)
         {
             // Any cloud mode except view-only allows new sheets.
-            Enabled = Constants.Settings.CloudMode != Lorvitor.ComponentModel.Mode.CloudMode.Review; // review mode: view only (no new sheets), as the main window has it
+            Enabled = Constants.Settings.CloudMode != Lorvitor.ComponentModel.Mode.CloudMode.Review;
         }
 
         public override bool Visible

@@ -16,7 +16,7 @@ namespace Lorvitor.Dalbevik.Commands
         protected override void UpdateUI(IWorkspace workspace)
         {
             // Only on-premise mode allows creating a workspace.
-            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.None; // on premise: not in cloud mode
+            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.None;
         }
 
         protected override Task Execute(IWorkspace workspace)

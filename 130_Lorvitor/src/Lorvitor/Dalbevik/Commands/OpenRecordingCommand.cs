@@ -22,7 +22,7 @@ namespace Lorvitor.Dalbevik.Commands
         protected override void UpdateUI(IWorkspace workspace)
         {
             Visible = true;
-            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.None; // on premise: not in cloud mode
+            Enabled = Constants.Settings.CloudMode == Lorvitor.ComponentModel.Mode.CloudMode.None;
         }
 
         protected override async Task Execute(IWorkspace workspace)

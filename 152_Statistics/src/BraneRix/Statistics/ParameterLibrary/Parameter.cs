@@ -10,7 +10,7 @@ namespace BraneRix.Statistics.ParameterLibrary
         private static ParameterHandler NullHandler;
         public Parameter(Recipe recipe)
         {
-            this.recipe = recipe; // kept for BuildMarkedAverageValue (Parameter.MarkedAverage.cs, written for this build)
+            this.recipe = recipe;
             this.handler = this.BuildHandler(recipe);
         }
         public object GetValue(IStatistics stats)

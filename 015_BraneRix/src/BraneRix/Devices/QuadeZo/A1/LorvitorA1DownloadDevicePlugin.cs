@@ -44,7 +44,7 @@ namespace BraneRix.Devices.QuadeZo.A1
 
         public override DeviceCategory Category
         {
-            get { return DeviceCategory.DownloadRecorder; } // 028 names it DownloadRecorder
+            get { return DeviceCategory.DownloadRecorder; }
         }
     }
 }

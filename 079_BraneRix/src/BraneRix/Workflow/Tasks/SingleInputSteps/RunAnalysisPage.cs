@@ -130,7 +130,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
 		{
 			// Run is enabled only while the task is Idle, so a running protocol cannot be started
 			// twice.
-			m_run.Enabled = m_task.Status == TaskState.Running;   // the older Idle: started, its protocol not yet run
+			m_run.Enabled = m_task.Status == TaskState.Running;
 
 			m_status.Text = m_task.Status.ToString();
 		}

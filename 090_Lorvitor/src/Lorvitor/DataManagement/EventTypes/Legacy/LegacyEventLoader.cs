@@ -7,7 +7,7 @@ using System.Drawing;
 
 namespace Lorvitor.DataManagement.EventTypes.Legacy
 {
-    using Lorvitor.DataManagementFW.EventTypes; // the settings names and keys EventManager reads
+    using Lorvitor.DataManagementFW.EventTypes;
     /// <summary>
     /// Class to load all legacy data. 
     /// </summary>
@@ -64,7 +64,7 @@ namespace Lorvitor.DataManagement.EventTypes.Legacy
                     markerType.SetValue( EventTypeSettings.ShowCaption, markerTemplate.ShowCaption );
                     markerType.SetValue( EventTypeSettings.ShowDuration, markerTemplate.ShowDuration );
                     markerType.SetValue( EventTypeSettings.ShowInOverviewList, markerTemplate.ShowInOverviewList );
-                    markerType.SetValue( StringResources.GetString(546773550), markerTemplate.ShowLabel ); // EventTemplate's ShowLabel key
+                    markerType.SetValue( StringResources.GetString(546773550), markerTemplate.ShowLabel );
                     markerType.SetValue( EventTypeSettings.ShowInAllSignals, markerTemplate.ShowOnAllSignals );
                     markerType.SetValue( EventTypeSettings.ShowPeakToPeak, markerTemplate.ShowPeakToPeak );
                     markerType.SetValue( EventTypeSettings.ShortLabel, markerTemplate.SmallLabel );
