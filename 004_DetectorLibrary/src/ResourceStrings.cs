@@ -1,6 +1,5 @@
-// The accessor of 004's hidden strings (ResourceStrings.GetString(int)). It decodes nothing: it
-// returns a placeholder made from the key. The class ResourceStrings itself is 026's
-// (ResourceStrings.Designer.cs); one class of that name per assembly, so this adds to it.
+// The accessor of the hidden strings (ResourceStrings.GetString(int)). It decodes nothing: it
+// returns a placeholder made from the key. It adds to the class ResourceStrings (ResourceStrings.Designer.cs).
 internal sealed partial class ResourceStrings
 {
     internal static string GetString(int key)

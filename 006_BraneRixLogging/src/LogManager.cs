@@ -1,4 +1,4 @@
-// Written for this build: 028's ILogManager came with no class implementing it; its one caller is 074's log viewer (the
+// Written from its callers: ILogManager came with no class implementing it; its one caller is the log viewer (the
 // workspace's log manager). Loggers registered under an id write through Logger (an open CompositeLogger over them); Logs
 // reads back the entries a DbLogger wrote into a database, in the order they were written.
 using System.Collections.Generic;

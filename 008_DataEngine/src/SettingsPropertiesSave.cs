@@ -1,8 +1,8 @@
 using Lorvitor.ComponentModel;
 
 /// <summary>
-/// The old API's SettingsProperties.Save(localData, globalData) (028), which LegacyMarkerMigrator calls,
-/// for 086's SettingsProperties: the category's rows in localData are replaced by the values set in memory.
+/// The old API's SettingsProperties.Save(localData, globalData), which LegacyMarkerMigrator calls,
+/// for SettingsProperties: the category's rows in localData are replaced by the values set in memory.
 /// </summary>
 internal static class SettingsPropertiesSave
 {

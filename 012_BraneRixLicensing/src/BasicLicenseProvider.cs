@@ -60,7 +60,7 @@ namespace BraneRix.Licensing
         }
 
         /// <summary>
-        /// The same check for a plugin of the newer API (086's IPlugin, as PluginLoader returns it): the licence is checked on the plugin's type.
+        /// The same check for a plugin of the newer API: the licence is checked on the plugin's type.
         /// </summary>
         public static bool ValidateLicenseFor(Lorvitor.ComponentModel.IPlugin plugin)
         {

@@ -12,7 +12,7 @@ namespace BraneRix.Licensing
         private readonly List<LicenseFeature> _features;
 
         /// <summary>
-        /// One feature per licence option (028's LicenseOption). listResearchVariant picks the research
+        /// One feature per licence option. listResearchVariant picks the research
         /// variant's feature set; LicenseOption names no research option, so both sets are the same.
         /// </summary>
         public FeatureManager(bool listResearchVariant)

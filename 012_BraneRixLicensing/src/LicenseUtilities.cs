@@ -1,7 +1,7 @@
 namespace BraneRix.Licensing
 {
     /// <summary>
-    /// Written for this build from its caller (156 LorvitorUpgrade, which enables OK only for a result above zero):
+    /// Written from its caller:
     /// the option an upgrade key code carries, read the way LicenseReader reads stored upgrades
     /// (UpgradeInfo.FromEncrypted with the upgrade key); 0 for a key that does not decode.
     /// </summary>

@@ -6,8 +6,7 @@ using BraneRix.ComponentModel;
 namespace BraneRix.DataEngine.MIT_BIH_Format16Plugin
 {
     /// <summary>
-    /// Written for this build from its caller (MITBIHFormat16Export): the span of the exported signals. 028's
-    /// SignalExtensions, which holds these for the old API, is left out of the build (another generation).
+    /// Written from its caller (MITBIHFormat16Export): the span of the exported signals.
     /// </summary>
     internal static class SignalTimes
     {

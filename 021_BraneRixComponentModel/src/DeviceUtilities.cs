@@ -279,7 +279,7 @@ namespace BraneRix.ComponentModel
                 ICompositeDevice compositeDevice = device as ICompositeDevice;
                 System.Drawing.Image deviceImage = plugin.LargeImage;
 
-                // Delegate devices of unknown category (the unset value: 028's DeviceCategory names none) show a question mark instead of the plugin
+                // Delegate devices of unknown category show a question mark instead of the plugin
                 // picture.
                 if (device is IDelegateDevice && device.DeviceInfo.Category == default(DeviceCategory))
                 {

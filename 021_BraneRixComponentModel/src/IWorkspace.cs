@@ -59,7 +59,7 @@ namespace BraneRix.ComponentModel
         SingleFile = 16,
         Progress = 32,
         AllMarkers = 64,
-        // named by 017's MIT-BIH export plugin
+        // named by the MIT-BIH export plugin
         ExportRange = 128,
         SupportMultipleSignals = 256,
         ExportWithAnnotations = 512,

@@ -684,7 +684,7 @@ namespace BraneRix.ComponentModel
             return Empty;
         }
 
-        // the newer base's period statistics (086), which the report parts pointed at it hand in
+        // the newer base's period statistics, which the report parts pointed at it hand in
         public static string IndexFrom(int count, Lorvitor.ComponentModel.PeriodStatistics time)
         {
             return 

@@ -60,7 +60,7 @@ namespace Lorvitor.BodySleepDetectorV1_2
 
 		private TensorFlowEstimator InitializeModel()
 		{
-			// 052's CopyModelFiles takes (file in the copy, piece to read); the list names the piece first.
+			// CopyModelFiles takes (file in the copy, piece to read); the list names the piece first.
 			ModelLocation = CopyModelFiles(_modelFilePathPairs.Select(p => (p.localLocation, p.modelPiece)).ToList(), _streamFactory);
 
 			// Loading is deferred to the first Predict call so that the model files are copied

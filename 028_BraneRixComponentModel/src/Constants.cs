@@ -21,7 +21,7 @@ namespace BraneRix.ComponentModel
 		/// </summary>
 		public const string OldWorkspaceExtension = "wsp";
 		/// <summary>
-		/// Endings of a bio-calibration step's resource names ("CH_" + step id + suffix): its instruction and its expected result (008's BioCalibrationStep).
+		/// Endings of a bio-calibration step's resource names ("CH_" + step id + suffix): its instruction and its expected result.
 		/// </summary>
 		public const string STEP_SUFFIX = "_STEP";
 		public const string RESULT_SUFFIX = "_RESULT";

@@ -72,7 +72,7 @@ namespace BraneRix.ComponentModel
 			return Name;
 		}
 
-		// The newer IPlugin (086), which the program's loader (PluginLoader) looks for: both status enums
+		// The newer IPlugin, which the program's loader (PluginLoader) looks for: both status enums
 		// list the same names in the same order.
 		Lorvitor.ComponentModel.PluginType Lorvitor.ComponentModel.IPlugin.Type => Lorvitor.ComponentModel.PluginType.FileFormat;
 		Lorvitor.ComponentModel.LicensingStatus Lorvitor.ComponentModel.IPlugin.Licensing => (Lorvitor.ComponentModel.LicensingStatus) Licensing;

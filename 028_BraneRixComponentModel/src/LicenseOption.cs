@@ -61,10 +61,10 @@ namespace BraneRix.ComponentModel
         /// <summary>Marks that the license is valid for signals acquisition</summary>
         Acquisition = 52,
 
-        /// <summary>Marks that the license is valid for the research variant of the application (name 130's Program uses)</summary>
+        /// <summary>Marks that the license is valid for the research variant of the application</summary>
         ApplicationResearchVariant = 53,
 
-        /// <summary>EDF import, EDF export and the basic option (names 134's LicenseChecker uses; values chosen)</summary>
+        /// <summary>EDF import, EDF export and the basic option</summary>
         EdfImport = 60,
         EdfExport = 61,
         Basic = 62,

@@ -1,7 +1,7 @@
 namespace BraneRix.ComponentModel
 {
     // The table and column names Marker is stored under. No part holds these classes; the names
-    // are those the twin Lorvitor.ComponentModel.Marker (086) writes out for the same fields.
+    // are those the twin Lorvitor.ComponentModel.Marker writes out for the same fields.
     internal static class TableNames
     {
         public const string MARKER = "marker";

@@ -1,5 +1,5 @@
 // The names PathInfo reads its locations under, which no part holds as classes: taken from the
-// twin Lorvitor.ApplicationModel.PathInfo (081), which writes the same names out; the two it
+// twin Lorvitor.ApplicationModel.PathInfo, which writes the same names out; the two it
 // lacks follow its NGEN...PATH pattern.
 namespace BraneRix.ComponentModel
 {
@@ -33,7 +33,7 @@ namespace BraneRix.ComponentModel
     {
         /// <summary>
         /// PathInfo's resource text in its plainest working form, the name as its text (nested:
-        /// BraneRix.ComponentModel.Resources is a namespace of 021).
+        /// BraneRix.ComponentModel.Resources is a namespace).
         /// </summary>
         private static class Resources
         {

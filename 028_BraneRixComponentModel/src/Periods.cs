@@ -454,7 +454,7 @@ namespace BraneRix.ComponentModel
         {
             return ItemFinder.FindRange(length,
                 i => indexer(i),
-                // Before / after as the twin (086) words them; Period has no PartiallyDeterminedWith.
+                // Before / after as the twin words them; Period has no PartiallyDeterminedWith.
                 p => period.To < p.From,
                 p => period.From > p.To);
         }

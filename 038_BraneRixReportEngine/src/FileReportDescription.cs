@@ -81,7 +81,7 @@ namespace BraneRix.ReportEngine
             {
                 // The converted RTF is cached in _content, so later changes to the file are not
                 // picked up once content has been read once.
-                // a report viewer template (053's report parts as XML) is its file's bytes
+                // a report viewer template is its file's bytes
                 if ((_content == null || _content.Length == 0) && File.Exists(_filePath) && Path.GetExtension(_filePath).ToLower() == ".xml")
                     _content = File.ReadAllBytes(_filePath);
                 if ((_content == null || _content.Length == 0) && 

@@ -1,5 +1,5 @@
-// Written for this build: the names 041's own signals ask for and no part holds. The signal processors' ids are
-// each signal's own id (its GetSignalID), as 043's plugins use; the plugin strings come from a names-as-text
+// Written from its callers: the names the own signals ask for and no part holds. The signal processors' ids are
+// each signal's own id (its GetSignalID), as the plugins use; the plugin strings come from a names-as-text
 // resource (BraneRixPluginStrings.resx).
 using System.Resources;
 
@@ -14,7 +14,7 @@ namespace BraneRix.SignalProcessing.SignalProcessors
 
 namespace BraneRix.DataEngine.DerivedSignals
 {
-    /// <summary>Names and categories of 041's plugins.</summary>
+    /// <summary>Names and categories of the plugins.</summary>
     internal static class BraneRixPluginStrings
     {
         private static readonly ResourceManager Manager = new ResourceManager("BraneRix.DataEngine.DerivedSignals.Resources.BraneRixPluginStrings", typeof(BraneRixPluginStrings).Assembly);

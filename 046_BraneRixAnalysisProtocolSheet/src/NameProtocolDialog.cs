@@ -1,4 +1,4 @@
-// Written for this build from its caller (AnalysisProtocolSheet.Save): the dialog that names a new protocol before it is
+// Written from its caller (AnalysisProtocolSheet.Save): the dialog that names a new protocol before it is
 // saved. Name is the protocol's name as typed (it hides the form's control name, as the caller reads and sets it).
 using System.Windows.Forms;
 

@@ -1,6 +1,6 @@
-// Written for this build: the signal grid's view, DataSpreadSheet, came with no part. Only the members DataSheet calls, on
-// 142's twin MarkerGridSheetControl's pattern: a toolbar (new column of each ColumnType through the controller, remove,
-// properties, export) over 156's virtual Grid (chosen: a new grid's epochs are the sheet's scoring epochs), whose rows are the model's epochs and whose columns follow the model's
+// Written from its callers: the signal grid's view, DataSpreadSheet, came with no part. Only the members DataSheet calls, on
+// the twin MarkerGridSheetControl's pattern: a toolbar (new column of each ColumnType through the controller, remove,
+// properties, export) over the virtual Grid (chosen: a new grid's epochs are the sheet's scoring epochs), whose rows are the model's epochs and whose columns follow the model's
 // ColumnAdded/ColumnRemoved; a row click moves the workspace's time when the sheet is time-synced.
 using System;
 using System.Collections.Generic;

@@ -139,7 +139,7 @@ namespace BraneRix.VLINKInterface
             }
         }
 
-        // Written for this build (called by PublishResults, in no part): each chosen report sheet is exported as a PDF
+        // Written from its callers (called by PublishResults): each chosen report sheet is exported as a PDF
         // into the report location (the output folder when none is set), named by the reports' file-name pattern with
         // [ReportTitle] as the sheet's name, and its path kept for the parameter file's ReportFile/ReportID entries.
         private void ExportReports(ISheet[] reports, VLinkSettings settings, IWorkspace workspace)

@@ -15,7 +15,7 @@ namespace BraneRix.Devices.ReplayDevice
     /// </summary>
     class ReplayDevice : BraneRix.DataEngine.DeviceSupport.DeviceBase, IOnlineDevice
     {
-        // What this device took of 008's CompositeDevice, on the newer device model: the writer the start hands in,
+        // What this device took of CompositeDevice, on the newer device model: the writer the start hands in,
         // the status, and Initialize/Start/Stop around the On...Device steps below.
         IRecordingWriter _writer;
         OnlineStatus _status;

@@ -59,7 +59,7 @@ namespace BraneRix.ReportingSheets
         }
 
         /// <summary>
-        /// The report 155's Workspace.DisplayReport hands on: a template, a template with its period, or a report's path.
+        /// The report Workspace.DisplayReport hands on: a template, a template with its period, or a report's path.
         /// </summary>
         public override ISheet CreateSheet(IWorkspace workspace, string name, object data)
         {

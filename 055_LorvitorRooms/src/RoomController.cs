@@ -2,7 +2,7 @@
 
 using log4net;
 using Lorvitor.ApplicationModel;
-// (the device image and label extensions are 081's DeviceDecorator, in Lorvitor.ApplicationModel)
+//
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
@@ -20,8 +20,8 @@ using System.Windows.Forms;
 
 namespace Lorvitor.Rooms
 {
-    // (written against newer 086 enums: RecordingTypeEnum.Ach is Online; CertificateStatus Unused, Valid, NotInstalled are
-    // NotRequired, Installed, RequiredMissing; DeviceCategory.Accesspoint is AccessPoint)
+    // (RecordingTypeEnum.Ach is Online; CertificateStatus Unused, Valid, NotInstalled are NotRequired, Installed,
+    // RequiredMissing; DeviceCategory.Accesspoint is AccessPoint)
     public class RoomController
     {
         public event EventHandler RoomUpdated;

@@ -10,7 +10,7 @@ namespace Lorvitor.Rooms
     /// Builds a room from a flat device list: some devices become tree roots, others hang under a
     /// parent, and whatever is not in the tree becomes an orphan.
     /// </summary>
-    // (written against a newer ConnectionType: its USB, BluetoothLowEnergy, Ethernet, WiFi, SerialPort are 086's USB_Via_C1,
+    // (written against a newer ConnectionType: its USB, BluetoothLowEnergy, Ethernet, WiFi, SerialPort are USB_Via_C1,
     // Bluetooth, Lan, Wireless, Serial)
     public class RoomCreator
     {

@@ -6,7 +6,7 @@ namespace BraneRix.Data.Sqlite
 {
     /// <summary>
     /// The old-API IData members that OverridableData calls on its two stores, over the newer
-    /// Lorvitor.ComponentModel.IData that 018's stores implement.
+    /// Lorvitor.ComponentModel.IData that the stores implement.
     /// </summary>
     internal static class OldDataExtensions
     {

@@ -80,7 +80,7 @@ namespace BraneRix.PSGReportParts
                 var subjectQuery = _context.Workspace.Recording.Scorings.Queries.Open(subjectScoringGroup);
                 var referenceQuery = _context.Workspace.Recording.Scorings.Queries.Open(referenceScoringGroup);
 
-                // The newer statistics take the recording's period handler (which holds its upright setting), as 152's StatisticsManager does.
+                // The newer statistics take the recording's period handler (which holds its upright setting), as StatisticsManager does.
                 var subjectStatistics = new Statistics.Statistics(
                     subjectQuery, _context.Workspace.Recording.Signals, _context.Workspace.Recording.PeriodHandler, Context.Period, null)[NamedPeriods.Analysis];
                 var referenceStatistics = new Statistics.Statistics(

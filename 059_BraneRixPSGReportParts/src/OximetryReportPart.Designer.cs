@@ -1,4 +1,4 @@
-// Written for this build: the part's layout file (its designer) is in no part. In its plainest working form it creates
+// Written from its callers: the part has no layout file (designer). In its plainest working form it creates
 // the controls the part declares, lays them out in rows in the detail section and joins the section's Format to the part.
 namespace BraneRix.PSGReportParts
 {

@@ -1,7 +1,7 @@
-// Written for this build: the respiratory part calls the report formats as extension methods of the values
+// Written from its callers: the respiratory part calls the report formats as extension methods of the values
 // (count.Count(), index.Index0(), duration.DurationSeconds(false), ...), a form no part holds; they hand on to
-// ReportFormat (021), which holds these formats as static methods. The pulse oximetry and one-page summary parts
-// call more formats, and find their signals, in the same form (workspace.GetSaturationSignal()): they hand on to 081's SignalUtility.
+// ReportFormat, which holds these formats as static methods. The pulse oximetry and one-page summary parts
+// call more formats, and find their signals, in the same form (workspace.GetSaturationSignal()): they hand on to SignalUtility.
 using System;
 
 namespace BraneRix.PSGReportParts

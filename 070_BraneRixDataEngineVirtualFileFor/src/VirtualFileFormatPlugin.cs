@@ -5,7 +5,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 {
 	/// <summary>
 	/// The file-format plugin of virtual recordings (an XML descriptor combining recordings of its folder), named by
-	/// VirtualFileFormatScanner's PluginComponent attribute; written for this build from the other file-format plugins.
+	/// VirtualFileFormatScanner's PluginComponent attribute; Written from the other file-format plugins.
 	/// </summary>
 	public sealed class VirtualFileFormatPlugin : FileFormatPlugin
 	{

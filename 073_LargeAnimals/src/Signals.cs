@@ -1,4 +1,4 @@
-// Written for this build (no part holds it): the names under which PowerbandAnalysisPhase finds its channels, the
+// Written from its callers: the names under which PowerbandAnalysisPhase finds its channels, the
 // input sources the settings declare, in their order (the first, the one required, is the EEG the phase cannot do without).
 internal static class Signals
 {

@@ -1,4 +1,4 @@
-// Written for this build (no part holds it): the other half of SleepRecording.Epoch, what its callers read. The
+// Written from its callers: the other half of SleepRecording.Epoch, what its callers read. The
 // recording's statistics (StatisticsPhase) and SleepStaging pair each value with the level it is weighed against:
 // the epoch's band powers (summed for the baseline) are its PostureSpan, its EMG level (the lower mean, the threshold
 // value) its MovementIndex, its CO2 level (the upper mean, the activity value) its TDM; the transcutaneous CO2 peak,

@@ -514,8 +514,8 @@ internal sealed class SleepDetectorSettings : AppDetectorSettings
     /// </summary>
     protected override void CreateInputSources()
     {
-        // The program's names for the four rodent inputs, as RodentSleepScoringSettings asks for them (028's Inputs,
-        // which 086's KnownInputs registers; the part named them by the same hidden strings).
+        // The program's names for the four rodent inputs, as RodentSleepScoringSettings asks for them (the Inputs,
+        // which KnownInputs registers; the part named them by the same hidden strings).
         AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975190), true), 60.0);
         AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975268), false), 60.0);
         AddInputSource(KnownInputs.Describe(StringResolver.GetString(587975288), false), 60.0);

@@ -1,5 +1,5 @@
 /// <summary>
-/// Accessor of the strings that this part hides (written for this build: the part came without it). It decodes
+/// Accessor of the strings that this part hides (written from its callers). It decodes
 /// nothing: each key gives back a placeholder made from the key alone, the same key the same placeholder.
 /// </summary>
 internal static class StringResolver

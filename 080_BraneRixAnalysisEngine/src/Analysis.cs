@@ -129,7 +129,7 @@ namespace BraneRix.AnalysisEngine
         }
 
         /// <summary>
-        /// The older base's call (033's Analysis): runs the given detector instances, no protocol; a start while
+        /// The older base's call: runs the given detector instances, no protocol; a start while
         /// another analysis runs is refused.
         /// </summary>
         public void Start(IDetector[] detectors, TimeSpan epochDuration, Period analysisPeriod, bool useCallingThread)

@@ -493,7 +493,7 @@ namespace BraneRix.AnalysisEngine
             // "last" flag of each manual request.
             int sourceCount = settings.Where(source => source.UseInput && !source.ManualInputSelection)
                 .Count(source => source.RequiredInput);
-            // Handle the inputs in use (as 033's engine does); a manual one is first asked of the user
+            // Handle the inputs in use; a manual one is first asked of the user
             foreach (InputSourceDescription source in settings.Where(source => source.RequiredInput || source.UseInput))
             {
                 // Without a UI or a subscriber, a manual source is opened with whatever signal it

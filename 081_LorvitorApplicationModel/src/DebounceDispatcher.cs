@@ -33,7 +33,7 @@ namespace Lorvitor.ApplicationModel
         /// 
         /// Set Dispatcher to force execution on a different thread (rather than the UI thread).
         /// </summary>
-        /// <param name="intervalInMilliseconds">Timeout in milliseconds (the name 151's callers give)</param>
+        /// <param name="intervalInMilliseconds">Timeout in milliseconds</param>
         /// <param name="action">Action to fire when debounced event fires</param>
         /// <param name="param">optional parameter</param>
         /// <param name="priority">optional priority for the dispatcher</param>

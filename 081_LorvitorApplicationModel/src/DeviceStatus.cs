@@ -8,7 +8,7 @@ namespace Lorvitor.ApplicationModel
 		None,
 		Online,
 		Downloading,
-		// names 130's commands use: the workspace records from a device / plays a file back
+		// names the commands use: the workspace records from a device / plays a file back
 		Recording,
 		Playback,
 	    Running, InUse, Acquiring,

@@ -7,8 +7,8 @@ namespace Lorvitor.ApplicationModel
 {
     public abstract class DeviceUIPlugin : IDeviceUIPlugin, IPlugin
     {
-        // The callback names of another version of this base (016's UI plugins register under them), joined to the names
-        // 140's DeviceUIHandler asks for; IsActivated (whether a C1 has a network connection) nothing asks for.
+        // The callback names of another version of this base, joined to the names
+        // DeviceUIHandler asks for; IsActivated (whether a C1 has a network connection) nothing asks for.
         public const string AcquisitionTemplate = "RecordingTemplate";
         public const string ConnectionSetup = "ConfigureDevice";
         public const string ConnectionSettings = "ManageDevice";
@@ -93,7 +93,7 @@ namespace Lorvitor.ApplicationModel
         public abstract bool FirmwareUpgradeAvailable(DeviceInformation deviceInfo);
 
         /// <summary>
-        /// Does nothing unless a subclass overrides it (016's online UI plugins, of another version of this base, don't).
+        /// Does nothing unless a subclass overrides it.
         /// </summary>
         public virtual void UpgradeFirmware(IWorkspace workspace, IDevice device) { }
 

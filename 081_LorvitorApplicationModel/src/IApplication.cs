@@ -76,7 +76,7 @@ namespace Lorvitor.ApplicationModel
 		//	Utility properties		
 		IWorkspace[] Workspaces { get; }
 
-		// the workflow engine (155's Application has it; 064's sheets call it)
+		// the workflow engine
 		BraneRix.ComponentModel.IWorkflowEngine WorkflowEngine { get; }
 
 		//	Property to create a data file/wrapper(Open or Create it)		

@@ -16,11 +16,11 @@ namespace Lorvitor.ApplicationModel
         event EventHandler<SheetChangedArgs> ActiveSheetChanged;
         event EventHandler ActiveSheetChangedBegin;
         event EventHandler ActiveSheetChangedEnd;
-        // the older workspace's workflow members (021), which 064's batch and workflow sheets use
+        // the older workspace's workflow members, which the batch and workflow sheets use
         event EventHandler<System.ComponentModel.CancelEventArgs> CanOpenRecording;
         event EventHandler WorkflowSet;
         BraneRix.ComponentModel.IWorkflowRunner WorkflowInstance { get; set; }
-        // the older workspace's review coverage (021), which 079's manual-score and review steps track
+        // the older workspace's review coverage, which the manual-score and review steps track
         BraneRix.ComponentModel.ICoveredIntervals CoveredIntervals { get; }
         event EventHandler LoadingStarted;
         event EventHandler<RecordingArgs> LoadingFinished;

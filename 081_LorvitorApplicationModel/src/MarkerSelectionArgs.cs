@@ -1,5 +1,5 @@
-// Built from 028's twin (BraneRix.ComponentModel.MarkerSelectionArgs) for the new API: the markers are
-// Lorvitor.ComponentModel.Marker, as ISignalSheet's events and the new-API sheets (151) use them.
+// Built from the twin (BraneRix.ComponentModel.MarkerSelectionArgs) for the new API: the markers are
+// Lorvitor.ComponentModel.Marker, as ISignalSheet's events and the new-API sheets use them.
 using System;
 using Lorvitor.ComponentModel;
 

@@ -1,5 +1,5 @@
-// Built from 028's twin (BraneRix.ComponentModel.ScoringCaret) for the new API: its Period is a
-// Lorvitor.ComponentModel.Period, as ISignalCanvas and the new-API sheets (151) use it.
+// Built from the twin (BraneRix.ComponentModel.ScoringCaret) for the new API: its Period is a
+// Lorvitor.ComponentModel.Period, as ISignalCanvas and the new-API sheets use it.
 using System;
 using Lorvitor.ComponentModel;
 

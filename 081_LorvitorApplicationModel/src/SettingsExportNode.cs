@@ -36,7 +36,7 @@ namespace Lorvitor.ApplicationModel
             return node;
         }
 
-        // the 151 settings plugins' form: a child left unchecked
+        // the settings plugins' form: a child left unchecked
         public SettingsExportNode AddChild(string id, string label)
         {
             return AddChild(id, label, false);

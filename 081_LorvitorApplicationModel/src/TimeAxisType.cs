@@ -9,7 +9,7 @@ namespace Lorvitor.ApplicationModel
         ShowScoring,
         ShowAnalysis,
         ShowFixedTime,
-        // the older names 151's HypnodensityControl uses (its cases group them as 156's HypnogramControl does)
+        // the older names HypnodensityControl uses
         RecordingPeriod = ShowWholeRecording,
         ScoringPeriod = ShowScoring,
         ScoringEditArea = ShowAnalysis,

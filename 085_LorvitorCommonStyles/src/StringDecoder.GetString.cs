@@ -1,5 +1,5 @@
 /// <summary>
-/// Accessor of the hidden strings (colour values, font names; 012's licence texts through
+/// Accessor of the hidden strings (colour values, font names; the licence texts through
 /// ResolveString). It decodes nothing: each key gives back a placeholder made from the key alone,
 /// the same key the same placeholder, written as an HTML colour so that the palette still builds.
 /// </summary>

@@ -63,7 +63,7 @@ namespace Lorvitor.ComponentModel
       set;
     }
 
-    /// <summary>The signal's number in a device's template (149's SenTec decoder matches channels by it).</summary>
+    /// <summary>The signal's number in a device's template.</summary>
     public int XmlSignalNumber { get; set; }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace Lorvitor.ComponentModel
         Custom = 5,
         PointByPoint, Integration, Filter, Analysis,
         PlugIn, DerivedSignal, DeriveYTime, MultipleInputSignal,
-        // names 043's custom derived signals use, each one of the four kinds 156's derived-signal dialog lists (chosen)
+        // names the custom derived signals use, each one of the four kinds the derived-signal dialog lists (chosen)
         Standard = Filter, IntervalBased = PointByPoint, Frequency = Integration, Slow = Integration, PerEpoch = Integration,
         Energy = Analysis, EpochBased = Analysis, Power = Analysis, Spectrum = Analysis,
         DataAcquisition = Integration, Preprocessing = Filter,

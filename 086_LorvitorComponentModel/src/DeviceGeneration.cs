@@ -14,7 +14,7 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         Second = 2,
         /// <summary>
-        /// The mini device's first generation, which can't start on belts (061's schedule step asks for it).
+        /// The mini device's first generation, which can't start on belts.
         /// </summary>
         MiniG1 = 3,
 

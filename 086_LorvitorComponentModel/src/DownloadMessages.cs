@@ -28,12 +28,12 @@ namespace Lorvitor.ComponentModel
         /// 0x00F0 combines the Data, Media, Marker and PatientInfo download bits.
         /// </summary>
         AllDownload = 0x00F0,
-        // 098's download devices' names: the same steps, and new bits for what 086 has no name for
+        // the download devices' names: the same steps, and new bits for steps without a name here
         NONE = None, Preparing = StartingDownload, InProgress = Progress, Downloading = Progress,
         DataInProgress = DataDownload, DataDownloaded = DataDownload, Finished = EndingDownload, DownloadComplete = EndingDownload,
         Licensed = Unlicensed,
         Cancelled = 0x0100, Success = 0x0200, Merging = 0x0400, Dropped = 0x0800, CoRelationCalculation = 0x1000, PatientIDEncrypted = 0x2000,
-        // 145's start page and download dialog: the same steps under its names, and a new bit for the analysis after a download
+        // the start page and download dialog: the same steps under its names, and a new bit for the analysis after a download
         Data = DataDownload, Audio = MediaDownload, Failed = Error, Analysing = 0x4000,
         Download_Incomplete_Stopped = Cancelled, Download_Error_CorruptFile = Error, Download_Completed_Clean = EndingDownload, DoubleBridge_DataFound_Keep = DataDownload
     }

@@ -101,7 +101,7 @@ namespace Lorvitor.ComponentModel
 
         /// <summary>Gets an expression used to test if all Markers match the expression</summary>
         public static Expression All => new ExpressionSet();
-        // Same as FullTypes.Position.Supine/NonSupine (103's REIParameters names them here).
+        // Same as FullTypes.Position.Supine/NonSupine.
         public static Expression Supine => FullTypes.Position.Supine;
         public static Expression NonSupine => FullTypes.Position.NonSupine;
 

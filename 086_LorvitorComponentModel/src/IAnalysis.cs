@@ -48,7 +48,7 @@ namespace Lorvitor.ComponentModel
         void Start(IAnalysisProtocol protocol, TimeSpan epochDuration, Period analysisPeriod, bool useCallingThread);
 
         /// <summary>
-        /// Starts the analysis engine with the given detectors (the older base's call, 075's tuning sheet uses it)
+        /// Starts the analysis engine with the given detectors
         /// </summary>
         void Start(IDetector[] detectors, TimeSpan epochDuration, Period analysisPeriod, bool useCallingThread);
 

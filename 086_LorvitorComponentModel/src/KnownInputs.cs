@@ -133,7 +133,7 @@ namespace Lorvitor.ComponentModel
             // than a single electrode.
             _inputCreators["E2-M1"] = EOG_E2_M1;
 
-            // The inputs the newer detectors (082, 092, 115, 118, 121) name and no entry above has: each is a stream of its
+            // The inputs the newer detectors name and no entry above has: each is a stream of its
             // own name, matched by a signal type of that name.
             foreach (var name in new[] { ECG, LM, LM2, PLM, AMG, ACC,
                 "NasalPressure", "flow_press.flow_press", "PositionIndex", "UprightActigraphy",
@@ -153,20 +153,20 @@ namespace Lorvitor.ComponentModel
                     _inputCreators[input] = required => new InputSourceDescription(input, input, string.Empty, input, string.Empty, required);
             }
 
-            // 120's sleep-scoring channels, under the names its feature calculator (091) reads them by, matched by the
+            // the sleep-scoring channels, under the names its feature calculator reads them by, matched by the
             // program's signal types (EEG F4-M1 or F4-M2, EOG E1-M2 and E2-M1, the two submental EMG electrodes).
             foreach (var (name, type) in new[] { ("PZ_F4_M1", SignalTypes.EEG_F4_M1.ToString()), ("PZ_F4_M2", "EEG-F4-M2"),
                 ("E1_M2", SignalTypes.EOG_E1_M2.ToString()), ("E2_M1", SignalTypes.EOG_E2_M1.ToString()),
                 ("LChin_M2", SignalTypes.EMG_1.ToString()), ("RChin_M1", SignalTypes.EMG_2.ToString()) })
                 _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, type, string.Empty, required);
 
-            // Names the older detectors ask for that no description came with (072's EMG activity, 073's large-animal
+            // Names the older detectors ask for that no description came with (EMG activity, the large-animal
             // staging): a source of that name and label, of no fixed type or group, whose signal the user picks.
             foreach (string name in new[] { "ChannelVariance", "SomeEMGChannel1", "SomeEMGChannel2", "SomeEMGChannel3", "SomeAccel", "Sample 1" /* 075 */ })
                 _inputCreators[name] = required => new InputSourceDescription(name, name, string.Empty, string.Empty, string.Empty, required);
         }
 
-        // Input names the newer detectors (092) ask for by member.
+        // Input names the newer detectors ask for by member.
         public const string ECG = "Heart Rate";
         public const string SpO2 = "Saturation";
         public const string LM = "LM";

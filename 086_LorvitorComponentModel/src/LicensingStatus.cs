@@ -21,7 +21,7 @@ namespace Lorvitor.ComponentModel
 		LicenseIsInvalid,
 
 		/// <summary>
-		/// The plugin's licensing was tampered with (155's Application registers no such decrypter).
+		/// The plugin's licensing was tampered with.
 		/// </summary>
 		Tamper,
 

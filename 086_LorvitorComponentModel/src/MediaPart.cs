@@ -19,7 +19,7 @@ namespace Lorvitor.ComponentModel
 		}
 
 		/// <summary>
-		/// The property bag is kept as Properties (068's Garrezo scan result reads the animal names from it).
+		/// The property bag is kept as Properties.
 		/// </summary>
 		public MediaPart( string path, DateTime startTime, TimeSpan duration, PropertyBag propertyBag ) : this (path, startTime, duration)
 		{
@@ -28,7 +28,7 @@ namespace Lorvitor.ComponentModel
 
 		public PropertyBag Properties { get; }
 
-		/// <summary>The key 068's MediaInfoLoader puts a video's animal names under.</summary>
+		/// <summary>The key MediaInfoLoader puts a video's animal names under.</summary>
 		public const string SubjectNamesProperty = "AnimalIdsXml";
 
 		#endregion

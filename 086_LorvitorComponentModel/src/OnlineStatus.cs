@@ -29,7 +29,7 @@ namespace Lorvitor.ComponentModel
 		FirmwareUpgradeNeeded,
 		[EnumDescription("CANCELLED_STATUS", typeof(NsrStrings))]
 		Cancelled,
-		// named by 156's DeviceStatusCtrl and 100's LoFlo device (status images: OK, Busy/Warning)
+		// named by the DeviceStatusCtrl and LoFlo device (status images: OK, Busy/Warning)
 		[EnumDescription("OK_ONLINE_STATUS", typeof(NsrStrings))]
 		OK,
 		[EnumDescription("BUSY_ONLINE_STATUS", typeof(NsrStrings))]

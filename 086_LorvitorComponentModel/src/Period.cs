@@ -242,8 +242,8 @@ namespace Lorvitor.ComponentModel {
 
 		#region Properties
 
-		/// <summary>Level of the period among its neighbours (103's PSGParameters joins neighbours of equal level); 152's
-		/// MarkerStatistics.Periods numbers the events it finds 1, 2, ...; 0 unless set. A clone keeps it.</summary>
+		/// <summary>Level of the period among its neighbours; MarkerStatistics.Periods numbers the events it finds
+		/// 1, 2, ...; 0 unless set. A clone keeps it.</summary>
 		public int Level { get; set; }
 
 		public DateTime Center => From + TimeSpan.FromSeconds(Duration.TotalSeconds / 2);

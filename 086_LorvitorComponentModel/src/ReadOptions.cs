@@ -12,8 +12,10 @@ namespace Lorvitor.ComponentModel
 		/// </summary>
 		ZeroFillInvalidData = 1 << 0,
 		Default = None, Nothing = None,
-		 // name 123's pulse-wave amplitude signal reads with
 		OmitMissingValues = 1 << 5,
-		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3, Position = 1 << 4, Calibrated = 1 << 6 /* name 151's AbsouluteValueView reads with */, SynchronizedInterpolated = 1 << 7 /* name 151's position view reads with */, FromLeft = 1 << 8 /* name 151's set-pressure view reads one sample with (the sample at the index DateToIndex gives) */ // Position: named by 135's EBMExport (no reader tests it); flags 020's readers pass and test; 155's polygon helper passes ReturnFewerSamples
+		ExcludeDerivations = 1 << 1, Interpolate = 1 << 2, ReturnFewerSamples = 1 << 3, Position = 1 << 4, Calibrated = 1 << 6,
+		SynchronizedInterpolated = 1 << 7,
+		// the one sample at the index DateToIndex gives
+		FromLeft = 1 << 8
 	}
 }

@@ -18,10 +18,10 @@ namespace Lorvitor.ComponentModel
 		Progress = 1 << 5,
 		AllMarkers = 1 << 6,
 		NoDerivedSignals = 1 << 7,
-		// named by 156's ExportProgressDialog: the exporter takes the active scoring's markers / markers filtered by type
+		// named by ExportProgressDialog: the exporter takes the active scoring's markers / markers filtered by type
 		ScoringMarkers = 1 << 8,
 		FilterTypes = 1 << 9,
-		// named by 110's LorvitorExportPlugin (".lorvitor" export): it can be exported, signals carry labels, several
+		// named by the LorvitorExportPlugin (".lorvitor" export): it can be exported, signals carry labels, several
 		// periods / several signals may be chosen for one export
 		Exportable = 1 << 10,
 		SignalLabeling = 1 << 11,
@@ -31,11 +31,11 @@ namespace Lorvitor.ComponentModel
 		Period = 1 << 15,
 		Subject = 1 << 16,
 		ExportScale = 1 << 17, ExportResponse = 1 << 18,
-		// named by 135's EBMExportPlugin: only a dated backup may change the date, the format is continuous, the period may be restricted
+		// named by EBMExportPlugin: only a dated backup may change the date, the format is continuous, the period may be restricted
 		ChangeDateBackupOnly = 1 << 19,
 		ContinuousFormat = 1 << 20,
 		RestrictedPeriod = 1 << 21,
-		// named by 037's WatermarkExportPlugin (the older names of Markers, Signals, Exportable; ReadOnly: it writes no recording back)
+		// named by the WatermarkExportPlugin (the older names of Markers, Signals, Exportable; ReadOnly: it writes no recording back)
 		ExportEvents = Markers, ExportSignals = Signals, IsChoosableForExport = Exportable, ReadOnly = 1 << 22
 	}
 }

@@ -66,7 +66,7 @@ namespace Lorvitor.ComponentModel
 
         public ScheduleTemplates Schedules { get; private set; }
 
-        // 144's recording type page (in no part): the template's sensors cleared, and a recording type's sensors added
+        // the recording type page: the template's sensors cleared, and a recording type's sensors added
         // (those of a device the template has none of)
         public void ClearSppChannelsFromTemplate() => SPPChannels.Clear();
 
@@ -173,7 +173,7 @@ namespace Lorvitor.ComponentModel
         }
 
         /// <summary>
-        /// A template with one channel for each signal of the recording (051's playback device replays into it).
+        /// A template with one channel for each signal of the recording.
         /// </summary>
         public static RecordingTemplate FromRecording(IRecording recording)
         {

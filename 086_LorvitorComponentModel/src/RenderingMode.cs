@@ -30,7 +30,7 @@ namespace Lorvitor.ComponentModel
 		None,
 		RealTime,
 		Online,
-		// 159's video pane and renderers name the modes so: Off (no rendering), a still frame sought to the time, playing,
+		// the video pane and renderers name the modes so: Off (no rendering), a still frame sought to the time, playing,
 		// the live camera
 		Off,
 		SeekFrames = None, Unknown = None,

@@ -1,7 +1,7 @@
 namespace Lorvitor.ComponentModel
 {
     /// <summary>
-    /// Written for this build: the two-argument read that 123's respiratory-rate and set-pressure signals call
+    /// Written from its callers: the two-argument read that the respiratory-rate and set-pressure signals call
     /// (reads with no options).
     /// </summary>
     public static class SessionReadExtensions

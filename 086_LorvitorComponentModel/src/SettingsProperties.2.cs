@@ -107,7 +107,7 @@ namespace Lorvitor.ComponentModel
       return GetValueInternal( properties, key ) ?? defaultValue;
     }
 
-    // the form 151's settings plugin calls: null where the key does not exist
+    // the form the settings plugin calls: null where the key does not exist
     public static object GetValue(this SettingsProperties properties, string key)
     {
       return GetValue( properties, key, null );

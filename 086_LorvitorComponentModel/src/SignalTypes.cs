@@ -374,12 +374,12 @@ namespace Lorvitor.ComponentModel
 			{ SignalTypes.EKGLegacy, SignalTypes.EKG }
 		};
 
-		// Names 123's standard derived signals use (no part gives their values; chosen after the types above).
+		// Names the standard derived signals use (no part gives their values; chosen after the types above).
 		public const string GroupPressure = "Resp.Pressure";
 		public const string GroupEmg = "EMG.Temporalis";
 		public const string GroupSummary = "Resp.Flattening";
 		public const string SET_PRESSURE_NAME = "Set Pressure";
-		// Names 093's single body source tool reads (no part gives them; chosen): the PPI signal's type and the signal groups
+		// Names the single body source tool reads (no part gives them; chosen): the PPI signal's type and the signal groups
 		// of the left and right raw impedance signals.
 		public const string PPI = "PPI";
 		public const string LeftImpedanceRaw = "LeftImpedanceRaw";

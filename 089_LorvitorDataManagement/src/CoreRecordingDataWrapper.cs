@@ -58,7 +58,7 @@ namespace Lorvitor.DataManagement
 			return infos.ToList();
 		}
 
-		// added for 116's RecordingServerInLabScanResult (its caller): reads the type as 155's LocalRecordingDataWrapper does
+		// added for RecordingServerInLabScanResult (its caller): reads the type as LocalRecordingDataWrapper does
 		public RecordingType GetRecordingType()
 		{
 			return _data.TableExists<RecordingType>() ? _data.All<RecordingType>().ConvertTo<RecordingType>().FirstOrDefault() : null;

@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the rest of RangeAccumulator, a run of Cheyne-Stokes cycle
-// scores that RangePairTracker grows while the scores stay above the run's threshold (004's ValueRunTracker
+// Written from its callers: the rest of RangeAccumulator, a run of Cheyne-Stokes cycle
+// scores that RangePairTracker grows while the scores stay above the run's threshold (ValueRunTracker
 // is the same run under the older model).
 using System.Linq;
 using Lorvitor.ComponentModel;

@@ -1,6 +1,5 @@
-// Written for this build (from its callers): the rest of RangeHolder, one breath (its range) with the flag
-// that it is still taken for a local maximum (IsNew; CairnReferenced and IsMinMaxMarker read it), as 004's
-// SelectedRange holds it.
+// Written from its callers: the rest of RangeHolder, one breath (its range) with the flag that it is still taken for
+// a local maximum (IsNew; CairnReferenced and IsMinMaxMarker read it).
 using Lorvitor.ComponentModel;
 
 internal sealed partial class RangeHolder

@@ -1,7 +1,7 @@
-// Written for this build (from its callers): the rest of RangePairTracker. RangeTracker hands it each closed
+// Written from its callers: the rest of RangePairTracker. RangeTracker hands it each closed
 // crescendo-decrescendo cycle (Initialize) and it reports, through Delayed, runs of three or more well scored
 // cycles in a row (one weaker cycle inside a run is tolerated) as periodic breathing; Reset reports the run
-// still open at the end (004's RangeThresholdTracker is the same tracker under the older model).
+// still open at the end.
 using System;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;

@@ -1,7 +1,7 @@
-// Written for this build (from its callers): the rest of RangeSequence, the window of breaths around one local
+// Written from its callers: the rest of RangeSequence, the window of breaths around one local
 // maximum (its current range) with the breaths before it (preceding) and after it (following). RangeTracker
 // closes it when the next local maximum comes: MarkerRemoved is that maximum, MarkerCreated the best
-// crescendo-decrescendo cycle CheyneStokesCalculator finds in the window (004's RangeCollection is the same
+// crescendo-decrescendo cycle CheyneStokesCalculator finds in the window (RangeCollection is the same
 // window under the older model).
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,7 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 
-// The scoring half of ActivityPhase (written for this build): each stretch above the threshold is a movement marker.
+// The scoring half of ActivityPhase: each stretch above the threshold is a movement marker.
 internal sealed partial class ActivityPhase
 {
     private void thresholdLocator_PeriodFound(object sender, EventArgs<IndexRange> e)

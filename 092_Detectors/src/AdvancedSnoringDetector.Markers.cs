@@ -3,7 +3,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 using BraneRix.DetectorLibrary.Components;
 
-// The halves of the snoring phases their locators report to (written for this build, as the older twins in 010 do):
+// The halves of the snoring phases their locators report to:
 // breaths and movements go to the shared buffers; a snore is scored when it lies outside movement (if excluded) and
 // mostly within a breath (if synchronized with inhalation), and feeds the snore-train locator.
 internal sealed partial class BreathRateMonitorPhase

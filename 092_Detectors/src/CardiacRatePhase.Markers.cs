@@ -2,7 +2,7 @@ using System;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 
-// The scoring half of CardiacRatePhase (written for this build): each stretch the locators report becomes a
+// The scoring half of CardiacRatePhase: each stretch the locators report becomes a
 // bradycardia or tachycardia marker on the heart-rate stream.
 internal sealed partial class CardiacRatePhase
 {

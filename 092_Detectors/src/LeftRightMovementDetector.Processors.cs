@@ -1,6 +1,6 @@
 using Lorvitor.ComponentModel;
 
-// The half of LimbMovementPhase that attaches a movement processor to a leg stream (written for this build): the
+// The half of LimbMovementPhase that attaches a movement processor to a leg stream: the
 // movements are scored on the active scoring, where the PLM series look for them.
 internal sealed partial class LimbMovementPhase
 {

@@ -5,7 +5,7 @@ using BraneRix.SignalProcessing;
 using Lorvitor.Detectors.LimbMovement;
 using Maths = BraneRix.SignalProcessing.Maths;
 
-// The processing half of LimbMovementDetector2 (written for this build, as its older twin in 010 processes): the
+// The processing half of LimbMovementDetector2: the
 // rectified leg EMG (low-passed at 2 Hz above 20 Hz) feeds a running baseline of the last two minutes and the
 // onset/offset locator; each movement found is scored on the active scoring and kept for the PLM series.
 internal sealed partial class LimbMovementDetector2

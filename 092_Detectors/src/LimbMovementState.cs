@@ -11,7 +11,7 @@ internal sealed class LimbMovementState
     private Action<Marker> outputAction;
     private SignalType signalType;
 
-    // The members its callers use (written for this build): the movements of every channel, the signal type the
+    // The members its callers use: the movements of every channel, the signal type the
     // series are scored on and where the scored markers go.
     public void Add(Period period, SignalType type, Action<Marker> output)
     {

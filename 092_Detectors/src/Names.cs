@@ -1,5 +1,5 @@
 /// <summary>
-/// Names of the input streams the detectors' phases open (written for this build: in no part). A phase's stream
+/// Names of the input streams the detectors' phases open (written from its callers). A phase's stream
 /// carries the name of the detector's input source (KnownInputs.Describe), so each value is the input name that
 /// the detector's settings declare for the stream the phase reads.
 /// </summary>
@@ -21,7 +21,7 @@ internal static class Names
 }
 
 /// <summary>
-/// Canonical stream names of the snoring and pulse-artifact inputs (written for this build: in no part), the input
+/// Canonical stream names of the snoring and pulse-artifact inputs (written from its callers), the input
 /// names their detectors' settings declare.
 /// </summary>
 internal static class Canonical

@@ -4,8 +4,8 @@ using Lorvitor.SystemUtilities;
 using BraneRix.SignalProcessing;
 using Maths = BraneRix.SignalProcessing.Maths;
 
-// The processing half of BruxismEventTracker (written for this build, as its older twin in 010, BruxismStreamDetector,
-// processes): the rectified chin EMG (low-passed at 2 Hz above 80 Hz) gives a baseline from its one-second means, and
+// The processing half of BruxismEventTracker: the rectified chin EMG (low-passed at 2 Hz above 80 Hz) gives a
+// baseline from its one-second means, and
 // bursts above the phasic and tonic multiples of it are scored; at the end runs of phasic bursts become phasic
 // episodes, and episodes less than 3 s apart are joined (phasic with tonic: mixed).
 internal sealed partial class BruxismEventTracker
@@ -102,7 +102,7 @@ internal sealed partial class BruxismEventTracker
     }
 }
 
-// The halves of the bruxism phases (written for this build): the movement periods found on the activity signal go to
+// The halves of the bruxism phases: the movement periods found on the activity signal go to
 // the shared store, and each chin EMG stream gets a tracker that scores through this phase.
 internal sealed partial class ThresholdBaselinePhase
 {

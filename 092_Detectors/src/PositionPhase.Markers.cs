@@ -1,7 +1,7 @@
 using System;
 using Lorvitor.ComponentModel;
 
-// The scoring half of PositionPhase (written for this build): the position held since startTime is scored up to end.
+// The scoring half of PositionPhase: the position held since startTime is scored up to end.
 internal sealed partial class PositionPhase
 {
     private void OutputPosition(DateTime end)

@@ -1,7 +1,7 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 
-// The scoring half of PulseArtifactPhase (written for this build): the artifact is marked on the pleth stream.
+// The scoring half of PulseArtifactPhase: the artifact is marked on the pleth stream.
 internal sealed partial class PulseArtifactPhase
 {
     /// <summary>The pleth-amplitude stream the artifacts are marked on; null when the recording has none.</summary>

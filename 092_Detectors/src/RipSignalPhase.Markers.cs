@@ -1,7 +1,7 @@
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 
-// The scoring half of RipSignalPhase (written for this build): a belt signal flat at zero for 5 s is an artifact
+// The scoring half of RipSignalPhase: a belt signal flat at zero for 5 s is an artifact
 // of that belt.
 internal sealed partial class RipSignalPhase
 {

@@ -5,7 +5,7 @@ namespace Lorvitor.DeviceFrameworkCore
 {
     /// <summary>
     /// A pump that moves a device's bytes between its transport and the Dispatcher (DataPump, DoubleChannelDatapump,
-    /// 095's UDP and TxLink pumps): the members the Dispatcher and the parent devices call.
+    /// UDP and TxLink pumps): the members the Dispatcher and the parent devices call.
     /// </summary>
     public interface IDataPump : IDisposable
     {

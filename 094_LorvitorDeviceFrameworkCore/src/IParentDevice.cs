@@ -4,7 +4,7 @@ using Lorvitor.ComponentModel;
 namespace Lorvitor.DeviceFrameworkCore
 {
     /// <summary>
-    /// A device that holds child devices (an access point): 095's DeviceFactory attaches the room's children to it, the
+    /// A device that holds child devices (an access point): DeviceFactory attaches the room's children to it, the
     /// Dispatcher tells it when a recording stops, and it hands out its children's pumps.
     /// </summary>
     public interface IParentDevice

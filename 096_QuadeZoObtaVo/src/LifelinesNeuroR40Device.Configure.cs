@@ -3,7 +3,7 @@ using QuadeZo.ObtaVo.Models;
 
 namespace QuadeZo.ObtaVo
 {
-    // The configuration step Initialize runs in the background (in no part; written from its callers and the fields it sets).
+    // The configuration step Initialize runs in the background (written from its callers and the fields it sets).
     public partial class LifelinesNeuroR40Device
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace Lorvitor.DynamicParameters
 {
     /// <summary>
     /// Builds the definition text of a statistics method over marker types (the filter) measured against
-    /// reference types, within the analysis (007's ReferenceMethod writes the text); the supine and
+    /// reference types, within the analysis; the supine and
     /// non-supine forms add the position to the reference.
     /// </summary>
     public static class DefinitionFactory

@@ -11,7 +11,7 @@ using Utilities = Lorvitor.ComponentModel.Utilities;
 namespace Lorvitor.DynamicParameters
 {
    /// <summary>
-   /// The general report parameters (subject, recording, technician, user and company) of 045's
+   /// The general report parameters (subject, recording, technician, user and company) of
    /// GeneralParametersPlugin, registered in the style of PSGParameters: each one is identified by
    /// its Definition string, so changing a Definition changes the key that reports use.
    /// </summary>
@@ -44,7 +44,7 @@ namespace Lorvitor.DynamicParameters
       private static void RegisterUserAndCompanyInformation(IParameters parameters)
       {
          var category = Strings.CategoryUserAndCompany;
-         // Any unit system other than Metric or US (045's Imperial) gives an empty label.
+         // Any unit system other than Metric or US gives an empty label.
          Add(parameters, new SettingsParameter(s => Units(s).System == SystemUnits.UnitSystem.Metric ? "cm" : Units(s).System == SystemUnits.UnitSystem.US ? "in" : string.Empty),
             "UserHeightUnit", Strings.HeightUnit, category);
          Add(parameters, new SettingsParameter(s => Units(s).System == SystemUnits.UnitSystem.Metric ? "kg" : Units(s).System == SystemUnits.UnitSystem.US ? "lbs" : string.Empty),
@@ -174,7 +174,7 @@ namespace Lorvitor.DynamicParameters
          // Height and weight are shown in the settings' unit system; zero or less gives an empty string.
          Add(parameters, new SubjectInfoSettingsWriteableParameter((s, settings) => s.Height > 0 ? (object)Units(settings).ToLength(s.Height) : string.Empty,
             (s, settings, value) => { var h = FromUnits(Units(settings), value); if (h.HasValue) s.Height = h.Value; }), "SubjectHeight", Strings.Height, category);
-         // 045 converts the written weight with FromLength as well.
+         // The written weight is converted with FromLength as well.
          Add(parameters, new SubjectInfoSettingsWriteableParameter((s, settings) => s.Weight > 0 ? (object)Units(settings).ToWeight(s.Weight) : string.Empty,
             (s, settings, value) => { var w = FromUnits(Units(settings), value); if (w.HasValue) s.Weight = w.Value; }), "SubjectWeight", Strings.Weight, category);
          Add(parameters, Text(s => s.MiddleName, (s, v) => s.MiddleName = v), "SubjectMiddleName", Strings.MiddleName, category);

@@ -217,13 +217,13 @@ namespace Lorvitor.DynamicParameters
          return manager.Active == null ? new Lorvitor.ComponentModel.Periods() : new Lorvitor.ComponentModel.Periods(manager.Active);
       }
 
-      /// <summary>In-bed periods of the active period (152's "InBed" named period); null without 152's manager.</summary>
+      /// <summary>In-bed periods of the active period; null without the manager.</summary>
       private static Lorvitor.ComponentModel.Periods InBedPeriods(IPeriodsManager manager)
       {
          return (manager as PeriodsManager)?[new NamedPeriod("InBed", null)];
       }
 
-      /// <summary>The analysis periods with their invalid parts cut out (152's ValidPeriods), within the active period.</summary>
+      /// <summary>The analysis periods with their invalid parts cut out, within the active period.</summary>
       private static Lorvitor.ComponentModel.Periods DetailedPeriods(IPeriodsManager manager)
       {
          var periods = manager as PeriodsManager;
@@ -282,7 +282,7 @@ namespace Lorvitor.DynamicParameters
       }
 
       /// <summary>
-      /// Wake after the final awakening (as 038's SleepStatistics): from the end of the last sleep to the end of
+      /// Wake after the final awakening: from the end of the last sleep to the end of
       /// the last wake, in minutes; 0 when the analysis ends asleep or holds no sleep.
       /// </summary>
       private static double DurationAfterFinalAwakening(IStatisticsManager statistics)

@@ -6,7 +6,7 @@ namespace Lorvitor.ParameterLibrary
 {
     /// <summary>
     /// Parameter computed from the other parameters and an interpreter (e.g. a value another parameter
-    /// saved with the recording), the IParametersBasedParameter kind 081's ApplicationParameterTranslator evaluates.
+    /// saved with the recording), the IParametersBasedParameter kind ApplicationParameterTranslator evaluates.
     /// </summary>
     public class ParametersBasedParameter : ParameterBase, IParametersBasedParameter
     {

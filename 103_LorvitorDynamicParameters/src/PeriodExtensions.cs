@@ -5,8 +5,8 @@ namespace Lorvitor.DynamicParameters
     internal static class PeriodExtensions
     {
         /// <summary>
-        /// Period.Overlaps with a choice of ends: greedy counts periods that only touch at an end (as 086's
-        /// SessionExtensions.Overlaps(session, other, greedy)); not greedy is Period.Overlaps, which needs
+        /// Period.Overlaps with a choice of ends: greedy counts periods that only touch at an end; not greedy is
+        /// Period.Overlaps, which needs
         /// shared time.
         /// </summary>
         public static bool Overlaps(this Period period, Period other, bool greedy)

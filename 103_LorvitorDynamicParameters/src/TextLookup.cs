@@ -1,5 +1,5 @@
 // TextLookup: the accessor PSGParameters calls for its hidden strings (TextLookup.GetString(int)). It decodes
-// nothing: it returns a placeholder made from the key, by the project's convention (see 050's e.bk.cs).
+// nothing: it returns a placeholder made from the key, by the project's convention.
 namespace Lorvitor.DynamicParameters
 {
     internal static class TextLookup

@@ -1,5 +1,5 @@
 /// <summary>
-/// Names of the inputs 106's detectors read (written for this build: in no part). Each is the KnownInputs name of the
+/// Names of the inputs the detectors read (written from its callers). Each is the KnownInputs name of the
 /// input the detector's settings declare, which is also the name of the stream its phases open.
 /// </summary>
 internal static class Constants
@@ -10,13 +10,13 @@ internal static class Constants
     public const string UncalibratedPTTInputName = "PTT";
 }
 
-/// <summary>The settings key of the flow-limitation threshold (written for this build: in no part; the key is its name).</summary>
+/// <summary>The settings key of the flow-limitation threshold (written from its callers; the key is its name).</summary>
 internal static class FlowLimitationDetectionConstants
 {
     public const string FlowLimitationThresholdLabel = "FlowLimitationThreshold";
 }
 
-/// <summary>The settings keys of the manual-position ranges (written for this build: in no part; each key is its name).</summary>
+/// <summary>The settings keys of the manual-position ranges (written from its callers; each key is its name).</summary>
 internal static class LabelValues
 {
     public const string LeftLowValue = "LeftLowValue";
@@ -35,7 +35,7 @@ internal static class LabelValues
 namespace Neuro.Lib
 {
     /// <summary>
-    /// The plugin IDs of 106's detectors (written for this build: in no part): the IDs of their older twins (010, 042), so
+    /// The plugin IDs of the detectors (written from its callers): the IDs of their older twins, so
     /// protocols saved with the older detectors find the newer ones.
     /// </summary>
     internal static class DetectorLibrary

@@ -1,7 +1,7 @@
 using BraneRix.DetectorLibrary.Components;
 using Lorvitor.ComponentModel;
 
-// The scoring half of FlowLimitationPhase (written for this build, as its older twin in 010 scores): each breath whose
+// The scoring half of FlowLimitationPhase: each breath whose
 // flattening index is above the threshold is normal, one at or below it a flow limitation; a breath without an index
 // gets no marker.
 sealed partial class FlowLimitationPhase

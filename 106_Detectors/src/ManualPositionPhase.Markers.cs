@@ -1,7 +1,7 @@
 using System;
 using Lorvitor.ComponentModel;
 
-// The scoring half of ManualPositionPhase (written for this build, as its older twin in 010 scores): the segment of the
+// The scoring half of ManualPositionPhase: the segment of the
 // current position closes at the sample before the change, and the next segment starts there.
 sealed partial class ManualPositionPhase
 {

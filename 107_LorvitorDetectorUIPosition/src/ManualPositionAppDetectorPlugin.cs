@@ -4,8 +4,7 @@ using Lorvitor.ApplicationModel;
 namespace Lorvitor.DetectorUI.Position
 {
     /// <summary>
-    /// The manual-position detector plugin with its settings page (written for this build, as 093's wrappers of 092's
-    /// plugins are: this part holds the page and no plugin that hands it out).
+    /// The manual-position detector plugin with its settings page, written from its callers.
     /// </summary>
     public sealed class ManualPositionAppDetectorPlugin : Lorvitor.Detectors.Position.ManualPositionDetectorPlugin, IAppDetectorPlugin
     {

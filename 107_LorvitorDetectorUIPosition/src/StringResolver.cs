@@ -1,5 +1,5 @@
 /// <summary>
-/// Accessor of this part's hidden strings (the settings page's control names and texts; written for this build: the
+/// Accessor of this part's hidden strings (the settings page's control names and texts; written from its callers: the
 /// obfuscator's decoder is in no part). It decodes nothing: each key gives back a placeholder made from the key alone,
 /// as Core's StringDecoder does.
 /// </summary>

@@ -8,7 +8,7 @@ namespace Lorvitor.LocalSettingsProviders
 {
 	/// <summary>
 	/// The recording types of a settings database other than the program's own: read for import
-	/// and upgrade, written for export and upgrade. Stored as 086's RecordingType rows (keyed by Guid).
+	/// and upgrade, written for export and upgrade. Stored as RecordingType rows (keyed by Guid).
 	/// </summary>
 	public class RecordingTypeLocalSettingsProvider
 	{

@@ -8,7 +8,7 @@ using Lorvitor.ComponentModel.SettingsProviders;
 namespace Lorvitor.LocalSettingsProviders
 {
 	/// <summary>
-	/// Rooms, devices and the room-device connections of one settings database, stored as 086's
+	/// Rooms, devices and the room-device connections of one settings database, stored as
 	/// Room, DeviceInformation and RoomDeviceConnection rows, each keyed by its Guid column(s).
 	/// A save replaces the row with the same key.
 	/// </summary>

@@ -7,7 +7,7 @@ namespace Lorvitor.LocalSettingsProviders
 {
 	/// <summary>
 	/// The recording sensors of a settings database other than the program's own: read for import
-	/// and upgrade, written for upgrade. Stored as 086's Sensor rows.
+	/// and upgrade, written for upgrade. Stored as the Sensor rows.
 	/// </summary>
 	public class SensorsLocalSettingsProvider
 	{

@@ -8,8 +8,8 @@ namespace Lorvitor.LocalSettingsProviders
 {
     /// <summary>
     /// Reads and writes workspace layouts (their WS4Perspective rows, see WorkspacePerspectiveDb) in a settings database
-    /// other than the application's own: used by the upgrader (126) and the layout import/export (151). Written for this
-    /// build (in no part) from those callers, like the other providers' ...FromExternal / ...ToExternal pairs here.
+    /// other than the application's own: used by the upgrader and the layout import/export. Written for this
+    /// build from those callers, like the other providers' ...FromExternal / ...ToExternal pairs here.
     /// </summary>
     public static class WorkspaceLayoutLocalSettingsProvider
     {

@@ -1,8 +1,8 @@
 using System;
 
-// Written for this build: the ids of the default workspace perspectives (layouts) that
-// LimitedWorkspaceLayoutLocalSettingsProvider hands out from the shared database; in no part under any name.
-// The values are chosen in the pattern of 028's Constants.Sheets template ids.
+// Written from its callers: the ids of the default workspace perspectives (layouts) that
+// LimitedWorkspaceLayoutLocalSettingsProvider hands out from the shared database under any name.
+// The values are chosen in the pattern of Constants.Sheets template ids.
 namespace Lorvitor.ComponentModel.Constants
 {
 	public static class WorkspacePerspectiveIDs

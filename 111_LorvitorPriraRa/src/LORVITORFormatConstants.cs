@@ -3,9 +3,9 @@ using BraneRix.DataEngine.FileFormat;
 namespace Lorvitor.PriraRa
 {
     /// <summary>
-    /// Names LorvitorScanResult uses: folder file filters (extensions from 020's LorvitorDefs; the
-    /// video extension is 022's), property keys of device and channel headers, and the sections
-    /// and keys of the device ini file (section and serial key as 020's device utilities read them).
+    /// Names LorvitorScanResult uses: folder file filters (extensions from LorvitorDefs), property keys of device and
+    /// channel headers, and the sections
+    /// and keys of the device ini file.
     /// </summary>
     public static class LORVITORFormatConstants
     {

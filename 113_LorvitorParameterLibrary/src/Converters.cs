@@ -9,7 +9,7 @@ namespace Lorvitor.ParameterLibrary
         /// here rejects zero or negative values.
         /// </summary>
         public static Func<string, object> PositiveInteger = value => int.Parse(value);
-        // Boxed as double: the conditions unbox it with (double), as 007's Float gives.
+        // Boxed as double: the conditions unbox it with (double), as the Float gives.
         public static Func<string, object> Float = value => (double)float.Parse(value);
     }
 }

@@ -2,7 +2,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 using static Lorvitor.CommonStrings.Strings;
 
-// The scoring half of PulseWaveDetectionPhase (written for this build, as its older twin in 010 scores): a drop of
+// The scoring half of PulseWaveDetectionPhase: a drop of
 // the pulse-wave amplitude within the event durations is scored, unless movement is excluded and it overlaps a
 // period the threshold phase found.
 internal sealed partial class PulseWaveDetectionPhase

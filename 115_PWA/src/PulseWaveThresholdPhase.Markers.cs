@@ -2,7 +2,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.SystemUtilities;
 using static Lorvitor.CommonStrings.Strings;
 
-// The half of PulseWaveThresholdPhase its locator reports to (written for this build, as its older twin in 010 does):
+// The half of PulseWaveThresholdPhase its locator reports to:
 // each stretch below the threshold, widened by a second on either side, goes to the buffer the detection phase asks.
 internal sealed partial class PulseWaveThresholdPhase
 {

@@ -11,7 +11,7 @@ namespace BraneRix.UI.Core
         protected Panel panel1;
         private Label _subHeader;
 
-        /// <summary>The text under the dialog's title (144's C1 firmware dialog sets it): a label along the top, made when set.</summary>
+        /// <summary>The text under the dialog's title: a label along the top, made when set.</summary>
         public string SubHeaderText
         {
             get => _subHeader?.Text;

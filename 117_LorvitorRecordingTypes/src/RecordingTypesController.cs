@@ -15,7 +15,7 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace Lorvitor.RecordingTypes
 {
-    // (written against a newer RecordingTypeEnum: its Custom, PSG, Respiratory are 086's Online, A1Ambulatory, T3Ambulatory)
+    //
     public class RecordingTypesController
     {
         private readonly IWin32Window _applicationWindow;

@@ -1,6 +1,6 @@
 namespace Lorvitor.SASSleepStageDetector
 {
-    // The names SASSleepDetectorPlugin hands to its CNNDetectorSettings (written for this build: in no part). Its model
+    // The names SASSleepDetectorPlugin hands to its CNNDetectorSettings (written from its callers). Its model
     // files pair a signal type (the file's name) with a reference type (the resource it is read from).
 
     internal static class SASHSettings

@@ -294,7 +294,7 @@ namespace BraneRix.SignalProcessing
 
         #endregion
 
-        // ^ (power) and % (remainder), joined from 029's copy of this class.
+        // ^ (power) and % (remainder), joined from the copy of this class.
         public static unsafe DoubleVector operator ^(DoubleVector vector1, DoubleVector vector2)
         {
             if (vector1.Length != vector2.Length)

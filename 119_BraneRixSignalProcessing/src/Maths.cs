@@ -510,14 +510,14 @@ namespace BraneRix.SignalProcessing
         }
 
         /// <summary>
-        /// Returns the maximum element of a Vector object and its index (029's copy has it; 075 calls it).
+        /// Returns the maximum element of a Vector object and its index.
         /// </summary>
         static public double Max(DoubleVector vector, out int index)
         {
             if (vector.Length == 0)
                 throw new ArgumentException(StringHelper.GetString(Maths_D.CtrlId, 307, "The length of the vector must be greater than zero"));
 
-            // the stand-in's MinMaxIndex (stubs/IntelIpp): 029's IPP.Statistics calls the native ippspx, which can't be had
+            // the stand-in's MinMaxIndex (stubs/IntelIpp): IPP.Statistics calls the native ippspx, which can't be had
             var (_, _, max, maxIndex) = SignalProcessingIpp.Statistics.MinMaxIndex((double[])vector, vector.Length);
             index = maxIndex;
             return max;

@@ -1,5 +1,5 @@
-// Written for this build: the pulse handler of PulseWaveAmplitudeSignal's processing state, which no part holds
-// (057's twin lacks its OnPlethFound too). Worked out from its fields and caller: each pulse the locator finds
+// Written from its callers: the pulse handler of PulseWaveAmplitudeSignal's processing state, which no part holds
+//. Worked out from its fields and caller: each pulse the locator finds
 // carries its amplitude (peak minus trough); the output holds the mean of the last three amplitudes from the
 // previous pulse up to this one, at the source's rate.
 using System.Linq;

@@ -1,4 +1,4 @@
-// Written for this build: no part holds these names of 123's inputs; the values are chosen from their callers
+// Written from its callers: no part holds these names of the inputs; the values are chosen from their callers
 // (RipAbdomenCalibratedSignal looks up the Thorax type labelled "THORAX CAL", so the calibrated labels follow it).
 
 /// <summary>Main signal types that the standard derived signals look their inputs up by.</summary>

@@ -9,12 +9,12 @@ namespace Lorvitor.ScoringEngine.Core
         BodySleep,
         PSG,
         SleepAwake,
-        // the older names 151's HypnodensityControl uses: wake/REM/NREM (body-sleep) types, and polygraphy's sleep/awake
+        // the older names HypnodensityControl uses: wake/REM/NREM (body-sleep) types, and polygraphy's sleep/awake
         PSG_SAS = BodySleep,
         PG = SleepAwake,
         Unknown = None,
-        // the other version's names (081's SleepStagesUtilities, 145's sleep-stage views): NAP is the body-sleep (sleep-type)
-        // scoring, as 156's views label BodySleep; SEL the sleep/awake scoring; MWT (wakefulness test) a new value nothing here finds
+        // the other version's names: NAP is the body-sleep (sleep-type)
+        // scoring, as the views label BodySleep; SEL the sleep/awake scoring; MWT (wakefulness test) a new value nothing here finds
         NAP = BodySleep, SEL = SleepAwake, MWT = 4
     }
 }

@@ -91,7 +91,7 @@ namespace Lorvitor.ScoringEngine.Core
             return periods;
 		}
 
-        // From 031's StagingResult: the result is a read-only snapshot, so relation tests and all
+        // From StagingResult: the result is a read-only snapshot, so relation tests and all
         // mutating or searching members are rejected.
         public bool RelatesTo(Marker marker, Period.Relation relation) { throw new NotSupportedException(); }
         public IFindResult Merged() { throw new NotSupportedException(); }

@@ -1,4 +1,4 @@
-// Written for this build from its callers (EDFPlugin, EDFLoader): the plugin's names and the EDF/EDF+ header texts.
+// Written from its callers (EDFPlugin, EDFLoader): the plugin's names and the EDF/EDF+ header texts.
 // The texts are the EDF+ specification's (months "JAN"…"DEC" and sex "M"/"F", compared lower-cased).
 namespace BraneRix.DataEngine.EDFFileFormat
 {
@@ -29,7 +29,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
         public static bool IsEnabled => LicenseChecker.IsLicensed();
     }
 
-    /// <summary>Written for this build from its callers: the EDF plugins' ids and names.</summary>
+    /// <summary>Written from its callers: the EDF plugins' ids and names.</summary>
     internal static class PluginIDAndName
     {
         public const string EDFPlus_ID = "EDF_PLUS_EXPORT";
@@ -38,7 +38,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
         public const string EDF_SomnoStar_ID = "EDF_SOMNOSTAR_EXPORT";
     }
 
-    /// <summary>Written for this build from its caller (EDFWriterHelper): EDF pads its text fields with spaces.</summary>
+    /// <summary>Written from its caller (EDFWriterHelper): EDF pads its text fields with spaces.</summary>
     internal static class SpecialCharacter
     {
         public const string EmptyCharacter = " ";
@@ -47,7 +47,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
 
 namespace BraneRix.DataEngine.EDFFileFormat.Properties
 {
-    /// <summary>Written for this build from its caller (EdfScoringReader): the plugin's log texts.</summary>
+    /// <summary>Written from its caller (EdfScoringReader): the plugin's log texts.</summary>
     internal static class EDFFileFormatPlugin
     {
         public const string ScoringLoadError = "Could not load the scoring of an EDF file";

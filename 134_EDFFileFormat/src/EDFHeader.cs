@@ -1,4 +1,4 @@
-// Written for this build from its callers (EDFLoader, EDFSession, EDFSessionReader): the header as 147's EDF reader holds it.
+// Written from its callers (EDFLoader, EDFSession, EDFSessionReader): the header as EDF reader holds it.
 namespace BraneRix.DataEngine.EDFFileFormat {
     /// <summary>
     /// Immutable snapshot of an EDF file header; every value is supplied by the internal

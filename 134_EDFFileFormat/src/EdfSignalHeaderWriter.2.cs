@@ -1,7 +1,7 @@
 using System.Text;
 using BraneRix.DataEngine.EDFFileFormat;
 
-// Written for this build from its callers (EdfSignalHeaderWriter's field writers, EDFExport): the signal whose header
+// Written from its callers (EdfSignalHeaderWriter's field writers, EDFExport): the signal whose header
 // fields are written, and the header's text encoding (EDF headers are ASCII).
 internal abstract partial class EdfSignalHeaderWriter
 {

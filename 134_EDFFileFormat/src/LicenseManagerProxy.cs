@@ -1,7 +1,7 @@
 using System;
 
-// Written for this build from its one caller (EDFScanResult.OnLoadSignals): asks the licence in force (012's
-// LicenseReader) whether it holds a product. With no verified licence it answers false, so the check stays in force.
+// Written from its caller (EDFScanResult.OnLoadSignals): asks the licence in force (LicenseReader) whether it holds
+// a product. With no verified licence it answers false, so the check stays in force.
 namespace BraneRix.Licensing
 {
     public enum LicenseProducts

@@ -1,5 +1,5 @@
-// Written for this build from its callers (EDFScanResult): the source name of the signals an EDF file brings, and
-// the device name under which 020's SignalMarkerMapper maps their types and labels.
+// Written from its callers (EDFScanResult): the source name of the signals an EDF file brings, and
+// the device name under which SignalMarkerMapper maps their types and labels.
 namespace Lorvitor.CommonStrings
 {
     internal static class LorvitorNames

@@ -1,6 +1,6 @@
 using BraneRix.DataEngine.EDFFileFormat;
 
-// Written for this build from its caller (EdfScoringReader): the owner of the scorings an EDF file brings is the
+// Written from its caller (EdfScoringReader): the owner of the scorings an EDF file brings is the
 // EDF plugin (its ID).
 internal static class ScoringKeyProvider
 {

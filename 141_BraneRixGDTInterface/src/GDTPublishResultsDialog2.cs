@@ -1,4 +1,4 @@
-// Written for this build (in no part; from its caller GDTDataExchange.PublishResults): the dialog that picks
+// Written from its callers (from its caller GDTDataExchange.PublishResults): the dialog that picks
 // the report sheet exported into the result file, or none. It lists the workspace's report sheets.
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;

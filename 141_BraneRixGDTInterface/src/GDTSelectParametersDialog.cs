@@ -1,4 +1,4 @@
-// Written for this build (in no part; from its caller GDTOptionsControl): the dialog that picks the parameters
+// Written from its callers (from its caller GDTOptionsControl): the dialog that picks the parameters
 // whose values a result file carries. It lists the application's parameters by label, ticks those given,
 // and hands back the ticked ones' definitions (what GDTDataExchange.ExportParameters looks them up by).
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// Written for this build: the callback type of 142's column registry (MarkerColumnUtilities), as 047's
-// CreateColumnCallback is for its grid: each column type's CreateColumn restores a column from its description.
+// Written from its callers: the callback type of the column registry (MarkerColumnUtilities): each column type's
+// CreateColumn restores a column from its description.
 using System.Xml;
 
 namespace BraneRix.MarkerGridSheet

@@ -1,4 +1,4 @@
-// Written for this build: 047's MarkerProcessingMode (the same values) in 142's namespace, where its statistics columns look for it.
+// Written from its callers: MarkerProcessingMode (the same values) in the namespace, where its statistics columns look for it.
 namespace BraneRix.MarkerGridSheet
 {
 	/// <summary>

@@ -1,6 +1,6 @@
-// Written for the build: HypnoMarkersCache stands in no part. Its callers (153 HypnogramView, 151 HypnogramView and
-// PositionView) call only Create(markers, group) and Release(hypnoMarkers); views of one marker store and scoring group
-// share one HypnogramMarkers (equal by its CompareTo), which is disposed when the last view releases it.
+// Written from its callers (the hypnogram and position views), which call only Create(markers, group) and
+// Release(hypnoMarkers): views of one marker store and scoring group share one HypnogramMarkers (equal by its
+// CompareTo), which is disposed when the last view releases it.
 using System.Collections.Generic;
 using Lorvitor.ComponentModel;
 

@@ -1,4 +1,4 @@
-// Written for this build (from its callers: the result views' tooltips in 153 and 145): a plain pie chart with a
+// Written from its callers: a plain pie chart with a
 // thin side ("3D" height) that draws one slice per value, sized in proportion to the values, and their texts.
 using System;
 using System.Drawing;

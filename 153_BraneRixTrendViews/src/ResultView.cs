@@ -331,7 +331,7 @@ namespace BraneRix.TrendViews
 		{
 		}
 
-		// As in 145's copy of this class: the axis takes every move unless a view says otherwise.
+		// As in the copy of this class: the axis takes every move unless a view says otherwise.
 		public virtual bool AxisMouseMove(Point pt)
 		{
 			return true;
@@ -346,7 +346,7 @@ namespace BraneRix.TrendViews
 			set { _textMargin = value; }
 		}
 
-		// Taken from 145's copy of this class.
+		// Taken from the copy of this class.
 		/// <summary>
 		/// Returns the recording's signal of this type. Failing that, it returns the first other
 		/// member of the first group containing the type that the recording has. It returns null

@@ -111,7 +111,7 @@ namespace BraneRix.TrendViews
 			ViewVisibleStateChanged?.Invoke(view, EventArgs.Empty);
 		}
 
-		// the statistics' interpreter and parameters, and whether the scoring holds sleep stages: 145's views and
+		// the statistics' interpreter and parameters, and whether the scoring holds sleep stages: the views and
 		// parameter managers read them
 		public IInterpreter Interpreter { get; private set; }
 		public Lorvitor.ParameterLibrary.IParameters Parameters { get; private set; }

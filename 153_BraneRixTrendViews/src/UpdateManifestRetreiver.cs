@@ -2,7 +2,7 @@ using System;
 
 namespace BraneRix.UI.Core
 {
-	// Written for this build: a plain stand-in for the firmware-update server lookup (the retriever is in
+	// A plain stand-in for the firmware-update server lookup (the retriever is in
 	// no part). It reaches no server and finds no manifest: null, with the caller's exception left as it is.
 	public static class UpdateManifestRetreiver
 	{

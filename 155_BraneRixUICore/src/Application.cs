@@ -1149,8 +1149,8 @@ namespace BraneRix.UI.Core
 
         private BraneRix.ComponentModel.IWorkflowEngine _workflowEngine;
 
-        // the older API's IApplication.WorkflowEngine (021), which 062's `wfl` handler and 064's sheets call: 019's engine over
-        // this application and its workflow task plugins
+        // the older API's IApplication.WorkflowEngine, which the `wfl` handler and the sheets call: the engine over this
+        // application and its workflow task plugins
         public BraneRix.ComponentModel.IWorkflowEngine WorkflowEngine =>
             _workflowEngine ??= new BraneRix.Workflow.Engine.WorkflowEngine(this, null, Plugins.FindByType(PluginType.WorkflowTask));
 

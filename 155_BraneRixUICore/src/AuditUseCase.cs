@@ -2,7 +2,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// One audit-log entry: what was done and on which recording (Application logs one when a recording is
-    /// opened). 130's SQLiteAppenderParameter fills the audit table's columns from the properties named as
+    /// opened). SQLiteAppenderParameter fills the audit table's columns from the properties named as
     /// its parameters (@message, @recordingid), so the properties bear exactly those names.
     /// </summary>
     public class AuditUseCase<TMessage, TRecordingId>

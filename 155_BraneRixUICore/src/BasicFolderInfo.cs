@@ -4,7 +4,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// What the recording index needs of a folder: its names and when it last changed (UTC).
-    /// Written for this build from its callers (RecordingIndexerUtilities, DirectoryProcessor, LibraryManager).
+    /// Written from its callers (RecordingIndexerUtilities, DirectoryProcessor, LibraryManager).
     /// </summary>
     public class BasicFolderInfo
     {

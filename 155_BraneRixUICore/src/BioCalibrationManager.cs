@@ -7,8 +7,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// The application's bio-calibration procedures and steps (IApplication.BioCalibrationManager), kept by
-    /// a settings provider (shared entries first, flagged IsGlobal). The newer form of 008's
-    /// BraneRix.DataEngine.BioCalibration.BioCalibrationManager, which read two databases itself.
+    /// a settings provider (shared entries first, flagged IsGlobal).
     /// </summary>
     public class BioCalibrationManager : IBioCalibrationManager
     {

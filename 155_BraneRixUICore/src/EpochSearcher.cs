@@ -1,5 +1,4 @@
-// Written for 155: EpochSearcher stands in no part. Its members are the ones MarkerSearchModel calls
-// (the constructor and ISearch).
+// Written from its caller: the members MarkerSearchModel calls (the constructor and ISearch).
 using System;
 using System.Collections.ObjectModel;
 using Lorvitor.ApplicationModel;

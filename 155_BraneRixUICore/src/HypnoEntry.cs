@@ -5,7 +5,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// One stretch of the hypnogram: a sleep-stage marker type from From for Duration.
-    /// Written for this build from its caller, HypnogramMarkers.
+    /// Written from its caller, HypnogramMarkers.
     /// </summary>
     public struct HypnoEntry
     {

@@ -1,4 +1,4 @@
-// Written for this build (from its callers ImpedanceList, SensorView and SleepHeadControl (GetImpedanceSignal), which name ValueToSensorState(double, bool
+// Written from its callers ImpedanceList, SensorView and SleepHeadControl (GetImpedanceSignal), which name ValueToSensorState(double, bool
 // isUnipolar) and FormatImpedanceValue(double, bool) giving a Pair (value, unit)); the class is in no part.
 // Impedances are in ohms (as the devices send them, e.g. 10 kOhm as 10000). Limits chosen here:
 //   unipolar sensors: Green below 5 kOhm, Yellow below 10 kOhm, Red from 10 kOhm;
@@ -20,7 +20,7 @@ namespace BraneRix.UI.Core
         public const double BipolarGreenLimit = 10000;
         public const double BipolarYellowLimit = 20000;
 
-        // Per trace (151's SignalView): the state of the trace's impedance signal at the sheet's time marker.
+        // Per trace: the state of the trace's impedance signal at the sheet's time marker.
         private readonly ISignal _impedanceSignal;
         private readonly bool _isUnipolar;
 
@@ -57,8 +57,8 @@ namespace BraneRix.UI.Core
 
         /// <summary>
         /// The impedance signal recorded for a signal of the given type: the one whose type is the type's
-        /// impedance type (086 SignalType.GetImpedanceType, "Imp." + the type, as the devices name them); null
-        /// when the recording has none. Written for 156's SleepHeadControl.
+        /// impedance type; null
+        /// when the recording has none. Written for SleepHeadControl.
         /// </summary>
         public static ISignal GetImpedanceSignal(SignalType signalType, ISignals signals)
         {

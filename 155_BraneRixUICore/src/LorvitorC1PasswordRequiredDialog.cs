@@ -8,7 +8,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// Asked by C1NetworkCommunication (through the callback Application gives it) when a C1 refuses a request:
-    /// the user types the C1's password; Password is its SHA-256 hash, the form the C1 takes (as 144's
+    /// the user types the C1's password; Password is its SHA-256 hash, the form the C1 takes (as
     /// LorvitorC1SetPasswordDialog sends it), or null on cancel. With a room and device manager, the hash is kept
     /// as the HashedPassword of the known devices with that serial.
     /// </summary>

@@ -1,6 +1,5 @@
-// Written for 155: MarkerSearchNavigator stands in no part. Its members are the ones its callers use
-// (SheetMarkerSearchNavigator overrides the jumps, CurrentLocation, MinDate and MaxDate; MarkerSearchModel
-// sets Current; MarkerSearcher gives it the markers to step through).
+// Written from its callers: SheetMarkerSearchNavigator overrides the jumps, CurrentLocation, MinDate and MaxDate;
+// MarkerSearchModel sets Current; MarkerSearcher gives it the markers to step through.
 using System;
 using System.Linq;
 using Lorvitor.ComponentModel;

@@ -1,5 +1,4 @@
-// Written for 155: MarkerSearcher stands in no part. Its members are the ones MarkerSearchModel calls
-// (the constructor, ISearch and ISearchWithAutocomplete).
+// Written from its caller: the members MarkerSearchModel calls (the constructor, ISearch and ISearchWithAutocomplete).
 using System;
 using System.Collections.Generic;
 using System.Linq;

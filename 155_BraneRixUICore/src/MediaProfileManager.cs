@@ -6,7 +6,7 @@ namespace Lorvitor.DataManagement.DeviceSupport
 {
     /// <summary>
     /// The one list of video recording profiles: Application creates it over the media profile provider
-    /// at start (CreateInstance); device pages and recording types read it through Instance (140, 158, 117).
+    /// at start (CreateInstance); device pages and recording types read it through Instance.
     /// </summary>
     public class MediaProfileManager
     {

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace BraneRix.UI.Core
 {
     /// <summary>
-    /// Native structures of this part's delegates (written for this build from NativeDelegates).
+    /// Native structures of this part's delegates (Written from NativeDelegates).
     /// </summary>
     public sealed class NativeStructs
     {

@@ -7,7 +7,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// The sound player while a device is online: plays the recording's audio like <see cref="SoundPlayer"/>, and can
-    /// be muted and unmuted (MuteOnlineSoundPlayerCommand). Written for this build from its callers (no part held it).
+    /// be muted and unmuted (MuteOnlineSoundPlayerCommand).
     /// While muted, requested play times are only remembered; unmuting plays from the last one. Mute and Unmute may
     /// come from another thread: they run on the owner's thread, where the player's timer lives.
     /// </summary>

@@ -4,7 +4,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// The percent done and a user state object, if set (as ProgressEventHandler's comment tells).
-    /// Written for this build.
+    /// Written from its callers.
     /// </summary>
     public class ProgressEventArgs : EventArgs
     {

@@ -1,5 +1,5 @@
-// Written for 155: the two members of 020's RecordingCreator that 155's DeviceUIActions calls and that stand in
-// no part (GetDownloadPath for a download device, CreateFromDevice); the rest of the class is 020's RecordingCreator.cs.
+// Written from its caller: the two members of RecordingCreator that DeviceUIActions calls (GetDownloadPath for a
+// download device, CreateFromDevice); the rest of the class is RecordingCreator.cs.
 using System.IO;
 using System.Linq;
 using Lorvitor.ComponentModel;

@@ -14,7 +14,7 @@ using BraneRix.UI.Core.Models;
 namespace BraneRix.UI.Core
 {
     /// <summary>
-    /// The recording library's indexer. ConsoleMode is set by the command-line indexing task (127's
+    /// The recording library's indexer. ConsoleMode is set by the command-line indexing task
     /// LorvitorRecordingIndexerTask): no dialogs are shown and progress goes to the console
     /// (LibraryManager, LiveFolderLibrarySet). IsScanning is set by LibraryManager while it processes a folder.
     /// An instance (created by Application) keeps the index in the recording index repository and owns the
@@ -22,7 +22,7 @@ namespace BraneRix.UI.Core
     /// queue one by one on a worker task: folders are scanned through the application (IApplication.Scan) and
     /// each recording found is indexed into the change's set; gone folders/files are removed from the set;
     /// after a set's mass scan its scanned folder names and scan time are stored and it is no longer busy.
-    /// Written for this build from its callers (Application, LibraryManager, the library sets, 127, 156).
+    /// Written from its callers.
     /// </summary>
     public class RecordingIndexer : IRecordingIndexer
     {

@@ -4,7 +4,7 @@ using System.Drawing;
 namespace BraneRix.UI.Core
 {
     /// <summary>
-    /// Written for this build from its caller (HypnodensityHelper draws the key's outline with it).
+    /// Written from its caller (HypnodensityHelper draws the key's outline with it).
     /// </summary>
     public static class RectangleFExtensions
     {

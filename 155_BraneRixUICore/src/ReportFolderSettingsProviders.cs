@@ -10,9 +10,9 @@ namespace BraneRix.UI.Core
     /// <summary>
     /// Report templates as word-processing files in the report folders Application sets up (PathInfo.UserReportsPath,
     /// the user's; PathInfo.AllUsersReportsPath, shared and read as global): a template's category is the sub-folder
-    /// it lies in ("" for the folder itself), its name the file name; read through 038's FileReportDescription.
+    /// it lies in ("" for the folder itself), its name the file name; read through FileReportDescription.
     /// Saved content goes to the user's folder as .rtf when it is RTF, as .xml when it is XML, else as .docx. An .xml file is a
-    /// template of 053's report viewer sheet (its report parts by ID), read as it is.
+    /// template of the report viewer sheet (its report parts by ID), read as it is.
     /// </summary>
     public class ReportFolderSettingsProvider : IReportTemplateSettingsProvider
     {

@@ -9,7 +9,7 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// Adds, removes and modifies markers in the workspace's active scoring and records each change as an
-    /// undo action in the workspace's ActionManager (as 145's OneDaySleepPlot and EventActionView do by hand:
+    /// undo action in the workspace's ActionManager (as OneDaySleepPlot and EventActionView do by hand:
     /// the action first, then the change). Undoing an action calls back in here, so the inverse change is
     /// recorded into the undo transaction and becomes the redo.
     /// </summary>

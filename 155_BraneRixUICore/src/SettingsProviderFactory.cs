@@ -14,9 +14,8 @@ namespace BraneRix.UI.Core
     /// Hands the application's managers their settings providers (Application, DeviceManager). Settings
     /// live in the user database (local) over the shared one (global, null in admin mode); with a cloud
     /// connection, recording types, device profiles and analysis protocols come from the cloud store.
-    /// Written for this build with the providers its callers ask for. Workspace layouts: 108's
-    /// LimitedWorkspaceLayoutLocalSettingsProvider is read-only, but WorkspaceLayoutManager saves and deletes
-    /// layouts, so they are kept here over the same databases (108's WorkspacePerspectiveDb rows).
+    /// Written from its callers with the providers they ask for. Workspace layouts are kept here over the same
+    /// databases, since WorkspaceLayoutManager saves and deletes them.
     /// </summary>
     public class SettingsProviderFactory
     {

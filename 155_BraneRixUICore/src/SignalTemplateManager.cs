@@ -10,7 +10,7 @@ namespace BraneRix.UI.Core
     /// <summary>
     /// The signal templates (axis range, magnitude, label, unit per signal type) that signals take when
     /// shown. They are kept as settings of the category "SignalTemplate", one name per signal type, with
-    /// the keys the settings page writes (156's SignalTemplateDialog): Type, Label, Unit, AxisLow,
+    /// the keys the settings page writes: Type, Label, Unit, AxisLow,
     /// AxisHigh, AxisMin, AxisMax, AutoMagnitude, Magnitude, AutoDecimals, DecimalsPlaces; shared
     /// (global) values under the user's (local) ones. Application hands over the databases (SetDatabases).
     /// </summary>

@@ -1,5 +1,5 @@
-// Written for this build (from its callers: 156 TechNotePanel and InterpretationNotesEditor, 053's notes
-// sub-reports, 141 GDT and 048 VLink exports; LicensedToText from 130's older About box): replaces the parameter fields that TechNotePanel writes into
+// Written from its callers (the notes panels and sub-reports, the GDT and VLink exports; LicensedToText from the
+// older About box): replaces the parameter fields that TechNotePanel writes into
 // rich text ({\field{\*\fldinst{Base64 ASCII definition}}{\fldrslt{label}}}) with their values in a workspace.
 using System;
 using System.Text;
@@ -39,8 +39,8 @@ namespace BraneRix.UI.Core
         }
 
         /// <summary>
-        /// The "licensed to" line of the licence in force (012 LicenseReader.GetActiveLicense): its user, and its company
-        /// when it names one; empty when the licence names no user (none installed). Written for 130's older About box.
+        /// The "licensed to" line of the licence in force: its user, and its company
+        /// when it names one; empty when the licence names no user (none installed). Written for the older About box.
         /// </summary>
         public static string LicensedToText()
         {

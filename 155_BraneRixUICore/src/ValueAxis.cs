@@ -375,7 +375,7 @@ namespace BraneRix.UI.Core
 			return GetValueAsString(value, this._decimalPlaces, includeUnit);
 		}
 
-		// name 151's Signal3DView uses: the axis without a number suffix
+		// name Signal3DView uses: the axis without a number suffix
 		public int DrawAxis(Graphics canvas, Rectangle bounds, double opacity, bool uiRendering) => DrawAxis(canvas, bounds, opacity, uiRendering, string.Empty);
 
 		public int DrawAxis(Graphics canvas, Rectangle bounds, double opacity, bool uiRendering, string numberSuffix)

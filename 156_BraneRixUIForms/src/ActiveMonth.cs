@@ -1,4 +1,4 @@
-// Written for this build (from its caller MonthCalendar, in Month.cs: new ActiveMonth(calendar), Month, Year, SilentMode
+// Written from its caller MonthCalendar, in Month.cs: new ActiveMonth(calendar), Month, Year, SilentMode
 // and the ActiveMonthChanged event); the class is in no part.
 using System;
 

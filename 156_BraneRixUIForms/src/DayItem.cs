@@ -1,4 +1,4 @@
-// Written for this build (from its caller Month, in Month.cs: 42 cells made with new DayItem(), bound with Draw(month),
+// Written from its caller Month, in Month.cs: 42 cells made with new DayItem(), bound with Draw(month),
 // given a Rectangle and a Date, drawn with Draw(graphics, indexer, entries), hit-tested with Contains and
 // GetRecordingEntry); the class is in no part.
 using System;

@@ -1,4 +1,4 @@
-// Written for this build (from DayRenderEventHandler, the delegate for handlers that draw or adjust one day cell):
+// Written from its callers (from DayRenderEventHandler, the delegate for handlers that draw or adjust one day cell):
 // the day being drawn, where, and on what. The class is in no part.
 using System;
 using System.Drawing;

@@ -6,11 +6,11 @@ using BraneRix.UI.Forms.Dialogs;
 
 namespace BraneRix.UI.Forms.Controls
 {
-    // Show(DialogID, object) of IDialogs (081), which no part holds: each id opens the dialog that Core has for it,
+    // Show(DialogID, object) of IDialogs, which no part holds: each id opens the dialog that Core has for it,
     // owned by the main form (ShowDialog in Dialogs.cs). Ids without a dialog in Core give DialogResult.None, as ShowDialog
     // does without a dialog: Aliasing, MarkerTypes, RereferencedSignal, RecordingProperties, Properties, Periods,
-    // Powerbands (in no part); DerivedSignal (156 DerivedSignalWizard), SelectInputSignal (156 SelectSignalDialog),
-    // RecordingExport (156 ExportRecordingWizard): left out.
+    // Powerbands; DerivedSignal, SelectInputSignal,
+    // RecordingExport: left out.
     public partial class Dialogs
     {
         public DialogResult Show(DialogID id, object data)

@@ -1,6 +1,6 @@
-// Written for this build (no part holds it): rounded-rectangle drawing on Graphics that 156's
-// controls (LorvitorButton, LorvitorComboBox, LorvitorCappedLabel, RoundedCornerControl,
-// LorvitorCloudProgressBarControl) and 130's UserLoginForm call. Only the two members they call.
+// Written from its callers: rounded-rectangle drawing on Graphics that the forms' controls (LorvitorButton,
+// LorvitorComboBox, LorvitorCappedLabel, RoundedCornerControl, LorvitorCloudProgressBarControl) and UserLoginForm
+// call. Only the two members they call.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,4 +1,4 @@
-// Written for this build (from its caller MonthCalendar, in Month.cs: new Header(calendar), the four paging request
+// Written from its caller MonthCalendar, in Month.cs: new Header(calendar), the four paging request
 // events, Layout, IntersectsWith, Draw, InteractionHokey, MouseMoveHokey and Dispose); the class is in no part.
 using System;
 using System.Drawing;

@@ -1,6 +1,6 @@
-// Written for this build (from its callers AutomationPage.HelpID and InterpretationNotesEditor.HelpID):
+// Written from its callers AutomationPage.HelpID and InterpretationNotesEditor.HelpID:
 // the help topics the settings pages name. The topic numbers did not come with the parts; the new API's
-// help (081 AppUtilities.ShowHelp) opens the manual whatever the number.
+// help opens the manual whatever the number.
 namespace BraneRix.UI.Forms
 {
     public enum HelpKeyword

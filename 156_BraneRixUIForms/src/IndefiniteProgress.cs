@@ -1,8 +1,8 @@
 namespace BraneRix.UI.Forms
 {
     /// <summary>
-    /// The name 142's marker grid (and 151) give the busy indicator they show while loading: 156's LightIndefiniteProgress
-    /// (written for this build).
+    /// The name the marker grid give the busy indicator they show while loading: LightIndefiniteProgress
+    ///.
     /// </summary>
     public class IndefiniteProgress : LightIndefiniteProgress
     {

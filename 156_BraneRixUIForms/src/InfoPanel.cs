@@ -1,8 +1,8 @@
 namespace BraneRix.UI.Forms
 {
     /// <summary>
-    /// The captioned panel 046's (and 151's) forms place as BraneRix.UI.Forms.InfoPanel: 145's InfoPanel, built in Core
-    /// (written for this build).
+    /// The captioned panel the forms place as BraneRix.UI.Forms.InfoPanel: InfoPanel, built in Core
+    ///.
     /// </summary>
     public class InfoPanel : BraneRix.PelmeRel.InfoPanel
     {

@@ -1,5 +1,4 @@
-// Written for this build: LightIndefiniteProgress is in no part. From its callers (156's
-// InitializeOnlineDeviceDialog, 142's MarkerGridSheetControl, 159's VideoRendererControl): a light
+// Written from its callers (InitializeOnlineDeviceDialog, MarkerGridSheetControl, VideoRendererControl): a light
 // "busy" indicator drawn in ForeColor, turning while started; Start and Stop only.
 using System;
 using System.Drawing;

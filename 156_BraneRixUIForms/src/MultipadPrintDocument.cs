@@ -1,4 +1,4 @@
-// Written for this build (from its callers: RecordingDeviceInfoPage, AnalysisProtocolManager, LogViewerControl):
+// Written from its callers: RecordingDeviceInfoPage, AnalysisProtocolManager, LogViewerControl):
 // a PrintDocument that prints its Text in its Font, as many pages as the text needs.
 using System.Drawing;
 using System.Drawing.Printing;

@@ -5,8 +5,8 @@ using Lorvitor.ComponentModel.UI;
 namespace BraneRix.UI.Forms
 {
     /// <summary>
-    /// The pane 046's protocol editor shows for a detector without settings, as BraneRix.UI.Forms.NoSettingsControl:
-    /// 053's NoSettingsControl, built in Core (written for this build). The editor wraps each pane in its
+    /// The pane the protocol editor shows for a detector without settings, as BraneRix.UI.Forms.NoSettingsControl:
+    /// NoSettingsControl, built in Core. The editor wraps each pane in its
     /// DetectorPropertyPageHost, which hands its task and pane members on to the page: this page has no settings to
     /// apply or close, keeps what it is given, and may be removed from the protocol like any step.
     /// </summary>

@@ -1,5 +1,5 @@
-// Written for this build: the generic pair the callers name (Pair<,> with First and Second, used under
-// `using Lorvitor.ComponentModel;` by 153, 156 and others) is in no part.
+// Written from its callers: the generic pair (Pair<,> with First and Second) they name under
+// `using Lorvitor.ComponentModel;`.
 namespace Lorvitor.ComponentModel
 {
   public class Pair<TFirst, TSecond>

@@ -1,4 +1,4 @@
-// Written for this build: RichTextBoxEx is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (TechNotePanel): a RichTextBox that inserts a field (an RTF field whose instruction holds the
 // parameter definition and whose shown result is its label) and sets bold, face or size on the
 // selection. Where the selection mixes fonts, the box's own font is the base.

@@ -1,6 +1,5 @@
-// Written for this build (no part holds it): the rounded rectangle shape that 156 (Wizard,
-// StopWatchControl, MarkerFilterDescriptionUI), 151 and 153 draw with, in the namespace they import.
-// Only the members they call: the bounds, and the outline as a path.
+// Written from its callers: the rounded rectangle shape the forms and views draw with, in the namespace they import;
+// only the members they call: the bounds, and the outline as a path.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,4 +1,4 @@
-// Written for this build: the search box the forms name (BraneRix.UI.Forms.SearchBox; PluginsOverviewPage's
+// Written from its callers: the search box the forms name (BraneRix.UI.Forms.SearchBox; PluginsOverviewPage's
 // older name SearchTextBox) is in no part. Only the members the callers use: a text box whose Text is the
 // search term, TextChanged/SearchTermChanged on each edit, ArrowKeyDownPressed on the Down key, and
 // SearchActive (shown with a highlighted border while a search runs); BaseTextBox hands out the text box.
@@ -17,7 +17,7 @@ namespace BraneRix.UI.Forms
     public event EventHandler ArrowKeyDownPressed;
     public event EventHandler SearchTermChanged;
 
-    /// <summary>The text box itself (130's FindInSheetCommand hooks its keys and focus).</summary>
+    /// <summary>The text box itself.</summary>
     public TextBox BaseTextBox => _textBox;
 
     public SearchBox()

@@ -1,4 +1,4 @@
-// Written for this build (no part holds it): the split button of WizardDialog (restore defaults),
+// Written from its callers: the split button of WizardDialog (restore defaults),
 // ParametersControl (filter) and RecordingSetControl (add folder). A Button whose right-hand arrow
 // part, or the whole button when AlwaysShowDropDown is set, opens SplitMenuStrip under it; a click
 // elsewhere is a plain Click. Only the members those callers use.

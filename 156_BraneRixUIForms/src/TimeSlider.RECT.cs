@@ -1,4 +1,4 @@
-// Written for this build: the Win32 RECT that TimeSlider's RGNDATA/RGNDATAHEADER declarations name is in
+// Written from its callers: the Win32 RECT that TimeSlider's RGNDATA/RGNDATAHEADER declarations name is in
 // no part that TimeSlider sees (layout of the GDI RECT, four 32-bit edges); GetRegionScans, which TimeSlider
 // calls to read the update region's rectangles, is in no part either: written from its caller, over the
 // GetRegionData/RGNDATA declarations TimeSlider holds (gdi32: under Mono it fails visibly).

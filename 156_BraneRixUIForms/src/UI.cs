@@ -1,8 +1,8 @@
-// Written for this build (no part holds it): the UI helpers that ToolStripEx, MenuStripEx and
-// SchedulingControl (156, and 036/154) call. Sizes given for 96 dpi are scaled to the screen's dpi;
-// InitScaling (130 WorkspaceWindow) sizes strip images for the dpi; ClickThroughWndProc lets the first click on a strip of an inactive window act as well as activate it.
-// Suspend/ResumeControlPainting (130's docking and WorkspaceWindow, 145, 156 call them) turn a control's
-// redrawing off and on with WM_SETREDRAW; RemoveAllSuspendDrawingReference (130's older docking) lifts any
+// Written from its callers: the UI helpers that ToolStripEx, MenuStripEx and
+// SchedulingControl call. Sizes given for 96 dpi are scaled to the screen's dpi;
+// InitScaling sizes strip images for the dpi; ClickThroughWndProc lets the first click on a strip of an inactive window act as well as activate it.
+// Suspend/ResumeControlPainting turn a control's
+// redrawing off and on with WM_SETREDRAW; RemoveAllSuspendDrawingReference lifts any
 // suspension left, which with WM_SETREDRAW (no count kept) is turning redrawing on.
 using System;
 using System.Drawing;
@@ -40,7 +40,7 @@ namespace BraneRix.UI.Forms
             }
         });
 
-        /// <summary>A width in 96-dpi pixels at the screen's dpi (16 at 144 dpi is 24).</summary>
+        /// <summary>A width in 96-dpi pixels at the screen's dpi.</summary>
         public static int ScaleWidth(int width) => (int)Math.Round(width * Dpi.Value.Width / 96f);
 
         /// <summary>A height in 96-dpi pixels at the screen's dpi.</summary>

@@ -1,5 +1,5 @@
-// Written for this build (no part holds it): BraneRix.UI.Core.UIConstants, which 063 imports as
-// ViewerConstants and 156's Wizard as Constants. Only the member built code calls.
+// Written from its callers: BraneRix.UI.Core.UIConstants (the older viewer's ViewerConstants, the Wizard's
+// Constants). Only the member built code calls.
 using System.Drawing;
 
 namespace BraneRix.UI.Core

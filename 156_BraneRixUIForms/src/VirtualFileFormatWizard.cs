@@ -11,11 +11,11 @@ using Lorvitor.ComponentModel.Extensions;
 namespace BraneRix.UI.Forms
 {
     /// <summary>
-    /// Creates a "virtual" recording: the XML descriptor that 070's VirtualFileFormatScanner reads, naming
+    /// Creates a "virtual" recording: the XML descriptor that VirtualFileFormatScanner reads, naming
     /// recordings the user picks as its sources. That scanner finds the sources by scanning the descriptor's
     /// own folder, so the user picks a folder, the recordings in it to combine, and a name; the descriptor
-    /// is written as &lt;folder&gt;/&lt;name&gt;.xml. Written for this build (no part holds it); its callers are
-    /// the CreateVirtualRecordingCommands (130, 063).
+    /// is written as &lt;folder&gt;/&lt;name&gt;.xml. Written from its callers; its callers are
+    /// the CreateVirtualRecordingCommands.
     /// </summary>
     public class VirtualFileFormatWizard : Form
     {

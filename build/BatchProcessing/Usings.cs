@@ -1,4 +1,4 @@
-// 064 was written against the older base: its names point at the program's (new API) workspace, application and sheets
+// The part's names from the older base point at the program's (new API) workspace, application and sheets
 global using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
 global using IApplication = Lorvitor.ApplicationModel.IApplication;
 global using IReceiveInputParameters = Lorvitor.ApplicationModel.IReceiveInputParameters;
@@ -13,7 +13,7 @@ global using InstanceCount = Lorvitor.ApplicationModel.InstanceCount;
 global using SheetCategory = Lorvitor.ApplicationModel.SheetCategory;
 global using ITaskPaneActions = Lorvitor.ComponentModel.UI.ITaskPaneActions;
 
-// the namespace 064's files import (in no part)
+// the namespace the files import
 namespace BraneRix.ApplicationModel { }
 namespace BraneRix.Application { }
 namespace BraneRix.UI.Forms.Helpers { }

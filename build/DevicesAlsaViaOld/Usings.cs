@@ -1,4 +1,4 @@
-// 036 was written against the older base: the names it takes from there point at the program's (new API) classes that stand for them
+// The names the part takes from the older base point at the program's (new API) classes that stand for them
 global using RecordingTemplate = Lorvitor.ComponentModel.RecordingTemplate;
 global using ASDBConfiguration = Lorvitor.DataManagement.DeviceSupport.ASDBConfiguration;
 global using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;

@@ -1,4 +1,4 @@
-// 077 was written against the older base: its names point at the program's (new API) workspace, tool base and data model
+// The part's names from the older base point at the program's (new API) workspace, tool base and data model
 global using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
 global using ToolPlugin = Lorvitor.ApplicationModel.ToolPlugin;
 global using ISignal = Lorvitor.ComponentModel.ISignal;
@@ -15,5 +15,5 @@ global using ReadOptions = Lorvitor.ComponentModel.ReadOptions;
 global using IMarkerResults = Lorvitor.ComponentModel.IFindResult;
 global using BraneRix.SpectrumExport.Properties;
 
-// the namespace 077's plugin imports (in no part)
+// the namespace the plugin imports
 namespace BraneRix.ApplicationModel { }

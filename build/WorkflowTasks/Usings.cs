@@ -1,4 +1,4 @@
-// 079's steps were written against the older base: their names point at the program's (new API) workspace and application
+// the steps were written against the older base: their names point at the program's (new API) workspace and application
 global using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
 global using IApplication = Lorvitor.ApplicationModel.IApplication;
 global using IReceiveInputParameters = Lorvitor.ApplicationModel.IReceiveInputParameters;
@@ -26,14 +26,14 @@ global using RepresenterDelegate = System.Func<Lorvitor.ComponentModel.Expressio
 global using IMarkerGroup = Lorvitor.ComponentModel.IEventGroup;
 global using IMarkerTypeInfo = Lorvitor.ComponentModel.IEventType;
 global using IMarkerClass = Lorvitor.ComponentModel.IEventGroup;
-// the bout step's statistics: the program's (086's)
+// the bout step's statistics: the program's
 global using PeriodStatistics = Lorvitor.ComponentModel.PeriodStatistics;
 
-// the signal-grid step's template and sheet names: the program's (081's)
+// the signal-grid step's template and sheet names: the program's
 global using ISheetTemplate = Lorvitor.ApplicationModel.ISheetTemplate;
 global using ITemplateSheet = Lorvitor.ApplicationModel.ITemplateSheet;
 global using ISubjectInfo = Lorvitor.ComponentModel.ISubjectInfo;
-// the namespace 079's files import (in no part)
+// the namespace the files import
 namespace BraneRix.ApplicationModel { }
 namespace BraneRix.ComponentModel.Reporting { }
 namespace BraneRix.DataEngine.Data { }

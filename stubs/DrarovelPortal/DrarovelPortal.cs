@@ -1,4 +1,4 @@
-// Stand-in for the Drarovel study portal (a web service that can't be had here), written from 014's calls of it
+// Stand-in for the Drarovel study portal (a web service that can't be had here), written from the calls of it
 // (Client, Connection, Urls, StudyTask, StudyTaskListItem): an HTTP server on loopback that keeps users, documents
 // and tasks in memory. Login (POST .../auth/aim/login) checks a known user and sets the AIM_TOKEN cookie; every other
 // call needs that cookie (401 without it). Documents are stored and served by id; tasks are listed (newest first,

@@ -1,5 +1,5 @@
 // Stand-in for IPAddressControlLib.IPAddressControl (an IPv4 entry control of four fields). Here one
-// text box holds the dotted address; only the members 156's LAN connection controls call.
+// text box holds the dotted address; only the members LAN connection controls call.
 using System.ComponentModel;
 using System.Drawing;
 using System.Net;
@@ -38,7 +38,7 @@ namespace IPAddressControlLib
             }
         }
 
-        /// <summary>True while all four fields are empty (144's C1 network page: no address given).</summary>
+        /// <summary>True while all four fields are empty.</summary>
         [Browsable(false)]
         public bool Blank => _box.Text.Replace(".", "").Trim().Length == 0;
 

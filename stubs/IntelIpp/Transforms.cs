@@ -6,7 +6,7 @@ namespace SignalProcessingIpp
 {
     public static class FFT
     {
-        /// <summary>IPP's scaling flags; None and IppsTransformScaled are the names 119 uses.</summary>
+        /// <summary>IPP's scaling flags; None and IppsTransformScaled are the names called.</summary>
         public enum IppsTransfromFlag
         {
             DivideForwardByN = 1,
@@ -53,7 +53,7 @@ namespace SignalProcessingIpp
             internal FFT.IppsTransfromFlag Flag { get; set; }
         }
 
-        /// <summary>The spec and buffer come back through ref, as the callers (119 Spectral/DFT) pass them.</summary>
+        /// <summary>The spec and buffer come back through ref, as the callers pass them.</summary>
         public static void Init(int length, FFT.IppsTransfromFlag flag, FFT.IppsTransformHint hint, ref IppsDFTSpec_C_64f spec, ref byte[] buffer)
         {
             if (length < 1) throw new Exception("IPPS error -6");

@@ -1,5 +1,5 @@
 // Stand-in for the "Mono.Cryptography" / "libx" BigInteger (a custom big-integer class, not served
-// as a package) used by BraneRix.Cryptography.SimpleAsymmetric (parts 039/087). It is a thin working
+// as a package) used by BraneRix.Cryptography.SimpleAsymmetric. It is a thin working
 // wrapper over System.Numerics.BigInteger with only the members the code calls.
 using System;
 using System.Security.Cryptography;

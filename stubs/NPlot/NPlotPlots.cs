@@ -1,4 +1,4 @@
-// Stand-in for NPlot's LinePlot and Windows.PlotSurface2D: the members 153's trend-view histogram
+// Stand-in for NPlot's LinePlot and Windows.PlotSurface2D: the members the trend-view histogram
 // tooltips (CO2ResultView, PulseView) call. The surface keeps what it is given and draws nothing.
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,6 +1,6 @@
 // Stand-in for the Sentinel SuperPro vendor wrapper class `Superpro` (RNBOspro* calls of the
 // SuperPro driver). No dongle driver or dongle is here: the API initialises, but finding a unit
-// always answers "unit not found", and reads fail. Only the members 030's SuperProScanner calls.
+// always answers "unit not found", and reads fail. Only the members SuperProScanner calls.
 using System;
 
 namespace Sentinel.SuperPro

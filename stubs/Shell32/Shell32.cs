@@ -1,5 +1,5 @@
 // Stand-in for the Shell32 COM interop types (the Windows shell's namespace: folders and their items). Only the members
-// 156's file-system list view calls. There is no Windows shell here: creating a Shell throws, as creating the COM object
+// the file-system list view calls. There is no Windows shell here: creating a Shell throws, as creating the COM object
 // fails where the shell is not registered.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for SmartThreadPool's pool, work-items group and work item (Amib.Threading), written for this
-// build from 019's BatchWorkflowRunner, their only caller: the library is not served here. The group runs
+// build from BatchWorkflowRunner, their only caller: the library is not served here. The group runs
 // its queued callbacks on the .NET thread pool, at most `concurrency` at a time, from Start on (items
 // queued by a running item run too); when the last one has finished it raises OnIdle, then releases
 // WaitForIdle. Cancel drops the items not yet started (running ones finish: no thread is aborted).

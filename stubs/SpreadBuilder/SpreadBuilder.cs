@@ -1,4 +1,4 @@
-// Stand-in for DataDynamics.SpreadBuilder: the workbook, sheet and cell members 079's Excel export (ExcelExportItem,
+// Stand-in for DataDynamics.SpreadBuilder: the workbook, sheet and cell members the Excel export (ExcelExportItem,
 // DistinctItemWalker) calls. Save writes the workbook's cells as an Excel XML spreadsheet (SpreadsheetML 2003, which
 // Excel opens), not as BIFF: FileVersion is kept but not used.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in (Mono only) for System.DirectoryServices.AccountManagement: the members 130's UserValidator calls. No domain or
+// Stand-in (Mono only) for System.DirectoryServices.AccountManagement: the members UserValidator calls. No domain or
 // machine account store can be asked here (a sign-in service, not rebuilt): ValidateCredentials accepts only the one user and
 // password that the environment variables DALBEVIK_SIGNIN_USER and DALBEVIK_SIGNIN_PASSWORD name, in any context, and
 // refuses every other sign-in (all of them when the variables are not set).

@@ -1,5 +1,5 @@
 // Part of the TX Text Control stand-in (which can't be had here): chart frames and images in a document, as far
-// as 154's charts call them. The internal format (.docx) keeps them (ServerTextControl.Save/Load): a chart frame as a
+// as the charts call them. The internal format (.docx) keeps them (ServerTextControl.Save/Load): a chart frame as a
 // content control tagged with its size and position, named by its definition; an image as an inline picture of its bytes.
 using System.Collections.Generic;
 using System.Drawing;

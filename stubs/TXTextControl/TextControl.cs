@@ -1,4 +1,4 @@
-// Stand-in for TX Text Control's WinForms TextControl (which can't be had here): the members 154's report
+// Stand-in for TX Text Control's WinForms TextControl (which can't be had here): the members the report
 // editor calls. It edits ServerTextControl's plain document model (paragraphs of text and fields): typed text
 // and fields go to the document's end, undo and redo are whole-document steps, it is shown as plain lines
 // (fields shaded) and printed as plain text. No layout engine, formatting, tables or images.

@@ -1,6 +1,5 @@
-// Stand-in for TX Text Control (TXTextControl namespace), which can't be had here: the settings, format
-// enums and the field class with only the members 038_BraneRixReportEngine (and its test) and 154's
-// Lorvitor field use.
+// Stand-in for TX Text Control (TXTextControl namespace), which can't be had here: the settings, format enums and the
+// field class with only the members the report engine and the Lorvitor field use.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,5 @@
-// Stand-in for the event types of VidGrab's form VideoGrabber (namespace VidGrab) that 035's import
-// page handles: no video device or codec here, so nothing raises them. Only the members 035 reads;
+// Stand-in for the event types of VidGrab's form VideoGrabber (namespace VidGrab) that the import
+// page handles: no video device or codec here, so nothing raises them. Only the members read;
 // WAVEFORMATEX keeps the Windows layout because the page marshals it from a pointer.
 using System;
 using System.Runtime.InteropServices;

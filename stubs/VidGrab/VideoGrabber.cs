@@ -2,7 +2,7 @@
 // codec here, so AVIInfo reads only what needs no codec, the main header ('avih') of a RIFF AVI file
 // (frame time, frame count, size; no audio, no codec names), and gives false for any other file;
 // AVIHeaderInfo gives "" and StartReencoding fails (false, with a trace line saying why).
-// Only the members 035's VideoUtilities and 068's MediaInfoLoader call.
+// Only the members VideoUtilities and MediaInfoLoader call.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -90,7 +90,7 @@ namespace VidGrabNoForm
             }
         }
 
-        // 068's Garrezo media loader: the duration (100-ns units, as AVIInfo gives it) and frame count of the main header.
+        // the Garrezo media loader: the duration and frame count of the main header.
         public void AVIDuration(string fileName, ref long duration, ref long frameCount)
         {
             AVIInfo(fileName, out duration, out frameCount, out _, out _, out _, out _, out _, out _, out _, out _, out _);

@@ -1,6 +1,6 @@
 // Stand-in for VidGrab's form control VideoGrabber (namespace VidGrab): no video device or codec here,
-// so it is a plain control that shows and does nothing. Only the members 035's and 156's ImportVideoProgressDialog
-// designers set (156's takes the newer enum names) (its properties keep the values set; nothing reads them here) and the enums they take.
+// so it is a plain control that shows and does nothing. Only the members the and ImportVideoProgressDialog
+// designers set (its properties keep the values set; nothing reads them here) and the enums they take.
 using System;
 using System.Windows.Forms;
 
@@ -382,11 +382,11 @@ namespace VidGrab
         public int ZoomXCenter { get; set; }
         public int ZoomYCenter { get; set; }
 
-        // 157's cameras: the login a stream would use (no camera is dialled here).
+        // the cameras: the login a stream would use (no camera is dialled here).
         public void SetAuthentication(TAuthenticationType type, string user, string password) { }
         public void SetIPCameraSetting(TIPCameraSetting setting, int value) { }
 
-        // 157's generic device: the capture devices found (none here: an empty CRLF list) and a name's index in such a list (-1 when absent).
+        // the generic device: the capture devices found (none here: an empty CRLF list) and a name's index in such a list (-1 when absent).
         public string VideoDevicesId => "";
         public int FindIndexInListByName(string list, string name, bool isSubString, bool ignoreCase)
         {
@@ -399,7 +399,7 @@ namespace VidGrab
         }
         public bool SetWindowRecordingByName(string name, bool exactMatch) => false;
 
-        // 158's generic video page: the names of the devices found and the selected device's inputs, standards, sizes and
+        // the generic video page: the names of the devices found and the selected device's inputs, standards, sizes and
         // subtypes (none: empty CRLF lists), an item of such a list by index ("" when out of range); no device, so no dialog.
         public string VideoDevices => "";
         public string VideoInputs => "";

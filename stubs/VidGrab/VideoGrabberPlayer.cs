@@ -1,5 +1,5 @@
 // Stand-in for the player, preview and recording side of VidGrab's form control VideoGrabber (namespace VidGrab),
-// as far as 159's renderers call it. No camera, codec or video device is here: the player "opens" an existing
+// as far as the renderers call it. No camera, codec or video device is here: the player "opens" an existing
 // file at the asked position (PlayerTimePosition holds it, OnPlayerOpened is raised) and shows no frames;
 // preview and recording find no video device (they answer false and raise OnNoVideoDevices).
 using System;

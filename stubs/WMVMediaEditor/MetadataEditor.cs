@@ -1,6 +1,6 @@
-// Stand-in for BraneRix.WMVMediaEditor's MetadataEditor (in no part): it read a Windows Media file's header attributes
+// Stand-in for BraneRix.WMVMediaEditor's MetadataEditor: it read a Windows Media file's header attributes
 // through the Windows Media Format SDK (WMVCore.dll), which is not had here. It opens the file (so a missing file
-// fails as before) and finds no attributes: Count is 0 and every name gives null. Only the members 069 calls.
+// fails as before) and finds no attributes: Count is 0 and every name gives null. Only the members called.
 using System;
 using System.IO;
 

@@ -2,7 +2,7 @@ using System;
 
 // Stand-in for Lorvitor.WMediaEditor (a media file's metadata read through the Windows Media Format SDK, WMVCore.dll,
 // which is not had here): opening a file's metadata throws PlatformNotSupportedException, as no Windows Media
-// Format SDK is here; 135's EBMScanResult then skips the video file.
+// Format SDK is here; EBMScanResult then skips the video file.
 namespace Lorvitor.WMediaEditor
 {
 	/// <summary>The attribute names EBMScanResult asks for (Windows Media attribute names).</summary>

@@ -1,4 +1,4 @@
-// Stand-in for csmatio's array types (the library is not served here): the members 010's SleepScoringABModel calls.
+// Stand-in for csmatio's array types (the library is not served here): the members SleepScoringABModel calls.
 // Values are kept column-major, as MATLAB stores them.
 using System.Collections.Generic;
 

@@ -1,7 +1,7 @@
 using Lorvitor.ComponentModel;
 
-// Written for this build: the namespace Lorvitor.DetectorLibrary.Extensions that AssociationRuleManager imports
-// stands in no part. Its one called member, Find(period, use:), is 132's FinderExtensions.Find(period, expression)
+// Written from its callers: the namespace Lorvitor.DetectorLibrary.Extensions that AssociationRuleManager imports
+// stands in no part. Its one called member, Find(period, use:), is FinderExtensions.Find(period, expression)
 // (markers overlapping the period that match the expression) under the parameter name the caller uses.
 namespace Lorvitor.DetectorLibrary.Extensions
 {

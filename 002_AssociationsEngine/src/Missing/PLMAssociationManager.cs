@@ -1,6 +1,6 @@
-// Written for this build: PLMAssociationManager is in no part. Worked out from its callers (105's PLM wizard pages and tool):
+// Written from its callers:
 // the tool's settings, the leg signals offered, and a run that scores periodic limb movements on each chosen signal
-// through 091's PLMLocator.
+// through PLMLocator.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Written for this build (in no part; from its callers StudyTask and StudyTaskListItem, which fill it from the portal's
+// Written from its callers (from its callers StudyTask and StudyTaskListItem, which fill it from the portal's
 // JSON, and DrarovelRecordingGroup, which reads it): the patient of a study task.
 namespace Lorvitor.CloudConnector.Drarovel.Model
 {

@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the images 014 asks of Lorvitor.CloudConnector.Drarovel.Resources.Resource
-// (a resources class in no part); Resource.resx beside this file gives each a blank placeholder image.
+// Written from its callers: the images asked of Lorvitor.CloudConnector.Drarovel.Resources.Resource;
+// Resource.resx beside this file gives each a blank placeholder image.
 namespace Lorvitor.CloudConnector.Drarovel.Resources
 {
     internal class Resource

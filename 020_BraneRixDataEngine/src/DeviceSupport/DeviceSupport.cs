@@ -62,7 +62,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         Mask = 1,
         Cannula = 2,
         MaskAndCannula = 3,
-        // the names 098's A1s download device uses for the same types
+        // the names the A1s download device uses for the same types
         None = NotConfigured,
         Nasal = Cannula,
         Both = MaskAndCannula

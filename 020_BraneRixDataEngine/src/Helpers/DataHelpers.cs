@@ -1,5 +1,5 @@
-// Written for this build: the property groups and keys under which a recording database holds its
-// identity, as 089's DatabaseCorruptionUtilities reads them. The texts are those RecordingInfo and
+// Written from its callers: the property groups and keys under which a recording database holds its
+// identity, as DatabaseCorruptionUtilities reads them. The texts are those RecordingInfo and
 // SubjectInfo write (their Schema classes): "RecordingInfo"/"RecordingID", "SubjectInfo"/"SubjectGuid".
 namespace BraneRix.DataEngine.Helpers
 {

@@ -1,5 +1,5 @@
-// Written for this build: the older base's resource class BraneRix.ComponentModel.Resources.Resource came with no part;
-// only the texts its callers (074's log viewer) ask for, from Resource.resx (each text its name), in the generated style.
+// Written from its callers: the older base's resource class BraneRix.ComponentModel.Resources.Resource came with no part;
+// only the texts its callers ask for, from Resource.resx (each text its name), in the generated style.
 namespace BraneRix.ComponentModel.Resources {
 
     public class Resource {

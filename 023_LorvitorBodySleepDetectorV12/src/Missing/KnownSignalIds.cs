@@ -1,5 +1,5 @@
-// Written for this build: the signal ids the body-sleep settings ask for (no part held them). Each is the name of
-// 086's KnownInputs entry for that signal (the RIP belts and the accelerometer axes).
+// Written from its callers: the signal ids the body-sleep settings ask for (no part held them). Each is the name of
+// KnownInputs entry for that signal (the RIP belts and the accelerometer axes).
 namespace Lorvitor.BodySleepDetectorV1_2
 {
 	public static class KnownSignalIds

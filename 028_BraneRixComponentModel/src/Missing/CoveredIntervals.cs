@@ -6,9 +6,9 @@ using System.Linq;
 namespace BraneRix.ComponentModel
 {
     /// <summary>
-    /// Written for this build (ICoveredIntervals had no implementation in any part): the time of a recording that has been
+    /// Written from its callers (ICoveredIntervals had no implementation in any part): the time of a recording that has been
     /// covered (seen), as merged intervals; added to only while tracking. Its callers: the older workspace's CoveredIntervals
-    /// (079's manual-score and review steps, the coverage commands).
+    ///.
     /// </summary>
     [Serializable]
     public class CoveredIntervals : ICoveredIntervals

@@ -1,4 +1,4 @@
-// Written for this build (the declaration is in no part): the COM interface of the Windows Media Format
+// Written from its callers: the COM interface of the Windows Media Format
 // SDK (WMVCore.dll) that WindowsMediaWrapper.CreateEditor hands out. No member of it is called, so
 // none is declared; WMVCore.dll is Windows-only (elsewhere CreateEditor fails with DllNotFoundException).
 using System.Runtime.InteropServices;

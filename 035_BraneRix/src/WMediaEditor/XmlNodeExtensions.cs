@@ -6,7 +6,7 @@ namespace BraneRix.WMediaEditor
 {
     /// <summary>
     /// The generic GetAttribute the profile classes call (GetAttribute&lt;int&gt;, or inferred for string and
-    /// TimeSpan): reads the attribute as 161's XmlExtensions do, the default when missing or unreadable.
+    /// TimeSpan): reads the attribute as XmlExtensions do, the default when missing or unreadable.
     /// </summary>
     internal static class XmlNodeExtensions
     {

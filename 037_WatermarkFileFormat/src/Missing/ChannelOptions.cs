@@ -3,7 +3,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.DataEngine.WatermarkFileFormat
 {
     /// <summary>
-    /// Written for this build from its caller (WatermarkExport, in no part): the export's settings for one signal type.
+    /// Written from its caller (WatermarkExport): the export's settings for one signal type.
     /// A type listed with the type alone is left out of the export; the full form gives its display limits (low and
     /// high, the descriptor's counts), whether it is inverted, its filter name and its step (the descriptor's v2).
     /// </summary>

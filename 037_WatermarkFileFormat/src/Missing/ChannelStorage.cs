@@ -4,9 +4,9 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.DataEngine.WatermarkFileFormat
 {
     /// <summary>
-    /// Written for this build from its caller (WatermarkExport, in no part): where one night of the export goes, in the
+    /// Written from its caller (WatermarkExport): where one night of the export goes, in the
     /// folder layout WatermarkScanner looks for: &lt;path&gt;/Wx16 Data &lt;n&gt; holds the night's event file (.pnf), its
-    /// Data/Signals folder a descriptor (.xmlt) and a sample file (.pns) per signal. Chosen names (in no part):
+    /// Data/Signals folder a descriptor (.xmlt) and a sample file (.pns) per signal. Chosen names:
     /// &lt;recid&gt;_&lt;index, 5 digits&gt; for a signal's files (the scanner cuts those 11 characters off the first
     /// descriptor's name), &lt;recid&gt;.pnf for the events.
     /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Written for this build from its callers: the accessor of the part's hidden strings (the export's filter names and a
+/// Written from its callers: the accessor of the part's hidden strings (the export's filter names and a
 /// descriptor key; the reader's file extensions and layout). It decodes nothing: each key gives back a placeholder made
 /// from the key alone, '#' and its low 24 bits in hex.
 /// </summary>

@@ -1,5 +1,5 @@
-// Written for this build: no plugin registers the part's report part (a part that nothing registers); this one
-// registers it, as 059's plugins register theirs.
+// Written from its callers: no plugin registers the part's report part (a part that nothing registers); this one
+// registers it, as the plugins register theirs.
 using System;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;

@@ -1,4 +1,4 @@
-// Written for this build (from its caller PTTToolDialog; no part holds this older form, which takes the recording's
+// Written from its caller PTTToolDialog; no part holds this older form, which takes the recording's
 // signals): lists the signals by label and hands back the one chosen.
 using System.Linq;
 using System.Windows.Forms;

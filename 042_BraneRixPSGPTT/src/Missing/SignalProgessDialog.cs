@@ -1,4 +1,4 @@
-// Written for this build (from its caller PTTToolDialog; in no part): shows a derived signal's computation, which its
+// Written from its caller PTTToolDialog: shows a derived signal's computation, which its
 // Initialize has started, and closes with OK when the signal is done, or with Cancel after stopping it.
 using System;
 using System.Linq;

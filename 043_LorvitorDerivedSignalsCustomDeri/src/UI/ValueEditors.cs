@@ -1,6 +1,6 @@
-// Written for this build: the editors 043's moving-average and AR-spectrum plugins and 041's NaN-substitution plugin create, which no part holds.
+// Written from its callers: the editors the moving-average and AR-spectrum plugins and NaN-substitution plugin create, which no part holds.
 // Worked out from their signals' public settings: the moving average's window size (seconds), and the AR
-// spectrum's model order with the epoch duration of the general epoch editor (041's, built here).
+// spectrum's model order with the epoch duration of the general epoch editor.
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -62,7 +62,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 
 namespace BraneRix.DataEngine.DerivedSignals.UI
 {
-    /// <summary>041's NaN-substitution editor: how a missing sample is replaced, and the value for "replace by a value".</summary>
+    /// <summary>NaN-substitution editor: how a missing sample is replaced, and the value for "replace by a value".</summary>
     public class NanSubstitutionEditor : Lorvitor.DerivedSignals.CustomDerivedSignals.UI.ValueEditor<NanSubstitutionSignal>
     {
         private readonly ComboBox _type = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };

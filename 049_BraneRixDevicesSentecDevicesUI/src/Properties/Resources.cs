@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the device images 049 asks of BraneRix.Devices.SentecDevicesUI.Properties.Resources
-// (a resources class in no part); Resources.resx beside this file gives each a blank placeholder image.
+// Written from its callers: the device images asked of BraneRix.Devices.SentecDevicesUI.Properties.Resources;
+// Resources.resx beside this file gives each a blank placeholder image.
 namespace BraneRix.Devices.SentecDevicesUI.Properties
 {
     internal class Resources

@@ -6,7 +6,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.ReportingSheets
 {
     /// <summary>
-    /// The heading report part (in no part; written from its callers): Heading1Plugin creates it, HeadingEditor sets its
+    /// The heading report part (written from its callers): Heading1Plugin creates it, HeadingEditor sets its
     /// "Title" property; it prints that title in the parts' Heading1 style and keeps with the part that follows.
     /// </summary>
     public class Heading1 : ActiveReport, IReportPart

@@ -6,7 +6,7 @@ using BraneRix.CommonStrings;
 namespace BraneRix.ReportingSheets
 {
     /// <summary>
-    /// The signal view editor's dialog for one labelled reference value (in no part; written from its caller): a label
+    /// The signal view editor's dialog for one labelled reference value (written from its caller): a label
     /// and a number, handed back through Label and Value when OK is pressed with a valid number.
     /// </summary>
     internal class LabelEntryDialog : Form

@@ -3,9 +3,8 @@ using BraneRix.CommonStrings;
 namespace BraneRix.ReportingSheets
 {
     /// <summary>
-    /// The editors' default texts by id and scope (in no part; written from the hypnogram editor, its one caller): the
-    /// default of its graph-height box, the part's own default height of 100 (HypnogramSubReport), as the newer editors'
-    /// boxes hold it (MarkerBarViewSubReportEditor).
+    /// The editors' default texts by id and scope, written from the hypnogram editor: the default of its graph-height
+    /// box, the part's own default height of 100 (HypnogramSubReport), as the newer editors' boxes hold it.
     /// </summary>
     internal static class Localizer
     {
@@ -22,7 +21,7 @@ namespace BraneRix.ReportingSheets
         PageBoundaries
     }
 
-    /// <summary>The editors' messages (in no part under this name): the common strings the newer editors show.</summary>
+    /// <summary>The editors' messages : the common strings the newer editors show.</summary>
     internal static class StringRepository
     {
         internal static string DurationRangeError { get { return Strings.ValueRangeError; } }

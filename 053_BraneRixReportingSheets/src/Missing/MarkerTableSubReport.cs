@@ -9,7 +9,7 @@ using BraneRix.CommonStrings;
 namespace BraneRix.ReportingSheets
 {
     /// <summary>
-    /// The marker table report part (in no part; written from its callers): MarkerTableSubReportPlugin creates it,
+    /// The marker table report part (written from its callers): MarkerTableSubReportPlugin creates it,
     /// MarkerTableSubReportEditor sets its filter (0 valid markers: those shown in the overview list, 1 all available
     /// markers, 2 the markers of the named group). One row per marker type and location of the active scoring: count,
     /// index, total duration, percentage of time in bed and average/shortest/longest duration; scoring events over the

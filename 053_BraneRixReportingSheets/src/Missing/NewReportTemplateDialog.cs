@@ -7,7 +7,7 @@ namespace BraneRix.ReportingSheets
     /// <summary>
     /// Asks for the name and category of a new report template, empty or based on a template of the report manager;
     /// CreateTemplate stores it there and opens it in the Word-style template editor where the program has one.
-    /// Written for this build from its callers (the management dialog and report menus of 053 and 154): in no part.
+    /// Written from its callers.
     /// </summary>
     public class NewReportTemplateDialog : RenameReportTemplateDialog
     {

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace BraneRix.ReportingSheets
 {
-    /// <summary>Windows' POINT (in no part here): the point gdi32's viewport calls of the signal overview hand back.</summary>
+    /// <summary>Windows' POINT: the point gdi32's viewport calls of the signal overview hand back.</summary>
     [StructLayout(LayoutKind.Sequential)]
     internal struct POINT
     {

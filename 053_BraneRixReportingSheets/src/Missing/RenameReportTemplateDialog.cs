@@ -7,8 +7,8 @@ namespace BraneRix.ReportingSheets
 {
     /// <summary>
     /// Asks for a template's name and category; OK only for a name that no template of that category has (the report
-    /// manager's ReportExists). Written for this build from its callers (053's template editor, 154's management
-    /// dialog, which hands it the report manager): in no part.
+    /// manager's ReportExists). Written from its callers (the template editor, the management
+    /// dialog, which hands it the report manager).
     /// </summary>
     public class RenameReportTemplateDialog : Form
     {

@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The apnea statistics report part (in no part; written from its plugin, ApneaStatisticsReportPartPlugin, the
+    /// The apnea statistics report part (written from its plugin, ApneaStatisticsReportPartPlugin, the
     /// "Apnea statistics" part of the respiratory category): a row per respiratory event kind over the time in bed, as
     /// the respiratory part counts them: count, index per hour, average and longest duration. Fields "_count"/"_index"/
     /// "_average"/"_longest" followed by the row's key (AH, A, OA, MA, CA, H).

@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The arousal summary report part (in no part; written from its plugin, ArousalSummaryPartPlugin): a row for all
+    /// The arousal summary report part (written from its plugin, ArousalSummaryPartPlugin): a row for all
     /// arousals and one per arousal kind over the time in bed, as the AASM arousal table reads them: count, index per
     /// hour, average and longest duration. Field names as ApneaStatisticsReportPart's, keyed All, Spontaneous,
     /// Respiratory, LimbMovement, PLM.

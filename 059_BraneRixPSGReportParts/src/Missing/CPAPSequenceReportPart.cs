@@ -12,9 +12,9 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The CPAP sequence report part (in no part; written from its plugin, CPAPSequenceReportPartPlugin, and its editor,
+    /// The CPAP sequence report part (written from its plugin, CPAPSequenceReportPartPlugin, and its editor,
     /// CPAPReportPartEditor, which saves CPAP.Resolution in cmH2O (1.0) and CPAP.MinimumSegmentDuration in minutes (5.0)):
-    /// the CPAP pressure signal's levels in bed (152's PapStatisticsHelper), rounded to the resolution and joined where
+    /// the CPAP pressure signal's levels in bed, rounded to the resolution and joined where
     /// touching at one level; segments shorter than the minimum are left out. A row per segment in time order: start
     /// ("_from_i"), pressure ("_pressure_i"), minutes ("_time_i"), AHI ("_ahi_i"), ODI ("_odi_i"), arousal index ("_ai_i").
     /// </summary>
@@ -84,7 +84,7 @@ namespace BraneRix.PSGReportParts
     }
 
     /// <summary>
-    /// The CPAP summary report part (in no part; written from its plugin, CPAPSummaryReportPartPlugin, and the editor it
+    /// The CPAP summary report part (written from its plugin, CPAPSummaryReportPartPlugin, and the editor it
     /// shares with the sequence): the sequence's segments grouped by pressure level, a row per level in rising order over
     /// all its segments' time, field names as the sequence's keyed by row.
     /// </summary>
@@ -100,12 +100,12 @@ namespace BraneRix.PSGReportParts
         }
     }
 
-    /// <summary>The second CPAP sequence (in no part; its plugin differs only in ID and name): the same part.</summary>
+    /// <summary>The second CPAP sequence (its plugin differs only in ID and name): the same part.</summary>
     public class CPAPSequenceReportPart2 : CPAPSequenceReportPart
     {
     }
 
-    /// <summary>The second CPAP summary (in no part; its plugin differs only in ID and name): the same part.</summary>
+    /// <summary>The second CPAP summary (its plugin differs only in ID and name): the same part.</summary>
     public class CPAPSummaryReportPart2 : CPAPSummaryReportPart
     {
     }
@@ -114,7 +114,7 @@ namespace BraneRix.PSGReportParts
 namespace BraneRix.PSGReportParts.ApneaScreen
 {
     /// <summary>
-    /// The apnea-screen CPAP/BiPAP report part (in no part; written from its plugin, ApneaScreen's CPAPReportPartPlugin,
+    /// The apnea-screen CPAP/BiPAP report part (written from its plugin, ApneaScreen's CPAPReportPartPlugin,
     /// which hands out no editor): the CPAP summary at the editor's defaults (1 cmH2O, 5 minutes).
     /// </summary>
     public class CPAPReportPart : CPAPSummaryReportPart

@@ -7,7 +7,7 @@ using BraneRix.CommonStrings;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The scoring comparison header report part (in no part; written from its plugin, ComparisonHeaderReportPartPlugin, a
+    /// The scoring comparison header report part (written from its plugin, ComparisonHeaderReportPartPlugin, a
     /// comparison part: the report viewer asks for the two scorings and keeps them in the workspace's properties
     /// SubjectScoring and ReferenceScoring, which the comparison parts read): the subject ("_subject"), the recording's
     /// start ("_recordingStart") and the compared scorings ("_subjectScoring", "_referenceScoring").

@@ -5,7 +5,7 @@ using DataDynamics.ActiveReports;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The epoch comparison's sub-report (in no part; written from its caller, EpochComparisonReportPart, which hands it
+    /// The epoch comparison's sub-report (written from its caller, EpochComparisonReportPart, which hands it
     /// the table of differing epochs as its DataSource): a row per table row, a cell per column, named after the column
     /// and the row ("Epoch_0", "Subj.Arousal_0", "Ref.Arousal_0", …).
     /// </summary>

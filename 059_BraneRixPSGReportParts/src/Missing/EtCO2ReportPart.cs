@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The EtCO2 overview report part (in no part; written from its plugin, EtCO2ReportPartPlugin): the end-tidal CO2
+    /// The EtCO2 overview report part (written from its plugin, EtCO2ReportPartPlugin): the end-tidal CO2
     /// signal over the time in bed, all, asleep and awake (keys All, Sleep, Wake): average ("_average"), median
     /// ("_median"), lowest ("_min") and highest ("_max"); "-" where the recording has no such signal or time.
     /// </summary>

@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The flow limitation report part (in no part; written from its plugin, FlowLimitationReportPartPlugin): the
+    /// The flow limitation report part (written from its plugin, FlowLimitationReportPartPlugin): the
     /// flow-limited breaths (Breath-Limitation markers) over the time in bed, all and supine (keys All, Supine): count
     /// ("_count"), index ("_index"), time in minutes ("_time") and share of that time in bed ("_percent").
     /// </summary>

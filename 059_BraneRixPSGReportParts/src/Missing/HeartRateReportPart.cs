@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The heart rate overview report part (in no part; written from its plugin, HeartRateReportPartPlugin, of the pulse
+    /// The heart rate overview report part (written from its plugin, HeartRateReportPartPlugin, of the pulse
     /// oximetry category): the heart rate (else the pulse) signal's average, lowest and highest value in bed, values
     /// of 10 or less and above 200 left out as the pediatric part leaves them out ("_hrAverage", "_hrMin", "_hrMax"),
     /// and the bradycardia and tachycardia events' count and index (rows keyed Brady, Tachy).

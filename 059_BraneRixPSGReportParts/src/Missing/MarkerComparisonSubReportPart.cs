@@ -7,7 +7,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The marker comparison's sub-report (in no part; written from its caller, MarkerComparisonReportPart, which hands it
+    /// The marker comparison's sub-report (written from its caller, MarkerComparisonReportPart, which hands it
     /// the part's properties and the table of differences): a row per table row, as the epoch comparison's sub-report lays
     /// them out ("Description_0", "Subj_0", "Ref_0", "Diff_0", "PDiff_0", …). With the editor's ShowWarning set (its
     /// default), a difference whose share is larger than its WarningThreshold (per cent, default 20) is shown in red.

@@ -10,8 +10,8 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The apnea-screen oximetry histogram report part (in no part; written from its plugin,
-    /// OximetryHistogramReportPartPlugin): the time in bed spent in each SpO2 band (keys 95, 90, 85, 80, 0 for 95-100,
+    /// The apnea-screen oximetry histogram report part, written from its plugin: the time in bed spent in each
+    /// SpO2 band (keys 95, 90, 85, 80, 0 for 95-100,
     /// 90-94, 85-89, 80-84 and below 80 %): minutes ("_time") and share of the time in bed ("_percent"); SpO2 values of 0
     /// or above 100 are left out as artifacts.
     /// </summary>

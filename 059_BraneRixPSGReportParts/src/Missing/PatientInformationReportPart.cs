@@ -7,7 +7,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The patient information report part (in no part; written from its plugin, PatientInformationReportPartPlugin, and
+    /// The patient information report part (written from its plugin, PatientInformationReportPartPlugin, and
     /// its editor, which saves "LastNameFirst"): the subject's name (last name first when set), ID, date of birth, age,
     /// gender, height, weight and BMI in the application's unit system, as the patient information sub-report fills them
     /// ("_name", "_id", "_dateOfBirth", "_age", "_gender", "_height", "_weight", "_bmi").

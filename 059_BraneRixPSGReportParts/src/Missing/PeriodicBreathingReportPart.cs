@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The Cheyne-Stokes report part (in no part; written from its plugin, PeriodicBreathingPartPlugin, named "Cheyne
+    /// The Cheyne-Stokes report part (written from its plugin, PeriodicBreathingPartPlugin, named "Cheyne
     /// Stokes"): Cheyne-Stokes and periodic breathing over the time in bed (keys CheyneStokes, Periodic): count
     /// ("_count"), time in minutes ("_time"), share of the time in bed ("_percent") and longest episode ("_longest").
     /// </summary>

@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The Cheyne-Stokes sequence report part (in no part; written from its plugin,
+    /// The Cheyne-Stokes sequence report part (written from its plugin,
     /// PeriodicBreathingSequenceReportPartPlugin, "Cheyne Stokes Sequence"): a row per Cheyne-Stokes or periodic breathing
     /// episode in bed in time order: start ("_from_i") and duration in seconds ("_duration_i").
     /// </summary>
@@ -51,7 +51,7 @@ namespace BraneRix.PSGReportParts
     }
 
     /// <summary>
-    /// The snore train sequence report part (in no part; written from its plugin, SnoreTrainSequenceReportPartPlugin,
+    /// The snore train sequence report part (written from its plugin, SnoreTrainSequenceReportPartPlugin,
     /// beside the Cheyne-Stokes sequence): a row per snore train in bed in time order, as that part's rows.
     /// </summary>
     public class SnoreTrainSequenceReportPart : PeriodicBreathingSequenceReportPart

@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The position report part (in no part; written from its plugin, PositionPartPlugin, of the movement and position
+    /// The position report part (written from its plugin, PositionPartPlugin, of the movement and position
     /// category): a row per body position over the time in bed: the position markers' count ("_count"), time in minutes
     /// ("_time") and share of the time in bed ("_percent"), keyed Supine, Prone, Left, Right, Upright, Unknown.
     /// </summary>

@@ -1,8 +1,8 @@
-// Written for this build: PulseOximetryReportPartEditor is in no part. Its plugin hands it out; the report editor sheet
-// (053's ReportEditorControl) shows it as an ITaskControl, hands it the part's saved PropertyBag and, on Apply, saves
+// Written from its callers. Its plugin hands it out; the report editor sheet
+// shows it as an ITaskControl, hands it the part's saved PropertyBag and, on Apply, saves
 // the bag it returns. It edits the six thresholds the pulse oximetry part reads from its context's properties, with
-// that part's defaults (drops and SpO2 time below 90 and 85 %, pulse time above 100 and below 40 bpm).
-// OnePageSummaryReportPartEditor (in no part either), which the one-page summary's plugin hands out, edits the same six
+// that part's defaults.
+// OnePageSummaryReportPartEditor, which the one-page summary's plugin hands out, edits the same six
 // thresholds, which that part reads with the same defaults.
 using System;
 using System.Windows.Forms;

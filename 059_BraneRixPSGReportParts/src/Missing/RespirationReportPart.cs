@@ -10,8 +10,8 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The respiration report part (in no part; written from its plugin, RespirationPartPlugin): the apneas and hypopneas
-    /// in bed by sleep state (keys Sleep, NREM, REM, with 038's sleep and REM stage sets): count ("_count"), index per hour
+    /// The respiration report part (written from its plugin, RespirationPartPlugin): the apneas and hypopneas
+    /// in bed by sleep state: count ("_count"), index per hour
     /// of that state ("_index"), and the respiratory rate signal's average there ("_rate"; "-" without such a signal).
     /// </summary>
     public class RespirationReportPart : ActiveReport, IReportPart, IReportPeriodsProvider

@@ -8,8 +8,8 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The sleep overview report part (in no part; written from its plugin, SleepOverviewReportPartPlugin, beside the
-    /// sleep summary, which gives the stages' times): 038's SleepStatistics over the report's statistics: time in bed
+    /// The sleep overview report part (written from its plugin, SleepOverviewReportPartPlugin, beside the
+    /// sleep summary, which gives the stages' times): SleepStatistics over the report's statistics: time in bed
     /// ("_tib"), total sleep time ("_tst"), sleep latency ("_sleepLatency"), REM latency ("_remLatency"), wake after sleep
     /// onset ("_waso"), all in minutes, sleep efficiency ("_efficiency", %) and awakenings ("_awakenings", the wake
     /// periods after sleep onset).

@@ -8,9 +8,9 @@ using BraneRix.ReportEngine;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The sleep statistics graph report part (in no part; written from its plugin, SleepStatisticsGraphPlugin, "sleep
-    /// summary graph", as 073's sleep statistics graph draws its stages): a chart ("_chart") of one series, a point per
-    /// stage (wake, REM, N1, N2, N3) giving its share of the scoring time in percent (038's SleepStatistics).
+    /// The sleep statistics graph report part (written from its plugin, SleepStatisticsGraphPlugin, "sleep
+    /// summary graph", as the sleep statistics graph draws its stages): a chart ("_chart") of one series, a point per
+    /// stage (wake, REM, N1, N2, N3) giving its share of the scoring time in percent.
     /// </summary>
     public class SleepStatisticsGraph : ActiveReport, IReportPart
     {

@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The snoring audio report part (in no part; written from its plugin, SnoringAudioReportPartPlugin): snore breaths
+    /// The snoring audio report part (written from its plugin, SnoringAudioReportPartPlugin): snore breaths
     /// and snore trains over the time in bed, all and supine (keys All, Supine): snores ("_snores"), snore index
     /// ("_snoreIndex"), minutes in snore trains ("_trainTime") and their share of that time in bed ("_trainPercent"), and
     /// the audio dB signal's average and highest there ("_dbAverage", "_dbMax"; "-" without such a signal).

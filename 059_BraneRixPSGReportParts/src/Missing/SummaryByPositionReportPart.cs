@@ -10,7 +10,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.PSGReportParts
 {
     /// <summary>
-    /// The summary by position report part (in no part; written from its plugin, SummaryByPositionReportPartPlugin): for
+    /// The summary by position report part (written from its plugin, SummaryByPositionReportPartPlugin): for
     /// all of the time in bed, its supine and its non-supine part (keys All, Supine, NonSupine) the time in minutes
     /// ("_time"), the apnea/hypopnea index ("_ahi"), the desaturation index ("_odi") and the arousal index ("_ai"),
     /// each index per hour of that part's own time, as the respiratory part reads its supine indices.

@@ -1,7 +1,7 @@
 namespace BraneRix.DataEngine.CedSonFileFormat
 {
     /// <summary>
-    /// Written for this build from its callers (the plugin's name, the error of a file whose channel count is out of
+    /// Written from its callers (the plugin's name, the error of a file whose channel count is out of
     /// range): no resource came with the part, so each text is its accessor's name.
     /// </summary>
     internal static class Resources2

@@ -1,5 +1,5 @@
 /// <summary>
-/// Written for this build from its callers: the accessor of the part's hidden strings (file patterns, header ids, error
+/// Written from its callers: the accessor of the part's hidden strings (file patterns, header ids, error
 /// texts, the resource names). It decodes nothing: each key gives back a placeholder made from the key alone, '#' and
 /// its low 24 bits in hex.
 /// </summary>

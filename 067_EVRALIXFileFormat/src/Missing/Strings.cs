@@ -1,7 +1,7 @@
 namespace BraneRix.DataEngine.EVRALIXFileFormat
 {
     /// <summary>
-    /// Written for this build from its callers: the part's string resource (in no part), in the plainest working form,
+    /// Written from its callers: the part's string resource, in the plainest working form,
     /// each text its own name. So the plugin's id and file type read "EVRALIX_ID" and "EVRALIX_SHORTDESCRIPTION", and the
     /// scanner's file pattern (a regular expression), the value, parameter and sound file names are their names too:
     /// they name no real file.

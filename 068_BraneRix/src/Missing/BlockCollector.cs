@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Garrezo.WaveformFile;
 
 /// <summary>
-/// Written for this build (in no part): gathers the block entries the reader finds past the last super index (in
+/// Written from its callers: gathers the block entries the reader finds past the last super index (in
 /// block lists and the data-block chain) into a SegmentIndex like the one the writer's super index holds: one
 /// segment per run of adjoining blocks of a channel (its DataOffset the channel's ticks per sample, as the writer
 /// stores it), and the blocks themselves as entries. hf(entry) adds a block, vd() ends a list or chain, vc()/hg()

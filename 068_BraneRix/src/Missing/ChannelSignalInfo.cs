@@ -3,7 +3,7 @@ using System;
 namespace BraneRix.DataEngine.Garrezo2FileFormat
 {
     /// <summary>
-    /// Written for this build (in no part): what the scan result knows of a waveform channel (a row of the results
+    /// Written from its callers: what the scan result knows of a waveform channel (a row of the results
     /// database's RF_Channels, with the unit taken from the experiment database's subject), as ChannelSignal reads it.
     /// </summary>
     public class ChannelSignalInfo
@@ -21,7 +21,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
     }
 
     /// <summary>
-    /// Written for this build (in no part): a row of the experiment database's RF_Subject.
+    /// Written from its callers: a row of the experiment database's RF_Subject.
     /// </summary>
     public class ChannelRecord
     {

@@ -1,7 +1,7 @@
 namespace Garrezo.WaveformFile
 {
     /// <summary>
-    /// Written for this build (in no part): the waveform library's string resources. Hidden strings (go) decode
+    /// Written from its callers: the waveform library's string resources. Hidden strings (go) decode
     /// nothing: each key gives back a placeholder made from the key alone. The named texts are the names themselves
     /// (the plainest working form of a resource).
     /// </summary>

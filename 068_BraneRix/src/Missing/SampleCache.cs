@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Written for this build (in no part): the reader's cache of decoded data blocks. gz(channel, time) gives the
+/// Written from its callers: the reader's cache of decoded data blocks. gz(channel, time) gives the
 /// cached block that holds the time (or null), gz(channel, start, end, values) caches a decoded block and gives it
 /// back, gz() empties the cache (the reader's ClearCache).
 /// </summary>

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Garrezo.WaveformFile
 {
     /// <summary>
-    /// Written for this build (in no part): turns a data block's stored bytes into samples (the reader hands it the
+    /// Written from its callers: turns a data block's stored bytes into samples (the reader hands it the
     /// DataChunk payload and a float buffer of the block's sample count).
     /// </summary>
     internal interface ICopyCallback
@@ -13,7 +13,7 @@ namespace Garrezo.WaveformFile
     }
 
     /// <summary>
-    /// Written for this build (in no part): the scaled-shorts storage (the writer's PutShorts stores 16-bit counts,
+    /// Written from its callers: the scaled-shorts storage (the writer's PutShorts stores 16-bit counts,
     /// little-endian): each count is scaled by its channel's ScaledShortStorageInfo (-32768 is "no data", NaN).
     /// </summary>
     internal sealed class ScaledShortConverter : ICopyCallback

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
     /// <summary>
-    /// Written for this build (in no part): the header of a .LST file as GarrezoLoader fills it and GarrezoReader,
+    /// Written from its callers: the header of a.LST file as GarrezoLoader fills it and GarrezoReader,
     /// GarrezoSession and GarrezoScanResult read it. The loader and reader came from an obfuscated build and call its
     /// members by their short names (cl, cm, jq…); the session and scan result by the readable names. Both stand here
     /// over the same fields.
@@ -141,7 +141,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         }
     }
 
-    /// <summary>Written for this build (in no part): the header of the older (PVPM3) variant.</summary>
+    /// <summary>Written from its callers: the header of the older (PVPM3) variant.</summary>
     public sealed class PVPMHeader : Header
     {
         private uint _dataEnd;
@@ -152,7 +152,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         }
     }
 
-    /// <summary>Written for this build (in no part): the header of the extended (PVPM4) variant, with its end of data.</summary>
+    /// <summary>Written from its callers: the header of the extended (PVPM4) variant, with its end of data.</summary>
     public sealed class PVPM4Header : Header
     {
         private long _dataEnd;
@@ -175,7 +175,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     }
 
     /// <summary>
-    /// Written for this build (in no part): one data block of a .LST file (its file position, data bytes, times, and its
+    /// Written from its callers: one data block of a.LST file (its file position, data bytes, times, and its
     /// samples at the base rate and their first index in the session), as the loader builds it and the reader reads it.
     /// </summary>
     public sealed class DataBlock
@@ -215,7 +215,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     }
 
     /// <summary>
-    /// Written for this build (in no part): a session of a .LST file, its data blocks and their samples at the base rate.
+    /// Written from its callers: a session of a.LST file, its data blocks and their samples at the base rate.
     /// </summary>
     public sealed class DataBlockCollection
     {

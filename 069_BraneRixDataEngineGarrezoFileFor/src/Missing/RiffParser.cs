@@ -6,7 +6,7 @@ using System.Text;
 namespace BraneRix.DataEngine.GarrezoFileFormat.Media
 {
     /// <summary>
-    /// Written for this build (in no part): a reader of RIFF files (AVI), as XMPRiffParser calls it. OpenFile lists the
+    /// Written from its callers: a reader of RIFF files (AVI), as XMPRiffParser calls it. OpenFile lists the
     /// file's RIFF segments ('RIFF' size type, one after another); ReadElement reads the next element of a segment or
     /// list and hands a chunk to the chunk processor (which reads it with ReadData, leaving the position where it was,
     /// and passes it with SkipData) or a list ('LIST' size type) to the list processor, counting down the bytes left.

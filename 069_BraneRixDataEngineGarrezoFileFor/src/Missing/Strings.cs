@@ -4,7 +4,7 @@ using System.Linq;
 namespace BraneRix.DataEngine.GarrezoFileFormat.Properties
 {
     /// <summary>
-    /// Written for this build (in no part): the part's string resources (String1…String117). No resource file came with
+    /// Written from its callers: the part's string resources (String1…String117). No resource file came with
     /// the part: each text is its own name, the plainest working form. The format's units, its text-file markers and its
     /// OLE DB connection strings and queries sit in these texts, so those paths find nothing (README).
     /// </summary>
@@ -55,7 +55,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat.Properties
 
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
-    /// <summary>Written for this build (in no part): the part's message resources, each text its own name.</summary>
+    /// <summary>Written from its callers: the part's message resources, each text its own name.</summary>
     internal static class Res
     {
         internal static string GarrezoLstFileLabel_ { get { return nameof(GarrezoLstFileLabel_); } }
@@ -65,7 +65,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     }
 
     /// <summary>
-    /// Written for this build (in no part): the obfuscated build's default signal name (jp) for a channel without a label;
+    /// Written from its callers: the obfuscated build's default signal name (jp) for a channel without a label;
     /// it hides its text, which is in no part: a placeholder made from its name.
     /// </summary>
     internal static class GarrezoSignalNames
@@ -76,7 +76,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         }
     }
 
-    /// <summary>Written for this build (in no part): the obfuscated build's collection helper (an: "has any item").</summary>
+    /// <summary>Written from its callers: the obfuscated build's collection helper (an: "has any item").</summary>
     internal static class CollectionUtil
     {
         internal static bool an<T>(IEnumerable<T> items)

@@ -1,4 +1,4 @@
-// Written for this build (no part holds them): the part's strings, thumbnails and report image as its built report
+// Written from its callers (no part holds them): the part's strings, thumbnails and report image as its built report
 // parts and plugins ask for them. Strings.resx holds each name as its own text; the images are blank placeholders.
 using System.Drawing;
 using System.Resources;
@@ -49,7 +49,7 @@ namespace BraneRix.TordeRex
         internal static Image PartSpikeTrainSummary { get { return new Bitmap(16, 16); } }
     }
 
-    /// <summary>The sleep statistics plugins' names and category (in no part): texts as their names.</summary>
+    /// <summary>The sleep statistics plugins' names and category: texts as their names.</summary>
     internal static class Localization
     {
         internal static class localStrings

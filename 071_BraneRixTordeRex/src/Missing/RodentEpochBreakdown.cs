@@ -8,7 +8,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.TordeRex
 {
     /// <summary>
-    /// The rodent epoch breakdown report part (in no part; written from its callers: RodentEpochBreakdownPlugin creates
+    /// The rodent epoch breakdown report part (written from its callers: RodentEpochBreakdownPlugin creates
     /// it, RodentEpochBreakdownCombined overrides PeriodStatistics, RodentEpochBreakdownEditor saves MinimumEpochDuration
     /// in seconds (1 when unset) and UseGroupColors). For each of the report's analysis periods and each state of the
     /// episode summary (active wake, wake, paradoxical, SWS1 with SWS, SWS2, artifact) over that period's statistics:
@@ -83,7 +83,7 @@ namespace BraneRix.TordeRex
     }
 
     /// <summary>
-    /// The second epoch breakdown (in no part; RodentEpochBreakdown2Plugin creates it and RodentEpochBreakdown2Combined
+    /// The second epoch breakdown (RodentEpochBreakdown2Plugin creates it and RodentEpochBreakdown2Combined
     /// derives from it): nothing in its callers tells it apart from the first, so it is the same part.
     /// </summary>
     public class RodentEpochBreakdown2 : RodentEpochBreakdown

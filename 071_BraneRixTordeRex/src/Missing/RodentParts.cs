@@ -8,7 +8,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.TordeRex
 {
     /// <summary>
-    /// The rodent sleep statistics report part, the epoch summary (in no part; written from its plugin,
+    /// The rodent sleep statistics report part, the epoch summary (written from its plugin,
     /// RodentSleepStatisticsPlugin): per state of the episode summary over the report's statistics: scored epochs of the
     /// workspace's epoch size ("_epochs_s"), minutes ("_minutes_s") and share of the scored time ("_percent_s").
     /// </summary>
@@ -58,13 +58,13 @@ namespace BraneRix.TordeRex
         }
     }
 
-    /// <summary>The second epoch summary (in no part; its plugin differs only in ID, name and picture): the same part.</summary>
+    /// <summary>The second epoch summary (its plugin differs only in ID, name and picture): the same part.</summary>
     public class RodentSleepStatistics2 : RodentSleepStatistics
     {
     }
 
     /// <summary>
-    /// The rodent sleep episodes analysis (in no part; written from its plugin, RodentSleepEpisodesPlugin): a row per
+    /// The rodent sleep episodes analysis (written from its plugin, RodentSleepEpisodesPlugin): a row per
     /// episode (the merged state markers) in time order: state ("_state_i"), start ("_from_i") and seconds ("_duration_i").
     /// </summary>
     public class RodentSleepEpisodes : RodentSleepStatistics
@@ -85,7 +85,7 @@ namespace BraneRix.TordeRex
     }
 
     /// <summary>
-    /// The spike train episodes part (in no part; written from its plugin, SpikeTrainEpisodesPlugin, over 076's spike
+    /// The spike train episodes part (written from its plugin, SpikeTrainEpisodesPlugin, over the spike
     /// train markers): a row per spike train in time order: start ("_from_i"), seconds ("_duration_i") and the spikes
     /// in it ("_spikes_i").
     /// </summary>
@@ -106,7 +106,7 @@ namespace BraneRix.TordeRex
     }
 
     /// <summary>
-    /// The spike train summary part (in no part; written from its plugin, SpikeTrainSummaryPlugin): spike trains' count
+    /// The spike train summary part (written from its plugin, SpikeTrainSummaryPlugin): spike trains' count
     /// ("_trains"), index per hour ("_trainIndex"), average and longest seconds ("_average", "_longest"), and the spikes'
     /// count ("_spikes") and index ("_spikeIndex").
     /// </summary>

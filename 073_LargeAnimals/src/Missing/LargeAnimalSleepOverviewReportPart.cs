@@ -7,7 +7,7 @@ using ReportFormat = BraneRix.ComponentModel.ReportFormat;
 namespace BraneRix.LargeAnimals.Reports
 {
 	/// <summary>
-	/// The large-animal sleep overview report part (in no part; written from its plugin,
+	/// The large-animal sleep overview report part (written from its plugin,
 	/// LargeAnimalSleepOverviewReportPartPlugin, beside the sleep summary and transition parts): a row per state the
 	/// summary reads (wake, N1|SWS1, N2|SWS2, N3|SWS, REM) with its episodes over the report's statistics, episodes being
 	/// the merged stage markers as the transition part reads them: count, average and longest episode in minutes, and

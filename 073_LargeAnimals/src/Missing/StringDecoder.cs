@@ -1,7 +1,7 @@
 namespace BraneRix.LargeAnimals.Reports
 {
     /// <summary>
-    /// The statistics graph's string decoder (in no part): its strings are hidden; it decodes nothing and hands back a
+    /// The statistics graph's string decoder: its strings are hidden; it decodes nothing and hands back a
     /// placeholder made from the key.
     /// </summary>
     internal static class StringDecoder

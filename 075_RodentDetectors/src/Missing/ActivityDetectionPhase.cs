@@ -8,7 +8,7 @@ using BraneRix.SignalProcessing.Base;
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build (no part held it), from its settings: scores movement where the activity signal's mean
+    /// Written from its callers, from its settings: scores movement where the activity signal's mean
     /// absolute level over each second exceeds ActivityAmplitude for at least MinimumDuration seconds; movements less
     /// than JoinInterval seconds apart are joined.
     /// </summary>

@@ -1,4 +1,4 @@
-// Written for this build (no part held it): the constants ActivityDetectorPlugin reads.
+// Written from its callers: the constants ActivityDetectorPlugin reads.
 namespace BraneRix.RodentDetectors
 {
     internal static class AssemblyConstants

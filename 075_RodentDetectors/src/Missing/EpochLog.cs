@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// The log of a recording's epochs (written for this build from its callers: the part came without it): the first
+/// The log of a recording's epochs (written from its callers): the first
 /// epoch's start, the epoch length, each epoch's features with the stage given to it, and the log's own reference
 /// levels (the median of its epochs' delta power, theta/delta ratio and EMG RMS) that the classification's thresholds
 /// scale. EpochLogPhase fills it.

@@ -5,7 +5,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build (no part held it), from the features ActivityClassificationPhase reads: logs each 2 s epoch
+    /// Written from its callers, from the features ActivityClassificationPhase reads: logs each 2 s epoch
     /// of the settings' inputs (by position: the cortical EEG, the one required; the theta EEG; the EMG). Its delta power
     /// is the EEG's 0.5-4 Hz power; its band powers the theta EEG's (the EEG's when none is given) 0.5-4 Hz and 6-9 Hz
     /// powers (the v1 scorer's delta and theta bands); its RMS the EMG's; no spindle density is measured (NaN). It is an

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BraneRix.UI.Forms.Controls
 {
     /// <summary>
-    /// Written for this build (in no part), from its caller, 075's scoring-v2 page: a bar over TotalMinimum..TotalMaximum
+    /// Written from its caller, the scoring-v2 page: a bar over TotalMinimum..TotalMaximum
     /// whose inner range RangeMinimum..RangeMaximum the user drags by its two marks; RangeChanging is raised while a mark
     /// moves, RangeChanged when it is let go. A scale of DivisionNum divisions is drawn above, below or on both sides.
     /// </summary>

@@ -3,7 +3,7 @@ using Lorvitor.ApplicationModel;
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build from its plugin (the class is in no part): the rule-based scoring's tuning sheet, its page
+    /// Written from its plugin: the rule-based scoring's tuning sheet, its page
     /// the tuning control (the scoring's settings, its four inputs over a signal view and hypnogram, retune, load and save).
     /// </summary>
     public class RodentScoringTuningSheet : AppSheet

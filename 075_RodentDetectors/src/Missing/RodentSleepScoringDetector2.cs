@@ -6,7 +6,7 @@ using BraneRix.Licensing;
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build (no part held it), as the part's other detectors stand and from the phases its plugin's
+    /// Written from its callers, as the part's other detectors stand and from the phases its plugin's
     /// settings serve: the rule-based scoring (v2). It logs the recording's epochs (EpochLogPhase), classifies each
     /// (ActivityClassificationPhase) and scores them in the settings' epochs by their share of each state, the rules
     /// applied (SleepScorer), over one shared log. Its licence is checked when it is made, as its siblings' are. The tuning

@@ -6,7 +6,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build (no part held it), from its settings and the phases beside it: stages each 10 s epoch (the
+    /// Written from its callers, from its settings and the phases beside it: stages each 10 s epoch (the
     /// span of the settings' markers). Its inputs are the settings' four by position:
     /// the cortical EEG (the one required), the theta EEG (the theta detector's input), the EMG, the activity.
     /// An epoch whose EEG or EMG exceeds its artifact threshold is Artifact; an EMG RMS above EMGLevel is waking, Active

@@ -1,8 +1,7 @@
 /// <summary>
-/// Written for this build (no part held it), from ActivityClassificationPhase, its caller: the weights between the
-/// scorer's four states (0 wake, 1 active wake, 2 SWS, 3 paradoxical). Each state's score is weighed by the weight from
-/// the previous epoch's state to it; a state to itself, and a pair no weight was set for, weighs 1. (073's
-/// StageWeightMatrix does the same for its six fixed stages.)
+/// Written from its caller ActivityClassificationPhase: the weights between the scorer's four states (0 wake,
+/// 1 active wake, 2 SWS, 3 paradoxical). Each state's score is weighed by the weight from the previous epoch's state
+/// to it; a state to itself, and a pair no weight was set for, weighs 1.
 /// </summary>
 internal sealed class StateWeightMatrix
 {

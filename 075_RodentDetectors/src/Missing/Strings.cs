@@ -1,7 +1,7 @@
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build (no part held it): the texts the tuning sheet asks for, each its name as its text (the
+    /// Written from its callers: the texts the tuning sheet asks for, each its name as its text (the
     /// progress its format's argument).
     /// </summary>
     internal static class Strings

@@ -10,7 +10,7 @@ using BraneRix.SignalProcessing.Base;
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build (no part held it), from its settings and ActivityDetectionPhase beside it: scores theta
+    /// Written from its callers, from its settings and ActivityDetectionPhase beside it: scores theta
     /// where, over each second of the input, the theta band's power (ThetaLow-ThetaHigh Hz) is at least ThetaRatio times
     /// the delta band's (DeltaLow-DeltaHigh Hz) for at least MinimumDuration seconds; runs less than JoinInterval seconds
     /// apart are joined. The input is the settings' first (its name is a hidden string).
@@ -82,7 +82,7 @@ namespace BraneRix.RodentDetectors
         }
     }
 
-    /// <summary>Written for this build (the rodent phases' band powers): the power of a block's DFT over the band's
+    /// <summary>Written from its callers (the rodent phases' band powers): the power of a block's DFT over the band's
     /// frequencies, in steps of the block's resolution.</summary>
     internal static class BandPower
     {

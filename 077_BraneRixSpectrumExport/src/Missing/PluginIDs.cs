@@ -1,4 +1,4 @@
-// Written for this build: the plugin's ID (in no part); a chosen value.
+// Written from its callers: the plugin's ID; a chosen value.
 namespace BraneRix.SpectrumExport
 {
     internal static class PluginIDs

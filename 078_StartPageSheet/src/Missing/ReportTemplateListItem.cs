@@ -5,7 +5,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.UI.StartPageSheet
 {
     /// <summary>
-    /// One saved report in ReportListPanel (written for this build from its callers): clicking it raises
+    /// One saved report in ReportListPanel: clicking it raises
     /// AddItem with the report as sender.
     /// </summary>
     internal sealed class ReportTemplateListItem : StartPageItemControl

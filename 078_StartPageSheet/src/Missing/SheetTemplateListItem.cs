@@ -5,7 +5,7 @@ using Lorvitor.ApplicationModel;
 namespace BraneRix.UI.StartPageSheet
 {
     /// <summary>
-    /// One sheet template in SheetTemplatePanel (written for this build from its callers): clicking it
+    /// One sheet template in SheetTemplatePanel: clicking it
     /// raises AddItem with the template as sender.
     /// </summary>
     internal sealed class SheetTemplateListItem : StartPageItemControl

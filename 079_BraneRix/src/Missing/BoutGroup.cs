@@ -5,7 +5,7 @@ using System.Linq;
 namespace BraneRix.Workflow.Tasks
 {
     /// <summary>
-    /// Written for this build from its callers (the bout step, its editor and dialog, BoutGroupCollection): a named group of
+    /// Written from its callers (the bout step, its editor and dialog, BoutGroupCollection): a named group of
     /// marker types whose bouts the bout step counts and times. Its expression is any of its types; two groups are equal
     /// when their names (ignoring case) and their types are.
     /// </summary>

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BraneRix.Workflow.Tasks.SingleInputSteps
 {
     /// <summary>
-    /// Written for this build from its callers (the manual-score and review pages): the check-list step's items as check
+    /// Written from its callers (the manual-score and review pages): the check-list step's items as check
     /// boxes in a group box, each box's Tag its item. Ticking a box asks the item (whose validators may refuse it).
     /// </summary>
     public class CheckListControl : GroupBox

@@ -1,8 +1,8 @@
 namespace BraneRix.Workflow.Tasks
 {
     /// <summary>
-    /// The constants 079's steps name (Constants.Xml, .Plugins, .LabelNames: in no part; 028's Constants has none of them),
-    /// written for this build: the XML element names a step saves into its *.wfl entry and reads back (each its own name),
+    /// The constants the steps name,
+    /// Written from its callers: the XML element names a step saves into its *.wfl entry and reads back (each its own name),
     /// the steps' plugin IDs (chosen GUIDs, as the export step's own ID) and the whole-recording step's description.
     /// </summary>
     internal static class Constants

@@ -2,9 +2,9 @@ using System.Data;
 using BraneRix.Workflow.Engine;
 
 /// <summary>
-/// ExportValueCollection (in no part; written from its callers): one run's exported values, each under its key (a
+/// ExportValueCollection (written from its callers): one run's exported values, each under its key (a
 /// parameter's label), as one CSV row. TextExportItem writes the header of the first collection (uk) and then each
-/// collection's row (ToString), through 019's CsvWriter.
+/// collection's row (ToString), through CsvWriter.
 /// </summary>
 sealed class ExportValueCollection
 {

@@ -1,8 +1,8 @@
 using System.Drawing;
 
-// Written for this build from their callers: the accessors of the texts and images that 079 keeps out of its files (its
-// hidden strings and resources, not among the part's files). They decode nothing: a named text is its name, a hidden
-// one a placeholder made from its key, a string-table entry a placeholder from its number; an image is a blank one.
+// Written from their callers: the accessors of the part's hidden strings and resources. They decode nothing: a named
+// text is its name, a hidden one a placeholder made from its key, a string-table entry a placeholder from its number;
+// an image is a blank one.
 
 internal static class LabelStrings
 {

@@ -4,7 +4,7 @@ using BraneRix.ComponentModel;
 namespace BraneRix.Workflow.Tasks.SingleInputSteps
 {
     /// <summary>
-    /// Written for this build: the editors that 079's step plugins hand out (CreateEditor) and that no part holds. Each is the
+    /// Written from its callers: the editors that the step plugins hand out (CreateEditor) and that no part holds. Each is the
     /// plainest working form: a property grid over the step's own settings, which the workflow editor sheet shows and saves.
     /// </summary>
     public class TaskPropertyEditor : UserControl, ITaskPaneActions, IWorkflowTaskEditor

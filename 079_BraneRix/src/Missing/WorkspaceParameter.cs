@@ -3,8 +3,8 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.Workflow.Tasks
 {
     /// <summary>
-    /// Written for this build: the fixed-value parameter 079's result steps (kappa, bout) hand to their export, in the form
-    /// they use (Name, Label, Description, CategoryLabel; 021's WorkspaceParameter is an older form without Name and
+    /// Written from its callers: the fixed-value parameter the result steps (kappa, bout) hand to their export, in the form
+    /// they use (Name, Label, Description, CategoryLabel; WorkspaceParameter is an older form without Name and
     /// CategoryLabel). It is a parameter of the program's kind, whose value ApplicationParameterTranslator reads.
     /// </summary>
     public class WorkspaceParameter : ParameterBase, IParameter, ICustomFieldParameter

@@ -1,4 +1,4 @@
-// Namespace BraneRix.Core, which 080 imports and no part holds: only the members 080 calls.
+// Namespace BraneRix.Core, written from its callers: only the members they call.
 namespace BraneRix.Core
 {
     internal static class ProtocolConstants

@@ -3,7 +3,7 @@ using Lorvitor.ComponentModel;
 
 // The other half of EngineEntry (EngineEntry.cs), which stands in no part: the setters its constructor
 // calls (ak), the detector it wraps (gz / GetInstance), its status setter and the entries it depends on,
-// as 033's AnalysisEntry (Detector, Status setter) had them.
+// as AnalysisEntry (Detector, Status setter) had them.
 internal sealed partial class EngineEntry
 {
     private void ak(DetectorStatus value) => status = value;

@@ -1,6 +1,6 @@
 /// <summary>
-/// 080's accessor of its hidden strings (two log texts in Streams), a piece of the global StringTable
-/// (008). It decodes nothing: each key gives back a placeholder made from the key alone.
+/// the accessor of its hidden strings (two log texts in Streams), a piece of the global StringTable
+///. It decodes nothing: each key gives back a placeholder made from the key alone.
 /// </summary>
 internal static partial class StringTable
 {

@@ -2,7 +2,7 @@ namespace Lorvitor.ApplicationModel.SheetModels
 {
     /// <summary>
     /// A grid column as a sheet model stores it: its caption (description) and its width. The sheets
-    /// (047's DataSheet, 142's MarkerGridSheet) hand these to their models, which keep the two lists
+    /// hand these to their models, which keep the two lists
     /// side by side.
     /// </summary>
     public class ColumnInfo

@@ -1,4 +1,4 @@
-// Written for this build from its one caller, 047's DataSheetModel, as MarkerGridModelBase is for 142's grid: the
+// Written from its caller, DataSheetModel, as MarkerGridModelBase is for the grid: the
 // serializable layout of a signal grid (its epoch length, whether it follows the workspace's time, its column
 // descriptions and widths, and the template it came from).
 using System;

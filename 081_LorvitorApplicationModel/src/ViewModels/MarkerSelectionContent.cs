@@ -8,7 +8,7 @@ namespace Lorvitor.ApplicationModel.ViewModels
     /// <summary>
     /// What MarkerSelection shows and edits: the tree of marker classes and their types, checked as the
     /// filters it was opened with say, and the choice as class names and type names. It keeps the
-    /// filters it was built from, so a change can be told (the job 021's ClassesAndTypes and its
+    /// filters it was built from, so a change can be told (the job ClassesAndTypes and its
     /// MarkerSelection.Types do over the old model).
     /// </summary>
     public class MarkerSelectionContent

@@ -11,8 +11,8 @@ namespace Lorvitor.ApplicationModel.ViewModels
 {
     /// <summary>
     /// Presents a method's description as text with links; clicking a link raises the selection
-    /// request for that part's kind, passing the part's id (021's MethodDocument over 113's methods).
-    /// The description is read by 007's MethodDescription, the one reader of the "$[kind:id:name]"
+    /// request for that part's kind, passing the part's id.
+    /// The description is read by MethodDescription, the one reader of the "$[kind:id:name]"
     /// links in the program; marker filters and signal groups are labelled through the managers.
     /// </summary>
     public class MethodDocument

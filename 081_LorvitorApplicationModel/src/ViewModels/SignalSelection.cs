@@ -8,7 +8,7 @@ namespace Lorvitor.ApplicationModel.ViewModels
 {
     /// <summary>
     /// Chooses one signal group id; OK is enabled only while the id differs from the one passed in
-    /// (021's SignalSelection over the newer model's signal-type manager).
+    ///.
     /// </summary>
     public class SignalSelection
     {

@@ -1,4 +1,4 @@
-// Written for this build: the plugin's TranslatedNames resource class (no part held it), read from
+// Written from its callers: the plugin's TranslatedNames resource class, read from
 // Resources/TranslatedNames.resx (each name with its name as its text).
 using System.Resources;
 

@@ -52,7 +52,7 @@ namespace Lorvitor.ComponentModel.Extensions
             return newTime;
         }
 
-        // the extension form 151's RecordingPeriodSelectionControl calls; 161's TimeSpanUtils does the work
+        // the extension form RecordingPeriodSelectionControl calls; TimeSpanUtils does the work
         public static string TimespanToFormatText(this TimeSpan span, bool includeSeconds) =>
             Lorvitor.SystemUtilities.TimeSpanUtils.TimespanToFormatText(span, includeSeconds);
 

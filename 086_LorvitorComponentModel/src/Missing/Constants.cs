@@ -1,8 +1,7 @@
 using System;
 
-// The new API's constants (namespace Lorvitor.ComponentModel.Constants, which callers import with
-// "using"): only the members parts 086/081 call. Written for this build; the values follow the old-API
-// twin BraneRix.ComponentModel.Constants (028) where it has them.
+// The constants of namespace Lorvitor.ComponentModel.Constants, written from their callers; the values follow
+// BraneRix.ComponentModel.Constants where it has them.
 namespace Lorvitor.ComponentModel.Constants
 {
 	public static class Application
@@ -13,13 +12,13 @@ namespace Lorvitor.ComponentModel.Constants
 
 	public static class Sheets
 	{
-		// ids of 151's two default signal-sheet templates (chosen: no part gives them)
+		// ids of the two default signal-sheet templates (chosen: no part gives them)
 		public static readonly Guid BlankTemplateID = new Guid("51510000-0000-0000-0000-000000000001");
 		public static readonly Guid AllSignalsTemplateID = new Guid("51510000-0000-0000-0000-000000000002");
 		public static readonly Guid BlankTrendTemplateID = new Guid("51510000-0000-0000-0000-000000000003");
 	}
 
-	/// <summary>145's start page: the download message that ends a download.</summary>
+	/// <summary>the start page: the download message that ends a download.</summary>
 	public static class Messages
 	{
 		public const DownloadMessages Finished = DownloadMessages.EndingDownload;
@@ -52,7 +51,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int DirectoryExistsCheckTimeoutMilliseconds = 500;
 		public static string DefaultStartSheet = "Home";
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None;
-		// set by 155's Application.InitializeApplicationSettings from the stored settings (defaults: 028's where it has them)
+		// set by Application.InitializeApplicationSettings from the stored settings
 		public static bool SynchronizeT3Time = true;
 		public static int DownloadFolderOption = 0;
 		public static bool HalfPageFlip = true;
@@ -75,7 +74,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int RecordingsResumableWithinHours = 24;
 	}
 
-	/// <summary>A custom SSI duration, in seconds as stored in the "SSIUseCustomDurationSeconds" setting (155).</summary>
+	/// <summary>A custom SSI duration, in seconds as stored in the "SSIUseCustomDurationSeconds" setting.</summary>
 	public enum SsiDurationHours
 	{
 		NoCustomDuration = 0,
@@ -84,7 +83,7 @@ namespace Lorvitor.ComponentModel.Constants
 		Six = SixHours, Default = NoCustomDuration
 	}
 
-	/// <summary>139's SqliteRecording.Type: a workspace database is the native format (028's NativeFileFormatName, which 020's
+	/// <summary>SqliteRecording.Type: a workspace database is the native format (NativeFileFormatName, which
 	/// CompositeScanner drops when standalone natives are not allowed).</summary>
 	public static class Workspace
 	{
@@ -95,50 +94,50 @@ namespace Lorvitor.ComponentModel.Constants
 	{
 		public const string BackupDatabaseFileName = "Backup.ndb";
 
-		// 110's LorvitorFileFormatScanner (native Dalbevik recordings) reads the following.
-		/// <summary>The data file 111's writer writes, one per channel (LorvitorFileFormat.CreateSignal: "&lt;label&gt;.bin";
-		/// 111's Legacy.File.Extension, the scan result's Type).</summary>
+		// LorvitorFileFormatScanner (native Dalbevik recordings) reads the following.
+		/// <summary>The data file the writer writes, one per channel (LorvitorFileFormat.CreateSignal: "&lt;label&gt;.bin";
+		/// the Legacy.File.Extension, the scan result's Type).</summary>
 		public const string HostApplicationFileExtension = ".bin";
-		/// <summary>The other data file extension 111's LorvitorScanResult reads headers from (Legacy.File.Extension_AS1,
-		/// 020's LorvitorDefs.LorvitorIntermediateFileExtension): the device's intermediate file.</summary>
+		/// <summary>The other data file extension LorvitorScanResult reads headers from (Legacy.File.Extension_AS1,
+		/// LorvitorDefs.LorvitorIntermediateFileExtension): the device's intermediate file.</summary>
 		public const string HostApplicationFileWoutR2Extension = ".nif";
-		/// <summary>A recording's workspace database: 086's RecordingStorage.OriginalWorkspacePath is "&lt;name&gt;.ndb".</summary>
+		/// <summary>A recording's workspace database: RecordingStorage.OriginalWorkspacePath is "&lt;name&gt;.ndb".</summary>
 		public const string WorkspaceDataFilePattern = "*.ndb";
-		/// <summary>The workspace database's extension (139's SqlitePlugin.FileType), as in the pattern above.</summary>
+		/// <summary>The workspace database's extension, as in the pattern above.</summary>
 		public const string WorkspaceDataExtension = ".ndb";
 		/// <summary>Chosen (no part gives it): the workspace's state database beside the header, matched by the pattern above.</summary>
 		public const string WorkspaceStateFile = "WorkspaceState.ndb";
-		/// <summary>Chosen (no part gives it): a study archived into one file, as 014's cloud connector keeps a study ("abc.zip").</summary>
+		/// <summary>Chosen (no part gives it): a study archived into one file, as the cloud connector keeps a study ("abc.zip").</summary>
 		public const string StudyArchive = ".zip";
 	}
 
-	/// <summary>File patterns of 110's LorvitorFileFormatScanner. The *FilePattern/*SimplifiedPattern members are regular
+	/// <summary>File patterns of LorvitorFileFormatScanner. The *FilePattern/*SimplifiedPattern members are regular
 	/// expressions for FileReader.FindFiles (matched against the file name); Pradition/SignalII are wildcards for
-	/// Directory.GetFiles. Values: the numbered forms follow the file names 020's DeviceFileUtilities parses, the plain
-	/// forms 111's writer ("&lt;label&gt;.bin", one recording); Pradition/SignalII are chosen (see each).</summary>
+	/// Directory.GetFiles. Values: the numbered forms follow the file names DeviceFileUtilities parses, the plain
+	/// forms the writer ("&lt;label&gt;.bin", one recording); Pradition/SignalII are chosen (see each).</summary>
 	public static class Plugins
 	{
 		public static class Dalbevik
 		{
 			/// <summary>Data files split into numbered parts ("night_1.bin", "night_2.bin"), grouped by the scanner.</summary>
 			public const string HostApplicationDataFilePattern = @"_\d+\.bin$";
-			/// <summary>Second-generation device store files "07_ab12f.nif" (020 DeviceFileUtilities.GetIndexFromFileSecondGen).</summary>
+			/// <summary>Second-generation device store files "07_ab12f.nif".</summary>
 			public const string StreamingSampleStoreFilePattern = @"\d{2}_[a-f0-9]{5}\.nif$";
-			/// <summary>First-generation numbered store files "Data_1.nif"/"Data1.nif" (020 DeviceFileUtilities.GetIndexFromFile).</summary>
+			/// <summary>First-generation numbered store files "Data_1.nif"/"Data1.nif".</summary>
 			public const string StreamingSampleStoreFileSimplifiedPattern = @"^Data_?\d+\.nif$";
-			/// <summary>Fallback: any data file, as 111's writer writes them ("thorax.bin"); all form one recording.</summary>
+			/// <summary>Fallback: any data file, as the writer writes them ("thorax.bin"); all form one recording.</summary>
 			public const string HostApplicationDataFileSimplifiedPattern = @"\.bin$";
 			/// <summary>Fallback: any intermediate store file.</summary>
 			public const string StreamingSampleStoreFileSimplifiedFilePattern = @"\.nif$";
-			/// <summary>Chosen: the extra data files 022's scanner adds to multi-part sets ("*.data*").</summary>
+			/// <summary>Chosen: the extra data files the scanner adds to multi-part sets ("*.data*").</summary>
 			public const string PraditionDataFilePattern = "*.data*";
-			/// <summary>Chosen: the second-generation data files 022's scanner looks for (".lorvitor2").</summary>
+			/// <summary>Chosen: the second-generation data files the scanner looks for (".lorvitor2").</summary>
 			public const string SignalIIDataFilePattern = "*.lorvitor2";
 		}
 	}
 
-	/// <summary>The "PowerLineFrequency" setting's values (081's AppUtilities.PowerlineAppSettingToFrequency: 0 is 50 Hz,
-	/// any other 60 Hz); 156's GeneralPage stores them. Written for this build.</summary>
+	/// <summary>The "PowerLineFrequency" setting's values (AppUtilities.PowerlineAppSettingToFrequency: 0 is 50 Hz,
+	/// any other 60 Hz); GeneralPage stores them.</summary>
 	public enum PowerlineFrequency
 	{
 		Freq50Hz,
@@ -152,8 +151,8 @@ namespace Lorvitor.ComponentModel.Constants
 		public const string LongNetworkPathPrefix = @"\\?\UNC\";
 	}
 
-	/// <summary>Identifiers of the recording library's fixed groups (155's LibraryManager, LiveFolderLibrarySet). The
-	/// default group's id is the old API's (028 Constants.Recordinglibrary); the other three are chosen in its pattern.</summary>
+	/// <summary>Identifiers of the recording library's fixed groups. The
+	/// default group's id is the old API's; the other three are chosen in its pattern.</summary>
 	public static class RecordingLibrary
 	{
 		public static Guid DEFAULT_GROUP_ID = new Guid("10000000-0000-0000-0000-000000000001");

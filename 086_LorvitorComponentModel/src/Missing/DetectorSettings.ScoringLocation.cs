@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace Lorvitor.ComponentModel
 {
-	// The rest of DetectorSettings that 080's AnalysisEngine calls (written for this build).
+	// The rest of DetectorSettings that AnalysisEngine calls.
 	public abstract partial class DetectorSettings
 	{
 		/// <summary>

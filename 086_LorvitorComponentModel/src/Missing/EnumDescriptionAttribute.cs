@@ -4,7 +4,7 @@ namespace Lorvitor.ComponentModel
 {
 	/// <summary>
 	/// Names the resource key (in <see cref="ResourceType"/>) of an enum value's display text.
-	/// Written for this build from its callers (OnlineStatus, ValueCompare, StartRelation, ...).
+	/// Written from its callers (OnlineStatus, ValueCompare, StartRelation,...).
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class EnumDescriptionAttribute : Attribute
@@ -21,7 +21,7 @@ namespace Lorvitor.ComponentModel
 
 	/// <summary>
 	/// Names the value of a [Flags] enum that stands for "no flag" (by value and by name).
-	/// Written for this build from its callers (Features, LoadOptions, SessionConstraints, RecordingExportCaps).
+	/// Written from its callers (Features, LoadOptions, SessionConstraints, RecordingExportCaps).
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Enum)]
 	public sealed class FlagsBaseEnumAttribute : Attribute

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace Lorvitor.ComponentModel
 {
 	/// <summary>
-	/// One power band of a power-band signal. Written for this build from its callers
+	/// One power band of a power-band signal. Written from its callers
 	/// (IAppSettings.Powerbands, IPowerbandDescriptions, the power-band bitmaps colouring by ForeColor).
 	/// </summary>
 	public partial class PowerbandDescription

@@ -1,6 +1,5 @@
-// The new API's PropertyBag: its class body did not come with part 086 (only its extensions,
-// Extensions/PropertyBagExtensions.cs). Taken over from the old-API twin in 028 (Serializable.cs),
-// in the Lorvitor namespace so that it carries the new API's MarkerProperties.
+// PropertyBag, taken over from BraneRix.ComponentModel's (Serializable.cs), in the Lorvitor namespace so that it
+// carries MarkerProperties.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,7 @@ using System;
 namespace Lorvitor.ComponentModel
 {
 	/// <summary>
-	/// A lock row of a recording: who holds it and since when. Written for this build from its
+	/// A lock row of a recording: who holds it and since when. Written from its
 	/// callers (RecordLockingHelper in RecordingType.cs, which filters on the "username" column).
 	/// </summary>
 	public class RecordingLock : IDbSerializable

@@ -3,7 +3,7 @@ using System;
 namespace Lorvitor.ComponentModel.Status
 {
 	/// <summary>
-	/// Text form of a SingleBodySourceStatus and back. Written for this build from its caller
+	/// Text form of a SingleBodySourceStatus and back. Written from its caller
 	/// (SingleBodySourcePeriodInfo, which stores the ToString form and reads it back through Parse).
 	/// </summary>
 	public static class SingleBodySourceStatusExtensions

@@ -4,7 +4,7 @@ using System.Linq;
 namespace Lorvitor.ComponentModel
 {
 	/// <summary>
-	/// Outcome of a check: valid, or not valid with a message. Written for this build from its
+	/// Outcome of a check: valid, or not valid with a message. Written from its
 	/// callers (command-line handlers, ArousalToolConfiguration.Validate, Either.ToValidation).
 	/// </summary>
 	public class Validation

@@ -5,7 +5,7 @@ namespace Lorvitor.ComponentModel
 {
 	/// <summary>
 	/// Outcome of a check that carries an error value of its own type rather than a message (e.g. an
-	/// error code with its text). Written for this build from its one caller, 127's /arousaltool task.
+	/// error code with its text), written from its caller, the /arousaltool task.
 	/// </summary>
 	public class Validation<T>
 	{

@@ -1,5 +1,4 @@
-// The new API's VideoErrorEventArgs (missing from 086), taken over from the old-API twin in 028,
-// in the Lorvitor namespace so that it carries the new API's types.
+// VideoErrorEventArgs, taken over from BraneRix.ComponentModel's, in the Lorvitor namespace.
 namespace Lorvitor.ComponentModel
 {
 	using System;

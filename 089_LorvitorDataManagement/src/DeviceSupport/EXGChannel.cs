@@ -3,9 +3,8 @@ using System.Xml;
 namespace Lorvitor.DataManagement.DeviceSupport
 {
 	/// <summary>
-	/// One EXG channel choice (label, signal type, unit, high-pass filter) of the EXGChannels setting. Written for this build
-	/// (the class stands in no part) from its caller, 127's /preferences task: only the members it calls; a channel's XML
-	/// node holds one child element per member, named as the member.
+	/// One EXG channel choice (label, signal type, unit, high-pass filter) of the EXGChannels setting, written from its
+	/// caller, the /preferences task; a channel's XML node holds one child element per member, named as the member.
 	/// </summary>
 	public class EXGChannel
 	{

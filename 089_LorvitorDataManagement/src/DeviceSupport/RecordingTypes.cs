@@ -8,7 +8,7 @@ using Lorvitor.LocalSettingsProviders;
 namespace Lorvitor.DataManagement.DeviceSupport
 {
 	/// <summary>
-	/// The recording types DeviceManager hands out. Written for this build from DeviceManager's calls and
+	/// The recording types DeviceManager hands out. Written from DeviceManager's calls and
 	/// IRecordingTypes: Load reads the shared database's types (marked Global) and then the user's own,
 	/// a user type of the same Id as a shared one being hidden by it.
 	/// </summary>

@@ -7,7 +7,7 @@ namespace Lorvitor.DataManagement.DeviceSupport
 {
 	/// <summary>
 	/// The sensor catalogue DeviceManager hands out, over the sensor settings provider of SettingsProviderFactory
-	/// (008's Sensors is the older one over the old API and databases). Written for this build from
+	///. Written from
 	/// DeviceManager's calls and ISensors. Names are unique; global sensors cannot be removed and are never written;
 	/// Save writes the user's own sensors and deletes the ones removed since the last Load.
 	/// </summary>

@@ -1,5 +1,5 @@
-// Written for this build from its callers (in no part): what 093's PLM update wizard's settings page hands its results
-// page, the PLM tool's settings (086's PLMToolSettings, its defaults to start) and the leg signals chosen.
+// Written from its callers: what PLM update wizard's settings page hands its results
+// page, the PLM tool's settings and the leg signals chosen.
 using Lorvitor.ComponentModel;
 
 namespace Lorvitor.DetectorUI.LimbMovement

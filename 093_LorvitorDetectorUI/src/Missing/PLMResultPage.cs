@@ -1,5 +1,5 @@
-// Written for this build from its callers (in no part): the results page of 093's PLM update wizard. Shown, it runs
-// the program's PLM update (002's PLMAssociationManager: 091's PLM locator over each chosen leg's limb movements) on
+// Written from its callers: the results page of PLM update wizard. Shown, it runs
+// the program's PLM update on
 // the scoring it is given, with the settings page's choices, and shows how many periodic limb movements it now holds.
 using System.Linq;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-// Written for this build from its callers (in no part): the settings page of 093's PLM update wizard. It lists the
-// recording's leg signals (left, right, any leg, as 010's PLM dialog finds them), each checked, and the PLM rule's
+// Written from its callers: the settings page of PLM update wizard. It lists the
+// recording's leg signals, each checked, and the PLM rule's
 // minimum number of limb movements, minimum and maximum interval (s) and the joining of the legs into one PLM; applying
 // writes them to the wizard's ConfigurationInfo.
 using System.Linq;

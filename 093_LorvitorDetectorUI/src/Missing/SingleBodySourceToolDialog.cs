@@ -1,4 +1,4 @@
-// Written for this build from its caller (in no part): the single body source tool's result dialog, one row per
+// Written from its caller: the single body source tool's result dialog, one row per
 // analysed day (its period, the status and the coherence the calculator gave).
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for this build: the rule view's link marks are in no part. Chosen: the editable value in a rule's text stands
+// Written from its callers: the rule view's link marks are in no part. Chosen: the editable value in a rule's text stands
 // between '[' and ']'.
 namespace Lorvitor.Framework.Associations.Arousals
 {

@@ -1,4 +1,4 @@
-// Written for this build: PLMToolSettingsHandler is in no part. Worked out from its callers (105's PLM settings page):
+// Written from its callers:
 // the user's PLM tool settings kept in the application settings, one value per property under "PLMTool.<name>",
 // or the tool's defaults.
 using Lorvitor.ComponentModel;

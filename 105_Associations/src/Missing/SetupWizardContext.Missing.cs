@@ -1,4 +1,4 @@
-// Written for this build: the bodies of the compiler-made helper classes of 105's wizard pages (SetupWizardContext.cs
+// Written from its callers: the bodies of the compiler-made helper classes of the wizard pages (SetupWizardContext.cs
 // holds their fields only): a progress update applied on the page's thread, and the selector of a rule view's rule.
 using System;
 using Associations.Core.Models;

@@ -1,6 +1,6 @@
 /// <summary>
-/// Written for this build: the accessor of the strings that 105 hides. It decodes nothing: each key gives back a
-/// placeholder made from the key alone (as 008's StringTable).
+/// Written from its callers: the accessor of the part's hidden strings. It decodes nothing: each key gives back a
+/// placeholder made from the key alone.
 /// </summary>
 internal static partial class StringTable
 {

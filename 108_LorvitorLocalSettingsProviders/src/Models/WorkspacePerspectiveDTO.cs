@@ -5,7 +5,7 @@ namespace Lorvitor.LocalSettingsProviders
 {
     /// <summary>
     /// A workspace layout with its stored sheets, as handed between databases by WorkspaceLayoutLocalSettingsProvider.
-    /// Written for this build (in no part) from its callers (126, 151): only the members they use. A perspective read
+    /// Written from its callers: only the members they use. A perspective read
     /// from a database (WorkspacePerspectiveDb) brings its sheets blob along.
     /// </summary>
     public class WorkspacePerspectiveDTO

@@ -4,8 +4,7 @@ namespace Lorvitor.PriraRa.Legacy
 {
     /// <summary>
     /// File names of a Lorvitor recording folder: one .bin per signal (as LorvitorFileFormat writes
-    /// them), the intermediate signal and audio files and the device ini (extensions from 020's
-    /// LorvitorDefs).
+    /// them), the intermediate signal and audio files and the device ini (extensions from LorvitorDefs).
     /// </summary>
     public static class File
     {

@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the definition-syntax texts that 113's Core files ask of
-// CommonStrings (a resources class in no part). CommonStrings.resx beside this file holds each name with
+// Written from its callers: the definition-syntax texts that the Core files ask of
+// CommonStrings (a resources class). CommonStrings.resx beside this file holds each name with
 // its name as its text. In namespace Lorvitor.ParameterLibrary.Core the class stands before the namespace
 // Lorvitor.CommonStrings, which the files beside it import for Strings.
 namespace Lorvitor.ParameterLibrary.Core

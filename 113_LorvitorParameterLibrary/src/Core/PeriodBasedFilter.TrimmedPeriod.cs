@@ -1,4 +1,4 @@
-// Written for this build (from its callers): the other half of PeriodBasedFilter.TrimmedPeriod, the
+// Written from its callers: the other half of PeriodBasedFilter.TrimmedPeriod, the
 // offsets its constructors set and its ToString reads.
 namespace Lorvitor.ParameterLibrary.Core
 {

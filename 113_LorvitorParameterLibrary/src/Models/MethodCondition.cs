@@ -38,8 +38,7 @@ namespace Lorvitor.ParameterLibrary.Models
         }
 
         /// <summary>
-        /// The named form the conditions call: IsMultiple fills the reference-condition slot (007's
-        /// conditions pass the same flag there).
+        /// The named form the conditions call: IsMultiple fills the reference-condition slot.
         /// </summary>
         protected MethodCondition(string Id, string Name, MethodModelType SourceType, bool IsMultiple,
                                   Action<Func<string, MethodArgument>, ReferenceMethod> Assign)

@@ -11,7 +11,7 @@ namespace Lorvitor.ParameterLibrary.Models
 
         public MethodConditions(MethodModelType modelType, MethodArguments arguments)
         {
-            // Bit-flag match as in 007: a condition is offered when its AppliesTo includes the model type.
+            // Bit-flag match: a condition is offered when its AppliesTo includes the model type.
             _availableConditions = AllConditions().Where(c => (c.AppliesTo & modelType) == modelType).ToArray();
             SetArguments(arguments);
         }

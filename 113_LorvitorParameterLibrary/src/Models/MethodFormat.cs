@@ -1,7 +1,7 @@
 namespace Lorvitor.ParameterLibrary.Models
 {
 	/// <summary>
-	/// Base for output formats (the new-API form of 007's BraneRix.ParameterLibrary.Models.MethodFormat);
+	/// Base for output formats;
 	/// Uid identifies the format, and argument owners such as "v1" are looked up under it.
 	/// </summary>
 	public abstract class MethodFormat : IUniquelyIdentifiable

@@ -20,7 +20,7 @@ namespace Lorvitor.ParameterLibrary.Models
 
 		/// <summary>
 		/// The formats that apply to a method's output: those whose output type covers every flag of
-		/// outputType (the rule of 007's MethodFormats.ApplicableTo).
+		/// outputType.
 		/// </summary>
 		public static IEnumerable<MethodFormat> ApplicableTo(MethodOutputType outputType)
 		{

@@ -11,7 +11,7 @@ using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;
 namespace Lorvitor.ParameterLibrary.Models
 {
 	/// <summary>
-	/// Base of the parameter methods: the new-API form of 007's BraneRix.ParameterLibrary.Models.MethodModel,
+	/// Base of the parameter methods: the new-API form of BraneRix.ParameterLibrary.Models.MethodModel,
 	/// over this library's MethodArguments, MethodConditions and ReferenceMethod.
 	/// </summary>
 	public abstract class MethodModel : IComparable<MethodModel>, IUniquelyIdentifiable

@@ -6,8 +6,7 @@ using Lorvitor.ParameterLibrary.Models.Methods;
 namespace Lorvitor.ParameterLibrary.Models
 {
 	/// <summary>
-	/// The methods this library offers (the new-API form of 007's BraneRix.ParameterLibrary.Models.MethodModels,
-	/// listing the methods 113 has).
+	/// The methods this library offers.
 	/// </summary>
 	public class MethodModels : IEnumerable<MethodModel>
 	{

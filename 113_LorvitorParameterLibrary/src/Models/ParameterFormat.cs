@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 namespace Lorvitor.ParameterLibrary.Models
 {
     /// <summary>
-    /// Argument placeholders in descriptions (the new-API form of 007's BraneRix.ParameterLibrary.Models.ParameterFormat).
+    /// Argument placeholders in descriptions.
     /// </summary>
     public static class ParameterFormat
     {

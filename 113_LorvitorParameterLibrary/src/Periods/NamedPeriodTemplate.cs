@@ -5,8 +5,7 @@ using Lorvitor.ComponentModel;
 namespace Lorvitor.ParameterLibrary.Periods
 {
 	/// <summary>
-	/// A named period with a label and a description (the new-API form of 007's
-	/// BraneRix.ParameterLibrary.Periods.NamedPeriodTemplate, over Lorvitor.ComponentModel.NamedPeriod).
+	/// A named period with a label and a description, over Lorvitor.ComponentModel.NamedPeriod.
 	/// </summary>
 	public class NamedPeriodTemplate : IComparable<NamedPeriodTemplate>
 	{
@@ -31,8 +30,8 @@ namespace Lorvitor.ParameterLibrary.Periods
 			return string.Compare(Label, other.Label, StringComparison.Ordinal);
 		}
 
-		// Named, GetLabel and GetDefinition as in 007's twin; Dependencies and HasMarkerTypeReferences
-		// written from 152's DynamicPeriods: the from/to marker types of the groups this template is in.
+		// Named, GetLabel and GetDefinition as in the twin; Dependencies and HasMarkerTypeReferences
+		// written from DynamicPeriods: the from/to marker types of the groups this template is in.
 		public NamedPeriod Named => Period;
 
 		public string GetLabel(int dayNumber = -1)

@@ -1,6 +1,6 @@
-// Built from 007's twin (BraneRix.ParameterLibrary.Periods.NamedPeriodTemplateGroup/NamedPeriodTemplateGroups in
-// 007's Periods/NamedPeriod.cs), in the new API over Lorvitor.ComponentModel's MarkerType and PeriodMarkerInfo;
-// the new callers (152) name the no-match result None.
+// Built from the twin (BraneRix.ParameterLibrary.Periods.NamedPeriodTemplateGroup/NamedPeriodTemplateGroups in
+// the Periods/NamedPeriod.cs), in the new API over Lorvitor.ComponentModel's MarkerType and PeriodMarkerInfo;
+// the new callers name the no-match result None.
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 

@@ -10,8 +10,8 @@ namespace Lorvitor.ParameterLibrary.Periods
     public static class NamedPeriods
     {
         /// <summary>
-        /// Written for this build (NameBasedFilter writes it before each named period): the "named:" prefix
-        /// that 113's StatsSchema reads (Keywords.NamedPrefix, ByPeriodFilter).
+        /// Written from its callers (NameBasedFilter writes it before each named period): the "named:" prefix
+        /// that StatsSchema reads (Keywords.NamedPrefix, ByPeriodFilter).
         /// </summary>
         public static readonly string PrefixForList = Lorvitor.ParameterLibrary.Core.StatsSchema.Keywords.NamedPrefix + ":";
 
@@ -71,7 +71,7 @@ namespace Lorvitor.ParameterLibrary.Periods
         public static readonly NamedPeriod OptimalPapOpenEnded = new NamedPeriod("OptimalPapOpenEnded", null);
 
         /// <summary>
-        /// The manually titrated PAP and pre-PAP phases: the same periods as Pap and PrePap (103's PSGParameters names them so).
+        /// The manually titrated PAP and pre-PAP phases: the same periods as Pap and PrePap.
         /// </summary>
         public static readonly NamedPeriod PapManual = Pap;
         public static readonly NamedPeriod PrePapManual = PrePap;

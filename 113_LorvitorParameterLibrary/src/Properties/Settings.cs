@@ -2,7 +2,7 @@ namespace Lorvitor.ParameterLibrary.Properties
 {
     /// <summary>
     /// The library's settings (no Settings.settings came with the part): the one setting DefaultFormat
-    /// reads, with the floating-value format 007's DefaultFormat writes ("{0:0.0}") as its default.
+    /// reads, with the floating-value format DefaultFormat writes ("{0:0.0}") as its default.
     /// </summary>
     internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
     {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-// Written for this build (no part held it): the half of FeatureExtractionPhase that its Initialize and Process call.
+// Written from its callers: the half of FeatureExtractionPhase that its Initialize and Process call.
 internal sealed partial class FeatureExtractionPhase
 {
     /// <summary>True when one of the names is an input stream of the phase.</summary>

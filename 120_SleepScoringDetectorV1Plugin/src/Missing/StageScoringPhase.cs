@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Lorvitor.ComponentModel;
 using Lorvitor.SleepScoringDetectorV1Plugin;
 
-// Written for this build (no part held it): the half of StageScoringPhase that its Process calls.
+// Written from its callers: the half of StageScoringPhase that its Process calls.
 internal sealed partial class StageScoringPhase
 {
     /// <summary>A lone epoch between two epochs of one other stage takes their stage as its final stage (its original

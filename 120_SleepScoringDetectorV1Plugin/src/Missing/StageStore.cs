@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lorvitor.SleepScoringDetectorV1Plugin;
 
-// Written for this build (no part held it): the members of StageStore that its three phases call, over its own fields.
+// Written from its callers: the members of StageStore that its three phases call, over its own fields.
 internal sealed partial class StageStore
 {
     public DateTime StartTime => startTime;

@@ -1,4 +1,4 @@
-// EmptyContentControl (in no part; both dockings' DockingTab and the older TaskWindowContainer make one):
+// EmptyContentControl (both dockings' DockingTab and the older TaskWindowContainer make one):
 // the placeholder content of a tab or task entry that has no content control yet; it fills its host and
 // shows nothing but the background.
 using System.Windows.Forms;

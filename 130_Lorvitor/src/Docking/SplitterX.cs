@@ -1,4 +1,4 @@
-// SplitterX (in no part; the older docking's ContentPanel puts one between split contents): the splitter
+// SplitterX (the older docking's ContentPanel puts one between split contents): the splitter
 // the user drags to share a ContentPanel between its two docked contents.
 using System.Windows.Forms;
 

@@ -6,7 +6,6 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using Docking.ExtensionMethods;
 using System.Linq;
-// (a using of Docking.Win32.Extensions stood here: that namespace is in no part and nothing here uses it)
 
 namespace Docking
 {

@@ -1,7 +1,7 @@
 namespace BraneRix.DataEngine.BrarovanFileFormat
 {
 	/// <summary>
-	/// Written for this build: the file names of an EBM recording folder, which no part gives (chosen, see the README):
+	/// Written from its callers: the file names of an EBM recording folder, which no part gives (chosen, see the README):
 	/// one signal per "*.ebm" file.
 	/// </summary>
 	internal static class BrarovanRecordingStorage
@@ -10,7 +10,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 	}
 
 	/// <summary>
-	/// Written for this build (chosen names): the subject XML file and the recording's compound info file that
+	/// Written from its callers (chosen names): the subject XML file and the recording's compound info file that
 	/// EBMLoader.LoadRecordingInfo reads when present.
 	/// </summary>
 	internal static class TextStorage

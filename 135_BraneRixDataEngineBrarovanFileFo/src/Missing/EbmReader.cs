@@ -8,7 +8,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.DataEngine.BrarovanFileFormat
 {
 	/// <summary>
-	/// Written for this build from its callers (EBMLoader) and the layout EBMExport writes: the file header's kind.
+	/// Written from its callers (EBMLoader) and the layout EBMExport writes: the file header's kind.
 	/// FixedWidth files carry four-byte chunk ids, Unknown (older) ones one-byte ids.
 	/// </summary>
 	internal sealed class NamedSlot
@@ -29,7 +29,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 	}
 
 	/// <summary>
-	/// Written for this build: one chunk of an EBM file, its id (EBMDefs), the offset of its payload and the payload's length.
+	/// Written from its callers: one chunk of an EBM file, its id (EBMDefs), the offset of its payload and the payload's length.
 	/// </summary>
 	internal sealed class ChunkHeader
 	{
@@ -50,7 +50,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 	}
 
 	/// <summary>
-	/// Written for this build from EBMLoader's calls and EBMExport's layout: reads the payloads of an EBM file's chunks.
+	/// Written from EBMLoader's calls and EBMExport's layout: reads the payloads of an EBM file's chunks.
 	/// The names are the callers' (EBMLoader notes that they do not match the fields they feed): ReadAuthor gives the
 	/// calibration unit, ReadFullName the signal type, ReadLabel the channel name, ReadGain the sampling rate,
 	/// ReadUnitScale the unit gain, ReadSource the calibration function, ReadEnabledFlag whether samples are signed,

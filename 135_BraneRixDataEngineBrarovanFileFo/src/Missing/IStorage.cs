@@ -8,7 +8,7 @@ using System.Security;
 namespace BraneRix.DataEngine.BrarovanFileFormat
 {
 	/// <summary>
-	/// Written for this build: the Windows structured-storage interface IStorage (ole32) that EBMLoader's
+	/// Written from its callers: the Windows structured-storage interface IStorage (ole32) that EBMLoader's
 	/// StgOpenStorage hands back, in the Windows SDK's method order, beside the part's IEnumSTATSTG.
 	/// </summary>
 	[ComImport, Guid("0000000B-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), SuppressUnmanagedCodeSecurity]
@@ -32,7 +32,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 	}
 
 	/// <summary>
-	/// Written for this build from its callers (EBMLoader.OpenStreamReader, then GetData): reads one stream of an
+	/// Written from its callers (EBMLoader.OpenStreamReader, then GetData): reads one stream of an
 	/// opened structured storage whole.
 	/// </summary>
 	internal sealed class StorageStreamReader

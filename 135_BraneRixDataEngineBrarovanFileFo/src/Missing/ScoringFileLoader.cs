@@ -9,7 +9,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.DataEngine.BrarovanFileFormat
 {
 	/// <summary>
-	/// Written for this build from its caller (EBMScanResult.OnLoadMarkers) and S3MarkerLoader: reads the scoring files
+	/// Written from its caller (EBMScanResult.OnLoadMarkers) and S3MarkerLoader: reads the scoring files
 	/// of an EBM recording folder. Each file (chosen pattern "*.s3s", see the README) is one parcel that
 	/// S3MarkerLoader turns into markers under a scoring named after the file. A file that does not parse is logged
 	/// and skipped; the paths read are kept for the scan result's file list.

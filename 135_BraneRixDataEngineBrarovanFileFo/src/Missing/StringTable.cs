@@ -1,7 +1,7 @@
 namespace BraneRix.DataEngine.BrarovanFileFormat
 {
 	/// <summary>
-	/// Written for this build: the accessor of the strings this part hides. It decodes nothing: each key gives back a
+	/// Written from its callers: the accessor of the strings this part hides. It decodes nothing: each key gives back a
 	/// placeholder made from the key alone ("#" and the key's low 24 bits in hex).
 	/// </summary>
 	internal static class StringTable
@@ -10,7 +10,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 	}
 
 	/// <summary>
-	/// Written for this build: the part's resource texts, each its own name as its text (no .resx came with the part).
+	/// Written from its callers: the part's resource texts, each its own name as its text (no.resx came with the part).
 	/// </summary>
 	internal static class ResourceStrings
 	{

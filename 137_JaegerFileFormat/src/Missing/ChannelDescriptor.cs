@@ -2,7 +2,7 @@ using BraneRix.DataEngine;
 using Lorvitor.ComponentModel;
 
 /// <summary>
-/// Written for this build from its callers (JaegerScanResult, ChannelSession): a channel header seen as the engine
+/// Written from its callers (JaegerScanResult, ChannelSession): a channel header seen as the engine
 /// needs it: rate, gain, offset, and its channel template.
 /// </summary>
 internal sealed class ChannelDescriptor
@@ -32,7 +32,7 @@ internal sealed class ChannelDescriptor
 }
 
 /// <summary>
-/// Written for this build from its caller (JaegerScanResult): the signal of one channel, holding its ChannelSession.
+/// Written from its caller (JaegerScanResult): the signal of one channel, holding its ChannelSession.
 /// </summary>
 internal sealed class ChannelSession2 : Signal, System.IDisposable
 {

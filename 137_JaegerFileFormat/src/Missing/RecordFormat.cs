@@ -5,7 +5,7 @@ using System.IO;
 using IniParser = Lorvitor.ComponentModel.IniFile.IniFile;
 
 /// <summary>
-/// Written for this build from its callers (JaegerScanResult, ChannelSession): the description of a Jaeger recording.
+/// Written from its callers (JaegerScanResult, ChannelSession): the description of a Jaeger recording.
 /// No part gives the layout of its files; chosen here, in its plainest working form (INI text, CRLF lines, invariant
 /// numbers): &lt;name&gt;.hea holds [Recording] with Start (yyyy-MM-ddTHH:mm:ss) and Duration (seconds); &lt;name&gt;.jdf
 /// holds one section per channel, in data order, with Label, Unit, Rate, Gain, Offset, BitDepth (16: two bytes a
@@ -40,7 +40,7 @@ internal static class RecordFormat
 }
 
 /// <summary>
-/// Written for this build from its callers: reads a recording's header (.jdf) and recording (.hea) files in the layout
+/// Written from its callers: reads a recording's header (.jdf) and recording (.hea) files in the layout
 /// RecordFormat describes. Null when either file is missing or the start can't be read.
 /// </summary>
 internal static class RecordingLoader

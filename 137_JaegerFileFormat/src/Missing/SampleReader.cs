@@ -2,8 +2,8 @@ using System;
 using System.IO;
 
 /// <summary>
-/// Written for this build from its callers (JaegerScanResult, ChannelSession): reads one channel's raw sample bytes
-/// from the recording's data file (the file without extension). Chosen layout (in no part): one-second records, one
+/// Written from its callers (JaegerScanResult, ChannelSession): reads one channel's raw sample bytes
+/// from the recording's data file (the file without extension). Chosen layout: one-second records, one
 /// after another; a record holds, for each channel in header order, its rate's worth of samples of its BitDepth
 /// (little-endian). Shared by every channel of a recording.
 /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Written for this build from its callers: the accessor of the part's hidden strings (the plugin's id and file type).
+/// Written from its callers: the accessor of the part's hidden strings (the plugin's id and file type).
 /// It decodes nothing: each key gives back a placeholder made from the key alone, '#' and its low 24 bits in hex.
 /// </summary>
 internal static class StringLookup
@@ -8,7 +8,7 @@ internal static class StringLookup
 }
 
 /// <summary>
-/// Written for this build from its caller (the plugin's name): the part's resource text (in no part), in its plainest
+/// Written from its caller (the plugin's name): the part's resource text, in its plainest
 /// form, its own name.
 /// </summary>
 internal static class ResourceText

@@ -1,7 +1,7 @@
 namespace BraneRix.DataEngine.SomnoStarFileFormat
 {
     /// <summary>
-    /// Written for this build from its callers: the part's string resource of INI section and key names (in no part),
+    /// Written from its callers: the part's string resource of INI section and key names,
     /// in the plainest working form, each text its own name. The display-montage keys that the loader formats with a
     /// slot number (Output, ChannelLabel, LeftLevel_d, RightLevel_d, Track) hold no slot placeholder, so every slot reads
     /// the same key.

@@ -4,7 +4,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.DataEngine.SomnoStarFileFormat
 {
     /// <summary>
-    /// Written for this build: the part's FileFormatPlugin (in no part), as the other file-format plugins are, handing
+    /// Written from its callers: the part's FileFormatPlugin, as the other file-format plugins are, handing
     /// the composite scanner the part's RecordingScanner.
     /// </summary>
     public sealed class SomnoStarPlugin : FileFormatPlugin

@@ -9,7 +9,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.DataEngine.SomnoStarFileFormat
 {
     /// <summary>
-    /// Written for this build from its callers (RecordingScanner creates it for a folder with Project.xml): the reader
+    /// Written from its callers (RecordingScanner creates it for a folder with Project.xml): the reader
     /// of a SomnoStar project folder, joining the part's readers. The folder's layout is in no part; chosen here, in its
     /// plainest form: Project.xml's root holds the attributes Uuid (the "Mixer_&lt;uuid&gt;" scoring files) and Time (the
     /// start's time of day, read by SomnoStarUtils.GetRecordingStartTimeSpan) and the elements Patient (the patient

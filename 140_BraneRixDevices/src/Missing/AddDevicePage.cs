@@ -5,7 +5,7 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The generic device page (in no part), written from 140's DeviceUIHandler.ManageDeviceInformation, which shows it last,
+    // The generic device page, written from DeviceUIHandler.ManageDeviceInformation, which shows it last,
     // after a device plugin's own pages: the device's name, edited in place on the DeviceInformation when the wizard applies;
     // its serial is shown as it is. The page is valid while the name is not empty.
     internal class AddDevicePage : WizardPage

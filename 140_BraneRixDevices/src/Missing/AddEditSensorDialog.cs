@@ -6,10 +6,9 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The sensor editor over the program's (new) API (in no part), written from 140's SensorsDialog, which hands it the
-    // application's signal types and sensors; 156's AddEditSensorDialog (same name, in Core) is the older API's, for 156's
-    // settings page. A sensor's name (fixed once given; unique among the sensors), label and signal type; OK only while
-    // the name and the type are given. Sensor is the new sensor, or the edited one given.
+    // The sensor editor over the new API, written from SensorsDialog, which hands it the application's signal types and
+    // sensors. A sensor's name (fixed once given; unique among the sensors), label and signal type; OK only while the
+    // name and the type are given. Sensor is the new sensor, or the edited one given.
     internal class AddEditSensorDialog : Form
     {
         private readonly IEnumerable<ISensor> _sensors;

@@ -7,11 +7,10 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The device picker for a new recording template over the program's (new) API (in no part), written from 140's
-    // ManageRecordingTemplates, which hands it the new application; 156's AddRecordingTemplateDialog (same name, in Core)
-    // is the older API's, for 156's settings page. As there: the devices of the device UI plugins that have templates,
-    // the first preselected; Template is a new template for the chosen device (a copy of basedOnTemplate with a new id
-    // and no name when one is given).
+    // The device picker for a new recording template over the new API, written from ManageRecordingTemplates, which
+    // hands it the new application: the devices of the device UI plugins that have templates, the first preselected;
+    // Template is a new template for the chosen device (a copy of basedOnTemplate with a new id and no name when one is
+    // given).
     internal class AddRecordingTemplateDialog : Form
     {
         private readonly RecordingTemplate _basedOnTemplate;

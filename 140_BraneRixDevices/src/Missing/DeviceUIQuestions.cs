@@ -8,7 +8,7 @@ using Lorvitor.SystemUI;
 
 namespace BraneRix.UI.Forms
 {
-    // The device questions (in no part), written from 140's DeviceUIHandler.StartDownloadAsync: before a download, the
+    // The device questions, written from DeviceUIHandler.StartDownloadAsync: before a download, the
     // library is searched for the device's recording (by its template's RecordingID); when it is there, the user chooses
     // to open it (Yes), merge the device's study into it (No) or cancel; otherwise the study is downloaded.
     public static class DeviceUIQuestions

@@ -7,7 +7,7 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The devices task window (in no part), written from 140's DevicesTaskWindowPlugin.CreateControl: the devices the
+    // The devices task window, written from DevicesTaskWindowPlugin.CreateControl: the devices the
     // application's device manager has found, kept current by its DeviceAdded/DeviceRemoved events. A download device's
     // actions go through the workspace's device UI handler (DeviceUIHandler): Download (its study into the library, or
     // opened/merged when the library has it), Eject, and Configure; the selected one is the workspace's

@@ -10,7 +10,7 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The merge of a device's study into a library recording (in no part), written from 140's DeviceUIHandler.StartDownloadAsync
+    // The merge of a device's study into a library recording, written from DeviceUIHandler.StartDownloadAsync
     // (DeviceUIActions.MergeRecording has given the device a recording in a temporary folder): the study is downloaded into
     // it, and each signal file it wrote whose signal the library recording lacks (a file of that name) and that is not a
     // derived signal (the recording computes those itself) is copied into the library recording's folder. OK when done;

@@ -5,7 +5,7 @@ using Lorvitor.LocalSettingsProviders;
 
 namespace BraneRix.Devices.ImportExport
 {
-    // The sensors' export (in no part), the other half of Import: the checked sensors are written to the export database.
+    // The sensors' export, the other half of Import: the checked sensors are written to the export database.
     public partial class ImportExportSensorsPlugin
     {
         public override void Export(IApplication application, SettingsExportNode nodes, IData exportDatabase)

@@ -3,7 +3,7 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The A1 recorder's PIN prompt (in no part), written from 140's OnlineRecordingConnector.OnPinNeeded: the recorder asks
+    // The A1 recorder's PIN prompt, written from OnlineRecordingConnector.OnPinNeeded: the recorder asks
     // for its PIN; OK hands the typed PIN to the device (PinNeededEventArgs.SetPin), Cancel cancels the recording.
     internal class LorvitorA1PinRequiredDialog : Form
     {

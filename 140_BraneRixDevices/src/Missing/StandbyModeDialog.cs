@@ -4,7 +4,7 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The standby dialog of an attended recording (in no part), written from 140's OnlineRecordingConnector: it shows the
+    // The standby dialog of an attended recording, written from OnlineRecordingConnector: it shows the
     // connector's state (standby, technician in/left the room, recorder connecting/connected, recording) and hands the
     // user's Start/Stop back as events; canCancel turns Stop into Cancel (the connector then cancels the recording).
     internal class StandbyModeDialog : Form

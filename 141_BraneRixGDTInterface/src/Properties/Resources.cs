@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the images 141 asks of BraneRix.GDTInterface.Properties.Resources
-// (a resources class in no part); Resources.resx beside this file gives each a blank placeholder image.
+// Written from its callers: the images asked of BraneRix.GDTInterface.Properties.Resources; Resources.resx beside
+// this file gives each a blank placeholder image.
 namespace BraneRix.GDTInterface.Properties
 {
     internal class Resources

@@ -1,4 +1,4 @@
-// Written for this build: 047's SignalGridIdentityEditor (the identity format's editor page), for 142's MarkerIdentityFormat.
+// Written from its callers: SignalGridIdentityEditor (the identity format's editor page), for MarkerIdentityFormat.
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using BraneRix.MarkerGridSheet.Resources;

@@ -1,4 +1,4 @@
-// Written for this build: 047's SignalGridIdentityEditorUI.Designer (the identity format's editor page), for 142's MarkerIdentityFormat.
+// Written from its callers: SignalGridIdentityEditorUI.Designer (the identity format's editor page), for MarkerIdentityFormat.
 namespace BraneRix.MarkerGridSheet.Formats
 {
     partial class MarkerIdentityFormatUI

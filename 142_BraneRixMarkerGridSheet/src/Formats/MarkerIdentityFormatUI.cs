@@ -1,4 +1,4 @@
-// Written for this build: 047's SignalGridIdentityEditorUI (the identity format's editor page), for 142's MarkerIdentityFormat.
+// Written from its callers: SignalGridIdentityEditorUI (the identity format's editor page), for MarkerIdentityFormat.
 using System.ComponentModel;
 using System.IO;
 using System;

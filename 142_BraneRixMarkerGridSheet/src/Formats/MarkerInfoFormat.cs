@@ -1,4 +1,4 @@
-// Written for this build from its caller (MarkerInfoColumn), on 142's MarkerFormat base: whether the marker's label
+// Written from its caller (MarkerInfoColumn), on MarkerFormat base: whether the marker's label
 // and its type are shown.
 using System.Xml;
 using Lorvitor.ComponentModel;

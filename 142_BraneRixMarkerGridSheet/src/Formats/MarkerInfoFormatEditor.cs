@@ -1,5 +1,5 @@
-// Written for this build from its caller (MarkerGridSheetPlugin registers it) and its format (MarkerInfoFormat), as
-// 142's other format editors are: a page with the two choices of the info column (show the label, show the type).
+// Written from its caller (MarkerGridSheetPlugin registers it) and its format (MarkerInfoFormat), as
+// the other format editors are: a page with the two choices of the info column (show the label, show the type).
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 

@@ -1,4 +1,4 @@
-// Written for this build: 047's NumberFormat (the grid's column format of the same job), on 142's MarkerFormat base.
+// Written from its callers: NumberFormat (the grid's column format of the same job), on MarkerFormat base.
 using System;
 using System.Xml;
 

@@ -1,4 +1,4 @@
-// Written for this build: the designer half of 047's SignalGridTextEditorUI, for 142's MarkerTextFormatUI.
+// Written from its callers: the designer half of SignalGridTextEditorUI, for MarkerTextFormatUI.
 namespace BraneRix.MarkerGridSheet.Formats
 {
     partial class MarkerTextFormatUI

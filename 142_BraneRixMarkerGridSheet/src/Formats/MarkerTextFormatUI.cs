@@ -1,4 +1,4 @@
-// Written for this build: 047's SignalGridTextEditorUI (the text format's editor page), for 142's MarkerTextFormat.
+// Written from its callers: SignalGridTextEditorUI (the text format's editor page), for MarkerTextFormat.
 using System.ComponentModel;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;

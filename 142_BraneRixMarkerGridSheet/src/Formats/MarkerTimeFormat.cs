@@ -1,4 +1,4 @@
-// Written for this build from its callers (the start/end time columns and MarkerTimeFormatUI), on 142's MarkerFormat
+// Written from its callers (the start/end time columns and MarkerTimeFormatUI), on MarkerFormat
 // base as MarkerDurationFormat is: how a time is shown (time, date, both, seconds from the start, a custom format).
 using System;
 using System.Xml;

@@ -1,7 +1,7 @@
 namespace BraneRix.Devices.ElratroDevices
 {
     /// <summary>
-    /// Written for this build from its caller (Elratro3150OximeterBLEDevice, in no part): the names of the BLE
+    /// Written from its caller (Elratro3150OximeterBLEDevice): the names of the BLE
     /// oximeter's two data formats, which it picks its decoders by. Chosen: each is its own name.
     /// </summary>
     internal static class FormatStrings

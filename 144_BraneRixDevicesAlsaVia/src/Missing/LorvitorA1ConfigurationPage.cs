@@ -7,7 +7,7 @@ using BraneRix.UI.Forms;
 namespace BraneRix.Devices.AlsaVia.A1
 {
     /// <summary>
-    /// The page of a new online A1 (in no part; OnlineDeviceUIPlugin's AddNewDevice wizard shows it before the handler's
+    /// The page of a new online A1 (OnlineDeviceUIPlugin's AddNewDevice wizard shows it before the handler's
     /// name page), written from its caller: an online device is identified by its serial number, which the page asks for.
     /// </summary>
     public class LorvitorA1ConfigurationPage : WizardPage

@@ -8,9 +8,9 @@ using BraneRix.UI.Forms;
 namespace BraneRix.Devices.AlsaVia.A1
 {
     /// <summary>
-    /// The A1's recording-template wizard on the new API (in no part; OnlineDeviceUIPlugin opens it), written from 036's
-    /// older copy and 144's T3 and C1 template wizards: properties, headbox (which fills a new template's channels),
-    /// respiratory and battery pages over one shared context. 036's additional-devices page has no new-API copy.
+    /// The A1's recording-template wizard on the new API (OnlineDeviceUIPlugin opens it), written from its older copy
+    /// and the T3 and C1 template wizards: properties, headbox (which fills a new template's channels), respiratory and
+    /// battery pages over one shared context. The additional-devices page has no new-API copy.
     /// </summary>
     public class LorvitorPSGRecordingTemplateWizard : WizardDialog
     {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace BraneRix.Devices.AlsaVia.Common
 {
     /// <summary>
-    /// The dialog of the subject page's "change device PIN" link (in no part), written from its caller in its plainest form:
+    /// The dialog of the subject page's "change device PIN" link, written from its caller in its plainest form:
     /// a new PIN (digits) entered; OK only once one is given. The page stores it as the template's "PinNumber".
     /// </summary>
     public class SetDevicePinNumberDialog : Form

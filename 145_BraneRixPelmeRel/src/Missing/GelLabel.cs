@@ -1,4 +1,4 @@
-// Written for this build from its callers (in no part): DownloadDialog's progress badges. A label drawn
+// Written from its callers: DownloadDialog's progress badges. A label drawn
 // as a rounded box of its BackColor (corner roundness Edge) with its Label text centred in white.
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,4 +1,4 @@
-// Written for this build from its callers (in no part): LoadingProgressPanel's (and 075's) busy
+// Written from its callers: LoadingProgressPanel's busy
 // indicator. NumberSpoke spokes between the inner and outer radius, one of them highlighted in Color and
 // moving on every RotationSpeed ms while Active.
 using System;

@@ -1,4 +1,4 @@
-// Written for this build from its callers (in no part): StudyOverviewPanel's settings menus. A
+// Written from its callers: StudyOverviewPanel's settings menus. A
 // LorvitorComboBox whose list items are toggled on and off: a pick flips the item's check and raises
 // ComboBoxItemClickedChanged with the item and its new state; the closed box shows Icon (ClickIcon while
 // open) in its HeaderWidth.

@@ -1,4 +1,4 @@
-// Written for this build from its caller (in no part): ParametersPanel's control for an indicator
+// Written from its caller: ParametersPanel's control for an indicator
 // parameter (the capsule's sibling): its label over its value, NaN shown as a dash.
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-// Written for this build from its callers (the class is in no part): the start page sheet that
-// LorvitorStartPageSheetPlugin creates. Its page is 145's StartPageControl (the library, the home-page plugins'
+// Written from its callers (the class is in no part): the start page sheet that
+// LorvitorStartPageSheetPlugin creates. Its page is StartPageControl (the library, the home-page plugins'
 // pages and the recording's results); its panels listen to it for marker changes, analysis and playback state.
 using System;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for this build from its caller (in no part): ParametersPanel's tool tip. A ToolTip drawn in
+// Written from its caller: ParametersPanel's tool tip. A ToolTip drawn in
 // its BackColor and ForeColor.
 using System.ComponentModel;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Written for this build: namespaces that 145's files import and that no part declares (the types they
+// Written from its callers: namespaces that the files import and that no part declares (the types they
 // use are elsewhere or written here). Declared empty so the using directives resolve.
 namespace BraneRix.UI.Forms.Themes { }
 namespace BraneRix.UI.Forms.Controls.Buttons { }

@@ -1,4 +1,4 @@
-// Written for this build from its callers (in no part): StudyOverviewPanel's overview graph. It stacks
+// Written from its callers: StudyOverviewPanel's overview graph. It stacks
 // one OneDaySleepPlot per day of the recording (AddDay), top to bottom, and hands drawing, refreshing
 // and clearing on to them.
 using System.Drawing;

@@ -5,7 +5,7 @@ using BraneRix.TrendViews;
 namespace BraneRix.PelmeRel.ParameterManagers
 {
     /// <summary>
-    /// Written for this build from its 29 subclasses and IParameterManager (no part held it): a manager computes its
+    /// Written from its 29 subclasses and IParameterManager: a manager computes its
     /// value's text for one plot and hands the sheet a row to add or update, a row to remove (no value, or switched
     /// off) or the exception that the calculation threw.
     /// </summary>

@@ -1,5 +1,5 @@
-// Written for this build from its caller (145's PeriodsView; in no part): the periods row's trace, the sleep periods of
-// the report period's analysis as bars, as 153's SleepPeriodView (its older twin, over 153's ResultView) draws them.
+// Written from its caller: the periods row's trace, the sleep periods of
+// the report period's analysis as bars, as SleepPeriodView draws them.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

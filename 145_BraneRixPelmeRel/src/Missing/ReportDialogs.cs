@@ -1,4 +1,4 @@
-// Written for this build from their caller (145's RecordingInfoPanel; in no part; 053's SelectReportDialog lists
+// Written from their caller (RecordingInfoPanel; SelectReportDialog lists
 // report descriptions, not template entries): the pick among several report templates of one name, and the dialog that
 // runs a report sheet (IReportSheet.Run) and holds the content it made for printing.
 using System;

@@ -4,7 +4,7 @@ using System.Resources;
 namespace BraneRix.PelmeRel.Properties
 {
     /// <summary>
-    /// Written for this build (no part held it): the part's Properties resources, with the texts its built files ask
+    /// Written from its callers: the part's Properties resources, with the texts its built files ask
     /// for, read from Properties/Resources.resx (each text its name).
     /// </summary>
     internal class Resources
@@ -102,10 +102,10 @@ namespace BraneRix.PelmeRel.Properties
             get { return ResourceManager.GetString("AnswerNo", resourceCulture); }
         }
 
-        // images 145's online start page uses (no image came with the part): blank placeholders
+        // images the online start page uses (no image came with the part): blank placeholders
         internal static System.Drawing.Image RoomIconSmall => new System.Drawing.Bitmap(16, 16);
         internal static System.Drawing.Image QuestionMarkIcon => new System.Drawing.Bitmap(16, 16);
-        // images of 145's result views and start page: blank placeholders
+        // images of the result views and start page: blank placeholders
         internal static System.Drawing.Image co2 => new System.Drawing.Bitmap(24, 24);
         internal static System.Drawing.Image Library => new System.Drawing.Bitmap(24, 24);
         internal static System.Drawing.Image LibrarySelected => new System.Drawing.Bitmap(24, 24);

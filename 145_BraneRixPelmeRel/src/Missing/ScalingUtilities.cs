@@ -1,4 +1,4 @@
-// Written for this build from its callers (in no part): the scale of 145's pressure and titration rows. A value range
+// Written from its callers: the scale of the pressure and titration rows. A value range
 // widened by a margin (a fraction of its span), and axis ticks at given values as fractions of the row's height from the top.
 using System.Collections.Generic;
 using System.Globalization;

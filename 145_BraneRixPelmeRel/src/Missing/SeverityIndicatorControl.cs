@@ -1,4 +1,4 @@
-// Written for this build from its callers (in no part): RespiratoryIndicesPanel's (and 154's chart's)
+// Written from its callers: RespiratoryIndicesPanel's
 // severity gauges. One bar each for AHI and ODI (events per hour), split at 5, 15 and 30 into normal, mild,
 // moderate and severe, with a marker at the value (none for NaN).
 using System;

@@ -1,4 +1,4 @@
-// Written for this build from its caller (145's PeriodsView; in no part): a signal's peak-to-peak value (max - min)
+// Written from its caller: a signal's peak-to-peak value (max - min)
 // over a marker's period, NaN where the signal has no samples there.
 using System.Linq;
 using Lorvitor.ComponentModel;

@@ -1,5 +1,5 @@
-// Written for this build from its callers (in no part; 153's SignalView is the older form over 153's ResultView,
-// with the signal and colour handed to its constructor): a trace row of 145's result views. Initialize takes the
+// Written from its callers (SignalView is the older form over ResultView,
+// with the signal and colour handed to its constructor): a trace row of the result views. Initialize takes the
 // view's signal getter; the row shows only while it has a signal, and asks again when a signal is added.
 using System.Collections.Generic;
 using System.Drawing;

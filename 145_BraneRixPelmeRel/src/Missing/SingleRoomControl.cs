@@ -1,4 +1,4 @@
-// Written for this build from its caller (in no part): OnlineStartPageControl shows the one room of a
+// Written from its caller: OnlineStartPageControl shows the one room of a
 // single-room setup with it (its name; a double click starts the online recording).
 using System.Windows.Forms;
 

@@ -1,7 +1,7 @@
-// Written for this build from its callers (in no part): the state that 145's OneDaySleepPlot shares with
-// its result views (145's own ResultView, not 153's): the plot (Control), its sheet (the start page sheet),
+// Written from its callers: the state that OneDaySleepPlot shares with
+// its result views: the plot (Control), its sheet (the start page sheet),
 // its ordered Views, the time axis, the statistics of the day, the tool tip, and the events the views
-// raise (each with the view as sender). 153's SleepPlotInfo is the older form over 153's views.
+// raise (each with the view as sender). SleepPlotInfo is the older form over the views.
 using System;
 using System.Collections.Generic;
 using Lorvitor.ApplicationModel;

@@ -1,4 +1,4 @@
-// Written for this build from its caller (in no part): SleepStagesPanel's chart. A ring of the sleep
+// Written from its caller: SleepStagesPanel's chart. A ring of the sleep
 // stages' shares (percentages, in their colours) with the sleep duration in its middle.
 using System;
 using System.Collections.Generic;

@@ -254,7 +254,7 @@ namespace BraneRix.PelmeRel.Resources
             }
         }
 
-        // names 145's parameter managers use
+        // names the parameter managers use
         internal static string AverageSpO2
         {
             get

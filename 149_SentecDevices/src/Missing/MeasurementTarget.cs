@@ -1,4 +1,4 @@
-// Written for this build (in no part): what a control measurement ('sentec_sdm' line, its twelfth field) targets.
+// Written from its callers: what a control measurement ('sentec_sdm' line, its twelfth field) targets.
 internal sealed partial class MeasurementData
 {
     public enum MeasurementTarget { None, PCO2, SpO2, PR }

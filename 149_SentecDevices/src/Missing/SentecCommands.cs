@@ -1,4 +1,4 @@
-// Written for this build (in no part): the network SDM's text commands and the online protocol's field names, from
+// Written from its callers: the network SDM's text commands and the online protocol's field names, from
 // their callers (SentecOnlineDevice, SentecOnlineDeviceDataProcessor). Chosen values (README "Known limits").
 namespace BraneRix.Devices.SentecDevices
 {

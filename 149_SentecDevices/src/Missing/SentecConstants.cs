@@ -1,4 +1,4 @@
-// Written for this build: the SenTec protocol's names, in no part. Chosen values (README "Known limits"): the text
+// Written from its callers: the SenTec protocol's names. Chosen values (README "Known limits"): the text
 // marks of the SDM's serial lines ('#Monitor', '#Sensor', '#Data' fields) and the marker property keys.
 namespace BraneRix.Devices.SentecDevices
 {

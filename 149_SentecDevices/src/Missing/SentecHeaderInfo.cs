@@ -1,6 +1,6 @@
 namespace BraneRix.Devices.SentecDevices
 {
-    // Written for this build (the other half of the partial class, in no part): the '#Data' header's barometric
+    // Written from its callers (the other half of the partial class): the '#Data' header's barometric
     // pressure column and the unit ConvertTo_mmHG looks for (chosen).
     public partial class SentecHeaderInfo
     {

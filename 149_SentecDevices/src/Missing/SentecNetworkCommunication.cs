@@ -1,4 +1,4 @@
-// Written for this build (in no part): the SDM's UDP discovery ("SDMS" broadcast to port 68, each monitor answers).
+// Written from its callers: the SDM's UDP discovery ("SDMS" broadcast to port 68, each monitor answers).
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -1,4 +1,4 @@
-// Written for this build (in no part): the SDM's channel templates and its time code, from their callers.
+// Written from its callers: the SDM's channel templates and its time code, from their callers.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Written for this build (in no part): SenTec's labels and the template's signal numbers mapped to signal types.
+// Written from its callers: SenTec's labels and the template's signal numbers mapped to signal types.
 using System.Linq;
 using Lorvitor.ComponentModel;
 

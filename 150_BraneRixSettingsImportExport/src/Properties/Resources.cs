@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the page images 150 asks of BraneRix.SettingsImportExport.Properties.Resources
-// (a resources class in no part); Resources.resx beside this file gives each a blank placeholder image.
+// Written from its callers: the page images asked of BraneRix.SettingsImportExport.Properties.Resources;
+// Resources.resx beside this file gives each a blank placeholder image.
 namespace BraneRix.SettingsImportExport.Properties
 {
     internal class Resources

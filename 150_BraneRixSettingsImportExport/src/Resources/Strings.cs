@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the texts 150's pages ask of BraneRix.SettingsImportExport.Resources.Strings
-// (a resources class in no part). Strings.resx beside this file holds each name with its name as its text.
+// Written from its callers: the texts the pages ask of BraneRix.SettingsImportExport.Resources.Strings
+// (a resources class). Strings.resx beside this file holds each name with its name as its text.
 namespace BraneRix.SettingsImportExport.Resources
 {
     internal class Strings

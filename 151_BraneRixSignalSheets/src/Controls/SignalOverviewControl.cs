@@ -41,7 +41,7 @@ namespace BraneRix.SignalSheets.Controls
         }
 
         /// <summary>
-        /// Hooks the control to the sheet; callers construct it first (151's container, 153's overview controls).
+        /// Hooks the control to the sheet; callers construct it first.
         /// </summary>
         public virtual void Initialize(ISignalSheet signalSheet)
         {
@@ -156,7 +156,7 @@ namespace BraneRix.SignalSheets.Controls
         }
 
         /// <summary>
-        /// Follows another sheet (151's container and the spectrogram tool view call it when their owner sheet changes).
+        /// Follows another sheet.
         /// </summary>
         public void SetSignalSheet(ISignalSheet signalSheet)
         {
@@ -170,7 +170,7 @@ namespace BraneRix.SignalSheets.Controls
         }
 
         /// <summary>
-        /// Set by 151's overview container, which stacks these views over one time axis.
+        /// Set by the overview container, which stacks these views over one time axis.
         /// </summary>
         public bool IsPartOfOverview { get; set; }
 
@@ -214,7 +214,7 @@ namespace BraneRix.SignalSheets.Controls
         }
 
         /// <summary>
-        /// Shades the sheet's visible time window (153's overview controls call it after drawing their views).
+        /// Shades the sheet's visible time window.
         /// </summary>
         protected void DrawSelection(Graphics canvas)
         {

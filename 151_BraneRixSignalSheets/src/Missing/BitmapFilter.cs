@@ -1,4 +1,4 @@
-// Written for this build (in no part), from SignalCanvas's call: sharpening a copied sheet image by a 3x3 convolution
+// Written from its callers, from SignalCanvas's call: sharpening a copied sheet image by a 3x3 convolution
 // with the part's ConvMatrix.
 using System;
 using System.Drawing;

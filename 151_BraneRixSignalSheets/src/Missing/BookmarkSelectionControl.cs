@@ -1,4 +1,4 @@
-// Written for this build (in no part), from its caller: BookmarksConsolePlugin's task window. It lists the workspace's
+// Written from its caller: BookmarksConsolePlugin's task window. It lists the workspace's
 // bookmarks (time and notes), follows their adding and removing, and a double click moves the workspace to a bookmark's time.
 using System;
 using System.Linq;

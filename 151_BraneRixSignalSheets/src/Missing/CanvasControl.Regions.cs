@@ -1,4 +1,4 @@
-// Written for this build (in no part), from CanvasControl's calls, like 156's TimeSlider.RECT.cs: the window messages it
+// Written from its callers, from CanvasControl's calls, like TimeSlider.RECT.cs: the window messages it
 // handles and GetRegionScans (the update region's rectangles, read over the GetRegionData/RGNDATA it declares).
 using System;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from LinearGradientFill's calls: argument checks that throw.
+// Written from its callers, from LinearGradientFill's calls: argument checks that throw.
 using System;
 
 namespace BraneRix.SignalSheets.Drawing

@@ -1,5 +1,5 @@
-// Written for this build (in no part), from SignalCanvas's calls: Color.ModifyBrightness as an extension, handing on to
-// 155's ColorHelper.
+// Written from its callers, from SignalCanvas's calls: Color.ModifyBrightness as an extension, handing on to
+// ColorHelper.
 using System.Drawing;
 using BraneRix.UI.Core;
 

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from Display's calls: the region of the canvas control waiting to be redrawn.
+// Written from its callers, from Display's calls: the region of the canvas control waiting to be redrawn.
 using System.Drawing;
 
 namespace BraneRix.SignalSheets.Drawing

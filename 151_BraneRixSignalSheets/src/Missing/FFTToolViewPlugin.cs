@@ -1,4 +1,4 @@
-// Written for this build (in no part), from its caller FFTControl and its sibling PeriodogramToolView: the FFT tool
+// Written from its caller FFTControl and its sibling PeriodogramToolView: the FFT tool
 // view's plugin (its lock, followed signal and axes per instance). The ID is chosen.
 using System;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from SignalCanvas's calls: the top layer of a signal sheet's canvas, holding
+// Written from its callers, from SignalCanvas's calls: the top layer of a signal sheet's canvas, holding
 // the trace selections and the marker type bar.
 using BraneRix.SignalSheets.Drawing;
 

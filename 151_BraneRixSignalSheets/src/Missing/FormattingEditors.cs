@@ -1,4 +1,4 @@
-// Written for this build (in no part; PARTS lists SheetFormattingEditor and Signal3DFormattingEditor as gaps), from
+// Written from its callers (PARTS lists SheetFormattingEditor and Signal3DFormattingEditor as gaps), from
 // SignalSheetPlugin's registrations and the part's editor controls: the sheet's formatting editor (over
 // SignalSheetPropertiesControl), the 3D signal's (over Signal3DPropertiesControl) and the group-axis editor's control.
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from SignalSheetControl's calls: the hint shown on an empty signal sheet.
+// Written from its callers, from SignalSheetControl's calls: the hint shown on an empty signal sheet.
 using System.Windows.Forms;
 using Lorvitor.CommonStrings;
 

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from its callers (SignalCanvas, SelectionView, MoveSelectionTask): the bar at
+// Written from its callers (SignalCanvas, SelectionView, MoveSelectionTask): the bar at
 // the bottom of the canvas that offers the marker types a selection can be scored as, and remembers the chosen one.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Written for this build: namespaces that 151's files import and that no part declares (their types, where
+// Written from its callers: namespaces that the files import and that no part declares (their types, where
 // used, are elsewhere or missing). Declared empty so the using directives resolve.
 namespace BraneRix.SignalProcessing.Filters { }
 namespace BraneRix.SignalSheets.Commands { }

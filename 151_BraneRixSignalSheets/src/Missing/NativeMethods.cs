@@ -1,4 +1,4 @@
-// Written for this build (in no part), from the calls of CanvasControl, TimeAxisView, BackgroundLayer and
+// Written from its callers, from the calls of CanvasControl, TimeAxisView, BackgroundLayer and
 // PositionSignalView: the GDI/user32 functions and the RECT they name through WindowsAPI, Win32.RECT and RECT.
 using System;
 using System.Drawing;

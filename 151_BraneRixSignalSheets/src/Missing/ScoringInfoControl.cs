@@ -1,4 +1,4 @@
-// Written for this build (in no part), from its callers: ScoringsControl's designer places it and ScoringsControl
+// Written from its callers: ScoringsControl's designer places it and ScoringsControl
 // hands it the ActiveScoringModel. It shows the active scoring's name and its scorings, and follows the model's updates.
 using System;
 using System.Windows.Forms;

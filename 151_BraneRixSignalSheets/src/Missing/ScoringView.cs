@@ -1,4 +1,4 @@
-// Written for this build (in no part), from its callers (SignalCanvas, BackgroundLayer, MarkerLayer, ScoringsEntry):
+// Written from its callers (SignalCanvas, BackgroundLayer, MarkerLayer, ScoringsEntry):
 // the sleep-scoring strip under the time axis. It holds the scoring caret (the epochs chosen for scoring) and draws
 // the scored sleep stages of the visible period.
 using System;

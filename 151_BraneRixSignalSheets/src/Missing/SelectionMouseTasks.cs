@@ -1,4 +1,4 @@
-// Written for this build (in no part), from SignalCanvas's and the views' calls: the mouse tasks that drag out a time
+// Written from its callers, from SignalCanvas's and the views' calls: the mouse tasks that drag out a time
 // selection on a signal sheet (SelectionMouseTask) and the absolute-value ruler (AbsouluteValueMouseTask); modelled on
 // the part's MeasureXYMouseTask.
 using System;

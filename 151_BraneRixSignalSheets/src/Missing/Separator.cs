@@ -1,4 +1,4 @@
-// Written for this build (in no part), from its caller ParameterViewControl: a thin separator line, drawn through the
+// Written from its caller ParameterViewControl: a thin separator line, drawn through the
 // middle of the control inside its padding, vertical or horizontal, in SeparatorColor.
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from their callers: ViewBarHolder's floating tool window (ToolWindowForm) and
+// Written from their callers: ViewBarHolder's floating tool window (ToolWindowForm) and
 // the dialog SignalSheetContainer shows for an event type's custom properties before a marker of it is scored
 // (EventCustomPropertyDialog: one text box per property).
 using System.Collections.Generic;

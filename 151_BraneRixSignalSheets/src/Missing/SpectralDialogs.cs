@@ -1,4 +1,4 @@
-// Written for this build (in no part), from their callers: the periodogram's properties dialog (PeriodogramControl.ShowProperties:
+// Written from their callers: the periodogram's properties dialog (PeriodogramControl.ShowProperties:
 // FFT order, overlap in percent, signal window) and the flow-volume view's settings dialog (below), OK/Cancel.
 using System;
 using System.Windows.Forms;
@@ -45,7 +45,7 @@ namespace BraneRix.SignalSheets.Controls
 namespace BraneRix.SignalSheets.Controls
 {
 	/// <summary>
-	/// Written for this build (in no part), from its caller FlowVolumeLoopsControl.ShowPropertyDialog: the flow-volume
+	/// Written from its caller FlowVolumeLoopsControl.ShowPropertyDialog: the flow-volume
 	/// view's settings (window duration in seconds, whether the graph's and the RIP belts' phase angles are shown), OK/Cancel.
 	/// </summary>
 	public class FlowVolumeLoopsSettingsDialog : Form

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from the calls of Signal3DView, MeasureXYView and MarkerGroupView.
+// Written from its callers, from the calls of Signal3DView, MeasureXYView and MarkerGroupView.
 using System;
 using System.Threading;
 

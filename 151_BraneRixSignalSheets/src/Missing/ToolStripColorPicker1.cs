@@ -1,5 +1,5 @@
-// Written for this build (in no part), from its caller, 151's overview container: a menu item whose drop-down holds
-// 156's colour palette (OfficeColorPicker1, as ColorButton hosts it); a click on a swatch sets SelectedColor and raises
+// Written from its caller, the overview container: a menu item whose drop-down holds
+// the colour palette (OfficeColorPicker1, as ColorButton hosts it); a click on a swatch sets SelectedColor and raises
 // ColorSelected.
 using System;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from SignalLayoutContainer's calls: the panel left of the traces that shows
+// Written from its callers, from SignalLayoutContainer's calls: the panel left of the traces that shows
 // each trace's label and value axis, drawn by the canvas's views.
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written from its callers (in no part): the base of the Charts/ set's chart settings, read from and written to
+// Written from its callers: the base of the Charts/ set's chart settings, read from and written to
 // the JSON part of a chart's name (TXChart<T>.GetDataObject, PapField), as the root set's data classes do.
 using Newtonsoft.Json;
 

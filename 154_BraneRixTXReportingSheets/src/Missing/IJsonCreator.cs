@@ -1,4 +1,4 @@
-// Written from its callers (in no part): chart settings that TXChart.CalculateName stores as JSON in a chart's
+// Written from its callers: chart settings that TXChart.CalculateName stores as JSON in a chart's
 // name ("Charting;<id>;<json>").
 namespace BraneRix.TXReportingSheets
 {

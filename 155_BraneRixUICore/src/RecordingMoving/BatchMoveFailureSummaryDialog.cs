@@ -5,7 +5,7 @@ namespace BraneRix.UI.Core.RecordingMoving
 {
     /// <summary>
     /// Shown by LiveFolderLibrarySet after moving recordings into a library folder when not every move
-    /// succeeded: one row per failed recording with its subject, status and error. Written for this build
+    /// succeeded: one row per failed recording with its subject, status and error. Written from its callers
     /// (the dialog stands in no part); only the constructor and ShowDialog are called.
     /// </summary>
     public class BatchMoveFailureSummaryDialog : Form

@@ -4,7 +4,7 @@ namespace ShellLib
 {
     /// <summary>
     /// A copy or delete of files through the shell (its progress dialog, recycle handling, owner
-    /// window). Written for this build from its callers (RecordingMoveUtilities, LiveFolderLibrarySet).
+    /// window). Written from its callers (RecordingMoveUtilities, LiveFolderLibrarySet).
     /// </summary>
     public class ShellFileOperation
     {

@@ -1,5 +1,5 @@
-// The animation library's managed types (155 held only IManagedType): the property types 130 and 156
-// animate (int positions and sizes, float widths), plus double.
+// The animation library's managed types: the property types the main window and the forms animate (int positions
+// and sizes, float widths), plus double.
 using System;
 
 namespace Transitions

@@ -1,5 +1,5 @@
-// The animation library's Transition (155 held only its interfaces ITransitionType / IManagedType):
-// written from its callers (130's two docking frameworks, 156's SleepHeadControl, whose runChain it has too): properties of
+// The animation library's Transition:
+// written from its callers: properties of
 // objects are moved from their current values to destination values over time, as the transition type
 // gives the percentage; a TransitionManager's timer drives it.
 using System;
@@ -69,7 +69,7 @@ namespace Transitions
 
 		/// <summary>
 		/// Runs the transitions one after another: each starts (taking its start values then) when the one before
-		/// it completes. Written for 156's SleepHeadControl (its wait, grow, shrink pulse).
+		/// it completes. Written for SleepHeadControl (its wait, grow, shrink pulse).
 		/// </summary>
 		public static void runChain(TransitionManager manager, Transition[] transitions)
 		{

@@ -1,5 +1,5 @@
-// The animation library's TransitionManager (155 held only the library's interfaces): written from its
-// callers in 130's docking code: each instance drives its running transitions with a Windows Forms timer
+// The animation library's TransitionManager: written from its
+// callers in the docking code: each instance drives its running transitions with a Windows Forms timer
 // (ticks on the thread that made it, the UI thread); RemoveAll stops a target's animation; Dispose stops all.
 using System;
 using System.Collections.Generic;

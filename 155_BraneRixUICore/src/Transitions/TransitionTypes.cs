@@ -1,5 +1,5 @@
-// The animation library's transition types (155 held only ITransitionType): those 130 and 156 call, each
-// giving the percentage of completion for the time since the transition started.
+// The animation library's transition types that the main window and the forms call, each giving the percentage of
+// completion for the time since the transition started.
 using System;
 
 namespace Transitions

@@ -1,6 +1,4 @@
-// Written for this build: HeaderLabel is in no part. Derived from its callers' designer code
-// (156 SchedulingControl, 144 UpdateFirmwareDialog: Name, TabStop, RightMargin, text from
-// resources): a label for a section header, keeping RightMargin pixels free at its right.
+// Written from its callers' designer code: a label for a section header, keeping RightMargin pixels free at its right.
 using System.Windows.Forms;
 
 namespace BraneRix.UI.Forms.Controls

@@ -1,5 +1,5 @@
-// Written for this build: LorvitorColors is in no part. Only the colours StartPageTab (156) asks for,
-// taken from 085's Lorvitor.CommonStyles.Colors.
+// Written from its callers. Only the colours StartPageTab asks for,
+// taken from the Lorvitor.CommonStyles.Colors.
 using System.Drawing;
 using Lorvitor.CommonStyles;
 

@@ -1,4 +1,4 @@
-// Written for this build: OfficeColorPicker1 is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (ColorButton's drop-down): a palette of colour swatches; clicking one sets SelectedColor and
 // raises SelectedColorChanged (setting SelectedColor in code raises nothing: ColorButton's
 // DefaultColor relies on that to not repaint).

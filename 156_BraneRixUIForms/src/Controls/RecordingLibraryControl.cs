@@ -15,8 +15,7 @@ namespace BraneRix.UI.Forms.Controls
     /// The recording library's list: shows the recordings of the active library set (found through the set
     /// and the recording indexer) in a list; the callers read the selection (ActiveEntry, SelectedRecordings)
     /// and are told of changes (SelectedRecordingChanged); a double click asks to load the entry (LoadRecording,
-    /// not in BrowseOnly mode). Written for this build from its callers (156 OpenRecordingDialog,
-    /// SelectRecordingControl, SubjectExplorerPanel; 013 LocateRecordingWizardPage).
+    /// not in BrowseOnly mode). Written from its callers.
     /// </summary>
     public class RecordingLibraryControl : UserControl
     {

@@ -1,4 +1,4 @@
-// RoundedControlPanel (in no part; CloudInformationControl derives from it): a container whose outline is a
+// RoundedControlPanel (CloudInformationControl derives from it): a container whose outline is a
 // rectangle with rounded corners (its Region), so the banner shows its BackColor as a rounded box.
 using System;
 using System.Drawing;

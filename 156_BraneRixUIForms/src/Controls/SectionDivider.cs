@@ -1,4 +1,4 @@
-// Written for this build: the section divider the forms name (BraneRix.UI.Forms.Controls.SectionDivider) is in
+// Written from its callers: the section divider the forms name (BraneRix.UI.Forms.Controls.SectionDivider) is in
 // no part. It draws its Label followed by a horizontal line across the rest of its width.
 using System;
 using System.ComponentModel;

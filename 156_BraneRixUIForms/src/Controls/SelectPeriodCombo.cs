@@ -9,9 +9,8 @@ namespace BraneRix.UI.Forms.Controls
 {
     /// <summary>
     /// A drop-down of the period view model's available periods (their labels); picking one makes it the view
-    /// model's ActiveItem, and a change of ActiveItem ("Active") is shown. The view model is 021's SelectPeriod,
-    /// the one SelectPeriod there is. Written for this build from its callers (156 SelectPeriodControl, 154's
-    /// chart editor forms: Initialize(SelectPeriod) after the designer code).
+    /// model's ActiveItem, and a change of ActiveItem ("Active") is shown. The view model is SelectPeriod,
+    /// the one SelectPeriod there is. Written from its callers, which call Initialize(SelectPeriod) after the designer code.
     /// </summary>
     public class SelectPeriodCombo : ComboBox
     {

@@ -214,7 +214,7 @@ namespace BraneRix.UI.Forms.Controls
 			get {return _libraryControl.SelectedRecordings;}
 		}
 
-		// the name 064's SelectRecordingsControl sets: a double click loads the recording (the library control's BrowseOnly, inverted)
+		// the name SelectRecordingsControl sets: a double click loads the recording (the library control's BrowseOnly, inverted)
 		public bool DoubleClickLoadsRecording
 		{
 			get { return !_libraryControl.BrowseOnly; }

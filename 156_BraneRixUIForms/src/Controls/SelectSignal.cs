@@ -1,4 +1,4 @@
-// Written for this build (from its caller SelectSignalDialog, which places it and hands it the view model through
+// Written from its caller SelectSignalDialog, which places it and hands it the view model through
 // Initialize(SignalSelection)): the list of signal groups to choose one from; the class is in no part.
 using System;
 using System.Linq;

@@ -1,7 +1,7 @@
-// Written for this build (SignalViewControl stood in no part), from its callers: 156's TrendViewGenerator and 053's
-// SignalOverviewSubReport (SignalColor, Initialize(signal, period), YAxis.SetLowHigh, ShowXAxis, RenderTo) and 151's
-// SignalOverviewControl, which derives from it (Signal, Period, NoSignalString, OnDrawContent, YAxisChanged), and 151's
-// overview container (PolygonCache: it refreshes the partial parts of a live signal).
+// Written from its callers: TrendViewGenerator and SignalOverviewSubReport (SignalColor, Initialize(signal, period),
+// YAxis.SetLowHigh, ShowXAxis, RenderTo), SignalOverviewControl, which derives from it (Signal, Period,
+// NoSignalString, OnDrawContent, YAxisChanged), and the overview container (PolygonCache: it refreshes the partial
+// parts of a live signal).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -16,7 +16,7 @@ namespace BraneRix.UI.Forms.Controls
 {
     /// <summary>
     /// The time graph of one signal: its samples over the period drawn as a line in SignalColor against the y axis
-    /// range, through 155's polygon cache (where a pixel column holds several samples the line spans their minimum and maximum).
+    /// range, through the polygon cache (where a pixel column holds several samples the line spans their minimum and maximum).
     /// </summary>
     public class SignalViewControl : TimeGraphBase, IPolygonCacheOwner, INotifyAsynchWorkDone
     {
@@ -42,7 +42,7 @@ namespace BraneRix.UI.Forms.Controls
         public Color SignalColor { get; set; } = Color.Black;
 
         /// <summary>
-        /// Set by 151's SignalOverviewControl; this control draws on the UI thread either way.
+        /// Set by SignalOverviewControl; this control draws on the UI thread either way.
         /// </summary>
         public bool AsynchMode { get; set; }
 
@@ -104,7 +104,7 @@ namespace BraneRix.UI.Forms.Controls
         }
 
         /// <summary>
-        /// Called when the y axis range changes (151's SignalOverviewControl redraws).
+        /// Called when the y axis range changes.
         /// </summary>
         protected virtual void YAxisChanged()
         {

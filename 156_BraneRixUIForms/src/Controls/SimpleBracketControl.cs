@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace BraneRix.UI.Forms.Controls
 {
     /// <summary>
-    /// A bracket drawn down the control's left side, beside a group of options (144/036's device wizard pages
-    /// place it next to a panel of radio buttons and make it that panel's height plus 8). Written for this
-    /// build from its callers, which set only its layout (resources, Name, Height).
+    /// A bracket drawn down the control's left side, beside a group of options (the device wizard pages place it next
+    /// to a panel of radio buttons and make it that panel's height plus 8). Written from its callers, which set only
+    /// its layout (resources, Name, Height).
     /// </summary>
     public class SimpleBracketControl : Control
     {

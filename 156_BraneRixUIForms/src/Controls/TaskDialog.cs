@@ -5,8 +5,8 @@ namespace BraneRix.UI.Forms.Controls
 {
     /// <summary>
     /// Asks the user to pick one of several <see cref="TaskButton"/>s (image, action text, explanation), one command
-    /// button each under the caption, the optional heading and the text. Written for this build from its callers
-    /// (no part held it): Show returns the button pressed, or null when the dialog was closed without one; Escape
+    /// button each under the caption, the optional heading and the text. Written from its callers
+    ///: Show returns the button pressed, or null when the dialog was closed without one; Escape
     /// presses the cancel button, Enter the default button.
     /// </summary>
     public static class TaskDialog

@@ -35,7 +35,7 @@ namespace BraneRix.UI.Forms.Controls
         }
 
         /// <summary>
-        /// Makes the y axis; called from the constructor (153's overview controls hook its changes).
+        /// Makes the y axis; called from the constructor.
         /// </summary>
         protected virtual ValueAxis CreateYAxis()
         {
@@ -103,7 +103,7 @@ namespace BraneRix.UI.Forms.Controls
         public new int Padding { get; set; } = 2;
 
         /// <summary>
-        /// Width of the y axis strip at the left (153's overview controls set it).
+        /// Width of the y axis strip at the left.
         /// </summary>
         public int YAxisWidth
         {
@@ -112,7 +112,7 @@ namespace BraneRix.UI.Forms.Controls
         }
 
         /// <summary>
-        /// 083's MarkersBarChart switches these off for report charts: the y axis strip (its
+        /// MarkersBarChart switches these off for report charts: the y axis strip (its
         /// width goes to the plot when off), the y label written bottom to top in that strip,
         /// the time and value grids and the plot's border.
         /// </summary>
@@ -121,12 +121,12 @@ namespace BraneRix.UI.Forms.Controls
         public bool ShowYLabel { get; set; }
 
         /// <summary>
-        /// Whether ContentLabel is written on the plot (151's overview container and 153's controls set it).
+        /// Whether ContentLabel is written on the plot.
         /// </summary>
         public bool ShowContentLabel { get; set; } = true;
 
         /// <summary>
-        /// The time strip below the plot and the value strip left of it (151's SignalOverviewControl drags the scale).
+        /// The time strip below the plot and the value strip left of it.
         /// </summary>
         protected Rectangle XAxisBounds
         {
@@ -139,7 +139,7 @@ namespace BraneRix.UI.Forms.Controls
         }
 
         /// <summary>
-        /// Repaints the plot (151's SignalOverviewControl calls it when the y axis changes).
+        /// Repaints the plot.
         /// </summary>
         protected void InvalidateDrawing()
         {
@@ -147,7 +147,7 @@ namespace BraneRix.UI.Forms.Controls
         }
 
         /// <summary>
-        /// Puts the control's picture on the clipboard (153's LavaViewControl menu), as GraphBase does.
+        /// Puts the control's picture on the clipboard, as GraphBase does.
         /// </summary>
         public void CopyToClipboard()
         {
@@ -164,7 +164,7 @@ namespace BraneRix.UI.Forms.Controls
 
         public bool DrawBorder { get; set; } = true;
 
-        /// <summary>The periods of invalid signal, shaded under the content (053's signal overview sets them).</summary>
+        /// <summary>The periods of invalid signal, shaded under the content.</summary>
         public Lorvitor.ComponentModel.Periods InvalidPeriods { get; set; }
 
         protected Rectangle ViewBounds

@@ -13,15 +13,13 @@ using BraneRix.UI.Core.RecordingMoving;
 namespace BraneRix.UI.Forms.Dialogs
 {
     /// <summary>
-    /// Moves recordings to a data location while showing progress (the main window's MoveRecordings). Written for this
-    /// build from its callers (no part held it). Its options stand in the order of 156's ArchiveSettings (compress,
-    /// delete the recording from disk, safe delete, show report; the archive folder name, "[folder]" by default),
-    /// which the older viewer's call (three options) follows too; what the last string holds is in no part. This build
-    /// does the move its callers ask for: not compressed, the recording leaving its old place, folders keeping their
-    /// names ([folder]); the options are not read otherwise (no other archive is in any part). The move itself is 155's
-    /// RecordingMover, built as LiveFolderLibrarySet builds it (locked recordings and recordings in progress are named
-    /// and left; OK goes on with the rest). OK when every recording moved; otherwise the failure summary is shown and
-    /// the result is Abort.
+    /// Moves recordings to a data location while showing progress (the main window's MoveRecordings), written from its
+    /// callers. Its options stand in the order of ArchiveSettings (compress, delete the recording from disk, safe delete,
+    /// show report; the archive folder name, "[folder]" by default). It does the move its callers ask for: not
+    /// compressed, the recording leaving its old place, folders keeping their names ([folder]); the options are not read
+    /// otherwise. The move itself is RecordingMover, built as LiveFolderLibrarySet builds it (locked recordings and
+    /// recordings in progress are named and left; OK goes on with the rest). OK when every recording moved; otherwise the
+    /// failure summary is shown and the result is Abort.
     /// </summary>
     public class ArchiveMoveProgressDialog : Form
     {

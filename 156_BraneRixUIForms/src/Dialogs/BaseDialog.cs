@@ -1,4 +1,4 @@
-// Written for this build: BraneRix.UI.Core.Dialogs.BaseDialog came with no part. From its callers (DeviceConnectionStatusDialog,
+// Written from its callers: BraneRix.UI.Core.Dialogs.BaseDialog came with no part. From its callers (DeviceConnectionStatusDialog,
 // LorvitorCloudDownloadSignalsDialog and their designer halves): a dialog with a title label on top and a main panel below
 // that the derived dialogs fill.
 using System.Drawing;

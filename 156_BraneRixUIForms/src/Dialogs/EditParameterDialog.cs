@@ -1,7 +1,7 @@
-// Written for this build (from its caller 156's ParametersManagementControl, whose new / new-based-on / edit links
-// open it): edits a custom parameter through 081's EditParameter view model: its name, its category (one of the
-// parameter categories or a new one) and its method with the method's arguments and conditions (156's
-// ParametersEditControl). OK saves the parameter into the parameter set; a name that checkIfNameIsUnique refuses
+// Written from its caller ParametersManagementControl, whose new / new-based-on / edit links
+// open it): edits a custom parameter through EditParameter view model: its name, its category (one of the
+// parameter categories or a new one) and its method with the method's arguments and conditions
+// (ParametersEditControl). OK saves the parameter into the parameter set; a name that checkIfNameIsUnique refuses
 // is not saved. Both OK and Cancel end in RequestClose, which the caller answers with Uninitialize and Close.
 using System;
 using System.Collections.Generic;

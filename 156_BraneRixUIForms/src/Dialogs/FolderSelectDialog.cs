@@ -1,4 +1,4 @@
-// FolderSelectDialog (in no part; 130, 140, 141, 156 and others call it as BraneRix.UI.Forms.Dialogs.FolderSelectDialog):
+// FolderSelectDialog:
 // asks the user for a folder. Only the members the callers use: Title, InitialDirectory, ShowDialog(owner
 // handle) telling whether a folder was chosen, and FileName, the chosen folder. Shown with Windows Forms'
 // FolderBrowserDialog.

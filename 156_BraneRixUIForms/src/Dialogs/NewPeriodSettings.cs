@@ -1,4 +1,4 @@
-// Written for this build: NewPeriodSettings is in no part. Its only caller (EditPeriodsPage's add
+// Written from its callers. Its only caller (EditPeriodsPage's add
 // button) creates it and shows it, reading nothing back: a plain dialog for a new period's name
 // with OK/Cancel.
 using System.Windows.Forms;

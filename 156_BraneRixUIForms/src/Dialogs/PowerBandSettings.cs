@@ -1,5 +1,4 @@
-// Written for this build: PowerBandSettings is in no part. Derived from its callers (156's
-// PowerbandsPage and AnalysisPage; 041, 043, 151 call it alike): it edits one power band's name,
+// Written from its callers (the power band and analysis pages, the derived signals): it edits one power band's name,
 // frequency range and colour, set and read as Description. On OK Description is a new band; the
 // name must be given and not used by another of the bands passed in, and the lower bound must be
 // below the upper. The callers' second argument (true/false) is not used here.

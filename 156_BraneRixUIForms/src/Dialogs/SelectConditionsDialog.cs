@@ -1,5 +1,5 @@
-// Written for this build (from its caller 156's ParametersEditControl, which opens it for a method's conditions):
-// hosts 156's ParametersConditionsControl over the view model; OK follows the view model's OK command.
+// Written from its callers:
+// hosts ParametersConditionsControl over the view model; OK follows the view model's OK command.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for this build (from its caller 156's ParametersEditControl, which opens it for a method's marker
+// Written from its caller ParametersEditControl, which opens it for a method's marker
 // argument): the marker types of the view model as a tree of groups and their types with check boxes, narrowed by
 // a search box; OK follows the view model's OK command. expandAll opens every group.
 using System;

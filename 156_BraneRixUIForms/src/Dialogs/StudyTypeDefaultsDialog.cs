@@ -1,6 +1,6 @@
-// Written for this build (from its caller AutomationPage, no part held it): edits one study type's defaults
+// Written from its caller AutomationPage, no part held it: edits one study type's defaults
 // (its label, default analysis, report and workspace layout) in the "StudyTypeDefaults" settings handed in.
-// The entry is named after its study type (as 086's StudyTypeAndDefaults stores it); the study type itself
+// The entry is named after its study type; the study type itself
 // is typed in only for a new entry. OK writes StudyType, StudyTypeLabel, DefaultAnalysis, DefaultReport and
 // DefaultWorkspaceLayout (the layout's ID) into the settings; Cancel leaves them as they were.
 using System;

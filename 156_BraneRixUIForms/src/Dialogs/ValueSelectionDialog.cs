@@ -1,4 +1,4 @@
-// Written for this build (from its caller 156's ParametersEditControl, which opens it for a method's duration, value
+// Written from its caller ParametersEditControl, which opens it for a method's duration, value
 // and positive-value arguments): asks for one value; OK follows the view model's OK command, which also validates
 // and converts the typed text.
 using System;

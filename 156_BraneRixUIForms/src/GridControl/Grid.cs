@@ -1,5 +1,5 @@
-// Written for this build: the grid control BraneRix.UI.Forms.GridControl.Grid came with no part (its columns, cache, selection
-// and reorder dialog did). Only the members its callers use (142's MarkerGridSheetControl, GridColumn): a virtual, owner-drawn
+// Written from its callers: the grid control BraneRix.UI.Forms.GridControl.Grid came with no part (its columns, cache, selection
+// and reorder dialog did). Only the members its callers use: a virtual, owner-drawn
 // grid whose first column numbers the rows (headed MainColumnLabel) and whose other columns ask GetCellData for their cells
 // (one string per sub column, cached per column until InvalidateCache); a header click selects a column (Ctrl adds), a row
 // click raises TimeSyncChanged when AllowTimeSync is set, Delete asks RemoveColumns, a header double-click ShowProperties.
@@ -27,7 +27,7 @@ namespace BraneRix.UI.Forms.GridControl
         private int _selectedRow = -1;
 
         public event CellDataHandler GetCellData;
-        /// <summary>A cell's own text colour (047's conditional formats); null: the column's.</summary>
+        /// <summary>A cell's own text colour; null: the column's.</summary>
         public event Func<IColumn, int, Color?> GetCellColor;
         public event EventHandler ActiveColumnChanged;
         public event EventHandler<ColumnFormatArgs> ColumnFormatting;

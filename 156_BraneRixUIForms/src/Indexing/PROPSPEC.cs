@@ -1,4 +1,4 @@
-// Written for this build: the Win32 PROPSPEC that IFilter.cs's FULLPROPSPEC holds is in no part.
+// Written from its callers: the Win32 PROPSPEC that IFilter.cs's FULLPROPSPEC holds is in no part.
 // Its layout only (ulKind, then the propid / lpwstr union as one pointer-sized field); nothing reads it.
 using System;
 using System.Runtime.InteropServices;

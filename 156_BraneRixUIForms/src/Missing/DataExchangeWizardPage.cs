@@ -7,11 +7,11 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.Devices
 {
-    // The data-exchange page of the online-recording wizard (in no part), written from 140's StartOnlineRecordingDeviceWizard,
-    // which shows it first when the application's data exchange (e.g. 141's GDT) has subjects scheduled, or always with
+    // The data-exchange page of the online-recording wizard, written from StartOnlineRecordingDeviceWizard,
+    // which shows it first when the application's data exchange has subjects scheduled, or always with
     // the "StrictDataExchange" setting (default true) outside cloud mode: the scheduled subjects, of which the chosen one
     // becomes the recording's subject. With the strict setting a subject must be chosen; otherwise the page may be passed.
-    // In Core (namespace BraneRix.Devices, which both callers are in): 144's A1/T3 configuration wizards show it too
+    // In Core (namespace BraneRix.Devices, which both callers are in): the A1/T3 configuration wizards show it too
     // (their DeviceUIContext is a RecordingConfig).
     public class DataExchangeWizardPage : WizardPage
     {

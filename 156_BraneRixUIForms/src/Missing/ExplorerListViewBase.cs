@@ -1,4 +1,4 @@
-// Written for this build: the bases of 156's Explorer-style file list (FileSystemListView, ExplorerListViewItem) and its
+// Written from its callers: the bases of the Explorer-style file list (FileSystemListView, ExplorerListViewItem) and its
 // system image list came with no part. From their callers: a details list view with Name, Type and Date modified columns,
 // an item that fills those three sub items, and the shell's system image list (icon index of a path through shell32's
 // SHGetFileInfo, handed to the list view with LVM_SETIMAGELIST). shell32/user32 are Windows libraries: under Mono these
@@ -85,10 +85,10 @@ namespace BraneRix.UI.Forms
             return info.iIcon;
         }
 
-        /// <summary>The index of the path's icon, found by its name and kind (130's ShowExternalHelpCommand calls it so).</summary>
+        /// <summary>The index of the path's icon, found by its name and kind.</summary>
         public int IconIndex(string path) => IconIndex(path, false);
 
-        /// <summary>The icon at the index of the list (130's ShowExternalHelpCommand shows it in its menu).</summary>
+        /// <summary>The icon at the index of the list.</summary>
         public System.Drawing.Icon Icon(int index) => System.Drawing.Icon.FromHandle(ImageList_GetIcon(Handle, index, 0));
 
         [DllImport("comctl32.dll")]

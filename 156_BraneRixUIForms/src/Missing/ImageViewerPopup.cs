@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace BraneRix.UI.Forms
 {
     /// <summary>
-    /// A borderless popup showing one image (053's template editor keeps one for a report part's thumbnail and hides it).
-    /// Written for this build from its callers (in no part).
+    /// A borderless popup showing one image.
+    /// Written from its callers.
     /// </summary>
     public class ImageViewerPopup : Form
     {

@@ -7,9 +7,9 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace BraneRix.UI.Forms.Controls
 {
-    // The scheduling page of 144's A1/T3 configuration wizards (in no part; written from its callers, plainest form): the
+    // The scheduling page of the A1/T3 configuration wizards: the
     // recording starts when the recorder is switched on, or at a chosen time. Applied to the context's template as its
-    // first schedule's start (its duration kept); 090's LorvitorDeviceUtilities.ConfigureDevice hands that start to the
+    // first schedule's start (its duration kept); LorvitorDeviceUtilities.ConfigureDevice hands that start to the
     // device's alarm clock, and an immediate start (DateTime.MinValue) to none.
     public class ScheduleRecordingWizardPage : WizardPage
     {

@@ -1,6 +1,6 @@
-// Written for this build: the extension forms that 156's dialogs call (text.LocaleIndependentDouble(),
+// Written from its callers: the extension forms that the dialogs call (text.LocaleIndependentDouble(),
 // text.TryParseInvariant(out v), bytes.ToImage()), in the namespaces they import. The number parsing
-// is 161's DoubleUtils; an image resource (050 gives byte[]) is read as an image stream.
+// is DoubleUtils; an image resource is read as an image stream.
 using System.Drawing;
 using System.IO;
 

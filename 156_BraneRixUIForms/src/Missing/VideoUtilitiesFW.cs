@@ -1,7 +1,7 @@
-// Written for this build: the members of Lorvitor.VideoUtilitiesFW.VideoUtilities (a library in no part; 111 holds its
-// LoadVideoIndexFile) that 156's video import and 159's online renderer call. They are 035's BraneRix.DEBUG.VideoUtilities (its old-API form) over
-// the Lorvitor types: reading a file's video info and re-indexing go through 035's (VidGrab, a stand-in here: no codec, so
-// no info is read), the index file and the part file names are written as 035 writes them.
+// Written from its callers: the members of Lorvitor.VideoUtilitiesFW.VideoUtilities that the video import and the
+// online renderer call, as BraneRix.DEBUG.VideoUtilities over the Lorvitor types: reading a file's video info and
+// re-indexing go through VidGrab (a stand-in here: no codec, so no info is read); the index file and the part file
+// names are written as it writes them.
 using System.IO;
 using System.Text;
 using Lorvitor.ComponentModel;
@@ -25,8 +25,8 @@ namespace Lorvitor.VideoUtilitiesFW
         }
 
         /// <summary>
-        /// 159's online renderer: the part being recorded into fileName from startTime (it grows with the clock) is added to
-        /// the channel, and the index rewritten so that it lists the file being recorded (as 035's form does).
+        /// the online renderer: the part being recorded into fileName from startTime (it grows with the clock) is added to
+        /// the channel, and the index rewritten so that it lists the file being recorded.
         /// </summary>
         public static IMediaPart CreateAndAddNewOnlineMediaPart(string fileName, IRecording recording, IMediaChannel channel, System.DateTime startTime)
         {

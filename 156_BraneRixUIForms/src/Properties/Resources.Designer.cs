@@ -197,7 +197,7 @@ namespace BraneRix.UI.Forms.Properties {
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
-        // blank placeholder icon (LicensingWizard's window icon): written for this build
+        // blank placeholder icon (LicensingWizard's window icon): Written from its callers
         internal static global::System.Drawing.Icon SignalWorkshop {
             get {
                 object obj = ResourceManager.GetObject("SignalWorkshop", resourceCulture);

@@ -1,4 +1,4 @@
-// Written for this build: the dialog that adds or edits one data location (DataLocationPage calls it) came with no part. From
+// Written from its callers: the dialog that adds or edits one data location (DataLocationPage calls it) came with no part. From
 // its caller: a name, a folder (typed or browsed) and, in archive mode, whether the location is an archive; OK/Cancel.
 using System.Drawing;
 using System.Windows.Forms;

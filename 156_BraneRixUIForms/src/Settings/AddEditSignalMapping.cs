@@ -1,4 +1,4 @@
-// Written for this build (from its callers in MappingEditor and its marker twin AddEditMarkerMapping):
+// Written from its callers in MappingEditor and its marker twin AddEditMarkerMapping:
 // the signal-mapping dialog came in no part. It edits the source label, the new signal type, the new
 // label and, where the file format supports unit mapping, the unit of one signal MappingItem.
 using Lorvitor.ApplicationModel;

@@ -1,7 +1,7 @@
-// Written for this build (from its caller GeneralPage, which names the application settings it edits as
+// Written from its caller GeneralPage, which names the application settings it edits as
 // nameof(ApplicationSettings) and nameof(ApplicationSettings.X)): the settings group and the names of its values;
-// the class is in no part. The names are the ones the program reads back (155's Application, 053's report viewer,
-// 028's Constants.Settings.AppSettings_* names).
+// the class is in no part. The names are the ones the program reads back (Application, the report viewer,
+// Constants.Settings.AppSettings_* names).
 namespace BraneRix.UI.Forms.Settings
 {
     /// <summary>The names of the values in the "ApplicationSettings" settings group.</summary>
@@ -25,8 +25,8 @@ namespace BraneRix.UI.Forms.Settings
     }
 
     /// <summary>
-    /// The paper sizes the General page offers, stored by value as the "PaperSize" setting (053's report viewer reads
-    /// 0 = A4, 1 = Letter, 2 = Legal). Written for this build from GeneralPage.
+    /// The paper sizes the General page offers, stored by value as the "PaperSize" setting (the report viewer reads
+    /// 0 = A4, 1 = Letter, 2 = Legal). Written from GeneralPage.
     /// </summary>
     public enum PaperSize
     {

@@ -1,4 +1,4 @@
-// Written for this build (from its caller BioCalibrationPage: new BioCalibrationProcedureDialog(procedure, the page's
+// Written from its caller BioCalibrationPage: new BioCalibrationProcedureDialog(procedure, the page's
 // procedures, the page's steps, readOnly), ShowDialog, and the edited Procedure read back after OK); the dialog is
 // in no part.
 using System;

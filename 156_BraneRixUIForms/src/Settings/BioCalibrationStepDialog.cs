@@ -1,4 +1,4 @@
-// Written for this build (from its caller BioCalibrationPage: new BioCalibrationStepDialog(step, readOnly), ShowDialog,
+// Written from its caller BioCalibrationPage: new BioCalibrationStepDialog(step, readOnly), ShowDialog,
 // and the edited Step read back after OK); the dialog is in no part.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Written for this build: EditEventCategoriesDialog is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (EventTypeEditor.OnEditEventCategories): it lists the event classes (categories) of the copy it
 // is given, adds new ones (key and "Label" from the text typed) and removes added ones that no
 // event type uses; the caller replaces its classes with Properties on OK.

@@ -1,4 +1,4 @@
-// Written for this build: EditTextDialog is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (AllSettingsPage.GetUserInput, beside EditNumberDialog and EditBooleanDialog): it shows the
 // setting's value as text and gives the text entered back as Value on OK.
 using System.Windows.Forms;

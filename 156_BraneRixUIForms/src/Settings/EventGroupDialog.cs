@@ -1,4 +1,4 @@
-// Written for this build: EventGroupDialog is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (EventGroupEditor): like SignalGroupDialog it edits one event group ("Label" and the
 // ';'-separated "Types" keys of event types) in the properties it is given.
 using Lorvitor.ComponentModel;

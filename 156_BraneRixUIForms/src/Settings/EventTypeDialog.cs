@@ -1,4 +1,4 @@
-// Written for this build: EventTypeDialog is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (EventTypeEditor.OnAdd/OnEdit): it edits one event type's "Label", "DefaultDuration" (ticks)
 // and "ShortcutKey" (a Keys value) in a copy of the entry named eventType, handed back as
 // Properties on OK. The callers' two last arguments (String.Empty, false) are not used here.

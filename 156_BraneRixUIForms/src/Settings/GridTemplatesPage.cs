@@ -1,4 +1,4 @@
-// Written for this build (from its caller SheetTemplatesDialog and its twins SignalTemplatesPage and
+// Written from its caller SheetTemplatesDialog and its twins SignalTemplatesPage and
 // OverviewTemplatesPage): the page listing the user's grid (data sheet) templates.
 using System.Drawing;
 using System.Windows.Forms;

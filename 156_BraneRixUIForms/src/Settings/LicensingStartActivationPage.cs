@@ -1,4 +1,4 @@
-// Written for this build (from its caller LicensingWizard and the wizard's strings): the first page of
+// Written from its caller LicensingWizard and the wizard's strings: the first page of
 // the licence activation wizard, shown only when no licence file exists. It explains what the licence
 // package is; the next page (LorvitorLicensingActivateFilePage) selects and checks it.
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Written for this build: SignalGroupDialog is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (SignalGroupEditor): it edits one signal group ("Label" and the ';'-separated "Types" keys)
 // in the properties it is given, whose Name becomes the group key on OK.
 using System;

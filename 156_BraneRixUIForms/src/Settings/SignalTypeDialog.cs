@@ -1,4 +1,4 @@
-// Written for this build: SignalTypeDialog is in no part. Derived from its only caller
+// Written from its callers. Derived from its only caller
 // (SignalTypeEditor.OnAdd): it takes a new signal type's key (main-sub type, as SignalType.Parse
 // reads it) and its display "Name" into the fresh properties it is given; the key must not be
 // one of the existing types.

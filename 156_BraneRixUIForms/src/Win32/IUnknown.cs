@@ -1,4 +1,4 @@
-// Written for this build (from its caller COMInterface, which holds one and calls Release): the COM
+// Written from its caller COMInterface, which holds one and calls Release: the COM
 // base interface's reference release, as the Win32 wrappers here name it.
 namespace BraneRix.UI.Forms.Win32
 {

@@ -1,4 +1,4 @@
-// Written for this build (in no part): the generic video camera's first "add" page, from its callers
+// Written from its callers: the generic video camera's first "add" page, from its callers
 // (GenericVideoDeviceUIPlugin.AddNewDevice; GenericVideoPropetiesPage reads the source it stores). The user picks where
 // the video comes from; the choice is kept in the device's "GenericVideo.Source" property.
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
-// Written for this build (in no part): the dialog GenericVideoPropetiesPage opens to find an IP camera on the network,
+// Written from its callers: the dialog GenericVideoPropetiesPage opens to find an IP camera on the network,
 // from its caller (SelectedCamera: the camera's UPnP description with its address). It sends the program's UPnP search
-// on each network adapter, as 155's Devices does, fetches each answering device's description and lists the devices.
+// on each network adapter, as Devices does, fetches each answering device's description and lists the devices.
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -3,13 +3,13 @@ using System.Security.Cryptography.X509Certificates;
 namespace SystemUtilitiesFW
 {
     /// <summary>
-    /// The machine's certificate stores. Written for this build (the class came with no part) from its built callers (127's
-    /// /txlinkaddrootcert task, 060's installer, 148's TxLink page): only the members they call.
+    /// The machine's certificate stores, written from its callers (the /txlinkaddrootcert task, the installer, the
+    /// TxLink page): only the members they call.
     /// </summary>
     public static class CertificateUtilities
     {
         /// <summary>
-        /// Whether the local machine's trusted root store holds a certificate whose subject names the text (148's TxLink
+        /// Whether the local machine's trusted root store holds a certificate whose subject names the text (TxLink
         /// page asks with a query "name=1"; the name before '=' is looked for).
         /// </summary>
         public static bool CertificateExists(string query)

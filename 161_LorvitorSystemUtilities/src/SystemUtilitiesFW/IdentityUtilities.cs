@@ -3,9 +3,9 @@ using System.Security.Principal;
 namespace SystemUtilitiesFW
 {
     /// <summary>
-    /// Who runs the program. Written for this build (the namespace SystemUtilitiesFW came with no part) from its callers
-    /// (130's /upgrade handler, 127's /txlinkaddrootcert task, 060's installer): only the member they call, with the same
-    /// check that 130's AdminModeCommandLineHandler makes.
+    /// Who runs the program. Written from its callers (the namespace SystemUtilitiesFW came with no part) from its callers
+    ///: only the member they call, with the same
+    /// check that AdminModeCommandLineHandler makes.
     /// </summary>
     public static class IdentityUtilities
     {

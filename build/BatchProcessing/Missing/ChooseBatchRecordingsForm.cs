@@ -1,5 +1,5 @@
-// Written for this build (in no part): the dialog WorkflowRunnerControl opens to choose the batch's recordings,
-// 064's SelectRecordingsControl (the recording library) with OK and Cancel.
+// Written from its callers: the dialog WorkflowRunnerControl opens to choose the batch's recordings,
+// SelectRecordingsControl (the recording library) with OK and Cancel.
 using System.Windows.Forms;
 
 namespace BraneRix.UI.BatchProcessing

@@ -1,5 +1,5 @@
-// Written for this build (in no part), from its caller 061's ConfigureDeviceServiceBase: the keys of a recording
-// template's property bag that the configure step sets. Their texts are the keys 020's setup parsers read and write
+// Written from its caller ConfigureDeviceServiceBase: the keys of a recording
+// template's property bag that the configure step sets. Their texts are the keys the setup parsers read and write
 // (LorvitorDeviceConstants' Key_Language, Key_UserInterface, Key_DeviceStartupType).
 using BraneRix.DataEngine.DeviceSupport;
 

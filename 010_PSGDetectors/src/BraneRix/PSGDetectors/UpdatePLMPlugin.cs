@@ -132,8 +132,7 @@ namespace BraneRix.PSGDetectors
                         plmLocator2.PeriodFound += delegate(object locator, PeriodEventArgs ev)
                         {
                             // Each merged period becomes a periodic limb-movement marker.
-                            // (the older Marker's third argument, the locator's Period, has no place in 086's
-                            // Marker, whose third is a signal location; neither locator holds a Period)
+                            // (the Marker's third argument is a signal location; neither locator holds a Period)
                             Marker plm2 = new Marker(ev.Period, FullTypes.LimbMovement.Periodic);
 
                             ((IAddRemoveMarkers)workspace.Recording.Scorings.Active).Add(plm2);

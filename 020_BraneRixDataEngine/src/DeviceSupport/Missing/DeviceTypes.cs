@@ -1,5 +1,5 @@
-// The recorders' device ids as 016's T3 and T3S UI plugins name them (DeviceTypes: in no part): the ids a T3's and a
-// T3S's device information carry (086's DeviceUtilities.DeviceIDs). In 020's DeviceSupport namespace, which both plugins use.
+// The recorders' device ids as the T3 and T3S UI plugins name them (DeviceTypes: in no part): the ids a T3's and a
+// T3S's device information carry. In the DeviceSupport namespace, which both plugins use.
 using Lorvitor.ComponentModel;
 
 namespace BraneRix.DataEngine.DeviceSupport

@@ -7,8 +7,8 @@ using Methods = BraneRix.ParameterLibrary.Models.Methods;
 using Conditions = BraneRix.ParameterLibrary.Models.Conditions;
 using Formats = BraneRix.ParameterLibrary.Models.Formats;
 
-// This file came written against argument and method kinds 007 names otherwise; they are pointed at 007's names:
-// ArgType RawSignal->Signal, Rate->Value, MethodModelType Duration/Count->Period/Marker, MethodOutputType Seconds->Duration.
+// Argument and method kinds under the parameter library's names: ArgType RawSignal->Signal, Rate->Value,
+// MethodModelType Duration/Count->Period/Marker, MethodOutputType Seconds->Duration.
 namespace BraneRix.ComponentModel.ParameterLibrary.Parsers
 {
     /// <summary>

@@ -9,7 +9,7 @@ namespace BraneRix.ScoringEngine
 	{
 		/// <summary>
 		/// True when the expression matches the key itself (type and location): a match on the key alone, part of
-		/// what a match on a marker of that key checks (026's MarkerKeys.MatchesAny).
+		/// what a match on a marker of that key checks.
 		/// </summary>
 		internal static bool HasPartialMatchFor( this Expression expression, MarkerKey key ) {
 			return expression.Matches( key );

@@ -6,7 +6,7 @@ namespace BraneRix.DEBUG.Controls
 {
     /// <summary>
     /// Carries the workspace (old model) and the chosen files from the import wizard's pages to the
-    /// progress dialog (130's BraneRix ImportVideoCommand builds it). The older copy in
+    /// progress dialog. The older copy in
     /// Controls/VideoFileEntry.cs (left out) holds the older VideoFileEntry shape; the pages fill
     /// BraneRix.DEBUG.VideoFileEntry.
     /// </summary>

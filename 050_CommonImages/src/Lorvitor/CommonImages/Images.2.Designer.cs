@@ -1,4 +1,4 @@
-// The images that other parts (130, 145) ask of Images and the part lacked, in the generated style
+// The images that other parts ask of Images and the part lacked, in the generated style
 // of Images.Designer.cs; each is the blank placeholder in Images.resx.
 namespace Lorvitor.CommonImages {
     

@@ -620,7 +620,7 @@ namespace BraneRix.RodentDetectors
                         | System.Windows.Forms.AnchorStyles.Right ) ) );
 			this.hypnogramControl.BackColor = System.Drawing.Color.White;
 			// the older control's CanCalculateInBackground, RestrictMaxTimeSpan, RibbonVisible (Initialize's default), saved
-			// Properties and HypnogramTime.SpinningWheel axis: 156's HypnogramControl has none of them
+			// Properties and HypnogramTime.SpinningWheel axis: HypnogramControl has none of them
 			this.hypnogramControl.DrawSelection = true;
 			this.hypnogramControl.Location = new System.Drawing.Point( 3, 3 );
 			this.hypnogramControl.Name = "hypnogramControl";

@@ -1,4 +1,4 @@
-// Written for this build (no part holds it): the spike-train detector, one SpikeTrainAnalysisPhase over its settings.
+// Written from its callers: the spike-train detector, one SpikeTrainAnalysisPhase over its settings.
 using System;
 using Lorvitor.ComponentModel;
 

@@ -1,4 +1,4 @@
-// Written for this build (no part holds it): the plugin of the spike-train detector, from its settings, page and
+// Written from its callers: the plugin of the spike-train detector, from its settings, page and
 // phase, on the base the program's loader takes.
 using System;
 using System.Windows.Forms;

@@ -10,7 +10,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 
 // This file came written against upper-case argument and method kinds that stand in no part; they are pointed at
-// 113's names: MARKER_FILTER->Marker, BUILTIN_PERIOD->Period, SIGNAL->Signal, INT (a window in seconds)->Seconds,
+// the names: MARKER_FILTER->Marker, BUILTIN_PERIOD->Period, SIGNAL->Signal, INT (a window in seconds)->Seconds,
 // NUMBER/RANKED_DECIMAL->Value, MethodModelType VALUE/MARKER/PERIOD->Signal/Marker/Period, MethodOutputType TIME->Duration.
 namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
 {

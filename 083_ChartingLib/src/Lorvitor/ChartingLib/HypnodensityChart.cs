@@ -12,8 +12,8 @@ namespace Lorvitor.ChartingLib
     public static class HypnodensityChart
     {
         /// <summary>
-        /// The entry 154's hypnodensity chart calls (in no part, written): the stages' confidence over the active (or
-        /// the selected named) period, drawn by 156's HypnodensityViewControl from the active scoring's stage markers.
+        /// The entry the hypnodensity chart calls (written from its callers): the stages' confidence over the active (or
+        /// the selected named) period, drawn by HypnodensityViewControl from the active scoring's stage markers.
         /// </summary>
         public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)
         {

@@ -12,8 +12,8 @@ namespace Lorvitor.ChartingLib
     public static class HypnogramChart
     {
         /// <summary>
-        /// The entry 154's charts call (in no part, written from 154's older HypnogramChart.DrawContents): the
-        /// scoring group's stages over the active (or the selected named) period, drawn by 156's HypnogramViewControl.
+        /// The entry the charts call: the
+        /// scoring group's stages over the active (or the selected named) period, drawn by HypnogramViewControl.
         /// </summary>
         public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)
         {

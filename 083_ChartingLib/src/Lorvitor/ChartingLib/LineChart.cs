@@ -13,8 +13,8 @@ namespace Lorvitor.ChartingLib
         #region Methods
 
         /// <summary>
-        /// The entry 154's line chart calls (in no part, written): the signal of the settings' group (its optimal
-        /// filter applied) over the active (or the selected named) period, drawn by 156's SignalViewControl.
+        /// The entry the line chart calls (written from its callers): the signal of the settings' group (its optimal
+        /// filter applied) over the active (or the selected named) period, drawn by SignalViewControl.
         /// </summary>
         public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, IWorkspace workspace)
         {

@@ -17,7 +17,7 @@ namespace Lorvitor.ChartingLib
     {
         /// <summary>
         /// Draws the chart a report's definition ("Charting;&lt;id&gt;;&lt;json&gt;") names: "MarkersView" as markers, else as bars.
-        /// The entry 154's charts call (written: in no part).
+        /// The entry the charts call (written from its callers).
         /// </summary>
         public static void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace)
         {

@@ -11,8 +11,7 @@ namespace Lorvitor.ChartingLib
     public static class PositionChart
     {
         /// <summary>
-        /// The entry 154's charts call (in no part, written from 154's older PositionChart.DrawContents): the five
-        /// positions' rows (supine accented where set) over the active (or the selected named) period, drawn by 156's
+        /// The five positions' rows (supine accented where set) over the active (or the selected named) period, drawn by
         /// HypnogramViewControl.
         /// </summary>
         public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, Lorvitor.ApplicationModel.IWorkspace workspace)

@@ -11,8 +11,8 @@ namespace Lorvitor.ChartingLib
 	public static class SleepStagesBarChart
 	{
 		/// <summary>
-		/// The entry 154's sleep-stage bar chart calls (in no part, written): the PSG type's stages as blocks over the
-		/// active (or the selected named) period, drawn by 156's SleepStagesBarChartViewControl.
+		/// The entry the sleep-stage bar chart calls (written from its callers): the PSG type's stages as blocks over the
+		/// active (or the selected named) period, drawn by SleepStagesBarChartViewControl.
 		/// </summary>
 		public static void DrawContents(System.Drawing.Graphics canvas, System.Drawing.Size size, string definition, IWorkspace workspace)
 		{

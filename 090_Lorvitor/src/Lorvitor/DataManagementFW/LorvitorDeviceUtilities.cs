@@ -1,7 +1,5 @@
-// Written for this build (from its caller SelectAndEditAdditionalDevice, which names
-// LorvitorDeviceUtilities.ConnectAndSetBLEDeviceActivationModeAsync(device, bluetoothId, cancelToken) under
-// `using Lorvitor.DataManagementFW;`): the steps follow the same-named helper of 061 (MiniUiCore, a WinUI app
-// outside Core) over 086's IDownloadDevice.
+// Written from its caller SelectAndEditAdditionalDevice: the steps of the mini UI's helper of the same name, over
+// IDownloadDevice.
 using System;
 using System.Linq;
 using System.Threading;
@@ -41,8 +39,8 @@ namespace Lorvitor.DataManagementFW
             }
         }
 
-        // The members below (written for this build, from their callers in 140's DeviceUIHandler and OnlineRecordingUtilities
-        // and 144's configuration dialogs) follow 061's DeviceHelper and LorvitorDeviceUtilitiesHelper (MiniUiCore, outside Core).
+        // The members below (Written from their callers in DeviceUIHandler and OnlineRecordingUtilities
+        // and the configuration dialogs) follow DeviceHelper and LorvitorDeviceUtilitiesHelper (MiniUiCore, outside Core).
 
         /// <summary>
         /// The parser version of a download device's files from its id and firmware version (Unknown for another device,
@@ -72,7 +70,7 @@ namespace Lorvitor.DataManagementFW
         }
 
         /// <summary>
-        /// Configures a download device for its next recording (144's ConfigureDevicePage; 061's helper of that name): the
+        /// Configures a download device for its next recording: the
         /// template made device-compatible with a new recording id, its SETUP.INI (of the device's parser version) and
         /// TEMPLATE.XML, the patient file (PATINF.NPF above V2, else PatientInfo.npf), the old study files deleted, the
         /// configuration files for V3/V4, then the clock set (to the time zone's now; local without one) and the recording
@@ -105,7 +103,7 @@ namespace Lorvitor.DataManagementFW
             System.IO.Directory.Delete(folder, true);
         }
 
-        /// <summary>The id a second-generation recorder's templates are kept under: its first-generation twin's (061).</summary>
+        /// <summary>The id a second-generation recorder's templates are kept under: its first-generation twin's.</summary>
         public static string GetDeviceFallBackId(string deviceId)
         {
             switch (deviceId)
@@ -119,7 +117,7 @@ namespace Lorvitor.DataManagementFW
 
         /// <summary>
         /// Writes the device's recording templates (RECTEMP.GZ) and the bio-calibrations (BIOCAL.GZ), each gzipped, to the
-        /// device's configuration; a failure stops the rest, as in 061.
+        /// device's configuration; a failure stops the rest.
         /// </summary>
         public static void CopyConfigurationFilesToDevice(Lorvitor.ApplicationModel.IDeviceManager deviceManager, IBioCalibrationManager bioCalibrationManager, IDownloadDevice device)
         {
@@ -142,7 +140,7 @@ namespace Lorvitor.DataManagementFW
             }
             catch
             {
-                // ignored, as in 061
+                // ignored
             }
         }
 
@@ -160,7 +158,7 @@ namespace Lorvitor.DataManagementFW
             return WriteXml("Sensors", w => { foreach (var sensor in sensors.Items) w.WriteRaw(sensor.ToXML()); });
         }
 
-        /// <summary>The bio-calibration procedures with their steps (ID, action, result, channels), as 061 writes them.</summary>
+        /// <summary>The bio-calibration procedures with their steps (ID, action, result, channels).</summary>
         public static string GetBioCalibrationsAsXml(this IBioCalibrationManager bioCalibrationManager)
         {
             return WriteXml("Procedures", w =>

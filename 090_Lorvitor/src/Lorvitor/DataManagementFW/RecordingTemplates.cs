@@ -8,7 +8,7 @@ namespace Lorvitor.DataManagementFW
 {
     /// <summary>
     /// The device profiles (recording templates) DeviceManager hands out, kept over the device profile
-    /// provider of SettingsProviderFactory. Written for this build from DeviceManager's calls and IRecordingTemplates.
+    /// provider of SettingsProviderFactory. Written from DeviceManager's calls and IRecordingTemplates.
     /// Add, Remove and Clear change the list only; Save writes the user's own (non-global) templates and
     /// deletes the ones removed since the last Load; Load reads them anew.
     /// </summary>

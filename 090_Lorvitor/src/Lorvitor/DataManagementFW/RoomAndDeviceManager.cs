@@ -117,7 +117,7 @@ namespace Lorvitor.DataManagementFW
 
             var connectionType = string.Empty;
 
-            // (a newer ConnectionType's IP and Usb are 086's Lan and USB_Via_C1)
+            //
             switch (device.ConnectionType)
             {
                 case ConnectionType.PublicHub:

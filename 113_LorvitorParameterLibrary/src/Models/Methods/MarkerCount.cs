@@ -1,5 +1,4 @@
-// The new-API form of 007's BraneRix.ParameterLibrary.Models.Methods.MarkerCount (113 came without it; the
-// parameter parsers of 081 build it), over 007's engine like 113's other methods.
+// Written from its callers (the parameter parsers): MarkerCount over the engine like the other methods.
 using Lorvitor.CommonStrings;
 
 using ReferenceMethod = BraneRix.ParameterLibrary.Core.ReferenceMethod;

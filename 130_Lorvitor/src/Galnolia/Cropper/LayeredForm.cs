@@ -1,4 +1,4 @@
-// LayeredForm of Galnolia.Cropper (in no part; beside its PaintLayerEventArgs; the older docking's drag and
+// LayeredForm of Galnolia.Cropper (beside its PaintLayerEventArgs; the older docking's drag and
 // hint forms derive from it): a borderless window with the WS_EX_LAYERED style whose content is drawn by
 // OnPaintLayer into a 32-bit bitmap and handed to user32 UpdateLayeredWindow with per-pixel alpha times
 // LayerOpacity. The newer docking's LayeredForm (Lorvitor.Dalbevik.Docking) shows its layer through SetLayerBitmap.

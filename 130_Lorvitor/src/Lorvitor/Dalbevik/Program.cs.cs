@@ -109,7 +109,7 @@ namespace Lorvitor.Dalbevik
 				return;
 			}
 
-			// 062's console handlers (CommandlineActivation.Compiled: `wfl`, `license-upgrade`) run through its MainRunner
+			// the console handlers (CommandlineActivation.Compiled: `wfl`, `license-upgrade`) run through its MainRunner
 			if (BraneRix.Viewer.MainRunner.CanHandle( _args ))
 			{
 				new BraneRix.Viewer.MainRunner( _args ).Run();

@@ -7,7 +7,7 @@ using Lorvitor.ComponentModel.Cloud;
 namespace Lorvitor.Dalbevik
 {
     /// <summary>
-    /// The cloud connection messages window (WorkspaceWindow.OpenCloudConnectionMessages). Written for this build from
+    /// The cloud connection messages window (WorkspaceWindow.OpenCloudConnectionMessages). Written from
     /// its caller (no part held it, and no part keeps a history of the messages): DisplayAlertLog shows a modal list
     /// that logs, with the time, each cloud information message and connection status change the application's
     /// observable connection raises while it is open (nothing when the application has no cloud connection).

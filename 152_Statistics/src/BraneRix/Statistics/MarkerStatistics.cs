@@ -427,7 +427,7 @@ namespace BraneRix.Statistics
                     // This is always computed in merged mode, whatever _result is, and cached for
                     // the life of this instance.
                     _periodStatistics = new PeriodStatistics(ApplyConditions(ResultMode.OnlyFirst).ToPeriods(), _s.GetAnalysisPeriods());
-                    // Each found event gets its own Level, so that 103's periodic breathing (which joins neighbours
+                    // Each found event gets its own Level, so that the periodic breathing (which joins neighbours
                     // of equal Level) keeps the events apart and counts the cycles between them.
                     var level = 0;
                     foreach (var period in _periodStatistics.Content) period.Level = ++level;

@@ -1,9 +1,8 @@
-// Written for this build from their callers (in no part): the charts 154's chart registry TXCharts lists and no part
-// holds as TXCharts (083 has static classes of these names, and no single-body-source or doughnut chart): each is found
-// by its id in a report's chart definition and made with its empty settings; the line, hypnodensity and sleep-stage bar
-// charts draw through 083's (their DrawContents, with their default settings), the doughnut through 145's ring; the
-// single-body-source chart's drawing is in no part, so it draws nothing (the base's default). None has a settings dialog. The severity
-// indicator's control and the cumulative pressure chart's drawing helper, which their charts call, and the PAP editor's label dialog.
+// Written from their callers: the charts the chart registry TXCharts lists, each found by its id in a report's chart
+// definition and made with its empty settings; the line, hypnodensity and sleep-stage bar charts draw through the
+// charting library's (their DrawContents, with their default settings), the doughnut through the ring; the
+// single-body-source chart draws nothing (the base's default). None has a settings dialog. The severity indicator's
+// control and the cumulative pressure chart's drawing helper, which their charts call, and the PAP editor's label dialog.
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -55,13 +54,13 @@ namespace BraneRix.TXReportingSheets.Charts
     {
         /// <summary>
         /// Each of the recording's stages (its PSG type's, wake included) as its share of the active period, in the stage's
-        /// colour, drawn as 145's ring of the sleep stages (SleepStagePieChart) with the time in the stages other than wake in its middle.
+        /// colour, drawn as the ring of the sleep stages (SleepStagePieChart) with the time in the stages other than wake in its middle.
         /// </summary>
         public override void DrawContents(Graphics canvas, Size size, string definition, IWorkspace workspace)
         {
             var types = Lorvitor.ScoringEngine.Core.ScoringUtilities.GetMarkerTypesForPSGType(Lorvitor.ScoringEngine.Core.ScoringExtensions.FindPSGType(workspace.Recording.Scorings.Active), true);
             var statistics = workspace.Statistics.Active.InAnalysis[workspace.Periods.Active].AsReference();
-            // as 081's GetSleepStagesData gives a stage: its share (none where NaN), label and caption colour
+            // as GetSleepStagesData gives a stage: its share (none where NaN), label and caption colour
             var stages = types.Select(t => (Type: t, Share: statistics[t].Periods, Info: workspace.Application.Events.Types[t])).Where(s => !double.IsNaN(s.Share.DurationPercentage)).ToArray();
             using (var chart = new BraneRix.UI.Forms.Controls.SleepStagePieChart { Size = size, BackColor = Color.White })
             using (var picture = new Bitmap(size.Width, size.Height))
@@ -78,8 +77,8 @@ namespace BraneRix.TXReportingSheets.Charts
     }
 
     /// <summary>
-    /// The cumulative pressure chart's drawing (in no part): the share of time at each PAP pressure over the active (or
-    /// the selected named) period, drawn by 156's CumulativePressureGraphControl with the chart's settings.
+    /// The cumulative pressure chart's drawing: the share of time at each PAP pressure over the active (or
+    /// the selected named) period, drawn by CumulativePressureGraphControl with the chart's settings.
     /// </summary>
     internal static class CumulativePressureChartUtilities
     {

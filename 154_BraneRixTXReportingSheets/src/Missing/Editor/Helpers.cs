@@ -1,5 +1,5 @@
-// Written for this build from their callers in 154 (in no part): the report template file provider the report
-// editor's import uses, the file helper its sheet reads its temp document with, and its .docx conversion.
+// Written from their callers: the report template file provider the report editor's import uses, the file helper
+// its sheet reads its temp document with, and its .docx conversion.
 using System.IO;
 using BraneRix.TXReportingSheets;
 using Lorvitor.ComponentModel;

@@ -1,4 +1,4 @@
-// Written for this build from its callers (in no part): the PAP chart's settings (PapEditorForm, PapSequenceChart):
+// Written from its callers: the PAP chart's settings (PapEditorForm, PapSequenceChart):
 // summary or sequence, and the chosen parameters in their order, kept as JSON in the chart's name.
 using System.Collections.Generic;
 

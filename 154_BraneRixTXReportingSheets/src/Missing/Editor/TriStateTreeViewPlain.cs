@@ -1,4 +1,4 @@
-// Written for this build from its caller (154's MarkerViewEditorForm; in no part): a tree view whose check boxes
+// Written from its caller: a tree view whose check boxes
 // are tri-state: checking a node checks its children, a parent with mixed children counts as unchecked here and
 // is shown grey; ItemsCheckedChanged hands on the nodes whose state the click changed.
 using System;

@@ -1,5 +1,5 @@
-// Written for this build from its callers (in no part): the Word-style report editor control that 154's
-// report editor sheet hosts through WordReportEditorControl1. It holds TX's TextControl with a tool strip:
+// Written from its callers: the Word-style report editor control that the report editor sheet hosts through
+// WordReportEditorControl1. It holds TX's TextControl with a tool strip:
 // save as, undo/redo, insert a Lorvitor field (the workspace's parameters), print, page setup, export.
 // The static GenerateReport fills a template's Lorvitor fields from the workspace and draws its charts.
 using System;

@@ -1,6 +1,6 @@
-// Written for this build (in no part; from its callers: DeviceModelManager, ModelTransactionManager, RecordingModelManager
+// Written from its callers (from its callers: DeviceModelManager, ModelTransactionManager, RecordingModelManager
 // and IUploadModel): the view model of one download device in the upload program's device list. A model without device
-// information is the list's placeholder (Empty). The device itself is made by 061's DownloadDeviceFactory from the
+// information is the list's placeholder (Empty). The device itself is made by DownloadDeviceFactory from the
 // device plugin its information names; its recording is copied to a folder of its own under the temporary folder.
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;

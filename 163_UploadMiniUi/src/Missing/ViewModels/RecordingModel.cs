@@ -1,4 +1,4 @@
-// Written for this build (in no part; from its callers: RecordingModelManager, ModelTransactionManager and IUploadModel):
+// Written from its callers (from its callers: RecordingModelManager, ModelTransactionManager and IUploadModel):
 // the view model of one recording in the upload program's list: its import and upload state (each change raises
 // StateChanged, which the manager stores as an upload entry), the transfer's progress in percent, and the retry and
 // remove buttons. It is made from a device's model (a new import) or from a stored upload entry.

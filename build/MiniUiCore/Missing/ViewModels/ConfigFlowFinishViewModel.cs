@@ -1,6 +1,6 @@
-// Written for this build (in no part), from its callers: 061's ConfigPreambleViewModel (takes it from the service
+// Written from its callers: ConfigPreambleViewModel (takes it from the service
 // provider, subscribes it to the step manager after the configure and schedule steps, hands it each new device) and
-// 003's FinishStepViewComponent (the outcome's text and a progress bar; ConfigFinishStepEnum names the outcomes).
+// FinishStepViewComponent (the outcome's text and a progress bar; ConfigFinishStepEnum names the outcomes).
 // At the Finish step it has the connected device configured (IConfigureDeviceService) from the context that the
 // earlier steps wrote.
 using CommunityToolkit.Mvvm.ComponentModel;

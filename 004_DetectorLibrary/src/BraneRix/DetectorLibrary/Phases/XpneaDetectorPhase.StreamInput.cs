@@ -1,4 +1,4 @@
-// Written for this build (from its callers): the rest of XpneaDetectorPhase.StreamInput, one opened input
+// Written from its callers: the rest of XpneaDetectorPhase.StreamInput, one opened input
 // stream with the XpneaInputProcessor its samples go to.
 using Lorvitor.ComponentModel;
 using BraneRix.DetectorLibrary.Components;

@@ -1,4 +1,4 @@
-// Written for this build (from its callers): the rest of XtraHypopneaDetectorPhase.StreamProcessorPair, the
+// Written from its callers: the rest of XtraHypopneaDetectorPhase.StreamProcessorPair, the
 // opened input stream with the XpneaInputProcessor its samples go to (ahh gives the processor, aby hands it the
 // next block of the stream).
 using Lorvitor.ComponentModel;

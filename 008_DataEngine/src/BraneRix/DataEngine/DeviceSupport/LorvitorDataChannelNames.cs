@@ -1,8 +1,8 @@
 namespace BraneRix.DataEngine.DeviceSupport
 {
     /// <summary>
-    /// Written for this build (from its callers: LMConfiguration, which heads each limb-movement line with a side prefix and a
-    /// channel name and finds the channel again by Contains). Values from 008's ASDBConfiguration's LM line names: "LML"/"LMR"
+    /// Written from its callers: LMConfiguration, which heads each limb-movement line with a side prefix and a
+    /// channel name and finds the channel again by Contains). Values from ASDBConfiguration's LM line names: "LML"/"LMR"
     /// alone is the EMG line, "LML2", "LML9", "LML100" the three gravity lines.
     /// </summary>
     public static class LorvitorDataChannelNames

@@ -1,5 +1,5 @@
-// Written for this build: the device preference values ManageBluetoothDevicesDialog stores as text
-// (their names) in the application settings; in no part.
+// Written from its callers: the device preference values ManageBluetoothDevicesDialog stores as text
+// (their names) in the application settings.
 namespace BraneRix.DataEngine.DeviceSupport
 {
     public enum LorvitorPreference

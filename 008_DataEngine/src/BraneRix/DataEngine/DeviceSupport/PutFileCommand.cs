@@ -1,4 +1,3 @@
-// using BraneRix.ComponentModel.ExternalCommands;  (a namespace in no part; nothing in this file used it)
 using System;
 using System.Text;
 

@@ -1,8 +1,8 @@
 namespace BraneRix.DataEngine.DeviceSupport
 {
     /// <summary>
-    /// Written for this build (from its caller SpO2Configuration): the oximetry signal-type names it parses, named as the
-    /// new API's SignalTypes (086) names them (Saturation, SaturationBB, Pulse under the "Probe" location; Pleth).
+    /// Written from its caller SpO2Configuration: the oximetry signal-type names it parses, named as the
+    /// new API's SignalTypes names them (Saturation, SaturationBB, Pulse under the "Probe" location; Pleth).
     /// </summary>
     public static class SignalTypeList
     {

@@ -1,7 +1,7 @@
 namespace BraneRix.DataEngine.Network
 {
     /// <summary>
-    /// Texts UPnPDescription falls back to (written for this build: the class stood in no part).
+    /// Texts UPnPDescription falls back to.
     /// </summary>
     internal static class Names
     {

@@ -7,7 +7,7 @@ namespace BraneRix.DataEngine.Network
     /// <summary>
     /// This representes a UPnPDescription Response
     /// </summary>
-    // Also the newer base's IUPnPDescription, which 157's camera listeners take (089's newer parser reads its element
+    // Also the newer base's IUPnPDescription, which the camera listeners take (the newer parser reads its element
     // names through hidden strings); PresentationUrl and IPAddress are the two members only the newer one has.
     public class UPnPDescription : IUPnPDescription, Lorvitor.ComponentModel.IUPnPDescription
     {

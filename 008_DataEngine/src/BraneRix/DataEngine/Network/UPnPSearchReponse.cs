@@ -6,7 +6,7 @@ namespace BraneRix.DataEngine.Network
     /// <summary>
     /// This representes a UPnPSearchResponse Response
     /// </summary>
-    // Also the newer base's IUPnPSearchResponse (the same members), which 157's camera listeners take.
+    // Also the newer base's IUPnPSearchResponse (the same members), which the camera listeners take.
     public class UPnPSearchReponse : IUPnPSearchResponse, Lorvitor.ComponentModel.IUPnPSearchResponse
     {
         #region Variables

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BraneRix.ComponentModel;
-// the program's (new API) application, workspaces, scan results and plugins: 155's Application and Workspace run the workflows
+// the program's (new API) application, workspaces, scan results and plugins: Application and Workspace run the workflows
 using IApplication = Lorvitor.ApplicationModel.IApplication;
 using IWorkspace = Lorvitor.ApplicationModel.IWorkspace;
 using IScanResult = Lorvitor.ComponentModel.IScanResult;

@@ -37,7 +37,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
             Error = 57,
             CommandNotParsed = 63,
             Unknown = 64,
-            // the later command protocol's names (098's second-generation download device): the same states
+            // the later command protocol's names: the same states
             NotFound = NotConnected,
             ConnectedToOtherDevice = AnotherSensorConnected,
             // later codes this protocol never gives

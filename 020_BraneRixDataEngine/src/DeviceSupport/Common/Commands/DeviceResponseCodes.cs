@@ -24,7 +24,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
         /// 0x40 lies outside the range of codes the device returns.
         /// </summary>
         Unknown = 0x40,
-        // the later command protocol's names (098's second-generation download device): the same states
+        // the later command protocol's names: the same states
         InvalidParameter = TimestampInvalid,
         FailedToSet = CommunicationError,
         // a later code this protocol never gives
@@ -38,7 +38,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
         CalibrationCheckOperationIsRunning = 0x33,
         Unknown = 0x34,
         CommandNotParsed = 0x3f,
-        // the later command protocol's name (098's second-generation download device): calibration valid
+        // the later command protocol's name: calibration valid
         Success = CalibrationWithinLimits
 
     }

@@ -51,7 +51,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
 		public const byte DefaultSeed = 170;
 
 		/// <summary>
-		/// The header IDs the reader accepts (named by its callers; written for this build from the IDs above, the
+		/// The header IDs the reader accepts (named by its callers; Written from the IDs above, the
 		/// history being the event log that the scoring reader opens through the same header reader).
 		/// </summary>
 		public static class DataFileType

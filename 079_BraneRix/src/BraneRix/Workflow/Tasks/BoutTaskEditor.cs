@@ -30,7 +30,7 @@ namespace BraneRix.Workflow.Tasks
         Dictionary<ExportableWorkflowTask.ExportType, int> m_TypesToIndex;
 
         #region ITaskPaneActions member
-        // 028's ITaskPaneActions' later members, answered as the other task pages answer them
+        // ITaskPaneActions' later members, answered as the other task pages answer them
         public bool ShowNumber { get { return true; } }
         public bool CanCollapse { get { return true; } }
 

@@ -287,7 +287,7 @@ namespace BraneRix.Workflow.Tasks
             // out.
             Instance.Workspace.Recording.Scorings.Active.Group.Name = _scoreGroupName;
 
-            // the program's scorings (131's) save as its workspace saves them
+            // the program's scorings save as its workspace saves them
             (Instance.Workspace.Recording.Scorings as Lorvitor.ScoringEngine.Scorings)?.Save(Instance.Workspace.ScoringWriter);
             Instance.Workspace.Recording.Scorings.Active.QuerySourceChanged += OnPerspectiveChanged;
 

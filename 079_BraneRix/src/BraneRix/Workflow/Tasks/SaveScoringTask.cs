@@ -63,7 +63,7 @@ namespace BraneRix.Workflow.Tasks
                     this._name = string.Format(Resources.UnnamedRecordingName, DateTime.Now);
                 }
                 base.Instance.Workspace.Recording.Scorings.Active.Group.Name = this._name;
-                // the program's scorings (131's) save as its workspace saves them
+                // the program's scorings save as its workspace saves them
                 (base.Instance.Workspace.Recording.Scorings as Lorvitor.ScoringEngine.Scorings)?.Save(base.Instance.Workspace.ScoringWriter);
             }
             return true;

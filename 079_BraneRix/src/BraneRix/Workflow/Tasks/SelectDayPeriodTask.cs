@@ -70,7 +70,7 @@ namespace BraneRix.Workflow.Tasks {
         /// activates the chosen one.
         /// </summary>
         protected override bool OnStarted() {
-            // the program's workspace lists the recording's days itself (152's PeriodsManager.DaysPeriods, from the signals' data)
+            // the program's workspace lists the recording's days itself
             List<RecordingPeriod> dayPeriods = new List<RecordingPeriod>(Instance.Workspace.Periods.DaysPeriods);
             if (_dayIndex <= dayPeriods.Count) {
                 Instance.Workspace.Periods.SetActivePeriod(dayPeriods[Math.Max(0, _dayIndex - 1)]);

@@ -54,7 +54,7 @@ namespace BraneRix.Workflow.Tasks {
         /// Always succeeds; the period follows the recording at run time, so no times are saved.
         /// </summary>
         protected override bool OnStarted() {
-            // the program's workspace makes the whole-recording period itself (152's PeriodsManager) and sets it active
+            // the program's workspace makes the whole-recording period itself and sets it active
             Instance.Workspace.Periods.SetWholeRecordingPeriod();
             return true;
         }

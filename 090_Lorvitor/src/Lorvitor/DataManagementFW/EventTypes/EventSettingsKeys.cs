@@ -1,8 +1,8 @@
 // Settings names and keys of the event catalogue (event classes, groups and types), only the members
 // this part calls. Where this part names a setting in plain text (EventTypes, EventUtilities: the
 // "eventTypes" category and the type's "Name") that text is used; the other texts are hidden strings:
-// each key is the placeholder of the hidden string that reads the same setting, 090's own
-// (StringResources: EventTemplate, EventClassCollection) where it has one, else 008's twin
+// each key is the placeholder of the hidden string that reads the same setting, the own
+// (StringResources: EventTemplate, EventClassCollection) where it has one, else the twin
 // (StringTable: EventClassSettings, EventGroup, EventTypeDefinition, LegacyMarkerMigrator).
 // Both accessors decode nothing.
 namespace Lorvitor.DataManagementFW.EventTypes
@@ -58,14 +58,14 @@ namespace Lorvitor.DataManagementFW.EventTypes
 		internal static readonly string CustomProperties = StringResources.GetString(546773237);
 	}
 
-	/// <summary>Values of the draw state; a type that is never drawn gets no location group (008's EventTypeDefinition).</summary>
+	/// <summary>Values of the draw state; a type that is never drawn gets no location group.</summary>
 	internal static class DrawStates
 	{
 		internal static readonly string Draw = StringTable.GetString(-1347868461);
 		internal static readonly string NeverDraw = StringTable.GetString(-1347868450);
 	}
 
-	/// <summary>Class names with a reserved meaning (008's EventTypeDefinition compares the same ones).</summary>
+	/// <summary>Class names with a reserved meaning.</summary>
 	internal static class ReservedStringDictionary
 	{
 		internal static readonly string PeriodStartKey = StringTable.GetString(-1347868630);

@@ -199,7 +199,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
         /// </summary>
         public IEnumerator<IEventType> GetEnumerator()
         {
-            // A snapshot is sorted by label (IEventType has no group name; 008's twin sorts by label), so defaults added during enumeration do not
+            // A snapshot is sorted by label, so defaults added during enumeration do not
             // affect it.
             return _items.Values.ToArray().OrderBy(each => each.Properties.Label).GetEnumerator();
         }

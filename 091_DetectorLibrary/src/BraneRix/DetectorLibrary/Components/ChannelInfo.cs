@@ -1,7 +1,7 @@
 namespace BraneRix.DetectorLibrary.Components
 {
     /// <summary>
-    /// Channel names BodySleepFeatureCalculator keys its input by (in no part). Each value is the member's own name,
+    /// Channel names BodySleepFeatureCalculator keys its input by. Each value is the member's own name,
     /// guessed; a caller keys its data with these same constants.
     /// </summary>
     internal static class ChannelInfo

@@ -1,4 +1,4 @@
-// Written for this build (from its callers): the rest of CheyneStokesCalculator.LocalLimit, one side of a
+// Written from its callers: the rest of CheyneStokesCalculator.LocalLimit, one side of a
 // crescendo-decrescendo cycle read from its peak breath outward. A breath lower than the lowest so far (by more
 // than the 5 percent dead band) continues the side's slope and goes on Ascending (read toward the peak the
 // amplitudes ascend); a breath higher than it (by more than 5 percent) goes against the slope and goes on

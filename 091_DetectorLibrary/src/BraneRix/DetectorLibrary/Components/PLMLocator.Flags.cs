@@ -3,8 +3,8 @@ using Lorvitor.ComponentModel;
 
 namespace BraneRix.DetectorLibrary.Components
 {
-    // The other half of PLMLocator (in no part): the relabelling ScorePLMs saves, after the types
-    // 092's limb-movement phases score (Twitch, PeriodicTwitch, Periodic).
+    // The other half of PLMLocator: the relabelling ScorePLMs saves, after the types
+    // the limb-movement phases score (Twitch, PeriodicTwitch, Periodic).
     public partial class PLMLocator
     {
         /// <summary>A limb movement inside a found series is flagged periodic: a twitch as PeriodicTwitch, else Periodic.</summary>

@@ -1,7 +1,7 @@
 namespace Lorvitor.Detectors.LimbMovement
 {
-    // The settings keys of the limb-movement detector (written for this build: in no part). Each is the key its
-    // older twin (010's LimbMovementSettings) saves, so settings saved by the older detector load here.
+    // The settings keys of the limb-movement detector (written from its callers). Each is the key its
+    // older twin saves, so settings saved by the older detector load here.
     internal static class LimbMovementOptionalProperties
     {
         public const string MaxAllowedAmplitudePropertyName = "MaximumAllowedAmplitude";

@@ -1,7 +1,7 @@
 namespace Lorvitor.Detectors.Snoring
 {
     /// <summary>
-    /// The values of AdvancedSnoringDetectorSettings.ThresholdType (written for this build: in no part; 092's snoring
+    /// The values of AdvancedSnoringDetectorSettings.ThresholdType (written from its callers; the snoring
     /// phase also named the absolute one DetectionMethod.Manual): relative to the quiet baseline, the default, or an
     /// absolute level.
     /// </summary>

@@ -1,5 +1,5 @@
-// Written for this build (from its callers: the event-type upgrade tasks of 126, and 090's EventType /
-// EventTemplate / MarkerTemplate, which show how the single-click location and the display type are stored).
+// Written from its callers, the event-type upgrade tasks (EventType, EventTemplate and MarkerTemplate show how the
+// single-click location and the display type are stored).
 using System;
 using System.Linq;
 using Lorvitor.ComponentModel;
@@ -10,7 +10,7 @@ namespace Lorvitor.Upgrader.Helpers
 	public static class UpgradeHelpers
 	{
 		/// <summary>
-		/// Brings each event type's single-click location value into the form 090's EventType reads: a
+		/// Brings each event type's single-click location value into the form EventType reads: a
 		/// ';'-joined list of signal group names (older layouts kept one group name, hand-edited lists
 		/// carry padded, empty or repeated entries, which Groups.Find never matches). Entries are trimmed,
 		/// empty and repeated ones (ignoring case) dropped; only changed values are written. The caller saves.
@@ -33,9 +33,9 @@ namespace Lorvitor.Upgrader.Helpers
 		}
 
 		/// <summary>
-		/// Resets every event type display type in the database that 086's EventDisplayType does not name
+		/// Resets every event type display type in the database that EventDisplayType does not name
 		/// (e.g. an older layout's CapPulseWidth or NumberOfPulses, which Enum.Parse rejects) to Bar, the
-		/// display type 090's MarkerTemplate and EventTypes give by default. Works on the given database
+		/// display type MarkerTemplate and EventTypes give by default. Works on the given database
 		/// only (it is made the active one), and saves the event types back to it.
 		/// </summary>
 		public static void ResetEventDisplayTypes(IData db)

@@ -5,7 +5,6 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.UI;
 using Lorvitor.Dalbevik.Controls;
-// (a using of Lorvitor.Dalbevik.Settings stood here: that namespace is in no part and nothing here uses it)
 
 using BraneRix.UI.Core;
 using BraneRix.UI.Forms;

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
-// (a using of Lorvitor.ComponentModel.Localization stood here: that namespace is in no part and nothing here uses it)
 using Lorvitor.Dalbevik.Resources;
 
 namespace Lorvitor.Dalbevik.Commands

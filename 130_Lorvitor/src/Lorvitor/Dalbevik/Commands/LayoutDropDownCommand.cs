@@ -85,7 +85,7 @@ namespace Lorvitor.Dalbevik.Commands
             }
             _command.Enabled = false;
         }
-        // 155's Command asks these of every command: the drop-down button's own state (a drop-down has no
+        // the Command asks these of every command: the drop-down button's own state (a drop-down has no
         // checked state, so Checked is only kept).
         public override bool Visible { get => _command.Visible; set => _command.Visible = value; }
         public override bool Enabled { get => _command.Enabled; set => _command.Enabled = value; }

@@ -8,7 +8,7 @@ namespace Lorvitor.Dalbevik.Commands
 {
     /// <summary>
     /// Help menu entry "Device manuals": opens the device manuals page in the default browser; the toolbar button is optional.
-    /// Written for this build (no copy came with the parts) from its caller, the main window, and its siblings
+    /// Written from its callers (no copy came with the parts) from its caller, the main window, and its siblings
     /// ShowOnlineHelpCommand / ShowOnlineTutorialsCommand, whose vendor support pages it sits beside.
     /// </summary>
     public class ShowDeviceManualsCommand : MenuCommand

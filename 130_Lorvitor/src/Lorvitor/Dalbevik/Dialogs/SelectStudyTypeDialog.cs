@@ -6,7 +6,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 {
     /// <summary>
     /// Lets the user pick one of the study types the console configured before a device starts
-    /// (WorkspaceWindow.AskUserForStudyType). Written for this build from its caller (no part held it): Initialize
+    /// (WorkspaceWindow.AskUserForStudyType). Written from its caller: Initialize
     /// fills the list, SelectedStudyType is the chosen type (null when none is chosen); OK closes with OK.
     /// </summary>
     public class SelectStudyTypeDialog : Form

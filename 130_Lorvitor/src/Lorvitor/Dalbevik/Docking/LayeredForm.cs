@@ -1,4 +1,4 @@
-// LayeredForm (in no part; NotifyDockForm derives from it and PaintLayerEventArgs names its OnPaintLayer):
+// LayeredForm (NotifyDockForm derives from it and PaintLayerEventArgs names its OnPaintLayer):
 // a borderless window with the WS_EX_LAYERED style whose content is drawn by OnPaintLayer into a 32-bit
 // bitmap and handed to user32 UpdateLayeredWindow (through Galnolia.Cropper.LayeredForm, the older docking's
 // one over its own PaintLayerEventArgs) with per-pixel alpha times LayerOpacity.

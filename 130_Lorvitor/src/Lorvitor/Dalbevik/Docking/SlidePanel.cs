@@ -1,8 +1,7 @@
-// SlidePanel of this docking (Lorvitor.Dalbevik.Docking): in no part here; written from its caller
-// (TaskWindowContainer) and the older docking's SlidePanel (Docking/SlidePanel.cs), over this docking's
-// types: the panel that slides out of a task window showing the hovered (or pinned) entry under a title
-// bar with a pin button; pinning docks it to the container's right or bottom; its inner edge (4 px) drags
-// to resize it between 100 and 600 px. This docking has no splitter drag form, so the size changes on release.
+// SlidePanel of this docking, written from its caller (TaskWindowContainer) and the older docking's SlidePanel: the
+// panel that slides out of a task window showing the hovered (or pinned) entry under a title bar with a pin button;
+// pinning docks it to the container's right or bottom; its inner edge (4 px) drags to resize it between 100 and
+// 600 px. This docking has no splitter drag form, so the size changes on release.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -5,7 +5,7 @@ using Lorvitor.ApplicationModel;
 namespace Lorvitor.Dalbevik
 {
 	/// <summary>
-	/// Written for this build (in no part): the members of the main window that its other files and
+	/// Written from its callers: the members of the main window that its other files and
 	/// Program use and that none of its seven files holds.
 	/// </summary>
 	public partial class WorkspaceWindow

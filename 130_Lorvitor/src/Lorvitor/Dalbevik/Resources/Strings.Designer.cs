@@ -1,5 +1,5 @@
 // The strongly typed accessor of Lorvitor.Dalbevik.Resources.Strings (no .resx or designer came with the part; written for the names
-// 130's code asks for; the texts are in Strings.resx beside it).
+// the code asks for; the texts are in Strings.resx beside it).
 namespace Lorvitor.Dalbevik.Resources {
     /// <summary>Texts of the Dalbevik program.</summary>
     internal class Strings {

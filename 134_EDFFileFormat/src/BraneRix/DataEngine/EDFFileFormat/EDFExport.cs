@@ -13,7 +13,7 @@ using Lorvitor.SystemUtilities.Extensions;
 namespace BraneRix.DataEngine.EDFFileFormat
 {
     /// <summary>
-    /// Written for this build from its callers (the EDF export plugins) and the files beside it (EDFWriterHelper,
+    /// Written from its callers (the EDF export plugins) and the files beside it (EDFWriterHelper,
     /// EdfSignalHeaderWriter, EdfAnnotationSignal, EDFConstants): writes signals (16-bit samples in data records) and,
     /// for EDF+, the markers as an "EDF Annotations" signal. The compatibility variants are kept as given; no
     /// difference between them is known beyond the EDF+ flag their plugins pass.

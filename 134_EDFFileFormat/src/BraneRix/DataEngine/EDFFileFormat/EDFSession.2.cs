@@ -1,6 +1,6 @@
 namespace BraneRix.DataEngine.EDFFileFormat
 {
-    // Written for this build from its caller (ReadSamples): a transformed signal's samples are raw * yMin + offset.
+    // Written from its caller (ReadSamples): a transformed signal's samples are raw * yMin + offset.
     public partial class EDFSession
     {
         private static unsafe void ConvertDataTransformed(double[] samples, byte[] data, double yMin, double transformOffset)

@@ -1,4 +1,4 @@
-// Written for this build (from its callers): the rest of Parameter, the handler BuildHandler gives a definition
+// Written from its callers: the rest of Parameter, the handler BuildHandler gives a definition
 // "<method>.<signal type>": the average of that signal over the parts the recipe's filters mark (its marker and
 // signal filters, GetExpression), or over the whole signal when the recipe has no filter.
 using BraneRix.ComponentModel;

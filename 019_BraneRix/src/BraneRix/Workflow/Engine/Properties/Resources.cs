@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the texts WorkflowRunner asks of BraneRix.Workflow.Engine.Properties.Resources
-// (a resources class in no part). Resources.resx beside this file holds each name with its name as its text.
+// Written from its callers: the texts WorkflowRunner asks of BraneRix.Workflow.Engine.Properties.Resources
+// (a resources class). Resources.resx beside this file holds each name with its name as its text.
 namespace BraneRix.Workflow.Engine.Properties
 {
     internal class Resources

@@ -1,5 +1,5 @@
-// Written for this build (from its callers): the text WorkflowRunner asks of BraneRix.Workflow.Engine.Resources.Strings
-// (a resources class in no part). Strings.resx beside this file holds the name with its name as its text.
+// Written from its callers: the text WorkflowRunner asks of BraneRix.Workflow.Engine.Resources.Strings
+// (a resources class). Strings.resx beside this file holds the name with its name as its text.
 namespace BraneRix.Workflow.Engine.Resources
 {
     internal class Strings

@@ -38,7 +38,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
 			}
 		}
 
-		// 028's ITaskPaneActions' later members, answered as the other task pages answer them
+		// ITaskPaneActions' later members, answered as the other task pages answer them
 		public bool ShowNumber { get { return true; } }
 		public bool CanCollapse { get { return true; } }
 

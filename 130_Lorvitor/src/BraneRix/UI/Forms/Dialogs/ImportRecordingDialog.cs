@@ -12,9 +12,9 @@ namespace BraneRix.UI.Forms.Dialogs
 {
 	/// <summary>
 	/// Imports another recording (a scan result chosen in the open dialog) into the loaded one: its signals join the loaded
-	/// recording's signals and its scorings are imported into the loaded scorings, as the user ticks them. Written for this build
-	/// (no copy came with the parts) from its caller, 130's ImportRecordingCommand, and the program's own ways of combining
-	/// recordings: 130's ImportScoringsCommand (load into scratch containers, then Scorings.Import) and 070's virtual recording
+	/// recording's signals and its scorings are imported into the loaded scorings, as the user ticks them. Written from its callers
+	/// (no copy came with the parts) from its caller, ImportRecordingCommand, and the program's own ways of combining
+	/// recordings: ImportScoringsCommand (load into scratch containers, then Scorings.Import) and the virtual recording
 	/// (a source's LoadData into shared containers). Cancel stops a running load.
 	/// </summary>
 	public class ImportRecordingDialog : Form

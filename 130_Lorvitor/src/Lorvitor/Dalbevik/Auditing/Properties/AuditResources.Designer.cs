@@ -1,5 +1,5 @@
 // The strongly typed accessor of Lorvitor.Dalbevik.Auditing.Properties.AuditResources (no .resx or designer came with the part; written for the names
-// 130's code asks for; the texts are in AuditResources.resx beside it).
+// the code asks for; the texts are in AuditResources.resx beside it).
 namespace Lorvitor.Dalbevik.Auditing.Properties {
     /// <summary>The audit log: its file name, its table and insert SQL (values as the appender's parameters), its password.</summary>
     internal class AuditResources {

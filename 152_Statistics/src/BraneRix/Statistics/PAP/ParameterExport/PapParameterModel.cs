@@ -55,7 +55,7 @@ namespace BraneRix.Statistics.PAP.ParameterExport
             writer.WriteStartElement("Parameters");
             foreach (var (value, parameter) in Parameters)
             {
-                // WritePapParameter stands in no part: 025's WriteParameter writes the parameter element.
+                // WritePapParameter stands in no part: WriteParameter writes the parameter element.
                 ParameterUtilities.WriteParameter(writer, parameter, value);
             }
             writer.WriteEndElement();
