@@ -15,7 +15,7 @@ using BraneRix.TXReportingSheets;
 namespace BraneRix.ReportingSheets
 {
     /// <summary>
-    /// The report menu (moved here from ReportViewerSheetPlugin.cs): one menu Entry per registered workspace.
+    /// The report menu: one menu Entry per registered workspace.
     /// </summary>
     public partial class ReportViewerSheetPlugin : IWorkspaceAddin
     {

@@ -14,7 +14,7 @@ using BraneRix.UI.Forms;
 namespace BraneRix.ReportingSheets
 {
     /// <summary>
-    /// The older report menu (moved here from ReportViewerSheetPlugin.Entry.cs): another version of the Entry.
+    /// The older report menu: another version of the Entry.
     /// </summary>
     public partial class ReportViewerSheetPlugin
     {

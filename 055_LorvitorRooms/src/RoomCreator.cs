@@ -10,8 +10,6 @@ namespace Lorvitor.Rooms
     /// Builds a room from a flat device list: some devices become tree roots, others hang under a
     /// parent, and whatever is not in the tree becomes an orphan.
     /// </summary>
-    // (written against a newer ConnectionType: its USB, BluetoothLowEnergy, Ethernet, WiFi, SerialPort are USB_Via_C1,
-    // Bluetooth, Lan, Wireless, Serial)
     public class RoomCreator
     {
         public static Room CreateRoom(Guid roomId, string roomName, List<DeviceInformation> devices)

@@ -90,11 +90,11 @@ namespace BraneRix.UI.BatchProcessing
             }
         }
 
+        public override int GroupCategory { get { return new BatchSheetPlugin().GroupCategory; } }
+
         /// <summary>
         /// When cloning this sheet, return an instance of the corresponding plugin.
         /// </summary>
-        public override int GroupCategory { get { return new BatchSheetPlugin().GroupCategory; } }
-
         public override ISheetPlugin Plugin
         {
             // A new plugin instance is returned on every read; nothing is cached.

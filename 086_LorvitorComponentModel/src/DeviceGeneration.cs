@@ -18,11 +18,12 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         MiniG1 = 3,
 
+        Third = 3,
+        LorvitorSASA1 = 4,
+
         /// <summary>
         /// Set far from the other values so new generations can be added before it.
         /// </summary>
-        Third = 3,
-        LorvitorSASA1 = 4,
         Unknown = 999
     }
 }

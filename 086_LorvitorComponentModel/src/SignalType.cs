@@ -282,10 +282,11 @@ namespace Lorvitor.ComponentModel
 			return new SignalType(mainType, subType, reference);
 		}
 
+		public static SignalType Parse(SignalType signalType, System.Version version) => signalType;
+
 		/// <summary>
 		/// Synonym for the constructor - included to make library more consistent.
 		/// </summary>
-		public static SignalType Parse(SignalType signalType, System.Version version) => signalType;
 		public static SignalType Parse(string mainType, string subType)
 		{
 			return new SignalType(mainType, subType, string.Empty);

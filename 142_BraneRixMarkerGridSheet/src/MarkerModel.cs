@@ -94,8 +94,7 @@ namespace BraneRix.MarkerGridSheet
 
     /// <summary>
     /// Gathers the rows: the markers of the chosen types (of every type when none is chosen) in the active scoring over
-    /// the whole recording, in time order; with MergeMarkers, markers that overlap are joined into one. (Written for
-    /// this build from its callers, the sheet and its control.)
+    /// the whole recording, in time order; with MergeMarkers, markers that overlap are joined into one.
     /// </summary>
     internal void InitializeStatistics()
     {

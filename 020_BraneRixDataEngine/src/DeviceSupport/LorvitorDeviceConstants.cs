@@ -473,11 +473,12 @@ namespace BraneRix.DataEngine.DeviceSupport
         internal const string Device_Ini_DeviceInfo = "DeviceInfo";
         internal const string Property_PinNumber = "PinNumber";
 
+        public const string INTERMEDIATE_DEVICE_ID = "TelmeTec.T3Device";
+
         /// <summary>
         /// Maps a device type string to its device identifier. Matching is exact and
         /// case-sensitive, so "t3" or any other type returns null.
         /// </summary>
-        public const string INTERMEDIATE_DEVICE_ID = "TelmeTec.T3Device";
         public static string GetDeviceIdFromDeviceType(string deviceType)
         {
             switch (deviceType)

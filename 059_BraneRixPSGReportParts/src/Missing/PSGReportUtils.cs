@@ -1,7 +1,6 @@
-// Written from its callers. The one-page summary calls GetQualityString with a signal's
-// quality as a fraction of one (its share of time free of artifacts) and shows the word beside the percentage; the
-// words are the part's resources QualityExcellent, QualityGood, QualityFair and QualityPoor. No part gives the bounds
-// between them: these are chosen for this build.
+// Written from its callers. The one-page summary calls GetQualityString with a signal's quality as a fraction of one
+// (its share of time free of artifacts) and shows the word beside the percentage; the words are the part's resources
+// QualityExcellent, QualityGood, QualityFair and QualityPoor.
 using BraneRix.PSGReportParts.Properties;
 
 namespace BraneRix.PSGReportParts

@@ -66,11 +66,6 @@ namespace Lorvitor.ComponentModel
                 this[key] = bag[key];
         }
 
-        /// <summary>
-        /// Option to add the values in another bag under prefix
-        /// </summary>
-        /// <param name="prefix"></param>
-        /// <param name="bag"></param>
         /// <summary>Sets one value (a collection initializer's entry).</summary>
         public void Add(string key, object value)
         {
@@ -82,6 +77,11 @@ namespace Lorvitor.ComponentModel
             return _items.GetEnumerator();
         }
 
+        /// <summary>
+        /// Option to add the values in another bag under prefix
+        /// </summary>
+        /// <param name="prefix"></param>
+        /// <param name="bag"></param>
         public void Add(string prefix, PropertyBag bag)
         {
             string[] keys = bag.Keys;

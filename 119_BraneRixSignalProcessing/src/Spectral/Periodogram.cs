@@ -16,6 +16,18 @@ namespace BraneRix.SignalProcessing.Spectral
       private int nb;
       private FFT nc;
       
+      private bool normalize, attenuation = true;
+
+      /// <summary>
+      /// As below; normalize scales each segment's transform by 1/N, attenuation divides by the window's power scaling.
+      /// </summary>
+      public Periodogram(int fftOrder, double overlapRatio, WindowType signalWindowType, bool normalize, bool attenuation)
+         : this(fftOrder, overlapRatio, signalWindowType)
+      {
+         this.normalize = normalize;
+         this.attenuation = attenuation;
+      }
+
       /// <summary>
       /// Create a new instance of the Periodogram.
       /// </summary>
@@ -29,18 +41,6 @@ namespace BraneRix.SignalProcessing.Spectral
       /// The signal window that shall be used when
       /// calculating the psd (power spectral density).
       /// </param>
-      private bool normalize, attenuation = true;
-
-      /// <summary>
-      /// As below; normalize scales each segment's transform by 1/N, attenuation divides by the window's power scaling.
-      /// </summary>
-      public Periodogram(int fftOrder, double overlapRatio, WindowType signalWindowType, bool normalize, bool attenuation)
-         : this(fftOrder, overlapRatio, signalWindowType)
-      {
-         this.normalize = normalize;
-         this.attenuation = attenuation;
-      }
-
       public Periodogram(int fftOrder, double overlapRatio, WindowType signalWindowType)
       {
          if (overlapRatio < 0 || overlapRatio > 0.9)

@@ -799,6 +799,4 @@ namespace Docking
         }
     }
 
-    // (one copy: the enum TabHitTest stood here too, with three of the five members of Docking/TabHitTest.cs)
-
 }

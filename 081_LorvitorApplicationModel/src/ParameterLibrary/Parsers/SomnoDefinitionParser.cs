@@ -9,9 +9,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-// This file came written against upper-case argument and method kinds that stand in no part; they are pointed at
-// the names: MARKER_FILTER->Marker, BUILTIN_PERIOD->Period, SIGNAL->Signal, INT (a window in seconds)->Seconds,
-// NUMBER/RANKED_DECIMAL->Value, MethodModelType VALUE/MARKER/PERIOD->Signal/Marker/Period, MethodOutputType TIME->Duration.
+// Argument and method kinds under the parameter library's names: MARKER_FILTER->Marker, BUILTIN_PERIOD->Period,
+// SIGNAL->Signal, INT (a window in seconds)->Seconds, NUMBER/RANKED_DECIMAL->Value, MethodModelType
+// VALUE/MARKER/PERIOD->Signal/Marker/Period, MethodOutputType TIME->Duration.
 namespace Lorvitor.ApplicationModel.ParameterLibrary.Parsers
 {
     /// <summary>

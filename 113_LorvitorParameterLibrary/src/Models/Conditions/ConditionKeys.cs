@@ -1,6 +1,6 @@
-// The conditions' uids and argument ids, which the conditions name as Keys.*, Checks.* and RefMethodNames.*:
-// taken over from the conditions (BraneRix.ParameterLibrary.Models.Conditions), the same uid per condition
-// and the same argument ids ("m1" markers, "s1"/"s2" secondary arguments, "v1" value, "p1" named periods).
+// The conditions' uids and argument ids, which the conditions name as Keys.*, Checks.* and RefMethodNames.*: the
+// same uid per condition as BraneRix.ParameterLibrary.Models.Conditions, and the same argument ids ("m1" markers,
+// "s1"/"s2" secondary arguments, "v1" value, "p1" named periods).
 namespace Lorvitor.ParameterLibrary.Models.Conditions
 {
     internal static class Keys

@@ -75,7 +75,6 @@ namespace Lorvitor.Dalbevik
 		private bool _isLoadingRecording;
 		private Stopwatch _scrollingDiffStopwatch;
 
-		// (the designer fields that stood here again are declared once, in WorkspaceWindow.7.cs)
 		private DockingContainer _dockingContainer;
 		private TaskWindowContainer _bottomTaskWindowContainer;
 		private TaskWindowContainer _rightTaskWindowContainer;

@@ -150,13 +150,13 @@ namespace BraneRix.DataEngine.Network
 
         #region Methods
 
-        /// <summary>Parses a raw UPnPDescription response string.</summary>
-        /// <param name="description">The raw Response received from the device.</param>
-        /// <returns>IUPnPDescription Instance</returns>
         public Uri PresentationUrl { get; set; }
 
         public System.Net.IPAddress IPAddress { get; set; }
 
+        /// <summary>Parses a raw UPnPDescription response string.</summary>
+        /// <param name="description">The raw Response received from the device.</param>
+        /// <returns>IUPnPDescription Instance</returns>
         public static IUPnPDescription Parse(string description)
         {
             // Disabling the resolver keeps LoadXml from fetching external DTDs or entities named
