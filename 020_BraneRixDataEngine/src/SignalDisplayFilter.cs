@@ -47,7 +47,7 @@ namespace BraneRix.DataEngine
 
         #region Constructor
 
-        /// <summary>The short form the and the callers use: no powerline filter, not inverted, offline, no cache.</summary>
+        /// <summary>The short form: no powerline filter, not inverted, offline, no cache.</summary>
         public SignalDisplayFilter(ISignal source, double lff, double hff) : this(source, lff, hff, false, false, false, false)
         {
         }

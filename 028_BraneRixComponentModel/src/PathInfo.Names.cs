@@ -1,4 +1,4 @@
-// The names PathInfo reads its locations under, which no part holds as classes: taken from the
+// The names PathInfo reads its locations under as classes: taken from the
 // twin Lorvitor.ApplicationModel.PathInfo, which writes the same names out; the two it
 // lacks follow its NGEN...PATH pattern.
 namespace BraneRix.ComponentModel

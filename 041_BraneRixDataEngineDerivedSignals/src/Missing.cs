@@ -1,4 +1,4 @@
-// Written from its callers: the names the own signals ask for and no part holds. The signal processors' ids are
+// Written from its callers: the names the part's own signals ask for. The signal processors' ids are
 // each signal's own id (its GetSignalID), as the plugins use; the plugin strings come from a names-as-text
 // resource (BraneRixPluginStrings.resx).
 using System.Resources;

@@ -1,4 +1,4 @@
-// Types the files name and no part holds, written from their callers (chosen values: see the README).
+// Types the files name, written from their callers (chosen values: see the README).
 using System.Collections.Generic;
 
 namespace QuadeZo.ObtaVo.Enums

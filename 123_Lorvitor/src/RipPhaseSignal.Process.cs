@@ -1,4 +1,4 @@
-// Written from its callers: RipPhaseSignal's ProcessSignal, which no part holds (the class is partial, the method
+// Written from its callers: RipPhaseSignal's ProcessSignal (the class is partial, the method
 // is called by its ProcessSession). Worked out from its caller and fields: over one thorax-based period, the
 // phase angle between the abdomen (Sources[0]) and thorax (Sources[1]) belts from their correlation
 // (0 degrees in phase, 180 paradoxical), written once a second; a period with no movement repeats the last angle.

@@ -6,7 +6,7 @@ using BraneRix.UI.Forms.Dialogs;
 
 namespace BraneRix.UI.Forms.Controls
 {
-    // Show(DialogID, object) of IDialogs, which no part holds: each id opens the dialog that Core has for it,
+    // Show(DialogID, object) of IDialogs: each id opens the dialog that Core has for it,
     // owned by the main form (ShowDialog in Dialogs.cs). Ids without a dialog in Core give DialogResult.None, as ShowDialog
     // does without a dialog: Aliasing, MarkerTypes, RereferencedSignal, RecordingProperties, Properties, Periods,
     // Powerbands; DerivedSignal, SelectInputSignal,

@@ -1,5 +1,5 @@
-// Written from its callers (from its callers StudyTask and StudyTaskListItem, which fill it from the portal's
-// JSON, and DrarovelRecordingGroup, which reads it): the patient of a study task.
+// Written from its callers StudyTask and StudyTaskListItem, which fill it from the portal's
+// JSON, and DrarovelRecordingGroup, which reads it: the patient of a study task.
 namespace Lorvitor.CloudConnector.Drarovel.Model
 {
     public class Patient

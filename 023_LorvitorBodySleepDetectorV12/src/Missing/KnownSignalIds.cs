@@ -1,4 +1,4 @@
-// Written from its callers: the signal ids the body-sleep settings ask for (no part held them). Each is the name of
+// Written from its callers: the signal ids the body-sleep settings ask for. Each is the name of
 // KnownInputs entry for that signal (the RIP belts and the accelerometer axes).
 namespace Lorvitor.BodySleepDetectorV1_2
 {

@@ -1,4 +1,4 @@
-// Written from its callers: the editors the moving-average and AR-spectrum plugins and NaN-substitution plugin create, which no part holds.
+// Written from its callers: the editors the moving-average and AR-spectrum plugins and NaN-substitution plugin create.
 // Worked out from their signals' public settings: the moving average's window size (seconds), and the AR
 // spectrum's model order with the epoch duration of the general epoch editor.
 using System;

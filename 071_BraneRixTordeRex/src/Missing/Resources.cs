@@ -1,4 +1,4 @@
-// Written from its callers (no part holds them): the part's strings, thumbnails and report image as its built report
+// Written from its callers: the part's strings, thumbnails and report image as its built report
 // parts and plugins ask for them. Strings.resx holds each name as its own text; the images are blank placeholders.
 using System.Drawing;
 using System.Resources;

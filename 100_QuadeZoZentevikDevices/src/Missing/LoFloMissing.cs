@@ -5,7 +5,7 @@ using QuadeZo.ZentevikDevices.Extensions;
 using QuadeZo.ZentevikDevices.Models;
 using QuadeZo.ZentevikDevices.Models.Responses;
 
-// Written from their callers (no part holds them): the logger name the processors ask Main for, the
+// Written from their callers: the logger name the processors ask Main for, the
 // byte bit test LoFloConstants' errors call, the errors a response shows, the device's property names, and the
 // namespace LoFloDevice's logger name names (nameof(Devices)). Chosen: the property names are the names themselves.
 namespace QuadeZo.Devices { }

@@ -1,4 +1,4 @@
-// Written from its callers: namespaces the part's usings name and no part holds (another generation's application and
+// Written from its callers: namespaces the part's usings name (another generation's application and
 // messaging model, the docking fork); no type of them is used.
 namespace Lorvitor.ApplicationModel.ExtensionMethods { }
 namespace Lorvitor.ApplicationModel.Enumerations { }

@@ -1,4 +1,4 @@
-// ArrayUtil, which MarkerConditionsFilter calls and no part has: written from its caller
+// ArrayUtil, which MarkerConditionsFilter calls: written from its caller
 // ("an empty filter yields an empty string"), with only the member it calls.
 namespace Lorvitor.ParameterLibrary.Core
 {

@@ -1,5 +1,5 @@
 // Color.Lighten (both dockings' ContentPanel and TabPanelRenderer call it, from the namespace
-// Docking.ExtensionMethods that the older docking names and no part holds): the colour with its HSL lightness multiplied by
+// Docking.ExtensionMethods that the older docking names): the colour with its HSL lightness multiplied by
 // factor (1.4 makes it 40 % lighter), capped at white; hue, saturation and alpha stay.
 using System;
 using System.Drawing;

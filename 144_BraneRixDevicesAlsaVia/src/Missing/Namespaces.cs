@@ -1,4 +1,4 @@
-// Namespaces the files import and no part holds (nothing of them is used: the files' types come from the others).
+// Namespaces the files import (nothing of them is used: the files' types come from the others).
 namespace Lorvitor.Properties { }
 namespace Lorvitor.DataManagement.Utilites.LogHelper { }
 namespace Lorvitor.DataManagementFW.UIExtensions { }

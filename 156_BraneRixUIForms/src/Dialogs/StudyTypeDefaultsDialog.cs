@@ -1,4 +1,4 @@
-// Written from its caller AutomationPage, no part held it: edits one study type's defaults
+// Written from its caller AutomationPage: edits one study type's defaults
 // (its label, default analysis, report and workspace layout) in the "StudyTypeDefaults" settings handed in.
 // The entry is named after its study type; the study type itself
 // is typed in only for a new entry. OK writes StudyType, StudyTypeLabel, DefaultAnalysis, DefaultReport and

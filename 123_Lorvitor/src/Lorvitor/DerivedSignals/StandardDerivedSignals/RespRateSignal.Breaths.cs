@@ -1,4 +1,4 @@
-// Written from its callers: RespRateSignal's breath filter, which no part holds (the class is partial). From its
+// Written from its callers: RespRateSignal's breath filter (the class is partial). From its
 // caller and BreathRipLocator: only breaths the locator judged normal (amplitude in line with the breaths
 // before) give a rate.
 using BraneRix.DetectorLibrary.Components;
