@@ -632,7 +632,7 @@ namespace Lorvitor.CommonStrings {
             }
         }
         
-        /// <summary>Written from its callers: the text the flow-generator info response gives for a TxLink 2 error.</summary>
+        /// <summary>The text the flow-generator info response gives for a TxLink 2 error.</summary>
         public static string UnknownTxLink2Error {
             get {
                 return ResourceManager.GetString("UnknownTxLink2Error", resourceCulture);
@@ -1755,42 +1755,42 @@ namespace Lorvitor.CommonStrings {
             }
         }
         
-        /// <summary>Written from its callers: a log text of LorvitorDownloadDevice.</summary>
+        /// <summary>A log text of LorvitorDownloadDevice.</summary>
         public static string LorvitorDownloadDeviceGetDeviceInfo_SubjectIdMismatch_Error {
             get {
                 return ResourceManager.GetString("LorvitorDownloadDeviceGetDeviceInfo_SubjectIdMismatch_Error", resourceCulture);
             }
         }
         
-        /// <summary>Written from its callers: a log text of LorvitorDownloadDevice.</summary>
+        /// <summary>A log text of LorvitorDownloadDevice.</summary>
         public static string LorvitorDownloadDeviceGetDeviceInfo_SubjectIdNoParse_Error {
             get {
                 return ResourceManager.GetString("LorvitorDownloadDeviceGetDeviceInfo_SubjectIdNoParse_Error", resourceCulture);
             }
         }
         
-        /// <summary>Written from its callers: a log text of LorvitorDownloadDevice.</summary>
+        /// <summary>A log text of LorvitorDownloadDevice.</summary>
         public static string LorvitorDownloadDevice_CopyFileFromDevices_Copy_file_error {
             get {
                 return ResourceManager.GetString("LorvitorDownloadDevice_CopyFileFromDevices_Copy_file_error", resourceCulture);
             }
         }
         
-        /// <summary>Written from its callers: a log text of LorvitorDownloadDevice.</summary>
+        /// <summary>A log text of LorvitorDownloadDevice.</summary>
         public static string LorvitorDownloadDevice_DownloadToRecording_Error {
             get {
                 return ResourceManager.GetString("LorvitorDownloadDevice_DownloadToRecording_Error", resourceCulture);
             }
         }
         
-        /// <summary>Written from its callers: a log text of LorvitorDownloadDevice.</summary>
+        /// <summary>A log text of LorvitorDownloadDevice.</summary>
         public static string LorvitorDownloadDevice_DownloadToRecording_Error_Error {
             get {
                 return ResourceManager.GetString("LorvitorDownloadDevice_DownloadToRecording_Error_Error", resourceCulture);
             }
         }
         
-        /// <summary>Written from its callers: a log text of LorvitorDownloadDevice.</summary>
+        /// <summary>A log text of LorvitorDownloadDevice.</summary>
         public static string LorvitorDownloadDevice_DownloadToRecording_NoFileDownloaded {
             get {
                 return ResourceManager.GetString("LorvitorDownloadDevice_DownloadToRecording_NoFileDownloaded", resourceCulture);

@@ -78,8 +78,7 @@ internal sealed class PeriodsQuery
     }
 
     /// <summary>
-    /// The builder's periods with no outer limit (Period.Any), keeping those every filter passes
-    /// (written from Statistics, the caller).
+    /// The builder's periods with no outer limit (Period.Any), keeping those every filter passes.
     /// </summary>
     public Periods ToPeriods(IMarkerQuery markers, ISignals signals)
     {

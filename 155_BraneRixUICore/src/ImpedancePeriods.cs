@@ -58,7 +58,7 @@ namespace BraneRix.UI.Core
         /// <summary>
         /// The impedance signal recorded for a signal of the given type: the one whose type is the type's
         /// impedance type; null
-        /// when the recording has none. Written for SleepHeadControl.
+        /// when the recording has none.
         /// </summary>
         public static ISignal GetImpedanceSignal(SignalType signalType, ISignals signals)
         {

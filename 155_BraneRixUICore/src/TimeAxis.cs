@@ -57,7 +57,7 @@ namespace BraneRix.UI.Core
 			_notifyChanges = true;
 			_desiredMinPixelsBetweenMajors = 80;
 		}
-		/// <summary>the day plot: the range min..max with the window low..high.</summary>
+		/// <summary>The range min..max with the window low..high.</summary>
 		public TimeAxis(DateTime min, DateTime max, DateTime low, DateTime high) : this()
 		{
 			Initialize(min, max, low, high - low);

@@ -40,7 +40,7 @@ namespace BraneRix.UI.Core
 
         /// <summary>
         /// The "licensed to" line of the licence in force: its user, and its company
-        /// when it names one; empty when the licence names no user (none installed). Written for the older About box.
+        /// when it names one; empty when the licence names no user (none installed).
         /// </summary>
         public static string LicensedToText()
         {

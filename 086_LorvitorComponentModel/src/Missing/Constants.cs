@@ -18,7 +18,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static readonly Guid BlankTrendTemplateID = new Guid("51510000-0000-0000-0000-000000000003");
 	}
 
-	/// <summary>the start page: the download message that ends a download.</summary>
+	/// <summary>The download message that ends a download.</summary>
 	public static class Messages
 	{
 		public const DownloadMessages Finished = DownloadMessages.EndingDownload;

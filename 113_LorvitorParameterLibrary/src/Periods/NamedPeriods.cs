@@ -10,8 +10,8 @@ namespace Lorvitor.ParameterLibrary.Periods
     public static class NamedPeriods
     {
         /// <summary>
-        /// Written from its callers (NameBasedFilter writes it before each named period): the "named:" prefix
-        /// that StatsSchema reads (Keywords.NamedPrefix, ByPeriodFilter).
+        /// The "named:" prefix that NameBasedFilter writes before each named period and that StatsSchema reads
+        /// (Keywords.NamedPrefix, ByPeriodFilter).
         /// </summary>
         public static readonly string PrefixForList = Lorvitor.ParameterLibrary.Core.StatsSchema.Keywords.NamedPrefix + ":";
 

@@ -69,7 +69,7 @@ namespace Transitions
 
 		/// <summary>
 		/// Runs the transitions one after another: each starts (taking its start values then) when the one before
-		/// it completes. Written for SleepHeadControl (its wait, grow, shrink pulse).
+		/// it completes.
 		/// </summary>
 		public static void runChain(TransitionManager manager, Transition[] transitions)
 		{

@@ -26,7 +26,7 @@ namespace BraneRix.UI.Forms.Settings
 
     /// <summary>
     /// The paper sizes the General page offers, stored by value as the "PaperSize" setting (the report viewer reads
-    /// 0 = A4, 1 = Letter, 2 = Legal). Written from GeneralPage.
+    /// 0 = A4, 1 = Letter, 2 = Legal).
     /// </summary>
     public enum PaperSize
     {

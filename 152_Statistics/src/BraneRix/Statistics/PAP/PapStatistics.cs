@@ -61,8 +61,7 @@ namespace BraneRix.Statistics.PAP
 		public bool IsManual { get { return _isManual; } }
 
 		/// <summary>
-		/// Each mode's selected periods and their runs of equal settings, worked out on first use
-		/// (written from PapStatisticsExtensions, the caller).
+		/// Each mode's selected periods and their runs of equal settings, worked out on first use.
 		/// </summary>
 		public CPapPeriods[] CPapSummary => _cPapSequences ?? (_cPapSequences = CombineToUniquePapSequences(_cPeriods ?? (_cPeriods = CreatePeriodsFromPapPeriods<CPapPeriod>()), p => new CPapPeriods(p)));
 		public BiPapPeriod[] BPapSequence => _biPeriods ?? (_biPeriods = CreatePeriodsFromPapPeriods<BiPapPeriod>());

@@ -27,10 +27,10 @@ namespace BraneRix.Statistics.Periods
 
         public NamedPeriodTemplate Template { get; private set; }
 
-        /// <summary>Written from DynamicPeriods: contents that marker changes update (the template depends on marker types).</summary>
+        /// <summary>Contents that marker changes update (the template depends on marker types).</summary>
         public bool IsUpdatee => Template.Dependencies.Length > 0;
 
-        /// <summary>Written from DynamicPeriods.Count: the number of day periods.</summary>
+        /// <summary>The number of day periods.</summary>
         public int Count => DayPeriods.Length;
 
         /// <summary>
