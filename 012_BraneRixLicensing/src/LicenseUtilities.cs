@@ -1,8 +1,8 @@
 namespace BraneRix.Licensing
 {
     /// <summary>
-    /// Written from its caller:
-    /// the option an upgrade key code carries, read the way LicenseReader reads stored upgrades
+    /// Written from its caller (LorvitorUpgrade, which enables OK only for a result above zero): the option an upgrade
+    /// key code carries, read the way LicenseReader reads stored upgrades
     /// (UpgradeInfo.FromEncrypted with the upgrade key); 0 for a key that does not decode.
     /// </summary>
     public static class LicenseUtilities

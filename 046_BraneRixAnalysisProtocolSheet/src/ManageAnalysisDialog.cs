@@ -1,6 +1,6 @@
 // Written from its caller (the Analysis menu's manage entry, AnalysisProtocolSheetPlugin): the
 // application's saved protocols listed by name, each removable or renamable through the protocol store
-//.
+// (IAnalysisProtocols.Remove/Rename).
 using System.Linq;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;

@@ -2,7 +2,7 @@
 
 using log4net;
 using Lorvitor.ApplicationModel;
-//
+// (the device image and label extensions are DeviceDecorator's, in Lorvitor.ApplicationModel)
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;

@@ -125,7 +125,7 @@ internal sealed class PeriodBuffers
     int ptIndex;
     int ptLength;
 
-    // The members the snoring phases call (Written from its callers, as PeriodOverlapTracker, the older form of
+    // The members the snoring phases call (written from its callers, as PeriodOverlapTracker, the older form of
     // these buffers): the breaths (first periods) and the movements (second periods), each added in time order and
     // asked about in time order, so each index only moves forward.
     public void AddFirstPeriod(Period range)

@@ -139,7 +139,7 @@ internal sealed class PeriodStore
 {
     private Periods periods = new Periods();
 
-    // The members the bruxism phases call (Written from its callers, as the older twin's exclusion store): movement
+    // The members the bruxism phases call (written from its callers, as the older twin's exclusion store): movement
     // periods are added, and a burst counts when it touches none of them.
     public void Add(Period period)
     {

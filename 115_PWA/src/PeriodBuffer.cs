@@ -13,7 +13,7 @@ internal sealed class PeriodBuffer
 	{
 	}
 
-	// The members its phases call (Written from its callers, as PeriodOverlapChecker, the older form of this
+	// The members its phases call (written from its callers, as PeriodOverlapChecker, the older form of this
 	// buffer): periods are added in time order and asked about in time order, so the start index only moves forward.
 	public void AddPeriod(Period period)
 	{

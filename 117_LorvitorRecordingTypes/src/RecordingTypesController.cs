@@ -15,7 +15,7 @@ using Strings = Lorvitor.CommonStrings.Strings;
 
 namespace Lorvitor.RecordingTypes
 {
-    //
+    // (RecordingTypeEnum Custom, PSG, Respiratory are Online, A1Ambulatory, T3Ambulatory here)
     public class RecordingTypesController
     {
         private readonly IWin32Window _applicationWindow;

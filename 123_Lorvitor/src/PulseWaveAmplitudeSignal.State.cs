@@ -1,5 +1,5 @@
-// Written from its callers: the pulse handler of PulseWaveAmplitudeSignal's processing state
-//. Worked out from its fields and caller: each pulse the locator finds
+// Written from its callers: the pulse handler of PulseWaveAmplitudeSignal's processing state, worked out from its
+// fields and caller: each pulse the locator finds
 // carries its amplitude (peak minus trough); the output holds the mean of the last three amplitudes from the
 // previous pulse up to this one, at the source's rate.
 using System.Linq;

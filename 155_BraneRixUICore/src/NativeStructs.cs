@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace BraneRix.UI.Core
 {
     /// <summary>
-    /// Native structures of this part's delegates (Written from NativeDelegates).
+    /// Native structures of this part's delegates (written from NativeDelegates).
     /// </summary>
     public sealed class NativeStructs
     {

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace BraneRix.UI.Core
 {
     /// <summary>
-    /// user32 calls of this part (Written from its caller, UserSessions).
+    /// user32 calls of this part (written from its caller, UserSessions).
     /// </summary>
     internal static class SafeNativeMethods
     {

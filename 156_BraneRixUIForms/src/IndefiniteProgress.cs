@@ -1,8 +1,7 @@
 namespace BraneRix.UI.Forms
 {
     /// <summary>
-    /// The name the marker grid give the busy indicator they show while loading: LightIndefiniteProgress
-    ///.
+    /// The name the marker grid gives the busy indicator it shows while loading: LightIndefiniteProgress.
     /// </summary>
     public class IndefiniteProgress : LightIndefiniteProgress
     {

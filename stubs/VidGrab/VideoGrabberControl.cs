@@ -1,6 +1,6 @@
 // Stand-in for VidGrab's form control VideoGrabber (namespace VidGrab): no video device or codec here,
-// so it is a plain control that shows and does nothing. Only the members the and ImportVideoProgressDialog
-// designers set (its properties keep the values set; nothing reads them here) and the enums they take.
+// so it is a plain control that shows and does nothing. Only the members the ImportVideoProgressDialog designers set
+// (its properties keep the values set; nothing reads them here) and the enums they take.
 using System;
 using System.Windows.Forms;
 

@@ -1,6 +1,5 @@
-// Written from its callers:
-// the tool's settings, the leg signals offered, and a run that scores periodic limb movements on each chosen signal
-// through PLMLocator.
+// Written from its callers (the PLM wizard pages and tool): the tool's settings, the leg signals offered, and a run
+// that scores periodic limb movements on each chosen signal through PLMLocator.
 using System;
 using System.Collections.Generic;
 using System.Linq;

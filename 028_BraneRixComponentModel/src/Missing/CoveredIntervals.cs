@@ -8,7 +8,7 @@ namespace BraneRix.ComponentModel
     /// <summary>
     /// Written from its callers (ICoveredIntervals had no implementation in any part): the time of a recording that has been
     /// covered (seen), as merged intervals; added to only while tracking. Its callers: the older workspace's CoveredIntervals
-    ///.
+    /// (the manual-score and review steps, the coverage commands).
     /// </summary>
     [Serializable]
     public class CoveredIntervals : ICoveredIntervals

@@ -1,4 +1,4 @@
-// Written from its callers: the part's strings resource as its callers ask for it; its.resx holds
+// Written from its callers: the part's strings resource as its callers ask for it; its .resx holds
 // each name as its own text.
 namespace BraneRix.PSGPediatrics.Properties
 {

@@ -21,7 +21,7 @@ namespace BraneRix.ReportingSheets
         PageBoundaries
     }
 
-    /// <summary>The editors' messages : the common strings the newer editors show.</summary>
+    /// <summary>The editors' messages: the common strings the newer editors show.</summary>
     internal static class StringRepository
     {
         internal static string DurationRangeError { get { return Strings.ValueRangeError; } }

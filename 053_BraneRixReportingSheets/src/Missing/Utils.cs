@@ -3,7 +3,7 @@ using DataDynamics.ActiveReports;
 namespace BraneRix.ReportingSheets
 {
     /// <summary>
-    /// The report parts' translation helper : the Utils does the work.
+    /// The report parts' translation helper: the Utils does the work.
     /// </summary>
     class Utils
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace BraneRix.DataEngine.GarrezoFileFormat
 {
     /// <summary>
-    /// Written from its callers: the header of a.LST file as GarrezoLoader fills it and GarrezoReader,
+    /// Written from its callers: the header of a .LST file as GarrezoLoader fills it and GarrezoReader,
     /// GarrezoSession and GarrezoScanResult read it. The loader and reader came from an obfuscated build and call its
     /// members by their short names (cl, cm, jq…); the session and scan result by the readable names. Both stand here
     /// over the same fields.
@@ -175,7 +175,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     }
 
     /// <summary>
-    /// Written from its callers: one data block of a.LST file (its file position, data bytes, times, and its
+    /// Written from its callers: one data block of a .LST file (its file position, data bytes, times, and its
     /// samples at the base rate and their first index in the session), as the loader builds it and the reader reads it.
     /// </summary>
     public sealed class DataBlock
@@ -215,7 +215,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
     }
 
     /// <summary>
-    /// Written from its callers: a session of a.LST file, its data blocks and their samples at the base rate.
+    /// Written from its callers: a session of a .LST file, its data blocks and their samples at the base rate.
     /// </summary>
     public sealed class DataBlockCollection
     {

@@ -1,4 +1,4 @@
-// Written from its callers: no.resx or accessor came with the part. Texts come from Resources.resx (a name as its text,
+// Written from its callers: no .resx or accessor came with the part. Texts come from Resources.resx (a name as its text,
 // formats in their plainest working form); images are blank placeholders.
 using System.Drawing;
 using System.Resources;

@@ -9,7 +9,7 @@ using Lorvitor.ComponentModel.RecordingLibrary;
 namespace BraneRix.UI.StartPageSheet
 {
     /// <summary>
-    /// The start page's view (Written from StartPageSheet, its one caller): the recordings of the
+    /// The start page's view (written from StartPageSheet, its one caller): the recordings of the
     /// program's library (its recording index), the workspace's sheet templates and reports.
     /// </summary>
     public class StartPageControl : UserControl

@@ -1,7 +1,7 @@
 namespace BraneRix.UI.StartPageSheet.Resources
 {
     /// <summary>
-    /// The part's application texts (Written from its callers): each its name as its text.
+    /// The part's application texts (written from its callers): each its name as its text.
     /// </summary>
     internal static class @__ApplicationResources
     {

@@ -1,6 +1,6 @@
 /// <summary>
-/// the accessor of its hidden strings (two log texts in Streams), a piece of the global StringTable
-///. It decodes nothing: each key gives back a placeholder made from the key alone.
+/// The accessor of the part's hidden strings (two log texts in Streams), a piece of the global StringTable. It
+/// decodes nothing: each key gives back a placeholder made from the key alone.
 /// </summary>
 internal static partial class StringTable
 {

@@ -7,8 +7,7 @@ using RelayCommand = BraneRix.ComponentModel.ViewModels.RelayCommand;
 namespace Lorvitor.ApplicationModel.ViewModels
 {
     /// <summary>
-    /// Chooses one signal group id; OK is enabled only while the id differs from the one passed in
-    ///.
+    /// Chooses one signal group id; OK is enabled only while the id differs from the one passed in.
     /// </summary>
     public class SignalSelection
     {

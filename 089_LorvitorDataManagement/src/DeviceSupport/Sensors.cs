@@ -6,9 +6,8 @@ using Lorvitor.ComponentModel.SettingsProviders;
 namespace Lorvitor.DataManagement.DeviceSupport
 {
 	/// <summary>
-	/// The sensor catalogue DeviceManager hands out, over the sensor settings provider of SettingsProviderFactory
-	///. Written from
-	/// DeviceManager's calls and ISensors. Names are unique; global sensors cannot be removed and are never written;
+	/// The sensor catalogue DeviceManager hands out, over the sensor settings provider of SettingsProviderFactory,
+	/// written from DeviceManager's calls and ISensors. Names are unique; global sensors cannot be removed and are never written;
 	/// Save writes the user's own sensors and deletes the ones removed since the last Load.
 	/// </summary>
 	public class Sensors : ISensors

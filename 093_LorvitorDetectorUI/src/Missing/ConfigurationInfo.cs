@@ -1,4 +1,4 @@
-// Written from its callers: what PLM update wizard's settings page hands its results
+// Written from its callers: what the PLM update wizard's settings page hands its results
 // page, the PLM tool's settings and the leg signals chosen.
 using Lorvitor.ComponentModel;
 

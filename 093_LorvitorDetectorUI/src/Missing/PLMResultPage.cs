@@ -1,4 +1,4 @@
-// Written from its callers: the results page of PLM update wizard. Shown, it runs
+// Written from its callers: the results page of the PLM update wizard. Shown, it runs
 // the program's PLM update on
 // the scoring it is given, with the settings page's choices, and shows how many periodic limb movements it now holds.
 using System.Linq;

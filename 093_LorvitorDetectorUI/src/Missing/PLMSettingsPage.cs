@@ -1,4 +1,4 @@
-// Written from its callers: the settings page of PLM update wizard. It lists the
+// Written from its callers: the settings page of the PLM update wizard. It lists the
 // recording's leg signals, each checked, and the PLM rule's
 // minimum number of limb movements, minimum and maximum interval (s) and the joining of the legs into one PLM; applying
 // writes them to the wizard's ConfigurationInfo.

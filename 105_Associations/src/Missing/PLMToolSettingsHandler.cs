@@ -1,6 +1,5 @@
-// Written from its callers:
-// the user's PLM tool settings kept in the application settings, one value per property under "PLMTool.<name>",
-// or the tool's defaults.
+// Written from its callers (the PLM settings page): the user's PLM tool settings kept in the application settings,
+// one value per property under "PLMTool.<name>", or the tool's defaults.
 using Lorvitor.ComponentModel;
 
 internal static class PLMToolSettingsHandler

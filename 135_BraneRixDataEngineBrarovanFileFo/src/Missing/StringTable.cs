@@ -10,7 +10,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 	}
 
 	/// <summary>
-	/// Written from its callers: the part's resource texts, each its own name as its text (no.resx came with the part).
+	/// Written from its callers: the part's resource texts, each its own name as its text (no .resx came with the part).
 	/// </summary>
 	internal static class ResourceStrings
 	{

@@ -68,7 +68,7 @@ namespace BraneRix.SignalSheets.Properties {
         }
 
         /// <summary>
-        /// The throbber strips: the images of that name (no.resx came with this part).
+        ///   The throbber strips: the images of that name (no .resx came with this part).
         /// </summary>
         internal static System.Drawing.Bitmap throbber => Lorvitor.CommonImages.Images.Throbber;
 

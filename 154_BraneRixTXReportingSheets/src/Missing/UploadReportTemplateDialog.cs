@@ -10,7 +10,7 @@ namespace BraneRix.TXReportingSheets
     /// <summary>
     /// Uploads a document file (the management dialog's "download" writes one) as a report template: the file is picked,
     /// its name and category asked, and on OK it is read (ReportHelper) and stored in the report manager.
-    /// Written from its caller: in no part.
+    /// Written from its caller, ManageReportDialog.
     /// </summary>
     public class UploadReportTemplateDialog : RenameReportTemplateDialog
     {

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace ShellLib
 {
     /// <summary>
-    /// shell32 declarations of this part's ShellLib files (Written from their callers:
+    /// shell32 declarations of this part's ShellLib files (written from their callers:
     /// IShellFolder's STRRET, ShellFileOperation's SHFileOperation). Windows only: elsewhere the call
     /// throws DllNotFoundException.
     /// </summary>

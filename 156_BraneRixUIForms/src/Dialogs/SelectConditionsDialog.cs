@@ -1,5 +1,5 @@
-// Written from its callers:
-// hosts ParametersConditionsControl over the view model; OK follows the view model's OK command.
+// Written from its caller ParametersEditControl, which opens it for a method's conditions: hosts
+// ParametersConditionsControl over the view model; OK follows the view model's OK command.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

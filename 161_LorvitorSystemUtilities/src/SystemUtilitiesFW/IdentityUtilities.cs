@@ -3,9 +3,8 @@ using System.Security.Principal;
 namespace SystemUtilitiesFW
 {
     /// <summary>
-    /// Who runs the program. Written from its callers (the namespace SystemUtilitiesFW came with no part) from its callers
-    ///: only the member they call, with the same
-    /// check that AdminModeCommandLineHandler makes.
+    /// Who runs the program, written from its callers (the /upgrade handler, the /txlinkaddrootcert task, the installer):
+    /// only the member they call, with the same check that AdminModeCommandLineHandler makes.
     /// </summary>
     public static class IdentityUtilities
     {

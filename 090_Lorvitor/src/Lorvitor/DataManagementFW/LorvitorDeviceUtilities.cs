@@ -39,7 +39,7 @@ namespace Lorvitor.DataManagementFW
             }
         }
 
-        // The members below (Written from their callers in DeviceUIHandler and OnlineRecordingUtilities
+        // The members below (written from their callers in DeviceUIHandler and OnlineRecordingUtilities
         // and the configuration dialogs) follow DeviceHelper and LorvitorDeviceUtilitiesHelper (MiniUiCore, outside Core).
 
         /// <summary>

@@ -117,7 +117,7 @@ namespace Lorvitor.DataManagementFW
 
             var connectionType = string.Empty;
 
-            //
+            // (IP and Usb are Lan and USB_Via_C1 here)
             switch (device.ConnectionType)
             {
                 case ConnectionType.PublicHub:

@@ -164,7 +164,7 @@ namespace BraneRix.Workflow.Tasks {
         private void _SelectScoringGroup(string name) {
             Instance.Workspace.Recording.Scorings.Active.Group.Clear();
             Instance.Workspace.Recording.Scorings.Active.Group = Instance.Workspace.Recording.Scorings.Groups.Open(name);
-            //
+            // (the program maps a recording's markers as its scorings are read: SignalMarkerMapper)
         }
 
         #endregion

@@ -1,8 +1,8 @@
 // Settings names and keys of the event catalogue (event classes, groups and types), only the members
 // this part calls. Where this part names a setting in plain text (EventTypes, EventUtilities: the
 // "eventTypes" category and the type's "Name") that text is used; the other texts are hidden strings:
-// each key is the placeholder of the hidden string that reads the same setting, the own
-// (StringResources: EventTemplate, EventClassCollection) where it has one, else the twin
+// each key is the placeholder of the hidden string that reads the same setting, this part's own
+// (StringResources: EventTemplate, EventClassCollection) where it has one, else the older twin's
 // (StringTable: EventClassSettings, EventGroup, EventTypeDefinition, LegacyMarkerMigrator).
 // Both accessors decode nothing.
 namespace Lorvitor.DataManagementFW.EventTypes

@@ -1,6 +1,5 @@
-// SignalSheetPropertiesCommand of the newer commands (Lorvitor.Dalbevik.Commands): in no part for the newer
-// API. Written from
-// those: a menu command whose UI is brought up to date whenever the active signal sheet's status changes;
+// SignalSheetPropertiesCommand of the newer commands (Lorvitor.Dalbevik.Commands), written from the older viewer's
+// (BraneRix/Viewer/MenuCommand.cs): a menu command whose UI is brought up to date whenever the active signal sheet's status changes;
 // the status subscription moves from the old sheet to the new one, so only the active sheet is watched.
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;

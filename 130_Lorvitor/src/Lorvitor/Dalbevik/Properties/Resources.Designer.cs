@@ -1,4 +1,4 @@
-// Written from its callers (no.resx or resource class came with the part): the program's own resources that
+// Written from its callers (no .resx or resource class came with the part): the program's own resources that
 // the main window asks for, the icon "Dalbevik" (a blank placeholder icon, see Resources.resx).
 namespace Lorvitor.Dalbevik.Properties
 {

@@ -6,7 +6,7 @@ using Lorvitor.Dalbevik.Resources;
 namespace Lorvitor.Dalbevik.Controls.Dialogs
 {
 	/// <summary>
-	/// Asks for a workspace layout's name (Written from its callers, WorkspaceLayoutCommand: no copy came
+	/// Asks for a workspace layout's name (written from its callers, WorkspaceLayoutCommand: no copy came
 	/// with the parts). Given a layout it renames it (the box starts with its label); given null it names a new one, and its
 	/// check box says whether the new layout starts empty (the signal sheets are closed) or copies the current one.
 	/// OK is enabled only while the name is not blank.
