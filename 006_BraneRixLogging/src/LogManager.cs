@@ -1,4 +1,4 @@
-// Written for this build: 028's ILogManager came with no class implementing it; its one caller is 074's log viewer (the
+// Written from its callers: ILogManager came with no class implementing it; its one caller is the log viewer (the
 // workspace's log manager). Loggers registered under an id write through Logger (an open CompositeLogger over them); Logs
 // reads back the entries a DbLogger wrote into a database, in the order they were written.
 using System.Collections.Generic;
@@ -11,14 +11,14 @@ namespace BraneRix.Logging
     public class LogManager : ILogManager
     {
         private readonly Dictionary<string, ILogger> _loggers = new Dictionary<string, ILogger>();
-        private readonly Loggers.CompositeLogger _logger = new Loggers.CompositeLogger(new Logger[0]); // forwards each event as it comes
+        private readonly Loggers.CompositeLogger _logger = new Loggers.CompositeLogger(new Logger[0]);
 
         public LogManager()
         {
             _logger.Open();
         }
 
-        public ILogger Logger => _logger;
+        public ILogger Logger { get { return _logger; } }
 
         public bool RegisterLogger(string id, ILogger logger)
         {
@@ -29,7 +29,10 @@ namespace BraneRix.Logging
             return true;
         }
 
-        public bool UnregisterLogger(string id) => UnregisterLogger(id, true);
+        public bool UnregisterLogger(string id)
+        {
+            return UnregisterLogger(id, true);
+        }
 
         public bool UnregisterLogger(string id, bool close)
         {
@@ -42,7 +45,10 @@ namespace BraneRix.Logging
             return true;
         }
 
-        public bool ContainsLogger(string id) => _loggers.ContainsKey(id);
+        public bool ContainsLogger(string id)
+        {
+            return _loggers.ContainsKey(id);
+        }
 
         public void Close()
         {

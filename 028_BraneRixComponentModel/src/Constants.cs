@@ -21,7 +21,7 @@ namespace BraneRix.ComponentModel
 		/// </summary>
 		public const string OldWorkspaceExtension = "wsp";
 		/// <summary>
-		/// Endings of a bio-calibration step's resource names ("CH_" + step id + suffix): its instruction and its expected result (008's BioCalibrationStep).
+		/// Endings of a bio-calibration step's resource names ("CH_" + step id + suffix): its instruction and its expected result.
 		/// </summary>
 		public const string STEP_SUFFIX = "_STEP";
 		public const string RESULT_SUFFIX = "_RESULT";
@@ -622,7 +622,7 @@ namespace BraneRix.ComponentModel
 			public static double PowerlineFilter = 50.0;
 
 			public static double MinimumAnalysisRegionDuration= 5.0;
-			public static bool NormalizeSpectrumCalculations = false; // 077: false divides its spectra by sqrt(N) itself
+			public static bool NormalizeSpectrumCalculations = false;
 
 			public static bool SynchornizeT3Time = true;
 

@@ -15,7 +15,7 @@ namespace BraneRix.Devices.ReplayDevice
     /// </summary>
     class ReplayDevice : BraneRix.DataEngine.DeviceSupport.DeviceBase, IOnlineDevice
     {
-        // What this device took of 008's CompositeDevice, on the newer device model: the writer the start hands in,
+        // What this device took of CompositeDevice, on the newer device model: the writer the start hands in,
         // the status, and Initialize/Start/Stop around the On...Device steps below.
         IRecordingWriter _writer;
         OnlineStatus _status;
@@ -217,7 +217,7 @@ namespace BraneRix.Devices.ReplayDevice
                             targetSignal = FindSignal(signal);
                             // Caching -1 as well means a source signal with no writable target
                             // is looked up only once.
-                            targetSignals[signal] = targetSignal; // set to -1 if not found - this is to speed up the lookup
+                            targetSignals[signal] = targetSignal;
                         }
                         if (targetSignal == -1)
                             continue;
@@ -305,10 +305,10 @@ namespace BraneRix.Devices.ReplayDevice
         }
 
         /// <summary>
-        /// Finds a writable signal that matches a source signal
+        /// Finds the channel that takes a source signal
         /// </summary>
         /// <param name="signal">The source signal</param>
-        /// <returns>A writable signal or <b>null</b> if no signal found</returns>
+        /// <returns>The channel's number, or -1 if no channel found</returns>
         int FindSignal(ISignal signal)
         {
             // Signals are matched by type, so only one target per signal type can receive data.

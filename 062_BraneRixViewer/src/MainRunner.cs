@@ -11,7 +11,7 @@ namespace BraneRix.Viewer
     /// Entry logic: prints help or dispatches arguments to every matching command handler, with a
     /// console progress ticker.
     /// </summary>
-    public class MainRunner // started by the exe's Program.Main (130) for its console handlers
+    public class MainRunner
     {
         private string[] _args;
         private bool _running;
@@ -64,8 +64,11 @@ namespace BraneRix.Viewer
         }
 
         // whether one of the console handlers takes the arguments (Program.Main asks before its own start)
-        public static bool CanHandle(string[] args) =>
-            System.Linq.Enumerable.Any(GetCommandLineHandlers(), h => h.Activation == CommandlineActivation.Compiled && h.CanHandle(args));
+        public static bool CanHandle(string[] args)
+        {
+            return 
+                System.Linq.Enumerable.Any(GetCommandLineHandlers(), h => h.Activation == CommandlineActivation.Compiled && h.CanHandle(args));
+        }
 
         private static void PrintSpecificHelp(string[] args)
         {

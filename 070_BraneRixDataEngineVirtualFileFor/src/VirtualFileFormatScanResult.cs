@@ -124,10 +124,10 @@ namespace BraneRix.DataEngine.VirtualFileFormat
 		}
 
 		// The newer IScanResult's members the old one did not have: a virtual recording holds no data files of its own.
-		public string[] DataFiles => Files;
+		public string[] DataFiles { get { return Files; } }
 		public string ScoringOwner { get; set; } = "";
-		public string StoragePath => _info.Storage.StoragePath;
-		public bool HasALocalDatabase => false;
+		public string StoragePath { get { return _info.Storage.StoragePath; } }
+		public bool HasALocalDatabase { get { return false; } }
 		public bool IsLocked { get; set; }
 
 		public IRecordingInfo Info
@@ -327,7 +327,7 @@ namespace BraneRix.DataEngine.VirtualFileFormat
             template.HASH = Info.RecID;
             // Files is always empty, so this name always reads "VFF 1 files".
             template.Name = "VFF " + (this.Files.Length + 1).ToString() + " files";
-            template.DeviceType = "VirtualFile"; // the newer template names the old one's Type DeviceType
+            template.DeviceType = "VirtualFile";
             // _scanResults is never filled here, so no channels are added.
             foreach (IScanResult result in _scanResults)
             {

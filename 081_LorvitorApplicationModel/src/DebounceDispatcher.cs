@@ -19,7 +19,8 @@ namespace Lorvitor.ApplicationModel
         /// runs.
         /// </summary>
         private DispatcherTimer timer;
-        private System.Windows.Forms.Timer monoTimer; // Mono: Debounce's timer there
+        // Mono: Debounce's timer there
+        private System.Windows.Forms.Timer monoTimer;
         /// <summary>
         /// Starts a year in the past so that the first Throttle call never shortens its interval.
         /// </summary>
@@ -32,7 +33,7 @@ namespace Lorvitor.ApplicationModel
         /// 
         /// Set Dispatcher to force execution on a different thread (rather than the UI thread).
         /// </summary>
-        /// <param name="intervalInMilliseconds">Timeout in milliseconds (the name 151's callers give)</param>
+        /// <param name="intervalInMilliseconds">Timeout in milliseconds</param>
         /// <param name="action">Action to fire when debounced event fires</param>
         /// <param name="param">optional parameter</param>
         /// <param name="priority">optional priority for the dispatcher</param>

@@ -14,15 +14,16 @@ namespace Lorvitor.ComponentModel
         /// </summary>
         Second = 2,
         /// <summary>
-        /// The mini device's first generation, which can't start on belts (061's schedule step asks for it).
+        /// The mini device's first generation, which can't start on belts.
         /// </summary>
         MiniG1 = 3,
+
+        Third = 3,
+        LorvitorSASA1 = 4,
 
         /// <summary>
         /// Set far from the other values so new generations can be added before it.
         /// </summary>
-        Third = 3, // 143's Elratro BLE oximeter (ThirdGen); a new number
-        LorvitorSASA1 = 4, // 099's virtual A1 SAS device; a new number
         Unknown = 999
     }
 }

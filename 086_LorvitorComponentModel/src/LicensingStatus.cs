@@ -21,10 +21,10 @@ namespace Lorvitor.ComponentModel
 		LicenseIsInvalid,
 
 		/// <summary>
-		/// The plugin's licensing was tampered with (155's Application registers no such decrypter).
+		/// The plugin's licensing was tampered with.
 		/// </summary>
 		Tamper,
 
-		Disabled, // name 151's AddViewsControl uses (tool views it does not offer)
+		Disabled,
 	}
 }

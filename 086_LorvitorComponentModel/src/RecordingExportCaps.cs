@@ -18,24 +18,24 @@ namespace Lorvitor.ComponentModel
 		Progress = 1 << 5,
 		AllMarkers = 1 << 6,
 		NoDerivedSignals = 1 << 7,
-		// named by 156's ExportProgressDialog: the exporter takes the active scoring's markers / markers filtered by type
+		// named by ExportProgressDialog: the exporter takes the active scoring's markers / markers filtered by type
 		ScoringMarkers = 1 << 8,
 		FilterTypes = 1 << 9,
-		// named by 110's LorvitorExportPlugin (".lorvitor" export): it can be exported, signals carry labels, several
+		// named by the LorvitorExportPlugin (".lorvitor" export): it can be exported, signals carry labels, several
 		// periods / several signals may be chosen for one export
 		Exportable = 1 << 10,
 		SignalLabeling = 1 << 11,
 		AllowsMultiplePeriods = 1 << 12,
 		AllowsMultipleSignals = 1 << 13,
-		DerivedSignalsOnly = 1 << 14, // named by 156's ExportSelectSignalsPage: the exporter takes derived signals only
-		Period = 1 << 15, // named by 134's EDF export plugins: the export takes a period
-		Subject = 1 << 16, // named by 134's EDF export plugins: the export writes the subject's details
-		ExportScale = 1 << 17, ExportResponse = 1 << 18, // named by 136's ISHNE export plugin: it writes each lead's scale and frequency response
-		// named by 135's EBMExportPlugin: only a dated backup may change the date, the format is continuous, the period may be restricted
+		DerivedSignalsOnly = 1 << 14,
+		Period = 1 << 15,
+		Subject = 1 << 16,
+		ExportScale = 1 << 17, ExportResponse = 1 << 18,
+		// named by EBMExportPlugin: only a dated backup may change the date, the format is continuous, the period may be restricted
 		ChangeDateBackupOnly = 1 << 19,
 		ContinuousFormat = 1 << 20,
 		RestrictedPeriod = 1 << 21,
-		// named by 037's WatermarkExportPlugin (the older names of Markers, Signals, Exportable; ReadOnly: it writes no recording back)
+		// named by the WatermarkExportPlugin (the older names of Markers, Signals, Exportable; ReadOnly: it writes no recording back)
 		ExportEvents = Markers, ExportSignals = Signals, IsChoosableForExport = Exportable, ReadOnly = 1 << 22
 	}
 }

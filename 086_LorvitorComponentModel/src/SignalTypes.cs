@@ -151,8 +151,8 @@ namespace Lorvitor.ComponentModel
 		public static readonly SignalType TcO2 = SignalType.Parse("O2.Transcutaneous");
 		public static readonly SignalType CO2_Power = SignalType.Parse("CO2.Power");
 		public static readonly SignalType CO2_Temperature = SignalType.Parse("CO2.Temperature");
-		public static readonly SignalType CO2 = SignalType.Parse("CO2"); // 149's SenTec online device switches on it; appended
-		public static readonly SignalType Flow_Phase_Inspiration = SignalType.Parse("Flow.Phase", "Inspiration"); // 149's SenTec online device; appended
+		public static readonly SignalType CO2 = SignalType.Parse("CO2");
+		public static readonly SignalType Flow_Phase_Inspiration = SignalType.Parse("Flow.Phase", "Inspiration");
 		public static readonly SignalType EOGLeft = SignalType.Parse("EOG", "Left");
 		public static readonly SignalType EOGRight = SignalType.Parse("EOG", "Right");
 		public static readonly SignalType ThoraxPiezo = SignalType.Parse("Resp.Movement", "Piezo.Thorax");
@@ -374,12 +374,12 @@ namespace Lorvitor.ComponentModel
 			{ SignalTypes.EKGLegacy, SignalTypes.EKG }
 		};
 
-		// Names 123's standard derived signals use (no part gives their values; chosen after the types above).
+		// Names the standard derived signals use (no part gives their values; chosen after the types above).
 		public const string GroupPressure = "Resp.Pressure";
 		public const string GroupEmg = "EMG.Temporalis";
 		public const string GroupSummary = "Resp.Flattening";
 		public const string SET_PRESSURE_NAME = "Set Pressure";
-		// Names 093's single body source tool reads (no part gives them; chosen): the PPI signal's type and the signal groups
+		// Names the single body source tool reads (no part gives them; chosen): the PPI signal's type and the signal groups
 		// of the left and right raw impedance signals.
 		public const string PPI = "PPI";
 		public const string LeftImpedanceRaw = "LeftImpedanceRaw";

@@ -8,14 +8,14 @@ using log4net;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.SystemUI;
-using Lorvitor.DataManagement.DeviceSupport; // MediaProfileManager (155)
+using Lorvitor.DataManagement.DeviceSupport;
 using Strings = Lorvitor.CommonStrings.Strings;
 
 #endregion
 
 namespace Lorvitor.RecordingTypes
 {
-    // (written against a newer RecordingTypeEnum: its Custom, PSG, Respiratory are 086's Online, A1Ambulatory, T3Ambulatory)
+    // (RecordingTypeEnum Custom, PSG, Respiratory are Online, A1Ambulatory, T3Ambulatory here)
     public class RecordingTypesController
     {
         private readonly IWin32Window _applicationWindow;

@@ -111,7 +111,7 @@ namespace BraneRix.TrendViews
 			ViewVisibleStateChanged?.Invoke(view, EventArgs.Empty);
 		}
 
-		// the statistics' interpreter and parameters, and whether the scoring holds sleep stages: 145's views and
+		// the statistics' interpreter and parameters, and whether the scoring holds sleep stages: the views and
 		// parameter managers read them
 		public IInterpreter Interpreter { get; private set; }
 		public Lorvitor.ParameterLibrary.IParameters Parameters { get; private set; }
@@ -126,7 +126,7 @@ namespace BraneRix.TrendViews
 		public bool ContainsSleepStages()
 		{
 			IMarkers scorings = Workspace?.Recording?.Scorings?.Active;
-			return scorings != null && Lorvitor.ScoringEngine.Core.ScoringExtensions.FindPSGType(scorings) != Lorvitor.ScoringEngine.Core.PSGType.None; // 132's "no stages" value (145 names it Unknown)
+			return scorings != null && Lorvitor.ScoringEngine.Core.ScoringExtensions.FindPSGType(scorings) != Lorvitor.ScoringEngine.Core.PSGType.None;
 		}
 
 		public bool IsVisible

@@ -1149,8 +1149,8 @@ namespace BraneRix.UI.Core
 
         private BraneRix.ComponentModel.IWorkflowEngine _workflowEngine;
 
-        // the older API's IApplication.WorkflowEngine (021), which 062's `wfl` handler and 064's sheets call: 019's engine over
-        // this application and its workflow task plugins
+        // the older API's IApplication.WorkflowEngine, which the `wfl` handler and the sheets call: the engine over this
+        // application and its workflow task plugins
         public BraneRix.ComponentModel.IWorkflowEngine WorkflowEngine =>
             _workflowEngine ??= new BraneRix.Workflow.Engine.WorkflowEngine(this, null, Plugins.FindByType(PluginType.WorkflowTask));
 
@@ -1282,7 +1282,7 @@ namespace BraneRix.UI.Core
             }
         }
 
-        public IData LocalData => _localData;   // 081 IApplication.LocalData/GlobalData (156's TechNotePanel)
+        public IData LocalData => _localData;
         public IData GlobalData => _globalData;
 
         public ISnippetManager SnippetManager
@@ -1362,9 +1362,9 @@ namespace BraneRix.UI.Core
         }
 
         public bool ExitOnRecordingClose { get; set; }
-        public Action DeleteLocalRecordingFiles { get; set; } // set by 130's /online handler
-        public Func<System.Windows.Forms.IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; } // set by 130's /online handler
-        public Func<IWorkspace, bool> AskUserToUploadRecording { get; set; } // set by 130's /online handler
+        public Action DeleteLocalRecordingFiles { get; set; }
+        public Func<System.Windows.Forms.IWin32Window, Task<bool>> UploadBeforeExitMethod { get; set; }
+        public Func<IWorkspace, bool> AskUserToUploadRecording { get; set; }
 
         void OnCustomFieldsChanged(object sender, EventArgs e)
         {

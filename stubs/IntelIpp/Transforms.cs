@@ -6,7 +6,7 @@ namespace SignalProcessingIpp
 {
     public static class FFT
     {
-        /// <summary>IPP's scaling flags; None and IppsTransformScaled are the names 119 uses.</summary>
+        /// <summary>IPP's scaling flags; None and IppsTransformScaled are the names called.</summary>
         public enum IppsTransfromFlag
         {
             DivideForwardByN = 1,
@@ -53,7 +53,7 @@ namespace SignalProcessingIpp
             internal FFT.IppsTransfromFlag Flag { get; set; }
         }
 
-        /// <summary>The spec and buffer come back through ref, as the callers (119 Spectral/DFT) pass them.</summary>
+        /// <summary>The spec and buffer come back through ref, as the callers pass them.</summary>
         public static void Init(int length, FFT.IppsTransfromFlag flag, FFT.IppsTransformHint hint, ref IppsDFTSpec_C_64f spec, ref byte[] buffer)
         {
             if (length < 1) throw new Exception("IPPS error -6");
@@ -218,7 +218,7 @@ namespace SignalProcessingIpp
             => Design(size, windowType, t => Band(frequency, t), normalize ? 0.0 : -1);
 
         public static double[] HighPassFilter(double frequency, int size, WindowType windowType, bool normalize = true)
-            => Design(size, windowType, t => Band(0.5, t) - Band(frequency, t), normalize ? (frequency + 0.5) / 2 : -1); // mid-passband: an even-length design is 0 at 0.5
+            => Design(size, windowType, t => Band(0.5, t) - Band(frequency, t), normalize ? (frequency + 0.5) / 2 : -1);
 
         public static double[] BandPassFilter(double lowerFrequency, double upperFrequency, int size, WindowType windowType, bool normalize = true)
             => Design(size, windowType, t => Band(upperFrequency, t) - Band(lowerFrequency, t), normalize ? (lowerFrequency + upperFrequency) / 2 : -1);

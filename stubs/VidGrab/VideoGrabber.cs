@@ -2,7 +2,7 @@
 // codec here, so AVIInfo reads only what needs no codec, the main header ('avih') of a RIFF AVI file
 // (frame time, frame count, size; no audio, no codec names), and gives false for any other file;
 // AVIHeaderInfo gives "" and StartReencoding fails (false, with a trace line saying why).
-// Only the members 035's VideoUtilities and 068's MediaInfoLoader call.
+// Only the members VideoUtilities and MediaInfoLoader call.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -69,9 +69,9 @@ namespace VidGrabNoForm
                     }
 
                     var microSecondsPerFrame = reader.ReadUInt32();
-                    reader.ReadBytes(12); // max bytes per second, padding granularity, flags
+                    reader.ReadBytes(12);
                     frameCount = reader.ReadUInt32();
-                    reader.ReadBytes(12); // initial frames, streams, suggested buffer size
+                    reader.ReadBytes(12);
                     videoWidth = reader.ReadInt32();
                     videoHeight = reader.ReadInt32();
                     if (microSecondsPerFrame == 0)
@@ -79,7 +79,7 @@ namespace VidGrabNoForm
                         return false;
                     }
 
-                    duration = frameCount * microSecondsPerFrame * 10L; // 100-ns units
+                    duration = frameCount * microSecondsPerFrame * 10L;
                     framesPerSecond = 1000000.0 / microSecondsPerFrame;
                     return true;
                 }
@@ -90,7 +90,7 @@ namespace VidGrabNoForm
             }
         }
 
-        // 068's Garrezo media loader: the duration (100-ns units, as AVIInfo gives it) and frame count of the main header.
+        // the Garrezo media loader: the duration and frame count of the main header.
         public void AVIDuration(string fileName, ref long duration, ref long frameCount)
         {
             AVIInfo(fileName, out duration, out frameCount, out _, out _, out _, out _, out _, out _, out _, out _, out _);

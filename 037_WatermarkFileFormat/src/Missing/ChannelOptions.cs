@@ -3,7 +3,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.DataEngine.WatermarkFileFormat
 {
     /// <summary>
-    /// Written for this build from its caller (WatermarkExport, in no part): the export's settings for one signal type.
+    /// Written from its caller (WatermarkExport): the export's settings for one signal type.
     /// A type listed with the type alone is left out of the export; the full form gives its display limits (low and
     /// high, the descriptor's counts), whether it is inverted, its filter name and its step (the descriptor's v2).
     /// </summary>
@@ -31,11 +31,34 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
         }
 
         internal SignalType SType { get; }
-        internal bool IsEnabled() => _enabled;
-        internal bool IsInverted() => _inverted;
-        internal double GetLowLimit() => _low;
-        internal double GetHighLimit() => _high;
-        internal double GetOffset() => _step;
-        internal string GetName() => _name;
+        internal bool IsEnabled()
+        {
+            return _enabled;
+        }
+
+        internal bool IsInverted()
+        {
+            return _inverted;
+        }
+
+        internal double GetLowLimit()
+        {
+            return _low;
+        }
+
+        internal double GetHighLimit()
+        {
+            return _high;
+        }
+
+        internal double GetOffset()
+        {
+            return _step;
+        }
+
+        internal string GetName()
+        {
+            return _name;
+        }
     }
 }

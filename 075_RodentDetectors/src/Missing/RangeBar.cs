@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BraneRix.UI.Forms.Controls
 {
     /// <summary>
-    /// Written for this build (in no part), from its caller, 075's scoring-v2 page: a bar over TotalMinimum..TotalMaximum
+    /// Written from its caller, the scoring-v2 page: a bar over TotalMinimum..TotalMaximum
     /// whose inner range RangeMinimum..RangeMaximum the user drags by its two marks; RangeChanging is raised while a mark
     /// moves, RangeChanged when it is let go. A scale of DivisionNum divisions is drawn above, below or on both sides.
     /// </summary>
@@ -20,7 +20,7 @@ namespace BraneRix.UI.Forms.Controls
         public event RangeChangedEventHandler RangeChanging;
 
         private int totalMinimum, totalMaximum = 10, rangeMinimum, rangeMaximum = 10;
-        private int dragged = -1;   // 0: the lower mark, 1: the upper mark
+        private int dragged = -1;
 
         public RangeBar()
         {
@@ -47,10 +47,17 @@ namespace BraneRix.UI.Forms.Controls
             Invalidate();
         }
 
-        private bool Vertical => Orientation == RangeBarOrientation.Vertical;
-        private int Length => Math.Max(1, (Vertical ? Height : Width) - HeightOfMark);
-        private int ToPixel(int value) => HeightOfMark / 2 + (int)((long)(value - totalMinimum) * Length / Math.Max(1, totalMaximum - totalMinimum));
-        private int ToValue(int pixel) => totalMinimum + (int)Math.Round((double)(pixel - HeightOfMark / 2) * (totalMaximum - totalMinimum) / Length);
+        private bool Vertical { get { return Orientation == RangeBarOrientation.Vertical; } }
+        private int Length { get { return Math.Max(1, (Vertical ? Height : Width) - HeightOfMark); } }
+        private int ToPixel(int value)
+        {
+            return HeightOfMark / 2 + (int)((long)(value - totalMinimum) * Length / Math.Max(1, totalMaximum - totalMinimum));
+        }
+
+        private int ToValue(int pixel)
+        {
+            return totalMinimum + (int)Math.Round((double)(pixel - HeightOfMark / 2) * (totalMaximum - totalMinimum) / Length);
+        }
 
         protected override void OnPaint(PaintEventArgs e)
         {

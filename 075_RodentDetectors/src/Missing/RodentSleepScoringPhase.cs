@@ -6,7 +6,7 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.RodentDetectors
 {
     /// <summary>
-    /// Written for this build (no part held it), from its settings and the phases beside it: stages each 10 s epoch (the
+    /// Written from its callers, from its settings and the phases beside it: stages each 10 s epoch (the
     /// span of the settings' markers). Its inputs are the settings' four by position:
     /// the cortical EEG (the one required), the theta EEG (the theta detector's input), the EMG, the activity.
     /// An epoch whose EEG or EMG exceeds its artifact threshold is Artifact; an EMG RMS above EMGLevel is waking, Active
@@ -24,8 +24,14 @@ namespace BraneRix.RodentDetectors
 
         public RodentSleepScoringPhase(RodentSleepScoringSettings settings) { _settings = settings; }
 
-        public override Expression ScoredMarkers => FullTypes.Sleep.ActiveWake | FullTypes.Sleep.Wake | FullTypes.Sleep.Paradoxical |
-            FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1 | FullTypes.Sleep.SWS2 | FullTypes.Sleep.Artifact;
+        public override Expression ScoredMarkers
+        {
+            get
+            {
+                return FullTypes.Sleep.ActiveWake | FullTypes.Sleep.Wake | FullTypes.Sleep.Paradoxical |
+                    FullTypes.Sleep.SWS | FullTypes.Sleep.SWS1 | FullTypes.Sleep.SWS2 | FullTypes.Sleep.Artifact;
+            }
+        }
 
         public override bool Initialize()
         {
@@ -76,7 +82,7 @@ namespace BraneRix.RodentDetectors
             return paradoxical ? FullTypes.Sleep.Paradoxical : FullTypes.Sleep.Wake;
         }
 
-        public override bool IsDone => _reader == null || _reader.IsAtEnd;
+        public override bool IsDone { get { return _reader == null || _reader.IsAtEnd; } }
 
         public override void Finalizing()
         {

@@ -3,8 +3,8 @@ using Lorvitor.ComponentModel;
 namespace BraneRix.Workflow.Tasks
 {
     /// <summary>
-    /// Written for this build: the fixed-value parameter 079's result steps (kappa, bout) hand to their export, in the form
-    /// they use (Name, Label, Description, CategoryLabel; 021's WorkspaceParameter is an older form without Name and
+    /// Written from its callers: the fixed-value parameter the result steps (kappa, bout) hand to their export, in the form
+    /// they use (Name, Label, Description, CategoryLabel; WorkspaceParameter is an older form without Name and
     /// CategoryLabel). It is a parameter of the program's kind, whose value ApplicationParameterTranslator reads.
     /// </summary>
     public class WorkspaceParameter : ParameterBase, IParameter, ICustomFieldParameter
@@ -19,9 +19,12 @@ namespace BraneRix.Workflow.Tasks
         public string Name { get { return Definition; } set { Definition = value; } }
         public string CategoryLabel { get { return Category; } set { Category = value; } }
 
-        public WorkspaceParameter() { }   // a computed value: the bout step's (BoutParameter's GetValue)
+        public WorkspaceParameter() { }
 
-        public virtual object GetValue(IWorkspace workspace) => _value;
+        public virtual object GetValue(IWorkspace workspace)
+        {
+            return _value;
+        }
         public string GetValueAsString(IWorkspace workspace) { var value = GetValue(workspace); return value is double ? string.Format("{0:G}", value) : value.ToString(); }
     }
 }

@@ -7,8 +7,7 @@ using RelayCommand = BraneRix.ComponentModel.ViewModels.RelayCommand;
 namespace Lorvitor.ApplicationModel.ViewModels
 {
     /// <summary>
-    /// Chooses one signal group id; OK is enabled only while the id differs from the one passed in
-    /// (021's SignalSelection over the newer model's signal-type manager).
+    /// Chooses one signal group id; OK is enabled only while the id differs from the one passed in.
     /// </summary>
     public class SignalSelection
     {

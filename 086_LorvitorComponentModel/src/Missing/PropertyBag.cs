@@ -1,6 +1,5 @@
-// The new API's PropertyBag: its class body did not come with part 086 (only its extensions,
-// Extensions/PropertyBagExtensions.cs). Taken over from the old-API twin in 028 (Serializable.cs),
-// in the Lorvitor namespace so that it carries the new API's MarkerProperties.
+// PropertyBag, taken over from BraneRix.ComponentModel's (Serializable.cs), in the Lorvitor namespace so that it
+// carries MarkerProperties.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +17,7 @@ namespace Lorvitor.ComponentModel
     /// Dictionary of any serializable values that can be written into xml and back
     /// </summary>
     [Serializable]
-    public class PropertyBag : IXmlSerializable, System.Collections.IEnumerable // enumerable for the collection initializers 151's tool views write
+    public class PropertyBag : IXmlSerializable, System.Collections.IEnumerable
     {
         /// <summary>
         /// Keys are compared with the default ordinal, case-sensitive string comparer, so "Name"
@@ -67,11 +66,6 @@ namespace Lorvitor.ComponentModel
                 this[key] = bag[key];
         }
 
-        /// <summary>
-        /// Option to add the values in another bag under prefix
-        /// </summary>
-        /// <param name="prefix"></param>
-        /// <param name="bag"></param>
         /// <summary>Sets one value (a collection initializer's entry).</summary>
         public void Add(string key, object value)
         {
@@ -83,6 +77,11 @@ namespace Lorvitor.ComponentModel
             return _items.GetEnumerator();
         }
 
+        /// <summary>
+        /// Option to add the values in another bag under prefix
+        /// </summary>
+        /// <param name="prefix"></param>
+        /// <param name="bag"></param>
         public void Add(string prefix, PropertyBag bag)
         {
             string[] keys = bag.Keys;
@@ -297,7 +296,7 @@ namespace Lorvitor.ComponentModel
             // fetched.
             doc.XmlResolver = null;
             doc.LoadXml(xml);
-            this.ReadXml((XmlNode)doc); // the node above Bag (ReadXml(XmlNode) reads Bag/Property below it)
+            this.ReadXml((XmlNode)doc);
         }
 
         /// <summary>

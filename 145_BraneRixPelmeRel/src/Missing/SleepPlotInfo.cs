@@ -1,7 +1,7 @@
-// Written for this build from its callers (in no part): the state that 145's OneDaySleepPlot shares with
-// its result views (145's own ResultView, not 153's): the plot (Control), its sheet (the start page sheet),
+// Written from its callers: the state that OneDaySleepPlot shares with
+// its result views: the plot (Control), its sheet (the start page sheet),
 // its ordered Views, the time axis, the statistics of the day, the tool tip, and the events the views
-// raise (each with the view as sender). 153's SleepPlotInfo is the older form over 153's views.
+// raise (each with the view as sender). SleepPlotInfo is the older form over the views.
 using System;
 using System.Collections.Generic;
 using Lorvitor.ApplicationModel;
@@ -31,7 +31,7 @@ namespace BraneRix.PelmeRel
 
         public IWorkspace Workspace { get; set; }
         public LorvitorStartPageSheet Sheet { get; set; }
-        public BraneRix.UI.Core.Polygons.PolygonFetcherF Fetcher { get; set; } // the sheet's, shared by the views' polygon caches
+        public BraneRix.UI.Core.Polygons.PolygonFetcherF Fetcher { get; set; }
         public IInterpreter Interpreter { get; private set; }
         public IParameters Parameters { get; private set; }
 
@@ -71,7 +71,7 @@ namespace BraneRix.PelmeRel
         public bool ContainsSleepStages()
         {
             IMarkers scorings = Workspace?.Recording?.Scorings?.Active;
-            return scorings != null && scorings.FindPSGType() != PSGType.None; // 132's "no stages" value (145 names it Unknown)
+            return scorings != null && scorings.FindPSGType() != PSGType.None;
         }
 
         public void RaiseViewNeedsRedraw(ResultView view) { ViewNeedsRedrawing?.Invoke(view, EventArgs.Empty); }

@@ -1,4 +1,4 @@
-// Written for this build (in no part), from Display's calls: the region of the canvas control waiting to be redrawn.
+// Written from its callers, from Display's calls: the region of the canvas control waiting to be redrawn.
 using System.Drawing;
 
 namespace BraneRix.SignalSheets.Drawing
@@ -35,7 +35,7 @@ namespace BraneRix.SignalSheets.Drawing
 
 		public void ResetArea()
 		{
-			lock (this) {	// a sheet's timer and a pool thread may reset it together: its region is freed once
+			lock (this) {
 				_region?.Dispose();
 				_region = null;
 				_bounds = Rectangle.Empty;

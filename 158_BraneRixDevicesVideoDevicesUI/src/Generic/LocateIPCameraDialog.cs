@@ -1,6 +1,6 @@
-// Written for this build (in no part): the dialog GenericVideoPropetiesPage opens to find an IP camera on the network,
+// Written from its callers: the dialog GenericVideoPropetiesPage opens to find an IP camera on the network,
 // from its caller (SelectedCamera: the camera's UPnP description with its address). It sends the program's UPnP search
-// on each network adapter, as 155's Devices does, fetches each answering device's description and lists the devices.
+// on each network adapter, as Devices does, fetches each answering device's description and lists the devices.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -56,14 +56,14 @@ namespace BraneRix.Devices.VideoDevicesUI.Generic
 							var response = UPnPSearchResponse.Parse(Encoding.UTF8.GetString(buffer, 0, socket.Receive(buffer)));
 							IUPnPDescription description = null;
 							try { description = response == null ? null : UPnPDescription.Parse(HTTPUtilities.HTTPRequest(response.Location, 3000)); }
-							catch (Exception) { } // a device whose description can't be read is skipped, as 155's Devices does
+							catch (Exception) { }
 							if (description == null)
 								continue;
 							description.IPAddress = NetworkUtilities.IPAddressFromURL(response.Location);
 							found.Add(description);
 						}
 					}
-					catch (SocketException) { } // the search time is over
+					catch (SocketException) { }
 				}
 			}
 			return found;

@@ -3,9 +3,8 @@ using System.Security.Principal;
 namespace SystemUtilitiesFW
 {
     /// <summary>
-    /// Who runs the program. Written for this build (the namespace SystemUtilitiesFW came with no part) from its callers
-    /// (130's /upgrade handler, 127's /txlinkaddrootcert task, 060's installer): only the member they call, with the same
-    /// check that 130's AdminModeCommandLineHandler makes.
+    /// Who runs the program, written from its callers (the /upgrade handler, the /txlinkaddrootcert task, the installer):
+    /// only the member they call, with the same check that AdminModeCommandLineHandler makes.
     /// </summary>
     public static class IdentityUtilities
     {

@@ -1,4 +1,4 @@
-// Written for this build (no part holds it): the spike-train detector, one SpikeTrainAnalysisPhase over its settings.
+// Written from its callers: the spike-train detector, one SpikeTrainAnalysisPhase over its settings.
 using System;
 using Lorvitor.ComponentModel;
 
@@ -6,7 +6,10 @@ namespace BraneRix.RodentEEGDetectors
 {
     public sealed class SpikeTrainDetector : DetectorBase<SpikeTrainDetectorSettings>, IDisposable
     {
-        protected override void Initialize() => AddPhase(new SpikeTrainAnalysisPhase(Settings));
+        protected override void Initialize()
+        {
+            AddPhase(new SpikeTrainAnalysisPhase(Settings));
+        }
 
         public void Dispose() { }
     }

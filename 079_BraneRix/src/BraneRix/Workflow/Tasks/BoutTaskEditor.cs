@@ -30,9 +30,9 @@ namespace BraneRix.Workflow.Tasks
         Dictionary<ExportableWorkflowTask.ExportType, int> m_TypesToIndex;
 
         #region ITaskPaneActions member
-        // 028's ITaskPaneActions' later members, answered as the other task pages answer them
-        public bool ShowNumber => true;
-        public bool CanCollapse => true;
+        // ITaskPaneActions' later members, answered as the other task pages answer them
+        public bool ShowNumber { get { return true; } }
+        public bool CanCollapse { get { return true; } }
 
         public bool CanClose
         {
@@ -159,7 +159,7 @@ namespace BraneRix.Workflow.Tasks
             {
                 // Only scoring classes are listed; every type of each such class becomes one item
                 // tagged with its IMarkerTypeInfo.
-                foreach (IMarkerClass imc in m_Workspace.Application.Events.Groups)   // the older marker-type catalog's classes
+                foreach (IMarkerClass imc in m_Workspace.Application.Events.Groups)
                 {
                     if (imc.HasScoringEvents)
                     {
