@@ -212,13 +212,12 @@ namespace Lorvitor.ComponentModel
         ImpedanceCheckEnded = 601,
         ImpedanceValue = 602,
 
-        // Written for this build (153's ArtifactsView flags these device-reported events; it reads
-        // NotSet for a marker without an EventID): respiratory and oxygen events, 3xx.
+        // Respiratory and oxygen events a device reports, 3xx. NotSet: a marker without an EventID.
         NotSet = -1,
         ApneaCentral = 300, ApneaObstructive = 301, ApneaMixed = 302,
         HypopneaCentral = 303, HypopneaObstructive = 304, HypopneaMixed = 305,
         RespiratoryEffortRelatedArousal = 306, Desaturation = 307, ArousalSpO2 = 308, SnoreAndStopCondition = 309,
-        // Names 145's ArtifactsView flags (green or red) when a device reports them; new numbers, 7xx. Undefined: a marker without an EventID.
+        // Events flagged green or red when a device reports them, 7xx. Undefined: a marker without an EventID.
         Undefined = NotSet,
         EnterUnattachedWalk = 700, ExitUnattachedWalk = 701, CircuitCheck = 702, ExitDormLobby = 703, NightlyCleaning = 704, EnergyFromVisor = 705, ExitVisor = 706,
         Indigestion = 710, Leakage = 711, Malfunction = 712, Autofunction = 713, Lights_Other = 714, HousekeepingMove = 715, Constipation = 716, OutOfLobby = 717, DormLobbyRounding = 718,

@@ -13,7 +13,10 @@ namespace Lorvitor.ComponentModel
 		/// Represents a stream that returns an id of the channel, and the corresponding state or action taken by the ILorvitorDevice
 		/// </summary>
 		Command,
-		DataProducing, CommandChannel, // named by 094's DoubleChannelDatapump (its data and command streams)
+		/// <summary>
+		/// The data and command streams of a double-channel data pump.
+		/// </summary>
+		DataProducing, CommandChannel,
 		/// <summary>
 		/// The streams the network pumps dump: a TxLink 2's controller replies, a TxLink's data.
 		/// </summary>

@@ -1,12 +1,15 @@
 namespace Lorvitor.DeviceFrameworkCore
 {
     /// <summary>
-    /// The part's hidden-string accessor. It decodes nothing: each key gives back a placeholder made from it
-    /// ('#' and the key's low 24 bits in hex), as the README says for the other parts' accessors.
+    /// The hidden-string accessor. It decodes nothing: each key gives back a placeholder made from it
+    /// ('#' and the key's low 24 bits in hex).
     /// </summary>
     internal static class StringCache
     {
-        public static string Get(int key) => "#" + (key & 0xFFFFFF).ToString("x6");
+        public static string Get(int key)
+        {
+            return "#" + (key & 0xFFFFFF).ToString("x6");
+        }
     }
 
     /// <summary>

@@ -38,7 +38,8 @@ namespace Lorvitor.DeviceFrameworkFW
                 {
                     device.Add(createdDevice);
                     if (d.ChildDevices.Count > 0)
-                        InsertChildren(createdDevice as IParentDevice, d); // the room's devices under it (an access point's recorders)
+                        // the room's devices under it (an access point's recorders)
+                        InsertChildren(createdDevice as IParentDevice, d);
                 }
             });
 
@@ -86,7 +87,7 @@ namespace Lorvitor.DeviceFrameworkFW
             IDevice device = null;
 
             // Throws if the list was never populated or injected.
-            IDevicePlugin plugin = _possibleDevices.FirstOrDefault(p => p.ID == roomDevice.DeviceId); // a device plugin's ID is the device id (IPlugin.ID)
+            IDevicePlugin plugin = _possibleDevices.FirstOrDefault(p => p.ID == roomDevice.DeviceId);
             
             if(plugin != null)
             {

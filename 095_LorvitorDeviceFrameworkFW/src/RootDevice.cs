@@ -13,7 +13,6 @@ namespace Lorvitor.DeviceFrameworkFW
     /// <summary>
     /// The top of a room's device tree (DeviceFactory.GetRootDevices): it holds the room's devices, and for a recording
     /// hands its online devices, with the pumps their parent devices give, to a Dispatcher over the recording's writer.
-    /// Written from its callers (DeviceFactory, 140's OnlineRecordingConnector, 130's commands, 094's Dispatcher).
     /// </summary>
     public class RootDevice : DeviceBase, IOnlineDevice, IRootDevice
     {

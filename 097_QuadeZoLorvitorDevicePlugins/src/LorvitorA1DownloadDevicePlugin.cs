@@ -16,26 +16,26 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <summary>
         /// Returns a string value for the given ID of the LorvitorA1DownloadDevicePlugin, which is a static value.
         /// </summary>
-        public override string ID => DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID; // the id an A1's device information carries
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID;
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorA1DownloadDevicePlugin, which is a static value.
         /// </summary>
         public override string Name => Strings.LorvitorA1;
         /// <summary>
-        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. This PlugIn
+        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.A1. This PlugIn
         /// is for the original version of the Lorvitor A1, so its family is considered Lorvitor (not LorvitorS/LorvitorA1S). 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.A1; // 086 names the family A1
+        public override DeviceFamily Family => DeviceFamily.A1;
         /// <summary>
-        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeI.
+        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.First.
         /// The Lorvitor A1 was the first generation of the Lorvitor line of devices. 
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.First; // 086: First
+        public override DeviceGeneration Generation => DeviceGeneration.First;
         /// <summary>
-        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Download. Sets
+        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.DownloadRecorder. Sets
         /// the Category for grouping in the Recorder Admin Web UI on Add Recorders > Import From File > Radio button List  
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.DownloadRecorder; // 086: DownloadRecorder
+        public override DeviceCategory Category => DeviceCategory.DownloadRecorder;
         /// <summary>
         /// This value is required for the Plugin to compile, but it isn't used for this plugin.
         /// </summary>
@@ -76,7 +76,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <param name="recordingType">Checks the RecordingType of the Recorder</param>
         /// <returns>True if the RecordingType is Ambulatory. Otherwise, returns false. this method only works 
         /// for devices that are of RecordingType.Download. That's why the Category must be set as
-        /// DeviceCategory.Download for this Plugin.</returns>
-        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) => recordingType == RecordingTypeEnum.A1Ambulatory; // 086: A1Ambulatory
+        /// DeviceCategory.DownloadRecorder for this Plugin.</returns>
+        public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) => recordingType == RecordingTypeEnum.A1Ambulatory;
     }
 }

@@ -17,7 +17,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a string value for the given ID of the LorvitorA1OnlineDevicePlugin, which is unique.
         /// The ID corresponds to the ModelName in the XML file in the Data Engine
         /// </summary>
-        public override string ID => DeviceUtilities.DeviceIDs.LorvitorA1_OnlineDevice_ID; // the id rooms and the online recording give an online A1
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorA1_OnlineDevice_ID;
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorA1OnlineDevicePlugin, which is a static value.
         /// </summary>
@@ -28,20 +28,20 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// </summary>
         public override string Description => Strings.A1Description;
         /// <summary>
-        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Online.
+        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.OnlineRecorder.
         /// The Category corresponds to the <DeviceType> at the beginning of the XML file in the Data Engine.
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.OnlineRecorder; // 086: OnlineRecorder
+        public override DeviceCategory Category => DeviceCategory.OnlineRecorder;
         /// <summary>
-        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. This PlugIn
+        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.A1. This PlugIn
         /// is for the original version of the Lorvitor A1, so its family is considered Lorvitor (not LorvitorS/LorvitorA1S). 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.A1; // 086 names the family A1
+        public override DeviceFamily Family => DeviceFamily.A1;
         /// <summary>
-        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeI.
+        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.First.
         /// The Lorvitor A1 was the first generation of the Lorvitor line of devices. 
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.First; // 086: First
+        public override DeviceGeneration Generation => DeviceGeneration.First;
         /// <summary>
         /// This is the Constructor for the Lorvitor A1 Device (A1 Leases). 
         /// </summary>
@@ -73,7 +73,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <param name="recordingType">Checks the RecordingType of the Recorder</param>
         /// <returns>True if the RecordingType is Online. Otherwise, returns false. this method only works 
         /// for devices that are of RecordingType.Online. That's why the Category must be set as
-        /// DeviceCategory.Online for this Plugin.</returns>
+        /// DeviceCategory.OnlineRecorder for this Plugin.</returns>
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) => recordingType == RecordingTypeEnum.Online;
         /// <summary>
         /// This method is used to pass information to the DME Admin UI, in this case it pushes

@@ -22,20 +22,20 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// </summary>
         public override string Name => Strings.LorvitorA1S;
         /// <summary>
-        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. The LorvitorS/LorvitorA1S
+        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.A1. The LorvitorS/LorvitorA1S
         /// is still considered to be of the Lorvitor family. 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.A1; // 086 names the family A1
+        public override DeviceFamily Family => DeviceFamily.A1;
         /// <summary>
-        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeII.
+        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.Second.
         /// The LorvitorA1S is the second generation of the Lorvitor devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.Second; // 086: Second
+        public override DeviceGeneration Generation => DeviceGeneration.Second;
         /// <summary>
-        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Download. Sets
+        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.DownloadRecorder. Sets
         /// the Category for grouping in the Recorder Admin Web UI on Add Recorders > Import From File > Radio button List 
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.DownloadRecorder; // 086: DownloadRecorder
+        public override DeviceCategory Category => DeviceCategory.DownloadRecorder;
 
         /// <summary>
         /// This method is a placeholder because the LorvitorA1S Plugin will not be used in the SendToRecorder_ FileServerPlugin,
@@ -74,12 +74,12 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <param name="recordingType">Checks the RecordingType of the Recorder</param>
         /// <returns>True if the RecordingType is Ambulatory. Otherwise, returns false. this method only works 
         /// for devices that are of RecordingType.Download. That's why the Category must be set as
-        /// DeviceCategory.Download for this Plugin.</returns>
+        /// DeviceCategory.DownloadRecorder for this Plugin.</returns>
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
         {
-            // Only Ambulatory matches, the same type the A1 download plugin accepts. Online and
-            // Holter recordings never list this device.
-            return recordingType == RecordingTypeEnum.A1Ambulatory; // 086: A1Ambulatory
+            // Only A1Ambulatory matches, the same type the A1 download plugin accepts. Online and
+            // T3Ambulatory recordings never list this device.
+            return recordingType == RecordingTypeEnum.A1Ambulatory;
         }
     }
 }

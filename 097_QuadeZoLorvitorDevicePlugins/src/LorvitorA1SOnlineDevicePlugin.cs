@@ -23,17 +23,17 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// </summary>
         public override string Name => Strings.LorvitorA1S;
         /// <summary>
-        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Online.
+        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.OnlineRecorder.
         /// The Category corresponds to the <DeviceType> at the beginning of the XML file in the Data Engine.
         /// </summary>
         public override DeviceCategory Category => DeviceCategory.OnlineRecorder;
         /// <summary>
-        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.Lorvitor. The LorvitorS/LorvitorA1S
+        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.A1. The LorvitorS/LorvitorA1S
         /// is still considered to be of the Lorvitor family. 
         /// </summary>
         public override DeviceFamily Family => DeviceFamily.A1;
         /// <summary>
-        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeII.
+        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.Second.
         /// The LorvitorA1S is the second generation of the Lorvitor devices.
         /// </summary>
         public override DeviceGeneration Generation => DeviceGeneration.Second;
@@ -71,7 +71,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <param name="recordingType">Checks the RecordingType of the Recorder</param>
         /// <returns>True if the RecordingType is Online. Otherwise, returns false. this method only works 
         /// for devices that are of RecordingType.Online. That's why the Category must be set as
-        /// DeviceCategory.Online for this Plugin.</returns>
+        /// DeviceCategory.OnlineRecorder for this Plugin.</returns>
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType) => recordingType == RecordingTypeEnum.Online;
     }
 }

@@ -16,7 +16,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// Returns a string value for the given ID of the LorvitorC1AccessPointPlugin, which is unique.
         /// The ID corresponds to the ModelName in the XML file in the Data Engine.
         /// </summary>
-        public override string ID => DeviceUtilities.DeviceIDs.LorvitorC1AccessPoint_Device_ID; // the id rooms and the online recording give a C1
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorC1AccessPoint_Device_ID;
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorC1AccessPointPlugin, which is a static value.
         /// </summary>
@@ -28,15 +28,15 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// </summary>
         public override string Description => Strings.C1Description;
         /// <summary>
-        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.LorvitorC. The AccessPoint (LorvitorC1)
+        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.C1. The AccessPoint (LorvitorC1)
         /// is still considered to be of the Lorvitor family. 
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.C1; // 086 names the family C1
+        public override DeviceFamily Family => DeviceFamily.C1;
         /// <summary>
-        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeI.
+        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.First.
         /// The LorvitorC1 is the first generation of the Lorvitor C devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.First; // 086: First
+        public override DeviceGeneration Generation => DeviceGeneration.First;
         /// <summary>
         /// Constructor for a New Lorvitor C1 Access Point Device
         /// </summary>
@@ -63,10 +63,10 @@ namespace QuadeZo.LorvitorDevicePlugins
             return device;
         }
         /// <summary>
-        /// Returns the Device Category, in this case DeviceCategory.Timemark which is for site Devices that are not Recorder Devices,
+        /// Returns the Device Category, in this case DeviceCategory.AccessPoint which is for site Devices that are not Recorder Devices,
         /// that don't use a DataBlock interval, and that Connect to the Router via an Ethernet cable in the Clinic.  
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.AccessPoint; // 086: AccessPoint
+        public override DeviceCategory Category => DeviceCategory.AccessPoint;
         /// <summary>
         /// Checks the RecordingType of the Recorder. Returns true if the Recorder is an Online RecordingType. For the LorvitorC1AccessPoint,
         /// even though it is not technically a Recorder Device, it is still connected to an Online Downloader in the Clinic
@@ -78,7 +78,7 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// they don't specifically have the RecordingType of Online, they still connect through a Network in the
         /// Clinic with devices that are of the RecordingType .Online In other words, this method returns
         /// true if the RecordingType is of type RecordingTypeEnum.Online, The RecordingType isn't literally what is
-        /// being checked here, which is why the Category is of DeviceCategory.Timemark, because both an Access Point
+        /// being checked here, which is why the Category is of DeviceCategory.AccessPoint, because both an Access Point
         /// and a Router are NOT Recorder Devices, they are Site Devices, but they still connect to Recorders in the Clinic
         /// with a device that is a .Network connection device like the Lorvitor Router/DayStation</returns>
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)

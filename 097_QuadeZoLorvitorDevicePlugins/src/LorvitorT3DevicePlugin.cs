@@ -16,26 +16,26 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// <summary>
         /// Returns a string value for the given ID of the LorvitorT3DevicePlugin, which is a static value.
         /// </summary>
-        public override string ID => DeviceUtilities.DeviceIDs.LorvitorT3_Device_ID; // the id a T3's device information carries
+        public override string ID => DeviceUtilities.DeviceIDs.LorvitorT3_Device_ID;
         /// <summary>
         /// Returns a string value for the device Name of the LorvitorT3DevicePlugin, which is a static value.
         /// </summary>
         public override string Name => Strings.LorvitorT3;
         /// <summary>
-        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.LorvitorS. This is the
+        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.T3. This is the
         /// T3 Device, which is still in the LorvitorS lineup of devices, even though it is initially based on the LorvitorA1.
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.T3; // 086 names the family T3
+        public override DeviceFamily Family => DeviceFamily.T3;
         /// <summary>
-        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeI.
+        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.First.
         /// The LorvitorT3 is the First Generation of the LorvitorS devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.First; // 086: First
+        public override DeviceGeneration Generation => DeviceGeneration.First;
         /// <summary>
-        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Download. Sets
+        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.DownloadRecorder. Sets
         /// the Category for grouping in the Recorder Admin Web UI on Add Recorders > Import From File > Radio button List 
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.DownloadRecorder; // 086: DownloadRecorder
+        public override DeviceCategory Category => DeviceCategory.DownloadRecorder;
         /// <summary>
         /// This method is a placeholder because the LorvitorT3 Plugin will be used when we have the SendToRecorder_ FileServerPlugin implemented.
         /// Currently, the DMEA will not be sending raw data to the LorvitorT3 for replay testing, so we do not need a LorvitorT3DownloadableDevice with the option
@@ -62,18 +62,18 @@ namespace QuadeZo.LorvitorDevicePlugins
         }
 
         /// <summary>
-        /// Checks the RecordingType of the Recorder. Returns true if the Recorder is a Holter RecordingType.
+        /// Checks the RecordingType of the Recorder. Returns true if the Recorder is a T3Ambulatory RecordingType.
         /// </summary>
         /// <param name="recordingType">Checks the RecordingType of the Recorder</param>
-        /// <returns>True if the RecordingType is Holter. Otherwise, returns false. this method only works 
+        /// <returns>True if the RecordingType is T3Ambulatory. Otherwise, returns false. this method only works 
         /// for devices that are of RecordingType.Download. That's why the Category must be set as
-        /// DeviceCategory.Download for this Plugin.</returns>
+        /// DeviceCategory.DownloadRecorder for this Plugin.</returns>
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
         {
-            // Holter is the only match, which pairs this plugin with
-            // T3AmbulatoryRecordingTypeFamilyPlugin, whose family is also Holter. The A1 download
-            // plugins use Ambulatory instead.
-            return recordingType == RecordingTypeEnum.T3Ambulatory; // 086: T3Ambulatory
+            // T3Ambulatory is the only match, which pairs this plugin with
+            // T3AmbulatoryRecordingTypeFamilyPlugin, whose family is also T3Ambulatory. The A1 download
+            // plugins use A1Ambulatory instead.
+            return recordingType == RecordingTypeEnum.T3Ambulatory;
         }
     }
 }

@@ -23,20 +23,20 @@ namespace QuadeZo.LorvitorDevicePlugins
         /// </summary>
         public override string Name => Strings.LorvitorT3S;
         /// <summary>
-        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.LorvitorS. This is the
+        /// Returns a value from the DeviceFamily Enumeration, in this case it is DeviceFamily.T3. This is the
         /// T3s Device, which is still in the LorvitorS lineup of devices, even though it is initially based on the LorvitorA1S.
         /// </summary>
-        public override DeviceFamily Family => DeviceFamily.T3; // 086 names the family T3
+        public override DeviceFamily Family => DeviceFamily.T3;
         /// <summary>
-        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.TypeII.
+        /// Returns a value from the DeviceGeneration Enumeration, in this case it is DeviceGeneration.Second.
         /// The LorvitorT3S is the Second Generation of the LorvitorS devices.
         /// </summary>
-        public override DeviceGeneration Generation => DeviceGeneration.Second; // 086: Second
+        public override DeviceGeneration Generation => DeviceGeneration.Second;
         /// <summary>
-        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.Download. Sets
+        /// Returns a value from the DeviceCategory Enumeration, in this case it is DeviceCategory.DownloadRecorder. Sets
         /// the Category for grouping in the Recorder Admin Web UI on Add Recorders > Import From File > Radio button List 
         /// </summary>
-        public override DeviceCategory Category => DeviceCategory.DownloadRecorder; // 086: DownloadRecorder
+        public override DeviceCategory Category => DeviceCategory.DownloadRecorder;
         /// <summary>
         /// This method is a placeholder because the LorvitorT3S Plugin will be used when we have the SendToRecorder_ FileServerPlugin implemented.
         /// Currently, the DMEA will not be sending raw data to the LorvitorT3S for replay testing, so we do not need a LorvitorT3SDownloadableDevice with the option
@@ -63,17 +63,17 @@ namespace QuadeZo.LorvitorDevicePlugins
         }
 
         /// <summary>
-        /// Checks the RecordingType of the Recorder. Returns true if the Recorder is a Holter RecordingType.
+        /// Checks the RecordingType of the Recorder. Returns true if the Recorder is a T3Ambulatory RecordingType.
         /// </summary>
         /// <param name="recordingType">Checks the RecordingType of the Recorder</param>
-        /// <returns>True if the RecordingType is Holter. Otherwise, returns false. this method only works 
+        /// <returns>True if the RecordingType is T3Ambulatory. Otherwise, returns false. this method only works 
         /// for devices that are of RecordingType.Download. That's why the Category must be set as
-        /// DeviceCategory.Download for this Plugin.</returns>
+        /// DeviceCategory.DownloadRecorder for this Plugin.</returns>
         public override bool CanBeUsedInRecordingType(RecordingTypeEnum recordingType)
         {
-            // Holter is the only match, the same as the T3 plugin. A value outside the enum also
+            // T3Ambulatory is the only match, the same as the T3 plugin. A value outside the enum also
             // returns false.
-            return recordingType == RecordingTypeEnum.T3Ambulatory; // 086: T3Ambulatory
+            return recordingType == RecordingTypeEnum.T3Ambulatory;
         }
     }
 }

@@ -8,15 +8,14 @@ using Lorvitor.SystemUtilities.Extensions;
 namespace Lorvitor.VideoUtilitiesFW
 {
     /// <summary>
-    /// Stand-in for the video helpers of Lorvitor.VideoUtilitiesFW, a library that is in no part
-    /// (035's BraneRix.DEBUG.VideoUtilities is its old-API form; 156 holds its other members). A
+    /// Stand-in for the video helpers of Lorvitor.VideoUtilitiesFW. A
     /// part's duration is read through VidGrab (a stand-in that reads an AVI file's main header).
     /// </summary>
     public static partial class VideoUtilities
     {
         /// <summary>
-        /// Rebuilds the video channels from the folder's Video.idx ("file name;start time" a line), as
-        /// 035's form does; nothing when it is missing. A line whose file, start time or video info is
+        /// Rebuilds the video channels from the folder's Video.idx ("file name;start time" a line);
+        /// nothing when it is missing. A line whose file, start time or video info is
         /// missing is skipped; a file named Video_CC_PPP goes to channel CC, any other to channel 0.
         /// </summary>
         public static void LoadVideoIndexFile(string path, IMediaChannels channels)

@@ -1,4 +1,4 @@
-// The statistics interpreter of a period (Workspace.StatsInterpreterIn), written from its callers: 007's StatisticalInterpreter over 152's statistics seen through the older API's interfaces.
+// The statistics interpreter of a period, written from its callers: the statistics seen through the older API's interfaces.
 using System;
 using System.Linq;
 using Lorvitor.ComponentModel;
@@ -23,7 +23,7 @@ namespace BraneRix.UI.Core
 
         static Old.Periods ToOld(Periods periods) => new Old.Periods(periods.Select(p => new Old.Period(p.From, p.To)));
 
-        /// <summary>152's statistics as the older API's. A signal's statistics are not viewed: Signal gives none.</summary>
+        /// <summary>The statistics as the older API's. A signal's statistics are not viewed: Signal gives none.</summary>
         class OldStatistics : Old.IStatistics
         {
             readonly BraneRix.Statistics.Statistics _s;

@@ -19,8 +19,8 @@ using PeriodInfo = Lorvitor.ComponentModel.PeriodInfo;
 namespace BraneRix.UI.Core
 {
     /// <summary>
-    /// The workspace of one recording (081's IWorkspace): its sheets, undo history, commands, statistics, periods and
-    /// services. A recording is opened through the program's loader (089's LoadManager over the scan result) and its
+    /// The workspace of one recording: its sheets, undo history, commands, statistics, periods and
+    /// services. A recording is opened through the program's loader (LoadManager over the scan result) and its
     /// own data wrapper (scorings writer, workspace properties); a window that registered an IAppService does the load
     /// itself and hands the recording back through EndLoad.
     /// </summary>
@@ -126,7 +126,7 @@ namespace BraneRix.UI.Core
 
         /// <summary>
         /// Opens the recording's data (scorings writer, workspace properties), then loads it: through the window's
-        /// IAppService when one is registered (it calls EndLoad), else here through 089's LoadManager. False when the
+        /// IAppService when one is registered (it calls EndLoad), else here through LoadManager. False when the
         /// load fails; OpenStatus then says Failed.
         /// </summary>
         public async Task<bool> Open(IScanResult result, Action<IWorkspace> onRecordingOpenedDelegate = null)
@@ -159,7 +159,11 @@ namespace BraneRix.UI.Core
                     await loadManager.Recording.Scorings.Load(local.ScoringReader, CancellationToken.None);
                 await EndLoad(loadManager.Recording);
             }
-            catch (Exception ex) when (!(ex is LicenseException))
+            catch (LicenseException)
+            {
+                throw;
+            }
+            catch (Exception ex)
             {
                 Log.Error("Failed loading recording", ex);
                 OpenStatus = OpenStatus.Failed;
@@ -201,7 +205,8 @@ namespace BraneRix.UI.Core
         public async Task EndLoad(IRecording recording)
         {
             Recording = recording;
-            SyncTime = recording.StartTime; // the sheets start at the recording's start (151's templates centre on it)
+            // the sheets start at the recording's start
+            SyncTime = recording.StartTime;
             OpenStatus = recording.IsReadOnly ? OpenStatus.OpenReadOnly : OpenStatus.Open;
             Statistics.Initialize(recording, GetSignal);
             await Periods.Initialize(recording, Statistics);
@@ -216,7 +221,7 @@ namespace BraneRix.UI.Core
                 OpenRecordingLog();
 
             LoadingFinished?.Invoke(this, new RecordingArgs(recording));
-            // then the views made before the load connect to it (151's scorings entry, sheet containers): nothing else raises it
+            // then the views made before the load connect to it
             ConnectToUI?.Invoke(this, EventArgs.Empty);
         }
 
@@ -290,7 +295,7 @@ namespace BraneRix.UI.Core
         static log4net.Repository.Hierarchy.Hierarchy LogRepository => (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(Workspace).Assembly);
 
         /// <summary>
-        /// The recording's log, read back by 074's log viewer from the recording's data: 006's DbLogger registered in the
+        /// The recording's log, read back by the log viewer from the recording's data: a DbLogger registered in the
         /// log manager (unbuffered: no flushing thread to wait for when the workspace closes), fed the program's log4net
         /// events from Info up while the recording is open.
         /// </summary>
@@ -480,7 +485,7 @@ namespace BraneRix.UI.Core
             var plugins = Application.SheetPlugins?.Sheets ?? new ISheetPlugin[0];
             foreach (var plugin in plugins.Where(p => p.Category == SheetCategory.Static))
                 AddNewSheet(plugin, false);
-            // the start page that the command line chose (130's /online and /settings handlers set it; nothing else read it)
+            // the start page that the command line chose
             var start = Application.SheetPlugins?.FindSheet(Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
             if (start != null)
                 AddNewSheet(start, false);
@@ -501,7 +506,7 @@ namespace BraneRix.UI.Core
             return DisplayReportValue(reportPath, activate);
         }
 
-        // the report viewer sheet (053's "BraneRix.ReportViewer") shows the report handed to it as its value
+        // the report viewer sheet shows the report handed to it as its value
         ISheet DisplayReportValue(object value, bool activate)
         {
             var plugin = Application.SheetPlugins?.FindSheet(ReportViewerId);
@@ -778,7 +783,7 @@ namespace BraneRix.UI.Core
         public long MarkerChangeID => Interlocked.Read(ref _markerChangeId);
         public object Tag { get; set; }
         public ILoadLogger LoadLogger { get; set; }
-        BraneRix.ComponentModel.ILogManager IWorkspace.LogManager { get; } = new BraneRix.Logging.LogManager(); // explicit: log4net's LogManager keeps its name here
+        BraneRix.ComponentModel.ILogManager IWorkspace.LogManager { get; } = new BraneRix.Logging.LogManager();
         public IData Data => (_dataWrapper as LocalRecordingDataWrapper)?.Data;
         public IActionManager ActionManager { get; }
         public CommandManager CommandManager { get; }
@@ -788,8 +793,8 @@ namespace BraneRix.UI.Core
         public ITaskWindows TaskWindows { get; }
         public PeriodsManager Periods { get; }
         public StatisticsManager Statistics { get; }
-        public ColorPalettes ColorPalettes { get; } = new ColorPalettes(); // 151's signal sheet colours its traces from it
-        // The arousal rules of the loaded recording (105's arousal tool reads them): one manager per recording, none without one.
+        public ColorPalettes ColorPalettes { get; } = new ColorPalettes();
+        // The arousal rules of the loaded recording: one manager per recording, none without one.
         private Associations.Engine.AssociationRuleManager _arousalManager;
         private IRecording _arousalRecording;
         public Associations.Engine.AssociationRuleManager ArousalManager
@@ -805,7 +810,7 @@ namespace BraneRix.UI.Core
                 return Recording == null ? null : _arousalManager;
             }
         }
-        // The PLM tool's manager (105 reads it): the loaded recording's active scoring and signals, the user's PLM settings.
+        // The PLM tool's manager: the loaded recording's active scoring and signals, the user's PLM settings.
         public Associations.Engine.PLMAssociationManager PLMManager => Recording == null ? null : new Associations.Engine.PLMAssociationManager(
             Recording.Scorings.Active, Enumerable.Range(0, Recording.Signals.Count).Select(i => Recording.Signals[i]), PLMToolSettings.Default);
         public bool RaiseClose { get; set; } = true;

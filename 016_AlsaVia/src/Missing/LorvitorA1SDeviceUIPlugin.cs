@@ -1,5 +1,4 @@
-// The other half of 016's partial LorvitorA1SDeviceUIPlugin (in no part): the template callback it registers,
-// written as the A1's plugin (LorvitorPSGDeviceUIPlugin) has it: 144's PSG recording template wizard, its template on OK.
+// The other half of LorvitorA1SDeviceUIPlugin, written from its callers: the template callback it registers.
 using System;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;

@@ -1,5 +1,5 @@
 /// <summary>
-/// The accessor of 016's hidden strings (in no part; its plugins' device ids and callback names and the image resources'
+/// The accessor of the part's hidden strings (its plugins' device ids and callback names and the image resources'
 /// names call it). It decodes nothing: each key gives back a placeholder made from the key alone.
 /// </summary>
 internal static class StringDecoder

@@ -1,5 +1,4 @@
-// Written for this build (in no part), from its caller (the DataBind proxy's constructor): the library's settings, only the
-// data bind service's address the proxy starts with (TxLinkData sets the device's own before every call).
+// The library's settings, written from the DataBind proxy's use: the data bind service's address it starts with.
 using Lorvitor.DeviceFrameworkFW.DataPumps.TxLinkClasses;
 
 namespace Lorvitor.DeviceFrameworkFW.Properties

@@ -1,8 +1,4 @@
-// Names the C1 access point and its ADC device read (in no part; written from their use). DeviceSettingsConstants: the
-// property names of a recorder under the access point (its serial settings, or the hub's serial port and baud rate it
-// records through). DeviceConstants: the ADC device's type id (the ADC's device id the online recording connector
-// checks for), its channels' serial, the generation property, and the names of the channels the ADC adds itself
-// (those 020's SignalUtilities gives it).
+// Names the C1 access point and its ADC device read: a recorder's settings under the access point, and the ADC's type id and channels.
 namespace QuadeZo.QuadeZo.C1
 {
     internal static class DeviceSettingsConstants

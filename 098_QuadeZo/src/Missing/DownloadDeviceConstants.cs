@@ -1,13 +1,12 @@
-// The file and channel names 098's LorvitorDownloadDevice reads a recorder's drive by (in no part; written from its use).
-// The signal files are .nif (the device's study files: DeleteStudyFilesOnDevice and GetListOfNifFilesWithApproximateDurations
-// name them so), the setup file SETUP.INI (as 020's setup parser and 127's /configure write it), the device file DEVICE.INI
-// (020's LorvitorDownloadDeviceUtilities); channel names are those 020's SignalUtilities gives its channels, the others their names.
+// The file and channel names the download device reads a recorder's drive by, written from its use.
 namespace QuadeZo.QuadeZo.Common.Constants
 {
     public static class Extensions
     {
-        public const string Info = "nif"; // the signal files' extension; also copied as a service file of that bare name
-        public const string Log = "log"; // the recorded template's XML, read and copied under this bare name
+        // the signal files' extension, also a service file of that bare name
+        public const string Info = "nif";
+        // the recorded template's XML, copied under this bare name
+        public const string Log = "log";
     }
 
     public static class FileNames

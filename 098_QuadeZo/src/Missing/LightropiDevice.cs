@@ -1,4 +1,4 @@
-// Stand-in for the Bluetooth sensor the A1s relays (its driver and data format in no part): no device is one.
+// Stand-in for the Bluetooth sensor the A1s relays: no device is one.
 using BraneRix.DataEngine.DeviceSupport;
 
 namespace QuadeZo.QuadeZo.Common

@@ -1,8 +1,4 @@
-// The online-device base of 098's A1 and A1s online devices (in no part; written from its callers: LorvitorA1OnlineDevice's
-// overrides, the C1 access point's pump and status calls, 094's Dispatcher and 095's RootDevice). The bytes the device's pump
-// reads arrive in Parse; they are cut into 020's Lorvitor packets (header checksum, type, size, payload and its checksum, as
-// the recorder's files hold them) and handed in order to the data manager the device makes, which writes the channels and
-// their samples into the recording's writer. The first packet sets the device Online.
+// The online-device base of the A1 and A1s online devices, written from its callers.
 using System;
 using System.Collections.Generic;
 using BraneRix.DataEngine.DeviceSupport;
@@ -143,11 +139,11 @@ namespace QuadeZo.QuadeZo.Common
                     int size = _received[pos + 4] | _received[pos + 5] << 8;
                     if (_received[pos] != LorvitorRawDataContainer.CalculateHeaderChecksum(checksum, type, (uint)size))
                     {
-                        pos++; // not a packet's start: look for the next one
+                        pos++;
                         continue;
                     }
                     if (pos + LorvitorPacket.PACKET_HEADER_SIZE + size > _received.Count)
-                        break; // the rest of the packet comes with the next bytes
+                        break;
                     var payload = _received.GetRange(pos + LorvitorPacket.PACKET_HEADER_SIZE, size).ToArray();
                     if (LorvitorRawDataContainer.CalculateChecksum(payload, type) != checksum)
                     {

@@ -1,4 +1,4 @@
-// Missing helpers of 098's download devices (in no part; written from their callers).
+// Helpers of the download devices, written from their callers.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -24,7 +24,7 @@ namespace QuadeZo.QuadeZo.Common.fx
 
     public static class SignalSourceExtensions
     {
-        /// <summary>An ExG channel's source: EXG1…EXG13, the unipolar inputs 020's SignalUtilities maps to bipolar ones.</summary>
+        /// <summary>An ExG channel's source: EXG1…EXG13, the unipolar inputs that are mapped to bipolar ones.</summary>
         public static bool IsExgSignalSource(this string source) => source != null && source.StartsWith("EXG", StringComparison.OrdinalIgnoreCase);
     }
 }

@@ -7,8 +7,7 @@ using BraneRix.DataEngine.DeviceSupport.Common.Packets;
 namespace BraneRix.DataEngine.DeviceSupport.Common
 {
     /// <summary>
-    /// The downloader 098's download devices call (in no part; 008's RecordingDownloaderVersion3 is an older one over its
-    /// package decoder): reads each recorded file from the device, splits it into the device's framed packets
+    /// The downloader the download devices call: reads each recorded file from the device, splits it into the device's framed packets
     /// (header checksum, payload checksum, type, size, payload) and hands them to the device data manager, which writes
     /// them through the recording's writer.
     /// </summary>
@@ -63,7 +62,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common
                 ProgressUpdate?.Invoke(this, new RecordingDownloadEventArgs(done / total, 1, done / total, ordered[i], RecordingDownloadEventArgs.CopyStatus.CopyingData));
             }
             IsDataDownloadComplete = !_hasError;
-            // as 008's downloader does: each written signal's session is closed and the signal set offline
+            // each written signal's session is closed and the signal set offline
             foreach (var signal in recording.Signals.OfType<IWritableSignal>())
             {
                 signal.ActiveSession?.Close();

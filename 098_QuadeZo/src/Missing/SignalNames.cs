@@ -1,6 +1,4 @@
-// The channel and file names 098's A1 download device asks for (in no part; written from its use). The pressure and
-// audio names are those of 020's LorvitorPSGDeviceUtilities channels (nasal pressure AC, mask pressure DC), the
-// others their names; BatteryType.TenHourBattery is its name (the other battery types are stored as their names).
+// The channel and file names the A1 download device asks for, written from its use.
 namespace QuadeZo.QuadeZo.A1
 {
     public static class SignalNames

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 namespace BraneRix.SignalProcessing.FunctionParsing
 {
     /// <summary>
-    /// Named values over CalcEngine, as 047's and 142's formula columns use it (written for this build from its callers):
+    /// Named values over CalcEngine, as the formula columns use it:
     /// each key is a cell of column A, and a value that starts with FormulaCharacter is a formula over [key] references,
     /// computed when it is read.
     /// </summary>

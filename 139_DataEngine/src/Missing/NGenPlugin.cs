@@ -1,4 +1,4 @@
-// Written from its callers: the part's FileFormatPlugin (in no part), handing the composite scanner the NGen scanner.
+// The part's file format plugin, written from its callers: it hands the composite scanner the NGen scanner.
 using System;
 using Lorvitor.ComponentModel;
 

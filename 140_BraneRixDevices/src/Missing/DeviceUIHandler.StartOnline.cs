@@ -11,12 +11,7 @@ using Lorvitor.DeviceFrameworkFW;
 
 namespace BraneRix.Devices
 {
-    // The other half of 140's DeviceUIHandler (in no part): starting (or continuing) an attended online recording, written
-    // from its callers (ShowStartOnlineRecordingDialogAsync, ContinueWithRecordingAsync) and the helpers it leaves unused
-    // (OnlineRecordingUtilities.CreateRecordingRoom/UpdateRecordingTemplates, LogStartOnlineRecording). The wizard picks the
-    // room's devices, templates, recording type and subject; a new recording is made in the download folder (the program's
-    // writable format, its derived signals) and opened in the workspace; the room's devices in the recording form the
-    // device tree (095's DeviceFactory), and the connector starts it recording, or in standby when so chosen.
+    // The other half of DeviceUIHandler, written from its callers: starting (or continuing) an attended online recording.
     internal partial class DeviceUIHandler
     {
         private async Task<StartOnlineRecordingResult> StartOnlineRecordingAsync(IWorkspace workspace, Guid? roomId, IRecording previousRecording, IOnlineRecordingAdapter adapter)

@@ -5,8 +5,8 @@ using Lorvitor.ComponentModel.Mode;
 
 namespace BraneRix.Devices
 {
-    // The rest of 140's OnlineRecordingConnector (in no part), written from its callers in the connector: the recording's
-    // writer its device tree writes into, and what the access point's (C1) and the recorder's (A1) status changes do.
+    // The rest of OnlineRecordingConnector, written from its callers: the recording's writer and the access point's and
+    // the recorder's status changes.
     public partial class OnlineRecordingConnector
     {
         /// <summary>One writer for the recording (made on first use); a resumed recording's writer appends.</summary>

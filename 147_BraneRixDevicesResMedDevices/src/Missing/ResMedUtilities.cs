@@ -1,6 +1,4 @@
-// Written for this build (in no part), from its callers: the serial adapter's link and channel templates and the
-// checksum of its "UJ" packets. Chosen (README "Known limits"): 57600 baud, the fast channels at 25 Hz, the breath
-// channels at 1 Hz, and the checksum CRC-16/CCITT (polynomial 0x1021, start 0xFFFF) over the packet's ASCII bytes.
+// The serial adapter's link and channel templates and its packets' checksum, written from their callers.
 using Lorvitor.CommonStrings;
 using Lorvitor.ComponentModel;
 

@@ -1,6 +1,4 @@
-// Written for this build (in no part), from its callers (the S10 device's commands, its decoder and packets): the S10's
-// serial framing. Chosen (README "Known limits"): a frame is 'U', its descriptor, its whole length in three hex digits,
-// its text and the CRC-16/CCITT of all before it in four hex digits (ResMedUtilities.Crc).
+// The S10's serial framing, written from its callers.
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;

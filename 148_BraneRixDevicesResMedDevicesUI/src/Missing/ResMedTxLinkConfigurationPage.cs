@@ -1,5 +1,4 @@
-// Written for this build (in no part), from its caller (the manual TxLink UI plugin's add-device wizard): the page on
-// which a TxLink is entered by its IP address; its layout in code, in its plainest form.
+// The page on which a TxLink is entered by its IP address, written from its caller.
 using System.Drawing;
 using System.Net;
 using System.Windows.Forms;

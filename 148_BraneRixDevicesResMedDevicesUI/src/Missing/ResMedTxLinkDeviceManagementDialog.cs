@@ -1,5 +1,4 @@
-// Written for this build (in no part), from its caller (the manual TxLink UI plugin's manage callback): the dialog in
-// which a TxLink's IP address is changed; its layout in code, in its plainest form.
+// The dialog in which a TxLink's IP address is changed, written from its caller.
 using System.Drawing;
 using System.Net;
 using System.Windows.Forms;

@@ -1,7 +1,4 @@
-// Written for this build (in no part; Core/SignalView.cs is only an older fragment of it, on the old API), from its
-// callers (SignalCanvas, SignalLayer, MarkerLayer, SignalSheet, the mouse tasks) and its subclasses (FlatteningSignalView,
-// PositionSignalView, Signal3DView): one signal's trace on a signal sheet. It draws the signal through 155's polygon
-// cache against the sheet's time axis and its own value axis, with the grid, the value axis and the markers on it.
+// One signal's trace on a signal sheet, written from its callers and subclasses.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,4 @@
-// Written for this build (in no part), from its callers (TxLinkData, TxLinkSettings, 147's TxLink device): the flow
-// generator's therapy modes, as its TxMode setting names them.
+// The flow generator's therapy modes, as its TxMode setting names them, written from their callers.
 using System;
 
 namespace Lorvitor.DeviceFrameworkFW.DataPumps.TxLinkClasses

@@ -464,7 +464,7 @@ namespace QuadeZo.QuadeZo
               Id = A1Constants.ProductId,
               Name = description.DeviceFriendlyName,
               Serial = description.DeviceSerialNumber,
-              Category = DeviceCategory.DownloadRecorder, // DownloadDevice: 086 names it DownloadRecorder
+              Category = DeviceCategory.DownloadRecorder,
               HardwareVersion = description.SpecVersion,
               ConnectionType = ConnectionType.Other,
               FirmwareVersion = description.DeviceModelName.Split('/').LastOrDefault()

@@ -1,4 +1,4 @@
-// The logger name of QuadeZo's device code (in no part; written from LorvitorDeviceListener's use).
+// The logger name of the device code, written from LorvitorDeviceListener's use.
 namespace QuadeZo.QuadeZo
 {
     internal static class Warnings

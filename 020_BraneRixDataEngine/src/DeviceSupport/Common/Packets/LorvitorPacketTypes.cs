@@ -32,7 +32,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
         LocalClock = LorvitorDeviceConstants.REC_PACKET_ID_LOCALTIME,
         Debug = LorvitorDeviceConstants.REC_PACKET_ID_DEBUG,
         VendorInfo = LorvitorDeviceConstants.REC_PACKET_ID_VENDORINFO,
-        // the later protocol's reset-encryption packet (its code in no part): past the one-byte wire type, so none arrives
+        // the later protocol's reset-encryption packet: past the one-byte wire type, so none arrives
         ResetEncryption = 0x100,
         // the later protocol's names for the same packets: the stream's opening packet (before the
         // login prompt; the host answers with its time), the login prompt and the two challenges

@@ -1,5 +1,4 @@
-// Written for this build (in no part), from their callers (the DataBind and ControlBind proxies, TxLinkData, 147's TxLink
-// device): the TxLink SOAP proxies' types that neither copy of the generated proxies holds, with only the members called.
+// The TxLink SOAP proxies' types that the generated proxies lack, written from their callers.
 namespace Lorvitor.DeviceFrameworkFW.DataPumps.TxLinkClasses.NetworkApplianceInterface
 {
     using System;

@@ -50,7 +50,7 @@ namespace QuadeZo.QuadeZo.A1
         private void InitializeDeviceInfo()
         {
             // The template read from WOZSETUP.INI names the online device's type instead (below).
-            Id = DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID; // the id an A1 recorder's information carries (020's drive A1, /scan), which its download plugin has
+            Id = DeviceUtilities.DeviceIDs.LorvitorA1_Device_ID;
             Name = Strings.LorvitorA1;
             Category = DeviceCategory.Sensor;
             // Reading DeviceModel parses DEV_INFO.INI and stores it in Model when Model is null,

@@ -178,7 +178,7 @@ namespace QuadeZo.QuadeZo.A1
             // An empty channel list makes the later division by zero throw for the first file
             // found.
             var numberOfChannelsToStream = RecordingTemplate.Channels.Count;
-            var recordingSampleRateSum = RecordingTemplate.Channels.Sum(c => (int)c.SamplingRate); // 086 names the rate SamplingRate (a double)
+            var recordingSampleRateSum = RecordingTemplate.Channels.Sum(c => (int)c.SamplingRate);
 
             return FilesOnDevice
                 .Where(s => s.EndsWith(Strings.NifFileExtension, StringComparison.InvariantCultureIgnoreCase))

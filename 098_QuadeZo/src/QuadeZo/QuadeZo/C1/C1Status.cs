@@ -160,7 +160,8 @@ namespace QuadeZo.QuadeZo.C1
                 // null if none does.
                 IPAddress deviceIp = null;
 
-                foreach (var device in allData["data"]["RemoteDevices"].Values().OfType<JObject>()) // the devices: its object entries (beside Serial, BluetoothState, BluetoothDevices)
+                // the remote devices are its object entries (beside Serial, BluetoothState, BluetoothDevices)
+                foreach (var device in allData["data"]["RemoteDevices"].Values().OfType<JObject>())
                 {
                     var type = (string)device["Type"];
                     var serialNumber = (string)device["SerialNumber"];

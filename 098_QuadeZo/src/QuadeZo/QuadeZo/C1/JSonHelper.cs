@@ -11,7 +11,7 @@ namespace QuadeZo.QuadeZo.C1
     {
         // The C1's REST paths and JSON keys (C1NetworkCommunication's calls). The network keys are the
         // ones C1NetworkStatus.FromJson reads back from the C1; the root path is the GET on the base
-        // address; the rest are found in no part and are the constant's name without its "C1" prefix.
+        // address; the rest are the constant's name without its "C1" prefix.
         public const string C1Root = "/";
         public const string C1RETURN_CODE = "RETURN_CODE";
         public const string C1Network = "/Network";

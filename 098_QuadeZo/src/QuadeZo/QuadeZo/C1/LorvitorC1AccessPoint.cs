@@ -495,7 +495,7 @@ namespace QuadeZo.QuadeZo.C1
             }
         }
 
-        public void AttachDevice(IDevice device) => childDevices.Add(device); // 095's DeviceFactory attaches the room's children
+        public void AttachDevice(IDevice device) => childDevices.Add(device);
 
         public List<IDataPump> PrepareRecording()
         {
@@ -607,7 +607,7 @@ namespace QuadeZo.QuadeZo.C1
                         if (btSettings.Channels.Count == 2)
                         {
                             var cmdSettings =
-                                btSettings.Channels.FirstOrDefault(c => c.StreamType == LorvitorStreamtypeCmd); // 094's channel names its stream type
+                                btSettings.Channels.FirstOrDefault(c => c.StreamType == LorvitorStreamtypeCmd);
                             var dataSettings =
                                 btSettings.Channels.FirstOrDefault(c => c.StreamType == LorvitorStreamtypeData);
                             Log.DebugFormat("HandleBluetoothRecording: EEG-I detected.");
@@ -724,7 +724,7 @@ namespace QuadeZo.QuadeZo.C1
             }
             btSettings.Channels.ForEach(c =>
             {
-                this.AssociateWithA1Port(btSettings.BDA, c.Port, c.StreamType, btSettings.Pin); // the hub's Bluetooth serial link to the A1
+                this.AssociateWithA1Port(btSettings.BDA, c.Port, c.StreamType, btSettings.Pin);
             });
         }
 
@@ -810,7 +810,7 @@ namespace QuadeZo.QuadeZo.C1
 
         #region Public Methods
 
-        public void Stop() => StoppOngoingConnections(); // 094's Dispatcher stops its access points
+        public void Stop() => StoppOngoingConnections();
 
         public void StoppOngoingConnections()
         {

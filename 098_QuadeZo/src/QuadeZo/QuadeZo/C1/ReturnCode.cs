@@ -35,9 +35,9 @@ namespace QuadeZo.QuadeZo.C1
         ERRCODE_FEATURE_UNLICENSED = 20, 
         ERRCODE_INVALID_LICENSE = 21, 
         TIMEOUT = 1000,
-        // another C1 client's names (144's C1 pages and dialogs) for the same codes
+        // other names of the same codes
         NoError = OK, NO_ERROR = OK, Success = OK, Normal = OK,
-        NotConnected = TIMEOUT, NoAnswerFromDevice = TIMEOUT, DEVICENOTFOUND = TIMEOUT, // the unit did not answer
+        NotConnected = TIMEOUT, NoAnswerFromDevice = TIMEOUT, DEVICENOTFOUND = TIMEOUT,
         INVALID_ARGUMENT = ERRCODE_BAD_PARAMETER, INVALID_LICENSE_KEY = ERRCODE_INVALID_LICENSE,
         // another C1 client's codes that this client never gives
         NoConnection = 1001, HandlerNull = 1002, ResendImage = 1003, NoExistingNetworkConnection = 1004

@@ -9,7 +9,7 @@ using Lorvitor.DeviceFrameworkCore;
 using BraneRix.DataEngine.DeviceSupport.Common.Commands;
 using QuadeZo.QuadeZo.Common.Constants;
 using QuadeZo.QuadeZo.Common.os;
-// the later protocol's name for the states 020's alarm check reads back
+// the later protocol's name for the clock states the alarm check reads back
 using AlarmClockStatusCheck = BraneRix.DataEngine.DeviceSupport.Common.Commands.DeviceClockStatus;
 
 namespace QuadeZo.QuadeZo.Common

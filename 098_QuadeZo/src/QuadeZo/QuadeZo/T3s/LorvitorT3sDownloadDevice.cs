@@ -14,7 +14,7 @@ namespace QuadeZo.QuadeZo.T3s
     /// </summary>
     public sealed class LorvitorT3sDownloadDevice : LorvitorSecondGenDownloadDevice
     {
-        // the id 016's T3S UI plugin is keyed by (in no part): a T3S's device id
+        // a T3S's device id, which its UI plugin is keyed by
         public const string DefaultId = DeviceUtilities.DeviceIDs.LorvitorT3S_Device_ID;
 
         public LorvitorT3sDownloadDevice(DownloadDeviceInformation deviceInfo)

@@ -67,8 +67,7 @@ namespace BraneRix.DataEngine.SqliteFileFormat
     public class SqliteScanner : IWorkspaceDataScanner
     {
         /// <summary>
-        /// Written for this build (the calls named it on IWorkspaceDataScanner, where net48 allows no static member):
-        /// keeps only main workspace files ("name.ndb"), not backup or temporary copies ("name.ndb.bak", "name.ndb.tmp").
+        /// Keeps only main workspace files ("name.ndb"), not backup or temporary copies ("name.ndb.bak", "name.ndb.tmp").
         /// </summary>
         private static readonly System.Text.RegularExpressions.Regex WorkspaceDataFileRegex =
             new System.Text.RegularExpressions.Regex(@"\.ndb$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);

@@ -99,8 +99,8 @@ namespace BraneRix.Devices.AlsaVia.C1
 		private bool? C1DataChannelLicensed(DeviceInformation deviceInformation)
 		{
 
-			// Requires the C1's address, its "ControlURI" entry in Properties (the setting 098's access point reads; this
-			// plugin named it "Host_Name", which nothing sets); without it the URI does not parse.
+			// Requires a "ControlURI" entry in Properties (the C1's address); the dictionary indexer throws if it is
+			// absent.
 			var c1NetworkComm = new C1NetworkCommunication(new Uri($"http://{deviceInformation.Properties["ControlURI"]}/config"), deviceInformation.Serial,
 				deviceInformation.HashedPassword);
 
