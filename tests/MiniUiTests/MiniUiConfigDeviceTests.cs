@@ -23,11 +23,11 @@ using RecordingType = Lorvitor.ComponentModel.RecordingType;
 namespace MiniUiTests;
 
 /// <summary>
-/// The configuration mini program's flow on 061's view models, wired as 003's App wires them: the preamble gets the
+/// The configuration mini program's flow on the view models, wired as the App wires them: the preamble gets the
 /// recording's configuration and patient from the recording server's stand-in, finds an A1 that the portable-device
-/// stand-in folder presents (098's device listener), and steps Configure, Schedule, Finish; the finish step has the
-/// device configured: 097's A1 plugin (registered as the upload test registers the program's download plugins) makes
-/// 098's A1 device, which writes the configuration files onto the A1 (the portable-device stand-in's folder).
+/// stand-in folder presents (the device listener), and steps Configure, Schedule, Finish; the finish step has the
+/// device configured: the A1 plugin (registered as the upload test registers the program's download plugins) makes
+/// the A1 device, which writes the configuration files onto the A1 (the portable-device stand-in's folder).
 /// </summary>
 public class MiniUiConfigDeviceTests
 {
@@ -120,7 +120,7 @@ public class MiniUiConfigDeviceTests
             Assert.Equal("Thorax", written.Channels.Cast<ChannelTemplate>().Single().Label);
             Assert.Equal(start, LorvitorDeviceUtilitiesHelper.GetRecordingStartTime(written));
             Assert.Equal("rec-9", RecordingTemplate.FromXml(File.ReadAllText(OnA1("TEMPLATE.XML"))).RecordingID);
-            // the patient file (020's encrypted patient info; only the recorder reads it), the recording types and the calibrations
+            // the patient file (the encrypted patient info; only the recorder reads it), the recording types and the calibrations
             Assert.NotEmpty(File.ReadAllText(OnA1("PATINF.NPF")));
             Assert.True(File.Exists(OnA1("RECTEMP.GZ")) && File.Exists(OnA1("BIOCAL.GZ")));
         }

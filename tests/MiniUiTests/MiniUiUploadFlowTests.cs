@@ -19,10 +19,10 @@ using Xunit;
 namespace MiniUiTests;
 
 /// <summary>
-/// The upload mini program's flow (163's managers and transfer helper over 061's services): a device's import copies its
+/// The upload mini program's flow (the managers and transfer helper over the services): a device's import copies its
 /// recording to temporary storage and uploads it over gRPC to the recording server's stand-in on loopback (TLS, with a
-/// certificate made here). The device is an A1 mounted as a drive (a folder with its DEVICE.INI), downloaded by 098's
-/// download device that 097's A1 plugin makes (the plugins registered as 163's App registers them).
+/// certificate made here). The device is an A1 mounted as a drive (a folder with its DEVICE.INI), downloaded by the
+/// download device that the A1 plugin makes (the plugins registered as the App registers them).
 /// </summary>
 public class MiniUiUploadFlowTests
 {
@@ -40,7 +40,8 @@ public class MiniUiUploadFlowTests
             $"-keyout \"{dir}/key.pem\" -out \"{dir}/cert.pem\"") { UseShellExecute = false, RedirectStandardError = true })!;
         openssl.StandardError.ReadToEnd();
         openssl.WaitForExit();
-        setenv("GRPC_DEFAULT_SSL_ROOTS_FILE_PATH", Path.Combine(dir, "cert.pem"), 1); // gRPC's native side reads the process's own environment
+        // gRPC's native side reads the process's own environment
+        setenv("GRPC_DEFAULT_SSL_ROOTS_FILE_PATH", Path.Combine(dir, "cert.pem"), 1);
 
         return dir;
     }
@@ -71,7 +72,7 @@ public class MiniUiUploadFlowTests
         var folder = Path.Combine(Path.GetTempPath(), "a1-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         File.WriteAllText(Path.Combine(folder, "DEVICE.INI"), "[DeviceInfo]\r\nType=A1\r\nSerialNumber=SN4711\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
-        // a signal written by the program's own writer (111's LorvitorFileFormat)
+        // a signal written by the program's own writer (the LorvitorFileFormat)
         var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
         var signal = (LorvitorSignal3)new LorvitorFileFormat().CreateSignal(folder, template, true, false);
         signal.CreateSession(new DateTime(2024, 3, 1, 22, 0, 0));
@@ -87,12 +88,13 @@ public class MiniUiUploadFlowTests
     private static server::RecordingServer.Server StartServer() =>
         new(File.ReadAllText(Path.Combine(CertificateFolder, "cert.pem")), File.ReadAllText(Path.Combine(CertificateFolder, "key.pem")));
 
-    /// <summary>Points 163's transfer helper at a recording server, as the program's start does.</summary>
+    /// <summary>Points the transfer helper at a recording server, as the program's start does.</summary>
     private static async Task<RecordingInfoService> Connect(string address, string recordingId, bool signIn = true)
     {
         var info = new RecordingInfoService(new RecordingServerConfigConnection(address, recordingId, null, "user-1"), NullLogger<RecordingInfoService>.Instance);
         var upload = new RecordingServerUploadConnection(address, recordingId, null, "user-1");
-        if (signIn) // with no server there, signing in would fail before the upload is tried
+        // with no server there, signing in would fail before the upload is tried
+        if (signIn)
             await upload.UpdateAccessTokenAsync();
         FileTransferHelper.Initialize(NullLogger<FileTransferHelper>.Instance, new System.IO.Abstractions.FileSystem(), info,
             new RecordingImportService(upload, NullLogger<RecordingImportService>.Instance));
@@ -142,7 +144,8 @@ public class MiniUiUploadFlowTests
             Assert.Equal(written, held.Keys.OrderBy(k => k));
             foreach (var name in written)
                 Assert.Equal(File.ReadAllBytes(Path.Combine(DeviceFolder, name)), held[name]);
-            Assert.False(Directory.Exists(deviceModel.TemporaryStoragePath)); // removed after the upload
+            // removed after the upload
+            Assert.False(Directory.Exists(deviceModel.TemporaryStoragePath));
             Assert.Equal(100, model.ProgressValue);
             Assert.Equal(RecordingState.Uploaded, entries.LatestEntries.Single(e => e.RecordingId == id).RecordingState);
 
@@ -163,7 +166,8 @@ public class MiniUiUploadFlowTests
         try
         {
             var id = "rec-" + Guid.NewGuid().ToString("N");
-            var (model, deviceModel, states, _) = await Import(await Connect("localhost:1", id, false), id); // no server there
+            // no server there
+            var (model, deviceModel, states, _) = await Import(await Connect("localhost:1", id, false), id);
 
             Assert.Equal(new[] { RecordingState.InProgress, RecordingState.ImportComplete, RecordingState.Uploading, RecordingState.UploadFailed }, states);
             Assert.True(File.Exists(Path.Combine(deviceModel.TemporaryStoragePath, "SETUP.INI")));

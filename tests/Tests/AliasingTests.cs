@@ -19,7 +19,8 @@ namespace Tests
 
             Assert.Equal("EDF", category.ID);
             var loaded = Assert.Single(category.Aliases);
-            Assert.Same(loaded, category.AddAlias("EEG C3-A2", "other", "EOG", AliasTypes.Signal));   // the one held is kept
+            // the one held is kept
+            Assert.Same(loaded, category.AddAlias("EEG C3-A2", "other", "EOG", AliasTypes.Signal));
             Assert.NotSame(loaded, category.AddAlias("EEG C3-A2", "C3 marker", "EEG", AliasTypes.Marker));
             Assert.Equal(2, category.Aliases.Length);
         }

@@ -142,9 +142,11 @@ namespace Tests
         public void Stopping_cancels_the_run_and_fails_the_unfinished_detector()
         {
             var (analysis, scorings) = MakeAnalysis();
-            analysis.ProgressUpdate += (s, e) => { if (analysis.Progress >= 0.3) analysis.Stop(); };   // after the first burst
+            // after the first burst
+            analysis.ProgressUpdate += (s, e) => { if (analysis.Progress >= 0.3) analysis.Stop(); };
             var protocol = Protocol();
-            protocol.AllowDetectorFailures = false;   // else a stopped detector counts as done and the run as succeeded
+            // else a stopped detector counts as done and the run as succeeded
+            protocol.AllowDetectorFailures = false;
 
             analysis.Start(protocol, TimeSpan.FromSeconds(30), Minute, true);
 
@@ -165,7 +167,8 @@ namespace Tests
 
             Assert.Throws<Exception>(() => engine.Entries.Add(protocol));
 
-            protocol.RemoveDetector(plugins[0]);   // B after A, C after B: a chain
+            // B after A, C after B: a chain
+            protocol.RemoveDetector(plugins[0]);
             engine.Entries.Add(protocol);
             Assert.Equal(2, engine.Entries.All.Length);
         }

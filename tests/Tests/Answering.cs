@@ -13,7 +13,8 @@ namespace Tests
         {
             var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
             _values.TryGetValue(call.MethodName, out object value);
-            if (value is System.Func<object[], object> answer) value = answer(call.Args);   // an answer that depends on the arguments
+            // an answer that depends on the arguments
+            if (value is System.Func<object[], object> answer) value = answer(call.Args);
             return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
         }
     }

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 155's managers that Application creates: signal templates, bio-calibration, the settings provider factory, the indexer.
+    // The managers that Application creates: signal templates, bio-calibration, the settings provider factory, the indexer.
     public class AppManagersTests
     {
         [Fact]

@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The application-model chain: 113's NamedPeriodTemplateGroup (which 152's PeriodsManager and
-    // DynamicPeriods match period markers with) and the parts of 081 built on it.
+    // The application-model chain: the NamedPeriodTemplateGroup (which the PeriodsManager and
+    // DynamicPeriods match period markers with) and the application model's classes built on it.
     public class ApplicationModelTests
     {
         [Fact]

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The application's registries (155), 020's CompositeScanner and UploadEntryManager, and the local recording data wrapper.
+    // The application's registries, the CompositeScanner and UploadEntryManager, and the local recording data wrapper.
     [Collection("PluginLoader")]
     public class ApplicationRegistriesTests
     {

@@ -11,7 +11,8 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("PluginLoader")] // the settings databases are process-wide too
+    // the settings databases are process-wide too
+    [Collection("PluginLoader")]
     public class AssociationTests
     {
         private static readonly DateTime T0 = new DateTime(2026, 1, 1, 22, 0, 0);

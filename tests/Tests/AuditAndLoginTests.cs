@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The start's login (130's UserLoginForm over its UserValidator, as Program.AuthenticateUser joins them) over the sign-in stand-in, and the audit log
-    // (130's SqlAppender) in its password-protected SQLite file.
+    // The start's login (the UserLoginForm over its UserValidator, as Program.AuthenticateUser joins them) over the sign-in stand-in, and the audit log
+    // (the SqlAppender) in its password-protected SQLite file.
     public class AuditAndLoginTests
     {
         // the login form signs in as the user types it, and answers as the program's start reads it (OK, else its error shown)

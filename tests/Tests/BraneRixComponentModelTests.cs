@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The old-API model (028) and application model (021), AppUtilities.LoadPlugins among them.
+    // The old-API model and application model, AppUtilities.LoadPlugins among them.
     public class BraneRixComponentModelTests
     {
         static readonly DateTime T0 = new DateTime(2024, 1, 1, 22, 0, 0);
@@ -57,7 +57,8 @@ namespace Tests
         {
             var map = ColorMap.BlackWhite(0, 10);
 
-            Assert.Equal("BlackWhite", map.Label);               // read from the part's resources
+            // read from the part's resources
+            Assert.Equal("BlackWhite", map.Label);
             Assert.Equal(Color.FromArgb(255, 127, 127, 127), map.ValueToColor(5));
             Assert.Equal(Color.White.ToArgb(), map.ValueToColor(25).ToArgb());
             Assert.Equal(Color.Black.ToArgb(), map.ValueToColor(-3).ToArgb());
@@ -71,9 +72,11 @@ namespace Tests
             Assert.True(double.IsNaN(calculator.Centile(0.5)));
 
             for (int i = 1; i <= 10; i++) calculator.Add(i);
-            Assert.Equal(9, calculator.Centile(0.9));         // sorted copy, index 10*0.9-1
+            // sorted copy, index 10*0.9-1
+            Assert.Equal(9, calculator.Centile(0.9));
 
-            for (int i = 11; i <= 10000; i++) calculator.Add(i);   // past 2000 samples: buckets
+            // past 2000 samples: buckets
+            for (int i = 11; i <= 10000; i++) calculator.Add(i);
             Assert.InRange(calculator.Centile(0.9), 8900, 9100);
             Assert.InRange(calculator.Centile(0.1), 900, 1100);
         }
@@ -81,12 +84,14 @@ namespace Tests
         [Fact]
         public void Histogram_rounds_the_bin_count_up_and_drops_samples_outside_its_range()
         {
-            var histogram = new Histogram(0, 10, 3);   // bins 0-3, 3-6, 6-9, 9-12
+            // bins 0-3, 3-6, 6-9, 9-12
+            var histogram = new Histogram(0, 10, 3);
 
             histogram.Add(new[] { 1.0, 4.0, 4.5, 11.0, -5.0, 12.5 });
 
             Assert.Equal(4, histogram.Bins.Length);
-            Assert.Equal(4, histogram.TotalCount);      // -5 and 12.5 are dropped
+            // -5 and 12.5 are dropped
+            Assert.Equal(4, histogram.TotalCount);
             Assert.Equal(new[] { 1, 2, 0, 1 }, Array.ConvertAll(histogram.Bins, b => b.Count));
             Assert.Equal(4, histogram.Bins[3].CumulativeCount);
         }

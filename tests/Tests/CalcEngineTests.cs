@@ -26,10 +26,11 @@ namespace Tests
             // the formula character the thread's: each caller sets it, as the formula columns do
             (CalcEngine.ParseDecimalSeparator, CalcEngine.ParseArgumentSeparator, CalcEngine.FormulaCharacter) = ('.', ',', '=');
             var grid = new Grid();
-            grid.Cells[(1, 1)] = "3";   // A1
-            grid.Cells[(1, 2)] = "4";   // B1
-            grid.Cells[(2, 1)] = "5";   // A2
-            grid.Cells[(3, 1)] = "7.5"; // A3
+            // A1, B1, A2, A3
+            grid.Cells[(1, 1)] = "3";
+            grid.Cells[(1, 2)] = "4";
+            grid.Cells[(2, 1)] = "5";
+            grid.Cells[(3, 1)] = "7.5";
             return (grid, new CalcEngine(grid));
         }
 
@@ -64,9 +65,11 @@ namespace Tests
         {
             var (grid, engine) = Sheet();
             engine.UseDependencies = true;
-            grid.SetValueRowCol("=A1*2", 1, 3);   // C1
+            // C1
+            grid.SetValueRowCol("=A1*2", 1, 3);
             Assert.Equal("6", grid.GetValueRowCol(1, 3));
-            grid.SetValueRowCol("10", 1, 1);      // A1 changes, C1 follows
+            // A1 changes, C1 follows
+            grid.SetValueRowCol("10", 1, 1);
             Assert.Equal("20", grid.GetValueRowCol(1, 3));
         }
 

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 066: CED SON recordings, read through CED's son32.dll (here the stand-in stubs/Son32, which opens no file).
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    // CED SON recordings, read through CED's son32.dll (here the stand-in stubs/Son32, which opens no file).
+    [Collection("PluginLoader")]
     public class CedSonFileFormatTests
     {
         [Fact]

@@ -15,7 +15,7 @@ using GenericLogger = BraneRix.ComponentModel.GenericLogger;
 
 namespace Tests
 {
-    // 079's steps brought in last (issue 19): the bout step saved and loaded back, the manual-score and review-scoring steps
+    // The steps brought in last: the bout step saved and loaded back, the manual-score and review-scoring steps
     [Collection("PluginLoader")]
     public class CheckListStepsTests
     {
@@ -87,10 +87,12 @@ namespace Tests
                 var workspace = Open();
                 var task = new ManualScoreTask { ScorerName = "Ann", ScoreGroupName = "Scored by Ann" };
                 task.AddCheckListStep(new CheckListItem("Arousals checked", false));
-                task.CheckListItems.Single(i => !i.IsSystem).Checked = ticked;   // (ticked before the step starts)
+                // (ticked before the step starts)
+                task.CheckListItems.Single(i => !i.IsSystem).Checked = ticked;
                 var step = (ManualScoreTask)Run(workspace, task).Tasks[0];
                 Assert.Equal(TaskState.Running, step.Status);
-                workspace.CoveredIntervals.AddInterval(Start, Start.AddMinutes(20));   // as the signal view tracks what is seen
+                // as the signal view tracks what is seen
+                workspace.CoveredIntervals.AddInterval(Start, Start.AddMinutes(20));
                 workspace.CoveredIntervals.AddInterval(Start.AddMinutes(10), Start.AddMinutes(30));
                 Assert.Equal(TimeSpan.FromMinutes(30), step.CoveredTimeSpan);
 

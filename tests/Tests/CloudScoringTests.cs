@@ -16,10 +16,10 @@ using ServerPatientInfo = server::Lorvitor.Contracts.Rpc.Integration.Dalbevik.Pa
 
 namespace Tests
 {
-    // The /recording job (130's OpenCloudRecordingHandler makes this connection and scan result): a recording written by
-    // the program's own writer and uploaded to the recording server's stand-in opens through 116's RecordingServerScanResult
+    // The /recording job (the OpenCloudRecordingHandler makes this connection and scan result): a recording written by
+    // the program's own writer and uploaded to the recording server's stand-in opens through the RecordingServerScanResult
     // as a cloud recording with its signals, the patient, the notes, the device events and the scoring another scorer keeps
-    // on the server (009's scoring, notes and device-event streams and calls); a marker scored locally goes back to the server.
+    // on the server (the scoring, notes and device-event streams and calls); a marker scored locally goes back to the server.
     public class CloudScoringTests
     {
         static ScoringMarker Marker(MarkerType type, DateTime start, int seconds) => new ScoringMarker

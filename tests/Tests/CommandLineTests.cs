@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    // CommandLineParser and MainRunner (062's copies) are internal to Core: reached through reflection.
+    // CommandLineParser and MainRunner are internal to Core: reached through reflection.
     public class CommandLineTests
     {
         private static readonly Assembly Core = typeof(BraneRix.ComponentModel.ICommandLineHandler).Assembly;
@@ -53,7 +53,7 @@ namespace Tests
         }
 
         // MainRunner.Run's handler scan (Assembly.GetTypes over Core) fails under Mono (no PresentationFramework for
-        // 028's EventData), so its help is checked through the methods that print it.
+        // EventData), so its help is checked through the methods that print it.
         private static string Help(string method, object description)
         {
             var type = Core.GetType("BraneRix.Viewer.MainRunner", true);

@@ -8,7 +8,8 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide: not in parallel with UICoreTests' AppPlugins test
+    // PluginLoader's cache is process-wide: not in parallel with UICoreTests' AppPlugins test
+    [Collection("PluginLoader")]
     public class ComponentModelTests
     {
         [Fact]
@@ -16,7 +17,7 @@ namespace Tests
         {
             string plugins = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Plugins");
             Directory.CreateDirectory(plugins);
-            // 110's plugin assembly (build/Lorvitor → out/Plugins/Lorvitor.dll), as the program's output folder holds it
+            // The plugin assembly (build/Lorvitor → out/Plugins/Lorvitor.dll), as the program's output folder holds it
             var dll = new Uri(typeof(BraneRix.DataEngine.LorvitorFileFormat.JaltaLia).Assembly.CodeBase).LocalPath;
             File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)));
             File.WriteAllText(Path.Combine(plugins, "readme.txt"), "not a plugin");

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 156's cloud connection banner: each connection status gets its own text and colours.
+    // The cloud connection banner: each connection status gets its own text and colours.
     public class ConnectionInformationControlTests
     {
         [Fact]

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Dalbevik.exe's command-line handlers (130). /upgrade runs in the real exe as a process: Program.Main runs the
+    // Dalbevik.exe's command-line handlers. /upgrade runs in the real exe as a process: Program.Main runs the
     // Immediate handlers before the UI start and ends when one handled the line.
     // The others are made and called as Program.TestAndExecuteCommandline does (CanHandle, then Activate with the
     // application); they get one that records what they call (the start itself stops at the licence check).
@@ -31,7 +31,8 @@ namespace Tests
         class Recording<T> : RealProxy
         {
             public readonly List<string> Calls = new List<string>();
-            public readonly List<object[]> Args = new List<object[]>(); // each call's arguments, beside Calls
+            // each call's arguments, beside Calls
+            public readonly List<object[]> Args = new List<object[]>();
             readonly Dictionary<string, object> _answers;
             Recording(Dictionary<string, object> answers) : base(typeof(T)) { _answers = answers; }
             public static T Make(out List<string> calls, Dictionary<string, object> answers = null)
@@ -192,9 +193,11 @@ namespace Tests
             {
                 Assert.True(handler.CanHandle(new[] { "/online", link }));
                 Assert.False(handler.CanHandle(new[] { "/online" }));
-                Assert.False(handler.Activate(null, null, "/online", "dalbevik://localhost/online?tenantId=t1").Result.Valid); // no recording id
+                // no recording id
+                Assert.False(handler.Activate(null, null, "/online", "dalbevik://localhost/online?tenantId=t1").Result.Valid);
 
-                Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath); // the program's start makes it; the handler keeps its upload history there
+                // the program's start makes it; the handler keeps its upload history there
+                Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath);
                 var application = Recording<IApplication>.Make(out var calls, out var args);
                 Assert.True(handler.Activate(application, null, "/online", link).Result.Valid);
                 Assert.Equal(Lorvitor.ComponentModel.Mode.CloudMode.OnlineMode, Lorvitor.ComponentModel.Constants.Settings.CloudMode);
@@ -223,10 +226,12 @@ namespace Tests
             {
                 Assert.True(handler.CanHandle(new[] { "/SETTINGS", link }));
                 Assert.False(handler.CanHandle(new[] { "/settings", "http://localhost/settings" }));
-                Assert.False(handler.Activate(null, null, "/settings", "dalbevik://localhost/settings?tenantId=t1").Result.Valid); // no organization
+                // no organization
+                Assert.False(handler.Activate(null, null, "/settings", "dalbevik://localhost/settings?tenantId=t1").Result.Valid);
 
                 var application = Recording<IApplication>.Make(out var calls, out var args);
-                var signIn = Assert.Throws<AggregateException>(() => handler.Activate(application, null, "/settings", link).Result); // the sign-in's token service (on the server) can't be reached
+                // the sign-in's token service (on the server) can't be reached
+                var signIn = Assert.Throws<AggregateException>(() => handler.Activate(application, null, "/settings", link).Result);
                 Assert.Equal(Grpc.Core.StatusCode.Unavailable, Assert.IsType<Grpc.Core.RpcException>(signIn.InnerException).StatusCode);
                 Assert.Equal(Lorvitor.ComponentModel.Mode.CloudMode.Settings, Lorvitor.ComponentModel.Constants.Settings.CloudMode);
                 Assert.Equal("BraneRix.OnlineSettingsStartPage", Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
@@ -239,7 +244,8 @@ namespace Tests
                 observed.ConnectionStatusChanged += (_, e) => reports.Add(e.Status.ToString());
                 Assert.Empty(settings.GetRecordingTypes());
                 Assert.Equal(new[] { "Lost", "CloudSettingsFailedToGetSettings" }, reports);
-                Assert.Throws<AggregateException>(() => settings.DeleteRecordingType(Guid.NewGuid().ToString())); // a save that fails is raised to the caller
+                // a save that fails is raised to the caller
+                Assert.Throws<AggregateException>(() => settings.DeleteRecordingType(Guid.NewGuid().ToString()));
             }
             finally { (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet) = (savedMode, savedSheet); }
         }
@@ -358,7 +364,7 @@ namespace Tests
             }
         }
 
-        // 127's /lorvitor handler (Immediate) run by the exe: with no task switch it says so and ends, before any
+        // The /lorvitor handler (Immediate) run by the exe: with no task switch it says so and ends, before any
         // application is made. (Task runs from the exe: ExeHandlersTests.)
         [Fact]
         public void Lorvitor_switch_alone_run_by_the_exe_selects_no_task_and_ends()

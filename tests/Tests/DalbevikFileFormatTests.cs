@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 110's file-format plugin (JaltaLia, build/Lorvitor) finds a recording written by 111's writer in its folder.
+    // The file-format plugin (JaltaLia, build/Lorvitor) finds a recording written by the writer in its folder.
     public class DalbevikFileFormatTests
     {
         [Fact]

@@ -162,7 +162,8 @@ namespace Tests
             var commands = uploader.GetCommands();
 
             Assert.Equal(new[] { 17 + 250, 17 + 250, 17 + 100, 17 }, commands.Select(c => c.Size));
-            var bytes = commands[2].CreateCommand();   // key 0, PUT_FILE (6), chunk 2 low byte first, name, data
+            // key 0, PUT_FILE (6), chunk 2 low byte first, name, data
+            var bytes = commands[2].CreateCommand();
             Assert.Equal(new byte[] { 0, 6, 2, 0, 0, 0, (byte)'a' }, bytes.Take(7));
             Assert.Equal((byte)'x', bytes[2 + 17]);
         }

@@ -158,10 +158,12 @@ namespace Tests
                 return data;
             };
 
-            Assert.False(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "REC-1", "subj-1"));   // case is ignored
+            // case is ignored
+            Assert.False(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "REC-1", "subj-1"));
             Assert.True(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "rec-2", "subj-1"));
             Assert.True(DatabaseCorruptionUtilities.IsDatabaseCorrupt(stored(), "rec-1", "subj-2"));
-            Assert.False(DatabaseCorruptionUtilities.IsDatabaseCorrupt(DefaultData.CreateInMemory(), "rec-1", "subj-1"));   // no ids stored: not flagged
+            // no ids stored: not flagged
+            Assert.False(DatabaseCorruptionUtilities.IsDatabaseCorrupt(DefaultData.CreateInMemory(), "rec-1", "subj-1"));
         }
     
 
@@ -178,8 +180,10 @@ namespace Tests
 
                 provider.SaveFilterPreferences(new System.Collections.Generic.List<FilterPreference> { shared, new FilterPreference(0, "eeg", 1.0, 70.0, false), new FilterPreference(0, "Mine", 0.5, 15.0, false) }, null);
 
-                Assert.Equal(new[] { "eeg", "Mine" }, local.All<FilterPreference>().ConvertTo<FilterPreference>().Select(p => p.Name).OrderBy(n => n));   // the shared one is not copied
-                Assert.Equal(new[] { "EEG", "Mine" }, provider.GetFilterPreferences().Select(p => p.Name));          // the user's "eeg" is hidden by the shared "EEG"
+                // the shared one is not copied
+                Assert.Equal(new[] { "eeg", "Mine" }, local.All<FilterPreference>().ConvertTo<FilterPreference>().Select(p => p.Name).OrderBy(n => n));
+                // the user's "eeg" is hidden by the shared "EEG"
+                Assert.Equal(new[] { "EEG", "Mine" }, provider.GetFilterPreferences().Select(p => p.Name));
             }
         }
     }

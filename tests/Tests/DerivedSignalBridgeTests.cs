@@ -15,7 +15,8 @@ namespace Tests
             Assert.True(bridge.HasDerivedType(DeriveType.StatisticalCalculation));
             Assert.False(bridge.HasDerivedType(DeriveType.Grid));
 
-            bridge.DerivedTypes = new[] { DeriveType.Grid };   // as the signal grid wizard sets it
+            // as the signal grid wizard sets it
+            bridge.DerivedTypes = new[] { DeriveType.Grid };
             Assert.True(bridge.HasDerivedType(DeriveType.Grid));
             Assert.False(bridge.HasDerivedType(DeriveType.ManualScoring));
         }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The checks DerivedSignalsTests lacked (issue 17's audit), through the same made channels and plugin sessions.
+    // The checks DerivedSignalsTests lacked, through the same made channels and plugin sessions.
     public partial class DerivedSignalsTests
     {
         [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    [Collection("PluginLoader")]
     public partial class DerivedSignalsTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -69,7 +69,8 @@ namespace Tests
             var standard = found.Where(p => p.IsAutomatic).ToArray();
             Assert.Equal(StandardDerivedSignalPlugins.GetAll().Select(p => p.ID).OrderBy(i => i), standard.Select(p => p.ID).OrderBy(i => i));
             var custom = found.Except(standard).ToArray();
-            Assert.Equal(29, custom.Length);   // 043's 24 and the 5 only 041 has
+            // the newer part's 24 and the 5 only the older one has
+            Assert.Equal(29, custom.Length);
             Assert.All(custom, p => Assert.IsAssignableFrom<Lorvitor.ApplicationModel.ICustomDerivedSignalPlugin>(p));
         }
 
@@ -83,7 +84,8 @@ namespace Tests
         }
 
         static double[] Breathing(double rate, double amplitude, double offset = 0) =>
-            Enumerable.Range(0, (int)(rate * 60)).Select(i => offset + amplitude * Math.Sin(2 * Math.PI * 0.25 * i / rate)).ToArray();   // 15 breaths a minute for 60 s
+            // 15 breaths a minute for 60 s
+            Enumerable.Range(0, (int)(rate * 60)).Select(i => offset + amplitude * Math.Sin(2 * Math.PI * 0.25 * i / rate)).ToArray();
 
         static int Crossings(double[] values) => values.Zip(values.Skip(1), (a, b) => a < 0 != b < 0 ? 1 : 0).Sum();
 
@@ -99,12 +101,15 @@ namespace Tests
                 var belt = new MadeSignal(raw, 200, Breathing(200, 1e-8, 2e-6));
                 var ac = Derive(plugins[0], belt);
                 var fast = Derive(plugins[1], belt);
-                Assert.Equal(60 * 25, ac.Length);                     // a quarter of a second's 8 samples each
+                // a quarter of a second's 8 samples each
+                Assert.Equal(60 * 25, ac.Length);
                 Assert.Equal(60 * 200, fast.Length);
-                Assert.InRange(Crossings(ac.Skip(100).ToArray()), 26, 28);     // movement: around zero, twice a breath
+                // movement: around zero, twice a breath
+                Assert.InRange(Crossings(ac.Skip(100).ToArray()), 26, 28);
                 Assert.InRange(Crossings(fast.Skip(800).ToArray()), 26, 28);
                 foreach (var dc in new[] { Derive(plugins[2], belt), Derive(plugins[3], belt) })
-                    Assert.All(dc, v => Assert.True(v > 0));               // inductance: a level that never crosses zero
+                    // inductance: a level that never crosses zero
+                    Assert.All(dc, v => Assert.True(v > 0));
             }
         }
 
@@ -142,16 +147,19 @@ namespace Tests
             var still = new ISignal[] { new MadeSignal(SignalType.Parse("Accel", "X"), 10, new double[600]), new MadeSignal(SignalType.Parse("Accel", "Y"), 10, new double[600]),
                 new MadeSignal(SignalType.Parse("Accel", "Z"), 10, Enumerable.Repeat(1.0, 600).ToArray()) };
             Assert.All(Derive(new GravityActivitySignalPlugin(), still), v => Assert.Equal(0, v, 6));
-            Assert.All(Derive(new GravityElevationSignalPlugin(), still), v => Assert.Equal(1, v, 6));       // the Z axis
+            // the Z axis
+            Assert.All(Derive(new GravityElevationSignalPlugin(), still), v => Assert.Equal(1, v, 6));
             var moving = new ISignal[] { new MadeSignal(SignalType.Parse("Accel", "X"), 10, new double[] { 3, 6, 6 }), new MadeSignal(SignalType.Parse("Accel", "Y"), 10, new double[] { 4, 8, 8 }),
                 new MadeSignal(SignalType.Parse("Accel", "Z"), 10, new double[3]) };
-            Assert.Equal(new double[] { 50, 0 }, Derive(new GravityActivitySignalPlugin(), moving));       // 10 x the change of |(x, y)|
+            // 10 x the change of |(x, y)|
+            Assert.Equal(new double[] { 50, 0 }, Derive(new GravityActivitySignalPlugin(), moving));
 
             var e1 = new MadeSignal(SignalTypes.EOG_E1, 100, Enumerable.Repeat(3.0, 600).ToArray());
             var e3 = new MadeSignal(SignalTypes.EOG_E3, 100, Enumerable.Repeat(1.0, 600).ToArray());
             Assert.All(Derive(new EmgTemporalisLeftSignalPlugin(), e1, e3), v => Assert.Equal(2, v, 6));
             var pleth = new MadeSignal(SignalTypes.Pleth, 100, Enumerable.Range(0, 6000).Select(i => Math.Sin(2 * Math.PI * i / 100.0)).ToArray());
-            Assert.All(Derive(new PWASignalPlugin(), pleth).Skip(300), v => Assert.Equal(2, v, 2));   // pulse amplitude: peak to trough
+            // pulse amplitude: peak to trough
+            Assert.All(Derive(new PWASignalPlugin(), pleth).Skip(300), v => Assert.Equal(2, v, 2));
         }
 
         [Fact]
@@ -165,7 +173,8 @@ namespace Tests
             var ramp = Enumerable.Range(0, 100).Select(i => 0.5 * i).ToArray();
             var belt = new MadeSignal(SignalType.Parse("Abdomen", "Belt"), 10, ramp);
             Assert.Equal(new[] { 1, 1.5, 2 }, Derive(new RipSumCalibratedSignalPlugin(), belt, new MadeSignal(SignalTypes.AbdomenCal, 10, Enumerable.Repeat(1.0, 100).ToArray())).Take(3));
-            Assert.All(Derive(new RipFlowCalibratedSignalPlugin(), new MadeSignal(SignalTypes.RIPSumCal, 10, ramp)).Skip(20).Take(50), v => Assert.Equal(5, v, 2));   // low-passed at 2 Hz first: away from the edges
+            // low-passed at 2 Hz first: away from the edges
+            Assert.All(Derive(new RipFlowCalibratedSignalPlugin(), new MadeSignal(SignalTypes.RIPSumCal, 10, ramp)).Skip(20).Take(50), v => Assert.Equal(5, v, 2));
             // RIP flow: the weighted (0.7 / 0.3) belt derivative, scaled by the K target: 2 x (0.7 x 1 + 0.3 x 2) per second
             var flow = Derive(new RipBeltFlowSignalPlugin(), new MadeSignal(SignalType.Parse("Abdomen", "Belt"), 25, Enumerable.Range(0, 1500).Select(i => i / 25.0).ToArray()),
                 new MadeSignal(SignalType.Parse("Chest", "Belt"), 25, Enumerable.Range(0, 1500).Select(i => 2 * i / 25.0).ToArray()),
@@ -260,8 +269,10 @@ namespace Tests
             Assert.Equal(new double[] { 0.71, 0.71, 0.71, 0.71 }, Round(Custom(new StdSignalPlugin(), eeg)));
             Assert.Equal(new double[] { 0.5, 0.5, 0.5, 0.5 }, Round(Custom(new VarianceSignalPlugin(), eeg)));
             Assert.Equal(new double[] { 0.71, 0.71, 3.08, 3.08 }, Round(Custom(new RMSSignalPlugin(), eeg)));
-            Assert.Equal(new double[] { 0, 0, 3072, 3072 }, Round(Custom(new SumSignalPlugin(), eeg)));        // 1024 samples an epoch
-            Assert.Equal(new double[] { 0, 0, 12, 12 }, Round(Custom(new IntegralSignalPlugin(), eeg)));       // mean x 4 s
+            // 1024 samples an epoch
+            Assert.Equal(new double[] { 0, 0, 3072, 3072 }, Round(Custom(new SumSignalPlugin(), eeg)));
+            // mean x 4 s
+            Assert.Equal(new double[] { 0, 0, 12, 12 }, Round(Custom(new IntegralSignalPlugin(), eeg)));
             Assert.Equal(new double[] { 80, 80, 0, 0 }, Round(Custom(new ZeroCrossingsSignalPlugin(), eeg)));
         }
 
@@ -269,11 +280,13 @@ namespace Tests
         public void Derivative_inversion_formula_and_moving_average_work_sample_by_sample()
         {
             var ramp = new MadeSignal(SignalType.Parse("EEG", "C3"), 10, Enumerable.Range(0, 300).Select(i => 0.5 * i).ToArray());
-            Assert.All(Custom(new DerivativeSignalPlugin(), ramp), v => Assert.Equal(5, v, 9));            // 0.5 a sample at 10 Hz
+            // 0.5 a sample at 10 Hz
+            Assert.All(Custom(new DerivativeSignalPlugin(), ramp), v => Assert.Equal(5, v, 9));
             Assert.Equal(new[] { 0, -0.5, -1 }, Custom(new InvertedSignalPlugin(), ramp).Take(3));
             Assert.Equal(new[] { 1.0, 2, 3 }, Custom(new TransformSignalPlugin(), ramp, s => ((TransformSignal)s).Expression = "2*x+1").Take(3));
             var level = new MadeSignal(SignalType.Parse("EEG", "C3"), 10, Enumerable.Repeat(2.0, 300).ToArray());
-            Assert.All(Custom(new MovingAverageSignalPlugin(), level).Skip(100), v => Assert.Equal(2, v, 6));   // after its 10 s window
+            // after its 10 s window
+            Assert.All(Custom(new MovingAverageSignalPlugin(), level).Skip(100), v => Assert.Equal(2, v, 6));
 
             // a malformed formula does not compile: the signal gets no session
             Assert.Null(Custom(new TransformSignalPlugin(), ramp, s => ((TransformSignal)s).Expression = "2*x+"));
@@ -294,9 +307,12 @@ namespace Tests
             static int Peak(double[] values) => Array.IndexOf(values, values.Max());
 
             var periodogram = Custom(new PeriodogramSignalPlugin(), eeg);
-            Assert.Equal(40, Peak(periodogram.Take(periodogram.Length / 4).ToArray()));        // 0.25 Hz bins
-            Assert.InRange(Peak(Custom(new ARSpectrumSignalPlugin(), eeg).Take(200).ToArray()), 15, 16);   // 200 bins to 128 Hz
-            Assert.Equal(2, Peak(Custom(new PeriodogramPowerbandsSignalPlugin(), eeg).Take(4).ToArray()));  // delta, theta, alpha, beta
+            // 0.25 Hz bins
+            Assert.Equal(40, Peak(periodogram.Take(periodogram.Length / 4).ToArray()));
+            // 200 bins to 128 Hz
+            Assert.InRange(Peak(Custom(new ARSpectrumSignalPlugin(), eeg).Take(200).ToArray()), 15, 16);
+            // delta, theta, alpha, beta
+            Assert.Equal(2, Peak(Custom(new PeriodogramPowerbandsSignalPlugin(), eeg).Take(4).ToArray()));
 
             double Band(IDerivedSignalPlugin plugin, double low, double high) => Custom(plugin, eeg, s =>
             {
@@ -312,7 +328,8 @@ namespace Tests
                 r.NumeratorLow = 8; r.NumeratorHigh = 12; r.DenumeratorLow = 0.5; r.DenumeratorHigh = 4;
             });
             Assert.All(ratio, v => Assert.True(v > 100));
-            Assert.All(Custom(new ZRatioSignalPlugin(), eeg), v => Assert.InRange(v, -1, -0.95));   // (delta + theta - alpha - beta) / all
+            // (delta + theta - alpha - beta) / all
+            Assert.All(Custom(new ZRatioSignalPlugin(), eeg), v => Assert.InRange(v, -1, -0.95));
         }
 
         [Fact]
@@ -326,7 +343,8 @@ namespace Tests
             Assert.Equal(new double[] { 40, 40, 40, 40 }, Custom(new TotalPointsSignalPlugin(), gaps));
             Assert.Equal(new[] { 1, 1, 1, 7.5, 1 }, Custom(new NanSubstitutionSignalPlugin(), gaps, s => ((NanSubstitutionSignal)s).SubstitutionValue = 7.5).Take(5));
 
-            Assert.Equal(new double[] { 41, 41, 41, 41 }, Custom(new PeaksSignalPlugin(), Eeg(0)));   // the sine's positive half-waves: 39 whole, and one cut at each epoch edge
+            // the sine's positive half-waves: 39 whole, and one cut at each epoch edge
+            Assert.Equal(new double[] { 41, 41, 41, 41 }, Custom(new PeaksSignalPlugin(), Eeg(0)));
         }
 
         [Fact]
@@ -363,7 +381,8 @@ namespace Tests
                         System.Windows.Forms.Application.DoEvents();
                         edit.Initialize();
                         edit.Apply();
-                        if (signal is PeriodogramSignal shown)   // the list's window is the signal's own, both ways
+                        // the list's window is the signal's own, both ways
+                        if (signal is PeriodogramSignal shown)
                             Assert.Equal(BraneRix.SignalProcessing.Windowing.WindowType.Welch, shown.SignalWindow);
                     }
             }

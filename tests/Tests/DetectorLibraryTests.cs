@@ -111,7 +111,8 @@ namespace Tests
         [Fact]
         public void Position_calculator_tells_upright_from_lying_and_the_lying_side_from_the_rotation()
         {
-            var calculator = new PositionCalculator(30); // upright from an elevation of sin 30° = 0.5
+            // upright from an elevation of sin 30° = 0.5
+            var calculator = new PositionCalculator(30);
             Assert.Equal(FullTypes.Position.Upright, calculator.Calculate(0, 0.7));
             Assert.Equal(FullTypes.Position.Supine, calculator.Calculate(10, 0.1));
             Assert.Equal(FullTypes.Position.Left, calculator.Calculate(90, 0.1));
@@ -185,7 +186,7 @@ namespace Tests
             [Fact]
         public void Single_body_source_needs_15_coherent_epochs_of_belt_and_pulse_to_tell_the_same_body()
         {
-            // 120 s epochs as 092's detector uses: a belt at 10 Hz and a pulse wave at 20 Hz, both breathing at 0.25 Hz.
+            // 120 s epochs as the detector uses: a belt at 10 Hz and a pulse wave at 20 Hz, both breathing at 0.25 Hz.
             var t0 = new DateTime(2020, 1, 1);
             double[] Wave(double rate) => Enumerable.Range(0, (int)(121 * rate)).Select(i => Math.Sin(2 * Math.PI * 0.25 * i / rate)).ToArray();
             var calculator = new SingleBodySourceCalculator(new Dictionary<string, double> { ["Thorax"] = 10 }, 20, 120);
@@ -205,8 +206,10 @@ namespace Tests
             var c = BodySleepFeatureCalculator.CrossCorrelation(breath, breath);
 
             Assert.Equal(7, c.Length);
-            Assert.Equal(1.0, c[3], 9);                    // zero lag: the breath matches itself
-            Assert.Equal((1.0 * -1) / 15, c[0], 9);         // lag 3: first sample against last, over the squared norm 15
+            // zero lag: the breath matches itself
+            Assert.Equal(1.0, c[3], 9);
+            // lag 3: first sample against last, over the squared norm 15
+            Assert.Equal((1.0 * -1) / 15, c[0], 9);
             Assert.True(c.All(v => v <= 1.0 + 1e-9));
         }
     }

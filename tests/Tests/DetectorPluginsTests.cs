@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The newer model's detector plugins (092…), run by the analysis engine as an analysis protocol names them.</summary>
+    /// <summary>The newer model's detector plugins, run by the analysis engine as an analysis protocol names them.</summary>
     [Collection("PluginLoader")]
     public class DetectorPluginsTests
     {
@@ -75,7 +75,7 @@ namespace Tests
             protocol.AddDetector(entry);
 
             var analysis = new Analysis(recording, new SignalTypeManager(), new IPlugin[] { plugin }, false);
-            // The period stops a second short of the recording's end: 020's ECG artifact filter (the limb-movement phase's)
+            // The period stops a second short of the recording's end: the ECG artifact filter (the limb-movement phase's)
             // reads its reference 50 ms behind the signal and fails on a read that runs to the end.
             double seconds = signals.Max(s => s.samples.Length / s.rate) - 1;
             analysis.Start(protocol, TimeSpan.FromSeconds(30), new Period(T0, TimeSpan.FromSeconds(seconds)), true);
@@ -206,7 +206,8 @@ namespace Tests
                 ("Saturation", 1, Samples(600, i => 96)), ("flow_press.flow_press", 10, Samples(6000, paused)), ("Thorax", 10, Samples(6000, breathing)),
                 ("NasalPressure", 10, Samples(6000, paused)), ("Thermistor", 10, Samples(6000, paused)));
             var apnea = Assert.Single(found);
-            Assert.Equal(FullTypes.Apnea.Obstructive, apnea.Key.Type);   // the thorax belt goes on moving
+            // the thorax belt goes on moving
+            Assert.Equal(FullTypes.Apnea.Obstructive, apnea.Key.Type);
             AssertNear(T0.AddSeconds(150), apnea.Period.From, 2);
             AssertNear(T0.AddSeconds(170), apnea.Period.To, 2);
 
@@ -215,7 +216,8 @@ namespace Tests
                 ("NasalPressure", 10, Samples(6000, breathing)), ("Thermistor", 10, Samples(6000, breathing))));
         }
     
-        private static readonly Func<int, double> Breathing = i => Math.Sin(2 * Math.PI * i / 40.0);   // 4 s breaths at 10 Hz
+        // 4 s breaths at 10 Hz
+        private static readonly Func<int, double> Breathing = i => Math.Sin(2 * Math.PI * i / 40.0);
 
         [Fact]
         public void Cheyne_Stokes_and_flow_limitation_detectors_score_their_breathing_patterns_in_the_cannula_flow()
@@ -372,7 +374,8 @@ namespace Tests
             var stages = Run(plugin, channels.Select(c => channel(c, 301, 200)).ToArray());
             Assert.Equal(Enumerable.Range(0, 10).Select(e => T0.AddSeconds(30 * e)), stages.Select(m => m.Period.From));
             Assert.All(stages, m => Assert.Equal(FullTypes.Sleep.Wake, m.Key.Type));
-            Assert.Equal("0.20", stages[0].Properties.Last().Value);   // the confidence of the last stage
+            // the confidence of the last stage
+            Assert.Equal("0.20", stages[0].Properties.Last().Value);
 
             // MIC stops at 150 s: an epoch whose 5-epoch model window holds a failed read gets no stage.
             stages = Run(plugin, channels.Select(c => channel(c, c == "MIC" ? 150 : 301, 200)).ToArray());

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The detectors' settings pages (093, 107), handed out by their detector plugins and shown under Xvfb.</summary>
+    /// <summary>The detectors' settings pages, handed out by their detector plugins and shown under Xvfb.</summary>
     public class DetectorSettingsPagesTests
     {
         private static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -100,10 +100,11 @@ namespace Tests
             });
             Assert.Equal(2.5e-4, lm.MaximumAllowedAmplitude, 10);
 
-            // The bruxism page is 010's, handed out by 093's wrapper over 092's settings.
+            // The bruxism page is the PSG detectors', handed out by the wrapper over the settings.
             var bruxism = new Lorvitor.DetectorUI.Bruxism.BruxismAppDetectorPlugin();
             var brux = (Lorvitor.Detectors.Bruxism.BruxismSettings)ShowPage(bruxism, bruxism.CreateSettings(), "bruxism-page.png",
-                boxes => boxes.Single(b => b.Text == "60").Text = "45");   // the longest tonic episode, in seconds
+                // the longest tonic episode, in seconds
+                boxes => boxes.Single(b => b.Text == "60").Text = "45");
             Assert.Equal(45, brux.TonicMaximumDuration);
         }
 
@@ -117,7 +118,8 @@ namespace Tests
 
             var apnea = new Lorvitor.Detectors.ApneaHypopnea.XpneaDetectorPlugin();
             ShowPage(new Lorvitor.DetectorUI.ApneaHypopnea.XpneaDetectorPropertyPage(), apnea.Name, apnea.CreateSettings(), "apnea-page.png",
-                boxes => Assert.Contains(boxes, b => b.Text == "120"));   // the longest apnea, in seconds
+                // the longest apnea, in seconds
+                boxes => Assert.Contains(boxes, b => b.Text == "120"));
         }
     }
 }

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 156's device connection status dialog (shown while an online recording starts): one status line per online device of the
+    // The device connection status dialog (shown while an online recording starts): one status line per online device of the
     // root device, each line follows its device's status, and a device in error cancels the recording (DialogResult Abort).
     public class DeviceConnectionStatusTests
     {
@@ -85,7 +85,8 @@ namespace Tests
                 oximeter.Values["get_Status"] = OnlineStatus.Error;
                 dialog.Report(devices[1], "Sensor lost");
                 Assert.Equal(DialogResult.Abort, dialog.DialogResult);
-                Assert.False(dialog.Visible); // closed at once: the line of the failed device is not updated any more
+                // closed at once: the line of the failed device is not updated any more
+                Assert.False(dialog.Visible);
             }
         }
     }

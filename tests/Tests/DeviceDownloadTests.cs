@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 155's download from a device (DeviceUIActions): the folder named from the device's recording, and the empty
+    // The download from a device (DeviceUIActions): the folder named from the device's recording, and the empty
     // recording the device then fills; the device is a proxy answering its recording id and periods (test only).
     public class DeviceDownloadTests
     {

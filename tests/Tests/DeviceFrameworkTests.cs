@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 21: the recording devices' plugins, each driver run through a stand-in of its transport with made packets.
+    // The recording devices' plugins, each driver run through a stand-in of its transport with made packets.
     [Collection("PluginLoader")]
     public class DeviceFrameworkTests
     {
@@ -58,11 +58,13 @@ namespace Tests
             recording.Scorings.DeviceEvents.MarkerAdded += (s, e) => marker = e.Marker;
 
             var start = new DateTime(2024, 3, 1, 22, 0, 0);
-            device.Parse(SpO2Frame(0, 0, 99, 70));                      // before the first time stamp: no channel yet
+            // before the first time stamp: no channel yet
+            device.Parse(SpO2Frame(0, 0, 99, 70));
             device.Parse(new SerializedPackage(1, PackageTypes.PulseSpO2DataPackageDataFormat, start));
             device.Parse(SpO2Frame(256, 0, 97, 60));
             device.Parse(SpO2Frame(512, 0, 96, 61));
-            device.Parse(SpO2Frame(768, 2, 95, 62));                    // sensor off
+            // sensor off
+            device.Parse(SpO2Frame(768, 2, 95, 62));
             Assert.Equal(OnlineStatus.Connected, device.Status);
 
             var spo2 = recording.Signals[SignalTypes.Saturation];
@@ -204,7 +206,8 @@ namespace Tests
                             peer.Send(new byte[] { 7, 7 }, 2, from);
                     }
                 }
-                catch (Exception) { } // closed
+                // closed
+                catch (Exception) { }
             });
             var info = new DeviceInformation { Properties = new PropertyBag() };
             info.Properties["SerialNumber"] = "FL-U";

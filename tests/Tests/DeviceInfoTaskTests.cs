@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 21: `/lorvitor /device <serial> /info` run by the exe finds the A1 that the portable-device stand-in presents (127's
-    // ConsoleDeviceUtilities.ScanDrive, as /scan finds it) and prints what 098's code reads from its files, made here by the
+    // `/lorvitor /device <serial> /info` run by the exe finds the A1 that the portable-device stand-in presents
+    // (ConsoleDeviceUtilities.ScanDrive, as /scan finds it) and prints what the code reads from its files, made here by the
     // program's own writers (with the Windows line ends a device writes).
     public class DeviceInfoTaskTests
     {

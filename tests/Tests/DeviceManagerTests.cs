@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 155's DeviceManager over SettingsProviderFactory's providers, and the factory's workspace layouts.
+    // The DeviceManager over SettingsProviderFactory's providers, and the factory's workspace layouts.
     public class DeviceManagerTests
     {
         [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 21: a recording on an A1 (the portable-device stand-in's folder) downloaded through 098's downloader and 020's
+    // A recording on an A1 (the portable-device stand-in's folder) downloaded through the downloader and the
     // device data manager into a recording the program's own loader opens.
     public class DeviceRecordingDownloadTests
     {

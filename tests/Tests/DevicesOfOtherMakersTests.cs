@@ -10,9 +10,10 @@ using Xunit;
 
 namespace Tests
 {
-    // 149 (SenTec), 051/013 (playback device), 147 (ResMed, the S10 too: issue 31): devices of other makers (issue 22). No device is here:
-    // each test hands the driver the bytes its link would deliver and reads back what 020's RecordingWriter wrote.
-    [Collection("PluginLoader")] // PluginLoader's cache and the device clock are process-wide
+    // SenTec, the playback device and ResMed (the S10 too): devices of other makers. No device is here:
+    // each test hands the driver the bytes its link would deliver and reads back what the RecordingWriter wrote.
+    // PluginLoader's cache and the device clock are process-wide
+    [Collection("PluginLoader")]
     public class DevicesOfOtherMakersTests
     {
         static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -75,16 +76,19 @@ namespace Tests
                     device.Parse(new SerializedPackage(0, Encoding.ASCII.GetBytes(text), DeviceClock.Now));
                 }
                 Send(0, "#Monitor1234\tMPB-SW:V08.1\tSMB-SW:V08.2\tMP:1\tBP:[mmHg]760\r\n#SensorV-Sign\tSN:5678\tSW:1.2\tT[C] 42.0\t-\r\n");
-                Send(0, "#DataTime[hh:mm:ss]\t#Status\tPCO2[mmHg]\tSpO2[%]\tPR[bpm]\r\n22:00:00\tOK\t5.0\t97\t6"); // split line
+                // split line
+                Send(0, "#DataTime[hh:mm:ss]\t#Status\tPCO2[mmHg]\tSpO2[%]\tPR[bpm]\r\n22:00:00\tOK\t5.0\t97\t6");
                 Send(0, "1\r\n");
                 Send(1, "22:00:01\tOK\t5.2+\t96-\t62\r\n");
-                Send(2, "22:00:02\tSTR\t9.9\t10\t10\r\n"); // the streaming flag: values dropped
+                // the streaming flag: values dropped
+                Send(2, "22:00:02\tSTR\t9.9\t10\t10\r\n");
                 Send(3, "22:00:03\tOK\t5.2\t95\t63\r\n");
             }
             finally { DeviceClock.UseMockClock = mock; }
             writer.Dispose();
 
-            Assert.Equal(new[] { 37.5, 39.0 }, Samples(recording, SignalTypes.TcCO2)); // mmHg columns scaled by 7.5
+            // mmHg columns scaled by 7.5
+            Assert.Equal(new[] { 37.5, 39.0 }, Samples(recording, SignalTypes.TcCO2));
             Assert.Equal(new[] { 97.0, 96, 95 }, Samples(recording, SignalTypes.Saturation_CO2));
             Assert.Equal(new[] { 61.0, 62, 63 }, Samples(recording, SignalTypes.Pulse_CO2));
             Assert.Empty(recording.Signals.Where(s => s.Info.Type.CompareTo(SignalTypes.CO2_Power) == 0).SelectMany(s => s.Sessions.Items));
@@ -120,7 +124,8 @@ namespace Tests
 
             var flow = Samples(recording, SignalTypes.FG_PatientFlow);
             Assert.Equal(new[] { -0.6, 0, 0.6, 1.2, 1.8 }, flow.Take(5));
-            Assert.DoesNotContain(60.0, flow); // the packet with the wrong CRC
+            // the packet with the wrong CRC
+            Assert.DoesNotContain(60.0, flow);
             Assert.Equal(new[] { 30.0 }, Samples(recording, SignalTypes.FG_FilteredLeak));
             Assert.Equal(new[] { 10.0 }, Samples(recording, SignalTypes.FG_MaskPressure));
             Assert.Equal(new[] { 0.5 }, Samples(recording, SignalTypes.FG_Flattening));
@@ -152,7 +157,8 @@ namespace Tests
 
             var flow = Samples(recording, SignalTypes.FG_PatientFlow);
             Assert.Equal(new[] { -0.6, 0, 0.6, 1.2, 1.8 }, flow.Take(5));
-            Assert.DoesNotContain(60.0, flow); // the damaged frame
+            // the damaged frame
+            Assert.DoesNotContain(60.0, flow);
             Assert.Equal(new[] { 30.0 }, Samples(recording, SignalTypes.FG_FilteredLeak));
             Assert.Equal(new[] { 10.0 }, Samples(recording, SignalTypes.FG_MaskPressure));
             Assert.Equal(new[] { 10.0 }, Samples(recording, SignalTypes.FG_MinuteVentilation));
@@ -182,8 +188,10 @@ namespace Tests
             Assert.Equal(OnlineStatus.Online, device.Status);
             var session = recording.Signals.Single(s => s.Info.Type.CompareTo(SignalTypes.FG_PatientFlow2) == 0).Sessions.Items.Single();
             var flow = session.ReadSamples(0, (int)session.NumberOfSamples, ReadOptions.None).Select(v => Math.Round(v, 1)).ToArray();
-            Assert.Equal(30, flow.Length); // packages 50 to 55
-            Assert.Equal(new[] { 6.0, 12, 18, 24, 30 }, flow.Take(5)); // L/s converted to L/min
+            // packages 50 to 55
+            Assert.Equal(30, flow.Length);
+            // L/s converted to L/min
+            Assert.Equal(new[] { 6.0, 12, 18, 24, 30 }, flow.Take(5));
         }
     }
 }

@@ -14,8 +14,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 140's devices plugin (issue 21), listed by the program's loader and registered with a workspace as the main window
-    // registers its add-ins: it hands the workspace its device UI handler and the device UI plugins (013's playback UI) their
+    // The devices plugin, listed by the program's loader and registered with a workspace as the main window
+    // registers its add-ins: it hands the workspace its device UI handler and the device UI plugins (the playback UI) their
     // callbacks; its task window lists the devices the device manager finds; a new device goes through the handler's
     // device wizard (the plugin's pages, then the generic device page) and comes back named.
     [Collection("PluginLoader")]
@@ -103,7 +103,8 @@ namespace Tests
                             ["get_Devices"] = Devices,
                             ["get_Templates"] = Answering<IRecordingTemplates>.Make(new Dictionary<string, object> { ["FindForDevice"] = new RecordingTemplate[0] })
                         });
-                    case "get_Settings": // each setting its default
+                    // each setting its default
+                    case "get_Settings":
                         var settings = DispatchProxy.Create<IAppSettings, ParametersAndTechNotesTests.ArgsProxy>();
                         ((ParametersAndTechNotesTests.ArgsProxy)(object)settings).Answer = (m, a) => a?.Length == 2 && m.Name.StartsWith("Get") ? a[1]
                             : m.ReturnType.IsValueType && m.ReturnType != typeof(void) ? Activator.CreateInstance(m.ReturnType) : null;
@@ -113,8 +114,8 @@ namespace Tests
             }
         }
 
-        /// <summary>The plugins (140, 013) through the loader, a room "Bed 3" with the playback device, an online recording
-        /// type naming it, and a workspace with 140's add-in registered; gives the workspace's device UI handler.</summary>
+        /// <summary>The devices and playback UI plugins through the loader, a room "Bed 3" with the playback device, an online recording
+        /// type naming it, and a workspace with the add-in registered; gives the workspace's device UI handler.</summary>
         static (Workspace, IDeviceUIHandler, DeviceInformation) OnlineSetUp(params Type[] more)
         {
             var plugins = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "devices-online-" + Guid.NewGuid().ToString("N"), "Plugins")).FullName;
@@ -127,7 +128,8 @@ namespace Tests
             using (var png = new MemoryStream())
             {
                 image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                playback.Image = png.ToArray(); // a room's device keeps its plugin's image
+                // a room's device keeps its plugin's image
+                playback.Image = png.ToArray();
             }
             OnlineAppProxy.Room = Lorvitor.Rooms.RoomCreator.CreateRoom(Guid.NewGuid(), "Bed 3", new List<DeviceInformation> { playback });
             OnlineAppProxy.Online = new RecordingType { Id = Guid.NewGuid(), Name = "Online PSG", Type = RecordingTypeEnum.Online };
@@ -147,7 +149,8 @@ namespace Tests
 
             var seen = ShowWizard(workspace, handler, "online-recording-wizard.png", out var result);
             Assert.Contains("OnlineRecordingTypeWizardPage", seen);
-            Assert.Contains("RecordingDeviceControl", seen); // the room's playback device, offered for the recording type
+            // the room's playback device, offered for the recording type
+            Assert.Contains("RecordingDeviceControl", seen);
             // an attended recording goes through a C1 access point: a room without one can't start (the page refuses Finish)
             Assert.Contains("OnlineRecordingTypeWizardPage invalid", seen);
             Assert.Contains("OnlineSubjectInfoWizardPage valid", seen);
@@ -168,7 +171,8 @@ namespace Tests
                 timer.Stop();
                 for (var i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 seen.AddRange(All(wizard).Select(c => c.GetType().Name));
-                seen.AddRange(All(wizard).Where(c => c.GetType().Name == "RecordingDeviceControl") // 140 as the loader loaded it
+                // the devices part as the loader loaded it
+                seen.AddRange(All(wizard).Where(c => c.GetType().Name == "RecordingDeviceControl")
                     .Select(r => ((DeviceInformation)r.GetType().GetProperty("DeviceInformation").GetValue(r)).Id));
                 seen.AddRange(All(wizard).OfType<WizardPage>().Select(pg => pg.GetType().Name + (pg.IsValid ? " valid" : " invalid")));
                 using (var bmp = new Bitmap(wizard.Width, wizard.Height))
@@ -184,14 +188,15 @@ namespace Tests
             return seen;
         }
 
-        // a room with a C1 access point and an online A1 under it (097's device plugins): 016's C1 UI plugin (over 144) gives the
+        // a room with a C1 access point and an online A1 under it (the device plugins): the C1 UI plugin gives the
         // C1 its row, and the room is legal, so the recording type page lets the recording start
         [Fact]
         public void The_online_recording_wizard_offers_a_rooms_C1_access_point_and_can_start()
         {
             var (workspace, handler, playback) = OnlineSetUp(typeof(BraneRix.Devices.AlsaVia.C1.LorvitorC1AccessPointUiPlugin), typeof(QuadeZo.LorvitorDevicePlugins.LorvitorC1AccessPointPlugin));
             var c1 = new DeviceInformation { Id = DeviceUtilities.DeviceIDs.LorvitorC1AccessPoint_Device_ID, Serial = "C1-0007", Name = "C1", Guid = Guid.NewGuid(), Category = DeviceCategory.AccessPoint, ConnectionType = ConnectionType.Original };
-            c1.Properties["ControlURI"] = "127.0.0.1:1"; // the C1's address: none answers there, so its description has no licence row
+            // the C1's address: none answers there, so its description has no licence row
+            c1.Properties["ControlURI"] = "127.0.0.1:1";
             var a1 = new DeviceInformation { Id = DeviceUtilities.DeviceIDs.LorvitorA1_OnlineDevice_ID, Serial = "A1-0042", Name = "A1", Guid = Guid.NewGuid(), Category = DeviceCategory.OnlineRecorder, ConnectionType = ConnectionType.Lan };
             c1.Image = a1.Image = playback.Image;
             OnlineAppProxy.Room = Lorvitor.Rooms.RoomCreator.CreateRoom(Guid.NewGuid(), "Bed 4", new List<DeviceInformation> { c1, a1 });
@@ -206,8 +211,8 @@ namespace Tests
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        // 016's A1S and T3S UI plugins (through the loader) on a second-generation recorder seen as a folder (DEVICE.INI) whose
-        // command folder answers "drive format OK" in STATUS.TXT: their configure callback opens 144's configuration wizard
+        // The A1S and T3S UI plugins (through the loader) on a second-generation recorder seen as a folder (DEVICE.INI) whose
+        // command folder answers "drive format OK" in STATUS.TXT: their configure callback opens the configuration wizard
         [Theory]
         [InlineData("T3S", typeof(BraneRix.Devices.AlsaVia.T3S.LorvitorT3SDeviceUIPlugin), "LorvitorT3ConfigureDeviceDialog")]
         [InlineData("A1S", typeof(BraneRix.Devices.AlsaVia.A1S.LorvitorA1SDeviceUIPlugin), "LorvitorPSGDeviceConfigurationWizard")]
@@ -225,10 +230,11 @@ namespace Tests
                 }
             });
             Assert.Equal(new[] { wizardName, "LorvitorAmbulatoryRecordingTypeSelectionPage", "ScheduleRecordingWizardPage", "SubjectInfoWizardPage" }, seen);
-            Assert.Equal("$CMD$PressureAutoZeroCalibrate=Enable", File.ReadAllText(Path.Combine(command, "COMMAND.TXT"))); // the calibration started first
+            // the calibration started first
+            Assert.Equal("$CMD$PressureAutoZeroCalibrate=Enable", File.ReadAllText(Path.Combine(command, "COMMAND.TXT")));
         }
 
-        // the wizard's configuration done (its configuration page's ConfigurationCompleted), the workspace hands the eject to 140's
+        // the wizard's configuration done (its configuration page's ConfigurationCompleted), the workspace hands the eject to the
         // handler: the recorder (a folder here, which its download device ejects as a local one) leaves the device list
         [Fact]
         public void Configuring_a_folder_recorder_ends_with_it_ejected()
@@ -243,7 +249,7 @@ namespace Tests
         }
 
         /// <summary>A second-generation recorder of the type seen as a folder, selected in a workspace set up with the UI plugin
-        /// and 097's download plugins; its UI plugin's configure callback opens the configuration wizard, handed to shown and then
+        /// and the download plugins; its UI plugin's configure callback opens the configuration wizard, handed to shown and then
         /// cancelled. Gives the recorder and its command folder.</summary>
         static (DownloadDeviceInformation, string) Configure(string type, Type uiPlugin, Action<WizardDialog, Workspace> shown)
         {

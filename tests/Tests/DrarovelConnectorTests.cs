@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 014's client against the portal's stand-in on loopback (stubs/DrarovelPortal): it logs in, lists the scoring tasks,
+    // The client against the portal's stand-in on loopback (stubs/DrarovelPortal): it logs in, lists the scoring tasks,
     // claims one, downloads and unpacks its study, and uploads its scoring zip, which completes the patient's task with
     // the uploaded document's id.
     public class DrarovelConnectorTests
@@ -43,14 +43,16 @@ namespace Tests
                 Directory.CreateDirectory(folder);
                 var client = new Client(portal.BaseUrl, folder);
 
-                Assert.Throws<WebException>(() => client.ListTasks()); // 401 with no login handler
+                // 401 with no login handler
+                Assert.Throws<WebException>(() => client.ListTasks());
                 Assert.Equal(ConnectionCode.AuthenticationFailure, client.Authenticate("scorer", "wrong"));
                 Assert.Equal(ConnectionCode.Ok, client.Authenticate("scorer", "s3cret"));
 
                 var listed = client.ListScoreAndInterpretationTasks().Single();
                 Assert.Equal(scoring.Id, listed.Id);
                 Assert.Equal("MR-7", listed.Patient.Reference);
-                Assert.Equal(3, client.ListTasks().Length); // the unknown step is left out
+                // the unknown step is left out
+                Assert.Equal(3, client.ListTasks().Length);
 
                 var task = client.GetTask(listed.Id);
                 client.Claim(task);

@@ -8,9 +8,9 @@ using Xunit;
 
 namespace Tests
 {
-    // 067: EVRALIX recordings. Its files are found through hidden strings (placeholders here), so no file reaches the
+    // EVRALIX recordings. Its files are found through hidden strings (placeholders here), so no file reaches the
     // composite scanner; the scan result reads a file it is handed.
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    [Collection("PluginLoader")]
     public class EVRALIXFileFormatTests
     {
         [Fact]

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 135's EBMPlugin (build/BrarovanFileFormat): EBM files, one signal each, in the layout EBMExport writes, found by
-    // the program's loader and opened through 020's CompositeScanner.
+    // The EBMPlugin (build/BrarovanFileFormat): EBM files, one signal each, in the layout EBMExport writes, found by
+    // the program's loader and opened through the CompositeScanner.
     [Collection("PluginLoader")]
     public class EbmFileFormatTests
     {
@@ -56,8 +56,10 @@ namespace Tests
             var dir = NewFolder("night");
             var thorax = Enumerable.Range(0, 50).Select(i => (short)(i * 100)).ToArray();
             var abdomen = Enumerable.Range(0, 25).Select(i => (short)(-i * 40)).ToArray();
-            WriteEbm(Path.Combine(dir, "thorax.ebm"), SignalTypes.ThoraxBeltAC, "Thorax", 10, thorax, 1000000); // gain 1e-3
-            WriteEbm(Path.Combine(dir, "abdomen.ebm"), SignalTypes.AbdomenBeltAC, "Abdomen", 5, abdomen, 2000000, "mV"); // the prefix folds into the gain
+            // gain 1e-3
+            WriteEbm(Path.Combine(dir, "thorax.ebm"), SignalTypes.ThoraxBeltAC, "Thorax", 10, thorax, 1000000);
+            // the prefix folds into the gain
+            WriteEbm(Path.Combine(dir, "abdomen.ebm"), SignalTypes.AbdomenBeltAC, "Abdomen", 5, abdomen, 2000000, "mV");
             var plugins = NativeSqliteFileFormatTests.LoadPlugins(typeof(EBMPlugin));
             Assert.Equal(new[] { "BraneRix.DataEngine.BrarovanFileFormat.EBMExportPlugin", "BraneRix.DataEngine.BrarovanFileFormat.EBMPlugin" },
                 plugins.Select(p => p.GetType().FullName).OrderBy(n => n));

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 134's EDF plugin (build/EDFFileFormat): its exporters write a recording made by 111's writer, and its scanner
+    // The EDF plugin (build/EDFFileFormat): its exporters write a recording made by the writer, and its scanner
     // opens the file. Signals load behind the licence check (EDFScanResult.OnLoadSignals), which stays in force.
     [Collection("PluginLoader")]
     public class EdfFileFormatTests
@@ -131,7 +131,8 @@ namespace Tests
                 var header = EDFLoader.LoadHeader(reader);
                 var marker = Assert.Single(EDFLoader.LoadMarkers(header, new EDFSessionReader(reader, header), 2, ""));
                 Assert.Equal(apnea.Period, marker.Period);
-                Assert.Equal(apnea.Key.ToString(), marker.Key.Type.ToString()); // the writer writes the key, the reader takes it as the type
+                // the writer writes the key, the reader takes it as the type
+                Assert.Equal(apnea.Key.ToString(), marker.Key.Type.ToString());
             }
         }
 

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The event-categories dialog written for 156 (EventTypeEditor's "Add categories"), through its own class.
+    // The event-categories dialog (EventTypeEditor's "Add categories"), through its own class.
     public class EventCategoriesDialogTests
     {
         [Fact]

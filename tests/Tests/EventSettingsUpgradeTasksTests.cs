@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 126's event and application-settings upgrade tasks (issue 7), each run on settings databases of an older layout.
+    // The event and application-settings upgrade tasks, each run on settings databases of an older layout.
     public class EventSettingsUpgradeTasksTests : System.IDisposable
     {
         // the upgrade tasks hand their (deleted) databases to the settings manager, which later tests read: handed back

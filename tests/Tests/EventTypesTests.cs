@@ -12,7 +12,8 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("PluginLoader")] // the settings databases are process-wide too
+    // the settings databases are process-wide too
+    [Collection("PluginLoader")]
     public class EventTypesTests
     {
         [Fact]
@@ -51,7 +52,8 @@ namespace Tests
                     var found = Assert.Single(manager.Types.Find("Apnea"));
                     Assert.Equal("Apnea-Obstructive", found.Name);
                     Assert.Same(found, manager.Types[MarkerType.Parse("Apnea", "Obstructive")]);
-                    Assert.Equal(1, manager.Types.Count);   // found, not made up as a default
+                    // found, not made up as a default
+                    Assert.Equal(1, manager.Types.Count);
                 }
             }
             finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); File.Delete(path); }
@@ -90,7 +92,8 @@ namespace Tests
                     SettingsPropertiesManager.SetDatabases(data, null);
                     EventManager.SetDatabases(data);
                     var manager = new EventManager();
-                    manager.Load();     // migrates the old tables first, then reads the event catalogue
+                    // migrates the old tables first, then reads the event catalogue
+                    manager.Load();
 
                     var type = manager.Types[MarkerType.Parse("Apnea", "Obstructive")];
                     Assert.Equal(MarkerType.Parse("Apnea", "Obstructive").ToString(), type.Name);
@@ -100,7 +103,8 @@ namespace Tests
                     Assert.Equal((long)System.Windows.Forms.Keys.F5, type.Properties.ShortcutKey);
                     Assert.Equal("Respiratory", type.LocationGroup);
                     Assert.True(manager.Classes.Find(MarkerType.Parse("Apnea", "Obstructive")).IsScoring);
-                    Assert.False(data.TableExists(types));      // dropped once the settings are saved
+                    // dropped once the settings are saved
+                    Assert.False(data.TableExists(types));
                     Assert.False(data.TableExists(classes));
                 }
             }
@@ -143,7 +147,8 @@ namespace Tests
 
                 var found = Assert.Single(provider.GetPerspectives());
                 Assert.Equal("PSG", found.Label);
-                provider.DeletePerspective(Lorvitor.ComponentModel.Constants.WorkspacePerspectiveIDs.PSG);   // read-only: nothing is removed
+                // read-only: nothing is removed
+                provider.DeletePerspective(Lorvitor.ComponentModel.Constants.WorkspacePerspectiveIDs.PSG);
                 Assert.Single(provider.GetPerspectives());
             }
         }

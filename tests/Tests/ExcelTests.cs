@@ -14,7 +14,7 @@ namespace Tests
         public void Excel_writes_an_xlsx_whose_cells_read_back()
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
-            // the way the grid sheets (047, 142) export: styles, attributes, streamed typed cells
+            // the way the grid sheets export: styles, attributes, streamed typed cells
             using (var document = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
             {
                 var (attributes, dataAttributes, dateAttributes) = Excel.CreateAttributes();

@@ -11,8 +11,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The Garrezo file-format plugins: 068 (Garrezo 2009 waveform files) and 069 (the older .LST recordings).
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    // The Garrezo file-format plugins: Garrezo 2009 waveform files and the older .LST recordings.
+    [Collection("PluginLoader")]
     public class GarrezoFormatTests
     {
         static readonly DateTime Start = new DateTime(2024, 1, 31, 15, 45, 0);
@@ -41,7 +41,7 @@ namespace Tests
             Assert.Equal(new[] { "925B5729-4F15-4c4c-BB53-EB6760043E1A", "Garrezo2Plugin" }, found.Select(p => p.ID).OrderBy(id => id));
         }
 
-        // Two channels (100 Hz and 10 Hz, counts -1000..1000 scaled to -10..10) written by 068's own WaveformFileWriter
+        // Two channels (100 Hz and 10 Hz, counts -1000..1000 scaled to -10..10) written by the format's own WaveformFileWriter
         // under the name the scanner parses: <experiment>.<animal>.<yyMMdd_HHmmss>.WFD_<n>.
         static string WriteWaveformFile(string dir)
         {
@@ -96,7 +96,7 @@ namespace Tests
             }
         }
 
-        // The per-animal databases beside the waveform file, with the tables and columns 068's loaders query (times in
+        // The per-animal databases beside the waveform file, with the tables and columns the loaders query (times in
         // UTC ticks): a results parameter of two 10 s values, and a bad-data mark and an experiment event.
         [Fact]
         public void Garrezo2_results_and_marks_databases_load_as_a_parameter_signal_and_markers()

@@ -18,7 +18,7 @@ namespace Tests
     [CollectionDefinition("GDT message box", DisableParallelization = true)]
     public class GdtMessageBoxCollection { }
 
-    // 141's GDT exchange: a request file a practice system leaves in the input folder becomes a scheduled subject, and
+    // The GDT exchange: a request file a practice system leaves in the input folder becomes a scheduled subject, and
     // publishing a recording writes a result file in the output folder whose fields carry the subject and recording.
     [Collection("GDT message box")]
     public class GdtInterfaceTests
@@ -72,7 +72,8 @@ namespace Tests
             var core = typeof(MessageBoxExForm).Assembly;
             var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
             if (!File.Exists(lib)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
-            var done = Lorvitor.CommonStrings.Strings.GDT_StudyResultsPublishedSuccessfully; // closes only its own message (other tests run beside it)
+            // closes only its own message (other tests run beside it)
+            var done = Lorvitor.CommonStrings.Strings.GDT_StudyResultsPublishedSuccessfully;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {

@@ -12,7 +12,7 @@ namespace Tests
 {
     public class GeneralParametersTests
     {
-        /// <summary>081's Parameters, the application's set (nothing stored, no custom subject field), holding what the
+        /// <summary>The Parameters, the application's set (nothing stored, no custom subject field), holding what the
         /// registration adds.</summary>
         internal static Lorvitor.ApplicationModel.Parameters Registered(Action<IParameters> register)
         {
@@ -31,9 +31,11 @@ namespace Tests
 
             dob.SetValue(subject, new DateTime(1970, 5, 17));
             Assert.Equal(new DateTime(1970, 5, 17).ToShortDateString(), dob.GetValue(subject));
-            dob.SetValue(subject, "not a date");          // unparseable text keeps the date
+            // unparseable text keeps the date
+            dob.SetValue(subject, "not a date");
             Assert.Equal(new DateTime(1970, 5, 17), subject.DateOfBirth);
-            dob.SetValue(subject, null);                  // null clears it
+            // null clears it
+            dob.SetValue(subject, null);
             Assert.Null(subject.DateOfBirth);
             Assert.Equal("", dob.GetValue(subject));
         }

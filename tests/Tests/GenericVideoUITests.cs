@@ -17,8 +17,8 @@ using Xunit.Abstractions;
 
 namespace Tests
 {
-    // 158's generic video camera: its UI plugin hands the host its "add" pages (source, then properties), which the host
-    // shows in a WizardDialog as 140's DeviceUIHandler does. No capture device is here (VidGrab's lists are empty).
+    // The generic video camera: its UI plugin hands the host its "add" pages (source, then properties), which the host
+    // shows in a WizardDialog as the DeviceUIHandler does. No capture device is here (VidGrab's lists are empty).
     public class GenericVideoUITests
     {
         readonly ITestOutputHelper _out;
@@ -50,7 +50,8 @@ namespace Tests
             var pages = ((DeviceUIWizard)handler.Callbacks[plugin.DeviceID + "/AddNewDevice"])(null, info).Cast<WizardPage>().ToArray();
             Assert.IsType<GenericVideoSourceSelectionPage>(pages[0]);
             var properties = Assert.IsType<GenericVideoPropetiesPage>(pages[1]);
-            Assert.False(string.IsNullOrEmpty(info.Serial)); // a new camera gets a serial until one is found
+            // a new camera gets a serial until one is found
+            Assert.False(string.IsNullOrEmpty(info.Serial));
 
             using (var dialog = new WizardDialog { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) })
             {
@@ -58,7 +59,8 @@ namespace Tests
                 dialog.Show();
                 Pump();
                 Shot(dialog, "video-generic-source");
-                Assert.True(pages[0].IsValid); // an IP camera unless the device says otherwise
+                // an IP camera unless the device says otherwise
+                Assert.True(pages[0].IsValid);
 
                 // a video file: the properties page opens on the file tab and is valid once a path is typed
                 pages[0].Controls.OfType<RadioButton>().Single(r => r.Text == "Video file or URL").Checked = true;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 156's grid control (the marker grid sheet's table): cells come from GetCellData once per column and row until the cache is
+    // The grid control (the marker grid sheet's table): cells come from GetCellData once per column and row until the cache is
     // dropped; a header click makes the column active and selected, Delete asks to remove the selected columns, and a row click
     // asks for a time sync only when that is allowed.
     public class GridControlTests
@@ -61,7 +61,8 @@ namespace Tests
 
                 var changes = 0;
                 grid.ActiveColumnChanged += (s, e) => changes++;
-                grid.Click(50 + 100 + 10, 5); // the header of the second column (after the row numbers and the first column)
+                // the header of the second column (after the row numbers and the first column)
+                grid.Click(50 + 100 + 10, 5);
                 Assert.Same(type, grid.ActiveColumn);
                 Assert.Equal(new[] { type }, grid.SelectedColumns.Select(c => c.Column).ToArray());
                 Assert.Equal(1, changes);
@@ -73,11 +74,14 @@ namespace Tests
 
                 var synced = new List<int>();
                 grid.TimeSyncChanged += (s, e) => synced.Add(e.StartRow);
-                grid.Click(60, 40);            // a row, no sync allowed yet
+                // a row, no sync allowed yet
+                grid.Click(60, 40);
                 Assert.Empty(synced);
                 grid.AllowTimeSync = true;
-                grid.Click(60, 500);           // below the last row: nothing
-                grid.Click(60, grid.HeaderFont.Height + 6 + (grid.RowFont.Height + 4) * 3 / 2); // the middle of the second row
+                // below the last row: nothing
+                grid.Click(60, 500);
+                // the middle of the second row
+                grid.Click(60, grid.HeaderFont.Height + 6 + (grid.RowFont.Height + 4) * 3 / 2);
                 Assert.Equal(new[] { 1 }, synced.ToArray());
             }
         }

@@ -10,11 +10,11 @@ using Xunit;
 
 namespace Tests
 {
-    // 136's ISHNE export (build/ISHNEFileFormat) writes a recording made by 111's writer. Its reader stays out of the
-    // build (README: obfuscated member names, and its magic check compares with a hidden string).
+    // The ISHNE export writes a recording made by the writer.
     public class HolterFormatsTests
     {
-        const double Scale = 1.0 / (1 << 17); // volts per bit, 7629 nV: fits the header's short field
+        // volts per bit, 7629 nV: fits the header's short field
+        const double Scale = 1.0 / (1 << 17);
 
         /// <summary>Two leads (the second at rate2) written by the program's writer and read back as the program reads them.</summary>
         static ISignal[] WriteLeads(string dir, double rate2, double[] lead0, double[] lead1)
@@ -62,16 +62,22 @@ namespace Tests
 
             var file = File.ReadAllBytes(path);
             Assert.Equal("ISHNE1.0", System.Text.Encoding.ASCII.GetString(file, 0, 8));
-            Assert.Equal(522, BitConverter.ToInt32(file, 18));           // variable block offset
-            Assert.Equal(522, BitConverter.ToInt32(file, 22));           // ECG data offset
+            // variable block offset
+            Assert.Equal(522, BitConverter.ToInt32(file, 18));
+            // ECG data offset
+            Assert.Equal(522, BitConverter.ToInt32(file, 22));
             Assert.Equal("Ann", System.Text.Encoding.ASCII.GetString(file, 28, 40).TrimEnd('\0'));
             Assert.Equal("P7", System.Text.Encoding.ASCII.GetString(file, 108, 20).TrimEnd('\0'));
-            Assert.Equal(2, BitConverter.ToInt16(file, 128));            // female
+            // female
+            Assert.Equal(2, BitConverter.ToInt16(file, 128));
             Assert.Equal(new short[] { 1, 3, 2024 }, new[] { 138, 140, 142 }.Select(o => BitConverter.ToInt16(file, o)));
             Assert.Equal(new short[] { 22, 0, 0 }, new[] { 150, 152, 154 }.Select(o => BitConverter.ToInt16(file, o)));
-            Assert.Equal(2, BitConverter.ToInt16(file, 156));            // leads
-            Assert.Equal(7629, BitConverter.ToInt16(file, 206));         // resolution of lead 0 in nV
-            Assert.Equal(10, BitConverter.ToInt16(file, 272));           // sampling rate
+            // leads
+            Assert.Equal(2, BitConverter.ToInt16(file, 156));
+            // resolution of lead 0 in nV
+            Assert.Equal(7629, BitConverter.ToInt16(file, 206));
+            // sampling rate
+            Assert.Equal(10, BitConverter.ToInt16(file, 272));
             Assert.Equal(522 + 2 * 200 * 2, file.Length);
             var data = Enumerable.Range(0, 400).Select(i => BitConverter.ToInt16(file, 522 + 2 * i)).ToArray();
             Assert.Equal(lead0.Select(v => (short)Math.Round(v / Scale)), data.Where((v, i) => i % 2 == 0));

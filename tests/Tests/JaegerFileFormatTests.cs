@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 137: Jaeger recordings (a folder with one <name>.jdf), through the reader classes written for this build.
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    // Jaeger recordings (a folder with one <name>.jdf), through the reader classes written here.
+    [Collection("PluginLoader")]
     public class JaegerFileFormatTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);

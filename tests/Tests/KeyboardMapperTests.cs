@@ -14,10 +14,11 @@ using Xunit;
 
 namespace Tests
 {
-    // 130's keyboard mapper (opened by ShowKeyboardmapperCommand) lists the labelled event types of a real 090 EventManager
+    // The keyboard mapper (opened by ShowKeyboardmapperCommand) lists the labelled event types of a real EventManager
     // with their keys, stages a key pressed in its box, and on OK saves it. The main window is made without its
     // constructor (it needs the application's start) and given only the workspace and menu the dialog reads (test only).
-    [Collection("PluginLoader")] // the settings databases are process-wide too
+    // the settings databases are process-wide too
+    [Collection("PluginLoader")]
     public class KeyboardMapperTests
     {
         static T Proxy<T>(Func<MethodInfo, object> answer)

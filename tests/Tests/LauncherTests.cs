@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 128's ElriLin (a net10.0 program, run with dotnet) takes a dalbevik: link and starts, from the folder above its own,
+    // ElriLin (a net10.0 program, run with dotnet) takes a dalbevik: link and starts, from the folder above its own,
     // Dalbevik.exe with /<action> before the link (online, recording, settings) or a mini program with the link as it
     // is (configure, upload); an invalid link starts nothing. The programs it starts are scripts here that note their
     // arguments.
@@ -37,7 +37,8 @@ namespace Tests
         public void Each_action_of_a_link_starts_its_program_with_the_right_arguments()
         {
             var root = Path.Combine(Path.GetTempPath(), "elrilin-" + Guid.NewGuid().ToString("N"));
-            var built = Path.Combine(Path.GetDirectoryName(new Uri(typeof(LauncherTests).Assembly.CodeBase).LocalPath), "..", "ElriLin"); // out/ElriLin (xunit runs a shadow copy)
+            // out/ElriLin (xunit runs a shadow copy)
+            var built = Path.Combine(Path.GetDirectoryName(new Uri(typeof(LauncherTests).Assembly.CodeBase).LocalPath), "..", "ElriLin");
             Directory.CreateDirectory(Path.Combine(root, "ElriLin"));
             foreach (var f in Directory.GetFiles(built)) File.Copy(f, Path.Combine(root, "ElriLin", Path.GetFileName(f)));
             var dalbevik = Path.Combine(root, "Dalbevik.exe");
@@ -56,8 +57,10 @@ namespace Tests
             var up = "dalbevik://cloud.example.test/upload?tenantId=T1";
             Assert.Equal($"{upload} {up}", Launch(root, up));
 
-            Assert.Null(Launch(root, "dalbevik://cloud.example.test/recording?recordingid=R2&tenantId=T1")); // no scoring id
-            Assert.Null(Launch(root, "dalbevik://cloud.example.test/online?recordingid=R1")); // no tenant
+            // no scoring id
+            Assert.Null(Launch(root, "dalbevik://cloud.example.test/recording?recordingid=R2&tenantId=T1"));
+            // no tenant
+            Assert.Null(Launch(root, "dalbevik://cloud.example.test/online?recordingid=R1"));
         }
     }
 }

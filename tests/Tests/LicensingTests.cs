@@ -41,7 +41,8 @@ namespace Tests
                 wizard.Wizard.Next();
                 wizard.Wizard.Next();
                 Assert.Same(pages[1], wizard.Wizard.ActivePage);
-                Assert.False(pages[1].IsValid);           // no licence file chosen: nothing to finish with
+                // no licence file chosen: nothing to finish with
+                Assert.False(pages[1].IsValid);
                 Assert.False(wizard.LicenseActivated);
                 wizard.Close();
             }

@@ -15,10 +15,10 @@ using Xunit;
 
 namespace Tests
 {
-    // The /lorvitor tasks (127) run on a recording written through 111's LorvitorFileFormat and loaded through 089's
+    // The /lorvitor tasks run on a recording written through the LorvitorFileFormat and loaded through the
     // LoadManager. The handler's own context (LorvitorCommandContext) writes to the console and ErrorLog.xml and opens
-    // recordings through 155's Application and Workspace, so the tasks get a context that records what they write, and a
-    // workspace that answers IsLoaded, Recording and Save (and, for /graph, 152's Periods and Statistics of the recording) only.
+    // recordings through the Application and Workspace, so the tasks get a context that records what they write, and a
+    // workspace that answers IsLoaded, Recording and Save (and, for /graph, the Periods and Statistics of the recording) only.
     public class LorvitorTasksTests
     {
         internal static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -152,7 +152,7 @@ namespace Tests
             var dir = NewFolder();
             WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 40).Select(i => 1.0 * i).ToArray());
             var loaded = Load(dir);
-            // the markers are saved as scoring group "night" through 020's ScoringsController, as the program saves them
+            // the markers are saved as scoring group "night" through the ScoringsController, as the program saves them
             var scorings = new Scorings();
             var key = new ScoringKey("tech", "manual", ScoringType.Manual, Start);
             var db = Path.Combine(dir, "scoring.ndb");
@@ -233,7 +233,7 @@ namespace Tests
             Assert.False(NewTask("LorvitorDeviceConfigurationTask").ExecuteWithOutput(context).Result);
             Assert.Equal(new[] { 602 }, context.Errors);
 
-            // Device.ini as 020's DeviceIniParser reads it (CRLF lines): the firmware decides the setup's format version
+            // Device.ini as the DeviceIniParser reads it (CRLF lines): the firmware decides the setup's format version
             File.WriteAllText(Path.Combine(device, "Device.ini"), "[DeviceInfo]\r\nType=T3\r\n[DigitalBoard]\r\nFirmware=1.6.1.4224\r\n");
             File.WriteAllText(Path.Combine(device, "old.ndf"), "");
             Assert.True(NewTask("LorvitorDeviceConfigurationTask").ExecuteWithOutput(context).Result);
@@ -249,7 +249,8 @@ namespace Tests
             Assert.Contains("SetAudioOn", lines);
             Assert.Equal(4, lines.Count(l => l.StartsWith("Ox,") && l.EndsWith(";ABC123")));
             Assert.Equal(2, lines.Count(l => l.StartsWith("SetEtCO2Config=") && l.EndsWith(";CO2000042")));
-            Assert.Equal(7, lines.Count(l => l.StartsWith("SetStreamOn="))); // gravity x3, abdomen, thorax, snore envelope, nasal pressure
+            // gravity x3, abdomen, thorax, snore envelope, nasal pressure
+            Assert.Equal(7, lines.Count(l => l.StartsWith("SetStreamOn=")));
         }
 
         [Fact]

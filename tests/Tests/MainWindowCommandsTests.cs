@@ -18,8 +18,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The main window's commands (130's WorkspaceWindow creates them in its workspace setup and adds them to the workspace's
-    // CommandManager), run on the program's own Application (155) and Workspace as the manager runs them (Add, then Invoke).
+    // The main window's commands (the WorkspaceWindow creates them in its workspace setup and adds them to the workspace's
+    // CommandManager), run on the program's own Application and Workspace as the manager runs them (Add, then Invoke).
     // What the window or a plugin hands in (the recording browser, IAppService, dialogs, sheets) is a stand-in that logs
     // every call (test only); a command that needs the window (IAppService) is checked up to that call.
     public class MainWindowCommandsTests
@@ -45,7 +45,7 @@ namespace Tests
             }
         }
 
-        // a recording written by the program's own writer (111), as its scanner finds it
+        // a recording written by the program's own writer, as its scanner finds it
         static IScanResult Recording()
         {
             var dir = LorvitorTasksTests.NewFolder();
@@ -122,7 +122,8 @@ namespace Tests
             answers["get_IsLoaded"] = true;
             var sheet = Sheet(log, answers);
             workspace.Sheets.Add(sheet, true);
-            workspace.ActiveSheet = sheet; // the window activates the sheet of the chosen tab
+            // the window activates the sheet of the chosen tab
+            workspace.ActiveSheet = sheet;
             log.Clear();
             return workspace;
         }

@@ -17,8 +17,9 @@ using Xunit;
 
 namespace Tests
 {
-    // The mapping settings (156) under Xvfb through their own classes, on a made 090 MappingManager/EventManager.
-    [Collection("PluginLoader")] // the settings databases are process-wide too
+    // The mapping settings under Xvfb through their own classes, on a made MappingManager/EventManager.
+    // the settings databases are process-wide too
+    [Collection("PluginLoader")]
     public class MappingSettingsTests
     {
         public class EdfPlugin : FileFormatPlugin
@@ -80,9 +81,11 @@ namespace Tests
                         All(page).OfType<Button>().Single(b => b.Name == "_markerMappingButton").PerformClick();
                         timer.Dispose();
 
-                        Assert.Equal(new[] { MarkerType.Parse("Apnea", "Obstructive").ToString() }, offered);   // the made event type
+                        // the made event type
+                        Assert.Equal(new[] { MarkerType.Parse("Apnea", "Obstructive").ToString() }, offered);
                         var added = list.Items.Cast<ListViewItem>().Single(i => i.Text == "Obstructive Apnea");
-                        Assert.Equal(Color.Blue, added.ForeColor);   // new, not yet stored
+                        // new, not yet stored
+                        Assert.Equal(Color.Blue, added.ForeColor);
                         page.OnApply();
                         dialog.Close();
                     }
@@ -114,7 +117,8 @@ namespace Tests
                 var boxes = All(page).OfType<CheckBox>().ToDictionary(b => b.Name);
                 Assert.True(boxes["_copyRecordingLocallyChBox"].Checked);
                 Assert.False(boxes["_allowToOpenALockedRecording"].Checked);
-                Assert.True(boxes["_singleBodySourceCheckBox"].Checked);     // nothing stored: its default
+                // nothing stored: its default
+                Assert.True(boxes["_singleBodySourceCheckBox"].Checked);
                 Assert.Equal(Lorvitor.ApplicationModel.PathInfo.DefaultUserSettingsPath, All(page).OfType<TextBox>().Single(t => t.Name == "_userSettingsPathTextBox").Text);
                 form.Close();
             }

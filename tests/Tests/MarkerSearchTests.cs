@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 155's marker search box: MarkerSearchModel with MarkerSearchController over a made scoring; the
+    // The marker search box: MarkerSearchModel with MarkerSearchController over a made scoring; the
     // recording, sheet and time axis are proxies answering only what the search asks (test only).
     public class MarkerSearchTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 032: the amplifiers' middleware through its native library (here the stand-in stubs/MiddlewareWrapper: no amplifier).
+    // The amplifiers' middleware through its native library (here the stand-in stubs/MiddlewareWrapper: no amplifier).
     public class MiddleWareInterfaceTests
     {
         [Fact]

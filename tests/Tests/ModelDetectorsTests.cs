@@ -7,11 +7,12 @@ using BraneRix.DataEngine.SignalTyping;
 using Lorvitor.ComponentModel;
 using Lorvitor.ScoringEngine;
 using Xunit;
-using static Tests.MoreDetectorPluginsTests;   // its made signals
+// its made signals
+using static Tests.MoreDetectorPluginsTests;
 
 namespace Tests
 {
-    /// <summary>Model-driven detectors (023 body sleep, 120 sleep scoring V1) run by the analysis engine as a protocol names them.</summary>
+    /// <summary>Model-driven detectors (body sleep, sleep scoring V1) run by the analysis engine as a protocol names them.</summary>
     [Collection("PluginLoader")]
     public class ModelDetectorsTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The newer model's detector plugins not in DetectorPluginsTests (082…), run by the analysis engine as a protocol names them.</summary>
+    /// <summary>The newer model's detector plugins not in DetectorPluginsTests, run by the analysis engine as a protocol names them.</summary>
     [Collection("PluginLoader")]
     public class MoreDetectorPluginsTests
     {
@@ -92,7 +92,8 @@ namespace Tests
             Assert.Equal(13, inputs.Length);
             Assert.Empty(Run(plugin, inputs, 301, true, out var run));
             Assert.Equal(DetectorStatus.Finished, run.Status);
-            Assert.Equal(1.0, run.Progress);   // a model prediction for each epoch
+            // a model prediction for each epoch
+            Assert.Equal(1.0, run.Progress);
 
             // No signal in the scoring-location group, and no C3/C4/O1/O2 input to fall back on: the detector does not run.
             Run(plugin, inputs, 301, false, out run);

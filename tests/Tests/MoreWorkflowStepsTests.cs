@@ -15,12 +15,13 @@ using GenericLogger = BraneRix.ComponentModel.GenericLogger;
 
 namespace Tests
 {
-    // the rest of 079's steps (issue 19), each run by 019's runner on a made workspace (155's Workspace over a recording written
-    // by 111's format), as a workflow runs them
+    // the rest of the steps, each run by the runner on a made workspace (the Workspace over a recording written
+    // by the format), as a workflow runs them
     [Collection("PluginLoader")]
     public class MoreWorkflowStepsTests
     {
-        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);   // SheetsTests.OpenRecording's start
+        // SheetsTests.OpenRecording's start
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
         // SheetsTests' application, with its saved sheet templates and its sheet plugins (the signal grid)
@@ -65,7 +66,7 @@ namespace Tests
             return runner;
         }
 
-        // a signal grid saved as a template through 047's sheet (a time-stamp and an apnea-coverage column) into the program's
+        // a signal grid saved as a template through the sheet (a time-stamp and an apnea-coverage column) into the program's
         // template store; the step, naming it, builds the grid on a workspace of the same recording and exports it as text
         // into the recording's folder, named after the recording and the template
         [Fact]
@@ -93,7 +94,8 @@ namespace Tests
                 var store = new TemplateManager();
                 store.Initialize(plugins);
                 store.AddTemplate(template);
-                AppProxy.Templates = new TemplateManager();   // read back from the store
+                // read back from the store
+                AppProxy.Templates = new TemplateManager();
                 ((TemplateManager)AppProxy.Templates).Initialize(plugins);
 
                 var workspace = Open(dir);
@@ -163,7 +165,7 @@ namespace Tests
         }
 
         // the report step finds the report template it names among the report manager's (a template of the user's report folder),
-        // shows it in the report viewer sheet (its part, 059's respiration overview) and exports it into the recording's folder as
+        // shows it in the report viewer sheet (its part, the respiration overview) and exports it into the recording's folder as
         // HTML, named after the recording
         [Fact]
         public void Report_step_shows_the_named_report_and_exports_it_into_the_recordings_folder()
@@ -183,7 +185,8 @@ namespace Tests
                 // (the step joins folder and name with a backslash: part of the file's name under Mono)
                 var file = dir + "\\night - " + report.Name + ".html";
                 Assert.True(File.Exists(file), file);
-                Assert.Contains("AHI", File.ReadAllText(file));   // the template's part: the respiration overview
+                // the template's part: the respiration overview
+                Assert.Contains("AHI", File.ReadAllText(file));
                 Assert.True(workspace.Close().Result);
             }
             finally { AppProxy.Reports = null; AppProxy.Reporting = false; }

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 139's NGen session folders: the session's <name>.ngen folder (its S1 XML scoring) beside the recording's signal
+    // The NGen session folders: the session's <name>.ngen folder (its S1 XML scoring) beside the recording's signal
     // files, joined by the composite scanner.
     [Collection("PluginLoader")]
     public class NGenFileFormatTests

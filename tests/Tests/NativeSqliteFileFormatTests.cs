@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 139's SqlitePlugin (build/DataEngine): the native SQLite recording (the workspace database beside the signal files),
-    // found by the program's loader and opened through 020's CompositeScanner together with 110's JaltaLia.
+    // The SqlitePlugin (build/DataEngine): the native SQLite recording (the workspace database beside the signal files),
+    // found by the program's loader and opened through the CompositeScanner together with JaltaLia.
     [Collection("PluginLoader")]
     public class NativeSqliteFileFormatTests
     {
@@ -86,7 +86,8 @@ namespace Tests
             var dir = NewFolder("broken");
             var file = Path.Combine(dir, "night.ndb");
             using (var data = DefaultData.Create(file))
-                data.RunNonQuery("CREATE TABLE internal_property (other TEXT)"); // the properties table without its columns
+                // the properties table without its columns
+                data.RunNonQuery("CREATE TABLE internal_property (other TEXT)");
             File.WriteAllText(file + ".bak", "");
             var log = new log4net.Appender.MemoryAppender();
             var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(BraneRix.DataEngine.SqliteFileFormat.SqlitePlugin).Assembly);

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The detectors of the older model (010, 040, 042, 072, 073, 075, 076), run through the program's loader and analysis engine.</summary>
+    /// <summary>The detectors of the older model, run through the program's loader and analysis engine.</summary>
     [Collection("PluginLoader")]
     public class OlderDetectorsTests
     {
@@ -117,7 +117,8 @@ namespace Tests
             // R peaks each second (at k + 0.5 s, an S wave after each); the pleth rises over 0.1 s from 0.75 s after each, so it is half-way up 0.3 s after the peak
             var ecg = new MadeSignal(SignalTypes.EKG, 250, Samples(250, 120, t =>
                 1e-3 * Math.Exp(-Math.Pow((t % 1 - 0.5) / 0.01, 2)) - 0.4e-3 * Math.Exp(-Math.Pow((t % 1 - 0.53) / 0.012, 2)) + 2e-6 * Math.Sin(2 * Math.PI * 1.3 * t)),
-                1e-8);   // a resolution of 10 nV: the display filter zeroes what lies below half of it
+                // a resolution of 10 nV: the display filter zeroes what lies below half of it
+                1e-8);
             var pleth = new MadeSignal(SignalTypes.Pleth, 100, Samples(100, 120, t =>
             {
                 double p = (t - 0.75 + 10) % 1;
@@ -134,7 +135,8 @@ namespace Tests
             using (var dialog = new BraneRix.PSGPTT.PTTToolDialog(workspace))
             {
                 Click(dialog, "PTTToolDialog_Load");
-                Click(dialog, "_okButton_Click");   // OK: the signal is computed behind the progress dialog and added
+                // OK: the signal is computed behind the progress dialog and added
+                Click(dialog, "_okButton_Click");
             }
 
             var ptt = recording.Signals[SignalTypes.PTT];

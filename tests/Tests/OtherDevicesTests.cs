@@ -11,14 +11,14 @@ using Xunit;
 
 namespace Tests
 {
-    // 109, 146, 100, 149, 143 (and 148's manual TxLink UI plugin, issue 31): recording devices of other makers. No device is here: each test hands the driver the
-    // bytes its transport would deliver and reads back what it wrote into a recording through 020's RecordingWriter.
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    // Recording devices of other makers, and the manual TxLink UI plugin. No device is here: each test hands the driver the
+    // bytes its transport would deliver and reads back what it wrote into a recording through the RecordingWriter.
+    [Collection("PluginLoader")]
     public class OtherDevicesTests
     {
         static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
 
-        /// <summary>An empty recording in the program's own format, being written by 020's RecordingWriter.</summary>
+        /// <summary>An empty recording in the program's own format, being written by the RecordingWriter.</summary>
         static (IRecording recording, RecordingWriter writer) NewRecording()
         {
             var dir = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"));
@@ -74,10 +74,14 @@ namespace Tests
                     device.Parse(new SerializedPackage(0, Frame(LoFloConstants.Command.StopContinuousMode), DateTime.Now));
                 if (e.Data[0] == (byte)LoFloConstants.Command.CO2WaveformDataMode && sent.Count(b => b == e.Data[0]) == 1)
                 {
-                    var packets = Frame(LoFloConstants.Command.CO2WaveformDataMode, 1, 10, 20) // sync 1, CO2 3.0
-                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 2, 8, 0)) // CO2 0.24
-                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 3, 9, 0, 2, 1, 44)).ToArray(); // CO2 1.52, DPI 2: EtCO2 17.2
-                    device.Parse(new SerializedPackage(0, packets.Take(7).ToArray(), T0)); // split across reads
+                    // sync 1, CO2 3.0
+                    var packets = Frame(LoFloConstants.Command.CO2WaveformDataMode, 1, 10, 20)
+                        // CO2 0.24
+                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 2, 8, 0))
+                        // CO2 1.52, DPI 2: EtCO2 17.2
+                        .Concat(Frame(LoFloConstants.Command.CO2WaveformDataMode, 3, 9, 0, 2, 1, 44)).ToArray();
+                    // split across reads
+                    device.Parse(new SerializedPackage(0, packets.Take(7).ToArray(), T0));
                     device.Parse(new SerializedPackage(0, packets.Skip(7).ToArray(), T0));
                 }
             };
@@ -118,7 +122,8 @@ namespace Tests
             // three packets a second; the first read only sets the channels up (its packets find none yet)
             var first = Enumerable.Range(1, 3).SelectMany(k => ElratroPacket((uint)k, (byte)(90 + k), 72, 99)).ToArray();
             var second = Enumerable.Range(4, 3).SelectMany(k => ElratroPacket((uint)k, (byte)(90 + k), 72, 99)).ToArray();
-            device.Parse(new SerializedPackage(0, new byte[] { 0x12, 0x34 }.Concat(first).ToArray(), T0)); // noise before the first frame
+            // noise before the first frame
+            device.Parse(new SerializedPackage(0, new byte[] { 0x12, 0x34 }.Concat(first).ToArray(), T0));
             device.Parse(new SerializedPackage(0, second.Take(100).ToArray(), T0.AddSeconds(1)));
             device.Parse(new SerializedPackage(0, second.Skip(100).ToArray(), T0.AddSeconds(1.1)));
             writer.Dispose();
@@ -133,7 +138,8 @@ namespace Tests
         public void LoFlo_settings_page_shows_the_stored_pressure_and_checks_its_range()
         {
             var page = new QuadeZo.ZentevikDevicesUI.LoFloDeviceSettingsControl();
-            Assert.False(page.IsBarometricPressureValid); // "0" until a device's pressure is shown
+            // "0" until a device's pressure is shown
+            Assert.False(page.IsBarometricPressureValid);
             var info = new DeviceInformation();
             info.Properties["BarometricPressure"] = 760;
             page.PopulateFromDeviceInformation(info);
@@ -141,7 +147,8 @@ namespace Tests
             Assert.True(page.IsBarometricPressureValid);
             info.Properties["BarometricPressure"] = "300";
             page.PopulateFromDeviceInformation(info);
-            Assert.False(page.IsBarometricPressureValid); // outside 400-850 mmHg
+            // outside 400-850 mmHg
+            Assert.False(page.IsBarometricPressureValid);
         }
     
         [Fact]
@@ -162,7 +169,7 @@ namespace Tests
             Assert.Equal("00:80:98:AA:BB:CC", info.Properties["BluetoothAddress"]);
         }
     
-        /// <summary>The ids of the device UI plugins the older loader (021's AppUtilities) finds in the plugin type's assembly.</summary>
+        /// <summary>The ids of the device UI plugins the older loader (AppUtilities) finds in the plugin type's assembly.</summary>
         static List<string> OlderLoaderDeviceUIPlugins(Type pluginType)
         {
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");

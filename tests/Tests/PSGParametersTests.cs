@@ -15,7 +15,8 @@ namespace Tests
     public class PSGParametersTests
     {
         private static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
-        private const int Seconds = 1200; // a 20-minute recording
+        // a 20-minute recording
+        private const int Seconds = 1200;
 
         private sealed class SpO2Session : Session
         {
@@ -69,7 +70,7 @@ namespace Tests
             return ManagerOf(scorings, Seconds);
         }
 
-        // 152's manager over the recording, its active period the whole of it
+        // The manager over the recording, its active period the whole of it
         private static IStatisticsManager ManagerOf(Scorings scorings, int seconds)
         {
             var recording = new Recording(new RecordingInfo(), new Signals(new ISignal[] { new SpO2Signal(seconds) }), scorings, null, null);
@@ -90,12 +91,18 @@ namespace Tests
             var parameters = GeneralParametersTests.Registered(PSGParameters.RegisterParameters);
             var manager = MadeNight();
 
-            Assert.Equal(TimeSpan.FromMinutes(2), Value(parameters, "c2d76507", manager));   // sleep latency
-            Assert.Equal(TimeSpan.FromMinutes(12), Value(parameters, "c2d7659c", manager));  // stage R latency
-            Assert.Equal(14.0, (double)Value(parameters, "c2d763a8", manager), 6);          // sleep period 2-16 min
-            Assert.Equal(4.0, (double)Value(parameters, "c2d763c9", manager), 6);           // wake after final awakening 16-20
-            Assert.Equal(12.0, (double)Value(parameters, "c2d765b8", manager), 6);          // 8 min N2 + 2 min REM: onset to 14 min
-            Assert.Equal(40, Value(parameters, "c2d7636b", manager));                       // scoring epochs
+            // sleep latency
+            Assert.Equal(TimeSpan.FromMinutes(2), Value(parameters, "c2d76507", manager));
+            // stage R latency
+            Assert.Equal(TimeSpan.FromMinutes(12), Value(parameters, "c2d7659c", manager));
+            // sleep period 2-16 min
+            Assert.Equal(14.0, (double)Value(parameters, "c2d763a8", manager), 6);
+            // wake after final awakening 16-20
+            Assert.Equal(4.0, (double)Value(parameters, "c2d763c9", manager), 6);
+            // 8 min N2 + 2 min REM: onset to 14 min
+            Assert.Equal(12.0, (double)Value(parameters, "c2d765b8", manager), 6);
+            // scoring epochs
+            Assert.Equal(40, Value(parameters, "c2d7636b", manager));
         }
 
         [Fact]
@@ -138,11 +145,16 @@ namespace Tests
             var manager = ManagerOf(scorings, 41 * 60);
             var parameters = GeneralParametersTests.Registered(PSGParameters.RegisterParameters);
 
-            Assert.Equal(TimeSpan.FromMinutes(6), Value(parameters, "c2d76440", manager));   // nap 1 sleep latency
-            Assert.Equal(TimeSpan.MinValue, Value(parameters, "c2d7642e", manager));         // nap 2: no sleep, no value
-            Assert.Equal(TimeSpan.FromMinutes(13), Value(parameters, "c2d76443", manager));  // MSLT mean: (6 + 20) / 2
-            Assert.Equal(1, Value(parameters, "c2d763f8", manager));                          // naps with REM
-            Assert.Equal(1, Value(parameters, "c2d763f4", manager));                          // REM 4 min after onset
+            // nap 1 sleep latency
+            Assert.Equal(TimeSpan.FromMinutes(6), Value(parameters, "c2d76440", manager));
+            // nap 2: no sleep, no value
+            Assert.Equal(TimeSpan.MinValue, Value(parameters, "c2d7642e", manager));
+            // MSLT mean: (6 + 20) / 2
+            Assert.Equal(TimeSpan.FromMinutes(13), Value(parameters, "c2d76443", manager));
+            // naps with REM
+            Assert.Equal(1, Value(parameters, "c2d763f8", manager));
+            // REM 4 min after onset
+            Assert.Equal(1, Value(parameters, "c2d763f4", manager));
         }
             [Fact]
         public void Periodic_breathing_counts_the_cycles_between_the_events_inside_Cheyne_Stokes()
@@ -152,8 +164,10 @@ namespace Tests
             var manager = MadeNight(new Marker(Minutes(2, 10), FullTypes.Breathing.CheyneStokes));
             var parameters = GeneralParametersTests.Registered(PSGParameters.RegisterParameters);
 
-            Assert.Equal(2, Value(parameters, "c2d76367", manager));                          // cycle count
-            Assert.Equal(42.5, (double)Value(parameters, "c2d7634c", manager), 6);           // average cycle duration (s)
+            // cycle count
+            Assert.Equal(2, Value(parameters, "c2d76367", manager));
+            // average cycle duration (s)
+            Assert.Equal(42.5, (double)Value(parameters, "c2d7634c", manager), 6);
         }
     }
 }

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 156's parameter list, conditions control, tech-notes editor, signal-templates page and additional-device
+    // The parameter list, conditions control, tech-notes editor, signal-templates page and additional-device
     // pairing control shown under Xvfb with data made here; application, workspace, recording and device are
     // answered by proxies (ArgsProxy, as UndoTests.AnswerProxy but seeing the arguments).
     public class ParametersAndTechNotesTests
@@ -37,7 +37,7 @@ namespace Tests
             protected override object Invoke(MethodInfo method, object[] args) => Answer(method, args);
         }
 
-        // the general parameters (103) registered in the application's set
+        // the general parameters registered in the application's set
         private static IParameters MadeParameters() => GeneralParametersTests.Registered(GeneralParameters.RegisterParameters);
 
         [Fact]
@@ -86,7 +86,8 @@ namespace Tests
                     Assert.Equal(parameters.Count(), All(All(editor).OfType<ParametersControl>().Single()).OfType<ListView>().Single().Items.Count);
 
                     box.Text = "Slept well. Snored.";
-                    Assert.Equal("Slept well.", notes);                 // the editor's panel does not write live
+                    // the editor's panel does not write live
+                    Assert.Equal("Slept well.", notes);
                     editor.Apply();
                     Assert.Contains("Snored.", notes);
                     editor.Close();
@@ -119,7 +120,8 @@ namespace Tests
                 Assert.Single(items);
                 Assert.Same(mine, items[0].Template);
                 items[0].GetType().GetMethod("_deleteTemplateLink_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(items[0], new object[] { null, null });       // its Delete link
+                    // its Delete link
+                    .Invoke(items[0], new object[] { null, null });
                 Assert.Equal(new ISheetTemplate[] { mine }, page.DeletedTemplates);
                 Assert.Empty(All(page).OfType<BraneRix.UI.Forms.SheetTemplateControlItem>());
                 form.Close();
@@ -157,7 +159,8 @@ namespace Tests
                 var edit = (LinkLabel)All(control).Single(c => c.Name == "_editFieldLink");
                 var delete = (LinkLabel)All(control).Single(c => c.Name == "_deleteFieldLink");
                 list.Items.Cast<ListViewItem>().First(i => i.Tag != mine).Selected = true;
-                Assert.False(delete.Enabled);                          // a general parameter is not the user's to change
+                // a general parameter is not the user's to change
+                Assert.False(delete.Enabled);
                 Assert.False(edit.Enabled);
                 list.Items.Cast<ListViewItem>().Single(i => i.Tag == mine).Selected = true;
                 Assert.True(delete.Enabled);
@@ -208,7 +211,8 @@ namespace Tests
                 available.SelectedIndex = 0;
                 ((Button)All(control).Single(c => c.Name == "_addConditionButton")).PerformClick();
                 Assert.Equal(before + 1, active.Items.Count);
-                Assert.True(vm.Ok.CanExecute(null));                 // a new condition is a change to apply
+                // a new condition is a change to apply
+                Assert.True(vm.Ok.CanExecute(null));
                 form.Close();
             }
         }
@@ -227,7 +231,8 @@ namespace Tests
                     default: return null;
                 }
             });
-            var template = new SPPTemplate { Name = "Oximeter", BluetoothID = "", PinNumber = "" };   // (Mono's MaskedTextBox takes no null text)
+            // (Mono's MaskedTextBox takes no null text)
+            var template = new SPPTemplate { Name = "Oximeter", BluetoothID = "", PinNumber = "" };
             using (new FormsContext())
             using (var form = new Form { Width = 500, Height = 200 })
             using (var control = new BraneRix.Devices.AlsaVia.Common.SelectAndEditAdditionalDevice(DeviceIdentificationType.BDA, true, false, device,
@@ -236,14 +241,16 @@ namespace Tests
                 form.Controls.Add(control);
                 form.Show();
                 All(control).Single(c => c.Name == "_bdaTextBox").Text = "00:1a:7d:da:71:13";
-                Assert.False(control.IsValid());                       // not paired yet
+                // not paired yet
+                Assert.False(control.IsValid());
 
                 ((Button)All(control).Single(c => c.Name == "_pairButton")).PerformClick();
                 for (var i = 0; i < 100 && !control.IsValid(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.True(control.IsValid());
                 Assert.Equal(ActivationMode.BluetoothMode, mode);
                 Assert.Equal("00:1A:7D:DA:71:13", setFor);
-                Assert.True(((TextBoxBase)All(control).Single(c => c.Name == "_bdaTextBox")).ReadOnly);   // a paired address is locked
+                // a paired address is locked
+                Assert.True(((TextBoxBase)All(control).Single(c => c.Name == "_bdaTextBox")).ReadOnly);
                 form.Close();
             }
         }

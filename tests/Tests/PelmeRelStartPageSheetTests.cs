@@ -14,8 +14,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 145's start page sheet (issue 18): created through its plugin on 155's Workspace, which then opens a recording written by
-    // 111's writer, as the program does from its start page: the page turns to the recording's results, whose overview holds one
+    // The start page sheet: created through its plugin on the Workspace, which then opens a recording written by
+    // the writer, as the program does from its start page: the page turns to the recording's results, whose overview holds one
     // day plot (OneDaySleepPlot) with its result views over the recording's signals (the SpO2 trace in its desaturation row).
     // A PNG is saved in the temp folder.
     [Collection("PluginLoader")]
@@ -39,7 +39,7 @@ namespace Tests
             }
             var scan = new LorvitorScanResult();
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
-            // the program's plugin scan (before any sheet opens): 145's assembly in a Plugins folder
+            // the program's plugin scan (before any sheet opens): the assembly in a Plugins folder
             var plugins = Path.Combine(dir, "Plugins");
             Directory.CreateDirectory(plugins);
             var location = typeof(LorvitorStartPageSheetPlugin).Assembly.Location;
@@ -48,32 +48,38 @@ namespace Tests
             var registry = new BraneRix.UI.Core.Plugins(PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins));
             var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, LibraryAppProxy>()) { AddToLibrary = false };
             var sheet = workspace.AddNewSheet(registry.FindSheet("BraneRix.LorvitorStartPage"), true);
-            Assert.Equal("LorvitorStartPageSheet", sheet.GetType().Name); // the loader's copy of the plugin assembly
+            // the loader's copy of the plugin assembly
+            Assert.Equal("LorvitorStartPageSheet", sheet.GetType().Name);
 
-            using (new FormsContext()) // the open's continuations come back to this thread's queue, pumped below
+            // the open's continuations come back to this thread's queue, pumped below
+            using (new FormsContext())
             {
                 SheetsTests.Show(sheet, "start-page-sheet.png", c =>
                 {
                     var opened = workspace.Open(scan);
                     for (var i = 0; i < 3000 && !opened.IsCompleted; i++) { Application.DoEvents(); Thread.Sleep(20); }
-                    Assert.True(opened.IsCompleted && opened.Result); // never block on it: it completes on this thread's queue
-                    Application.RaiseIdle(EventArgs.Empty); // the message loop goes idle (DoEvents does not raise it): the page drops its load progress
+                    // never block on it: it completes on this thread's queue
+                    Assert.True(opened.IsCompleted && opened.Result);
+                    // the message loop goes idle (DoEvents does not raise it): the page drops its load progress
+                    Application.RaiseIdle(EventArgs.Empty);
                     for (var i = 0; i < 100; i++) { Application.DoEvents(); Thread.Sleep(20); }
-                    Assert.True(All(c).Single(x => x.GetType().Name == "RecordingResultsPage").Visible); // the page turned from the library to the recording's results
+                    // the page turned from the library to the recording's results
+                    Assert.True(All(c).Single(x => x.GetType().Name == "RecordingResultsPage").Visible);
                     var day = All(c).Single(x => x.GetType().Name == "OneDaySleepPlot");
                     Assert.Same(workspace, day.GetType().GetProperty("Workspace").GetValue(day));
-                    ((ScrollableControl)day.Parent).AutoScrollPosition = new System.Drawing.Point(0, day.Height); // scrolled down to the SpO2 trace (desaturation row)
+                    // scrolled down to the SpO2 trace (desaturation row)
+                    ((ScrollableControl)day.Parent).AutoScrollPosition = new System.Drawing.Point(0, day.Height);
                 });
             }
         }
 
-        // SheetsTests' application, with the recording library's indexer (155's, over in-memory databases) that the start page's library lists
+        // SheetsTests' application, with the recording library's indexer (over in-memory databases) that the start page's library lists
         public class LibraryAppProxy : SheetsTests.AppProxy
         {
             IRecordingIndexer _indexer;
             // the parameter registry: the two the sleep-parameters panel reads (sleep efficiency 85 %, total sleep time 6 h)
             readonly Lorvitor.ParameterLibrary.IParameters _parameters = DispatchProxy.Create<Lorvitor.ParameterLibrary.IParameters, SleepParameters>();
-            // the program's settings over in-memory databases (155's ApplicationDataSettings, as its Application makes them)
+            // the program's settings over in-memory databases (the ApplicationDataSettings, as its Application makes them)
             readonly object _settings = Activator.CreateInstance(typeof(BraneRix.UI.Core.Workspace).Assembly.GetType("BraneRix.UI.Core.ApplicationDataSettings"),
                 BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), null);
             // the signal groups the day plot's leg row looks up (the program's settings hold them)

@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 145's online start page (issue 18): chosen by the /online handler's DefaultStartSheet, found by ID in the program's
-    // sheet registry (155's Plugins over the loader's plugins) and opened by 155's Workspace on start, showing its rooms page
+    // The online start page: chosen by the /online handler's DefaultStartSheet, found by ID in the program's
+    // sheet registry (the Plugins over the loader's plugins) and opened by the Workspace on start, showing its rooms page
     // (no room set up here: its empty-rooms panel).
     [Collection("PluginLoader")]
     public class PelmeRelStartPageTests
@@ -33,13 +33,17 @@ namespace Tests
             ISheet sheet;
             try
             {
-                Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = "BraneRix.OnlineStartPage"; // as 130's /online handler sets it
-                workspace.AddStaticSheets(); // what the main window does on start
+                // as the /online handler sets it
+                Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = "BraneRix.OnlineStartPage";
+                // what the main window does on start
+                workspace.AddStaticSheets();
                 sheet = workspace.Sheets.ToArray().Single();
             }
             finally { Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = saved; }
-            Assert.Equal("OnlineStartPageSheet", sheet.GetType().Name); // the loader's copy of the plugin assembly
-            Assert.Equal("StartPage", sheet.Name); // an empty name: the start page caption
+            // the loader's copy of the plugin assembly
+            Assert.Equal("OnlineStartPageSheet", sheet.GetType().Name);
+            // an empty name: the start page caption
+            Assert.Equal("StartPage", sheet.Name);
             SheetsTests.Show(sheet, "online-start-page.png", c =>
             {
                 Assert.Equal("OnlineStartPageControl", c.GetType().Name);

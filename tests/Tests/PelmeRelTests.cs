@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 145's plugin (issue 18): listed by the program's loader; its online settings start page created through its plugin
-    // by 155's Workspace holding a recording written by 111's writer; its parameter managers run on that recording.
+    // The plugin: listed by the program's loader; its online settings start page created through its plugin
+    // by the Workspace holding a recording written by the writer; its parameter managers run on that recording.
     [Collection("PluginLoader")]
     public class PelmeRelTests
     {
@@ -37,12 +37,14 @@ namespace Tests
         {
             var workspace = SheetsTests.OpenRecording();
             var sheet = workspace.AddNewSheet(new OnlineSettingsStartPageSheetPlugin(), true);
-            Assert.Equal("StartPage", sheet.Name); // an empty name: the start page caption
+            // an empty name: the start page caption
+            Assert.Equal("StartPage", sheet.Name);
             SheetsTests.Show(sheet, "online-settings-start-page.png", c => Assert.Same(workspace, ((OnlineSettingsStartPageControl)c).Workspace));
 
             // the parameter panel's managers, on the made recording's whole period
             var recording = (BraneRix.DataEngine.Recording)workspace.Recording;
-            var whole = new Period(new DateTime(2024, 3, 1, 22, 0, 0), TimeSpan.FromSeconds(120)); // SheetsTests' recording
+            // SheetsTests' recording
+            var whole = new Period(new DateTime(2024, 3, 1, 22, 0, 0), TimeSpan.FromSeconds(120));
             var info = new BraneRix.PelmeRel.SleepPlotInfo { Workspace = workspace, ReportPeriod = new StatsInPeriod(new Statistics(recording.Scorings.Active, recording.Signals, recording.PeriodHandler, whole, null), whole) };
             var managers = new ParameterManagers();
             var results = managers.CalculateAll(info).ToList();

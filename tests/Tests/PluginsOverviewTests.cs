@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The plugins overview settings page (156) shown under Xvfb through its own class, filled from an AppPlugins (155).
+    // The plugins overview settings page shown under Xvfb through its own class, filled from an AppPlugins.
     public class PluginsOverviewTests
     {
         public class NewPlugin : IPlugin
@@ -28,7 +28,7 @@ namespace Tests
             public Version Version => new Version(7, 2, 1);
         }
 
-        // A plugin on the older base as well (as 028's FileFormatPlugin): it has a supplier.
+        // A plugin on the older base as well (as the FileFormatPlugin): it has a supplier.
         public class OldBasePlugin : NewPlugin, BraneRix.ComponentModel.IPlugin
         {
             public OldBasePlugin() : base("EDF File Format", PluginType.FileFormat, LicensingStatus.NoneRequired, PluginStatus.OK) { }
@@ -66,7 +66,8 @@ namespace Tests
                 Assert.Equal(new[] { "EDF File Format", "ECG Detector", "Spindle Detector", "Marker Grid Sheet", "Cloud Upload" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 var edf = list.Items[0];
                 Assert.Equal(new[] { "EDF File Format", "Melbelor", "7.2.1", "Yes", "PluginStatusOK" }, edf.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
-                Assert.Equal("", list.Items[1].SubItems[1].Text); // a plugin on the newer base only: no supplier
+                // a plugin on the newer base only: no supplier
+                Assert.Equal("", list.Items[1].SubItems[1].Text);
                 Assert.Equal("No", list.Items[2].SubItems[3].Text);
                 Assert.Equal(Color.Gray, list.Items[2].ForeColor);
                 Assert.Equal(new[] { "PluginStatusNoLicense", "PluginStatusLoadFailed", "PluginStatusVersionIncompatibility" }, list.Items.Cast<ListViewItem>().Skip(2).Select(i => i.SubItems[4].Text));

@@ -71,7 +71,8 @@ namespace Tests
                 Assert.InRange((DateTimeOffset.UtcNow - request.Headers.Date.Value).TotalMinutes, -1, 1);
                 // What is sent has the form the C1 reports back, so it reads back as the same settings.
                 var network = JObject.Parse(body);
-                network["MacAddress"] = "";   // the C1's own, not a setting
+                // the C1's own, not a setting
+                network["MacAddress"] = "";
                 var readBack = C1NetworkStatus.FromJson(new JObject { ["data"] = new JObject { ["Network"] = network } }.ToString());
                 Assert.NotNull(readBack);
                 Assert.Equal(settings.IpAddress, readBack.IpAddress);
@@ -123,13 +124,15 @@ namespace Tests
         [Fact]
         public void AdcParser_FindsFramesAfterJunk_AcrossChunks_InCounterOrder()
         {
-            var stream = new List<byte> { 1, 2, 3 };        // junk before the first frame
+            // junk before the first frame
+            var stream = new List<byte> { 1, 2, 3 };
             stream.AddRange(AdcFrame(8, -5));
             stream.AddRange(AdcFrame(7, 300));
             var bytes = stream.ToArray();
             var parser = new AdcParser();
 
-            var first = parser.Parse(bytes, 30);            // a frame split over two chunks
+            // a frame split over two chunks
+            var first = parser.Parse(bytes, 30);
             var rest = parser.Parse(bytes.Skip(30).ToArray(), bytes.Length - 30);
 
             Assert.Empty(first);

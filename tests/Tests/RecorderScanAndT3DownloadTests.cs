@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 21: `/lorvitor /scan` run by the exe lists an A1 that the portable-device stand-in presents (its download device made
-    // by 097's A1 plugin); the T3 plugin's download device downloads a T3's recording into the library.
+    // `/lorvitor /scan` run by the exe lists an A1 that the portable-device stand-in presents (its download device made
+    // by the A1 plugin); the T3 plugin's download device downloads a T3's recording into the library.
     public class RecorderScanAndT3DownloadTests
     {
         [Fact]
@@ -20,7 +20,8 @@ namespace Tests
             var root = Path.Combine(Path.GetTempPath(), "dalbevik-scan-" + Guid.NewGuid().ToString("N"));
             var a1 = Directory.CreateDirectory(Path.Combine(root, "devices", "Lorvitor#A1-0042", "Data")).Parent.FullName;
             File.WriteAllText(Path.Combine(a1, "DEV_INFO.INI"), "[DeviceInfo]\r\nSerialNumber=A1-0042\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
-            File.WriteAllText(Path.Combine(a1, "recordingtemplate.xml"), new RecordingTemplate { RecordingID = "rec-7" }.ToXML()); // the configured recording
+            // the configured recording
+            File.WriteAllText(Path.Combine(a1, "recordingtemplate.xml"), new RecordingTemplate { RecordingID = "rec-7" }.ToXML());
             try
             {
                 ExeHandlersTests.Install(root);
@@ -39,7 +40,7 @@ namespace Tests
         [Fact]
         public void The_T3_plugins_download_device_downloads_a_T3s_recording_into_the_library()
         {
-            // a T3 seen as a drive: DEVICE.INI (read by 020's device utilities) and a recording file of the program's own packets
+            // a T3 seen as a drive: DEVICE.INI (read by the device utilities) and a recording file of the program's own packets
             var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "t3-drive-" + Guid.NewGuid().ToString("N"))).FullName;
             File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=T3\r\nSerialNumber=T3-0007\r\n[DigitalBoard]\r\nFirmware=1.4\r\n");
             var file = new List<byte>();
@@ -63,7 +64,7 @@ namespace Tests
             foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
         }
 
-        // the configuration wizards' last step (144's ConfigureDevicePage) over a T3S seen as a folder: its setup, template and
+        // the configuration wizards' last step (the ConfigureDevicePage) over a T3S seen as a folder: its setup, template and
         // patient files written to it, its clock set through the command drive; a clock status of an invalid time fails it
         [Fact]
         public void Configuring_a_T3S_writes_its_setup_files_and_fails_on_a_clock_it_refuses()
@@ -77,15 +78,19 @@ namespace Tests
             var version = Lorvitor.DataManagementFW.LorvitorDeviceUtilities.GetVersionFromDevice(info);
             Assert.Equal(SetupParserVersion.V4, version);
 
-            File.WriteAllText(Path.Combine(command, "STATUS.TXT"), "$CMD$DeviceClockStatus=0;"); // set
+            // set
+            File.WriteAllText(Path.Combine(command, "STATUS.TXT"), "$CMD$DeviceClockStatus=0;");
             var template = new RecordingTemplate { Name = "Home" };
             Lorvitor.DataManagementFW.LorvitorDeviceUtilities.ConfigureDevice(device, template, version, new SubjectInfo("Ada", "P-17"), null, null, null).Wait(10000);
-            Assert.StartsWith("Version=4", File.ReadAllText(Path.Combine(drive, "SETUP.INI"))); // the T3S parser version
+            // the T3S parser version
+            Assert.StartsWith("Version=4", File.ReadAllText(Path.Combine(drive, "SETUP.INI")));
             Assert.Equal(template.RecordingID, RecordingTemplate.FromXml(File.ReadAllText(Path.Combine(drive, "TEMPLATE.XML"))).RecordingID);
             Assert.Equal("P-17", BraneRix.DataEngine.FileFormat.LorvitorPatientInfo.FromEncryptedString(File.ReadAllText(Path.Combine(drive, "PATINF.NPF"))).ID);
-            Assert.StartsWith("$CMD$DeviceClockStatus", File.ReadAllText(Path.Combine(command, "COMMAND.TXT"))); // the clock checked last
+            // the clock checked last
+            Assert.StartsWith("$CMD$DeviceClockStatus", File.ReadAllText(Path.Combine(command, "COMMAND.TXT")));
 
-            File.WriteAllText(Path.Combine(command, "STATUS.TXT"), "$CMD$DeviceClockStatus=1;"); // an invalid time stamp
+            // an invalid time stamp
+            File.WriteAllText(Path.Combine(command, "STATUS.TXT"), "$CMD$DeviceClockStatus=1;");
             var failed = Assert.Throws<AggregateException>(() => Lorvitor.DataManagementFW.LorvitorDeviceUtilities.ConfigureDevice(device, template, version, new SubjectInfo(), null, null, null).Wait(10000));
             Assert.StartsWith("Failed to set clock", failed.InnerException.Message);
         }

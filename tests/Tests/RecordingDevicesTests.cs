@@ -12,9 +12,9 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 21 (the rest): the program's own recorders' and the R40 amplifier's plugins, each driver run through a
+    // The program's own recorders' and the R40 amplifier's plugins, each driver run through a
     // stand-in of its transport with made packets, and their UI pages.
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    [Collection("PluginLoader")]
     public class RecordingDevicesTests
     {
         static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -77,7 +77,8 @@ namespace Tests
             var bytes = new List<byte> { 0x1C, (byte)'q', (byte)(32 + (5 | 8 << 3)) };
             for (int c = 0; c <= channels; c++)
             {
-                int v = c == channels ? counter / 2 : value(c);   // the last value is the frame counter (stored doubled)
+                // the last value is the frame counter (stored doubled)
+                int v = c == channels ? counter / 2 : value(c);
                 bytes.AddRange(new[] { (byte)32, (byte)(32 + v / 192), (byte)(32 + v % 192) });
             }
             bytes.Add(13);

@@ -16,8 +16,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The recording library control (156) under Xvfb lists the recordings indexed in 155's RecordingIndexRepository
-    // for the library's main set (155's AllStudiesLibrarySet); a double click asks to load the selected entry.
+    // The recording library control under Xvfb lists the recordings indexed in the RecordingIndexRepository
+    // for the library's main set (the AllStudiesLibrarySet); a double click asks to load the selected entry.
     public class RecordingLibraryControlTests
     {
         private class Answering<T> : System.Runtime.Remoting.Proxies.RealProxy

@@ -20,9 +20,10 @@ using Xunit;
 
 namespace Tests
 {
-    // 051 (playback device, issue 22): a recording written by 020's RecordingWriter is replayed by the device into a new one;
-    // 013's start-recording page picks it from the library for the device.
-    [Collection("PluginLoader")] // PluginLoader's cache and the device clock are process-wide
+    // The playback device: a recording written by the RecordingWriter is replayed by the device into a new one;
+    // the start-recording page picks it from the library for the device.
+    // PluginLoader's cache and the device clock are process-wide
+    [Collection("PluginLoader")]
     public class ReplayDeviceTests
     {
         static readonly DateTime T0 = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -41,7 +42,8 @@ namespace Tests
         {
             var device = new ReplayDevicePlugin().CreateDevice();
             if (source != null)
-                ((DeviceBase)device).Properties["SourceRecording"] = source; // as 013's page stores the chosen recording
+                // as the start-recording page stores the chosen recording
+                ((DeviceBase)device).Properties["SourceRecording"] = source;
             return (IOnlineDevice)device;
         }
 
@@ -52,7 +54,8 @@ namespace Tests
             var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 50, Format = DataFormat.Int16, Scale = 1, HASH = "replay-src" };
             int channel = sourceWriter.WriteChannelInfo(template, true);
             sourceWriter.CreateNewSession(channel, T0);
-            var written = Enumerable.Range(0, 50).Select(i => (double)(i % 17)).ToArray(); // one second
+            // one second
+            var written = Enumerable.Range(0, 50).Select(i => (double)(i % 17)).ToArray();
             sourceWriter.WriteChannelData(channel, written);
             sourceWriter.Dispose();
             source.Close();
@@ -146,7 +149,8 @@ namespace Tests
                 Assert.Contains("TelmeTec.PlaybackDevice", PluginLoader.LoadPlugins(PluginType.Device, plugins).Select(p => p.ID));
                 cache.SetValue(null, null);
                 var ui = Assert.Single(PluginLoader.LoadPlugins(PluginType.DeviceUI, plugins).OfType<Lorvitor.ApplicationModel.IDeviceUIPlugin>());
-                Assert.Equal("TelmeTec.PlaybackDevice", ui.DeviceID); // the UI plugin is found for the device's ID
+                // the UI plugin is found for the device's ID
+                Assert.Equal("TelmeTec.PlaybackDevice", ui.DeviceID);
             }
             finally { cache.SetValue(null, null); }
         }

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>154's report editor charts drawn through 083's drawing when a template is generated, over ReportPartsTests' made night.</summary>
+    /// <summary>The report editor charts drawn through the drawing when a template is generated, over ReportPartsTests' made night.</summary>
     public class ReportChartsTests
     {
         [Fact]

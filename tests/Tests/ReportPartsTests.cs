@@ -19,7 +19,8 @@ namespace Tests
     public class ReportPartsTests
     {
         internal static readonly DateTime T0 = new DateTime(2020, 1, 1, 23, 0, 0);
-        private const int Seconds = 7200; // two hours of sleep
+        // two hours of sleep
+        private const int Seconds = 7200;
 
         /// <summary>A made signal at 1 Hz, its samples given by the second.</summary>
         private sealed class MadeSession : Session
@@ -81,7 +82,8 @@ namespace Tests
             periods.Initialize(recording, statistics).Wait();
             // the application's signal types: no configured signal groups, so signals are found by their types
             var signalTypes = Answering<ISignalTypeManager>.Make(new Dictionary<string, object> { ["get_Groups"] = Answering<ISignalGroups>.Make(new Dictionary<string, object>()) });
-            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0 });   // metric units
+            // metric units
+            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0 });
             var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = signalTypes, ["get_Settings"] = settings });
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
@@ -140,7 +142,8 @@ namespace Tests
 
             Assert.Equal("5.0", Field(report, "desatIndexAll"));
             Assert.Equal("10", Field(report, "desatCountAll"));
-            Assert.Equal("5.0", Field(report, "desatIndexSupine"));   // 5 in the supine hour
+            // 5 in the supine hour
+            Assert.Equal("5.0", Field(report, "desatIndexSupine"));
             Assert.Equal("5.0 (10)", Field(report, "desatCountBelow90All"));
             Assert.Equal("11", Field(report, "desatLargestDropAll"));
 
@@ -157,7 +160,8 @@ namespace Tests
 
             var respiratory = Generate(new BraneRix.PSGReportParts.ApneaScreen.RespiratoryReportPartPlugin(), night);
             Assert.Equal("10", Field(respiratory, "_totalEventsA"));
-            Assert.Equal("5", Field(respiratory, "_indexA"));         // whole events per hour
+            // whole events per hour
+            Assert.Equal("5", Field(respiratory, "_indexA"));
             Assert.Equal("(10/0/0)", Field(respiratory, "_totalEventsOMC"));
             Assert.Equal("20", Field(respiratory, "_longestEventA"));
             Assert.Equal("Lovelace", Field(respiratory, "_lastNameLabel"));
@@ -175,7 +179,8 @@ namespace Tests
             Assert.Equal("S-1", Field(patient, "_idTextBox"));
 
             var overview = Generate(new BraneRix.PSGReportParts.RespirationOverviewPartPlugin(), night);
-            Assert.Equal("5.0", Field(overview, "_ahiTextBox"));     // 10 apneas in 2 hours
+            // 10 apneas in 2 hours
+            Assert.Equal("5.0", Field(overview, "_ahiTextBox"));
             Assert.Equal("5.0", Field(overview, "_odiTextBox"));
 
             var sleep = Generate(new BraneRix.PSGReportParts.SleepSummaryReportPartPlugin(), night);
@@ -186,12 +191,14 @@ namespace Tests
             Assert.Equal("240", Field(animal, "_tbN2Epochs"));
 
             var bruxism = Generate(new BraneRix.PSGReportParts.BruxismSummaryPartPlugin(), night);
-            Assert.Equal("2.0", Field(bruxism, "_BEI"));             // 4 episodes in 2 hours
+            // 4 episodes in 2 hours
+            Assert.Equal("2.0", Field(bruxism, "_BEI"));
             var episodes = Generate(new BraneRix.PSGReportParts.BruxismOverviewPartPlugin(), night);
             Assert.Equal("4", Field(episodes, "_episodesPhasicCount"));
             Assert.Equal("10.0", Field(episodes, "_episodesPhasicLongest"));
             var association = Generate(new BraneRix.PSGReportParts.BruxismAssociationPartPlugin(), night);
-            Assert.Equal("0", Field(association, "_arousalAssociationCount"));   // no episode near an arousal
+            // no episode near an arousal
+            Assert.Equal("0", Field(association, "_arousalAssociationCount"));
 
             var days = Generate(new BraneRix.PSGReportParts.ApneaDaysReportPartPlugin(), night);
             Assert.Equal("10", Field(days, "_obstructiveCountDay1"));
@@ -203,7 +210,8 @@ namespace Tests
 
             var info = Generate(new BraneRix.PSGReportParts.RecordingInformationReportPartPlugin(), night);
             Assert.Equal(T0.ToShortDateString(), Field(info, "_recordingDateTextBox"));
-            Assert.Equal("2h (120.0m)", Field(info, "_dibTextBox"));   // time in bed
+            // time in bed
+            Assert.Equal("2h (120.0m)", Field(info, "_dibTextBox"));
         }
 
         [Fact]
@@ -233,7 +241,8 @@ namespace Tests
             var movements = Generate(new BraneRix.PSGReportParts.AASM.AasmMovementEventsPlugin(), night);
             Assert.Equal("4", Field(movements, "_plmsCount"));
             Assert.Equal("2.0", Field(movements, "_plmsIndex"));
-            Assert.Equal("2", Field(movements, "_plmsWithArousalsCount"));   // an arousal within 6 s of the movement's end
+            // an arousal within 6 s of the movement's end
+            Assert.Equal("2", Field(movements, "_plmsWithArousalsCount"));
             Assert.Equal("1.0", Field(movements, "_plmsWithArousalsIndex"));
         }
     }

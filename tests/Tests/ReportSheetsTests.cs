@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The report parts of 040 and 042 (and 071), run over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
+    /// <summary>The pediatric and PTT report parts (and the TordeRex ones), run over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
     [Collection("PluginLoader")]
     public class ReportSheetsTests
     {
@@ -45,7 +45,8 @@ namespace Tests
             Assert.Equal("0", Field(report, "_countCA"));
             Assert.Equal("5.0", Field(report, "_indexApnea"));
             Assert.Equal("10", Field(report, "_countDesat"));
-            Assert.Equal("10", Field(report, "_countdesat92"));    // each drop dips to 84 %, below 92 %
+            // each drop dips to 84 %, below 92 %
+            Assert.Equal("10", Field(report, "_countdesat92"));
             Assert.Equal("5.0", Field(report, "_indexDesat92"));
             Assert.Equal("84", Field(report, "_lowestSpO2All"));
         }
@@ -115,10 +116,14 @@ namespace Tests
             var transitions = Generate(new BraneRix.TordeRex.RodentSleepTransition2Plugin(), hour);
             string Cell(int from, int to) => transitions.Sections.SelectMany(s => s.Controls).OfType<Label>().Single(c => c.Name == $"Transition_{from}_{to}").Text;
             // rows and columns: wake, active wake, paradoxical, SWS1|SWS, SWS2, artifact
-            Assert.Equal("36", Cell(0, 3));    // wake -> SWS1
-            Assert.Equal("36", Cell(3, 4));    // SWS1 -> SWS2
-            Assert.Equal("36", Cell(4, 2));    // SWS2 -> paradoxical
-            Assert.Equal("35", Cell(2, 0));    // paradoxical -> wake, the last cycle ends the hour
+            // wake -> SWS1
+            Assert.Equal("36", Cell(0, 3));
+            // SWS1 -> SWS2
+            Assert.Equal("36", Cell(3, 4));
+            // SWS2 -> paradoxical
+            Assert.Equal("36", Cell(4, 2));
+            // paradoxical -> wake, the last cycle ends the hour
+            Assert.Equal("35", Cell(2, 0));
             Assert.Equal("0", Cell(0, 2));
 
             var episodes = Generate(new BraneRix.TordeRex.RodentSleepEpisodeSummary2Plugin(), hour);

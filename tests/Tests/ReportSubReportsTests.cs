@@ -11,11 +11,11 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>053's hypnogram and marker table parts in a report the viewer sheet generates and exports.</summary>
+    /// <summary>The hypnogram and marker table parts in a report the viewer sheet generates and exports.</summary>
     [Collection("PluginLoader")]
     public class ReportSubReportsTests
     {
-        // ReportPartsTests' made night (10 obstructive apneas in 2 hours), its application answering 053's part plugins,
+        // ReportPartsTests' made night (10 obstructive apneas in 2 hours), its application answering the part plugins,
         // the event types and one event group (the obstructive apnea)
         static IWorkspace MadeNight(IReportManager reports = null, IAppSettings settings = null)
         {
@@ -145,7 +145,8 @@ namespace Tests
             var picture = ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<Picture>().Single();
             Assert.NotNull(picture.Image);
             using (var g = new System.Windows.Forms.Control().CreateGraphics())
-                Assert.Equal((20 + 150 + 5) / g.DpiY, picture.Height, 3);   // the two graphs, the last one's time axis and the gaps
+                // the two graphs, the last one's time axis and the gaps
+                Assert.Equal((20 + 150 + 5) / g.DpiY, picture.Height, 3);
             // the SpO2 graph's lower half (below 90 %): the night's ten drops
             Assert.Equal(10, Marks(picture.Image, "signal-overview-part.png", 40, 80));
         }
@@ -166,7 +167,7 @@ namespace Tests
 
         // the bar view pictures the made night's apneas and drops, a row each: ten marks across the night (under Mono in a
         // bitmap: libgdiplus records no metafile). (The marker view, plot and value parts draw in the event types' colours,
-        // which the made event types, with no events database, don't hold: README.)
+        // which the made event types, with no events database, don't hold.)
         [Fact]
         public void Marker_bar_view_pictures_the_made_nights_apneas_and_drops()
         {
@@ -180,7 +181,7 @@ namespace Tests
             Assert.Equal(10, Marks(picture, "MarkerBarViewSubReport.png", 2, picture.Height - 20));
         }
     
-        // 073's large-animal sleep statistics graph: the stages' minutes and shares of the made night (2 hours of N2)
+        // The large-animal sleep statistics graph: the stages' minutes and shares of the made night (2 hours of N2)
         [Fact]
         public void Large_animal_statistics_graph_gives_the_stages_time_of_a_made_night()
         {
@@ -196,11 +197,12 @@ namespace Tests
             Assert.Equal(new double[] { 0, 0, 0, 0, 100, 0 }, points.Select(p => p.YValues[0]));
         }
     
-        // 073's transition grid over a made hour in 30 s epochs: 24 cycles of wake, N1, N2, N3, REM
+        // The transition grid over a made hour in 30 s epochs: 24 cycles of wake, N1, N2, N3, REM
         [Fact]
         public void Large_animal_transition_part_counts_the_stage_changes_of_a_made_hour()
         {
-            var t0 = new DateTime(2026, 1, 1, 22, 0, 0);   // where the made signal starts
+            // where the made signal starts
+            var t0 = new DateTime(2026, 1, 1, 22, 0, 0);
             var scorings = new Lorvitor.ScoringEngine.Scorings();
             var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, t0));
             var cycle = new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.N1, FullTypes.Sleep.N2, FullTypes.Sleep.N3, FullTypes.Sleep.REM };

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 154's template management dialog (built in ReportingSheets) over the program's report manager on a report folder
+    // The template management dialog (built in ReportingSheets) over the program's report manager on a report folder
     public class ReportTemplateManagementTests
     {
         static void Call(object target, string handler, params object[] args) =>
@@ -76,7 +76,8 @@ namespace Tests
                 Assert.Equal(new[] { psg, "Sleep" }, Names());
                 Assert.Equal(new[] { psg + ".docx", "Sleep.docx" }, Files());
                 Assert.Equal(Names(), list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
-                Application.DoEvents();   // looked at: manage-report-dialog.png in the temp folder (a picture of the screen under it)
+                // looked at: manage-report-dialog.png in the temp folder (a picture of the screen under it)
+                Application.DoEvents();
                 using (var bmp = new System.Drawing.Bitmap(dialog.Width, dialog.Height))
                 {
                     using (var g = System.Drawing.Graphics.FromImage(bmp)) g.CopyFromScreen(dialog.Location, System.Drawing.Point.Empty, dialog.Size);

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>053's report parts: generated for a made recording.</summary>
+    /// <summary>The report parts: generated for a made recording.</summary>
     [Collection("PluginLoader")]
     public class ReportingSheetsPartsTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 053's report viewer sheet and the /graph task, run by the exe as a user runs them (ExeHandlersTests' install and
+    // The report viewer sheet and the /graph task, run by the exe as a user runs them (ExeHandlersTests' install and
     // recording: a Thorax belt signal from 22:00 on 2024-03-01, its scoring "night" with one S2 epoch).
     [Collection("PluginLoader")]
     public class ReportingSheetsTests
@@ -25,7 +25,7 @@ namespace Tests
             try
             {
                 var work = ExeHandlersTests.MakeRecording(root);
-                // a report viewer template in the user's report folder: the recording-information and sleep-summary parts of 059
+                // a report viewer template in the user's report folder: the recording-information and sleep-summary parts
                 var reports = Path.Combine(Path.Combine(root, ".local", "share") + @"\Lorvitor Medical\Dalbevik", "Reports-en");
                 Directory.CreateDirectory(reports);
                 File.WriteAllText(Path.Combine(reports, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.LorvitorRecordingInformation</ID></ReportPart>" +
@@ -119,9 +119,11 @@ namespace Tests
             {
                 SheetsTests.Show(sheet, "report-viewer-sheet.png", control =>
                 {
-                    sheet.IsVisible = true;   // the workspace shows it: the report is generated in the background
+                    // the workspace shows it: the report is generated in the background
+                    sheet.IsVisible = true;
                     for (var i = 0; i < 100 && control.Controls.OfType<ListBox>().Single().Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-                    Assert.Contains("5.0", control.Controls.OfType<ListBox>().Single().Items.Cast<string>());   // AHI: 10 apneas in 2 hours
+                    // AHI: 10 apneas in 2 hours
+                    Assert.Contains("5.0", control.Controls.OfType<ListBox>().Single().Items.Cast<string>());
                 });
             }
             finally { System.Threading.Thread.CurrentThread.CurrentUICulture = culture; }
@@ -150,7 +152,8 @@ namespace Tests
 
                 using (var png = new System.Drawing.Bitmap(Path.Combine(work, "out", "Graph_1.png")))
                 {
-                    Assert.Equal(700, png.Width);   // the task's default width
+                    // the task's default width
+                    Assert.Equal(700, png.Width);
                     Assert.Contains(Enumerable.Range(0, png.Width * png.Height), i => png.GetPixel(i % png.Width, i / png.Width).ToArgb() == System.Drawing.Color.Red.ToArgb());
                 }
             }

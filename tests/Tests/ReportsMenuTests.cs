@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-    // the report viewer plugin's Reports menu (154's Entry), as the main window registers it: the report folder's templates,
+    // the report viewer plugin's Reports menu (the Entry), as the main window registers it: the report folder's templates,
     // a clicked one displayed, and the management dialog opened from it
     public class ReportsMenuTests
     {

@@ -8,11 +8,12 @@ using BraneRix.RodentDetectors;
 using Lorvitor.ComponentModel;
 using Lorvitor.ScoringEngine;
 using Xunit;
-using static Tests.MoreDetectorPluginsTests;   // its made signals
+// its made signals
+using static Tests.MoreDetectorPluginsTests;
 
 namespace Tests
 {
-    /// <summary>075's activity detector plugin: listed by the program's loader and run by the analysis engine as a protocol names it.</summary>
+    /// <summary>The activity detector plugin: listed by the program's loader and run by the analysis engine as a protocol names it.</summary>
     [Collection("PluginLoader")]
     public class RodentDetectorPluginsTests
     {

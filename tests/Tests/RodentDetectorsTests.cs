@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>075: the rules the rodent sleep scorer runs over its scored epochs (its detectors' phases are in no part).</summary>
+    /// <summary>The rules the rodent sleep scorer runs over its scored epochs.</summary>
     public class RodentDetectorsTests
     {
         private static List<Marker> Epochs(params MarkerType[] types) =>

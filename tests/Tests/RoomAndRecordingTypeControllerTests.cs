@@ -19,10 +19,11 @@ using Xunit;
 
 namespace Tests
 {
-    // The room manager and the recording-types manager opened through their controllers (055, 117), made as 140's
+    // The room manager and the recording-types manager opened through their controllers, made as the
     // DeviceUIHandler makes them, over managers on the test's own settings store; the modal dialog is read, shot and
     // closed from a timer while it runs.
-    [Collection("PluginLoader")] // registers device plugins in PluginLoader's process-wide cache
+    // registers device plugins in PluginLoader's process-wide cache
+    [Collection("PluginLoader")]
     public class RoomAndRecordingTypeControllerTests
     {
         private static readonly string ShotFolder = Path.Combine(Path.GetTempPath(), "rooms-recordingtypes-shots");
@@ -138,13 +139,17 @@ namespace Tests
                     }
                     Save("Sleep lab 1",
                         Device("TelmeTec.LorvitorC1AccessPoint", "C1 bed 1", ConnectionType.Original),
-                        Device("TelmeTec.A1OnlineDevice", "A1 bed 1", ConnectionType.Lan),                   // under the C1
-                        Device("TelmeTec.Elratro3150BLEOximeter", "Oximeter bed 1", ConnectionType.Bluetooth)); // under the C1
+                        // under the C1
+                        Device("TelmeTec.A1OnlineDevice", "A1 bed 1", ConnectionType.Lan),
+                        // under the C1
+                        Device("TelmeTec.Elratro3150BLEOximeter", "Oximeter bed 1", ConnectionType.Bluetooth));
                     Save("Sleep lab 2",
                         Device("TelmeTec.A1SOnlineDevice", "A1S bed 2", ConnectionType.Original),
-                        Device("TelmeTec.ElratroRespSense", "RespSense bed 2", ConnectionType.USB_Via_C1));  // no C1 here: an orphan
+                        // no C1 here: an orphan
+                        Device("TelmeTec.ElratroRespSense", "RespSense bed 2", ConnectionType.USB_Via_C1));
 
-                    var manager = new RoomAndDeviceManager(provider); // read back from the store
+                    // read back from the store
+                    var manager = new RoomAndDeviceManager(provider);
                     var controller = new RoomController(null, null, manager, null, null);
                     var shown = WhileShown(controller.ShowRoomManager, "RoomsForm", "roommanager", form =>
                         All(form).OfType<RoomControl>().Select(r => (Room:
@@ -155,7 +160,8 @@ namespace Tests
                     var lab1 = shown.Single(r => r.Room == "Sleep lab 1");
                     Assert.Equal(new[] { "C1 bed 1", "A1 bed 1", "Oximeter bed 1" }, lab1.Devices);
                     var lab2 = shown.Single(r => r.Room == "Sleep lab 2");
-                    Assert.Equal(new[] { "A1S bed 2", "RespSense bed 2" }, lab2.Devices); // the orphan after the tree
+                    // the orphan after the tree
+                    Assert.Equal(new[] { "A1S bed 2", "RespSense bed 2" }, lab2.Devices);
                     var stored = ((IRoomAndDeviceManager)manager).GetRooms().Single(r => r.Name == "Sleep lab 2");
                     Assert.Equal("RespSense bed 2", Assert.Single(stored.OrphanDevices).DeviceInformation.Name);
                 }
@@ -259,7 +265,8 @@ namespace Tests
                     {
                         var list = All(kind).OfType<ListBox>().Single();
                         kinds = list.Items.Cast<object>().Select(list.GetItemText).ToArray();
-                        list.SelectedIndex = 2; // T3 ambulatory
+                        // T3 ambulatory
+                        list.SelectedIndex = 2;
                         kind.DialogResult = DialogResult.OK;
                     }, failures))
                     using (When("RecordingTypeForm", editor =>

@@ -137,7 +137,7 @@ namespace Tests
             Assert.Equal("night", back.Content.Name);
             Assert.False(back.Content.IsDeleted);
             // (The keys go to the record's relations for the database writer and come back as child
-            // rows only through the database, whose parts are not in this build yet.)
+            // rows only through the database.)
         }
         [Fact]
         public void A_wake_critical_marker_counts_only_when_it_starts_inside_wake()

@@ -11,8 +11,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 149's SenTec SDM device plugins (issue 22): the program's loader lists them; for a network entry the plugin makes the
-    // online device, which asks the monitor to transmit and writes its "name=value|quality" fragments through 020's writer.
+    // The SenTec SDM device plugins: the program's loader lists them; for a network entry the plugin makes the
+    // online device, which asks the monitor to transmit and writes its "name=value|quality" fragments through the writer.
     [Collection("PluginLoader")]
     public class SentecOnlineDeviceTests
     {
@@ -44,7 +44,8 @@ namespace Tests
             var recording = RecordingCreator.CreateEmpty(dir, new LorvitorFileFormat(), new RecordingInfo(new RecordingStorage(dir, "Data")), null);
             var writer = new RecordingWriter(recording);
 
-            var silent = Online(); // no monitor answers: not online (loaded from Plugins/, so its own types: used through the model's interfaces)
+            // no monitor answers: not online (loaded from Plugins/, so its own types: used through the model's interfaces)
+            var silent = Online();
             silent.SetWriter(writer);
             Assert.Equal(OnlineStatus.Error, silent.Status);
 
@@ -61,13 +62,15 @@ namespace Tests
             Send(0, "APPSTATUS=READY;PCO2=40.5|Good;SpO2=97|Good\r\n");
             Send(1, "PCO2=41|Questionable;SpO2=96|Good;PR=60|Good\r\n");
             Send(2, "PCO2=42|Good;SpO2=95|Invalid\r\n");
-            Send(3, "SpO2=20|Invalid\r\n"); // invalid after invalid: dropped
+            // invalid after invalid: dropped
+            Send(3, "SpO2=20|Invalid\r\n");
             writer.Dispose();
 
             Assert.Equal(new[] { 40.5, 41, 42 }, Samples(recording, SignalTypes.TcCO2));
             Assert.Equal(new[] { 97.0, 96, 95 }, Samples(recording, SignalTypes.Saturation_CO2));
             Assert.Equal("READY", markers[0].Properties[SentecConstants.MetadataKeys.NotificationLevel].Value);
-            Assert.Equal((T0.AddSeconds(1), T0.AddSeconds(2)), (markers[1].Period.From, markers[1].Period.To)); // the questionable PCO2 second
+            // the questionable PCO2 second
+            Assert.Equal((T0.AddSeconds(1), T0.AddSeconds(2)), (markers[1].Period.From, markers[1].Period.To));
         }
     }
 }

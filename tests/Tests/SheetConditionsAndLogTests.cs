@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    // issue 18: the signal grid's conditional formats (047) set in their dialog and seen in the grid's cells; the program's
-    // own log (log4net) seen in the log viewer sheet (074) of the open recording. Under Xvfb.
+    // The signal grid's conditional formats set in their dialog and seen in the grid's cells; the program's
+    // own log (log4net) seen in the log viewer sheet of the open recording. Under Xvfb.
     [Collection("PluginLoader")]
     public class SheetConditionsAndLogTests
     {
@@ -52,12 +52,14 @@ namespace Tests
                     if (dialog == null) return;
                     timer.Stop();
                     var ok = Find<Button>(dialog, "_okButton");
-                    Fill(All(dialog).OfType<ConditionalFormatSection>().Single(), 0, "45", "40", Color.Red); // between 45 and 40
+                    // between 45 and 40
+                    Fill(All(dialog).OfType<ConditionalFormatSection>().Single(), 0, "45", "40", Color.Red);
                     okWhileBoundsCross = ok.Enabled;
                     Find<TextBox>(dialog, "_highValue").Text = "60";
                     Find<Button>(dialog, "_addButton").PerformClick();
                     Application.DoEvents();
-                    Fill(All(dialog).OfType<ConditionalFormatSection>().Single(x => x.ConditionIndex == 2), 4, "60", "", Color.Black, "HIGH"); // greater than 60
+                    // greater than 60
+                    Fill(All(dialog).OfType<ConditionalFormatSection>().Single(x => x.ConditionIndex == 2), 4, "60", "", Color.Black, "HIGH");
                     ok.PerformClick();
                 };
                 timer.Start();
@@ -79,7 +81,8 @@ namespace Tests
             var workspace = SignalSheetViewsTests.OpenRecording(System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, SignalGridSheetTests.RecordingDataAppProxy>());
             var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(BraneRix.UI.Core.Workspace).Assembly);
             var configured = hierarchy.Configured;
-            hierarchy.Configured = true; // as the program's config does
+            // as the program's config does
+            hierarchy.Configured = true;
             try
             {
                 var log = log4net.LogManager.GetLogger("Tests.Scoring");
@@ -94,7 +97,8 @@ namespace Tests
                 });
                 // closed, the recording's in-memory data is gone: the program's log no longer hands its events to it
                 int appenders = hierarchy.Root.Appenders.Count;
-                Assert.True(workspace.Close().Result); // unbuffered: nothing to wait for
+                // unbuffered: nothing to wait for
+                Assert.True(workspace.Close().Result);
                 Assert.Equal(appenders - 1, hierarchy.Root.Appenders.Count);
                 log.Info("after the recording closed");
             }
@@ -130,7 +134,8 @@ namespace Tests
 
             var control = plugin.CreateControl(workspace);
             SignalSheetTaskWindowsTests.Show(control, "scorings-window.png", () =>
-                Assert.True(All(control).OfType<BraneRix.SignalSheets.Controls.ScoringActions>().Single().NewLink.Enabled)); // the model knows the recording
+                // the model knows the recording
+                Assert.True(All(control).OfType<BraneRix.SignalSheets.Controls.ScoringActions>().Single().NewLink.Enabled));
         }
 
         [Fact]
@@ -150,7 +155,8 @@ namespace Tests
                 view.Height = 200;
                 c.Parent.Controls.Add(view);
                 for (var i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-                Assert.StartsWith(Lorvitor.CommonStrings.Strings.SleepStagesConfidencePlot, view.Text); // a PSG scoring: the stages' plot
+                // a PSG scoring: the stages' plot
+                Assert.StartsWith(Lorvitor.CommonStrings.Strings.SleepStagesConfidencePlot, view.Text);
             });
             workspace.Sheets.Close(sheet);
         }

@@ -14,8 +14,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The sheet plugins (issue 18): each listed by the program's loader, and each sheet created through its plugin by
-    // 155's Workspace holding a recording written by 111's writer, shown under Xvfb (a PNG of each in the temp folder).
+    // The sheet plugins: each listed by the program's loader, and each sheet created through its plugin by
+    // the Workspace holding a recording written by the writer, shown under Xvfb (a PNG of each in the temp folder).
     [Collection("PluginLoader")]
     public class SheetsTests
     {
@@ -75,7 +75,8 @@ namespace Tests
         internal static void Show(ISheet sheet, string png, Action<Control> check)
         {
             var control = sheet.CreateUI();
-            using (var form = new Form { Width = 640, Height = 480, StartPosition = FormStartPosition.Manual, Location = Point.Empty }) // xvfb-run's screen is 640x480
+            // xvfb-run's screen is 640x480
+            using (var form = new Form { Width = 640, Height = 480, StartPosition = FormStartPosition.Manual, Location = Point.Empty })
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);
@@ -139,7 +140,8 @@ namespace Tests
             {
                 var rows = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
                     .Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.CellValue?.Text ?? c.InnerText).ToArray()).ToList();
-                Assert.Equal(2 + Markers.Length, rows.Count); // labels, units, one row per marker
+                // labels, units, one row per marker
+                Assert.Equal(2 + Markers.Length, rows.Count);
                 for (var i = 0; i < Markers.Length; i++)
                 {
                     var (from, seconds, _) = Markers[i];
@@ -182,7 +184,8 @@ namespace Tests
             Assert.Equal("Night", sheet.Name);
             Show(sheet, "protocol-sheet.png", c =>
             {
-                var edited = ((BraneRix.AnalysisProtocolSheet.AnalysisProtocolManager)c).ActiveProtocol; // a working copy
+                // a working copy
+                var edited = ((BraneRix.AnalysisProtocolSheet.AnalysisProtocolManager)c).ActiveProtocol;
                 Assert.Equal("Night", edited.Name);
                 Assert.Equal(protocol.DetectorEntries.Select(d => d.Name), edited.DetectorEntries.Select(d => d.Name));
                 // a pane per step: the protocol's properties, then each detector

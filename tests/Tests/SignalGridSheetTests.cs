@@ -9,13 +9,14 @@ using Xunit;
 
 namespace Tests
 {
-    // The signal grid (047), the log viewer (074) and the start page (078) sheets (issue 18): each created through its plugin
-    // by 155's Workspace over a recording written by 111's writer (SheetsTests.OpenRecording), shown under Xvfb.
+    // The signal grid, the log viewer and the start page sheets: each created through its plugin
+    // by the Workspace over a recording written by the writer (SheetsTests.OpenRecording), shown under Xvfb.
     [Collection("PluginLoader")]
     public class SignalGridSheetTests
     {
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
-        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0); // SheetsTests.OpenRecording's start
+        // SheetsTests.OpenRecording's start
+        static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
 
         // the made recording's whole 30 s epochs (its last sample starts before 120 s): the share of each that its marker
         // (10-22 s, 40-55 s, 70-90 s) covers, in %
@@ -66,7 +67,8 @@ namespace Tests
             Directory.CreateDirectory(dir);
             sheet.Export(Path.Combine(dir, "grid.csv"));
             sheet.Export(Path.Combine(dir, "grid.txt"));
-            sheet.Export(Path.Combine(dir, "grid"));   // no extension: Excel
+            // no extension: Excel
+            sheet.Export(Path.Combine(dir, "grid"));
             var csv = File.ReadAllLines(Path.Combine(dir, "grid.csv"));
             var txt = File.ReadAllLines(Path.Combine(dir, "grid.txt"));
             Console.WriteLine(string.Join(Environment.NewLine, csv.Concat(txt)));
@@ -77,7 +79,8 @@ namespace Tests
             {
                 var rows = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
                     .Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.CellValue?.Text ?? c.InnerText).ToArray()).ToList();
-                Assert.Equal(2 + MarkersPerEpoch.Length, rows.Count); // labels, units, one row per epoch
+                // labels, units, one row per epoch
+                Assert.Equal(2 + MarkersPerEpoch.Length, rows.Count);
                 for (var i = 0; i < MarkersPerEpoch.Length; i++)
                 {
                     Assert.Equal(Start.AddSeconds(30 * i).ToOADate(), double.Parse(rows[2 + i][0], Inv), 6);
@@ -122,7 +125,7 @@ namespace Tests
         [Fact]
         public void The_log_viewer_lists_the_recording_and_application_log_entries()
         {
-            // a recording written by 111's writer, opened by 155's Workspace
+            // a recording written by the writer, opened by the Workspace
             var dir = Path.Combine(Path.GetTempPath(), "log-viewer-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             var template = new ChannelTemplate { Type = SignalTypes.ThoraxBeltAC, Label = "Thorax", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
@@ -136,7 +139,7 @@ namespace Tests
             var workspace = new BraneRix.UI.Core.Workspace(true, System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, RecordingDataAppProxy>()) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
 
-            // entries written through the program's database logger (006) into the recording's and the application's databases
+            // entries written through the program's database logger into the recording's and the application's databases
             var logs = ((Lorvitor.ApplicationModel.IWorkspace)workspace).LogManager;
             Assert.Same(RecordingDataAppProxy.RecordingData, ((Lorvitor.ApplicationModel.IWorkspace)workspace).Data);
             foreach (var (id, data, message) in new[] { ("recording", RecordingDataAppProxy.RecordingData, "Recording scored"), ("application", SheetsTests.AppProxy.Local, "Settings saved " + dir) })
@@ -153,7 +156,8 @@ namespace Tests
             {
                 var lists = SheetsTestsAll(c).OfType<ListView>().ToArray();
                 Assert.Equal(2, lists.Length);
-                Assert.Contains("Recording scored", lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text)); // also the workspace's own logger (155) writes it
+                // also the workspace's own logger writes it
+                Assert.Contains("Recording scored", lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
                 Assert.Contains("Settings saved " + dir, lists[1].Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
             });
         }

@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 151's signal overview tool view (SignalOverviewToolViewPlugin and its SignalOverViewControlContainer), added beside a
-    // shown signal sheet through the workspace's tool-view list, over a recording written by 111's writer: one EEG channel
+    // The signal overview tool view (SignalOverviewToolViewPlugin and its SignalOverViewControlContainer), added beside a
+    // shown signal sheet through the workspace's tool-view list, over a recording written by the writer: one EEG channel
     // holding a 0.1 Hz sine (10 Hz sampling, 120 s). Shown under Xvfb (signal-overview-tool-view.png in the temp folder).
     [Collection("PluginLoader")]
     public class SignalOverviewToolViewTests
@@ -84,7 +84,8 @@ namespace Tests
             SheetsTests.Show(sheet, "signal-overview-tool-view.png", c =>
             {
                 sheet.CreateTemplate.Apply(sheet);
-                sheet.IsVisible = true; // as the main window's docking tab shows it
+                // as the main window's docking tab shows it
+                sheet.IsVisible = true;
                 var view = new SignalOverviewToolViewPlugin();
                 sheet.Workspace.ToolViews.AddView(sheet, view, DockStyle.Right, Rectangle.Empty, false, false, true, true);
                 Pump();
@@ -112,7 +113,8 @@ namespace Tests
             var restored = new SignalOverviewToolViewPlugin { Properties = saved };
             var again = (SignalOverViewControlContainer)restored.CreateUI(sheet);
             Assert.Equal("C4-A1", again.Controls.OfType<SignalOverviewControl>().Single().Signal.Info.Label);
-            sheet.Workspace.Sheets.Close(sheet); // as the main window closes it: the canvas stops drawing
+            // as the main window closes it: the canvas stops drawing
+            sheet.Workspace.Sheets.Close(sheet);
         }
     }
 }

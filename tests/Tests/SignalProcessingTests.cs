@@ -75,7 +75,8 @@ namespace Tests
             double[] result = output.Take(count).ToArray();
             Assert.InRange(Rms(result, 100), 0.69, 0.72);
             int crossings = Enumerable.Range(101, count - 101).Count(i => Math.Sign(result[i]) != Math.Sign(result[i - 1]));
-            Assert.InRange(crossings, 83, 86); // 5 Hz: 10 crossings a second over 8.49 s
+            // 5 Hz: 10 crossings a second over 8.49 s
+            Assert.InRange(crossings, 83, 86);
         }
 
         [Fact]
@@ -88,7 +89,8 @@ namespace Tests
 
             Assert.Equal(128, psd.Length);
             int peak = Array.IndexOf(psd, psd.Max());
-            Assert.Equal(32, peak); // bin width fs / 256 = 1 Hz
+            // bin width fs / 256 = 1 Hz
+            Assert.Equal(32, peak);
             Assert.True(psd[peak] > 100 * psd[20]);
         }
 
@@ -148,11 +150,14 @@ namespace Tests
 
             histogram.Add(1, 5, 5.1, 7, -3, 80);
 
-            Assert.Equal(3, histogram[0].Count);          // 1, 5 and the clamped -3
+            // 1, 5 and the clamped -3
+            Assert.Equal(3, histogram[0].Count);
             Assert.Equal(1.0, histogram[0].Mean, 9);
-            Assert.Equal(2, histogram[1].Count);          // 5.1 and 7
+            // 5.1 and 7
+            Assert.Equal(2, histogram[1].Count);
             Assert.Equal(12.1, histogram[1].Sum, 9);
-            Assert.Equal(80.0, histogram[9].Maximum, 9);  // clamped into the last bin
+            // clamped into the last bin
+            Assert.Equal(80.0, histogram[9].Maximum, 9);
             Assert.Equal(0, histogram[5].Count);
         }
 

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 151's task windows and settings sheet, each created through its plugin as the main window creates it, over a
-    // recording written by 111's writer (SignalSheetViewsTests.OpenRecording: thorax and abdomen, 120 s), shown under Xvfb.
+    // The task windows and settings sheet, each created through its plugin as the main window creates it, over a
+    // recording written by the writer (SignalSheetViewsTests.OpenRecording: thorax and abdomen, 120 s), shown under Xvfb.
     [Collection("PluginLoader")]
     public class SignalSheetTaskWindowsTests
     {
@@ -83,7 +83,8 @@ namespace Tests
                 Assert.Equal(new[] { "Abdomen", "Thorax" }, All(control).OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>()).Select(i => i.Text).OrderBy(t => t)));
         }
 
-        static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00"); // OpenRecording's start
+        // OpenRecording's start
+        static readonly DateTime Start = DateTime.Parse("2024-03-01 22:00:00");
 
         [Fact]
         public void The_event_list_window_lists_the_scored_events()
@@ -133,7 +134,8 @@ namespace Tests
             var sheet = (BraneRix.DataSpreadSheet.DataSheet)workspace.AddNewSheet(new BraneRix.DataSpreadSheet.DataSpreadSheetPlugin(), true);
             SheetsTests.Show(sheet, "signal-grid-conditions.png", c =>
             {
-                var button = (ToolStripButton)All(c).OfType<ToolStrip>().Single().Items[3]; // after new column, remove and properties
+                // after new column, remove and properties
+                var button = (ToolStripButton)All(c).OfType<ToolStrip>().Single().Items[3];
                 Assert.False(button.Enabled);
                 var properties = sheet.GetDefaultColumnProperties("SignalGrid.MarkerColumn");
                 properties["MarkerTypes"] = SheetsTests.Markers.Select(m => m.Item3).ToArray();

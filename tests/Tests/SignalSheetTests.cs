@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 151's signal sheet: created through its plugin by 155's Workspace over a recording written by 111's writer
+    // The signal sheet: created through its plugin by the Workspace over a recording written by the writer
     // (SheetsTests.OpenRecording: thorax and abdomen, 120 s), filled by its all-signals template as the main window
     // applies it, shown under Xvfb (signal-sheet.png in the temp folder); an epoch scored on its canvas.
     [Collection("PluginLoader")]
@@ -58,7 +58,7 @@ namespace Tests
                     var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
                     if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
                 }
-            // a recording written by 111's writer, as SheetsTests.OpenRecording makes it
+            // a recording written by the writer, as SheetsTests.OpenRecording makes it
             var dir = Path.Combine(Path.GetTempPath(), "signalsheet-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) })
@@ -86,7 +86,8 @@ namespace Tests
             SheetsTests.Show(sheet, "signal-sheet.png", c =>
             {
                 sheet.CreateTemplate.Apply(sheet);
-                sheet.IsVisible = true; // as the main window's docking tab shows it
+                // as the main window's docking tab shows it
+                sheet.IsVisible = true;
                 Assert.Equal(new[] { "Abdomen", "Thorax" }, sheet.Signals.Select(s => s.Info.Label).OrderBy(l => l));
                 Assert.Equal(2, sheet.SignalCanvas.Views.OfType<SignalView>().Count());
                 Assert.Equal(DateTime.Parse("2024-03-01 22:00:00"), sheet.TimeAxis.Min);
@@ -102,7 +103,8 @@ namespace Tests
             canvas.SleepStageEpoch(workspace.DateToEpoch(caret.From), FullTypes.Sleep.N2);
             var scored = workspace.Recording.Scorings.Active.Find(caret.Period).ToMarkers().Where(m => m.Key.Type.CompareTo(FullTypes.Sleep.N2) == 0).ToArray();
             Assert.Equal(new[] { caret.Period.From }, scored.Select(m => m.Period.From));
-            workspace.Sheets.Close(sheet); // as the main window closes it: the canvas stops drawing
+            // as the main window closes it: the canvas stops drawing
+            workspace.Sheets.Close(sheet);
         }
 
         // the pixels of the trace's colour, as the view draws itself on its canvas
@@ -124,7 +126,8 @@ namespace Tests
         public void A_low_pass_filter_restored_on_a_trace_changes_the_samples_it_draws()
         {
             var (workspace, sheet) = OpenSheet();
-            sheet.CanCalculateInBackground = false; // as printing draws it: the polygons at once
+            // as printing draws it: the polygons at once
+            sheet.CanCalculateInBackground = false;
             SheetsTests.Show(sheet, "signal-sheet-filtered.png", c =>
             {
                 sheet.CreateTemplate.Apply(sheet);

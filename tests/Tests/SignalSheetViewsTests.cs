@@ -11,8 +11,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 151's other sheets and tool views, each created through its plugin by 155's Workspace over a recording written
-    // by 111's writer (thorax and abdomen, 120 s, as SignalSheetTests writes it), shown under Xvfb (a .png each in the temp folder).
+    // The other sheets and tool views, each created through its plugin by the Workspace over a recording written
+    // by the writer (thorax and abdomen, 120 s, as SignalSheetTests writes it), shown under Xvfb (a .png each in the temp folder).
     [Collection("PluginLoader")]
     public class SignalSheetViewsTests
     {
@@ -32,7 +32,8 @@ namespace Tests
             var dir = Path.Combine(Path.GetTempPath(), "signalsheetviews-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (var (type, label, rate, value) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0, double.NaN), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0, double.NaN) }
-                .Concat(constants.Select(c => (c.Item1, c.Item2, 1.0, c.Item3)))) // and signals of one value each
+                // and signals of one value each
+                .Concat(constants.Select(c => (c.Item1, c.Item2, 1.0, c.Item3))))
             {
                 var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
                 var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);

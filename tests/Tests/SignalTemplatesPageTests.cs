@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The signal-templates settings page (156, on BaseListViewSettingsPage) shown under Xvfb through its own class.
+    // The signal-templates settings page (on BaseListViewSettingsPage) shown under Xvfb through its own class.
     public class SignalTemplatesPageTests
     {
         private static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -38,7 +38,8 @@ namespace Tests
                 var list = All(page).OfType<ListView>().Single();
                 Assert.Equal(new[] { "EEG C3-A2", "Pulse rate" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(new[] { "Pulse rate", "Pulse", "bpm", "40", "180" }, list.Items[1].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
-                Assert.Equal("", list.Items[0].SubItems[3].Text); // no axis bound stored: an empty cell
+                // no axis bound stored: an empty cell
+                Assert.Equal("", list.Items[0].SubItems[3].Text);
 
                 var buttons = All(page).OfType<Button>().Where(b => b.Visible).ToList();
                 Assert.Equal(3, buttons.Count);

@@ -10,7 +10,7 @@ using static Tests.TrendResultViewsTests;
 
 namespace Tests
 {
-    // 156's SignalViewControl (written for this build) and the TrendViewGenerator that stacks it, over a made signal:
+    // The SignalViewControl (written here) and the TrendViewGenerator that stacks it, over a made signal:
     // 150 s at 1 Hz, 25 for the first half and 75 for the second.
     public class SignalViewTests
     {

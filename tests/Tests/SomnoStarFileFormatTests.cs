@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 138: SomnoStar project folders (Project.xml), through the plugin and scan result written for this build.
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    // SomnoStar project folders (Project.xml), through the plugin and scan result written here.
+    [Collection("PluginLoader")]
     public class SomnoStarFileFormatTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 15, 30);

@@ -13,8 +13,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 151's tool views (spectra, oximetry, flow-volume, …), each added to a signal sheet through the workspace's tool-view
-    // list as the sheet's "add view" menu adds it, over a recording written by 111's writer: one EEG channel holding a
+    // The tool views (spectra, oximetry, flow-volume, …), each added to a signal sheet through the workspace's tool-view
+    // list as the sheet's "add view" menu adds it, over a recording written by the writer: one EEG channel holding a
     // 10 Hz sine (100 Hz sampling, 120 s). Shown under Xvfb (a .png each in the temp folder).
     [Collection("PluginLoader")]
     public class SpectralToolViewsTests
@@ -46,7 +46,8 @@ namespace Tests
             scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
             var workspace = new BraneRix.UI.Core.Workspace(true, DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>()) { AddToLibrary = false };
             Assert.True(workspace.Open(scan).Result);
-            foreach (var (from, seconds, type) in SheetsTests.Markers) // an obstructive and a central apnea, a hypopnea
+            // an obstructive and a central apnea, a hypopnea
+            foreach (var (from, seconds, type) in SheetsTests.Markers)
                 Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(new Period(Start.AddSeconds(from), TimeSpan.FromSeconds(seconds)), type)));
             var sheet = (SignalSheet)workspace.AddNewSheet(new SignalSheetPlugin(), true);
             sheet.CreateTemplate = new AllSignalsTemplate();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 077's spectrum export: its wizard's signal page picks the signal of a recording written by the program's own writer,
+    // The spectrum export: its wizard's signal page picks the signal of a recording written by the program's own writer,
     // and the export run writes one spectrum row per epoch to the .txt.
     public class SpectrumExportTests
     {
@@ -47,7 +47,8 @@ namespace Tests
 
             var lines = File.ReadAllLines(Directory.GetFiles(parameters.OutputPath, "*.txt").Single());
             var rows = lines.Where(l => l.Length > 0 && char.IsDigit(l[0])).Select(l => l.TrimEnd('\t').Split('\t')).ToArray();
-            Assert.Equal(9, rows.Length);   // whole epochs inside the active period, which ends at the last sample (39.98 s)
+            // whole epochs inside the active period, which ends at the last sample (39.98 s)
+            Assert.Equal(9, rows.Length);
             var header = lines.Single(l => l.StartsWith("Epoch")).TrimEnd('\t').Split('\t');
             foreach (var row in rows)
             {

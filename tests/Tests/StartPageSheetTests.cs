@@ -14,8 +14,8 @@ using Workspace = BraneRix.UI.Core.Workspace;
 
 namespace Tests
 {
-    // The start page sheet (078): listed by the program's loader; created through its plugin by 155's Workspace, it lists
-    // the recordings of the program's library (155's RecordingIndexRepository) under Xvfb (start-page-sheet.png).
+    // The start page sheet: listed by the program's loader; created through its plugin by the Workspace, it lists
+    // the recordings of the program's library (the RecordingIndexRepository) under Xvfb (start-page-sheet.png).
     [Collection("PluginLoader")]
     public class StartPageSheetTests
     {

@@ -51,7 +51,8 @@ namespace Tests
             DataReceivedEventHandler collect = (s, e) =>
             {
                 lock (output) output.AppendLine(e.Data);
-                if (e.Data != null && e.Data.Contains("ENTER: Lorvitor.SystemUI.MessageBoxEx:ShowForm")) warned.Set(); // the warning made, shown
+                // the warning made, shown
+                if (e.Data != null && e.Data.Contains("ENTER: Lorvitor.SystemUI.MessageBoxEx:ShowForm")) warned.Set();
             };
             try
             {
@@ -71,7 +72,8 @@ namespace Tests
                 using (var start = Mono(root, "--trace=E:System.ComponentModel.LicenseException,T:Lorvitor.SystemUI.MessageBoxEx Dalbevik.exe", collect))
                 {
                     var seen = SpinWait.SpinUntil(() => warned.IsSet || start.HasExited, 120000) && warned.Wait(1000);
-                    var open = seen && !start.WaitForExit(2000); // the warning holds the program until it is closed
+                    // the warning holds the program until it is closed
+                    var open = seen && !start.WaitForExit(2000);
                     if (!start.HasExited) start.Kill();
                     start.WaitForExit();
                     var log = File.ReadAllText(Path.Combine(root, "lad", "Lorvitor", "Dalbevik", "Logs", "Dalbevik.log"));

@@ -10,16 +10,18 @@ using Xunit;
 
 namespace Tests
 {
-    // The tool plugins (122 sleep-time tool, 105 arousal tool, 077 spectrum export, 150/104 settings import/export) run
-    // on the program's own Workspace (155) over a recording written by its own writer (111).
-    [Collection("PluginLoader")] // the settings databases are process-wide too
+    // The tool plugins (sleep-time tool, arousal tool, spectrum export, settings import/export) run
+    // on the program's own Workspace over a recording written by its own writer.
+    // the settings databases are process-wide too
+    [Collection("PluginLoader")]
     public class ToolsTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
 
         internal static Workspace Open(double seconds, double rate = 10, Func<int, double> sample = null, SignalType type = null, Lorvitor.ApplicationModel.IApplication application = null)
         {
-            SettingsPropertiesManager.SetDatabases(null, null);   // process-wide: an earlier test's databases may be gone
+            // process-wide: an earlier test's databases may be gone
+            SettingsPropertiesManager.SetDatabases(null, null);
             var dir = LorvitorTasksTests.NewFolder();
             LorvitorTasksTests.WriteSignal(dir, type ?? SignalTypes.ThoraxBeltAC, "Thorax", rate,
                 Enumerable.Range(0, (int)(seconds * rate)).Select(sample ?? (i => 0.5 * (i % 20))).ToArray());
@@ -51,10 +53,14 @@ namespace Tests
         {
             var workspace = Open(120);
             var scoring = workspace.Recording.Scorings.Active;
-            scoring.Add(new Marker(new Period(Start, TimeSpan.FromSeconds(20)), FullTypes.Position.Upright));             // epoch 0: 20 s upright
-            scoring.Add(new Marker(new Period(Start.AddSeconds(30), TimeSpan.FromSeconds(15)), FullTypes.Position.Upright)); // epoch 1: exactly half
-            scoring.Add(new Marker(new Period(Start.AddSeconds(70), TimeSpan.FromSeconds(30)), FullTypes.Position.Upright)); // 20 s in epoch 2, 10 s in 3
-            scoring.Add(new Marker(new Period(Start.AddSeconds(90), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));       // old scoring, replaced
+            // epoch 0: 20 s upright
+            scoring.Add(new Marker(new Period(Start, TimeSpan.FromSeconds(20)), FullTypes.Position.Upright));
+            // epoch 1: exactly half
+            scoring.Add(new Marker(new Period(Start.AddSeconds(30), TimeSpan.FromSeconds(15)), FullTypes.Position.Upright));
+            // 20 s in epoch 2, 10 s in 3
+            scoring.Add(new Marker(new Period(Start.AddSeconds(70), TimeSpan.FromSeconds(30)), FullTypes.Position.Upright));
+            // old scoring, replaced
+            scoring.Add(new Marker(new Period(Start.AddSeconds(90), TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake));
 
             // as /lorvitor … /sleeptool runs it: the task finds the plugin among the application's plugins by its ID
             var application = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_Plugins"
@@ -151,7 +157,7 @@ namespace Tests
         [Fact]
         public void Older_PLM_tools_dialog_lists_the_leg_signal_and_its_join_marks_each_merged_limb_movement_periodic()
         {
-            // 010's tool: one PLM joined over the chosen legs (the default). Its PLM-rule locator is fed nothing (its handler
+            // The older PLM tool: one PLM joined over the chosen legs (the default). Its PLM-rule locator is fed nothing (its handler
             // is null in the part): each limb movement, merged with one within 0.5 s, becomes a periodic marker.
             var workspace = Open(300, type: SignalTypes.LimbMovement, application: System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, LegsAppProxy>());
             var scoring = workspace.Recording.Scorings.Active;
@@ -173,7 +179,7 @@ namespace Tests
         [Fact]
         public void DetectorUI_PLM_wizard_applied_scores_four_limb_movements_20_s_apart_on_the_leg_as_one_periodic()
         {
-            // 093's tool: its settings page lists the leg signal; Finish applies it and its results page runs the PLM update
+            // The PLM wizard: its settings page lists the leg signal; Finish applies it and its results page runs the PLM update
             var workspace = Open(300, type: SignalTypes.LimbMovement, application: System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, LegsAppProxy>());
             var scoring = workspace.Recording.Scorings.Active;
             foreach (var at in new[] { 10, 30, 50, 70, 200, 220 })
@@ -181,8 +187,10 @@ namespace Tests
             RunAccepting<Lorvitor.DetectorUI.LimbMovement.PLMToolWizardDialog>(new Lorvitor.DetectorUI.LimbMovement.UpdatePLMPlugin(), workspace, d =>
             {
                 var finish = (System.Windows.Forms.Button)typeof(BraneRix.UI.Forms.WizardDialog).GetField("_finishButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(d);
-                finish.PerformClick();   // applies the settings page and runs the update on the results page
-                finish.PerformClick();   // closes
+                // applies the settings page and runs the update on the results page
+                finish.PerformClick();
+                // closes
+                finish.PerformClick();
             });
             var plm = Assert.Single(scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.LimbMovements.Periodic).ToMarkers());
             Assert.Equal(Start.AddSeconds(10), plm.Period.From);
@@ -194,7 +202,8 @@ namespace Tests
         static Lorvitor.ApplicationModel.IApplication SettingsApplication(IData local, IData global, IPlugin plugin, out IMappingManager mappings)
         {
             SettingsPropertiesManager.SetDatabases(local, global);
-            Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(local);   // the mappings' load reads the event types
+            // the mappings' load reads the event types
+            Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(local);
             var manager = new Lorvitor.DataManagementFW.Mapping.MappingManager(new Lorvitor.LocalSettingsProviders.MappingsLocalSettingsProvider(local, global));
             manager.Load();
             mappings = manager;
@@ -213,9 +222,10 @@ namespace Tests
                 var application = SettingsApplication(local, global, plugin, out var mappings);
                 mappings.AddCategory("EDF").AddSignalMapping("EEG C3-A2", "C3", "EEG", "uV");
                 mappings.Save();
-                mappings.Load();   // as the program starts: the mapping with its stored id
+                // as the program starts: the mapping with its stored id
+                mappings.Load();
 
-                // 150's export page: its items listed from the settings plugins, all ticked, written to the file
+                // The export page: its items listed from the settings plugins, all ticked, written to the file
                 var page = new BraneRix.SettingsImportExport.ExportSettingsPage(application);
                 var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
                 ((System.Threading.Tasks.Task)typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetMethod("InitializeSettings", flags).Invoke(page, null)).Wait();

@@ -11,12 +11,12 @@ using Xunit;
 
 namespace Tests
 {
-    // 153's overview controls on 151's SignalOverviewControl, made by their tool-view plugins over a signal sheet of a
-    // recording written by 111's writer: one bipolar EEG channel holding a 10 Hz sine (100 Hz sampling, 240 s).
+    // The overview controls on the SignalOverviewControl, made by their tool-view plugins over a signal sheet of a
+    // recording written by the writer: one bipolar EEG channel holding a 10 Hz sine (100 Hz sampling, 240 s).
     [Collection("PluginLoader")]
     public class TrendOverviewControlsTests
     {
-        // SignalSheetTests' application, whose plugins hold 043's periodogram (the spectrogram's derived signal)
+        // SignalSheetTests' application, whose plugins hold the periodogram (the spectrogram's derived signal)
         public class AppProxy : SignalSheetTests.AppProxy
         {
             static readonly BraneRix.UI.Core.AppPlugins Plugins = new BraneRix.UI.Core.AppPlugins(new IPlugin[] { new Lorvitor.DerivedSignals.CustomDerivedSignals.PeriodogramSignalPlugin() });

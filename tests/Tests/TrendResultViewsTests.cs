@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 153's result views on the new API (oximeter, movement) and the pie chart their tooltips draw; the workspace
+    // The result views on the new API (oximeter, movement) and the pie chart their tooltips draw; the workspace
     // and sheet are proxies answering only what the views ask, the recording and statistics are made (test only).
     public class TrendResultViewsTests
     {

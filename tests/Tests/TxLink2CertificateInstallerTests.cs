@@ -12,10 +12,11 @@ using Xunit;
 
 namespace Tests
 {
-    // 060: `TxLink2CertificateInstaller <ip>` run as a process against a loopback peer that speaks what 102's client
+    // `TxLink2CertificateInstaller <ip>` run as a process against a loopback peer that speaks what the client
     // expects of a TxLink 2: a WebSocket on <ip>:2149 answering the certificate request with the root certificate's
     // URI, and that URI serving the certificate's bytes.
-    [Collection("PluginLoader")] // the peer's fixed port 2149
+    // the peer's fixed port 2149
+    [Collection("PluginLoader")]
     public class TxLink2CertificateInstallerTests
     {
         static readonly string OutDir = Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(TxLink2CertificateInstallerTests).Assembly.CodeBase).LocalPath));
@@ -88,7 +89,8 @@ namespace Tests
                 AcceptWebSocket(stream);
                 ReadFrame(stream);
                 WriteFrame(stream, answer);
-                try { while (stream.ReadByte() >= 0) { } } catch (IOException) { } // until the client closes
+                // until the client closes
+                try { while (stream.ReadByte() >= 0) { } } catch (IOException) { }
             }
         }
 

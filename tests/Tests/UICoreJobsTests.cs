@@ -11,8 +11,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 155's sound player over a recording written and loaded as the program does (111's format, 089's LoadManager),
-    // and a workspace's layout saved and restored through 081's WorkspaceLayoutManager over 155's user-database provider.
+    // The sound player over a recording written and loaded as the program does (the format, the LoadManager),
+    // and a workspace's layout saved and restored through the WorkspaceLayoutManager over the user-database provider.
     public class UICoreJobsTests
     {
         static readonly DateTime Start = LorvitorTasksTests.Start;

@@ -11,7 +11,8 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide: not in parallel with ComponentModelTests
+    // PluginLoader's cache is process-wide: not in parallel with ComponentModelTests
+    [Collection("PluginLoader")]
     public class UICoreTests
     {
         private static readonly DateTime LastScan = new DateTime(2026, 1, 1, 12, 0, 0, DateTimeKind.Utc);

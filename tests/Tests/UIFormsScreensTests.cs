@@ -18,7 +18,7 @@ using SelectFormatting = BraneRix.ComponentModel.ViewModels.SelectFormatting;
 
 namespace Tests
 {
-    // Screens of 156 (and 155's impedance list) shown under Xvfb through their own classes.
+    // Screens of the forms part (and the impedance list) shown under Xvfb through their own classes.
     public class UIFormsScreensTests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -280,14 +280,17 @@ namespace Tests
                 form.Show();
                 Application.DoEvents();
 
-                calendar.Month.SelectPrevious();          // nothing selected: the last recording up to the shown month
+                // nothing selected: the last recording up to the shown month
+                calendar.Month.SelectPrevious();
                 Assert.Same(second, calendar.Month.SelectedEntry);
                 calendar.Press(Keys.Left);
                 Assert.Same(first, calendar.Month.SelectedEntry);
-                calendar.Press(Keys.Left);                // no wrap-around
+                // no wrap-around
+                calendar.Press(Keys.Left);
                 Assert.Same(first, calendar.Month.SelectedEntry);
 
-                calendar.Press(Keys.Next);                // page down: March 2025 -> April 2025, selection dropped
+                // page down: March 2025 -> April 2025, selection dropped
+                calendar.Press(Keys.Next);
                 Assert.Equal(new[] { 4, 2025 }, new[] { calendar.ActiveMonth.Month, calendar.ActiveMonth.Year });
                 Assert.Null(calendar.Month.SelectedEntry);
             }

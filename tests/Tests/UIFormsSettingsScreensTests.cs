@@ -16,9 +16,10 @@ using Application = System.Windows.Forms.Application;
 
 namespace Tests
 {
-    // 156's sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control,
-    // and 130's older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
-    [Collection("PluginLoader")] // the settings databases are process-wide too
+    // The sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control,
+    // and the older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
+    // the settings databases are process-wide too
+    [Collection("PluginLoader")]
     public class UIFormsSettingsScreensTests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -103,7 +104,8 @@ namespace Tests
                     list.Items[0].Selected = true;
                     page.GetType().GetMethod("_deleteAnalysisLink_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, null });
                     Assert.Empty(list.Items);
-                    downloadFolder = All(page).Single(c => c.Name == "_dataLocationTextBox").Text;   // the folder is unchanged
+                    // the folder is unchanged
+                    downloadFolder = All(page).Single(c => c.Name == "_dataLocationTextBox").Text;
                     page.OnApply().Wait();
                     Assert.Empty(SettingsPropertiesManager.Load("StudyTypeDefaults", user).GetNames());
                 }
@@ -133,7 +135,8 @@ namespace Tests
                 Assert.Equal("Slept well.", box.Text);
                 Assert.True(box.ReadOnly);
                 page.OnApply().Wait();
-                Assert.StartsWith("{\\rtf", notes);                    // written back as the box's RTF
+                // written back as the box's RTF
+                Assert.StartsWith("{\\rtf", notes);
                 Assert.Contains("Slept well.", notes);
                 form.Close();
             }
@@ -171,7 +174,8 @@ namespace Tests
                 control.Initialize(workspace, false, true);
                 Application.DoEvents();
 
-                Assert.Equal(ReadOptions.None, options.First());         // the sample at the workspace time (the 500 ms online timer reads it again)
+                // the sample at the workspace time (the 500 ms online timer reads it again)
+                Assert.Equal(ReadOptions.None, options.First());
                 var list = All(control).OfType<BraneRix.UI.Core.ImpedanceList>().Single();
                 var rows = list.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray();
                 Assert.Equal(new[] { "C3 3.2 OK" }, rows);
@@ -183,9 +187,11 @@ namespace Tests
         {
             string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
             System.IO.Directory.CreateDirectory(dir);
-            BraneRix.Licensing.BasicLicenseProvider.Path = dir;     // no licence installed there
+            // no licence installed there
+            BraneRix.Licensing.BasicLicenseProvider.Path = dir;
             BraneRix.Licensing.LicenseReader.Reset();
-            var v = new Version(Application.ProductVersion);                   // what the program's GetVersion reads
+            // what the program's GetVersion reads
+            var v = new Version(Application.ProductVersion);
             using (var dialog = new BraneRix.Viewer.AboutDialog())
             {
                 dialog.Show();
@@ -212,7 +218,8 @@ namespace Tests
                         Application.DoEvents();
                         var pages = All(dialog).OfType<SettingsPage>().ToList();
                         Assert.Equal(9, pages.Count);
-                        Assert.True(pages.OfType<AutomationPage>().Single().Visible);         // tab 2: the automation page
+                        // tab 2: the automation page
+                        Assert.True(pages.OfType<AutomationPage>().Single().Visible);
                         Assert.Equal(1, pages.Count(p => p.Visible));
                         dialog.Close();
                     }

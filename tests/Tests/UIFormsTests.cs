@@ -37,7 +37,8 @@ namespace Tests
             Assert.True(wizard.IsAtBeginning);
             wizard.Next();
             Assert.Same(second, wizard.ActivePage);
-            wizard.Next();                        // the page refuses to be left
+            // the page refuses to be left
+            wizard.Next();
             Assert.Same(second, wizard.ActivePage);
             second.MayLeave = true;
             wizard.Next();
@@ -56,7 +57,8 @@ namespace Tests
         {
             using (var dialog = new EditNumberDialog(new SettingsValue("Display", "Epoch", "EpochLength", type, oldValue, false, "")))
             {
-                dialog.Show();                    // a button clicks only when it can be selected
+                // a button clicks only when it can be selected
+                dialog.Show();
                 dialog.Controls.Find("_numberTextbox", true)[0].Text = typed;
                 ((Button)dialog.Controls.Find("_okButton", true)[0]).PerformClick();
                 return dialog.Value;
@@ -71,7 +73,8 @@ namespace Tests
                 Assert.Equal("30", dialog.Controls.Find("_numberTextbox", true)[0].Text);
             }
             Assert.Equal(2.5, EditNumber(FieldType.Double, 1.0, "2.5"));
-            Assert.Equal(2L, EditNumber(FieldType.Long, 30L, "2.5"));      // rounded half to even
+            // rounded half to even
+            Assert.Equal(2L, EditNumber(FieldType.Long, 30L, "2.5"));
             Assert.Equal(4L, EditNumber(FieldType.Long, 30L, "3.5"));
             Assert.Equal(new System.DateTime(600), EditNumber(FieldType.Ticks, 1L, "600"));
         }

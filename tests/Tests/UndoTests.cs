@@ -22,7 +22,7 @@ namespace Tests
         [Fact]
         public void A_marker_added_through_the_score_wrapper_is_undone_and_redone_by_the_action_manager()
         {
-            // 155's Workspace over a recording written by the program's writer (ToolsTests.Open), a sheet active on it (the
+            // The Workspace over a recording written by the program's writer (ToolsTests.Open), a sheet active on it (the
             // manager records while the active sheet is loaded)
             var workspace = ToolsTests.Open(120);
             workspace.AddNewSheet(new BraneRix.NotesEditorSheet.NotesSheetPlugin(), true);

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 126's user signal-groups task (issue 7): groups of the old settings database join the new one, except where the
+    // The user signal-groups task: groups of the old settings database join the new one, except where the
     // new one has a group of that name already, whatever its case.
     public class UpgradeTasksTests : System.IDisposable
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 048's VLink keeps the patients it scheduled from the hospital's list in its SQLite file (VLinkSchedule.ndb):
+    // The VLink keeps the patients it scheduled from the hospital's list in its SQLite file (VLinkSchedule.ndb):
     // entries saved are read back with their subject, one per study number, and those not updated for 60 days drop out.
     public class VLinkTests
     {

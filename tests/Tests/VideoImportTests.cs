@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 035's video helpers: the Windows Media profile reader (WMediaEditor) and VideoUtilities' file naming and
+    // The video helpers: the Windows Media profile reader (WMediaEditor) and VideoUtilities' file naming and
     // index loading. The import wizard: VideoImportWizardTests.
     public class VideoImportTests
     {
@@ -32,7 +32,8 @@ namespace Tests
             var profile = MediaProfile.Load(path);
 
             Assert.Equal("Video 300k", profile.Name);
-            Assert.Equal(2, profile.Streams.Count());            // the unknown stream type is dropped
+            // the unknown stream type is dropped
+            Assert.Equal(2, profile.Streams.Count());
             Assert.Equal(5000 + 300000 + 64000, profile.GetBitRate());
             Assert.Equal(5000 + 300000 + 96000, profile.GetMaxBitRate());
             var video = (MediaVideoStream)profile.GetStream(MediaStream.StreamType.Video);

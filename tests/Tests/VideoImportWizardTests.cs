@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 035's video-import wizard (old model) shown under Xvfb through its own classes: the file-selection page scans a
+    // The video-import wizard (old model) shown under Xvfb through its own classes: the file-selection page scans a
     // made AVI file (VidGrab's stand-in reads its main header) and a file with a video extension that is no video;
     // the progress dialog copies the chosen clip into the recording and writes Video.idx.
     public class VideoImportWizardTests

@@ -22,9 +22,9 @@ using Xunit;
 
 namespace Tests
 {
-    // 157 (camera drivers and their UPnP listener), 158 (camera UI plugins, template wizard), 159 (the synchronised video
+    // The camera drivers and their UPnP listener, the camera UI plugins and template wizard, and the synchronised video
     // pane). No camera is here: VidGrab is the stand-in (a player that opens a file at a position and shows no frames).
-    [Collection("PluginLoader")] // PluginLoader's cache is process-wide
+    [Collection("PluginLoader")]
     public class VideoTests
     {
         static string NewFolder()
@@ -60,7 +60,7 @@ namespace Tests
         }
 
         // A camera's UPnP description served over HTTP on loopback; the SSDP answer points at it, as a camera's would. Its
-        // specVersion holds major and version, the elements 008's parser reads (UPnP names the second minor).
+        // specVersion holds major and version, the elements the parser reads (UPnP names the second minor).
         static string Description(string modelName, string modelNumber) =>
             "<?xml version=\"1.0\"?><root xmlns=\"urn:schemas-upnp-org:device-1-0\"><specVersion><major>1</major><version>0</version></specVersion>" +
             "<device><deviceType>urn:schemas-upnp-org:device:Basic:1</deviceType><friendlyName>Ward camera</friendlyName>" +

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 037: the Watermark export of a recording written by the program's writer (111), through the program's registry
+    // The Watermark export of a recording written by the program's writer, through the program's registry
     // of exporters; its reader stays out (hidden-string extensions).
     [Collection("PluginLoader")]
     public class WatermarkFileFormatTests
@@ -42,7 +42,8 @@ namespace Tests
             // the thorax (10 Hz) descriptor and its 16-bit samples, scaled so that the physical maximum is 32767
             var descriptor = File.ReadAllLines(Path.Combine(data, "rec-1_00000.xmlt"));
             Assert.Contains("rate=10", descriptor);
-            Assert.Contains("length=199", descriptor); // the night ends at the last sample (19.9 s)
+            // the night ends at the last sample (19.9 s)
+            Assert.Contains("length=199", descriptor);
             Assert.Contains("start=2024-03-01T22:00:00.0000000", descriptor);
             var bytes = File.ReadAllBytes(Path.Combine(data, "rec-1_00000.pns"));
             double coeff = signals[0].Info.PhysicalMaximum / 32767;

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>154's Word-style report editor sheet, opened through its plugin over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
+    /// <summary>The Word-style report editor sheet, opened through its plugin over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
     [Collection("PluginLoader")]
     public class WordReportEditorSheetTests
     {
@@ -60,8 +60,10 @@ namespace Tests
             {
                 tx.Create();
                 tx.Load(path, StreamType.RichTextFormat, new LoadSettings());
-                Assert.Empty(tx.ApplicationFields);          // exported fields are flattened to their text
-                Assert.Equal("5.00", tx.Text.Trim());         // 10 apneas in 2 hours of sleep
+                // exported fields are flattened to their text
+                Assert.Empty(tx.ApplicationFields);
+                // 10 apneas in 2 hours of sleep
+                Assert.Equal("5.00", tx.Text.Trim());
             }
             sheet.Export(Path.ChangeExtension(path, ".pdf"));
             using (var tx = new ServerTextControl())

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>154's Lorvitor field of the Word-style report editor, over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
+    /// <summary>The Lorvitor field of the Word-style report editor, over ReportPartsTests' made night (10 apneas in 2 hours).</summary>
     public class WordReportFieldsTests
     {
         [Fact]
@@ -43,7 +43,8 @@ namespace Tests
 
                 tx.Save(out string report, StringStreamType.RichTextFormat);
                 Assert.Contains(@"AHI {\field{\*\fldinst REF LorvitorField-V1-", report);
-                Assert.Contains(@"{\fldrslt 5}} per hour", report);   // 10 apneas in 2 hours of sleep
+                // 10 apneas in 2 hours of sleep
+                Assert.Contains(@"{\fldrslt 5}} per hour", report);
             }
         }
 

@@ -13,7 +13,7 @@ using SignalTypes = Lorvitor.ComponentModel.SignalTypes;
 
 namespace Tests
 {
-    // 019's workflows over the program's own Application and Workspace, with 079's steps (out/Plugins/BraneRix.Workflow.Tasks.dll).
+    // The workflows over the program's own Application and Workspace, with the steps (out/Plugins/BraneRix.Workflow.Tasks.dll).
     public class WorkflowCommandTests
     {
         static readonly DateTime Start = LorvitorTasksTests.Start;
@@ -32,9 +32,9 @@ namespace Tests
             }
         }
 
-        // `mono Dalbevik.exe wfl <workflow.wfl> /datapath <folder> /outputpath <out>` (Program.Main hands it to 062's MainRunner)
+        // `mono Dalbevik.exe wfl <workflow.wfl> /datapath <folder> /outputpath <out>` (Program.Main hands it to the MainRunner)
         // on two recordings written by the program's own writer: the handler's Application scans the folder, finds the steps in
-        // Plugins, and 019's batch runner opens each recording into a Workspace, runs the steps and closes it; the export step's
+        // Plugins, and the batch runner opens each recording into a Workspace, runs the steps and closes it; the export step's
         // CSV gets one row a recording, from the application's parameters.
         [Fact]
         public void Wfl_run_by_the_exe_runs_the_workflow_over_each_recording_and_writes_one_csv_row_for_each()
@@ -74,7 +74,7 @@ namespace Tests
             }
         }
 
-        // 079's steps run in order by 019's runner on a made workspace (155's Workspace on a recording written by 111's format):
+        // The steps run in order by the runner on a made workspace (the Workspace on a recording written by the format):
         // the relative period, the epoch size, the tags cleared, then the whole recording again.
         [Fact]
         public void The_steps_set_the_workspaces_period_and_epoch_size_and_clear_its_tags()

@@ -17,11 +17,12 @@ using SignalTypes = Lorvitor.ComponentModel.SignalTypes;
 
 namespace Tests
 {
-    // 079's steps brought in with issue 19, each run by 019's runner on a made workspace (155's Workspace over a recording
-    // written by 111's format), as a workflow runs them.
+    // The workflow steps, each run by the runner on a made workspace (the Workspace over a recording
+    // written by the format), as a workflow runs them.
     public class WorkflowStepsTests
     {
-        static readonly DateTime Start = LorvitorTasksTests.Start;   // 22:00
+        // 22:00
+        static readonly DateTime Start = LorvitorTasksTests.Start;
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
         // the application as WorkspaceTests' proxy, with the recording's own database as the program makes it (in memory)
@@ -39,7 +40,8 @@ namespace Tests
                 : method.Name == "get_Plugins" && Exporting ? Answer<Lorvitor.ApplicationModel.IAppPlugins>((m, a) => m.Name == "Find" ? (a[0] as string == Edf.ID ? Edf : null) : (object)(m.Name == "Contains" && a[0] as string == Edf.ID))
                 : base.Invoke(method, args);
             internal static readonly IPlugin Edf = new Lorvitor.DalbevikFileFormat.LorvitorExportPlugin();
-            internal static bool Exporting;   // (answered once the recording is open: the load takes none)
+            // (answered once the recording is open: the load takes none)
+            internal static bool Exporting;
         }
 
         static T Answer<T>(Func<MethodInfo, object[], object> answer)
@@ -76,7 +78,8 @@ namespace Tests
         [Fact]
         public void Period_steps_activate_a_time_of_day_window_and_a_day_of_the_recording()
         {
-            var workspace = Open(10 * 3600);   // 22:00 to 08:00
+            // 22:00 to 08:00
+            var workspace = Open(10 * 3600);
             Run(workspace, new SelectPeriodTask { DayIdx = 2, TimeOfDay = DateTime.Today.AddHours(1), Duration = TimeSpan.FromHours(2) });
             Assert.Equal((Start.Date.AddDays(1).AddHours(1), Start.Date.AddDays(1).AddHours(3)), (workspace.Periods.Active.From, workspace.Periods.Active.To));
 
@@ -246,7 +249,7 @@ namespace Tests
             Assert.True(workspace.Close().Result);
         }
 
-        // the program's loader lists 079's step plugins from Plugins/, and a workflow of one of each step, saved as the engine
+        // the program's loader lists the step plugins from Plugins/, and a workflow of one of each step, saved as the engine
         // saves it, loads back through them (the engine finds a step by its plugin's ID)
         [Fact]
         public void The_loader_lists_the_step_plugins_and_a_saved_workflow_finds_each_step_through_them()

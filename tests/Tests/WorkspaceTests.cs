@@ -12,10 +12,10 @@ using Xunit;
 
 namespace Tests
 {
-    // 155's Workspace opens a recording written through 111's LorvitorFileFormat: the scan result is loaded through
-    // 089's LoadManager, the workspace raises LoadingStarted/LoadingFinished, shows the signals, works in epochs from
+    // The Workspace opens a recording written through the LorvitorFileFormat: the scan result is loaded through
+    // the LoadManager, the workspace raises LoadingStarted/LoadingFinished, shows the signals, works in epochs from
     // the recording's start, and closes (Closing raised, recording gone). The application is a proxy answering the file
-    // format, signal types and language (test only; ToolsTests opens workspaces with 155's Application).
+    // format, signal types and language (test only; ToolsTests opens workspaces with the Application).
     public class WorkspaceTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -94,7 +94,7 @@ namespace Tests
         }
 
         // a recording over two days (noon to noon), 14 obstructive apneas in the first one, 48 in the second: an apnea index
-        // (apneas an hour of the signals) per day, through each day's statistics interpreter, as 145's indices panel asks for it
+        // (apneas an hour of the signals) per day, through each day's statistics interpreter, as the indices panel asks for it
         [Fact]
         public void Two_days_with_different_apneas_give_different_per_day_apnea_indices()
         {
@@ -116,7 +116,7 @@ namespace Tests
             Assert.Equal(16.0, ((TimeSpan)workspace.StatsInterpreterIn(days[1]).Interpret(time.Definition)).TotalHours, 3);
         }
 
-        // 145's download dialog, its study downloaded, updates the recording's database asking for the lock: the recording
+        // The download dialog, its study downloaded, updates the recording's database asking for the lock: the recording
         // is locked in its own database (an update without it locks nothing)
         [Fact]
         public void Updating_the_recording_database_with_the_lock_locks_the_recording()

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The report parts written from their plugins (059, 071, 073), run over ReportPartsTests' made night.</summary>
+    /// <summary>The report parts written from their plugins, run over ReportPartsTests' made night.</summary>
     [Collection("PluginLoader")]
     public class WrittenReportPartsTests
     {
@@ -36,7 +36,8 @@ namespace Tests
             var night = ReportPartsTests.MadeNight();
             var apneas = Generate(new BraneRix.PSGReportParts.ApneaStatisticsReportPartPlugin(), night);
             Assert.Equal("10", Field(apneas, "_countAH"));
-            Assert.Equal("5.0", Field(apneas, "_indexA"));        // 10 apneas in 2 hours
+            // 10 apneas in 2 hours
+            Assert.Equal("5.0", Field(apneas, "_indexA"));
             Assert.Equal("10", Field(apneas, "_countOA"));
             Assert.Equal("0", Field(apneas, "_countCA"));
             Assert.Equal("20.0", Field(apneas, "_longestA"));
@@ -49,14 +50,16 @@ namespace Tests
             var heart = Generate(new BraneRix.PSGReportParts.HeartRateReportPartPlugin(), night);
             Assert.Equal("2", Field(heart, "_countBrady"));
             Assert.Equal("1.0", Field(heart, "_indexBrady"));
-            Assert.Equal("-", Field(heart, "_hrAverage"));          // the night has no heart rate or pulse signal
+            // the night has no heart rate or pulse signal
+            Assert.Equal("-", Field(heart, "_hrAverage"));
         }
 
         [Fact]
         public void Large_animal_overview_gives_each_states_episodes_and_latency()
         {
             var overview = Generate(new BraneRix.LargeAnimals.Reports.LargeAnimalSleepOverviewReportPartPlugin(), ReportPartsTests.MadeNight());
-            Assert.Equal("1", Field(overview, "_episodesN2"));     // 240 epochs of N2 merge into one episode
+            // 240 epochs of N2 merge into one episode
+            Assert.Equal("1", Field(overview, "_episodesN2"));
             Assert.Equal("120.0", Field(overview, "_longestN2"));
             Assert.Equal("0", Field(overview, "_latencyN2"));
             Assert.Equal("0", Field(overview, "_episodesREM"));
@@ -73,9 +76,11 @@ namespace Tests
             Assert.Equal("0", Field(position, "_countProne"));
 
             var byPosition = Generate(new BraneRix.PSGReportParts.SummaryByPositionReportPartPlugin(), night);
-            Assert.Equal("5.0", Field(byPosition, "_ahiSupine"));     // 5 apneas in the supine hour
+            // 5 apneas in the supine hour
+            Assert.Equal("5.0", Field(byPosition, "_ahiSupine"));
             Assert.Equal("5.0", Field(byPosition, "_odiNonSupine"));
-            Assert.Equal("3.0", Field(byPosition, "_aiAll"));         // 6 arousals in 2 hours
+            // 6 arousals in 2 hours
+            Assert.Equal("3.0", Field(byPosition, "_aiAll"));
         }
 
         [Fact]
@@ -85,9 +90,11 @@ namespace Tests
             {
                 foreach (int at in new[] { 1200, 2400 })
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMinutes(10)), FullTypes.Breathing.CheyneStokes));
-                for (int at = 100; at < 3600; at += 300)    // 12 flow-limited breaths, all in the supine hour
+                // 12 flow-limited breaths, all in the supine hour
+                for (int at = 100; at < 3600; at += 300)
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(5)), FullTypes.Breath.Limitation));
-                for (int at = 3006; at < 3200; at += 10)    // 20 snores, in the supine hour (none on a flow-limited breath)
+                // 20 snores, in the supine hour (none on a flow-limited breath)
+                for (int at = 3006; at < 3200; at += 10)
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(2)), FullTypes.Breath.Snore));
                 foreach (int at in new[] { 4000, 600 })
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMinutes(at / 200)), FullTypes.Snore.Train));
@@ -102,9 +109,11 @@ namespace Tests
             var snoring = Generate(new BraneRix.PSGReportParts.SnoringAudioReportPartPlugin(), night);
             Assert.Equal("20", Field(snoring, "_snoresAll"));
             Assert.Equal("20.0", Field(snoring, "_snoreIndexSupine"));
-            Assert.Equal("23.0", Field(snoring, "_trainTimeAll"));     // trains of 3 and 20 minutes
+            // trains of 3 and 20 minutes
+            Assert.Equal("23.0", Field(snoring, "_trainTimeAll"));
             var trains = Generate(new BraneRix.PSGReportParts.SnoreTrainSequenceReportPartPlugin(), night);
-            Assert.Equal("180.0", Field(trains, "_duration_0"));      // in time order: the 3-minute train first
+            // in time order: the 3-minute train first
+            Assert.Equal("180.0", Field(trains, "_duration_0"));
 
             var flow = Generate(new BraneRix.PSGReportParts.FlowLimitationReportPartPlugin(), night);
             Assert.Equal("12", Field(flow, "_countAll"));
@@ -112,11 +121,13 @@ namespace Tests
             Assert.Equal("12.0", Field(flow, "_indexSupine"));
 
             var histogram = Generate(new BraneRix.PSGReportParts.ApneaScreen.OximetryHistogramReportPartPlugin(), night);
-            Assert.Equal("3.3", Field(histogram, "_time80"));       // 10 drops of 20 s at 84 %
+            // 10 drops of 20 s at 84 %
+            Assert.Equal("3.3", Field(histogram, "_time80"));
             Assert.Equal("116.7", Field(histogram, "_time95"));
             Assert.Equal("0", Field(histogram, "_time90"));
 
-            Assert.Equal("-", Field(Generate(new BraneRix.PSGReportParts.EtCO2ReportPartPlugin(), night), "_averageAll"));   // no EtCO2 signal
+            // no EtCO2 signal
+            Assert.Equal("-", Field(Generate(new BraneRix.PSGReportParts.EtCO2ReportPartPlugin(), night), "_averageAll"));
         }
 
         [Fact]
@@ -145,7 +156,8 @@ namespace Tests
             var plugin = new BraneRix.TordeRex.RodentEpochBreakdown2Plugin();
             var report = Generate(plugin, hour);
             // states: active wake, wake, paradoxical, SWS1 (with SWS), SWS2, artifact; one analysis period
-            Assert.Equal("24.0", Field(report, "_minutes_0_3"));      // 36 SWS1 episodes of 40 s
+            // 36 SWS1 episodes of 40 s
+            Assert.Equal("24.0", Field(report, "_minutes_0_3"));
             Assert.Equal("40.0", Field(report, "_percent_0_3"));
             Assert.Equal("36", Field(report, "_episodes_0_3"));
             Assert.Equal("36", Field(report, "_episodes_0_1"));
@@ -158,20 +170,24 @@ namespace Tests
                 ((ITaskControl)editor).Apply();
             }
             report = Generate(new BraneRix.TordeRex.RodentEpochBreakdownCombinedPlugin(), hour, properties);
-            Assert.Equal("36", Field(report, "_episodes_0_3"));       // 40 s episodes stay
-            Assert.Equal("0", Field(report, "_episodes_0_1"));        // 20 s wake episodes are shorter
+            // 40 s episodes stay
+            Assert.Equal("36", Field(report, "_episodes_0_3"));
+            // 20 s wake episodes are shorter
+            Assert.Equal("0", Field(report, "_episodes_0_1"));
             Assert.Equal("24.0", Field(report, "_minutes_0_3"));
         }
 
         [Fact]
         public void CPAP_parts_split_the_night_by_pressure_rounded_to_the_editors_resolution()
         {
-            var night = ReportPartsTests.MadeNight();     // 8 cmH2O the first hour, 12 the second
+            // 8 cmH2O the first hour, 12 the second
+            var night = ReportPartsTests.MadeNight();
             var sequence = Generate(new BraneRix.PSGReportParts.CPAPSequenceReportPartPlugin(), night);
             Assert.Equal("8.0", Field(sequence, "_pressure_0"));
             Assert.Equal("12.0", Field(sequence, "_pressure_1"));
             Assert.Equal("60.0", Field(sequence, "_time_1"));
-            Assert.Equal("5.0", Field(sequence, "_ahi_1"));   // 5 apneas in the second hour
+            // 5 apneas in the second hour
+            Assert.Equal("5.0", Field(sequence, "_ahi_1"));
 
             var plugin = new BraneRix.PSGReportParts.CPAPSummaryReportPart2Plugin();
             var properties = new PropertyBag();
@@ -182,7 +198,8 @@ namespace Tests
                 ((ITaskControl)editor).Apply();
             }
             var summary = Generate(plugin, night, properties);
-            Assert.Equal("10.0", Field(summary, "_pressure_0"));   // 8 and 12 both round to 10
+            // 8 and 12 both round to 10
+            Assert.Equal("10.0", Field(summary, "_pressure_0"));
             Assert.Equal("120.0", Field(summary, "_time_0"));
             Assert.Equal("5.0", Field(summary, "_odi_0"));
             Assert.Equal(1, summary.Sections.SelectMany(c => c.Controls).Count(c => c.Name.StartsWith("_pressure")));
@@ -191,7 +208,8 @@ namespace Tests
         [Fact]
         public void Sleep_overview_graph_and_respiration_parts_give_sleep_times_and_indices_by_state()
         {
-            var night = ReportPartsTests.MadeNight();     // two hours of N2
+            // two hours of N2
+            var night = ReportPartsTests.MadeNight();
             var overview = Generate(new BraneRix.PSGReportParts.SleepOverviewReportPartPlugin(), night);
             Assert.Equal("120.0", Field(overview, "_tst"));
             Assert.Equal("0", Field(overview, "_sleepLatency"));
@@ -201,7 +219,8 @@ namespace Tests
             var respiration = Generate(new BraneRix.PSGReportParts.RespirationPartPlugin(), night);
             Assert.Equal("10", Field(respiration, "_countNREM"));
             Assert.Equal("5.0", Field(respiration, "_indexSleep"));
-            Assert.Equal("-", Field(respiration, "_indexREM"));      // no REM sleep
+            // no REM sleep
+            Assert.Equal("-", Field(respiration, "_indexREM"));
 
             var graph = Generate(new BraneRix.PSGReportParts.SleepStatisticsGraphPlugin(), night);
             Assert.Equal(new double[] { 0, 0, 0, 100, 0 }, graph.Sections.SelectMany(c => c.Controls).OfType<ChartControl>().Single().Series[0].Points.Select(p => p.YValues[0]));
@@ -215,17 +234,21 @@ namespace Tests
         {
             var hour = ReportSheetsTests.MadeRodentHour();
             var statistics = Generate(new BraneRix.TordeRex.RodentSleepStatisticsPlugin(), hour);
-            Assert.Equal("144", Field(statistics, "_epochs_3"));     // SWS1: 36 x 4 epochs of 10 s
+            // SWS1: 36 x 4 epochs of 10 s
+            Assert.Equal("144", Field(statistics, "_epochs_3"));
             Assert.Equal("40.0", Field(statistics, "_percent_3"));
             var episodes = Generate(new BraneRix.TordeRex.RodentSleepEpisodesPlugin(), hour);
-            Assert.Equal("40.0", Field(episodes, "_duration_1"));    // wake 20 s, then SWS1 40 s
+            // wake 20 s, then SWS1 40 s
+            Assert.Equal("40.0", Field(episodes, "_duration_1"));
             Assert.Equal(144, episodes.Sections.SelectMany(c => c.Controls).Count(c => c.Name.StartsWith("_from_")));
 
             var night = ReportPartsTests.MadeNight(scoring =>
             {
-                foreach (int at in new[] { 100, 3000 })    // on the EEG channel, as 076's detector scores them
+                // on the EEG channel, as the rodent EEG detector scores them
+                foreach (int at in new[] { 100, 3000 })
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(10)), FullTypes.Spikes.Train, new SignalType("EEG")));
-                for (int at = 1001; at < 1006; at++)         // apart from the trains (overlapping, the statistics cut the train)
+                // apart from the trains (overlapping, the statistics cut the train)
+                for (int at = 1001; at < 1006; at++)
                     scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromMilliseconds(100)), FullTypes.Spikes.Spike, new SignalType("EEG")));
             });
             var summary = Generate(new BraneRix.TordeRex.SpikeTrainSummaryPlugin(), night);
@@ -254,17 +277,21 @@ namespace Tests
         [Fact]
         public void Pulse_oximetry_part_counts_drops_below_its_editors_thresholds()
         {
-            var night = ReportPartsTests.MadeNight();     // 10 drops of 20 s to 84 %, 5 in the supine hour
+            // 10 drops of 20 s to 84 %, 5 in the supine hour
+            var night = ReportPartsTests.MadeNight();
             var plugin = new BraneRix.PSGReportParts.PulseOximetryPartPlugin();
             var report = Generate(plugin, night);
             Assert.Equal("10", Field(report, "_desatCount"));
             Assert.Equal("5.0", Field(report, "_odiTextBox"));
             Assert.Equal("5", Field(report, "_desatCountSupine"));
             Assert.Equal("94.7", Field(report, "_averageSpO2TextBox"));
-            Assert.Equal("95.0", Field(report, "textBox1"));             // baseline: away from the drops
-            Assert.Equal("2.8", Field(report, "_spO2Below90All"));      // 200 s of 2 hours
+            // baseline: away from the drops
+            Assert.Equal("95.0", Field(report, "textBox1"));
+            // 200 s of 2 hours
+            Assert.Equal("2.8", Field(report, "_spO2Below90All"));
             Assert.Equal("11.0", Field(report, "_averageDesatDropAll"));
-            Assert.Equal("5.0", Field(report, "_desat85TextBox"));       // 84 % is below the default 85
+            // 84 % is below the default 85
+            Assert.Equal("5.0", Field(report, "_desat85TextBox"));
             var properties = new PropertyBag();
             using (var editor = plugin.CreateEditor())
             {
@@ -273,7 +300,8 @@ namespace Tests
                 ((ITaskControl)editor).Apply();
             }
             report = Generate(plugin, night, properties);
-            Assert.Equal("0.0", Field(report, "_desat85TextBox"));       // but not below 80
+            // but not below 80
+            Assert.Equal("0.0", Field(report, "_desat85TextBox"));
             Assert.Equal("5.0", Field(report, "_desat90TextBox"));
         }
 
@@ -285,11 +313,13 @@ namespace Tests
             var report = Generate(plugin, night);
             Assert.Equal("5.0", Field(report, "_indexAH"));
             Assert.Equal("5", Field(report, "_countAHSupine"));
-            Assert.Equal("2.8", Field(report, "_totalDurationAHPercentage"));    // 200 s of 2 hours
+            // 200 s of 2 hours
+            Assert.Equal("2.8", Field(report, "_totalDurationAHPercentage"));
             Assert.Equal("95.0", Field(report, "_oximetryBasalO2"));
             Assert.Equal("10", Field(report, "_oximetryEventsLT85"));
             Assert.Equal("2", Field(report, "_totalEventsPulse"));
-            Assert.Equal("QualityExcellent", Field(report, "_qualityOximeterLabel"));   // no artifacts
+            // no artifacts
+            Assert.Equal("QualityExcellent", Field(report, "_qualityOximeterLabel"));
 
             var properties = new PropertyBag();
             using (var editor = plugin.CreateEditor())
@@ -313,7 +343,8 @@ namespace Tests
                 if (!(marker.Key.Type.Equals(FullTypes.Apnea.Obstructive) && marker.Period.From > T0.AddHours(1.5)))
                     reference.Add(marker);
             scorings.Groups.New("tech").Add(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
-            scorings.Groups.New("ref").Add(key);             // saved as groups, as the scoring dialog does
+            // saved as groups, as the scoring dialog does
+            scorings.Groups.New("ref").Add(key);
             scorings.Save(Answering<IScoringWriter>.Make(new System.Collections.Generic.Dictionary<string, object> { ["Add"] = true }));
             var names = new System.Collections.Generic.Dictionary<string, object> { ["SubjectScoring"] = "tech", ["ReferenceScoring"] = "ref" };
             return Answering<IWorkspace>.Make(new System.Collections.Generic.Dictionary<string, object>
@@ -333,9 +364,11 @@ namespace Tests
             Assert.Equal("240", Field(report, "_epochTotal"));
             Assert.Equal("2", Field(report, "_incorrectRespiratory"));
             Assert.Equal("0", Field(report, "_incorrectDesaturations"));
-            Assert.StartsWith("99.2", Field(report, "_totalPercentCorrect"));     // 238 of 240 epochs agree
+            // 238 of 240 epochs agree
+            Assert.StartsWith("99.2", Field(report, "_totalPercentCorrect"));
             var rows = report.Sections.SelectMany(x => x.Controls).OfType<SubReport>().Single().Report;
-            Assert.Equal("217", Field(rows, "Epoch_1"));                          // the apnea at 6520 s
+            // the apnea at 6520 s
+            Assert.Equal("217", Field(rows, "Epoch_1"));
             Assert.Equal("OA", Field(rows, "Subj.Resp_1"));
             Assert.Equal("-", Field(rows, "Ref.Resp_1"));
         }
@@ -350,9 +383,12 @@ namespace Tests
             Assert.Equal("Report_AplusH Count, Total", Field(table, "Description_2"));
             Assert.Equal("10", Field(table, "Subj_2"));
             Assert.Equal("8", Field(table, "Ref_2"));
-            Assert.Equal("-25.0", Field(table, "PDiff_2"));          // (8 - 10) / 8
-            Assert.Equal(System.Drawing.Color.Red, Cell(table, "PDiff_2").ForeColor);   // over the default 20 %
-            Assert.Equal("0.0", Field(table, "PDiff_8"));            // arousals agree
+            // (8 - 10) / 8
+            Assert.Equal("-25.0", Field(table, "PDiff_2"));
+            // over the default 20 %
+            Assert.Equal(System.Drawing.Color.Red, Cell(table, "PDiff_2").ForeColor);
+            // arousals agree
+            Assert.Equal("0.0", Field(table, "PDiff_8"));
 
             var properties = new PropertyBag();
             using (var editor = plugin.CreateEditor())
@@ -363,10 +399,13 @@ namespace Tests
                 ((ITaskControl)editor).Apply();
             }
             table = rows(properties);
-            Assert.Equal("Report_AplusH Count, Total", Field(table, "Description_11"));   // the details: 9 more times first
-            Assert.NotEqual(System.Drawing.Color.Red, Cell(table, "PDiff_11").ForeColor);   // 25 % is not over 30 %
+            // the details: 9 more times first
+            Assert.Equal("Report_AplusH Count, Total", Field(table, "Description_11"));
+            // 25 % is not over 30 %
+            Assert.NotEqual(System.Drawing.Color.Red, Cell(table, "PDiff_11").ForeColor);
             Assert.Equal("Report_AplusH Count, NonSupine", Field(table, "Description_13"));
-            Assert.Equal("3", Field(table, "Ref_13"));               // the 2 missing apneas are in the left hour
+            // the 2 missing apneas are in the left hour
+            Assert.Equal("3", Field(table, "Ref_13"));
         }
 
         private static ActiveReport SubReportOf(ActiveReport report) => report.Sections.SelectMany(x => x.Controls).OfType<SubReport>().Single().Report;
