@@ -61,11 +61,20 @@ namespace Lorvitor.DeviceFrameworkFW
         }
 
         /// <summary>Every device of the tree, the children of parent devices included.</summary>
-        public List<T> GetAllDevices<T>() => AllDevices(_devices).OfType<T>().ToList();
+        public List<T> GetAllDevices<T>()
+        {
+            return AllDevices(_devices).OfType<T>().ToList();
+        }
 
-        public List<IOnlineDevice> GetAllOnlineDevices() => GetAllDevices<IOnlineDevice>();
+        public List<IOnlineDevice> GetAllOnlineDevices()
+        {
+            return GetAllDevices<IOnlineDevice>();
+        }
 
-        public IImpedanceCheckDevice GetImpedanceCheckDevice() => GetAllDevices<IImpedanceCheckDevice>().FirstOrDefault();
+        public IImpedanceCheckDevice GetImpedanceCheckDevice()
+        {
+            return GetAllDevices<IImpedanceCheckDevice>().FirstOrDefault();
+        }
 
         private static IEnumerable<IDevice> AllDevices(IEnumerable<IDevice> devices)
         {
@@ -133,7 +142,10 @@ namespace Lorvitor.DeviceFrameworkFW
             }
         }
 
-        public void StopAsync() => Task.Run(() => Stop());
+        public void StopAsync()
+        {
+            Task.Run(() => Stop());
+        }
 
         public void Stop()
         {
@@ -152,10 +164,22 @@ namespace Lorvitor.DeviceFrameworkFW
         }
 
         public void SetWriter(IRecordingWriter writer) { }
-        public void Initialize() => GetAllOnlineDevices().ForEach(d => d.Initialize());
+        public void Initialize()
+        {
+            GetAllOnlineDevices().ForEach(d => d.Initialize());
+        }
         public void Start() { }
-        public void ReStart() => GetAllOnlineDevices().ForEach(d => d.ReStart());
-        public void Parse(SerializedPackage package) => _dispatcher?.Dispatch(package);
-        public void Parse(JsonSerializedPackage package) => _dispatcher?.Dispatch(package);
+        public void ReStart()
+        {
+            GetAllOnlineDevices().ForEach(d => d.ReStart());
+        }
+        public void Parse(SerializedPackage package)
+        {
+            _dispatcher?.Dispatch(package);
+        }
+        public void Parse(JsonSerializedPackage package)
+        {
+            _dispatcher?.Dispatch(package);
+        }
     }
 }

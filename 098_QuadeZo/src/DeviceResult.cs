@@ -10,6 +10,12 @@ internal sealed class DeviceResult
 
     public string Body => _response;
     public ReturnCode ReturnCode => _returnCode;
-    public void AddResults(ReturnCode returnCode) => _returnCode = returnCode;
-    public void AddResults(string response) => _response = response;
+    public void AddResults(ReturnCode returnCode)
+    {
+        _returnCode = returnCode;
+    }
+    public void AddResults(string response)
+    {
+        _response = response;
+    }
 }

@@ -4,5 +4,8 @@
 /// </summary>
 internal static class StringDecoder
 {
-    internal static string GetString(int key) => "#" + key;
+    internal static string GetString(int key)
+    {
+        return "#" + key;
+    }
 }

@@ -66,7 +66,10 @@ namespace QuadeZo.QuadeZo.Common
                 StatusChanged?.Invoke(this, new OnlineStatusChangeEventArgs(this, message, old, status));
         }
 
-        public void SetWriter(IRecordingWriter writer) => _writer = writer;
+        public void SetWriter(IRecordingWriter writer)
+        {
+            _writer = writer;
+        }
 
         public void Initialize() { }
 
@@ -208,6 +211,9 @@ namespace QuadeZo.QuadeZo.Common
         }
 
         /// <summary>Hands a child device's data (the recorder relays its serial devices) to the Dispatcher.</summary>
-        protected void OnRelayData(EventArgs<SerializedPackage> data) => RelayData?.Invoke(this, data);
+        protected void OnRelayData(EventArgs<SerializedPackage> data)
+        {
+            RelayData?.Invoke(this, data);
+        }
     }
 }

@@ -25,6 +25,9 @@ namespace QuadeZo.QuadeZo.Common.fx
     public static class SignalSourceExtensions
     {
         /// <summary>An ExG channel's source: EXG1…EXG13, the unipolar inputs that are mapped to bipolar ones.</summary>
-        public static bool IsExgSignalSource(this string source) => source != null && source.StartsWith("EXG", StringComparison.OrdinalIgnoreCase);
+        public static bool IsExgSignalSource(this string source)
+        {
+            return source != null && source.StartsWith("EXG", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

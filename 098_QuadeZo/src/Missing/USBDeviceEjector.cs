@@ -5,6 +5,9 @@ namespace QuadeZo.QuadeZo.Common.os
 {
     public static class USBDeviceEjector
     {
-        public static bool EjectUSBDevice(string devicePath) => !string.IsNullOrEmpty(devicePath) && Directory.Exists(devicePath);
+        public static bool EjectUSBDevice(string devicePath)
+        {
+            return !string.IsNullOrEmpty(devicePath) && Directory.Exists(devicePath);
+        }
     }
 }

@@ -413,6 +413,9 @@ namespace QuadeZo.QuadeZo.A1
         public string PortableDeviceId => this.portableDevice.Id;
 
         /// <summary>True when the (removed) device is this one: same device id (vendor, product and serial).</summary>
-        public bool DeviceMatches(Device device) => device != null && this.portableDevice != null && device.Id == this.portableDevice.Id;
+        public bool DeviceMatches(Device device)
+        {
+            return device != null && this.portableDevice != null && device.Id == this.portableDevice.Id;
+        }
     }
 }

@@ -495,7 +495,10 @@ namespace QuadeZo.QuadeZo.C1
             }
         }
 
-        public void AttachDevice(IDevice device) => childDevices.Add(device);
+        public void AttachDevice(IDevice device)
+        {
+            childDevices.Add(device);
+        }
 
         public List<IDataPump> PrepareRecording()
         {
@@ -810,7 +813,10 @@ namespace QuadeZo.QuadeZo.C1
 
         #region Public Methods
 
-        public void Stop() => StoppOngoingConnections();
+        public void Stop()
+        {
+            StoppOngoingConnections();
+        }
 
         public void StoppOngoingConnections()
         {
