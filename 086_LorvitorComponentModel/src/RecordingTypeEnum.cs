@@ -8,6 +8,7 @@ namespace Lorvitor.ComponentModel
         Online,
         A1Ambulatory,
         T3Ambulatory,
+        // Appended, so that the stored numbers of the types above stay
         Remote,
         UNKNOWN,
         Analogue, ClinicalRecording,
@@ -18,6 +19,7 @@ namespace Lorvitor.ComponentModel
         Monitor,
         LorvitorA1, LorvitorT3,
         CustomLogging,
+        // The ambulatory families under the names the configuration wizards give them
         Unattended = A1Ambulatory, Diagnostic = T3Ambulatory
     }
 }

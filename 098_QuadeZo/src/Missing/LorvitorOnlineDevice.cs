@@ -1,8 +1,4 @@
-// The online-device base of 098's A1 and A1s online devices (in no part; written from its callers: LorvitorA1OnlineDevice's
-// overrides, the C1 access point's pump and status calls, 094's Dispatcher and 095's RootDevice). The bytes the device's pump
-// reads arrive in Parse; they are cut into 020's Lorvitor packets (header checksum, type, size, payload and its checksum, as
-// the recorder's files hold them) and handed in order to the data manager the device makes, which writes the channels and
-// their samples into the recording's writer. The first packet sets the device Online.
+// The online-device base of the A1 and A1s online devices, written from its callers.
 using System;
 using System.Collections.Generic;
 using BraneRix.DataEngine.DeviceSupport;
@@ -70,7 +66,10 @@ namespace QuadeZo.QuadeZo.Common
                 StatusChanged?.Invoke(this, new OnlineStatusChangeEventArgs(this, message, old, status));
         }
 
-        public void SetWriter(IRecordingWriter writer) => _writer = writer;
+        public void SetWriter(IRecordingWriter writer)
+        {
+            _writer = writer;
+        }
 
         public void Initialize() { }
 
@@ -143,11 +142,11 @@ namespace QuadeZo.QuadeZo.Common
                     int size = _received[pos + 4] | _received[pos + 5] << 8;
                     if (_received[pos] != LorvitorRawDataContainer.CalculateHeaderChecksum(checksum, type, (uint)size))
                     {
-                        pos++; // not a packet's start: look for the next one
+                        pos++;
                         continue;
                     }
                     if (pos + LorvitorPacket.PACKET_HEADER_SIZE + size > _received.Count)
-                        break; // the rest of the packet comes with the next bytes
+                        break;
                     var payload = _received.GetRange(pos + LorvitorPacket.PACKET_HEADER_SIZE, size).ToArray();
                     if (LorvitorRawDataContainer.CalculateChecksum(payload, type) != checksum)
                     {
@@ -212,6 +211,9 @@ namespace QuadeZo.QuadeZo.Common
         }
 
         /// <summary>Hands a child device's data (the recorder relays its serial devices) to the Dispatcher.</summary>
-        protected void OnRelayData(EventArgs<SerializedPackage> data) => RelayData?.Invoke(this, data);
+        protected void OnRelayData(EventArgs<SerializedPackage> data)
+        {
+            RelayData?.Invoke(this, data);
+        }
     }
 }
