@@ -84,6 +84,25 @@ namespace Tests
         }
 
         [Fact]
+        public async Task Cloud_settings_list_the_analysis_protocols_the_server_holds_for_the_organization()
+        {
+            var recordingServer = Start();
+            try
+            {
+                recordingServer.PutAnalysisProtocol("org-1", "ap-3", "Adult PSG");
+                recordingServer.PutAnalysisProtocol("org-2", "ap-4", "Pediatric");
+                var settings = new RecordingServerSettingsConnection("localhost:" + recordingServer.Port, "org-1", "tenant-1", "user-1");
+
+                var protocol = Assert.Single(new BraneRix.UI.Core.SettingsProviderFactory(null, null, settings).AnalysisProtocolSettingsProvider.GetProtocols());
+                Assert.Equal(("ap-3", "Adult PSG"), (protocol.Id, protocol.Name));
+            }
+            finally
+            {
+                await recordingServer.StopAsync();
+            }
+        }
+
+        [Fact]
         public async Task An_online_recording_gets_its_configuration_and_patient_from_the_server()
         {
             var recordingServer = Start();

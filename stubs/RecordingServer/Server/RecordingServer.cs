@@ -2,9 +2,9 @@
 // had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info, device
 // configuration: DeviceConfigStore.cs; a recording's import, its signals and its status: ImportStore.cs; a cloud
 // recording's scoring, calibrations, bookmarks, analysis periods, notes, layout and device events: CloudRecordingStore.cs; the
-// online recording's notices; the sign-in's token service, a plain stand-in that hands every user a fresh token), over
-// TLS like the real one (the client dials with SSL credentials; it trusts this server's certificate through gRPC's
-// GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
+// online recording's notices; each tenant's analysis protocols; the sign-in's token service, a plain stand-in that hands
+// every user a fresh token), over TLS like the real one (the client dials with SSL credentials; it trusts this server's
+// certificate through gRPC's GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -15,6 +15,7 @@ using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Signals.V2;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Recording;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.OnlineRecording;
+using Lorvitor.Contracts.Rpc.Integration.Dalbevik.AnalysisProtocols;
 
 namespace RecordingServer
 {
@@ -42,6 +43,7 @@ namespace RecordingServer
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.DeviceEvents.DeviceEventsService.BindService(new CloudRecordingStore.DeviceEventsImpl(_cloud)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.Workspace.Layout.WorkspaceLayoutService.BindService(new CloudRecordingStore.LayoutImpl(_cloud)),
                              OnlineRecordingService.BindService(new OnlineRecordingImpl(this)),
+                             AnalysisProtocolsService.BindService(new AnalysisProtocolsImpl(this)),
                              Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth.AccessTokenService.BindService(new SignInImpl(this)) },
                 Ports = { new ServerPort("127.0.0.1", 0, new SslServerCredentials(new[] { new KeyCertificatePair(certificatePem, keyPem) })) }
             };
@@ -77,6 +79,27 @@ namespace RecordingServer
         }
 
         private readonly List<NotifyRequest> _notices = new List<NotifyRequest>();
+
+        private readonly List<(string Tenant, Analysis Analysis)> _analyses = new List<(string, Analysis)>();
+
+        /// <summary>Keeps an analysis protocol of a tenant (the server's protocols are made on the server, not by the program).</summary>
+        public void PutAnalysisProtocol(string tenantId, string id, string name)
+        {
+            lock (_analyses) _analyses.Add((tenantId, new Analysis { Id = id, Name = name }));
+        }
+
+        private class AnalysisProtocolsImpl : AnalysisProtocolsService.AnalysisProtocolsServiceBase
+        {
+            private readonly Server _owner;
+            public AnalysisProtocolsImpl(Server owner) { _owner = owner; }
+
+            public override Task<ListAnalysesResponse> ListAnalyses(ListAnalysesRequest request, ServerCallContext context)
+            {
+                var response = new ListAnalysesResponse();
+                lock (_owner._analyses) response.Analyses.AddRange(_owner._analyses.Where(a => a.Tenant == request.TenantId).Select(a => a.Analysis.Clone()));
+                return Task.FromResult(response);
+            }
+        }
 
         /// <summary>The tokens the sign-in handed out, with the user each was given to.</summary>
         public Dictionary<string, string> IssuedTokens { get; } = new Dictionary<string, string>();
