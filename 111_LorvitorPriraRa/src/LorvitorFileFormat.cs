@@ -34,7 +34,8 @@ namespace Lorvitor.PriraRa
         {
             string fileName = FileSystemUtils.GetValidFileName(template.Label, "Recording");
             // Lower-casing makes File.Exists catch clashes that differ only by case.
-            string text = Path.Combine(path, fileName).ToLower();
+            // Mono: only the name is lower-cased (its file system keeps the folder's case).
+            string text = Path.Combine(path, fileName.ToLower());
             string text2 = text;
             int num = 0;
             while (File.Exists(text2 + ".bin"))

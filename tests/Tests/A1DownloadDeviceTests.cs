@@ -11,7 +11,8 @@ using Xunit;
 namespace Tests
 {
     // Issue 21: the A1 download device (098, through 097's A1 download plugin) downloads a recording on an A1 that the
-    // portable-device stand-in presents into a recording the program's loader opens.
+    // portable-device stand-in presents into a recording the program's loader opens; issue 33: /convertrawfiles converts
+    // an A1's raw files through it.
     public class A1DownloadDeviceTests
     {
         // an A1 recording file made by the program's own packet classes: channel info, a timestamp, 150 Int16 samples 0..149
@@ -34,13 +35,18 @@ namespace Tests
             device.Recording = recording;
             device.Download();
             foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
+            OpensWithTheRecordingFilesSamples(dir);
+            return events.Last();
+        }
 
+        // the program's loader opens the recording in the folder with the samples of RecordingFile
+        static void OpensWithTheRecordingFilesSamples(string dir)
+        {
             var opened = LorvitorTasksTests.Load(dir);
             var session = Assert.Single(opened.Signals).Sessions.Items.Single();
             Assert.Equal(150, session.NumberOfSamples);
             Assert.Equal(149, session.ReadSamples(0, 150, ReadOptions.None)[149] / session.ReadSamples(0, 150, ReadOptions.None)[1], 6);
             foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
-            return events.Last();
         }
 
         [Fact]
@@ -83,6 +89,30 @@ namespace Tests
 
             var last = DownloadInto(Path.Combine(drive + "-library"), device);
             Assert.Equal(DownloadMessages.DownloadComplete, last.DownloadMessage);
+        }
+
+        [Fact]
+        public void Convertrawfiles_run_by_the_exe_makes_a_recording_of_an_A1s_raw_files_and_finds_none_in_an_empty_folder()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-raw-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                ExeHandlersTests.Install(root);
+                var raw = Directory.CreateDirectory(Path.Combine(root, "raw")).FullName;
+                File.WriteAllText(Path.Combine(raw, "DEVICE.INI"), "[DeviceInfo]\r\nType=A1\r\nSerialNumber=A1-0045\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
+                File.WriteAllBytes(Path.Combine(raw, "1.nif"), RecordingFile());
+                Directory.CreateDirectory(Path.Combine(root, "empty"));
+
+                var printed = ExeHandlersTests.Run(root, root, "/lorvitor /convertrawfiles /rawfilespath raw").Split('\n').Select(l => l.Trim()).ToList();
+                OpensWithTheRecordingFilesSamples(printed.Single(l => l.StartsWith("Recording written to: ")).Substring("Recording written to: ".Length));
+
+                Assert.Contains("Error: Code=0, Comment=No device raw files found at: empty, Stack=",
+                    ExeHandlersTests.Run(root, root, "/lorvitor /convertrawfiles /rawfilespath empty").Split('\n').Select(l => l.Trim()));
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
         }
 
         [Fact]
