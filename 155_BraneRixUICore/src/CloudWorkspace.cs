@@ -1,8 +1,9 @@
-// The cloud workspace: the workspace the program opens when Constants.Settings.CloudMode is set. The cloud server
-// (recording server, cloud scoring and upload) is not here: this is the local Workspace with the members its callers
-// use (130's WorkspaceWindow, 140's DeviceUIHandler); nothing is uploaded and no restart is asked for.
+// The cloud workspace: the workspace the program opens when Constants.Settings.CloudMode is set: the local Workspace with
+// the members its callers use (130's WorkspaceWindow, 140's DeviceUIHandler), asking and uploading through what 130's
+// /online handler hands the application.
 using System;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using log4net;
 using Lorvitor.ApplicationModel;
 
@@ -17,7 +18,8 @@ namespace BraneRix.UI.Core
         }
 
         /// <summary>
-        /// Raised when the cloud session asks the program to restart (the window restarts the application).
+        /// Raised when a recording's upload failed (the window restarts the application, whose /online link reopens the
+        /// recording kept locally).
         /// </summary>
         public event EventHandler Restart;
 
@@ -27,15 +29,37 @@ namespace BraneRix.UI.Core
         public bool ShouldAskUserToFinalizeScoring { get; set; }
 
         /// <summary>
-        /// Whether stopping asks the user to upload the recording: never here, as there is no server to upload to.
+        /// Whether stopping asks the user to upload the recording: while the application holds the question (the /online
+        /// handler's, which it clears once answered).
         /// </summary>
-        public bool ShouldAskUserToUploadRecording => false;
+        public bool ShouldAskUserToUploadRecording => Application.AskUserToUploadRecording != null;
 
         /// <summary>
-        /// False cancels the closing; with no server nothing is uploaded and closing goes on.
+        /// Asks the application's question; false cancels the stopping.
         /// </summary>
         public bool AskUserToUploadRecording()
         {
+            return Application.AskUserToUploadRecording == null || Application.AskUserToUploadRecording(this);
+        }
+
+        /// <summary>
+        /// Closes the workspace; a recording the user chose to upload (the question answered, the upload kept) is then
+        /// uploaded once, and its local files removed. A failed upload restarts the program, which reopens the local recording.
+        /// </summary>
+        public override async Task<bool> Close()
+        {
+            var window = GetService(typeof(IWin32Window)) as IWin32Window;
+            if (!await base.Close())
+                return false;
+            var upload = Application.UploadBeforeExitMethod;
+            if (Application.AskUserToUploadRecording != null || upload == null)
+                return true;
+
+            Application.UploadBeforeExitMethod = null;
+            if (await upload(window))
+                Application.DeleteLocalRecordingFiles?.Invoke();
+            else
+                Restart?.Invoke(this, EventArgs.Empty);
             return true;
         }
 

@@ -241,7 +241,7 @@ namespace BraneRix.UI.Core
         /// Closes every sheet (a sheet's Cancel stops the close), then the recording and its data; Closing is raised
         /// last (when RaiseClose).
         /// </summary>
-        public Task<bool> Close()
+        public virtual Task<bool> Close()
         {
             TryingToClose?.Invoke(this, new WorkspaceArgs(this));
             if (!CanClose())
