@@ -2,7 +2,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring;
 using Lorvitor.RecordingServerCore.Model;
 using System.Collections.Generic;
-using Period = Lorvitor.ComponentModel.Period; // the domain's (the contract's scoring has a Period too)
+using Period = Lorvitor.ComponentModel.Period;
 
 namespace Lorvitor.RecordingServerCore;
 

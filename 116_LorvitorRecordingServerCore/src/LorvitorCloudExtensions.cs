@@ -34,7 +34,7 @@ using RecordingNoteCategory = Lorvitor.ComponentModel.RecordingNoteCategory;
 using SourceType = Lorvitor.ComponentModel.SourceType;
 using SignalType = Lorvitor.ComponentModel.SignalType;
 using SPPTemplate = Lorvitor.ComponentModel.SPPTemplate;
-using Period = Lorvitor.ComponentModel.Period; // the domain's (the contract's scoring has a Period too)
+using Period = Lorvitor.ComponentModel.Period;
 
 namespace Lorvitor.RecordingServerCore
 {

@@ -12,8 +12,8 @@ using Lorvitor.PriraRa;
 using Lorvitor.RecordingServerCore;
 using Lorvitor.SystemUtilities;
 using Lorvitor.VideoUtilitiesFW;
-using Constants = Lorvitor.ComponentModel.Constants; // Core's namespace of the settings
-using ICloudConnectedRecording = Lorvitor.ComponentModel.Cloud.ICloudConnectedRecording; // the fuller of 086's two
+using Constants = Lorvitor.ComponentModel.Constants;
+using ICloudConnectedRecording = Lorvitor.ComponentModel.Cloud.ICloudConnectedRecording;
 
 namespace Lorvitor.RecordingServerCore
 {

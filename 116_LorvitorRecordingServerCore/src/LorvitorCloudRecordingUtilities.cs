@@ -47,11 +47,11 @@ namespace Lorvitor.RecordingServerCore
         {
             switch (category)
             {
-                case RecordingNoteCategory.Patient: // the newer model's Public: the patient's notes
+                case RecordingNoteCategory.Patient:
                     return NoteCategory.Patient;
                 case RecordingNoteCategory.Technician:
                     return NoteCategory.Technician;
-                case RecordingNoteCategory.Interpretation: // the newer model's Scoring: the interpretation notes
+                case RecordingNoteCategory.Interpretation:
                     return NoteCategory.Interpretation;
             }
 

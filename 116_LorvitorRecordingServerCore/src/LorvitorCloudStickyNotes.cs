@@ -106,7 +106,7 @@ namespace Lorvitor.RecordingServerCore
         {
             switch (markerToRevert.Action)
             {
-                case RevertAction.Remove: // the newer model's UndoOperation
+                case RevertAction.Remove:
                     // Undo drops the marker that failed to upload, if it is still present. Redo
                     // puts the given marker back by upsert.
                     var existingMarker = _container.GetMarkerWithId(markerToRevert.Marker.ID);
@@ -118,7 +118,7 @@ namespace Lorvitor.RecordingServerCore
                     _container.Remove(existingMarker, true);
                     MarkerDeleted?.Invoke(this, new MarkerEventArgs(existingMarker));
                     break;
-                case RevertAction.Add: // the newer model's RedoOperation
+                case RevertAction.Add:
                     TryUpsertMarker(markerToRevert.Marker, out _);
                     break;
             }

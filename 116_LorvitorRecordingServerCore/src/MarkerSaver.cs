@@ -255,7 +255,7 @@ namespace Lorvitor.RecordingServerCore
         {
             // Reversed so the newest change is reverted first, undoing edits in the opposite order
             // to how they were made.
-            var markersThatFailedToSave = _markerQueue.DequeueAll().Reverse().ToArray(); // reversed before ToArray: C# 14 binds an array's Reverse() to the span's in-place one
+            var markersThatFailedToSave = _markerQueue.DequeueAll().Reverse().ToArray();
             var revertMarkers = new List<RevertMarker>();
             foreach (var markerChunkPair in markersThatFailedToSave)
             {

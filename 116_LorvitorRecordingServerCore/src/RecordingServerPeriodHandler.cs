@@ -8,7 +8,7 @@ using Lorvitor.ComponentModel.Extensions;
 using log4net;
 
 
-using Constants = Lorvitor.ComponentModel.Constants; // Core's namespace of the settings
+using Constants = Lorvitor.ComponentModel.Constants;
 using Mode = Lorvitor.ComponentModel.Mode;
 namespace Lorvitor.RecordingServerCore
 {

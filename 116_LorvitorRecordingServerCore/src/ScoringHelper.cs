@@ -6,7 +6,7 @@ using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Cloud;
 using Lorvitor.RecordingServerCore.Oidc;
 
-using OidcLoginService = Lorvitor.RecordingServerCore.SignInService; // the sign-in's stand-in (116's OidcLoginService is left out)
+using OidcLoginService = Lorvitor.RecordingServerCore.SignInService;
 namespace Lorvitor.RecordingServerCore
 {
     public static class ScoringHelper

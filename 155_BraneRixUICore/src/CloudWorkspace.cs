@@ -1,6 +1,4 @@
-// The cloud workspace: the workspace the program opens when Constants.Settings.CloudMode is set: the local Workspace with
-// the members its callers use (130's WorkspaceWindow, 140's DeviceUIHandler), asking and uploading through what 130's
-// /online handler hands the application.
+// Written from its callers: the workspace the program opens when Constants.Settings.CloudMode is set.
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;

@@ -1,7 +1,4 @@
-// STAND-IN for the OIDC sign-in service the recording-server connections sign in to (a sign-in service is not rebuilt
-// here): it signs every user in through the contract's token service (AccessTokenService client, GetAccessToken,
-// answered by the recording server's stand-in, stubs/RecordingServer/Server) and hands back the bearer token it gives,
-// which the connection sends with its calls. It keeps the user last signed in (the subject of the token's claims).
+// STAND-IN for the OIDC sign-in service: it signs every user in through the contract's token service.
 using System.Threading.Tasks;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Auth;
 using Lorvitor.RecordingServerGrpc;

@@ -10,9 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 21: the A1 download device (098, through 097's A1 download plugin) downloads a recording on an A1 that the
-    // portable-device stand-in presents into a recording the program's loader opens; issue 33: /convertrawfiles converts
-    // an A1's raw files through it.
+    // The A1 download device, through the A1 download plugin, downloads a recording on an A1 that the portable-device
+    // stand-in presents into a recording the program's loader opens; /convertrawfiles converts an A1's raw files through it.
     public class A1DownloadDeviceTests
     {
         // an A1 recording file made by the program's own packet classes: channel info, a timestamp, 150 Int16 samples 0..149
@@ -25,7 +24,7 @@ namespace Tests
             return file.ToArray();
         }
 
-        // 155's download (DeviceUIActions): an empty recording made from the device, filled by the device's own Download;
+        // The download of DeviceUIActions: an empty recording made from the device, filled by the device's own Download;
         // the library's recording then opens with the device's samples. Gives the last status the device reported.
         static DownloadEventArgs DownloadInto(string dir, IDownloadDevice device)
         {
@@ -80,7 +79,7 @@ namespace Tests
         [Fact]
         public void The_drive_download_device_downloads_a_recording_in_a_device_folder_into_the_library()
         {
-            // a recorder mounted as a drive: a folder with DEVICE.INI (read by 020's device utilities) and its .nif signal file
+            // a recorder mounted as a drive: a folder with DEVICE.INI (read by the device utilities) and its .nif signal file
             var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "a1-drive-" + Guid.NewGuid().ToString("N"))).FullName;
             File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=A1\r\nSerialNumber=A1-0043\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
             File.WriteAllBytes(Path.Combine(drive, "1.nif"), RecordingFile());
@@ -132,7 +131,8 @@ namespace Tests
             var device = (IDownloadDevice)plugin.CreateDevice(found);
             var merging = (IDownloadDevice)plugin.CreateDevice(found);
             merging.IsMerging = true;
-            File.Delete(Path.Combine(a1, "Data", "1.NIF")); // unplugged: the device still lists the file
+            // unplugged: the device still lists the file
+            File.Delete(Path.Combine(a1, "Data", "1.NIF"));
 
             foreach (var (d, message, completed) in new[] { (device, DownloadMessages.Cancelled, DownloadMessages.None), (merging, DownloadMessages.Finished, DownloadMessages.Success) })
             {

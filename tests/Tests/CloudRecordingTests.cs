@@ -15,11 +15,11 @@ using Xunit;
 
 namespace Tests
 {
-    // A recording written by the program's own writer (111) is uploaded through 116's connection (009's GrpcImportClient:
+    // A recording written by the program's own writer is uploaded through the recording-server connection (GrpcImportClient:
     // import, chunk PUTs, completion with the files' hashes) to the recording server's stand-in, and comes back through
-    // the connection's signal downloader (009's GrpcSignalClient) into a local folder, which 116's scan result of a
+    // the connection's signal downloader (GrpcSignalClient) into a local folder, which the scan result of a
     // server recording loads with the same signals and samples. Stopping a cloud online recording asks, and uploads it, through
-    // what 130's /online handler hands the application (issue 33).
+    // what the /online handler hands the application.
     public class CloudRecordingTests
     {
         // the application as the /online handler leaves it: what it sets is read back
@@ -42,7 +42,8 @@ namespace Tests
         {
             var dir = RecordingServerCertificate.Folder;
             var recordingServer = new server::RecordingServer.Server(File.ReadAllText(Path.Combine(dir, "cert.pem")), File.ReadAllText(Path.Combine(dir, "key.pem")));
-            Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath); // the handler keeps its upload history there
+            // the handler keeps its upload history there
+            Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath);
             // Mono: MessageBoxEx's icon comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
             var core = typeof(Lorvitor.SystemUI.Dialogs.MessageBoxExForm).Assembly;
             var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
@@ -72,7 +73,8 @@ namespace Tests
                 var recordingId = "rec-" + Guid.NewGuid().ToString("N");
                 var local = Lorvitor.ComponentModel.Utilities.GetPublicCloudRecordingFolderPath(recordingId);
                 LorvitorTasksTests.WriteSignal(Directory.CreateDirectory(local).FullName, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
-                Lorvitor.ComponentModel.Constants.Settings.CloudMode = savedMode; // the /online handler's cloud mode reads no local signals
+                // the /online handler's cloud mode reads no local signals
+                Lorvitor.ComponentModel.Constants.Settings.CloudMode = savedMode;
                 var recording = LorvitorTasksTests.Load(local);
                 using (new FormsContext())
                 using (var form = new Form())
@@ -109,14 +111,16 @@ namespace Tests
                 timer.Start();
                 var (uploaded, restarted) = StopAndClose(recordingServer.Port);
                 Assert.Contains(recordingServer.UploadedRecordings[Path.GetFileName(uploaded)].Keys, name => name.StartsWith("thorax"));
-                Assert.False(Directory.Exists(uploaded)); // the local files removed after the upload
+                // the local files removed after the upload
+                Assert.False(Directory.Exists(uploaded));
                 Assert.False(restarted);
 
                 var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
                 free.Start();
                 var port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
                 free.Stop();
-                var (kept, restartedAfterFailure) = StopAndClose(port); // no server: the upload fails
+                // no server: the upload fails
+                var (kept, restartedAfterFailure) = StopAndClose(port);
                 Assert.True(Directory.Exists(kept));
                 Assert.True(restartedAfterFailure);
                 Directory.Delete(kept, true);
@@ -139,7 +143,8 @@ namespace Tests
             Directory.CreateDirectory(written);
             try
             {
-                var samples = Enumerable.Range(0, 40000).Select(i => (double)(i % 3000)).ToArray(); // several upload chunks
+                // several upload chunks
+                var samples = Enumerable.Range(0, 40000).Select(i => (double)(i % 3000)).ToArray();
                 foreach (var (type, label) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax"), (SignalTypes.AbdomenBeltAC, "Abdomen") })
                 {
                     var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = 10, Format = DataFormat.Int16, Scale = 1, HASH = "rec-c1" };
@@ -153,7 +158,8 @@ namespace Tests
                 await connection.UpdateAccessTokenAsync();
 
                 Assert.True(await connection.UploadRecordingAsync(written, null));
-                Assert.True(await connection.UploadRecordingAsync(written, null)); // the same import again: already there
+                // the same import again: already there
+                Assert.True(await connection.UploadRecordingAsync(written, null));
 
                 var downloader = await connection.GetDownloader(local);
                 downloader.Download();

@@ -39,7 +39,7 @@ namespace Tests
         }
     }
 
-    // 116's RecordingServerConnection fetches a recording's patient info over gRPC (009's GrpcPatientInfoClient on the
+    // RecordingServerConnection fetches a recording's patient info over gRPC (GrpcPatientInfoClient on the
     // contract's patient_info.proto) from the recording server's stand-in on loopback (stubs/RecordingServer/Server),
     // over TLS with a certificate made here, which gRPC is told to trust through GRPC_DEFAULT_SSL_ROOTS_FILE_PATH.
     public class RecordingServerTests
@@ -74,7 +74,8 @@ namespace Tests
 
                 settings.DeleteRecordingType(id.ToString());
                 Assert.Empty(settings.GetRecordingTypes());
-                Assert.ThrowsAny<Exception>(() => settings.DeleteRecordingType(id.ToString())); // not there: the save failure is raised
+                // not there: the save failure is raised
+                Assert.ThrowsAny<Exception>(() => settings.DeleteRecordingType(id.ToString()));
                 Assert.Equal(1, failures);
             }
             finally
@@ -146,7 +147,8 @@ namespace Tests
                 var connection = new RecordingServerConnection(address, "rec-1", "sc-1");
                 var signedIn = false;
                 connection.AuthenticationComplete += (s, e) => signedIn = true;
-                await connection.UpdateAccessTokenAsync(); // the sign-in's stand-in hands a token
+                // the sign-in's stand-in hands a token
+                await connection.UpdateAccessTokenAsync();
                 Assert.True(signedIn);
                 var subject = await connection.GetPatientInfoAsync();
                 Assert.Equal("P-31", subject.ID);

@@ -29,7 +29,7 @@ namespace Lorvitor.RecordingServerGrpc
 
             switch (mode)
             {
-                case OnlineRecordingMode.Configuring: // 086's mode for ConnectingToRoom
+                case OnlineRecordingMode.Configuring:
                     request.Started = new Started {Room = roomName};
                     break;
                 case OnlineRecordingMode.StandBy:

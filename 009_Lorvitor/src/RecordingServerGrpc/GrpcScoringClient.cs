@@ -7,7 +7,7 @@ using log4net;
 using Lorvitor.ComponentModel;
 using Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring;
 using ScoringService = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.ScoringService.ScoringServiceClient;
-using Period = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.Period; // the contract's, as its callers hand it (086 has a Period too)
+using Period = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Scoring.Period;
 
 namespace Lorvitor.RecordingServerGrpc
 {

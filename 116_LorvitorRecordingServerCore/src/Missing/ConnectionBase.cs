@@ -1,10 +1,4 @@
-// Written for this build (from its callers: RecordingServerConnection, RecordingServerSettingsConnection,
-// RecordingServiceSettingsConnection and the exe's /online, /recording and /settings handlers). STAND-IN: the base of the
-// connections to the recording server. The OIDC sign-in service is not rebuilt here: UpdateAccessTokenAsync signs in
-// to its stand-in (SignInService.cs, over the contract's token service), keeps the token it hands back for the calls and raises AuthenticationComplete. It keeps the server address it is given and raises the connection events the application observes.
-// For the settings connections it also gives the token they send, the monitor their calls
-// go through (ConnectionMonitor: a failed call reports the connection lost, a later good one resumed) and the
-// warnings that settings could not be read or saved (SettingsConnectionEventArgs through CloudInformationUpdate).
+// STAND-IN: the base of the connections to the recording server; it signs in to the sign-in service's stand-in.
 using System;
 using System.Threading.Tasks;
 using Lorvitor.ComponentModel.Cloud;
@@ -25,7 +19,7 @@ namespace Lorvitor.RecordingServerCore
 			RecordingId = recordingId;
 			ScoringId = scoringId;
 			Monitor = new ConnectionMonitor(() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Resumed),
-				() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Lost), () => { }, () => { }); // no saving/saved watcher here
+				() => ConnectionStatusChanged?.Invoke(this, ConnectionChangedEventArgs.Lost), () => { }, () => { });
 		}
 
 		/// <summary>Watches the calls to the server and reports the connection lost or resumed.</summary>

@@ -1,5 +1,4 @@
-// Written for this build (from its caller OidcLoginService, which logs through Microsoft.Extensions.Logging when no
-// logger is handed in): a logger that writes to the program's log4net log under the type's name.
+// Written from its caller: a logger that writes to the program's log4net log under the type's name.
 using System;
 using log4net;
 using Microsoft.Extensions.Logging;

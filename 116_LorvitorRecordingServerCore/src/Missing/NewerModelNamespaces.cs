@@ -1,6 +1,4 @@
-// Written for this build (in no part): the namespaces of a newer generation of the data model that 116's cloud recording
-// imports. Their types stand in the program's own model under Lorvitor.ComponentModel (086/081) and 155's scoring
-// engine, which the same files import too; so these namespaces are declared empty, for the files' using directives.
+// Written from its callers: the namespaces of a newer data model that the cloud recording imports, declared empty.
 namespace Lorvitor.Core { }
 namespace Lorvitor.Core.DataContainer { }
 namespace Lorvitor.Core.Interfaces { }

@@ -1,7 +1,4 @@
-// Written for this build (from its caller OidcLoginService, which hands it to OidcClientFactory as the OIDC client's
-// browser, and the files beside it): the interactive part of the OIDC login. It opens the sign-in page in the system
-// browser, waits for the sign-in service's redirect on the loopback address the client gave (LoopbackHttpListener) and
-// hands its answer back to the OIDC client; BrowserInvokeComplete tells that the browser's part has ended.
+// Written from its caller: the interactive part of the OIDC login, in the system browser.
 using System;
 using System.Diagnostics;
 using System.Threading;

@@ -1,17 +1,4 @@
-// Written for this build (from its callers: ConnectionLayer, LorvitorCloudOnlineRecordingAdapter,
-// RecordingServerInLabScanResult and the exe's /online and /recording handlers): the client connection to one recording
-// on the recording server. The patient info and the recording's device configuration are fetched for real over gRPC
-// (009's GrpcPatientInfoClient and GrpcDeviceConfigurationClient on the contract's patient_info.proto and
-// device_config.proto, compiled with Grpc.Tools) from the server address it is given, and so are a recording's upload
-// (009's GrpcImportClient, import.proto), the list of its signal files to download (GrpcSignalClient, signals_v2.proto),
-// and the cloud recording's data (RecordingServerScanResult and its scorings, notes, bookmarks, periods, device events:
-// 009's scoring, biocal, bookmarks, analysis-period, notes, device-event, workspace-layout and recording clients). The
-// server's streams (scoring, calibrations, bookmarks, analysis periods, device events) are read by 116's
-// AsyncStreamReaderObserver: their first message is the initial state, later ones wait as pending changes, announced by
-// the connection's events. Only the members its built callers use. The online recording's mode notices go through 009's
-// GrpcOnlineRecordingClient (online_recording.proto). For the mini programs' connections
-// (RecordingServerConfigConnection, RecordingServerUploadConnection) it gives the retry policies of their calls: gRPC's
-// Unavailable and DeadlineExceeded are retried, other failures are not.
+// Written from its callers: the client connection to one recording on the recording server, over gRPC.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,6 +1,4 @@
-// Written for this build (in no part), from its callers RecordingServerScanResult and LorvitorCloudRecording: downloads a
-// cloud recording's signal files (the .ndf files the signal service lists, 009's GrpcSignalClient) and its videos from
-// their download URLs into the local recording folder. SignalDownloadTask ends true once every signal file is there.
+// Written from its callers: downloads a cloud recording's signal files and videos into the local recording folder.
 using System;
 using System.Collections.Generic;
 using System.IO;

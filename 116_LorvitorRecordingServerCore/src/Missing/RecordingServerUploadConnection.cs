@@ -1,7 +1,4 @@
-// Written for this build (in no part; from its callers: 061's ConnectionFactory and RecordingImportService, through
-// IUploadConnection): the mini programs' connection that uploads a recording's files to the recording server. It hands
-// the folder to 009's GrpcImportClient (the contract's import service, then an HTTP PUT of each chunk), signing in again
-// for the fresh token the import asks for before it completes.
+// Written from its callers: the mini programs' connection that uploads a recording's files to the recording server.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;

@@ -1,6 +1,4 @@
-// Written for this build (in no part), from their callers (MarkerSaver, ScoringHelper, RecordingServerScoring,
-// BookmarkExtensions): a marker to and from the scoring contract's markers (scoring.proto), the automatic-scoring flags
-// of a marker's properties, and the download of a file the server links to.
+// Written from their callers: a marker to and from the scoring contract's markers.
 using System;
 using System.IO;
 using System.Linq;
@@ -20,7 +18,8 @@ namespace Lorvitor.RecordingServerCore
 {
 	internal static class ScoringMarkerExtensions
 	{
-		const string AutomaticallyScored = "AutomaticallyScored"; // the property Marker.CreatedByAutomaticScorer reads
+		// the property Marker.CreatedByAutomaticScorer reads
+		const string AutomaticallyScored = "AutomaticallyScored";
 		const string AutomaticAnalysis = "AutomaticAnalysis";
 
 		static Timestamp ToTimestamp(DateTime time) => new Timestamp { Value = Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(DateTime.SpecifyKind(time, DateTimeKind.Utc)) };

@@ -1,9 +1,4 @@
-// Part of the recording server's stand-in (see RecordingServer.cs): what a cloud recording holds besides its files,
-// kept per recording as the clients send it, and handed back from that: its scoring (markers by id, a version that
-// each change raises, the submitted periods), calibration markers, bookmarks, analysis periods, notes, workspace
-// layout, and the device events its recorder sent (PutDeviceEvents, as the recorder would). The streams send what is
-// kept when they open (the scoring as one state, each kept calibration marker, bookmark and device event) and then
-// each later change, until the caller leaves.
+// Part of the recording server's stand-in (see RecordingServer.cs): what a cloud recording holds besides its files.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
-// Part of the recording server's stand-in (see RecordingServer.cs): the device-configuration service. It keeps each
-// organization's recording types and device profiles (by tenant and organization) as they are set and deleted, and
-// each recording's device configuration, and answers the reads from what it keeps.
+// Part of the recording server's stand-in (see RecordingServer.cs): the device-configuration service.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

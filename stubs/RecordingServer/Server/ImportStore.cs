@@ -1,9 +1,4 @@
-// Part of the recording server's stand-in (see RecordingServer.cs): the import of a recording's files and the signal
-// service that hands them back. An import lists its files; each file's bytes come in as HTTP PUTs of chunks to URLs on
-// a loopback HTTP listener (as the real server hands out storage URLs); CompleteUpload checks each file's SHA-256 and
-// keeps the files under the recording; the import's status stream then reports Succeeded (or Failed), and the recording
-// service reports the recording Uploaded. GetSignals lists
-// the recording's signal files with download URLs on the same listener.
+// Part of the recording server's stand-in (see RecordingServer.cs): the import of a recording's files and the signal service.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,10 +1,4 @@
-// Stand-in for the recording server (the cloud server the program's recording-server client talks to, which can't be
-// had): a gRPC server on loopback speaking the contract's services as far as they are written (patient info, device
-// configuration: DeviceConfigStore.cs; a recording's import, its signals and its status: ImportStore.cs; a cloud
-// recording's scoring, calibrations, bookmarks, analysis periods, notes, layout and device events: CloudRecordingStore.cs; the
-// online recording's notices; each tenant's analysis protocols; the sign-in's token service, a plain stand-in that hands
-// every user a fresh token), over TLS like the real one (the client dials with SSL credentials; it trusts this server's
-// certificate through gRPC's GRPC_DEFAULT_SSL_ROOTS_FILE_PATH). It keeps what it is given and answers from that.
+// Stand-in for the recording server: a gRPC server on loopback, over TLS, speaking the contract's services.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

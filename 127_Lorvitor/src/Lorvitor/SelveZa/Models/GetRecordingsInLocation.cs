@@ -7,8 +7,7 @@ namespace Lorvitor.SelveZa.Models
 {
     /// <summary>
     /// Prints a count line followed by one line per recording of the group at the location: its Guid and path, split by
-    /// ';' (the Guid is what the move command takes). Written for this build (in no part) from the indexer task's help
-    /// text ("Get recordings in a location") and its sibling commands (GetGroupsScannedNames).
+    /// ';' (the Guid is what the move command takes).
     /// </summary>
     public class GetRecordingsInLocation : IInteractiveCommand
     {

@@ -19,15 +19,26 @@ using BraneRix.Cryptography;
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
-    /// /configure: writes the XML configuration file's recording setup (Setup.ini, made through 089's ASDBConfiguration from
+    /// /configure: writes the XML configuration file's recording setup (Setup.ini, made through ASDBConfiguration from
     /// the firmware in the device's Device.ini) and patient (PatientInfo.npf) to the T3 device at /device, then syncs its clock.
-    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
     /// </summary>
     internal class LorvitorDeviceConfigurationTask : LorvitorCommandLineTask
     {
-        public override string Name => "Configure Device";
-        public override string Description => "Configures a device from an XML configuration file";
-        public override string[] Usages => new[] { "/device <device_path> /configure <configuration.xml>" };
+        public override string Name
+        {
+            get 
+            {
+                return "Configure Device";
+            }
+        }
+        public override string Description
+        {
+            get { return "Configures a device from an XML configuration file"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { "/device <device_path> /configure <configuration.xml>" }; }
+        }
 
         #region Xml
         internal static class Schema
@@ -349,7 +360,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                     try
                     {
                         string path1 = PathInfo.CreateTempPath();
-                        // the scheduled start is in Setup.ini's header; the new API's config command carries the clock only
+                        // the scheduled start is in Setup.ini's header; the config command carries the clock only
                         A1ConfigCommand command = new A1ConfigCommand(DateTime.Now);
                         string filename = Path.Combine(path1, "command.ncf");
                         File.WriteAllText(filename, command.GetCommandString(), Encoding.ASCII);

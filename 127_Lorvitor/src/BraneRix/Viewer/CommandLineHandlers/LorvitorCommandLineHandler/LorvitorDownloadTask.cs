@@ -6,7 +6,6 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
     /// /download: copies the recording files of the device at /device into the /recording folder and opens it.
-    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
     /// </summary>
     internal class LorvitorDownloadTask : LorvitorCommandLineTask
     {
@@ -17,8 +16,14 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Download Recording";
             }
         }
-        public override string Description => "Downloads a recording from a device";
-        public override string[] Usages => new[] { "/device <device_path> /download " + ComponentModel.ArgumentStrings.OpenRecording };
+        public override string Description
+        {
+            get { return "Downloads a recording from a device"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { "/device <device_path> /download " + ComponentModel.ArgumentStrings.OpenRecording }; }
+        }
 
         protected override async Task<bool> Execute(ILorvitorCommandContext context)
         {

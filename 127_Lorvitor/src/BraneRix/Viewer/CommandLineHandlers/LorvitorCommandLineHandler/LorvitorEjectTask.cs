@@ -5,7 +5,6 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
     /// /eject: ejects the USB device at /device.
-    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
     /// </summary>
     internal class LorvitorEjectTask : LorvitorCommandLineTask
     {
@@ -16,8 +15,14 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Eject Device";
             }
         }
-        public override string Description => "Ejects a device";
-        public override string[] Usages => new[] { "/device <device_path> /eject" };
+        public override string Description
+        {
+            get { return "Ejects a device"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { "/device <device_path> /eject" }; }
+        }
 
         protected override Task<bool> Execute(ILorvitorCommandContext context)
         {

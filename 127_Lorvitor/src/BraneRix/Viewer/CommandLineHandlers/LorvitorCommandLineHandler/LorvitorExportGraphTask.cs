@@ -13,8 +13,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
     /// /graph: renders the TrendOverview graphs of a report configuration file to PNG for each night.
-    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's). The graphs are drawn by
-    /// 156's TrendViewGenerator.
+    /// The graphs are drawn by TrendViewGenerator.
     /// </summary>
     internal class LorvitorExportGraphTask : LorvitorCommandLineTask
     {
@@ -25,8 +24,14 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Graph";
             }
         }
-        public override string Description => "Exports the trend graphs of a report configuration for each night";
-        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /graph <configuration_file> /output <output_path>" };
+        public override string Description
+        {
+            get { return "Exports the trend graphs of a report configuration for each night"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { ArgumentStrings.OpenRecording + " /graph <configuration_file> /output <output_path>" }; }
+        }
 
         protected override Task<bool> Execute(ILorvitorCommandContext context)
         {

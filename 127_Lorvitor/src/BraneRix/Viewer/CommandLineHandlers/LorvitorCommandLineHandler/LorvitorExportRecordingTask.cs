@@ -10,7 +10,6 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
     /// /export: writes each night of the recording through the EDF (Alice) export plugin to &lt;name&gt;_&lt;night&gt;.edf|.rec.
-    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
     /// </summary>
     internal class LorvitorExportRecordingTask : LorvitorCommandLineTask
     {
@@ -21,8 +20,14 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Recording";
             }
         }
-        public override string Description => "Exports the recording to EDF";
-        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /export <output_file.edf>" };
+        public override string Description
+        {
+            get { return "Exports the recording to EDF"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { ArgumentStrings.OpenRecording + " /export <output_file.edf>" }; }
+        }
 
         protected override Task<bool> Execute(ILorvitorCommandContext context)
         {
@@ -53,7 +58,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             IRecordingExport export = context.Application.Exports.GetExport("BraneRix.EDFAliceExport");
             if (export != null)
             {
-                // the older context's GetNightPeriods (the new context has none): the nights of the recording's signals in the active period
+                // the nights of the recording's signals in the active period
                 IEnumerable<Period> nightPeriods = context.Workspace.Recording.Signals.GetNightPeriods(context.Workspace.Periods.Active).Periods;
                 int nightCounter = 1;
                 foreach (Period nightPeriod in nightPeriods)

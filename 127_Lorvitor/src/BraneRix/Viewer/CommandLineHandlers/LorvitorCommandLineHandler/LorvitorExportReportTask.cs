@@ -11,7 +11,6 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
     /// /report: exports the named report template for each night to &lt;report&gt;_&lt;night&gt;.&lt;pdf|rtf|html|xls&gt; in the output folder.
-    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
     /// </summary>
     internal class LorvitorExportReportTask : LorvitorCommandLineTask
     {
@@ -22,9 +21,18 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Report";
             }
         }
-        public override string Description => "Exports a report for each night";
-        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /report <report_name> [pdf|rtf|html|xls] /output <output_path>" };
-        public override string OptionalArguments => "/logo <logo_path>";
+        public override string Description
+        {
+            get { return "Exports a report for each night"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { ArgumentStrings.OpenRecording + " /report <report_name> [pdf|rtf|html|xls] /output <output_path>" }; }
+        }
+        public override string OptionalArguments
+        {
+            get { return "/logo <logo_path>"; }
+        }
 
         protected override Task<bool> Execute(ILorvitorCommandContext context)
         {
@@ -45,7 +53,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 return false;
             }
             
-            // the older FindAnyReport: the first template entry of that name
+            // the first template entry of that name
             ReportTemplateEntry entry = context.Application.ReportManager.FindReportEntries(context.Settings.ExportReportTemplate).FirstOrDefault();
             IReportDescription description = entry == null ? null : context.Application.ReportManager.GetReportTemplate(entry);
             if (description == null)

@@ -11,7 +11,6 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
     /// /statistics: writes every application parameter's value for each night to ReportParameters_&lt;night&gt;.xml in the output folder.
-    /// The older BraneRix.Viewer task, mended to the new API (its namespace is the new handler's).
     /// </summary>
     internal class LorvitorExportStatisticsTask : LorvitorCommandLineTask
     {
@@ -22,8 +21,14 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 return "Export Statistics";
             }
         }
-        public override string Description => "Exports the parameters of each night";
-        public override string[] Usages => new[] { ArgumentStrings.OpenRecording + " /statistics /output <output_path>" };
+        public override string Description
+        {
+            get { return "Exports the parameters of each night"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { ArgumentStrings.OpenRecording + " /statistics /output <output_path>" }; }
+        }
 
         protected override Task<bool> Execute(ILorvitorCommandContext context)
         {

@@ -3,9 +3,8 @@ using Lorvitor.SelveZa.Utilities;
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
-    /// The USB-media ejector the /eject task calls (EjectUSBMedia: in no part; it ejects a Windows volume through the device
-    /// APIs). Written for this build: it finds the device at the path as /scan and /info do (ConsoleDeviceUtilities.ScanDrive)
-    /// and ejects it through its download device (098's Eject); a path that names no device ejects nothing (false).
+    /// The USB-media ejector the /eject task calls: it finds the device at the path as /scan and /info do
+    /// (ConsoleDeviceUtilities.ScanDrive) and ejects it through its download device; a path that names no device ejects nothing (false).
     /// </summary>
     public class EjectUSBMedia
     {

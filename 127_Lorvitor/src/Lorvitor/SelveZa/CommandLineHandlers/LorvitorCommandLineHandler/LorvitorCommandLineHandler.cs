@@ -16,8 +16,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 
         public CommandlineActivation Activation
         {
-            // SecondaryInstance is in no CommandlineActivation; the handler ignores the application it is given, builds its own
-            // and ends the run (a console run), which is Program's Immediate stage (null application, no UI after a handler ran)
+            // the handler builds its own application and ends the run (a console run)
             get { return CommandlineActivation.Immediate; }
         }
 

@@ -9,15 +9,24 @@ using System.Threading.Tasks;
 namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
 {
     /// <summary>
-    /// /convertrawfiles: converts a device's raw files at /rawfilespath into a recording (written for this build from its
-    /// callers: the task stands in no part). The folder is read as a recorder's drive is (its DEVICE.INI and signal files),
+    /// /convertrawfiles: converts a device's raw files at /rawfilespath into a recording.
+    /// The folder is read as a recorder's drive is (its DEVICE.INI and signal files),
     /// and the device's download plugin converts the files into a recording in the download folder, as a download does.
     /// </summary>
     internal class LorvitorConvertRawFilesTask : LorvitorCommandLineTask
     {
-        public override string Name => "Convert Raw Files";
-        public override string Description => "Converts a device's raw files to a recording";
-        public override string[] Usages => new[] { "/convertrawfiles /rawfilespath <raw_files_path>" };
+        public override string Name
+        {
+            get { return "Convert Raw Files"; }
+        }
+        public override string Description
+        {
+            get { return "Converts a device's raw files to a recording"; }
+        }
+        public override string[] Usages
+        {
+            get { return new[] { "/convertrawfiles /rawfilespath <raw_files_path>" }; }
+        }
 
         protected override Task<bool> Execute(ILorvitorCommandContext context)
         {

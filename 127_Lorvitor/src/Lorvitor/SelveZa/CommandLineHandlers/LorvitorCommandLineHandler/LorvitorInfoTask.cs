@@ -56,7 +56,6 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
         {
             // A device already found by an auto-detecting scan is reused only when it is an A1
             // portable device; any other device is rescanned from the configured device path.
-            // (the A1 portable-device type is named by its full name: 098's A1PortableDeviceInformation is left out there)
             var device = context.DownloadDeviceInformation?.GetType().FullName == "QuadeZo.QuadeZo.A1.A1PortableDeviceInformation"
                 ? context.DownloadDeviceInformation
                 : ConsoleDeviceUtilities.ScanDrive(context, context.Settings.DevicePath);
@@ -254,7 +253,7 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             : string.Empty;
             // The status is always reported as Successful and the tags as empty, since a device
             // recording carries neither.
-            var status = "Successful"; // the name of RecordingStatus.Successful, a member in no part's RecordingStatus
+            var status = "Successful";
             var recording_line = $"RecordingId={id}";
             var startDate_line = $"RecordingStart={startDate}";
             var status_line = $"RecordingStatus={status}";
