@@ -42,6 +42,7 @@ namespace Tests
                 page.OnApply();
             }
             Assert.Single(parameters.Signals);
+            using (new FormsContext()) // the worker's progress and completion come back to this thread, not a pool thread
             using (var dialog = new ExportProgressDialog(workspace, parameters))
                 dialog.ShowDialog();
 
