@@ -120,7 +120,8 @@ namespace BraneRix.UI.Core
                 {
                     try
                     {
-                        sm.RestoreSheet(sheet, true, false, true); // 081's takes four: the whole sheet (not its layout only), with its saved name
+                        // the whole sheet (not its layout only), with its saved name
+                        sm.RestoreSheet(sheet, true, false, true);
                     }
                     catch
                     {
