@@ -150,6 +150,34 @@ namespace Tests
         }
 
         [Fact]
+        public void The_measure_tool_labels_its_span_in_seconds_as_the_sheets_other_time_texts_do()
+        {
+            var (workspace, sheet) = OpenSheet();
+            SheetsTests.Show(sheet, "signal-sheet-measure.png", c =>
+            {
+                sheet.CreateTemplate.Apply(sheet);
+                sheet.IsVisible = true;
+                sheet.ActiveSignal = sheet.Signals.Single(s => s.Info.Label == "Thorax");
+                // as the shift-drag's mouse task places it: from 10 s to 11.2 s into the window (on the thorax's 10 Hz samples)
+                var canvas = (SignalCanvas)sheet.SignalCanvas;
+                var measure = new MeasureXYView(sheet.TimeAxis);
+                canvas.ForegroundLayer.Views.Add(measure);
+                measure.Start = sheet.TimeAxis.Low + TimeSpan.FromSeconds(10);
+                measure.Stop = measure.Start + TimeSpan.FromSeconds(1.2);
+                using (var bmp = new Bitmap(2000, 1000))
+                using (var g = Graphics.FromImage(bmp))
+                using (var font = new Font("Tahoma", 8.0f))
+                {
+                    measure.Draw(new BraneRix.SignalSheets.Drawing.DrawEventArgs(g, 0, null, new Rectangle(0, 0, 2000, 1000), false, false));
+                    // the time label's box is sized to its text and a 4 px margin
+                    var label = (Rectangle)typeof(MeasureXYView).GetField("_timeTextBounds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(measure);
+                    Assert.Equal((int)(g.MeasureString("1.2s (0.83 Hz)", font).Width + 4), label.Width);
+                }
+            });
+            workspace.Sheets.Close(sheet);
+        }
+
+        [Fact]
         public void The_main_windows_copy_command_puts_the_active_traces_samples_on_the_clipboard()
         {
             var (workspace, sheet) = OpenSheet();

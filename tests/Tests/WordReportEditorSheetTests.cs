@@ -27,20 +27,26 @@ namespace Tests
             Assert.Contains(found, p => p.ID == "BraneRix.TXReportEditorSheet" && p is ISheetPlugin);
         }
 
-        [Fact]
-        public void A_field_inserted_in_a_new_template_is_generated_exported_and_read_back()
+        // the made night's workspace, with the REI parameters registered; rei: the first of them
+        private static IWorkspace Workspace(out IParameter rei)
         {
             var night = ReportPartsTests.MadeNight();
             var application = Answering<IApplication>.Make(new Dictionary<string, object>());
             var parameters = new Parameters(application, null);
             REIParameters.RegisterParameters(parameters);
-            var rei = parameters.Cast<IParameter>().First();
-            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
+            rei = parameters.Cast<IParameter>().First();
+            return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Parameters"] = parameters }),
                 ["get_Statistics"] = night.Statistics,
                 ["get_IsClosing"] = false,
             });
+        }
+
+        [Fact]
+        public void A_field_inserted_in_a_new_template_is_generated_exported_and_read_back()
+        {
+            var workspace = Workspace(out IParameter rei);
             var sheet = (TXReportEditorSheet)new TXReportEditorSheetPlugin().CreateSheet(workspace, "REI report", null);
             var editor = (WordReportEditorControl)sheet.CreateUI();
             sheet.IsVisible = true;
@@ -73,6 +79,24 @@ namespace Tests
                 Assert.Equal("5.00", tx.Text.Trim());
             }
             Assert.Throws<System.NotSupportedException>(() => sheet.Export(Path.ChangeExtension(path, ".xyz")));
+        }
+
+        [Fact]
+        public void A_report_folders_rtf_template_is_shown_and_generated_with_its_field_filled()
+        {
+            var workspace = Workspace(out IParameter rei);
+            ApplicationField field = new LorvitorField(rei, true).ToCoreField();
+            string path = Path.Combine(Path.GetTempPath(), "dalbevik-rtf-" + System.Guid.NewGuid().ToString("N") + ".rtf");
+            File.WriteAllText(path, @"{\rtf1 {\field{\*\fldinst " + field.TypeName + " " + field.Parameters[0] + @"}{\fldrslt " + field.Text + @"}}\par}");
+            var template = new FileReportDescription(path, "");
+            var sheet = (TXReportEditorSheet)new TXReportEditorSheetPlugin().CreateSheet(workspace, "REI report", template);
+            var editor = (WordReportEditorControl)sheet.CreateUI();
+
+            editor.AddBinaryText(template.Content, true);
+            Assert.Single(Fields(editor.Document), f => f.IsALorvitorField());
+            sheet.Action = EditAction.EditNew;
+            // 10 apneas in 2 hours of sleep
+            Assert.Equal("5.00", Fields(sheet.Run()).Single(f => f.IsALorvitorField()).Text);
         }
 
         private static List<ApplicationField> Fields(byte[] doc)

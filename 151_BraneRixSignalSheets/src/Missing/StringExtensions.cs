@@ -8,8 +8,8 @@ namespace BraneRix.SignalSheets.Core
 	{
 		public static bool IsNotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
 
-		/// <summary>"h:mm:ss" (days counted into the hours).</summary>
-		public static string TimeSpanToText(this TimeSpan span) => string.Format("{0}:{1:mm\\:ss}", (int)span.TotalHours, span);
+		/// <summary>The span as the program's other time texts give it: "0.25s", "1.5m", "2h".</summary>
+		public static string TimeSpanToText(this TimeSpan span) => Lorvitor.SystemUtilities.TimeSpanUtils.TimeSpanToText(span);
 
 		/// <summary>Runs the delegate with its arguments on the thread pool, not waiting for it.</summary>
 		public static void FireAndForget(this Delegate method, params object[] args)

@@ -5,6 +5,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using BraneRix.ReportEngine;
@@ -81,7 +82,7 @@ namespace BraneRix.TXReportingSheets
 
         public void AddBinaryText(byte[] doc, bool replaceCurrentText, bool replaceImagesWithCharts, bool pasting)
         {
-            if (doc.IsRichTextFormat()) AddRichText(TXUtilities.ConvertToRTF(doc), replaceCurrentText, replaceImagesWithCharts, pasting);
+            if (doc.IsRichTextFormat()) AddRichText(Encoding.UTF8.GetString(doc), replaceCurrentText, replaceImagesWithCharts, pasting);
             else AddText(() => _textControl.Load(doc, BinaryStreamType.InternalUnicodeFormat, new LoadSettings { ApplicationFieldFormat = ApplicationFieldFormat.MSWordTXFormFields }), replaceCurrentText);
         }
 
@@ -131,7 +132,7 @@ namespace BraneRix.TXReportingSheets
             {
                 server.Create();
                 var loadSettings = new LoadSettings { ApplicationFieldFormat = ApplicationFieldFormat.MSWordTXFormFields };
-                if (doc.IsRichTextFormat()) server.Load(TXUtilities.ConvertToRTF(doc), StringStreamType.RichTextFormat, loadSettings);
+                if (doc.IsRichTextFormat()) server.Load(Encoding.UTF8.GetString(doc), StringStreamType.RichTextFormat, loadSettings);
                 else server.Load(doc, BinaryStreamType.InternalUnicodeFormat, loadSettings);
                 foreach (var field in server.ApplicationFields.Where(f => f.IsALorvitorField()))
                 {
