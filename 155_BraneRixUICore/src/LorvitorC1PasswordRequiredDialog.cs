@@ -8,8 +8,8 @@ namespace BraneRix.UI.Core
 {
     /// <summary>
     /// Asked by C1NetworkCommunication (through the callback Application gives it) when a C1 refuses a request:
-    /// the user types the C1's password; Password is its SHA-256 hash, the form the C1 takes (as
-    /// LorvitorC1SetPasswordDialog sends it), or null on cancel. With a room and device manager, the hash is kept
+    /// the user types the C1's password; Password is the typed text (C1NetworkCommunication hashes it), or null on
+    /// cancel. With a room and device manager, its SHA-256 hash (the key LorvitorC1SetPasswordDialog stores) is kept
     /// as the HashedPassword of the known devices with that serial.
     /// </summary>
     public class LorvitorC1PasswordRequiredDialog : DeviceManagementBaseDialog
@@ -43,11 +43,11 @@ namespace BraneRix.UI.Core
 
         private void Accept()
         {
-            Password = C1Authorization.GetContentSha256(_passwordTextBox.Text);
+            Password = _passwordTextBox.Text;
             if (_roomAndDeviceManager == null) return;
             foreach (var device in _roomAndDeviceManager.GetDevices().Where(d => d.Serial == _c1Serial).ToList())
             {
-                device.HashedPassword = Password;
+                device.HashedPassword = C1Authorization.GetContentSha256(Password);
                 _roomAndDeviceManager.SaveDevice(device);
             }
         }

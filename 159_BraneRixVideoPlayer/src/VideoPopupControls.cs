@@ -91,7 +91,7 @@ namespace BraneRix.VideoPlayer
     }
 
     /// <summary>
-    /// Volume (0..65535, as the renderers take it) and mute of the active video.
+    /// Volume (0..1, as the renderers take it) and mute of the active video.
     /// </summary>
     [System.ComponentModel.DesignTimeVisible(false)]
     public class AudioControl : UserControl
@@ -110,9 +110,9 @@ namespace BraneRix.VideoPlayer
             Size = new Size(60, 150);
             BorderStyle = BorderStyle.FixedSingle;
             var trackbar = new TrackBar { Minimum = 0, Maximum = 100, Orientation = Orientation.Vertical, Location = new Point(8, 4), Height = 110 };
-            trackbar.Value = Math.Max(0, Math.Min(100, (int)Math.Round(volume * 100 / ushort.MaxValue)));
+            trackbar.Value = Math.Max(0, Math.Min(100, (int)Math.Round(volume * 100)));
             var muteBox = new CheckBox { Text = "Mute", Checked = mute, Location = new Point(4, 122), AutoSize = true };
-            EventHandler changed = (s, e) => AudioUpdate?.Invoke(this, new AudioEventArgs(trackbar.Value * (double)ushort.MaxValue / 100, muteBox.Checked));
+            EventHandler changed = (s, e) => AudioUpdate?.Invoke(this, new AudioEventArgs(trackbar.Value / 100.0, muteBox.Checked));
             trackbar.ValueChanged += changed;
             muteBox.CheckedChanged += changed;
             Controls.Add(trackbar);

@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
+using System.Threading.Tasks;
 using BraneRix.Data.Sqlite;
 using BraneRix.DataEngine;
 using BraneRix.UI.Core;
@@ -12,6 +15,7 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.LocalSettingsProviders;
 using Lorvitor.PriraRa;
+using QuadeZo.QuadeZo.C1;
 using Xunit;
 
 namespace Tests
@@ -176,20 +180,53 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void C1PasswordRequiredDialog_gives_the_password_hash_and_keeps_it_with_the_C1_of_that_serial()
+        // a C1 whose key is the given one: a GET signed with it gets the C1's network settings, any other request RETURN_CODE 13 (auth failed)
+        private class KeyedC1 : HttpMessageHandler
         {
-            var c1 = new DeviceInformation { Serial = "C1-7" };
-            var other = new DeviceInformation { Serial = "C1-8" };
-            var devices = new Devices(c1, other);
-            using (var dialog = new LorvitorC1PasswordRequiredDialog("C1-7", devices.Manager))
+            private readonly string _key;
+            public KeyedC1(string key) { _key = key; }
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
-                dialog.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "secret";
-                typeof(LorvitorC1PasswordRequiredDialog).GetMethod("Accept", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, null);
+                var date = request.Headers.Date?.ToString("r");
+                var signed = date != null && request.Headers.TryGetValues("WWW-Authenticate", out var token)
+                    && token.Single() == C1Authorization.GenerateAuthorizationToken("GET", string.Empty, "/", string.Empty, date, _key);
+                var reply = !signed ? "{\"RETURN_CODE\":13}" : "{\"RETURN_CODE\":0,\"data\":{\"Network\":{\"DHCPClientEnabled\":true,\"IPAddress\":\"0.0.0.0\"," +
+                    "\"SubnetMask\":\"0.0.0.0\",\"MacAddress\":\"\",\"DNSServers\":[],\"DHCPServer\":{\"Enabled\":false,\"PoolOffset\":0,\"PoolSize\":0,\"LeaseTimeSeconds\":0}}}}";
+                return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(reply) });
+            }
+        }
 
-                Assert.Equal(QuadeZo.QuadeZo.C1.C1Authorization.GetContentSha256("secret"), dialog.Password);
+        [Fact]
+        public void C1PasswordRequiredDialog_the_typed_password_logs_in_and_its_C1_keeps_the_key_the_set_password_dialog_stores()
+        {
+            // LorvitorC1SetPasswordDialog hands the C1 and stores the hash of the typed password
+            var key = C1Authorization.GetContentSha256("secret");
+            var c1 = new DeviceInformation { Serial = "C1-7" };
+            var devices = new Devices(c1, new DeviceInformation { Serial = "C1-8" });
+            C1NetworkCommunication.MessageHandler = new KeyedC1(key);
+            // Application's callback, with the password typed and OK pressed
+            C1NetworkCommunication.Initialize(serial =>
+            {
+                using (var dialog = new LorvitorC1PasswordRequiredDialog(serial, devices.Manager))
+                {
+                    dialog.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "secret";
+                    typeof(LorvitorC1PasswordRequiredDialog).GetMethod("Accept", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, null);
+                    return dialog.Password;
+                }
+            });
+            try
+            {
+                var communication = new C1NetworkCommunication(new Uri("http://localhost:8080"), "C1-7", "old key");
+
+                Assert.Equal(ReturnCode.OK, communication.GetC1NetworkStatus().ReturnCode);
+                Assert.Equal(key, communication.Password);
                 Assert.Same(c1, devices.Saved.Single());
-                Assert.Equal(dialog.Password, c1.HashedPassword);
+                Assert.Equal(key, c1.HashedPassword);
+            }
+            finally
+            {
+                C1NetworkCommunication.MessageHandler = null;
+                C1NetworkCommunication.Initialize(null);
             }
         }
     }

@@ -207,6 +207,24 @@ namespace Tests
         }
 
         [Fact]
+        public void The_video_panes_volume_slider_shows_the_active_renderers_volume_and_sets_it()
+        {
+            var pane = (VideoControl)new VideoPlayerView2().CreateUI(RecordingWithVideo(out _));
+            var renderer = Assert.Single(pane.Renderers.Items);
+            // a left click on the ribbon's fourth item, the audio item
+            var ribbon = pane.Controls.OfType<BraneRix.UI.Forms.RibbonControl>().Single();
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(ribbon, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 3 * 18 + 5, 0) });
+            var slider = pane.Controls.OfType<AudioControl>().Single().Controls.OfType<TrackBar>().Single();
+
+            Assert.Equal(1, renderer.AudioVolume);
+            Assert.Equal(100, slider.Value);
+            slider.Value = 25;
+            Assert.Equal(0.25, renderer.AudioVolume, 3);
+            pane.Dispose();
+        }
+
+        [Fact]
         public void The_camera_template_wizard_writes_the_typed_name_and_the_video_settings_into_the_template()
         {
             // the plugin's "RecordingTemplate" callback, as the device UI handler runs it: its wizard shown modally
