@@ -91,6 +91,30 @@ namespace Tests
         }
 
         [Fact]
+        public void The_drive_download_device_reads_the_data_files_in_the_order_of_their_numbers()
+        {
+            // RecordingFile's channel info and first 100 samples in Data_1, the next 100 in Data_2, the last 50 in the smallest, Data_3
+            var drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "a1-drive-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(drive, "DEVICE.INI"), "[DeviceInfo]\r\nType=A1\r\nSerialNumber=A1-0046\r\n[DigitalBoard]\r\nFirmware=2.1\r\n");
+            byte[] Data(int from, int count) => new LorvitorPacketChannelData((uint)from * 2, 1, Enumerable.Range(from, count).SelectMany(i => BitConverter.GetBytes((short)i)).ToArray()).GetSerializedPacket();
+            var file = RecordingFile();
+            File.WriteAllBytes(Path.Combine(drive, "Data_1.nif"), file.Take(file.Length - Data(0, 150).Length).Concat(Data(0, 100)).ToArray());
+            File.WriteAllBytes(Path.Combine(drive, "Data_2.nif"), Data(100, 100));
+            File.WriteAllBytes(Path.Combine(drive, "Data_3.nif"), Data(200, 50));
+            var device = (IDownloadDevice)new QuadeZo.LorvitorDevicePlugins.LorvitorA1DownloadDevicePlugin().CreateDevice(BraneRix.DataEngine.DeviceSupport.LorvitorDownloadDeviceUtilities.GetDeviceInfoFromIni(drive));
+            device.Recording = RecordingCreator.CreateFromDevice(drive + "-library", device, new LorvitorFileFormat(), null, false);
+            device.Download();
+            foreach (var s in device.Recording.Signals.OfType<IDisposable>()) s.Dispose();
+
+            var opened = LorvitorTasksTests.Load(drive + "-library");
+            var session = Assert.Single(Assert.Single(opened.Signals).Sessions.Items);
+            Assert.Equal(250, session.NumberOfSamples);
+            var read = session.ReadSamples(0, 250, ReadOptions.None);
+            Assert.Equal(249, read[249] / read[1], 6);
+            foreach (var s in opened.Signals.OfType<IDisposable>()) s.Dispose();
+        }
+
+        [Fact]
         public void Convertrawfiles_run_by_the_exe_makes_a_recording_of_an_A1s_raw_files_and_finds_none_in_an_empty_folder()
         {
             var root = Path.Combine(Path.GetTempPath(), "dalbevik-raw-" + Guid.NewGuid().ToString("N"));

@@ -96,6 +96,34 @@ namespace Tests
         }
 
         [Fact]
+        public void Library_control_selects_the_listed_row_of_an_opened_EDF_recording()
+        {
+            var dir = EdfFileFormatTests.NewFolder();
+            EdfFileFormatTests.Export(new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin(), Path.Combine(dir, "night.edf"), EdfFileFormatTests.WriteRecording(dir));
+            var info = BraneRix.DataEngine.CompositeScanner.CreateNew(new IPlugin[] { new BraneRix.DataEngine.EDFFileFormat.EDFPlugin() }).ScanPath(dir).Single().Info;
+            using (var form = new Form())
+            using (var control = new RecordingLibraryControl())
+            {
+                form.Controls.Add(control);
+                form.Show();
+                // the index's entry of the recording, as the library lists it
+                control.Indexer = Answering<IRecordingIndexer>.Make(new Dictionary<string, Func<object[], object>>
+                {
+                    ["FindByFilter"] = args => Task.FromResult<IEnumerable<RecordingEntry>>(new[] { RecordingEntry.FromInfo(info) }),
+                });
+                control.SetActiveLibraryGroup(new AllStudiesLibrarySet()).Wait();
+                var selections = 0;
+                control.SelectedRecordingChanged += (s, e) => selections++;
+
+                // as SelectRecordingControl hands it the opened recording's storage
+                control.SelectedRecording = info.Storage;
+                Assert.Equal(Path.Combine(dir, "night.edf"), info.Storage.FullPath);
+                Assert.Equal("P7", control.ActiveEntry?.SubjectID);
+                Assert.True(selections > 0);
+            }
+        }
+
+        [Fact]
         public void Period_combo_lists_the_available_periods_and_sets_the_picked_one_active()
         {
             var vm = new BraneRix.ComponentModel.ViewModels.SelectPeriod(null);

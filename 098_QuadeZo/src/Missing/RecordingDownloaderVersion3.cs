@@ -40,11 +40,11 @@ namespace BraneRix.DataEngine.DeviceSupport.Common
             _cancelled = true;
         }
 
-        /// <summary> Downloads the files in the order of their times (the dictionary's values). </summary>
+        /// <summary> Downloads the files in the order of the numbers in their names (Data_1, Data_2, ...). </summary>
         public void DownloadRecordingTo(Dictionary<string, long> files, IRecording recording, Func<string, IDeviceStream> openFile)
         {
             _hasError = false;
-            var ordered = files.OrderBy(f => f.Value).Select(f => f.Key).ToList();
+            var ordered = files.Keys.OrderBy(DeviceFileUtilities.GetIndexFromFile).ToList();
             var contents = ordered.Select(f => ReadAll(openFile, f)).ToList();
             double total = Math.Max(1, contents.Sum(b => b?.Length ?? 0)), done = 0;
             for (int i = 0; i < ordered.Count && !_hasError; i++)

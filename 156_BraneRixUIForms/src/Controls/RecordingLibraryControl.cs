@@ -89,7 +89,7 @@ namespace BraneRix.UI.Forms.Controls
                 if (value == null) return;
                 foreach (ListViewItem item in _listView.Items)
                 {
-                    if (string.Equals(((RecordingEntry)item.Tag).Path, value.FullPath, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(((RecordingEntry)item.Tag).Path, value.Directory, StringComparison.OrdinalIgnoreCase))
                     {
                         item.Selected = true;
                         item.EnsureVisible();
