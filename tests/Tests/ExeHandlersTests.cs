@@ -55,6 +55,38 @@ namespace Tests
             Run(root, OutDir, "/upgrade /q");
         }
 
+        // the event catalogue the build makes for the install (out/Incoming's database), loaded by the program's EventManager as
+        // the program loads it: a copy of the installed database global, the user's database local (a new one when none is
+        // given; else left the settings' and events' database for the caller to reset)
+        internal static IEventManager InstalledEvents(IData user = null)
+        {
+            string installed = Path.GetTempFileName(), made = Path.GetTempFileName();
+            File.Copy(Path.Combine(OutDir, "Incoming", "DB", "Dalbevik.en.ndb"), installed, true);
+            File.Delete(made);
+            var local = user ?? BraneRix.Data.Sqlite.DefaultData.Create(made);
+            try
+            {
+                using (var global = BraneRix.Data.Sqlite.DefaultData.Create(installed))
+                {
+                    SettingsPropertiesManager.SetDatabases(local, global);
+                    Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(local);
+                    var events = new Lorvitor.DataManagementFW.EventTypes.EventManager();
+                    events.Load();
+                    return events;
+                }
+            }
+            finally
+            {
+                SettingsPropertiesManager.SetDatabases(user, null);
+                Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(user);
+                if (user == null)
+                    local.Dispose();
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+                File.Delete(installed);
+                File.Delete(made);
+            }
+        }
+
         // the install, then a recording written by the program's own writer with its scoring "night" (an S2 epoch), saved to the
         // recording's own database as the program saves it (ScoringsController); paths relative to the working folder (a Linux
         // path's leading '/' reads as a switch)

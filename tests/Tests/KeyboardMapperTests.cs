@@ -38,17 +38,11 @@ namespace Tests
             {
                 using (var data = DefaultData.Create(path))
                 {
-                    SettingsPropertiesManager.SetDatabases(data, null);
-                    EventManager.SetDatabases(data);
-                    EventManager.SaveEventTypes(new List<IEventType> { EventUtilities.CreatePositionType("Apnea-Obstructive", "Apnea-Obstructive", Color.Red),
-                        EventUtilities.CreatePositionType("Arousal", "Arousal", Color.Blue), EventUtilities.CreatePositionType("Unlabelled", "Unlabelled", Color.Blue) }, data);
-                    var events = new EventManager();
-                    events.Load();
-                    // labels are read from a setting under a hidden name: given here as the event-type translations give them
-                    void Label(string name, string label) { var p = events.Types.Single(t => t.Name == name).Properties; p.GetType().GetMethod("SetLabel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { label }); }
-                    Label("Apnea-Obstructive", "Obstructive apnea");
-                    Label("Arousal", "Arousal");
-                    events.Types.Single(t => t.Name == "Apnea-Obstructive").Properties.ShortcutKey = (long)(Keys.Control | Keys.A);
+                    // the installed event types (each labelled) and the user's own unlabelled one
+                    EventManager.SaveEventTypes(new List<IEventType> { EventUtilities.CreatePositionType("Unlabelled", "Unlabelled", Color.Blue) }, data);
+                    var events = ExeHandlersTests.InstalledEvents(data);
+                    events.Types[FullTypes.Apnea.Obstructive].Properties.ShortcutKey = (long)(Keys.Control | Keys.A);
+                    string apnea = events.Types[FullTypes.Apnea.Obstructive].Properties.Label, arousal = events.Types[FullTypes.Arousal.Default].Properties.Label;
 
                     var application = Proxy<IApplication>(m => m.Name == "get_Events" ? events : null);
                     var window = (Lorvitor.Dalbevik.WorkspaceWindow)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Lorvitor.Dalbevik.WorkspaceWindow));
@@ -65,12 +59,12 @@ namespace Tests
                         mapper.Show();
                         var list = (ListView)Field(mapper, "_keyboardCommandsListView");
                         var rows = list.Items.Cast<ListViewItem>().ToDictionary(i => i.Text, i => i.SubItems[1].Text);
-                        Assert.Equal((Keys.Control | Keys.A).ToString(), rows["Obstructive apnea"]);
-                        Assert.Equal("", rows["Arousal"]);
-                        Assert.Equal(2, rows.Count);
+                        Assert.Equal((Keys.Control | Keys.A).ToString(), rows[apnea]);
+                        Assert.Equal("", rows[arousal]);
+                        Assert.Equal(events.Types.Count() - 1, rows.Count);
 
                         // Ctrl+S is the menu's: refused; Ctrl+R is free: assigned to Arousal
-                        list.Items.Cast<ListViewItem>().Single(i => i.Text == "Arousal").Selected = true;
+                        list.Items.Cast<ListViewItem>().Single(i => i.Text == arousal).Selected = true;
                         var box = (TextBox)Field(mapper, "_shortCutKeytextBox");
                         var press = typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
                         press.Invoke(box, new object[] { new PreviewKeyDownEventArgs(Keys.Control | Keys.S) });
@@ -78,15 +72,15 @@ namespace Tests
                         press.Invoke(box, new object[] { new PreviewKeyDownEventArgs(Keys.Control | Keys.R) });
                         Assert.Equal("Ctrl+R", box.Text);
                         ((Button)Field(mapper, "_assignKeyButton")).PerformClick();
-                        Assert.Equal("Ctrl+R", list.Items.Cast<ListViewItem>().Single(i => i.Text == "Arousal").SubItems[1].Text);
+                        Assert.Equal("Ctrl+R", list.Items.Cast<ListViewItem>().Single(i => i.Text == arousal).SubItems[1].Text);
 
                         mapper.DialogResult = DialogResult.OK;
                         mapper.Close();
                     }
 
-                    Assert.Equal((long)(Keys.Control | Keys.R), events.Types.Single(t => t.Properties.Label == "Arousal").Properties.ShortcutKey);
+                    Assert.Equal((long)(Keys.Control | Keys.R), events.Types[FullTypes.Arousal.Default].Properties.ShortcutKey);
                     var saved = data.Filtered<SettingsValue>("category = 'EventType'").ConvertTo<SettingsValue>().Single();
-                    Assert.Equal(("Arousal", "ShortcutKey", (long)(Keys.Control | Keys.R)), (saved.Name, saved.Key, Convert.ToInt64(saved.Value)));
+                    Assert.Equal((FullTypes.Arousal.Default.ToString(), "ShortcutKey", (long)(Keys.Control | Keys.R)), (saved.Name, saved.Key, Convert.ToInt64(saved.Value)));
                 }
             }
             finally { SettingsPropertiesManager.SetDatabases(null, null); EventManager.SetDatabases(null); File.Delete(path); }

@@ -46,9 +46,7 @@ namespace Tests
                     provider.SaveMapping(new MappingItem("EEG C3-A2", "C3", "EEG", "", MappingType.Signal, "uV") { Category = "EDF" });
                     var mappings = new MappingManager(provider);
                     mappings.Load();
-                    EventManager.SaveEventTypes(new List<IEventType> { EventUtilities.CreatePositionType("Apnea-Obstructive", "Apnea-Obstructive", Color.Red) }, local);
-                    var events = new EventManager();
-                    events.Load();
+                    var events = ExeHandlersTests.InstalledEvents(local);
                     var application = Answering<Lorvitor.ApplicationModel.IApplication>.Make(new Dictionary<string, object>
                     {
                         ["get_Plugins"] = new AppPlugins(new IPlugin[] { new EdfPlugin() }), ["get_Mappings"] = mappings, ["get_Events"] = events,
@@ -74,15 +72,16 @@ namespace Tests
                             var boxes = All(form).OfType<TextBox>().ToDictionary(b => b.Name);
                             offered = boxes["_newTypeTextBox"].AutoCompleteCustomSource.Cast<string>().ToArray();
                             boxes["_originalTypeTextBox"].Text = "Obstructive Apnea";
-                            boxes["_newTypeTextBox"].Text = offered[0];
+                            boxes["_newTypeTextBox"].Text = FullTypes.Apnea.Obstructive.ToString();
                             All(form).OfType<Button>().Single(b => b.Name == "_okButton").PerformClick();
                         };
                         timer.Start();
                         All(page).OfType<Button>().Single(b => b.Name == "_markerMappingButton").PerformClick();
                         timer.Dispose();
 
-                        // the made event type
-                        Assert.Equal(new[] { MarkerType.Parse("Apnea", "Obstructive").ToString() }, offered);
+                        // the installed event types
+                        Assert.Contains(FullTypes.Apnea.Obstructive.ToString(), offered);
+                        Assert.Equal(events.Types.Select(t => t.Name).OrderBy(n => n), offered.OrderBy(n => n));
                         var added = list.Items.Cast<ListViewItem>().Single(i => i.Text == "Obstructive Apnea");
                         // new, not yet stored
                         Assert.Equal(Color.Blue, added.ForeColor);

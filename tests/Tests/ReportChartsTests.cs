@@ -55,16 +55,15 @@ namespace Tests
         public void The_report_viewers_hypnogram_part_draws_the_made_nights_N2()
         {
             var night = ReportPartsTests.MadeNight();
-            var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
-            var stages = new ReportSubReportsTests.Group { Name = "Stages", Types = new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.REM, FullTypes.Sleep.N1, FullTypes.Sleep.N2, FullTypes.Sleep.N3 }.Select(t => types[t]).ToArray() };
-            var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types, ["get_Groups"] = new ReportSubReportsTests.Groups(stages) });
+            var events = ExeHandlersTests.InstalledEvents();
             var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events }),
                 ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics, ["get_Periods"] = night.Periods,
             });
             var properties = new PropertyBag();
-            properties["MarkerGroup"] = "Stages";
+            // the installed sleep group, which the default-marker-group setting names
+            properties["MarkerGroup"] = "Sleep";
             var part = (DataDynamics.ActiveReports.ActiveReport)new BraneRix.ReportingSheets.HypnogramSubReportPlugin().CreateReportPart(workspace);
             ((IReportPart)part).Context = new BraneRix.ReportEngine.ReportContext(workspace, RecordingPeriod.Recording(night.Recording), properties);
             part.Run();

@@ -15,15 +15,12 @@ namespace Tests
     [Collection("PluginLoader")]
     public class ReportSubReportsTests
     {
-        // ReportPartsTests' made night (10 obstructive apneas in 2 hours), its application answering the part plugins,
-        // the event types and one event group (the obstructive apnea)
+        // ReportPartsTests' made night (10 obstructive apneas in 2 hours), its application answering the part plugins and
+        // the installed event catalogue
         static IWorkspace MadeNight(IReportManager reports = null, IAppSettings settings = null)
         {
             var night = ReportPartsTests.MadeNight();
-            var types = new Lorvitor.DataManagementFW.EventTypes.EventTypes(new Dictionary<string, IEventType>());
-            var apneas = new Group { Name = "Apneas", Types = new[] { types[FullTypes.Apnea.Obstructive] } };
-            var events = Answering<IEventManager>.Make(new Dictionary<string, object> { ["get_Types"] = types,
-                ["get_Groups"] = new Groups(apneas) });
+            var events = ExeHandlersTests.InstalledEvents();
             var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = new IPlugin[] { new HypnogramSubReportPlugin(), new MarkerTableSubReportPlugin(), new SignalOverviewSubReportPlugin() } });
             settings = settings ?? Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
             var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_Events"] = events, ["get_Settings"] = settings, ["get_Plugins"] = plugins,
@@ -34,24 +31,6 @@ namespace Tests
                 ["get_Application"] = application, ["get_IsLoaded"] = true, ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics,
                 ["get_Periods"] = night.Periods, ["get_IsAutomatic"] = true, ["get_IsClosing"] = false, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
             });
-        }
-
-        internal class Group : IEventGroup
-        {
-            public string Name { get; set; }
-            public string Label => Name;
-            public string Description => Name;
-            public IEventType[] Types { get; set; }
-            public bool Contains(MarkerType markerType) => Types.Any(t => t.Type.IsTheSameTypeAs(markerType));
-            public bool HasScoringEvents => false;
-        }
-
-        internal class Groups : List<IEventGroup>, IEventGroups
-        {
-            public Groups(IEventGroup group) { Add(group); }
-            public IEventGroup this[string name] => Find(g => g.Name == name);
-            public IEventGroup[] Find(MarkerType eventType) => ToArray();
-            public void Add(string name, IEventGroup group) => Add(group);
         }
 
         // settings answering their keys' values, else the default the caller hands
@@ -75,7 +54,7 @@ namespace Tests
         {
             var template = new ReportDescription("Night", "", Encoding.UTF8.GetBytes("<Report><ReportPart><ID>BraneRix.ReportPart.Hypnogram</ID></ReportPart>"
                 + "<ReportPart><ID>BraneRix.ReportPart.MarkerTable</ID><Properties><Bag>" + Property("MarkerFilterType", typeof(int), "2")
-                + Property("MarkerGroup", typeof(string), "Apneas") + "</Bag></Properties></ReportPart></Report>"));
+                + Property("MarkerGroup", typeof(string), "Apnea") + "</Bag></Properties></ReportPart></Report>"));
             var sheet = (ReportViewerSheet)new ReportViewerSheetPlugin().CreateSheet(MadeNight(), "", template);
             var path = Path.Combine(Path.GetTempPath(), "dalbevik-subreports-" + Guid.NewGuid().ToString("N") + ".html");
             try
@@ -104,7 +83,7 @@ namespace Tests
             var folder = Path.Combine(Path.GetTempPath(), "dalbevik-reports-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Night.xml"), "<Report><ReportPart><ID>BraneRix.ReportPart.MarkerTable</ID><Properties><Bag>"
-                + Property("MarkerFilterType", typeof(int), "2") + Property("MarkerGroup", typeof(string), "Apneas") + "</Bag></Properties></ReportPart>"
+                + Property("MarkerFilterType", typeof(int), "2") + Property("MarkerGroup", typeof(string), "Apnea") + "</Bag></Properties></ReportPart>"
                 + "<ReportPart><ID>BraneRix.ReportPart.Hypnogram</ID><Properties><Bag>" + Property("GraphHeight", typeof(int), "150") + "</Bag></Properties></ReportPart></Report>");
             var reports = new BraneRix.ReportEngine.ReportManager(new BraneRix.UI.Core.ReportFolderSettingsProvider(folder, null));
             var sheet = new ReportEditorSheet(MadeNight(reports), "Night", reports.GetReportTemplate(reports.FindReportEntries("Night").Single())) { Action = ReportEditorSheet.EditAction.Edit };
@@ -114,7 +93,7 @@ namespace Tests
                 var editor = All(control).OfType<MarkerTableSubReportEditor>().Single();
                 var radios = All(editor).OfType<System.Windows.Forms.RadioButton>().ToDictionary(r => r.Name);
                 Assert.True(radios["_viewMarkersInGroupButton"].Checked);
-                Assert.Equal("Apneas", ((IEventGroup)All(editor).OfType<System.Windows.Forms.ComboBox>().Single().SelectedItem).Name);
+                Assert.Equal("Apnea", ((IEventGroup)All(editor).OfType<System.Windows.Forms.ComboBox>().Single().SelectedItem).Name);
                 radios["_viewAvailableMarkersButton"].Checked = true;
                 // the hypnogram's editor: the part's saved height shown
                 Assert.Equal("150", All(All(control).OfType<HypnogramSubReportEditor>().Single()).OfType<BraneRix.UI.Forms.Controls.NumericTextBox>().Single().Text);
@@ -124,8 +103,8 @@ namespace Tests
             var saved = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "Night.xml")).Root.Elements("ReportPart").Select(p => p.Descendants("Property")
                 .ToDictionary(e => (string)e.Element("Key"), e => (string)e.Element("Value"))).ToArray();
             Assert.Equal("1", saved[0]["MarkerFilterType"]);
-            // the hypnogram's group and height under the names its part reads
-            Assert.Equal(new[] { "150", "Apneas" }, new[] { saved[1]["GraphHeight"], saved[1]["MarkerGroup"] });
+            // the hypnogram's group (the first listed: the part had none) and height under the names its part reads
+            Assert.Equal(new[] { "150", "Activity" }, new[] { saved[1]["GraphHeight"], saved[1]["MarkerGroup"] });
         }
 
         // the signal overview (the trend overview part) stacks its graphs into one picture: a SpO2 signal and the hypnogram
@@ -165,9 +144,51 @@ namespace Tests
             }
         }
 
-        // the bar view pictures the made night's apneas and drops, a row each: ten marks across the night (under Mono in a
-        // bitmap: libgdiplus records no metafile). (The marker view, plot and value parts draw in the event types' colours,
-        // which the made event types, with no events database, don't hold.)
+        // with the installed event catalogue alone: the trend sheet's hypnogram view picks the installed group of the night's
+        // scoring stage (Sleep: wake, REM, N1, N2, N3 top to bottom) and draws the made night's N2 all night; the marker view
+        // part draws its ten apneas in the apnea type's colour
+        [Fact]
+        public void A_made_nights_stages_show_in_the_hypnogram_view_and_its_apneas_in_the_marker_view_with_the_installed_catalogue()
+        {
+            var night = MadeNight();
+            var done = new System.Threading.ManualResetEventSlim();
+            var notify = Answering<Lorvitor.ComponentModel.UI.INotifyAsynchWorkDone>.Make(new Dictionary<string, object> { ["NotifyWorkDone"] = (Func<object[], object>)(a => { done.Set(); return null; }) });
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_Application"] = night.Application, ["get_Recording"] = night.Recording, ["GetService"] = notify });
+            var axis = new BraneRix.UI.Core.TimeAxis();
+            axis.Initialize(ReportPartsTests.T0, ReportPartsTests.T0.AddHours(2), ReportPartsTests.T0, TimeSpan.FromHours(2));
+            axis.SetAxisWidth(240, false);
+            var info = new BraneRix.TrendViews.SleepPlotInfo { Sheet = Answering<ISheet>.Make(new Dictionary<string, object> { ["get_Workspace"] = workspace }), TimeAxis = axis };
+            var view = new BraneRix.TrendViews.HypnogramView(info, 100) { Bounds = new System.Drawing.Rectangle(0, 0, 240, 100) };
+            Assert.True(done.Wait(TimeSpan.FromMinutes(1)));
+            using (var bmp = new System.Drawing.Bitmap(240, 100))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(bmp))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    view.Render(g, true);
+                }
+                bmp.Save(Path.Combine(Path.GetTempPath(), "hypnogram-view.png"));
+                int Line(int x) { for (int y = 0; y < bmp.Height; y++) if (bmp.GetPixel(x, y).GetBrightness() < 0.5f) return y; return -1; }
+                Assert.All(new[] { 60, 120, 180 }, x => Assert.InRange(Line(x), 60, 80));
+            }
+
+            var properties = new PropertyBag();
+            properties["MarkerTypes"] = FullTypes.Apnea.Obstructive + ";";
+            var part = (ActiveReport)new MarkerViewSubReportPlugin().CreateReportPart(night);
+            ((IReportPart)part).Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
+            part.Run();
+            var apnea = night.Application.Events.Types[FullTypes.Apnea.Obstructive].Properties.BackgroundColor.ToArgb();
+            using (var bmp = new System.Drawing.Bitmap(part.Sections.SelectMany(s => s.Controls).OfType<Picture>().Single().Image))
+            {
+                bmp.Save(Path.Combine(Path.GetTempPath(), "marker-view-part.png"));
+                // (below the legend)
+                var coloured = Enumerable.Range(0, bmp.Width).Select(x => Enumerable.Range(bmp.Height / 2, bmp.Height / 2).Any(y => bmp.GetPixel(x, y).ToArgb() == apnea)).ToArray();
+                Assert.Equal(10, coloured.Where((c, x) => c && (x == 0 || !coloured[x - 1])).Count());
+            }
+        }
+
+        // the bar view pictures the made night's apneas and drops, a row each: ten marks across the night, below the legend
+        // (under Mono in a bitmap: libgdiplus records no metafile)
         [Fact]
         public void Marker_bar_view_pictures_the_made_nights_apneas_and_drops()
         {
@@ -178,7 +199,7 @@ namespace Tests
             ((IReportPart)part).Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
             part.Run();
             var picture = part.Sections.SelectMany(s => s.Controls).OfType<Picture>().Single().Image;
-            Assert.Equal(10, Marks(picture, "MarkerBarViewSubReport.png", 2, picture.Height - 20));
+            Assert.Equal(10, Marks(picture, "MarkerBarViewSubReport.png", 14, picture.Height - 20));
         }
     
         // The large-animal sleep statistics graph: the stages' minutes and shares of the made night (2 hours of N2)

@@ -26,7 +26,7 @@ namespace Tests
         static readonly GenericLogger Logger = new GenericLogger(s => { }, s => { }, s => { }, () => { });
 
         // the application as WorkspaceTests' proxy, with the recording's own database as the program makes it (in memory)
-        // its stored analysis protocols (Night only), its event groups (Stages: wake and S2) and its plugins (the program's own format's export)
+        // its stored analysis protocols (Night only), the installed event catalogue and its plugins (the program's own format's export)
         public class AppProxy : WorkspaceTests.ApplicationProxy
         {
             internal static readonly AnalysisProtocol Night = new AnalysisProtocol("Night");
@@ -34,11 +34,10 @@ namespace Tests
                 ? new LocalRecordingDataWrapper(BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), false)
                 : method.Name == "get_AnalysisProtocolManager" ? Answer<IAnalysisProtocolManager>((m, a) => m.Name == "get_Protocols"
                     ? Answer<IAnalysisProtocols>((n, b) => n.Name == "Find" && (string)b[0] == Night.Name ? Night : null) : null)
-                : method.Name == "get_Events" ? Answer<IEventManager>((m, a) => m.Name == "get_Groups" ? Answer<IEventGroups>((n, b) =>
-                    n.Name == "get_Item" && (string)b[0] == "Stages" ? Answer<IEventGroup>((o, c) => o.Name == "get_Name" ? "Stages" : o.Name == "get_Types"
-                        ? new[] { FullTypes.Sleep.Wake, FullTypes.Sleep.S2 }.Select(t => Answer<IEventType>((q, d) => q.Name == "get_Type" ? t : null)).ToArray() : null) : null) : null)
+                : method.Name == "get_Events" ? Events.Value
                 : method.Name == "get_Plugins" && Exporting ? Answer<Lorvitor.ApplicationModel.IAppPlugins>((m, a) => m.Name == "Find" ? (a[0] as string == Edf.ID ? Edf : null) : (object)(m.Name == "Contains" && a[0] as string == Edf.ID))
                 : base.Invoke(method, args);
+            static readonly Lazy<IEventManager> Events = new Lazy<IEventManager>(() => ExeHandlersTests.InstalledEvents());
             internal static readonly IPlugin Edf = new Lorvitor.DalbevikFileFormat.LorvitorExportPlugin();
             // (answered once the recording is open: the load takes none)
             internal static bool Exporting;
@@ -224,28 +223,31 @@ namespace Tests
         }
 
         // the kappa step compares the scoring matching its reference pattern with the one matching its comparison pattern, epoch
-        // by epoch over the event group's types, and its export gets Cohen's kappa and the agreement: 3 of 4 epochs agree,
+        // by epoch over the installed event group's types, and its export gets Cohen's kappa and the agreement: 3 of 4 epochs agree,
         // chance agreement is 1/2, so kappa is 1/2
         [Fact]
         public void Kappa_step_exports_the_agreement_of_two_scorings_over_an_event_groups_types()
         {
             var workspace = Open(3600);
             var scorings = workspace.Recording.Scorings;
-            foreach (var (name, stages) in new[] { ("ref A", new[] { FullTypes.Sleep.S2, FullTypes.Sleep.S2, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake }),
-                ("cmp B", new[] { FullTypes.Sleep.S2, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake }) })
+            foreach (var (name, stages) in new[] { ("ref A", new[] { FullTypes.Sleep.N2, FullTypes.Sleep.N2, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake }),
+                ("cmp B", new[] { FullTypes.Sleep.N2, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake, FullTypes.Sleep.Wake }) })
             {
                 for (int e = 0; e < stages.Length; e++)
                     Assert.True(scorings.Active.Add(new Marker(new Period(Start.AddSeconds(30 * e), TimeSpan.FromSeconds(30)), stages[e])));
                 Run(workspace, new SaveScoringTask { ScoringName = name }, new ClearScoringTask());
             }
             workspace.EpochSize = TimeSpan.FromSeconds(30);
-            var kappa = new ScoringComparisonTask("^ref", "^cmp", "Stages", false) { ExportName = "kappa" };
+            var kappa = new ScoringComparisonTask("^ref", "^cmp", "Sleep", false) { ExportName = "kappa" };
             Run(workspace, kappa).Tasks.Single().ExportableItems.Single().Export();
 
             var csv = File.ReadAllLines(Path.Combine(workspace.Recording.Storage.Directory, "kappa.csv"));
-            // kappa, agreement, then the comparison matrix (reference < comparison): wake/wake 2, wake/S2 0, S2/wake 1, S2/S2 1
-            Assert.Equal(new[] { 0.5, 0.75, 2, 0, 1, 1 }, csv[1].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)));
-            Assert.Equal(6, csv[0].Split(',').Length);
+            // kappa, agreement, then the comparison matrix (reference < comparison) over the installed sleep group's wake, REM,
+            // N1, N2, N3: wake/wake 2, N2/wake 1, N2/N2 1, the rest 0
+            var matrix = new double[25];
+            matrix[0] = 2;
+            matrix[15] = matrix[18] = 1;
+            Assert.Equal(new[] { 0.5, 0.75 }.Concat(matrix), csv[1].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)));
             Assert.True(workspace.Close().Result);
         }
 

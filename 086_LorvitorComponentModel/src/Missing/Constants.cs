@@ -56,7 +56,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int DownloadFolderOption = 0;
 		public static bool HalfPageFlip = true;
 		public static MouseWheelScrollMode MouseWheelScrollingMode = MouseWheelScrollMode.FullPage;
-		public static string DefaultMarkerGroup = "Default";
+		public static string DefaultMarkerGroup = "Sleep";
 		public static int WatermarkOpacity = 40;
 		public static WatermarkVerticalLocation WatermarkLocation = WatermarkVerticalLocation.Center;
 		public static bool AllowedToOpenALockedRecording = false;
