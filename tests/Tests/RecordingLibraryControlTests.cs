@@ -99,17 +99,21 @@ namespace Tests
         public void Library_control_selects_the_listed_row_of_an_opened_EDF_recording()
         {
             var dir = EdfFileFormatTests.NewFolder();
-            EdfFileFormatTests.Export(new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin(), Path.Combine(dir, "night.edf"), EdfFileFormatTests.WriteRecording(dir));
-            var info = BraneRix.DataEngine.CompositeScanner.CreateNew(new IPlugin[] { new BraneRix.DataEngine.EDFFileFormat.EDFPlugin() }).ScanPath(dir).Single().Info;
+            var signals = EdfFileFormatTests.WriteRecording(dir);
+            EdfFileFormatTests.Export(new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin(), Path.Combine(dir, "evening.edf"), signals);
+            EdfFileFormatTests.Export(new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin(), Path.Combine(dir, "night.edf"), signals);
+            var infos = BraneRix.DataEngine.CompositeScanner.CreateNew(new IPlugin[] { new BraneRix.DataEngine.EDFFileFormat.EDFPlugin() }).ScanPath(dir)
+                .Select(r => r.Info).OrderBy(i => i.Storage.FullPath).ToList();
+            var info = infos[1];
             using (var form = new Form())
             using (var control = new RecordingLibraryControl())
             {
                 form.Controls.Add(control);
                 form.Show();
-                // the index's entry of the recording, as the library lists it
+                // the index's entries of the folder's two recordings, as the library lists them
                 control.Indexer = Answering<IRecordingIndexer>.Make(new Dictionary<string, Func<object[], object>>
                 {
-                    ["FindByFilter"] = args => Task.FromResult<IEnumerable<RecordingEntry>>(new[] { RecordingEntry.FromInfo(info) }),
+                    ["FindByFilter"] = args => Task.FromResult<IEnumerable<RecordingEntry>>(infos.Select(RecordingEntry.FromInfo).ToList()),
                 });
                 control.SetActiveLibraryGroup(new AllStudiesLibrarySet()).Wait();
                 var selections = 0;
@@ -118,7 +122,7 @@ namespace Tests
                 // as SelectRecordingControl hands it the opened recording's storage
                 control.SelectedRecording = info.Storage;
                 Assert.Equal(Path.Combine(dir, "night.edf"), info.Storage.FullPath);
-                Assert.Equal("P7", control.ActiveEntry?.SubjectID);
+                Assert.Equal(info.Storage.RecordingName, control.ActiveEntry?.RecordingName);
                 Assert.True(selections > 0);
             }
         }

@@ -89,7 +89,8 @@ namespace BraneRix.UI.Forms.Controls
                 if (value == null) return;
                 foreach (ListViewItem item in _listView.Items)
                 {
-                    if (string.Equals(((RecordingEntry)item.Tag).Path, value.Directory, StringComparison.OrdinalIgnoreCase))
+                    var entry = (RecordingEntry)item.Tag;
+                    if (string.Equals(entry.Path, value.Directory, StringComparison.OrdinalIgnoreCase) && string.Equals(entry.RecordingName, value.RecordingName, StringComparison.OrdinalIgnoreCase))
                     {
                         item.Selected = true;
                         item.EnsureVisible();
