@@ -32,16 +32,20 @@ namespace Tests
             return samples.Where((v, i) => i == 0 || v != samples[i - 1]).ToArray();
         }
 
-        [Fact]
-        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_TxLink_and_TxLink2_plugins()
+        // a plugin folder holding the assemblies of the given types
+        static string Plugins(params Type[] types)
         {
             string plugins = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var t in new[] { typeof(BraneRix.Devices.SentecDevices.SentecSerialDevice), typeof(BraneRix.Devices.ResMedDevices.ResMedVirtualDevicePlugin) })
-            {
-                var dll = new Uri(t.Assembly.CodeBase).LocalPath;
+            foreach (var dll in types.Select(t => new Uri(t.Assembly.CodeBase).LocalPath))
                 File.Copy(dll, Path.Combine(plugins, Path.GetFileName(dll)), true);
-            }
+            return plugins;
+        }
+
+        [Fact]
+        public void PluginLoader_lists_the_SenTec_listener_and_ResMed_serial_adapter_TxLink_and_TxLink2_plugins()
+        {
+            string plugins = Plugins(typeof(BraneRix.Devices.SentecDevices.SentecSerialDevice), typeof(BraneRix.Devices.ResMedDevices.ResMedVirtualDevicePlugin));
             var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             cache.SetValue(null, null);
             try
@@ -54,6 +58,24 @@ namespace Tests
                 Assert.Contains("TelmeTec.ResMedSerialAdapter", devices);
                 Assert.Contains("TelmeTec.ResMedTxLink2", devices);
                 Assert.Contains("TelmeTec.ResMedTxLink", devices);
+            }
+            finally { cache.SetValue(null, null); }
+        }
+
+        // a TxLink 2 found on the network, decorated as the device list does with what its plugins give: its name and image
+        [Fact]
+        public void A_found_TxLink2_is_decorated_with_its_UI_plugins_name_and_image()
+        {
+            string plugins = Plugins(typeof(BraneRix.Devices.ResMedDevices.ResMedTxLink2Device), typeof(BraneRix.Devices.ResMedDevicesUI.ResMedTxLink2DeviceUIPlugin));
+            var cache = typeof(PluginLoader).GetField("_plugins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            cache.SetValue(null, null);
+            try
+            {
+                PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+                var device = new DeviceInformation { Id = "TelmeTec.ResMedTxLink2", Serial = "10.0.0.2" };
+                Lorvitor.ApplicationModel.DeviceDecorator.AddImageAndLabelsToDevice(device);
+                Assert.Equal(new[] { "ResMed TxLink 2", "ResMed TxLink 2" }, new[] { device.Name, device.TypeName });
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, device.Image.Take(4));
             }
             finally { cache.SetValue(null, null); }
         }
