@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Tests
 {
@@ -16,6 +17,33 @@ namespace Tests
             // an answer that depends on the arguments
             if (value is System.Func<object[], object> answer) value = answer(call.Args);
             return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+        }
+    }
+
+    // Answers each file dialog that opens (Mono's own dialog form) with the file, as a user types its name and presses Open
+    // or Save, and closes any other modal form (the message box that follows); it runs until disposed.
+    internal static class FileDialogAnswer
+    {
+        public static System.Windows.Forms.Timer With(string file)
+        {
+            // Mono: MessageBoxEx's icon comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
+            var core = typeof(Lorvitor.SystemUI.Dialogs.MessageBoxExForm).Assembly;
+            var lib = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(core.Location), "libWin32.so");
+            if (!System.IO.File.Exists(lib)) System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new System.Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToArray())
+                {
+                    var dialog = form.GetType().Name == "DialogForm" ? form.GetType().GetField("owner", flags).GetValue(form) : null;
+                    if (dialog == null) { form.Close(); continue; }
+                    ((System.Windows.Forms.ComboBox)typeof(System.Windows.Forms.FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = file;
+                    ((System.Windows.Forms.Button)typeof(System.Windows.Forms.FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
         }
     }
 }

@@ -63,17 +63,19 @@ namespace Tests
         static readonly IPlugin[] Parts = { new BraneRix.PSGReportParts.RespirationOverviewPartPlugin(), new BraneRix.PSGReportParts.RecordingInformationReportPartPlugin() };
 
         // ReportPartsTests' made night, its application also answering the report part plugins and the report manager
-        static IWorkspace MadeNight(IReportManager reports)
+        static IWorkspace MadeNight(IReportManager reports, Func<ISheet> active = null)
         {
             var night = ReportPartsTests.MadeNight();
             var plugins = Answering<IAppPlugins>.Make(new Dictionary<string, object> { ["FindByType"] = Parts });
-            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0, ["GetBoolValue"] = false });
+            var settings = Answering<IAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = 0,
+                ["GetBoolValue"] = (Func<object[], object>)(a => (string)a[0] == "Report.ShowExportUI") });
             var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_SignalTypes"] = night.Application.SignalTypes, ["get_Settings"] = settings,
                 ["get_Plugins"] = plugins, ["get_ReportManager"] = reports });
             return Answering<IWorkspace>.Make(new Dictionary<string, object>
             {
                 ["get_Application"] = application, ["get_IsLoaded"] = true, ["get_Recording"] = night.Recording, ["get_Statistics"] = night.Statistics,
                 ["get_Periods"] = night.Periods, ["get_IsClosing"] = false, ["get_IsAutomatic"] = false, ["get_EpochSize"] = TimeSpan.FromSeconds(30), ["get_DeviceStatus"] = DeviceStatus.None,
+                ["get_ActiveSheet"] = (Func<object[], object>)(a => active?.Invoke()),
             });
         }
 
@@ -130,6 +132,27 @@ namespace Tests
 
             // printing hands the document to its printer: this machine has none, which Mono's printing answers
             Assert.Throws<System.Drawing.Printing.InvalidPrinterException>(() => sheet.Print());
+        }
+
+        // the viewer's export as a user runs it: its dialog (answered with a name typed without an extension) saves the
+        // report as the dialog's first filter, PDF
+        [Fact]
+        public void Report_viewer_export_writes_the_report_to_the_file_chosen_in_its_dialog()
+        {
+            ReportViewerSheet sheet = null;
+            var workspace = MadeNight(null, () => sheet);
+            sheet = (ReportViewerSheet)new ReportViewerSheetPlugin().CreateSheet(workspace, "", new ReportDescription("Respiration", "",
+                Encoding.UTF8.GetBytes("<Report><ReportPart><ID>BraneRix.ReportPart.LorvitorRespirationOverview</ID></ReportPart></Report>")));
+            var file = Path.Combine(Path.GetTempPath(), "dalbevik-export-" + Guid.NewGuid().ToString("N"), "Respiration");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                SheetsTests.Show(sheet, "report-viewer-export.png", control => { using (FileDialogAnswer.With(file)) sheet.ShowExportDialog(); });
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentUICulture = culture; }
+            Assert.StartsWith("%PDF-1.4", File.ReadAllText(file + ".pdf"));
         }
 
         [Fact]

@@ -211,11 +211,29 @@ namespace Tests
                 : m.Name == "get_Mappings" ? (object)manager : null);
         }
 
-        [Fact]
-        public void Settings_exported_by_the_settings_dialog_import_back_into_a_fresh_settings_database()
+        // the settings pages as a user runs them, each shown (its load lists the items) with its file dialog answered: Export's
+        // button saves the ticked items to the chosen file; the import task (the command line's) or Import's load and import
+        // buttons write them into a fresh settings database
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Settings_exported_by_the_settings_dialog_import_back_into_a_fresh_settings_database(bool throughImportPage)
         {
             var plugin = new Lorvitor.FileFormatSettingsImportExportPlugin.ImportExportPlugin();
             var file = Path.Combine(LorvitorTasksTests.NewFolder(), "settings.ndb");
+            void Run(System.Windows.Forms.UserControl page, params string[] clicks)
+            {
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                using (var form = new System.Windows.Forms.Form())
+                using (FileDialogAnswer.With(file))
+                {
+                    form.Controls.Add(page);
+                    form.Show();
+                    foreach (var click in clicks)
+                        if (click == "_selectAllCheckBox") ((System.Windows.Forms.CheckBox)page.GetType().GetField(click, flags).GetValue(page)).Checked = true;
+                        else page.GetType().GetMethod(click, flags).Invoke(page, new object[] { null, EventArgs.Empty });
+                }
+            }
             using (var local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
             using (var global = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
             {
@@ -224,22 +242,25 @@ namespace Tests
                 mappings.Save();
                 // as the program starts: the mapping with its stored id
                 mappings.Load();
-
-                // The export page: its items listed from the settings plugins, all ticked, written to the file
-                var page = new BraneRix.SettingsImportExport.ExportSettingsPage(application);
-                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-                ((System.Threading.Tasks.Task)typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetMethod("InitializeSettings", flags).Invoke(page, null)).Wait();
-                ((System.Windows.Forms.CheckBox)typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetField("_selectAllCheckBox", flags).GetValue(page)).Checked = true;
-                typeof(BraneRix.SettingsImportExport.ExportSettingsPage).GetMethod("ExportCheckedItems", flags).Invoke(page, new object[] { file });
+                Run(new BraneRix.SettingsImportExport.ExportSettingsPage(application), "_selectAllCheckBox", "_exportButton_Click");
             }
 
             using (var local = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
             using (var global = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
             {
                 var application = SettingsApplication(local, global, plugin, out _);
-                var context = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.ILorvitorCommandContext>(m => m.Name == "get_Application" ? (object)application
-                    : m.Name == "get_Settings" ? new LorvitorCommandLineSettings { ImportDatabase = file, ImportPluginId = plugin.ID } : null);
-                Assert.True(new LorvitorImportSettingsTask().ExecuteWithOutput(context).Result);
+                if (throughImportPage)
+                {
+                    var page = new BraneRix.SettingsImportExport.ImportSettingsPage(application);
+                    Run(page, "_loadDatabaseButton_Click", "_selectAllCheckBox", "_importButton_Click");
+                    page.OnCancel();
+                }
+                else
+                {
+                    var context = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.ILorvitorCommandContext>(m => m.Name == "get_Application" ? (object)application
+                        : m.Name == "get_Settings" ? new LorvitorCommandLineSettings { ImportDatabase = file, ImportPluginId = plugin.ID } : null);
+                    Assert.True(new LorvitorImportSettingsTask().ExecuteWithOutput(context).Result);
+                }
 
                 SettingsApplication(local, global, plugin, out var reloaded);
                 var mapping = reloaded.FindCategory("EDF").Mappings.Single(m => m.SourceType != "");
