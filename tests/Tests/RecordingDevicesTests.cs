@@ -256,5 +256,36 @@ namespace Tests
                 wizard.Close();
             }
         }
+
+        [Fact]
+        public void A1_plugin_opens_the_template_wizard_on_a_new_template_filled_with_the_A1s_channels_and_a_reference()
+        {
+            var application = SensorsApplication("Cup");
+            var workspace = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IWorkspace>(m => m.Name == "get_Application" ? application : null);
+            var callbacks = new List<object>();
+            new BraneRix.Devices.AlsaVia.A1.LorvitorPSGDeviceUIPlugin().RegisterUIHandlers(Answering<Lorvitor.ApplicationModel.IDeviceUIHandler>.Make(
+                new Dictionary<string, object> { ["RegisterCallbackHandler"] = (Func<object[], object>)(a => { callbacks.Add(a[2]); return null; }) }));
+            RecordingTemplate edited = null;
+            var checkedAgainst = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var wizard = System.Windows.Forms.Application.OpenForms.OfType<BraneRix.Devices.AlsaVia.A1.LorvitorPSGRecordingTemplateWizard>().FirstOrDefault(f => f.Visible);
+                if (wizard == null) return;
+                timer.Stop();
+                edited = wizard.RecordingTemplate;
+                _ = wizard.Wizard.WizardPages[0].IsValid;
+                wizard.Close();
+            };
+            timer.Start();
+            // as AddRecordingTemplateDialog hands it: a new template of the A1 recorder
+            try { callbacks.OfType<Lorvitor.ApplicationModel.DeviceUITemplate>().Single()(workspace, "TelmeTec.A1Device", new RecordingTemplate(), (a, b) => { checkedAgainst.Add(b); return true; }); }
+            finally { timer.Dispose(); }
+            // the name is checked against the A1 recorder's templates
+            Assert.Equal("TelmeTec.A1Device", Assert.Single(checkedAgainst.Distinct()));
+            Assert.Equal(32, edited.Channels.Count);
+            Assert.NotNull(edited.Channels.FindByName("Audio"));
+            Assert.Single(edited.References);
+        }
     }
 }
