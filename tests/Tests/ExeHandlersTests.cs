@@ -38,7 +38,10 @@ namespace Tests
                 var stderr = process.StandardError.ReadToEndAsync();
                 Assert.True(process.WaitForExit(180000), "Dalbevik.exe " + args + " did not end");
                 Assert.True(process.ExitCode == 0, stdout.Result + stderr.Result);
-                return stdout.Result;
+                // the console ticker's thread writes "...waiting..." and ". " each second a task runs, and may land before or after
+                // another line's text: dropped
+                return System.Text.RegularExpressions.Regex.Replace(stdout.Result.Replace("...waiting...", ""), @"^(\. )+|(\. )+$", "",
+                    System.Text.RegularExpressions.RegexOptions.Multiline);
             }
         }
 

@@ -151,10 +151,9 @@ namespace Tests
                 }
 
                 var printed = ExeHandlersTests.Run(root, work, "wfl steps.wfl /datapath data /outputpath out");
-                // (the console ticker appends ". " each second a stage runs, from its own thread)
-                Assert.Equal(2, printed.Split('\n').Count(l => l.TrimEnd().TrimEnd('.', ' ').EndsWith("Workflow Done")));
+                Assert.Equal(2, printed.Split('\n').Count(l => l.TrimEnd().EndsWith("Workflow Done")));
                 // each run logs the window it made active (from, to)
-                Assert.Equal(2, printed.Split('\n').Count(l => l.Contains(Start.AddSeconds(30).ToString()) && l.TrimEnd().TrimEnd('.', ' ').EndsWith(Start.AddSeconds(50).ToString())));
+                Assert.Equal(2, printed.Split('\n').Count(l => l.Contains(Start.AddSeconds(30).ToString()) && l.TrimEnd().EndsWith(Start.AddSeconds(50).ToString())));
                 var csv = File.ReadAllLines(Path.Combine(work, "out", "results.csv"));
                 Assert.Equal("FolderName,ScoringName", csv[0]);
                 Assert.Equal(new[] { "night1,night", "night2,night" }, csv.Skip(1).OrderBy(l => l));
