@@ -29,6 +29,12 @@ namespace BraneRix.UI.Forms.Controls
                     if (data is ILorvitorCloudProgressBarArgs progressArgs)
                         dialog = new LorvitorCloudDownloadSignalsDialog(progressArgs);
                     break;
+                case DialogID.SheetProperties:
+                case DialogID.SignalSheetPropertiesDialog:
+                case DialogID.SignalProperties:
+                case DialogID.ColumnProperties:
+                    dialog = new FormattingEditorsDialog(_workspace, data);
+                    break;
             }
 
             using (dialog)

@@ -33,8 +33,40 @@ namespace Tests
             static readonly IAnalysisProtocolManager Protocols = Answer<IAnalysisProtocolManager>((m, a) => m.Name == "get_Detectors" ? Detectors
                 : m.Name == "FindDetector" ? Detectors.FirstOrDefault(d => d.ID == (string)a[0]) : m.Name == "IsLicensed" ? (object)true
                 : m.Name == "get_Protocols" ? Answer<IAnalysisProtocols>((n, b) => n.Name == "List" ? new IAnalysisProtocol[0] : null) : null);
+            // the formatting editors that the sheet plugins register (their templates: none found)
+            readonly IFormattingEditors _editors = new BraneRix.UI.Core.FormattingEditors();
+            static readonly ITemplateManager Templates = Answering<ITemplateManager>.Make(new System.Collections.Generic.Dictionary<string, object>());
             protected override object Invoke(MethodInfo method, object[] args) =>
-                method.Name == "get_LocalData" ? Local : method.Name == "get_Events" ? Events : method.Name == "get_AnalysisProtocolManager" ? Protocols : base.Invoke(method, args);
+                method.Name == "get_LocalData" ? Local : method.Name == "get_Events" ? Events : method.Name == "get_AnalysisProtocolManager" ? Protocols
+                : method.Name == "get_FormattingEditors" ? _editors : method.Name == "get_Templates" ? Templates : base.Invoke(method, args);
+        }
+
+        /// <summary>The main window's dialogs (its IAppService's form owns them), the sheet plugin registered with the application.</summary>
+        internal static Form AddDialogs(Workspace workspace, IAppAddin plugin)
+        {
+            plugin.Register(workspace.Application);
+            var window = new Form();
+            workspace.AddService(typeof(BraneRix.UI.Core.IAppService), Answering<BraneRix.UI.Core.IAppService>.Make(new System.Collections.Generic.Dictionary<string, object> { ["get_MainForm"] = window }));
+            workspace.AddService(typeof(IDialogs), new BraneRix.UI.Forms.Controls.Dialogs { Workspace = workspace });
+            return window;
+        }
+
+        /// <summary>Answers the next properties dialog as a user does: its tab named so selected, edited, then OK or Cancel.</summary>
+        internal static System.Windows.Forms.Timer AnswerProperties(string tab, Action<Control> edit, DialogResult answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<BraneRix.UI.Forms.Dialogs.FormattingEditorsDialog>().FirstOrDefault(f => f.Visible);
+                var tabs = dialog?.Controls.OfType<TabControl>().Single();
+                if (tabs == null) return;
+                if (tabs.SelectedTab.Text != tab) { tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == tab); return; }
+                timer.Stop();
+                edit(tabs.SelectedTab);
+                ((Button)(answer == DialogResult.OK ? dialog.AcceptButton : dialog.CancelButton)).PerformClick();
+            };
+            timer.Start();
+            return timer;
         }
 
         static T Answer<T>(Func<MethodInfo, object[], object> answer)
@@ -152,6 +184,28 @@ namespace Tests
             }
         }
     
+
+        [Fact]
+        public void A_marker_grid_columns_Properties_applies_the_format_chosen_in_its_dialog()
+        {
+            var workspace = OpenRecording();
+            var plugin = new BraneRix.MarkerGridSheet.MarkerGridSheetPlugin();
+            var sheet = (BraneRix.MarkerGridSheet.MarkerGridSheet)workspace.AddNewSheet(plugin, true);
+            using (AddDialogs(workspace, plugin))
+                Show(sheet, "marker-grid-properties.png", c =>
+                {
+                    var duration = sheet.Create("MarkerGrid.MarkerDurationColumn", sheet.GetDefaultColumnProperties("MarkerGrid.MarkerDurationColumn"));
+                    sheet.Add(duration);
+                    Assert.Equal(12.0.ToString("n4"), duration.GetFormattedValues(0)[0]);
+                    // the column's header double-clicked; the dialog's Number tab: one decimal place, OK
+                    var grid = All(c).OfType<BraneRix.UI.Forms.GridControl.Grid>().Single();
+                    var header = new MouseEventArgs(MouseButtons.Left, 2, 60, 5, 0);
+                    using (AnswerProperties(new BraneRix.MarkerGridSheet.Formats.MarkerNumberFormatEditor().Name, p => All(p).OfType<NumericUpDown>().Single().Value = 1, DialogResult.OK))
+                        foreach (var name in new[] { "OnMouseDown", "OnMouseDoubleClick" })
+                            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { header });
+                    Assert.Equal(12.0.ToString("n1"), duration.GetFormattedValues(0)[0]);
+                });
+        }
 
         [Fact]
         public void The_marker_grid_formula_page_refuses_a_malformed_formula_and_an_unknown_column()

@@ -17,7 +17,7 @@ namespace Tests
     [Collection("PluginLoader")]
     public class SignalSheetTests
     {
-        // SheetsTests' application, with event types that can be listed (none) and looked up (a proxy each)
+        // SheetsTests' application, with event types that can be listed (none) and looked up (a proxy each), and no event groups
         public class AppProxy : SheetsTests.AppProxy
         {
             static T Answer<T>(Func<MethodInfo, object[], object> answer)
@@ -30,7 +30,8 @@ namespace Tests
             }
             static readonly IEventTypes Types = Answer<IEventTypes>((m, a) => m.Name == "GetEnumerator" ? Enumerable.Empty<IEventType>().GetEnumerator()
                 : m.Name == "get_Item" ? Answer<IEventType>((n, b) => n.Name == "get_Properties" ? Answer<IEventTemplate>((q, c) => q.Name == "get_Label" ? "label" : null) : null) : m.Name == "get_Count" ? (object)0 : null);
-            static readonly IEventManager Events = Answer<IEventManager>((m, a) => m.Name == "get_Types" ? Types : null);
+            static readonly IEventGroups Groups = Answer<IEventGroups>((m, a) => m.Name == "GetEnumerator" ? Enumerable.Empty<IEventGroup>().GetEnumerator() : null);
+            static readonly IEventManager Events = Answer<IEventManager>((m, a) => m.Name == "get_Types" ? Types : m.Name == "get_Groups" ? Groups : null);
             // the application settings: each setting's default (the settings' own default argument where one is given)
             static readonly IAppSettings Settings = Answer<IAppSettings>((m, a) => a != null && a.Length == 2 && m.ReturnType == a[1]?.GetType() ? a[1] : null);
             protected override object Invoke(MethodInfo method, object[] args) =>
@@ -105,6 +106,30 @@ namespace Tests
             Assert.Equal(new[] { caret.Period.From }, scored.Select(m => m.Period.From));
             // as the main window closes it: the canvas stops drawing
             workspace.Sheets.Close(sheet);
+        }
+
+        [Fact]
+        public void The_sheets_Properties_applies_a_changed_sheet_setting_and_Cancel_leaves_it()
+        {
+            var (workspace, sheet) = OpenSheet();
+            using (SheetsTests.AddDialogs(workspace, new SignalSheetPlugin()))
+                SheetsTests.Show(sheet, "signal-sheet-properties.png", c =>
+                {
+                    sheet.CreateTemplate.Apply(sheet);
+                    var grid = sheet.DrawMajorGrid;
+                    // the sheet's context menu ▸ Properties; the dialog's sheet tab: its major grid toggled, then Cancel or OK
+                    void Properties(System.Windows.Forms.DialogResult answer)
+                    {
+                        var menu = new System.Windows.Forms.ContextMenuStrip();
+                        sheet.AddContextMenuItems(menu.Items);
+                        using (SheetsTests.AnswerProperties(Lorvitor.CommonStrings.Strings.SheetProperties, p => ((System.Windows.Forms.CheckBox)p.Controls.Find("_drawMajorGrid", true).Single()).Checked ^= true, answer))
+                            menu.Items.OfType<System.Windows.Forms.ToolStripMenuItem>().Single(i => i.Text == Lorvitor.CommonStrings.Strings.Properties).PerformClick();
+                    }
+                    Properties(System.Windows.Forms.DialogResult.Cancel);
+                    Assert.Equal(grid, sheet.DrawMajorGrid);
+                    Properties(System.Windows.Forms.DialogResult.OK);
+                    Assert.Equal(!grid, sheet.DrawMajorGrid);
+                });
         }
 
         // the pixels of the trace's colour, as the view draws itself on its canvas
