@@ -32,9 +32,9 @@ namespace BraneRix.DataEngine.EDFFileFormat
     /// <summary>Written from its callers: the EDF plugins' ids and names.</summary>
     internal static class PluginIDAndName
     {
-        public const string EDFPlus_ID = "EDF_PLUS_EXPORT";
+        public const string EDFPlus_ID = "BraneRix.EDFExport";
         public const string EDFPlus_Name = "EDF+";
-        public const string EDF_Alice_ID = "EDF_ALICE_EXPORT";
+        public const string EDF_Alice_ID = "BraneRix.EDFAliceExport";
         public const string EDF_SomnoStar_ID = "EDF_SOMNOSTAR_EXPORT";
     }
 

@@ -160,5 +160,22 @@ namespace Tests
                 try { Directory.Delete(root, true); } catch (IOException) { }
             }
         }
+
+        [Fact]
+        public void Export_run_by_the_exe_writes_each_night_of_the_recording_through_the_EDF_export_plugin()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dalbevik-exe-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var work = MakeRecording(root);
+                var printed = Run(root, work, "/lorvitor /recording rec /export out/night.edf");
+                Assert.DoesNotContain("Fail", printed);
+                Assert.Equal("0       ", File.ReadAllText(Path.Combine(work, "out", "night_1.edf")).Substring(0, 8));
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
     }
 }
