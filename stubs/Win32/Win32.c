@@ -10,9 +10,12 @@
    - SHGetFileInfo (shell32; 156's SystemImageList, which 064's batch runner shows its output files with): the shell's
      image list of file icons; here one list standing for it, in which every file's icon is the first (index 0).
    - ScrollWindowEx (user32; 151's CanvasControl): no pixels are moved; the whole clip rectangle is given back as the
-     area to repaint. */
+     area to repaint.
+   - GetDiskFreeSpaceEx (kernel32; 156's export wizard's period page): the free and total bytes of the file system that
+     holds the directory (statvfs). */
 #include <stdint.h>
 #include <string.h>
+#include <sys/statvfs.h>
 
 extern int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, unsigned char *scan0, void **bitmap);
 extern int GdipDisposeImage(void *image);
@@ -101,4 +104,15 @@ void *SHGetFileInfo(const void *pszPath, uint32_t dwFileAttributes, SHFILEINFO_H
 		psfi->dwAttributes = 0;
 	}
 	return &system_image_list;
+}
+
+int32_t GetDiskFreeSpaceEx(const char *directory, uint64_t *freeBytesAvailable, uint64_t *totalBytes, uint64_t *totalFreeBytes)
+{
+	struct statvfs fs;
+	if (directory == NULL || statvfs(directory, &fs) != 0)
+		return 0;
+	if (freeBytesAvailable != NULL) *freeBytesAvailable = (uint64_t)fs.f_bavail * fs.f_frsize;
+	if (totalBytes != NULL) *totalBytes = (uint64_t)fs.f_blocks * fs.f_frsize;
+	if (totalFreeBytes != NULL) *totalFreeBytes = (uint64_t)fs.f_bfree * fs.f_frsize;
+	return 1;
 }

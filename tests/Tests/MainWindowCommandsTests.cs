@@ -109,6 +109,52 @@ namespace Tests
             Assert.True(import.Enabled);
         }
 
+        [Fact]
+        public void Export_recording_walks_the_export_wizard_to_finish_and_writes_the_EDF_file()
+        {
+            // Mono: the period page's free space comes from libWin32.so (stubs/Win32)
+            SignalSheetViewsTests.Natives(typeof(Workspace).Assembly);
+            var workspace = NewWorkspace();
+            // behind the licence check: the application's plugins hold the EDF exports (unlicensed, Register would refuse them);
+            // its settings over in-memory databases (as its InitializeApplicationSettings makes them)
+            void Set(string field, object value) => typeof(BraneRix.UI.Core.Application).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(workspace.Application, value);
+            Set("_plugins", new AppPlugins(new IPlugin[] { new BraneRix.DataEngine.EDFFileFormat.EDFSAliceExportPlugin(), new BraneRix.DataEngine.EDFFileFormat.EDFPlusExportPlugin() }));
+            Set("_settings", Activator.CreateInstance(typeof(Workspace).Assembly.GetType("BraneRix.UI.Core.ApplicationDataSettings"),
+                BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), null));
+            workspace.AddService(typeof(IRecordingBrowser), Stand.Of<IRecordingBrowser>(new List<string>(), new Dictionary<string, object> { ["BrowseForRecording"] = Recording() }));
+            Run(workspace, new OpenRecordingCommand(new ToolStripMenuItem()));
+            // a recording of the LORVITOR type (the export page offers other recordings the LORVITOR exports only)
+            workspace.Recording.Info.Type = "LORVITOR";
+            var path = Path.Combine(LorvitorTasksTests.NewFolder(), "night.edf");
+            string preselected = null;
+            using (var main = new Form())
+            using (var timer = new Timer { Interval = 200 })
+            {
+                main.Show();
+                workspace.AddService(typeof(IAppService), Stand.Of<IAppService>(new List<string>(), new Dictionary<string, object> { ["get_MainForm"] = main }));
+                workspace.AddService(typeof(IDialogs), new BraneRix.UI.Forms.Controls.Dialogs { Workspace = workspace });
+                // the user: the preselected format (EDF+) kept, the file typed, Next to the last page, Finish
+                timer.Tick += (s, e) =>
+                {
+                    var wizard = System.Windows.Forms.Application.OpenForms.OfType<BraneRix.UI.Forms.WizardDialog>().FirstOrDefault();
+                    if (wizard == null) return;
+                    // the first page is shown (its Load fills the formats) on the next tick
+                    if (wizard.Wizard.ActivePage == null) { wizard.Wizard.Next(); return; }
+                    timer.Stop();
+                    var first = wizard.Wizard.ActivePage;
+                    preselected = ((IPlugin)first.Controls.OfType<ComboBox>().Single().SelectedItem).ID;
+                    first.Controls.OfType<TextBox>().Single().Text = path;
+                    while (!wizard.Wizard.IsAtEnd) wizard.Wizard.Next();
+                    ((Button)typeof(BraneRix.UI.Forms.WizardDialog).GetField("_finishButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).PerformClick();
+                };
+                timer.Start();
+                Run(workspace, new ExportRecordingCommand(new ToolStripMenuItem()));
+                for (var i = 0; i < 100 && !File.Exists(path); i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            }
+            Assert.Equal("BraneRix.EDFExport", preselected);
+            Assert.Equal("0       ", File.ReadAllText(path).Substring(0, 8));
+        }
+
         // a signal sheet (a plugin's, in the program) that logs every call
         static ISignalSheet Sheet(List<string> log, Dictionary<string, object> answers = null) => Stand.Of<ISignalSheet>(log, answers);
 

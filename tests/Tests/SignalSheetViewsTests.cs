@@ -20,15 +20,21 @@ namespace Tests
 
         internal static BraneRix.UI.Core.Workspace OpenRecording(params (SignalType, string, double)[] constants) => OpenRecording(DispatchProxy.Create<IApplication, SignalSheetTests.AppProxy>(), constants);
 
-        internal static BraneRix.UI.Core.Workspace OpenRecording(IApplication application, params (SignalType, string, double)[] constants)
+        // Mono: libWin32.so (stubs/Win32) and each assembly's dllmap config, looked for beside the shadow copies
+        internal static void Natives(params System.Reflection.Assembly[] assemblies)
         {
-            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
-            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
+            foreach (var assembly in assemblies)
                 foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
                 {
                     var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
                     if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
                 }
+        }
+
+        internal static BraneRix.UI.Core.Workspace OpenRecording(IApplication application, params (SignalType, string, double)[] constants)
+        {
+            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32)
+            Natives(typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly);
             var dir = Path.Combine(Path.GetTempPath(), "signalsheetviews-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (var (type, label, rate, value) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0, double.NaN), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0, double.NaN) }
