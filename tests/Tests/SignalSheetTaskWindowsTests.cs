@@ -100,6 +100,78 @@ namespace Tests
             });
         }
 
+        // AppProxy with the event classes, groups and types the event manager page reads (each type labelled "label") and signal types
+        public class EventsAppProxy : AppProxy
+        {
+            static readonly Lorvitor.ComponentModel.IEventTemplate Template = Answer<Lorvitor.ComponentModel.IEventTemplate>((m, a) => m.Name == "get_Label" ? "label" : m.Name == "get_Visible" ? (object)true : null);
+            static T Listing<T, E>(Func<object> item) => Answer<T>((m, a) => m.Name == "GetEnumerator" ? Enumerable.Empty<E>().GetEnumerator() : m.Name == "get_Item" ? item() : null);
+            static readonly Lorvitor.ComponentModel.IEventManager Events = Answer<Lorvitor.ComponentModel.IEventManager>((m, a) =>
+                m.Name == "get_Types" ? Listing<Lorvitor.ComponentModel.IEventTypes, Lorvitor.ComponentModel.IEventType>(() => Answer<Lorvitor.ComponentModel.IEventType>((n, b) => n.Name == "get_Properties" ? Template : null))
+                : m.Name == "get_Classes" ? Listing<Lorvitor.ComponentModel.IEventClasses, Lorvitor.ComponentModel.IEventClass>(() => null)
+                : m.Name == "get_Groups" ? (object)Listing<Lorvitor.ComponentModel.IEventGroups, Lorvitor.ComponentModel.IEventGroup>(() => null) : null);
+            readonly BraneRix.DataEngine.SignalTyping.SignalTypeManager _types = new BraneRix.DataEngine.SignalTyping.SignalTypeManager();
+            protected override object Invoke(System.Reflection.MethodInfo method, object[] args) =>
+                method.Name == "get_Events" ? Events : method.Name == "get_SignalTypes" ? _types : base.Invoke(method, args);
+        }
+
+        [Fact]
+        public void A_marker_types_properties_in_the_event_list_open_the_event_manager_page_listing_the_type_for_editing()
+        {
+            var workspace = SignalSheetViewsTests.OpenRecording(System.Reflection.DispatchProxy.Create<IApplication, EventsAppProxy>());
+            var type = SheetsTests.Markers[0].Item3;
+            var name = type.ToString();
+            Assert.True(workspace.Recording.Scorings.Active.Add(new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(Start, TimeSpan.FromSeconds(10)), type)));
+            // the user's settings: the type and its class under the names the page reads
+            var data = BraneRix.Data.Sqlite.DefaultData.CreateInMemory();
+            Lorvitor.ComponentModel.SettingsPropertiesManager.SetDatabases(data, null);
+            Lorvitor.ComponentModel.SettingsPropertiesManager.SaveDirect(data, "EventClass", Lorvitor.ComponentModel.MarkerType.Parse(name).Name.ToString(), "Label", "Family", false);
+            Lorvitor.ComponentModel.SettingsPropertiesManager.SaveDirect(data, "EventType", name, "Label", "Event", false);
+            try
+            {
+                ShowBesideSheet(workspace, new EventListControlPlugin(), "event-list-properties.png", control =>
+                {
+                    workspace.AddService(typeof(BraneRix.UI.Core.IAppService), Answering<BraneRix.UI.Core.IAppService>.Make(new System.Collections.Generic.Dictionary<string, object> { ["get_MainForm"] = control.FindForm() }));
+                    workspace.AddService(typeof(IDialogs), new BraneRix.UI.Forms.Controls.Dialogs { Workspace = workspace });
+                    var list = All(control).OfType<ListView>().Single(l => l.ContextMenuStrip != null);
+                    for (var i = 0; i < 100 && list.Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                    list.Items[0].Selected = true;
+                    // the user: the type's row edited (its default duration 25 s), OK there and in the dialog
+                    bool editing = false, edited = false;
+                    var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            var typeDialog = Application.OpenForms.OfType<BraneRix.UI.Forms.Settings.EventTypeDialog>().FirstOrDefault();
+                            if (typeDialog != null)
+                            {
+                                typeDialog.Controls.OfType<NumericUpDown>().Single().Value = 25;
+                                ((Button)typeDialog.AcceptButton).PerformClick();
+                                edited = true;
+                                return;
+                            }
+                            var settings = Application.OpenForms.OfType<BraneRix.UI.Forms.Settings.SettingsDialog>().FirstOrDefault();
+                            var page = settings == null ? null : All(settings).OfType<BraneRix.UI.Forms.Settings.EventTypeEditor>().SingleOrDefault();
+                            if (page == null || !page.IsInitialized || editing && !edited) return;
+                            if (!editing)
+                            {
+                                editing = true;
+                                All(page).OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(item => (string)item.Tag == name).Selected = true;
+                                settings.BeginInvoke(new Action(() => typeof(BraneRix.UI.Forms.Settings.EventTypeEditor).GetMethod("OnEdit", flags).Invoke(page, null)));
+                                return;
+                            }
+                            timer.Stop();
+                            ((Button)typeof(BraneRix.UI.Forms.Settings.SettingsDialog).GetField("_okButton", flags).GetValue(settings)).PerformClick();
+                        };
+                        timer.Start();
+                        list.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "_propertiesToolStripMenuItem").PerformClick();
+                    }
+                    Assert.True(edited);
+                });
+            }
+            finally { Lorvitor.ComponentModel.SettingsPropertiesManager.SetDatabases(null, null); }
+        }
+
         [Fact]
         public void The_technician_notes_window_shows_the_recording_notes()
         {
