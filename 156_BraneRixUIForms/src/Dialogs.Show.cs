@@ -3,13 +3,14 @@ using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Cloud;
 using BraneRix.UI.Forms.Dialogs;
+using BraneRix.UI.Forms.Settings;
 
 namespace BraneRix.UI.Forms.Controls
 {
     // Show(DialogID, object) of IDialogs: each id opens the dialog that Core has for it,
     // owned by the main form (ShowDialog in Dialogs.cs). Ids without a dialog in Core give DialogResult.None, as ShowDialog
-    // does without a dialog: Aliasing, MarkerTypes, RereferencedSignal, RecordingProperties, Properties, Periods,
-    // Powerbands; DerivedSignal, SelectInputSignal,
+    // does without a dialog: Aliasing, MarkerTypes, RecordingProperties, Properties, Periods,
+    // Powerbands; SelectInputSignal,
     // RecordingExport: left out.
     public partial class Dialogs
     {
@@ -25,6 +26,28 @@ namespace BraneRix.UI.Forms.Controls
                     if (data is UploadRecordingArgs args)
                         dialog = new LorvitorCloudUploadRecordingDialog(args);
                     break;
+                case DialogID.RereferencedSignal:
+                case DialogID.ReferencedSignal:
+                {
+                    var reference = new RereferencedSignalBridge();
+                    dialog = new NewSignalWizard(_workspace, Lorvitor.CommonStrings.Strings.NewRereferencedSignal, () => new[] { reference.RereferencedSignal },
+                        id == DialogID.ReferencedSignal, new ReferenceSignalsPage(_workspace.Recording, reference),
+                        new ReferencePropertiesPage(reference, _workspace.Application.SignalTypes));
+                    break;
+                }
+                case DialogID.DerivedSignal:
+                {
+                    // a signal handed in (the signal list's selected one) is the input, its page left out; without one the new
+                    // signals go on the active sheet too
+                    var derived = new CustomDerivedSignalBridge { EpochSize = _workspace.EpochSize };
+                    var input = data as ISignal;
+                    if (input != null)
+                        derived.InputSignals = new[] { input };
+                    dialog = new NewSignalWizard(_workspace, Lorvitor.CommonStrings.Strings.NewDerivedSignal, () => derived.CustomDerivedSignals, input == null,
+                        input == null ? new CustomDerivedSignalInputPage(_workspace.Recording, derived) : null,
+                        new CustomDerivedSignalPage(_workspace.Application.Settings, _workspace.CustomDerivedSignals, derived));
+                    break;
+                }
                 case DialogID.SignalDownload:
                     if (data is ILorvitorCloudProgressBarArgs progressArgs)
                         dialog = new LorvitorCloudDownloadSignalsDialog(progressArgs);

@@ -39,7 +39,7 @@ namespace Tests
                 " BraneRix.UI.Forms.FileSystemListView BraneRix.UI.Forms.OpenRecordingDialog" +
                 " BraneRix.UI.Forms.Settings.AllSettingsPage BraneRix.UI.Forms.Settings.CustomDerivedSignalInputPage" +
                 " BraneRix.UI.Forms.Settings.DerivedSignalInputPage BraneRix.UI.Forms.Settings.DerivedSignalPage" +
-                " BraneRix.UI.Forms.Settings.LorvitorUpgrade BraneRix.UI.Forms.Settings.PluginPropertyDialog" +
+                " BraneRix.UI.Forms.Settings.LorvitorUpgrade BraneRix.UI.Forms.Settings.PluginPropertyDialog BraneRix.UI.Forms.Settings.ReferenceSignalsPage" +
                 " BraneRix.UI.Forms.Settings.SelectSignalType2 BraneRix.UI.Forms.Settings.SignalGroupEditor2" +
                 " BraneRix.UI.Forms.Settings.SignalTypeEditor2 BraneRix.UI.Forms.Dialogs.ExportSelectFileFormatPage" +
                 " BraneRix.UI.Forms.Dialogs.ExportSelectRecordingPeriodPage" +

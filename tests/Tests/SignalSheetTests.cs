@@ -49,7 +49,7 @@ namespace Tests
         }
 
         // the recording (thorax 10 Hz, abdomen 5 Hz: 100 sin(t), 120 s) opened by the workspace, and its signal sheet
-        static (BraneRix.UI.Core.Workspace, SignalSheet) OpenSheet()
+        static (BraneRix.UI.Core.Workspace, SignalSheet) OpenSheet(params string[] unipolarEeg)
         {
             // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
             foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
@@ -61,9 +61,10 @@ namespace Tests
             // a recording written by the writer, as SheetsTests.OpenRecording makes it
             var dir = Path.Combine(Path.GetTempPath(), "signalsheet-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) })
+            foreach (var (type, label, rate) in new[] { (SignalTypes.ThoraxBeltAC, "Thorax", 10.0), (SignalTypes.AbdomenBeltAC, "Abdomen", 5.0) }
+                .Concat(unipolarEeg.Select(e => (SignalType.Parse("EEG", e), e, 10.0))))
             {
-                var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1" };
+                var template = new ChannelTemplate { Type = type, Label = label, SamplingRate = rate, Format = DataFormat.Int16, Scale = 0.5, Offset = 1, HASH = "rec-1", IsBipolar = !unipolarEeg.Contains(label) };
                 var signal = (Lorvitor.PriraRa.LorvitorSignal3)new Lorvitor.PriraRa.LorvitorFileFormat().CreateSignal(dir, template, true, false);
                 signal.CreateSession(DateTime.Parse("2024-03-01 22:00:00"));
                 Assert.True(signal.ActiveSession.Write(Enumerable.Range(0, (int)(rate * 120)).Select(i => 100 * Math.Sin(i / rate)).ToArray()));
@@ -175,6 +176,89 @@ namespace Tests
                 }
             });
             workspace.Sheets.Close(sheet);
+        }
+
+        // the sheet's Add signal handler (reference or derived) run as its menu runs it, on a sheet over the belts and the unipolar
+        // EEG C3 and O1 (no standard derivation of theirs), the program's dialogs owned by a main form; the wizard that opens walked
+        // by `walk`, then closed if still open; gives the signals added to the recording
+        static ISignal[] AddSignal(string handler, Action<BraneRix.UI.Forms.WizardDialog> walk, out SignalSheet sheet)
+        {
+            var (workspace, opened) = OpenSheet("C3", "O1");
+            sheet = opened;
+            var before = workspace.Recording.Signals.ToArray();
+            // the user-configurable derived signals (043's), which the program's plugin scan gives the workspace
+            typeof(BraneRix.UI.Core.Workspace).GetField("_customDerivedSignals", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(workspace,
+                new Lorvitor.DataManagementFW.CustomDerivedSignalsManager(typeof(Lorvitor.DerivedSignals.CustomDerivedSignals.CustomDerivedSignalPlugin).Assembly.GetExportedTypes()
+                    .Where(t => !t.IsAbstract && typeof(Lorvitor.DerivedSignals.CustomDerivedSignals.CustomDerivedSignalPlugin).IsAssignableFrom(t)).Select(t => (IPlugin)Activator.CreateInstance(t)).ToArray()));
+            using (var main = new System.Windows.Forms.Form())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                workspace.AddService(typeof(BraneRix.UI.Core.IAppService), Answering<BraneRix.UI.Core.IAppService>.Make(new System.Collections.Generic.Dictionary<string, object> { ["get_MainForm"] = main }));
+                workspace.AddService(typeof(IDialogs), new BraneRix.UI.Forms.Controls.Dialogs { Workspace = workspace });
+                timer.Tick += (o, e) =>
+                {
+                    var wizard = System.Windows.Forms.Application.OpenForms.OfType<BraneRix.UI.Forms.WizardDialog>().FirstOrDefault(f => f.Visible);
+                    if (wizard == null) return;
+                    timer.Stop();
+                    try { walk(wizard); }
+                    finally { wizard.Close(); }
+                };
+                var shown = sheet;
+                SheetsTests.Show(sheet, "signal-sheet-add.png", c =>
+                {
+                    shown.CreateTemplate.Apply(shown);
+                    shown.IsVisible = true;
+                    timer.Start();
+                    typeof(SignalSheet).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shown, new object[] { null, EventArgs.Empty });
+                });
+                workspace.Sheets.Close(sheet);
+            }
+            return workspace.Recording.Signals.Except(before).ToArray();
+        }
+
+        static void Finish(BraneRix.UI.Forms.WizardDialog wizard) =>
+            ((System.Windows.Forms.Button)typeof(BraneRix.UI.Forms.WizardDialog).GetField("_finishButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).PerformClick();
+
+        // the reference wizard: the first input and, where given, the reference chosen by label; then its properties page
+        static Action<BraneRix.UI.Forms.WizardDialog> Reference(string signal, string reference) => wizard =>
+        {
+            foreach (var (box, label) in new[] { ("_inputSignal1ComboBox", signal), ("_inputSignal2ComboBox", reference) }.Where(b => b.Item2 != null))
+            {
+                var combo = (System.Windows.Forms.ComboBox)wizard.Controls.Find(box, true).Single();
+                combo.SelectedItem = combo.Items.Cast<ISignal>().Single(s => s.Info.Label == label);
+            }
+            wizard.Wizard.Next();
+            Finish(wizard);
+        };
+
+        [Fact]
+        public void Add_signal_reference_puts_the_signal_referenced_to_the_second_input_in_the_recording_and_on_the_sheet()
+        {
+            var added = Assert.Single(AddSignal("OnCreateReferencedSignal", Reference("C3", "O1"), out var sheet));
+            Assert.Equal("C3-O1", added.Info.Label);
+            Assert.Contains(added, sheet.Signals);
+            // C3 minus O1, both written as 100 sin(t)
+            Assert.All(added.Sessions.Items.First().ReadSamples(0, 100, ReadOptions.None), v => Assert.Equal(0, v, 6));
+        }
+
+        [Fact]
+        public void A_derived_signal_wizard_without_an_input_cannot_finish_and_adds_nothing()
+        {
+            // its input page stays invalid: Finish is off (the derived signal page would refuse an empty input)
+            Assert.Empty(AddSignal("OnCreateDerivedSignal", wizard => { wizard.Wizard.Next(); Finish(wizard); }, out _));
+        }
+
+        [Fact]
+        public void Add_signal_derived_puts_the_chosen_derivation_of_the_chosen_input_in_the_recording_and_on_the_sheet()
+        {
+            var added = Assert.Single(AddSignal("OnCreateDerivedSignal", wizard =>
+            {
+                ((System.Windows.Forms.ListView)wizard.Controls.Find("_availableSignals", true).Single()).Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "Thorax").Selected = true;
+                wizard.Wizard.Next();
+                Finish(wizard);
+            }, out var sheet));
+            Assert.Contains(added, sheet.Signals);
+            Assert.Equal("Thorax", Assert.IsAssignableFrom<BraneRix.DataEngine.DerivedSignals.DerivedSignalBase>(added).Sources.Single().Info.Label);
         }
 
         [Fact]
