@@ -12,6 +12,8 @@ namespace Lorvitor.ApplicationModel
 		Recording,
 		Playback,
 	    Running, InUse, Acquiring,
-	    Unknown = None, Loaded = Downloading, OnlineRecording = Recording
+	    Unknown = None, Loaded = Downloading, OnlineRecording = Recording,
+	    // 154's recording-information sheet: a recording opened for review (no device busy with it)
+	    Active = None
 	}
 }

@@ -8,6 +8,7 @@ namespace Lorvitor.ApplicationModel
         AllowMany,
         OnlyOne,
         Singleton = OnlyOne,
-        Multiple = AllowMany
+        Multiple = AllowMany,
+        Single = OnlyOne
     }
 }

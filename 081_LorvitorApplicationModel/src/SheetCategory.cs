@@ -24,5 +24,7 @@ namespace Lorvitor.ApplicationModel
         , Core
         , Root
         , Work
+        // names 154's recording-information sheet uses: its sheets' own kinds; Result the generated reports it lists
+        , ReportingDocument, QCTab, Result = Report
     }
 }

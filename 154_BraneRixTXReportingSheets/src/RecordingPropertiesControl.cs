@@ -12,6 +12,8 @@ using BraneRix.UI.Forms;
 using BraneRix.UI.Forms.Controls;
 using BraneRix.UI.Forms.Formatting;
 using BraneRix.UI.Forms.Settings;
+using Constants = Lorvitor.ComponentModel.Constants;
+using Mode = Lorvitor.ComponentModel.Mode;
 
 namespace BraneRix.TXReportingSheets
 {

@@ -16,6 +16,7 @@ namespace BraneRix.UI.Forms
 		/// <summary>
 		/// Extra large icons
 		/// </summary>
-		ExtraLargeIcons = 0x2
+		ExtraLargeIcons = 0x2,
+		Large = LargeIcons
 	}
 }

@@ -10,9 +10,17 @@
    - SHGetFileInfo (shell32; 156's SystemImageList, which 064's batch runner shows its output files with): the shell's
      image list of file icons; here one list standing for it, in which every file's icon is the first (index 0).
    - ScrollWindowEx (user32; 151's CanvasControl): no pixels are moved; the whole clip rectangle is given back as the
-     area to repaint. */
+     area to repaint.
+   - SHFileOperation (shell32; 155's ShellFileOperation, which 154's attachments page adds and removes files with): the
+     copy (one destination a source, FOF_MULTIDESTFILES, or one destination folder or file) and the delete of files; an
+     existing destination is replaced only with FOF_NOCONFIRMATION (else it is kept and the operation counts as
+     aborted, as a user who says no); a missing source or a failed write gives Windows' error code. Windows' progress
+     window, its undo and the recycle bin are not rebuilt (a deleted file is gone). */
 #include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
+#include <sys/stat.h>
 
 extern int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, unsigned char *scan0, void **bitmap);
 extern int GdipDisposeImage(void *image);
@@ -101,4 +109,86 @@ void *SHGetFileInfo(const void *pszPath, uint32_t dwFileAttributes, SHFILEINFO_H
 		psfi->dwAttributes = 0;
 	}
 	return &system_image_list;
+}
+
+/* the layout of Windows' SHFILEOPSTRUCTW */
+typedef struct {
+	void *hwnd;
+	uint32_t wFunc;
+	const uint16_t *pFrom, *pTo;
+	uint16_t fFlags;
+	int32_t fAnyOperationsAborted;
+	void *hNameMappings;
+	const uint16_t *lpszProgressTitle;
+} SHFILEOPSTRUCTW;
+
+#define FO_COPY 2
+#define FO_DELETE 3
+#define FOF_MULTIDESTFILES 0x1
+#define FOF_NOCONFIRMATION 0x10
+#define ERROR_FILE_NOT_FOUND 2
+#define ERROR_ACCESS_DENIED 5
+#define ERROR_INVALID_PARAMETER 87
+
+/* one name of a shell list (UTF-16, NUL-ended) as UTF-8 */
+static void utf8(const uint16_t *w, char *out, size_t size)
+{
+	size_t n = 0;
+	for (; *w && n + 4 < size; w++) {
+		uint32_t c = *w;
+		if (c >= 0xD800 && c < 0xDC00 && w[1] >= 0xDC00 && w[1] < 0xE000) { c = 0x10000 + ((c - 0xD800) << 10) + (w[1] - 0xDC00); w++; }
+		if (c < 0x80) out[n++] = c;
+		else if (c < 0x800) { out[n++] = 0xC0 | c >> 6; out[n++] = 0x80 | (c & 0x3F); }
+		else if (c < 0x10000) { out[n++] = 0xE0 | c >> 12; out[n++] = 0x80 | (c >> 6 & 0x3F); out[n++] = 0x80 | (c & 0x3F); }
+		else { out[n++] = 0xF0 | c >> 18; out[n++] = 0x80 | (c >> 12 & 0x3F); out[n++] = 0x80 | (c >> 6 & 0x3F); out[n++] = 0x80 | (c & 0x3F); }
+	}
+	out[n] = 0;
+}
+
+static const uint16_t *next_name(const uint16_t *w)
+{
+	while (*w) w++;
+	return w + 1;
+}
+
+static int copy_file(const char *from, const char *to)
+{
+	char buffer[65536];
+	size_t n;
+	FILE *in = fopen(from, "rb"), *out;
+	if (in == NULL) return ERROR_FILE_NOT_FOUND;
+	out = fopen(to, "wb");
+	if (out == NULL) { fclose(in); return ERROR_ACCESS_DENIED; }
+	while ((n = fread(buffer, 1, sizeof buffer, in)) > 0)
+		if (fwrite(buffer, 1, n, out) != n) { fclose(in); fclose(out); return ERROR_ACCESS_DENIED; }
+	fclose(in);
+	return fclose(out) == 0 ? 0 : ERROR_ACCESS_DENIED;
+}
+
+int32_t SHFileOperation(SHFILEOPSTRUCTW *op)
+{
+	char from[4096], to[4096];
+	struct stat st;
+	const uint16_t *source, *dest = op->pTo;
+	if (op->wFunc != FO_COPY && op->wFunc != FO_DELETE) return ERROR_INVALID_PARAMETER;
+	op->fAnyOperationsAborted = 0;
+	for (source = op->pFrom; source != NULL && *source; source = next_name(source)) {
+		utf8(source, from, sizeof from);
+		if (stat(from, &st) != 0) return ERROR_FILE_NOT_FOUND;
+		if (op->wFunc == FO_DELETE) {
+			if (remove(from) != 0) return ERROR_ACCESS_DENIED;
+			continue;
+		}
+		if (dest == NULL || !*dest) return ERROR_INVALID_PARAMETER;
+		utf8(dest, to, sizeof to);
+		if (op->fFlags & FOF_MULTIDESTFILES) dest = next_name(dest);
+		else if (stat(to, &st) == 0 && S_ISDIR(st.st_mode)) {
+			const char *name = strrchr(from, '/');
+			snprintf(to + strlen(to), sizeof to - strlen(to), "/%s", name ? name + 1 : from);
+		}
+		if (!(op->fFlags & FOF_NOCONFIRMATION) && stat(to, &st) == 0) { op->fAnyOperationsAborted = 1; continue; }
+		int result = copy_file(from, to);
+		if (result != 0) return result;
+	}
+	return 0;
 }

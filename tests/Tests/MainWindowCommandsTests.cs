@@ -64,14 +64,14 @@ namespace Tests
             public IAsyncResult BeginInvoke(Delegate method, object[] args) { method.DynamicInvoke(args); return null; }
         }
 
-        static Workspace NewWorkspace()
+        internal static Workspace NewWorkspace(IApplication application = null)
         {
-            var workspace = new Workspace(false, new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
+            var workspace = new Workspace(false, application ?? new BraneRix.UI.Core.Application(true)) { AddToLibrary = false };
             workspace.AddService(typeof(IDispatcher), new Dispatcher());
             return workspace;
         }
 
-        static T Run<T>(Workspace workspace, T command) where T : Command
+        internal static T Run<T>(Workspace workspace, T command) where T : Command
         {
             workspace.CommandManager.Add(command);
             command.Invoke().Wait();

@@ -5,8 +5,8 @@ namespace ShellLib
 {
     /// <summary>
     /// shell32 declarations of this part's ShellLib files (written from their callers:
-    /// IShellFolder's STRRET, ShellFileOperation's SHFileOperation). Windows only: elsewhere the call
-    /// throws DllNotFoundException.
+    /// IShellFolder's STRRET, ShellFileOperation's SHFileOperation). Under Mono, Core.dll.config maps
+    /// SHFileOperation to the native stand-in stubs/Win32.
     /// </summary>
     public static class ShellApi
     {

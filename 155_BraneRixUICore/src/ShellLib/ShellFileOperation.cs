@@ -11,7 +11,9 @@ namespace ShellLib
         public enum FileOperations : uint
         {
             FO_COPY = 0x0002,
-            FO_DELETE = 0x0003
+            FO_DELETE = 0x0003,
+            OperationCopy = FO_COPY,
+            OperationDelete = FO_DELETE
         }
 
         [Flags]
@@ -19,7 +21,10 @@ namespace ShellLib
         {
             FOF_MULTIDESTFILES = 0x0001,
             FOF_NOCONFIRMATION = 0x0010,
-            FOF_SIMPLEPROGRESS = 0x0100
+            FOF_SIMPLEPROGRESS = 0x0100,
+            FOF_ALLOWUNDO = 0x0040,
+            ALLOWUNDO = FOF_ALLOWUNDO,
+            ADDUNDORECORD = FOF_ALLOWUNDO
         }
 
         public FileOperations Operation { get; set; } = FileOperations.FO_COPY;

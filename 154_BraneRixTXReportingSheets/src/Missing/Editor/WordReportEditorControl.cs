@@ -21,7 +21,7 @@ namespace BraneRix.TXReportingSheets
     public enum ReportEditMode { NotSet, EditTemplate, ViewReport, InterpretReport }
 
     /// <summary>The report sheet tab groups (the sheet's default group is the template's, 400).</summary>
-    public enum SheetGroupCategory { Template = 400, Document = 401 }
+    public enum SheetGroupCategory { Template = 400, Document = 401, RecordingInfo = 402 }
 
     public class WordReportEditorControl : UserControl
     {
