@@ -29,6 +29,17 @@ namespace BraneRix.UI.Forms.Controls
                     if (data is ILorvitorCloudProgressBarArgs progressArgs)
                         dialog = new LorvitorCloudDownloadSignalsDialog(progressArgs);
                     break;
+                case DialogID.OnlineSubjectInfo:
+                    // the subject's pages, as the recording-information sheet pairs them; OK applies them to the subject
+                    if (data is ISubjectInfo subject)
+                    {
+                        var settings = new Settings.SettingsDialog();
+                        settings.AddPage(new Settings.SubjectInfoPage1(_workspace, subject));
+                        settings.AddPage(new Settings.SubjectInfoAddressPage(_workspace, subject));
+                        settings.SetActiveTab(0);
+                        dialog = settings;
+                    }
+                    break;
             }
 
             using (dialog)

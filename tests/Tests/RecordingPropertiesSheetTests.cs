@@ -39,7 +39,7 @@ namespace Tests
                 : method.Name == "get_RecordingIndexer" ? _indexer ?? (_indexer = Indexer()) : base.Invoke(method, args);
         }
 
-        static Workspace Opened(string dir)
+        internal static Workspace Opened(string dir)
         {
             var workspace = MainWindowCommandsTests.NewWorkspace(DispatchProxy.Create<IApplication, PropertiesAppProxy>());
             // found as the program's scanner finds it: the signal files with the workspace database the details are saved to
@@ -73,7 +73,7 @@ namespace Tests
 
         static T Find<T>(Control control, string name) where T : Control => (T)control.Controls.Find(name, true).Single();
 
-        static string Made()
+        internal static string Made()
         {
             var dir = LorvitorTasksTests.NewFolder();
             LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());

@@ -295,6 +295,8 @@ namespace BraneRix.UI.Forms.Settings
 
             try
             {
+                // Mono: a modal form closes as the OK button sets its DialogResult, before the button's Click handler runs
+                _returnStateOK |= DialogResult == DialogResult.OK;
                 if ( _returnStateOK )
                 {
                     bool pageCausedReset = false;
