@@ -11,7 +11,8 @@ namespace BraneRix.UI.Forms.Controls
     // owned by the main form (ShowDialog in Dialogs.cs). Ids without a dialog in Core give DialogResult.None, as ShowDialog
     // does without a dialog: Aliasing, RecordingProperties, Properties, Periods, Powerbands, SelectInputSignal. The others:
     // the reference and derived signal wizards, the properties dialog of the formatting editors (sheet, signal, column),
-    // the export wizard on the caller's ExportBridge, the event types and groups page (MarkerTypes, Events, AddScoringEditor).
+    // the export wizard on the caller's ExportBridge, the event types and groups page (MarkerTypes, Events, AddScoringEditor), the subject's pages
+    // (OnlineSubjectInfo).
     public partial class Dialogs
     {
         public DialogResult Show(DialogID id, object data)
@@ -65,6 +66,17 @@ namespace BraneRix.UI.Forms.Controls
                     var settings = new SettingsDialog();
                     settings.AddPage(new EventManagerPage(_workspace.Application));
                     dialog = settings;
+                    break;
+                case DialogID.OnlineSubjectInfo:
+                    // the subject's pages, as the recording-information sheet pairs them; OK applies them to the subject
+                    if (data is ISubjectInfo subject)
+                    {
+                        var subjectDialog = new Settings.SettingsDialog();
+                        subjectDialog.AddPage(new Settings.SubjectInfoPage1(_workspace, subject));
+                        subjectDialog.AddPage(new Settings.SubjectInfoAddressPage(_workspace, subject));
+                        subjectDialog.SetActiveTab(0);
+                        dialog = subjectDialog;
+                    }
                     break;
             }
 
