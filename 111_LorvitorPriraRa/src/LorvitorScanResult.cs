@@ -102,7 +102,7 @@ namespace Lorvitor.PriraRa
                     {
                         _recordingInfo.RecID = hash;
                         _recordingInfo.RecordingStart = dt;
-                        _recordingInfo.Type = Lorvitor.PriraRa.Legacy.File.Extension;
+                        _recordingInfo.Type = LorvitorDefs.LorvitorFileType;
                         break;
                     }
                     else
@@ -488,7 +488,7 @@ namespace Lorvitor.PriraRa
             VideoUtilities.LoadVideoIndexFile(Info.Storage.Directory, mediaChannels);
         }
 
-        protected override string Type => Lorvitor.PriraRa.Legacy.File.Extension;
+        protected override string Type => LorvitorDefs.LorvitorFileType;
 
         /// <summary>
         /// Signals and sessions are kept only when they span more than 10 seconds. For example,

@@ -123,8 +123,6 @@ namespace Tests
                 BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), BraneRix.Data.Sqlite.DefaultData.CreateInMemory(), null));
             workspace.AddService(typeof(IRecordingBrowser), Stand.Of<IRecordingBrowser>(new List<string>(), new Dictionary<string, object> { ["BrowseForRecording"] = Recording() }));
             Run(workspace, new OpenRecordingCommand(new ToolStripMenuItem()));
-            // a recording of the LORVITOR type (the export page offers other recordings the LORVITOR exports only)
-            workspace.Recording.Info.Type = "LORVITOR";
             var path = Path.Combine(LorvitorTasksTests.NewFolder(), "night.edf");
             string preselected = null;
             using (var main = new Form())

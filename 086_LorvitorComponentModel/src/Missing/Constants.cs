@@ -96,7 +96,7 @@ namespace Lorvitor.ComponentModel.Constants
 
 		// LorvitorFileFormatScanner (native Dalbevik recordings) reads the following.
 		/// <summary>The data file the writer writes, one per channel (LorvitorFileFormat.CreateSignal: "&lt;label&gt;.bin";
-		/// the Legacy.File.Extension, the scan result's Type).</summary>
+		/// the Legacy.File.Extension).</summary>
 		public const string HostApplicationFileExtension = ".bin";
 		/// <summary>The other data file extension LorvitorScanResult reads headers from (Legacy.File.Extension_AS1,
 		/// LorvitorDefs.LorvitorIntermediateFileExtension): the device's intermediate file.</summary>
