@@ -115,7 +115,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A_marker_types_properties_in_the_event_list_open_the_event_manager_page_listing_the_type_for_editing()
+        public void A_marker_types_properties_in_the_event_list_open_the_event_manager_page_whose_edit_of_the_type_is_saved()
         {
             var workspace = SignalSheetViewsTests.OpenRecording(System.Reflection.DispatchProxy.Create<IApplication, EventsAppProxy>());
             var type = SheetsTests.Markers[0].Item3;
@@ -135,7 +135,7 @@ namespace Tests
                     var list = All(control).OfType<ListView>().Single(l => l.ContextMenuStrip != null);
                     for (var i = 0; i < 100 && list.Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                     list.Items[0].Selected = true;
-                    // the user: the type's row edited (its default duration 25 s), OK there and in the dialog
+                    // the user: the type's row edited (its default duration 25 s), OK there and in the dialog: saved in the user's settings
                     bool editing = false, edited = false;
                     var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
                     using (var timer = new Timer { Interval = 200 })
@@ -167,6 +167,9 @@ namespace Tests
                         list.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "_propertiesToolStripMenuItem").PerformClick();
                     }
                     Assert.True(edited);
+                    var saved = Lorvitor.ComponentModel.SettingsPropertiesManager.Load("EventType", Lorvitor.ComponentModel.Constants.Settings.UserName);
+                    saved.Name = name;
+                    Assert.Equal(TimeSpan.FromSeconds(25).Ticks, Lorvitor.ComponentModel.SettingsPropertiesExtensions.GetLongValue(saved, "DefaultDuration", 0));
                 });
             }
             finally { Lorvitor.ComponentModel.SettingsPropertiesManager.SetDatabases(null, null); }
