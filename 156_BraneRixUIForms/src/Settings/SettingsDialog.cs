@@ -292,8 +292,6 @@ namespace BraneRix.UI.Forms.Settings
             // Unset in the finally block, so the cursor is restored even on the early return after
             // a failed apply.
             WaitCursor.Set();
-            // Mono: the OK button's DialogResult raises FormClosing before its Click handler runs
-            _returnStateOK |= DialogResult == DialogResult.OK;
 
             try
             {
