@@ -14,7 +14,7 @@ namespace Lorvitor.ApplicationModel
         WorkspaceTool,
         ScoringEditor,
         Graph, Hypnogram, Analysis,
-        Data, WorkspaceGlobal, CustomSheet,
+        Data = SignalSheet, WorkspaceGlobal = Analysis + 2, CustomSheet,
         Validation,
         Statistics
         , None, Intro

@@ -154,9 +154,6 @@ namespace BraneRix.UI.Core
                 };
                 await loadManager.Load(CancellationToken.None);
                 loadManager.Validate();
-                // a local recording's scorings, saved to its own database (ScoringWriter), come back with it
-                if (_dataWrapper is LocalRecordingDataWrapper local)
-                    await loadManager.Recording.Scorings.Load(local.ScoringReader, CancellationToken.None);
                 await EndLoad(loadManager.Recording);
             }
             catch (LicenseException)
@@ -199,11 +196,15 @@ namespace BraneRix.UI.Core
         }
 
         /// <summary>
-        /// Takes in a loaded recording: statistics, periods and analysis are bound to it, the library is told of it
-        /// (unless AddToLibrary is off), and LoadingFinished is raised, then ConnectToUI.
+        /// Takes in a loaded recording: a local one's saved scorings are loaded, statistics, periods and analysis are
+        /// bound to it, a cloud one's bookmark manager is initialized, the library is told of it (unless AddToLibrary is
+        /// off), the workspace saved with it is restored, and LoadingFinished is raised, then ConnectToUI.
         /// </summary>
         public async Task EndLoad(IRecording recording)
         {
+            // a local recording's scorings, saved to its own database (ScoringWriter), come back with it
+            if (_dataWrapper is LocalRecordingDataWrapper local)
+                await recording.Scorings.Load(local.ScoringReader, CancellationToken.None);
             Recording = recording;
             // the sheets start at the recording's start
             SyncTime = recording.StartTime;
@@ -215,14 +216,37 @@ namespace BraneRix.UI.Core
             recording.Scorings.Active.MarkerDeleted += OnMarkersChanged;
             recording.Scorings.Active.MarkerModified += OnMarkersChanged;
 
+            if (recording is Lorvitor.ComponentModel.Cloud.ICloudConnectedRecording cloud)
+            {
+                var bookmarks = cloud.CreateBookmarkManager();
+                AddService(typeof(IBookmarks), bookmarks);
+                await bookmarks.Initialize();
+            }
+
             if (AddToLibrary)
                 Application.RecordingIndexer?.Index(recording.Info, null);
             if (Data != null)
                 OpenRecordingLog();
+            if (Data != null && WorkspaceModel.ContainsSavedData(Data))
+                Restore(WorkspaceModel.Load(await _dataWrapper.GetWorkspaceLayoutBytes(), null, Application.SheetPlugins?.Sheets ?? new ISheetPlugin[0]));
 
             LoadingFinished?.Invoke(this, new RecordingArgs(recording));
             // then the views made before the load connect to it
             ConnectToUI?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The saved workspace's sheets that the workspace lacks are made by their plugins, then the model restores them,
+        /// its perspective, periods, sync time and epoch size; its active sheet becomes the active one.
+        /// </summary>
+        void Restore(WorkspaceModel model)
+        {
+            if (model == null)
+                return;
+            foreach (var sheet in model.Sheets.Where(m => _sheets[m.SheetGuid] == null).Select(m => m.CreateSheet(this, false)).Where(s => s != null))
+                _sheets.Add(sheet, false);
+            model.Restore(this);
+            ActiveSheet = _sheets[model.ActiveSheetName] ?? ActiveSheet;
         }
 
         ISignal GetSignal(SignalLocation location)
@@ -277,6 +301,7 @@ namespace BraneRix.UI.Core
             }
             _dataWrapper?.Dispose();
             _dataWrapper = null;
+            _services.Remove(typeof(IBookmarks));
             Recording = null;
             OpenStatus = OpenStatus.NotOpen;
 
@@ -357,8 +382,8 @@ namespace BraneRix.UI.Core
         #region Saving
 
         /// <summary>
-        /// Saves the scorings, the dirty sheets, the recording's properties and the workspace properties, then drops
-        /// the auto-saved temporary scoring.
+        /// Saves the scorings, the workspace model, the dirty sheets, the recording's properties and the workspace
+        /// properties, then drops the auto-saved temporary scoring.
         /// </summary>
         public async Task Save()
         {
@@ -367,6 +392,8 @@ namespace BraneRix.UI.Core
 
             if (ScoringWriter != null)
                 (Recording.Scorings as Lorvitor.ScoringEngine.Scorings)?.Save(ScoringWriter);
+            if (_dataWrapper != null)
+                await _dataWrapper.SaveWorkspaceLayoutBlob(new WorkspaceModel(this).GetBinarySerializedData(), false);
             foreach (var sheet in _sheets.ToArray().OfType<ISavableSheet>().Where(s => s.IsDirty))
                 sheet.Save();
             SaveAllRecordingProperties();
@@ -374,11 +401,13 @@ namespace BraneRix.UI.Core
             await ClearAutoSaveAsync();
         }
 
-        public Task AutoSave()
+        /// <summary>The scorings and the workspace model to the recording's temporary store.</summary>
+        public async Task AutoSave()
         {
-            if (IsLoaded && !IsReadOnly && ScoringWriter != null)
-                Recording.Scorings.AutoSave(ScoringWriter);
-            return Task.FromResult(0);
+            if (!IsLoaded || IsReadOnly || ScoringWriter == null)
+                return;
+            Recording.Scorings.AutoSave(ScoringWriter);
+            await _dataWrapper.SaveWorkspaceLayoutBlob(new WorkspaceModel(this).GetBinarySerializedData(), true);
         }
 
         public Task ClearAutoSaveAsync()
