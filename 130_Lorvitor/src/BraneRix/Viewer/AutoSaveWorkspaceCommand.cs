@@ -33,8 +33,7 @@ namespace BraneRix.Viewer
 		/// </summary>
 		protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
 		{
-            workspace.Save();
-			return System.Threading.Tasks.Task.CompletedTask;
+            return workspace.Save();
 		}
 
 		/// <summary>

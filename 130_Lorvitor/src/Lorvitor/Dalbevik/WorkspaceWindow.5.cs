@@ -132,8 +132,6 @@ namespace Lorvitor.Dalbevik
             {
                 if (recording != null)
                 {
-                    // On success the method returns without clearing the loading flag; only the
-                    // failure paths below reset it.
                     await workspace.EndLoad(recording);
 
                     if (onRecordingLoadedDelegate != null)
@@ -162,6 +160,8 @@ namespace Lorvitor.Dalbevik
                         keyValue.Key.TimeAxis.WindowSpan = keyValue.Value;
                     }
 
+                    // the next recording (after Close recording) loads in this window too
+                    _isLoadingRecording = false;
                     return;
                 }
             }
