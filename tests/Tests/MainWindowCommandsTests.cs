@@ -243,5 +243,128 @@ namespace Tests
             Assert.Equal("Rescore", menu.DropDownItems[1].Text);
             Assert.Contains("RunTool(BraneRix.UI.Core.Workspace,False)", log);
         }
+
+        // the application of a window: the signal sheet's settings, each recording's own database file, the signal sheet
+        // and bookmarks plugins, no saved perspectives
+        public class WindowApplication : SignalSheetTests.AppProxy
+        {
+            static readonly ISheetPlugins Sheets = new Plugins(new IPlugin[] { new BraneRix.SignalSheets.Core.SignalSheetPlugin() });
+            static readonly ITaskWindowPlugins TaskWindows = new TaskWindowPlugins(new IPlugin[] { new BraneRix.SignalSheets.Core.BookmarksConsolePlugin() });
+            static readonly WorkspaceLayoutManager Layouts = new WorkspaceLayoutManager(
+                WorkspaceTests.Answers.Of<Lorvitor.ComponentModel.SettingsProviders.IWorkspaceLayoutSettingsProvider>(m => m.Name == "GetPerspectives" ? new List<WorkspacePerspective>() : null));
+            protected override object Invoke(MethodInfo method, object[] args) =>
+                method.Name == "get_Workspaces" ? new IWorkspace[0]
+                : method.Name == "CreateLocalRecordingDataWrapper" ? new LocalRecordingDataWrapper(BraneRix.Data.Sqlite.DefaultData.Create(BraneRix.Data.Sqlite.Sqlite.DbFileNameFromStoragePath((string)args[0])), false)
+                : method.Name == "get_SheetPlugins" ? Sheets : method.Name == "get_TaskWindowPlugins" ? TaskWindows : method.Name == "get_WorkspaceLayoutManager" ? Layouts
+                : base.Invoke(method, args);
+        }
+
+        // the program's main window (made while no workspace is open: behind the first window's licence check) given a new
+        // workspace as its New workspace gives one: its docking, services and commands
+        internal static Workspace InWindow(Lorvitor.Dalbevik.WorkspaceWindow window, IApplication application)
+        {
+            var workspace = new Workspace(false, application) { AddToLibrary = false };
+            window.Workspace = workspace;
+            // its commands update through its message queue
+            _ = window.Handle;
+            if (window.Controls.Count < 3)
+                typeof(Lorvitor.Dalbevik.WorkspaceWindow).GetMethod("CreateDockingContainers", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+            typeof(Lorvitor.Dalbevik.WorkspaceWindow).GetMethod("AddServices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+            window.ConnectCommands();
+            // its sheets docked as they are added, undocked as they are closed
+            SignalSheetTests.Win32();
+            workspace.Sheets.SheetAdded += (EventHandler<SheetsArgs>)Delegate.CreateDelegate(typeof(EventHandler<SheetsArgs>), window, "OnSheetAddedToWorkspace");
+            workspace.Sheets.SheetRemoved += (EventHandler<SheetsArgs>)Delegate.CreateDelegate(typeof(EventHandler<SheetsArgs>), window, "OnSheetRemovedFromWorkspace");
+            // the scorings task window, a workspace add-in as the window registers them
+            new BraneRix.SignalSheets.Core.ScoringsControlPlugin().Register(workspace, window);
+            return workspace;
+        }
+
+        // Close recording as the window does it, without saving again: its tabs and task windows go, the workspace closes
+        static void Close(Lorvitor.Dalbevik.WorkspaceWindow window) =>
+            Assert.Null(Wait(((System.Threading.Tasks.Task)typeof(Lorvitor.Dalbevik.WorkspaceWindow).GetMethod("InternalCloseRecording", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(window, new object[] { false, false })).ContinueWith(t => t.Exception)));
+
+        // File ▸ Save, then Close recording
+        static void SaveAndClose(Lorvitor.Dalbevik.WorkspaceWindow window, Workspace workspace)
+        {
+            Assert.Null(Wait(workspace.CommandManager.FindCommand(typeof(BraneRix.Viewer.AutoSaveWorkspaceCommand)).Invoke().ContinueWith(t => t.Exception)));
+            Close(window);
+        }
+
+        // a task of the window's thread, its messages handled meanwhile
+        internal static T Wait<T>(System.Threading.Tasks.Task<T> task)
+        {
+            for (var until = DateTime.Now.AddSeconds(60); !task.IsCompleted && DateTime.Now < until; System.Threading.Thread.Sleep(10))
+                System.Windows.Forms.Application.DoEvents();
+            return task.Result;
+        }
+
+        static LorvitorScanResult Scan(string dir)
+        {
+            var scan = new LorvitorScanResult();
+            scan.Init(Directory.GetFiles(dir, "*.bin"), new RecordingStorage(dir, "Data"));
+            return scan;
+        }
+
+        // File ▸ Save on a recording opened through the window and scored, closed, then opened again in the window's new
+        // workspace: the saved scoring is the active one
+        [Fact]
+        public void A_recording_saved_with_a_scoring_reopens_through_the_window_with_it_active()
+        {
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, new double[600]);
+            var application = System.Reflection.DispatchProxy.Create<IApplication, WindowApplication>();
+            using (new FormsContext())
+            using (var window = new Lorvitor.Dalbevik.WorkspaceWindow(application))
+            {
+                var workspace = InWindow(window, application);
+                Assert.True(Wait(workspace.Open(Scan(dir))));
+                var epoch = new Period(LorvitorTasksTests.Start.AddSeconds(60), TimeSpan.FromSeconds(30));
+                Assert.True(workspace.Recording.Scorings.Active.Add(new Marker(epoch, FullTypes.Sleep.N2)));
+                // named in the scorings task window (an unnamed scoring is saved through its Save as)
+                workspace.Recording.Scorings.Active.Group.Name = "night";
+                SaveAndClose(window, workspace);
+
+                var reopened = InWindow(window, application);
+                Assert.True(Wait(reopened.Open(Scan(dir))));
+                Assert.Equal("night", reopened.Recording.Scorings.Active.Group.Name);
+                Assert.Equal(new[] { epoch }, reopened.Recording.Scorings.Active.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.N2).ToMarkers().Select(m => m.Period));
+                Close(window);
+            }
+        }
+
+        // a recording without a saved workspace opens with the window's sheets as they were; saved with an added signal
+        // sheet and a moved sync time, it opens again with both
+        [Fact]
+        public void A_recording_saved_with_an_added_sheet_and_a_moved_sync_time_reopens_with_both()
+        {
+            var dir = LorvitorTasksTests.NewFolder();
+            LorvitorTasksTests.WriteSignal(dir, SignalTypes.ThoraxBeltAC, "Thorax", 1, new double[600]);
+            var application = System.Reflection.DispatchProxy.Create<IApplication, WindowApplication>();
+            using (new FormsContext())
+            using (var window = new Lorvitor.Dalbevik.WorkspaceWindow(application))
+            {
+                var workspace = InWindow(window, application);
+                Assert.True(Wait(workspace.Open(Scan(dir))));
+                Assert.False(WorkspaceModel.ContainsSavedData(workspace.Data));
+                Assert.Equal(0, workspace.Sheets.Count);
+                Assert.Equal(LorvitorTasksTests.Start, workspace.SyncTime);
+
+                var sheet = workspace.AddNewSheet(application.SheetPlugins.Sheets.Single(), true);
+                sheet.Name = "Belts";
+                // a signal put on it (an empty signal sheet keeps no model)
+                ((BraneRix.SignalSheets.Core.SignalSheet)sheet).Add(workspace.Recording.Signals[0]);
+                workspace.SetSyncTime(null, LorvitorTasksTests.Start.AddSeconds(90));
+                SaveAndClose(window, workspace);
+
+                var reopened = InWindow(window, application);
+                Assert.True(Wait(reopened.Open(Scan(dir))));
+                Assert.Equal("Belts", Assert.Single(reopened.Sheets.ToArray()).Name);
+                Assert.Equal(sheet.SheetGuid, reopened.ActiveSheet.SheetGuid);
+                Assert.Equal(LorvitorTasksTests.Start.AddSeconds(90), reopened.SyncTime);
+                Close(window);
+            }
+        }
     }
 }

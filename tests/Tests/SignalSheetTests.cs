@@ -48,16 +48,21 @@ namespace Tests
             Assert.Contains(found, p => p.GetType().Name == "SignalSheetPlugin" && p.Type == PluginType.Sheet);
         }
 
-        // the recording (thorax 10 Hz, abdomen 5 Hz: 100 sin(t), 120 s) opened by the workspace, and its signal sheet
-        static (BraneRix.UI.Core.Workspace, SignalSheet) OpenSheet()
+        // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
+        internal static void Win32()
         {
-            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
             foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
                 foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
                 {
                     var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
                     if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
                 }
+        }
+
+        // the recording (thorax 10 Hz, abdomen 5 Hz: 100 sin(t), 120 s) opened by the workspace, and its signal sheet
+        static (BraneRix.UI.Core.Workspace, SignalSheet) OpenSheet()
+        {
+            Win32();
             // a recording written by the writer, as SheetsTests.OpenRecording makes it
             var dir = Path.Combine(Path.GetTempPath(), "signalsheet-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
