@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -366,5 +367,52 @@ namespace Tests
                 Close(window);
             }
         }
-    }
+    
+        // a cloud recording that another scorer bookmarked twice on the recording server, opened in the window: the bookmarks
+        // task window lists both
+        [Fact]
+        public void A_cloud_recordings_two_bookmarks_are_listed_in_the_windows_bookmarks_task_window()
+        {
+            var certificate = RecordingServerCertificate.Folder;
+            var recordingServer = new server::RecordingServer.Server(File.ReadAllText(Path.Combine(certificate, "cert.pem")), File.ReadAllText(Path.Combine(certificate, "key.pem")));
+            try
+            {
+                var written = LorvitorTasksTests.NewFolder();
+                LorvitorTasksTests.WriteSignal(written, SignalTypes.ThoraxBeltAC, "Thorax", 1, new double[600]);
+                var address = "localhost:" + recordingServer.Port;
+                var other = new Lorvitor.RecordingServerCore.RecordingServerConnection(address, "rec-1", "sc-1", "scorer-2");
+                Wait(other.UpdateAccessTokenAsync().ContinueWith(t => 0));
+                Assert.True(Wait(other.UploadRecordingAsync(written, null)));
+                foreach (var (minute, notes) in new[] { (2, "leg jerk"), (5, "snore") })
+                    Assert.Null(Wait(other.UploadBookmark(new Lorvitor.RecordingServerCore.Model.Bookmark.LorvitorCloudBookmark(LorvitorTasksTests.Start.AddMinutes(minute), notes, true, "bm-" + minute, "sheet-1")
+                    {
+                        Screenshot = new Lorvitor.RecordingServerCore.Model.Bookmark.LorvitorCloudBookmarkScreenshot(new byte[] { 1 }, "bm-" + minute),
+                        TemplateDescription = new Lorvitor.RecordingServerCore.Model.Bookmark.LorvitorCloudBookmarkDescription { Name = "Bookmark", Blob = new byte[] { 7 } },
+                        Metadata = new List<IBookmarkSignalMetaData>()
+                    }).ContinueWith(t => t.Exception)));
+
+                var application = System.Reflection.DispatchProxy.Create<IApplication, WindowApplication>();
+                using (new FormsContext())
+                using (var window = new Lorvitor.Dalbevik.WorkspaceWindow(application))
+                {
+                    var workspace = InWindow(window, application);
+                    var connection = new Lorvitor.RecordingServerCore.RecordingServerConnection(address, "rec-1", "sc-1", "user-1");
+                    // opened once its signals are downloaded
+                    var scan = new Lorvitor.RecordingServerCore.RecordingServerScanResult(connection, LorvitorTasksTests.NewFolder());
+                    Assert.True(Wait(scan.IsDataReady));
+                    Assert.True(Wait(workspace.Open(scan)));
+                    var list = All(window).OfType<BraneRix.SignalSheets.Controls.BookmarkSelectionControl>().Single().Controls.OfType<ListView>().Single();
+                    for (var i = 0; i < 100 && list.Items.Count < 2; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+                    Assert.Equal(new[] { "leg jerk", "snore" }, list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
+                    Close(window);
+                }
+            }
+            finally
+            {
+                recordingServer.StopAsync().Wait();
+            }
+        }
+
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+}
 }

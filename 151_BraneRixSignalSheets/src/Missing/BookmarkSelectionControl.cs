@@ -20,14 +20,16 @@ namespace BraneRix.SignalSheets.Controls
             _list.Columns.Add("Notes", 300);
             _list.DoubleClick += OnDoubleClick;
             Controls.Add(_list);
-            if (_workspace.Bookmarks != null)
+            // the recording's bookmarks (the workspace drops them when it closes)
+            var bookmarks = _workspace.Bookmarks;
+            if (bookmarks != null)
             {
-                _workspace.Bookmarks.BookmarkAdded += OnBookmarksChanged;
-                _workspace.Bookmarks.BookmarkRemoved += OnBookmarksChanged;
+                bookmarks.BookmarkAdded += OnBookmarksChanged;
+                bookmarks.BookmarkRemoved += OnBookmarksChanged;
                 Disposed += (s, e) =>
                 {
-                    _workspace.Bookmarks.BookmarkAdded -= OnBookmarksChanged;
-                    _workspace.Bookmarks.BookmarkRemoved -= OnBookmarksChanged;
+                    bookmarks.BookmarkAdded -= OnBookmarksChanged;
+                    bookmarks.BookmarkRemoved -= OnBookmarksChanged;
                 };
             }
             Fill();
@@ -35,8 +37,10 @@ namespace BraneRix.SignalSheets.Controls
 
         private void OnBookmarksChanged(object sender, BookmarkArgs e)
         {
-            if (InvokeRequired)
-                BeginInvoke(new Action(Fill));
+            // the list is filled on the thread of the form that holds it (whose handle exists while this one's may not)
+            var owner = FindForm() ?? (Control)this;
+            if (owner.InvokeRequired)
+                owner.BeginInvoke(new Action(Fill));
             else
                 Fill();
         }
