@@ -410,9 +410,13 @@ namespace BraneRix.UI.Core
             await _dataWrapper.SaveWorkspaceLayoutBlob(new WorkspaceModel(this).GetBinarySerializedData(), true);
         }
 
-        public Task ClearAutoSaveAsync()
+        /// <summary>Drops the auto-saved scorings and workspace layout from the recording's temporary store.</summary>
+        public async Task ClearAutoSaveAsync()
         {
-            return _dataWrapper != null ? _dataWrapper.ClearTemporaryScoring() : Task.FromResult(0);
+            if (_dataWrapper == null)
+                return;
+            await _dataWrapper.ClearTemporaryScoring();
+            await _dataWrapper.DeleteTempWorkspaceLayout();
         }
 
         public void PersistData()

@@ -357,6 +357,9 @@ namespace Tests
                 // a signal put on it (an empty signal sheet keeps no model)
                 ((BraneRix.SignalSheets.Core.SignalSheet)sheet).Add(workspace.Recording.Signals[0]);
                 workspace.SetSyncTime(null, LorvitorTasksTests.Start.AddSeconds(90));
+                // the window's auto-save keeps the layout in the temporary store until File ▸ Save
+                Assert.Null(Wait(workspace.AutoSave().ContinueWith(t => t.Exception)));
+                Assert.Equal(1, workspace.Data.Temporary.Count<WorkspaceBlob>());
                 SaveAndClose(window, workspace);
 
                 var reopened = InWindow(window, application);
@@ -364,6 +367,7 @@ namespace Tests
                 Assert.Equal("Belts", Assert.Single(reopened.Sheets.ToArray()).Name);
                 Assert.Equal(sheet.SheetGuid, reopened.ActiveSheet.SheetGuid);
                 Assert.Equal(LorvitorTasksTests.Start.AddSeconds(90), reopened.SyncTime);
+                Assert.Equal(0, reopened.Data.Temporary.Count<WorkspaceBlob>());
                 Close(window);
             }
         }
