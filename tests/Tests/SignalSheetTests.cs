@@ -52,13 +52,8 @@ namespace Tests
         // the recording (thorax 10 Hz, abdomen 5 Hz: 100 sin(t), 120 s) opened by the workspace, and its signal sheet
         static (BraneRix.UI.Core.Workspace, SignalSheet) OpenSheet(params string[] unipolarEeg)
         {
-            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
-            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
-                foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
-                {
-                    var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
-                    if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
-                }
+            // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32)
+            SignalSheetViewsTests.Natives(typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly);
             // a recording written by the writer, as SheetsTests.OpenRecording makes it
             var dir = Path.Combine(Path.GetTempPath(), "signalsheet-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
