@@ -11,8 +11,9 @@ namespace Lorvitor.ApplicationModel
         PlayFast,
         PlayWithSwipe,
         Disconnected,
-        None, Off, OffPlayback, Live, Locked, Stop, RealTime, RealTimeFollow, SynchedOnline, Swipe, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd,
-        Real = RealTime, Playback = PlayBackToEnd + 1,
-        Manual = Stopped
+        Live, Locked, SweepForward, SweepReverse, PlayFromStart, PlayFromTimeMarker, PlayBackToEnd,
+        None = Stopped, Off = Stopped, OffPlayback = Stopped, Stop = Stopped, Manual = Stopped,
+        RealTime = PlayRealTime, Real = PlayRealTime, RealTimeFollow = PlayHalfPage, SynchedOnline = PlayFast, Swipe = PlayWithSwipe,
+        Playback = PlayBackToEnd + 1
     }
 }

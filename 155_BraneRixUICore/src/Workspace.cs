@@ -640,16 +640,36 @@ namespace BraneRix.UI.Core
             SynchTimeChanged?.Invoke(sheet, EventArgs.Empty);
         }
 
-        public PlayBackMode SynchedPlaybackMode { get; set; }
+        PlayBackMode _synchedPlaybackMode;
+
+        /// <summary>
+        /// The playback mode of the time-synched sheets: each of them takes it.
+        /// </summary>
+        public PlayBackMode SynchedPlaybackMode
+        {
+            get => _synchedPlaybackMode;
+            set
+            {
+                _synchedPlaybackMode = value;
+                foreach (var sheet in Sheets.OfType<IPlaybackSheet>().Where(s => s.IsTimeSynched).ToList())
+                    sheet.PlayBackMode = value;
+            }
+        }
+
         public PlayBackMode ResumePlayBackMode { get; set; }
 
         /// <summary>
-        /// While synched playback runs, the playback time becomes the workspace's sync time.
+        /// While a sheet plays, the playback time becomes the workspace's sync time (the timer's clock) and each
+        /// playing sheet scrolls to it.
         /// </summary>
         public void UpdatePlaybackScrolling(DateTime now)
         {
-            if (SynchedPlaybackMode != PlayBackMode.Stopped)
-                SetSyncTime(ActiveSheet, now);
+            var playing = Sheets.OfType<IPlaybackSheet>().Where(s => s.PlayBackMode != PlayBackMode.Stopped).ToList();
+            if (playing.Count == 0)
+                return;
+            SetSyncTime(ActiveSheet, now);
+            foreach (var sheet in playing)
+                sheet.UpdatePlaybackScrolling(now);
         }
 
         #endregion

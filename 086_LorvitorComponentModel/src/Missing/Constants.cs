@@ -49,7 +49,7 @@ namespace Lorvitor.ComponentModel.Constants
 		public static int UPnPTimeout = 3000;
 		public static bool UseFolderContentHashForLocationScanning = false;
 		public static int DirectoryExistsCheckTimeoutMilliseconds = 500;
-		public static string DefaultStartSheet = "Home";
+		public static string DefaultStartSheet = "BraneRix.LorvitorStartPage";
 		public static Mode.CloudMode CloudMode = Mode.CloudMode.None;
 		// set by Application.InitializeApplicationSettings from the stored settings
 		public static bool SynchronizeT3Time = true;

@@ -10,3 +10,6 @@ namespace Lorvitor.ScoringEngine.Core.Settings { }
 namespace Lorvitor.ComponentModel.Hypnogram { }
 namespace Lorvitor.CommonImages.Images16x16 { }
 namespace BraneRix.UI.Forms.ResultView { }
+namespace Lorvitor.MedicalSheetsMetaData { }
+namespace Lorvitor.Signals { }
+namespace Lorvitor.ApplicationModel.Controls.Viewing { }
