@@ -48,6 +48,7 @@ namespace BraneRix.UI.Core
             if (!_sheets.Contains(sheet))
             {
                 _sheets.Add(sheet);               
+                sheet.InWorkspace = true;
                 var ps = sheet as IPrintableSheet; if (ps != null) { ps.SheetPrinted += OnSheetPrinted;ps.SheetExported += OnSheetExported; }
                 if (SheetAdded != null)
                 {
@@ -73,6 +74,7 @@ namespace BraneRix.UI.Core
                 if (sheet != null)
                 {
                     _sheets.Add(sheet);
+                    sheet.InWorkspace = true;
                     var ps = sheet as IPrintableSheet;
                     if (ps != null) { ps.SheetPrinted += OnSheetPrinted; ps.SheetExported += OnSheetExported; }
                     addedList.Add(sheet);

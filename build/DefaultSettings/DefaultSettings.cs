@@ -1,7 +1,7 @@
 // A build step (see DefaultSettings.csproj): writes the installation's default settings database, in its plainest working
 // form, to the file given: a new database made by the program's own data classes holding the program's version, as the
 // program writes it into a new user database (Application.WriteVersionToUserDatabase), and the event catalogue, saved by
-// the program's EventManager as it saves the options' event types and groups.
+// the program's EventManager as it saves the options' event types and groups, and the signal groups the program names.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -27,6 +27,7 @@ static class DefaultSettings
         {
             data.WriteVersion(new Version(System.Windows.Forms.Application.ProductVersion));
             WriteEventCatalogue(data);
+            WriteSignalGroups(data);
         }
         Console.WriteLine("Default settings database: " + file);
     }
@@ -53,6 +54,16 @@ static class DefaultSettings
         }
         EventManager.SaveEventTypes(types, data);
         EventManager.SaveEventGroups(groups, data);
+    }
+
+    // the signal groups the program finds by name: the legs' (the start page's leg movement view)
+    static void WriteSignalGroups(IData data)
+    {
+        var groups = new BraneRix.DataEngine.SignalTyping.SignalGroups();
+        groups.Add("LimbMovement", "LimbMovement", new[] { SignalTypes.LimbMovement, SignalTypes.LimbMovementLeft, SignalTypes.LimbMovementRight });
+        groups.Add("LimbMovementLeft", "LimbMovementLeft", new[] { SignalTypes.LimbMovementLeft });
+        groups.Add("LimbMovementRight", "LimbMovementRight", new[] { SignalTypes.LimbMovementRight });
+        BraneRix.DataEngine.SignalTyping.SignalTypeDataManager.SaveToExportDb(data, groups);
     }
 
     class CatalogueClass : IEventClass

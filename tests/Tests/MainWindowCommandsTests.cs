@@ -22,6 +22,7 @@ namespace Tests
     // CommandManager), run on the program's own Application and Workspace as the manager runs them (Add, then Invoke).
     // What the window or a plugin hands in (the recording browser, IAppService, dialogs, sheets) is a stand-in that logs
     // every call (test only); a command that needs the window (IAppService) is checked up to that call.
+    [Collection("PluginLoader")]
     public class MainWindowCommandsTests
     {
         // logs "Name(arg,...)" (a stand-in argument as "stand"), answers by name, casts to any interface
@@ -196,7 +197,7 @@ namespace Tests
             Run(workspace, new PlayFastCommand(workspace, new ToolStripButton()));
             Run(workspace, new PlayRealTimeCommand(workspace, new ToolStripButton()));
             Run(workspace, new StopPlayingCommand(workspace, new ToolStripMenuItem()));
-            Assert.Equal(new[] { "set_PlayBackMode(PlayFast)", "set_PlayBackMode(PlayRealTime)", "set_PlayBackMode(Stopped)" },
+            Assert.Equal(new[] { PlayBackMode.PlayFast, PlayBackMode.PlayRealTime, PlayBackMode.Stopped }.Select(m => "set_PlayBackMode(" + m + ")"),
                 log.Where(c => c.StartsWith("set_PlayBackMode")));
         }
 
@@ -243,5 +244,69 @@ namespace Tests
             Assert.Equal("Rescore", menu.DropDownItems[1].Text);
             Assert.Contains("RunTool(BraneRix.UI.Core.Workspace,False)", log);
         }
+
+        // the program's main window over the application's plugins that the loader finds in a Plugins folder (the signal sheet's
+        // and 145's start page and tool views), made once, before its workspace is added: behind the licence check, which the
+        // first window's splash makes; shown, it loads after its 500 ms timer. Asked for again, it closes its recording.
+        static Lorvitor.Dalbevik.WorkspaceWindow _window;
+        internal static Lorvitor.Dalbevik.WorkspaceWindow Window()
+        {
+            if (_window != null)
+            {
+                var closed = ((IAppService)_window).CloseRecordingAndCreateNew();
+                Pump(() => closed.IsCompleted);
+                return _window;
+            }
+            var plugins = Path.Combine(LorvitorTasksTests.NewFolder(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
+                foreach (var name in new[] { Path.GetFileName(assembly.Location), Path.GetFileName(assembly.Location) + ".config", "libWin32.so" })
+                {
+                    // Mono: the native stand-in (stubs/Win32) and its dllmap beside Core's shadow copy and the plugins' copies
+                    var from = Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name);
+                    var to = Path.Combine(assembly == typeof(BraneRix.UI.Forms.TimeSlider).Assembly ? Path.GetDirectoryName(assembly.Location) : plugins, name);
+                    if (File.Exists(from) && !File.Exists(to)) File.Copy(from, to);
+                }
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+            var application = new BraneRix.UI.Core.Application(true);
+            // the program's data and settings, over the installed settings database (see "Start the program")
+            Directory.CreateDirectory(PathInfo.AllUsersSettingsPath);
+            File.Copy(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(MainWindowCommandsTests).Assembly.CodeBase).LocalPath)), "Incoming", "DB", "Dalbevik.en.ndb"),
+                Path.Combine(PathInfo.AllUsersSettingsPath, "Dalbevik.en.ndb"), true);
+            Assert.True(application.InitializeData());
+            application.InitializeApplicationSettings();
+            _window = new Lorvitor.Dalbevik.WorkspaceWindow(application);
+            _window.Initialize();
+            _window.Workspace = application.NewWorkspace(false);
+            _window.Show();
+            Pump(() => _window.Workspace.Sheets.Count > 0);
+            return _window;
+        }
+
+        internal static void Pump(Func<bool> done, int ms = 20000)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < ms) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        [Fact]
+        public void The_windows_start_shows_the_start_page_and_its_tool_views_hold_the_impedance_view()
+        {
+            using (new FormsContext())
+            {
+                var window = Window();
+                Assert.Equal("BraneRix.LorvitorStartPage", window.Workspace.ActiveSheet.Plugin.ID);
+                // the tool views the View menu lists (NewToolViewCommand) hold 145's impedance view
+                Assert.Contains(window.Workspace.Application.ToolViews.Cast<IToolViewPlugin>(), v => v.ID == "BraneRix.RealtimeImpedanceCheck");
+                // Close recording: a new workspace, with the start page again
+                var first = window.Workspace;
+                var closed = ((IAppService)window).CloseRecordingAndCreateNew();
+                Pump(() => closed.IsCompleted);
+                Assert.NotSame(first, window.Workspace);
+                Assert.Equal("BraneRix.LorvitorStartPage", window.Workspace.ActiveSheet?.Plugin.ID);
+            }
+        }
+
     }
 }
