@@ -28,8 +28,8 @@ namespace Tests
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var found = PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
 
-            Assert.Equal(new[] { "LorvitorStartPageSheetPlugin", "OnlineSettingsStartPageSheetPlugin", "OnlineStartPageSheetPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
-            Assert.All(found, p => Assert.Equal(PluginType.Sheet, p.Type));
+            Assert.Equal(new[] { "LorvitorStartPageSheetPlugin", "OnlineSettingsStartPageSheetPlugin", "OnlineStartPageSheetPlugin", "SleepHeadPlugin" }, found.Select(p => p.GetType().Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.All(found, p => Assert.Equal(p.GetType().Name == "SleepHeadPlugin" ? PluginType.ToolView : PluginType.Sheet, p.Type));
         }
 
         [Fact]
