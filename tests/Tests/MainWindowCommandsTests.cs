@@ -259,12 +259,12 @@ namespace Tests
             }
             var plugins = Path.Combine(LorvitorTasksTests.NewFolder(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
+            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(Lorvitor.Dalbevik.WorkspaceWindow).Assembly, typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
                 foreach (var name in new[] { Path.GetFileName(assembly.Location), Path.GetFileName(assembly.Location) + ".config", "libWin32.so" })
                 {
-                    // Mono: the native stand-in (stubs/Win32) and its dllmap beside Core's shadow copy and the plugins' copies
+                    // Mono: the native stand-in (stubs/Win32) and the dllmaps beside the shadow copies of Core and the exe and the plugins' copies
                     var from = Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name);
-                    var to = Path.Combine(assembly == typeof(BraneRix.UI.Forms.TimeSlider).Assembly ? Path.GetDirectoryName(assembly.Location) : plugins, name);
+                    var to = Path.Combine(assembly.GetName().Name == "Core" || assembly.GetName().Name == "Dalbevik" ? Path.GetDirectoryName(assembly.Location) : plugins, name);
                     if (File.Exists(from) && !File.Exists(to)) File.Copy(from, to);
                 }
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -280,7 +280,8 @@ namespace Tests
             _window.Initialize();
             _window.Workspace = application.NewWorkspace(false);
             _window.Show();
-            Pump(() => _window.Workspace.Sheets.Count > 0);
+            // its load (LoadWindow) registers it as the workspace's services
+            Pump(() => _window.Workspace.GetService(typeof(IAppService)) != null);
             return _window;
         }
 
@@ -288,6 +289,36 @@ namespace Tests
         {
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (!done() && clock.ElapsedMilliseconds < ms) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        // a recording (Recording) opened in the window, and a signal sheet of its signals added as the Add sheet command adds a
+        // template's sheet (the signal sheet plugin's all-signals template), scrolled 10 s into the recording
+        internal static (Lorvitor.Dalbevik.WorkspaceWindow, IPlaybackSheet) SignalSheetInWindow()
+        {
+            // without the start page: its sleep panel reads parameters that no part registers (README, known limits)
+            var start = Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet;
+            Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = "";
+            var window = Window();
+            Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = start;
+            var opened = window.Workspace.Open(Recording());
+            Pump(() => opened.IsCompleted);
+            Assert.True(opened.Result);
+            ISheetTemplate template = null;
+            Pump(() => (template = window.Workspace.Application.Templates.FindTemplate(Lorvitor.ComponentModel.Constants.Sheets.AllSignalsTemplateID)) != null);
+            var sheet = (IPlaybackSheet)template.CreateSheet(window.Workspace);
+            sheet.CreateTemplate = template;
+            window.Workspace.Sheets.Add(sheet, true);
+            Pump(() => sheet.IsLoaded);
+            ((ISignalSheet)sheet).TimeAxis.Low += TimeSpan.FromSeconds(10);
+            return (window, sheet);
+        }
+
+        // the sheet's time after the window has pumped its messages (its playback timer's ticks) for half a second
+        internal static TimeSpan Played(IPlaybackSheet sheet)
+        {
+            var from = ((ISignalSheet)sheet).TimeAxis.Low;
+            Pump(() => false, 500);
+            return ((ISignalSheet)sheet).TimeAxis.Low - from;
         }
 
         [Fact]
@@ -308,5 +339,22 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void Play_moves_a_synched_signal_sheets_time_stop_holds_it_and_play_fast_moves_it_further()
+        {
+            using (new FormsContext())
+            {
+                var (window, sheet) = SignalSheetInWindow();
+                var commands = ((Workspace)window.Workspace).CommandManager;
+                Assert.True(sheet.IsTimeSynched);
+                commands.FindCommand(typeof(PlayRealTimeCommand)).Invoke().Wait();
+                var play = Played(sheet);
+                Assert.True(play > TimeSpan.Zero);
+                commands.FindCommand(typeof(StopPlayingCommand)).Invoke().Wait();
+                Assert.Equal(TimeSpan.Zero, Played(sheet));
+                commands.FindCommand(typeof(PlayFastCommand)).Invoke().Wait();
+                Assert.True(Played(sheet) > play + play);
+            }
+        }
     }
 }

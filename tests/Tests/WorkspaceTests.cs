@@ -16,6 +16,7 @@ namespace Tests
     // the LoadManager, the workspace raises LoadingStarted/LoadingFinished, shows the signals, works in epochs from
     // the recording's start, and closes (Closing raised, recording gone). The application is a proxy answering the file
     // format, signal types and language (test only; ToolsTests opens workspaces with the Application).
+    [Collection("PluginLoader")]
     public class WorkspaceTests
     {
         static readonly DateTime Start = new DateTime(2024, 3, 1, 22, 0, 0);
@@ -183,6 +184,20 @@ namespace Tests
             Assert.Null(workspace.ActiveSheet);
             Assert.Equal(0, workspace.Sheets.Count);
             Assert.Equal(2, changes);
+        }
+
+        // the window's timer ticks the workspace, which hands each tick to the sheets that play: an unsynched one too
+        [Fact]
+        public void An_unsynched_sheet_plays_on_the_windows_timer()
+        {
+            using (new FormsContext())
+            {
+                var (window, sheet) = MainWindowCommandsTests.SignalSheetInWindow();
+                sheet.IsTimeSynched = false;
+                ((Workspace)window.Workspace).CommandManager.FindCommand(typeof(Lorvitor.Dalbevik.Commands.PlayRealTimeCommand)).Invoke().Wait();
+                Assert.Equal(PlayBackMode.PlayRealTime, sheet.PlayBackMode);
+                Assert.True(MainWindowCommandsTests.Played(sheet) > TimeSpan.Zero);
+            }
         }
     }
 }

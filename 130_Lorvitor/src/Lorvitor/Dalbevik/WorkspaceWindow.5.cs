@@ -132,9 +132,8 @@ namespace Lorvitor.Dalbevik
             {
                 if (recording != null)
                 {
-                    // On success the method returns without clearing the loading flag; only the
-                    // failure paths below reset it.
                     await workspace.EndLoad(recording);
+                    _isLoadingRecording = false;
 
                     if (onRecordingLoadedDelegate != null)
                     {

@@ -271,7 +271,7 @@ namespace Lorvitor.Dalbevik.Docking
 
                 // Text is drawn with GDI using the rotated font; the HDC must be released before
                 // drawing with the Graphics again.
-                Int32 hOldFont = canvas.GetHdc().ToInt32();
+                long hOldFont = canvas.GetHdc().ToInt64();
                 IntPtr hFontOld = new IntPtr(SelectObject(new System.IntPtr(hOldFont), _verticalFont));
 
                 RECT rect = new RECT();
