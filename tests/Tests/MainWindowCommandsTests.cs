@@ -246,17 +246,10 @@ namespace Tests
         }
 
         // the program's main window over the application's plugins that the loader finds in a Plugins folder (the signal sheet's
-        // and 145's start page and tool views), made once, before its workspace is added: behind the licence check, which the
-        // first window's splash makes; shown, it loads after its 500 ms timer. Asked for again, it closes its recording.
-        static Lorvitor.Dalbevik.WorkspaceWindow _window;
+        // and 145's start page and tool views), made before its workspace is added: behind the licence check, which the first
+        // window's splash makes; shown, it loads after its 500 ms timer. Closed (Closed), it closes its application.
         internal static Lorvitor.Dalbevik.WorkspaceWindow Window()
         {
-            if (_window != null)
-            {
-                var closed = ((IAppService)_window).CloseRecordingAndCreateNew();
-                Pump(() => closed.IsCompleted);
-                return _window;
-            }
             var plugins = Path.Combine(LorvitorTasksTests.NewFolder(), "Plugins");
             Directory.CreateDirectory(plugins);
             foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(Lorvitor.Dalbevik.WorkspaceWindow).Assembly, typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
@@ -276,13 +269,22 @@ namespace Tests
                 Path.Combine(PathInfo.AllUsersSettingsPath, "Dalbevik.en.ndb"), true);
             Assert.True(application.InitializeData());
             application.InitializeApplicationSettings();
-            _window = new Lorvitor.Dalbevik.WorkspaceWindow(application);
-            _window.Initialize();
-            _window.Workspace = application.NewWorkspace(false);
-            _window.Show();
+            var window = new Lorvitor.Dalbevik.WorkspaceWindow(application);
+            window.Initialize();
+            window.Workspace = application.NewWorkspace(false);
+            window.Show();
             // its load (LoadWindow) registers it as the workspace's services
-            Pump(() => _window.Workspace.GetService(typeof(IAppService)) != null);
-            return _window;
+            Pump(() => window.Workspace.GetService(typeof(IAppService)) != null);
+            return window;
+        }
+
+        // the window gone, and its application closed (its settings databases too)
+        internal static void Closed(Lorvitor.Dalbevik.WorkspaceWindow window)
+        {
+            var application = window.Workspace.Application;
+            window.Dispose();
+            var closed = application.Close();
+            Pump(() => closed.IsCompleted);
         }
 
         internal static void Pump(Func<bool> done, int ms = 20000)
@@ -336,6 +338,7 @@ namespace Tests
                 Pump(() => closed.IsCompleted);
                 Assert.NotSame(first, window.Workspace);
                 Assert.Equal("BraneRix.LorvitorStartPage", window.Workspace.ActiveSheet?.Plugin.ID);
+                Closed(window);
             }
         }
 
@@ -354,6 +357,7 @@ namespace Tests
                 Assert.Equal(TimeSpan.Zero, Played(sheet));
                 commands.FindCommand(typeof(PlayFastCommand)).Invoke().Wait();
                 Assert.True(Played(sheet) > play + play);
+                Closed(window);
             }
         }
     }

@@ -197,6 +197,7 @@ namespace Tests
                 ((Workspace)window.Workspace).CommandManager.FindCommand(typeof(Lorvitor.Dalbevik.Commands.PlayRealTimeCommand)).Invoke().Wait();
                 Assert.Equal(PlayBackMode.PlayRealTime, sheet.PlayBackMode);
                 Assert.True(MainWindowCommandsTests.Played(sheet) > TimeSpan.Zero);
+                MainWindowCommandsTests.Closed(window);
             }
         }
     }
