@@ -278,13 +278,15 @@ namespace Tests
             return window;
         }
 
-        // the window gone, and its application closed (its settings databases too)
+        // the window gone, and its application closed (its settings databases too); the settings' user that its start set
+        // (the signed-in user) back to none
         internal static void Closed(Lorvitor.Dalbevik.WorkspaceWindow window)
         {
             var application = window.Workspace.Application;
             window.Dispose();
             var closed = application.Close();
             Pump(() => closed.IsCompleted);
+            Lorvitor.ComponentModel.Constants.Settings.UserName = string.Empty;
         }
 
         internal static void Pump(Func<bool> done, int ms = 20000)
