@@ -23,6 +23,7 @@ namespace Tests
     // CommandManager), run on the program's own Application and Workspace as the manager runs them (Add, then Invoke).
     // What the window or a plugin hands in (the recording browser, IAppService, dialogs, sheets) is a stand-in that logs
     // every call (test only); a command that needs the window (IAppService) is checked up to that call.
+    [Collection("PluginLoader")]
     public class MainWindowCommandsTests
     {
         // logs "Name(arg,...)" (a stand-in argument as "stand"), answers by name, casts to any interface
@@ -241,7 +242,7 @@ namespace Tests
             Run(workspace, new PlayFastCommand(workspace, new ToolStripButton()));
             Run(workspace, new PlayRealTimeCommand(workspace, new ToolStripButton()));
             Run(workspace, new StopPlayingCommand(workspace, new ToolStripMenuItem()));
-            Assert.Equal(new[] { "set_PlayBackMode(PlayFast)", "set_PlayBackMode(PlayRealTime)", "set_PlayBackMode(Stopped)" },
+            Assert.Equal(new[] { PlayBackMode.PlayFast, PlayBackMode.PlayRealTime, PlayBackMode.Stopped }.Select(m => "set_PlayBackMode(" + m + ")"),
                 log.Where(c => c.StartsWith("set_PlayBackMode")));
         }
 
@@ -415,7 +416,7 @@ namespace Tests
                 Close(window);
             }
         }
-    
+
         // a cloud recording that another scorer bookmarked twice on the recording server, opened in the window: the bookmarks
         // task window lists both
         [Fact]
@@ -462,5 +463,122 @@ namespace Tests
         }
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-}
+        // the program's main window over the application's plugins that the loader finds in a Plugins folder (the signal sheet's
+        // and 145's start page and tool views), made before its workspace is added: behind the licence check, which the first
+        // window's splash makes; shown, it loads after its 500 ms timer. Closed (Closed), it closes its application.
+        internal static Lorvitor.Dalbevik.WorkspaceWindow Window()
+        {
+            var plugins = Path.Combine(LorvitorTasksTests.NewFolder(), "Plugins");
+            Directory.CreateDirectory(plugins);
+            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(Lorvitor.Dalbevik.WorkspaceWindow).Assembly, typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
+                foreach (var name in new[] { Path.GetFileName(assembly.Location), Path.GetFileName(assembly.Location) + ".config", "libWin32.so" })
+                {
+                    // Mono: the native stand-in (stubs/Win32) and the dllmaps beside the shadow copies of Core and the exe and the plugins' copies
+                    var from = Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name);
+                    var to = Path.Combine(assembly.GetName().Name == "Core" || assembly.GetName().Name == "Dalbevik" ? Path.GetDirectoryName(assembly.Location) : plugins, name);
+                    if (File.Exists(from) && !File.Exists(to)) File.Copy(from, to);
+                }
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
+            var application = new BraneRix.UI.Core.Application(true);
+            // the program's data and settings, over the installed settings database (see "Start the program")
+            Directory.CreateDirectory(PathInfo.AllUsersSettingsPath);
+            File.Copy(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(MainWindowCommandsTests).Assembly.CodeBase).LocalPath)), "Incoming", "DB", "Dalbevik.en.ndb"),
+                Path.Combine(PathInfo.AllUsersSettingsPath, "Dalbevik.en.ndb"), true);
+            Assert.True(application.InitializeData());
+            application.InitializeApplicationSettings();
+            var window = new Lorvitor.Dalbevik.WorkspaceWindow(application);
+            window.Initialize();
+            window.Workspace = application.NewWorkspace(false);
+            window.Show();
+            // its load (LoadWindow) registers it as the workspace's services
+            Pump(() => window.Workspace.GetService(typeof(IAppService)) != null);
+            return window;
+        }
+
+        // the window gone, and its application closed (its settings databases too); the settings' user that its start set
+        // (the signed-in user) back to none
+        internal static void Closed(Lorvitor.Dalbevik.WorkspaceWindow window)
+        {
+            var application = window.Workspace.Application;
+            window.Dispose();
+            var closed = application.Close();
+            Pump(() => closed.IsCompleted);
+            Lorvitor.ComponentModel.Constants.Settings.UserName = string.Empty;
+        }
+
+        internal static void Pump(Func<bool> done, int ms = 20000)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < ms) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        // a recording (Recording) opened in the window, and a signal sheet of its signals added as the Add sheet command adds a
+        // template's sheet (the signal sheet plugin's all-signals template), scrolled 10 s into the recording
+        internal static (Lorvitor.Dalbevik.WorkspaceWindow, IPlaybackSheet) SignalSheetInWindow()
+        {
+            // without the start page: its sleep panel reads parameters that no part registers (README, known limits)
+            var start = Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet;
+            Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = "";
+            var window = Window();
+            Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = start;
+            var opened = window.Workspace.Open(Recording());
+            Pump(() => opened.IsCompleted);
+            Assert.True(opened.Result);
+            ISheetTemplate template = null;
+            Pump(() => (template = window.Workspace.Application.Templates.FindTemplate(Lorvitor.ComponentModel.Constants.Sheets.AllSignalsTemplateID)) != null);
+            var sheet = (IPlaybackSheet)template.CreateSheet(window.Workspace);
+            sheet.CreateTemplate = template;
+            window.Workspace.Sheets.Add(sheet, true);
+            Pump(() => sheet.IsLoaded);
+            ((ISignalSheet)sheet).TimeAxis.Low += TimeSpan.FromSeconds(10);
+            return (window, sheet);
+        }
+
+        // the sheet's time after the window has pumped its messages (its playback timer's ticks) for half a second
+        internal static TimeSpan Played(IPlaybackSheet sheet)
+        {
+            var from = ((ISignalSheet)sheet).TimeAxis.Low;
+            Pump(() => false, 500);
+            return ((ISignalSheet)sheet).TimeAxis.Low - from;
+        }
+
+        [Fact]
+        public void The_windows_start_shows_the_start_page_and_its_tool_views_hold_the_impedance_view()
+        {
+            using (new FormsContext())
+            {
+                var window = Window();
+                Assert.Equal("BraneRix.LorvitorStartPage", window.Workspace.ActiveSheet.Plugin.ID);
+                // the tool views the View menu lists (NewToolViewCommand) hold 145's impedance view
+                Assert.Contains(window.Workspace.Application.ToolViews.Cast<IToolViewPlugin>(), v => v.ID == "BraneRix.RealtimeImpedanceCheck");
+                // Close recording: a new workspace, with the start page again
+                var first = window.Workspace;
+                var closed = ((IAppService)window).CloseRecordingAndCreateNew();
+                Pump(() => closed.IsCompleted);
+                Assert.NotSame(first, window.Workspace);
+                Assert.Equal("BraneRix.LorvitorStartPage", window.Workspace.ActiveSheet?.Plugin.ID);
+                Closed(window);
+            }
+        }
+
+        [Fact]
+        public void Play_moves_a_synched_signal_sheets_time_stop_holds_it_and_play_fast_moves_it_further()
+        {
+            using (new FormsContext())
+            {
+                var (window, sheet) = SignalSheetInWindow();
+                var commands = ((Workspace)window.Workspace).CommandManager;
+                Assert.True(sheet.IsTimeSynched);
+                commands.FindCommand(typeof(PlayRealTimeCommand)).Invoke().Wait();
+                var play = Played(sheet);
+                Assert.True(play > TimeSpan.Zero);
+                commands.FindCommand(typeof(StopPlayingCommand)).Invoke().Wait();
+                Assert.Equal(TimeSpan.Zero, Played(sheet));
+                commands.FindCommand(typeof(PlayFastCommand)).Invoke().Wait();
+                Assert.True(Played(sheet) > play + play);
+                Closed(window);
+            }
+        }
+    }
 }

@@ -133,6 +133,7 @@ namespace Lorvitor.Dalbevik
                 if (recording != null)
                 {
                     await workspace.EndLoad(recording);
+                    _isLoadingRecording = false;
 
                     if (onRecordingLoadedDelegate != null)
                     {
