@@ -161,8 +161,6 @@ namespace Lorvitor.Dalbevik
                         keyValue.Key.TimeAxis.WindowSpan = keyValue.Value;
                     }
 
-                    // the next recording (after Close recording) loads in this window too
-                    _isLoadingRecording = false;
                     return;
                 }
             }
