@@ -28,8 +28,7 @@ namespace Tests
         {
             // Mono: MessageBoxEx's icon comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
             var core = typeof(Lorvitor.SystemUI.Dialogs.MessageBoxExForm).Assembly;
-            var lib = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(core.Location), "libWin32.so");
-            if (!System.IO.File.Exists(lib)) System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new System.Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
+            SignalSheetViewsTests.Natives(core);
             var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>

@@ -46,8 +46,7 @@ namespace Tests
             Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath);
             // Mono: MessageBoxEx's icon comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
             var core = typeof(Lorvitor.SystemUI.Dialogs.MessageBoxExForm).Assembly;
-            var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
-            if (!File.Exists(lib)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
+            SignalSheetViewsTests.Natives(core);
             var (savedMode, savedSheet) = (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
             var asked = new List<string>();
             var timer = new System.Windows.Forms.Timer { Interval = 100 };

@@ -70,8 +70,7 @@ namespace Tests
                 m.Name == "get_Properties" ? WorkspaceTests.Answers.Of<IWorkspaceProperties>(p => null) : (object)null);
             // Mono: MessageBoxEx's icon comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
             var core = typeof(MessageBoxExForm).Assembly;
-            var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
-            if (!File.Exists(lib)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
+            SignalSheetViewsTests.Natives(core);
             // closes only its own message (other tests run beside it)
             var done = Lorvitor.CommonStrings.Strings.GDT_StudyResultsPublishedSuccessfully;
             var timer = new Timer { Interval = 200 };

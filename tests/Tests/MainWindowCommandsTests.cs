@@ -470,14 +470,11 @@ namespace Tests
         {
             var plugins = Path.Combine(LorvitorTasksTests.NewFolder(), "Plugins");
             Directory.CreateDirectory(plugins);
-            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(Lorvitor.Dalbevik.WorkspaceWindow).Assembly, typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
-                foreach (var name in new[] { Path.GetFileName(assembly.Location), Path.GetFileName(assembly.Location) + ".config", "libWin32.so" })
-                {
-                    // Mono: the native stand-in (stubs/Win32) and the dllmaps beside the shadow copies of Core and the exe and the plugins' copies
-                    var from = Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name);
-                    var to = Path.Combine(assembly.GetName().Name == "Core" || assembly.GetName().Name == "Dalbevik" ? Path.GetDirectoryName(assembly.Location) : plugins, name);
-                    if (File.Exists(from) && !File.Exists(to)) File.Copy(from, to);
-                }
+            // Mono: the native stand-in (stubs/Win32) and the dllmaps beside the shadow copies of Core and the exe and the plugins' copies
+            SignalSheetViewsTests.Natives(typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(Lorvitor.Dalbevik.WorkspaceWindow).Assembly);
+            foreach (var assembly in new[] { typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
+                foreach (var from in new[] { assembly.Location, assembly.Location + ".config", "libWin32.so" }.Select(name => Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), Path.GetFileName(name))))
+                    if (File.Exists(from)) File.Copy(from, Path.Combine(plugins, Path.GetFileName(from)), true);
             typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
             var application = new BraneRix.UI.Core.Application(true);

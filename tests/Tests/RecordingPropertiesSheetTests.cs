@@ -53,8 +53,7 @@ namespace Tests
         {
             // Mono: the attachments page's shell image list comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
             var core = typeof(SettingsPage).Assembly;
-            var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
-            if (!File.Exists(lib)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
+            SignalSheetViewsTests.Natives(core);
             MainWindowCommandsTests.Run(workspace, new EditRecordingPropertiesCommand(new ToolStripMenuItem(), new ToolStripButton()));
             var control = Assert.IsType<TXNotesEditorSheet>(workspace.ActiveSheet).CreateUI();
             control.Dock = DockStyle.Fill;

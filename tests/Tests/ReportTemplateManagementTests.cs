@@ -51,8 +51,7 @@ namespace Tests
                 { ["get_Application"] = application, ["GetService"] = Answering<BraneRix.UI.Core.IAppService>.Make(new Dictionary<string, object>()) });
             // Mono: MessageBoxEx's icon comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied Core.dll
             var core = typeof(MessageBoxExForm).Assembly;
-            var lib = Path.Combine(Path.GetDirectoryName(core.Location), "libWin32.so");
-            if (!File.Exists(lib)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(core.CodeBase).LocalPath), "libWin32.so"), lib);
+            SignalSheetViewsTests.Natives(core);
             string[] Names() => reports.Reports.Select(r => r.Name).OrderBy(n => n).ToArray();
             string[] Files() => Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n).ToArray();
 

@@ -38,12 +38,7 @@ namespace Tests
         static SignalSheet OpenSineSheet()
         {
             // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
-            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
-                foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
-                {
-                    var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
-                    if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
-                }
+            SignalSheetViewsTests.Natives(typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly);
             var dir = Path.Combine(Path.GetTempPath(), "overview-tool-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             var template = new ChannelTemplate { Type = SignalTypes.EEG_C4_A1, Label = "C4-A1", SamplingRate = 10, Format = DataFormat.Int16, Scale = 0.5, Offset = 0, HASH = "rec-1" };

@@ -27,7 +27,11 @@ namespace Tests
                 foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
                 {
                     var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
-                    if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
+                    if (File.Exists(copy)) continue;
+                    // whole under another name first: the tests of other classes, run beside, may load it meanwhile
+                    var part = copy + "." + Guid.NewGuid().ToString("N");
+                    File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), part);
+                    try { File.Move(part, copy); } catch (IOException) { File.Delete(part); }
                 }
         }
 

@@ -24,12 +24,7 @@ namespace Tests
         static SignalSheet OpenSineSheet(params (SignalType, string, double)[] constants)
         {
             // Mono: the canvas's region and scroll calls go to libWin32.so (stubs/Win32), looked for beside the shadow copies
-            foreach (var assembly in new[] { typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly })
-                foreach (var name in new[] { "libWin32.so", Path.GetFileName(assembly.Location) + ".config" })
-                {
-                    var copy = Path.Combine(Path.GetDirectoryName(assembly.Location), name);
-                    if (!File.Exists(copy)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), name), copy);
-                }
+            SignalSheetViewsTests.Natives(typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(SignalSheetPlugin).Assembly);
             var dir = Path.Combine(Path.GetTempPath(), "toolviews-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (var (type, label, rate, value) in new[] { (SignalTypes.EEG_C4_A1, "C4-A1", 100.0, double.NaN) }.Concat(constants.Select(c => (c.Item1, c.Item2, 10.0, c.Item3))))
