@@ -550,8 +550,10 @@ namespace Tests
             {
                 var window = Window();
                 Assert.Equal("BraneRix.LorvitorStartPage", window.Workspace.ActiveSheet.Plugin.ID);
-                // the tool views the View menu lists (NewToolViewCommand) hold 145's impedance view
-                Assert.Contains(window.Workspace.Application.ToolViews.Cast<IToolViewPlugin>(), v => v.ID == "BraneRix.RealtimeImpedanceCheck");
+                // the View menu opened (NewToolViewCommand lists the tool views) holds 145's impedance view
+                window.ViewMenu.ShowDropDown();
+                Assert.Contains(window.ViewMenu.DropDownItems.Cast<ToolStripItem>(), i => (i.Tag as IToolViewPlugin)?.ID == "BraneRix.RealtimeImpedanceCheck");
+                window.ViewMenu.HideDropDown();
                 // Close recording: a new workspace, with the start page again
                 var first = window.Workspace;
                 var closed = ((IAppService)window).CloseRecordingAndCreateNew();

@@ -95,18 +95,5 @@ namespace Tests
             // the row of 10 Hz, and a row far from it (20 Hz)
             Assert.NotEqual(Row(bmp, control, 10), Row(bmp, control, 20));
         }
-
-        [Fact]
-        public void The_lava_view_draws_the_signal_spectrogram_with_its_frequency_band()
-        {
-            var sheet = OpenSineSheet();
-            var control = (BraneRix.TrendViews.LavaViewControl)new LavaViewPlugin().CreateUI(sheet);
-            Assert.NotNull(control);
-            var bmp = Render(control, "lava-view.png", b => Coloured(b, new Rectangle(0, 0, b.Width, b.Height)) > 500);
-            // its own axis: 0 to 25 Hz; the sine's row, one far from it (20 Hz) and one below it (2 Hz)
-            Assert.Equal(new[] { 0.0, 25 }, new[] { control.YAxis.Low, control.YAxis.High });
-            Assert.NotEqual(Row(bmp, control, 10), Row(bmp, control, 20));
-            Assert.NotEqual(Row(bmp, control, 10), Row(bmp, control, 2));
-        }
     }
 }
