@@ -36,7 +36,7 @@ namespace Lorvitor.ApplicationModel
                     throw new ArgumentOutOfRangeException("psgType", psgType, null);
             }
 
-            var value = ((double?)ApplicationParameterTranslator.GetValue(param, workspace, null, statsInterpreter)).GetValueOrDefault();
+            var value = ((double?)(param == null ? null : ApplicationParameterTranslator.GetValue(param, workspace, null, statsInterpreter))).GetValueOrDefault();
             var description = (param != null ? param.Description : null) ?? String.Empty;
 
             return new SleepEfficiencyParameterData
@@ -72,7 +72,7 @@ namespace Lorvitor.ApplicationModel
             TimeSpan duration;
             try
             {
-                duration = ((TimeSpan?)ApplicationParameterTranslator.GetValue(param, workspace, null, null)).GetValueOrDefault();
+                duration = ((TimeSpan?)(param == null ? null : ApplicationParameterTranslator.GetValue(param, workspace, null, null))).GetValueOrDefault();
             }
             catch (OverflowException)
             {

@@ -517,11 +517,7 @@ namespace Tests
         // template's sheet (the signal sheet plugin's all-signals template), scrolled 10 s into the recording
         internal static (Lorvitor.Dalbevik.WorkspaceWindow, IPlaybackSheet) SignalSheetInWindow()
         {
-            // without the start page: its sleep panel reads parameters that no part registers (README, known limits)
-            var start = Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet;
-            Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = "";
             var window = Window();
-            Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet = start;
             var opened = window.Workspace.Open(Recording());
             Pump(() => opened.IsCompleted);
             Assert.True(opened.Result);
