@@ -71,9 +71,9 @@ namespace BraneRix.UI.Forms.Controls
                     // the subject's pages, as the recording-information sheet pairs them; OK applies them to the subject
                     if (data is ISubjectInfo subject)
                     {
-                        var subjectDialog = new Settings.SettingsDialog();
-                        subjectDialog.AddPage(new Settings.SubjectInfoPage1(_workspace, subject));
-                        subjectDialog.AddPage(new Settings.SubjectInfoAddressPage(_workspace, subject));
+                        var subjectDialog = new SettingsDialog();
+                        subjectDialog.AddPage(new SubjectInfoPage1(_workspace, subject));
+                        subjectDialog.AddPage(new SubjectInfoAddressPage(_workspace, subject));
                         subjectDialog.SetActiveTab(0);
                         dialog = subjectDialog;
                     }

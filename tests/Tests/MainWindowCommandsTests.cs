@@ -149,7 +149,7 @@ namespace Tests
                 };
                 timer.Start();
                 Run(workspace, new ExportRecordingCommand(new ToolStripMenuItem()));
-                for (var i = 0; i < 100 && !File.Exists(path); i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                Pump(() => File.Exists(path), 5000);
             }
             Assert.Equal("BraneRix.EDFExport", preselected);
             Assert.Equal("0       ", File.ReadAllText(path).Substring(0, 8));
@@ -341,8 +341,7 @@ namespace Tests
         // a task of the window's thread, its messages handled meanwhile
         internal static T Wait<T>(System.Threading.Tasks.Task<T> task)
         {
-            for (var until = DateTime.Now.AddSeconds(60); !task.IsCompleted && DateTime.Now < until; System.Threading.Thread.Sleep(10))
-                System.Windows.Forms.Application.DoEvents();
+            Pump(() => task.IsCompleted, 60000);
             return task.Result;
         }
 
@@ -451,7 +450,7 @@ namespace Tests
                     Assert.True(Wait(scan.IsDataReady));
                     Assert.True(Wait(workspace.Open(scan)));
                     var list = All(window).OfType<BraneRix.SignalSheets.Controls.BookmarkSelectionControl>().Single().Controls.OfType<ListView>().Single();
-                    for (var i = 0; i < 100 && list.Items.Count < 2; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+                    Pump(() => list.Items.Count >= 2, 10000);
                     Assert.Equal(new[] { "leg jerk", "snore" }, list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
                     Close(window);
                 }
