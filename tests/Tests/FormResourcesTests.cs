@@ -61,6 +61,9 @@ namespace Tests
         [Fact]
         public void Screens_the_program_creates_find_what_their_InitializeComponent_reads()
         {
+            // Mono: FileSystemListView's shell image list comes from libWin32.so (stubs/Win32), looked for beside the shadow-copied
+            // Core.dll (a call that finds none fails for the rest of the run)
+            SignalSheetViewsTests.Natives(typeof(BraneRix.UI.Forms.TimeSlider).Assembly);
             var failed = new List<string>();
             foreach (var entry in Screens)
             {
