@@ -151,9 +151,10 @@ namespace Tests
                 }
 
                 var printed = ExeHandlersTests.Run(root, work, "wfl steps.wfl /datapath data /outputpath out");
-                Assert.Equal(2, printed.Split('\n').Count(l => l.TrimEnd().EndsWith("Workflow Done")));
+                // the two recordings run side by side, and a message's newline and text are written apart: two messages may share a line
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(printed, "Workflow Done").Count);
                 // each run logs the window it made active (from, to)
-                Assert.Equal(2, printed.Split('\n').Count(l => l.Contains(Start.AddSeconds(30).ToString()) && l.TrimEnd().EndsWith(Start.AddSeconds(50).ToString())));
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(printed, System.Text.RegularExpressions.Regex.Escape(Start.AddSeconds(30).ToString()) + "[^\n]*?" + System.Text.RegularExpressions.Regex.Escape(Start.AddSeconds(50).ToString())).Count);
                 var csv = File.ReadAllLines(Path.Combine(work, "out", "results.csv"));
                 Assert.Equal("FolderName,ScoringName", csv[0]);
                 Assert.Equal(new[] { "night1,night", "night2,night" }, csv.Skip(1).OrderBy(l => l));
