@@ -7,7 +7,9 @@ using Xunit;
 namespace Tests
 {
     // The screens that the program creates and that read their form resources (texts, images, layout) in
-    // InitializeComponent, each made through its smallest constructor with null and default arguments.
+    // InitializeComponent, each made through its smallest constructor with null and default arguments; the main window made and
+    // shown as the window tests make it.
+    [Collection("PluginLoader")]
     public class FormResourcesTests
     {
         private static readonly string[] Screens =
@@ -83,6 +85,20 @@ namespace Tests
                 }
             }
             Assert.Empty(failed);
+        }
+
+        [Fact]
+        public void Main_window_is_filled_by_its_tool_strip_container_and_its_File_menu_has_a_text()
+        {
+            using (new FormsContext())
+            {
+                var window = MainWindowCommandsTests.Window();
+                var container = window.Controls.OfType<System.Windows.Forms.ToolStripContainer>().Single();
+                Assert.Equal(System.Windows.Forms.DockStyle.Fill, container.Dock);
+                Assert.Equal(window.ClientSize, container.Size);
+                Assert.NotEmpty(window.MainMenuStrip.Items["_fileMenu"].Text);
+                MainWindowCommandsTests.Closed(window);
+            }
         }
     }
 }

@@ -492,11 +492,13 @@ namespace Tests
             return window;
         }
 
-        // the window gone, and its application closed (its settings databases too); the settings' user that its start set
-        // (the signed-in user) back to none
+        // the window gone (its recording closed first, as the window closes it: its sheets' display timers stop), and its
+        // application closed (its settings databases too); the settings' user that its start set (the signed-in user) back to none
         internal static void Closed(Lorvitor.Dalbevik.WorkspaceWindow window)
         {
             var application = window.Workspace.Application;
+            if (window.Workspace.IsLoaded)
+                Close(window);
             window.Dispose();
             var closed = application.Close();
             Pump(() => closed.IsCompleted);
