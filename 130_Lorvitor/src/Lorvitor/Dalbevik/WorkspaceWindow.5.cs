@@ -973,6 +973,9 @@ namespace Lorvitor.Dalbevik
 
             toolStripContainer1.TopToolStripPanel.ResumeLayout();
             toolStripContainer1.ResumeLayout();
+            // Mono: the top panel sizes itself for one row of strips; it is kept as tall as the rows it lays out (the menu, the tool strip)
+            var rows = toolStripContainer1.TopToolStripPanel.Rows;
+            toolStripContainer1.TopToolStripPanel.MinimumSize = new System.Drawing.Size(0, rows.Length == 0 ? 0 : rows[rows.Length - 1].Bounds.Bottom);
         }
 
         async Task<bool> CloseRecording(bool createNew)
