@@ -462,27 +462,26 @@ namespace Tests
         }
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-        // the program's main window over the application's plugins that the loader finds in a Plugins folder (the signal sheet's
-        // and 145's start page and tool views), made before its workspace is added: behind the licence check, which the first
-        // window's splash makes; shown, it loads after its 500 ms timer. Closed (Closed), it closes its application.
+        // the program's main window over the application's plugins that the loader finds in the build's Plugins folder (out/Plugins,
+        // as the program finds it beside the exe: the signal sheet's and 145's start page and tool views among them), made before
+        // its workspace is added: behind the licence check, which the first window's splash makes; shown, it loads after its
+        // 500 ms timer. Closed (Closed), it closes its application.
         internal static Lorvitor.Dalbevik.WorkspaceWindow Window()
         {
-            var plugins = Path.Combine(LorvitorTasksTests.NewFolder(), "Plugins");
-            Directory.CreateDirectory(plugins);
-            // Mono: the native stand-in (stubs/Win32) and the dllmaps beside the shadow copies of Core and the exe and the plugins' copies
+            var output = Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(MainWindowCommandsTests).Assembly.CodeBase).LocalPath));
+            // Mono: the test host runs Core and the exe from shadow copies of the tests' folder: the native stand-in (stubs/Win32)
+            // and their dllmaps beside those (the plugins are loaded from out/Plugins itself)
             SignalSheetViewsTests.Natives(typeof(BraneRix.UI.Forms.TimeSlider).Assembly, typeof(Lorvitor.Dalbevik.WorkspaceWindow).Assembly);
-            foreach (var assembly in new[] { typeof(BraneRix.SignalSheets.Core.SignalSheetPlugin).Assembly, typeof(BraneRix.PelmeRel.LorvitorStartPageSheetPlugin).Assembly })
-                foreach (var from in new[] { assembly.Location, assembly.Location + ".config", "libWin32.so" }.Select(name => Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), Path.GetFileName(name))))
-                    if (File.Exists(from)) File.Copy(from, Path.Combine(plugins, Path.GetFileName(from)), true);
-            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, plugins);
             var application = new BraneRix.UI.Core.Application(true);
             // the program's data and settings, over the installed settings database (see "Start the program")
             Directory.CreateDirectory(PathInfo.AllUsersSettingsPath);
-            File.Copy(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(new Uri(typeof(MainWindowCommandsTests).Assembly.CodeBase).LocalPath)), "Incoming", "DB", "Dalbevik.en.ndb"),
-                Path.Combine(PathInfo.AllUsersSettingsPath, "Dalbevik.en.ndb"), true);
+            File.Copy(Path.Combine(output, "Incoming", "DB", "Dalbevik.en.ndb"), Path.Combine(PathInfo.AllUsersSettingsPath, "Dalbevik.en.ndb"), true);
             Assert.True(application.InitializeData());
             application.InitializeApplicationSettings();
+            // then the plugins, which the window's load registers (Application.Initialize): the loader's scan of out/Plugins,
+            // which the program finds beside its exe, where the test host would look beside its shadow copy of Core
+            typeof(PluginLoader).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PluginLoader.LoadPlugins((PluginLoader.PluginLoadedEventHandler)null, Path.Combine(output, "Plugins"));
             var window = new Lorvitor.Dalbevik.WorkspaceWindow(application);
             window.Initialize();
             window.Workspace = application.NewWorkspace(false);
