@@ -32,9 +32,11 @@ namespace Tests
             var path = Path.Combine(Path.GetTempPath(), "son-" + Guid.NewGuid().ToString("N") + ".smr");
             File.WriteAllBytes(path, new byte[] { 1, 2, 3, 4 });
 
-            // xunit runs a shadow copy of the plugin: the stand-in goes beside it, as it lies beside the plugin in Plugins/
+            // xunit runs a shadow copy of the plugin: the stand-in goes beside it, as it lies beside the plugin in Plugins/ (where
+            // the host runs the plugin itself, loaded by a window test's scan of out/Plugins, it is there)
             var plugin = typeof(SonFile).Assembly;
-            File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(plugin.CodeBase).LocalPath), "libson32.so"), Path.Combine(Path.GetDirectoryName(plugin.Location), "libson32.so"), true);
+            var beside = Path.Combine(Path.GetDirectoryName(plugin.Location), "libson32.so");
+            if (!File.Exists(beside)) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(plugin.CodeBase).LocalPath), "libson32.so"), beside);
             Assert.Throws<FileLoadException>(() => new SonFile(path).Open());
         }
     }

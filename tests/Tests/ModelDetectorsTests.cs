@@ -79,10 +79,12 @@ namespace Tests
             // Its 11 inputs (EEG, EOG, ECG and chin at 256 Hz, belts 25 Hz, activity 10 Hz, SpO2 1 Hz) for 5 min. The
             // model is the stand-in (stubs/Keras2cpp): its 5 scores are alike, so each epoch is its first stage, Wake.
             var plugin = new Lorvitor.SleepScoringDetectorV1Plugin.SleepScoringDetectorPlugin();
-            // xunit runs a shadow copy of the plugin: the keras2cpp stand-in goes beside it, as it lies beside it in Plugins/
+            // xunit runs a shadow copy of the plugin: the keras2cpp stand-in goes beside it, as it lies beside it in Plugins/ (where
+            // the host runs the plugin itself, loaded by a window test's scan of out/Plugins, it is there)
             var dll = plugin.GetType().Assembly;
-            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(dll.CodeBase).LocalPath), "libkeras2cpp.so"),
-                System.IO.Path.Combine(System.IO.Path.GetDirectoryName(dll.Location), "libkeras2cpp.so"), true);
+            var beside = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(dll.Location), "libkeras2cpp.so");
+            if (!System.IO.File.Exists(beside))
+                System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(dll.CodeBase).LocalPath), "libkeras2cpp.so"), beside);
             var rnd = new Random(1);
             (string, double, int, Func<double, double>)[] Made(params string[] without) => plugin.CreateSettings().InputSources
                 .Where(i => !without.Contains(i.Name)).Select(i => (i.Name, i.Name == "Saturation" ? 1.0 : i.Name == "Activity" ? 10.0
