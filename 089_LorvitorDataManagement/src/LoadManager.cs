@@ -118,7 +118,7 @@ namespace Lorvitor.DataManagement
 		}
 
 		/// <summary>
-		/// In cloud mode, non-video signals are always removed. Otherwise they are removed only
+		/// In the view-only cloud mode (Review), non-video signals are always removed. Otherwise they are removed only
 		/// when the workspace flag exists and is true. The flag is cleared and saved after use, so
 		/// it affects only one load. Filtering is never applied twice in the same call.
 		/// </summary>
@@ -126,7 +126,7 @@ namespace Lorvitor.DataManagement
 		{
 			var forceSingleSignalMode = false;
 
-            if (Constants.Settings.CloudMode != Mode.CloudMode.None)
+            if (Constants.Settings.CloudMode == Mode.CloudMode.Review)
             {
 				FilterOutNonCameraSignals();
 

@@ -134,11 +134,21 @@ namespace BraneRix.UI.Core
             if (result == null || IsLoaded)
                 return false;
 
-            LoadingStarted?.Invoke(this, EventArgs.Empty);
+            // a cloud recording's signal download, once its setup has started it, is shown while the load waits for it
+            var cloud = result as Lorvitor.ComponentModel.Cloud.ICloudConnectedScanResult;
+            LoadingStarted?.Invoke(this, cloud != null && await cloud.IsSetupComplete
+                ? new Lorvitor.ComponentModel.Cloud.DownloadSignalsProgressBarArgs(result.Info?.SubjectInfo?.ID, cloud.SignalDownloadTask, cloud.SignalDownloadProgress as Progress<double>)
+                : EventArgs.Empty);
             try
             {
                 if (result.HasALocalDatabase)
                     _dataWrapper = Application.CreateLocalRecordingDataWrapper(result.StoragePath);
+                // its data (scorings, layout, notes) goes to the server; a failed download leaves no signals, and the load fails
+                if (cloud != null)
+                {
+                    await cloud.IsDataReady;
+                    _dataWrapper = cloud.CreateDataWrapper();
+                }
                 if (LoadLogger != null)
                     result.LoadLogger = LoadLogger;
 

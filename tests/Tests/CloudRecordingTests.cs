@@ -72,8 +72,6 @@ namespace Tests
                 var recordingId = "rec-" + Guid.NewGuid().ToString("N");
                 var local = Lorvitor.ComponentModel.Utilities.GetPublicCloudRecordingFolderPath(recordingId);
                 LorvitorTasksTests.WriteSignal(Directory.CreateDirectory(local).FullName, SignalTypes.ThoraxBeltAC, "Thorax", 10, Enumerable.Range(0, 600).Select(i => 0.5 * i).ToArray());
-                // the /online handler's cloud mode reads no local signals
-                Lorvitor.ComponentModel.Constants.Settings.CloudMode = savedMode;
                 var recording = LorvitorTasksTests.Load(local);
                 using (new FormsContext())
                 using (var form = new Form())

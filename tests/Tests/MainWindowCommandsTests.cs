@@ -416,19 +416,23 @@ namespace Tests
             }
         }
 
-        // a cloud recording that another scorer bookmarked twice on the recording server, opened in the window: the bookmarks
-        // task window lists both
+        // a recording that another scorer bookmarked twice on the recording server, opened from its dalbevik:// link as the
+        // program opens it (the link's handler, then the main window, whose load opens the pending recording): it opens with
+        // its signals, the bookmarks task window lists both bookmarks, a marker scored and File ▸ Save reach the server, and
+        // Close recording ends
         [Fact]
-        public void A_cloud_recordings_two_bookmarks_are_listed_in_the_windows_bookmarks_task_window()
+        public void A_recording_opened_from_its_link_shows_its_signals_and_bookmarks_saves_to_the_server_and_closes()
         {
             var certificate = RecordingServerCertificate.Folder;
             var recordingServer = new server::RecordingServer.Server(File.ReadAllText(Path.Combine(certificate, "cert.pem")), File.ReadAllText(Path.Combine(certificate, "key.pem")));
+            var (savedMode, savedSheet) = (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet);
             try
             {
+                var id = "rec-" + Guid.NewGuid().ToString("N");
                 var written = LorvitorTasksTests.NewFolder();
                 LorvitorTasksTests.WriteSignal(written, SignalTypes.ThoraxBeltAC, "Thorax", 1, new double[600]);
                 var address = "localhost:" + recordingServer.Port;
-                var other = new Lorvitor.RecordingServerCore.RecordingServerConnection(address, "rec-1", "sc-1", "scorer-2");
+                var other = new Lorvitor.RecordingServerCore.RecordingServerConnection(address, id, "sc-1", "scorer-2");
                 Wait(other.UpdateAccessTokenAsync().ContinueWith(t => 0));
                 Assert.True(Wait(other.UploadRecordingAsync(written, null)));
                 foreach (var (minute, notes) in new[] { (2, "leg jerk"), (5, "snore") })
@@ -439,24 +443,37 @@ namespace Tests
                         Metadata = new List<IBookmarkSignalMetaData>()
                     }).ContinueWith(t => t.Exception)));
 
-                var application = System.Reflection.DispatchProxy.Create<IApplication, WindowApplication>();
                 using (new FormsContext())
-                using (var window = new Lorvitor.Dalbevik.WorkspaceWindow(application))
                 {
-                    var workspace = InWindow(window, application);
-                    var connection = new Lorvitor.RecordingServerCore.RecordingServerConnection(address, "rec-1", "sc-1", "user-1");
-                    // opened once its signals are downloaded
-                    var scan = new Lorvitor.RecordingServerCore.RecordingServerScanResult(connection, LorvitorTasksTests.NewFolder());
-                    Assert.True(Wait(scan.IsDataReady));
-                    Assert.True(Wait(workspace.Open(scan)));
-                    var list = All(window).OfType<BraneRix.SignalSheets.Controls.BookmarkSelectionControl>().Single().Controls.OfType<ListView>().Single();
-                    Pump(() => list.Items.Count >= 2, 10000);
-                    Assert.Equal(new[] { "leg jerk", "snore" }, list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
-                    Close(window);
+                    var window = Window(application => Assert.True(new Lorvitor.Dalbevik.CommandLineHandlers.OpenCloudRecordingHandler().Activate(application, null,
+                        "/recording", "dalbevik://http://" + address + "/recording?recordingid=" + id + "&scoringid=sc-1&tenantId=t1").Result.Valid));
+                    var workspace = (CloudWorkspace)window.Workspace;
+                    // the task windows are added once the recording has loaded (the plugin's copy of the bookmarks one)
+                    var taskWindows = (Lorvitor.Dalbevik.Docking.TaskWindowContainer)typeof(Lorvitor.Dalbevik.WorkspaceWindow).GetField("_bottomTaskWindowContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                    ListView Bookmarks() => taskWindows.Entries.Select(e => e.Content).SingleOrDefault(c => c.GetType().Name == "BookmarkSelectionControl")?.Controls.OfType<ListView>().Single();
+                    Pump(() => Bookmarks()?.Items.Count >= 2, 60000);
+                    Assert.Equal("Thorax", workspace.Recording.Signals.Single().Info.Label);
+                    Assert.Equal(new[] { "leg jerk", "snore" }, Bookmarks().Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
+
+                    var apnea = new Marker(new Period(LorvitorTasksTests.Start.AddMinutes(4), TimeSpan.FromSeconds(20)), FullTypes.Apnea.Obstructive);
+                    Assert.True(workspace.Recording.Scorings.Active.Add(apnea));
+                    Assert.Null(Wait(workspace.CommandManager.FindCommand(typeof(BraneRix.Viewer.AutoSaveWorkspaceCommand)).Invoke().ContinueWith(t => t.Exception)));
+                    Pump(() => recordingServer.ScoringMarkers(id).Count > 0, 10000);
+                    Assert.Equal(LorvitorTasksTests.Start.AddMinutes(4), recordingServer.ScoringMarkers(id).Values.Single().Timestamp.Value.ToDateTime());
+                    Assert.NotEmpty(Wait(other.GetWorkspaceLayoutBlobAsync()));
+
+                    var application = workspace.Application;
+                    Assert.True(Wait(((IAppService)window).CloseRecording()));
+                    Assert.Equal(OpenStatus.NotOpen, workspace.OpenStatus);
+                    window.Dispose();
+                    var closed = application.Close();
+                    Pump(() => closed.IsCompleted);
                 }
             }
             finally
             {
+                (Lorvitor.ComponentModel.Constants.Settings.CloudMode, Lorvitor.ComponentModel.Constants.Settings.DefaultStartSheet) = (savedMode, savedSheet);
+                Lorvitor.ComponentModel.Constants.Settings.UserName = string.Empty;
                 recordingServer.StopAsync().Wait();
             }
         }
@@ -465,7 +482,7 @@ namespace Tests
         // the program's main window over the application's plugins that the loader finds in a Plugins folder (the signal sheet's
         // and 145's start page and tool views), made before its workspace is added: behind the licence check, which the first
         // window's splash makes; shown, it loads after its 500 ms timer. Closed (Closed), it closes its application.
-        internal static Lorvitor.Dalbevik.WorkspaceWindow Window()
+        internal static Lorvitor.Dalbevik.WorkspaceWindow Window(Action<IApplication> commandLine = null)
         {
             var plugins = Path.Combine(LorvitorTasksTests.NewFolder(), "Plugins");
             Directory.CreateDirectory(plugins);
@@ -483,6 +500,8 @@ namespace Tests
                 Path.Combine(PathInfo.AllUsersSettingsPath, "Dalbevik.en.ndb"), true);
             Assert.True(application.InitializeData());
             application.InitializeApplicationSettings();
+            // its command-line handlers, before its first workspace
+            commandLine?.Invoke(application);
             var window = new Lorvitor.Dalbevik.WorkspaceWindow(application);
             window.Initialize();
             window.Workspace = application.NewWorkspace(false);

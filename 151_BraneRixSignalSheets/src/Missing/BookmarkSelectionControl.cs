@@ -37,10 +37,10 @@ namespace BraneRix.SignalSheets.Controls
 
         private void OnBookmarksChanged(object sender, BookmarkArgs e)
         {
-            // the list is filled on the thread of the form that holds it (whose handle exists while this one's may not)
-            var owner = FindForm() ?? (Control)this;
-            if (owner.InvokeRequired)
-                owner.BeginInvoke(new Action(Fill));
+            // the list is filled on the thread of the window that holds it, the workspace's dispatcher (its handle exists while
+            // this one's may not: a bookmark streamed in while the control is made)
+            if (_workspace.GetService(typeof(IDispatcher)) is IDispatcher dispatcher)
+                dispatcher.BeginInvoke(new Action(Fill));
             else
                 Fill();
         }
