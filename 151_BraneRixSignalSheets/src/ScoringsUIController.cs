@@ -484,11 +484,12 @@ namespace BraneRix.SignalSheets
         }
 
         /// <summary>
-        /// Safe to call after the parameterless Initialize, since it checks for a controller.
+        /// Safe to call after the parameterless Initialize, since it checks for a controller, and for a cloud
+        /// recording, whose scorings (the server's) the controller does not hold.
         /// </summary>
         internal void AutoSave()
         {
-            if(_controller != null)
+            if(_controller?.Scorings != null)
             {
                 _controller.AutoSave();
             }

@@ -462,8 +462,15 @@ namespace Tests
                     Assert.Equal(LorvitorTasksTests.Start.AddMinutes(4), recordingServer.ScoringMarkers(id).Values.Single().Timestamp.Value.ToDateTime());
                     Assert.NotEmpty(Wait(other.GetWorkspaceLayoutBlobAsync()));
 
+                    // Close recording, as the link's Exit does first: no error logged
                     var application = workspace.Application;
-                    Assert.True(Wait(((IAppService)window).CloseRecording()));
+                    var errors = new log4net.Appender.MemoryAppender { Threshold = log4net.Core.Level.Error };
+                    var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(Lorvitor.Dalbevik.WorkspaceWindow).Assembly);
+                    hierarchy.Root.AddAppender(errors);
+                    hierarchy.Configured = true;
+                    try { Assert.True(Wait(((IAppService)window).CloseRecording())); }
+                    finally { hierarchy.Root.RemoveAppender(errors); }
+                    Assert.Empty(errors.GetEvents().Select(e => e.RenderedMessage + e.ExceptionObject));
                     Assert.Equal(OpenStatus.NotOpen, workspace.OpenStatus);
                     window.Dispose();
                     var closed = application.Close();
