@@ -138,14 +138,16 @@ namespace BraneRix.UI.Core
                 ReportFormattedParameters.Register(Parameters);
 
                 // These five jobs run in parallel on pool threads, so none of them may depend on
-                // another finishing first.
+                // another finishing first. The pending recording's folder is read now: the window's
+                // OpenPending may take it before the clean-up runs.
+                var pendingPath = _pendingScanResult?.StoragePath;
                 var tasks = new List<Task>
                 {
                     Task.Run(() => { Parameters.Initialize(); }),
                     Task.Run(() => { WorkspaceLayoutManager.Initialize(SheetPlugins); }),
                     Task.Run(() => { Templates.Initialize(SheetPlugins.Sheets); }),
                     Task.Run(InitializeDataDecryptors),
-                    Task.Run(DeleteTemporaryFiles)
+                    Task.Run(() => DeleteTemporaryFiles(pendingPath))
                 };
 
                 // This is set before the tasks complete, so Close and Open treat the application
@@ -212,7 +214,7 @@ namespace BraneRix.UI.Core
         /// Files ending in .noxtmp in the system temp folder are deleted unless they are in use. A
         /// failure on one file is logged and the loop moves on.
         /// </summary>
-        private void DeleteTemporaryFiles()
+        private void DeleteTemporaryFiles(string pendingPath)
         {
             try
             {
@@ -259,7 +261,7 @@ namespace BraneRix.UI.Core
 
             // These two run outside the try block, so an exception from them ends the task and is
             // raised again by Task.WaitAll in Initialize.
-            DeleteLocalCloudRecordings();
+            DeleteLocalCloudRecordings(pendingPath);
             DeleteOrphanOnlineFlags();
         }
 
@@ -299,14 +301,14 @@ namespace BraneRix.UI.Core
         /// Local copies of cloud recordings are deleted unless the folder is in use. The folder of
         /// the pending scan result is kept, since it is about to be opened.
         /// </summary>
-        private void DeleteLocalCloudRecordings()
+        private void DeleteLocalCloudRecordings(string pendingPath)
         {
             // Purge local copies of cloud recordings
             if (Directory.Exists(PathInfo.CloudRecordingsPath))
             {
                 foreach (var folder in Directory.GetDirectories(PathInfo.CloudRecordingsPath)
-                                                .Where(d => _pendingScanResult?.StoragePath == null ||
-                                                            !d.Equals(_pendingScanResult.StoragePath,
+                                                .Where(d => pendingPath == null ||
+                                                            !d.Equals(pendingPath,
                                                                       StringComparison.OrdinalIgnoreCase)))
                 {
                     try
