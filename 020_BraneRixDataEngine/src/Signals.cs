@@ -979,6 +979,7 @@ namespace BraneRix.DataEngine
 
         private volatile bool _isUpdating;
         private volatile bool _needsUpdate;
+        private readonly object _updateSyncRoot = new object();
 
         /// <summary>
         /// Coalesces overlapping requests. A call made while a pass is running only sets
@@ -988,14 +989,17 @@ namespace BraneRix.DataEngine
         /// </summary>
         public void Update()
         {
-            if (_isUpdating)
+            lock (_updateSyncRoot)
             {
-                _needsUpdate = true;
-                return;
+                if (_isUpdating)
+                {
+                    _needsUpdate = true;
+                    return;
+                }
+                _isUpdating = true;
             }
             try
             {
-                _isUpdating = true;
                 Task.Factory.StartNew(
                     () =>
                         {
@@ -1009,7 +1013,7 @@ namespace BraneRix.DataEngine
                             }
                             finally
                             {
-                                _isUpdating = false;
+                                lock (_updateSyncRoot) _isUpdating = false;
                             }
                         })
                     .ContinueWith(
