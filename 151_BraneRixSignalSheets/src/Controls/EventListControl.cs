@@ -425,7 +425,8 @@ namespace BraneRix.SignalSheets.Controls
 
 		private void PopulateMarkerList()
 		{
-			if (InvokeRequired)
+			// Mono: a control's InvokeRequired is false until its handle is made; Windows answers for its window's thread
+			if ((TopLevelControl ?? this).InvokeRequired)
 			{
 				BeginInvoke(new Action(PopulateMarkerList));
 				return;
