@@ -20,11 +20,11 @@ namespace Associations.Core.Models
             {
                 _templates = new List<ComparisonRelationTemplate>();
                 _templates.Add(new ComparisonRelationTemplate(Period.ComparisonRelation.FirstOnsetsCloserThan,
-                    "Strings.OnsetToOnset", "Strings.OnsetToOnsetDescription"));
+                    Strings.OnsetToOnset, Strings.OnsetToOnsetDescription));
                 _templates.Add(new ComparisonRelationTemplate(Period.ComparisonRelation.AnyOnset,
-                    "Strings.AnyToOnset", "Strings.AnyToOnsetDescription"));
+                    Strings.AnyToOnset, Strings.AnyToOnsetDescription));
                 _templates.Add(new ComparisonRelationTemplate(Period.ComparisonRelation.SecondOnsetAfterFirstEnd,
-                    "Strings.EndToOnset", "Strings.EndToOnsetDescription"));
+                    Strings.EndToOnset, Strings.EndToOnsetDescription));
                 // Sorted by label, so list order does not follow enum order.
                 _templates = _templates.OrderBy(a => a.Label).ToList();
             }
