@@ -332,6 +332,8 @@ namespace Associations.Engine
                 return;
 
             var subsetStats = _statistics[m.Period];
+            if (subsetStats == null) // This can occur when the electrode count changes and it hasn't been recomputed.
+                return;
             var changeEventChanges = ActiveChangeEventRule.BatchProcess(subsetStats);
             // Not wrapped in try/finally, so if the update throws the handlers stay detached and
             // AnalysisRunning stays true.
@@ -342,6 +344,8 @@ namespace Associations.Engine
 
         Periods FindTriggersInPeriod(Period period)
         {
+            if (ActiveTriggers == null)
+                return null;
             var triggers = _markers.Find(period, use: ActiveTriggers);
             return triggers.ToPeriods();
         }
@@ -351,6 +355,8 @@ namespace Associations.Engine
         {
             // Find the targets.
 
+            if (ActiveTargets == null)
+                return null;
             var targets = _markers.Find(period, use: ActiveTargets);
             var targetPeriods = targets.ToPeriods();
 
@@ -397,9 +403,9 @@ namespace Associations.Engine
             _activeChangeRule = null;
         }
 
-        bool IsMarkerTarget(Marker m) => ActiveTargets.Matches(m);
+        bool IsMarkerTarget(Marker m) => ActiveTargets?.Matches(m) == true;
 
-        bool IsMarkerTrigger(Marker m) => ActiveTriggers.Matches(m);
+        bool IsMarkerTrigger(Marker m) => ActiveTriggers?.Matches(m) == true;
 
         Period ExtendedPeriod(Period p)
         {
@@ -410,17 +416,19 @@ namespace Associations.Engine
         List<IMarkerRule> ActiveRules => _activeRules ?? (_activeRules = Rules.Where(r => r.Enabled).ToList());
 
         /// <summary>
-        /// Aggregate without a seed throws if no active rule has a target expression; the result is
+        /// Null if no active rule has a target expression; a non-null result is
         /// cached until Reset.
         /// </summary>
         Expression ActiveTargets => _activeTargets ?? (_activeTargets = ActiveRules
                                         .Select(r => r.TargetExpression)
                                         .Where(t => t != null)
+                                        .DefaultIfEmpty()
                                         .Aggregate((x, y) => x | y));
 
         Expression ActiveTriggers => _activeTriggers ?? (_activeTriggers = ActiveRules
                                      .Select(r => r.TriggerExpression)
                                      .Where(t => t != null)
+                                     .DefaultIfEmpty()
                                      .Aggregate((x, y) => x | y));
 
         /// <summary>
