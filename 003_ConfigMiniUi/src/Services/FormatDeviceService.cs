@@ -102,7 +102,7 @@ public class FormatDeviceService : IFormatDeviceService
     {
         string? argumentString = (e as ToastActivatedEventArgs)?.Arguments;
         // Arguments are compared with the strings given to AddButton; any other activation
-        // argument completes nothing.
+        // argument completes the task with false.
         if (argumentString is "OK")
         {
             _logger.LogInformation("User clicked OK");
@@ -113,6 +113,9 @@ public class FormatDeviceService : IFormatDeviceService
         {
             _logger.LogInformation("User clicked CANCEL");
             _tcs?.SetResult(false);
+            return;
         }
+        _logger.LogInformation("User activated formatting notification without choosing");
+        _tcs?.TrySetResult(false);
     }
 }
