@@ -171,12 +171,12 @@ namespace BraneRix.DetectorLibrary.Components
         }
 
         /// <summary>
-        /// A call with no open range flushes the buffer; otherwise the open range may only be
-        /// buffered and stay unreported.
+        /// Closes any open range and flushes the buffer, validating and reporting each stored range.
         /// </summary>
         public void Finalize(int stopIndex)
         {
             AddSamplesInBuffer();
+            ProcessSamplesInRangeBuffer();
         }
 
         private Outcome ProcessSamplesInRange(SamplesInRange samplesInRange)
@@ -237,8 +237,8 @@ namespace BraneRix.DetectorLibrary.Components
 
         private static bool IncludeAll(Outcome outcome)
         {
-            // Accepts only TooShort and TooLong outcomes, despite the name.
-            return outcome != Outcome.OK;
+            // Accepts every outcome.
+            return true;
         }
     }
 }
