@@ -53,9 +53,9 @@ namespace BraneRix.DetectorLibrary.Components
                     segments.RemoveAt(0);
                     continue;
                 }
-                // The marker runs from the start of the first segment to the start of the last;
-                // for example, segments starting at 10 and 40 give 31 samples.
-                var i = segments.Last().FirstIndex - segments[0].FirstIndex + 1;
+                // The marker runs from the start of the first segment to the end of the deepest;
+                // for example, a start at 10 and an end at 40 give 31 samples.
+                var i = segments[fall.First].LastIndex - segments[0].FirstIndex + 1;
                 if (i > shortestDesaturation)
                 {
                     var mi = (int) offset + segments[0].FirstIndex;
