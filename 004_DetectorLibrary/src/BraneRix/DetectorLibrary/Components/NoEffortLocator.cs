@@ -228,6 +228,11 @@ namespace BraneRix.DetectorLibrary.Components
         public void Finalize(int stopIndex)
         {
             // A range that is still open is not raised here.
+            if (this.preprocessor != null)
+            {
+                this.preprocessor.Finalize(stopIndex);
+            }
+
             if (this.finalized != null)
             {
                 this.finalized(this, new EventArgs());
