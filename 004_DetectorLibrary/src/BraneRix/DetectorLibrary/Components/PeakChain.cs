@@ -26,6 +26,11 @@ namespace BraneRix.DetectorLibrary.Components
                 range = new SamplesInRange(value, sampleIndex);
             }
 
+            public void SetWeight(double weight)
+            {
+                this.weight = weight;
+            }
+
         }
 
         private int count;
@@ -112,6 +117,10 @@ namespace BraneRix.DetectorLibrary.Components
             if (breakIt)
             {
                 this.AddValue(value);
+                if (this.currentPosition != null)
+                {
+                    this.currentPosition.SetWeight(weight);
+                }
             }
             else
             {
