@@ -102,7 +102,7 @@ namespace BraneRix.DetectorLibrary.Components
                 double per = 100 * list[k].LastValue / l;
                 // The scan stops once the signal rebounds by more than minimumRise percent above
                 // the lowest point seen so far.
-                if (per > l || per > min + this.minimumRise)
+                if (per > 100 || per > min + this.minimumRise)
                 {
                     break;
                 }
