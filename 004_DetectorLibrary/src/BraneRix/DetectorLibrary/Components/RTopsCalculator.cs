@@ -76,10 +76,10 @@ namespace BraneRix.DetectorLibrary.Components
 					{
 						if (isCloseToPositiveTop(value))
 						{
-							// The same RTop instance is appended and then reused by
-							// monitorForNegativeTop, so the caller's node shares its fields with
-							// the next top.
+							// The finished RTop is appended and a fresh record is opened, so the
+							// caller's node keeps its own fields.
 							posititveTops.AddLast(currentPositiveRTop);
+							currentPositiveRTop = new RTop();
 							// The sample that ends a positive top can immediately open a negative
 							// one.
 							monitorForNegativeTop(value);
@@ -87,8 +87,9 @@ namespace BraneRix.DetectorLibrary.Components
 					}
 					else if (negativeTop && isCloseToNegativeTop(value))
 					{
-						// Negative tops are stored from the same shared record as positive ones.
+						// Negative tops are stored from the same open record as positive ones.
 						negativeTops.AddLast(currentPositiveRTop);
+						currentPositiveRTop = new RTop();
 						monitorForPositiveTop(value);
 					}
 				}
@@ -193,9 +194,9 @@ namespace BraneRix.DetectorLibrary.Components
 					LinkedListNode<RTop> checkNode = list.Last;
 					checkNode = checkNode.Previous;
 					// Otherwise fall back to the latest checked top as the sentinel.
-					while (checkNode != list.First && !checkNode.Value.TTopChecked)
+					while (checkNode != null && checkNode != list.First && !checkNode.Value.TTopChecked)
 						checkNode = checkNode.Previous;
-					if (checkNode.Value.TTopChecked)
+					if (checkNode != null && checkNode.Value.TTopChecked)
 					{
 						if (isPositive)
 							startPositiveEdgeRTop = checkNode.Value;
