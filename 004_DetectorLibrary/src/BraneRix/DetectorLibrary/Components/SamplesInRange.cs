@@ -79,7 +79,7 @@ namespace BraneRix.DetectorLibrary.Components
 		{
 			// Example: ratio 0.5 with peak -8 keeps samples of magnitude at least 4 at each
 			// chunk's edges.
-			double absolute = thresholdRatio * this.PeakValue;
+			double absolute = thresholdRatio * Math.Abs(this.PeakValue);
 			foreach (SamplesInRangeContent content in this.samples)
 			{
 				content.TrimToThreshold(absolute);
@@ -131,12 +131,12 @@ namespace BraneRix.DetectorLibrary.Components
 		/// <remarks>Adding samples will reset value(s) in this object's cache</remarks>
 		public void Add(double sample)
 		{
-			if (sample > this.highestValue)
+			if (this.highestValue != double.MinValue && sample > this.highestValue)
 			{
 				this.highestValue = sample;
 				this.peakValue = double.MaxValue;
 			}
-			if (sample < this.lowestValue)
+			if (this.lowestValue != double.MaxValue && sample < this.lowestValue)
 			{
 				this.lowestValue = sample;
 				this.peakValue = double.MaxValue;
