@@ -274,10 +274,10 @@ namespace BraneRix.DetectorLibrary.Components
 				ContentRange<bool> lastPending = this.pending[this.pending.Count - 1];
 				this.pending.Clear();
 				// The last entry stays pending while a later run could still join it.
-				if ((lastPending.LastIndex - this.nextIndex) >= this.joinInterval)
+				if (((this.inRange ? this.currentFirstIndex : this.nextIndex) - lastPending.LastIndex) > this.joinInterval)
 				{
-					// The cast selects the event overload rather than re-adding to pending.
-					this.publishPeriod((IndexRange)lastPending);
+					// Released through the duration check rather than re-added to pending.
+					this.publishChancePending(lastPending);
 				} else
 				{
 					this.pending.Add(lastPending);
