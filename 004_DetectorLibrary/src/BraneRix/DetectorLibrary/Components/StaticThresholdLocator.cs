@@ -260,7 +260,7 @@ namespace BraneRix.DetectorLibrary.Components
                 // the last candidate range
                 IndexRange last = ranges[ranges.Count - 1] as IndexRange;
                 ranges.Clear();
-                if (last.LastIndex - _currentIndex >= _joinCount)
+                if ((_sampleContiguiss ? _startIndex : _currentIndex) - last.LastIndex > _joinCount)
                 {
                     // the last is now closed
                     EmitClosedRange(last);
