@@ -293,7 +293,7 @@ namespace BraneRix.DetectorLibrary.Components
                 ranges.Clear();
                 // When the last range is emitted here it is removed; otherwise it stays pending so
                 // the next chunk can still join onto it.
-                if (last.LastIndex - _currentIndex >= _joinCount)
+                if ((_sampleContiguiss ? _startIndex : _currentIndex) - last.LastIndex > _joinCount)
                 {
                     // the last is now closed
                     EmitClosedRange(last);
