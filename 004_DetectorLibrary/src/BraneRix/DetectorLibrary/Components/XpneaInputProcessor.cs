@@ -167,6 +167,8 @@ namespace BraneRix.DetectorLibrary.Components
         public void Finalize(int stopIndex)
         {
             _breathLocator.Finalize(stopIndex);
+            NotifyListeners(_tempRange);
+            _tempRange = null;
             if (Finalized != null)
             {
                 Finalized(this, new EventArgs());
