@@ -75,6 +75,10 @@ namespace BraneRix.DetectorLibrary.SignalProcessors
             sampleInterval = samplingInterval;
             blockLine = new SPB.BlockLine(blockSize);
             periodStart = 0;
+            blockCount = 0;
+            variableBlockCount = 0;
+            highIndex = Int32.MinValue;
+            lowIndex = Int32.MinValue;
         }
 
         /// <summary>
