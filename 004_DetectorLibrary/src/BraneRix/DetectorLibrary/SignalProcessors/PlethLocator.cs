@@ -71,6 +71,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors {
 		}
 		public PlethLocator(double markRatio, int startIndex, int minimumUpCount, int minimumDownCount, double minimumAmplitudeRatio, int maximumInputDataSize, bool precision) {
 			this._precisionMode = precision;
+			this._signalIndex = startIndex;
 			this._markRatio = markRatio;
 			this._minimumUpCount = minimumUpCount;
 			this._minimumDownCount = minimumDownCount;
@@ -244,7 +245,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors {
 			// Negative index -k reads the k-th sample back from the end of the raw buffer;
 			// otherwise the index is used into the current block.
 			if (index < 0 && this._rawSignalBuffer.Length > Math.Abs(index)) {
-				result = this._rawSignalBuffer[this._rawSignalBuffer.Length + index - 1];
+				result = this._rawSignalBuffer[this._rawSignalBuffer.Length + index];
 			} else {
 				result = data[index];
 			}
