@@ -37,11 +37,10 @@ namespace BraneRix.DetectorLibrary.SignalProcessors {
 				} else if (this._isBlockStarted && Math.Abs(sample) < minBackgroundRMS) {
 					this._isBlockStarted = false;
 					if (!double.IsNaN(this._prevRIndex)) {
-						// Spacing is measured from this block's centre to the previous block's end
-						// index.
+						// Spacing is measured from this block's centre to the previous block's centre.
 						rsTimes.Add((this._triggerIndex + this._blockIndex) / 2.0 - this._prevRIndex);
 					}
-					this._prevRIndex = this._blockIndex;
+					this._prevRIndex = (this._triggerIndex + this._blockIndex) / 2.0;
 				}
 				this._blockIndex++;
 			}
