@@ -85,6 +85,7 @@ sealed class DualThresholdXpneaDetector
     void Finalized(object sender, EventArgs e)
     {
         CalculateObstructive();
+        CalculateCentral();
     }
 
     void InputFound(object sender, XpneaReferenceInputEventArgs e)
