@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// Buffers segments in arrival order. On flush, each selected segment closes the current window and
 /// opens a new one, and the window's ranges go to the emitted and closed queues.
 /// </summary>
-internal sealed class ReverseItemSequence : IEnumerable<SelectedRange>, System.Collections.IEnumerable
+internal sealed partial class ReverseItemSequence : IEnumerable<SelectedRange>, System.Collections.IEnumerable
 {
     private readonly double m_samplingRate;
     private List<SelectedRange> m_amplitudesCollection;
