@@ -522,6 +522,7 @@ namespace BraneRix.Logging.Common.Pattern
 					// When the parenthesis comes before the colon, the key is taken from between
 					// "(" and the last ")". An empty "()" leaves the key null.
 					string t = text.Split(COLON_CHAR)[0];
+					if (t.Length < positionOfOpenParenthesis) return null;
 					identifier = t.Substring(0, positionOfOpenParenthesis);
 
 					int x = text.LastIndexOf(CLOSE_PARENTHESIS_CHAR);
