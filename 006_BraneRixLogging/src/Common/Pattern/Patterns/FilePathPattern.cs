@@ -164,6 +164,8 @@ namespace BraneRix.Logging.Common.Pattern.Patterns
 					case TokenType.Text:
 
 						sb.Append(t.Text);
+						if (t.Text.Length > 0)
+							lastSeparator = null;
 
 						break;
 
@@ -191,7 +193,10 @@ namespace BraneRix.Logging.Common.Pattern.Patterns
 
 						// Property values have slashes escaped as well, so a value can never add
 						// directory levels.
-						sb.Append(EscapeToken(t.Format(e)));
+						string value = EscapeToken(t.Format(e));
+						if (value.Length > 0)
+							lastSeparator = null;
+						sb.Append(value);
 
 						break;
 				}
