@@ -17,11 +17,11 @@ namespace BraneRix.Logging.DataFormatters
 		// Letters, digits and the space that '-' and '_' become (the constant was missing).
 		private const string VALID_ELEMENT_CHARACTERS = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789 ";
 
-		private string _elementDictionaryEntry = "<Entry>";
-		private string _elementAttributes      = "<Attributes>";
-		private string _elementItem            = "<Item>";
-		private string _elementKey             = "<Key>";
-		private string _elementValue           = "<Value>";
+		private string _elementDictionaryEntry = "Entry";
+		private string _elementAttributes      = "Attributes";
+		private string _elementItem            = "Item";
+		private string _elementKey             = "Key";
+		private string _elementValue           = "Value";
 
 		private string _openingElementDictionaryEntry = null;
 		private string _openingElementAttributes      = null;
@@ -86,15 +86,15 @@ namespace BraneRix.Logging.DataFormatters
 				// The internal tags don't include the attributes and are combined at runtime
 				// with an attributes element.
 				elementFormattedElement = options.GetFormattedElementName( _elementItem );
-				_openingElementItem     = "<" + elementFormattedElement + ">";
+				_openingElementItem     = "<" + elementFormattedElement + " ";
 				_closingElementItem     = "</" + elementFormattedElement + ">";
 
 				elementFormattedElement = options.GetFormattedElementName( _elementKey );
-				_openingElementKey      = "<" + elementFormattedElement + ">";
+				_openingElementKey      = "<" + elementFormattedElement + " ";
 				_closingElementKey      = "</" + elementFormattedElement + ">";
 
 				elementFormattedElement = options.GetFormattedElementName( _elementValue );
-				_openingElementValue    = "<" + elementFormattedElement + ">";
+				_openingElementValue    = "<" + elementFormattedElement + " ";
 				_closingElementValue    = "</" + elementFormattedElement + ">";
 
 				// Initializes the opening tag used for attributes which only has to be created
