@@ -62,8 +62,8 @@ namespace BraneRix.Logging.EventFormatters
 
 			_patternSource = _pattern;
 			PatternParser parser = new PatternParser(true, true, false, true, true);
-			// The suffix is parsed together with the pattern, so the tokens already contain it.
-			_tokens = parser.Parse( _patternSource + _suffix );
+			// The suffix is not parsed with the pattern; Format appends it after the tokens.
+			_tokens = parser.Parse( _patternSource );
 		}
 
 		#endregion
@@ -76,9 +76,7 @@ namespace BraneRix.Logging.EventFormatters
 		protected override bool UpdateSuffix(string _newSuffix)
 		{
 			PatternParser parser = new PatternParser(true, true, false, true, true);
-			// This parses _suffix, not _newSuffix, so the new tokens only reflect the new suffix
-			// if _suffix is already set when this runs.
-			_tokens = parser.Parse( _patternSource + _suffix );
+			_tokens = parser.Parse( _patternSource );
 			
 			return true;
 		}
@@ -119,9 +117,7 @@ namespace BraneRix.Logging.EventFormatters
 						break;
 				}
 			}
-            // This appends _suffix after the token loop, although the parsed tokens already
-            // include it.
-            builder.Append(_suffix);
+			builder.Append(_suffix);
 
 			++_sampleCount;
 
@@ -165,7 +161,7 @@ namespace BraneRix.Logging.EventFormatters
 				lock( _monitor )
 				{
 					PatternParser parser = new PatternParser(true, true, false, true, true);
-					_tokens = parser.Parse( value + _suffix );
+					_tokens = parser.Parse( value );
 					_patternSource = value;
 				}
 			}
