@@ -478,8 +478,8 @@ namespace BraneRix.Logging
 
         /// <summary>
         /// Called just after Monitor.Enter in LogEvent. It releases the lock when the logger is
-        /// closed, yet LogEvent carries on and exits the lock again later, so the caller must match
-        /// each Enter with one Exit.
+        /// closed, and LogEvent then returns without exiting the lock again, so each Enter is
+        /// matched with one Exit.
         /// </summary>
         private void TestIfClosed()
         {
@@ -882,7 +882,11 @@ namespace BraneRix.Logging
             DateTime timestamp = DateTime.Now;
 
             Monitor.Enter(_monitor);
-            TestIfClosed();
+            if (_isClosed)
+            {
+                TestIfClosed();
+                return;
+            }
 
             Event ev = new Event(timestamp, _level, _message, _data, _category, _code, _id);
 
@@ -940,7 +944,7 @@ namespace BraneRix.Logging
         }
 
         /// <summary>
-        /// The flushing thread is stopped and joined before the final Flush, so only the remaining
+        /// The flushing thread is stopped and waited for before the final Flush, so only the remaining
         /// buffered entries are written after it. The exception handler is closed last so it can
         /// still handle failures raised while releasing resources.
         /// </summary>
@@ -955,7 +959,17 @@ namespace BraneRix.Logging
 
                 if (_isBufferingEnabled)
                 {
-                    _flushingThread.StopAndWait();
+                    // The wait releases _monitor so a flush already under way can finish.
+                    _flushingThread.Stop();
+                    while (_flushingThread.IsRunning())
+                    {
+                        Monitor.Wait(_monitor, 10);
+                    }
+
+                    if (_isClosed)
+                    {
+                        return;
+                    }
                 }
 
                 Flush();
@@ -969,7 +983,7 @@ namespace BraneRix.Logging
                     // ignore
                 }
 
-                // StopAndWait has already joined the thread, so this loop only waits for the
+                // The wait above has already seen the thread finish, so this loop only waits for the
                 // running flag to drop.
                 if (_isBufferingEnabled)
                 {
@@ -1142,10 +1156,9 @@ namespace BraneRix.Logging
         }
 
         /// <summary>
-        /// The emptiness check and the actual flush use different locks, so events added in between
-        /// may be included or left for the next flush. Entries are added to _dataBuffer while it is
-        /// being walked here without _monitor, which the List enumerator reports by throwing; that
-        /// exception is swallowed below and the buffer is left to a later flush.
+        /// The pending entries are taken from _dataBuffer under _monitor, and _writeBufferMonitor is
+        /// entered before _monitor is released, so batches are written in order; events logged
+        /// during the write are left for the next flush.
         /// </summary>
         public void Flush()
         {
@@ -1155,16 +1168,18 @@ namespace BraneRix.Logging
                 Monitor.Exit(_monitor);
                 return;
             }
-            Monitor.Exit(_monitor);
+            List<BufferDataEntry> entries = new List<BufferDataEntry>(_dataBuffer);
+            _dataBuffer.Clear();
 
             Monitor.Enter(_writeBufferMonitor);
+            Monitor.Exit(_monitor);
             try
             {
                 Event ev;
                 string eventID;
                 Filter filter = _filter; // to avoid excessive dereferencing
 
-                foreach (BufferDataEntry entry in _dataBuffer)
+                foreach (BufferDataEntry entry in entries)
                 {
                     ev = entry.Event;
 
@@ -1216,11 +1231,21 @@ namespace BraneRix.Logging
                         }
 
                     }
+                    catch (Exception e)
+                    {
+                        foreach (Event failed in _writeBuffer)
+                        {
+                            try
+                            {
+                                _exceptionHandler.Handle(new LoggerException(this, failed, e));
+                            }
+                            catch
+                            {
+                                // ignore
+                            }
+                        }
+                    }
                 }
-                // The buffers are cleared even when Write failed, so failed events are not retried
-                // by the next flush.
-                _dataBuffer.Clear();
-                _writeBuffer.Clear();
             }
             catch (Exception)
             {
@@ -1228,6 +1253,9 @@ namespace BraneRix.Logging
             }
             finally
             {
+                // The write buffer is cleared even when Write failed, so failed events are not
+                // retried by the next flush.
+                _writeBuffer.Clear();
                 Monitor.Exit(_writeBufferMonitor);
             }
         }
@@ -1523,6 +1551,7 @@ namespace BraneRix.Logging
                 this.logger = _logger;
                 this.flushInterval = _flushInterval;
                 thread = new Thread(new ThreadStart(this.Run));
+                thread.IsBackground = true;
                 thread.Priority = _priority;
 
                 thread.Start();
