@@ -218,9 +218,8 @@ namespace BraneRix.Logging.Loggers
             lock (_childMonitor)
             {
             	// Opens the children in order; if one throws, Open fails and later children stay
-            	// closed. Only Logger children can appear in this loop; any other ILogger in the
-            	// list makes the cast fail.
-            	foreach (Logger child in _children)
+            	// closed. Every ILogger in the list is opened.
+            	foreach (ILogger child in _children)
 	            {
     	        		child.Open();
                 }
@@ -231,7 +230,7 @@ namespace BraneRix.Logging.Loggers
         {
             lock (_childMonitor)
             {
-	            foreach (Logger child in _children)
+	            foreach (ILogger child in _children)
     	        {
         	            try
             	        {
@@ -249,6 +248,8 @@ namespace BraneRix.Logging.Loggers
             if (_children.Count > 0)
             {
                 System.Threading.Monitor.Enter(_childMonitor);
+                try
+                {
                 foreach (ILogger child in _children)
                 {
                     // Full Logger children receive every field. Other ILogger children receive
@@ -265,7 +266,11 @@ namespace BraneRix.Logging.Loggers
                         else if (eve.Level.CompareTo(Level.Exception) == 0) child.Error(eve.Message);
                     }
                 }
-                System.Threading.Monitor.Exit(_childMonitor);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(_childMonitor);
+                }
             }
         }
 
