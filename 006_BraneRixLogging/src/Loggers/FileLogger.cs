@@ -376,6 +376,7 @@ namespace BraneRix.Logging.Loggers {
 				try {
 					this.streamWriter.Close();
 				} catch { }
+				this.streamWriter = null;
 			}
 			// The shared cache is cleared so directories deleted while closed are created again
 			// after the next open.
@@ -474,6 +475,7 @@ namespace BraneRix.Logging.Loggers {
                     // Flushed first so the file length below counts the event just written.
                     this.streamWriter.Flush();
                     // FileInfo may cache the length from an earlier read.
+                    this.file.Refresh();
                     if (this.file.Length > this._maximumFileSize)
                     {
                         try
@@ -494,6 +496,7 @@ namespace BraneRix.Logging.Loggers {
                         catch
                         {
                         }
+                        this.file = new FileInfo(this._filePath);
                         // Reopened at the original path. If the move failed, writing continues
                         // into the old, oversized file.
                         this.streamWriter = new StreamWriter(this._filePath, true, this._encoding, 0x1000);
@@ -568,13 +571,17 @@ namespace BraneRix.Logging.Loggers {
             if (this._isFilePathStatic)
             {
                 // Each batch opens and closes its own writer, so no handle is kept between
-                // flushes; archiving is not applied on this path.
+                // flushes; the file is checked for archiving after each batch.
                 StreamWriter writer = new StreamWriter(this._filePath, true, this._encoding, 0x2000);
                 foreach (Event _event in events)
                 {
                     writer.Write(this._eventFormatter.Format(_event));
                 }
                 writer.Close();
+                if (this._isArchivingEnabled)
+                {
+                    this.ArchiveFile(this._filePath);
+                }
             }
             else if (this._isFilePathVolatile)
             {
