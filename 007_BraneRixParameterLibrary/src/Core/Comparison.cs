@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using BraneRix.ComponentModel;
 
@@ -13,7 +14,7 @@ namespace BraneRix.ParameterLibrary.Core
         private static double[] ValuesFromArgs(string args)
         {
             var stringArgs = args.Split(',');
-            return stringArgs.Select(double.Parse).ToArray();
+            return stringArgs.Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
         }
 
         public const string GreaterThan = "GreaterThan";
