@@ -1,4 +1,5 @@
 using BraneRix.ComponentModel;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace BraneRix.ParameterLibrary.Core
@@ -53,9 +54,9 @@ namespace BraneRix.ParameterLibrary.Core
                 var args = match.Groups["params"].Value.Split(',');
                 if (args.Length == 3)
                 {
-                    var min = double.Parse(args[0].Trim());
-                    var max = double.Parse(args[1].Trim());
-                    var increment = double.Parse(args[2].Trim());
+                    var min = double.Parse(args[0].Trim(), CultureInfo.InvariantCulture);
+                    var max = double.Parse(args[1].Trim(), CultureInfo.InvariantCulture);
+                    var increment = double.Parse(args[2].Trim(), CultureInfo.InvariantCulture);
 
                     // Computed before the trailing-text check, so with extra text after the
                     // parenthesis the histogram is still built but null is returned.
@@ -91,7 +92,7 @@ namespace BraneRix.ParameterLibrary.Core
         internal string ToDefinition()
         {
             // For example "X.Histogram(0, 10, 0.5)", where X is the signal filter's definition.
-            return string.Format("{0}.{1}({2}, {3}, {4})", _signalFilter.ToDefinition(), "Histogram", _min, _max, _increment);
+            return string.Format(CultureInfo.InvariantCulture, "{0}.{1}({2}, {3}, {4})", _signalFilter.ToDefinition(), "Histogram", _min, _max, _increment);
         }
     }
 }
