@@ -86,8 +86,11 @@ namespace BraneRix.ParameterLibrary.Core
             if (!m.Success)
                 return markerStats;
 
-            filterDefinition = filterDefinition.Substring(m.Length);
             var condition = SignalCondition.FromFilterDefinition(m.Groups["args"].Value);
+            if (condition == null)
+                return markerStats;
+
+            filterDefinition = filterDefinition.Substring(m.Length);
 
 
             return markerStats[condition.Location, condition.Values.AsFunction()];
