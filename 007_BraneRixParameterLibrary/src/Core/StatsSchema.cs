@@ -54,10 +54,10 @@ namespace BraneRix.ParameterLibrary.Core
             public static readonly string ContainingAsReference = String.Format("(?<filter>.+\\.{0}\\(\\))\\.?", Keywords.AsReference);
 
             /// <summary>
-            /// Accepts only named periods, e.g. "(named:a(2),named:b)"; the day pattern is applied
-            /// to this captured text afterwards.
+            /// Accepts named periods and day periods with an hour offset, e.g. "(day2+6, named:a(2))";
+            /// the day pattern is applied to this captured text afterwards.
             /// </summary>
-            public static readonly string ByPeriodFilter = String.Format("^\\((?<byPeriod>(named:\\w+(\\(\\d+\\))?(,named:\\w+(\\(\\d+\\))?)*))\\)\\.?");
+            public static readonly string ByPeriodFilter = String.Format("^\\((?<byPeriod>((named:\\w+(\\(\\d+\\))?|days?\\d*\\+\\d+)(,\\s*(named:\\w+(\\(\\d+\\))?|days?\\d*\\+\\d+))*))\\)\\.?");
             public static readonly string ByTypeFilter = String.Format("^(\\[(?<byType>[^\\]]+)\\])\\.?");
 
             /// <summary>
