@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using BraneRix.CommonStrings;
@@ -25,23 +26,23 @@ namespace BraneRix.ParameterLibrary.Core
 
         public static ValuesFilter GreaterThan(double value)
         {
-            // The value is formatted with the current culture, so the decimal separator may vary.
-            return new ValuesFilter("GreaterThan", value.ToString());
+            // The value is formatted with the invariant culture, so the decimal separator is always a point.
+            return new ValuesFilter("GreaterThan", value.ToString(CultureInfo.InvariantCulture));
         }
 
         public static ValuesFilter GreaterOrEqual(double value)
         {
-            return new ValuesFilter("GreaterOrEqual", value.ToString());
+            return new ValuesFilter("GreaterOrEqual", value.ToString(CultureInfo.InvariantCulture));
         }
 
         public static ValuesFilter LessThan(double value)
         {
-            return new ValuesFilter("LessThan", value.ToString());
+            return new ValuesFilter("LessThan", value.ToString(CultureInfo.InvariantCulture));
         }
 
         public static ValuesFilter LessOrEqual(double value)
         {
-            return new ValuesFilter("LessOrEqual", value.ToString());
+            return new ValuesFilter("LessOrEqual", value.ToString(CultureInfo.InvariantCulture));
         }
 
         public static ValuesFilter GreaterThanToLessThan(double lower, double higher)
@@ -67,7 +68,7 @@ namespace BraneRix.ParameterLibrary.Core
         private static string ValuesToArgs(params double[] values)
         {
             // Two bounds, e.g. 1 and 5, become "1, 5".
-            return String.Join(", ", values);
+            return String.Join(", ", values.Select(v => v.ToString(CultureInfo.InvariantCulture)));
         }
 
         public Func<double,bool> AsFunction()
