@@ -132,13 +132,11 @@ namespace BraneRix.ParameterLibrary.Models
 
 		private void SetIsChecked(bool? value, bool updateChildren, bool updateParent)
 		{
-			// Null and false count as equal here, so switching between them is treated as no
-			// change and raises no event.
-			var newValueIsTrue = value ?? false;
-			var existingValueIsTrue = _isChecked ?? false;
+			// Null, false and true are distinct states, so switching between any two of them is a
+			// change and raises an event.
 
 			// No change?  Do nothing.
-			if (newValueIsTrue == existingValueIsTrue)
+			if (value == _isChecked)
 			{
 				return;
 			}
