@@ -268,7 +268,7 @@ namespace BraneRix.DataEngine
 			// Scorings shares the same device events container that LoadData fills.
 			ScoringsTemp scorings = new ScoringsTemp(new Scorings(deviceEvents, this.Logger, this.m_ScoringOwner));
 			IMediaChannels mediaChannels = new MediaChannels(this.Logger);
-			LoadData(ref signals, ref scorings, ref mediaChannels, ref deviceEvents);
+			LoadData(options, ref signals, ref scorings, ref mediaChannels, ref deviceEvents);
 		
 			IRecording recording = new Recording(this.Info, signals, scorings.Source, mediaChannels, this.Files);
 			return recording;
