@@ -209,8 +209,8 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// Marks the signal online, waits for source sessions when the source is live, then
         /// processes each one. For a live source it waits after the last session and repeats that
         /// session if no new source session arrived, so data that keeps growing is processed again.
-        /// Any exception ends processing and clears the online flag without raising the change
-        /// event.
+        /// Any exception ends processing, clears the online flag and raises the change event; the
+        /// processing-done event, which saves the signal, is not raised for unfinished data.
         /// </summary>
         private void OnStartProcess(object state)
         {
@@ -273,6 +273,7 @@ namespace BraneRix.DataEngine.DerivedSignals
                     Locked = false;
 
                     m_online = false;
+                    RaiseOnlineStateChanged();
                 }
         }
 
