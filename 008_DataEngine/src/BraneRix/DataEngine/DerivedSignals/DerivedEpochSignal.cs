@@ -66,7 +66,16 @@ namespace BraneRix.DataEngine.DerivedSignals
         protected override void OnSessionCreated(ISignal signal)
         {
             if (Sessions.Count < Sources[0].Sessions.Count)
-                Sessions.Add(InitializeSession(Sources[0].Sessions[Sources[0].Sessions.Count - 1]));
+            {
+                ISession session = InitializeSession(Sources[0].Sessions[Sources[0].Sessions.Count - 1]);
+                if (session is DerivedEpochSession)
+                {
+                    ((DerivedEpochSession)session).SyncnronizeEpoch = _synch;
+                    ((DerivedEpochSession)session).ScoringEpochDuration = _scoringEpochDuration;
+                    ((DerivedEpochSession)session).SyncronizeToScoringEpoch = _synchronizeScoring;
+                }
+                Sessions.Add(session);
+            }
         }
 
         protected abstract ISession InitializeSession(ISession session);
@@ -79,9 +88,11 @@ namespace BraneRix.DataEngine.DerivedSignals
 
         protected override void ApplyProperties(PropertyBag properties)
         {
-            // Applied only when the value is stored as a double number of seconds.
+            // Applied when the value is stored as a double number of seconds or as a time span.
             if (properties.ValueExists("EpochSize", typeof(double)))
                 _epochSize = TimeSpan.FromSeconds((double)properties["EpochSize"]);
+            else if (properties.ValueExists("EpochSize", typeof(TimeSpan)))
+                _epochSize = (TimeSpan)properties["EpochSize"];
         }
 
         #endregion
@@ -102,7 +113,7 @@ namespace BraneRix.DataEngine.DerivedSignals
             get { return _epochSize; }
             set
             {
-                if (_epochSize == TimeSpan.Zero)
+                if (value == TimeSpan.Zero)
                     throw new ArgumentException(ResourceStrings.LocalizedString04());
                 
                 _epochSize = value;
