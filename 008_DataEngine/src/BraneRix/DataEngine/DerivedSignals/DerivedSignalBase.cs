@@ -261,10 +261,14 @@ return sources;
 } 
 #endregion 
 /// <summary>
-/// Only the list is emptied; handlers attached in Add stay subscribed on the old sources.
+/// The list is emptied and handlers attached in Add are detached from the old sources.
 /// </summary>
 public void Clear() { 
 lock (this) { 
+foreach (ISignal signal in this._sources) { 
+signal.OnlineStatusChanged -= this.SourceOnlineStatusChanged; 
+signal.SessionCreated -= this.SourceSessionCreated; 
+} 
 this._sources.Clear(); 
 } 
 } 
