@@ -49,6 +49,9 @@ namespace BraneRix.DataEngine
 
                 // Creating the database before the legacy check would hide the legacy file. That
                 // is why the existence test is done first.
+                if (loadLegacyFormat)
+                    File.ReadAllLines(location.LegacyDeviceEventsPath);
+
                 _data = Data.Sqlite.DefaultData.Create(location.DeviceEventsPath);
 
                 if (loadLegacyFormat)
@@ -146,8 +149,8 @@ namespace BraneRix.DataEngine
 
         public bool ModifiedSince(DateTime date)
         {
-            // True only when the given date is later than the last modification time.
-            return date > _lastModifed;
+            // True only when the last modification time is later than the given date.
+            return _lastModifed > date;
         }
 
         #endregion
