@@ -164,9 +164,9 @@ namespace BraneRix.DataEngine.DeviceSupport
                 case SeekOrigin.Current:
                     return move_to(_actualPosition + offset);
                 case SeekOrigin.End:
-                    // SeekOrigin.End subtracts the offset, so a positive offset moves back from
+                    // SeekOrigin.End adds the offset, so a negative offset moves back from
                     // the end.
-                    return move_to(_length - offset);
+                    return move_to(_length + offset);
             }
             return move_to(_actualPosition + offset);
         }
@@ -204,7 +204,8 @@ namespace BraneRix.DataEngine.DeviceSupport
 
             // Each write lands at the current length whatever the position is, so writes always
             // append.
-            _bytes.Add(_length, toAdd);
+            if (count > 0)
+                _bytes.Add(_length, toAdd);
             _length += count;
         }
     } // end class FragmentedStream
