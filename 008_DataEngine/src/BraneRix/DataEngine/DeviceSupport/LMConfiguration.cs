@@ -168,8 +168,8 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             if (lm.Length > 1)
             {
-                // Only if we are not recording Gravity yet
-                if (!configuration.RecordGravity)
+                // Only if we are not recording Gravity yet, or for an EMG line
+                if (!configuration.RecordGravity || lm[0].Contains(LorvitorDataChannelNames.LM_EMG))
                 {
                     // Contains is used, so the side prefix in the header does not stop a match.
                     if (lm[0].Contains(LorvitorDataChannelNames.LM_RR) ||
