@@ -17,9 +17,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         private Telnet telnet;
         private object sendLock = new object();
         /// <summary>
-        /// Keyed by the hub's link number. Writes from the receive handlers happen under sendLock,
-        /// but the Listing handler, CloseAllLinks, ClearAllLinks and GetRFCOMMChannelConnection
-        /// touch it without the lock.
+        /// Keyed by the hub's link number. Every read and write happens under sendLock.
         /// </summary>
         private readonly Dictionary<int, LorvitorBluetoothRFCOMMConnection> linkIndex = new Dictionary<int, LorvitorBluetoothRFCOMMConnection>();
         /// <summary>
@@ -75,11 +73,14 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         public void CloseAllLinks()
         {
-            // Enumerates the live dictionary. If a receive handler adds or removes a link during
-            // the loop, the enumeration throws.
-            foreach (var i in this.linkIndex.Where(x => x.Value.Connected))
+            // Enumerates a snapshot taken under sendLock, so receive handlers cannot change it
+            // during the loop.
+            lock (sendLock)
             {
-                this.telnet.AddCommand(new SelectChannelCommand(i.Value.LinkID));
+                foreach (var i in this.linkIndex.Where(x => x.Value.Connected).ToArray())
+                {
+                    this.telnet.AddCommand(new SelectChannelCommand(i.Value.LinkID));
+                }
             }
         }
 
@@ -159,11 +160,14 @@ namespace BraneRix.DataEngine.DeviceSupport
                 // Add throws if the id is already present, for example when a listing is repeated
                 // without ClearAllLinks first. Each entry is marked connected but has no address
                 // or channel.
-                linkIndex.Add(linkID, new LorvitorBluetoothRFCOMMConnection()
-                    {
-                        LinkID = linkID,
-                        Connected = true                        
-                    });
+                lock (sendLock)
+                {
+                    linkIndex.Add(linkID, new LorvitorBluetoothRFCOMMConnection()
+                        {
+                            LinkID = linkID,
+                            Connected = true                        
+                        });
+                }
             }
         }
 
@@ -206,10 +210,10 @@ namespace BraneRix.DataEngine.DeviceSupport
         
         private void HandleClosed(string line)
         {
-            // Example: "Closed: 3 -1 timeout" gives error "3" and reason "-1 timeout", because the
-            // first number after the prefix is captured as the error. If the match fails, both
+            // Example: "Closed: 3 -1 timeout" gives error "-1" and reason "timeout", because the
+            // first number after the prefix is the link number. If the match fails, both
             // stay empty.
-            var match = System.Text.RegularExpressions.Regex.Match(line.Trim(), @"^Closed:\s(?<error>[+-]?\d+)\s(?<reason>.+)");
+            var match = System.Text.RegularExpressions.Regex.Match(line.Trim(), @"^Closed:\s(?<link>[+-]?\d+)\s(?<error>[+-]?\d+)\s(?<reason>.+)");
             string errorCode = string.Empty;
             string reason = string.Empty;
 
@@ -314,7 +318,10 @@ namespace BraneRix.DataEngine.DeviceSupport
         {            
             // Throws unless exactly one tracked link uses the channel. Listing entries keep
             // channel -1, so two of them make a lookup of -1 throw.
-            return this.linkIndex.Values.Single(x => x.RFCOMMChannel == rfcommChannel);
+            lock (sendLock)
+            {
+                return this.linkIndex.Values.Single(x => x.RFCOMMChannel == rfcommChannel);
+            }
         }        
              
         public bool IsBusy()
@@ -327,8 +334,11 @@ namespace BraneRix.DataEngine.DeviceSupport
         
         public void ClearAllLinks()
         {
-            // Called with no lock. Requests that are still queued are kept.
-            this.linkIndex.Clear();
+            // Takes sendLock. Requests that are still queued are kept.
+            lock (sendLock)
+            {
+                this.linkIndex.Clear();
+            }
         }
 
         public void ListAllConnections()
