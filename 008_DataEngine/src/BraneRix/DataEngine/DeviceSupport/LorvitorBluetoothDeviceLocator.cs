@@ -204,10 +204,10 @@ namespace BraneRix.DataEngine.DeviceSupport
                 return false;
             }
 
-            // Example: "_USD_A1_42" splits into "", "USD", "A1" and "42". That is four parts, so
-            // false is returned. A name that passes the prefix check always starts with an empty
-            // part.
-            string[] parts = info.FriendlyName.Split('_');
+            // Example: "_USD_A1_42" splits, after the leading underscore, into "USD", "A1" and
+            // "42". A name that passes the prefix check always starts with an underscore, which
+            // is skipped before splitting.
+            string[] parts = info.FriendlyName.Substring(1).Split('_');
             if (parts.Length == 2)
             {
                 info.Type = parts[0];
