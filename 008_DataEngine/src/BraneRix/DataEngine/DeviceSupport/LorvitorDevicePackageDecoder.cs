@@ -199,6 +199,10 @@ namespace BraneRix.DataEngine.DeviceSupport
                     signal = createdSignal;
                 }
             }
+            if (signal == null)
+            {
+                return true;
+            }
             this.Signals.Add(signal);
             if (this.Recording.Signals[signal.Type] == null)
             {
