@@ -96,7 +96,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             // The query is deferred, so FindChannelByName runs only while the loop below
             // enumerates it.
             IEnumerable<ChannelTemplate> newChannels = from name in baseChannelNames
-                                                       select LorvitorPSGDeviceUtilities.FindChannelByName(name);
+                                                       select CopyChannel(LorvitorPSGDeviceUtilities.FindChannelByName(name));
 
             foreach (ChannelTemplate ct in newChannels.Where(c => NotNullChannel(c)))
                 template.Channels.Add(ct);
@@ -354,6 +354,28 @@ namespace BraneRix.DataEngine.DeviceSupport
         static bool NotNullChannel(ChannelTemplate channel)
         {
             return channel != null;
+        }
+
+        static ChannelTemplate CopyChannel(ChannelTemplate source)
+        {
+            if (source == null)
+                return null;
+
+            ChannelTemplate ct = new ChannelTemplate();
+            ct.Name = source.Name;
+            ct.ChannelNumber = source.ChannelNumber;
+            ct.Format = source.Format;
+            ct.Scale = source.Scale;
+            ct.Offset = source.Offset;
+            ct.Label = source.Label;
+            ct.Type = source.Type;
+            ct.IsBipolar = source.IsBipolar;
+            ct.IsDC = source.IsDC;
+            ct.IsRespiratory = source.IsRespiratory;
+            ct.SamplingRate = source.SamplingRate;
+            ct.Unit = source.Unit;
+            ct.ImpedanceCheck = source.ImpedanceCheck;
+            return ct;
         }
     }
 }
