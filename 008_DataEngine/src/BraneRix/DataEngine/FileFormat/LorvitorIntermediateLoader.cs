@@ -290,7 +290,7 @@ namespace BraneRix.DataEngine.FileFormat
                 {
                     int ndiff = 0;
                     int diff = GetDifference(signalName, name, out ndiff);
-                    if (diff > 0 && ndiff < 3) bestGuess.Add(diff, signalName);
+                    if (diff > 0 && ndiff < 3 && !bestGuess.ContainsKey(diff)) bestGuess.Add(diff, signalName);
                 }
             }
 
