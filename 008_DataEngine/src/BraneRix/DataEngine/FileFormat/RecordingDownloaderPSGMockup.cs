@@ -710,6 +710,7 @@ namespace BraneRix.DataEngine.FileFormat
                             // Seven header bytes were consumed; stepping back six resumes the scan
                             // one byte after the previous candidate start.
                             packetStream.Seek(-6, SeekOrigin.Current);
+                            position++;
                             continue;
                         }
 
@@ -725,9 +726,9 @@ namespace BraneRix.DataEngine.FileFormat
                             {
                                 decrypter.Reset();
                             }
-                            // The payload bytes are not read from the stream here, so the next
-                            // header is parsed from the payload start; position still advances
+                            // The payload bytes are skipped in the stream, and position advances
                             // past the whole packet.
+                            packetStream.Seek(payloadLength, SeekOrigin.Current);
                             position += 7 + payloadLength;
                             continue;
                         }
