@@ -65,12 +65,16 @@ namespace BraneRix.DataEngine.FileFormat {
 
             foreach (var b in abdomenBelts) {
                 recording.Signals.Remove(b);
-                recording.Signals.Add(new WritableSignalFilter(b, WritableSignalFilter.FilterType.LowPass, 1.5));
+                var fb = new WritableSignalFilter(b, WritableSignalFilter.FilterType.LowPass, 1.5);
+                recording.Signals.Add(fb);
+                if (hf.Contains(b)) hf[hf.IndexOf(b)] = fb;
             }
 
             foreach (var t in tc) {
                 recording.Signals.Remove(t);
-                recording.Signals.Add(new WritableSignalFilter(t, WritableSignalFilter.FilterType.LowPass, 2.0));
+                var ft = new WritableSignalFilter(t, WritableSignalFilter.FilterType.LowPass, 2.0);
+                recording.Signals.Add(ft);
+                if (hf.Contains(t)) hf[hf.IndexOf(t)] = ft;
             }
 
             foreach (var h in hf) {
@@ -116,7 +120,12 @@ namespace BraneRix.DataEngine.FileFormat {
         private void DownloadRecordingTo(object parameters) {
             object[] ps = parameters as object[];
             if (ps != null && ps.Length == 2) {
-                DownloadRecordingTo(ps[0] as string[], ps[1] as IRecording);
+                try {
+                    DownloadRecordingTo(ps[0] as string[], ps[1] as IRecording);
+                } catch (Exception e) {
+                    logger.Error("Error in RecordingDownloader.DownloadRecordingTo()", e);
+                    downloadFailed = true;
+                }
             }
 
             // Cleared when the thread ends, so that a later cancel does not abort a thread that
@@ -395,15 +404,15 @@ namespace BraneRix.DataEngine.FileFormat {
                     }
                 }
 
-                // Each queued session is moved so that it starts after the current session's stop,
+                // Each queued session is moved so that it starts after the previous session's stop,
                 // by the gap divided by samplingFactor. This runs after the rates have been
                 // rescaled.
                 foreach (var fContainer in fillerSessions) {
 
-                    if (fContainer.PreviousSession is IWritableSession) {
+                    if (fContainer.CurrentSession is IWritableSession) {
                         TimeSpan interval = TimeSpan.FromSeconds(fContainer.Interval.TotalSeconds / samplingFactor);
-                        (fContainer.PreviousSession as IWritableSession).SetStartTime(fContainer.CurrentSession.StopTime.Add(interval));
-                        (fContainer.PreviousSession as IWritableSession).UpdateSessionHeader();
+                        (fContainer.CurrentSession as IWritableSession).SetStartTime(fContainer.PreviousSession.StopTime.Add(interval));
+                        (fContainer.CurrentSession as IWritableSession).UpdateSessionHeader();
                     }
                 }
             }
@@ -596,11 +605,12 @@ namespace BraneRix.DataEngine.FileFormat {
                         IWritableSignal s = null;
                         if (signalLinks.TryGetValue(id, out s)) {
 
-                            // The continue skips the position advance at the bottom of the loop.
-                            // Position then no longer matches the reader, and the next outer pass
-                            // re-seeks to this block.
-                            if (bytes.Length == 0)
+                            // An empty block only advances past its 7-byte header.
+                            if (bytes.Length == 0) {
+                                currentData += 7;
+                                position += 7;
                                 continue;
+                            }
                             // A payload longer than five seconds of samples at the signal's rate
                             // is treated as misaligned, the same as a bad header.
                             if (bytes.Length > s.SamplingRate * 5) {
@@ -929,8 +939,9 @@ namespace BraneRix.DataEngine.FileFormat {
                 success = false;
             } finally {
                 // The finally block closes the session and marks the signal offline even on error
-                // or cancel. It assumes the signal is writable and that a session exists.
-                ws.ActiveSession.Close();
+                // or cancel, when the signal is writable and a session exists.
+                if (ws != null && ws.ActiveSession != null)
+                    ws.ActiveSession.Close();
                 if (inputStream != null)
                     inputStream.Close();
                 audioSignal.IsOnline = false;
