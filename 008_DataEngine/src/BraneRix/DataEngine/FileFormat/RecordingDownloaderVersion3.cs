@@ -201,6 +201,16 @@ namespace BraneRix.DataEngine.FileFormat
         public void DownloadRecordingTo(string[] fileNames, IRecording recording)
         {
             this._hasError = false;
+            this._cancelled = false;
+            this._finishedDataDownload = false;
+            this._finishedAudioDownload = false;
+            this._dataFiles.Clear();
+            this._audioFiles.Clear();
+            this._totalDataSize = 0L;
+            this._totalAudioSize = 0L;
+            this._dataProgress = 0L;
+            this._audioProgress = 0L;
+            this._lastDownloadProgressArgs = null;
             try
             {
                 if (fileNames == null || fileNames.Length == 0)
