@@ -69,12 +69,11 @@ namespace BraneRix.DataEngine
             if (duration.TotalSeconds < 0)
                 return new double[0];
 
-            // The capacity is only a hint, and the actual length depends on how many sessions
-            // cover the range.
+            // The capacity is only a hint: the result ends with the last session's data, so it
+            // is shorter than the requested duration when the data ends earlier.
             List<double> buffer = new List<double>((int)Math.Ceiling(duration.TotalSeconds * _source.SamplingRate));
-            // Samples from each session overlapping the range are appended one after another, so
-            // gaps between sessions are not filled and the result can be shorter than the
-            // requested duration.
+            // Samples from each session overlapping the range are placed at their time position,
+            // and gaps before a session are padded with the fill value.
             ISession[] sessions = _source.Sessions.FromTimeRange(timeStamp, timeStamp + duration, false);
 
             foreach (var s in sessions)
@@ -90,6 +89,10 @@ namespace BraneRix.DataEngine
                 long count = (end - index);
 
                 double[] samples = s.ReadSamples(index, count, ReadOptions.None);
+
+                long offset = (long)Math.Round((start - timeStamp).TotalSeconds * _source.SamplingRate);
+                while (buffer.Count < offset)
+                    buffer.Add(_fillValue);
 
                 buffer.AddRange(samples);
             }
