@@ -462,7 +462,7 @@ namespace BraneRix.DataEngine.MarkerTypes
 					MarkerClass markerClass = new MarkerClass(c.ClassName, _signalTypeManager);
 					markerClass.IsScoring = c.IsScoring;
 					markerClass.Properties.FromXml(c.Properties);
-					_classes.Add(markerClass);
+					AddClass(markerClass);
 				}
 				catch { }
 			}
@@ -517,7 +517,7 @@ namespace BraneRix.DataEngine.MarkerTypes
 						}
 					}
 
-					_groups.Add(group);
+					AddGroup(group);
 				}
 				catch { }
 			}
