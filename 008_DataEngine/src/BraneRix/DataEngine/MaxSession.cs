@@ -36,10 +36,12 @@ namespace BraneRix.DataEngine
 			for(long i= index; i < index + length; i++)
 			{
 				double[] samples = ReadEpochSamples(i, options);
-				// Epochs with no samples are skipped, so the result can hold fewer values than
-				// length, and later values no longer match their epoch index.
+				// Epochs with no samples yield NaN, so the result holds one value per epoch
+				// and every value matches its epoch index; a read past the last epoch stays short.
 				if (samples.Length > 0)
 					ret.Add(Maths.Max(new DoubleVector(samples)));
+				else if (i < NumberOfSamples)
+					ret.Add(double.NaN);
 			}
 
             double[] retarray = new double[ret.Count];
