@@ -155,14 +155,13 @@ namespace BraneRix.DataEngine
 
         public void RemoveAllFields(string propertyID)
         {
-            foreach(IPatientField field in _fields)
+            foreach(IPatientField field in _fields.ToArray())
             {
                 if (String.Compare(field.PropertyID, propertyID, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
-                    // The break is needed because removing while enumerating would otherwise
-                    // throw, so only the first match is removed despite the name.
+                    // Enumerating a copy lets every match be removed without changing the list
+                    // being enumerated.
                     _fields.Remove(field);
-                    break;
                 }
             }
             OnModified();
@@ -183,12 +182,11 @@ namespace BraneRix.DataEngine
 
         public void RemoveFields(string propertyID)
         {
-            foreach (IPatientField field in _fields)
+            foreach (IPatientField field in _fields.ToArray())
             {
                 if (String.Compare(field.PropertyID, propertyID, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     _fields.Remove(field);
-                    break;
                 }
             }
             OnModified();
