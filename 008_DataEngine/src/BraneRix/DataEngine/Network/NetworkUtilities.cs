@@ -172,9 +172,9 @@ MX:3
             int end = udnString.IndexOf("::");
             if (start >= 0 && end >= 0)
             {
-                // Skips the five characters of the "uuid:" prefix; the length end - 5 is right
-                // only when the prefix starts at index 0, as in "uuid:abc::x", which gives "abc".
-                return udnString.Substring(start + 5, end - 5);
+                // Skips the five characters of the "uuid:" prefix and takes the text up to "::",
+                // as in "uuid:abc::x", which gives "abc".
+                return udnString.Substring(start + 5, end - start - 5);
             }
             else
             {
