@@ -9,7 +9,7 @@ namespace BraneRix.DataEngine.Network
     /// Thin TCP wrapper that strips Telnet commands out of what it reads and refuses every option
     /// the server proposes except option 3.
     /// </summary>
-    public class TelnetConnection
+    public class TelnetConnection : IDisposable
     {
         TcpClient _tcpClient;
         int _loginTimeOutMs = 200;
@@ -92,6 +92,13 @@ namespace BraneRix.DataEngine.Network
             {
                 return _tcpClient.Available;
             }
+        }
+
+        /// <summary>Closes the TCP connection and releases its socket</summary>
+        public void Dispose()
+        {
+            if (_tcpClient != null)
+                _tcpClient.Close();
         }
 
         /// <summary>
