@@ -176,10 +176,10 @@ namespace BraneRix.DataEngine.Network
             {
                 XmlElement specChildElement = xmlDoc.DocumentElement["specVersion"];
 
-                // Builds "major.version" from the child elements named major and version. A
-                // missing child inserts Names.UnknownString, and Version.Parse throws if the
-                // result is not a valid version.
-                desc.SpecVersion = Version.Parse(GetStringFromXmlElement(specChildElement, "major", Names.UnknownString) + "." + GetStringFromXmlElement(specChildElement, "version", Names.UnknownString));
+                // Builds "major.minor" from the child elements named major and minor, or version
+                // where minor is missing. A missing child inserts Names.UnknownString, and
+                // Version.Parse throws if the result is not a valid version.
+                desc.SpecVersion = Version.Parse(GetStringFromXmlElement(specChildElement, "major", Names.UnknownString) + "." + GetStringFromXmlElement(specChildElement, "minor", GetStringFromXmlElement(specChildElement, "version", Names.UnknownString)));
             }
             
             if (xmlDoc.DocumentElement["device"] != null)
