@@ -116,8 +116,8 @@ namespace BraneRix.DataEngine
 
         private static string WhereName(string name) {
             // Single quotes are doubled so a name containing one stays inside the literal; a null
-            // name gives an empty right-hand side.
-            string whereCl = String.Format("{0} = {1}", StringTable.GetString(-1347873869), name == null ? null : name.Replace("'", "''"));
+            // name gives an empty string literal on the right-hand side.
+            string whereCl = String.Format("{0} = '{1}'", StringTable.GetString(-1347873869), name == null ? null : name.Replace("'", "''"));
             return whereCl;
         }
 
