@@ -124,9 +124,9 @@ namespace BraneRix.DataEngine
         /// <returns>Index representing the date time.</returns>
         public long DateToIndex(DateTime time)
         {
-            // Measured back from the forward session's stop time, so that time maps to index 0;
+            // Measured from the reverse start time, so that time maps to index 0;
             // fractional samples are truncated toward zero.
-            return (long)((_session.StopTime - time).TotalSeconds * this.SamplingRate);
+            return (long)((time - StartTime).TotalSeconds * this.SamplingRate);
         }
 
         /// <summary>
@@ -136,9 +136,9 @@ namespace BraneRix.DataEngine
         /// <returns>DateTime representing the index.</returns>
         public DateTime IndexToDate(long index)
         {
-            // Counts backwards from the reverse start, so index equal to NumberOfSamples maps to
+            // Counts forward from the reverse start, so index 0 maps to
             // StartTime itself.
-            return StartTime.AddSeconds((NumberOfSamples - index) / this.SamplingRate);
+            return StartTime.AddSeconds(index / this.SamplingRate);
         }
 
         /// <summary>
