@@ -51,6 +51,16 @@ namespace BraneRix.DataEngine
             _signal.SessionCreated += new EventHandler(Signal_SessionCreated);
 
             _signal.SignalLockedChanged += new EventHandler(Signal_SignalLockedChanged);
+
+            _signal.TimeOffsetChanged += new EventHandler(Signal_TimeOffsetChanged);
+        }
+
+        void Signal_TimeOffsetChanged(object Sender, EventArgs e)
+        {
+            if (_reverseTimeOffsetChanged != null)
+            {
+                _reverseTimeOffsetChanged(this, e);
+            }
         }
 
         void Signal_SignalLockedChanged(object Sender, EventArgs e)
@@ -114,8 +124,7 @@ namespace BraneRix.DataEngine
         /// </summary>
         public event EventHandler TimeOffsetChanged
         {
-            // No handler on the wrapped signal feeds this event, so subscribers to it are never
-            // called by this class.
+            // Raised when the wrapped signal's offset changes, with this wrapper as sender.
             add { _reverseTimeOffsetChanged += value; }
 
             remove { _reverseTimeOffsetChanged -= value; }
