@@ -94,6 +94,13 @@ namespace BraneRix.DataEngine
                 // covers it.
                 start = Math.Max(0, start -= 1);
 
+                if (greedy)
+                {
+                    while (stop < _arraySessions.Count && _arraySessions[stop].StartTime <= stopTime)
+                    {
+                        stop++;
+                    }
+                }
                 stop = Math.Min(stop, _arraySessions.Count);
 
                 for (i = start; i < stop; i++)
