@@ -71,17 +71,20 @@ namespace BraneRix.DataEngine
 		{
 			if (_IsCahce)
 			{
-				if (_cacheList.Count > 50)
+				lock (_cacheLock)
 				{
-					_cacheList.Clear();
-				}
-
-				// search in cache.
-				foreach (CacheEntry cache in _cacheList)
-				{
-					if (cache.startIndex == index && cache.sampleCount == length)
+					if (_cacheList.Count > 50)
 					{
-						return cache.samples;
+						_cacheList.Clear();
+					}
+
+					// search in cache.
+					foreach (CacheEntry cache in _cacheList)
+					{
+						if (cache.startIndex == index && cache.sampleCount == length)
+						{
+							return cache.samples;
+						}
 					}
 				}
 			}
@@ -95,7 +98,10 @@ namespace BraneRix.DataEngine
 			// cache the data for future reference.
 			if (_IsCahce && data.Length == length)
 			{
-				_cacheList.Add(new CacheEntry { samples = data, startIndex = index, sampleCount = length });
+				lock (_cacheLock)
+				{
+					_cacheList.Add(new CacheEntry { samples = data, startIndex = index, sampleCount = length });
+				}
 
 			}
 
