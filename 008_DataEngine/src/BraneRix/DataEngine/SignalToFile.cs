@@ -69,11 +69,13 @@ namespace BraneRix.DataEngine
 
 							int samplesWritten = 0;
 							// Data is copied in blocks of at most 100000 samples. Progress uses
-							// the count actually returned, so a read that returns zero samples
-							// never ends the loop.
+							// the count actually returned, and a read that returns zero samples
+							// ends the loop.
 							while (samplesWritten < session.NumberOfSamples)
 							{
 								double[] data = session.ReadSamples(samplesWritten, Math.Min((long)100000, session.NumberOfSamples - samplesWritten), ReadOptions.None);
+								if (data == null || data.Length == 0)
+									break;
 
 								newSignal.ActiveSession.Write(data);
 								samplesWritten += data.Length;
@@ -120,6 +122,8 @@ namespace BraneRix.DataEngine
 					while (samplesWritten < session.NumberOfSamples)
 					{
 						double[] data = session.ReadSamples(samplesWritten, Math.Min((long)100000, session.NumberOfSamples - samplesWritten), ReadOptions.None);
+						if (data == null || data.Length == 0)
+							break;
 
 						newSignal.ActiveSession.Write(data);
 						samplesWritten += data.Length;
