@@ -221,13 +221,18 @@ namespace BraneRix.DataEngine.SignalTyping
 		}
 
 		/// <summary>
-		/// Existing types and groups are cleared only when local data is given. Any failure is
-		/// swallowed, which can leave the lists partly loaded.
+		/// Existing types and groups are cleared only when local data is given. On failure the
+		/// previous types and groups are restored and the error is rethrown.
 		/// </summary>
 		public void Load(IData localData, IData globalData)
 		{
 			if (localData != null)
 			{
+				var oldTypes = new List<SignalType>(m_signalTypes);
+				var oldGroups = new List<ISignalGroup>();
+				foreach (ISignalGroup oldGroup in m_signalGroups)
+					oldGroups.Add(oldGroup);
+
 				m_signalGroups.Clear();
 				m_signalTypes.Clear();
 
@@ -281,6 +286,12 @@ namespace BraneRix.DataEngine.SignalTyping
 				}
 				catch
 				{
+					m_signalGroups.Clear();
+					m_signalTypes.Clear();
+					m_signalTypes.AddRange(oldTypes);
+					foreach (var oldGroup in oldGroups)
+						m_signalGroups.Add(oldGroup);
+					throw;
 				}
 			}
 		}
