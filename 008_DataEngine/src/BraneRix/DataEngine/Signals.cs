@@ -811,8 +811,15 @@ namespace BraneRix.DataEngine
             }
 
             // Only the online-status handler is detached. No SignalRemoved events are raised, and
-            // the period and start caches are left as they are.
-            _signals.Clear();
+            // the start cache is left as it is.
+            lock (_padlock)
+                _signals.Clear();
+
+            lock (_globalRecordingPeriodPadlock)
+            {
+                _periodCache = null;
+                _globalRecordingPeriodDirty = true;
+            }
         }
 
         public Boolean Contains(ISignal signal)
