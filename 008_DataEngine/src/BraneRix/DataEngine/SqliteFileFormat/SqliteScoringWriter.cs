@@ -40,7 +40,7 @@ namespace BraneRix.DataEngine.SqliteFileFormat
             // Unscored markers found by the second search are taken out of the first result set,
             // so each marker is written once, either as scored or as score-prevented.
             IFindResult others = markers.Find(ScoreAction.Unscored, Period.Any, Period.Relation.BothFullAndPart, Expression.All);
-            others.RemoveMatching(result);
+            result.RemoveMatching(others);
             // Both writes always run; the result is true when either of them wrote at least one
             // row.
             bool preventScore = this.AddSessionMarkers(scoreKeyGuid, others, true, isTemporary);
