@@ -105,7 +105,7 @@ internal sealed class FilteredSession : ISession
 			// transient.
 			if (this.prevStartIndex != startIndex)
 			{
-				headerBuffer =this.session.ReadSamples(Math.Max(startIndex - 200L, 0L), 200L, options);
+				headerBuffer =this.session.ReadSamples(Math.Max(startIndex - 200L, 0L), Math.Min(Math.Max(startIndex, 0L), 200L), options);
 				delayLine =new double[2];
 				delayLine[0] = 0.0;
 				delayLine[1] = 0.0;
