@@ -30,8 +30,8 @@ internal sealed class FilteredSession2 : ISession, IWritableSession
         this.filter = filter;
         this.input = input;
 
-        // Null when the input is not writable; the IWritableSession members then call through a
-        // null reference.
+        // Null when the input is not writable; the IWritableSession members other than CanWrite
+        // and Close then call through a null reference.
         this.writableInput = input as IWritableSession;
     }
 
@@ -57,7 +57,7 @@ internal sealed class FilteredSession2 : ISession, IWritableSession
             if (this.lastIndex != start)
             {
                 //fake sequential read access to get the filter into the proper state
-                double[] srcData2 = input.ReadSamples(Math.Max(start - 200, 0), 200, options);
+                double[] srcData2 = start > 0 ? input.ReadSamples(Math.Max(start - 200, 0), Math.Min(start, 200), options) : new double[0];
 
                 // The delay line is seeded with the first two requested samples, or zeros when
                 // fewer than two came back.
@@ -169,12 +169,13 @@ internal sealed class FilteredSession2 : ISession, IWritableSession
 
     public void Close()
     {
-        writableInput.Close();
+        if (writableInput != null)
+            writableInput.Close();
     }
 
     public bool CanWrite
     {
-        get { return writableInput.CanWrite; }
+        get { return writableInput != null && writableInput.CanWrite; }
     }
 
     public bool Write(double[] values)
