@@ -11,7 +11,7 @@ internal sealed class MarkerQueueControl : UserControl {
     private event EventHandler<MarkerEventArgs> markerAdded;
     private event EventHandler<MarkerEventArgs> markerRemoved;
     /// <summary>
-    /// A stack, so each timer tick delivers items newest-first, not in arrival order.
+    /// A stack; each timer tick drains it and delivers items oldest-first, in arrival order.
     /// </summary>
     private readonly Stack<MarkerQueueItem> pending;
     private readonly Timer timer;
@@ -76,8 +76,10 @@ internal sealed class MarkerQueueControl : UserControl {
         // Events are raised while the lock is held; any handler that runs synchronously and
         // enqueues a marker from another thread will block that thread until the drain finishes.
         lock (pending) {
-            while (pending.Count > 0) {
-                MarkerQueueItem item = pending.Pop();
+            MarkerQueueItem[] items = pending.ToArray();
+            pending.Clear();
+            for (int i = items.Length - 1; i >= 0; i--) {
+                MarkerQueueItem item = items[i];
 
                 if (item.Action == MarkerAction.Added) {
                     OnMarkerAdded(new MarkerEventArgs(item.Marker));
@@ -99,9 +101,8 @@ internal sealed class MarkerQueueControl : UserControl {
             item.Action = MarkerAction.Added;
             item.Marker = marker;
             pending.Push(item);
-            // Passes false, but the off-thread path below always posts true, so the timer's final
-            // state depends on which thread called.
-            SetTimerEnabled(false);
+            // Passes true, and the off-thread path below also posts true.
+            SetTimerEnabled(true);
         }
     }
 
