@@ -17,6 +17,7 @@ internal sealed class MediaTypeMarshaler : MarshalerBase {
             IntPtr item = Marshal.ReadIntPtr(pNativeData, i * IntPtr.Size);
             if (item != IntPtr.Zero) {
                 mediaTypes[i] = (AMMediaType)Marshal.PtrToStructure(item, typeof(AMMediaType));
+                Marshal.FreeCoTaskMem(item);
             }
             else {
                 mediaTypes[i] = null;
