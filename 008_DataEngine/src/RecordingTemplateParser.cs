@@ -340,7 +340,7 @@ internal sealed class RecordingTemplateParser : CommandRouter
             // is used as a relative path.
             string folder = PropertyBagExtensions.GetString(template.Properties, StringTable.GetString(-1347867518), string.Empty);
             string path = Path.Combine(folder, parts[1]);
-            template.Files.Add(path);
+            template.Files.Add(new FileTemplate(path, parts[1]));
         }
     }
 
