@@ -34,6 +34,7 @@ internal class RecordingTemplateParser2 : CommandRouter
         : base()
     {
         this.RegisterHandler("P", OnKeyPleth);
+        this.RegisterHandler("V", OnKeyPleth);
         this.RegisterHandler("C", OnKeyCameraFile);
         this.RegisterHandler("B", OnKeyBCGSource);
         this.RegisterHandler("A", OnKeyAudio);
