@@ -150,6 +150,11 @@ namespace Lorvitor.RecordingServerGrpc
                 // Wait for either MoveNextAsync or Task.Delay to complete
                 if (await Task.WhenAny(moveNextTask, delayTask) != delayTask) // moveNextTask completed
                 {
+                    if (!await moveNextTask)
+                    {
+                        Logger.Error("Grpc stream has disposed, import status is unknown.");
+                        return false;
+                    }
                     var response = stream.Current;
 
                     if (response.Status == CreateImportResponse.Types.ImportStatus.Succeeded)
