@@ -219,7 +219,7 @@ namespace Lorvitor.RecordingServerGrpc
                         Array.Copy(fileToUpload.Data, (long)chunk.ByteOffset, copiedChunk, 0, (long)chunk.ByteCount);
                         // Chunks go out one at a time, in the order the server listed them. The
                         // channel's shutdown token also cancels these HTTP PUTs.
-                        await httpClient.PutAsync(chunk.PutUrl, new ByteArrayContent(copiedChunk), channel.ShutdownToken);
+                        (await httpClient.PutAsync(chunk.PutUrl, new ByteArrayContent(copiedChunk), channel.ShutdownToken)).EnsureSuccessStatusCode();
                     }
 
                     _logger.Debug("Sent file " + fileToUpload.NameWithExtension);
