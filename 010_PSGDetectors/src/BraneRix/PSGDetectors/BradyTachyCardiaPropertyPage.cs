@@ -67,13 +67,25 @@ namespace BraneRix.PSGDetectors
             {
                 // The Totalwindow boxes map to the Duration settings and the Time boxes to the
                 // Interval settings.
-                m_settings.MinimumTachyCardiaDuration = Convert.ToDouble(textBox_Totalwindow.Text);
-                m_settings.MinimumTachyCardiaInterval = Convert.ToDouble(textBox_TachyTime.Text);
-                m_settings.MinimumBradyCardiaDuration = Convert.ToDouble(textBox_BradyTotalwindow.Text);
-                m_settings.MinimumBradyCardiaInterval = Convert.ToDouble(textBox_BradyTime.Text);
-                m_settings.BradyCardiaThreshold = Convert.ToDouble(textBox_Bradycardia.Text);
-                m_settings.TachyCardiaThreshold = Convert.ToDouble(textBox_Tachycardia.Text);
+                m_settings.MinimumTachyCardiaDuration = ReadValue(textBox_Totalwindow, m_settings.MinimumTachyCardiaDuration);
+                m_settings.MinimumTachyCardiaInterval = ReadValue(textBox_TachyTime, m_settings.MinimumTachyCardiaInterval);
+                m_settings.MinimumBradyCardiaDuration = ReadValue(textBox_BradyTotalwindow, m_settings.MinimumBradyCardiaDuration);
+                m_settings.MinimumBradyCardiaInterval = ReadValue(textBox_BradyTime, m_settings.MinimumBradyCardiaInterval);
+                m_settings.BradyCardiaThreshold = ReadValue(textBox_Bradycardia, m_settings.BradyCardiaThreshold);
+                m_settings.TachyCardiaThreshold = ReadValue(textBox_Tachycardia, m_settings.TachyCardiaThreshold);
             }
+        }
+
+        private double ReadValue(TextBox box, double current)
+        {
+            double value;
+            if (double.TryParse(box.Text, out value))
+            {
+                m_validation_provider.SetError(box, string.Empty);
+                return value;
+            }
+            m_validation_provider.SetError(box, Strings.InvalidNumber);
+            return current;
         }
         #endregion
 
@@ -85,7 +97,7 @@ namespace BraneRix.PSGDetectors
         {
             get
             {
-                // Apply runs on every read, so a failed conversion surfaces here as an exception.
+                // Apply runs on every read; a value that is not a number keeps its previous setting.
                 Apply();
                 return m_settings;
             }
