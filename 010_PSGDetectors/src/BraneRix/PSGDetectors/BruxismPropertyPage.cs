@@ -294,6 +294,7 @@ namespace BraneRix.PSGDetectors
             this.checkBoxExcludeMovement.TabIndex = 2;
             this.checkBoxExcludeMovement.Text = "Exclude markers during movement";
             this.checkBoxExcludeMovement.UseVisualStyleBackColor = true;
+            this.checkBoxExcludeMovement.CheckedChanged += new System.EventHandler(this.OnPropertyChanged);
             // 
             // textTonicMinDuration
             // 
