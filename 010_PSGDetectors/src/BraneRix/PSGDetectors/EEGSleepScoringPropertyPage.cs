@@ -52,18 +52,17 @@ namespace BraneRix.PSGDetectors
         }
 
         /// <summary>
-        /// Converts with the current culture while validation parses invariantly, so a decimal
-        /// separator the two disagree on can reach this point; it throws on text that does not
-        /// parse.
+        /// Converts as validation parses, a comma read as the decimal point; it throws on text that
+        /// does not parse.
         /// </summary>
         public void Apply()
         {
             if (settings != null)
             {
-                settings.Threshold = Convert.ToDouble(txtThreshold.Text);
+                settings.Threshold = Lorvitor.SystemUtilities.DoubleUtils.DoubleStringToValue(txtThreshold.Text);
                 // The box shows a percentage and the setting holds a fraction: 50 in the box
                 // stores 0.5.
-                settings.MinimumRatio = Convert.ToDouble(txtRatio.Text) / 100;
+                settings.MinimumRatio = Lorvitor.SystemUtilities.DoubleUtils.DoubleStringToValue(txtRatio.Text) / 100;
             }
         }
 
