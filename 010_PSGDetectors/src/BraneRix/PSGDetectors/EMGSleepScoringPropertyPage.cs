@@ -52,16 +52,16 @@ namespace BraneRix.PSGDetectors
         }
 
         /// <summary>
-        /// Converts with the current culture while validation parses invariantly; text that does
+        /// Converts as validation parses, a comma read as the decimal point; text that does
         /// not parse throws here.
         /// </summary>
         public void Apply()
         {
             if (settings != null)
             {
-                settings.Threshold = Convert.ToDouble(txtThreshold.Text);
+                settings.Threshold = Lorvitor.SystemUtilities.DoubleUtils.DoubleStringToValue(txtThreshold.Text);
                 // Percent in the box, fraction in storage: 25 becomes 0.25.
-                settings.MinimumRatio = Convert.ToDouble(txtRatio.Text) / 100;
+                settings.MinimumRatio = Lorvitor.SystemUtilities.DoubleUtils.DoubleStringToValue(txtRatio.Text) / 100;
             }
         }
 
