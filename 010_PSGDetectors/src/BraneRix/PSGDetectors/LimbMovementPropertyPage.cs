@@ -70,6 +70,7 @@ namespace BraneRix.PSGDetectors
                     // index 1 is Absolute, so the order of Items.Add in ConfigureProperty must
                     // match the enum order.
                     _DistanceCombo.SelectedIndex = (int)_LMSettings.Type;
+                    _DistanceCombo_SelectedIndexChanged(_DistanceCombo, EventArgs.Empty);
                 }
                 // The settings hold amplitudes in volts and the page shows microvolts. For
                 // example, a stored 0.0005 is shown as 500, and Apply turns an entered 500 back
