@@ -59,9 +59,19 @@ namespace BraneRix.PSGDetectors
         return;
       }
 
-      settings.Thresholds().SetFirstValue(Convert.ToDouble(oxygenationThresholdTextBox.Text));
-      settings.Thresholds().SetThirdValue(Convert.ToDouble(oxygenationSlopeDurationTextBox.Text));
-      settings.Thresholds().SetSecondValue(Convert.ToDouble(oxygenationHysteresisTextBox.Text));
+      double value;
+      if (double.TryParse(oxygenationThresholdTextBox.Text, out value))
+      {
+        settings.Thresholds().SetFirstValue(value);
+      }
+      if (double.TryParse(oxygenationSlopeDurationTextBox.Text, out value))
+      {
+        settings.Thresholds().SetThirdValue(value);
+      }
+      if (double.TryParse(oxygenationHysteresisTextBox.Text, out value))
+      {
+        settings.Thresholds().SetSecondValue(value);
+      }
     }
 
     /// <summary>
