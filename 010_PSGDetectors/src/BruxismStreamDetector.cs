@@ -119,6 +119,7 @@ sealed class BruxismStreamDetector
     void OnStartSession(object sender, StreamEventArgs e)
     {
       m_phasicDetector.Initialize(e.Position);
+      m_tonicDetector.Initialize(e.Position);
 
       // Reset the filter
       if (null != m_DropperLP)
