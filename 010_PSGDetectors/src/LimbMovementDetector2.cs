@@ -169,9 +169,9 @@ internal sealed class LimbMovementDetector2
         if (this.thresholdType == LimbMovementSettings.ThresholdType.Automatic)
         {
             // Samples are clipped at twice the onset level before entering the statistics, so
-            // large movements do not inflate the baseline; the first block sees a mean of zero and
-            // so every sample is clipped to zero.
-            double fiftyValue = 2 * this.currentMean * this.currentOnsetThreshold;
+            // large movements do not inflate the baseline; while the mean is still zero no
+            // clipping is applied.
+            double fiftyValue = this.currentMean > 0 ? 2 * this.currentMean * this.currentOnsetThreshold : double.MaxValue;
 
             foreach (double d in procData)
             {
