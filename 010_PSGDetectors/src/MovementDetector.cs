@@ -34,7 +34,7 @@ internal sealed class MovementDetector : SignalAnalysisPhase
         // Multiplying by the sampling rate turns the settings into sample counts; for example 0.5
         // × 200 gives 100, and the cast drops any fraction. With long.MaxValue there is no upper
         // limit on duration.
-        _locator = new StaticThresholdLocator(_settings.Threshold, ThresholdOperator.RisingEdge, (long)(_settings.MinimumDuration * rate), long.MaxValue, (long)(_settings.JoinInterval * rate));
+        _locator = new StaticThresholdLocator(_settings.Threshold, ThresholdOperator.GreaterThan, (long)(_settings.MinimumDuration * rate), long.MaxValue, (long)(_settings.JoinInterval * rate));
         _locator.PeriodFound += new EventHandler<EventArgs<IndexRange>>(this.PeriodFound);
 
         // The locator must exist before the session handlers are connected, because StartSession
