@@ -63,9 +63,9 @@ internal sealed class PositionDetectionPhase : SignalAnalysisPhase
             double xx = Maths.Mean(signals[KnownStreamNames.Channels.Azimuth]);
             double yy = Maths.Mean(signals[KnownStreamNames.Channels.Inclination]);
 
-            // Azimuths above 180 are folded back, so 270 becomes 90.
+            // Azimuths above 180 are wrapped to negative, so 270 becomes -90.
             if (xx > 180)
-                xx = 360 - xx;
+                xx = xx - 360;
 
             MarkerType newPosition = FullTypes.Position.Upright;
 
