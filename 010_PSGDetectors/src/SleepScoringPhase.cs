@@ -69,6 +69,12 @@ sealed class SleepScoringPhase : AnalysisPhase
     /// <returns>Returns <see langword="true"/> if successful, otherwise <see langword="false"/>.</returns>
     public override bool Process()
     {
+        if (m_position >= m_epochScores.EpochCount())
+        {
+            m_progress = 1;
+            return false;
+        }
+
         Tuple<int, double[]> data = m_epochScores.GetEpoch(m_position);
         Tuple<string, double> retTuple = m_svmModel.predict(data.Item2);
 
