@@ -214,9 +214,10 @@ sealed class StageSequenceCorrector
         decodedSequence = new string[observations.Length];
         for (int t = 0; t < observations.Length; t++)
         {
-            // The hidden state is mapped to a label by its index modulo the number of stages. For
-            // example, with 25 states and 5 stages, state 7 gives 7 % 5 = 2, which is "Stage_2".
-            decodedSequence[t] = stageNames[idxMax[t] % stageNames.Length];
+            // The hidden states form equal consecutive blocks, one per stage, and a state is labelled
+            // by its block. For example, with 25 states and 5 stages, state 7 gives 7 * 5 / 25 = 1,
+            // which is "Stage_1".
+            decodedSequence[t] = stageNames[idxMax[t] * stageNames.Length / stateNames.Length];
         }
 
         return decodedSequence; // return vector of stage labels 
