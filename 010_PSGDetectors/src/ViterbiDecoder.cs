@@ -316,9 +316,9 @@ internal sealed class ViterbiDecoder
 
        for (int i = 0; i < observationsOfInterest.Length; i++)
        {
-           // State indices map onto the five symbols by modulo, so state 13 gives
-           // allObservations[3].
-           computedStates[i] = allObservations[path[i] % allObservations.Length];
+           // State indices map onto the five symbols by division, so state 13 gives
+           // allObservations[2].
+           computedStates[i] = allObservations[path[i] / allObservations.Length];
        }
 
       return computedStates;
