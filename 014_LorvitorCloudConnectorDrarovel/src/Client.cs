@@ -212,6 +212,15 @@ namespace Lorvitor.CloudConnector.Drarovel
             client.UploadDataCompleted += (sender, e) =>
                                           {
                                               _logger.Info("Upload compleeted");
+                                              if (e.Error != null || e.Cancelled)
+                                              {
+                                                  _logger.Error("Upload did not complete.", e.Error);
+                                                  if (UploadCompleted != null)
+                                                  {
+                                                      UploadCompleted(this, e);
+                                                  }
+                                                  return;
+                                              }
                                               dynamic json = JObject.Parse(Encoding.UTF8.GetString(e.Result));
                                               scoreDocumentId = json.id;
                                               completedArgs = e;
