@@ -66,6 +66,12 @@ namespace Lorvitor.CloudConnector.Drarovel
         {
             try
             {
+                if (e.Cancelled || e.Error != null)
+                {
+                    _logger.Error("Study download failed or was cancelled.", e.Error);
+                    CancelDialog();
+                    return;
+                }
                 // Scoring exists only when ScoreDataDocumentId is set. It is downloaded before any
                 // unpacking and unpacked after the study.
                 if (!string.IsNullOrEmpty(_studyTask.ScoreDataDocumentId))
@@ -82,9 +88,25 @@ namespace Lorvitor.CloudConnector.Drarovel
             }
             catch (Exception ex)
             {
-                // If any step fails it is only logged, and the dialog stays open with no result
-                // set.
+                // If any step fails it is logged, and the dialog closes with Cancel.
                 _logger.Error("Error compleating download.", ex);
+                CancelDialog();
+            }
+        }
+
+        private void CancelDialog()
+        {
+            try
+            {
+                BeginInvoke(new Action(() =>
+                {
+                    DialogResult = DialogResult.Cancel;
+                    Close();
+                }));
+            }
+            catch (InvalidOperationException ex)
+            {
+                _logger.Error("Error closing download dialog.", ex);
             }
         }
 
