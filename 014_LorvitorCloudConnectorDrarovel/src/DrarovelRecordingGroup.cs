@@ -437,6 +437,11 @@ namespace Lorvitor.CloudConnector.Drarovel
         {
             if (ShowProperties(_listControl, this))
             {
+                if (Client != null)
+                {
+                    Client.LoginRequired -= new EventHandler<LoginRequiredEventArgs>(OnLoginRequired);
+                    Client = null;
+                }
                 CreateClient();
                 StoreCurrentState();
                 this.Refresh();
