@@ -37,6 +37,7 @@ namespace Lorvitor.CloudConnector.Drarovel
         private void _YesButton_Click(object sender, EventArgs e)
         {
             _logger.Info("Yes button clicked");
+            _YesButton.Enabled = false;
             _noButton.Enabled = false;
             UploadStudy();
         }
@@ -79,6 +80,12 @@ namespace Lorvitor.CloudConnector.Drarovel
         void _study_UploadCompleted(object sender, AsyncCompletedEventArgs e)
         {
             _logger.Debug("Upload completed");
+            if (e.Error != null || e.Cancelled)
+            {
+                _logger.Error("Upload did not complete", e.Error);
+                DialogResult = DialogResult.Abort;
+                return;
+            }
             // FinishProgress is queued first. After the 1.5 s pause, setting DialogResult closes
             // the modal dialog.
             BeginInvoke(new Action(FinishProgress));
