@@ -152,6 +152,21 @@ namespace BraneRix.Devices.QuadeZo.A1
                     properties["BDA"] = m_bda.ToString();
                 }
 
+                if (m_address != null)
+                {
+                    properties["I.P Address"] = m_address;
+                }
+
+                if (!String.IsNullOrEmpty(m_backOnWiFi))
+                {
+                    properties["BackOnWiFi_SSID"] = m_backOnWiFi;
+                }
+
+                if (!String.IsNullOrEmpty(m_backOnWiFi_Pass))
+                {
+                    properties["BackOnWiFi_PASS"] = m_backOnWiFi_Pass;
+                }
+
                 properties["Pin"] = !string.IsNullOrEmpty(Pin) ? Pin : string.Empty;
             }
         }
@@ -252,6 +267,16 @@ namespace BraneRix.Devices.QuadeZo.A1
                     if (!m_connected) { return false; }
 
                     SetStatus(OnlineStatus.ConnectingToDevice, Strings.EstablishConnection, -1);
+
+                    if (m_deviceConnector != null)
+                    {
+                        LorvitorBluetoothDeviceConnector previousConnector = m_deviceConnector;
+                        m_deviceConnector = null;
+
+                        previousConnector.ConnectionResponse -= new EventHandler<LorvitorBluetoothDeviceConnector.ConnectionEventArgs>(OnHanldeDeviceConnectionResponse);
+                        previousConnector.Quit();
+                        previousConnector.Disconnect();
+                    }
 
                     m_deviceConnector = new LorvitorBluetoothDeviceConnector(m_address.ToString(), 10101);
 
