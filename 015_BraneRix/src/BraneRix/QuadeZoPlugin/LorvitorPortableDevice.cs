@@ -470,7 +470,7 @@ namespace BraneRix.QuadeZoPlugin
         private IEnumerable<string> GetFileNamesOnDevice( string extension )
         {
             return from f in FilesOnDevice
-                   where f.Equals( extension )
+                   where f.ToLower().EndsWith( extension )
                    select f;
         }
 
@@ -499,6 +499,8 @@ namespace BraneRix.QuadeZoPlugin
                     // within one read.
                     if( _stopDownload == true )
                     {
+                        destinationFile.Close();
+                        System.IO.File.Delete( destination );
                         return;
                     }
                     int bytesRead = sourceFile.Read( buffer, 0, 10000 );
