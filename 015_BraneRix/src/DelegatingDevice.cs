@@ -203,10 +203,10 @@ internal sealed class DelegatingDevice : CompositeDevice, IDelegateDevice
                     SetInternalSerial(hostIPAddress.ToString());
             }
 
-            // These two reads use swapped keys and defaults, and OnSaveSettings writes them back
-            // under the same keys, so a save followed by a load round-trips the values.
-            deviceVersion = settings.GetString("BluetoothSSID", "Lorvitor-A1");
-            deviceName = settings.GetString("DeviceID", "4.5.3.8113");
+            // These two reads use the same keys that OnSaveSettings writes, so a save followed by
+            // a load round-trips the values.
+            deviceVersion = settings.GetString("DeviceID", "4.5.3.8113");
+            deviceName = settings.GetString("BluetoothSSID", "Lorvitor-A1");
 
             // The placeholder flag is written into the settings before they are handed to the
             // delegated device.
