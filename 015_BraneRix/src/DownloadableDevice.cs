@@ -352,7 +352,7 @@ internal sealed class DownloadableDevice : DeviceBase, IDownloadDevice, IEjectab
     {
         List<String> files = new List<String>();
         files.Add(System.IO.Path.Combine(basePath, "device.def"));
-        files.Add(System.IO.Path.Combine(basePath, "device.def"));
+        files.Add(System.IO.Path.Combine(basePath, "devices.txt"));
         files.Add(System.IO.Path.Combine(basePath, "keywords.cfg"));
         files.Add(System.IO.Path.Combine(basePath, "logger.log"));
 
@@ -602,7 +602,7 @@ internal sealed class DownloadableDevice : DeviceBase, IDownloadDevice, IEjectab
     {
         try
         {
-            return (GetFilesToDownload("*.nxd").Length == 0) && (GetFilesToDownload("logger.log").Length == 1);
+            return (GetFilesToDownload("*.nxd").Length > 0) && (GetFilesToDownload("logger.log").Length == 1);
         }
         catch
         {
