@@ -662,10 +662,10 @@ internal sealed class LorvitorDownloadDevice : DeviceBase, IDownloadDevice, IEje
         var files = Directory.GetFiles(drive);
         foreach(var file in files)
         {
-            var extension = System.IO.Path.GetExtension(file);
+            var extension = System.IO.Path.GetExtension(file).TrimStart('.');
             var workingExtensions = "bwf; wav; bni";
-            // The check is a substring test on the list text, so an extension such as ".wav"
-            // matches "; wav".
+            // The check is a substring test on the list text, so an extension such as ".wav",
+            // without its dot, matches "; wav".
             if (!String.IsNullOrEmpty(extension) 
                 && (workingExtensions.Contains(extension.ToLower())))
             {
