@@ -125,6 +125,7 @@ namespace BraneRix.DataEngine.MIT_BIH_Format16Plugin
                 }
                 catch
                 {
+                    throw;
                 }
             }
         }
@@ -198,6 +199,7 @@ namespace BraneRix.DataEngine.MIT_BIH_Format16Plugin
                 gainCorrected = 0.001 * (32767.0 / signal.PhysicalMaximum);
                 sb.Append(Utilities.DoubleValueToString(Math.Round(gainCorrected, 1)));
                 sb.Append("/mV");
+                sb.Append(' ');
                 sb.Append("16");  // 16 ADC resolution
                 sb.Append(' ');
                 sb.Append('0');
