@@ -407,6 +407,7 @@ namespace BraneRix.Data.Sqlite
 		{
 			var command = _source.Connection.CreateCommand();
 			command.CommandText = "SELECT name FROM sqlite_master WHERE type = 'table' AND name = @name;";
+			((DbCommand)command).Transaction = (DbTransaction) _source.Transaction;
 			command.Parameters.AddWithValue("@name", (object)tableName ?? DBNull.Value);
 
 			try
@@ -435,12 +436,15 @@ namespace BraneRix.Data.Sqlite
 				// Only the column names of the result are read; quotes in the table name are
 				// doubled so it is treated as one quoted identifier.
 				command.CommandText = "SELECT * FROM \"" + tableName.Replace("\"", "\"\"") + "\"";
+				((DbCommand)command).Transaction = (DbTransaction) _source.Transaction;
 
-				var reader = command.ExecuteReader();
 				var columnNames = new System.Collections.Generic.List<string>();
-				for (int i = 0; i < reader.FieldCount; i++)
+				using (var reader = command.ExecuteReader())
 				{
-					columnNames.Add(reader.GetName(i));
+					for (int i = 0; i < reader.FieldCount; i++)
+					{
+						columnNames.Add(reader.GetName(i));
+					}
 				}
 
 				// The comparison is case-sensitive, while SQLite column names are not.
@@ -449,6 +453,10 @@ namespace BraneRix.Data.Sqlite
 			catch
 			{
 				return false;
+			}
+			finally
+			{
+				command.Dispose();
 			}
 		}
 
