@@ -36,9 +36,15 @@ namespace BraneRix.Data.Sqlite
             }
             if (_transactionCount == 0)
             {
-                _transaction.Commit();
-                _transaction.Dispose();
-                _transaction = null;
+                try
+                {
+                    _transaction.Commit();
+                }
+                finally
+                {
+                    _transaction.Dispose();
+                    _transaction = null;
+                }
             }
         }
 
