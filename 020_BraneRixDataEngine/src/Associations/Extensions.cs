@@ -182,6 +182,8 @@ namespace BraneRix.DataEngine.Associations
                             if (isRelated && within)
                                 result.Add(target);
                         }
+
+                        trigIndex = idx + 1;
                     }
                 }
             }
