@@ -22,11 +22,10 @@ namespace BraneRix.DataEngine.Associations.Models
             if (_templates == null || _templates.Count == 0)
             {
                 _templates = new List<ComparisonRelationTemplate>();
-                _templates.Add(new ComparisonRelationTemplate(ComparisonRelation.Onset, "Strings.OnsetToOnset", "Strings.OnsetToOnsetDescription"));
-                _templates.Add(new ComparisonRelationTemplate(ComparisonRelation.Overlaps, "Strings.AnyToOnset", "Strings.AnyToOnsetDescription"));
-                _templates.Add(new ComparisonRelationTemplate(ComparisonRelation.End, "Strings.EndToOnset", "Strings.EndToOnsetDescription"));
-                // The labels are literal key strings, so the sort is ordinal on those keys, not on
-                // any translated text.
+                _templates.Add(new ComparisonRelationTemplate(ComparisonRelation.Onset, Strings.OnsetToOnset, Strings.OnsetToOnsetDescription));
+                _templates.Add(new ComparisonRelationTemplate(ComparisonRelation.Overlaps, Strings.AnyToOnset, Strings.AnyToOnsetDescription));
+                _templates.Add(new ComparisonRelationTemplate(ComparisonRelation.End, Strings.EndToOnset, Strings.EndToOnsetDescription));
+                // The labels are the translated texts, so the sort follows that text.
                 _templates = _templates.OrderBy(a => a.Label).ToList();
             }
 
