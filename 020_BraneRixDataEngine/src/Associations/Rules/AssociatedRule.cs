@@ -152,7 +152,14 @@ namespace BraneRix.DataEngine.Associations.Rules
                     // example, a trigger at 10–12 s with a 15 s duration covers targets within
                     // 10–27 s.
                     periods.ExpandRight(_duration);
-                    markers = stats[periods].Markers[_targetExpression].Items.ToMarkers().ToList();
+                    if (_periodFilter == null)
+                    {
+                        markers = stats[periods].Markers[_targetExpression].Items.ToMarkers().ToList();
+                    }
+                    else
+                    {
+                        markers = stats[periods].Markers[_targetExpression].Near(_periodFilter, LinkRelation.Overlapped, _duration, _duration).Items.ToMarkers().ToList();
+                    }
                 }
                 else
                 {
