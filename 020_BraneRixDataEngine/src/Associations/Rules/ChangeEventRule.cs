@@ -21,7 +21,7 @@ namespace BraneRix.DataEngine.Associations.Rules
         private readonly static ILog _logger = LogManager.GetLogger(typeof(ChangeEventRule));
         private MarkerType _target;
         private Expression _trigger;
-        private readonly RuleDescription _settings;
+        private RuleDescription _settings;
         /// <summary>
         /// Static field, so every instance shares the value set by the most recently initialised
         /// rule.
@@ -85,6 +85,7 @@ namespace BraneRix.DataEngine.Associations.Rules
 
         public void Initialize(RuleDescription description)
         {
+            _settings = description;
             Enabled = description.Enabled;
             Name = description.Name;
             // Uses the "OutputEvents" and "InputEvents" keys, which AssociationsConstants also
@@ -115,6 +116,8 @@ namespace BraneRix.DataEngine.Associations.Rules
         public string GetDescription()
         {
             // {0} is the input expression and {1} is the output type.
+            if (DescriptionTemplate == null)
+                return Name;
             return string.Format(DescriptionTemplate, _trigger, _target);
         }
 
