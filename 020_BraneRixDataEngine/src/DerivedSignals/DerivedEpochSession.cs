@@ -88,6 +88,7 @@ namespace BraneRix.DataEngine.DerivedSignals
             this._hasInvalidValues = hasInvalidValues;
             this._session = session;
             this._epochSize = epochSize;
+            this._session.SessionChanged += this.OnSourceSessionChanged;
             // Computes the initial aligned start and epoch sample count from the source session.
             this.UpdateStartTimes();
         }
@@ -213,15 +214,15 @@ namespace BraneRix.DataEngine.DerivedSignals
                 return;
             }
 
+            // Without synchronization, epochs start exactly at the source start with no sample
+            // offset.
+            this._sampleOffset = 0.0;
+
             if (this._startTime != startTime)
             {
                 this._startTime = startTime;
                 this.SessionChanged?.Invoke(this, null);
             }
-
-            // Without synchronization, epochs start exactly at the source start with no sample
-            // offset.
-            this._sampleOffset = 0.0;
         }
 
         /// <summary>
