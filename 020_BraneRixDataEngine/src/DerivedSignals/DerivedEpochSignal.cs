@@ -76,11 +76,18 @@ namespace BraneRix.DataEngine.DerivedSignals
         protected override void OnSourceSignalSessionCreated(ISignal signal)
         {
             // Assumes sessions are created in order. Only the newest source session is wrapped,
-            // and it is added without the sync settings.
+            // and it gets the sync settings if it is an epoch session.
             if (this.Sessions.Count < this.Sources[0].Sessions.Count)
             {
-                this.Sessions.Add(
-                    this.InitializeSession(this.Sources[0].Sessions[this.Sources[0].Sessions.Count - 1]));
+                var derivedSession =
+                    this.InitializeSession(this.Sources[0].Sessions[this.Sources[0].Sessions.Count - 1]);
+                if (derivedSession is DerivedEpochSession epochSession)
+                {
+                    epochSession.SynchronizeEpoch = this._synchronizeEpoch;
+                    epochSession.ScoringEpochDuration = this._scoringEpochDuration;
+                    epochSession.SynchronizeToScoringEpoch = this._synchronizeToScoring;
+                    this.Sessions.Add(derivedSession);
+                }
             }
         }
 
@@ -101,9 +108,12 @@ namespace BraneRix.DataEngine.DerivedSignals
         {
             if (properties.ValueExists(LocalSchema.EpochDuration, typeof(double)))
             {
-                // Only a double value is accepted, read as seconds. Other types leave the epoch
-                // size unchanged.
+                // A double value is read as seconds. A time span value is used as is.
                 this._epochSize = TimeSpan.FromSeconds((double)properties[LocalSchema.EpochDuration]);
+            }
+            else if (properties.ValueExists(LocalSchema.EpochDuration, typeof(TimeSpan)))
+            {
+                this._epochSize = (TimeSpan)properties[LocalSchema.EpochDuration];
             }
         }
 
@@ -142,9 +152,8 @@ namespace BraneRix.DataEngine.DerivedSignals
             get => this._epochSize;
             set
             {
-                // This checks the current size, not the new value, so a zero value can still be
-                // assigned.
-                if (this._epochSize == TimeSpan.Zero)
+                // A zero value is rejected.
+                if (value == TimeSpan.Zero)
                 {
                     throw new System.ArgumentException(Exceptions.EpochSizeGreaterThanZero);
                 }
