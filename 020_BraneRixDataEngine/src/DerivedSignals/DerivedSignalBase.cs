@@ -209,10 +209,16 @@ namespace BraneRix.DataEngine.DerivedSignals
         /// </summary>
         public void Clear()
         {
-            // Only the list is cleared. Handlers on the removed sources stay attached until
-            // Dispose.
+            // Handlers on the removed sources are detached before the list is cleared.
             lock (this)
             {
+                foreach (var signal in _sources)
+                {
+                    signal.SessionRemoved -= signal_SessionRemoved;
+                    signal.OnlineStatusChanged -= DerivedSignalBase_OnlineStatusChanged;
+                    signal.SessionCreated -= DerivedSignalBase_SessionCreated;
+                    signal.SamplingRateChanged -= OnSamplingRateChanged;
+                }
                 _sources.Clear();
             }
         }
