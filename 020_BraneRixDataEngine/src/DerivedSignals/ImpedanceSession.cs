@@ -40,7 +40,7 @@ namespace BraneRix.DataEngine.DerivedSignals
             int samplesCount = Math.Min(iSamples.Length, rSamples.Length);
             if (samplesCount == 0)
             {
-                return new double[0];
+                return iSamples.Vector;
             }
 
             double[] i = iSamples.Vector;
