@@ -127,6 +127,7 @@ namespace BraneRix.DataEngine
                 (DateTime time, DeviceEventType type, string data) t;
                 if (DeviceEvent.TryParse(line, out t))
                 {
+                    var rawTime = t.time;
                     // Equal timestamps get 1, 2, 3… ms added to keep them unique and in order.
                     // Example: three lines at 10:00:00.000 become .000, .001 and .002.
                     if (previousTimeStamp.Equals(t.time))
@@ -140,9 +141,9 @@ namespace BraneRix.DataEngine
 
                     var deviceEvent = new DeviceEvent(t.time, t.type, t.data);
                     deviceEvents.Add(deviceEvent);
-                    // Stores the shifted time, so the next raw duplicate no longer equals it and
-                    // resets the counter to 0.
-                    previousTimeStamp = t.time;
+                    // Stores the unshifted time, so the next raw duplicate still matches it and
+                    // keeps counting.
+                    previousTimeStamp = rawTime;
                 }
             }
             return deviceEvents;
@@ -177,7 +178,7 @@ namespace BraneRix.DataEngine
 
         public bool ModifiedSince(DateTime date)
         {
-            return date > LastModified;
+            return LastModified > date;
         }
 
         #endregion
@@ -305,8 +306,15 @@ namespace BraneRix.DataEngine
         public void Add(IEnumerable<Marker> markers)
         {
             var allMarkers = markers.ToList();
+            foreach (var marker in allMarkers)
+            {
+                if (marker.Properties.ScoringKey == null)
+                    marker.Properties.ScoringKey = ScoringKey;
+            }
             Container.Add(allMarkers);
             Data.Write(allMarkers);
+
+            LastModified = DateTime.Now;
         }
         #endregion IAddMarkers Members
     }
