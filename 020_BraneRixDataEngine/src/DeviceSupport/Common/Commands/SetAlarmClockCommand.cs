@@ -2,6 +2,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
 {
     using Lorvitor.ComponentModel;
     using System;
+    using System.Globalization;
 
     public class SetAlarmClockCommand : DeviceCommand
     {
@@ -32,8 +33,8 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
         public override string GetCommandString()
         {
             // Formats the alarm time as yyyyMMdd'T'HHmmss, for example 20240105T083000, using the
-            // current culture's calendar.
-            return CommandPrefix + String.Format(Command, _alarmTime.ToString("yyyyMMdd'T'HHmmss"));
+            // invariant culture's Gregorian calendar.
+            return CommandPrefix + String.Format(Command, _alarmTime.ToString("yyyyMMdd'T'HHmmss", CultureInfo.InvariantCulture));
         }
         #endregion Public Methods
     }
