@@ -2,6 +2,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
 {
     using Lorvitor.ComponentModel;
     using System;
+    using System.Globalization;
 
     /// <summary>
     /// A command that sets the new device time
@@ -32,7 +33,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Commands
         {
             // Formats the clock time as yyyyMMdd'T'HHmmss, for example 20240105T083000; the
             // DateTime kind is not converted.
-            return CommandPrefix + string.Format(Command, _deviceClockTime.ToString("yyyyMMdd'T'HHmmss"));
+            return CommandPrefix + string.Format(Command, _deviceClockTime.ToString("yyyyMMdd'T'HHmmss", CultureInfo.InvariantCulture));
         }
 #endregion Public Methods
     }
