@@ -86,9 +86,9 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
                     var data24Values = new Int32[RawData.Length / 3];
                     for (var i = 0; i < data24Values.Length; ++i)
                     {
-                        // A 24-bit value cast to Int32 is not sign-extended, so negative values
-                        // come out as large positives.
-                        data24Values[i] = (Int32)(ByteUtilities.ReadUnsigned24BitNum(RawData, i * 3));
+                        // The 24-bit value is shifted to the top of an Int32 and arithmetically
+                        // shifted back, so the sign bit is extended.
+                        data24Values[i] = unchecked((Int32)(ByteUtilities.ReadUnsigned24BitNum(RawData, i * 3) << 8)) >> 8;
                     }
                     returnValue = data24Values;
                     break;
