@@ -63,9 +63,8 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             try
             {
-                // The first pattern has no wildcard, so it matches only a file named exactly .nsf;
-                // pending means that is absent and SETUP.INI is present.
-                return (Directory.GetFiles(path, ".nsf").Length == 0) &&
+                // Pending means no nsf file is present and SETUP.INI is present.
+                return (Directory.GetFiles(path, "*.nsf").Length == 0) &&
                     (Directory.GetFiles(path, "SETUP.INI").Length == 1);
             }
             catch
