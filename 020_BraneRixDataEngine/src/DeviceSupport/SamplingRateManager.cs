@@ -121,7 +121,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 if (channel != null)
                 {
                     DeviceClockCalculator clockCalculator = null;
-                    if (channel.Signal?.Info != null)
+                    if (channel.Signal?.Info?.DeviceID != null)
                     {
                         var deviceId = channel.Signal.Info.DeviceID;
                         if (channel.Signal.Info.DeviceID == "TelmeTec.Elratro3150Oximeter")
