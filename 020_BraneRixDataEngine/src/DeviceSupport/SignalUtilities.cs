@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using Lorvitor.ComponentModel;
 using Lorvitor.ComponentModel.Extensions;
@@ -541,7 +542,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             if (ct == null)
                 return;
-            builder.Append(string.Format("{0}={1};{2};{3};{4}", ct.Name, ct.Label, ct.Type, ct.SamplingRate, ct.Unit));
+            builder.Append(string.Format("{0}={1};{2};{3};{4}", ct.Name, ct.Label, ct.Type, ct.SamplingRate.ToString(CultureInfo.InvariantCulture), ct.Unit));
             if (ct.ExternalPowerType != SensorPowerSourceType.None)
             {
                 // The empty field between the two semicolons keeps the power type in the seventh
