@@ -57,9 +57,9 @@ namespace BraneRix.DataEngine.DeviceSupport
         /// <param name="template"></param>
         private static void ProcessSPPLine(string[] entries, RecordingTemplate template)
         {
-            // More than ten fields are required, so a shorter SPP line is skipped without logging
+            // At least six fields are required, so a shorter SPP line is skipped without logging
             // anything.
-            if (entries.Length > 10)
+            if (entries.Length > 5)
             {
                 try
                 {
