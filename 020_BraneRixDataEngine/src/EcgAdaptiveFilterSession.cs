@@ -86,7 +86,7 @@ namespace BraneRix.DataEngine
 
             double[] cachedData = _filterResultCache.GetData(index, length);
 
-            if (cachedData.Length != 0)
+            if (cachedData.Length != 0 && index + cachedData.Length == _lastIndex + 1)
             {
                 // A positive relativeIndex means the first relativeIndex output samples come from
                 // the cache and reading resumes after them.
