@@ -54,8 +54,8 @@ namespace BraneRix.DataEngine.FileFormat
                 reader.BaseStream.Seek(0, SeekOrigin.Begin);
 
                 // Read the ASCII file magic, should be: LORVITOR_Audio
-                byte[] bytes = reader.ReadBytes(9);
-                // The 9-byte magic is compared ignoring case; a shorter stream gives fewer bytes
+                byte[] bytes = reader.ReadBytes(14);
+                // The 14-byte magic is compared ignoring case; a shorter stream gives fewer bytes
                 // and fails the comparison.
                 if (String.Compare(Encoding.ASCII.GetString(bytes), "LORVITOR_Audio", StringComparison.CurrentCultureIgnoreCase) != 0)
                 {
@@ -64,7 +64,7 @@ namespace BraneRix.DataEngine.FileFormat
 
                 // Version
                 LorvitorAudioHeader header = new LorvitorAudioHeader();
-                // Two-byte version right after the magic; record scanning starts at offset 11.
+                // Two-byte version right after the magic; record scanning starts at offset 16.
                 header.Version = reader.ReadInt16();
 
                 // Time to pick up all information
