@@ -497,6 +497,7 @@ namespace BraneRix.DataEngine.FileFormat
                             {
                                 if (dataDecrypter != null)
                                     dataDecrypter.Reset();
+                                memReader.Position += numSamples;
                                 position += 7 + numSamples;
                                 continue;
                             }
@@ -799,7 +800,7 @@ namespace BraneRix.DataEngine.FileFormat
             }
             finally
             {
-                if (writableSignal != null)
+                if (writableSignal != null && writableSignal.ActiveSession != null)
                 {
                     writableSignal.ActiveSession.Close();
                 }
