@@ -60,11 +60,11 @@ namespace BraneRix.DataEngine
 
         /// <summary>
         /// LastModified is set once at construction and never updated, so this is true only for
-        /// dates after the object was created.
+        /// dates before the object was created.
         /// </summary>
         public bool ModifiedSince(DateTime date)
         {
-            return date > LastModified;
+            return LastModified > date;
         }
 
         public event EventHandler<MarkerEventArgs> MarkerAdded;
