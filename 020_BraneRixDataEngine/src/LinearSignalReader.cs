@@ -43,8 +43,11 @@ namespace BraneRix.DataEngine
                 long length = session.DateToIndex(stop) - startIndex;
                 double[] samples = session.ReadSamples(startIndex, length, ReadOptions.Interpolate);
 
-                // Gaps between sessions are not filled, so the result can be shorter than the
-                // window and times after a gap shift earlier; the fill value is not used here.
+                // Gaps before each session are padded with the fill value so that samples keep
+                // their position in the window.
+                long offset = (long)Math.Round((start - timeStamp).TotalSeconds * _source.Info.SamplingRate);
+                while (result.Count < offset)
+                    result.Add(_fillValue);
                 result.AddRange(samples);
             }
 
