@@ -135,7 +135,7 @@ namespace BraneRix.DataEngine
         /// </summary>
         public void AddField(IPatientField field, IPatientFieldTemplate template)
         {
-            if (!ContainsFieldTemplate(template.PropertyID))
+            if (template != null && !ContainsFieldTemplate(template.PropertyID))
             {
                 AddFieldTemplate(template);
             }
@@ -166,16 +166,15 @@ namespace BraneRix.DataEngine
         }
 
         /// <summary>
-        /// Despite the name, only the first match is removed before the loop exits.
+        /// Removes every field whose PropertyID matches.
         /// </summary>
         public void RemoveAllFields(string propertyID)
         {
-            foreach (IPatientField field in _patientFields)
+            foreach (IPatientField field in _patientFields.ToList())
             {
                 if (String.Compare(field.PropertyID, propertyID, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     _patientFields.Remove(field);
-                    break;
                 }
             }
 
@@ -198,12 +197,11 @@ namespace BraneRix.DataEngine
 
         public void RemoveFields(string propertyID)
         {
-            foreach (IPatientField field in _patientFields)
+            foreach (IPatientField field in _patientFields.ToList())
             {
                 if (String.Compare(field.PropertyID, propertyID, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     _patientFields.Remove(field);
-                    break;
                 }
             }
 
@@ -216,8 +214,8 @@ namespace BraneRix.DataEngine
         }
 
         /// <summary>
-        /// Runs as one transaction: any exception cancels every change and returns without
-        /// rethrowing, so the caller cannot tell a failed save from a successful one.
+        /// Runs as one transaction: any exception cancels every change and is rethrown to the
+        /// caller.
         /// </summary>
         public void Save(IData data)
         {
@@ -281,7 +279,7 @@ namespace BraneRix.DataEngine
             catch (Exception)
             {
                 data.CancelTransaction();
-                return;
+                throw;
             }
 
             data.CommitTransaction();
@@ -439,7 +437,7 @@ namespace BraneRix.DataEngine
         {
             foreach (var field in fields.GetFields(subjectGuid))
             {
-                // FindTemplate may return null, and AddField then throws on template.PropertyID.
+                // FindTemplate may return null, and AddField then adds only the field.
                 AddField(field, fields.FindTemplate(field.PropertyID));
             }
         }
