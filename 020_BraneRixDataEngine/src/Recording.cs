@@ -39,7 +39,8 @@ namespace BraneRix.DataEngine
             PeriodHandler = new PeriodHandler(Scorings, Signals);
             // Signals added later receive the current preview mode, keeping all writable signals
             // consistent.
-            Signals.SignalAdded += _signals_SignalAdded;
+            if (Signals != null)
+                Signals.SignalAdded += _signals_SignalAdded;
 
             // An existing study type is kept; inference below only runs when none is set.
             if (Info == null)
