@@ -177,7 +177,7 @@ namespace BraneRix.DataEngine
             newRecordingInfo._isOnline = _isOnline;
 
             if (_subjectInfo != null)
-                newRecordingInfo._subjectInfo = _subjectInfo.Clone();
+                newRecordingInfo.SubjectInfo = _subjectInfo.Clone();
             if (_technicianInfo != null)
                 newRecordingInfo._technicianInfo = new TechnicianInfo(_technicianInfo);
             if (_deviceInfo != null)
