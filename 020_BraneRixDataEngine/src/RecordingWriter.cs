@@ -451,7 +451,7 @@ namespace BraneRix.DataEngine
             // clock offset, so it only affects later sessions.
             if (resetClockCalculator)
             {
-                _samplingRateManager.ResetClockCalculatorOffset(signal.Info.DeviceID, dateTime);
+                _samplingRateManager.ResetClockCalculatorOffset(GetClockSourceDeviceId(signal.Info.DeviceID), dateTime);
             }
         }
 
@@ -475,6 +475,22 @@ namespace BraneRix.DataEngine
                     break;
             }
             return _samplingRateManager.GetClockOffset(clockSourceDeviceId, dateTime);
+        }
+
+        /// <summary>
+        /// Returns the id of the device whose clock the given device uses, matching GetClockOffset.
+        /// </summary>
+        private static string GetClockSourceDeviceId(string deviceId)
+        {
+            switch (deviceId)
+            {
+                case "TelmeTec.Elratro3150Oximeter":
+                    return "TelmeTec.A1OnlineDevice";
+                case "TelmeTec.Elratro3150BLEOximeter":
+                    return "TelmeTec.A1SOnlineDevice";
+                default:
+                    return deviceId;
+            }
         }
 
         public bool NeedsNewSession(int channelId)
