@@ -79,10 +79,10 @@ namespace BraneRix.DataEngine
 
 
         /// <summary>
-        /// Counts samples back from the source stop time, the inverse of IndexToDate.
+        /// Counts samples from the reversed start time, the inverse of IndexToDate.
         /// </summary>
-        public long DateToIndex(DateTime time) { return (long)((_session.StopTime - time).TotalSeconds * SamplingRate); }
-        public DateTime IndexToDate(long index) { return StartTime.AddSeconds((NumberOfSamples - index) / SamplingRate); }
+        public long DateToIndex(DateTime time) { return (long)((time - StartTime).TotalSeconds * SamplingRate); }
+        public DateTime IndexToDate(long index) { return StartTime.AddSeconds(index / SamplingRate); }
         public bool IsOnline => _session.IsOnline;
         public bool IsPreview => _session.IsPreview;
         public bool HasSourceSession(Guid sourceSessionGuid) => _session.Guid == sourceSessionGuid || _session is IDerivedSession && ((IDerivedSession)_session).HasSourceSession(sourceSessionGuid);
