@@ -275,6 +275,7 @@ namespace BraneRix.DataEngine
                 }
 
                 _sessions = list;
+                _cachedPeriods = null;
             }
         }
 
@@ -326,9 +327,9 @@ namespace BraneRix.DataEngine
         {
             if (_sessions == null)
                 return new List<ISession>().GetEnumerator();
-            // Enumerates the live list without the lock. An Add or Remove during enumeration
-            // throws.
-            return _sessions.GetEnumerator();
+            // Enumerates a snapshot taken under the lock. An Add or Remove during enumeration
+            // does not affect it.
+            return ((IEnumerable<ISession>)Items).GetEnumerator();
         }
 
         public override string ToString()
