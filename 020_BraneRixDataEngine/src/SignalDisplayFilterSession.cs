@@ -67,19 +67,22 @@ namespace BraneRix.DataEngine
 
         /// <summary>
         /// The cache is keyed by exact index and length. It holds at most 51 entries and is cleared
-        /// wholesale when it grows past that. It runs outside the lock, so concurrent callers are
-        /// not serialised here.
+        /// wholesale when it grows past that. Access to it is guarded by its own lock, separate
+        /// from the filter lock.
         /// </summary>
         public double[] ReadSamples(long index, long length, ReadOptions options)
         {
             if (_enableCache)
             {
-                if (_readCache.Count > 50)
-                    _readCache.Clear();
+                lock (_readCache)
+                {
+                    if (_readCache.Count > 50)
+                        _readCache.Clear();
 
-                foreach (var cache in _readCache) // inefficient but should be small enough so no prob
-                    if (cache.Index == index && cache.Length == length)
-                        return cache.Samples;
+                    foreach (var cache in _readCache) // inefficient but should be small enough so no prob
+                        if (cache.Index == index && cache.Length == length)
+                            return cache.Samples;
+                }
             }
 
             var samples = ReadSamplesInternal(index, length, options);
@@ -92,7 +95,8 @@ namespace BraneRix.DataEngine
             if (_enableCache)
             {
                 if (samples.Length == length)
-                    _readCache.Add(new ReadCache {Index = index, Length = length, Samples = samples});
+                    lock (_readCache)
+                        _readCache.Add(new ReadCache {Index = index, Length = length, Samples = samples});
             }
 
             return samples;
