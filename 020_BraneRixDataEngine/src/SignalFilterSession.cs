@@ -62,7 +62,7 @@ namespace BraneRix.DataEngine
                 if (_lastStopIndex != index)
                 {
                     double[] filterInit;
-                    var adjsutedLength = Math.Max(0, (int)(index - _filter.Delay));
+                    var adjsutedLength = (int)(index - _filter.Delay);
                     if (adjsutedLength < 0)
                     {
                         filterInit = new double[_filter.Size];
