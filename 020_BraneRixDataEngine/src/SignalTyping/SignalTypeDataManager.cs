@@ -297,17 +297,15 @@ namespace BraneRix.DataEngine.SignalTyping
 					}
 				}
 
-				// An empty Types string still splits into one empty entry, which is parsed and
-				// added.
+				// Empty entries in the Types string are skipped.
 				ParseTypes(g,signalGroupSettings.GetStringValue("Types",string.Empty));
 				groups.Add(g);
-				if(dbLoad && _localData != null)
-				{
-					// Reloaded on every loop pass; with no settings names it never loads, so
-					// database groups appear only when settings hold at least one group.
-					dbGroups=_localData.All<SignalGroup>().ConvertTo<SignalGroup>().ToList();
-				}
 
+			}
+			if(dbLoad && _localData != null)
+			{
+				// Loaded once, whether or not settings hold any group.
+				dbGroups=_localData.All<SignalGroup>().ConvertTo<SignalGroup>().ToList();
 			}
 			// Database groups whose name matches a settings group are dropped by Add.
 			dbGroups.ForEach(groups.Add);
@@ -356,9 +354,8 @@ namespace BraneRix.DataEngine.SignalTyping
 		///<param name="types">The types.</param>
 		private static void ParseTypes(SignalGroup group,string types)
 		{
-			// Empty entries are not removed here, unlike ReadFrom, so "A;;B" parses an empty name
-			// too.
-			foreach(string fullType in types.Split(';'))
+			// Empty entries are removed here, so "A;;B" parses only A and B.
+			foreach(string fullType in types.Split(new[]{';'},StringSplitOptions.RemoveEmptyEntries))
 			{
 				group.AddType(SignalType.Parse(fullType));
 			}
