@@ -24,8 +24,8 @@ namespace BraneRix.DataEngine
 
         public UploadEntryManager()
         {
-            // Only this constructor sets the database path; Load always opens this file and
-            // replaces any IData passed to the other constructor.
+            // Only this constructor sets the database path; Load opens this file unless an
+            // IData was passed to the other constructor.
             _dbFilePath = Path.Combine(ComponentModelUtilities.LocalApplicationPath, "UploadHistory.ndb");
             Directory.CreateDirectory(ComponentModelUtilities.LocalApplicationPath);
         }
@@ -39,7 +39,7 @@ namespace BraneRix.DataEngine
         {
             // Load must run before Add, otherwise _data is null when the parameterless constructor
             // was used.
-            _data = DefaultData.Create(_dbFilePath);
+            _data = _data ?? DefaultData.Create(_dbFilePath);
 
             foreach (var record in _data.All<UploadEntry>())
             {
