@@ -116,9 +116,9 @@ namespace BraneRix.ComponentModel
         {
             get
             {
-                // Width is read from the bitmap itself, so reading this after Dispose on a held
-                // bitmap can throw.
-                return this._bitmap != null && _bitmap.Width > 0;
+                // Width is read from the bitmap itself, so a disposed part reports not ready
+                // before the bitmap is touched.
+                return !this._invalid && this._bitmap != null && _bitmap.Width > 0;
             }
         }
     }
