@@ -62,12 +62,12 @@ namespace BraneRix.ComponentModel
 			{
 				return list.ToArray();
 			}
-			// Empty lines are dropped, so an entry whose ID or serial is empty shifts every later
-			// field and misreads the rest.
+			// Empty lines are kept, so an entry whose ID or serial is empty keeps every later
+			// field in place.
 			string[] array = entriesString.Split(new string[]
 			{
 				"\r\n"
-			}, StringSplitOptions.RemoveEmptyEntries);
+			}, StringSplitOptions.None);
 			// Integer division drops a trailing incomplete group; 9 lines give 2 entries.
 			for (int i = 0; i < array.Length / 4; i++)
 			{
