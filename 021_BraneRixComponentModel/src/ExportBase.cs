@@ -80,7 +80,7 @@ namespace BraneRix.ComponentModel
 		}
 		public void ExportAsync(string path, IRecordingInfo info, ISignal[] signals, IFindResult markers, Period period)
 		{
-			if (this._asyncResult == null)
+			if (this._asyncResult == null || this._asyncResult.IsCompleted)
 			{
 				Action<string, IRecordingInfo, ISignal[], IFindResult, Period> action = new Action<string, IRecordingInfo, ISignal[], IFindResult, Period>(this.Export);
 				this._asyncResult = action.BeginInvoke(path, info, signals, markers, period, null, null);
