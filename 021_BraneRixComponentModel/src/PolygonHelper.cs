@@ -553,17 +553,42 @@ namespace BraneRix.ComponentModel
                         points.Add(lastPoint);
                     }
 
-                    // Resets the group. The sample that closed the group is not included in any
-                    // extremes.
-                    minY = float.MaxValue;
-                    maxY = float.MinValue;
-                    minX = float.MaxValue;
-                    maxX = float.MinValue;
+                    // Resets the group, starting it with the sample that closed the previous
+                    // one.
+                    minY = doubleY;
+                    maxY = doubleY;
+                    minX = pixelPerStep;
+                    maxX = pixelPerStep;
                     sampleCount = 0;
                 }
 
                 pixelPerStep += pixelsPerSample;
                 sampleCount++;
+            }
+
+            // Emits the extremes of the last, unfinished group.
+            if (minX != float.MaxValue)
+            {
+                if (minX < maxX)
+                {
+                    lastPoint.X = minX;
+                    lastPoint.Y = minY;
+                    points.Add(lastPoint);
+
+                    lastPoint.X = maxX;
+                    lastPoint.Y = maxY;
+                    points.Add(lastPoint);
+                }
+                else
+                {
+                    lastPoint.X = maxX;
+                    lastPoint.Y = maxY;
+                    points.Add(lastPoint);
+
+                    lastPoint.X = minX;
+                    lastPoint.Y = minY;
+                    points.Add(lastPoint);
+                }
             }
 
             return new PolygonPartF(iStartPoint,
@@ -647,7 +672,7 @@ namespace BraneRix.ComponentModel
                         break;
                     }
 
-                    int chunkSamples = (int)((px + 1) * samplesPerPixel - i) / 10;
+                    int chunkSamples = (int)((px + 1) * samplesPerPixel - i);
                     if (i + chunkSamples > samples.Length)
                     {
                         chunkSamples = samples.Length - i;
@@ -976,6 +1001,7 @@ namespace BraneRix.ComponentModel
         public PolygonPart(Range screenRange)
         {
             _screenRange = screenRange;
+            _points = new Point[0];
 
             _valueMax = double.MinValue;
             _valueMin = double.MaxValue;
@@ -1013,8 +1039,7 @@ namespace BraneRix.ComponentModel
         }
 
         /// <summary>
-        /// Takes the scaled Points, then also copies the scale factor. A part with a non-1 scale
-        /// ends up with its scale applied twice.
+        /// Takes the unscaled points together with the scale factor.
         /// </summary>
         public void CopyFrom(PolygonPart other)
         {
@@ -1027,7 +1052,7 @@ namespace BraneRix.ComponentModel
             _range = other._range;
 
             _screenRange = other.Screen;
-            _points = other.Points;
+            _points = other._points;
             _valueSamples = other.ValueSamples;
 
             _scaleFactor = other._scaleFactor;
@@ -1197,14 +1222,18 @@ namespace BraneRix.ComponentModel
             _valueMax = Math.Max(_valueMax, other.ValueMax);
             _valueMin = Math.Min(_valueMin, other.ValueMin);
 
-            // Appended label indices still refer to the other part's point array and are not
-            // offset by this part's point count.
+            // Appended label indices are offset by this part's previous point count.
             if (_valueSamples != null)
             {
                 SampleValueIdx[] newVals = new SampleValueIdx[_valueSamples.Length + other.ValueSamples.Length];
 
                 _valueSamples.CopyTo(newVals, 0);
                 other.ValueSamples.CopyTo(newVals, _valueSamples.Length);
+
+                for (int v = _valueSamples.Length; v < newVals.Length; v++)
+                {
+                    newVals[v].Index += _points.Length - other._points.Length;
+                }
 
                 _valueSamples = newVals;
             }
@@ -1303,7 +1332,7 @@ namespace BraneRix.ComponentModel
             _range = other._range;
 
             _screenRange = other.Screen;
-            _points = other.Points;
+            _points = other._points;
             _valueSamples = other.ValueSamples;
 
             _scaleFactor = other._scaleFactor;
