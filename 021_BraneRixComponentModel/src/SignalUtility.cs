@@ -544,7 +544,7 @@ namespace BraneRix.ComponentModel
                 SignalTypes.EOG_LOC_A2,
                 SignalTypes.EOG_LOC_M2,
                 SignalTypes.EOG_ROC_A1,
-                SignalTypes.EOG_ROC_A1,
+                SignalTypes.EOG_ROC_M1,
                 SignalTypes.EOG_Left_A2,
                 SignalTypes.EOG_Left_M2,
                 SignalTypes.EOG_Right_A1,
