@@ -106,9 +106,8 @@ namespace BraneRix.ComponentModel
         public override bool ContainsEntry(IRecordingIndexer indexer, RecordingEntry entry)
         {
 
-            string query = string.Format("SELECT count() FROM {0} WHERE {1} = '{2}'", RecordingListEntry.Schema.TableName, RecordingListEntry.Columns.EntryID, entry.Guid);
-            long count = indexer.DataDB.CountQuery<RecordingEntry>(query);
-            return (count != 0);
+            string condition = string.Format("{0} = @entryId AND {1} = @listId", RecordingListEntry.Columns.EntryID, RecordingListEntry.Columns.ListID);
+            return indexer.DataDB.Filtered<RecordingListEntry>(condition, entry.Guid, ID.ToString()).GetEnumerator().MoveNext();
         }
 
         public override RecordingEntry[] FindEntriesWithRecordingName(string name, IRecordingIndexer indexer)
