@@ -36,6 +36,7 @@ namespace Lorvitor.CloudConnector.Drarovel
                     if (DrarovelRecordingGroup.ShowProperties(window, set as DrarovelRecordingGroup))
                     {
                         workspace.Application.RecordingIndexer.UpdateGroup(set as IDbSerializable);
+                        _drarovelRecordingGroup.Client = null;
                         _drarovelRecordingGroup.CreateClient();
                         set.Refresh();
                     }
