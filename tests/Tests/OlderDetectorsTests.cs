@@ -184,6 +184,20 @@ namespace Tests
         }
     
         [Fact]
+        public void Sleep_stage_correction_labels_each_epoch_with_its_own_stage()
+        {
+            // The PSG sleep scoring's HMM correction (010's StageSequenceCorrector, with its own tables): ten epochs
+            // scored Stage_0, then ten Stage_2, come back as they went in, not one epoch late
+            var type = typeof(BraneRix.PSGDetectors.SleepScoringDetectorPlugin).Assembly.GetType("StageSequenceCorrector", true);
+            var corrector = Activator.CreateInstance(type, true);
+            var stages = Enumerable.Repeat("Stage_0", 10).Concat(Enumerable.Repeat("Stage_2", 10)).ToArray();
+
+            var decoded = (string[])type.GetMethod("Decode").Invoke(corrector, new object[] { stages });
+
+            Assert.Equal(stages, decoded);
+        }
+
+        [Fact]
         public void Large_animal_sleep_staging_stays_behind_its_licence_check()
         {
             var plugin = new BraneRix.LargeAnimals.Analysis.LargeAnimalSleepDetectorPlugin();
