@@ -77,5 +77,36 @@ namespace Tests
                 Assert.Equal("SleepStudyScoreData.zip", portal.DocumentNames[uploadedId]);
             }
         }
+
+        [Fact]
+        public void A_failed_upload_is_reported_as_completed_with_its_error()
+        {
+            using (var portal = new Portal())
+            {
+                portal.AddUser("scorer", "s3cret");
+                var study = portal.AddDocument("study.zip", Zip("night.ndf", "signals"));
+                var scoring = portal.AddTask(new PortalTask { Key = "scoreStudy", PatientId = "p7", FirstName = "Ida", LastName = "Holm", MR = "MR-7",
+                    StudyDocumentId = study, ProcessId = "proc1", Created = DateTime.UtcNow.AddHours(-1) });
+                var upload = portal.AddTask(new PortalTask { Key = "uploadScore", MR = "MR-7", Created = DateTime.UtcNow, FirstName = "Ida", LastName = "Holm" });
+
+                var folder = Path.Combine(Path.GetTempPath(), "drarovel-" + Guid.NewGuid().ToString("N"));
+                var signedIn = new Client(portal.BaseUrl, folder);
+                Assert.Equal(ConnectionCode.Ok, signedIn.Authenticate("scorer", "s3cret"));
+                var task = signedIn.GetTask(scoring.Id);
+                Directory.CreateDirectory(task.Location.DestinationFolder);
+                File.WriteAllBytes(task.Location.ScoreDataZipFile, Zip("DATA.ndb", "scored"));
+
+                // a client that never signed in: the portal refuses the upload (401)
+                var client = new Client(portal.BaseUrl, folder);
+                System.ComponentModel.AsyncCompletedEventArgs completed = null;
+                var done = new ManualResetEventSlim();
+                client.UploadCompleted += (s, e) => { completed = e; done.Set(); };
+                client.UploadAsync(task);
+
+                Assert.True(done.Wait(20000));
+                Assert.IsType<WebException>(completed.Error);
+                Assert.False(upload.Completed);
+            }
+        }
     }
 }
