@@ -108,5 +108,34 @@ namespace Tests
                 Assert.False(upload.Completed);
             }
         }
+
+        [Fact]
+        public void The_download_dialog_closes_with_Cancel_when_the_study_download_fails()
+        {
+            using (var portal = new Portal())
+            {
+                portal.AddUser("scorer", "s3cret");
+                // the study document is not on the portal: its download ends with 404
+                var scoring = portal.AddTask(new PortalTask { Key = "scoreStudy", PatientId = "p7", FirstName = "Ida", LastName = "Holm", MR = "MR-7",
+                    StudyDocumentId = "gone", ProcessId = "proc1", Created = DateTime.UtcNow });
+                var client = new Client(portal.BaseUrl, Path.Combine(Path.GetTempPath(), "drarovel-" + Guid.NewGuid().ToString("N")));
+                Assert.Equal(ConnectionCode.Ok, client.Authenticate("scorer", "s3cret"));
+                var task = client.GetTask(scoring.Id);
+                Directory.CreateDirectory(task.Location.DestinationFolder);
+
+                System.Windows.Forms.DialogResult result;
+                using (new FormsContext())
+                using (var dialog = new DrarovelDownloadDialog(task, client))
+                using (var guard = new System.Windows.Forms.Timer { Interval = 20000 })
+                {
+                    // closes a dialog left open
+                    guard.Tick += (s, e) => { guard.Stop(); dialog.DialogResult = System.Windows.Forms.DialogResult.Abort; };
+                    guard.Start();
+                    result = dialog.ShowDialog();
+                }
+
+                Assert.Equal(System.Windows.Forms.DialogResult.Cancel, result);
+            }
+        }
     }
 }
