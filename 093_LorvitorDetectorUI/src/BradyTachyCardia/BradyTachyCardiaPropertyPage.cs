@@ -51,13 +51,25 @@ namespace Lorvitor.DetectorUI.BradyTachyCardia
             // With no settings bound, typed values are discarded rather than stored.
             if (settings != null)
             {
-                settings.MinimumTachyCardiaDuration = Convert.ToDouble(txtTachyCardiaMinimumDuration.Text);
-                settings.MinimumTachyCardiaInterval = Convert.ToDouble(txtTachyCardiaMinimumInterval.Text);
-                settings.MinimumBradyCardiaDuration = Convert.ToDouble(txtBradyCardiaMinimumDuration.Text);
-                settings.MinimumBradyCardiaInterval = Convert.ToDouble(txtBradyCardiaMinimumInterval.Text);
-                settings.BradyCardiaThreshold = Convert.ToDouble(txtBradyThreshold.Text);
-                settings.TachyCardiaThreshold = Convert.ToDouble(txtTachyThreshold.Text);
+                settings.MinimumTachyCardiaDuration = ReadValue(txtTachyCardiaMinimumDuration, settings.MinimumTachyCardiaDuration);
+                settings.MinimumTachyCardiaInterval = ReadValue(txtTachyCardiaMinimumInterval, settings.MinimumTachyCardiaInterval);
+                settings.MinimumBradyCardiaDuration = ReadValue(txtBradyCardiaMinimumDuration, settings.MinimumBradyCardiaDuration);
+                settings.MinimumBradyCardiaInterval = ReadValue(txtBradyCardiaMinimumInterval, settings.MinimumBradyCardiaInterval);
+                settings.BradyCardiaThreshold = ReadValue(txtBradyThreshold, settings.BradyCardiaThreshold);
+                settings.TachyCardiaThreshold = ReadValue(txtTachyThreshold, settings.TachyCardiaThreshold);
             }
+        }
+
+        private double ReadValue(TextBox box, double current)
+        {
+            double value;
+            if (double.TryParse(box.Text, out value))
+            {
+                errorProvider.SetError(box, string.Empty);
+                return value;
+            }
+            errorProvider.SetError(box, Strings.InvalidNumber);
+            return current;
         }
 
         public object DataSource
