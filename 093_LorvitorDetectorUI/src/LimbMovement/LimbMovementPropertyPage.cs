@@ -336,9 +336,9 @@ namespace Lorvitor.DetectorUI.LimbMovement
                 {
                     // This assumes ThresholdType values match the item order, Relative = 0 and
                     // Absolute = 1. If the index is already the saved one, no SelectedIndexChanged
-                    // fires, and the threshold boxes keep the text set when the index was last
-                    // changed.
+                    // fires, so the threshold boxes are filled here as well.
                     this.comboBoxDetectionType.SelectedIndex = (int)this.settings.Type;
+                    OnDetectionTypeChanged(this.comboBoxDetectionType, EventArgs.Empty);
                 }
 
                 this.checkBoxExcludeLMRespInterval.Checked = this.settings.ExcludeLMsCloseToRespEvents;
