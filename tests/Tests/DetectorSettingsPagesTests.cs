@@ -64,6 +64,23 @@ namespace Tests
         }
 
         [Fact]
+        public void Brady_tachycardia_page_keeps_a_value_that_does_not_parse()
+        {
+            var plugin = new Lorvitor.DetectorUI.BradyTachyCardia.BradyTachyCardiaAppDetectorPlugin();
+            var settings = (BradyTachyCardiaSettings)plugin.CreateSettings();
+            settings.BradyCardiaThreshold = 45;
+
+            var applied = (BradyTachyCardiaSettings)ShowPage(plugin, settings, "brady-tachycardia-page-cleared.png", boxes =>
+            {
+                boxes.Single(b => b.Text == "45").Text = "";
+                boxes.Single(b => b.Text == "90").Text = "110";
+            });
+
+            Assert.Equal(45, applied.BradyCardiaThreshold);
+            Assert.Equal(110, applied.TachyCardiaThreshold);
+        }
+
+        [Fact]
         public void Manual_position_page_shows_the_position_ranges_and_keeps_a_limit_that_does_not_parse()
         {
             var plugin = new Lorvitor.DetectorUI.Position.ManualPositionAppDetectorPlugin();
