@@ -126,6 +126,23 @@ namespace Tests
         }
 
         [Fact]
+        public void Limb_movement_page_given_other_settings_of_the_same_threshold_type_shows_and_keeps_their_thresholds()
+        {
+            var limbs = new Lorvitor.DetectorUI.LimbMovement.LimbMovementAppDetectorPlugin();
+            var other = (Lorvitor.Detectors.LimbMovement.LimbMovementSettings)limbs.CreateSettings();
+            other.ManualOnsetThreshold = 2 * other.ManualOnsetThreshold + 1e-5;
+            other.AutomaticOnsetThreshold = 2 * other.AutomaticOnsetThreshold + 1;
+            var (manual, automatic) = (other.ManualOnsetThreshold, other.AutomaticOnsetThreshold);
+
+            var lm = (Lorvitor.Detectors.LimbMovement.LimbMovementSettings)ShowPage(limbs, limbs.CreateSettings(), "limb-movement-page-rebound.png",
+                boxes => ((ITaskControl)boxes[0].FindForm().Controls[0]).DataSource = other);
+
+            Assert.Same(other, lm);
+            Assert.Equal(manual, lm.ManualOnsetThreshold, 10);
+            Assert.Equal(automatic, lm.AutomaticOnsetThreshold, 10);
+        }
+
+        [Fact]
         public void Desaturation_and_apnea_pages_that_no_plugin_hands_out_show_their_detectors_settings()
         {
             var desaturation = new Lorvitor.Detectors.Desaturation.DesaturationDetectorPlugin();
