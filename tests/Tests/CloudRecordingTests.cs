@@ -176,5 +176,23 @@ namespace Tests
                 await recordingServer.StopAsync();
             }
         }
+
+        // a server's import stream that says Created and then ends
+        class EndingImportStream : Grpc.Core.IAsyncStreamReader<Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import.CreateImportResponse>
+        {
+            int _read;
+            public Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import.CreateImportResponse Current { get; } = new Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import.CreateImportResponse
+                { Status = Lorvitor.Contracts.Rpc.Integration.Dalbevik.Import.CreateImportResponse.Types.ImportStatus.Created };
+            public Task<bool> MoveNext(CancellationToken cancellationToken) => Task.FromResult(_read++ == 0);
+        }
+
+        [Fact]
+        public void An_import_whose_status_stream_ends_without_a_final_status_is_reported_as_failed()
+        {
+            var wait = typeof(Lorvitor.RecordingServerGrpc.GrpcImportClient).GetMethod("WaitForImportCompletion", BindingFlags.NonPublic | BindingFlags.Static);
+            var waiting = Task.Run(() => (Task<bool>)wait.Invoke(null, new object[] { new EndingImportStream(), TimeSpan.FromMinutes(5) }));
+            Assert.True(waiting.Wait(TimeSpan.FromSeconds(20)));
+            Assert.False(waiting.Result);
+        }
     }
 }
