@@ -44,9 +44,15 @@ namespace BraneRix.Data.Sqlite
             // outer commits still commits.
             if (_transactionCount == 0)
             {
-                _transaction.Commit();
-                _transaction.Dispose();
-                _transaction = null;
+                try
+                {
+                    _transaction.Commit();
+                }
+                finally
+                {
+                    _transaction.Dispose();
+                    _transaction = null;
+                }
             }
         }
 
