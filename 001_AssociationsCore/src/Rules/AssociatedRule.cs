@@ -73,13 +73,22 @@ namespace Associations.Core.Rules
                 List<Marker> toChange = new List<Marker>();
 
                 // With Containing, each trigger period is lengthened on the right by the duration,
-                // and only targets inside those extended periods are selected.
+                // and only targets inside those extended periods (and near a period-filter marker
+                // when m5 is set) are selected.
                 if (this._relation == Period.Relation.Containing)
                 {
                     var periodMarkers = stats.Markers[_triggerExpression].Periods.Content;
                     periodMarkers.ExpandRight(this._duration);
 
-                    toChange = stats[periodMarkers].Markers[this._targetExpression].Items.ToMarkers().ToList();
+                    if (this._periodFilter == null)
+                    {
+                        toChange = stats[periodMarkers].Markers[this._targetExpression].Items.ToMarkers().ToList();
+                    }
+                    else
+                    {
+                        toChange = stats[periodMarkers].Markers[this._targetExpression]
+                            .Near(this._periodFilter, Period.LinkRelation.Any, this._duration, this._duration).Items.ToMarkers().ToList();
+                    }
                 }
                 else
                 {
