@@ -28,7 +28,7 @@ p1++;
 } 
 return vector1; 
 } 
-return new double[0]; 
+return v1.Vector; 
 } 
 } 
 } 
