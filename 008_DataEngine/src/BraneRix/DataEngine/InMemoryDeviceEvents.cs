@@ -103,11 +103,11 @@ namespace BraneRix.DataEngine
         public bool HasLoaded { get { return true; } }
 
         /// <summary>
-        /// True only for dates strictly after the creation time. Nothing here updates that time.
+        /// True only for dates strictly before the creation time. Nothing here updates that time.
         /// </summary>
         public bool ModifiedSince(DateTime date)
         {
-            return date > this._lastModifed;
+            return this._lastModifed > date;
         }
 
         public IMarkerIterator NextIteratorAt(Expression expression, DateTime time)
