@@ -24,6 +24,13 @@ namespace Tests
             Assert.Equal(new ushort[] { 1, 0xFFFF }, (ushort[])packet.ConvertData(DataFormat.UInt16));
             Assert.Equal(5, ((byte[])packet.ConvertData(DataFormat.Device)).Length);
         }
+
+        [Fact]
+        public void Signed_24_bit_channel_data_keeps_negative_samples_negative()
+        {
+            var packet = new LorvitorPacketChannelData(0, 3, new byte[] { 0xFF, 0xFF, 0xFF, 0x01, 0x00, 0x80, 0x05, 0x00, 0x00 });
+            Assert.Equal(new[] { -1, -8388607, 5 }, (int[])packet.ConvertData(DataFormat.Int24));
+        }
     
 
         [Fact]
