@@ -1,3 +1,4 @@
+using System.Linq;
 using BraneRix.DataEngine.DeviceSupport;
 using BraneRix.DataEngine.DeviceSupport.Common.Packets;
 using Lorvitor.ComponentModel;
@@ -30,6 +31,15 @@ namespace Tests
         {
             var packet = new LorvitorPacketChannelData(0, 3, new byte[] { 0xFF, 0xFF, 0xFF, 0x01, 0x00, 0x80, 0x05, 0x00, 0x00 });
             Assert.Equal(new[] { -1, -8388607, 5 }, (int[])packet.ConvertData(DataFormat.Int24));
+        }
+
+        [Fact]
+        public void Device_log_lines_with_one_timestamp_get_unique_ordered_times()
+        {
+            var time = new System.DateTime(2021, 3, 4, 5, 6, 7);
+            var line = new Lorvitor.ComponentModel.DeviceEvent(time, Lorvitor.ComponentModel.DeviceEventType.Log, "x").ToString();
+            var events = BraneRix.DataEngine.DeviceEvents.LoadDeviceEventsFromLog(new[] { line, line, line }).ToArray();
+            Assert.Equal(new[] { time, time.AddMilliseconds(1), time.AddMilliseconds(2) }, events.Select(e => e.Date));
         }
     
 
