@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Lorvitor.ComponentModel;
 
@@ -154,13 +155,12 @@ namespace Lorvitor.ParameterLibrary.Core
     }
 
     /// <summary>
-    /// Uses double.Parse with the current culture, so "1.5" may fail or parse differently where the
-    /// decimal separator is a comma. Empty or non-numeric parts throw FormatException, and a null
-    /// args throws before any method check.
+    /// Parses with the invariant culture, the one ValuesFilter writes with. Empty or non-numeric
+    /// parts throw FormatException, and a null args throws before any method check.
     /// </summary>
     private static double[] ValuesFromArgs(string args)
     {
-      return args.Split(',').Select(double.Parse).ToArray();
+      return args.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
     }
 
   }
