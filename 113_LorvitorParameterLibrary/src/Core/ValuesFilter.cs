@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Lorvitor.ComponentModel;
@@ -54,8 +55,8 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter GreaterThan(double value)
         {
-            // double.ToString() follows the current culture, so 1.5 may be stored as "1,5".
-            return new ValuesFilter(Comparison.GreaterThan, value.ToString());
+            // Written in the invariant culture, so 1.5 is stored as "1.5" whatever the user's culture.
+            return new ValuesFilter(Comparison.GreaterThan, value.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -63,7 +64,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter GreaterOrEqual(double value)
         {
-            return new ValuesFilter(Comparison.GreaterOrEqual, value.ToString());
+            return new ValuesFilter(Comparison.GreaterOrEqual, value.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -71,7 +72,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter LessThan(double value)
         {
-            return new ValuesFilter(Comparison.LessThan, value.ToString());
+            return new ValuesFilter(Comparison.LessThan, value.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -79,7 +80,7 @@ namespace Lorvitor.ParameterLibrary.Core
         /// </summary>
         public static ValuesFilter LessOrEqual(double value)
         {
-            return new ValuesFilter(Comparison.LessOrEqual, value.ToString());
+            return new ValuesFilter(Comparison.LessOrEqual, value.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -118,7 +119,7 @@ namespace Lorvitor.ParameterLibrary.Core
 
         private static string ConcateValuesIntoString(params double[] values)
         {
-            return String.Join(Constants.FilterSeparator, values);
+            return String.Join(Constants.FilterSeparator, values.Select(v => v.ToString(CultureInfo.InvariantCulture)));
         }
 
         public Func<double, bool> AsFunction()
