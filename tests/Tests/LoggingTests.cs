@@ -32,6 +32,22 @@ namespace Tests
         }
 
         [Fact]
+        public void File_logger_moves_its_file_to_the_archive_once_past_the_maximum_size()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string archive = Path.Combine(dir, "archive");
+            // Buffered by default: the events reach the file as one batch.
+            var logger = new FileLogger(Path.Combine(dir, "app.log")) { IsArchivingEnabled = true, ArchiveDirectoryPath = archive, MaximumFileSize = 5 * 1024 };
+            logger.Open();
+            for (int i = 0; i < 50; i++)
+                logger.Info("event " + i + " " + new string('x', 100));
+            logger.Close();
+
+            Assert.Single(Directory.GetFiles(archive));
+            Assert.False(File.Exists(Path.Combine(dir, "app.log")));
+        }
+
+        [Fact]
         public void Db_logger_stores_events_as_log_entries()
         {
             using (var data = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
