@@ -48,6 +48,18 @@ namespace Tests
         }
 
         [Fact]
+        public void Pattern_formatter_ends_each_event_with_its_suffix_once()
+        {
+            var formatter = new PatternEventFormatter("{msg}");
+            formatter.Suffix = "|";
+            var ev = new Event(Level.Info, "a", null, null, null);
+            Assert.Equal("a|", formatter.Format(ev));
+
+            formatter.Pattern = "[{msg}]";
+            Assert.Equal("[a]|", formatter.Format(ev));
+        }
+
+        [Fact]
         public void Db_logger_stores_events_as_log_entries()
         {
             using (var data = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
