@@ -172,6 +172,23 @@ namespace Tests
         }
 
         [Fact]
+        public void A_fractional_value_bound_keeps_its_fraction_under_a_decimal_comma_culture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var condition = BraneRix.ParameterLibrary.Core.ValuesFilter.GreaterThan(1.5).AsFunction();
+                Assert.False(condition(1.2));
+                Assert.True(condition(1.8));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void Only_the_formats_that_cover_a_methods_output_apply_to_it()
         {
             var units = MethodFormats.ApplicableTo(MethodOutputType.Percentage).ToList();
