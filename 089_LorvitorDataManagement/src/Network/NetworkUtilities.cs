@@ -170,10 +170,9 @@ namespace Lorvitor.DataManagement.Network
             var udnStart = udnString.IndexOf(StringLookup.Get(-1875508839), StringComparison.CurrentCultureIgnoreCase);
             var udnEnd = udnString.IndexOf(StringLookup.Get(-1875508819));
 
-            // Skips a 5-character prefix. Note that the length argument is the end index minus 5,
-            // not a length measured from the start. If either marker is missing, the input comes
-            // back unchanged.
-            return udnStart >= 0 && udnEnd >= 0 ? udnString.Substring(udnStart + 5, udnEnd - 5) : udnString;
+            // Skips a 5-character prefix and takes the text up to the end marker. If either
+            // marker is missing, the input comes back unchanged.
+            return udnStart >= 0 && udnEnd >= 0 ? udnString.Substring(udnStart + 5, udnEnd - udnStart - 5) : udnString;
         }
 
         public static bool ValidIpAddress(string url)
