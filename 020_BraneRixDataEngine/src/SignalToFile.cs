@@ -93,6 +93,8 @@ namespace BraneRix.DataEngine
                 for (var i = 0; i < s.NumberOfSamples;)
                 {
                     var samples = s.ReadSamples(i, Math.Min(100000, s.NumberOfSamples - i), ReadOptions.None);
+                    if (samples.Length == 0)
+                        break;
                     signalFile.ActiveSession.Write(samples);
                     i += samples.Length;
                 }
