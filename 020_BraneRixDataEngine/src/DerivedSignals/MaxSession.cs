@@ -50,7 +50,8 @@ namespace BraneRix.DataEngine.DerivedSignals
         }
 
         /// <summary>
-        /// Same epoch rule as AverageSession: empty epochs are dropped, not filled.
+        /// Unlike AverageSession, empty epochs before the session's end yield NaN, so each value
+        /// keeps its epoch index.
         /// </summary>
         public override double[] ReadSamples(long index, long length, ReadOptions options)
         {
@@ -62,6 +63,10 @@ namespace BraneRix.DataEngine.DerivedSignals
                 if (datas.Length != 0)
                 {
                     epochs.Add(Maths.Max(new DoubleVector(datas)));
+                }
+                else if (i < NumberOfSamples)
+                {
+                    epochs.Add(double.NaN);
                 }
             }
 
