@@ -16,7 +16,7 @@ namespace BraneRix.DataEngine.DerivedSignals
             :base(session, epochSize, hasInvalidValues) { }
 
         /// <summary>
-        /// Empty windows are skipped, so one returned value per non-empty window, in window order.
+        /// Empty windows before the session's end yield NaN, so each value keeps its window index.
         /// </summary>
         public override double[] ReadSamples(long index, long length, ReadOptions options)
         {
@@ -28,6 +28,8 @@ namespace BraneRix.DataEngine.DerivedSignals
 
                 if(dataBuffer.Length > 0)
                     buffer.Add(Maths.Max(new DoubleVector(dataBuffer)));
+                else if (i < NumberOfSamples)
+                    buffer.Add(double.NaN);
             }
 
             double[] readSamples = new double[buffer.Count];
