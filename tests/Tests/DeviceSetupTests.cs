@@ -58,6 +58,15 @@ namespace Tests
         }
 
         [Fact]
+        public void UPnPDescriptionReadsTheStandardMinorSpecVersion()
+        {
+            var desc = BraneRix.DataEngine.Network.UPnPDescription.Parse(
+                "<root><specVersion><major>1</major><minor>1</minor></specVersion>" +
+                "<device><friendlyName>Hub</friendlyName></device></root>");
+            Assert.Equal(new System.Version(1, 1), desc.SpecVersion);
+        }
+
+        [Fact]
         public void DeviceEventTextRoundTripsAndUnknownCodesBecomeSpecial()
         {
             var date = new System.DateTime(2021, 3, 4, 5, 6, 7);
