@@ -260,9 +260,7 @@ namespace BraneRix.DataEngine
             TemporaryScorings scoringsTemp = new TemporaryScorings(scorings);
             IMediaChannels mediaChannels = new MediaChannels();
 
-            // Calls the overload that always uses LoadOptions.All, so the options passed to
-            // this method do not reach the members.
-            await LoadData(signals, scoringsTemp, mediaChannels, deviceEvents, cancellationToken);
+            await LoadData(options, signals, scoringsTemp, mediaChannels, deviceEvents, cancellationToken);
 
             return new Recording(Info, signals, scoringsTemp.Source, mediaChannels, Files);
         }
