@@ -404,11 +404,12 @@ namespace BraneRix.DataEngine.DerivedSignals
             }
             catch (Exception e)
             {
-                // An exception clears Locked and the online flag but does not raise
-                // OnlineStateChanged or ProcessingDone, and IsProcessing stays true.
+                // An exception clears Locked and the online flag and raises OnlineStateChanged, but
+                // not ProcessingDone, which saves the signal; IsProcessing stays true.
                 _logger.Error("Error during processing", e);
                 Locked = false;
                 _isOnline = false;
+                RaiseOnlineStateChanged();
             }
         }
 
