@@ -746,8 +746,13 @@ namespace BraneRix.DataEngine.FileFormat
                         {
                             DateTime sessionStart = packetTime.AddSeconds(-payload.Length / (dest.BytesPerSample * dest.Channel.SamplingRate));
 
-                            // Empty payloads are skipped without advancing position or progress.
-                            if (payload.Length == 0) continue;
+                            // An empty payload only advances past its 7-byte header.
+                            if (payload.Length == 0)
+                            {
+                                downloadedFileData += 7;
+                                position += 7;
+                                continue;
+                            }
 
                             // A payload longer than five times the sampling rate is treated as a
                             // false header; position moves one byte and the buffer is re-read from
