@@ -590,6 +590,7 @@ namespace BraneRix.DataEngine.FileFormat {
                             if (decrypter != null) {
                                 decrypter.Reset();
                             }
+                            memData.Seek(dataSize, SeekOrigin.Current);
                             position += 7 + dataSize;
                             // This skips the currentData update at the bottom of the loop, so
                             // reset blocks are never counted in progress.
