@@ -44,6 +44,23 @@ namespace Tests
         }
 
         [Fact]
+        public void Checking_one_type_makes_its_unchecked_group_indeterminate_and_says_so()
+        {
+            var apnea = new BraneRix.ParameterLibrary.Models.TypeItem("apnea", "Apnea");
+            var central = apnea.AddChild("central", "Central");
+            apnea.AddChild("obstructive", "Obstructive");
+            var changed = new System.Collections.Generic.List<object>();
+            apnea.PropertyChanged += (sender, e) => changed.Add(sender);
+
+            central.IsChecked = true;
+            Assert.Null(apnea.IsChecked);
+            Assert.Contains(apnea, changed);
+
+            central.IsChecked = false;
+            Assert.False(apnea.IsChecked);
+        }
+
+        [Fact]
         public void Signal_selection_applies_a_changed_group_only()
         {
             var selection = new Lorvitor.ApplicationModel.ViewModels.SignalSelection(null, "EEG");
