@@ -167,5 +167,20 @@ namespace Tests
             Assert.Equal(new byte[] { 0, 6, 2, 0, 0, 0, (byte)'a' }, bytes.Take(7));
             Assert.Equal((byte)'x', bytes[2 + 17]);
         }
+
+        [Fact]
+        public void FragmentedStream_takes_an_empty_write_and_seeks_back_from_the_end()
+        {
+            var stream = new BraneRix.DataEngine.DeviceSupport.FragmentedStream();
+            stream.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            stream.Write(new byte[0], 0, 0);
+            stream.Write(new byte[] { 4, 5 }, 0, 2);
+
+            // A negative offset from the end moves back, as for any Stream.
+            Assert.Equal(3, stream.Seek(-2, System.IO.SeekOrigin.End));
+            var buffer = new byte[2];
+            Assert.Equal(2, stream.Read(buffer, 0, 2));
+            Assert.Equal(new byte[] { 4, 5 }, buffer);
+        }
     }
 }
