@@ -46,6 +46,9 @@ namespace BraneRix.DataEngine
                 // that the legacy file would no longer be recognised as the only source.
                 var newFile = !System.IO.File.Exists(storage.DeviceEventsPath) && System.IO.File.Exists(storage.LegacyDeviceEventsPath);
 
+                if (newFile)
+                    System.IO.File.ReadAllLines(storage.LegacyDeviceEventsPath);
+
                 Data = DefaultData.Create(storage.DeviceEventsPath);
 
                 if (newFile)
