@@ -102,7 +102,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 // definition.
                 foreach (var channel in lstChannels.Select(FindChannelByName).Where(channel => channel != null))
                 {
-                    template.Channels.Add(channel);
+                    template.Channels.Add(channel.Clone());
                 }
 
 
