@@ -131,11 +131,11 @@ namespace BraneRix.DetectorLibrary.Components
             IndexRange lastMarker = Markers[Markers.Count - 1];
             Markers.Clear();
 
-            // The last marker is handed straight to ScoreMarker and skips the count filter.
+            // The last marker goes through the count filter once no later run can join it.
             // Otherwise it stays queued for later joins.
-            if (lastMarker.LastIndex - CurrentIndex >= JoinCount)
+            if ((IsInMarker ? StartIndex : CurrentIndex) - lastMarker.LastIndex > JoinCount)
             {
-                ScoreMarker(lastMarker);
+                TestAndScoreMarker(lastMarker);
             }
             else
             {
