@@ -50,6 +50,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors
         public PlethLocator(double markRatio, int startIndex, int minimumUpCount, int minimumDownCount, double minimumAmplitudeRatio, int maximumInputDataSize, bool precision)
         {
             altMethode = precision;
+            rangeStartIndex = startIndex;
             markingRatio = markRatio;
             this.minimumUpCount = minimumUpCount;
             this.minimumDownCount = minimumDownCount;
@@ -311,7 +312,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors
             // this block.
             if (j < 0 && lastValueBuffer.Length > Math.Abs(j))
             {
-                return lastValueBuffer[lastValueBuffer.Length + j - 1];
+                return lastValueBuffer[lastValueBuffer.Length + j];
             }
 
             return data[j];
