@@ -181,6 +181,7 @@ namespace BraneRix.DetectorLibrary.Components
         public void Finalize(int stopIndex)
         {
             FinalizeSamplesInCurrentRange();
+            FinalizeBreathsInProvisionalRange();
         }
 
         /// <summary>
