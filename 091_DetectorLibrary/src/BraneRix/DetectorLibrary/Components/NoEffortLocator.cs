@@ -119,6 +119,9 @@ namespace BraneRix.DetectorLibrary.Components {
         /// <remarks>Implicitly implements IRangeLocator</remarks>
         public void Finalize(int stopIndex) {
             // An open constant stretch is not reported when the recording is finalized.
+            if (this.beltEffortPreProcessor != null) {
+                this.beltEffortPreProcessor.Finalize(stopIndex);
+            }
             if (this.Finalized != null) {
                 this.Finalized(this, new System.EventArgs());
             }
