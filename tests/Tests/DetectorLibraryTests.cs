@@ -212,5 +212,22 @@ namespace Tests
             Assert.Equal((1.0 * -1) / 15, c[0], 9);
             Assert.True(c.All(v => v <= 1.0 + 1e-9));
         }
+
+        [Fact]
+        public void Samples_in_range_keeps_the_extremes_of_both_samples_and_trims_a_negative_half_wave()
+        {
+            var range = new SamplesInRange(5, 3, 0);
+            Assert.Equal(5, range.HighestValue);
+            Assert.Equal(3, range.LowestValue);
+
+            // peak -8: the edge samples -1 and -2 lie below half its magnitude
+            var negative = new SamplesInRange(-1, 10);
+            foreach (var v in new[] { -6.0, -8.0, -5.0, -2.0 })
+                negative.Add(v);
+            negative.Trim(0.5);
+            Assert.Equal(new[] { -6.0, -8.0, -5.0 }, negative.ToArray());
+            Assert.Equal(11, negative.FirstIndex);
+        }
+
     }
 }
