@@ -229,5 +229,18 @@ namespace Tests
             Assert.Equal(11, negative.FirstIndex);
         }
 
+        [Fact]
+        public void RTops_calculator_keeps_each_top_apart()
+        {
+            // A low alternating baseline with spikes of 5 at 50-52 and 120-122.
+            var signal = Enumerable.Range(0, 200).Select(i => (i >= 50 && i <= 52) || (i >= 120 && i <= 122) ? 5.0 : (i % 2 == 0 ? 0.1 : -0.1)).ToArray();
+            var positive = new LinkedList<RTop>();
+            var negative = new LinkedList<RTop>();
+            new RTopsCalculator(1.5, 2.5, 2.5, 60, 10).MarkStartsAndStops(positive, negative, signal, signal.Length);
+
+            Assert.Equal(2, positive.Count);
+            Assert.Equal(new[] { 50.0, 120.0 }, positive.Select(t => t.Start).ToArray());
+        }
+
     }
 }
