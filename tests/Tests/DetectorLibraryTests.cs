@@ -242,5 +242,18 @@ namespace Tests
             Assert.Equal(new[] { 50.0, 120.0 }, positive.Select(t => t.Start).ToArray());
         }
 
+        [Fact]
+        public void Threshold_locator_reports_a_closed_run_before_the_data_ends()
+        {
+            var signal = new double[150];
+            for (int i = 10; i <= 29; i++) signal[i] = 1.0;
+            var found = new List<IndexRange>();
+            var locator = new StaticThresholdLocator(0.5, ThresholdOperator.GreaterOrEqual, 10, long.MaxValue, 5);
+            locator.PeriodFound += (s, e) => found.Add(e.Data);
+            locator.Initialize(0);
+            locator.Process(signal);
+
+            Assert.Equal(new[] { (10L, 29L) }, found.Select(r => (r.FirstIndex, r.LastIndex)).ToArray());
+        }
     }
 }
