@@ -76,5 +76,19 @@ namespace Tests
             Assert.All(changes, c => Assert.True(c.NewMarker.Key.Type.Matches(FullTypes.Arousal.Spontaneous)));
         }
 
+        [Fact]
+        public void Rule_manager_with_every_rule_disabled_lets_a_marker_be_added()
+        {
+            var scorings = new Scorings();
+            var key = new ScoringKey("tech", "auto", ScoringType.Automatic, T0);
+            scorings.New(key);
+            IStatistics stats = new BraneRix.Statistics.Statistics(scorings.Queries.Open(new ScoringGroup(key)), null, null, new Period(T0, TimeSpan.FromHours(1)), null);
+            using (var manager = new AssociationRuleManager(stats, scorings))
+            {
+                manager.Rules.ForEach(r => r.Enabled = false);
+                Assert.True(scorings.Active.Add(At(100, 5, FullTypes.Arousal.Default)));
+            }
+        }
+
     }
 }
