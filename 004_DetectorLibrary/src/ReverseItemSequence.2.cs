@@ -5,8 +5,8 @@ internal sealed partial class ReverseItemSequence : IEnumerable<SelectedRange> {
 	/// Yields segments from last to first without copying the list.
 	/// </summary>
 	internal IEnumerable<SelectedRange> Reversed() {
-		for (int i = this.segments.Count - 1; i >= 0; i--) {
-			yield return this.segments[i];
+		for (int i = this.m_amplitudesCollection.Count - 1; i >= 0; i--) {
+			yield return this.m_amplitudesCollection[i];
 		}
 		yield break;
 	}
