@@ -149,7 +149,7 @@ namespace BraneRix.DataEngine.DeviceSupport
 				ct.Name,
 				ct.Label,
 				ct.Type,
-				ct.SamplingRate,
+				ct.SamplingRate.ToString(System.Globalization.CultureInfo.InvariantCulture),
 				ct.Unit
 			}));
             // The DC/AC suffix is written only for bipolar channels whose name starts with the
