@@ -145,10 +145,8 @@ namespace BraneRix.DataEngine
 
             if (this._SubjectInfo != null)
             {
-                // The cloned subject info is assigned to the field directly, so the clone does not
-                // subscribe to its PropertyChanged event and subject changes on the clone raise no
-                // InfoChanged.
-                nriRtnVal._SubjectInfo = this._SubjectInfo.Clone();
+                // Assigned through the property, so subject changes on the clone raise InfoChanged.
+                nriRtnVal.SubjectInfo = this._SubjectInfo.Clone();
             }
 
             if (this._TechnicianInfo != null)
