@@ -95,7 +95,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Returns true if scene is ready, false otherwise
         /// </summary>
-        public bool IsReady { get { return _bitmap != null && _bitmap.Width > 0; } }
+        public bool IsReady { get { return !_invalid && _bitmap != null && _bitmap.Width > 0; } }
 
         #endregion // Public Attributes
 
