@@ -104,7 +104,7 @@ namespace Lorvitor.ComponentModel
 
         public void ExportAsync(string path, IRecordingInfo info, ISignal[]? signals, Marker[] markers, Period period, IProgress<double>? progress)
         {
-            if (_asyncResult != null)
+            if (_asyncResult != null && !_asyncResult.IsCompleted)
             {
                 return;
             }
