@@ -409,10 +409,6 @@ namespace BraneRix.UI.Core.Polygons
             _valueMax = other._valueMax;
             _range = other._range;
             _screenRange = other.Screen;
-            // This overwrites the assignment above with the Points getter, which returns
-            // already-scaled values when the scale factor is not 1. Those values are then scaled
-            // again by _scaleFactor.
-            _points = other.Points;
             _valueSamples = other.ValueSamples;
             _scaleFactor = other._scaleFactor;
             _partialPart = other.IsPartialPart;
