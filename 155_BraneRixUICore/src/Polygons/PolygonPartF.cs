@@ -83,7 +83,6 @@ namespace BraneRix.UI.Core.Polygons
 			_valueMax = other._valueMax;
 			_range = other._range;
 			_screenRange = other.Screen;
-			_points = other.Points;
 			_valueSamples = other.ValueSamples;
 			_scaleFactor = other._scaleFactor;
 			_partialPart = other.IsPartialPart;
