@@ -32,8 +32,7 @@ namespace Lorvitor.ComponentModel
         }
 
         /// <summary>
-        /// Bipolar derivations treated as standard; EOG_ROC_A1 is listed twice, so the array is not
-        /// free of duplicates and its length is not the number of distinct types.
+        /// Bipolar derivations treated as standard.
         /// </summary>
         public static SignalType[] GetStandardReferenceDerivations()
         {
@@ -55,7 +54,7 @@ namespace Lorvitor.ComponentModel
 
                 SignalTypes.EOG_E1_E4, SignalTypes.EOG_E2_E3, SignalTypes.EOG_E2_AFZ, SignalTypes.EOG_E3_AFZ, 
                 SignalTypes.EOG_E1_A2, SignalTypes.EOG_E1_M2, SignalTypes.EOG_E2_A1, SignalTypes.EOG_E2_M1, 
-                SignalTypes.EOG_LOC_A2, SignalTypes.EOG_LOC_M2, SignalTypes.EOG_ROC_A1, SignalTypes.EOG_ROC_A1, 
+                SignalTypes.EOG_LOC_A2, SignalTypes.EOG_LOC_M2, SignalTypes.EOG_ROC_A1, SignalTypes.EOG_ROC_M1, 
                 SignalTypes.EOG_Left_A2, SignalTypes.EOG_Left_M2, SignalTypes.EOG_Right_A1, SignalTypes.EOG_Right_M1, 
 
                 SignalTypes.EMG_1_2, SignalTypes.EMG_1_F, SignalTypes.EMG_2_F,
