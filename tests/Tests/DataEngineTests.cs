@@ -146,6 +146,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ReverseSession_maps_index_0_to_its_start_and_back()
+        {
+            // A 2 s session 5 s into a 20 s signal is mirrored to start 13 s in; index 0 is its start.
+            var session = new MadeSession(Ramp(20), 10, startSeconds: 5);
+            var signal = Answering<ISignal>.Make(new System.Collections.Generic.Dictionary<string, object>
+            {
+                ["get_StartTime"] = new DateTime(2020, 1, 1),
+                ["get_StopTime"] = new DateTime(2020, 1, 1).AddSeconds(20),
+            });
+            var reverse = new ReverseSession(session, signal);
+
+            Assert.Equal(new DateTime(2020, 1, 1).AddSeconds(13), reverse.StartTime);
+            Assert.Equal(reverse.StartTime, reverse.IndexToDate(0));
+            Assert.Equal(5, reverse.DateToIndex(reverse.IndexToDate(5)));
+        }
+
+        [Fact]
         public void SetTimeCommand_sends_key_code_and_microseconds_since_1970()
         {
             var command = new BraneRix.DataEngine.DeviceSupport.SetTimeCommand { Clock = new DateTime(1970, 1, 1).AddSeconds(1), Key = 3 };
