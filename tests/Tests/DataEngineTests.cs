@@ -163,6 +163,31 @@ namespace Tests
         }
 
         [Fact]
+        public void LorvitorAudioLoader_reads_the_header_of_a_file_that_starts_with_its_magic()
+        {
+            // Magic, version, then records (id, size, data): hash, can play, sampling rate, time stamp; 256 starts the sound.
+            var stream = new System.IO.MemoryStream();
+            var writer = new System.IO.BinaryWriter(stream);
+            writer.Write(System.Text.Encoding.ASCII.GetBytes("LORVITOR_Audio"));
+            writer.Write((short)1);
+            writer.Write((short)1); writer.Write((short)4); writer.Write(System.Text.Encoding.ASCII.GetBytes("abcd"));
+            writer.Write((short)4); writer.Write((short)2); writer.Write((short)1);
+            writer.Write((short)3); writer.Write((short)4); writer.Write(8000);
+            writer.Write((short)2); writer.Write((short)15); writer.Write(System.Text.Encoding.ASCII.GetBytes("20200101T120000"));
+            writer.Write((short)256);
+            long dataPosition = stream.Position;
+            writer.Write(new byte[] { 1, 2, 3 });
+            writer.Flush();
+
+            var header = BraneRix.DataEngine.FileFormat.LorvitorAudioLoader.LoadHeader(new System.IO.BinaryReader(stream));
+
+            Assert.NotNull(header);
+            Assert.Equal(8000, header.SamplingRate);
+            Assert.Equal(new DateTime(2020, 1, 1, 12, 0, 0), header.TimeStamp);
+            Assert.Equal(dataPosition, header.DataPosition);
+        }
+
+        [Fact]
         public void SetTimeCommand_sends_key_code_and_microseconds_since_1970()
         {
             var command = new BraneRix.DataEngine.DeviceSupport.SetTimeCommand { Clock = new DateTime(1970, 1, 1).AddSeconds(1), Key = 3 };
