@@ -67,13 +67,17 @@ namespace BraneRix.DataEngine.FileFormat
                 // done in separate loops from the scan, since the collection can't be changed
                 // while it is being enumerated.
                 recording.Signals.Remove(beltSignal);
-                recording.Signals.Add(new WritableSignalFilter(beltSignal, FIRFilterSignal.FilterType.LowPass, 1.5));
+                var filteredBelt = new WritableSignalFilter(beltSignal, FIRFilterSignal.FilterType.LowPass, 1.5);
+                recording.Signals.Add(filteredBelt);
+                if (ecgSignals.Contains(beltSignal)) ecgSignals[ecgSignals.IndexOf(beltSignal)] = filteredBelt;
             }
 
             foreach (var thermoSignal in thermoCouples)
             {
                 recording.Signals.Remove(thermoSignal);
-                recording.Signals.Add(new WritableSignalFilter(thermoSignal, FIRFilterSignal.FilterType.LowPass, 2));
+                var filteredThermo = new WritableSignalFilter(thermoSignal, FIRFilterSignal.FilterType.LowPass, 2);
+                recording.Signals.Add(filteredThermo);
+                if (ecgSignals.Contains(thermoSignal)) ecgSignals[ecgSignals.IndexOf(thermoSignal)] = filteredThermo;
             }
 
             foreach (var ecgSignal in ecgSignals)
@@ -513,6 +517,7 @@ namespace BraneRix.DataEngine.FileFormat
 
                                 if (data.Length == 0)
                                 {
+                                    position += 7 + numSamples;
                                     continue;
                                 }
                                 // A single package is expected to hold at most 5 seconds of
@@ -584,6 +589,7 @@ namespace BraneRix.DataEngine.FileFormat
 
                                     if (data.Length < 4)
                                     {
+                                        position += 7 + numSamples;
                                         continue;
                                     }
 
