@@ -461,24 +461,11 @@ namespace BraneRix.DataEngine
         /// </summary>
         private TimeSpan GetClockOffset(string deviceId, DateTime dateTime)
         {
-            string clockSourceDeviceId;
-            switch (deviceId)
-            {
-                case "TelmeTec.Elratro3150Oximeter":
-                    clockSourceDeviceId = "TelmeTec.A1OnlineDevice";
-                    break;
-                case "TelmeTec.Elratro3150BLEOximeter":
-                    clockSourceDeviceId = "TelmeTec.A1SOnlineDevice";
-                    break;
-                default:
-                    clockSourceDeviceId = deviceId;
-                    break;
-            }
-            return _samplingRateManager.GetClockOffset(clockSourceDeviceId, dateTime);
+            return _samplingRateManager.GetClockOffset(GetClockSourceDeviceId(deviceId), dateTime);
         }
 
         /// <summary>
-        /// Returns the id of the device whose clock the given device uses, matching GetClockOffset.
+        /// Returns the id of the device whose clock the given device uses.
         /// </summary>
         private static string GetClockSourceDeviceId(string deviceId)
         {

@@ -117,7 +117,7 @@ namespace BraneRix.Logging.EventFormatters
 						break;
 				}
 			}
-			builder.Append(_suffix);
+            builder.Append(_suffix);
 
 			++_sampleCount;
 

@@ -209,7 +209,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                     }
                     else
                     {
-                        //  Add only the device with the lowest generation, whose id the recording types list
+                        //  Add only the device with the lowest generation
                         IDevicePlugin firstDevice = availableDevicesInFamily.OrderBy(p => p.Generation).FirstOrDefault();
                         profileTitles.Add(firstDevice.ID);
                     }

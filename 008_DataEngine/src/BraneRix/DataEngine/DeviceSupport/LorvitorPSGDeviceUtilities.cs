@@ -358,24 +358,7 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         static ChannelTemplate CopyChannel(ChannelTemplate source)
         {
-            if (source == null)
-                return null;
-
-            ChannelTemplate ct = new ChannelTemplate();
-            ct.Name = source.Name;
-            ct.ChannelNumber = source.ChannelNumber;
-            ct.Format = source.Format;
-            ct.Scale = source.Scale;
-            ct.Offset = source.Offset;
-            ct.Label = source.Label;
-            ct.Type = source.Type;
-            ct.IsBipolar = source.IsBipolar;
-            ct.IsDC = source.IsDC;
-            ct.IsRespiratory = source.IsRespiratory;
-            ct.SamplingRate = source.SamplingRate;
-            ct.Unit = source.Unit;
-            ct.ImpedanceCheck = source.ImpedanceCheck;
-            return ct;
+            return source == null ? null : ChannelTemplate.FromXML(source.ToXML());
         }
     }
 }
