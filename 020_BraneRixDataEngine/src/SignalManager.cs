@@ -65,6 +65,7 @@ namespace BraneRix.DataEngine
 
             _derivedSignals = new List<IDerivedSignal>();
             // go through the plugins and check if they are to be automatically displayed
+            lock (_plugins)
             foreach (var plugin in _plugins)
             {
                 if (!plugin.IsAutomatic)
@@ -117,9 +118,11 @@ namespace BraneRix.DataEngine
         public void SetDerivedSignalPlugins(IPlugin[] plugins)
         {
             // A null array is ignored and does not raise FactoryUpdated. Plugins are appended to
-            // the existing list, so calling this twice with the same plugin adds it twice.
+            // the existing list, so calling this twice with the same plugin adds it twice. A list
+            // made meanwhile (an update pass) sees all of them or none.
             if (plugins != null)
             {
+                lock (_plugins)
                 foreach (var plugin in plugins)
                 {
                     if (plugin is IDerivedSignalPlugin)
