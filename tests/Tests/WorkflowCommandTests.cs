@@ -55,7 +55,8 @@ namespace Tests
 
                 Assert.Equal(new[] { "Validating Inputs", "Initializing", "Checking Locations", "Reading Workflow", "Running Workflow", "Scanning for recordings" },
                     printed.Take(6));
-                Assert.Equal(2, printed.Count(l => l.EndsWith("Workflow Done")));
+                // the two recordings run side by side, and a message's newline and text are written apart: two messages may share a line
+                Assert.Equal(2, printed.Sum(l => System.Text.RegularExpressions.Regex.Matches(l, "Workflow Done").Count));
                 Assert.Equal(new[] { "Exporting Results", "Finishing Batch Processing", "Finalizing" }, printed.Where(l => l.Length > 0).Reverse().Take(3).Reverse());
                 var csv = File.ReadAllLines(Path.Combine(work, "out", "results.csv"));
                 Assert.Equal("FolderName,RecordingDuration", csv[0]);
