@@ -470,7 +470,8 @@ namespace Tests
                     hierarchy.Configured = true;
                     try { Assert.True(Wait(((IAppService)window).CloseRecording())); }
                     finally { hierarchy.Root.RemoveAppender(errors); }
-                    Assert.Empty(errors.GetEvents().Select(e => e.RenderedMessage + e.ExceptionObject));
+                    // (the root logger also hears the other tests: the /online link test's adapter keeps retrying its server and logs each failure)
+                    Assert.Empty(errors.GetEvents().Where(e => e.LoggerName != typeof(Lorvitor.RecordingServerCore.LorvitorCloudOnlineRecordingAdapter).FullName).Select(e => e.RenderedMessage + e.ExceptionObject));
                     Assert.Equal(OpenStatus.NotOpen, workspace.OpenStatus);
                     window.Dispose();
                     var closed = application.Close();
