@@ -24,6 +24,8 @@ namespace BraneRix.ComponentModel.ViewModels
             // A new active method also resets the cached document through
             // RaiseNewActiveMethodSelected.
             Parameter.Active.ValueChanged += RaiseNewActiveMethodSelected;
+            if (Parameter.Active.Value != null)
+                Parameter.Active.Value.MethodUpdated += RaiseActiveMethodUpdated;
             Parameter.Name.ValueChanged += (sender, e) => RaisePropertyChanged("Name");
             Parameter.Category.ValueChanged += (sender, e) => RaisePropertyChanged("Category");
         }
