@@ -107,8 +107,8 @@ namespace BraneRix.ComponentModel.ViewModels {
 
 			List<TypeItem> results = new List<TypeItem>();
 			// Each term is used as a regular expression, so pattern characters keep their meaning;
-			// any one term matching is enough.
-			IEnumerable<Regex> regularExpressions = searchTerms.Select(term => new Regex(string.Format(".*{0}.*", term), RegexOptions.IgnoreCase));
+			// a term that is not a valid pattern is matched literally. Any one term matching is enough.
+			IEnumerable<Regex> regularExpressions = searchTerms.Select(TermExpression).ToArray();
 			// Items with an empty name are left out of search results.
 			foreach (TypeItem type in Types.Where(t => t.Name != string.Empty)) {
 				if (regularExpressions.Any(r => r.IsMatch(type.ToString()) || r.IsMatch(type.Label))) {
@@ -126,6 +126,14 @@ namespace BraneRix.ComponentModel.ViewModels {
 			}
 
 			return results.ToArray();
+		}
+
+		static Regex TermExpression(string term) {
+			try {
+				return new Regex(string.Format(".*{0}.*", term), RegexOptions.IgnoreCase);
+			} catch (ArgumentException) {
+				return new Regex(string.Format(".*{0}.*", Regex.Escape(term)), RegexOptions.IgnoreCase);
+			}
 		}
 
 		#region INotifyPropertyChanged implementation
