@@ -35,7 +35,7 @@ namespace BraneRix.ComponentModel
                     }
                 }
 
-                if (_temp != null)
+                if (_temp != null && !list.Contains(_temp))
                     list.Add(_temp);
 
                 return list.OrderBy(x => x.Label).ToArray();
