@@ -362,7 +362,7 @@ namespace BraneRix.ComponentModel
             item = new ToolStripMenuItem();
             item.Text = "10s";
             menu.Items.Add(item);
-            if (windowSpan.TotalSeconds > 10 && windowSpan.TotalSeconds < 30)
+            if (windowSpan.TotalSeconds > 10 && windowSpan.TotalSeconds < 25)
             {
                 AddTimeSpanToMenu(windowSpan, menu);
             }
@@ -370,7 +370,7 @@ namespace BraneRix.ComponentModel
             item = new ToolStripMenuItem();
             item.Text = "25s";
             menu.Items.Add(item);
-            if (windowSpan.TotalSeconds > 25 && windowSpan.TotalSeconds < 25)
+            if (windowSpan.TotalSeconds > 25 && windowSpan.TotalSeconds < 30)
             {
                 AddTimeSpanToMenu(windowSpan, menu);
             }
@@ -378,7 +378,7 @@ namespace BraneRix.ComponentModel
             item = new ToolStripMenuItem();
             item.Text = "30s";
             menu.Items.Add(item);
-            if (windowSpan.TotalSeconds > 30 && windowSpan.TotalSeconds < 60)
+            if (windowSpan.TotalSeconds > 30 && windowSpan.TotalSeconds < 40)
             {
                 AddTimeSpanToMenu(windowSpan, menu);
             }
@@ -386,7 +386,7 @@ namespace BraneRix.ComponentModel
             item = new ToolStripMenuItem();
             item.Text = "40s";
             menu.Items.Add(item);
-            if (windowSpan.TotalSeconds > 30 && windowSpan.TotalSeconds < 60)
+            if (windowSpan.TotalSeconds > 40 && windowSpan.TotalSeconds < 60)
             {
                 AddTimeSpanToMenu(windowSpan, menu);
             }
@@ -402,7 +402,7 @@ namespace BraneRix.ComponentModel
             item = new ToolStripMenuItem();
             item.Text = "2m";
             menu.Items.Add(item);
-            if (windowSpan.TotalMinutes > 2 && windowSpan.TotalMinutes < 5)
+            if (windowSpan.TotalMinutes > 2 && windowSpan.TotalMinutes < 3)
             {
                 AddTimeSpanToMenu(windowSpan, menu);
             }
@@ -410,7 +410,7 @@ namespace BraneRix.ComponentModel
             item = new ToolStripMenuItem();
             item.Text = "3m";
             menu.Items.Add(item);
-            if (windowSpan.TotalMinutes > 2 && windowSpan.TotalMinutes < 5)
+            if (windowSpan.TotalMinutes > 3 && windowSpan.TotalMinutes < 5)
             {
                 AddTimeSpanToMenu(windowSpan, menu);
             }
