@@ -30,6 +30,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
             try
             {
                 dateCount = 0;
+                chanstructs.Clear();
                 fs = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
                 BinaryWriter writer = new BinaryWriter(fs);
 
