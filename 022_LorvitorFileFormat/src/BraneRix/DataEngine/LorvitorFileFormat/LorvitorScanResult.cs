@@ -258,14 +258,18 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
                 {
                     foreach (var filename in Files)
                     {
+                        BinaryReader br = null;
                         try
                         {
-                            var br = SignalUtility.GetFileReader(filename);
+                            br = SignalUtility.GetFileReader(filename);
                             var loader = BinaryFileReader.ReadFile(br);
                             // Skips files that are unreadable, of version 2 or lower, or without
                             // entries.
                             if (loader == null || loader.GetVersion() <= 2 || !loader.HasEntries())
+                            {
+                                br.Close();
                                 continue;
+                            }
 
                             var chtemplate = loader.ReadChannelTemplate(br);
                             var signal = new LorvitorSignal3(filename, chtemplate, loader.ReadSessionHeaders(br, chtemplate),
@@ -280,7 +284,9 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
                             signals.Add(signal);
                         }
                         catch(Exception)
-                        {}
+                        {
+                            if (br != null) br.Close();
+                        }
                     }
                 }
 
