@@ -92,7 +92,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
                 var scaled = (short*)pByteArray;
                 for (var i = 0; i < target.Length; i++)
                 {
-                    if (*scaled == ObscurredData)
+                    if (*(ushort*)scaled == ObscurredData)
                         target[i] = obscured;
                     else
                         target[i] = (*scaled*scale) - offset;
