@@ -34,9 +34,9 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
         {
             get
             {                            
-                // Example: Count 2000 at 100 Hz gives 2000/2 − 100 = 900 samples. Counts up to
-                // ceil(SamplingRate) give 0.
-                if (_headerInfo.Count() > (int)Math.Ceiling(SamplingRate))
+                // Example: Count 2000 at 100 Hz gives 2000/2 − 100 = 900 samples. Counts whose half
+                // is up to ceil(SamplingRate) give 0.
+                if (_headerInfo.Count() / 2 > (int)Math.Ceiling(SamplingRate))
                     return _headerInfo.Count() / 2 - (int)Math.Ceiling(SamplingRate);
                 return 0;
             }
