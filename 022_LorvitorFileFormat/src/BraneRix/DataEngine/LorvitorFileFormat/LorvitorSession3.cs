@@ -477,15 +477,31 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
                // the default unchecked arithmetic.
                byte smp = (byte)((val - sampleOffset) / sampleScale);
                return new byte[] { smp };
+            case DataFormat.UByte:
+               byte usmp = (byte)((val - sampleOffset) / sampleScale);
+               return new byte[] { usmp };
             case DataFormat.Short: //S16
                short v16 = (short)((val - sampleOffset) / sampleScale);
                return BitConverter.GetBytes(v16);
+            case DataFormat.UShort:
+               ushort vu16 = (ushort)((val - sampleOffset) / sampleScale);
+               return BitConverter.GetBytes(vu16);
+            case DataFormat.Int24:
+            case DataFormat.UInt24:
+               int v24 = (int)((val - sampleOffset) / sampleScale);
+               return new byte[] { (byte)v24, (byte)(v24 >> 8), (byte)(v24 >> 16) };
             case DataFormat.Integer:
                int v32 = (int)((val - sampleOffset) / sampleScale);
                return BitConverter.GetBytes(v32);
+            case DataFormat.UInteger:
+               uint vu32 = (uint)((val - sampleOffset) / sampleScale);
+               return BitConverter.GetBytes(vu32);
             case DataFormat.Long:
                long v64 = (long)((val - sampleOffset) / sampleScale);
                return BitConverter.GetBytes(v64);
+            case DataFormat.ULong:
+               ulong vu64 = (ulong)((val - sampleOffset) / sampleScale);
+               return BitConverter.GetBytes(vu64);
             case DataFormat.Float:
                float v32f = (float)(val);
                return BitConverter.GetBytes(v32f);
