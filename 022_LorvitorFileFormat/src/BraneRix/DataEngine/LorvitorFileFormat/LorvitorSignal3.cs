@@ -351,6 +351,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
                     lockTaken = true;
                 }
 
+                if (!CanWrite) return;
                 var wr = new BinaryWriter(baseStream);
                 if (IsOnlineRecording) {
                     // An offset of 4 or less is treated as unset, and the method then returns
@@ -365,6 +366,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
 
                 if (Sessions.Count > 0) {
                     DateTime previousStartTime = Sessions[0].StartTime;
+                    double oldSamplingRate = SamplingRate;
                     DateTime previousStopTime = DateTime.MinValue;
                     foreach (var session in Sessions.Items.OfType<LorvitorSession3>()) {
                        
@@ -380,7 +382,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat
                         // For example, going from 100 Hz to 200 Hz, a session starting 10 s into
                         // the run moves to 5 s.
                         if (previousInterval.TotalSeconds < 20.0) {
-                            var diff = TimeSpan.FromSeconds((session.StartTime - previousStartTime).TotalSeconds * SamplingRate / samplingRate);
+                            var diff = TimeSpan.FromSeconds((session.StartTime - previousStartTime).TotalSeconds * oldSamplingRate / samplingRate);
                             session.SetStartTime(previousStartTime.Add(diff));
                                 
                         }
