@@ -154,7 +154,7 @@ internal sealed class ChunkTracker
             // Every new segment gets its own count and duration slot, so Rate ignores the time
             // between segments.
             StartRecord(timestamp);
-            expectedTime = timestamp;
+            expectedTime = timestamp - bytes.Length / 2 * sampleInterval;
             segmentStart = timestamp - bytes.Length / 2 * sampleInterval;
             durations.Add(0d);
             sampleCounts.Add(0);
