@@ -23,7 +23,7 @@ internal sealed class ReadAheadBuffer
 
 	private List<DataBlock> blocks = new List<DataBlock>();
 
-	private ManualResetEvent canRead = new ManualResetEvent(false);
+	private ManualResetEvent canRead = new ManualResetEvent(true);
 
 	public ReadAheadBuffer(FileStream stream, int startOffset)
 	{
