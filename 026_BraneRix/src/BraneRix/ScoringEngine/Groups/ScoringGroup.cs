@@ -56,9 +56,9 @@ namespace BraneRix.ScoringEngine.Groups {
         }
 
         /// <summary>
-        /// This returns true when keys exist, which is the opposite of what the name says.
+        /// This returns true when the group holds no keys.
         /// </summary>
-        public bool IsEmpty { get { return current.Keys.Length > 0; } }
+        public bool IsEmpty { get { return current.Keys.Length == 0; } }
 
         public ScoringKey[] ScoringKeys { get { return current.Keys; } }
 
