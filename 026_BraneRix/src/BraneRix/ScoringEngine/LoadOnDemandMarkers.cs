@@ -56,10 +56,11 @@ namespace BraneRix.ScoringEngine
                 // The loader is called at most once per instance; if it throws, m_Container stays
                 // null and the next access tries again.
                 m_Container = m_Loader.Load(m_ScoringKey);
-                // Only added and deleted events are relayed from the loaded container;
-                // MarkerModified and Cleared subscribers receive nothing from it.
+                // Added, deleted, modified and cleared events are relayed from the loaded container.
                 m_Container.MarkerAdded += Every_Added;
                 m_Container.MarkerDeleted += Every_Deleted;
+                m_Container.MarkerModified += Every_Modified;
+                m_Container.Cleared += Every_Cleared;
             }
         }
 
@@ -77,6 +78,18 @@ namespace BraneRix.ScoringEngine
         {
             if (m_MarkerAdded != null)
                 m_MarkerAdded(sender, e);
+        }
+
+        private void Every_Modified(object sender, MarkerEventArgs e)
+        {
+            if (m_MarkerModified != null)
+                m_MarkerModified(sender, e);
+        }
+
+        private void Every_Cleared(object sender, EventArgs e)
+        {
+            if (m_Cleared != null)
+                m_Cleared(sender, e);
         }
 
         public event EventHandler<MarkerEventArgs> MarkerAdded
