@@ -127,9 +127,8 @@ namespace BraneRix.ScoringEngine
             object syncRoot = null;
             try
             {
-                // The lock object is captured before _markers is replaced below, so the finally
-                // block releases the same monitor it entered even though _markers points to a new
-                // store by then.
+                // The lock object is captured here, so the finally block releases the same monitor
+                // it entered.
                 Monitor.Enter(syncRoot = _markers.SyncRoot, ref taken);
 
                 var newDict = new MarkerStore();
@@ -139,15 +138,27 @@ namespace BraneRix.ScoringEngine
                 ProcessShift(newDict, shift, ScoreAction.False);
                 ProcessShift(newDict, shift, ScoreAction.True);
 
-                // The new store is fully built before this swap, and ProcessShift reads the old
-                // store through _markers, so this swap must stay after both ProcessShift calls.
-                _markers = newDict;
+                // The new store is fully built before its markers are moved back, and ProcessShift reads the old
+                // store through _markers, so this must stay after both ProcessShift calls.
+                _markers.Clear();
+                CopyBack(newDict, ScoreAction.False);
+                CopyBack(newDict, ScoreAction.True);
             }
             finally
             {
                 if (taken)
                 {
                     Monitor.Exit(syncRoot);
+                }
+            }
+        }
+
+        private void CopyBack(MarkerStore source, ScoreAction action) {
+            ComponentModel.IMarkerIterator iterator = MarkerIterator.NextAt(source, action, ComponentModel.Expression.All, DateTime.MinValue);
+            while (iterator != null) {
+                _markers.Add(iterator.Value, false);
+                if (!iterator.MoveNext()) {
+                    iterator = null;
                 }
             }
         }
