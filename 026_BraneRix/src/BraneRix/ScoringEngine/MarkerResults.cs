@@ -54,7 +54,7 @@ namespace BraneRix.ScoringEngine
       {
          get
          {
-            return maps.Last != null ? maps.Last.First.Value : null;
+            return maps.Last != null ? maps.Last.Last.Value : null;
          }
       }
 
@@ -277,9 +277,9 @@ namespace BraneRix.ScoringEngine
          MarkerResults results = (MarkerResults)comparison;
          foreach (int key in results.maps.Indices)
          {
-            // The whole map for each shared key is taken out of maps, and then the markers it has
+            // The map for each shared key is looked up in maps, and then the markers it has
             // in common with comparison are removed from it.
-            ChronologicalMap map = maps.Remove(key);
+            ChronologicalMap map = Array.IndexOf(maps.Indices, key) >= 0 ? maps[key] : null;
             if (map != null)
             {
                Remove(results.maps[key], map);
@@ -358,6 +358,7 @@ namespace BraneRix.ScoringEngine
                if (done)
                {
                   node2 = next2;
+                  done = false;
                }
                next2 = next2.Next;
             } while (next2 != null);
