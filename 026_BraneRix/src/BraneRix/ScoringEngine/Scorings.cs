@@ -127,9 +127,9 @@ namespace BraneRix.ScoringEngine
         public IScoring New(ScoringType type)
         {
             var newKey = new ScoringKey(_scoringOwner, string.Empty, type);
-            // When a scoring with the owner's empty-named key already exists, this recurses with
-            // the same key and never reaches a different result.
-            var scoring = !_scoringContainer.Exists(newKey) ? MakeScoringObject(_scoringContainer.New(newKey), newKey) : New(type);
+            // When a scoring with the owner's empty-named key already exists, that scoring is
+            // opened rather than replaced.
+            var scoring = !_scoringContainer.Exists(newKey) ? MakeScoringObject(_scoringContainer.New(newKey), newKey) : MakeScoringObject(_scoringContainer[newKey], newKey);
             var scoringOpenedHandler = Opened;
 
             if (scoringOpenedHandler != null)
