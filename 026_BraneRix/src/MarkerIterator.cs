@@ -133,7 +133,7 @@ internal sealed class MarkerIterator : IMarkerIterator
 		}
 
 		TimeSpan detectionTimeSpan = TimeSpan.FromMinutes( m_DetectionTime[ index ] );
-		return new Period( when, when + detectionTimeSpan );
+		return new Period( when, ( GetToTime() - when < detectionTimeSpan ) ? GetToTime() : when + detectionTimeSpan );
 	}
 
 	/// <summary>
@@ -260,7 +260,8 @@ internal sealed class MarkerIterator : IMarkerIterator
 				// Because windows overlap, the current marker can appear again. A marker comparing
 				// equal is skipped so the walk moves forward.
 				if ( ( m_Current == null ) ||
-					( marker.Period.From >= this.m_Current.Period.From && this.m_Current.CompareTo( marker ) != 0 ) )
+					( marker.Period.From > this.m_Current.Period.From ||
+					( marker.Period.From == this.m_Current.Period.From && this.m_Current.CompareTo( marker ) < 0 ) ) )
 				{
 					this.m_Current = marker;
 					// The next search starts from this marker's start, so other markers with the
@@ -294,7 +295,8 @@ internal sealed class MarkerIterator : IMarkerIterator
 			{
 				Marker marker = markers[ index ];
 				if ( ( m_Current == null ) ||
-					( marker.Period.From <= this.m_Current.Period.From && this.m_Current.CompareTo( marker ) != 0 ) )
+					( marker.Period.From < this.m_Current.Period.From ||
+					( marker.Period.From == this.m_Current.Period.From && this.m_Current.CompareTo( marker ) > 0 ) ) )
 				{
 					this.m_Current = marker;
 					// Going backwards, the next window ends at this marker's end, so overlapping
