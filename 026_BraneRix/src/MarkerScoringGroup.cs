@@ -230,12 +230,13 @@ internal sealed class MarkerScoringGroup : IAddMarkers, IAddRemoveMarkers, IClea
 
     /// <summary>
     /// The query must be set before the scoring: SetQuery links the query to the existing scoring,
-    /// and SetScoring then takes its result from the group's keys.
+    /// SetScoring then takes its result from the group's keys, and that scoring is linked to the query.
     /// </summary>
     private void ResetMetaData()
     {
         this.SetQuery();
         this.SetScoring();
+        this.LinkToQuery();
 
         if (this.UpdatedHandler != null)
             this.UpdatedHandler(this, new EventArgs());
