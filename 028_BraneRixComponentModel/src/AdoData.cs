@@ -159,7 +159,7 @@ namespace BraneRix.ComponentModel
 
 		bool ColumnExistsInternal(string tableName, string columnName)
 		{
-			DataRow[] rows = _source.Connection.GetSchema("Tables").Select(string.Format("TABLE_name = '{0}'", EscapeFilterValue(tableName)));
+			DataRow[] rows = _source.Connection.GetSchema("Columns").Select(string.Format("TABLE_NAME = '{0}' AND COLUMN_NAME = '{1}'", EscapeFilterValue(tableName), EscapeFilterValue(columnName)));
 			if (rows.Length > 0)
 			{
 				DataRow row = rows.First();
