@@ -111,8 +111,7 @@ namespace BraneRix.ComponentModel
 					case DataFormat.Byte:
 						max = this.Offset + (this.Scale * byte.MaxValue);
 						break;
-					// ByteMuLaw shares the Int16 range, while getMaxFormat uses byte.MaxValue for
-					// it.
+					// ByteMuLaw shares the Int16 range, as it does in getMaxFormat.
 					case DataFormat.ByteMuLaw:
 					case DataFormat.Int16:
 						max = this.Offset + (this.Scale * Int16.MaxValue);
@@ -188,10 +187,14 @@ namespace BraneRix.ComponentModel
 			switch (gain)
 			{
 				case DataFormat.Byte:
-				case DataFormat.ByteMuLaw:
 					return byte.MaxValue;
+				case DataFormat.ByteMuLaw:
 				case DataFormat.Int16:
 					return Int16.MaxValue;
+				case DataFormat.Int24:
+					return 8388607;
+				case DataFormat.UInt24:
+					return 16777215;
 				case DataFormat.UInt16:
 					return UInt16.MaxValue;
 				case DataFormat.Int32:
