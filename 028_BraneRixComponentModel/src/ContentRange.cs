@@ -70,9 +70,8 @@ namespace BraneRix.ComponentModel
         {
             string contentString;
             T contentValue = Content;
-            // Content is not checked for null, so a range built with null content throws
-            // NullReferenceException here.
-            contentString = contentValue.ToString();
+            // Content may be null, in which case the content part of the string stays empty.
+            contentString = contentValue != null ? contentValue.ToString() : string.Empty;
             return string.Format("FirstIndex: {0}, LastIndex: {1}, Count: {2}, Content: {3}", this.FirstIndex, this.LastIndex, this.Count, contentString);
         }
     }
