@@ -48,7 +48,7 @@ namespace BraneRix.ComponentModel
 			// OleDbType must be changed in every new provider implementation because of unique datatypes used by MS Access.
 			StandardCommandSet actionObjects = new StandardCommandSet();
 			actionObjects.PopulateCommand = "INSERT INTO [{0}] ( {1} ) VALUES ( {2} )";
-			actionObjects.SelectTablesCommand = "SELECT * FROM [[MSysObjects]] WHERE Type = 1 AND Flags = 0";
+			actionObjects.SelectTablesCommand = "SELECT * FROM [MSysObjects] WHERE Type = 1 AND Flags = 0";
 
 			_commandSets.Add(DatabaseDataConstants.OleDbCommandSet, actionObjects);
 
