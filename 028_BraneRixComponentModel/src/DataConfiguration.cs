@@ -44,7 +44,7 @@ namespace BraneRix.ComponentModel
 				if (!string.IsNullOrEmpty(location))
 				{
 					string dirName = new System.IO.DirectoryInfo(location).Name;
-					location = location.Remove(location.IndexOf(dirName));
+					location = location.Remove(location.LastIndexOf(dirName));
 				}
 
 				return location;
