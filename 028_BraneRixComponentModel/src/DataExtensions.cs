@@ -53,7 +53,7 @@ namespace BraneRix.ComponentModel
 			{
 				list.Add((T)Convert.ChangeType(item, typeof(T)));
 			}
-			return (List<T>)list;
+			return list as List<T> ?? new List<T>(list);
 		}
 
 		/// <include path='Docs/DataExtensions.xmldoc' file='Method[@name="ConvertTo_Generic"]/*'/>
@@ -197,21 +197,21 @@ namespace BraneRix.ComponentModel
 				case FieldType.BlankFields:
 					return new BlobData(Encoding.Unicode.GetBytes(string.Join(new string(Convert.ToChar(0), 1), list.ToArray<string>())));
 				case FieldType.Byte:
-					return list.ToArray<Byte>();
+					return new BlobData(list.ToArray<Byte>());
 				case FieldType.Bit:
-					return list.ToArray<Boolean>().ToBytes();
+					return new BlobData(list.ToArray<Boolean>().ToBytes());
 				case FieldType.Int16:
-					return list.ToArray<Int16>().ToBytes();
+					return new BlobData(list.ToArray<Int16>().ToBytes());
 				case FieldType.Int32:
-					return list.ToArray<Int32>().ToBytes();
+					return new BlobData(list.ToArray<Int32>().ToBytes());
 				case FieldType.Int64:
-					return list.ToArray<Int64>().ToBytes();
+					return new BlobData(list.ToArray<Int64>().ToBytes());
 				case FieldType.Float:
-					return list.ToArray<Single>().ToBytes();
+					return new BlobData(list.ToArray<Single>().ToBytes());
 				case FieldType.Double:
-					return list.ToArray<Double>().ToBytes();
+					return new BlobData(list.ToArray<Double>().ToBytes());
 				case FieldType.DateTime:
-					return list.ToArray<DateTime>().ToBytes();
+					return new BlobData(list.ToArray<DateTime>().ToBytes());
 				default:
 					return null;
 			}
@@ -242,7 +242,7 @@ namespace BraneRix.ComponentModel
 					object value = record.GetValueByName(fieldName);
 					if (propertyInfo.PropertyType.IsArray && propertyInfo.PropertyType.GetElementType() == typeof(object))
 					{
-						Array array = Array.CreateInstance(((ArrayList)value)[0].GetType(), ((ArrayList)value).Count);
+						Array array = Array.CreateInstance(typeof(object), ((ArrayList)value).Count);
 						int position = 0;
 						foreach (object subvalue in (IEnumerable)value)
 						{
@@ -325,39 +325,39 @@ namespace BraneRix.ComponentModel
 					if (values[index] != null)
 					{
 						object val = values[index];
-						regex = new Regex(@"(\" + match.Value + ")" + "$");
+						regex = new Regex(@"(\" + match.Value + ")");
 						if (val is string)
 						{
-							res.Replace(regex.Match(res.ToString()).Value, "'" + ((string)val).Replace("'", "''") + "'");
+							ReplaceFirst(res, regex, "'" + ((string)val).Replace("'", "''") + "'");
 						}
 						else if (val is DateTime || val is DateTimeStamp)
 						{
-							res.Replace(regex.Match(res.ToString()).Value, "#" + String.Format("{0:d}", Convert.ToDateTime(val)) + "#");
+							ReplaceFirst(res, regex, "#" + String.Format("{0:d}", Convert.ToDateTime(val)) + "#");
 						}
 						//match GUID (brackets for fields = {nnn})
 						else if (Regex.IsMatch(values[index].ToString(), @"(\{[a-fA-F0-9]{8}-([a-fA-F0-9]{4}-){3}[a-fA-F0-9]{12}\})"))
-							res.Replace(regex.Match(res.ToString()).Value, "'" + val.ToString().Replace("'", "''") + "'");
+							ReplaceFirst(res, regex, "'" + val.ToString().Replace("'", "''") + "'");
 						else if (val is TimeTicks)
-							res.Replace(regex.Match(res.ToString()).Value, "#" + String.Format("{0:d}", Rounding.ToMinutes((TimeTicks)val).ToDateTime(Format.Calendar)) + "#");
+							ReplaceFirst(res, regex, "#" + String.Format("{0:d}", Rounding.ToMinutes((TimeTicks)val).ToDateTime(Format.Calendar)) + "#");
 						else
 						{
 							if (values[index].ToString() == "NULL")
-								res.Replace(regex.Match(res.ToString()).Value, " NULL");
+								ReplaceFirst(res, regex, " NULL");
 							else
-								res.Replace(regex.Match(res.ToString()).Value, " " + val);
+								ReplaceFirst(res, regex, " " + val);
 						}
 					}
 					else
 					{
-						regex = new Regex(@"(\" + match.Value + ")" + "$");
-						res.Replace(regex.Match(res.ToString()).Value, " NULL");
+						regex = new Regex(@"(\" + match.Value + ")");
+						ReplaceFirst(res, regex, " NULL");
 					}
 				}
 				else
 				{
 					//replacing remaining question marks by NULL
-					regex = new Regex(@"(\" + match.Value + ")" + "$");
-					res.Replace(regex.Match(res.ToString()).Value, " NULL");
+					regex = new Regex(@"(\" + match.Value + ")");
+					ReplaceFirst(res, regex, " NULL");
 				}
 				index++;
 			}
@@ -369,6 +369,15 @@ namespace BraneRix.ComponentModel
 			res.Replace("GROUP BY" + System.Environment.NewLine, "GROUP BY" + System.Environment.NewLine + "(");
 
 			return res.ToString();
+		}
+
+		private static void ReplaceFirst(StringBuilder builder, Regex regex, string value)
+		{
+			Match found = regex.Match(builder.ToString());
+			if (found.Success)
+			{
+				builder.Remove(found.Index, found.Length).Insert(found.Index, value);
+			}
 		}
 		#endregion
 	}
