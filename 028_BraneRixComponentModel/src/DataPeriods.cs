@@ -99,7 +99,7 @@ namespace BraneRix.ComponentModel
                     movingUp = false;
                 }
                 else
-                    return i;
+                    return (movingUp.HasValue && !movingUp.Value && period.From > _periods[i].To) ? i + 1 : i;
             }
             
             // Clamps an index that walked off either end back into the valid range.
