@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace BraneRix.ComponentModel
 {
@@ -14,11 +15,11 @@ namespace BraneRix.ComponentModel
         /// <param name="includeFractions">True to include milliseconds, otherwise false.</param>
         public static string ToCompactISOString(this DateTime time, bool includeFractions = false)
         {
-            // Format strings go through the current culture, and the time has no offset or Z
+            // Format strings go through the invariant culture, and the time has no offset or Z
             // marker. For example 20240131T081500.250.
-            if (includeFractions) return time.ToString("yyyyMMdd'T'HHmmss.fff");
+            if (includeFractions) return time.ToString("yyyyMMdd'T'HHmmss.fff", CultureInfo.InvariantCulture);
 
-            return time.ToString("yyyyMMdd'T'HHmmss");
+            return time.ToString("yyyyMMdd'T'HHmmss", CultureInfo.InvariantCulture);
         }
     }
 }
