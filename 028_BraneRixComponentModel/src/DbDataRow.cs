@@ -15,7 +15,7 @@ namespace BraneRix.ComponentModel
     /// var rows = dataSet.Tables.AsEnumerable().SelectMany(t => t.Rows.AsEnumerable().Select(r => new DbDataRow(r)));
     /// </code>
     /// </remarks>
-    public class DbDataRow : IDbRow
+    public partial class DbDataRow : IDbRow
     {
     DataRow _row;
     /// <summary>
