@@ -14,7 +14,7 @@ namespace BraneRix.ComponentModel
     /// Any error during the load operation is propagated out from the method
     /// via standard .NET Data exceptions.
     /// </remarks>
-    public class DbDataSetTableContainer : IDbTableContainer
+    public partial class DbDataSetTableContainer : IDbTableContainer
     {
     DataSet _tableContainer;
     
