@@ -12,7 +12,7 @@ namespace BraneRix.ComponentModel
     /// This object is used to open binary .NET <see cref="DataTable"/> objects
     /// and pass them to a method that reads data from a fresh set of loaders
     /// </remarks>
-    public class DbDataTableContainer : IDbTableContainer
+    public partial class DbDataTableContainer : IDbTableContainer
     {
         Dictionary<string, DataTable> _tables = new Dictionary<string, DataTable>();
         
