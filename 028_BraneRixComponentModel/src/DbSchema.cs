@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using BraneRix.ComponentModel;
 using System.Text;
 
@@ -345,6 +346,8 @@ namespace BraneRix.ComponentModel
                         int val = (record.Boolean(field)) ? 1 : 0;
                         values.Add((int)val);
                     }
+                    else if (record[field] is byte[])
+                        values.Add(String.Format("X'{0}'", BitConverter.ToString((byte[])record[field]).Replace("-", "")));
                     else
                         values.Add(record[field]);
                     }
@@ -364,7 +367,7 @@ namespace BraneRix.ComponentModel
             for(int i=0;i<fieldNames.Count; i++)
             {
                 var fieldvalue = fieldNames[i];
-                var valueString = values[i].ToString();
+                var valueString = Convert.ToString(values[i], CultureInfo.InvariantCulture);
 
                 if (i == 0)
                 {
