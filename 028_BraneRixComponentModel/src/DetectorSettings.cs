@@ -283,8 +283,8 @@ namespace BraneRix.ComponentModel
         {
             InputSourceDescription description;
 
-            // "//" searches the whole document, not just children of the settings node.
-            XmlNodeList iSourceNodes = currentNode.SelectNodes(string.Format("//{0}", "InputSource"));
+            // Only direct children of the settings node are searched.
+            XmlNodeList iSourceNodes = currentNode.SelectNodes(string.Format("{0}", "InputSource"));
             foreach (XmlNode node in iSourceNodes)
             {
                 // Stored sources whose name is not registered are skipped, so only declared inputs
