@@ -19,10 +19,13 @@ namespace BraneRix.ComponentModel
 			if (stream == null)
 				throw new ArgumentException("Stream cannot be null!");
 
-			// Reads once for the whole length and decodes only the bytes that single read
-			// returned.
+			// Reads until the whole length is filled or the stream ends, and decodes only the
+			// bytes actually returned.
 			var raw = new byte[stream.Length];
-			var numBytesRead = stream.Read(raw, 0, raw.Length);
+			var numBytesRead = 0;
+			int chunk;
+			while (numBytesRead < raw.Length && (chunk = stream.Read(raw, numBytesRead, raw.Length - numBytesRead)) > 0)
+				numBytesRead += chunk;
 			return encoder.GetString(raw, 0, numBytesRead);
 		}
 
