@@ -23,9 +23,9 @@ namespace BraneRix.ComponentModel
 				overhang = dateWithinFirstEpoch.Ticks % _duration.Ticks;
 
 			_start = dateWithinFirstEpoch - TimeSpan.FromTicks(overhang); // first epoch starts exactly on duration (allows day / week epochs)
-			// Rounded up so the last date falls inside the final epoch; e.g. a 10 s span with 3 s
+			// Counted so the last date falls inside the final epoch; e.g. a 10 s span with 3 s
 			// epochs gives 4.
-			_numEpochs = (int) Math.Ceiling((double) ( dateWithinLastEpoch.Ticks - _start.Ticks ) / (double) _duration.Ticks);
+			_numEpochs = (int) Math.Floor((double) ( dateWithinLastEpoch.Ticks - _start.Ticks ) / (double) _duration.Ticks) + 1;
 		}
 
 		public DateTime StartDate
