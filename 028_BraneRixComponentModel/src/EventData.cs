@@ -57,7 +57,7 @@ namespace BraneRix.ComponentModel
 			{
 				return false;
 			}
-			return (Selector == data.Selector && BindingBase == data.BindingBase && ExpectedValue == data.ExpectedValue);
+			return (object.Equals(Selector, data.Selector) && BindingBase == data.BindingBase && object.Equals(ExpectedValue, data.ExpectedValue));
 		}
 
 		/// <include path='Docs/EventData.xmldoc' file='Method[@name="PublicGetHashCode"]/*'/>
