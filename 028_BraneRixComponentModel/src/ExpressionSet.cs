@@ -63,7 +63,7 @@ namespace BraneRix.ComponentModel
 		{
 			get
 			{
-				if (this.IsInverted == false)
+				if ((this.IsInverted == false) && _parts.All(p => p.Operator == OperatorType.And))
 				{
 					foreach (var part in _parts) {
 						var ss = part.Expression as ExpressionSet;
