@@ -86,7 +86,7 @@ namespace BraneRix.ComponentModel
 		public Color MarkerColor
 		{
 			get
-			{ return Color.FromArgb(Convert.ToInt32(HexColorValue.Substring(3, 6), 16)); }
+			{ return Color.FromArgb(Convert.ToInt32(HexColorValue.Substring(1, 8), 16)); }
 		}
 
 		/// <include path='Docs/ExtendedMarker.xmldoc' file='Property[@name="PublicMarkerName"]/*'/>
