@@ -11,30 +11,38 @@ namespace BraneRix.ComponentModel
         [System.Diagnostics.DebuggerNonUserCode]
         public static string HTTPRequest(string url)
         {
-            // The response and reader are not disposed here; the body is read as UTF-8 whatever
+            // The response and reader are disposed once read; the body is read as UTF-8 whatever
             // the server declares.
             WebRequest webRequest = WebRequest.Create(url);
 
-            WebResponse response = webRequest.GetResponse();
+            using (WebResponse response = webRequest.GetResponse())
+            {
             Stream stream = response.GetResponseStream();
             // A null response stream yields an empty string rather than an exception.
             if (stream == null)
                 return string.Empty;
-            StreamReader streamReader = new StreamReader(stream, Encoding.UTF8);
+            using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8))
+            {
 
             var textResponse = streamReader.ReadToEnd();
             return textResponse;
+            }
+            }
         }
 
         public static string HTTPRequestBasic(string url, string username, string password)
         {
             WebRequest webRequest = WebRequest.Create(url);
             AddBasicAuthentication(webRequest, url, username, password);
-            WebResponse response = webRequest.GetResponse();
+            using (WebResponse response = webRequest.GetResponse())
+            {
             Stream stream = response.GetResponseStream();
-            StreamReader streamReader = new StreamReader(stream, Encoding.UTF8);
+            using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8))
+            {
             var textResponse = streamReader.ReadToEnd();
             return textResponse;
+            }
+            }
         }
 
         private static void AddBasicAuthentication(WebRequest webRequest, string url, string username, string password)
