@@ -214,9 +214,8 @@ namespace BraneRix.ComponentModel
 
         public int CountAbove(double value)
         {
-            // A value below Low gives a negative index, so the count starts at a negative bin
-            // index.
-            var index = (int) Math.Floor((value - Range.Low) / this.Increment);
+            // A value below Low starts the count at the first bin.
+            var index = Math.Max(0, (int) Math.Floor((value - Range.Low) / this.Increment));
             var count = 0;
             for (var i = index; i < _binCounts.Length; i++)
                 count = count + _binCounts[i];
@@ -225,9 +224,8 @@ namespace BraneRix.ComponentModel
 
         public int CountBelow(int value)
         {
-            // An index past the last bin runs off the end of the counts; only values within the
-            // range are handled.
-            var index = (int)Math.Floor((value - Range.Low) / this.Increment);
+            // An index past the last bin stops the count at the last bin.
+            var index = Math.Min(_binCounts.Length, (int)Math.Floor((value - Range.Low) / this.Increment));
             var count = 0;
             for (var i = 0; i < index; i++)
                 count += _binCounts[i];
