@@ -109,10 +109,9 @@ namespace BraneRix.ComponentModel
 
 		public void CopyTo(T[] array, int arrayIndex)
 		{
-			// The number of elements copied is decided by the space left in the destination array,
-			// not by Count, and copying always starts from item 0.
-			int tocopy = array.Length - arrayIndex;
-			if (tocopy > this.Count)
+			// The number of elements copied is Count, and copying always starts from item 0.
+			int tocopy = this.Count;
+			if (array.Length - arrayIndex < tocopy)
 				throw new System.ArgumentException("Not enough place in the array.");
 
 			for (int i = 0; i < tocopy; i++)
