@@ -396,13 +396,13 @@ namespace BraneRix.ComponentModel
             // The subkey is relative to a registry root; the same key name is opened under both
             // LocalMachine and CurrentUser.
             SetRegistrySoftwarePath(String.Format("SOFTWARE\\{0}\\{1}", "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
-            // This default is a registry root name rather than a folder, and ProgramDataPath falls
+            // This default is the shared program-data folder (expanded later), and ProgramDataPath falls
             // back to it when LORVITOR_PROGRAM_DATA_PATH is unset.
-            SetDefaultProgramDataPath(Utilities.IsWindowsVistaOrLater() ? "HKEY_LOCAL_MACHINE" : "HKEY_USERS\\.DEFAULT");
+            SetDefaultProgramDataPath(Utilities.IsWindowsVistaOrLater() ? "%PROGRAMDATA%" : "%ALLUSERSPROFILE%");
 
             if (Utilities.IsWindowsVistaOrLater())
             {
-                // On Vista or later the all-users default is the registry-style root, the vendor
+                // On Vista or later the all-users default is the program-data root, the vendor
                 // name and the versioned application name joined with backslashes.
                 SetDefaultAllUserSettingsPath(String.Format("{0}\\{1}\\{2}", DefaultProgramDataPath, "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
             }
@@ -416,18 +416,18 @@ namespace BraneRix.ComponentModel
             // not change the result.
             if (Utilities.IsWindowsVistaOrLater())
             {
-                SetDefaultUserSettingsPath(String.Format("HKEY_CURRENT_USER\\SOFTWARE\\{0}\\{1}", "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
+                SetDefaultUserSettingsPath(String.Format("%LOCALAPPDATA%\\{0}\\{1}", "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
             }
             else
             {
                 String locale = Thread.CurrentThread.CurrentUICulture.Name.ToLower();
                 if (locale.StartsWith("ja"))
                 {
-                    SetDefaultUserSettingsPath(String.Format("HKEY_CURRENT_USER\\SOFTWARE\\{0}\\{1}", "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
+                    SetDefaultUserSettingsPath(String.Format("%APPDATA%\\{0}\\{1}", "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
                 }
                 else
                 {
-                    SetDefaultUserSettingsPath(String.Format("HKEY_CURRENT_USER\\SOFTWARE\\{0}\\{1}", "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
+                    SetDefaultUserSettingsPath(String.Format("%APPDATA%\\{0}\\{1}", "Melbelor", Constants.SupplierInfo.ApplicationNameWithVersion));
                 }
             }
 
@@ -436,7 +436,7 @@ namespace BraneRix.ComponentModel
             SetDefaultTempPath(Path.Combine(Path.GetTempPath(), "LORVITOR"));
             SetDefaultPluginsPath(Path.Combine(ApplicationPath, "Plugins"));
             // The default workflow path is built under the user settings default, so it holds the
-            // same HKEY_CURRENT_USER prefix.
+            // same %LOCALAPPDATA% (before Vista %APPDATA%) prefix.
             SetDefaultWorkflowPath(Path.Combine(DefaultUserSettingsPath, "Workflows"));
             // License and devices defaults share the all-users settings folder itself, while video
             // profiles and external help get subfolders of it.
