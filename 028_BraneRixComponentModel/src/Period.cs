@@ -334,15 +334,15 @@ namespace BraneRix.ComponentModel
             {
                 case ComparisonRelation.OnsetToOnset:
                     // OnsetToOnset uses the window starting at first.From, and AnyToOnset uses the
-                    // center-based window.
+                    // whole first period extended past its end by duration.
                     relationship = (p0, p1) => anyToStart(p0, p1, duration);
                     break;
                 case ComparisonRelation.AnyToOnset:
-                    relationship = (p0, p1) => anyToCenterToStart(p0, p1, duration);
+                    relationship = (p0, p1) => anyToEnd(p0, p1, duration);
                     break;
                 case ComparisonRelation.EndToOnset:
-                    // EndToOnset extends the whole first period past its end by duration.
-                    relationship = (p0, p1) => anyToEnd(p0, p1, duration);
+                    // EndToOnset uses the window starting at the first period's end.
+                    relationship = (p0, p1) => anyToCenterToEnd(p0, p1, duration);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("relation");
