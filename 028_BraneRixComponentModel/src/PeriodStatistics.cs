@@ -64,7 +64,7 @@ namespace BraneRix.ComponentModel
                     // Gap is measured from the end of the running merged period, e.g. 10:00-10:05
                     // and 10:06-10:10 with a two-minute join become 10:00-10:10.
                     if (period.From - curPeriod.To < joinDuration)
-                        curPeriod = new Period(curPeriod.From, period.To);
+                        curPeriod = new Period(curPeriod.From, period.To > curPeriod.To ? period.To : curPeriod.To);
                     else
                     {
                         joinedPeriods.Add(curPeriod);
