@@ -287,10 +287,10 @@ namespace BraneRix.ComponentModel
                     else
                         if (_periods[i].To > period.To)
                             _periods[i] = new Period(period.To, _periods[i].To);
-                        else if (_periods[i].CompareTo(period) == 0)
+                        else
                         {
                             _periods.RemoveAt(i);
-                            break;
+                            --i;
                         }
                 }
             }
