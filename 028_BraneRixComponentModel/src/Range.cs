@@ -229,7 +229,9 @@ namespace BraneRix.ComponentModel
                 throw new ArgumentException("Start position must be lower than stop position");
 
             List<Range> output = new List<Range>();
-            ranges = Or(ranges);
+            List<Range> merged = Or(ranges);
+            merged.Sort();
+            ranges = merged;
             if (ranges.Count == 0)
                 output.Add(new Range(start, stop));
             else
@@ -240,6 +242,10 @@ namespace BraneRix.ComponentModel
                     // Only the range that contains start moves the cursor without emitting a gap.
                     // Gap ends reuse the range endpoints, so the gaps share their boundary points
                     // with ranges: for ranges (2,4) over (0,10) the gaps are (0,2) and (4,10).
+                    if (range.Stop < start)
+                        continue;
+                    if (range.Start > stop)
+                        break;
                     if (range.Contains(start))
                         next = range.Stop;
                     else
