@@ -66,8 +66,8 @@ namespace BraneRix.ComponentModel
         {
             get
             {
-                // DBNull maps to a typed default taken from the schema: Byte, Long and Ticks give
-                // a boxed int 0, not a long or byte. Without a schema the result is null.
+                // DBNull maps to a typed default taken from the schema: Byte gives a boxed byte 0,
+                // Long and Ticks a boxed long 0. Without a schema the result is null.
                 object val = _row[name];
                 if (val is DBNull)
                 {
@@ -78,13 +78,13 @@ namespace BraneRix.ComponentModel
                         case FieldType.Bool:
                             return false;
                         case FieldType.Byte:
-                            return 0;
+                            return (byte)0;
                         case FieldType.Long:
-                            return 0;
+                            return (long)0;
                         case FieldType.Double:
                             return (double)0;
                         case FieldType.Ticks:
-                            return 0;
+                            return (long)0;
                         case FieldType.Text:
                             return string.Empty;
                         case FieldType.Blob:
