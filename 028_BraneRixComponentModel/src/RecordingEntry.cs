@@ -615,7 +615,7 @@ namespace BraneRix.ComponentModel
             entrySchema.AddField(Columns.SignalQuality, FieldType.Double);
 
             // DeviceSerial
-            entrySchema.AddField(Columns.DeviceSerial, FieldType.Double);
+            entrySchema.AddField(Columns.DeviceSerial, FieldType.Text);
 
             entrySchema.AddField(Columns.LMI, FieldType.Double);
             entrySchema.AddField(Columns.PLMI, FieldType.Double);
@@ -713,10 +713,11 @@ namespace BraneRix.ComponentModel
             {
                 // Each field in this block is read in turn, and any exception stops the rest of
                 // the block silently. Fields after the failing one keep their previous values.
-                _Index = Convert.ToInt32(record["Index"]);
-                _SubjectID = record[Columns.SubjectID].ToString();
-                _Subject = record[Columns.SubjectName].ToString();
-                _Path = record[Columns.Path].ToString();
+                if (record.ContainsColumn("Index"))
+                    _Index = Convert.ToInt32(record["Index"]);
+                _SubjectID = record[Columns.SubjectID]?.ToString();
+                _Subject = record[Columns.SubjectName]?.ToString();
+                _Path = record[Columns.Path]?.ToString();
                 _SubjectGuid = (string)(record[Columns.SubjectGuid]); // This is required to not be NULL
                 _Gender = (GenderType)Enum.Parse(typeof(GenderType), record[Columns.Gender].ToString());
             }
@@ -745,9 +746,9 @@ namespace BraneRix.ComponentModel
                 _Duration = TimeSpan.FromSeconds(duration);
 
            
-            // Tags, status, file format, name, Guid, species and media must not be null here, or
+            // Status, file format, name, Guid, species and media must not be null here, or
             // ToString and Enum.Parse throw.
-            _Tags = record[Columns.Tags].ToString();
+            _Tags = record[Columns.Tags]?.ToString();
 
             if (record[Columns.DeviceSerial] != null)
             {
