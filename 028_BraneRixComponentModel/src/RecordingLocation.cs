@@ -202,9 +202,9 @@ namespace BraneRix.ComponentModel
 
         public override int GetHashCode()
         {
-            // This throws if the full path or the name field is null. It also uses the full path,
+            // A null full path or name field contributes zero to the hash. It also uses the full path,
             // which CompareTo ignores, so locations that compare equal can still hash differently.
-            return _FullPath.GetHashCode() ^ _RecordingName.GetHashCode();
+            return (_FullPath == null ? 0 : _FullPath.GetHashCode()) ^ (_RecordingName == null ? 0 : _RecordingName.GetHashCode());
         }
     }
 }
