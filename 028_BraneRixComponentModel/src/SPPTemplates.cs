@@ -22,8 +22,8 @@ namespace BraneRix.ComponentModel
 
 		public void Add(SPPTemplate channel)
 		{
-			// The duplicate check passes the DeviceID to Find, and Find compares it against Name.
-			if (this.Find(channel.DeviceID) == null)
+			// The duplicate check compares the DeviceID against the DeviceID of each existing template.
+			if (!this.ContainsDeviceID(channel.DeviceID))
 			{
 				this.templateSelfCollection.Add(channel);
 			}
