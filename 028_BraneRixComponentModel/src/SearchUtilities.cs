@@ -22,7 +22,7 @@ namespace BraneRix.ComponentModel
 			for (int i = 0; i < array2.Length; i++)
 			{
 				char c = array2[i];
-				input = Regex.Replace(input, c.ToString(), string.Format("[{0}]{1}", '^', c));
+				input = Regex.Replace(input, c.ToString(), string.Format("{0}{1}", '^', c));
 			}
 			// Leading or trailing spaces produce empty terms, and each empty term becomes a '%%'
 			// clause that matches everything.
