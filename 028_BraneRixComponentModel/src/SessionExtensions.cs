@@ -180,9 +180,10 @@ namespace BraneRix.ComponentModel
                             range.IncrementCount();
                         }
                     }
-                    else if (range != null && range.Count > 1)
+                    else if (range != null)
                     {
-                        periods.Add(session.IndexesToPeriod(range));
+                        if (range.Count > 1)
+                            periods.Add(session.IndexesToPeriod(range));
                         range = null;
                     }
 
