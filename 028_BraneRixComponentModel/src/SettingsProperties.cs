@@ -261,9 +261,19 @@ namespace BraneRix.ComponentModel
         {
             // The whole category is deleted before the write, so local overrides removed in memory
             // are also gone from the database.
-            DeleteCategory(localData, Category);
-            List<SettingsValue> values = _localValues.ToList();
-            localData.Write(values);
+            localData.BeginTransaction();
+            try
+            {
+                DeleteCategory(localData, Category);
+                List<SettingsValue> values = _localValues.ToList();
+                localData.Write(values);
+            }
+            catch
+            {
+                localData.CancelTransaction();
+                throw;
+            }
+            localData.CommitTransaction();
         }
 
         /// <summary>
