@@ -13,7 +13,7 @@ namespace BraneRix.ComponentModel
         /// <param name="value">The value.</param>
         public static void SetValue(this SettingsProperties properties, string key, object value)
         {
-            SetValue(properties, key, value, value.GetSettingsFieldType());
+            SetValue(properties, key, value is DateTime ? ((DateTime)value).Ticks : value, value.GetSettingsFieldType());
         }
 
         /// <summary>
@@ -221,8 +221,8 @@ namespace BraneRix.ComponentModel
         }
 
         /// <summary>
-        /// Unknown types fall back to Text. DateTime maps to Ticks, but the caller still passes the
-        /// DateTime object itself as the value.
+        /// Unknown types fall back to Text. DateTime maps to Ticks, and the caller passes the
+        /// DateTime ticks as the value.
         /// </summary>
         internal static FieldType GetSettingsFieldType(this object value)
         {
