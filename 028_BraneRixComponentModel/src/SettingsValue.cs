@@ -42,7 +42,7 @@ namespace BraneRix.ComponentModel
             SetCategory(string.Intern(category));
             SetName(string.Intern(name));
             SetKey(string.Intern(key));
-            SetUserName(string.Intern(userName));
+            SetUserName(userName == null ? null : string.Intern(userName));
             SetType(type);
             _value = value;
             SetLocked(locked);
