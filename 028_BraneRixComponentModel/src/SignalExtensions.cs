@@ -85,8 +85,8 @@ namespace BraneRix.ComponentModel
                 // Indices before the session start are clamped to zero so a period that starts
                 // early still reads from the first sample.
                 epoch = new EpochCursor(Math.Max(0L, session.DateToIndex(period.From)));
-                // This is used as a count of samples to read, capped at the session length.
-                long last = Math.Min(session.NumberOfSamples, session.DateToIndex(period.To) + 1 - epoch.StartIndex);
+                // This is used as a count of samples to read, capped at the samples remaining in the session.
+                long last = Math.Min(session.NumberOfSamples - epoch.StartIndex, session.DateToIndex(period.To) + 1 - epoch.StartIndex);
                 double[] samples = session.ReadSamples(epoch.StartIndex, last, ReadOptions.None);
 
                 foreach (double d in samples)
@@ -367,8 +367,7 @@ namespace BraneRix.ComponentModel
 
             double value;
             var samples = signal.Sessions.Items
-                .Select(session => session.NumberOfSamples / 2 - 250)
-                .Select(count => signal.ReadSamples(count, 500, ReadOptions.None));
+                .Select(session => session.ReadSamples(Math.Max(0L, session.NumberOfSamples / 2 - 250), Math.Min(500L, session.NumberOfSamples), ReadOptions.None));
             foreach (double _val in samples.SelectMany(samplex => samplex))
             {
                 value = _val;
