@@ -223,7 +223,8 @@ namespace BraneRix.ComponentModel {
                 {
                     // The type in place before the alias is saved, so setting Alias to null can
                     // bring it back.
-                    originalType = Parse(this.MainType, this.SubType, this.Reference);
+                    if (originalType == null)
+                        originalType = Parse(this.MainType, this.SubType, this.Reference);
                     SignalType parse = Parse(alias.Type);
                     this.MainType = parse.MainType;
                     this.SubType = parse.SubType;
@@ -342,7 +343,8 @@ namespace BraneRix.ComponentModel {
                 return false;
             }
             // Equality also needs the same IsInverted flag, but GetHashCode uses FullType only.
-            // This is still consistent, because equal objects always share a FullType.
+            // This is still consistent, because equal objects always share a FullType up to case,
+            // and the hash ignores case.
             return (String.Compare(this.FullType, t.FullType, StringComparison.CurrentCultureIgnoreCase) == 0 &&
                 this.IsInverted == t.IsInverted);
         }
@@ -363,7 +365,7 @@ namespace BraneRix.ComponentModel {
         /// </returns>
         public override int GetHashCode()
         {
-            return this.FullType.GetHashCode();
+            return StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.FullType);
         }
 
         /// <summary>
@@ -558,10 +560,11 @@ namespace BraneRix.ComponentModel {
 
         void IDbSerializable.ReadFrom(Record record)
         {
-            // A missing or non-string field gives null, and IsEmpty would then throw.
-            mainType = record[ab.gx(465150858)] as string; 
-            subType = record[ab.gx(465150874)] as string; 
-            reference = record[ab.gx(465150949)] as string; 
+            // A missing or non-string field is read as an empty string.
+            fullType = null;
+            mainType = string.Intern(record[ab.gx(465150858)] as string ?? String.Empty); 
+            subType = string.Intern(record[ab.gx(465150874)] as string ?? String.Empty); 
+            reference = string.Intern(record[ab.gx(465150949)] as string ?? String.Empty); 
            
         }
 
