@@ -44,8 +44,8 @@ namespace BraneRix.ComponentModel
 
         public override bool Matches(MarkerType type)
         {
-            // The comparison is exact and ordinal. An inverted classification accepts every type.
-            return IsInverted || type.Classification.Value == Value;
+            // The comparison is exact and ordinal. An inverted classification accepts every other type.
+            return (type.Classification.Value == Value) != IsInverted;
         }
 
         public override Expression Clone()
