@@ -852,9 +852,9 @@ namespace BraneRix.ComponentModel
                 hourMinute = "0" + hourMinute;
             }
 
-            string hoursFormat = "HH";
+            string hoursFormat = "hh";
             // An empty AM/PM designator marks a 24-hour culture, which gets the "H" format without
-            // padding. 12-hour cultures get "HH" plus the designator.
+            // padding. 12-hour cultures get "hh" plus the designator.
             string tod = tickDate.ToString("tt");
             if (tod.Length == 0)
             {
@@ -872,11 +872,11 @@ namespace BraneRix.ComponentModel
                 tickStr = tickStr + ":" + hourMinuteSecond;
 
                 // Below 0.1 minutes (6 s) of spacing, milliseconds are added with trailing zeros
-                // removed. Because the value is not padded first, 50 ms shows as ".5", the same as
-                // 500 ms.
+                // removed. The value is padded to three digits first, so 50 ms shows as ".05" and
+                // 500 ms as ".5".
                 if (minuteSkip < 0.1 && tickDate.Millisecond != 0)
                 {
-                    string millisecondStr = tickDate.Millisecond.ToString();
+                    string millisecondStr = tickDate.Millisecond.ToString("000");
                     tickStr = tickStr + "." + millisecondStr.TrimEnd(new char[] { '0' });
                 }
             }
