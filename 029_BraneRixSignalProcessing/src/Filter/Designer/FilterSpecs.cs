@@ -108,7 +108,7 @@ namespace BraneRix.SignalProcessing.Filter.Designer
         {
             get
             {
-                return FilterType.IIR;
+                return FilterType.FIR;
             }
         }
 
