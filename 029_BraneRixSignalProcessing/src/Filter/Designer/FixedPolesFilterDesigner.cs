@@ -135,19 +135,16 @@ namespace BraneRix.SignalProcessing.Filter.Designer {
 			// expanded here.
 			if(!ExpandPolygon(raw_alpha1, raw_alpha2))
 				return false;
-			// Returns false when the DC gain real part is below EPS, which includes any negative
-			// value.
-			if (DCGain.Real < EPS) {
+			// Returns false when the passband gain real part (DC for low-pass, Nyquist for
+			// high-pass) is below EPS, which includes any negative value.
+			if ((CutoffType == FilterCutoffType.HighPass ? HFGain : DCGain).Real < EPS) {
 				return false;
 			}
-			// Only xCoeffs[1] and yCoeffs[0..3] are copied, regardless of Order.
-			Numerator = new double[1];
-			Denumerator = new double[4];
-			Numerator[0] = _xCoeffs[1];
-			Denumerator[0] = _yCoeffs[0];
-			Denumerator[1] = _yCoeffs[1];
-			Denumerator[2] = _yCoeffs[2];
-			Denumerator[3] = _yCoeffs[3];
+			// xCoeffs[0..zeros] and yCoeffs[0..poles] are copied, matching the designed order.
+			Numerator = new double[_zPlaneCoeffs._numberOfZeros + 1];
+			Denumerator = new double[_zPlaneCoeffs._numberOfPoles + 1];
+			Array.Copy(_xCoeffs, Numerator, Numerator.Length);
+			Array.Copy(_yCoeffs, Denumerator, Denumerator.Length);
 			return true;
 		}
 
