@@ -26,9 +26,9 @@ namespace BraneRix.SignalProcessing.Filter {
 			_upFactor = newSamplingRate / gcm;
 			_downFactor = originalSamplingRate / gcm;
 
-			Filter.Designer.FIRWindowFilterDesigner fd = new Filter.Designer.FIRWindowFilterDesigner(originalSamplingRate);
-			// Cutoff below half the new rate leaves a transition margin against aliasing.
-			fd.CutoffFrequency = newSamplingRate / 2.2;
+			Filter.Designer.FIRWindowFilterDesigner fd = new Filter.Designer.FIRWindowFilterDesigner(originalSamplingRate * _upFactor);
+			// Cutoff below half the lower of the two rates leaves a transition margin against aliasing.
+			fd.CutoffFrequency = Math.Min(originalSamplingRate, newSamplingRate) / 2.2;
 			fd.Degree = Math.Max(10, 2 * originalSamplingRate / 2);
 			fd.Create();
 			_delayLine = new double[originalSamplingRate];
