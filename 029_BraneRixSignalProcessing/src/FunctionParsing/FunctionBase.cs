@@ -88,18 +88,21 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         protected double box(double x)
         {
             double xp = x % pi2;
+            if (xp < 0) xp += pi2;
             return ((xp) < pi) ? 1.0 : -1.0;
         }
         ///<summary>Returns a periodic ramp function with a slope of 1, and a period of of 2*pi.<summary> 
         protected double ramp(double x)
         {
             double xp = x % pi2;
+            if (xp < 0) xp += pi2;
             return xp / pi2;
         }
         ///<summary>Returns a trintgle tooth function with a period of of 2*pi.<summary> 
         protected double tri(double x)
         {
             double xp = x % pi2;
+            if (xp < 0) xp += pi2;
             return ((xp) < pi) ? xp / pi : (pi2 - xp) / pi;
         }
         ///<summary>Returns the largest integer value less then or equal to <paramref name="x"/><summary> 
