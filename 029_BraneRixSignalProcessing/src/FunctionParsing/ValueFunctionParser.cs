@@ -41,6 +41,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         {
             if (string.IsNullOrEmpty(function))
                 return false;
+            // Only plain math tokens and the comparisons iif takes are accepted; member access (a dot before a name) is not.
+            if (Regex.IsMatch(function, @"[^0-9a-zA-Z_\s+\-*/%^(),.<>=!&|?:]|\.\s*[a-zA-Z_]"))
+                return false;
             _function = ParseFunction(function);
             return Init();
         }
