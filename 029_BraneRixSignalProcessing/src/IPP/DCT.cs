@@ -43,7 +43,7 @@ namespace BraneRix.SignalProcessing.IPP
             /// </summary>
             public bool Valid
             {
-                get { return _pointer.ToInt32() != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
@@ -68,7 +68,7 @@ namespace BraneRix.SignalProcessing.IPP
             }
             public bool Valid
             {
-                get { return _pointer.ToInt32() != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
@@ -93,7 +93,7 @@ namespace BraneRix.SignalProcessing.IPP
             }
             public bool Valid
             {
-                get { return _pointer.ToInt32() != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
@@ -118,7 +118,7 @@ namespace BraneRix.SignalProcessing.IPP
             }
             public bool Valid
             {
-                get { return _pointer.ToInt32() != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
