@@ -35,7 +35,7 @@ namespace BraneRix.SignalProcessing.IPP
             /// </summary>
             public bool Valid
             {
-                get { return _pointer.ToInt32() != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
@@ -60,7 +60,7 @@ namespace BraneRix.SignalProcessing.IPP
             }
             public bool Valid
             {
-                get { return _pointer.ToInt32() != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
