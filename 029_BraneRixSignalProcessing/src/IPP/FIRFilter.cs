@@ -429,9 +429,9 @@ namespace BraneRix.SignalProcessing.IPP
             {
                 get
                 {
-                    // ToInt32 throws OverflowException on a 64-bit process when the pointer does
-                    // not fit in 32 bits.
-                    return (_pointer.ToInt32() != 0);
+                    // The full pointer width is compared, so this works on 32-bit and 64-bit
+                    // processes alike.
+                    return (_pointer != IntPtr.Zero);
                 }
             }
         }
@@ -456,7 +456,7 @@ namespace BraneRix.SignalProcessing.IPP
             {
                 get
                 {
-                    return (_pointer.ToInt32() != 0);
+                    return (_pointer != IntPtr.Zero);
                 }
             }
         }
@@ -481,7 +481,7 @@ namespace BraneRix.SignalProcessing.IPP
             {
                 get
                 {
-                    return (_pointer.ToInt32() != 0);
+                    return (_pointer != IntPtr.Zero);
                 }
             }
         }
