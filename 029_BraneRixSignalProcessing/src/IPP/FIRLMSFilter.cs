@@ -110,7 +110,7 @@ namespace BraneRix.SignalProcessing.IPP
             {
                 get
                 {
-                    return (_pointer.ToInt32() != 0);
+                    return (_pointer != IntPtr.Zero);
                 }
             }
         }
