@@ -104,9 +104,9 @@ namespace BraneRix.SignalProcessing.IPP
 
             public bool Valid
             {
-                // The cast to int throws OverflowException in a 64-bit process when the handle
-                // does not fit in 32 bits.
-                get { return (int)_pointer != 0; }
+                // The handle is compared at its full width, so this works in both 32-bit and
+                // 64-bit processes.
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
@@ -122,7 +122,7 @@ namespace BraneRix.SignalProcessing.IPP
 
             public bool Valid
             {
-                get { return (int)_pointer != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
         /// <summary>
@@ -141,7 +141,7 @@ namespace BraneRix.SignalProcessing.IPP
 
             public bool Valid
             {
-                get { return (int)_pointer != 0; }
+                get { return _pointer != IntPtr.Zero; }
             }
         }
 
@@ -249,10 +249,10 @@ namespace BraneRix.SignalProcessing.IPP
 
         public static void Filter(Int16[] samples, Int16[] result, IppsIIRState64f_16s state, int scaleFactor)
         {
-            // This overload neither checks for null nor turns a native status into an exception,
-            // so errors pass silently; result must be allocated by the caller with at least
+            // This overload does not check for null, but a failing native status is thrown as an
+            // exception; result must be allocated by the caller with at least
             // samples.Length elements.
-            ippsIIR64f_16s_Sfs(samples, result, samples.GetLength(0), state.Pointer, scaleFactor);
+            ThrowOnFailure(ippsIIR64f_16s_Sfs(samples, result, samples.GetLength(0), state.Pointer, scaleFactor));
         }
 
         /// <summary>
