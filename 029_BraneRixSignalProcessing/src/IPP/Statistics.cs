@@ -729,8 +729,10 @@ namespace BraneRix.SignalProcessing.IPP
         /// <returns>Result</returns>
         public static float NormDiff(float[] source1, float[] source2, NormOp normOp)
         {
-            // Only source1 is null-checked. source2 is handed to the native call unchecked.
+            // Only source1 is null-checked. A null source2 is handed to the native call.
             ErrorHandling.ThrowOnNull(source1);
+            if (source2 != null && source2.Length < source1.Length)
+                throw new System.ArgumentException("source2 is shorter than source1", "source2");
             var result = 0f;
             switch (normOp)
             {
@@ -765,6 +767,8 @@ namespace BraneRix.SignalProcessing.IPP
         {
             // Only source1 is checked for null here, the same as in the float overload.
             ErrorHandling.ThrowOnNull(source1);
+            if (source2 != null && source2.Length < source1.Length)
+                throw new System.ArgumentException("source2 is shorter than source1", "source2");
             double result;
             switch (normOp)
             {
@@ -828,6 +832,8 @@ namespace BraneRix.SignalProcessing.IPP
             // The result is written into source2 in place. Each element becomes max(source1[i],
             // source2[i]) for i below source1.Length. Passing source2 by ref does not replace the
             // array; its contents are overwritten.
+            if (source2.Length < source1.Length)
+                throw new System.ArgumentException("source2 is shorter than source1", "source2");
             ErrorHandling.ThrowOnFailure(ippsMaxEvery_32f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -842,6 +848,8 @@ namespace BraneRix.SignalProcessing.IPP
             ErrorHandling.ThrowOnNull(source2);
             // This works in place on source2, storing min(source1[i], source2[i]). source2 must be
             // at least as long as source1.
+            if (source2.Length < source1.Length)
+                throw new System.ArgumentException("source2 is shorter than source1", "source2");
             ErrorHandling.ThrowOnFailure(ippsMinEvery_32f_I(source1, source2, source1.GetLength(0)));
         }
         #endregion
