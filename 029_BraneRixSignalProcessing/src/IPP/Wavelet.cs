@@ -65,7 +65,7 @@ namespace BraneRix.SignalProcessing.IPP
 		[DllImport("ippspx.dll")]
 		private static extern ErrorHandling.StatusCodes ippsWTHaarFwd_64f([MarshalAs(UnmanagedType.LPArray)] double[] pSrc, int lenSrc, [MarshalAs(UnmanagedType.LPArray)] double[] pDstLow, [MarshalAs(UnmanagedType.LPArray)] double[] pDstHigh);
 		/// <summary>
-		/// lenDst is passed the band length by the callers below, not the reconstructed length.
+		/// lenDst is passed the reconstructed length by the callers below, not the band length.
 		/// </summary>
 		[DllImport("ippspx.dll")]
 		private static extern ErrorHandling.StatusCodes ippsWTHaarInv_32f([MarshalAs(UnmanagedType.LPArray)] float[] pSrcLow, [MarshalAs(UnmanagedType.LPArray)] float[] pSrcHigh, [MarshalAs(UnmanagedType.LPArray)] float[] pDst, int lenDst);		
@@ -336,9 +336,9 @@ namespace BraneRix.SignalProcessing.IPP
 			// The reconstructed length is twice the band length. For example, 4 low and 4 high
 			// values give 8 samples.
 			float[] retVal = new float[srcLow.GetLength(0) * 2];
-			// The band length goes in the lenDst slot of the native signature, as it does in the
+			// The reconstructed length goes in the lenDst slot of the native signature, as it does in the
 			// double overload.
-			ErrorHandling.ThrowOnFailure(ippsWTHaarInv_32f(srcLow, srcHigh, retVal, srcLow.Length));
+			ErrorHandling.ThrowOnFailure(ippsWTHaarInv_32f(srcLow, srcHigh, retVal, retVal.Length));
 			return retVal;
 		}
 		/// <summary>
@@ -352,9 +352,9 @@ namespace BraneRix.SignalProcessing.IPP
 			ErrorHandling.ThrowOnNull(srcHigh);
 			ErrorHandling.ThrowOnNull(srcLow);
 			double[] retVal = new double[srcLow.GetLength(0) * 2];
-			// The band length goes in the lenDst slot, as in the float overload; retVal is twice
-			// that length.
-			ErrorHandling.ThrowOnFailure(ippsWTHaarInv_64f(srcLow, srcHigh, retVal, srcLow.Length));
+			// The reconstructed length goes in the lenDst slot, as in the float overload; retVal is
+			// twice the band length.
+			ErrorHandling.ThrowOnFailure(ippsWTHaarInv_64f(srcLow, srcHigh, retVal, retVal.Length));
 			return retVal;
 		}
 
