@@ -498,8 +498,8 @@ namespace BraneRix.SignalProcessing
             double amb = a - b;
             double apb = a + b;
 
-            double real = Math.Asin( apb );
-            double imag = Math.Log( amb + Math.Sqrt( Math.Pow( amb, 2.0 ) - 1.0 ) );
+            double real = Math.Asin( amb );
+            double imag = Math.Log( apb + Math.Sqrt( Math.Pow( apb, 2.0 ) - 1.0 ) );
 
             if ( complex.Imag < 0.0 )
                 return new Complex( real, -imag );
@@ -1611,7 +1611,7 @@ namespace BraneRix.SignalProcessing
 
                         if ( useIt )
                         {
-                            locations.Add( i );
+                            locations.Add( i - 1 );
                             resultValues.Add( first );
                             lastLocal = i;
                         }
