@@ -31,8 +31,17 @@ namespace BraneRix.SignalProcessing.Spectral
 			_windowType = windowType; _fftOrder = fftOrder; _actions = actions;
 			_spec = new IPP.FFT.IppsFFTSpec_C_64f();
 			// This spec belongs to the instance and is reused by every Forward and Inverse call;
-			// it is never freed here.
+			// it is freed when the instance is finalized.
 			IPP.FFT.Init(fftOrder, normalize ? IPP.Transform.IppsTransformFlags.DivideForwardByN : IPP.Transform.IppsTransformFlags.DivideInverseByN, IPP.Transform.IppsTransformHint.ippAlgHintNone, out _spec);
+		}
+
+		~FFT()
+		{
+			if (_spec != null && _spec.Valid)
+			{
+				IPP.FFT.Free(_spec);
+				_spec = null;
+			}
 		}
 
 		public int FFTOrder
@@ -47,6 +56,10 @@ namespace BraneRix.SignalProcessing.Spectral
 
 		public Spectrum Forward(double[] data)
 		{
+			if (NextFFTLength(data.Length) != OrderToLength(_fftOrder))
+			{
+				throw new ArgumentException("The data length does not match the FFT order.");
+			}
 			return Forward(data, _actions, _spec);
 		}
 
