@@ -34,8 +34,8 @@ namespace BraneRix.SignalProcessing.Spectral
 			// use full spectrum in calculation
 			double[] magnitude = _periodogram.Calculate(data, true);
 
-			// then factor in the scaling of the windows when calculating powerbands
-			return CalculatePowerbands(magnitude, SignalWindow.GetPowerScalingFactor(_windowType));
+			// the periodogram already factors in the scaling of the windows
+			return CalculatePowerbands(magnitude, 1.0);
 		}
 	}
 }
