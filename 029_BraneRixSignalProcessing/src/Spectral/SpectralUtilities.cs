@@ -91,7 +91,7 @@ namespace BraneRix.SignalProcessing.Spectral
 			int N = data.GetLength(0);
 			// The sampling rate is fixed at 8000, whatever the data rate is.
 			int fs = 8000;
-			double freqInterval = fs / (double)N;
+			double freqInterval = fs / (double)FFT.NextFFTLength(N);
 
 			int RPMmin = 50;
 
@@ -99,7 +99,7 @@ namespace BraneRix.SignalProcessing.Spectral
 			int xX = (int)Math.Ceiling(RPMmin / freqInterval);
 
 			//only care about freqs up to 8000/8 = 1000 Hz
-			int lastBin = N / (2 * 4);
+			int lastBin = FFT.NextFFTLength(N) / (2 * 4);
 
 			//Use a hamming window
 			int fftN = FFT.NextFFTLength(data.GetLength(0));
