@@ -32,8 +32,8 @@ namespace BraneRix.SignalProcessing.Spectral
 				pos += overlapSize;
 			}
 
-			// The divisor is count - 1, not count; with only one segment it is zero.
-			psdEst /= _windowScalingFactor * (count - 1.0);
+			// The sum is averaged over the number of segments.
+			psdEst /= _windowScalingFactor * count;
 
 			return CalculateSingleSidedSpectrum(psdEst, samplingRate);
 		}
@@ -50,8 +50,8 @@ namespace BraneRix.SignalProcessing.Spectral
 
 			if (isEven)
 			{
-				// For even lengths the Nyquist bin is left out and the last kept bin is halved.
-				DoubleVector singleSided = periodogram.SubVector(0, periodogram.Length / 2); // required for an even number of elements
+				// For even lengths the Nyquist bin is kept and halved.
+				DoubleVector singleSided = periodogram.SubVector(0, (periodogram.Length / 2) + 1); // required for an even number of elements
 				singleSided *= 2.0 / samplingFrequency;
 				singleSided[0] = singleSided[0] / 2; // DC component must be divided by 2
 				singleSided[singleSided.Length - 1] = singleSided[singleSided.Length - 1] / 2; // last bin must be divided by 2
