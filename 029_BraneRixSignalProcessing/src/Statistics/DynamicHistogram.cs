@@ -80,8 +80,8 @@ namespace BraneRix.SignalProcessing.Statistics
 		public double ValueAt(double ratio)
 		{
 			SortSamplesIfNecessary();
-			// A ratio of 1.0 or more, or an empty histogram, indexes past the end.
-			return _samples[IndexAt(ratio)];
+			// The index is capped at the last sample; an empty histogram indexes past the end.
+			return _samples[Math.Min(IndexAt(ratio), _samples.Count - 1)];
 		}
 	}
 }
