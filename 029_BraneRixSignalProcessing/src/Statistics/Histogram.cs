@@ -139,7 +139,7 @@ namespace BraneRix.SignalProcessing.Statistics
         {
             int index = GetIndex(sample);
             // Samples outside the bin range are dropped and do not count toward _sum; GetIndex
-            // truncates toward zero, so a value slightly below _min still lands in bin 0.
+            // floors, so a value slightly below _min gives a negative index and is dropped.
             if (index >= 0 && index < _values.Length)
             {
                 _values[index] += _unit;
@@ -254,20 +254,20 @@ namespace BraneRix.SignalProcessing.Statistics
         {
             double tmpVal = 0;
             double mass = Mass;
-            // The cut-off is taken on value-weighted mass, not on sample count, so the result
-            // differs from a count-based centile when bin edges are not all positive.
-            double cutOffMass = mass * centile;
+            // The cut-off is taken on the accumulated sample units, so each sample counts
+            // once whatever its bin edge.
+            double cutOffMass = _sum * centile;
             for (int n = 0; n < _values.Length; n++)
             {
-                tmpVal = tmpVal + (_min + n * _bin) * _values[n];
-                // Returns the left edge of the first bin whose running mass passes the cut-off.
-                if (tmpVal > cutOffMass)
+                tmpVal = tmpVal + _values[n];
+                // Returns the left edge of the first occupied bin whose running total reaches the cut-off.
+                if (tmpVal >= cutOffMass && _values[n] > 0)
                 {
                     return _min + (n) * _bin;
                 }
             }
-            // -1 is returned when the cut-off is never exceeded, for example with an empty
-            // histogram or a centile of 1 or more.
+            // -1 is returned when the cut-off is never reached, for example with an empty
+            // histogram or a centile above 1.
             return -1;
         }
 
@@ -315,9 +315,9 @@ namespace BraneRix.SignalProcessing.Statistics
 
         public int GetIndex(double value)
         {
-            // A cast truncates toward zero, so values between _min - _bin and _min map to 0;
+            // Floor maps values below _min to negative indices;
             // callers must range-check the result.
-            return (int)((value - _min) / _bin);
+            return (int)Math.Floor((value - _min) / _bin);
         }
 
         /// <summary>
