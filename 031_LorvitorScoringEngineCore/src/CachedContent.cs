@@ -21,6 +21,7 @@ namespace Lorvitor.ScoringEngine.Core
             // unchanged.
             if(period.IsEmpty) return;
             Period invalidated;
+            int version;
             lock (Padlock)
             {
                 // Invalidate returns the union of the requested period with every period it
@@ -28,6 +29,7 @@ namespace Lorvitor.ScoringEngine.Core
                 // range.
                 invalidated = _content.Invalidate(period);
                 _periods.Subtract(invalidated);
+                version = _version;
             }
 
             // The query runs outside the lock so a slow source does not block readers; the region
@@ -36,6 +38,8 @@ namespace Lorvitor.ScoringEngine.Core
 
             lock (Padlock)
             {
+                // Content changed while the query ran; leave the region uncovered.
+                if (version != _version) return;
                 foreach (var marker in result.ToMarkers())
                 {
                     _content.Add(marker);
@@ -52,6 +56,7 @@ namespace Lorvitor.ScoringEngine.Core
             {
                 var invalidated = _content.Invalidate(period);
                 _periods.Subtract(invalidated);
+                _version++;
             }
         }
 
@@ -61,6 +66,7 @@ namespace Lorvitor.ScoringEngine.Core
             {
                 _periods = new Periods();
                 _content = new EventContainer();
+                _version++;
             }
         }
 
@@ -69,18 +75,21 @@ namespace Lorvitor.ScoringEngine.Core
             lock (Padlock)
             {
                 _content.Remove(marker);
+                _version++;
             }
         }
 
         private object Padlock = new object();
         private Periods _periods = new Periods();
         private IMarkerSet _content = new EventContainer();
+        private int _version;
 
         public void Add(Marker marker)
         {
             lock (Padlock)
             {
                 _content.Add(marker);
+                _version++;
                 // A single added marker also marks its own period as covered, so IsSynchronizedIn
                 // can answer true for it without a query.
                 _periods.OrWith(marker.Period);
@@ -111,7 +120,10 @@ namespace Lorvitor.ScoringEngine.Core
         {
             // An empty period always counts as synchronized.
             if (period.IsEmpty) return true;
-            return period.IsRelatedToAnyOf(_periods, Period.Relation.CoverOrLess);
+            lock (Padlock)
+            {
+                return period.IsRelatedToAnyOf(_periods, Period.Relation.CoverOrLess);
+            }
         }
     }
 }
