@@ -84,7 +84,7 @@ namespace Lorvitor.ScoringEngine.Core
             _signalIndicesToTypeNames[signalIndex].Add(typeName);
             // Adds the data slot together with the type name so both lists keep the same length
             // and order.
-            _signalToTypeNameData[signalIndex].Add(new EventData(_signals[signalIndex], typeName));
+            _signalToTypeNameData[signalIndex].Add(new EventData(signalIndex == EmptyLocationIndex ? null : _signals[signalIndex], typeName));
             return _signalIndicesToTypeNames[signalIndex].Count - 1;
         }
 
@@ -400,7 +400,7 @@ namespace Lorvitor.ScoringEngine.Core
             // Lookups here never add signals or type names, so removing an unknown marker leaves
             // the container unchanged and returns false.
             var signalIndex = GetLocationIndex(marker.Key.Location);
-            if(signalIndex == null) return false;
+            if(signalIndex == null || !_signalIndicesToTypeNames.ContainsKey(signalIndex.Value)) return false;
             var typeNameIndex = GetTypeNameIndex(signalIndex.Value, marker.Key.Type.Name);
             if(typeNameIndex == null) return false;
             var existing = _signalToTypeNameData[signalIndex.Value][typeNameIndex.Value];
