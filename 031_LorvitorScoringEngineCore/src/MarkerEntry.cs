@@ -35,7 +35,7 @@ namespace Lorvitor.ScoringEngine.Core
 
         public override int GetHashCode()
         {
-            return base.GetHashCode() ^ IsDeleted.GetHashCode();
+            return _marker.GetHashCode() ^ IsDeleted.GetHashCode();
         }
 
         internal bool MatchesAction(ScoreAction action)
