@@ -125,6 +125,7 @@ namespace Lorvitor.ScoringEngine.Core
 
 					// fix this entry
 					existEntry.TypeIndex = typeIndex;
+					existEntry.EpochTo = epoch;
 
 					// insert new range
 					InsertAtSuggested(entry2, result.Position + 1);
