@@ -492,9 +492,9 @@ namespace BraneRix.Devices.MiddleWareInterface
             SetSerialPortFunc(this._id, null);
             SetProcessImpFunc(this._id, null);
 
-            // Dispose has no guard, so a second call frees the same pointer again; it must be
-            // called once.
+            // The pointer is cleared after freeing, so a second call frees nothing.
             Marshal.FreeHGlobal(this._xpodGlobalBuffer);
+            this._xpodGlobalBuffer = IntPtr.Zero;
 
         }
 
@@ -879,12 +879,12 @@ namespace BraneRix.Devices.MiddleWareInterface
             byte tmp;
 
             // Entries after index 58 are ignored. If fewer than 59 flags are given, the remaining
-            // bytes are never written and keep whatever AllocHGlobal left in them.
+            // bytes are set to 0.
             int channelCount = Math.Min(channels.Length, 59);
 
-            for (i = 0; i < channelCount; i++)
+            for (i = 0; i < 59; i++)
             {
-                tmp = channels[i] ? (byte)0x01 : (byte)0x00;
+                tmp = (i < channelCount && channels[i]) ? (byte)0x01 : (byte)0x00;
                 Marshal.WriteByte(chnls, i, tmp);
             }
 
