@@ -104,8 +104,9 @@ namespace BraneRix.AnalysisEngine
             {
                 throw;
             }
-            catch
+            catch (Exception e)
             {
+                LogError(e.Message);
             }
         }
 
