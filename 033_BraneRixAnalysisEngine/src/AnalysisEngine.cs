@@ -139,9 +139,9 @@ namespace BraneRix.AnalysisEngine
         public void Initialize(Period analysisPeriod, bool allowDetectorFailures)
         {
             _allowDetectorFailures = allowDetectorFailures;
-            // Streams opened by an earlier run are dropped before new ones are opened for this
-            // run.
-            _streams.Reset();
+            // Streams opened by an earlier run are unlocked and dropped before new ones are opened
+            // for this run.
+            Ended();
 
             foreach (var item in _analysisEntries.All.ToArray())
             {
