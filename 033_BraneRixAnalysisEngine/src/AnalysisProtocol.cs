@@ -55,6 +55,7 @@ namespace BraneRix.AnalysisEngine
 		public AnalysisProtocol( AnalysisProtocol src ) : 
 			this( src.Info, src.Description, src.Category, src.AllowDetectorFailures, src._items, src.IsGlobal )
 		{
+			Keywords = src.Keywords;
 		}
 		
 		/// <summary>
@@ -204,10 +205,10 @@ namespace BraneRix.AnalysisEngine
 
 			// Name is required: a missing Name element throws a NullReferenceException here, while
 			// the other elements are optional.
-			Info.Name = node[Schema.Name].InnerXml;
-			if (node[Schema.Description] != null) Description = node[Schema.Description].InnerXml;
-			if (node[Schema.Keywords] != null) Keywords = node[Schema.Keywords].InnerXml;
-			if (node[Schema.Category] != null) Category = node[Schema.Category].InnerXml;
+			Info.Name = node[Schema.Name].InnerText;
+			if (node[Schema.Description] != null) Description = node[Schema.Description].InnerText;
+			if (node[Schema.Keywords] != null) Keywords = node[Schema.Keywords].InnerText;
+			if (node[Schema.Category] != null) Category = node[Schema.Category].InnerText;
 			// bool.Parse throws on anything other than true or false, ignoring case and
 			// surrounding whitespace.
 			if (node[Schema.AllowDetectorFailure] != null) AllowDetectorFailures = bool.Parse(node[Schema.AllowDetectorFailure].InnerText);
