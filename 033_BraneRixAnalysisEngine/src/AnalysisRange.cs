@@ -194,7 +194,9 @@ namespace BraneRix.AnalysisEngine
 				throw new ArgumentException("Start index greater then stop index.");
 			}
 			List<BraneRix.AnalysisEngine.AnalysisRange> list = new List<BraneRix.AnalysisEngine.AnalysisRange>();
-			ranges = BraneRix.AnalysisEngine.AnalysisRange.Or(ranges);
+			List<BraneRix.AnalysisEngine.AnalysisRange> merged = BraneRix.AnalysisEngine.AnalysisRange.Or(ranges);
+			merged.Sort();
+			ranges = merged;
 			if (ranges.Count == 0)
 			{
 				list.Add(new BraneRix.AnalysisEngine.AnalysisRange(start, stop));
@@ -208,7 +210,7 @@ namespace BraneRix.AnalysisEngine
 					{
 						num = current.LastIndex;
 					}
-					else
+					else if (current.FirstIndex > num)
 					{
 						list.Add(new BraneRix.AnalysisEngine.AnalysisRange(num, current.FirstIndex));
 					}
