@@ -193,12 +193,13 @@ namespace BraneRix.AnalysisEngine
                     catch (Exception exc)
                     {
                         Utilities.LogException(exc, _logger, "application");
+                        return;
                     }
                 }
 
                 // The local table is cleared before writing, so protocols removed from the list
-                // disappear from storage. A protocol that failed to serialize above is lost as
-                // well.
+                // disappear from storage. If a protocol failed to serialize above, storage is
+                // left untouched.
                 _localData.DeleteAll<AnalysisProtocolDescription>();
                 _localData.Write(descriptions);
 
