@@ -83,6 +83,7 @@ namespace BraneRix.AnalysisEngine
 			this._lastAction = RangeTracker.LastAction.StopSession;
 			this._position = position;
 			this._activeRange = this.FullRangeFromPosition(this._position);
+			this._index = this._sessions.IndexOfKey(this._activeRange.Key);
 		}
 		public void SeekToEnd()
 		{
