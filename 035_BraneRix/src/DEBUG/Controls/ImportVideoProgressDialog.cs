@@ -80,6 +80,7 @@ namespace BraneRix.DEBUG.Controls {
             });
 
             _fileCopy.Copy(_sourceFiles.ToArray(), _destinationFiles.ToArray());
+            e.Cancel = _backgroundWorker.CancellationPending;
         }
 
         private void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
@@ -101,7 +102,9 @@ namespace BraneRix.DEBUG.Controls {
             }
 
             if (save) {
-                _bridge.Workspace.Recording.MediaChannels.Add(_mediaChannel);
+                if (_mediaChannel.Parts.Count > 0) {
+                    _bridge.Workspace.Recording.MediaChannels.Add(_mediaChannel);
+                }
                 VideoUtilities.UpdateVideoIndexFile(_bridge.Workspace.Recording);
             }
 
