@@ -453,6 +453,7 @@ namespace BraneRix.DEBUG.Controls
         private void UpdatePartNumbers(VideoFileEntry entry, int partNumber)
         {
             int start = partNumber + 1;
+            entry.PartNumber = partNumber;
 
             foreach (DataGridViewRow row in _videoFilesGridView.Rows)
             {
