@@ -40,6 +40,11 @@ using BraneRix.CommonStrings;
         private readonly SortedList<DateTime, FileInfo> _sortedVideoFiles = new SortedList<DateTime, FileInfo>();
 
         /// <summary>
+        /// Files chosen while a scan runs; they are scanned when it completes.
+        /// </summary>
+        private readonly List<string> _pendingFileNames = new List<string>();
+
+        /// <summary>
         /// The components.
         /// </summary>
         private IContainer components;
@@ -484,10 +489,37 @@ using BraneRix.CommonStrings;
             {
                 // Each pattern searches the whole tree below the folder, so a large tree is walked
                 // once per extension on the UI thread before the scan starts.
-                fileNames.AddRange(Directory.GetFiles(dialog.FileName, search, SearchOption.AllDirectories));
+                CollectFiles(dialog.FileName, search, fileNames);
             }
 
             this.StartFileScan(fileNames.ToArray());
+        }
+
+        /// <summary>
+        /// Adds the files matching the pattern in the folder and its readable subfolders.
+        /// </summary>
+        /// <param name="folder">
+        /// The folder.
+        /// </param>
+        /// <param name="search">
+        /// The search pattern.
+        /// </param>
+        /// <param name="fileNames">
+        /// The file names.
+        /// </param>
+        private static void CollectFiles(string folder, string search, List<string> fileNames)
+        {
+            try
+            {
+                fileNames.AddRange(Directory.GetFiles(folder, search));
+                foreach (string subFolder in Directory.GetDirectories(folder))
+                {
+                    CollectFiles(subFolder, search, fileNames);
+                }
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
         }
 
         /// <summary>
@@ -498,9 +530,15 @@ using BraneRix.CommonStrings;
         /// </param>
         private void StartFileScan(string[] fileNames)
         {
-            this._progressPictureBox.Image = Resources.spinner;
             // RunWorkerAsync throws InvalidOperationException if a scan is still running, so
-            // starting a second scan before the first finishes fails.
+            // a selection made before the first scan finishes waits for it.
+            if (this._backgroundWorker.IsBusy)
+            {
+                this._pendingFileNames.AddRange(fileNames);
+                return;
+            }
+
+            this._progressPictureBox.Image = Resources.spinner;
             this._backgroundWorker.RunWorkerAsync(fileNames);
         }
 
@@ -515,25 +553,29 @@ using BraneRix.CommonStrings;
         /// </param>
         private void AddFiles(IEnumerable<string> fileNames, DoWorkEventArgs e)
         {
-            // Files are keyed by creation time in a list that persists across scans, so a second
-            // file with the same creation time as one already held is silently dropped, and every
-            // earlier file is walked again on each scan.
+            // Files are keyed by creation time in a list that persists across scans; a file whose
+            // path is already held is skipped, and only the files new to this scan are walked.
             var invalidFileList = new List<string>();
+            var addedFiles = new List<FileInfo>();
 
             // sort by creation date
             foreach (var entry in fileNames.Select(filename => new FileInfo(filename)).Where(
-                info => !this._sortedVideoFiles.ContainsKey(info.CreationTime)))
+                info => !this._sortedVideoFiles.Values.Any(known =>
+                    string.Compare(known.FullName, info.FullName, StringComparison.OrdinalIgnoreCase) == 0)))
             {
-                if (!this._sortedVideoFiles.ContainsKey(entry.CreationTime))
+                DateTime key = entry.CreationTime;
+                while (this._sortedVideoFiles.ContainsKey(key))
                 {
-                    this._sortedVideoFiles.Add(entry.CreationTime, entry);
+                    key = key.AddTicks(1);
                 }
+
+                this._sortedVideoFiles.Add(key, entry);
+                addedFiles.Add(entry);
             }
 
-            // Re-walking files from earlier scans is harmless because FileAlreadySelected skips
-            // those whose full path is already in the bridge entries; a file the worker added to
-            // the list view but never copied into the bridge is not caught by that check.
-            foreach (FileInfo info in this._sortedVideoFiles.Values)
+            // FileAlreadySelected also skips files whose full path is already in the bridge
+            // entries carried over from an earlier visit.
+            foreach (FileInfo info in this._sortedVideoFiles.Values.Where(addedFiles.Contains))
             {
                 // The path comparison ignores case, so two spellings of the same Windows path
                 // count as one file.
@@ -643,6 +685,13 @@ using BraneRix.CommonStrings;
             // This runs after the worker, but it uses the bridge entries, which only change when
             // the page is left.
             this.UpdateChannelAndPartInfo();
+
+            if (this._pendingFileNames.Count > 0)
+            {
+                var pending = this._pendingFileNames.ToArray();
+                this._pendingFileNames.Clear();
+                this.StartFileScan(pending);
+            }
         }
 
         /// <summary>
