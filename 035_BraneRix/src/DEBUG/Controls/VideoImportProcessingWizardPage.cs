@@ -37,6 +37,11 @@ namespace BraneRix.DEBUG.Controls
 
         private void VideoGrabber_OnReencodingCompleted(object sender, TOnSourceFileToDestFileCompletedEventArgs e)
         {
+            if (_samples.Count > 0)
+            {
+                _signal.ActiveSession.Write(_samples.ToArray());
+                _samples.Clear();
+            }
         }
 
         private void VideoGrabber_OnReencodingProgress(object sender, TOnProgressEventArgs e)
@@ -111,9 +116,9 @@ namespace BraneRix.DEBUG.Controls
             if (_waveFormatIsSet && e.sampleBufferSize > 0)
             {
                 TimeSpan duration = TimeSpan.FromTicks(e.sampleStopTime - e.sampleStartTime);
-                // The sample count comes from the buffer's time span, not its byte size; the
-                // buffer is read as 16-bit values.
-                var values = GetMaxSamples(e.pSampleBuffer, (int) (_waveFormat.nSamplesPerSec*duration.TotalSeconds));
+                // The sample count comes from the buffer's byte size; the buffer is read as
+                // 16-bit values, first channel only.
+                var values = GetMaxSamples(e.pSampleBuffer, (int) (e.sampleBufferSize / (2 * Math.Max(1, (int)_waveFormat.nChannels))));
                 if (values.Length > 0)
                 {
                     foreach (var value in values)
@@ -151,7 +156,7 @@ namespace BraneRix.DEBUG.Controls
 
                 _sampleCount++;
 
-                pSample += 1;
+                pSample += Math.Max(1, (int)_waveFormat.nChannels);
 
                 if (_sampleCount%_batchSize == 0)
                 {
