@@ -250,7 +250,7 @@ namespace BraneRix.DEBUG.Controls
                 _startDatePicker.Value = entry.StartTime;
                 // The offset shown is rounded to 2 decimals; a start 75.456 s after the recording
                 // start shows as 75.46.
-                _offsetTextbox.Text = Math.Round((entry.StartTime - _bridge.Workspace.Recording.StartTime).TotalSeconds, 2).ToString();
+                _offsetTextbox.Text = Math.Round((entry.StartTime - _bridge.Workspace.Recording.StartTime).TotalSeconds, 2).ToString(CultureInfo.InvariantCulture);
                 switch (entry.StartTimeOption)
                 {
                     // Automatic entries are shown as fixed times, so editing them switches them to
