@@ -32,7 +32,8 @@ namespace BraneRix.DEBUG
 
         public static VideoInfo GetVideoInfo(string filename)
         {
-            VidGrabNoForm.VideoGrabber videoGrab = new VidGrabNoForm.VideoGrabber();
+            using (VidGrabNoForm.VideoGrabber videoGrab = new VidGrabNoForm.VideoGrabber())
+            {
             videoGrab.LicenseString = "YOUR-VIDEOGRABBER-LICENSE";
             long lDuration;
             long lFrameCount;
@@ -81,6 +82,7 @@ namespace BraneRix.DEBUG
                 };
             }
             return null;
+            }
         }
 
         /// <summary>
