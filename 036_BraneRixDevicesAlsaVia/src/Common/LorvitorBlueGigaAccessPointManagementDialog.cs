@@ -69,6 +69,14 @@ namespace BraneRix.Devices.AlsaVia.Common
             {
                 // The locator talks to the access point on port 10101 at the host address taken in
                 // the constructor.
+                if (_ipAddress == null)
+                {
+                    MessageBox.Show(this, "No access point address is available for this device.",
+                        "Access Point Error",
+                        MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    DialogResult = DialogResult.Cancel;
+                    return;
+                }
                 _deviceLocator = new LorvitorBluetoothDeviceLocator(_ipAddress.ToString(), 10101);
                 // Device updates can be raised off the UI thread, so the handler goes through
                 // UpdateBTEntry to marshal them.
