@@ -179,7 +179,7 @@ namespace BraneRix.Devices.AlsaVia
 
         /// <summary>
         /// Packs all attachments into one flat FILES.ZIP keyed by file name. An empty list writes
-        /// nothing, and any failure while building the zip returns without copying it.
+        /// nothing, and any failure while building the zip is passed on without copying it.
         /// </summary>
         private static void CopyAttachedFiles(FileTemplates files, string tempPath, IDownloadDevice device)
         {
@@ -190,7 +190,7 @@ namespace BraneRix.Devices.AlsaVia
             try
             {
                 // CreateNew throws if FILES.ZIP already exists in the temp folder, and the catch
-                // turns that into a silent return.
+                // passes that on to the caller.
                 FileStream fsOut = new FileStream(zipPath, FileMode.CreateNew, FileAccess.ReadWrite);
                 zipStream = new ZipOutputStream(fsOut);
                 Crc32 crc = new Crc32();
@@ -219,7 +219,7 @@ namespace BraneRix.Devices.AlsaVia
             }
             catch
             {
-                return;
+                throw;
             }
             finally
             {
