@@ -73,11 +73,12 @@ namespace BraneRix.Devices.AlsaVia.PSG
                 return;
             }
 
-            // The online device never records audio, so the box is forced off and locked; setting
-            // Checked fires CheckedChanged, which removes any Audio channel.
+            // The online device never records audio, so the box is forced off and locked, and any
+            // Audio channel is removed even when Checked was already false and no event fires.
             if (_context.DeviceID == "TelmeTec.A1OnlineDevice")
             {
                 _enableTrueAudioCheckBox.Checked = false;
+                _context.RecordingTemplate.Channels.RemoveByName("Audio");
                 _enableTrueAudioCheckBox.Enabled = false;
             }
             else
