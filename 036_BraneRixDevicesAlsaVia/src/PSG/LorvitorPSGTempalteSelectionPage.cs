@@ -163,11 +163,11 @@ namespace BraneRix.Devices.AlsaVia.PSG
             foreach (var device in _additionalDevicesPanel.Controls.OfType<SelectAndEditAdditionalDevice>())
             {
                 var deviceId = device.Template.DeviceID;
-                // The lookup ignores case, but the indexer below is case-sensitive, so IDs
-                // differing only in case will not be found.
-                if (_knownDevices.Any(x => string.Equals(x.Key, deviceId, StringComparison.OrdinalIgnoreCase)))
+                // The lookup ignores case, and the stored key it finds is used for the update.
+                var knownKey = _knownDevices.Keys.FirstOrDefault(x => string.Equals(x, deviceId, StringComparison.OrdinalIgnoreCase));
+                if (knownKey != null)
                 {
-                    _knownDevices[deviceId].BluetoothID = device.BluetoothID;
+                    _knownDevices[knownKey].BluetoothID = device.BluetoothID;
                 }
                 else if (!string.IsNullOrEmpty(device.BluetoothID))
                 {
