@@ -243,7 +243,8 @@ namespace BraneRix.Devices.AlsaVia
                 TimeSpan numOfDays = _datePicker.SelectionEnd - _datePicker.SelectionStart;
 
                 int nights = 1;
-                int.TryParse(_numberOfNightsCombo.Text, out nights);
+                if (!int.TryParse(_numberOfNightsCombo.Text, out nights) || nights < 1)
+                    nights = 1;
 
                 if (numOfDays.Days == 0)
                 {
@@ -515,8 +516,8 @@ namespace BraneRix.Devices.AlsaVia
                 _inUpdate = true;
 
                 int numNights = 0;
-                // If the combo text does not parse, numNights stays 0 and no dates are bolded.
-                if (int.TryParse(_numberOfNightsCombo.Text, out numNights))
+                // If the combo text does not parse or is below 1, no dates are bolded.
+                if (int.TryParse(_numberOfNightsCombo.Text, out numNights) && numNights > 0)
                     _datePicker.SelectionEnd = _datePicker.SelectionStart + TimeSpan.FromDays(numNights - 1);
 
                 List<System.DateTime> bolded = new List<DateTime>();
@@ -665,7 +666,7 @@ namespace BraneRix.Devices.AlsaVia
             // _datePicker
             // 
             resources.ApplyResources(this._datePicker, "_datePicker");
-            this._datePicker.MaxSelectionCount = 4;
+            this._datePicker.MaxSelectionCount = 20;
             this._datePicker.Name = "_datePicker";
             this._datePicker.DateSelected += new System.Windows.Forms.DateRangeEventHandler(this.OnDateSelected);
             // 
