@@ -113,10 +113,18 @@ namespace BraneRix.Devices.AlsaVia
             {
                 this._weightTextBox.Text = _units.ToWeight(info.Weight).ToString("F1");
             }
+            else
+            {
+                this._weightTextBox.Text = String.Empty;
+            }
 
             if (info.IsHeightValid)
             {
                 this._heightTextBox.Text = _units.ToLength(info.Height).ToString("F1");
+            }
+            else
+            {
+                this._heightTextBox.Text = String.Empty;
             }
 
             if (info.IsHeightValid && info.IsWeightValid)
@@ -135,6 +143,11 @@ namespace BraneRix.Devices.AlsaVia
             else if (info.Gender == GenderType.Female)
             {
                 this._femaleGender.Checked = true;
+            }
+            else
+            {
+                this._maleGender.Checked = false;
+                this._femaleGender.Checked = false;
             }
 
             if (info.DateOfBirth != null)
