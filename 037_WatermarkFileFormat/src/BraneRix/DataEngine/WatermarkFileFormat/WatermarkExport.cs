@@ -190,7 +190,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
                     return;
                 }
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 if (fs != null)
@@ -494,7 +494,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
                     writer.WriteEndElement();
                     writer.WriteEndDocument();
                 }
-                catch { }
+                catch { throw; }
                 finally
                 {
                     if (writer != null)
@@ -554,6 +554,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
         {
             int folderID = 1;
             ChannelStorage destination;
+            _destinations.Clear();
             foreach (Period period in periods)
             {
                 if (period.IsEmpty)
