@@ -26,7 +26,7 @@ namespace BraneRix.ReportEngine
 						{
 							// A RichTextBox strips the RTF markup, and line breaks become commas
 							// so the notes fit on a single line.
-							notes = box.Text.Replace("\r\n", ",");
+							notes = box.Text.Replace("\r\n", ",").Replace("\n", ",");
 						}
 					}
 				}
