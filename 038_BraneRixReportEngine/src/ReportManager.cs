@@ -80,9 +80,9 @@ namespace BraneRix.ReportEngine
 			IReportDescription reportTemplate = new ReportDescription(name, category, content);
 			if (!Save(reportTemplate))
 				return null;
-			// The saved template is read back by exact name and category, so the arguments must
-			// already be trimmed to be found.
-			return GetReportTemplate(Reports.FirstOrDefault(r => r.Name == name && r.Category == category));
+			// The saved template is read back by exact name and category, as normalized by the
+			// save.
+			return GetReportTemplate(Reports.FirstOrDefault(r => r.Name == reportTemplate.Name && r.Category == reportTemplate.Category));
 		}
 
 		public bool Save(IReportDescription description)
@@ -192,7 +192,7 @@ namespace BraneRix.ReportEngine
 
 			if (index > -1 && name.Trim().ToLower().Contains("aasm"))
 			{
-				return name.Substring(0, index - 1); // must remove a white space too
+				return name.Substring(0, Math.Max(0, index - 1)); // must remove a white space too
 			}
 			return name;
 		}
