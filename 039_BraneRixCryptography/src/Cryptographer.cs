@@ -96,7 +96,7 @@ namespace BraneRix.Cryptography
 
 		public static string BytesToString (byte [] plainBytes)
 		{
-			return System.Text.Encoding.UTF8.GetString (plainBytes);
+			return System.Text.Encoding.Unicode.GetString (plainBytes);
 		}
 
 		public static byte [] StringToBytes (string plainText)
