@@ -47,7 +47,7 @@ namespace BraneRix.Cryptography
 		public static void GenerateKey(int bits, out string e, out string d, out string n)
 		{
 			BigInteger rsa;
-			Random random = new Random();
+			Random random = new CryptoRandom();
 			BigInteger p, q1, q2, hint;
 			BigInteger.InitializePseudoPrimes(bits, out hint, out q1, out p, out q2);
 
@@ -60,6 +60,46 @@ namespace BraneRix.Cryptography
 		}
 	
 		#endregion
+
+		private sealed class CryptoRandom : Random
+		{
+			private readonly System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create();
+
+			protected override double Sample()
+			{
+				byte[] buffer = new byte[8];
+				rng.GetBytes(buffer);
+				return (BitConverter.ToUInt64(buffer, 0) >> 11) / (double)(1UL << 53);
+			}
+
+			public override int Next()
+			{
+				return Next(0, int.MaxValue);
+			}
+
+			public override int Next(int maxValue)
+			{
+				return Next(0, maxValue);
+			}
+
+			public override int Next(int minValue, int maxValue)
+			{
+				if (minValue > maxValue)
+					throw new ArgumentOutOfRangeException("minValue");
+				long range = (long)maxValue - minValue;
+				return (int)(minValue + (long)(Sample() * range));
+			}
+
+			public override double NextDouble()
+			{
+				return Sample();
+			}
+
+			public override void NextBytes(byte[] buffer)
+			{
+				rng.GetBytes(buffer);
+			}
+		}
 
 	}
 
