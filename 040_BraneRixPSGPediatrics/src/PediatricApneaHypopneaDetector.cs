@@ -86,7 +86,7 @@ namespace BraneRix.PSGPediatrics
 			       }
 			       else if (settings.LinkToDesat)
 			       {
-			           builder.AppendFormat(" " + Resources.Strings.PedCentDurationDesat, settings.DesatDrop);
+			           builder.AppendFormat(" " + Resources.Strings.PedCentDesat, settings.DesatDrop);
 			       }
 			   }
 

@@ -15,6 +15,7 @@ namespace BraneRix.PSGPediatrics.Properties
             internal static string PulseTimeLT => Manager.GetString("PulseTimeLT");
             internal static string PedApneaAnalysisDescriptionFormat => Manager.GetString("PedApneaAnalysisDescriptionFormat");
             internal static string PedCentArousal => Manager.GetString("PedCentArousal");
+            internal static string PedCentDesat => Manager.GetString("PedCentDesat");
             internal static string PedCentDesatArousal => Manager.GetString("PedCentDesatArousal");
             internal static string PedCentDuration => Manager.GetString("PedCentDuration");
             internal static string PedCentDurationArousal => Manager.GetString("PedCentDurationArousal");
