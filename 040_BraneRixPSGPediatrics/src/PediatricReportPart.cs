@@ -196,11 +196,11 @@ namespace BraneRix.PSGPediatrics
 					_pulseTime60Supine.Text =
 						ReportFormat.PercentageCell(pulseStaticsSupine[delegate(double x) { return x < _pulseLowerThan; }].
 						                            	Periods.TotalDuration.TotalSeconds/
-						                            statsInBed.Periods.TotalDuration.TotalSeconds);
+						                            statsInBedInSupine.Periods.TotalDuration.TotalSeconds);
 					_pulseTime160Supine.Text =
 						ReportFormat.PercentageCell(pulseStaticsSupine[delegate(double x) { return x > _pulseHigherThan; }].
 						                            	Periods.TotalDuration.TotalSeconds/
-						                            statsInBed.Periods.TotalDuration.TotalSeconds);
+						                            statsInBedInSupine.Periods.TotalDuration.TotalSeconds);
 				}
 			}
 		}
@@ -230,9 +230,10 @@ namespace BraneRix.PSGPediatrics
 				// The rate is worked out from the in-bed periods. For example, 12 qualifying drops
 				// over 6 hours in bed gives 2 per hour.
 				_indexDesat92.Text = ReportFormat.IndexFrom(epochsCount, inBed.Periods);
-				// This is the whole in-bed saturation with no 50–100 filter. The overall average,
+				// This is the whole in-bed saturation, keeping values above 50 and up to 100. The overall average,
 				// the lowest value and the time below each threshold are all taken from it.
-				inBedStatsAllCopy = inBed.Signal(saturationSignal);
+				inBedStatsAllCopy = inBed.Signal(saturationSignal)[
+					delegate(double x) { return x > 50 && x <= 100; }];
 				ISignalStatistics inBedStatsInSupine = inBed[FullTypes.Position.Supine].Signal(saturationSignal)[
 					delegate(double x) { return x > 50 && x <= 100; }];
 				_spO2AverageAll.Text = ReportFormat.Value(inBedStatsAllCopy.Average);
