@@ -283,10 +283,9 @@ namespace BraneRix.PSGPediatrics
         }
 
         /// <summary>
-        /// Only the unlinked count is checked; linked iteration ends once LinkedEvents.Next returns
-        /// null.
+        /// Both the unlinked count and the linked iterator count are checked against the total.
         /// </summary>
-        private bool IsInProgress { get { return _unlinkedCounter < TotalCount; } }
+        private bool IsInProgress { get { return _unlinkedCounter + LinkedEvents.Counter < TotalCount; } }
     }
 
     public class PediatricXpneaManager
@@ -366,11 +365,12 @@ namespace BraneRix.PSGPediatrics
                 else
                 {
                     // Any other event, including a short central or obstructive, closes the run
-                    // and the count starts again.
+                    // and the count starts again; a valid central past the gap starts a new run.
                     RaiseIfValid(periodic, count, location);
-                    periodic = null;
-                    location = null;
-                    count = 0;
+                    var startsNew = IsValidCentralInPeriodic(current);
+                    periodic = startsNew ? current.Period : null;
+                    location = startsNew ? current.Key.Location : null;
+                    count = startsNew ? 1 : 0;
                 }
             }
 
