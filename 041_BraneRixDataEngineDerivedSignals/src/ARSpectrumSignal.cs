@@ -163,8 +163,8 @@ namespace BraneRix.DataEngine.DerivedSignals {
     }
 
     /// <summary>
-    /// Epochs that are empty or fail estimation add nothing, so the result can be shorter than
-    /// length times SpectrumSize and later spectra shift position.
+    /// Epochs that fail estimation add SpectrumSize NaN values; epochs that are empty add nothing,
+    /// so the result can be shorter than length times SpectrumSize and later spectra shift position.
     /// </summary>
     public override double[] ReadSamples(long index, long length, ComponentModel.ReadOptions options) {
 
@@ -184,6 +184,9 @@ namespace BraneRix.DataEngine.DerivedSignals {
               param.Denumerator, param.PowerScale / SP.Windowing.SignalWindow.GetPowerScalingFactor(_windowType), _spectrumSize, false));
           }
           catch {
+            for (int k = 0; k < _spectrumSize; k++) {
+              values.Add(double.NaN);
+            }
           }
         }
       }
