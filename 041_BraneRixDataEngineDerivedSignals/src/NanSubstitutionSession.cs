@@ -220,15 +220,18 @@ namespace BraneRix.DataEngine.DerivedSignals
                 {
                     if (nanBlock)
                     {
-                        _stopIndices.Add(index + i);
-                        _stopValues.Add(result[i]);
+                        if (_startIndices.Count > _stopIndices.Count)
+                        {
+                            _stopIndices.Add(index + i);
+                            _stopValues.Add(result[i]);
+                        }
                         nanBlock = false;
                     }
                 }
                 prevValue = result[i];
             }
 
-            if (double.IsNaN(prevValue))
+            if (double.IsNaN(prevValue) && _startIndices.Count > _stopIndices.Count)
             {
                 // A trailing gap looks for its end point in the 100 samples after the range; if
                 // none is found, its start has no matching stop entry.
