@@ -49,6 +49,7 @@ namespace BraneRix.DataEngine.DerivedSignals
                     }
                     catch
                     { 
+                        output.Add(double.NaN);
                     }
                 }
             }
