@@ -522,9 +522,9 @@ namespace BraneRix.DataEngine.DerivedSignals
                 _windowType = (WindowType)Convert.ToInt32(node["SignalWindow"].InnerText);
             }
 
-            // "//PowerBand" searches from the document root, not from this node, so it matches
-            // every PowerBand element in the whole document.
-            XmlNodeList list = node.SelectNodes("//PowerBand");
+            // ".//PowerBand" searches from this node, so it matches only the PowerBand elements
+            // beneath this signal.
+            XmlNodeList list = node.SelectNodes(".//PowerBand");
 
             foreach (XmlNode child in list)
             {
