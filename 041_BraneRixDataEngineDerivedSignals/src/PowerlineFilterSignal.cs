@@ -40,9 +40,9 @@ namespace BraneRix.DataEngine.DerivedSignals
       if (_filterType == PowerlineFilterType.Powerline50Hz)
         notch = 50d;
 
-      // The rate is taken from the first session of the source, not from the session argument;
+      // The rate is taken from the session argument;
       // 0.98 is passed as the third notch design parameter.
-      filter = NotchFilterDesigner.CreateNotchFilter(Sources[0].Sessions[0].SamplingRate, notch, 0.98);
+      filter = NotchFilterDesigner.CreateNotchFilter(session.SamplingRate, notch, 0.98);
 
       return filter != null ? new PowerlineFilterSession(session, filter) : null;
     }
