@@ -160,8 +160,8 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             // FIRFilterSignal.
             if (_inputSignals != null && _derivedSignals != null && _derivedSignals.Length > 0)
             {
-                _cutoffHighTextBox.Text = ((FIRFilterSignal)_derivedSignals[0]).HighCutoff.ToString("G4");
-                _cutoffLowTextBox.Text = ((FIRFilterSignal)_derivedSignals[0]).LowCutoff.ToString("G4");
+                _cutoffHighTextBox.Text = ((FIRFilterSignal)_derivedSignals[0]).HighCutoff.ToString("G4", System.Globalization.CultureInfo.InvariantCulture);
+                _cutoffLowTextBox.Text = ((FIRFilterSignal)_derivedSignals[0]).LowCutoff.ToString("G4", System.Globalization.CultureInfo.InvariantCulture);
                 _tapsTextBox.Text = ((FIRFilterSignal)_derivedSignals[0]).FilterSize.ToString();
                 // The index is taken straight from the WindowType value. This only works while the
                 // combo items stay in the order added in FIrFilterEditor_Load.
@@ -373,7 +373,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 
             if (Utilities.TryParseInvariant(_cutoffLowTextBox.Text, out lowCutoff) && lowCutoff >= highCutoff)
             {
-                _cutoffLowTextBox.Text = (highCutoff * 0.8).ToString();
+                _cutoffLowTextBox.Text = (highCutoff * 0.8).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 // Assigning Text does not validate the box, so validation is run again to store
                 // the adjusted value. Example: a high cutoff of 40 with a low of 50 sets the low
                 // cutoff to 32.
@@ -394,7 +394,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                 // The new value is capped at Nyquist. Example: a low cutoff of 450 at 1000 Hz
                 // gives min(540, 500) = 500, which ValidateCutoff then rejects because the limit
                 // is strict.
-                _cutoffHighTextBox.Text = Math.Min(lowCutoff * 1.2, _samplingRate / 2).ToString();
+                _cutoffHighTextBox.Text = Math.Min(lowCutoff * 1.2, _samplingRate / 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 ValidateChildren(ValidationConstraints.Selectable);
             }
         }
