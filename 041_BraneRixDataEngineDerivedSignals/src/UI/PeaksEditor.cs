@@ -113,7 +113,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                 }
                 _operatorComboBox.SelectedItem = ((PeaksSignal)_signals[0]).Operator;
                 _displayAsComboBox.SelectedIndex = (int)((PeaksSignal)_signals[0]).DisplayAs;
-                _thresholdTextBox.Text = 1.ToString();
+                _thresholdTextBox.Text = ((PeaksSignal)_signals[0]).Threshold.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
 
             if (_inputSignals != null && _inputSignals.Length > 0)
