@@ -183,6 +183,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
             _overlapTextBox.Text = (100 * pS.Overlap).ToString();
 
             _fftOrderTextBox.Text = pS.FFTOrder.ToString();
+            _relativeCheckBox.Checked = pS.Normalized;
 			// The combo box is filled in Load in WindowType order, so the selected index is cast
 			// straight to and from WindowType; adding or reordering items here must keep that
 			// order in step with the enum.
