@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
@@ -186,13 +187,13 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 						_synchronizeEpochsCheckBox.Checked = signal.Synchronize;
 					}
 
-					_lowTextBox.Text         = signal.Low.ToString();
-					_highTextBox.Text        = signal.High.ToString();
+					_lowTextBox.Text         = signal.Low.ToString( CultureInfo.InvariantCulture );
+					_highTextBox.Text        = signal.High.ToString( CultureInfo.InvariantCulture );
 					// The name is set after the preset list is filled, so the combo shows the
 					// stored name even if it matches no preset.
 					_bandNameComboBox.Text   = signal.PowerbandName;
 					_relativeCheckBox.Checked = signal.Relative;
-                    _overlapTextBox.Text = ( 100.0 * signal.Overlap ).ToString();
+                    _overlapTextBox.Text = ( 100.0 * signal.Overlap ).ToString( CultureInfo.InvariantCulture );
                     _fftOrderTextBox.Text = signal.FFTOrder.ToString();
                     this.UpdateFFTOrderLabel( signal.FFTOrder );
 				}
@@ -223,11 +224,9 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
 							bandName = _bandNameComboBox.Text;
 							if (index >= 0)
 							{
-								// The text is cut one character before the "(" on the assumption
-								// that a single space separates the name from the bracketed
-								// suffix, so "Alpha (8-12)" becomes "Alpha". A "(" at index 0
-								// makes the length -1 and Substring throws.
-								bandName = bandName.Substring(0, index - 1);
+								// The text is cut at the "(" and trailing spaces are trimmed,
+								// so "Alpha (8-12)" becomes "Alpha".
+								bandName = bandName.Substring(0, index).TrimEnd();
 							}
 							(signal as PeriodogramPowerbandSignal).PowerbandName = bandName;
 						}
@@ -405,8 +404,8 @@ private void _epochDurationCombobox_Validating(object sender, System.ComponentMo
                 {
                     // Filling the text boxes alone does not update the signals, because Validating
                     // only fires on focus loss; the loop below applies the bounds directly.
-                    _lowTextBox.Text = dataDescription.LowerBounds.ToString();
-                    _highTextBox.Text = dataDescription.UpperBounds.ToString();
+                    _lowTextBox.Text = dataDescription.LowerBounds.ToString( CultureInfo.InvariantCulture );
+                    _highTextBox.Text = dataDescription.UpperBounds.ToString( CultureInfo.InvariantCulture );
                     // Unlike the other handlers this loop does not check _signals for null, so
                     // selecting a band before DerivedSignals is set throws. Low, High and
                     // PowerbandName are written together so the preset stays consistent even
