@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
@@ -202,12 +203,12 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 					_synchronizeEpochsCheckBox.Checked = powerrSignal.Synchronize;
 				}
 
-				_numeratorLowTextBox.Text = powerrSignal.NumeratorLow.ToString();
-				_numeratorHighTextBox.Text = powerrSignal.NumeratorHigh.ToString();
+				_numeratorLowTextBox.Text = powerrSignal.NumeratorLow.ToString(CultureInfo.InvariantCulture);
+				_numeratorHighTextBox.Text = powerrSignal.NumeratorHigh.ToString(CultureInfo.InvariantCulture);
 				_numeratorComboBox.Text = powerrSignal.NumeratorName;
 
-				_denumeratorLowTextBox.Text = powerrSignal.DenumeratorLow.ToString();
-				_denumeratorHighTextBox.Text = powerrSignal.DenumeratorHigh.ToString();
+				_denumeratorLowTextBox.Text = powerrSignal.DenumeratorLow.ToString(CultureInfo.InvariantCulture);
+				_denumeratorHighTextBox.Text = powerrSignal.DenumeratorHigh.ToString(CultureInfo.InvariantCulture);
 				_denumeratorComboBox.Text = powerrSignal.DenumeratorName;
 
 				// The window list (filled on Load) holds WindowType values: the selected item is the window.
@@ -307,8 +308,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 				PowerbandDescription band = _numeratorComboBox.SelectedItem as PowerbandDescription;
                 if (band != null)
                 {
-                    _numeratorLowTextBox.Text = band.LowerBounds.ToString();
-                    _numeratorHighTextBox.Text = band.UpperBounds.ToString();
+                    _numeratorLowTextBox.Text = band.LowerBounds.ToString(CultureInfo.InvariantCulture);
+                    _numeratorHighTextBox.Text = band.UpperBounds.ToString(CultureInfo.InvariantCulture);
 
                     // Unlike the other handlers this loop does not check _signals for null, so
                     // choosing a preset before DerivedSignals is set throws.
@@ -367,8 +368,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 				PowerbandDescription band = _denumeratorComboBox.SelectedItem as PowerbandDescription;
                 if (band != null)
                 {
-                    _denumeratorLowTextBox.Text = band.LowerBounds.ToString();
-                    _denumeratorHighTextBox.Text = band.UpperBounds.ToString();
+                    _denumeratorLowTextBox.Text = band.LowerBounds.ToString(CultureInfo.InvariantCulture);
+                    _denumeratorHighTextBox.Text = band.UpperBounds.ToString(CultureInfo.InvariantCulture);
 
                     // No null check on _signals here either, and this handler runs on
                     // SelectedIndexChanged, which also fires when the index is set in code, not
