@@ -164,7 +164,8 @@ namespace BraneRix.PSGPTT
             // intersects their sessions in this order.
             Add(_plethSignal);
             // The ECG is band-passed between 0.3 and 70 before peak finding.
-            Add(new SignalDisplayFilter(_ekgSignal, 0.3, 70, true, false, false, false));
+            _ekgSignal = new SignalDisplayFilter(_ekgSignal, 0.3, 70, true, false, false, false);
+            Add(_ekgSignal);
             return true;
         }
 
@@ -212,6 +213,7 @@ namespace BraneRix.PSGPTT
                 if (startOffset < session.StopTime.AddSeconds(-20))
                 {
                     var sessionRange = new Period(startOffset, session.StopTime);
+                    var advanced = false;
 
                     if (!sessionRange.IsEmpty)
                     {
@@ -241,6 +243,7 @@ namespace BraneRix.PSGPTT
                                 // Moves the start to the end of the processed data so the next
                                 // pass only reads new samples.
                                 startOffset = ranges.Enclosing.To;
+                                advanced = true;
                             }
 
                             if (Cancel)
@@ -248,9 +251,9 @@ namespace BraneRix.PSGPTT
                                 return;
                             }
                         }
-                        // Goes back to the loop start without the online check or sleep; the loop
-                        // only waits once startOffset is within 20 s of the stop time.
-                        continue;
+                        // Goes back to the loop start without the online check or sleep when new
+                        // data was processed; otherwise falls through to the online check.
+                        if (advanced) continue;
                     }
                 }
 
@@ -362,6 +365,8 @@ namespace BraneRix.PSGPTT
                         {
                             _lastDiff = diff.TotalSeconds;
                         }
+                        plethIndex++;
+                        break;
                     }
                     else if (diff.TotalSeconds >= _maximumDifference)
                     {
