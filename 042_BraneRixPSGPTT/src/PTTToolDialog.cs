@@ -450,12 +450,13 @@ namespace BraneRix.PSGPTT
         #region IDisposable Members
 
         /// <summary>
-        /// Explicitly re-implementing IDisposable with an empty body means a call through the
-        /// interface does nothing. The using blocks on PTTToolDialog variables call this method and
-        /// not Form.Dispose.
+        /// Explicitly re-implementing IDisposable means a call through the interface comes here,
+        /// and it passes the call on to Form.Dispose. The using blocks on PTTToolDialog variables
+        /// call this method.
         /// </summary>
         void IDisposable.Dispose()
         {
+            Dispose();
         }
 
         #endregion
