@@ -34,9 +34,12 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
 
         void UpdateUnits()
         {
-            // Absolute power uses the squared source unit; switching to absolute again squares the
-            // current unit, so toggling Relative repeatedly stacks ^2.
-            Info.Unit = _relative ? Resources.Strings.Percentage : string.Format("{0}^2", Info.Unit);
+            // Absolute power uses the squared source unit; it is taken from the source each time,
+            // so toggling Relative does not stack ^2.
+            if (_relative)
+                Info.Unit = Resources.Strings.Percentage;
+            else if (Sources.Length != 0)
+                Info.Unit = string.Format("{0}^2", Sources[0].Info.Unit);
         }
 
         void UpdateLabel()
