@@ -55,8 +55,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
             // This signal creates its signal type here; the DFT and AR signals create a label from
             // a resource name.
             CreateSignalType("Periodogram.Powerband");
-            // UpdateUnits squares the current unit, so calling Initialize more than once squares
-            // it again.
+            // UpdateUnits squares the source unit, so calling Initialize more than once gives
+            // the same unit.
             UpdateUnits();
             UpdateLabel();
             Info.Name = "Periodogram Powerband - Derived Trace";
@@ -69,7 +69,10 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
 
         private void UpdateUnits()
         {
-            Info.Unit = _relative ? Strings.Percentage : string.Format("{0}^2", Info.Unit);
+            if (_relative)
+                Info.Unit = Strings.Percentage;
+            else if (Sources.Length != 0)
+                Info.Unit = string.Format("{0}^2", Sources[0].Info.Unit);
         }
 
         private void UpdateLabel()
