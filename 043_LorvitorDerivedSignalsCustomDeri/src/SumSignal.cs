@@ -23,10 +23,14 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
 			for(var i = index; i < index + length; ++i)
 			{
 				var singleEpochSamples = ReadEpochSamples(i, options);
-				// An empty epoch is skipped rather than emitted as zero, so the returned array can
-				// be shorter than length, and later values move down to fill the gap.
+				// An empty epoch before the session's end is emitted as zero, so each value keeps
+				// its epoch index; a read past the last epoch stays short.
 				if(singleEpochSamples.Length == 0)
+				{
+					if(i < NumberOfSamples)
+						samples.Add(0.0);
 					continue;
+				}
 
 				samples.Add(BraneRix.SignalProcessing.Maths.Sum(new DoubleVector(singleEpochSamples)));
 			}
