@@ -33,7 +33,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
 		/// <summary>
 		/// The signal type.
 		/// </summary>
-		public override DeriveType DerivedType => DeriveType.Frequency;
+		public override DeriveType DerivedType => DeriveType.Slow;
 
 		#endregion
 
