@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Globalization;
 
 using BraneRix.SignalProcessing;
 using BraneRix.SignalProcessing.Windowing;
@@ -247,8 +248,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
 
             // Only the first signal is read. The handlers write the same value to every signal, so
             // they are expected to agree.
-            _lowTextBox.Text = first.Low.ToString();
-            _highTextBox.Text = first.High.ToString();
+            _lowTextBox.Text = first.Low.ToString(CultureInfo.InvariantCulture);
+            _highTextBox.Text = first.High.ToString(CultureInfo.InvariantCulture);
             // Setting Text shows the stored name even when it matches no predefined band.
             _bandNameComboBox.Text = first.PowerbandName;
             // The items are WindowType values: the selection is the window itself, in any order.
@@ -363,8 +364,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
                 {
                     // Setting Text does not raise Validating, so the signals are updated
                     // explicitly below.
-                    _lowTextBox.Text = power.LowerBounds.ToString();
-                    _highTextBox.Text = power.UpperBounds.ToString();
+                    _lowTextBox.Text = power.LowerBounds.ToString(CultureInfo.InvariantCulture);
+                    _highTextBox.Text = power.UpperBounds.ToString(CultureInfo.InvariantCulture);
 
                     // The text boxes are filled even when there are no signals to update.
                     if (_signals == null)
