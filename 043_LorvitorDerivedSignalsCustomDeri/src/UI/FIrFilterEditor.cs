@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 using BraneRix.SignalProcessing.Filter.Designer;
 using BraneRix.UI.Forms;
@@ -107,8 +108,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             if (_inputSignals == null || _derivedSignals == null || _derivedSignals.Length == 0)
                 return;
 
-            _cutoffHighTextBox.Text = ((FIRFilterCustomDerivedSignal)_derivedSignals[0]).HighCutoff.ToString("G4");
-            _cutoffLowTextBox.Text = ((FIRFilterCustomDerivedSignal)_derivedSignals[0]).LowCutoff.ToString("G4");
+            _cutoffHighTextBox.Text = ((FIRFilterCustomDerivedSignal)_derivedSignals[0]).HighCutoff.ToString("G4", CultureInfo.InvariantCulture);
+            _cutoffLowTextBox.Text = ((FIRFilterCustomDerivedSignal)_derivedSignals[0]).LowCutoff.ToString("G4", CultureInfo.InvariantCulture);
             _tapsTextBox.Text = ((FIRFilterCustomDerivedSignal)_derivedSignals[0]).FilterSize.ToString();
             // The combo index is used directly as the WindowType value, so the item order in Load
             // must follow the enum's numeric order.
@@ -274,7 +275,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
                 {
                     // High 10 with low 12 rewrites low to 8. ValidateChildren re-runs validation
                     // so the rewritten value reaches the signals.
-                    _cutoffLowTextBox.Text = (highCutoff * 0.8).ToString();
+                    _cutoffLowTextBox.Text = (highCutoff * 0.8).ToString(CultureInfo.InvariantCulture);
                     ValidateChildren();
                 }
             }
@@ -287,8 +288,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             {
                 if (highCutoff <= lowCutoff)
                 {
-                    // Low 30 with high 25 at 100 Hz sampling gives min(36, 50) = 36.
-                    _cutoffHighTextBox.Text = Math.Min(lowCutoff * 1.2, _samplingRate / 2).ToString();
+                    // Low 30 with high 25 at 100 Hz sampling gives min(36, 40) = 36.
+                    _cutoffHighTextBox.Text = Math.Min(lowCutoff * 1.2, (lowCutoff + _samplingRate / 2) / 2).ToString(CultureInfo.InvariantCulture);
                     ValidateChildren();
                 }
             }
