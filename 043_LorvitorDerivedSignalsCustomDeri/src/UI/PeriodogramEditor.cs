@@ -162,7 +162,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals.UI
             }
 
             // Overlap is stored as a fraction and shown as a percentage, e.g. 0.25 shows as 25.
-            _overlapTextBox.Text = (100 * periodogramDerivedSignal.Overlap).ToString();
+            _overlapTextBox.Text = (100 * periodogramDerivedSignal.Overlap).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            _relativeCheckBox.Checked = periodogramDerivedSignal.Normalized;
             _fftOrderTextBox.Text = periodogramDerivedSignal.FFTOrder.ToString();
             _spectralWindowComboBox.SelectedItem = periodogramDerivedSignal.SignalWindow;
             UpdateFFTOrderLabel(periodogramDerivedSignal.FFTOrder);
