@@ -38,9 +38,8 @@ namespace Lorvitor.FingerLinkDevice
             // bytes.
             var pleths = parser.SplitCompressedPackage(package, out var counter);
 
-            // Each segment is passed whole to ParsePlethBytes, which requires exactly 3 bytes and
-            // throws on these 6-byte segments.
-            var values = pleths.Select(x => parser.ParsePlethBytes(x)).ToArray();
+            // ParsePleth takes the pleth value from the second half of each six-byte segment.
+            var values = pleths.Select(x => parser.ParsePleth(x)).ToArray();
             // Index 3 is the pleth channel's key in the channel mapping; it must match
             // AddChannelTemplatesIfMissing and ProcessTimeStamp.
             WritePackage(3, values, counter);
