@@ -454,6 +454,9 @@ namespace BraneRix.GeneralParameters {
             temp = new DynamicParameter(delegate (IWorkspace workspace) {
                         // Null or empty notes are returned as they are, so the parameter yields
                         // null for null notes and an empty string for empty ones.
+                        if ((workspace.Recording == null)) {
+                            return string.Empty;
+                        }
                         var temporal = workspace.Recording.Info.SubjectInfo.Notes;
                         if (string.IsNullOrEmpty(temporal)) {
                             return temporal;
@@ -531,6 +534,9 @@ namespace BraneRix.GeneralParameters {
             // An empty string is returned when the age is unknown. Otherwise the age value is
             // returned.
             temp = new DynamicParameter(delegate (IWorkspace workspace) {
+                        if ((workspace.Recording == null)) {
+                            return string.Empty;
+                        }
                         if (workspace.Recording.Info.RecordingStart.HasValue) {
                             if ((workspace.SubjectInfo.Age != null)) {
                                 return workspace.SubjectInfo.Age.Value;
@@ -566,8 +572,8 @@ namespace BraneRix.GeneralParameters {
             temp = new DynamicReadWriteParameter(delegate (IWorkspace workspace) {
                         // The getter returns the date in the current culture's short date format,
                         // or an empty string when no date is set.
-                        if ((workspace.Recording.Info.SubjectInfo.DateOfBirth != null)) {
-                            return workspace.Recording.Info.SubjectInfo.DateOfBirth.Value.ToShortDateString();
+                        if ((workspace.SubjectInfo.DateOfBirth != null)) {
+                            return workspace.SubjectInfo.DateOfBirth.Value.ToShortDateString();
                         }
                         return "";
                     }, delegate (IWorkspace workspace, object value) {
@@ -662,11 +668,11 @@ namespace BraneRix.GeneralParameters {
                         var unitSystem = (SystemUnits.UnitSystem)workspace.Application.Settings.GetIntValue("UnitSystem", 0);
                         system.System = unitSystem;
                         if ((value is double)) {
-                            workspace.SubjectInfo.Weight = system.FromLength(((double)(value)));
+                            workspace.SubjectInfo.Weight = system.FromWeight(((double)(value)));
                         }
                         else if ((value is string)) {
                             try {
-                                workspace.SubjectInfo.Weight = system.FromLength(Utilities.DoubleStringToValue(value.ToString()));
+                                workspace.SubjectInfo.Weight = system.FromWeight(Utilities.DoubleStringToValue(value.ToString()));
                             }
                             catch {
                             }
