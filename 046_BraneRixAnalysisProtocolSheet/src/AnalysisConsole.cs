@@ -42,6 +42,7 @@ namespace BraneRix.AnalysisProtocolSheet
             {
                 if (_workspace != null)
                 {
+                    _workspace.Closing -= OnWorkspaceClosing;
                     UnwireAnalysis();
                 }
 
@@ -557,7 +558,7 @@ namespace BraneRix.AnalysisProtocolSheet
 
             // An empty suffix gives the console name alone; otherwise the suffix follows it after
             // one space.
-            Text = string.IsNullOrEmpty(text) ? Strings.Console : $"{Strings.Console} {text}";
+            Parent.Text = string.IsNullOrEmpty(text) ? Strings.Console : $"{Strings.Console} {text}";
         }
 
         private static class Schema
