@@ -83,14 +83,14 @@ namespace BraneRix.AnalysisProtocolSheet
                 _protocol.Info.SubjectID = string.Empty;
                 _protocol.Info.RecordingID = string.Empty;
             }
-            else if(_radAssociateRecording.Checked)
+            else if(_radAssociateRecording.Checked && (_workspace != null) && _workspace.IsLoaded)
             {
                 _protocol.Info.SubjectID = string.Empty;
                 // Needs a workspace with a loaded recording; the Workspace setter disables these
                 // two options when none is loaded.
                 _protocol.Info.RecordingID = _workspace.Recording.Info.RecID;
             }
-            else if(_radAssociateSubject.Checked)
+            else if(_radAssociateSubject.Checked && (_workspace != null) && _workspace.IsLoaded)
             {
                 // Stores the subject ID of the current recording, and clears the recording ID so
                 // only one association is kept.
@@ -197,12 +197,11 @@ namespace BraneRix.AnalysisProtocolSheet
         {
             if (_workspace != null)
             {
-                // Each protocol name is compared against the trimmed text, case-insensitively, so
-                // the protocol's own entry matches too; callers must exclude the unchanged name
-                // first.
+                // Each other protocol name is compared against the trimmed text, case-insensitively;
+                // the protocol's own entry is skipped.
                 foreach (IAnalysisProtocol protocol in _workspace.AnalysisProtocols.List())
                 {
-                    if (string.Compare(protocol.Info.Name, _txtName.Text.Trim(), StringComparison.CurrentCultureIgnoreCase) == 0)
+                    if (protocol != _protocol && string.Compare(protocol.Info.Name, _txtName.Text.Trim(), StringComparison.CurrentCultureIgnoreCase) == 0)
                        return true;
                 }
             }
