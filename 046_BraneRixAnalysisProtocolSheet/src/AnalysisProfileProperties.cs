@@ -150,7 +150,7 @@ namespace BraneRix.AnalysisProtocolSheet
             {
                 foreach (IAnalysisProtocol protocol in _workspace.Application.AnalysisProtocolManager.Protocols.List())
                 {
-                    if (string.Compare(protocol.Name, _nameTextBox.Text.Trim(),
+                    if (!ReferenceEquals(protocol, _analysisProtocol) && string.Compare(protocol.Name, _nameTextBox.Text.Trim(),
                         StringComparison.CurrentCultureIgnoreCase) == 0 && string.Compare(_originalName,
                             _nameTextBox.Text.Trim(), StringComparison.CurrentCultureIgnoreCase) != 0)
                     {
