@@ -77,7 +77,6 @@ namespace BraneRix.AnalysisProtocolSheet
             this.addDetecorToProfileToolStripMenuItem});
             this._detectorActions.Name = "_detectorActions";
             resources.ApplyResources(this._detectorActions, "_detectorActions");
-            this._detectorActions.Click += new System.EventHandler(this.addDetecorToProfileToolStripMenuItem_Click);
             // 
             // addDetecorToProfileToolStripMenuItem
             // 
