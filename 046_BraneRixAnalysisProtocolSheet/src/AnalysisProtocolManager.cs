@@ -646,11 +646,11 @@ namespace BraneRix.AnalysisProtocolSheet
         }
         /// <summary>
         /// Each pane's data source is replaced by fresh default settings from its plugin. Only
-        /// direct children that are TaskPaneContainer are visited.
+        /// direct children of the task list that are TaskPaneContainer are visited.
         /// </summary>
         private void restoreAllToDefaultToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            foreach (Control c in Controls)
+            foreach (Control c in _detectorTaskList.Controls)
             {
                 if (c is TaskPaneContainer)
                 {
