@@ -236,7 +236,7 @@ namespace BraneRix.AnalysisProtocolSheet
                     {
                         try
                         {
-                            foreach (var key in detectorsAlreadyRun)
+                            foreach (var key in detectorsAlreadyRun.ToList())
                             {
                                 _workspace.Recording.Scorings.Active.Group.Remove(key);
                             }
@@ -310,22 +310,22 @@ namespace BraneRix.AnalysisProtocolSheet
 
             private void PopulateMenuEntries(List<ProtocolMenuEntry> menuEntries)
             {
-                // The SortedList key is the category for grouped entries, or otherwise the
-                // protocol name. Add throws if two keys are equal, such as two ungrouped protocols
-                // with the same name.
-                var sorted = new SortedList<string, ProtocolMenuEntry>();
+                // The sort key is the category for grouped entries, or otherwise the
+                // protocol name. Entries with equal keys, such as two ungrouped protocols
+                // with the same name, keep the order they were added in.
+                var sorted = new List<KeyValuePair<string, ProtocolMenuEntry>>();
                 //sort by category
                 foreach (var entry in menuEntries)
                 {
                     // A category holding a single protocol is shown as a plain item, not as a
                     // submenu with one entry.
                     if (!string.IsNullOrEmpty(entry.Category) && entry.Items.Count > 1)
-                        sorted.Add(entry.Category, entry);
+                        sorted.Add(new KeyValuePair<string, ProtocolMenuEntry>(entry.Category, entry));
                     else
-                        sorted.Add(entry.Items[0].Text, entry);
+                        sorted.Add(new KeyValuePair<string, ProtocolMenuEntry>(entry.Items[0].Text, entry));
                 }
 
-                foreach (var entry in sorted.Values)
+                foreach (var entry in sorted.OrderBy(p => p.Key, Comparer<string>.Default).Select(p => p.Value))
                 {
                     if (!string.IsNullOrEmpty(entry.Category) && entry.Items.Count > 1)
                     {
