@@ -361,7 +361,7 @@ namespace BraneRix.AnalysisProtocolSheet
             // exception message in a warning.
             _workspace.AnalysisProtocols.Remove( protocol );
             _workspace.AnalysisProtocols.Save();
-            _availableProtocols.Items.RemoveByKey( protocol.Info.Name );
+            _availableProtocols.Items.RemoveByKey( protocol.Info.Label );
           }
         }
         catch (Exception ex)
