@@ -166,7 +166,7 @@ namespace BraneRix.AnalysisProtocolSheet
             {
                 Height = GetInputSignalControlsHeight();
             }
-            else if (_settings.ScoringLocationOptional &&
+            else if (_settings != null && _settings.ScoringLocationOptional &&
                 _detectorPropertyTabControl.SelectedTab.Name == Schema.ScoringLocationTabPageName)
             {
                 Height = _scoringLocationControl.Height + 30;
