@@ -89,9 +89,12 @@ namespace BraneRix.AnalysisProtocolSheet.ImportExport
 					if (protocol == null)
 						continue;
 
-                    // Renames on clash with an existing protocol, always counting from the bare
-                    // node name.
-                    protocol.Name = GetValidAnalysisName(application, node.ID, node.ID, 0);
+                    // Renames on clash with an existing protocol or one already named in this batch,
+                    // always counting from the bare node name.
+                    string validName = GetValidAnalysisName(application, node.ID, node.ID, 0);
+                    for (int counter = 1; newProtocolsToImport.Any(x => String.Equals(x.Name, validName, StringComparison.OrdinalIgnoreCase)); counter++)
+                        validName = GetValidAnalysisName(application, $"{node.ID} ({counter})", node.ID, counter);
+                    protocol.Name = validName;
 					newProtocolsToImport.Add(protocol);
 				}
 			}
