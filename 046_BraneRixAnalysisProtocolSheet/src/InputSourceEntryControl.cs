@@ -138,12 +138,24 @@ namespace BraneRix.AnalysisProtocolSheet
         private void _lowHzFilterTextBox_Validating(object sender, CancelEventArgs e)
         {
             // Parsed with the current culture, matching the format Load used to fill the box.
+            double lowRate;
+            if (!string.IsNullOrEmpty(_lowHzFilterTextBox.Text) && !double.TryParse(_lowHzFilterTextBox.Text, out lowRate))
+            {
+                e.Cancel = true;
+                return;
+            }
             _description.LowSamplingRate = !string.IsNullOrEmpty(_lowHzFilterTextBox.Text) ? double.Parse(_lowHzFilterTextBox.Text) : double.NaN;
             UpdateStatus();
         }
 
         private void _highHzFilterTextBox_Validating(object sender, CancelEventArgs e)
         {
+           double highRate;
+           if (!string.IsNullOrEmpty(_highHzFilterTextBox.Text) && !double.TryParse(_highHzFilterTextBox.Text, out highRate))
+           {
+               e.Cancel = true;
+               return;
+           }
            _description.HighSamplingRate = !string.IsNullOrEmpty(_highHzFilterTextBox.Text) ? double.Parse(_highHzFilterTextBox.Text) : double.NaN;
            UpdateStatus();
         }
@@ -221,6 +233,7 @@ namespace BraneRix.AnalysisProtocolSheet
             // A group holding types A and B lists "1. A" and "2. B" on separate lines.
             _signalTypeList.Text = signalGroup
                 .Select((signalType, index) => string.Format("{0}. {1}", index + 1, signalType.ToString()))
+                .DefaultIfEmpty(string.Empty)
                 .Aggregate((current, next) => current + "\n" + next);
         }
 
