@@ -109,6 +109,11 @@ namespace BraneRix.DataSpreadSheet
             }
             else
             {
+                int index = _conditionComboBox.Items.IndexOf(_condition);
+                if (index >= 0)
+                {
+                    _conditionComboBox.Items[index] = _condition;
+                }
                 _conditionComboBox.SelectedItem = _condition;
             }
 
@@ -123,8 +128,7 @@ namespace BraneRix.DataSpreadSheet
         {
             if (_conditionComboBox.SelectedItem != null)
             {
-                // From here on _condition is the list's own instance rather than the clone made in
-                // the constructor.
+                // From here on _condition is the list's own instance.
                 _condition = _conditionComboBox.SelectedItem as ConditionBase;
                 if (_condition != null)
                 {
