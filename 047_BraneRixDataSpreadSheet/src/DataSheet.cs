@@ -140,6 +140,11 @@ namespace BraneRix.DataSpreadSheet
         {
             Workspace.Periods.ActivePeriodChanged -= Workspace_ActivePeriodChanged;
             Workspace.LoadingFinished -= Workspace_LoadingFinished;
+            if (Workspace.Analysis != null)
+            {
+                Workspace.Analysis.AnalysisStarted -= Analysis_AnalysisStarted;
+                Workspace.Analysis.AnalysisEnded -= Analysis_AnalysisEnded;
+            }
             var markerService = ((IServiceProvider)Workspace).GetService(typeof(Lorvitor.ComponentModel.UI.IMarkerChangedService)) as Lorvitor.ComponentModel.UI.IMarkerChangedService;
             if (markerService != null)
             {
@@ -289,7 +294,6 @@ namespace BraneRix.DataSpreadSheet
             if (string.IsNullOrEmpty(column.Name))
             {
                 column.Name = _model.GetColumnIndex("sign");
-                _model.Add(column);
             }
             return column;
         }
