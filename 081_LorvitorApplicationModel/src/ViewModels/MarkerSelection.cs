@@ -141,10 +141,8 @@ namespace Lorvitor.ApplicationModel.ViewModels
 
             var returnVal = new List<TypeItem>();
             // Each term is a case-insensitive regex matched anywhere in the text. For example,
-            // "lead" matches "ECG Lead II".
-            var expressions =
-                searchTerms.Select(
-                    term => new Regex(string.Format(".*{0}.*", term), RegexOptions.IgnoreCase));
+            // "lead" matches "ECG Lead II". A term that is not a valid pattern is matched literally.
+            var expressions = searchTerms.Select(TermExpression).ToArray();
 
             foreach (var type in Types.Where(t => t.Name != string.Empty))
             {
@@ -164,6 +162,18 @@ namespace Lorvitor.ApplicationModel.ViewModels
             }
 
             return returnVal.ToArray();
+        }
+
+        private static Regex TermExpression(string term)
+        {
+            try
+            {
+                return new Regex(string.Format(".*{0}.*", term), RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException)
+            {
+                return new Regex(string.Format(".*{0}.*", Regex.Escape(term)), RegexOptions.IgnoreCase);
+            }
         }
     }
 }
