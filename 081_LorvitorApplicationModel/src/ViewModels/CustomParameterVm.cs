@@ -40,6 +40,10 @@ namespace Lorvitor.ApplicationModel.ViewModels
             // A new active method raises Active and Example, then goes through the method-updated
             // path so the cached Document is dropped as well.
             Parameter.Active.ValueChanged += RaiseNewActiveMethodSelected;
+            if (Parameter.Active.Value != null)
+            {
+                Parameter.Active.Value.MethodUpdated += RaiseActiveMethodUpdated;
+            }
 
             Parameter.Name.ValueChanged += (sender, e) => RaisePropertyChanged(Schema.Name);
             Parameter.Category.ValueChanged += (sender, e) => RaisePropertyChanged(Schema.Category);
