@@ -266,16 +266,19 @@ namespace Lorvitor.PriraRa
             {
                 foreach (var file in Files)
                 {
+                    BinaryReader sigreader = null;
                     try
                     {
-                        var sigreader = FileReader.GetFileReader(file, _loadIntoMemory);
+                        sigreader = FileReader.GetFileReader(file, _loadIntoMemory);
                         var header = LorvitorLoader2.LoadHeader(sigreader);
 
                         // Versions 2 and below belong to the legacy path, and a file without
                         // segments has no data to map. Both are skipped.
-                        if (header == null || header.Version <= 2) continue;
-                        if (!header.HasSegments)
+                        if (header == null || header.Version <= 2 || !header.HasSegments)
+                        {
+                            sigreader.Close();
                             continue;
+                        }
 
                         var template = header.GetChannelTemplate(sigreader);                        
                         var signal = new LorvitorSignal3(file, template, header.GetSessions(sigreader, template), header.GetSamplingRatePosition(), sigreader);
@@ -288,6 +291,7 @@ namespace Lorvitor.PriraRa
                     }
                     catch (Exception)
                     {
+                        sigreader?.Close();
                     }
                 }
             }
