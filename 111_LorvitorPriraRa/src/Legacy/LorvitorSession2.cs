@@ -32,7 +32,7 @@ namespace Lorvitor.PriraRa.Legacy
             get
             {
                 var nyq = (int) Math.Ceiling(SamplingRate);
-                return _dataMap.Size > nyq ? _dataMap.Size / 2 - nyq : 0;
+                return _dataMap.Size / 2 > nyq ? _dataMap.Size / 2 - nyq : 0;
             }
         }
 
