@@ -317,10 +317,16 @@ namespace Lorvitor.PriraRa
           // 5, offset 1, scale 0.5 gives 8. Float and Double store the value unscaled.
           var uByteData = (byte)((value - offset) / scale);
           return new[] { uByteData };
+        case DataFormat.Byte:
+          return new[] { (byte)(sbyte)((value - offset) / scale) };
         case DataFormat.Int16:
           return BitConverter.GetBytes((short)((value - offset) / scale));
         case DataFormat.UInt16:
           return BitConverter.GetBytes((ushort)((value - offset) / scale));
+        case DataFormat.Int24:
+        case DataFormat.UInt24:
+          var int24Data = (int)((value - offset) / scale);
+          return new[] { (byte)int24Data, (byte)(int24Data >> 8), (byte)(int24Data >> 16) };
         case DataFormat.Int32:
           return BitConverter.GetBytes((int)((value - offset) / scale));
         case DataFormat.UInt32:
