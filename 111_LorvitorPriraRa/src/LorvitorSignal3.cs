@@ -259,6 +259,8 @@ namespace Lorvitor.PriraRa
           ConfigureWrite();
           newfileopened = true;
         }
+        if (!CanWrite)
+          return;
         var writer = new BinaryWriter(baseStream);
 
         if (IsOnlineRecording)
