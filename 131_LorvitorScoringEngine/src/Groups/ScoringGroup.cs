@@ -72,10 +72,10 @@ namespace Lorvitor.ScoringEngine.Groups {
         }
 
         /// <summary>
-        /// True when keys exist, despite the name.
+        /// True when the group holds no keys.
         /// </summary>
         public bool IsEmpty {
-            get { return _working.Keys.Length != 0; }
+            get { return _working.Keys.Length == 0; }
         }
 
         public ScoringKey[] ScoringKeys {
