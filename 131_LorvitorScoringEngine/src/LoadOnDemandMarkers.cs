@@ -47,6 +47,7 @@ namespace Lorvitor.ScoringEngine
                 _container.MarkerAdded += OnMarkerAdded;
                 _container.MarkerDeleted += OnMarkerDeleted;
                 _container.MarkerModified += OnMarkerModified;
+                _container.Cleared += OnCleared;
             }
         }
 
@@ -66,6 +67,12 @@ namespace Lorvitor.ScoringEngine
         private void OnMarkerModified(object sender, MarkerModifiedEventArgs e)
         {
             MarkerModified?.Invoke(sender, e);
+        }
+
+
+        private void OnCleared(object sender, EventArgs e)
+        {
+            Cleared?.Invoke(sender, e);
         }
 
 
