@@ -44,6 +44,14 @@ namespace Tests
         }
 
         [Fact]
+        public void Marker_selection_searches_a_term_that_is_no_valid_pattern_as_text()
+        {
+            var selection = new Lorvitor.ApplicationModel.ViewModels.MarkerSelection(ExeHandlersTests.InstalledEvents(), null);
+            Assert.NotEmpty(selection.Search("sleep"));
+            Assert.Equal(System.Linq.Enumerable.Select(selection.Search(@"\("), t => t.ToString()), System.Linq.Enumerable.Select(selection.Search("("), t => t.ToString()));
+        }
+
+        [Fact]
         public void Checking_one_type_makes_its_unchecked_group_indeterminate_and_says_so()
         {
             var apnea = new BraneRix.ParameterLibrary.Models.TypeItem("apnea", "Apnea");
