@@ -160,5 +160,17 @@ namespace Tests
                 Lorvitor.ComponentModel.Constants.Settings.WakeCriticalMarkerDefinitions = before;
             }
         }
+
+        [Fact]
+        public void Clearing_markers_loaded_on_demand_tells_their_listeners()
+        {
+            var loader = Answering<IMarkerLoader>.Make(new System.Collections.Generic.Dictionary<string, object> { ["Load"] = new MarkerContainer() });
+            var markers = new LoadOnDemandMarkers(loader, 1);
+            int cleared = 0;
+            markers.Cleared += (sender, e) => cleared++;
+
+            markers.Clear();
+            Assert.Equal(1, cleared);
+        }
     }
 }
