@@ -20,7 +20,7 @@ namespace Lorvitor.ComponentModel
     
     public override string ToString()
     {
-      string s = Content.ToString();
+      string s = Content != null ? Content.ToString() : string.Empty;
       return string.Format("{0} - {1} - {2} - {3}", FirstIndex, LastIndex, Count, s);
     }
   }
