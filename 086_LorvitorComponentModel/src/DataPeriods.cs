@@ -66,7 +66,7 @@ namespace Lorvitor.ComponentModel
             continue;
           }
         }
-        return index;
+        return (incrementCheck == false && period.From > _content[index].To) ? index + 1 : index;
       }
       return Math.Min(Math.Max(index, 0), _content.Count - 1);
     }
