@@ -31,7 +31,7 @@ namespace Lorvitor.ComponentModel.Extensions
         /// </summary>
         public static string ToCompactISOString(this DateTime time, bool includeFractions)
         {
-            return time.ToString(includeFractions ? CompactISOStringFormatWithFractions : CompactISOStringFormat);
+            return time.ToString(includeFractions ? CompactISOStringFormatWithFractions : CompactISOStringFormat, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
