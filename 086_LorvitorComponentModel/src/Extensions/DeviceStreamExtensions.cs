@@ -26,7 +26,10 @@ namespace Lorvitor.ComponentModel.Extensions
                 throw new ArgumentException("stream");
 
             var buffer = new byte[stream.Length];
-            var chars = stream.Read(buffer, 0, buffer.Length);
+            var chars = 0;
+            int read;
+            while (chars < buffer.Length && (read = stream.Read(buffer, chars, buffer.Length - chars)) > 0)
+                chars += read;
 
             return encoder.GetString(buffer, 0, chars);
         }
