@@ -16,16 +16,21 @@ namespace Lorvitor.ComponentModel
         {
             WebRequest wr = WebRequest.Create(url);
             wr.Timeout = timeoutMs;
-            Stream rs = wr.GetResponse().GetResponseStream();
+            using (WebResponse response = wr.GetResponse())
+            {
+            Stream rs = response.GetResponseStream();
             if (rs == null)
             {
                 return String.Empty;
             }
 
-            StreamReader sr = new StreamReader(rs, Encoding.UTF8);
+            using (StreamReader sr = new StreamReader(rs, Encoding.UTF8))
+            {
             string str = sr.ReadToEnd();
 
             return str;
+            }
+            }
         }
     }
 }
