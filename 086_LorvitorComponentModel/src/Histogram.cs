@@ -235,8 +235,8 @@ namespace Lorvitor.ComponentModel
 
         public int CountAbove(double value)
         {
-            // Floor means a value below Range.Low gives a negative start index.
-            var index = (int) System.Math.Floor((value - Range.Low)/Increment);
+            // A value below Range.Low starts the count at the first bin.
+            var index = System.Math.Max(0, (int) System.Math.Floor((value - Range.Low)/Increment));
 
             int count = 0;
 
@@ -250,7 +250,7 @@ namespace Lorvitor.ComponentModel
 
         public int CountBelow(int value)
         {
-            var index = (int) System.Math.Floor((value - Range.Low)/Increment);
+            var index = System.Math.Min(_values.Length, (int) System.Math.Floor((value - Range.Low)/Increment));
 
             int count = 0;
 
