@@ -96,6 +96,27 @@ namespace Tests
             Assert.Equal(4, histogram.Bins[3].CumulativeCount);
         }
 
+        [Fact]
+        public void Histogram_counts_all_samples_above_a_value_below_its_range_and_below_one_past_it()
+        {
+            var histogram = new Histogram(0, 10, 3);
+            histogram.Add(new[] { 1.0, 4.0, 4.5, 11.0 });
+
+            Assert.Equal(4, histogram.CountAbove(-5));
+            Assert.Equal(4, histogram.CountBelow(20));
+        }
+
+        [Fact]
+        public void DataPeriods_searching_down_into_a_gap_finds_the_period_after_it()
+        {
+            var periods = new DataPeriods<Period>();
+            foreach (var p in new[] { P(0, 50), P(60, 61), P(62, 63), P(64, 65), P(66, 67), P(68, 69), P(70, 71), P(72, 100) })
+                periods.Add(p);
+
+            // the estimate lands on 64-65, so the search walks down to 0-50
+            Assert.Equal(1, periods.FindFirstMatchingIndex(P(55, 58)));
+        }
+
         const string OldToolPluginSource = @"
 public class OldTool : BraneRix.ComponentModel.ToolPlugin
 {
