@@ -118,16 +118,15 @@ namespace Lorvitor.ComponentModel
 		}
 
 		/// <summary>
-		/// Fills the target from arrayIndex to its end with items from the start of the list.
-		/// Throws if that span is longer than Count.
+		/// Copies all Count items to the target from arrayIndex on.
+		/// Throws if the target has less room than Count.
 		/// </summary>
 		public void CopyTo(T[] array, int arrayIndex)
 		{
-			var availableSamples = array.Length - arrayIndex;
-			if (availableSamples > Count)
-				throw new ArgumentException("Array larger than samples available.");
+			if (array.Length - arrayIndex < Count)
+				throw new ArgumentException("Not enough place in the array.");
 
-			for (var i = 0; i < availableSamples; i++)
+			for (var i = 0; i < Count; i++)
 				array[arrayIndex + i] = this[i];
 		}
 
