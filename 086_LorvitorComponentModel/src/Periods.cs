@@ -303,13 +303,9 @@ namespace Lorvitor.ComponentModel
                         _periods[i] = new Period(period.To, _periods[i].To);
                     else
                     {
-                        // A member that lies wholly inside the subtracted period is removed only
-                        // when it is equal to it; this also ends the loop.
-                        if (_periods[i].CompareTo(period) == 0)
-                        {
-                            _periods.RemoveAt(i);
-                            return;
-                        }
+                        // A member that lies wholly inside the subtracted period is removed.
+                        _periods.RemoveAt(i);
+                        i--;
                     }
                 }
             }
