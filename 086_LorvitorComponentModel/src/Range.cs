@@ -238,15 +238,19 @@ namespace Lorvitor.ComponentModel
 		{
 			if (start >= stop) throw new ArgumentException("Start index greater then stop index.");
 			var notFoundRanges = new List<Range>();
-			// Merged first so that overlapping inputs give one gap each. The loop that follows
-			// expects the merged ranges in ascending order.
-			ranges = Or(ranges);
+			// Merged first so that overlapping inputs give one gap each, then sorted: the loop that
+			// follows expects the merged ranges in ascending order.
+			var merged = Or(ranges);
+			merged.Sort();
+			ranges = merged;
 			if (ranges.Count == 0) notFoundRanges.Add(new Range(start, stop));
 			else
 			{
 				var from = start;
 				foreach (var ba in ranges)
 				{
+					if (ba.Stop < start) continue;
+					if (ba.Start > stop) break;
 					// Tests the overall start, not the current gap start, so only a range covering
 					// the start avoids adding a leading gap.
 					if (ba.Contains(start))
