@@ -67,13 +67,13 @@ namespace Lorvitor.ComponentModel
                         case FieldType.Bool:
                             return false;
                         case FieldType.Byte:
-                            return 0;
+                            return (byte)0;
                         case FieldType.Long:
-                            return 0;
+                            return 0L;
                         case FieldType.Double:
                             return 0.0;
                         case FieldType.Ticks:
-                            return 0;
+                            return 0L;
                         case FieldType.Text:
                             return string.Empty;
                         case FieldType.Blob:
