@@ -293,8 +293,7 @@ namespace Lorvitor.ComponentModel.RecordingLibrary
 		}
 
 		/// <summary>
-		/// The searchable columns. DeviceSerial is declared here as Double although it is Text in
-		/// Schema and is written as a string.
+		/// The searchable columns.
 		/// </summary>
 		private static DbSchema CreateSearchSchema()
 		{
@@ -314,7 +313,7 @@ namespace Lorvitor.ComponentModel.RecordingLibrary
 			schema.AddField(Columns.ODI, FieldType.Double);
 			schema.AddField(Columns.BMI, FieldType.Double);
 			schema.AddField(Columns.SignalQuality, FieldType.Double);
-			schema.AddField(Columns.DeviceSerial, FieldType.Double);
+			schema.AddField(Columns.DeviceSerial, FieldType.Text);
 			schema.AddField(Columns.LMI, FieldType.Double);
 			schema.AddField(Columns.PLMI, FieldType.Double);
 			return schema;
@@ -420,7 +419,7 @@ namespace Lorvitor.ComponentModel.RecordingLibrary
 				recordDurationSec = (double)recordDurationObj;
 			}
 			RecordingDuration = recordDurationSec != 0 ? (TimeSpan?)TimeSpan.FromSeconds(recordDurationSec) : null;
-			Tags = record[Columns.Tags].ToString();
+			Tags = record[Columns.Tags]?.ToString() ?? string.Empty;
 			if (record[Columns.DeviceSerial] != null)
 			{
 				DeviceSerial = record[Columns.DeviceSerial].ToString();
