@@ -92,7 +92,7 @@ namespace Lorvitor.ComponentModel.Extensions
                 var activeEpoch = new ActiveEpoch(Math.Max(0, session.DateToIndex(period.From)));
 
                 // get the number of samples to read from the session
-                var sampleCount = Math.Min(session.NumberOfSamples, session.DateToIndex(period.To) + 1 - activeEpoch.FromIndex);
+                var sampleCount = Math.Min(session.NumberOfSamples - activeEpoch.FromIndex, session.DateToIndex(period.To) + 1 - activeEpoch.FromIndex);
 
                 // behaves like an event callback, each iteration is an actual sample in this session
                 var samples = session.ReadSamples(activeEpoch.FromIndex, sampleCount, ReadOptions.None);
@@ -346,7 +346,7 @@ namespace Lorvitor.ComponentModel.Extensions
 
             // get samples from each session
             var samples = signal.Sessions.Items
-                .Select(session => session.ReadSamples(session.NumberOfSamples / 2 - 250, sampleCount, ReadOptions.ZeroFillInvalidData))
+                .Select(session => session.ReadSamples(Math.Max(0L, session.NumberOfSamples / 2 - 250), sampleCount, ReadOptions.ZeroFillInvalidData))
                 .SelectMany(sessionSamples => sessionSamples);
 
             // get the minimum and maximum of all these samples
