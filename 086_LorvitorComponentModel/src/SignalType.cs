@@ -455,10 +455,11 @@ namespace Lorvitor.ComponentModel
 
 		void IDbSerializable.ReadFrom(Record record)
 		{
-			// A value that is not a string, such as a database null, leaves the part null.
-			this._mainType = record["main_type"] as string;
-			this._subType = record["sub_type"] as string;
-			this._reference = record["reference"] as string;
+			// A value that is not a string, such as a database null, leaves the part empty.
+			this._fullType = null;
+			this._mainType = record["main_type"] as string ?? string.Empty;
+			this._subType = record["sub_type"] as string ?? string.Empty;
+			this._reference = record["reference"] as string ?? string.Empty;
 		}
 
 		#endregion
