@@ -80,7 +80,7 @@ namespace Lorvitor.ComponentModel
 
         public override bool Matches(MarkerType type)
         {
-            return IsInverted || type.Classification.Value == Value;
+            return (type.Classification.Value == Value) != IsInverted;
         }
 
         public override Expression Clone()
