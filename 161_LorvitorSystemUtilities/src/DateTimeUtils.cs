@@ -104,7 +104,7 @@ namespace Lorvitor.SystemUtilities
                 // Zero milliseconds are skipped so that trimming "0" cannot leave a bare ".".
                 if (minuteSkip < 0.1 && tickDate.Millisecond != 0)
                 {
-                    string ms = tickDate.Millisecond.ToString();
+                    string ms = tickDate.Millisecond.ToString("000");
                     time += "." + ms.TrimEnd('0');
                 }
             }
