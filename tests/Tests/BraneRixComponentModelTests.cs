@@ -40,6 +40,32 @@ namespace Tests
             Assert.Equal(4, Periods.Find(stored.Length, i => stored[i], P(80, 90)).Suggested);
         }
 
+        // a span subtracted over several stored periods removes those lying inside it, not only one equal to it
+        [Fact]
+        public void Periods_Subtract_removes_every_stored_period_inside_the_subtracted_one()
+        {
+            var periods = new Periods();
+            foreach (var p in new[] { P(0, 10), P(20, 30), P(40, 50), P(60, 70) })
+                periods.Add(p);
+
+            periods.Subtract(P(15, 55));
+
+            Assert.Equal(2, periods.Count);
+            Assert.Equal(P(0, 10).To, periods.First.To);
+            Assert.Equal(P(60, 70).From, periods.Last.From);
+        }
+
+        // "not obstructive" keeps the other classifications and leaves out the obstructive type
+        [Fact]
+        public void Inverted_TypeClassification_excludes_its_own_classification()
+        {
+            var obstructive = MarkerType.Parse("Apnea Obstructive");
+            var notObstructive = !obstructive.Classification;
+
+            Assert.False(notObstructive.Matches(obstructive));
+            Assert.True(notObstructive.Matches(MarkerType.Parse("Apnea Central")));
+        }
+
         [Fact]
         public void MarkerType_splits_name_and_classification_and_survives_its_filter_definition()
         {

@@ -106,6 +106,19 @@ public class OldFormatPlugin : BraneRix.ComponentModel.FileFormatPlugin
             Assert.Equal(Period.Empty, a & c);
         }
 
+        // the scoring cache (132's CachedContent) subtracts an invalidated span: every covered period inside it goes
+        [Fact]
+        public void Periods_Subtract_removes_every_stored_period_inside_the_subtracted_one()
+        {
+            var periods = new Periods();
+            foreach (var m in new[] { 0, 20, 40, 60 })
+                periods.Add(new Period(T0.AddMinutes(m), T0.AddMinutes(m + 10)));
+
+            periods.Subtract(new Period(T0.AddMinutes(15), T0.AddMinutes(55)));
+
+            Assert.Equal(new[] { new Period(T0, T0.AddMinutes(10)), new Period(T0.AddMinutes(60), T0.AddMinutes(70)) }, periods.ToArray());
+        }
+
         [Fact]
         public void Period_complement_cuts_out_the_inner_period_and_contains_is_inclusive()
         {

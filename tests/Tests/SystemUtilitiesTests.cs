@@ -7,6 +7,15 @@ namespace Tests
 {
     public class SystemUtilitiesTests
     {
+        // the signal sheet's time axis at a fine zoom: 50 ms and 500 ms get different labels
+        [Fact]
+        public void FormatTickLabel_shows_50_ms_as_05_and_500_ms_as_5()
+        {
+            var t = new System.DateTime(2024, 1, 1, 22, 0, 1);
+            Assert.Contains(":01.05", DateTimeUtils.FormatTickLabel(t.AddMilliseconds(50), 0.01));
+            Assert.Contains(":01.5", DateTimeUtils.FormatTickLabel(t.AddMilliseconds(500), 0.01));
+        }
+
         [Fact]
         public void FileCopy_copies_the_bytes_and_reports_progress_up_to_100()
         {
