@@ -12,6 +12,7 @@ namespace Lorvitor.ScoringEngine.Core
         private object Padlock = new object();
         private Periods _periods = new Periods();
         private IMarkerSet _content = new EventContainer();
+        private int _version;
 
         public void Synchronize(IMarkerQuery query, Period period)
         {
@@ -21,12 +22,14 @@ namespace Lorvitor.ScoringEngine.Core
             // The period actually invalidated can be wider than the one requested, because markers
             // that overlap it widen it, so the query below uses the widened period.
             Period invalid;
+            int version;
             //Lock the content while clearing it,
             lock (Padlock)
             {
                 //lock nr. 1
                 invalid = _content.Invalidate(period);
                 _periods.Subtract(invalid);
+                version = _version;
             }
 
             // The query runs outside the lock so that readers are not blocked during a slow
@@ -38,6 +41,9 @@ namespace Lorvitor.ScoringEngine.Core
             lock(Padlock)
             {
                 //lock nr. 2
+                // Content changed while the query ran; leave the region unsynchronized.
+                if (version != _version)
+                    return;
                 foreach (var marker in result.ToMarkers())
                     _content.Add(marker);
                 // The period is marked synchronized again only after the refreshed markers are
@@ -52,6 +58,7 @@ namespace Lorvitor.ScoringEngine.Core
             {
                 var invalidated = _content.Invalidate(period);
                 _periods.Subtract(invalidated);
+                _version++;
             }
         }
 
@@ -63,6 +70,7 @@ namespace Lorvitor.ScoringEngine.Core
                 // returned keeps its old data.
                 _periods = new Periods();
                 _content = new EventContainer();
+                _version++;
             }
         }
 
@@ -71,6 +79,7 @@ namespace Lorvitor.ScoringEngine.Core
             lock (Padlock)
             {
                 _content.Remove(marker);
+                _version++;
             }
         }
 
@@ -79,6 +88,7 @@ namespace Lorvitor.ScoringEngine.Core
             lock(Padlock)
             {
                 _content.Add(marker);
+                _version++;
                 // Adding a marker also counts its period as synchronized.
                 _periods.OrWith(marker.Period);
             }
