@@ -73,7 +73,7 @@ namespace Lorvitor.ScoringEngine.Core
             _signalIndicesToTypeNames[signalIndex].Add(typeName);
             // Adds the name and its data slot together, so both lists keep the same index for a
             // given type name.
-            _signalToTypeNameData[signalIndex].Add(new EventData(_signals[signalIndex], typeName));
+            _signalToTypeNameData[signalIndex].Add(new EventData(signalIndex == EmptyLocationIndex ? null : _signals[signalIndex], typeName));
             return _signalIndicesToTypeNames[signalIndex].Count - 1;
         }
 
@@ -344,7 +344,7 @@ namespace Lorvitor.ScoringEngine.Core
         public virtual bool Remove(Marker marker)
         {
             var locationIndex = GetLocationIndex(marker.Key.Location);
-            if (locationIndex == null)
+            if (locationIndex == null || !_signalIndicesToTypeNames.ContainsKey(locationIndex.Value))
                 return false;
 
             var typeIndex = GetTypeNameIndex(locationIndex.Value, marker.Key.Type.Name);
