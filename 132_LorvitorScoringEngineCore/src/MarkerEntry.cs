@@ -38,7 +38,7 @@ namespace Lorvitor.ScoringEngine.Core
 
         public override Int32 GetHashCode()
         {
-            return base.GetHashCode() ^ IsDeleted.GetHashCode();
+            return _marker.GetHashCode() ^ IsDeleted.GetHashCode();
         }
 
         /// <summary>
