@@ -198,7 +198,9 @@ namespace BraneRix.AnalysisEngine
         public void Initialize(Period analysisPeriod, bool allowDetectorFailures)
         {
             this.allowDetectorFailures = allowDetectorFailures;
-            // Streams left from an earlier run are dropped before new ones are opened.
+            // Streams left from an earlier run are unlocked and dropped before new ones are opened.
+            foreach(var stream in analysisStreams.Items)
+                stream.Source.Locked = false;
             analysisStreams.Reset();
             foreach(IAnalysisEntry iEntry in analysisEntries.All)
             {
