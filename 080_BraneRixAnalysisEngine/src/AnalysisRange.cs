@@ -215,9 +215,11 @@ namespace BraneRix.AnalysisEngine
                 throw new ArgumentException(@"Start must be less than Stop");
 
             var result = new List<AnalysisRange>();
-	        // The ranges are merged first so that the gaps are worked out from non-overlapping
-	        // ranges.
-	        ranges = AnalysisRange.Or(ranges);
+	        // The ranges are merged and sorted first so that the gaps are worked out from
+	        // non-overlapping ranges in order.
+	        var merged = AnalysisRange.Or(ranges);
+	        merged.Sort();
+	        ranges = merged;
             if (ranges.Count == 0)
             {
                 result.Add(new AnalysisRange(start, stop));
@@ -230,7 +232,7 @@ namespace BraneRix.AnalysisEngine
                 var lastTested = start;
                 foreach (var range in ranges)
                 {
-                    if (!range.Contains(start))
+                    if (!range.Contains(start) && range.FirstIndex > lastTested)
                         result.Add( new AnalysisRange(lastTested, range.FirstIndex));
                     lastTested = range.LastIndex;
                 }
