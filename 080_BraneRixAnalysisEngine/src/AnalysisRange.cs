@@ -537,6 +537,7 @@ namespace BraneRix.AnalysisEngine
             _reachBoundry = RangeState.READY_TO_CHECK_FIRST;
             _absolutePosition = position;
             _trackedRange = GetRange(_absolutePosition);
+            _numDropped = _rangeReferences.IndexOfKey(_trackedRange.Key);
         }
 
         /// <summary> Creates seek arguments that imply the following range should
