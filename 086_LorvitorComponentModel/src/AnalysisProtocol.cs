@@ -258,17 +258,17 @@ namespace Lorvitor.ComponentModel
 
             if (node[Schema.Name] != null)
             {
-                Name = node[Schema.Name].InnerXml;
+                Name = node[Schema.Name].InnerText;
             }
 
             if (node[Schema.Description] != null)
             {
-                Description = node[Schema.Description].InnerXml;
+                Description = node[Schema.Description].InnerText;
             }
 
             if (node[Schema.Category] != null)
             {
-                Category = node[Schema.Category].InnerXml;
+                Category = node[Schema.Category].InnerText;
             }
             if (node[Schema.AllowDetectorFailure] != null)
             {
