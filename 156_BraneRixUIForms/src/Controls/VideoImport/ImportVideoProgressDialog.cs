@@ -116,6 +116,7 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
             };
 
             _fileCopy.Copy(_sourceFiles.ToArray(), _destinationFiles.ToArray());
+            e.Cancel = _backgroundWorker.CancellationPending;
         }
 
         private void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -137,7 +138,8 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
 
             if (success)
             {
-                _bridge.Workspace.Recording.MediaChannels.Add(_mediaChannel);
+                if (_mediaChannel.Parts.Count > 0)
+                    _bridge.Workspace.Recording.MediaChannels.Add(_mediaChannel);
                 VideoUtilities.UpdateVideoIndexFile(_bridge.Workspace.Recording);
             }
             DialogResult = DialogResult.OK;
