@@ -300,7 +300,7 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
                 _startDatePicker.Value = entry.StartTime;
                 // Seconds from the recording start, rounded to two places (90.456 shows as 90.46).
                 // The value is negative when the entry starts before the recording.
-                _offsetTextbox.Text = Math.Round((entry.StartTime - _bridge.Workspace.Recording.StartTime).TotalSeconds, 2).ToString();
+                _offsetTextbox.Text = Math.Round((entry.StartTime - _bridge.Workspace.Recording.StartTime).TotalSeconds, 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 switch (entry.StartTimeOption)
                 {
