@@ -41,11 +41,13 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
         private System.Windows.Forms.PictureBox _progressPictureBox;
         private System.ComponentModel.BackgroundWorker _backgroundWorker;
         /// <summary>
-        /// Keyed by creation time, so scans run in creation-time order and a file whose creation
-        /// time matches one already held is skipped. The list is kept across scans, so every scan
-        /// walks all earlier files again.
+        /// Keyed by creation time, so scans run in creation-time order; a file whose creation
+        /// time matches one already held gets the next free tick. The list is kept across scans,
+        /// and a scan walks only the files new to it.
         /// </summary>
         private readonly SortedList<DateTime, FileInfo> _sortedVideoFiles = new SortedList<DateTime, FileInfo>();
+        // Files chosen while a scan runs; they are scanned when it completes.
+        private readonly List<string> _pendingFileNames = new List<string>();
 
         public VideoImportFileSelectionWizardPage2(VideoImportBridge bridge)
         {
@@ -272,16 +274,37 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
             {
                 // Each pattern is searched separately through all subfolders. A three-letter
                 // extension pattern also matches longer extensions that begin with it.
-                matchingFiles.AddRange(Directory.GetFiles(dialog.FileName, extention, SearchOption.AllDirectories));
+                CollectFiles(dialog.FileName, extention, matchingFiles);
             }
 
             StartFileScan(matchingFiles.ToArray());
         }
 
+        // Adds the matching files of the folder and of its readable subfolders.
+        private static void CollectFiles(string folder, string extention, List<string> matchingFiles)
+        {
+            try
+            {
+                matchingFiles.AddRange(Directory.GetFiles(folder, extention));
+                foreach (string subFolder in Directory.GetDirectories(folder))
+                {
+                    CollectFiles(subFolder, extention, matchingFiles);
+                }
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+        }
+
         private void StartFileScan(string[] fileNames)
         {
+            // RunWorkerAsync throws if a scan is still running, so a selection made meanwhile waits for it.
+            if (_backgroundWorker.IsBusy)
+            {
+                _pendingFileNames.AddRange(fileNames);
+                return;
+            }
             _progressPictureBox.Image = Images.MovingSpinner.ToImage();
-            // RunWorkerAsync throws if a scan is still running.
             _backgroundWorker.RunWorkerAsync(fileNames);
         }
 
@@ -289,15 +312,21 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
         {
             List<string> invalidFilenames = new List<string>();
             
-            // Where runs lazily, so ContainsKey sees files added earlier in the same batch. Two
-            // files in one batch with equal creation times therefore skip rather than make Add
-            // throw on the duplicate key.
-            foreach (FileInfo info in fileNames.Select(filename => new FileInfo(filename)).Where(info => !_sortedVideoFiles.ContainsKey(info.CreationTime)))
+            List<FileInfo> addedFiles = new List<FileInfo>();
+            // Where runs lazily, so it sees files added earlier in the same batch; a path already
+            // held is skipped.
+            foreach (FileInfo info in fileNames.Select(filename => new FileInfo(filename)).Where(info => !_sortedVideoFiles.Values.Any(known => String.Compare(known.FullName, info.FullName, StringComparison.OrdinalIgnoreCase) == 0)))
             {
-                _sortedVideoFiles.Add(info.CreationTime, info);
+                DateTime key = info.CreationTime;
+                while (_sortedVideoFiles.ContainsKey(key))
+                {
+                    key = key.AddTicks(1);
+                }
+                _sortedVideoFiles.Add(key, info);
+                addedFiles.Add(info);
             }
 
-            foreach (FileInfo info in _sortedVideoFiles.Values)
+            foreach (FileInfo info in _sortedVideoFiles.Values.Where(addedFiles.Contains))
             {
                 // Only entries copied into the bridge by OnKillActive count here. Rows merely
                 // listed on this page are not checked.
@@ -374,6 +403,13 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
             }
 
             UpdateChannelAndPartInfo();
+
+            if (_pendingFileNames.Count > 0)
+            {
+                string[] pending = _pendingFileNames.ToArray();
+                _pendingFileNames.Clear();
+                StartFileScan(pending);
+            }
         }
 
         private void _backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
