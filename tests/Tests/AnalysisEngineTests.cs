@@ -172,5 +172,15 @@ namespace Tests
             engine.Entries.Add(protocol);
             Assert.Equal(2, engine.Entries.All.Length);
         }
+
+        [Fact]
+        public void A_stored_protocol_reads_back_its_text_and_keywords_as_written()
+        {
+            var stored = new BraneRix.AnalysisEngine.AnalysisProtocol("Night") { Description = "Apnea & arousal <adult>", Keywords = "PSG, adult" };
+            var back = new BraneRix.AnalysisEngine.AnalysisProtocol(new AnalysisProtocolDescription(stored));
+
+            Assert.Equal("Apnea & arousal <adult>", back.Description);
+            Assert.Equal("PSG, adult", back.Keywords);
+        }
     }
 }
