@@ -95,6 +95,38 @@ namespace Tests
         }
 
         [Fact]
+        public void A_second_scan_on_the_file_selection_page_lists_only_its_new_file()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "video-import-two-scans");
+            Directory.CreateDirectory(folder);
+            var first = Path.Combine(folder, "first.avi");
+            var second = Path.Combine(folder, "second.avi");
+            WriteAvi(first);
+            WriteAvi(second);
+
+            var recording = Answering<IRecording>.Make(new Dictionary<string, object> { ["get_MediaChannels"] = new MediaChannels(null), ["get_StartTime"] = new DateTime(2024, 3, 1, 22, 0, 0) });
+            var bridge = new VideoImportBridge(Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_Recording"] = recording }));
+
+            using (var dialog = new VideoImportWizardDialog(bridge))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                if (dialog.Wizard.ActivePage == null) dialog.Wizard.Next();
+                var page = Assert.IsType<VideoImportFileSelectionWizardPage2>(dialog.Wizard.ActivePage);
+                var addFiles = typeof(VideoImportFileSelectionWizardPage2).GetMethod("AddFiles", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                // the user adds one file, then another (the bridge is filled only when the page is left)
+                addFiles.Invoke(page, new object[] { new[] { first }, new DoWorkEventArgs(null) });
+                addFiles.Invoke(page, new object[] { new[] { second }, new DoWorkEventArgs(null) });
+                Application.DoEvents();
+
+                var list = All(page).OfType<ListView>().Single();
+                Assert.Equal(new[] { "first.avi", "second.avi" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(x => x));
+                dialog.Close();
+            }
+        }
+
+        [Fact]
         public void Progress_dialog_copies_the_clip_into_the_recording_as_a_new_video_channel_and_writes_the_video_index()
         {
             var folder = Path.Combine(Path.GetTempPath(), "video-import-progress");
