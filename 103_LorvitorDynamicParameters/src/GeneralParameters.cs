@@ -145,7 +145,7 @@ namespace Lorvitor.DynamicParameters
          {
             var notes = s.Notes;
             if (string.IsNullOrEmpty(notes)) return notes;
-            if (notes.StartsWith(@"{\rtf")) notes = new RichTextBox { Rtf = notes }.Text.Replace("\r\n", ",");
+            if (notes.StartsWith(@"{\rtf")) notes = new RichTextBox { Rtf = notes }.Text.Replace("\r\n", ",").Replace("\n", ",");
             return notes;
          }), "SubjectNotes", Strings.PatientNotes, category, description: Strings.PatientNotesDescription);
          Add(parameters, new SubjectInfoParameter(s => s.FullName), "SubjectName", Strings.FullName, category, description: Strings.PatientNameDescription);
