@@ -467,7 +467,7 @@ namespace BraneRix.GeneralParameters {
                         if (temporal.StartsWith(@"{\rtf")) {
                             temporal = new RichTextBox() {
                                 Rtf=temporal
-                            }.Text.Replace("\r\n", ",");
+                            }.Text.Replace("\r\n", ",").Replace("\n", ",");
                         }
                         return temporal;
                     });
