@@ -87,7 +87,7 @@ namespace BraneRix.Cryptography
         /// </summary>
         public static string BytesToString(byte[] plainBytes)
         {
-            return Encoding.UTF8.GetString(plainBytes);
+            return Encoding.Unicode.GetString(plainBytes);
         }
 
         /// <summary>
