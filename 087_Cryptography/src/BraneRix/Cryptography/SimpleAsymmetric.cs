@@ -75,7 +75,7 @@ namespace BraneRix.Cryptography
         {
             BigInteger lcm, p, q;
             BigInteger phi;
-            var random = new Random();
+            var random = new CryptoRandom();
 
             BigInteger.InitializePseudoPrimes(bits, out p, out q, out phi, out lcm);
 
@@ -88,6 +88,29 @@ namespace BraneRix.Cryptography
             e = publicKey.ToHexString();
             d = privateKey.ToHexString();
             n = lcm.ToHexString();
+        }
+
+        /// <summary>A Random whose values come from the system's cryptographic generator.</summary>
+        private sealed class CryptoRandom : Random
+        {
+            private readonly System.Security.Cryptography.RandomNumberGenerator _rng = System.Security.Cryptography.RandomNumberGenerator.Create();
+
+            protected override double Sample()
+            {
+                byte[] buffer = new byte[8];
+                _rng.GetBytes(buffer);
+                return (BitConverter.ToUInt64(buffer, 0) >> 11) / (double)(1UL << 53);
+            }
+
+            public override int Next()
+            {
+                return (int)(Sample() * int.MaxValue);
+            }
+
+            public override void NextBytes(byte[] buffer)
+            {
+                _rng.GetBytes(buffer);
+            }
         }
     }
 }
