@@ -149,7 +149,7 @@ namespace BraneRix.UI.Forms.Controls
             // _datePicker
             // 
             resources.ApplyResources(this._datePicker, "_datePicker");
-            this._datePicker.MaxSelectionCount = 4;
+            this._datePicker.MaxSelectionCount = 20;
             this._datePicker.Name = "_datePicker";
             this._datePicker.DateSelected += new System.Windows.Forms.DateRangeEventHandler(this.OnDateSelected);
             // 

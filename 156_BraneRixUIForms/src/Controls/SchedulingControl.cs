@@ -268,7 +268,8 @@ namespace BraneRix.UI.Forms.Controls
 
                 TimeSpan dateRange = _datePicker.SelectionEnd - _datePicker.SelectionStart;
                 int numberOfNights;
-                int.TryParse(_numberOfNightsCombo.Text, out numberOfNights);
+                if (!int.TryParse(_numberOfNightsCombo.Text, out numberOfNights) || numberOfNights < 1)
+                    numberOfNights = 1;
 
                 // A single clicked day is stretched to cover the nights already entered. A dragged
                 // range sets the nights instead, for example the 3rd to the 5th is 2 days, giving
@@ -543,7 +544,7 @@ namespace BraneRix.UI.Forms.Controls
             {
                 _inUpdate = true;
                 int numberOfNights;
-                if (int.TryParse(_numberOfNightsCombo.Text, out numberOfNights))
+                if (int.TryParse(_numberOfNightsCombo.Text, out numberOfNights) && numberOfNights > 0)
                 {
                     _datePicker.SelectionEnd = _datePicker.SelectionStart + TimeSpan.FromDays(numberOfNights - 1);
                 }
