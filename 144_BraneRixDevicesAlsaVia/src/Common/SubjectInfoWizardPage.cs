@@ -148,8 +148,12 @@ namespace BraneRix.Devices.AlsaVia.Common
 
             if (info.IsWeightValid)
                 this._weightTextBox.Text = _units.ToWeight(info.Weight).ToString("F1");
+            else
+                this._weightTextBox.Text = String.Empty;
             if (info.IsHeightValid)
                 this._heightTextBox.Text = _units.ToLength(info.Height).ToString("F1");
+            else
+                this._heightTextBox.Text = String.Empty;
 
             if (info.IsHeightValid && info.IsWeightValid)
             {
