@@ -182,6 +182,23 @@ namespace Tests
             Assert.InRange((apnea.Period.To - T0).TotalSeconds, 72, 78);
             Assert.DoesNotContain(Detect(false), m => FullTypes.Apnea.Any.Matches(m.Key));
         }
+
+        [Fact]
+        public void Pediatric_periodic_breathing_run_starts_at_the_central_after_a_long_gap()
+        {
+            // centrals at 0 s, then 30, 50, 70 and 90 s: the 25 s gap ends the first run, and the central after it opens the next
+            var manager = new BraneRix.PSGPediatrics.PediatricXpneaManager();
+            foreach (int at in new[] { 0, 30, 50, 70, 90 })
+                manager.AddScoredXpnea(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(5)), FullTypes.Apnea.Central, new SignalType("Flow")));
+            var found = new List<Marker>();
+            manager.PeriodicFound += (s, e) => found.Add(e.Data);
+
+            typeof(BraneRix.PSGPediatrics.PediatricXpneaManager).GetMethod("FlushPeriodic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(manager, null);
+
+            var periodic = Assert.Single(found);
+            Assert.Equal(T0.AddSeconds(30), periodic.Period.From);
+            Assert.Equal(T0.AddSeconds(95), periodic.Period.To);
+        }
     
         [Fact]
         public void Sleep_stage_correction_labels_each_epoch_with_its_own_stage()
