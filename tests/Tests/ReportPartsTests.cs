@@ -49,7 +49,7 @@ namespace Tests
         /// every 12 minutes, the first five while supine), the SpO2 dropping to 84 % in each; 4 bruxism episodes; a CPAP
         /// mask pressure of 8 cmH2O the first hour and 12 the second; 6 spontaneous arousals (3 supine); 2 bradycardias.
         /// </summary>
-        internal static IWorkspace MadeNight(Action<IAddMarkers> more = null)
+        internal static IWorkspace MadeNight(Action<IAddMarkers> more = null, Func<int, bool> dropout = null)
         {
             var scorings = new Scorings();
             var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
@@ -70,7 +70,7 @@ namespace Tests
             foreach (int at in new[] { 1000, 5000 })
                 scoring.Add(new Marker(new Period(T0.AddSeconds(at), TimeSpan.FromSeconds(30)), FullTypes.Arrhythmia.Bradycardia));
             more?.Invoke(scoring);
-            var spo2 = new MadeSignal("SpO2", new SignalType("SpO2"), s => drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
+            var spo2 = new MadeSignal("SpO2", new SignalType("SpO2"), s => dropout?.Invoke(s) == true ? 0 : drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
             var pressure = new MadeSignal("Mask", SignalTypes.MaskPressure, s => s < 3600 ? 8.0 : 12.0);
             var info = new RecordingInfo { SubjectInfo = new SubjectInfo { FirstName = "Ada", LastName = "Lovelace", ID = "S-1" } };
             var recording = new Recording(info, new Signals(new ISignal[] { spo2, pressure }), scorings, null, null);

@@ -52,6 +52,18 @@ namespace Tests
         }
 
         [Fact]
+        public void Pediatric_part_leaves_SpO2_dropouts_out_of_the_whole_night_figures()
+        {
+            // the oximeter reads 0 for 30 s in the second hour, away from every desaturation
+            var report = Generate(new BraneRix.PSGPediatrics.PediatricReportPartPlugin(), ReportPartsTests.MadeNight(dropout: s => s >= 5000 && s < 5030));
+            var clean = Generate(new BraneRix.PSGPediatrics.PediatricReportPartPlugin(), ReportPartsTests.MadeNight());
+
+            Assert.Equal("84", Field(report, "_lowestSpO2All"));
+            Assert.Equal(Field(clean, "_spO2AverageAll"), Field(report, "_spO2AverageAll"));
+            Assert.Equal(Field(clean, "_spO2Time85All"), Field(report, "_spO2Time85All"));
+        }
+
+        [Fact]
         public void PTT_part_counts_drops_and_those_near_apneas()
         {
             // 6 PTT drops: 4 just after the first four apneas (inside their 10 s margin), 2 far from any event
