@@ -20,13 +20,17 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
         {
             List<double> values = new List<double>();
 
-            // Empty epochs are skipped, so the output can be shorter than the requested length.
+            // Empty epochs before the session's end yield NaN, so each value keeps its epoch index.
             for (long i = index; i < index + length; i++)
             {
                 double[] epoch = ReadEpochSamples(i, options);
                 if (epoch.Length != 0)
                 {
                     values.Add(Maths.Min(new DoubleVector(epoch)));
+                }
+                else if (i < NumberOfSamples)
+                {
+                    values.Add(double.NaN);
                 }
             }
 

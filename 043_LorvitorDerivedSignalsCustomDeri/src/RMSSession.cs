@@ -20,7 +20,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
         public override double[] ReadSamples(long index, long length, ReadOptions options)
         {
             List<double> values = new List<double>();
-            // Empty epochs are skipped, so the output can be shorter than the requested length.
+            // Empty epochs before the session's end yield NaN, so each value keeps its epoch index.
             for (long i = index; i < index + length; i++)
             {
                 double[] epoch = ReadEpochSamples(i, options);
@@ -28,6 +28,10 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
                 if (epoch.Length != 0)
                 {
                     values.Add(Maths.RMS(new DoubleVector(epoch)));
+                }
+                else if (i < NumberOfSamples)
+                {
+                    values.Add(double.NaN);
                 }
             }
 

@@ -20,8 +20,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
         {
             List<double> values = new List<double>();
 
-            // Epochs that come back empty add no output, so the result can be shorter than the
-            // requested length and later values shift to earlier positions.
+            // Empty epochs before the session's end yield NaN, so each value keeps its epoch index.
             for (long i = index; i < index + length; i++)
             {
 
@@ -29,6 +28,10 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
                 if (epoch.Length != 0)
                 {
                     values.Add(Maths.Variance(new DoubleVector(epoch)));
+                }
+                else if (i < NumberOfSamples)
+                {
+                    values.Add(double.NaN);
                 }
             }
 
