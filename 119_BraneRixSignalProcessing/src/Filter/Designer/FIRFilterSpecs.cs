@@ -51,10 +51,7 @@ namespace BraneRix.SignalProcessing.Filter.Designer
 
         public FilterCutoffType CutoffType => _cutoffType;
 
-        /// <summary>
-        /// Reports IIR even though this class holds FIR specifications.
-        /// </summary>
-        public FilterType Type => FilterType.IIR;
+        public FilterType Type => FilterType.FIR;
 
         public WindowType Window => _window;
 
