@@ -58,10 +58,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 
         protected double box(double x) 
         { 
-            // The C# % operator keeps the sign of x, so for negative x the remainder is negative
-            // and always below pi, and box returns 1 for the whole negative half-axis instead of
-            // repeating its period.
-            if (x%pi2 < pi) 
+            if (mod2pi(x) < pi) 
             {
                 return 1; 
             } 
@@ -71,17 +68,17 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             }
         }
         /// <summary>
-        /// Rises from 0 toward 1 over each 2*pi period, so pi gives 0.5. Negative x yields values
-        /// from 0 down toward -1, because % keeps the sign.
+        /// Rises from 0 toward 1 over each 2*pi period, so pi gives 0.5.
         /// </summary>
-        protected double ramp(double x) { return x%pi2/pi2;} 
+        protected double ramp(double x) { return mod2pi(x)/pi2;} 
+        private static double mod2pi(double x) { double xp = x%pi2; return xp < 0 ? xp + pi2 : xp;} 
         /// <summary>
         /// Rises from 0 at x = 0 to 1 at x = pi, then falls back to 0 at 2*pi. For example, 3*pi/2
         /// gives (2*pi - 3*pi/2)/pi = 0.5.
         /// </summary>
         protected double tri(double x) 
         { 
-            double xModuloPi2 = x%pi2; 
+            double xModuloPi2 = mod2pi(x); 
             if (xModuloPi2 < pi) 
             {
                 return xModuloPi2/pi;
