@@ -970,7 +970,7 @@ namespace BraneRix.SignalProcessing
 
                         if(add)
                         {
-                            singleIndices.Add(currCount);
+                            singleIndices.Add(currCount - 1);
                             singleValues.Add(lastVal);
                             lastIndex = currCount;
                         }
