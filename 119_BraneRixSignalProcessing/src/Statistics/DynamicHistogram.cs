@@ -88,9 +88,8 @@ namespace BraneRix.SignalProcessing.Statistics
 		public double ValueAt(double ratio)
 		{
 			EnsureIsSorted();
-			// A ratio of 1 rounds to Count, one past the last element, and an empty dataset has no
-			// valid index.
-			return dataset[GetIndexOfRatio(ratio)];
+			// The index is capped at the last sample; an empty dataset has no valid index.
+			return dataset[Math.Min(GetIndexOfRatio(ratio), dataset.Count - 1)];
 		}
 	}
 }
