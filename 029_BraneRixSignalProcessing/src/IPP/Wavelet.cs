@@ -89,7 +89,7 @@ namespace BraneRix.SignalProcessing.IPP
 			/// <summary>
 			/// Indicates whether the pointer is a valid state structure
 			/// </summary>
-            public bool Valid { get { return this._pointer.ToInt32() != 0; } }
+            public bool Valid { get { return this._pointer != IntPtr.Zero; } }
 		}
 
 		/// <summary>
@@ -100,10 +100,9 @@ namespace BraneRix.SignalProcessing.IPP
 			private IntPtr _pointer;
             internal IntPtr Pointer { get { return this._pointer; } set { this._pointer = value; } }
             /// <summary>
-            /// A default struct holds a zero pointer and reports Valid as false. ToInt32 throws
-            /// OverflowException on a 64-bit process if the address does not fit in 32 bits.
+            /// A default struct holds a zero pointer and reports Valid as false.
             /// </summary>
-            public bool Valid { get { return this._pointer.ToInt32() != 0; } }
+            public bool Valid { get { return this._pointer != IntPtr.Zero; } }
 		}
 		/// <summary>
 		/// Initializes the Wavelet Forward State structure.
