@@ -32,7 +32,8 @@ namespace BraneRix.SignalProcessing.Spectral
          // The full periodogram is used, so CalculatePowerband's fullSpectrum default applies.
          double[] periodogram = nd.Calculate(data, true);
 
-         return CalculatePowerbands(periodogram, SignalWindow.GetPowerScalingFactor(_windowType));
+         // The periodogram has already divided by the window's power scaling.
+         return CalculatePowerbands(periodogram, 1.0);
       }
    }
 }
