@@ -162,6 +162,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Transform_functions_box_ramp_and_tri_repeat_their_period_for_negative_x()
+        {
+            var parser = new BraneRix.SignalProcessing.FunctionParsing.ValueFunctionParser();
+            Assert.True(parser.Init("box(x) + 10 * ramp(x) + 100 * tri(x)"));
+
+            // x = -pi/2 is 3*pi/2 in its period: box -1, ramp 0.75, tri 0.5
+            Assert.Equal(-1 + 7.5 + 50, parser.FunctionEvaluator.Eval(-Math.PI / 2), 9);
+        }
+
+        [Fact]
         public void Polynomial_regression_finds_the_coefficients_of_a_parabola()
         {
             double[] x = { -2, -1, 0, 1, 2, 3 };
