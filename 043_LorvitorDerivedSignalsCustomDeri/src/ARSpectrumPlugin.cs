@@ -276,6 +276,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
                     }
                     catch
                     {
+                        for (int k = 0; k < _spectrumSize; k++)
+                            spectrum.Add(double.NaN);
                     }
                 }
             }
