@@ -53,7 +53,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
                 double[] buffer = ReadEpochSamples(i, options);
 
                 // Only empty epochs are filtered here; too-short epochs are left to the
-                // calculator, whose exceptions are swallowed below.
+                // calculator, whose failures add NaN below.
                 if (buffer.Length != 0)
                 {
                     try
@@ -66,6 +66,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
                     }
                     catch
                     {
+                        powerbands.Add(double.NaN);
                     }
                 }
             }
