@@ -53,8 +53,8 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
         }
 
         /// <summary>
-        /// The sampling rate comes from the first session of the source, not from the session
-        /// passed in. 0.98 is passed to the notch designer along with the cutoff.
+        /// The sampling rate comes from the session passed in. 0.98 is passed to the notch
+        /// designer along with the cutoff.
         /// </summary>
         protected override Lorvitor.ComponentModel.ISession OnCreateSession(Lorvitor.ComponentModel.ISession session)
         {
@@ -66,7 +66,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
                 cutoff = 50;
             }
 
-            filter = NotchFilterDesigner.CreateNotchFilter(Sources[0].Sessions[0].SamplingRate, cutoff, 0.98);
+            filter = NotchFilterDesigner.CreateNotchFilter(session.SamplingRate, cutoff, 0.98);
 
             if (filter != null)
             {
