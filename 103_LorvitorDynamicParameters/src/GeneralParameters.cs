@@ -173,10 +173,9 @@ namespace Lorvitor.DynamicParameters
          Add(parameters, Text(s => s.Email, (s, v) => s.Email = v), "SubjectEmail", Strings.Email, category);
          // Height and weight are shown in the settings' unit system; zero or less gives an empty string.
          Add(parameters, new SubjectInfoSettingsWriteableParameter((s, settings) => s.Height > 0 ? (object)Units(settings).ToLength(s.Height) : string.Empty,
-            (s, settings, value) => { var h = FromUnits(Units(settings), value); if (h.HasValue) s.Height = h.Value; }), "SubjectHeight", Strings.Height, category);
-         // The written weight is converted with FromLength as well.
+            (s, settings, value) => { var h = FromUnits(Units(settings).FromLength, value); if (h.HasValue) s.Height = h.Value; }), "SubjectHeight", Strings.Height, category);
          Add(parameters, new SubjectInfoSettingsWriteableParameter((s, settings) => s.Weight > 0 ? (object)Units(settings).ToWeight(s.Weight) : string.Empty,
-            (s, settings, value) => { var w = FromUnits(Units(settings), value); if (w.HasValue) s.Weight = w.Value; }), "SubjectWeight", Strings.Weight, category);
+            (s, settings, value) => { var w = FromUnits(Units(settings).FromWeight, value); if (w.HasValue) s.Weight = w.Value; }), "SubjectWeight", Strings.Weight, category);
          Add(parameters, Text(s => s.MiddleName, (s, v) => s.MiddleName = v), "SubjectMiddleName", Strings.MiddleName, category);
          Add(parameters, Text(s => s.Phone, (s, v) => s.Phone = v), "SubjectPhone", Strings.Phone, category);
          Add(parameters, Text(s => s.PostalCode, (s, v) => s.PostalCode = v), "SubjectPostalCode", Strings.PostalCode, category);
@@ -188,12 +187,12 @@ namespace Lorvitor.DynamicParameters
       }
 
       /// <summary>A double, or a string as a number (invalid text changes nothing), converted from the unit system.</summary>
-      private static double? FromUnits(SystemUnits system, object value)
+      private static double? FromUnits(Func<double, double> convert, object value)
       {
-         if (value is double d) return system.FromLength(d);
+         if (value is double d) return convert(d);
          if (value is string)
          {
-            try { return system.FromLength(DoubleUtils.DoubleStringToValue(value.ToString())); }
+            try { return convert(DoubleUtils.DoubleStringToValue(value.ToString())); }
             catch { }
          }
          return null;
