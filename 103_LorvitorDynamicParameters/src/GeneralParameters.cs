@@ -154,9 +154,10 @@ namespace Lorvitor.DynamicParameters
          Add(parameters, Text(s => s.FirstName, (s, v) => s.FirstName = v), "SubjectFirstName", Strings.FirstName, category);
          Add(parameters, Text(s => s.LastName, (s, v) => s.LastName = v), "SubjectLastName", Strings.LastName, category);
          Add(parameters, Text(s => s.Address, (s, v) => s.Address = v), "SubjectAddress", Strings.SubjectAddress, category);
-         // Null without a recording start, empty when the age is unknown, else the age at the recording's start.
+         // Empty without a recording, null without a recording start, empty when the age is unknown, else the age at the recording's start.
          Add(parameters, new RecordingSubjectInfoParameter((r, s) =>
          {
+            if (r == null) return string.Empty;
             if (!r.Info.RecordingStart.HasValue) return null;
             var age = s.GetAgeAt(r.Info.RecordingStart);
             return age != null ? (object)age.Value : "";
