@@ -180,7 +180,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 
             // Overlap is stored as a fraction and shown as a percentage, e.g. 0.5 is displayed as
             // 50.
-            _overlapTextBox.Text = (100 * pS.Overlap).ToString();
+            _overlapTextBox.Text = (100 * pS.Overlap).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             _fftOrderTextBox.Text = pS.FFTOrder.ToString();
             _relativeCheckBox.Checked = pS.Normalized;
