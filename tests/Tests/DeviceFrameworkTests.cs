@@ -88,6 +88,31 @@ namespace Tests
             foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
         }
     
+        // The FingerLink's pleth frame: [counter hi][counter lo], then 30 six-byte segments, each [counter hi][counter lo][status][pleth, 22 bits little-endian]
+        static SerializedPackage PlethFrame(ushort counter, int first) =>
+            new SerializedPackage(1, PackageTypes.PlethDataPackageDataFormat, new byte[] { (byte)(counter >> 8), (byte)counter }
+                .Concat(Enumerable.Range(first, 30).SelectMany(v => new byte[] { (byte)(counter >> 8), (byte)counter, 0, (byte)v, (byte)(v >> 8), 0 })).ToArray());
+        [Fact]
+        public void A_FingerLink_pleth_frame_is_written_as_30_pulse_wave_samples()
+        {
+            var recording = RecordingCreator.Create(NewFolder("fingerlinkpleth"), new LorvitorFileFormat(), new RecordingTemplate(), null);
+            var info = new DeviceInformation { Properties = new PropertyBag() };
+            info.Properties["SerialNumber"] = "FL-6";
+            var device = (LorvitorFingerLinkDevice)new LorvitorFingerLinkDevicePlugin().CreateDevice(info);
+            device.SetWriter(new RecordingWriter(recording));
+
+            // before the first time stamp: no channel yet
+            device.Parse(PlethFrame(0, 900));
+            device.Parse(new SerializedPackage(1, PackageTypes.PlethDataPackageDataFormat, new DateTime(2024, 3, 1, 22, 0, 0)));
+            device.Parse(PlethFrame(256, 1000));
+            device.Parse(PlethFrame(512, 1030));
+
+            var pleth = recording.Signals[SignalTypes.Photoplethysmogram];
+            Assert.NotNull(pleth);
+            Assert.Equal(Enumerable.Range(1000, 60).Select(v => (double)v), pleth.Sessions.Items.Single().ReadSamples(0, 60, ReadOptions.None));
+            foreach (var s in recording.Signals.OfType<IDisposable>()) s.Dispose();
+        }
+
         [Fact]
         public void The_dispatcher_hands_the_bytes_a_data_pump_reads_from_a_TCP_peer_to_the_device_and_the_pump_writes_back()
         {
