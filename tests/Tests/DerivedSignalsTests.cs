@@ -348,6 +348,15 @@ namespace Tests
         }
 
         [Fact]
+        public void Interpolation_fills_a_gap_after_a_leading_gap_with_nothing_before_it()
+        {
+            // 16 s at 10 Hz of a ramp, missing its first 3 samples (nothing valid before them) and samples 20 to 22
+            var gaps = new MadeSignal(SignalType.Parse("EEG", "C3"), 10, Enumerable.Range(0, 160).Select(i => i < 3 || (i >= 20 && i < 23) ? double.NaN : i).ToArray());
+            var filled = Custom(new NanSubstitutionSignalPlugin(), gaps, s => ((NanSubstitutionSignal)s).SubstitutionType = NanSubstitutionSignal.NanSubstitutionType.Interpolate);
+            Assert.Equal(new double[] { 19, 20, 21, 22, 23 }, filled.Skip(19).Take(5).Select(v => Math.Round(v, 6)));
+        }
+
+        [Fact]
         public void The_derived_signal_dialog_lists_the_29_and_opens_the_epoch_editor_on_the_mean()
         {
             var plugins = new Lorvitor.DataManagementFW.CustomDerivedSignalsManager(StandardDerivedSignalPlugins.GetAll()
