@@ -39,5 +39,20 @@ namespace Tests
             Assert.Null(subject.DateOfBirth);
             Assert.Equal("", dob.GetValue(subject));
         }
+
+        [Fact]
+        public void SubjectWeightIsWrittenAndReadInTheSettingsUnits()
+        {
+            var parameters = Registered(GeneralParameters.RegisterParameters);
+            var weight = (SubjectInfoSettingsWriteableParameter)parameters.Get("SubjectWeight");
+            var subject = new SubjectInfo();
+            var metric = Answering<ICommonAppSettings>.Make(new Dictionary<string, object> { ["GetIntValue"] = (Func<object[], object>)(a => 0) });
+
+            weight.SetValue(subject, metric, 80.0);
+            Assert.Equal(80.0, subject.Weight, 9);
+            Assert.Equal(80.0, (double)weight.GetValue(subject, metric), 9);
+            weight.SetValue(subject, metric, "72.5");
+            Assert.Equal(72.5, subject.Weight, 9);
+        }
     }
 }
