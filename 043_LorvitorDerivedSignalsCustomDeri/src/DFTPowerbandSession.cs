@@ -62,6 +62,7 @@ namespace Lorvitor.DerivedSignals.CustomDerivedSignals
                     }
                     catch
                     {
+                        powerbands.Add(double.NaN);
                     }
                 }
             }
