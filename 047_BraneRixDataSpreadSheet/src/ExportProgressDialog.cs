@@ -79,6 +79,10 @@ namespace BraneRix.DataSpreadSheet
         {
             // This runs on the UI thread once the worker finishes, and the dialog closes with
             // Cancel as its result.
+            if (e.Error != null)
+            {
+                MessageBoxEx.Show(this, e.Error.Message, Strings.ExportWarning, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             DialogResult = DialogResult.Cancel;
             Close();
         }
