@@ -76,6 +76,7 @@ namespace BraneRix.DataSpreadSheet
                 if (string.Compare(value, _formulaFormat.Formula, StringComparison.CurrentCultureIgnoreCase) != 0)
                 {
                     _formulaFormat.Formula = value;
+                    _formulaFormat.RaisePropertyChanged();
                 }
             }
         }
