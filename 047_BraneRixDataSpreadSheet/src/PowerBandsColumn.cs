@@ -135,7 +135,7 @@ namespace BraneRix.DataSpreadSheet
                 // Create the Signal from its description
 
                 var signal = sheet.Workspace.Recording.Signals.Create(rootNode["SignalDescription"].InnerText);
-                return new SignalColumn(string.Empty, signal, sheet.Model);
+                return new PowerBandsColumn(string.Empty, signal, sheet.Model);
             }
 
             return null;
