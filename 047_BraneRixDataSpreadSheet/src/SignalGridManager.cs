@@ -271,11 +271,11 @@ namespace BraneRix.DataSpreadSheet
         public int RowCount
         {
             // Counts whole epochs and truncates the rest: one hour at 30 s gives 120 rows. A
-            // non-positive span falls back to 100 rows.
+            // non-positive span, or an epoch duration still zero, falls back to 100 rows.
             get
             {
                 var t = StopTime - StartTime;
-                if (t.TotalSeconds > 0)
+                if (t.TotalSeconds > 0 && EpochDuration.TotalSeconds > 0)
                     return (int)(t.TotalSeconds / EpochDuration.TotalSeconds);
                 else
                     return 100;
