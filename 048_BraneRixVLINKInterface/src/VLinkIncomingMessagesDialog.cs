@@ -188,7 +188,7 @@ namespace BraneRix.VLINKInterface
         {
             // A load failure before the table existed leaves _dataTable null. The dialog then
             // stays empty, with no columns or filters.
-            if (_dataTable == null)
+            if (_dataTable == null || e.Cancelled)
             {
                 MessageBoxEx.Show(this, CommonStrings.Strings.VLink_UnableToReadFromDatabase, CommonStrings.Strings.VLink_DatabaseError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -340,9 +340,9 @@ namespace BraneRix.VLINKInterface
             if (_columnFilter1ComboBox.SelectedItem is VLinkMapping && !string.IsNullOrEmpty(_filter1TextBox.Text))
             {
                 // Each filter becomes a DataView RowFilter "contains" test. For example, Field
-                // "Name" with the text "o'b" gives Name LIKE '*o''b*'. With two filters the parts
-                // are joined by AND.
-                filter = (_columnFilter1ComboBox.SelectedItem as VLinkMapping).Field + string.Format(" LIKE '*{0}*'", EscapeLikeValue(_filter1TextBox.Text));
+                // "Name" with the text "o'b" gives Convert([Name], 'System.String') LIKE '*o''b*'.
+                // With two filters the parts are joined by AND.
+                filter = string.Format("Convert([{0}], 'System.String') LIKE '*{1}*'", EscapeColumnName((_columnFilter1ComboBox.SelectedItem as VLinkMapping).Field), EscapeLikeValue(_filter1TextBox.Text));
             }
 
             if (_columnFilter2ComboBox.SelectedItem is VLinkMapping && !string.IsNullOrEmpty(_filter2TextBox.Text))
@@ -352,11 +352,16 @@ namespace BraneRix.VLINKInterface
                     filter += " AND ";
                 }
                 VLinkMapping mapping = _columnFilter2ComboBox.SelectedItem as VLinkMapping;
-                filter = filter + mapping.Field + string.Format(" LIKE '*{0}*'", EscapeLikeValue(_filter2TextBox.Text));
+                filter = filter + string.Format("Convert([{0}], 'System.String') LIKE '*{1}*'", EscapeColumnName(mapping.Field), EscapeLikeValue(_filter2TextBox.Text));
             }
 
             // Update the filter
             _dataTable.DefaultView.RowFilter = filter;
+        }
+
+        private static string EscapeColumnName(string name)
+        {
+            return name.Replace("\\", "\\\\").Replace("]", "\\]");
         }
 
         /// <summary>
