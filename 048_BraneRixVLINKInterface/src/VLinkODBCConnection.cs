@@ -51,7 +51,7 @@ namespace BraneRix.VLINKInterface
                 var schema = con.GetSchema(OdbcMetaDataCollectionNames.Tables);
                 foreach(DataRow row in schema.Rows)
                 {
-                    tables.Add(row[0] as string);
+                    tables.Add(row["TABLE_NAME"] as string);
                 }
 
             }
