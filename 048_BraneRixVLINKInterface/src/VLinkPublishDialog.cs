@@ -231,6 +231,7 @@ namespace BraneRix.VLINKInterface
             this.Controls.Add(this._reportGroupBox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
+            this.KeyPreview = true;
             this.MinimizeBox = false;
             this.Name = "VLinkPublishDialog";
             this.ShowIcon = false;
