@@ -1,6 +1,7 @@
 using log4net;
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Common;
 using System.Data.Odbc;
 using System.IO;
@@ -71,7 +72,7 @@ namespace BraneRix.VLINKInterface
 
         /// <summary>
         /// The connection stays open with the reader; callers must pass the reader to
-        /// CloseDataReader, and closing it does not itself close the connection.
+        /// CloseDataReader, and closing it also closes the connection.
         /// </summary>
         public override DbDataReader GetDataReader(string table)
         {
@@ -80,7 +81,7 @@ namespace BraneRix.VLINKInterface
 
             connection.Open();
             OdbcCommand command = new OdbcCommand(query, connection);
-            return command.ExecuteReader();
+            return command.ExecuteReader(CommandBehavior.CloseConnection);
         }
 
         public override void CloseDataReader(DbDataReader reader)
