@@ -131,7 +131,7 @@ namespace BraneRix.ReportingSheets
             // delivered.
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                e.Effect = DragDropEffects.Move;
+                e.Effect = DragDropEffects.Copy;
             }
         }
 
@@ -415,6 +415,8 @@ namespace BraneRix.ReportingSheets
             else
             {
                 ISheetPlugin newSheet = _workspace.Application.SheetPlugins.FindSheet("BraneRix.TXReportEditorSheet");
+                if (newSheet == null)
+                    return;
                 ISheet newReportSheet = newSheet.CreateSheet(_workspace, string.Empty, reportDescription);
                 ((IReportSheet)newReportSheet).Action = EditAction.Edit;
                 _workspace.Sheets.Add(newReportSheet, true);
