@@ -45,7 +45,7 @@ namespace BraneRix.ReportingSheets
 		private void OnFormatSection(object sender, EventArgs e) {
 			LoadProperties();
 			_SignalOverviewImage.Width = PrintWidth;
-			if (!Context.Workspace.IsLoaded)
+			if (Context.Workspace == null || !Context.Workspace.IsLoaded)
 				return;
 
 			Period period = new Periods(Context.AnalysisPeriods).Enclosing;
@@ -81,6 +81,7 @@ namespace BraneRix.ReportingSheets
 		}
 
 		private void LoadProperties() {
+			_markerTypes.Clear();
 			// Load graph height
 			if (Context.Properties.ValueExists(MarkerBarViewSubReportEditor.Schema.GraphHeight, typeof(int)))
 				_graphHeight = (int)Context.Properties[MarkerBarViewSubReportEditor.Schema.GraphHeight];
