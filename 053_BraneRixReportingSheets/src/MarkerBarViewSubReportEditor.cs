@@ -53,7 +53,27 @@ namespace BraneRix.ReportingSheets
 		}
 
 		private void _searchTextBox_TextChanged(object sender, EventArgs e) {
+			if (_workspace == null)
+				return;
+
+			List<object> checkedTags = new List<object>();
+			foreach (TreeNode node in _markerTypesTreeView.Nodes) {
+				if (node.Checked)
+					checkedTags.Add(node.Tag);
+				foreach (TreeNode child in node.Nodes) {
+					if (child.Checked)
+						checkedTags.Add(child.Tag);
+				}
+			}
+
 			PopulateMarkerTypes();
+
+			foreach (object tag in checkedTags) {
+				if (tag is IEventClass)
+					CheckNode((IEventClass)tag);
+				else if (tag is IEventType)
+					CheckNode((IEventType)tag);
+			}
 		}
 
 		#region ITaskControl Members
