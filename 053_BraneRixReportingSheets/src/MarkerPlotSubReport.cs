@@ -30,7 +30,7 @@ namespace BraneRix.ReportingSheets
 		/// </summary>
 		private int _filterType = 0;
 		/// <summary>
-		/// Types are appended on each LoadProperties call and are never cleared.
+		/// Types are cleared and loaded again on each LoadProperties call.
 		/// </summary>
 		private readonly List<IEventType> _markerTypes = new List<IEventType>();
 
@@ -70,7 +70,6 @@ namespace BraneRix.ReportingSheets
 
 		private void OnPopulateSection(object sender, System.EventArgs e)
 		{
-			LoadProperties();
 			_markerRadarImage.Width = base.PrintWidth;
 
             // With no recording loaded the picture keeps its width but gets no image.
@@ -78,6 +77,8 @@ namespace BraneRix.ReportingSheets
             {
                 return;
             }
+
+			LoadProperties();
 
 			// Render off-screen
 			Period p = new Periods(Context.AnalysisPeriods).Enclosing;
@@ -117,6 +118,8 @@ namespace BraneRix.ReportingSheets
 
 		private void LoadProperties()
 		{
+			_markerTypes.Clear();
+
 			// Without properties, filter 0 is used and no types are added, so the plot is drawn
 			// empty.
 			if (Context.Properties == null) { return; }
