@@ -37,8 +37,8 @@ namespace BraneRix.ReportingSheets
 
     private void OnFormatSection(object sender, EventArgs e)
     {
-      // Settings are read again on every format pass; marker types are appended to the list and
-      // never cleared, so a repeated pass adds each type again.
+      // Settings are read again on every format pass; the marker type list is cleared and filled
+      // again, so a repeated pass holds each type only once.
       LoadProperties();
       _SignalOverviewImage.Width = PrintWidth;
 
@@ -124,6 +124,7 @@ namespace BraneRix.ReportingSheets
       {
         _showLegend = (bool)Context.Properties["ShowLegend"];
       }
+      _markerTypes.Clear();
       if (Context.Workspace != null && Context.Properties.ValueExists("MarkerTypes", typeof(string)))
       {
         string markerTypeString = (string) Context.Properties["MarkerTypes"];
