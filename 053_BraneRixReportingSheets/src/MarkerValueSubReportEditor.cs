@@ -230,13 +230,13 @@ namespace BraneRix.ReportingSheets
             if (dataBag.ValueExists(BuildInTableElmentsProperties.NewMin, typeof(double)))
             {
                 double newv = (double)dataBag[BuildInTableElmentsProperties.NewMin];
-                textBoxNewMin.Text = newv.ToString();
+                textBoxNewMin.Text = newv.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
 
             if (dataBag.ValueExists(BuildInTableElmentsProperties.NewMax, typeof(double)))
             {
                 double newv = (double)dataBag[BuildInTableElmentsProperties.NewMax];
-                textBoxNewMax.Text = newv.ToString();
+                textBoxNewMax.Text = newv.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
 
             if (dataBag.ValueExists(BuildInTableElmentsProperties.TypesCSV, typeof(string)))
