@@ -20,8 +20,8 @@ namespace BraneRix.ReportingSheets
 		private IReportContext _context;
         private Detail detail;
 		/// <summary>
-		/// Filled by LoadProperties on every Format call and never cleared, so a second format of
-		/// the same instance adds each saved type again.
+		/// Filled by LoadProperties on every Format call, which clears it first so a second format
+		/// of the same instance does not add each saved type again.
 		/// </summary>
 		readonly List<IEventType> _markerTypes = new List<IEventType>();
 		private Picture _SignalOverviewImage;
@@ -107,6 +107,8 @@ namespace BraneRix.ReportingSheets
 			if (Context.Properties.ValueExists(MarkerViewSubReportEditor.Schema.ShowLegend, typeof(bool))) {
                 _showLegend = (bool)Context.Properties[MarkerViewSubReportEditor.Schema.ShowLegend];
 			}
+
+			_markerTypes.Clear();
 
 			// A type is added only when it parses and is known to the workspace's event types; all
 			// other entries are skipped.
