@@ -192,6 +192,7 @@ namespace BraneRix.ReportingSheets
             this.Name = _propertiesControl.ReportName;
             _sheet.Name = _propertiesControl.ReportName;
             RaiseStatusChanged();
+            OnNameChanged(this, null);
         }
 
         private void RaiseStatusChanged()
