@@ -169,11 +169,12 @@ namespace BraneRix.ReportingSheets
     }
 
     /// <summary>
-    /// Control is cast before the null check, so saving before CreateUI has run throws here.
+    /// Editor changes are applied only once CreateUI has run; before that there is nothing to save.
     /// </summary>
     protected override void OnSave()
     {
-      ((ReportEditorControl)Control).ApplyChanges();
+      if (Control != null)
+        ((ReportEditorControl)Control).ApplyChanges();
 
       if (_reportDescription != null && Control != null)
       {
