@@ -126,8 +126,12 @@ namespace BraneRix.ReportingSheets
         private void _nameTextBox_TextChanged( object sender, EventArgs e )
         {
             _errorProvider.Clear();
-            _sheet.Name = _nameTextBox.Text;
-            _sheet.ReportDescription.Name = _nameTextBox.Text;
+            if( _sheet != null )
+            {
+                _sheet.Name = _nameTextBox.Text;
+                if( _sheet.ReportDescription != null )
+                    _sheet.ReportDescription.Name = _nameTextBox.Text;
+            }
             if( NameChanged != null )
                 NameChanged( this, EventArgs.Empty );
 
@@ -135,7 +139,7 @@ namespace BraneRix.ReportingSheets
 
             if( taskPaneContainer != null )
             {
-                taskPaneContainer.Title = string.Format( Resources.TitleHolder, CommonStrings.Strings.ReportProperties, _sheet.ReportDescription.Name );
+                taskPaneContainer.Title = string.Format( Resources.TitleHolder, CommonStrings.Strings.ReportProperties, _nameTextBox.Text );
 
                 taskPaneContainer.Invalidate();
             }
