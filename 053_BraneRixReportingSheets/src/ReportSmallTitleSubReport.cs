@@ -64,9 +64,6 @@ namespace BraneRix.ReportingSheets
 			// Set Visibility
 			_companyName.Visible = showCompanyName;
 
-			if (System.Windows.Forms.Control.ModifierKeys == Keys.Control)
-				throw new Exception();
-
 			// The title takes whatever width the company box leaves. For example, a PrintWidth of
 			// 6.5 with a company width of 2.5 gives a title width of 4.0, and the company box's
 			// Left becomes 0.0625 + 4.0 = 4.0625.
