@@ -200,6 +200,10 @@ namespace BraneRix.ReportingSheets
                 // through SetDocument, and it is applied on the UI thread.
                 BeginInvoke( new Action<Exception>( SetReportDocument ), exception );
             }
+            else if( !Disposing )
+            {
+                _generateReportThread = null;
+            }
         }
 
         private void SetReportDocument( Exception exception )
