@@ -245,6 +245,7 @@ namespace BraneRix.ReportingSheets
             catch
             {
                 // if any exception is thrown -- swallow it
+                _isInitialized = false;
             }
         }
 
