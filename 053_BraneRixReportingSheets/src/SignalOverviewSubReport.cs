@@ -69,6 +69,8 @@ namespace BraneRix.ReportingSheets
 		{
 			try
 			{
+				_graphEntries.Clear();
+				_timeGraphs.Clear();
 				LoadProperties();
 				trandOverViewImage.Width = PrintWidth;
 
