@@ -332,6 +332,8 @@ namespace BraneRix.ReportingSheets
                 SummaryGraphBase graph = _listViewGraphs.SelectedItems[0].Tag as SummaryGraphBase;
                 if (graph != null)
                 {
+                    // Save the shown page first, so a page for the same graph gets its latest edits.
+                    UpdateCurrentPage();
                     // The new page gets its workspace and content before it is hooked up or shown.
                     Control page = graph.GetEditor();
                     page.Dock = DockStyle.Fill;
