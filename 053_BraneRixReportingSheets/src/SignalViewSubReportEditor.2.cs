@@ -23,9 +23,9 @@ namespace BraneRix.ReportingSheets
 			InitializeComponent();
 
 
-			this._taskBarHeight.Text = Strings.Report_GroupBySignalClassification;
-			this._timeStart.Text = Strings.Report_GroupBySignalType;
-			this._timeEnd.Text = Strings.Report_TimeStartEndGroup;
+			this._radioByGroup.Text = Strings.Report_GroupBySignalClassification;
+			this._rbSignalType.Text = Strings.Report_GroupBySignalType;
+			this._timeGroupbox.Text = Strings.Report_TimeStartEndGroup;
 			this._radioSelectAll.Checked = true;
 			this._radioByGroup.Checked = true;
 			this._cbShowTitle.Checked = false;
@@ -226,13 +226,13 @@ namespace BraneRix.ReportingSheets
 			if (this._propBag.ValueExists("_timeStart", typeof(double)))
 			{
 				double val = (double)this._propBag["_timeStart"];
-				this._timeStart.Text = val.ToString();
+				this._timeStart.Text = val.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			if (this._propBag.ValueExists("_timeEnd", typeof(double)))
 			{
 				double val = (double)this._propBag["_timeEnd"];
-				this._timeEnd.Text = val.ToString();
+				this._timeEnd.Text = val.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 
@@ -243,6 +243,7 @@ namespace BraneRix.ReportingSheets
 		/// </summary>
 		private void FillSignalTypes()
 		{
+			this._signalsType.Items.Clear();
 			if (_workspace.IsLoaded && this._workspace.Recording.Signals.Count > 0 && _useChartView.Checked)
 			{
 				foreach (ISignal signal in this._workspace.Recording.Signals)
@@ -274,7 +275,10 @@ namespace BraneRix.ReportingSheets
 		/// </summary>
 		private void radioChartView_CheckedChanged(object sender, EventArgs e)
 		{
-			this.FillSignalTypes();
+			if (this._workspace != null)
+			{
+				this.FillSignalTypes();
+			}
 		}
 
 		/// <summary>
@@ -593,9 +597,9 @@ namespace BraneRix.ReportingSheets
 			// tableLayoutPanel1
 			// 
 			resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
-			this.tableLayoutPanel1.Controls.Add(this._lblTimeStart, 0, 2);
+			this.tableLayoutPanel1.Controls.Add(this._lblTimeStart, 0, 1);
 			this.tableLayoutPanel1.Controls.Add(this._timeStart, 1, 1);
-			this.tableLayoutPanel1.Controls.Add(this._lblTimeEnd, 0, 1);
+			this.tableLayoutPanel1.Controls.Add(this._lblTimeEnd, 0, 2);
 			this.tableLayoutPanel1.Controls.Add(this._radioSelectAll, 1, 0);
 			this.tableLayoutPanel1.Controls.Add(this._timeEnd, 1, 2);
 			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
