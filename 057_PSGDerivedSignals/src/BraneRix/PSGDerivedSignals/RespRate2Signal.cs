@@ -169,9 +169,9 @@ namespace BraneRix.PSGDerivedSignals
 						return;
 					}
 					period = new Period(from, session.StopTime);
-					// Reads at most 600 s at a time; a remaining span of 60 s or less is processed
+					// Reads at most 600 s at a time; a remaining span of 600 s or less is processed
 					// whole.
-					if (period.Duration.TotalSeconds > 60.0)
+					if (period.Duration.TotalSeconds > 600.0)
 					{
 						period.Duration = TimeSpan.FromSeconds(600.0);
 					}
