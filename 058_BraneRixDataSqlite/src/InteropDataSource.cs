@@ -9,7 +9,7 @@ using BraneRix.ComponentModel;
 namespace BraneRix.Data.Sqlite
 {
     /// <summary>
-    /// Keeps one connection per managed thread id; the dictionary itself has no locking.
+    /// Keeps one connection per managed thread id; lookups and additions on the dictionary are locked.
     /// </summary>
     class InteropDataSource : IDataSource
     {
@@ -106,18 +106,21 @@ namespace BraneRix.Data.Sqlite
             {
                 int cid = GetConnectionId();
 
-                // A thread reuses its connection, and with it any transaction it has open.
-                if (_connections.ContainsKey(cid))
+                lock (_connections)
                 {
+                    // A thread reuses its connection, and with it any transaction it has open.
+                    if (_connections.ContainsKey(cid))
+                    {
+                        return _connections[cid];
+                    }
+
+                    // The connection is opened lazily on a thread's first access and stays open until
+                    // CloseAll or CloseActive.
+                    var c = new SQLiteConnection(_connectionString, true);
+                    c.Open();
+                    _connections.Add(cid, new ConnectionStore(c));
                     return _connections[cid];
                 }
-
-                // The connection is opened lazily on a thread's first access and stays open until
-                // CloseAll or CloseActive.
-                var c = new SQLiteConnection(_connectionString, true);
-                c.Open();
-                _connections.Add(cid, new ConnectionStore(c));
-                return _connections[cid];
             }
         }
 
