@@ -116,14 +116,13 @@ namespace BraneRix.Data.Sqlite
         {
             List<T> output = new List<T>();
             T[] items = null;
-            // Any exception from local leaves items null, and the shared store is then skipped
-            // too, so the result is empty rather than shared-only.
+            // Any exception from local is passed on to the caller.
             try
             {
                 items = local.AllItems<T>();
                 output.AddRange(items);
             }
-            catch {}
+            catch { throw; }
 
             // Failures here are swallowed, leaving just the local items in the result.
             try
