@@ -127,6 +127,7 @@ namespace BraneRix.PSGReportParts
                     // DisplayInLegend is set here at run time; the designer leaves Legend null on
                     // each series.
                     this._apneaCountChart.Series[i].DisplayInLegend = true;
+                    this._apneaCountChart.Series[i].Points.Clear();
                     if (maxDays>0)
                         this._apneaCountChart.Series[i].Points.AddY(new double[] { m_apneaCounts[0][i] });
                     else
@@ -174,8 +175,8 @@ namespace BraneRix.PSGReportParts
 
         /// <summary>
         /// Appends one count array and one per-hour array for the day, both in the order of types.
-        /// A day whose in-bed statistics are null adds nothing to either list, so the two lists
-        /// always stay the same length.
+        /// A day whose in-bed statistics are null adds zero counts and indices to both lists, so the
+        /// two lists always stay the same length and each day keeps its column.
         /// </summary>
         private void ProcessDay(IStatistics dayStats, List<Expression> types)
         {
@@ -196,6 +197,11 @@ namespace BraneRix.PSGReportParts
                 }
                 this.m_apneaIndices.Add(indices);
                 this.m_apneaCounts.Add(counts);
+            }
+            else
+            {
+                this.m_apneaIndices.Add(new double[types.Count]);
+                this.m_apneaCounts.Add(new int[types.Count]);
             }
         }
 
