@@ -133,13 +133,17 @@ namespace BraneRix.PSGReportParts
 			IStatistics periods = stats.AsReference()[
 				(Expression) Types.Bruxism].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(10));
 			// With invert set, the "no association" row is produced for the union of all four
-			// event types. The exact inversion is applied inside Markers/OverlappingReference,
-			// which is not in this file.
+			// event types. The inversion subtracts the matching episodes from all bruxism episodes.
 			IMarkerStatistics relevantPeriods = periods.Markers[type].OverlappingReference;
 
 			int count = relevantPeriods.Periods.Count;
+			if (invert)
+				count = stats.Markers[(Expression) Types.Bruxism].Periods.Count - count;
 			fields[0].Text = ReportFormat.Count(count);
-			fields[1].Text = ReportFormat.Index(relevantPeriods.Periods.CountPerHour, false);
+			if (invert)
+				fields[1].Text = ReportFormat.Index(stats.Markers[(Expression) Types.Bruxism].Periods.CountPerHour - relevantPeriods.Periods.CountPerHour, false);
+			else
+				fields[1].Text = ReportFormat.Index(relevantPeriods.Periods.CountPerHour, false);
 			// The denominator is counted on the unwidened stats, so widening does not change it.
 			// Rows can overlap, so the percentages need not add up to 100. Example: 6 matching out
 			// of 24 episodes gives 25 %.
