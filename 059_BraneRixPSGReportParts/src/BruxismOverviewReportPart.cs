@@ -167,9 +167,10 @@ namespace BraneRix.PSGReportParts
         stats.AsReference()[filter].Markers[type] :
         stats.Markers[type];
 
-      // Each row uses the OverlappingReference of the selected marker statistics, so the figures
-      // come from that view and not from the plain marker set chosen above.
-      marker = marker.OverlappingReference;
+      // A filtered row uses the OverlappingReference of the selected marker statistics, so its figures
+      // come from that view. An unfiltered row uses the plain marker set chosen above.
+      if (filter != null)
+        marker = marker.OverlappingReference;
       
       fields[0].Text = ReportFormat.Count(marker.Periods.Count);
       fields[1].Text = ReportFormat.Index(marker.Periods.CountPerHour, false);
