@@ -120,7 +120,7 @@ namespace BraneRix.PSGReportParts {
 					}
 				}
 
-				if(spO2Supine != null) {
+				if(spO2Supine != null && tstSupine.Periods.TotalDuration.TotalMinutes > 0) {
 					spO2Supine = spO2Supine[x => x > 50 && x <= 100];
 
 					int below90 = 0, below85 = 0, below80 = 0, below75 = 0, below70 = 0;
