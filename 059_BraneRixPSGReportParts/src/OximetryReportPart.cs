@@ -363,7 +363,7 @@ namespace BraneRix.PSGReportParts
             _dobLabel.Text = recordingInfo.SubjectInfo.DateOfBirth == null ? ReportFormat.Empty : recordingInfo.SubjectInfo.DateOfBirth.Value.ToShortDateString();
 
             // Unit system index defaults to 0 when the setting is absent.
-            SystemUnits.UnitSystem units = (SystemUnits.UnitSystem)Context.Workspace.Application.Settings.GetIntValue("UnitSystem", 0);
+            SystemUnits.UnitSystem units = (SystemUnits.UnitSystem)(Context.Workspace.Application.Settings != null ? Context.Workspace.Application.Settings.GetIntValue("UnitSystem", 0) : 0);
             SystemUnits currentUnits = new SystemUnits(units);
 
             // Height and weight are converted to the configured unit system and shown only when
