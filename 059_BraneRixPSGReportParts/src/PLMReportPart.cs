@@ -130,9 +130,9 @@ namespace BraneRix.PSGReportParts
 			var lmDuringPlm = analysisStatsLMs.Markers[FullTypes.LimbMovement.Default | FullTypes.LimbMovement.Twitch].Periods.Join(_mergeInterval);
 			ProcessMarkers(lmDuringPlm, inBed, new[] { _plmCount, _plmIndex, _plmAverageDuration, _plmMinimumDuration, _plmMaximumDuration }, false);
 
-			// Here the arousal window is widened by 5 s, not by the 0.5 s
-			// _arousalAssociationInterval used for the arousal counts in CalculatePLMs.
-			var plmWithArousal = analysisStatsLMs[Types.Arousal].ExpandMarkerPeriodsBy(TimeSpan.FromSeconds(5)).Markers[FullTypes.LimbMovement.Default | FullTypes.LimbMovement.Twitch].Periods.Join(_mergeInterval);
+			// Here the arousal window is widened by the 0.5 s _arousalAssociationInterval, as for
+			// the arousal counts in CalculatePLMs.
+			var plmWithArousal = analysisStatsLMs[Types.Arousal].ExpandMarkerPeriodsBy(_arousalAssociationInterval).Markers[FullTypes.LimbMovement.Default | FullTypes.LimbMovement.Twitch].Periods.Join(_mergeInterval);
 			ProcessMarkers(plmWithArousal, inBed, new[] { _plmWithArousalCount, _plmWithArousalIndex, _plmWithArousalAveDuration, _plmWithArousalMinDuration, _plmWithArousalMaxDuration }, false);
 
 			// Wake here means every part of the report period that is not in-bed sleep, so the
