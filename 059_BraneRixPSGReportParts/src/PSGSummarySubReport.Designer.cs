@@ -115,7 +115,7 @@ namespace BraneRix.PSGReportParts
 
         void OnFormat(object sender, EventArgs e)
         {
-            if (Context == null || (!Context.Workspace.IsLoaded && StatsInPeriod != null))
+            if (Context == null || !Context.Workspace.IsLoaded || StatsInPeriod == null)
                 return;
 
             RenderSleepStatistics();
