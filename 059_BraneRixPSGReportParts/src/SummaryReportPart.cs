@@ -281,7 +281,7 @@ namespace BraneRix.PSGReportParts
       // start of bed time to the first such period, and efficiency is their share of bed time. For
       // example, 8 h in bed with 6 h unmarked gives 75%.
       IStatistics wakeups = inBed[!FullTypes.Activity.Movement];
-      _activitySleepOnset.Text = ReportFormat.DurationMinutes(StatsInPeriod.InBed.Periods.From - wakeups.Periods.From, false);
+      _activitySleepOnset.Text = ReportFormat.DurationMinutes(wakeups.Periods.From - StatsInPeriod.InBed.Periods.From, false);
       _activitySleepEfficecny.Text = ReportFormat.Percentage(wakeups.Periods.PercentageOf(StatsInPeriod.InBed.Periods), false);
     }
 
