@@ -196,9 +196,10 @@ namespace MiniUi.Core.Helpers
                     BufferToConfig(ZipUtilities.CreateZipBuffer(get()), _fileSystem!.Path.Combine(tmpHardDrive, file), downloadableDevice);
                 }
             }
-            catch
+            catch (Exception exception)
             {
-                // ignored
+                _logger!.LogError(exception, "Error while copying configuration files to the device");
+                throw;
             }
         }
 
