@@ -37,7 +37,12 @@ public class ConfigFlowViewStateManager : IObservable<ConfigFlowViewStepEnum>
     /// <param name="newState">the new step</param>    
     public void UpdateViewStep(ConfigFlowViewStepEnum? newState)
     {
-        foreach (IObserver<ConfigFlowViewStepEnum> observer in _outsideObservers)
+        if (newState is not null)
+        {
+            CurrentStep = (ConfigFlowViewStepEnum)newState;
+        }
+
+        foreach (IObserver<ConfigFlowViewStepEnum> observer in _outsideObservers.ToArray())
         {
             // A null step sends OnError to every observer and leaves CurrentStep unchanged.
             if (newState is null)
@@ -47,9 +52,6 @@ public class ConfigFlowViewStateManager : IObservable<ConfigFlowViewStepEnum>
             else
             {
                 observer.OnNext((ConfigFlowViewStepEnum)newState);
-                // CurrentStep is only updated inside the loop, so with no observers a new step is
-                // never recorded.
-                CurrentStep = (ConfigFlowViewStepEnum)newState;
             }
         }
     }
