@@ -101,14 +101,24 @@ public partial class ConfigFlowConfigureViewModel : ObservableObject, IObserver<
             // Both tasks run together and WhenAll waits for both, so pairing always takes at least
             // one second. The delay task always yields false, so success rests only on the connect
             // result. Only the connect call receives the token.
-            var tasks = await Task.WhenAll(Task.Run(async () =>
-            { // Extra 1s sleep here is to simulate the connection time as a multi-step process (e.g. "pairing" vs "connecting")
-                await Task.Delay(1000);
-                return false;
-            }), DeviceHelper.ConnectAndSetBLEDeviceActivationModeAsync(ConnectedDevice.DownloadDevice,
-                BluetoothAddressInput, ct));
-            HasPairedSuccessfully = tasks.Any(x => x); // Assume that any task returning true implies success
-            IsBluetoothPairing = false;
+            try
+            {
+                var tasks = await Task.WhenAll(Task.Run(async () =>
+                { // Extra 1s sleep here is to simulate the connection time as a multi-step process (e.g. "pairing" vs "connecting")
+                    await Task.Delay(1000);
+                    return false;
+                }), DeviceHelper.ConnectAndSetBLEDeviceActivationModeAsync(ConnectedDevice.DownloadDevice,
+                    BluetoothAddressInput, ct));
+                HasPairedSuccessfully = tasks.Any(x => x); // Assume that any task returning true implies success
+            }
+            catch (Exception ex)
+            {
+                _logger.LogError(ex, "Pairing BLE device did not complete");
+            }
+            finally
+            {
+                IsBluetoothPairing = false;
+            }
 
             if (HasPairedSuccessfully)
             {
