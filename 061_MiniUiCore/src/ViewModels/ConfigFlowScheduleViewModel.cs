@@ -341,8 +341,9 @@ namespace MiniUi.Core.ViewModels
                 _manualDuration = timespan;
                 SetDurationTo(_manualDuration);
             }
-            // This is set for both branches.
-            IsScheduledStart = true;
+            // The start type follows the template: scheduled for a positive night count, manual otherwise.
+            IsScheduledStart = numberOfNights > 0;
+            IsManualStart = !IsScheduledStart;
         }
 
         /// <summary>
