@@ -186,13 +186,14 @@ public partial class ConfigPreambleViewModel : ObservableRecipient
             .ObserveOn(RxApp.MainThreadScheduler)
             .Subscribe(SetNewDevice);
 
-        // Here the throttle comes before the null filter, so the 500 ms window counts every
-        // removal event, including ones whose device is not a DownloadDeviceInformation.
+        // Removal events are throttled per device serial, so a burst for one device gives one
+        // removal without hiding removals of other devices.
         Observable
             .FromEventPattern<DeviceInformationEventArgs>(_deviceListener, "DeviceRemoved")
             .Select(s => s.EventArgs.Device as DownloadDeviceInformation)
-            .Throttle(TimeSpan.FromMilliseconds(500))
             .WhereNotNull()
+            .GroupBy(d => d.Serial)
+            .SelectMany(g => g.Throttle(TimeSpan.FromMilliseconds(500)))
             .ObserveOn(RxApp.MainThreadScheduler)
             .Subscribe(RemoveDevice);
 
@@ -289,7 +290,14 @@ public partial class ConfigPreambleViewModel : ObservableRecipient
     [RelayCommand(CanExecute = nameof(CanNavigateForward))]
     public void OnNavigateForward()
     {
-        // From Finish or any other step, going forward moves to None.
+        // From ConnectDevice the configure command runs its checks; from Finish or any other step,
+        // going forward moves to None.
+        if (CurrentStep == ConfigFlowViewStepEnum.ConnectDevice)
+        {
+            ConfigureCommand.Execute(null);
+            return;
+        }
+
         var next = CurrentStep switch
         {
             ConfigFlowViewStepEnum.Configure => ConfigFlowViewStepEnum.Schedule,
@@ -320,11 +328,12 @@ public partial class ConfigPreambleViewModel : ObservableRecipient
     [RelayCommand(CanExecute = nameof(CanNavigateBack))]
     public void OnNavigateBack()
     {
-        // Going back from Finish moves to None, although CanNavigateBack allows it.
+        // Going back from Finish returns to Schedule.
         var previous = CurrentStep switch
         {
             ConfigFlowViewStepEnum.Configure => ConfigFlowViewStepEnum.ConnectDevice,
             ConfigFlowViewStepEnum.Schedule => ConfigFlowViewStepEnum.Configure,
+            ConfigFlowViewStepEnum.Finish => ConfigFlowViewStepEnum.Schedule,
             _ => ConfigFlowViewStepEnum.None,
         };
 
