@@ -76,9 +76,9 @@ namespace BraneRix.Viewer.ASNCommandLine
                 OpenRecording(context, sourcePath);
                 ExportRecording(context, destPath);
             }
-            catch
+            catch (Exception ex)
             {
-                
+                Console.Write("Error: " + ex.Message);
             }
             finally
             {
