@@ -448,7 +448,7 @@ namespace BraneRix.Viewer.CommandLineHandlers.WmCommandLine
                if (image != null)
                {
                   // Write the file to disk..
-                  string fileName = Path.Combine(outputFolder, name + ".png");
+                  string fileName = Path.Combine(outputFolder, string.Format("{0}_N{1}.png", name, nightCounter));
                   image.Save(fileName, ImageFormat.Png);
                }
                else
