@@ -141,13 +141,13 @@ namespace BraneRix.Viewer.Controls {
         }
 
         /// <summary>
-        /// Tab without Shift calls FindPrevious and Shift+Tab calls FindNext; the text box and list
+        /// Tab without Shift calls FindNext and Shift+Tab calls FindPrevious; the text box and list
         /// handlers map keys the same way.
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs e) {
             base.OnKeyDown(e);
             if (e.KeyCode == Keys.Tab) {
-                if (e.Modifiers == Keys.Shift) {
+                if (e.Modifiers != Keys.Shift) {
                     _command.FindNext();
                 } else {
                     _command.FindPrevious();
@@ -157,7 +157,7 @@ namespace BraneRix.Viewer.Controls {
 
         void OnTextBoxKeyDown(object sender, KeyEventArgs e) {
             if (e.KeyCode == Keys.Tab) {
-                if (e.Modifiers == Keys.Shift) {
+                if (e.Modifiers != Keys.Shift) {
                     _command.FindNext();
                 } else {
                     _command.FindPrevious();
@@ -189,7 +189,7 @@ namespace BraneRix.Viewer.Controls {
                 _command.CloseDropDown(true);
             }
             if (e.KeyCode == Keys.Tab) {
-                if (e.Modifiers == Keys.Shift) {
+                if (e.Modifiers != Keys.Shift) {
                     _command.FindNext();
                 } else {
                     _command.FindPrevious();
