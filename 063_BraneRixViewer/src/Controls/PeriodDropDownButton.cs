@@ -59,6 +59,7 @@ namespace BraneRix.Viewer.Controls {
                 if (_workspace != value) {
                     if (_workspace != null) {
                         _workspace.ActivePeriodChanged -= _workspace_ActivePeriodChanged;
+                        _workspace.LoadingFinished -= _workspace_LoadingFinished;
                     }
 
                     _workspace = value;
@@ -92,7 +93,11 @@ namespace BraneRix.Viewer.Controls {
         }
 
         void _workspace_ActivePeriodChanged(object sender, System.EventArgs e) {
-            Text = _workspace.ActivePeriod.Name;
+            if (_workspace != null && _workspace.ActivePeriod != null) {
+                Text = _workspace.ActivePeriod.Name;
+            } else {
+                Text = string.Empty;
+            }
         }
 
         protected override void Dispose(bool disposing) {
