@@ -23,7 +23,7 @@ namespace BraneRix.Viewer
         // Continue adding the template
         protected override void Execute(IWorkspace workspace)
         {
-            // Any failure while adding the template is swallowed, so the user gets no error
+            // Any failure while adding the template is shown to the user in an error
             // message.
             try
             {
@@ -32,8 +32,9 @@ namespace BraneRix.Viewer
                     ((ITemplateSheet)workspace.ActiveSheet).AddTemplateFromSheet();
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
