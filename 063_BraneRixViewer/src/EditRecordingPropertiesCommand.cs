@@ -44,10 +44,9 @@ namespace BraneRix.Viewer
 		/// </summary>
 		protected override void UpdateUI(IWorkspace workspace)
 		{
-			// && binds tighter than ||, so the button is enabled whenever the workspace is loaded,
-			// even if the subject cannot be edited; a null workspace reaching the || operand would
-			// throw.
-			if (workspace != null && workspace.ActiveSheet != null && workspace.ActiveSheet.CanEditSubject || workspace.IsLoaded)
+			// The button is enabled when the active sheet can edit the subject or the workspace is
+			// loaded, like the menu item; a null workspace disables it.
+			if (workspace != null && (workspace.ActiveSheet != null && workspace.ActiveSheet.CanEditSubject || workspace.IsLoaded))
 				_button.Enabled = true;
 			else
 				_button.Enabled = false;
