@@ -144,21 +144,22 @@ namespace BraneRix.Viewer
 		protected override void Execute(IWorkspace workspace)
 		{
 			IRecordingIndexer indexer = workspace.Application.RecordingIndexer;
+			string recordingPath = _recordingPath;
 
-            if (_recordingPath == null)
+            if (recordingPath == null)
 				using (FolderBrowserDialog browser = new FolderBrowserDialog())
 				{
 					browser.Description = BraneRix.Viewer.Resources.Strings.LocateAFolderContainingStudies;
 					browser.ShowNewFolderButton = false;
 
 					if (browser.ShowDialog(null) == DialogResult.OK)
-						_recordingPath = browser.SelectedPath;
+						recordingPath = browser.SelectedPath;
 					else
 						return;
 				}
 
-            // The chosen path is kept, so later runs reuse it without asking again.
-            workspace.Application.RecordingIndexer.AddReferenceToRecordingsFromLocations(new string[] { _recordingPath },
+            // The chosen path is used for this run only, so later runs ask again.
+            workspace.Application.RecordingIndexer.AddReferenceToRecordingsFromLocations(new string[] { recordingPath },
 					workspace.Application.RecordingIndexer.MainGroup, true);
 		}
 	}
