@@ -38,7 +38,7 @@ namespace BraneRix.Viewer {
         /// OnMouseUp.
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs mea) {
-            if (mea.X > 19) {
+            if (mea.X >= 27) {
                 _rightHover = true;
                 _leftHover = false;
             } else {
@@ -60,7 +60,7 @@ namespace BraneRix.Viewer {
 
             // The half is found from the release position, so pressing in one half and releasing
             // in the other fires the other half's event.
-            if (e.X > 19) {
+            if (e.X >= 27) {
                 _rightHover = true;
                 _leftHover = false;
             } else {
