@@ -38,9 +38,10 @@ namespace BraneRix.Viewer
 		protected override void UpdateUI(IWorkspace workspace)
 		{
 			ISignalSheet sheet = workspace.ActiveSignalSheet;
-			// A sheet without a canvas is still enabled here, and Execute would then dereference
-			// the null canvas.
-			if (sheet == null || (sheet.SignalCanvas != null && sheet.SignalCanvas.FocusView == null))
+			// A sheet without a canvas is enabled only when it has an active signal, which Execute
+			// removes without using the canvas.
+			if (sheet == null || (sheet.SignalCanvas != null && sheet.SignalCanvas.FocusView == null)
+				|| (sheet.SignalCanvas == null && sheet.ActiveSignal == null))
 			{
 				this.Enabled = false;
 				return;
