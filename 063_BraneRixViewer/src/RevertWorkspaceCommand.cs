@@ -40,13 +40,17 @@ namespace BraneRix.Viewer
 			}
 			
 			// Suppresses the user prompts during the revert, since the user has already confirmed.
-			// If RevertRecording throws, the flag stays true.
+			// The flag is cleared again even if RevertRecording throws.
 			workspace.NeverAskUser = true;
-
-			IAppService appService = (IAppService)workspace.GetService(typeof(IAppService));
-			appService.RevertRecording();
-
-			workspace.NeverAskUser = false;
+			try
+			{
+				IAppService appService = (IAppService)workspace.GetService(typeof(IAppService));
+				appService.RevertRecording();
+			}
+			finally
+			{
+				workspace.NeverAskUser = false;
+			}
 		}
 	}
 }
