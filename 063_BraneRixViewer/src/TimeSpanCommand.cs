@@ -88,8 +88,11 @@ namespace BraneRix.Viewer
         newSheet.LoadComplete +=
           new EventHandler<SignalSheetArgs>(OnSheetLoadComplete);
 
-        newSheet.TimeAxis.AxisSpanChanged +=
-          new EventHandler<AxisSpanArgs>(this.OnTimeAxisSpanChanged);
+        if (newSheet.TimeAxis != null)
+        {
+          newSheet.TimeAxis.AxisSpanChanged +=
+            new EventHandler<AxisSpanArgs>(this.OnTimeAxisSpanChanged);
+        }
       }
 
       UpdateUI();
