@@ -32,8 +32,8 @@ namespace BraneRix.Viewer
       	protected override void Execute(IWorkspace workspace)
 		{
 			ISignalSheet sheet = workspace.ActiveSignalSheet;
-			// Guards only the sheet; a sheet whose canvas is null still throws here.
-			if(sheet != null)
+			// Guards both the sheet and its canvas.
+			if(sheet != null && sheet.SignalCanvas != null)
 			{
 				workspace.ActiveSignalSheet.SignalCanvas.TopDockOpen = !workspace.ActiveSignalSheet.SignalCanvas.TopDockOpen;
 				UpdateUI(Manager.Workspace);
