@@ -2129,7 +2129,7 @@ namespace BraneRix.Viewer
 		/// </summary>
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
-			if (_workspace.IsLoaded == true && _workspace.ActiveSheet.IsVisible == true && _workspace.ActiveSheet is IPlaybackSheet)
+			if (_workspace.IsLoaded == true && _workspace.ActiveSheet != null && _workspace.ActiveSheet.IsVisible == true && _workspace.ActiveSheet is IPlaybackSheet)
 			{
 				if (keyData == Keys.Escape)
 				{
