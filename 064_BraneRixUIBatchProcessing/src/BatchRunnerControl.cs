@@ -192,7 +192,8 @@ namespace BraneRix.UI.BatchProcessing
             var protocol = _workflowComboBox.SelectedItem as IWorkflowProtocol;
             // The workflow is looked up again by ID, so the panel and the runner use the instance
             // the engine currently holds. The combo item may be an older copy.
-            protocol = _sheet.Workspace.Application.WorkflowEngine.Find(protocol.Info.ID);
+            if (protocol != null)
+                protocol = _sheet.Workspace.Application.WorkflowEngine.Find(protocol.Info.ID);
             // Runner visuals from a previous workflow are cleared before the new workflow is
             // shown.
             _workflowPanel.RemoveRunners();
@@ -521,8 +522,9 @@ namespace BraneRix.UI.BatchProcessing
             if (this.InvokeRequired)
             {
                 BeginInvoke(
-                    new UpdateStatusHandler(UpdateStatus), new object[] { BatchEntryStatus.Running, e.Runner.RunnerIdx }
+                    new Action<object, WorkflowRunArgs>(OnRunnerStartingWorkflow), new object[] { sender, e }
                     );
+                return;
             }
             else
             {
@@ -536,8 +538,9 @@ namespace BraneRix.UI.BatchProcessing
             if (this.InvokeRequired)
             {
                 BeginInvoke(
-                    new UpdateStatusHandler(UpdateStatus), new object[] { BatchEntryStatus.Finished, e.Runner.RunnerIdx }
+                    new Action<object, WorkflowRunArgs>(OnRunnerStoppingWorkflow), new object[] { sender, e }
                     );
+                return;
             }
             else
             {
