@@ -111,7 +111,8 @@ namespace BraneRix.UI.BatchProcessing
         /// </summary>
         private void OnWorkflowDescriptionChanged(object sender, EventArgs e)
         {
-            _document.Protocol.Info.SetDescription(sender.ToString());
+            if (null != _document.Protocol)
+                _document.Protocol.Info.SetDescription(sender.ToString());
         }
 
         private void OnWorkflowNameChanged(object sender, EventArgs e)
@@ -199,8 +200,11 @@ namespace BraneRix.UI.BatchProcessing
             // pane.
             if (null == editor)
                 editor = new DefaultStepEditorControl();
-            _document.Protocol.Add(step);
-            AddTaskControlToTaskList(step, editor, plugin.Name, plugin.ID, activate);
+            if (null != _document.Protocol)
+            {
+                _document.Protocol.Add(step);
+                AddTaskControlToTaskList(step, editor, plugin.Name, plugin.ID, activate);
+            }
         }
 
         private void AddStepToTaskList(WorkflowTask step, bool activate)
