@@ -115,9 +115,9 @@ namespace BraneRix.UI.BatchProcessing
                 dialog.Workspace = Workspace;
                 if (dialog.ShowDialog(app.MainForm) == DialogResult.OK)
                 {
-                    // Assigned to the field, so the loaded protocol's dirty state is not tracked
-                    // and the sheet name is not updated.
-                    _workflowProtocol = dialog.Protocol;
+                    // Assigned through the property, so the loaded protocol's dirty state is tracked
+                    // and the sheet name is updated.
+                    Protocol = dialog.Protocol;
                     Workspace.Sheets.Add(this, true);
                 }
                 dialog.Dispose();
