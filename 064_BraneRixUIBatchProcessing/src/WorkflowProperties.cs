@@ -77,6 +77,9 @@ namespace BraneRix.UI.BatchProcessing {
     void ITaskControl.Apply() {
       // An empty name box keeps the protocol's current name. The description is always written, so
       // clearing the box clears the description.
+      if (_workflowProtocol == null) {
+        return;
+      }
       if (!String.IsNullOrEmpty(_nameTextBox.Text)) {
         _workflowProtocol.Info.SetName(_nameTextBox.Text);
       }
