@@ -76,10 +76,12 @@ namespace BraneRix.UI.BatchProcessing
                 stFrm.LineAlignment = StringAlignment.Center;
 
                 // Add empty runnner
-                if(_runners.Count == 0) {
-                    // A null placeholder makes the loop draw the workflow's own task chain when no
-                    // job is running; the finally block removes it again.
-                    _runners.Add(null);
+                lock ( _runners) {
+                    if(_runners.Count == 0) {
+                        // A null placeholder makes the loop draw the workflow's own task chain when no
+                        // job is running; the finally block removes it again.
+                        _runners.Add(null);
+                    }
                 }
 
                 // Workflow is Avaliable
@@ -198,8 +200,8 @@ namespace BraneRix.UI.BatchProcessing
                                         int tPHeight = tPCount * 10;
 
                                         //Build Index String
-                                        int runnerIdx = runner.RunnerIdx;
-                                        string idxStr = runnerIdx.ToString();
+                                        int runnerIdx = runner != null ? runner.RunnerIdx : 0;
+                                        string idxStr = runner != null ? runnerIdx.ToString() : string.Empty;
                                         SizeF pStrSize = SizeF.Empty;
 
                                         using ( Font idFont = new Font("Tahoma", 8f)) {
@@ -300,7 +302,7 @@ namespace BraneRix.UI.BatchProcessing
                 // runner.
                 lock ( _runners) {
                     // Remove empty runner if added
-                    if(_runners.Count == 1 && _runners[0] == null) {
+                    if(_runners.Contains(null)) {
                         _runners.Remove(null);
                     }
                 }
@@ -348,11 +350,15 @@ namespace BraneRix.UI.BatchProcessing
 
         public void RemoveRunners()
         {
+            IWorkflowRunner[] runners;
             lock ( _runners) {
-                // Monitor locks are re-entrant, so RemoveRunner can lock the same list again on
-                // this thread.
-                while ( _runners.Count != 0)
-                    RemoveRunner(_runners[0]);
+                // The runners are removed from a snapshot, outside the list lock, because
+                // RemoveRunner waits for the UI thread to repaint.
+                runners = _runners.ToArray();
+            }
+            foreach ( IWorkflowRunner r in runners) {
+                if ( r != null)
+                    RemoveRunner(r);
             }
         }
 
