@@ -173,9 +173,9 @@ namespace BraneRix.UI.BatchProcessing
             else
             {
                 _editWorkflowButton.Enabled = true;
-                // Assumes a page is active whenever a runner is set; with a runner that yields no
-                // pages, ActivePage can be null here.
-                WorkflowTask task = _workflowWizard.ActivePage.Tag as WorkflowTask;
+                // With a runner that yields no pages, ActivePage can be null here, and then no
+                // task is taken.
+                WorkflowTask task = _workflowWizard.ActivePage != null ? _workflowWizard.ActivePage.Tag as WorkflowTask : null;
                 if (task != null && (task.Status == TaskState.Done))
                 {
                     _resetStepButton.Enabled = true;
