@@ -42,12 +42,12 @@ namespace BraneRix.DataEngine.CedSonFileFormat.Channels
             // One slot per tick in the range, so the array is empty when stop is not after start.
             float[] data = new float[toTime - fromTime];
             int firstDataTime = 0;
-            // The returned count is not used, so the full buffer is returned, including any slots
-            // the library did not fill.
+            // The returned count limits the result to the slots the library filled.
             int result = SONApi.SONGetADCData(this._fileHandle, (ushort)this._channelIndex, data, data.Length, fromTime, toTime, ref firstDataTime, IntPtr.Zero);
+            int count = result > 0 ? Math.Min(result, data.Length) : 0;
 
-            double[] samples = new double[data.Length];
-            for (int i = 0; i < data.Length; i++) {
+            double[] samples = new double[count];
+            for (int i = 0; i < count; i++) {
                 samples[i] = data[i];
             }
             return samples;
