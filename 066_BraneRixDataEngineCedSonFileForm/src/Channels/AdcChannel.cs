@@ -33,6 +33,8 @@ namespace BraneRix.DataEngine.CedSonFileFormat.Channels
 
             // Buffer length comes from the clipped duration times the sampling rate; for example
             // 0.5 s at 1000 Hz gives 500 samples.
+            if (minStop < maxStart)
+                return new double[0];
             int traceLength = (int)((minStop - maxStart).TotalSeconds * SamplingRate);
             // Sample indices are offsets from the channel start divided by the time base, in
             // seconds.
