@@ -114,7 +114,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat.SONLibrary
         /// </summary>
         /// <returns>the number of markers</returns>
         [DllImport("son32.dll", EntryPoint = "SONGetMarkData")]
-        public static extern int SONGetMarkData(short fh, ushort chan, SonMarker[] pMark, int max, int sTime, int eTime, IntPtr pFltMask);
+        public static extern int SONGetMarkData(short fh, ushort chan, [In, Out] SonMarker[] pMark, int max, int sTime, int eTime, IntPtr pFltMask);
         
         /// <summary>
         /// returns 16bit int data (use Scale, Offset and Unit to convert manually)
@@ -127,7 +127,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat.SONLibrary
         /// returns floating point data (SONGetADCInfo is not required)
         /// </summary>
         /// <returns>the number of samples</returns>
-        [DllImport("son32.dll", EntryPoint = "SONGetADCData")]
+        [DllImport("son32.dll", EntryPoint = "SONGetRealData")]
         public static extern int SONGetADCData(short fh, ushort chan, float[] pFloat, int max, int sTime, int eTime, ref int pbTime, IntPtr pFltMask);
 
         #endregion
