@@ -39,7 +39,7 @@ namespace BraneRix.DataEngine.CedSonFileFormat
         {
             // Continues the session when the new channel starts no more than 0.1 s after its end;
             // a start before that end also counts.
-            if (this._session != null && (this._session.StopTime - channel.StartTime).TotalSeconds <= 0.1) {
+            if (this._session != null && (channel.StartTime - this._session.StopTime).TotalSeconds <= 0.1) {
                 this._session.AddChannel(channel);
             }
             else{
