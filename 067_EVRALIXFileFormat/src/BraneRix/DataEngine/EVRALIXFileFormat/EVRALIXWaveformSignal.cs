@@ -94,7 +94,7 @@ namespace BraneRix.DataEngine.EVRALIXFileFormat
             {
                 // A gap longer than one sample period, e.g. over 2 ms at 500 Hz, starts a new
                 // session.
-                return (info.Time - session.StopTime).TotalSeconds > (1d / session.SamplingRate);
+                return (info.Time + _extraTime - session.StopTime).TotalSeconds > (1d / session.SamplingRate);
             }
         }
 
