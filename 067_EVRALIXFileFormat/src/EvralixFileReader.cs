@@ -173,9 +173,9 @@ internal sealed class EvralixFileReader
                                 frames = new SortedList<long, long>();
                                 continue;
                             }
-                            // Only files holding exactly one session are cached. The frame map is
-                            // cached only when the scan reached the end without error.
-                            if (sessionCount == 1)
+                            // Only files holding exactly one session whose scan reached the end
+                            // without error are cached: sample count and frame map together.
+                            if (sessionCount == 1 && complete)
                             {
                                 knownSampleCounts.Add(fileSize, (uint)sessionSamples);
                                 if (complete)
