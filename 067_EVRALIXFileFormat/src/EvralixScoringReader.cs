@@ -97,6 +97,7 @@ internal sealed class EvralixScoringReader : IScoringReader
 		catch (Exception exception)
 		{
 			logger.Error(global::StringDecoder.LookUpString(2056493972), exception);
+			throw;
 		}
 		finally
 		{
