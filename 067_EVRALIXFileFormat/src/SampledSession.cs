@@ -63,7 +63,7 @@ internal sealed class SampledSession : Session, IDSISignal
         }
         // A negative cursor is clamped to 0.
         cursor = Math.Max(0, cursor);
-        long numberOfSamples = Math.Min((int)numberMax, Math.Max(0, samples.Count - cursor));
+        long numberOfSamples = Math.Min(numberMax, Math.Max(0, samples.Count - cursor));
         if (numberOfSamples < 0)
         {
             return new double[] { };
