@@ -96,9 +96,8 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                         }
 
                         // Zero ticks mark a missing time; such rows are dropped, and the check
-                        // follows conversion, so it only matches when converting leaves MinValue
-                        // unchanged.
-                        if ((start != DateTime.MinValue) && (end != DateTime.MinValue))
+                        // reads the stored ticks, so conversion does not affect it.
+                        if (((Int64)values[0] != 0) && ((Int64)values[1] != 0))
                         {
                             // The double is narrowed to float, so precision beyond about seven
                             // digits is lost.
