@@ -116,7 +116,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
 
         /// <summary>
         /// Opens the file read-only and compares its first four bytes, read little-endian, with the
-        /// waveform signature. A file shorter than four bytes throws from ReadUInt32.
+        /// waveform signature. A file shorter than four bytes is not a waveform file.
         /// </summary>
         private static bool CheckIsWaveformFile(string filePath)
         {
@@ -127,6 +127,10 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                 var reader = new BinaryReader(stream);
                 var id = reader.ReadUInt32();
                 return id == 0xaa5555af;
+            }
+            catch (EndOfStreamException)
+            {
+                return false;
             }
             finally
             {
