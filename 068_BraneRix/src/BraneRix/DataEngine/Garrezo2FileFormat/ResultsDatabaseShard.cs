@@ -127,7 +127,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                 }
                 Dictionary<string, string> dict = new Dictionary<string, string>();
                 for (int i = 0; i < reader.FieldCount; i++)
-                    dict[fields[i]] = reader.GetString(i);
+                    dict[fields[i]] = reader.IsDBNull(i) ? null : Convert.ToString(reader.GetValue(i));
                 yield return dict;
             }
         }
@@ -246,13 +246,13 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                                 int algorithmId = reader.GetInt32(0);
                                 long subjectChannelId = reader.GetInt64(1);
                                 int subjectAlgorithmId = reader.GetInt32(2);
-                                channelsById[algorithmId] = new Tuple<long, int>(subjectChannelId, subjectAlgorithmId);
+                                channelsById[subjectAlgorithmId] = new Tuple<long, int>(subjectChannelId, algorithmId);
 
                                 // Subject lookups are filled only in fix mode, and the first row
                                 // per channel wins; otherwise ConfigureChannel must fill them.
                                 if (bIsFix)
                                     if (!channelIdBySubject.ContainsKey(subjectChannelId))
-                                        channelIdBySubject[subjectChannelId] = algorithmId;
+                                        channelIdBySubject[subjectChannelId] = subjectAlgorithmId;
                             }
                         }
                     }
@@ -344,7 +344,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             if (channelIdByPair.ContainsKey(tID))
                 return channelIdByPair[tID];
 
-            int cachedResult = FindChannelId(subjectAlgorithmId, algorithmId);
+            int cachedResult = FindChannelId((int)subjectChannelId, algorithmId);
             // -1 is the not-found sentinel from FindChannelId; it is logged as fatal and thrown,
             // never cached.
             if (cachedResult == -1)
@@ -528,7 +528,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                 DateTime utcBegin = new DateTime(begin.Ticks, DateTimeKind.Utc);
                 DateTime utcEnd = new DateTime(end.Ticks, DateTimeKind.Utc);
 
-                id.CommandText = "select RESULTSPANID from RESULTSPAN where BEGIN = @Begin and END = @End";
+                id.CommandText = "insert into RESULTSPAN (BEGIN, END) values (@Begin, @End)";
                 id.Parameters.Add(CreateParameter("@Begin", utcBegin.Ticks));
                 id.Parameters.Add(CreateParameter("@End", utcEnd.Ticks));
 
@@ -544,7 +544,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
                 DateTime utcBegin = new DateTime(begin.Ticks, DateTimeKind.Utc);
                 DateTime utcEnd = new DateTime(end.Ticks, DateTimeKind.Utc);
 
-                id.CommandText = "select RESULTGROUPID from RESULTGROUP where BEGIN = @Begin and END = @End and GROUPLABEL = @GroupLabel";
+                id.CommandText = "insert into GROUPEDSPAN (BEGIN, END, GROUPLABEL) values (@Begin, @End, @GroupLabel)";
                 id.Parameters.Add(CreateParameter("@Begin", utcBegin.Ticks));
                 id.Parameters.Add(CreateParameter("@End", utcEnd.Ticks));
                 id.Parameters.Add(CreateParameter("@GroupLabel", group.Trim()));
@@ -555,14 +555,14 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
         }
 
         /// <summary>
-        /// Returns the row count of SCALARRESULTREAL, cast from long to int; a count above
-        /// int.MaxValue would overflow.
+        /// Returns the row id of the last insert on this connection, cast from long to int; an id
+        /// above int.MaxValue would overflow.
         /// </summary>
         private int GetLastInsertId()
         {
             using (var id = connection.CreateCommand())
             {
-                id.CommandText = "select count(rowid) from scalarresultreal";
+                id.CommandText = "select last_insert_rowid()";
                 return (int)(long)id.ExecuteScalar();
             }
         }
@@ -670,7 +670,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             insertSampleCommand.Parameters.Clear();
 
             // Add new command parameters.
-            insertSampleCommand.Parameters.Add(CreateParameter("@SubjectAlgorithmId", idSubjectAlgorithm));
+            insertSampleCommand.Parameters.Add(CreateParameter("@SubjectChannelId", idSubjectAlgorithm));
             insertSampleCommand.Parameters.Add(CreateParameter("@SpanId", idSpan));
             // A null value is stored as SQL NULL by CreateParameter.
             insertSampleCommand.Parameters.Add(CreateParameter("@Value", value));
@@ -692,7 +692,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             insertValueCommand.Parameters.Clear();
 
             // Inserts the result into the database.
-            insertValueCommand.Parameters.Add(CreateParameter("@SubjectAlgorithmId", idSubjectAlgorithm));
+            insertValueCommand.Parameters.Add(CreateParameter("@SubjectChannelId", idSubjectAlgorithm));
             insertValueCommand.Parameters.Add(CreateParameter("@MetricId", metric));
             insertValueCommand.Parameters.Add(CreateParameter("@SpanId", resultSpanId));
             insertValueCommand.Parameters.Add(CreateParameter("@Value", value));
@@ -830,7 +830,7 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
 
         /// <summary>
         /// Clears every result table and the channel rows, but leaves DATAVERSION so the file still
-        /// passes the integrity check. The in-memory caches are not cleared.
+        /// passes the integrity check. The in-memory channel and span caches are cleared too.
         /// </summary>
         public void ResetResults()
         {
@@ -857,6 +857,12 @@ namespace BraneRix.DataEngine.Garrezo2FileFormat
             
             using (var id = new SQLiteCommand("delete from SUBJECTALGORITHM", connection))
                 id.ExecuteNonQuery();
+
+            channelsById.Clear();
+            channelIdBySubject.Clear();
+            channelIdByPair.Clear();
+            cachedEventKey = null;
+            cachedRangeKey = null;
         }
 
         private SQLiteParameter CreateParameter(string name, object value)
