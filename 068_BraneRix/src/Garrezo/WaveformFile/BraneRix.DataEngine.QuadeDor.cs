@@ -1052,6 +1052,10 @@ namespace Garrezo.WaveformFile
             m_inputFile = null;
             m_channelDefs.Clear();
             m_blockList.Clear();
+            m_superBlockInfo.Clear();
+            m_blockInfoVector.Clear();
+            m_channelIds = null;
+            ClearCache();
         }
 
         public void Dispose()
