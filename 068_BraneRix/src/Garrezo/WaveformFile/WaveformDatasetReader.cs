@@ -105,6 +105,10 @@ namespace Garrezo.WaveformFile
                         if (channelIDs.Any(cid => newReader.GetChannelIds().Contains(cid)))
                         {
                             _files.Add(newReader);
+                        }
+                        else
+                        {
+                            newReader.Dispose();
                         }                        
                     }                                          
                 }
