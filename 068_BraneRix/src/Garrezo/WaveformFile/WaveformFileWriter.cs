@@ -451,7 +451,8 @@ namespace Garrezo.WaveformFile
                     if (timeRecord != pair.Value.StartTime)
                     {
                         // write out data recorded prior to change
-                        FlushChannelDataAtIndex(pair.Key);
+                        lock (writerLock)
+                            FlushChannelDataAtIndex(pair.Key);
 
                         // The buffer restarts at the unrounded value that was set.
                         pair.Value.BeginAt(value);
@@ -1496,9 +1497,10 @@ namespace Garrezo.WaveformFile
         private void WriteFormatedDataTag(WaveformFileTag tag, string val)
         {
             writer.Write((short)tag);           // The tag
-            // The length field is the character count of the string.
-            writer.Write(val.Length);           // The length of data portion that will follow, in bytes
-            writer.Write(val.ToCharArray());    // The data
+            // The length field is the UTF-8 byte count of the string.
+            var bytes = System.Text.Encoding.UTF8.GetBytes(val);
+            writer.Write(bytes.Length);         // The length of data portion that will follow, in bytes
+            writer.Write(bytes);                // The data
         }
 
         /// <summary>
