@@ -258,7 +258,7 @@ internal sealed class SegmentTagParser
         using (MemoryStream buffer = new MemoryStream(reader.ReadBytes((int)remainingLength)))
         using (BinaryReader streamreader = new BinaryReader(buffer))
         {
-            while (streamreader.BaseStream.Position < streamreader.BaseStream.Length)
+            while (streamreader.BaseStream.Length - streamreader.BaseStream.Position >= sizeof(Int16) + sizeof(Int32))
             {
                 TagRecord row = new TagRecord();
                 row.Tag = GetTypeFromInt(streamreader.ReadInt16());
