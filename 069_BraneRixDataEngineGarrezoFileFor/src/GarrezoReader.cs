@@ -198,7 +198,7 @@ internal sealed class GarrezoReader
                 long rowStart = 0;
                 int stride = file.jw().Count;
                 int position = 0;
-                for (int i = 0; i < count; i += indices.Length)
+                for (int i = 0; i < samples.Length / indices.Length; i++)
                 {
                     for (int j = 0; j < indices.Length; j++)
                     {
