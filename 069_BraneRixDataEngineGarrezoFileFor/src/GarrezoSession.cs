@@ -138,7 +138,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             // we have to cut the offset that have been brought from the step interpolation.
             var firstIndex = (int)(index - blocks[0].Offset / samplingRateDivider);
             // When fewer samples came back than asked for, the rest of the array stays zero.
-            samples.CopyTo(firstIndex, data, 0, Math.Min(modifiedLength, samples.Count));
+            samples.CopyTo(firstIndex, data, 0, Math.Min(modifiedLength, samples.Count - firstIndex));
 
             return data;
         }
