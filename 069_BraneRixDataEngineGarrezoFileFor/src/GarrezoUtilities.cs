@@ -150,7 +150,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         {
             var s = input.Trim();
 
-            var dateFormat1 = new[] { @"yyyyMMdd", @"yyyyMMdd.hhssmm" };
+            var dateFormat1 = new[] { @"yyyyMMdd", @"yyyyMMdd.HHmmss" };
             // The exact formats are tried first; after that, parsing uses the current culture.
             if (DateTime.TryParseExact(s, dateFormat1, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out result))
                 return true;
