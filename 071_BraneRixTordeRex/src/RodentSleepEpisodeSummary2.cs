@@ -56,7 +56,7 @@ namespace BraneRix.TordeRex
             // Column order must match the argument order in dt.Rows.Add below, because rows are
             // added positionally.
             dt.Columns.Add(new DataColumn(Strings.StateColumn));
-            dt.Columns.Add(new DataColumn(Strings.MinutesPerHourColumn));
+            dt.Columns.Add(new DataColumn("Number"));
             dt.Columns.Add(new DataColumn(Strings.MeanColumn));
             dt.Columns.Add(new DataColumn(Strings.StandardDeviationColumn));
             dt.Columns.Add(new DataColumn(Strings.MinimumColumn));
