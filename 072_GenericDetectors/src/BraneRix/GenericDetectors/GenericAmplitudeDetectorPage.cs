@@ -410,7 +410,7 @@ namespace BraneRix.GenericDetectors
             this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(97, 13);
             this.label5.TabIndex = 3;
-            this.label5.Text = "Minimum duration:";
+            this.label5.Text = "Maximum duration:";
             // MaximumDurationText
             this.MaximumDurationText.Location = new System.Drawing.Point(0x70, 43);
             this.MaximumDurationText.Name = "MaximumDurationText";
@@ -479,7 +479,7 @@ namespace BraneRix.GenericDetectors
             this.label12.Name = "label12";
             this.label12.Size = new System.Drawing.Size(90, 13);
             this.label12.TabIndex = 14;
-            this.label12.Text = "Prepend duration:";
+            this.label12.Text = "Append duration:";
             // RequireExamText
             this.RequireExamText.Location = new System.Drawing.Point(112, 148);
             this.RequireExamText.Name = "RequireDiffFieldText";
@@ -500,7 +500,7 @@ namespace BraneRix.GenericDetectors
             this.label13.Name = "label13";
             this.label13.Size = new System.Drawing.Size(93, 13);
             this.label13.TabIndex = 11;
-            this.label13.Text = "Append duration:";
+            this.label13.Text = "Prepend duration:";
             // RequireDiffFieldText
             this.RequireDiffFieldText.Location = new System.Drawing.Point(112, 122);
             this.RequireDiffFieldText.Name = "RequireDiffFieldText";
