@@ -99,7 +99,7 @@ namespace BraneRix.LargeAnimals.Analysis
       {
       // The whole window must lie inside the list. This check also stops the indexing below from
       // going past the end.
-      if ( startIndex + mPattern.Length >= markers.Count )
+      if ( startIndex + mPattern.Length > markers.Count )
         return;
       bool match=true;
 
