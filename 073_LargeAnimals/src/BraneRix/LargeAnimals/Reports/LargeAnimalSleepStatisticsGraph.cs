@@ -266,7 +266,7 @@ namespace BraneRix.LargeAnimals.Reports
             this.lblWake.Style = "color: Black; ddo-char-set: 0; font-weight: bold; font-size: 8.25pt; font-family:" +
     " Times New Roman";
             this.lblWake.Text = "Wake";
-            this.lblWake.Top = 0.3125F;
+            this.lblWake.Top = 0.5625F;
             this.lblWake.Width = 0.88F;
             // 
             // lblDuration
@@ -325,7 +325,7 @@ namespace BraneRix.LargeAnimals.Reports
             this.lblREM.Name = "lblREM";
             this.lblREM.Style = "color: Black; ddo-char-set: 0; font-size: 8.25pt; font-family: Times New Roman";
             this.lblREM.Text = "REM";
-            this.lblREM.Top = 0.5625F;
+            this.lblREM.Top = 0.8125F;
             this.lblREM.Width = 0.88F;
             // 
             // lblN1
@@ -344,7 +344,7 @@ namespace BraneRix.LargeAnimals.Reports
             this.lblN1.Name = "lblN1";
             this.lblN1.Style = "color: Black; ddo-char-set: 0; font-size: 8.25pt; font-family: Times New Roman";
             this.lblN1.Text = "N1";
-            this.lblN1.Top = 0.8125F;
+            this.lblN1.Top = 1.0625F;
             this.lblN1.Width = 0.88F;
             // 
             // lblN2
@@ -363,7 +363,7 @@ namespace BraneRix.LargeAnimals.Reports
             this.lblN2.Name = "lblN2";
             this.lblN2.Style = "color: Black; ddo-char-set: 0; font-size: 8.25pt; font-family: Times New Roman";
             this.lblN2.Text = "N2";
-            this.lblN2.Top = 1.0625F;
+            this.lblN2.Top = 1.3125F;
             this.lblN2.Width = 0.88F;
             // 
             // lblN3OrGreater
@@ -382,7 +382,7 @@ namespace BraneRix.LargeAnimals.Reports
             this.lblN3OrGreater.Name = "lblN3OrGreater";
             this.lblN3OrGreater.Style = "color: Black; ddo-char-set: 0; font-size: 8.25pt; font-family: Times New Roman";
             this.lblN3OrGreater.Text = "N3+";
-            this.lblN3OrGreater.Top = 1.3125F;
+            this.lblN3OrGreater.Top = 1.575F;
             this.lblN3OrGreater.Width = 0.88F;
             // 
             // WakeDurationResults
