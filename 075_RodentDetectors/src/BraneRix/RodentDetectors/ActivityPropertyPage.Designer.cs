@@ -98,7 +98,7 @@ namespace BraneRix.RodentDetectors
             // minimumDurationLabel
             // 
             this.minimumDurationLabel.AutoSize = true;
-            this.minimumDurationLabel.Location = new System.Drawing.Point(39, 46);
+            this.minimumDurationLabel.Location = new System.Drawing.Point(39, 20);
             this.minimumDurationLabel.Name = "minimumDurationLabel";
             this.minimumDurationLabel.Size = new System.Drawing.Size(67, 13);
             this.minimumDurationLabel.TabIndex = 5;
@@ -125,7 +125,7 @@ namespace BraneRix.RodentDetectors
             // label8
             // 
             this.label8.AutoSize = true;
-            this.label8.Location = new System.Drawing.Point(12, 20);
+            this.label8.Location = new System.Drawing.Point(12, 46);
             this.label8.Name = "label8";
             this.label8.Size = new System.Drawing.Size(94, 13);
             this.label8.TabIndex = 0;
