@@ -163,7 +163,8 @@ namespace BraneRix.RodentDetectors
 
 				// The sheet UI was added to tableLayoutPanel1 but is disposed explicitly here as
 				// well.
-				control.Dispose();
+				if( null != control )
+					control.Dispose();
 			}
 		}
 
@@ -533,7 +534,7 @@ namespace BraneRix.RodentDetectors
 			this.labelChannel2.Name = "labelChannel2";
 			this.labelChannel2.Size = new System.Drawing.Size( 63, 13 );
 			this.labelChannel2.TabIndex = 0;
-			this.labelChannel2.Text = "EEG: ";
+			this.labelChannel2.Text = "EOG - Thal:";
 			// 
 			// comboBoxChannel2
 			// 
@@ -554,7 +555,7 @@ namespace BraneRix.RodentDetectors
 			this.labelChannel3.Name = "labelChannel3";
 			this.labelChannel3.Size = new System.Drawing.Size( 34, 13 );
 			this.labelChannel3.TabIndex = 0;
-			this.labelChannel3.Text = "EOG - Thal:";
+			this.labelChannel3.Text = "EEG: ";
 			// 
 			// comboBoxChannel3
 			// 
