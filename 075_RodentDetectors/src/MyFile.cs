@@ -315,6 +315,12 @@ internal sealed class SleepScorer : AnalysisPhase
                 counts[features.yb()]++;
             }
         }
+        if (epochStart != System.DateTime.MinValue)
+        {
+            type = ClassifyEpoch(counts);
+            marker = new Marker(new Period(epochStart, epochStart + settings.EpochDuration), type);
+            markers.Add(marker);
+        }
         rulesEngine.ProcessMarkers(markers);
         Marker scored;
         foreach (Marker source in markers)
