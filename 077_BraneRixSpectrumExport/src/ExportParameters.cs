@@ -485,7 +485,7 @@ namespace BraneRix.SpectrumExport
 					// computation and the estimator can disagree on the number of bins.
 					int startIndex2 = Math.Max(0, Math.Min(this.GetFrequencyStartIndex(sessions[0].SamplingRate), spectrum.Length));
 					int stopIndex2 = Math.Max(0, Math.Min(this.GetFrequencyStopIndex(sessions[0].SamplingRate), spectrum.Length));
-					double scaling = this.GetScaling();
+					double scaling = this.exportPowerSpectrum ? this.GetScaling() * this.GetScaling() : this.GetScaling();
 					string format = GetNumberOfDecimalsFormat();
 					List<string> textSpectrum = new List<string>();
 
@@ -552,7 +552,7 @@ namespace BraneRix.SpectrumExport
 			}
 
 			if (samples.Length < this.periodogram.MinimumSampleSize)
-				return samples;
+				return new double[0];
 
 			try
 			{
