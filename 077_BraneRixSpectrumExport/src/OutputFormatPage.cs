@@ -81,8 +81,11 @@ namespace BraneRix.SpectrumExport
 
 		public override void OnApply()
 		{
-			// The cast assumes an item is selected; a null SelectedItem would throw here.
-			_parameters.OutputScale = (SIUnit.Scale)magnitudeComboBox.SelectedItem;
+			// With no listed item selected the previous scale is kept.
+			if (magnitudeComboBox.SelectedItem is SIUnit.Scale)
+			{
+				_parameters.OutputScale = (SIUnit.Scale)magnitudeComboBox.SelectedItem;
+			}
 
 			// An unparsable entry leaves the previous value in place rather than failing the
 			// apply.
