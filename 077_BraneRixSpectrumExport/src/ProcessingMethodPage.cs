@@ -241,8 +241,9 @@ namespace BraneRix.SpectrumExport
                 parameters.SpectrumSize = n;
             }
 
-            // ApplyWindowAttenuationCorrection is loaded in UpdateControls but is not written back
+            // ApplyWindowAttenuationCorrection is loaded in UpdateControls and written back
             // here.
+            parameters.ApplyWindowAttenuationCorrection = checkBoxApplyWindowAttenuation.Checked;
             parameters.ExcludeInvalidEpochs = checkBoxExcludeInvalidEpochs.Checked;
             parameters.ExcludeSignalArtifacts = checkBoxExcludeSignalArtifacts.Checked;
             parameters.ExportPowerSpectrum = checkBoxExportPowerSpectrum.Checked;
