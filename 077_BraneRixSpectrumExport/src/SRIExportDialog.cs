@@ -83,7 +83,7 @@ namespace BraneRix.SpectrumExport
             // accepted value.
             if (ValidateChildren())
             {
-                OpenFileDialog dialog = new OpenFileDialog();
+                SaveFileDialog dialog = new SaveFileDialog();
                 try
                 {
                     dialog.Filter = Strings.SRIFileFilter;
