@@ -92,6 +92,7 @@ namespace BraneRix.UI.StartPageSheet
                 // panel after disposal.
                 this.recordingInfo.InfoChanged -= new EventHandler<RecordingInfoChangedEventArgs>(this.OnEntryUpdated);
             }
+            base.Dispose(disposing);
         }
 
         public void UpdateSelection(RecordingEntry entry)
@@ -108,6 +109,11 @@ namespace BraneRix.UI.StartPageSheet
             this.locationLink.Text = string.Empty;
             this.SetTags(string.Empty);
             this.notesText.Text = string.Empty;
+            if (this.recordingInfo != null)
+            {
+                this.recordingInfo.InfoChanged -= new EventHandler<RecordingInfoChangedEventArgs>(this.OnEntryUpdated);
+                this.recordingInfo = null;
+            }
             // A null entry leaves the panel blank rather than failing.
             this.currentEntry = entry;
             if (this.currentEntry != null)
@@ -362,11 +368,11 @@ namespace BraneRix.UI.StartPageSheet
             this.tableLayoutPanel.Controls.Add(this.formatLabel, 0, 6);
             this.tableLayoutPanel.Controls.Add(this.subjectIdValueLabel, 1, 1);
             this.tableLayoutPanel.Controls.Add(this.locationLabel, 0, 7);
-            this.tableLayoutPanel.Controls.Add(this.speciesValueLabel, 1, 3);
+            this.tableLayoutPanel.Controls.Add(this.speciesValueLabel, 1, 4);
             this.tableLayoutPanel.Controls.Add(this.speciesLabel, 0, 4);
-            this.tableLayoutPanel.Controls.Add(this.recordingDateValueLabel, 1, 4);
+            this.tableLayoutPanel.Controls.Add(this.recordingDateValueLabel, 1, 5);
             this.tableLayoutPanel.Controls.Add(this.recordingDateLabel, 0, 5);
-            this.tableLayoutPanel.Controls.Add(this.durationValueLabel, 1, 5);
+            this.tableLayoutPanel.Controls.Add(this.durationValueLabel, 1, 3);
             this.tableLayoutPanel.Controls.Add(this.subjectLabel, 0, 0);
             this.tableLayoutPanel.Controls.Add(this.subjectValueLabel, 1, 0);
             this.tableLayoutPanel.Controls.Add(this.experimentLabel, 0, 2);
