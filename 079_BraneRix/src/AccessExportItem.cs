@@ -92,7 +92,7 @@ sealed class AccessExportItem : IExportableItem
 
 		if (connection == null)
 		{
-			connection = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0; Data Source='" + fileName);
+			connection = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0; Data Source='" + fileName + "'");
 			connection.Open();
 		}
 
@@ -144,7 +144,7 @@ sealed class AccessExportItem : IExportableItem
             records.WriteToDatabase(connection);
         }
         catch
-        { }
+        { throw; }
         finally
         {
             command.Connection.Close();
