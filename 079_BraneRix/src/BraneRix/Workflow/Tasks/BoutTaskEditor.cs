@@ -211,10 +211,21 @@ namespace BraneRix.Workflow.Tasks
         /// </summary>
         void SetupListViewItem(BoutGroup group, ListViewItem newLVI)
         {
+            if (newLVI.ListView != null)
+            {
+                // Unchecking first lets ItemChecked take the old group out of the task.
+                newLVI.Checked = false;
+            }
             newLVI.Text = group.Name;
-            // Adds a sub item each call, so an edited item gains another column entry rather than
-            // replacing the old one.
-            newLVI.SubItems.Add(group.Description());
+            // An edited item has its description column replaced; a new item gains one.
+            if (newLVI.SubItems.Count > 1)
+            {
+                newLVI.SubItems[1].Text = group.Description();
+            }
+            else
+            {
+                newLVI.SubItems.Add(group.Description());
+            }
             newLVI.Group = m_YGroupListView.Groups["m_YGroupGroup"];
             newLVI.Tag = group;
             // Setting Checked raises ItemChecked, which adds the group to the task and rebuilds
@@ -253,6 +264,7 @@ namespace BraneRix.Workflow.Tasks
             if (m_YGroupListView.SelectedItems.Count > 0 &&
                 m_YGroupListView.SelectedItems[0].Tag is BoutGroup)
             {
+                m_YGroupListView.SelectedItems[0].Checked = false;
                 m_YGroupListView.SelectedItems[0].Remove();
             }
         }
