@@ -17,10 +17,11 @@ namespace BraneRix.Workflow.Tasks
         }
 
         /// <summary>
-        /// Does not chain to the base copy constructor, so base settings of the source are not
+        /// Chains to the base copy constructor, so base settings of the source are
         /// copied.
         /// </summary>
         public ClearScoringTask(ClearScoringTask other)
+            : base(other)
         {
 
         }
