@@ -40,6 +40,7 @@ namespace BraneRix.Workflow.Tasks
             this._scorerName = other.ScorerName;
             this._coveredTimeWhileScoring = other._coveredTimeWhileScoring;
             this._scoreGroupName = other._scoreGroupName;
+            this._addScoredKeyword = other._addScoredKeyword;
             IncludeCompleteStep = true;
             // A fresh clone starts clean even though its fields were just assigned.
             ClearDirty();
