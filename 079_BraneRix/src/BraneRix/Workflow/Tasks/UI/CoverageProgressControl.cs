@@ -40,9 +40,9 @@ namespace BraneRix.Workflow.Tasks.UI
                 TimeSpan coveredSpan = m_source.CoveredSpan;
 
                 // Zero over zero gives NaN, which is shown as empty. A covered span over a zero
-                // recording span gives infinity, which is not caught.
+                // recording span gives infinity, which is also shown as empty.
                 double ratio = coveredSpan.TotalSeconds / recordingSpan.TotalSeconds;
-                if (double.IsNaN(ratio))
+                if (double.IsNaN(ratio) || double.IsInfinity(ratio))
                     ratio = 0.0;
 
                 Rectangle rect = ClientRectangle;
