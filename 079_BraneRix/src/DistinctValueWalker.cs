@@ -125,7 +125,7 @@ sealed class DistinctValueWalker
                             else
                             {
                                 // A null value throws here and the whole row is skipped.
-                                command.Parameters.AddWithValue(parameter, value.ToString().Replace(',', '.'));
+                                command.Parameters.AddWithValue(parameter, value is string ? (string)value : value.ToString().Replace(',', '.'));
                             }
                             values.Append(parameter);
                             values.Append(',');
