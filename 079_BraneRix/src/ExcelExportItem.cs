@@ -53,6 +53,7 @@ sealed class ExcelExportItem : IExportableItem {
 		try {
 			workbook.Save(this.fileName);
 		} catch (Exception) {
+			throw;
 		}
 	}
 }
