@@ -95,7 +95,9 @@ sealed class SqliteExportItem : IExportableItem
             walker.WriteToDatabase(connection);
         }
         catch
-        { }
+        {
+            throw;
+        }
         finally
         {
             // Closing through the command also closes the connection if the create or insert
