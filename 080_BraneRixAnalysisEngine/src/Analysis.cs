@@ -26,6 +26,7 @@ namespace BraneRix.AnalysisEngine
         private          ISignals                signals;
         private          double                  progress;
         private          CancellationTokenSource cancellation;
+        private          int                     active;
 
         public Analysis(IRecording           recording, ISignalTypeManager signalManager, IEnumerable<IPlugin> plugins, bool hasUI,
                         string languageId = "en")
@@ -89,6 +90,7 @@ namespace BraneRix.AnalysisEngine
                     // new protocol's detector settings.
                     ApplyEpochDuration(epochDuration);
 
+                    Interlocked.Exchange(ref active, 1);
                     AnalysisStarted?.Invoke(this, new AnalysisEventArgs(this));
 
                     if (runOnCallingThread)
@@ -148,6 +150,7 @@ namespace BraneRix.AnalysisEngine
                 engine.Entries.Add(detector);
             ApplyEpochDuration(epochDuration);
 
+            Interlocked.Exchange(ref active, 1);
             AnalysisStarted?.Invoke(this, new AnalysisEventArgs(this));
 
             if (runOnCallingThread)
@@ -219,9 +222,13 @@ namespace BraneRix.AnalysisEngine
             }
             catch (Exception e)
             {
-                // A failure in Initialize or Process is only logged. End is not called and
-                // AnalysisEnded does not fire.
+                // A failure in Initialize or Process is logged and the analysis is ended, unless
+                // Stop is already ending it.
                 log.Error("Run: Error running engine", e);
+                if (!cancellation.IsCancellationRequested)
+                {
+                    End();
+                }
             }
         }
 
@@ -234,18 +241,20 @@ namespace BraneRix.AnalysisEngine
             // reports Finished.
             while (engine.Entries.All.All(q => q.Status != DetectorStatus.Finished) && safety++ < 50)
                 Thread.Sleep(10);
-            End();
 
-            // A run on the calling thread has no thread to end.
-            if (runOnCallingThread || analysisThread == null) return;
-            log.Warn("Forcibly terminating analysis thread");
-            analysisThread.Abort();
-            analysisThread.Join();
-            analysisThread = null;
+            // A run on the calling thread has no thread to wait for.
+            if (!runOnCallingThread && analysisThread != null && analysisThread != Thread.CurrentThread)
+            {
+                log.Warn("Waiting for analysis thread to finish");
+                analysisThread.Join();
+                analysisThread = null;
+            }
+            End();
         }
 
         private void End()
         {
+            if (Interlocked.Exchange(ref active, 0) == 0) return;
             try
             {
                 // Raised before the detectors are disposed, so handlers still see the finished
