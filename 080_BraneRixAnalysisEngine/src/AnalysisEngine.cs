@@ -252,9 +252,8 @@ namespace BraneRix.AnalysisEngine
                         scoring = scorings.New(new ScoringKey(dep, id, ScoringType.Automatic));
 
                     string app = Constants.Application.BareApplicationName;
-                    // Unlike line 192, this assumes a protocol is set; without one the
-                    // NullReferenceException is caught below and the entry fails.
-                    string prot = this.analysisEntries.CurrentProtocol().Name;
+                    // As for the scoring key above, the name is empty when no protocol is set.
+                    string prot = this.analysisEntries.CurrentProtocol() != null ? this.analysisEntries.CurrentProtocol().Name : string.Empty;
                     string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                     AnalysisProtocolMetadata am = new AnalysisProtocolMetadata(app, prot, version);
 
