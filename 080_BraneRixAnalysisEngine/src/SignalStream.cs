@@ -296,10 +296,10 @@ namespace BraneRix.AnalysisEngine
             {
                 var args = new StreamEventArgs(iterator.Position, PositionToTime(iterator.Position), source.Info.Type, this);
                 StartSession.Invoke(this, args);
-                // A range boundary can cross into another session, so the session is re-resolved
-                // after listeners have run.
-                ResolveSessions();
             }
+            // A range boundary can cross into another session, so the session is re-resolved
+            // after listeners have run.
+            ResolveSessions();
         }
 
         private void BuildSessionMap()
@@ -349,6 +349,12 @@ namespace BraneRix.AnalysisEngine
             {
                 long from = getSessionIndex(artifact.Period.From);
                 long to = getSessionIndex(artifact.Period.To);
+                // A marker ending on a session's stop time (exclusive) or past the recording ends
+                // at the sample before.
+                if (to < 0)
+                    to = getSessionIndex(artifact.Period.To.AddTicks(-1));
+                if (to < 0 && artifact.Period.To >= source.StopTime)
+                    to = source.NumberOfSamples - 1;
                 // The range starts one sample before the marker. A marker that falls outside any
                 // session yields -1 for that end.
                 mergeOverlapping(new AnalysisRange(from - 1, to), ranges);
