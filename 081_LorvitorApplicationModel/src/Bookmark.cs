@@ -208,8 +208,11 @@ namespace Lorvitor.ApplicationModel
                 // whole read.
                 System.IO.MemoryStream ms = new System.IO.MemoryStream((byte[])record["image"]);
                 // GDI+ requires the stream behind an image to stay open for the image's lifetime,
-                // so disposing the stream here can make later use of the image fail.
-                Image = Image.FromStream(ms);
+                // so the loaded image is copied before the stream is disposed.
+                using (var loaded = Image.FromStream(ms))
+                {
+                    Image = new Bitmap(loaded);
+                }
                 ms.Dispose();
             }
             catch
@@ -226,9 +229,12 @@ namespace Lorvitor.ApplicationModel
             }
             using (var ms = new System.IO.MemoryStream(bytes))
             {
-                // The stream is disposed while the returned image is still in use, which GDI+ does
-                // not support for images loaded from a stream.
-                return Image.FromStream(ms);
+                // The image is copied so the returned image does not depend on the disposed
+                // stream, which GDI+ does not support for images loaded from a stream.
+                using (var loaded = Image.FromStream(ms))
+                {
+                    return new Bitmap(loaded);
+                }
             }
 
         }
