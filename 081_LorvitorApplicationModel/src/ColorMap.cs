@@ -117,6 +117,9 @@ namespace Lorvitor.ApplicationModel
                 CreateCache();
             }
 
+            if (double.IsNaN(value))
+                return ValueToColor(value);
+
             value = Math.Max(_minValue, Math.Min(_maxValue, value));
 
             if (_range == 0)
