@@ -38,7 +38,7 @@ namespace Lorvitor.ApplicationModel
         /// <summary>
         /// Color of the indicator line.
         /// </summary>
-        [XmlAttribute]
+        [XmlIgnore]
         public Color Color
         {
             get { return this._color; }
@@ -52,6 +52,16 @@ namespace Lorvitor.ApplicationModel
                 this._color = value;
                 this.PropertyChanged?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        /// <summary>
+        /// ARGB value of the indicator line color, used when the settings are stored as XML.
+        /// </summary>
+        [XmlAttribute("Color")]
+        public int ColorArgb
+        {
+            get { return this._color.ToArgb(); }
+            set { this.Color = Color.FromArgb(value); }
         }
         
         [XmlAttribute]
