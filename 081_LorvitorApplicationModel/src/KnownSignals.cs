@@ -17,10 +17,10 @@ namespace Lorvitor.ApplicationModel
         
 
         /// <summary>
-        /// Unlike the other properties, this one skips the group lookup and the null-recording
-        /// check and indexes the recording's signals by type list directly.
+        /// Unlike the other properties, this one skips the group lookup and indexes the
+        /// recording's signals by type list directly. Returns null when there is no recording.
         /// </summary>
-        public ISignal CannulaFlow => _workspace.Recording.Signals[KnownSignalTypes.CannulaFlow];
+        public ISignal CannulaFlow => _workspace.Recording?.Signals[KnownSignalTypes.CannulaFlow];
         
         public ISignal CPAPPressure => GetSignalFromGroupOrList(_workspace, "CPAPPressure", KnownSignalTypes.CPAPPressure);
         
