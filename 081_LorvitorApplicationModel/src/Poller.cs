@@ -103,7 +103,14 @@ namespace Lorvitor.ApplicationModel
 		/// </summary>
 		private async void HandleTimerCallback(object state)
 		{
-			await CheckForUpdates();
+			try
+			{
+				await CheckForUpdates();
+			}
+			catch (Exception)
+			{
+				// Nothing can observe exceptions raised from a timer callback
+			}
 		}
 
 		/// <summary>
