@@ -161,11 +161,12 @@ namespace Lorvitor.ApplicationModel
 
 			// A level is read only when the recording holds a matching "Imp."-prefixed type with
 			// the same subtype. Otherwise the result is NaN.
-			if (recording.Signals[SignalType.Parse("Imp." + signal.Info.Type.MainType, signal.Info.Type.SubType)] != null)
+			ISignal impedanceSignal = recording.Signals[SignalType.Parse("Imp." + signal.Info.Type.MainType, signal.Info.Type.SubType)];
+			if (impedanceSignal != null)
 			{
 				// Only the first sample of a 2 s window is returned. An empty read falls through
 				// to NaN.
-				double[] value = signal.ReadSamples(timeStamp, TimeSpan.FromSeconds(2));
+				double[] value = impedanceSignal.ReadSamples(timeStamp, TimeSpan.FromSeconds(2));
 				if (value.Length > 0)
 				{
 					return value[0];
@@ -466,9 +467,8 @@ namespace Lorvitor.ApplicationModel
 				{
 					// This branch is reached only for a DeviceOff that comes before every DeviceOn
 					// in the array. The whole result is discarded, so an empty set is returned. A
-					// DeviceOff after an already closed pair hits this branch too, because the
-					// reset below leaves From at MinValue, and that also drops the pairs already
-					// collected.
+					// DeviceOff after an already closed pair is ignored, because the reset below
+					// sets To back to MaxValue.
 					if (deviceOnPeriod.From == DateTime.MinValue)
 					{
 						deviceOnPeriods = new Periods();
@@ -478,9 +478,9 @@ namespace Lorvitor.ApplicationModel
 					{
 						deviceOnPeriod = new Period(deviceOnPeriod.From, deviceEvent.Date);
 						deviceOnPeriods.Add(deviceOnPeriod);
-						// Resetting both ends to MinValue reopens the DeviceOn check for the next
-						// pair.
-						deviceOnPeriod = new Period(DateTime.MinValue, DateTime.MinValue);
+						// Resetting to the initial (MinValue, MaxValue) state reopens the DeviceOn
+						// check for the next pair.
+						deviceOnPeriod = new Period(DateTime.MinValue, DateTime.MaxValue);
 					}
 				}
 			}
