@@ -81,7 +81,7 @@ namespace Lorvitor.ApplicationModel.ViewModels
         /// </summary>
         public RelayCommand AddMarkerConditions => new RelayCommand(
             RaiseRequestSelectConditions,
-            () => Parameter.Active.Value.HasFilters);
+            () => Parameter.Active.Value != null && Parameter.Active.Value.HasFilters);
 
         public MethodModel Active
         {
@@ -220,6 +220,7 @@ namespace Lorvitor.ApplicationModel.ViewModels
         public bool CanSave()
         {
             return IsModified
+                && Parameter.Active.Value != null
                 && Parameter.Active.Value.AllArgumentsAreSet
                 && !string.IsNullOrEmpty(Name)
                 && !string.IsNullOrEmpty(Category);
