@@ -371,9 +371,9 @@ namespace Lorvitor.ComponentModel
         switch (Format)
         {
           case DataFormat.Byte:
-            // Byte and UByte both scale by 255, so with Scale 0.5 and Offset 10 the maximum is 10
-            // + 0.5 * 255 = 137.5.
-            max = Offset + (Scale * Byte.MaxValue);
+            // Byte is signed and scales by 127, so with Scale 0.5 and Offset 10 the maximum is 10
+            // + 0.5 * 127 = 73.5.
+            max = Offset + (Scale * SByte.MaxValue);
             break;
           case DataFormat.UByte:
             max = Offset + (Scale * Byte.MaxValue);
@@ -426,8 +426,8 @@ namespace Lorvitor.ComponentModel
         switch (Format)
         {
           case DataFormat.Byte:
-            // Byte.MinValue is 0, so this gives just Offset, the same as UByte.
-            min = Offset + (Scale * (Byte.MinValue));
+            // SByte.MinValue is -128, so this lies below Offset, unlike UByte.
+            min = Offset + (Scale * (SByte.MinValue));
             break;
           case DataFormat.UByte:
             // Unsigned formats bottom out at raw zero, so the minimum is the offset alone.
@@ -767,8 +767,11 @@ namespace Lorvitor.ComponentModel
     /// <returns></returns>
     public ChannelTemplate Clone()
     {
-      // Deep copy by XML round trip; only the fields that ToXML writes survive it.
-      return FromXML(ToXML());
+      // Deep copy by XML round trip; fields that ToXML does not write are copied afterwards.
+      ChannelTemplate clone = FromXML(ToXML());
+      clone.HideByDefault = HideByDefault;
+      clone.DeviceFirmwareVersion = DeviceFirmwareVersion;
+      return clone;
     }
 
     #endregion
