@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -253,7 +254,7 @@ namespace Lorvitor.ComponentModel
             int value = record.Boolean(name) != false ? 1 : 0;
             values.Add(value);
           } else {
-            values.Add(record[name]);
+            values.Add(Convert.ToString(record[name], CultureInfo.InvariantCulture));
           }
         }
       }
