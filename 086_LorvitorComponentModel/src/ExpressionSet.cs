@@ -61,7 +61,7 @@ namespace Lorvitor.ComponentModel
                 foreach (var part in _parts)
                     if (part.Operator == OperatorType.Or) onlyAnd = false;
 
-                if (onlyAnd)
+                if (onlyAnd && !IsInverted)
                     foreach (var part in _parts)
                         yield return part.Expression;
                 else
@@ -164,11 +164,11 @@ namespace Lorvitor.ComponentModel
                 bool matches = true;
                 foreach (ExpressionSetPart part in _parts)
                 {
-                    // Evaluation stops at the first part whose operator cannot change the result.
+                    // Evaluation skips each part whose operator cannot change the result.
                     // For example, with a | b, a matching a skips b.
                     if ((!matches && part.Operator == OperatorType.And)
                         || (matches && part.Operator == OperatorType.Or))
-                        break;
+                        continue;
 
                     matches = part.Expression.MatchesAlways;
                 }
@@ -178,8 +178,8 @@ namespace Lorvitor.ComponentModel
         }
 
         /// <summary>
-        /// Evaluates the parts from left to right. Stops at an And part once a previous part failed,
-        /// and at an Or part once a previous part matched.
+        /// Evaluates the parts from left to right. Skips an And part once a previous part failed,
+        /// and an Or part once a previous part matched.
         /// </summary>
         /// <param name="partMatch">Checks whether a single part matches</param>
         /// <returns>True if the expression set was deemed to match</returns>
@@ -190,7 +190,7 @@ namespace Lorvitor.ComponentModel
             {
                 if ((!matches && part.Operator == OperatorType.And)
                     || (matches && part.Operator == OperatorType.Or))
-                    break;
+                    continue;
 
                 matches = partMatch(part);
             }
