@@ -81,7 +81,7 @@ namespace Lorvitor.ComponentModel.Extensions
                         if (comment.HasContent() && comment.Length > 16)
                         {
                             // The comment ends with a compact ISO time stamp, sometimes followed by "."
-                            var isoTimeString = comment.TrimEnd('.').Substring(comment.Length - 16);
+                            var isoTimeString = comment.TrimEnd('.').Substring(comment.TrimEnd('.').Length - 16);
                             var isoTime = isoTimeString.CompactISOAsDateTime();
                             recordingStops.Add(isoTime);
 
