@@ -121,15 +121,15 @@ namespace Lorvitor.ComponentModel.Extensions
 
                             result.Add(activeEpoch.Epoch);
 
-                            // The next epoch starts at the failing sample's index, not after it;
-                            // the failing sample itself is not skipped.
-                            activeEpoch = new ActiveEpoch(activeEpoch.FromIndex + activeEpoch.Epoch.Count);
+                            // The next epoch starts after the failing sample's index;
+                            // the failing sample itself is skipped.
+                            activeEpoch = new ActiveEpoch(activeEpoch.FromIndex + activeEpoch.Epoch.Count + 1);
                         }
                         else
                         if (activeEpoch.Epoch.Count == 0)
                             activeEpoch.FromIndex += 1;
                         else // if not, create a new epoch
-                            activeEpoch = new ActiveEpoch(activeEpoch.FromIndex + activeEpoch.Epoch.Count);
+                            activeEpoch = new ActiveEpoch(activeEpoch.FromIndex + activeEpoch.Epoch.Count + 1);
                     }
                     else
                         activeEpoch.Epoch.Add(sample);
@@ -610,7 +610,7 @@ namespace Lorvitor.ComponentModel.Extensions
 
                 // copy them to the global sample list
                 var offset = (int)((fromDate - from).TotalSeconds * signal.Info.SamplingRate);
-                Buffer.BlockCopy(samples, 0, sampleBuffer, offset * sizeof(double), Math.Min(samples.Length, sampleBuffer.Length) * sizeof(double));
+                Buffer.BlockCopy(samples, 0, sampleBuffer, offset * sizeof(double), Math.Min(samples.Length, sampleBuffer.Length - offset) * sizeof(double));
             }
 
             return sampleBuffer;
