@@ -57,8 +57,8 @@ namespace Lorvitor.ComponentModel
          }
 
          return string.Equals(Name, filterPreference.Name, StringComparison.OrdinalIgnoreCase)
-            && LowFrequency == filterPreference.LowFrequency
-            && HighFrequency == filterPreference.HighFrequency
+            && LowFrequency.Equals(filterPreference.LowFrequency)
+            && HighFrequency.Equals(filterPreference.HighFrequency)
             && Powerline == filterPreference.Powerline;
       }
 
