@@ -60,8 +60,8 @@ namespace Lorvitor.ComponentModel
       }
 
       /// <summary>
-      /// Before binning starts, the result is read straight from the buffer in arrival order; the
-      /// values are not sorted.
+      /// Before binning starts, the result is read from a sorted copy of the buffer; the
+      /// buffer itself keeps arrival order.
       /// </summary>
       public double Centile(double ratio)
       {
@@ -75,7 +75,9 @@ namespace Lorvitor.ComponentModel
             // With 10 samples and ratio 0.5 this gives index 4. The -1 and the clamp keep ratio 0
             // at index 0.
             var index = System.Math.Max((int)(_initial.Count * ratio) - 1, 0);
-            return _initial[index];
+            var sorted = new List<double>(_initial);
+            sorted.Sort();
+            return sorted[index];
          }
 
          return _content.Centile(ratio);
