@@ -37,7 +37,7 @@ namespace Lorvitor.ComponentModel
 			///cause of memory de/allocation the bigger chuks will be allocated better
 			///preferable data chunk is 100 * 1024 = 102400 bytes
 			///================================================================================
-			_buffersSize = 102400 / Marshal.SizeOf(typeof(T));
+			_buffersSize = 102400 / Marshal.SizeOf(typeof(T).IsEnum ? Enum.GetUnderlyingType(typeof(T)) : typeof(T));
 			Clear();
 		}
 
