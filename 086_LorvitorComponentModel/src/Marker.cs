@@ -63,7 +63,7 @@ namespace Lorvitor.ComponentModel
 		public Marker(Marker other, SignalType location)
 			: this(other)
 		{
-			Key.Location = location;
+			Key = new MarkerKey(Key.Type, location);
 		}
 
 		private void Initialize(string id, Period period, MarkerKey key, MarkerProperties properties, bool isHidden = false)
