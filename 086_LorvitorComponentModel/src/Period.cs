@@ -181,7 +181,8 @@ namespace Lorvitor.ComponentModel {
 		/// <param name="subPeriods"></param>
 		public Period(DateTime from, DateTime to, Period[] subPeriods)
 			: this(from, to) {
-				if(_useSubPeriods) {
+				if(subPeriods != null) {
+					_useSubPeriods = true;
 					_subPeriods = subPeriods;
 				}
 			}

@@ -150,7 +150,7 @@ namespace Lorvitor.ComponentModel
             var last = _periods[findResult.Stop];
             // Sub-periods of the outer two touched periods are kept on the merged period; those of
             // any touched periods between them are not carried over.
-            var combined = first.SubPeriods.Concat(last.SubPeriods).ToArray();
+            var combined = findResult.Count == 1 ? first.SubPeriods : first.SubPeriods.Concat(last.SubPeriods).ToArray();
             var newPeriod = Period.Merge(period, new Period(first.From, last.To, combined));
             _periods[findResult.Start] = newPeriod;
             if (findResult.Count > 1)
