@@ -63,11 +63,11 @@ namespace Lorvitor.ComponentModel
                 {
                     prvPeriod = period;
                 }
-                else if (period.From - prvPeriod.To < joinDuration)
+                else if (period.From - prvPeriod.To <= joinDuration)
                 {
-                    // Only a gap strictly shorter than joinDuration merges; overlaps give a
+                    // Only a gap no longer than joinDuration merges; overlaps give a
                     // negative gap, which merges for any non-negative joinDuration.
-                    prvPeriod = new Period(prvPeriod.From, period.To);
+                    prvPeriod = new Period(prvPeriod.From, period.To > prvPeriod.To ? period.To : prvPeriod.To);
                 }
                 else
                 {
