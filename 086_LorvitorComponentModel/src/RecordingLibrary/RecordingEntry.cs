@@ -632,6 +632,9 @@ namespace Lorvitor.ComponentModel.RecordingLibrary
 				case nameof(RecordingEntry.RecordingName):
 					columnName = RecordingEntry.Columns.Name;
 					break;
+				case nameof(RecordingEntry.DownloadDate):
+					columnName = RecordingEntry.Columns.DownloadDate;
+					break;
 				default:
 					columnName = propertyName;
 					break;
