@@ -187,7 +187,7 @@ namespace Lorvitor.ComponentModel
         public override int GetHashCode()
         {
             // Throws if FullPath or the recording name is null.
-            return FullPath.GetHashCode() ^ _recordingName.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(FullPath) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(_recordingName);
         }
 
         /// <summary>
