@@ -59,9 +59,8 @@ namespace Lorvitor.ComponentModel
             // with it and are not moved to orphans.
             OrphanDevices.RemoveAll(dev => dev.DeviceInformation.Guid == deviceGuid);
             Devices.RemoveAll(dev => dev.DeviceInformation.Guid == deviceGuid);
-            // Only the children of Devices are searched; child lists under orphan devices are left
-            // as they are.
-            foreach (var roomDevice in Devices)
+            // The children of both Devices and orphan devices are searched.
+            foreach (var roomDevice in Devices.Concat(OrphanDevices))
             {
                 RemoveChildDevice(roomDevice, deviceGuid);
             }
