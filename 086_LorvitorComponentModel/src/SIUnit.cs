@@ -90,9 +90,9 @@ namespace Lorvitor.ComponentModel {
       // text as the unit.
       if (parts.Length == 1) {
         if (_commonUnits.Contains(unit.ToLower())) {
-          // SortedList enumerates keys in sorted order and the first prefix match wins. For "mV"
-          // the key "m" sorts before "mu", so the result is milli with unit "V".
-          foreach (var pair in _scaleMapping) {
+          // Keys are tried longest first and the first prefix match wins. For "mV" only "m"
+          // matches, so the result is milli with unit "V"; for "muV" the key "mu" wins over "m".
+          foreach (var pair in _scaleMapping.OrderByDescending(p => p.Key.Length)) {
             var prefix = pair.Key;
             if (parts[0].StartsWith(prefix)) {
               scaleUnit = pair.Value;
