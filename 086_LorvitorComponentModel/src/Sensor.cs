@@ -69,7 +69,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Copies every descriptive field but not Id, so a clone is not tied to a stored record.
         /// </summary>
-        private Sensor(ISensor sensor)
+        private Sensor(Sensor sensor)
         {
             IsGlobal = sensor.IsGlobal;
 
@@ -84,6 +84,8 @@ namespace Lorvitor.ComponentModel
             Function = sensor.Function;
 
             DefaultSamplingRate = sensor.DefaultSamplingRate;
+            MinimumSamplingRate = sensor.MinimumSamplingRate;
+            MaximumSamplingRate = sensor.MaximumSamplingRate;
             IsBipolar = sensor.IsBipolar;
 
             this.ImpedanceCheck = sensor.ImpedanceCheck;
@@ -105,7 +107,7 @@ namespace Lorvitor.ComponentModel
         /// <summary>
         /// Minimum and maximum sampling rates are always NaN here because the template gives none.
         /// </summary>
-        public Sensor(ChannelTemplate template)
+        public Sensor(ChannelTemplate template) : this()
         {
             Name = template.Name;
             Label = template.Label;
@@ -131,8 +133,7 @@ namespace Lorvitor.ComponentModel
             ExternalPowerValue = template.ExternalPowerValue;
                         
             // Aux ranges are taken only when the template carries them as doubles; otherwise they
-            // stay at the default double value of 0, not NaN, since this constructor does not
-            // chain to the parameterless one.
+            // stay NaN, as set by the parameterless constructor this one chains to.
             if (template.CustomProperties.ValueExists(Schema.AuxPhysicalMaximum, typeof(double)))
             {
                 AuxPhysicalMaximum = template.CustomProperties.GetDouble(Schema.AuxPhysicalMaximum, double.NaN);
