@@ -18,9 +18,8 @@ namespace Lorvitor.ComponentModel
     public static void SetValue(this SettingsProperties properties, string key, object value)
     {
       // The field type is picked from the runtime type of the boxed value, so an object holding a
-      // DateTime is stored as FieldType.Ticks but keeps the DateTime itself, unlike the DateTime
-      // overload which stores its Ticks.
-      SetValueInternal( properties, key, value, GetFieldTypeFromObject( value ) );
+      // DateTime is stored as FieldType.Ticks with its Ticks, like the DateTime overload.
+      SetValueInternal( properties, key, value is DateTime dateTime ? dateTime.Ticks : value, GetFieldTypeFromObject( value ) );
     }
 
     /// <summary>
@@ -264,7 +263,10 @@ namespace Lorvitor.ComponentModel
     {
       object value = GetValueInternal( properties, key );
       // Convert.ToInt32 of null gives 0, so this runs before the null check without throwing; a
-      // non-numeric string still throws.
+      // non-numeric string returns the default.
+      if ( value is string text && !int.TryParse( text, out _ ) )
+        return defaultValue;
+
       var intValue = Convert.ToInt32( value );
 
       // Only values that are defined members of T are accepted; undefined numbers, such as
