@@ -36,7 +36,7 @@ namespace BraneRix.PSGReportParts
 			_dobLabel.Text = recording.SubjectInfo.DateOfBirth == null ? ReportFormat.Empty : recording.SubjectInfo.DateOfBirth.Value.ToShortDateString();
 
 			// A missing setting falls back to value 0 of the unit system enum.
-			SystemUnits.UnitSystem unitSystem = (SystemUnits.UnitSystem)_context.Workspace.Application.Settings.GetIntValue("UnitSystem", 0);
+			SystemUnits.UnitSystem unitSystem = (SystemUnits.UnitSystem)(_context.Workspace.Application.Settings != null ? _context.Workspace.Application.Settings.GetIntValue("UnitSystem", 0) : 0);
 			SystemUnits units = new SystemUnits(unitSystem);
 			// A zero or negative height or weight leaves the label with its designer text rather
 			// than printing 0.
