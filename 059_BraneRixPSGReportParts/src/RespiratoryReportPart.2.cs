@@ -67,7 +67,7 @@ namespace BraneRix.PSGReportParts
 			_dobLabel.Text = info.SubjectInfo.DateOfBirth == null ? BraneRix.ComponentModel.ReportFormat.Empty : info.SubjectInfo.DateOfBirth.Value.ToShortDateString();
 			// The stored setting is an int cast to UnitSystem; when no setting exists, US (English)
 			// units are used.
-			UnitSystem unitSystem = (UnitSystem)_context.Workspace.Application.Settings.GetIntValue("UnitSystem", (int)UnitSystem.US);
+			UnitSystem unitSystem = (UnitSystem)(_context.Workspace.Application.Settings != null ? _context.Workspace.Application.Settings.GetIntValue("UnitSystem", (int)UnitSystem.US) : (int)UnitSystem.US);
 			SystemUnits units = new SystemUnits(unitSystem);
 			// Height and weight of zero or below are treated as not entered, and their labels keep
 			// whatever text they already had.
