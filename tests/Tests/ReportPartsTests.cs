@@ -215,6 +215,26 @@ namespace Tests
         }
 
         [Fact]
+        public void Bruxism_episodes_without_an_event_and_the_sleep_onset_after_a_movement_are_counted()
+        {
+            // no event within 10 s of any of the 4 bruxism episodes
+            var association = Generate(new BraneRix.PSGReportParts.BruxismAssociationPartPlugin(), MadeNight());
+            Assert.Equal("4", Field(association, "_noAssociationCount"));
+            // two arousals around the episode at 600 s: 3 episodes are left without an event
+            association = Generate(new BraneRix.PSGReportParts.BruxismAssociationPartPlugin(), MadeNight(scoring =>
+            {
+                scoring.Add(new Marker(new Period(T0.AddSeconds(594), TimeSpan.FromSeconds(3)), FullTypes.Arousal.Spontaneous));
+                scoring.Add(new Marker(new Period(T0.AddSeconds(612), TimeSpan.FromSeconds(3)), FullTypes.Arousal.Spontaneous));
+            }));
+            Assert.Equal("3", Field(association, "_noAssociationCount"));
+
+            // moving the first 10 minutes in bed
+            var screen = Generate(new BraneRix.PSGReportParts.ApneaScreen.SummaryReportPartPlugin(),
+                MadeNight(scoring => scoring.Add(new Marker(new Period(T0, TimeSpan.FromMinutes(10)), FullTypes.Activity.Movement))));
+            Assert.Equal("10", Field(screen, "_activitySleepOnset"));
+        }
+
+        [Fact]
         public void AASM_event_tables_count_apneas_arousals_arrhythmias_and_limb_movements_of_a_made_night()
         {
             // 4 periodic limb movements of 2 s; the arousals at 300 and 1500 s start 2 s after the first two end
