@@ -1253,10 +1253,10 @@ namespace BraneRix.Viewer
 			_toggleBottomPaneButton.ToolTipText = CommonStrings.Strings.ToogleBottomViewPane;
 			LoadWindowState();
 
-			// The labels show the search navigation keys. Previous is labelled with Tab and next
+			// The labels show the search navigation keys. Next is labelled with Tab and previous
 			// with Shift+Tab.
-			_findPreviousButton.Text += " (Tab)";
-			_findNextButton.Text += " (Shift + Tab)";
+			_findPreviousButton.Text += " (Shift + Tab)";
+			_findNextButton.Text += " (Tab)";
 			_findNextToolstripItem.ShortcutKeyDisplayString = "Tab";
 			_findPreviousToolstripItem.ShortcutKeyDisplayString = "Shift + Tab";
 
