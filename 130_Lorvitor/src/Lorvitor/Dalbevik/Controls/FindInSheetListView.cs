@@ -206,7 +206,7 @@ namespace Lorvitor.Dalbevik.Controls {
 
 			if (e.KeyCode == Keys.Tab)
 			{
-				if ((e.Modifiers == Keys.Shift))
+				if ((e.Modifiers != Keys.Shift))
 				{
 					_command.FindNext();
 				}
@@ -221,7 +221,7 @@ namespace Lorvitor.Dalbevik.Controls {
 		{
 			if (e.KeyCode == Keys.Tab)
 			{
-				if ((e.Modifiers == Keys.Shift))
+				if ((e.Modifiers != Keys.Shift))
 				{
 					_command.FindNext();
 				}
@@ -263,7 +263,7 @@ namespace Lorvitor.Dalbevik.Controls {
 
 			if (e.KeyCode == Keys.Tab)
 			{
-				if ((e.Modifiers == Keys.Shift))
+				if ((e.Modifiers != Keys.Shift))
 				{
 					_command.FindNext();
 				}
