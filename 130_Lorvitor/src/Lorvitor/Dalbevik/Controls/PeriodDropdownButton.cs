@@ -80,6 +80,7 @@ namespace Lorvitor.Dalbevik.Controls
 					if (_workspace != null)
 					{
 						_workspace.Periods.ActivePeriodChanged -= new EventHandler( _workspace_ActivePeriodChanged );
+						_workspace.LoadingFinished -= new EventHandler<RecordingArgs>( _workspace_LoadingFinished );
 					}
 
 					_workspace = value;
@@ -127,7 +128,14 @@ namespace Lorvitor.Dalbevik.Controls
 
 		private void _workspace_ActivePeriodChanged(object sender, EventArgs e)
 		{
-			this.Text = _workspace.Periods.Active.Name;
+			if (_workspace != null && _workspace.Periods.Active != null)
+			{
+				this.Text = _workspace.Periods.Active.Name;
+			}
+			else
+			{
+				this.Text = string.Empty;
+			}
 		}
 
 		/// <summary> 
