@@ -13,15 +13,17 @@ namespace Lorvitor.Dalbevik.Commands
 
 		protected override Task Execute(IWorkspace workspace)
 		{
-			// Any failure while adding the template is swallowed, so the user gets no error
-			// message.
+			// Any failure while adding the template is shown to the user in an error message.
 			try
 			{
 				var templateSheet = workspace.ActiveSheet as ITemplateSheet;
 				if (templateSheet != null)
 					templateSheet.AddTemplateFromSheet();
 			}
-			catch { }
+			catch (System.Exception ex)
+			{
+				Lorvitor.SystemUI.MessageBoxEx.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 
 			return Task.FromResult(0);
 		}
