@@ -43,8 +43,8 @@ namespace Lorvitor.Dalbevik
 
         protected override void OnMouseMove(MouseEventArgs mea)
         {
-            // Any x beyond 19 counts as the right arrow.
-            if(mea.X > 19)
+            // Each arrow is 27 pixels wide; x from 27 on counts as the right arrow.
+            if(mea.X >= 27)
             {
                 _rightHover = true;
                 _leftHover = false;
@@ -80,7 +80,7 @@ namespace Lorvitor.Dalbevik
         {
             // Hover is taken from the release point, so the event matches where the button was let
             // go.
-            if (e.X > 19)
+            if (e.X >= 27)
             {
                 _rightHover = true;
                 _leftHover = false;
