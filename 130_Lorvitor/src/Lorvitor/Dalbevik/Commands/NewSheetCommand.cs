@@ -115,6 +115,9 @@ namespace Lorvitor.Dalbevik.Commands
         private void OnInsertNewSheet(object sender, ToolStripItemClickedEventArgs e)
         {
             _clickItem = e.ClickedItem;
+            // A shortcut key can click an entry while the drop-down is closed; no close follows then.
+            if (!_item.DropDown.Visible)
+                OnDropDownClosed(_item, EventArgs.Empty);
         }
 
         protected override void UpdateUI(IWorkspace workspace)
