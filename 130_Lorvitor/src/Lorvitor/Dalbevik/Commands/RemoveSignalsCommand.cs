@@ -36,9 +36,10 @@ namespace Lorvitor.Dalbevik.Commands
         protected override void UpdateUI(IWorkspace workspace)
         {
             var sheet = workspace.ActiveSignalSheet;
-            // A sheet with a null canvas still enables the command, and Execute then relies on the
-            // canvas being present.
-            if (sheet == null || (sheet.SignalCanvas != null && sheet.SignalCanvas.FocusView == null))
+            // A sheet without a canvas is enabled only when it has an active signal, which Execute
+            // removes without using the canvas.
+            if (sheet == null || (sheet.SignalCanvas != null && sheet.SignalCanvas.FocusView == null)
+                || (sheet.SignalCanvas == null && sheet.ActiveSignal == null))
             {
                 Enabled = false;
                 return;
