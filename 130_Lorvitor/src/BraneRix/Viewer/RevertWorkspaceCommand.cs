@@ -49,14 +49,18 @@ namespace BraneRix.Viewer
               return System.Threading.Tasks.Task.CompletedTask;
           }
 
-          // Suppresses user prompts during the revert. The flag is reset afterwards only if
-          // RevertRecording returns normally.
+          // Suppresses user prompts during the revert. The flag is reset afterwards even if
+          // RevertRecording throws.
           workspace.NeverAskUser = true;
-
-          IAppService service = (IAppService)workspace.GetService(typeof(IAppService));
-          service.RevertRecording();
-
-          workspace.NeverAskUser = false;
+          try
+          {
+              IAppService service = (IAppService)workspace.GetService(typeof(IAppService));
+              service.RevertRecording();
+          }
+          finally
+          {
+              workspace.NeverAskUser = false;
+          }
           return System.Threading.Tasks.Task.CompletedTask;
       }
    }
