@@ -32,8 +32,8 @@ namespace Lorvitor.Dalbevik.Commands
 
         protected override Task Execute(IWorkspace workspace)
         {
-            // Does nothing without an active signal sheet.
-            if (workspace.ActiveSignalSheet == null) return Task.CompletedTask;
+            // Does nothing without an active signal sheet or its canvas.
+            if (workspace.ActiveSignalSheet == null || workspace.ActiveSignalSheet.SignalCanvas == null) return Task.CompletedTask;
             workspace.ActiveSignalSheet.SignalCanvas.TopDockOpen =
                 !workspace.ActiveSignalSheet.SignalCanvas.TopDockOpen;
             UpdateUI(Manager.Workspace);
