@@ -56,5 +56,20 @@ namespace Tests
             // the header's own check: an unknown id reads no start, so the scanner drops the recording
             Assert.Null(new EVRALIXScanResult(new RecordingStorage(Path.GetDirectoryName(bad), "rec"), bad).Info.RecordingStart);
         }
+
+        // a parameter session (SampledSession, internal) asked for all its samples with the largest count
+        [Fact]
+        public void Parameter_session_reads_all_its_samples_when_asked_for_the_largest_count()
+        {
+            var type = typeof(EVRALIXPlugin).Assembly.GetType("SampledSession", true);
+            var start = new DateTime(2024, 1, 31, 22, 0, 0);
+            var session = Activator.CreateInstance(type, start, TimeSpan.Zero, TimeSpan.Zero);
+            for (int i = 0; i < 3; i++)
+                type.GetMethod("AddSample").Invoke(session, new object[] { (float) (i + 1), start.AddSeconds(i) });
+
+            var read = type.GetMethod("ReadSamples");
+            var samples = (double[]) read.Invoke(session, new object[] { 0L, long.MaxValue, Enum.ToObject(read.GetParameters()[2].ParameterType, 0) });
+            Assert.Equal(new[] { 1d, 2d, 3d }, samples);
+        }
     }
 }

@@ -217,6 +217,24 @@ namespace Tests
             Assert.Contains("Print()", log);
         }
 
+        // a template's shortcut key clicks its entry while the menu is closed (no close follows): the sheet comes at once
+        [Fact]
+        public void New_sheet_command_adds_the_templates_sheet_when_its_entry_is_clicked_with_the_menu_closed()
+        {
+            var log = new List<string>();
+            var workspace = WithSheet(log, null);
+            var newSheet = Sheet(new List<string>());
+            workspace.Application.Templates.AddDefaultTemplate(Stand.Of<ISheetTemplate>(log, new Dictionary<string, object>
+                { ["get_IsSystem"] = true, ["get_ID"] = Guid.NewGuid(), ["get_Name"] = "PSG", ["CreateSheet"] = newSheet }));
+            var menu = new ToolStripMenuItem();
+            Run(workspace, new NewSheetCommand(menu));
+            Open(menu);
+            Assert.DoesNotContain(workspace.Sheets, sheet => ReferenceEquals(sheet, newSheet));
+
+            menu.DropDownItems[0].PerformClick();
+            Assert.Contains(workspace.Sheets, sheet => ReferenceEquals(sheet, newSheet));
+        }
+
         [Fact]
         public void Scaling_commands_scale_the_signals_in_one_undo_step_and_change_the_active_signals_pen()
         {
