@@ -30,8 +30,8 @@ namespace BraneRix.Viewer
 
 		protected override void OnMouseMove(MouseEventArgs mea)
 		{
-			// X above 19 counts as the right (next) half, the rest as left (previous).
-			if(mea.X > 19)
+			// X from 27 on counts as the right (next) half, the rest as left (previous).
+			if(mea.X >= 27)
 			{
 				_rightHover = true;
 				_leftHover = false;
@@ -54,7 +54,7 @@ namespace BraneRix.Viewer
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
-			if(e.X > 19)
+			if(e.X >= 27)
 			{
 				_rightHover = true;
 				_leftHover = false;
