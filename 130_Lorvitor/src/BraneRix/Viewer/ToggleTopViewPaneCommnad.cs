@@ -37,7 +37,7 @@ namespace BraneRix.Viewer
       protected override void Execute(IWorkspace workspace)
       {
          ISignalSheet sheet = workspace.ActiveSignalSheet;
-         if (sheet != null)
+         if (sheet != null && sheet.SignalCanvas != null)
          {
              workspace.ActiveSignalSheet.SignalCanvas.TopDockOpen = !workspace.ActiveSignalSheet.SignalCanvas.TopDockOpen;
              UpdateUI(Manager.Workspace);
