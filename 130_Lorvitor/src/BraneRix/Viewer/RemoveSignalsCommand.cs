@@ -36,9 +36,10 @@ namespace BraneRix.Viewer
         protected override void UpdateUI(IWorkspace workspace)
         {
             ISignalSheet sheet = workspace.ActiveSignalSheet;
-            // A sheet without a canvas still enables the command, but Execute then needs a canvas
-            // to fall back on.
-            if (sheet == null || (sheet.SignalCanvas != null && sheet.SignalCanvas.FocusView == null))
+            // A sheet without a canvas is enabled only when it has an active signal, which Execute
+            // removes without using the canvas.
+            if (sheet == null || (sheet.SignalCanvas != null && sheet.SignalCanvas.FocusView == null)
+                || (sheet.SignalCanvas == null && sheet.ActiveSignal == null))
             {
                 Enabled = false;
                 return;
