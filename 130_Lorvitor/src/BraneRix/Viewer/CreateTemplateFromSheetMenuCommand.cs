@@ -24,14 +24,15 @@ namespace BraneRix.Viewer
             try
             {
                 // Only template sheets can produce a template. Any exception while adding one is
-                // discarded without a message.
+                // shown to the user in an error message.
                 if (workspace.ActiveSheet is ITemplateSheet)
                 {
                     ((ITemplateSheet)workspace.ActiveSheet).AddTemplateFromSheet();
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
