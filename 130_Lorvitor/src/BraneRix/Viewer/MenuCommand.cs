@@ -128,15 +128,15 @@ namespace BraneRix.Viewer {
             RecordingIndexer ri = workspace.Application.RecordingIndexer;
             IWin32Window win = workspace.GetService(typeof(IWin32Window)) as IWin32Window;
 
-            // The chosen folder is kept, so later runs of the same instance add that folder
-            // without asking again.
-            if (_recordingPath == null) {
+            // The chosen folder is used for this run only, so later runs ask again.
+            string recordingPath = _recordingPath;
+            if (recordingPath == null) {
                 FolderSelectDialog dlg = new FolderSelectDialog();
                 dlg.Title = BraneRix.CommonStrings.Strings.RecordingLocation;
                 dlg.InitialDirectory = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 // Without an owner window the dialog is shown with a null owner handle.
                 if (dlg.ShowDialog((win == null) ? IntPtr.Zero : win.Handle)) {
-                    _recordingPath = dlg.FileName;
+                    recordingPath = dlg.FileName;
                 }
                 else {
                     return;
@@ -144,7 +144,7 @@ namespace BraneRix.Viewer {
             }
 
             // add recordings to library
-            workspace.Application.RecordingIndexer.AddReferenceToRecordingsFromLocations(new string[] { _recordingPath }, workspace.Application.RecordingIndexer.MainGroup, true);
+            workspace.Application.RecordingIndexer.AddReferenceToRecordingsFromLocations(new string[] { recordingPath }, workspace.Application.RecordingIndexer.MainGroup, true);
         }
     }
 
