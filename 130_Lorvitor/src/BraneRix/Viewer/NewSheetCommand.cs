@@ -139,11 +139,14 @@ namespace BraneRix.Viewer
 		}
 
 		/// <summary>
-		/// The clicked item is only stored here. It is acted on when the dropdown closes.
+		/// The clicked item is stored here and acted on when the dropdown closes, or at once when it
+		/// is already closed (a shortcut key clicks an entry with no close following).
 		/// </summary>
 		private void OnInsertNewSheet(object sender, ToolStripItemClickedEventArgs e)
 		{
 			_clickItem = e.ClickedItem;
+			if (!_item.DropDown.Visible)
+				OnDropDownClosed(_item, EventArgs.Empty);
 		}
 
 		protected override void UpdateUI(IWorkspace workspace)
