@@ -124,9 +124,9 @@ sealed class RecordCollection
                             }
                             else
                             {
-                                // Non-double values go in as text with commas turned to dots, so
-                                // "1,5" becomes "1.5"; a null value throws and drops the row.
-                                command.Parameters.AddWithValue("?", value.ToString().Replace(',', '.'));
+                                // Text goes in as it is; other values as text with commas turned to
+                                // dots, so 1,5 becomes "1.5"; a null value throws and drops the row.
+                                command.Parameters.AddWithValue("?", value is string ? (string)value : value.ToString().Replace(',', '.'));
                             }
                             values.Append("?,");
                         }
