@@ -59,5 +59,38 @@ namespace Tests
                 Assert.Equal("4 Hz", header[5 + peak]);
             }
         }
+
+        // The made sine's export with the given settings: each row's fields after the epoch, stage and timestamp ones
+        private static string[][] Export(Action<ExportParameters> set)
+        {
+            var workspace = ToolsTests.Open(40, 64, i => 80 * Math.Sin(2 * Math.PI * 4 * i / 64.0));
+            var parameters = new ExportParameters { EpochDuration = TimeSpan.FromSeconds(4), Processing = ProcessingMethod.FFT,
+                OutputPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) };
+            set(parameters);
+            parameters.Signals = workspace.Recording.Signals.Cast<ISignal>().ToArray();
+            Directory.CreateDirectory(parameters.OutputPath);
+            using (new FormsContext())
+            using (var dialog = new ExportProgressDialog(workspace, parameters))
+                dialog.ShowDialog();
+            return File.ReadAllLines(Directory.GetFiles(parameters.OutputPath, "*.txt").Single())
+                .Where(l => l.Length > 0 && char.IsDigit(l[0])).Select(l => l.TrimEnd('\t').Split('\t').Skip(5).ToArray()).ToArray();
+        }
+
+        [Fact]
+        public void A_power_spectrum_is_scaled_by_the_square_of_the_output_scale()
+        {
+            // the power is in the unit squared: milli instead of none makes it 1000^2 times as large
+            double Peak(SIUnit.Scale scale) => Export(p => p.OutputScale = scale)[0].Select(v => double.Parse(v, System.Globalization.CultureInfo.CurrentCulture)).Max();
+            Assert.InRange(Peak(SIUnit.Scale.milli) / Peak(SIUnit.Scale.none), 0.999e6, 1.001e6);
+        }
+
+        [Fact]
+        public void A_periodogram_epoch_shorter_than_its_minimum_writes_no_values()
+        {
+            // order 11: 2048-point segments need 410 samples, a 4 s epoch at 64 Hz has 256; its samples are no spectrum
+            var rows = Export(p => { p.Processing = ProcessingMethod.Periodogram; p.FFTOrder = 11; });
+            Assert.NotEmpty(rows);
+            Assert.All(rows, row => Assert.Empty(row));
+        }
     }
 }
