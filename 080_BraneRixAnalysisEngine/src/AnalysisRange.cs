@@ -597,11 +597,11 @@ namespace BraneRix.AnalysisEngine
                     _trackedRange.Value.FirstIndex + diffPosition,
                     _trackedRange.Value.FirstIndex + diffPosition + remains - 1);
                 _absolutePosition += remains;
-                // The position is held on LastIndex instead of going past it, so the next call
-                // takes the stop branch. Because of this, the last sample of each range is read
-                // again as the final one-sample chunk before the move to the next range.
+                // The position is held on LastIndex instead of going past it. The next call takes
+                // the stop branch only once the last sample of the range has been returned.
                 _absolutePosition = Math.Min(_trackedRange.Key.LastIndex, _absolutePosition);
-                _reachBoundry = RangeState.READY_TO_CHECK_LAST;
+                _reachBoundry = resultingRange.LastIndex == _trackedRange.Value.LastIndex
+                    ? RangeState.READY_TO_CHECK_LAST : RangeState.CHECKING_RANGE;
             }
             return resultingRange;
         }
