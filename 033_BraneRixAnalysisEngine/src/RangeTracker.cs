@@ -136,10 +136,10 @@ namespace BraneRix.AnalysisEngine
 				result = new BraneRix.AnalysisEngine.AnalysisRange(this._activeRange.Value.FirstIndex + num, this._activeRange.Value.FirstIndex + num + num2 - 1L);
 				this._position += num2;
 				// Clamping to LastIndex rather than moving past it lets the next call reach the
-				// stop branch. The last chunk already includes LastIndex, so no index is returned
-				// twice.
+				// stop branch, once the chunk has included LastIndex; so no index is returned
+				// twice or left out.
 				this._position = Math.Min(this._activeRange.Key.LastIndex, this._position);
-				this._lastAction = RangeTracker.LastAction.DataChunk;
+				this._lastAction = result.LastIndex == this._activeRange.Value.LastIndex ? RangeTracker.LastAction.DataChunk : RangeTracker.LastAction.StartSession;
 			}
 			return result;
 		}
