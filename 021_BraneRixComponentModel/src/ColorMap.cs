@@ -411,6 +411,9 @@ namespace BraneRix.ComponentModel
                 CreateCache();
             }
 
+            if (double.IsNaN(value))
+                return ValueToColor(value);
+
             // Clamping keeps the index inside 0..999. Without it, out-of-range values would index
             // outside the cache.
             value = System.Math.Max(_minValue, System.Math.Min(_maxValue, value));
