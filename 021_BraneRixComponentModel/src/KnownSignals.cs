@@ -13,7 +13,7 @@ namespace BraneRix.ComponentModel
 
         public ISignal CannulaFlow
         {
-            get { return _workspace.Recording.Signals[KnownSignalTypes.CannulaFlow]; }
+            get { return _workspace.Recording?.Signals[KnownSignalTypes.CannulaFlow]; }
         }
 
         public ISignal CPAPPressure
