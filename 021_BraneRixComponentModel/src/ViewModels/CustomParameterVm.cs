@@ -78,8 +78,8 @@ namespace BraneRix.ComponentModel.ViewModels
         public RelayCommand AddMarkerConditions
         {
             // A new command is returned on each read; it is enabled only while the active method
-            // has filters, and a null active method throws here.
-            get { return new RelayCommand( RaiseRequestSelectConditions, ()=> Parameter.Active.Value.HasFilters ); }
+            // has filters.
+            get { return new RelayCommand( RaiseRequestSelectConditions, ()=> Parameter.Active.Value != null && Parameter.Active.Value.HasFilters ); }
         }
         #endregion
 
@@ -222,9 +222,8 @@ namespace BraneRix.ComponentModel.ViewModels
 
         public bool CanSave()
         {
-            // Requires a change, all arguments set, and a name and category; a null active method
-            // throws.
-            return IsModified && Parameter.Active.Value.AllArgumentsAreSet && ! string.IsNullOrEmpty(Name) && ! string.IsNullOrEmpty( Category ); // Only now we can save
+            // Requires a change, an active method with all arguments set, and a name and category.
+            return IsModified && Parameter.Active.Value != null && Parameter.Active.Value.AllArgumentsAreSet && ! string.IsNullOrEmpty(Name) && ! string.IsNullOrEmpty( Category ); // Only now we can save
         }
 
         #endregion
