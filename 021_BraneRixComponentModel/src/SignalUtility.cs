@@ -926,7 +926,7 @@ namespace BraneRix.ComponentModel
                     }
                     d = new Period(d.From, ev.Date);
                     periods.Add(d);
-                    d = new Period(DateTime.MinValue, DateTime.MinValue);
+                    d = new Period(DateTime.MinValue, DateTime.MaxValue);
                 }
             }
             // A period still open at the end is closed at the date of the last event. The event
