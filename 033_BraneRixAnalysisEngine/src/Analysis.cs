@@ -14,6 +14,7 @@ namespace BraneRix.AnalysisEngine
         private Thread _thread;
         private IAnalysisProtocol _protocol;
         private bool _useCallingThread;
+        private int _active;
         private ILogger _logger;
         public event EventHandler<AnalysisEventArgs> ProgressUpdate;
         public event EventHandler<AnalysisEventArgs> AnalysisStarted;
@@ -73,6 +74,7 @@ namespace BraneRix.AnalysisEngine
                     // Called after the entries are added, because it sets the epoch duration on
                     // the settings of the detectors now in the engine.
                     UpdateEpochDuration(epochDuration);
+                    Interlocked.Exchange(ref _active, 1);
                     if (AnalysisStarted != null)
                     {
                         AnalysisStarted(this, new AnalysisEventArgs(this));
@@ -128,6 +130,7 @@ namespace BraneRix.AnalysisEngine
 
                     LogInfo(string.Format(Strings.StartingEngine2, protocol.Info.Name));
 
+                    Interlocked.Exchange(ref _active, 1);
                     if (AnalysisStarted != null)
                     {
                         AnalysisStarted(this, new AnalysisEventArgs(this));
@@ -245,6 +248,8 @@ namespace BraneRix.AnalysisEngine
         /// </summary>
         private void EndAnalysis()
         {
+            // A run ends once: a Stop after it ended by itself, or with none started, ends nothing.
+            if (Interlocked.Exchange(ref _active, 0) == 0) return;
             if (AnalysisEnded != null)
             {
                 AnalysisEnded(this, new AnalysisEventArgs(this));
