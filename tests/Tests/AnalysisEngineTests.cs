@@ -156,6 +156,35 @@ namespace Tests
         }
 
         [Fact]
+        public void Stopping_a_run_that_ended_by_itself_does_not_end_it_again()
+        {
+            var (analysis, _) = MakeAnalysis();
+            int ended = 0;
+            analysis.AnalysisEnded += (s, e) => ended++;
+
+            analysis.Start(Protocol(), TimeSpan.FromSeconds(30), Minute, true);
+            analysis.Stop();
+
+            Assert.Equal(1, ended);
+        }
+
+        [Fact]
+        public void A_range_read_in_chunks_gives_every_sample_once()
+        {
+            // ten samples three at a time: the last chunk is the last sample alone
+            var tracker = new RangeTracker();
+            tracker.Add(new AnalysisRange(100, 109));
+            var read = new List<long>();
+            for (int i = 0; i < 20 && tracker.Position < tracker.Length; i++)
+            {
+                AnalysisRange chunk = tracker.Seek(3);
+                for (long k = chunk.FirstIndex; chunk.Size > 0 && k <= chunk.LastIndex; k++)
+                    read.Add(k);
+            }
+            Assert.Equal(Enumerable.Range(100, 10).Select(k => (long)k), read);
+        }
+
+        [Fact]
         public void A_protocol_whose_detectors_depend_on_each_other_in_a_ring_is_refused()
         {
             var plugins = new[] { new DependentPlugin("A", "C"), new DependentPlugin("B", "A"), new DependentPlugin("C", "B") };
