@@ -69,6 +69,29 @@ namespace Tests
         }
 
         [Fact]
+        public void A_custom_parameter_without_a_method_cannot_be_saved_nor_given_conditions()
+        {
+            var vm = new Lorvitor.ApplicationModel.ViewModels.CustomParameterVm();
+            vm.Name = "Index";
+            vm.Category = "Mine";
+            Assert.False(vm.CanSave());
+            Assert.False(vm.AddMarkerConditions.CanExecute(null));
+        }
+
+        [Fact]
+        public void Wear_time_keeps_its_periods_when_a_device_off_comes_twice()
+        {
+            var t = new DateTime(2020, 1, 1);
+            var periods = Lorvitor.ApplicationModel.SignalUtility.GetDeviceEventsPeriods(new[]
+            {
+                new DeviceEvent(t, DeviceEventType.RecordingStarted), new DeviceEvent(t.AddHours(1), DeviceEventType.RecordingStopped),
+                new DeviceEvent(t.AddHours(2), DeviceEventType.RecordingStopped),
+                new DeviceEvent(t.AddHours(3), DeviceEventType.RecordingStarted), new DeviceEvent(t.AddHours(4), DeviceEventType.RecordingStopped),
+            });
+            Assert.Equal(new[] { (t, t.AddHours(1)), (t.AddHours(3), t.AddHours(4)) }, System.Linq.Enumerable.Select(periods, p => (p.From, p.To)));
+        }
+
+        [Fact]
         public void Signal_selection_applies_a_changed_group_only()
         {
             var selection = new Lorvitor.ApplicationModel.ViewModels.SignalSelection(null, "EEG");
