@@ -130,6 +130,24 @@ namespace Tests
             Assert.Equal(10, Marks(picture.Image, "signal-overview-part.png", 40, 80));
         }
 
+        // the same part run again (a refresh formats it anew): its one graph stacked once, not once more each run
+        [Fact]
+        public void Signal_overview_part_run_twice_stacks_its_graph_once()
+        {
+            var night = MadeNight();
+            var properties = new PropertyBag();
+            properties["TrendOverview"] = "<TrendOverview><Graph><Type>Hypnogram</Type><Properties><Bag>" + Property("GraphHeight", typeof(int), "50") + "</Bag></Properties></Graph></TrendOverview>";
+            IReportPart part = new SignalOverviewSubReportPlugin().CreateReportPart(night);
+            part.Context = new BraneRix.ReportEngine.ReportContext(night, RecordingPeriod.Recording(night.Recording), properties);
+            ((ActiveReport)part).Run();
+            ((ActiveReport)part).Run();
+
+            var picture = ((ActiveReport)part).Sections.SelectMany(s => s.Controls).OfType<Picture>().Single();
+            using (var g = new System.Windows.Forms.Control().CreateGraphics())
+                // the graph, its time axis and the gap
+                Assert.Equal((20 + 50 + 2) / g.DpiY, picture.Height, 3);
+        }
+
         // the marks a picture draws over its time axis: runs of columns holding dark opaque pixels in the rows given (runs
         // closer than 4 pixels joined: a drop's fall and rise), right of the y axis' labels (the left 30 pixels); saved to
         // the temp folder to look at
