@@ -84,9 +84,8 @@ namespace BraneRix.RodentDetectors
 
         public override void ApplyRule(List<Marker> markers, int startIndex)
         {
-            // The pattern must fit with at least one marker after it, so a match ending exactly on
-            // the last marker is never applied.
-            if (startIndex + pattern.Length >= markers.Count)
+            // The whole window must lie inside the list; a match may end on the last marker.
+            if (startIndex + pattern.Length > markers.Count)
             {
                 return;
             }
