@@ -34,10 +34,10 @@ namespace Tests
         }
 
         [Fact]
-        public void APatternEndingOnTheLastEpochIsNotApplied()
+        public void APatternEndingOnTheLastEpochIsApplied()
         {
             var s = FullTypes.Sleep.SWS; var a = FullTypes.Sleep.Artifact;
-            Assert.Equal(new[] { s, a, s }.Select(t => t.ToString()).ToArray(), Run(Epochs(s, a, s)));
+            Assert.Equal(new[] { s, s, s }.Select(t => t.ToString()).ToArray(), Run(Epochs(s, a, s)));
         }
     }
 }
