@@ -43,12 +43,12 @@ namespace Tests
 
         // Two channels (100 Hz and 10 Hz, counts -1000..1000 scaled to -10..10) written by the format's own WaveformFileWriter
         // under the name the scanner parses: <experiment>.<animal>.<yyMMdd_HHmmss>.WFD_<n>.
-        static string WriteWaveformFile(string dir)
+        static string WriteWaveformFile(string dir, string subject = "Rat1")
         {
             var path = Path.Combine(dir, "Exp.Rat1.240131_154500.WFD_1");
             using (var writer = new WaveformFileWriter("UTC"))
             {
-                writer.CreateWaveformFile(path, 7, "Rat1");
+                writer.CreateWaveformFile(path, 7, subject);
                 foreach (var (id, span) in new[] { (1L, TimeSpan.FromMilliseconds(10)), (2L, TimeSpan.FromMilliseconds(100)) })
                 {
                     writer.CreateChannel(id);
@@ -84,6 +84,37 @@ namespace Tests
             Assert.Equal(Start, slow.StartTime);
             Assert.Equal(Enumerable.Range(0, 200).Select(i => Math.Round(i * 0.05, 4)), fast.ReadSamples(0, 200, ReadOptions.None).Select(v => Math.Round(v, 4)));
             Assert.Equal(Enumerable.Range(0, 20).Select(i => Math.Round(-i * 0.5, 4)), slow.ReadSamples(0, 20, ReadOptions.None).Select(v => Math.Round(v, 4)));
+            ((IDisposable) scan).Dispose();
+        }
+
+        // The subject name's tag gives its length in UTF-8 bytes, so a non-ASCII name and the tags after it read back.
+        [Fact]
+        public void Garrezo2_waveform_file_with_a_non_ASCII_subject_name_opens_with_that_name_and_its_channels()
+        {
+            var dir = NewFolder();
+            var path = WriteWaveformFile(dir, "Rat\u00e9");
+            using (var reader = new WaveformFileReader())
+            {
+                Assert.True(reader.OpenWaveformFile(path));
+                Assert.Equal("Rat\u00e9", reader.SubjectName);
+            }
+
+            var scan = Assert.Single(CompositeScanner.CreateNew(new IPlugin[] { new Garrezo2Plugin() }).ScanPath(dir));
+            var recording = scan.LoadRecording(LoadOptions.Signals, CancellationToken.None).Result;
+            Assert.Equal(new[] { 10.0, 100.0 }, recording.Signals.Select(s => Math.Round(s.Sessions.Items.Single().SamplingRate, 6)).OrderBy(r => r));
+            ((IDisposable) scan).Dispose();
+        }
+
+        // An empty file named like a waveform file (an acquisition that never wrote) is passed over, not the whole folder.
+        [Fact]
+        public void Garrezo2_scanner_skips_an_empty_waveform_file_and_opens_the_others()
+        {
+            var dir = NewFolder();
+            WriteWaveformFile(dir);
+            File.WriteAllBytes(Path.Combine(dir, "Exp.Rat2.240131_154500.WFD_1"), new byte[0]);
+
+            var scan = Assert.Single(CompositeScanner.CreateNew(new IPlugin[] { new Garrezo2Plugin() }).ScanPath(dir));
+            Assert.Equal("Rat1", scan.Info.SubjectInfo.FirstName);
             ((IDisposable) scan).Dispose();
         }
 
