@@ -147,6 +147,16 @@ namespace Tests
             Assert.Equal("0", rows[0][1]);
         }
 
+        // The episode summary's count cell takes its text from the table column its DataField names.
+        [Fact]
+        public void Rodent_episode_summary_names_its_count_column_as_the_count_cell_binds_it()
+        {
+            var episodes = Generate(new BraneRix.TordeRex.RodentSleepEpisodeSummary2Plugin(), MadeRodentHour());
+            var number = episodes.Sections.SelectMany(s => s.Controls).OfType<TextBox>().Single(c => c.Name == "txtNumber");
+            var columns = ((DataSet)episodes.DataSource).Tables[0].Columns.Cast<DataColumn>().Select(c => c.ColumnName);
+            Assert.Equal(number.DataField, columns.ElementAt(1));
+        }
+
         [Fact]
         public void The_programs_loader_lists_the_pediatric_PTT_and_rodent_report_parts()
         {
