@@ -12,8 +12,7 @@ namespace BraneRix.Data.Sqlite
     {
         private readonly string _connectionString;
         /// <summary>
-        /// The dictionary is used without locking; callers must serialize access, for example
-        /// through the lock in BaseData.
+        /// Locked on every use: a temporary copy of the data (its own PadLock) shares this source.
         /// </summary>
         private readonly Dictionary<int, ConnectionStore> _connections;
 
@@ -117,16 +116,19 @@ namespace BraneRix.Data.Sqlite
             get
             {
                 var connectionId = GetConnectionId();
-                if (_connections.ContainsKey(connectionId))
+                lock (_connections)
                 {
+                    if (_connections.ContainsKey(connectionId))
+                    {
+                        return _connections[connectionId];
+                    }
+
+                    var connection = new Microsoft.Data.Sqlite.SqliteConnection(_connectionString);
+                    connection.Open();
+
+                    _connections.Add(connectionId, new ConnectionStore(connection));
                     return _connections[connectionId];
                 }
-
-                var connection = new Microsoft.Data.Sqlite.SqliteConnection(_connectionString);
-                connection.Open();
-
-                _connections.Add(connectionId, new ConnectionStore(connection));
-                return _connections[connectionId];
             }
         }
 
@@ -135,21 +137,27 @@ namespace BraneRix.Data.Sqlite
         /// </summary>
         public void CloseAll()
         {
-            foreach (var connection in _connections.Values)
+            lock (_connections)
             {
-                connection.Connection.Dispose();
-            }
+                foreach (var connection in _connections.Values)
+                {
+                    connection.Connection.Dispose();
+                }
 
-            _connections.Clear();
+                _connections.Clear();
+            }
         }
 
         public void CloseActive()
         {
             var connectionId = GetConnectionId();
-            if (!_connections.ContainsKey(connectionId)) return;
+            lock (_connections)
+            {
+                if (!_connections.ContainsKey(connectionId)) return;
 
-            _connections[connectionId].Connection.Dispose();
-            _connections.Remove(connectionId);
+                _connections[connectionId].Connection.Dispose();
+                _connections.Remove(connectionId);
+            }
         }
     }
 }
