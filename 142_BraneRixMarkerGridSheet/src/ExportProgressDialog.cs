@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
+using Lorvitor.SystemUI;
 
 using BraneRix.MarkerGridSheet.Resources;
 
@@ -63,7 +64,10 @@ namespace BraneRix.MarkerGridSheet {
 
         private void _exportWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             // The dialog always closes with Cancel, so DialogResult does not indicate whether the
-            // export succeeded.
+            // export succeeded; a failed export is reported first.
+            if (e.Error != null) {
+                MessageBoxEx.Show(this, e.Error.Message, Strings.ExportGridData, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             DialogResult = DialogResult.Cancel;
             Close();
         }
