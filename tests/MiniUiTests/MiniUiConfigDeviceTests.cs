@@ -123,6 +123,9 @@ public class MiniUiConfigDeviceTests
             // the patient file (the encrypted patient info; only the recorder reads it), the recording types and the calibrations
             Assert.NotEmpty(File.ReadAllText(OnA1("PATINF.NPF")));
             Assert.True(File.Exists(OnA1("RECTEMP.GZ")) && File.Exists(OnA1("BIOCAL.GZ")));
+            // back from the finish step to the schedule
+            preamble.NavigateBackCommand.Execute(null);
+            Assert.Equal(ConfigFlowViewStepEnum.Schedule, preamble.CurrentStep);
         }
         finally
         {
