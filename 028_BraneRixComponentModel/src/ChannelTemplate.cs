@@ -147,7 +147,7 @@ namespace BraneRix.ComponentModel
 				switch (this.Format)
 				{
 					case DataFormat.Byte:
-						min = this.Offset + (this.Scale * byte.MinValue);
+						min = this.Offset + (this.Scale * sbyte.MinValue);
 						break;
 					case DataFormat.ByteMuLaw:
 					case DataFormat.Int16:
