@@ -194,10 +194,10 @@ namespace BraneRix.ComponentModel
 				{
 					// short circuit resolution
 					if ((current == false) && (part.Operator == OperatorType.And))
-						break;
+						continue;
 
 					if ((current == true) && (part.Operator == OperatorType.Or))
-						break;
+						continue;
 
 					// assign
 					current = part.Expression.MatchesAlways;
@@ -219,10 +219,10 @@ namespace BraneRix.ComponentModel
 			{
 				// short circuit resolution
 				if ((current == false) && (part.Operator == OperatorType.And))
-					break;
+					continue;
 
 				if ((current == true) && (part.Operator == OperatorType.Or))
-					break;
+					continue;
 
 				// assign
 				current = processor(part);
