@@ -22,7 +22,7 @@ namespace BraneRix.ComponentModel
 			// The chunk length in elements is 102400 / sizeof(T). For an 8-byte double this gives
 			// 12800 per chunk. Marshal.SizeOf gives the unmanaged size, which can differ from the
 			// managed layout for some structs.
-			chunkSize = (int)maxSizeInBytes / System.Runtime.InteropServices.Marshal.SizeOf(typeof(T));
+			chunkSize = (int)maxSizeInBytes / System.Runtime.InteropServices.Marshal.SizeOf(typeof(T).IsEnum ? System.Enum.GetUnderlyingType(typeof(T)) : typeof(T));
 			Clear();
 		}
 
