@@ -45,9 +45,7 @@ namespace BraneRix.ComponentModel
 		public Marker(Marker other, SignalType location)
 			: this(other)
 		{
-			// The key is still the source marker's instance at this point, so setting Location
-			// here changes the original marker's key as well.
-			this.Key.Location = location;
+			this.Key = new MarkerKey(this.Key) { Location = location };
 		}
 
 		private void setValues(Period period, MarkerKey key, MarkerProperties properties, bool hide)
