@@ -131,5 +131,31 @@ public class OldFormatPlugin : BraneRix.ComponentModel.FileFormatPlugin
             Assert.True(outer.Contains(outer.To));
             Assert.False(outer.Contains(outer.To.AddTicks(1)));
         }
+
+        // a merged period keeps what it was merged from, each once: a night's touching epochs
+        [Fact]
+        public void Periods_merged_from_touching_periods_keep_each_once_as_a_sub_period()
+        {
+            var periods = new Periods();
+            foreach (var m in new[] { 0, 10, 20, 30 })
+                periods.Add(new Period(T0.AddMinutes(m), T0.AddMinutes(m + 10)));
+
+            Assert.Equal(new Period(T0, T0.AddMinutes(40)), periods.Single());
+            Assert.Equal(4, periods.Single().SubPeriods.Length);
+            Assert.Equal(2, Period.Union(new Period(T0, T0.AddMinutes(10)), new Period(T0.AddMinutes(5), T0.AddMinutes(20))).SubPeriods.Length);
+        }
+
+        // parts are taken left to right without precedence: one that cannot change the result is skipped, not the rest
+        [Fact]
+        public void ExpressionSet_goes_on_past_a_part_that_cannot_change_the_result()
+        {
+            var n2 = new Marker(new Period(T0, TimeSpan.FromSeconds(30)), FullTypes.Sleep.S2);
+            var set = new ExpressionSet(FullTypes.Sleep.Wake);
+            set.And(FullTypes.Sleep.S1);
+            set.Or(FullTypes.Sleep.S2);
+
+            Assert.True(set.Matches(n2));
+            Assert.False(set.Matches(new Marker(new Period(T0, TimeSpan.FromSeconds(30)), FullTypes.Sleep.REM)));
+        }
     }
 }
