@@ -117,12 +117,8 @@ namespace BraneRix.Data.Sqlite
             List<T> output = new List<T>();
             T[] items = null;
             // Any exception from local is passed on to the caller.
-            try
-            {
-                items = local.AllItems<T>();
-                output.AddRange(items);
-            }
-            catch { throw; }
+            items = local.AllItems<T>();
+            output.AddRange(items);
 
             // Failures here are swallowed, leaving just the local items in the result.
             try

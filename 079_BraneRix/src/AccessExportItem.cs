@@ -143,8 +143,6 @@ sealed class AccessExportItem : IExportableItem
             command.ExecuteNonQuery();
             records.WriteToDatabase(connection);
         }
-        catch
-        { throw; }
         finally
         {
             command.Connection.Close();

@@ -50,10 +50,6 @@ sealed class ExcelExportItem : IExportableItem {
 		// The sheet must exist before the walker writes into it.
 		DDSheet sheet = workbook.Sheets.AddNew();
 		this.walker.WriteTo(sheet);
-		try {
-			workbook.Save(this.fileName);
-		} catch (Exception) {
-			throw;
-		}
+		workbook.Save(this.fileName);
 	}
 }

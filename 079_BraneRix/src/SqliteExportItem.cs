@@ -94,10 +94,6 @@ sealed class SqliteExportItem : IExportableItem
             command.ExecuteNonQuery();
             walker.WriteToDatabase(connection);
         }
-        catch
-        {
-            throw;
-        }
         finally
         {
             // Closing through the command also closes the connection if the create or insert
