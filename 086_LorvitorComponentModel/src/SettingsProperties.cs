@@ -274,11 +274,9 @@ namespace Lorvitor.ComponentModel
                 // as a user value.
                 if (existing.Value != null && existing.Value.Equals(value.Value)) return;
 
-                // This also matches on UserName, so a user value of another user stays in place
-                // beside the new one.
+                // Matches on Key and Name only, like the lookups, so the stored user value is replaced.
                 int position = _values.FindIndex(v => v.Key.Equals(value.Key, System.StringComparison.CurrentCultureIgnoreCase)
-                        && v.Name.Equals(value.Name, System.StringComparison.CurrentCultureIgnoreCase)
-                        && v.UserName.Equals(value.UserName, System.StringComparison.CurrentCultureIgnoreCase));
+                        && v.Name.Equals(value.Name, System.StringComparison.CurrentCultureIgnoreCase));
 
                 if (position > -1)
                 {
