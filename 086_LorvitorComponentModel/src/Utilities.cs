@@ -530,7 +530,7 @@ namespace Lorvitor.ComponentModel
             // 3826 3838
             if (txt == "Durée sur le côté ou ventre")
             {
-                return "Durée sur le dos";
+                return "Durée autre position";
             }
 
             // 3826
@@ -1494,13 +1494,12 @@ namespace Lorvitor.ComponentModel
                         Constants.LongPathAlternatives.LongNetworkPathPrefix, 
                         path.TrimStart('\\'));
                 }
-                else if (!path.Contains(Constants.LongPathAlternatives.LongLocalPathPrefix))
+                else if (!path.Contains(Constants.LongPathAlternatives.LongLocalPathPrefix)
+                         && Path.DirectorySeparatorChar == '\\')
                 {
-                    // Path.Combine returns its second argument alone when that argument is rooted,
-                    // so the outcome depends on the form of the incoming path.
-                    path = Path.Combine(
-                        Constants.LongPathAlternatives.LongLocalPathPrefix,
-                        path);
+                    // The prefix is joined as text, since Path.Combine would return a rooted
+                    // second argument alone; paths outside Windows take no prefix.
+                    path = Constants.LongPathAlternatives.LongLocalPathPrefix + path;
                 }
             }
             catch (UriFormatException)
