@@ -401,6 +401,9 @@ namespace Lorvitor.DataManagement.DeviceSupport
 				case "SetBat":
 					SetBat(cmd, config);
 					break;
+				case "SetStreamOn":
+					SetStream(cmd, config);
+					break;
 				case "X-Axis":
 				case "Y-Axis":
 				case "Z-Axis":
@@ -467,6 +470,30 @@ namespace Lorvitor.DataManagement.DeviceSupport
 				// Throws FormatException on a non-numeric value. Any integer is cast to the enum
 				// without range checking.
 				config.Battery = (LorvitorDeviceConstants.BatteryType)int.Parse(cmd[1]);
+			}
+		}
+
+		private static void SetStream(string[] cmd, ASDBConfiguration config)
+		{
+			if (cmd.Length < 2) return;
+			var label = cmd[1];
+			if (label == Strings.Label_XAxis || label == Strings.Label_YAxis || label == Strings.Label_ZAxis)
+				config.RecordGravity = true;
+			else if (label == Strings.Label_Abdomen)
+				config.RecordAbdomenBelt = true;
+			else if (label == Strings.Label_Thorax)
+				config.RecordThoraxBelt = true;
+			else if (label == Strings.Label_AudioVolume)
+				config.RecordSnoringEnvelope = true;
+			else if (label == Strings.Label_MaskPressure)
+			{
+				config.RecordPressure = true;
+				config.MaskPressure = true;
+			}
+			else if (label == Strings.Label_NasalPressure)
+			{
+				config.RecordPressure = true;
+				config.MaskPressure = false;
 			}
 		}
 
