@@ -84,6 +84,7 @@ namespace Lorvitor.DataManagementFW.Mapping
 
         public void RemoveCategory( int index )
         {
+            _categoriesToDelete.Add( _categories[index] );
             _categories.RemoveAt( index );
         }
 
