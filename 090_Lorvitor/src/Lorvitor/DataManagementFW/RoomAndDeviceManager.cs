@@ -104,7 +104,7 @@ namespace Lorvitor.DataManagementFW
         {
             lock (lockObj)
             {
-                return devices;
+                return devices.ToList();
             }
         }
 
@@ -385,12 +385,12 @@ namespace Lorvitor.DataManagementFW
         /// </summary>
         private void SaveRoomDeviceConnection(IRoomDevice roomDevice, Guid roomId)
         {
-            var childDevicesGuids = roomDevice.ChildDevices.Select(c => c.DeviceInformation.Guid).ToList();
+            var childDevicesGuids = roomDevice.ChildDevices.Select(c => c.DeviceInformation != null ? c.DeviceInformation.Guid : systemCredentialsId).ToList();
 
             var roomDeviceConnection = new RoomDeviceConnection()
             {
                 RoomGuid = roomId,
-                DeviceGuid = roomDevice.DeviceInformation.Guid,
+                DeviceGuid = roomDevice.DeviceInformation != null ? roomDevice.DeviceInformation.Guid : systemCredentialsId,
                 ChildDeviceGuids = childDevicesGuids,
             };
 
