@@ -26,6 +26,7 @@ namespace BraneRix.DetectorLibrary.Components
 
 		Dictionary<string, double[]> dataOld;
 		double[] lastBreathOld;
+		double[] lastAbdomenBreathOld;
 		Differentiator diffAbdomen;
 		Differentiator diffThorax;
 		double[] breathDataAbdomenCum;
@@ -83,9 +84,9 @@ namespace BraneRix.DetectorLibrary.Components
 			var calculateFeatures = new List<CalculateFeature>
 			{
 				() => Median(thoraxAll),
-				() => Median(Enumerable.Concat(lastBreathOld, thoraxAll).ToArray()),
+				() => Median(Enumerable.Concat(lastBreathOld ?? new double[0], thoraxAll).ToArray()),
 				() => Median(abdomenAll),
-				() => Median(Enumerable.Concat(lastBreathOld, abdomenAll).ToArray()),
+				() => Median(Enumerable.Concat(lastAbdomenBreathOld ?? new double[0], abdomenAll).ToArray()),
 				() => DiffMeanRatio(thoraxAll),
 				() => MedianForBreathData(abdomenEpochData),
 				() => MedianForBreathData(thoraxEpochData),
@@ -137,19 +138,18 @@ namespace BraneRix.DetectorLibrary.Components
 			catch (Exception ex)
 			{
 				mLog.Error($"An error occurred in calculating features", ex);
-				// This array's length is the number of calculators, not 61. So an epoch that fails
-				// here yields a shorter vector than one with no usable breaths.
-				return Enumerable.Repeat(double.NaN, calculateFeatures.Count).ToArray();
+				// This array has 61 entries, the same length as an epoch with no usable breaths.
+				return Enumerable.Repeat(double.NaN, 61).ToArray();
 			}
 			finally
 			{
 				//save states
 				dataOld = data;
-				// This stores the last airflow breath, but features 1 and 3 prepend it to thorax
-				// and abdomen samples. On the first call it is null, and those two calculators
-				// then throw inside the parallel loop, which sends the epoch down the failure
-				// path.
-				lastBreathOld = airflowEpochData.LastOrDefault();
+				// This stores the last thorax and abdomen breaths, which features 1 and 3 prepend
+				// to thorax and abdomen samples. On the first call they are null, and those two
+				// calculators then prepend nothing.
+				lastBreathOld = thoraxEpochData.LastOrDefault();
+				lastAbdomenBreathOld = abdomenEpochData.LastOrDefault();
 				breathDataAbdomenCum = breathDataAbdomen;
 				breathDataThoraxCum = breathDataThorax;
 			}
@@ -162,6 +162,7 @@ namespace BraneRix.DetectorLibrary.Components
 		{
 			dataOld = null;
 			lastBreathOld = null;
+			lastAbdomenBreathOld = null;
 			diffAbdomen = new Differentiator();
 			diffThorax = new Differentiator();
 			breathDataAbdomenCum = null;
