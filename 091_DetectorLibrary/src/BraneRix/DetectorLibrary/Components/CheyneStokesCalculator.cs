@@ -406,6 +406,11 @@ namespace BraneRix.DetectorLibrary.Components
         public DataIndexRange<double> Optimize(IList<DataIndexRange<double>> content)
         {
             var contentWithoutNullPeriods = RemoveAllNullPeriods(content);
+            if (contentWithoutNullPeriods.Count == 0)
+            {
+                return null;
+            }
+
             var indices = FindKeyIndices(contentWithoutNullPeriods);
             DataIndexRange<double> bestCheyne = null;
 
