@@ -100,9 +100,11 @@ namespace BraneRix.DetectorLibrary.Components {
         /// <param name="startIndex">Original index of first sample that will be processed</param>
         /// <remarks>Implicitly implements IRangeLocator</remarks>
         public void Initialize(int startIndex) {
-            // Both processors are rebuilt on every Initialize, so state from an earlier recording
-            // does not carry over; Process must not be called before Initialize.
+            // Both processors are rebuilt and an open stretch is dropped on every Initialize, so no
+            // stretch spans two sessions; the ratio histories carry over. Process must not be called
+            // before Initialize.
             this.differenceProcessor = new DifferenceProcessor();
+            this.dataIndexRange = null;
 
             this.beltEffortPreProcessor = new BeltEffortPreProcessor(this.samplingRate);
             this.beltEffortPreProcessor.Initialize(startIndex);
