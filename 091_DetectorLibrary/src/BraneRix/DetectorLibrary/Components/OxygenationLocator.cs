@@ -193,9 +193,9 @@ namespace BraneRix.DetectorLibrary.Components {
         /// Fired when the range locator is finalized and has finished its last data processing.
         /// </summary>
         public void Finalize(int stopIndex) {
-            // Only a trailing falling range is kept at the end; a rising or flat tail is not added
+            // Only a trailing rising range is kept at the end; a falling or flat tail is not added
             // before the last search.
-            if (this.currentRange != null && this.currentRange.IsFalling) {
+            if (this.currentRange != null && this.currentRange.IsRising) {
                 this.ranges.Add(currentRange);
             }
             FindMarkers();
