@@ -47,15 +47,16 @@ namespace BraneRix.DetectorLibrary.Components
         {
             get
             {
-                // Only the busiest label has to reach the minimum, while NumericalResult takes the
-                // best average of any label.
-                if (this.ripSampleCounter.Max(x => x.Value) < this.MinimumNumberOfEpochs)
+                // Only labels that reached the minimum number of epochs are considered.
+                var qualified = this.ripCoherenceSums
+                    .Where(x => this.ripSampleCounter[x.Key] >= this.MinimumNumberOfEpochs).ToList();
+                if (!qualified.Any())
                 {
                     return SingleBodySourceStatus.DifferentBody;
                 }
 
                 // Written as a negated comparison so a NaN average also yields DifferentBody.
-                if (!(this.NumericalResult > this.minimumCoherenceSum))
+                if (!(qualified.Max(x => x.Value) > this.minimumCoherenceSum))
                 {
                     return SingleBodySourceStatus.DifferentBody;
                 }
