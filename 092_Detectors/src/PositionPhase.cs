@@ -24,7 +24,7 @@ internal sealed partial class PositionPhase : SignalAnalysisPhase
         lastPosition = FullTypes.Position.Unknown;
 
         this.settings = settings;
-        calculator = new PositionCalculator(settings.MinimumUprightAngle);
+        calculator = settings != null ? new PositionCalculator(settings.MinimumUprightAngle) : null;
     }
 
     public override bool Initialize()
@@ -83,9 +83,11 @@ internal sealed partial class PositionPhase : SignalAnalysisPhase
         {
             // Create new markers if position has gone missing.
             if (lastPosition != FullTypes.Position.Unknown)
+            {
                 OutputPosition(end);
+                startTime = end;
+            }
             lastPosition = FullTypes.Position.Unknown;
-            startTime = end;
         }
 
         return !reader.IsAtEnd;
