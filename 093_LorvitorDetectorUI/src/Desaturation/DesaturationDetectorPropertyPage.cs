@@ -41,10 +41,23 @@ namespace Lorvitor.DetectorUI.Desaturation
             if (TypedDataSource == null)
                 return;
 
-            TypedDataSource.Values.MinimumDrop =  Convert.ToDouble(_maxDropText.Text);
-            TypedDataSource.Values.ShortestDesaturationDuration = Convert.ToDouble(_minDurationText.Text);
-            TypedDataSource.Values.LongestPlateauDuration = Convert.ToDouble(_longestPlateauText.Text);
-            TypedDataSource.Values.LowestSaturationValue = Convert.ToDouble(_lowestSaturationText.Text);
+            double value;
+            if (TryReadValue(_maxDropText, out value))
+                TypedDataSource.Values.MinimumDrop = value;
+            if (TryReadValue(_minDurationText, out value))
+                TypedDataSource.Values.ShortestDesaturationDuration = value;
+            if (TryReadValue(_longestPlateauText, out value))
+                TypedDataSource.Values.LongestPlateauDuration = value;
+            if (TryReadValue(_lowestSaturationText, out value))
+                TypedDataSource.Values.LowestSaturationValue = value;
+        }
+
+        // Parses a box with the current culture and shows or clears its error marker.
+        private bool TryReadValue(TextBox box, out double value)
+        {
+            bool ok = double.TryParse(box.Text, out value);
+            _errors.SetError(box, ok ? string.Empty : Strings.InvalidNumber);
+            return ok;
         }
 
         // Set applies the Properties to the Form
@@ -120,8 +133,7 @@ namespace Lorvitor.DetectorUI.Desaturation
         // Event Handler
         private void ValueChanged(object sender, EventArgs e)
         {
-            // Every edit in the first three boxes raises this; the lowest saturation box has no
-            // TextChanged handler, so editing it alone does not notify the host.
+            // Every edit in any of the four boxes raises this, so the host is notified.
             if (DataSourceChanged != null)
                 DataSourceChanged(this, EventArgs.Empty);
         }
@@ -305,6 +317,7 @@ namespace Lorvitor.DetectorUI.Desaturation
             this._lowestSaturationText.Name = "_lowestSaturationText";
             this._lowestSaturationText.Size = new System.Drawing.Size(100, 20);
             this._lowestSaturationText.TabIndex = 13;
+            this._lowestSaturationText.TextChanged += new System.EventHandler(this.ValueChanged);
             // 
             // DesaturationDetectorPropertyPage
             // 
