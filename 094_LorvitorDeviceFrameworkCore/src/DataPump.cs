@@ -180,9 +180,8 @@ namespace Lorvitor.DeviceFrameworkCore
             }
             else
             {
-                // The dump store and thread are created before isRunning is set. DumpLoop may
-                // therefore see false and exit at once, leaving records to be flushed only by
-                // Stop.
+                // The dump store and thread are created here; the thread is started only once
+                // isRunning is set, so DumpLoop does not exit at once.
                 if (Constants.Settings.DumpData)
                 {
                     string b = Path.Combine(Environment.ExpandEnvironmentVariables(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), StringCache.Get(-1449027314))), this.deviceName + StringCache.Get(-1449027230) + DeviceClock.Now.ToString(StringCache.Get(-1449027222)) + StringCache.Get(-1449027260) + this.Source.ToString() + StringCache.Get(-1449027245));
@@ -190,7 +189,6 @@ namespace Lorvitor.DeviceFrameworkCore
                     DataPump.log.InfoFormat(StringCache.Get(-1449027236), (object)b);
                     dumpStore = DefaultData.Create(b);
                     dumpThread = new Thread(new ThreadStart(this.DumpLoop));
-                    dumpThread.Start();
                 }
                 // Waits up to 1 second for an earlier dispatch thread before a new queue replaces
                 // the old one.
@@ -200,6 +198,10 @@ namespace Lorvitor.DeviceFrameworkCore
                 // are dropped.
                 dispatchQueue = new BlockingCollection<SerializedPackage>();
                 isRunning = true;
+                if (Constants.Settings.DumpData)
+                {
+                    dumpThread.Start();
+                }
                 dispatchThread = new Thread(new ThreadStart(this.DispatchLoop));
                 dispatchThread.Start();
                 // The no-data timeout is measured from this point, not from construction.
@@ -221,13 +223,14 @@ namespace Lorvitor.DeviceFrameworkCore
             {
                 return;
             }
-            // Runs while isRunning is still true, so a dispatch loop that is busy gets no stop
-            // signal and is aborted after 1 second.
-            Stopthread();
             try
             {
                 DataPump.log.DebugFormat(StringCache.Get(-1449027340), (object)this.GetLogName());
                 isRunning = false;
+                // Wakes the dispatch loop so it sees isRunning is false and exits within the
+                // 1-second join.
+                dispatchSignal.Set();
+                Stopthread();
                 // Closing the stream ends the pending read, and EndReading sees isRunning is
                 // false.
                 stream.Close();
