@@ -190,8 +190,11 @@ namespace Lorvitor.DeviceFrameworkCore
         /// </summary>
         private bool AreDevicesOnline()
         {
-            var offlineItem = devices.Values.FirstOrDefault(item => item.Device.Status == OnlineStatus.Offline);
-            return offlineItem == null || offlineItem.Device.Status == OnlineStatus.Online;
+            lock (deviceLock)
+            {
+                var offlineItem = devices.Values.FirstOrDefault(item => item.Device.Status == OnlineStatus.Offline);
+                return offlineItem == null || offlineItem.Device.Status == OnlineStatus.Online;
+            }
         }
 
         /// <summary>
@@ -438,9 +441,14 @@ namespace Lorvitor.DeviceFrameworkCore
                     // First loop
                     StartPendingDevices();
                     {
-                        // Takes a snapshot with ToArray because AddDevice may change the
-                        // dictionary from another thread during iteration.
-                        foreach (var item in devices.Values.ToArray().Where(d => d.DataPump != null))
+                        // Takes a snapshot with ToArray under deviceLock because AddDevice may
+                        // change the dictionary from another thread during iteration.
+                        DispatcherDeviceItem[] snapshot;
+                        lock (deviceLock)
+                        {
+                            snapshot = devices.Values.ToArray();
+                        }
+                        foreach (var item in snapshot.Where(d => d.DataPump != null))
                         {
                             item.DataPump.CheckConnection();
                         }
@@ -655,7 +663,11 @@ namespace Lorvitor.DeviceFrameworkCore
 
             // Devices are marked Started even when their start threw, so a failed start is not
             // retried on the next pass.
-            var items = devices.Values.ToArray().Where(item => !item.Started).ToArray();
+            DispatcherDeviceItem[] items;
+            lock (deviceLock)
+            {
+                items = devices.Values.Where(item => !item.Started).ToArray();
+            }
             Log.Info("Starting devices");
             foreach (var item in items)
             {
