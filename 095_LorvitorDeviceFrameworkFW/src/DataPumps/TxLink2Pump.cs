@@ -99,8 +99,8 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 		{
 			const int pollDelayMs = 10;
 
-			// Guards against a second run on the same instance; the flag is never reset, so a
-			// restarted thread returns here at once and no data is read again.
+			// Guards against a second run on the same instance; the flag is reset when the read
+			// ends, so a restarted thread reads data again.
 			if (_startedDataRead) return;
 			_startedDataRead = true;
 
@@ -153,6 +153,10 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 			{
 				Log.Error("Receive data Error", e);
 			}
+			finally
+			{
+				_startedDataRead = false;
+			}
 		}
 
 		private Task ParseInfoBytesAsync(byte[] bytes)
@@ -179,7 +183,14 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 				{
 					// Cancellation requested.
 					var cancellationTokenSource = new CancellationTokenSource(TimeSpan.FromSeconds(5));
-					await ResMedTxLink2Communication.SetSignals(_ipAddress, new string[] { }, cancellationTokenSource.Token);
+					try
+					{
+						await ResMedTxLink2Communication.SetSignals(_ipAddress, new string[] { }, cancellationTokenSource.Token);
+					}
+					catch (Exception e)
+					{
+						Log.Error("Send Error", e);
+					}
 				}
 				catch (Exception e)
 				{
@@ -187,9 +198,14 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 				}
 			}
 
-			// Raised whenever the stream ends, cancelled or failed, so a stop also reports
-			// connection lost.
-			_connectionLost?.Invoke(this, new OnlinePumpConnectionLostEventArgs(DeviceInstanceId));
+			_startedSignalRead = false;
+
+			// Raised only when the stream ends without cancellation; a stop or a timeout already
+			// handled by CheckConnection does not report connection lost here.
+			if (!_cancellationTokenSource.IsCancellationRequested)
+			{
+				_connectionLost?.Invoke(this, new OnlinePumpConnectionLostEventArgs(DeviceInstanceId));
+			}
 		}
 
 		private void ParseBytes(byte[] bytes)
