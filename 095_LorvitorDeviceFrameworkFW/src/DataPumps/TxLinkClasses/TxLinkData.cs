@@ -85,6 +85,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps.TxLinkClasses
                     else
                     {
                         this.CloseTCPConnection();
+                        return false;
                     }
                 }
             }
