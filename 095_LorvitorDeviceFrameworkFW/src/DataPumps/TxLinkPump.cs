@@ -210,7 +210,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
                     }
                 }
 
-                var statisticsStopwatch = new Stopwatch();
+                var statisticsStopwatch = Stopwatch.StartNew();
                 var timeoutValue = 250;
                 var diffServerTime = TimeSpan.MinValue;
 
@@ -264,6 +264,14 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
             catch (Exception ex)
             {
                 log.Error("BreathDataPumpTxLink aborts with Error: ", ex);
+                if (this.streamingBreathData)
+                {
+                    this.streamingBreathData = false;
+                    if (this.ConnectionLost != null)
+                    {
+                        this.ConnectionLost(this, new OnlinePumpConnectionLostEventArgs(DeviceInstanceId));
+                    }
+                }
             }
         }
 
