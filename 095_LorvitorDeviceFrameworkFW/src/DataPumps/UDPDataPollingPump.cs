@@ -149,9 +149,9 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
             catch (Exception ex)
             {
                 Log.Error("An exception occurred while trying to Poll on the UDP channel", ex);
-                // Only these two types count as a lost connection; everything else propagates out
-                // of the thread.
-                if (ex is System.IO.IOException || ex is ObjectDisposedException)
+                // Only I/O, socket and disposal errors count as a lost connection; everything else
+                // propagates out of the thread.
+                if (ex is System.IO.IOException || ex is SocketException || ex is ObjectDisposedException)
                 {
                     _continueFlag = false;
                     if (ConnectionLost != null)
@@ -190,9 +190,9 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
             Log.InfoFormat("Device {0}: Poll pump: Stopping...", DeviceInstanceId);
             _continueFlag = false;
 
-            // A thread blocked in WaitOne or Sleep reports WaitSleepJoin rather than Running, so
-            // in that state this returns without signalling or joining.
-            if (_readThread == null || _readThread.ThreadState != System.Threading.ThreadState.Running)
+            // A thread blocked in WaitOne or Sleep is still alive, so it is signalled and joined
+            // as well.
+            if (_readThread == null || !_readThread.IsAlive)
             {
                 return;
             }
