@@ -32,7 +32,7 @@ namespace QuadeZo.ObtaVo
         private readonly PacketProcessor _packetProcessor;
         private CancellationTokenSource _cancelSource = new CancellationTokenSource();
         private bool _requestStarted;
-        private readonly Timer _impedanceCheckTimer;
+        private Timer _impedanceCheckTimer;
         private EventHandler<List<ImpedanceValue>> _impedanceMeasurementComplete;
         #endregion
 
@@ -73,6 +73,10 @@ namespace QuadeZo.ObtaVo
 
         public void Start()
         {
+            _requestStarted = false;
+            _impedanceCheckTimer?.Dispose();
+            _impedanceCheckTimer = new Timer { Interval = 500 };
+            _impedanceCheckTimer.Elapsed += OnMsTimerFired;
             _impedanceCheckTimer.Start();
             var token = _cancelSource.Token;
             // The polling task and the timer share one token source; Stop cancels it and swaps in
@@ -89,8 +93,7 @@ namespace QuadeZo.ObtaVo
             _cancelSource.Cancel();
             _cancelSource = new CancellationTokenSource();
             _impedanceCheckTimer?.Stop();
-            // The timer is disposed here, so a second Start on this instance uses a disposed
-            // timer.
+            // The timer is disposed here; a later Start creates a new one.
             _impedanceCheckTimer?.Dispose();
             
             // All 40 LED flags are cleared; the array must stay a multiple of 8 or
@@ -102,7 +105,7 @@ namespace QuadeZo.ObtaVo
         private void OnMsTimerFired(object sender, System.Timers.ElapsedEventArgs e)
         {
             // Written by the polling task and read here on a timer thread without synchronisation;
-            // it only ever goes from false to true.
+            // Start resets it, and it then only goes from false to true.
             if (!_requestStarted)
             {
                 var modeCommand = new ImpedanceModeCommand(PacketPolarityOptionEnum.PolarityPositive, true);
