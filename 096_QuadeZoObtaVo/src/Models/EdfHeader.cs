@@ -3,6 +3,7 @@ using QuadeZo.ObtaVo.Interfaces;
 using log4net.Core;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -77,7 +78,7 @@ namespace QuadeZo.ObtaVo.Models
             NumDataRecords = numDataRecords;
             curIndex += 8;
 
-            if (double.TryParse(headerString.Substring(curIndex, 8), out double dataRecordDur))
+            if (double.TryParse(headerString.Substring(curIndex, 8), NumberStyles.Float, CultureInfo.InvariantCulture, out double dataRecordDur))
             {
                 DataRecordDuration = dataRecordDur;
             }
@@ -212,7 +213,7 @@ namespace QuadeZo.ObtaVo.Models
             {
                 for (int i = 0; i < NumChannels; i++)
                 {
-                    if (float.TryParse(phyMins.Descriptors[i], out float limit))
+                    if (float.TryParse(phyMins.Descriptors[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float limit))
                     {
                         channels[i].PhysicalMinimum = limit;
                     }
@@ -228,7 +229,7 @@ namespace QuadeZo.ObtaVo.Models
             {
                 for (int i = 0; i < NumChannels; i++)
                 {
-                    if (float.TryParse(phyMaxs.Descriptors[i], out float limit))
+                    if (float.TryParse(phyMaxs.Descriptors[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float limit))
                     {
                         channels[i].PhysicalMaximum = limit;
                     }
@@ -553,7 +554,7 @@ namespace QuadeZo.ObtaVo.Models
                     return false;
                 }
 
-                if (!string.Equals(Channels[j].Reserved2, edfHeader.Channels[j].Reserved2?.Trim()))
+                if (!string.Equals(Channels[j].Reserved2?.Trim(), edfHeader.Channels[j].Reserved2?.Trim()))
                 {
                     return false;
                 }
