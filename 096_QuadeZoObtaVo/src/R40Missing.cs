@@ -27,7 +27,7 @@ namespace QuadeZo.ObtaVo.Models
 	/// <summary>The channel's descriptor fields as the write requests send them (the config manager checks the replies against them).</summary>
 	public partial class Channel
 	{
-		public string Transducer => TransducerType;
+		public string Transducer => TransducerType.PadRight(24).Substring(0, 24);
 		public string PhyMin => PhysicalMinimum.ToString();
 		public string PhyMax => PhysicalMaximum.ToString();
 		public string DigMin => DigitalMinimum.ToString();

@@ -11,9 +11,9 @@ namespace QuadeZo.ObtaVo.Models.Requests {
             String msgStr = String.Empty;
 
             foreach (Channel channel in config.Channels) {
-                // Longer text is not cut; "AgAgCL Electrode, Pulse Oximeter - Elratro Mode" exceeds
-                // 24 and shifts later slots.
-                msgStr += channel.TransducerType.PadRight(24);
+                // Longer text is cut; "AgAgCL Electrode, Pulse Oximeter - Elratro Mode" exceeds
+                // 24 and is truncated so later slots keep their positions.
+                msgStr += channel.TransducerType.PadRight(24).Substring(0, 24);
             }
 
             rawBytes.AddRange(Encoding.ASCII.GetBytes(msgStr));
