@@ -16,9 +16,9 @@ namespace QuadeZo.ObtaVo.Models.Responses
         private byte _status3;
 
         /// <summary>
-        /// Status bytes start at offset 2, just after the type byte and pb0.
+        /// Status bytes start at offset 4, just after the SOP, the type byte, pb0 and pb1.
         /// </summary>
-        public HeartbeatResponse(ResponsePacket packet) : this(packet, 2)
+        public HeartbeatResponse(ResponsePacket packet) : this(packet, 4)
         {
             Description = nameof(HeartbeatResponse);
         }
