@@ -16,6 +16,7 @@ using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -88,6 +89,7 @@ namespace QuadeZo.QuadeZo.A1
         {
             BaseClearCachedValues();
             recordingPeriods = null;
+            cachedDeviceEvents = null;
 
             // The template is nulled before the cache clear, so nothing sees the old template
             // alongside refreshed device data.
@@ -107,6 +109,7 @@ namespace QuadeZo.QuadeZo.A1
         public void CopyFileToConfig(string sourcePath, string name, bool isCommand)
         {
             FileStream sourceStream = null;
+            ExceptionDispatchInfo copyError = null;
             Stream destinationStream = null;
             try
             {
@@ -129,6 +132,7 @@ namespace QuadeZo.QuadeZo.A1
             catch(Exception ex)
             {
                 Log.Error("Unable to copy file to config; name = " + name + "; exception = ", ex);
+                copyError = ExceptionDispatchInfo.Capture(ex);
             }
             finally
             {
@@ -157,6 +161,8 @@ namespace QuadeZo.QuadeZo.A1
             {
                 Log.Error("Error clearing cache; exception = ", ex);
             } 
+
+            copyError?.Throw();
         }
 
 
@@ -187,10 +193,10 @@ namespace QuadeZo.QuadeZo.A1
                 {
                     var streamLength = GetFileStreamLength(path); 
                     // Each sample is taken as two bytes. For example, 1,200,000 bytes with 2
-                    // channels summing 300 Hz gives 1,200,000 / 2 / 2 / 300 = 1000 seconds. The
+                    // channels summing 300 Hz gives 1,200,000 / 2 / 300 = 2000 seconds. The
                     // division is done in whole numbers, so any fraction of a second is dropped
                     // before TimeSpan.FromSeconds.
-                    var duration = streamLength / 2 / numberOfChannelsToStream / recordingSampleRateSum;
+                    var duration = streamLength / 2 / recordingSampleRateSum;
                     return (path, TimeSpan.FromSeconds(duration));
                 })
                 .ToList();
@@ -426,6 +432,7 @@ namespace QuadeZo.QuadeZo.A1
         {
             IDeviceStream sourceStream = null;
             Stream destinationStream = null;
+            var cancelledMidCopy = false;
             try
             {
                 // An existing destination counts as already downloaded, and nothing is
@@ -442,10 +449,11 @@ namespace QuadeZo.QuadeZo.A1
                 var buffer = new byte[10000];
                 while (true)
                 {
-                    // A cancel leaves a partly written file. A later download will then skip it as
-                    // if it were done.
+                    // A cancel stops the copy, and the partly written file is removed so a later
+                    // download copies it again.
                     if (downloadCancelled)
                     {
+                        cancelledMidCopy = true;
                         break;
                     }
 
@@ -462,6 +470,8 @@ namespace QuadeZo.QuadeZo.A1
                 if (destinationStream != null)
                 {
                     destinationStream.Close();
+                    if (cancelledMidCopy)
+                        System.IO.File.Delete(destinationFile);
                 }
 
                 if (sourceStream != null)
