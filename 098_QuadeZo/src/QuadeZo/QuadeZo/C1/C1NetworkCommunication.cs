@@ -498,7 +498,13 @@ namespace QuadeZo.QuadeZo.C1
                 }
 
                 //  We have a password from the server so we can try again with the new password
-                Password = C1Authorization.GetContentSha256(newPassword);
+                string newPasswordHash = C1Authorization.GetContentSha256(newPassword);
+                if (newPasswordHash == Password)
+                {
+                    return ReturnCode.ERRCODE_AUTH_FAILED;
+                }
+
+                Password = newPasswordHash;
                 NewPasswordSet = true;
                 return DoHttpPost(path, body);
             }
@@ -618,7 +624,7 @@ namespace QuadeZo.QuadeZo.C1
         {
             if (MessageHandler != null)
             {
-                return new HttpClient(MessageHandler);
+                return new HttpClient(MessageHandler, false);
             }
 
             return new HttpClient();
