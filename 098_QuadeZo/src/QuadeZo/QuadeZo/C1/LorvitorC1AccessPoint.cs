@@ -219,9 +219,9 @@ namespace QuadeZo.QuadeZo.C1
             Log.DebugFormat("GetDeviceStream: [Type: {0}] [Device: {1}]", connectionType, deviceName);
             // Kontrollera och uppdatera C1status först
             var c1Status = GetStatus();
-            if (c1Status.ReturnCode != ReturnCode.OK)
+            if (c1Status == null || c1Status.ReturnCode != ReturnCode.OK)
             {
-                Log.Error(string.Format("GetDeviceStream: C1 returnerar fel i Statuscall. Return Code[{0}].", lastStatus.ReturnCode));
+                Log.Error(string.Format("GetDeviceStream: C1 returnerar fel i Statuscall. Return Code[{0}].", c1Status?.ReturnCode));
                 return null;
             }
 
@@ -279,7 +279,7 @@ namespace QuadeZo.QuadeZo.C1
         public IList<DiscoveredBluetoothDevice> GetBluetoothDevices()
         {
             var status = this.GetStatus();
-            if (status.ReturnCode == ReturnCode.OK)
+            if (status != null && status.ReturnCode == ReturnCode.OK)
             {
                 return status.BluetoothDevices;
             }
@@ -478,7 +478,7 @@ namespace QuadeZo.QuadeZo.C1
         public bool HasActiveDeviceAssociation(int port)
         {
             var status = GetStatus();
-            return status.ReturnCode == ReturnCode.OK &&
+            return status != null && status.ReturnCode == ReturnCode.OK &&
                 status.RemoteDevices != null &&
                    status.RemoteDevices.Any(r => r.Value.Port == port);
         }
@@ -663,7 +663,7 @@ namespace QuadeZo.QuadeZo.C1
             // for one.
             var port = -1;
             var status = GetStatus();
-            if (status.ReturnCode != ReturnCode.OK)
+            if (status == null || status.ReturnCode != ReturnCode.OK)
             {
                 return result;
             }
@@ -792,7 +792,7 @@ namespace QuadeZo.QuadeZo.C1
             get
             {
                 var status = GetStatus();
-                return status.ReturnCode == ReturnCode.OK;
+                return status != null && status.ReturnCode == ReturnCode.OK;
             }
         }
 
