@@ -75,13 +75,16 @@ namespace QuadeZo.QuadeZo.C1.Serial
             {
                 while (_continueMessageProcessing)
                 {
-                    // The whole buffer is passed even when fewer bytes arrived, so the decoder
-                    // gets no count and may see stale bytes from an earlier read past the new
-                    // data.
-                    if (_serialStream.Read(buffer, 0, buffer.Length) > 0)
+                    // Only the bytes read this time are passed, since the decoder gets no count;
+                    // a zero read means the stream has ended.
+                    int read = _serialStream.Read(buffer, 0, buffer.Length);
+                    if (read <= 0)
                     {
-                        _decoder.ProcessPackage(_port, buffer, DeviceClock.Now);
+                        break;
                     }
+                    var data = new byte[read];
+                    Array.Copy(buffer, data, read);
+                    _decoder.ProcessPackage(_port, data, DeviceClock.Now);
                 }
             }
             catch (Exception exc)
