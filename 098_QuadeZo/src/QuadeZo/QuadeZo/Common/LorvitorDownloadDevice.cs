@@ -146,6 +146,7 @@ namespace QuadeZo.QuadeZo.Common
         {
             BaseClearCachedValues();
             _recordingPeriods = null;
+            _eventsFromLog = null;
             RecordingTemplate = null;
             Initialise(_driveInfo.Name);
         }
@@ -1025,7 +1026,7 @@ namespace QuadeZo.QuadeZo.Common
         {
             try
             {
-                File.Copy(System.IO.Path.Combine(DriveInfo.Name, fileName), destinationFileName);
+                File.Copy(System.IO.Path.Combine(GetPath(), fileName), destinationFileName);
                 var attr = File.GetAttributes(destinationFileName);
                 // Files copied from the drive can carry the read-only attribute, which is cleared
                 // so the copy can be modified or deleted later.
