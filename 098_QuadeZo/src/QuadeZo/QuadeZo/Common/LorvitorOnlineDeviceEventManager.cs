@@ -154,7 +154,18 @@ namespace QuadeZo.QuadeZo.Common
                     // before rechecking the run flag.
                     while (_packetQueue.TryTake(out packet, 10))
                     {
-                        Process(packet);
+                        try
+                        {
+                            Process(packet);
+                        }
+                        catch (ThreadAbortException)
+                        {
+                            throw;
+                        }
+                        catch (Exception e)
+                        {
+                            Log.Error("Process Thread", e);
+                        }
                     }
 
                     _newpacketEvent.WaitOne(1000);
@@ -349,7 +360,7 @@ namespace QuadeZo.QuadeZo.Common
         private void HandleAmplifierConfig(LorvitorPacket pkt)
         {
             LorvitorPacketChannelReferences refPkt = pkt as LorvitorPacketChannelReferences;
-            if (refPkt == null)
+            if (refPkt == null || RecordingWriter == null)
                 return;
 
             string on = string.Empty;
