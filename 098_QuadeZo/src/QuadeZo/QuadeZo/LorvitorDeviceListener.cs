@@ -309,15 +309,15 @@ namespace QuadeZo.QuadeZo
       private void DeviceManager_DeviceRemoved(string volumeName)
       {
           // Volume-based devices are keyed by volume name. If that key is missing, the device is
-          // looked up by its command drive name instead, but removal still uses the given volume
-          // name.
+          // looked up by its command drive name instead, and removal uses the key of the entry
+          // that was found.
           var device = activeDeviceList.ContainsKey(volumeName)
                            ? activeDeviceList[volumeName]
                            : activeDeviceList.Values.FirstOrDefault(d => MatchDeviceToDriveName(d, volumeName));
 
           if (device != null && RaiseDeviceRemoved(device))
           {
-              activeDeviceList.Remove(volumeName);
+              activeDeviceList.RemoveAt(activeDeviceList.IndexOfValue(device));
           }
       }
 
