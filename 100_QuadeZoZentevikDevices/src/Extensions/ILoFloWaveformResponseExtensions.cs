@@ -25,8 +25,9 @@ namespace QuadeZo.ZentevikDevices.Extensions
             if (response.EtCo2 == 0.0)
                 return true;
 
-            // Only DPI 1 responses with a non-zero payload carry the status bytes read below.
-            if (!response.ContainsCo2Status())
+            // Only DPI 1 responses with a non-zero payload of at least five bytes carry the status
+            // bytes read below.
+            if (!response.ContainsCo2Status() || response.Payload.Length < 5)
                 return false;
 
             if (response.Payload[4] == 0x07)
