@@ -79,6 +79,7 @@ namespace QuadeZo.ZentevikDevices
                 EventHandler<WriteToDeviceArs> newHandler;
                 do
                 {
+                    priorHandler = _sendToDevice;
                     newHandler = (EventHandler<WriteToDeviceArs>)Delegate.Combine(priorHandler, value);
                 }
                 while (
@@ -89,12 +90,13 @@ namespace QuadeZo.ZentevikDevices
             }
             remove
             {
-                // The prior handler is not reread inside the loop, so after a lost race it retries
-                // until the field matches the first value read.
+                // The prior handler is reread on each pass, so after a lost race it retries with
+                // the current value.
                 var priorHandler = _sendToDevice;
                 EventHandler<WriteToDeviceArs> newHandler;
                 do
                 {
+                    priorHandler = _sendToDevice;
                     newHandler = (EventHandler<WriteToDeviceArs>)Delegate.Remove(priorHandler, value);
                 }
                 while (
@@ -116,6 +118,7 @@ namespace QuadeZo.ZentevikDevices
                 EventHandler<OnlineStatusChangeEventArgs> newHandler;
                 do
                 {
+                    priorHandler = _statusChanged;
                     newHandler = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Combine(priorHandler, value);
                 }
                 while (
@@ -131,6 +134,7 @@ namespace QuadeZo.ZentevikDevices
                 EventHandler<OnlineStatusChangeEventArgs> newHandler;
                 do
                 {
+                    priorHandler = _statusChanged;
                     newHandler = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Remove(priorHandler, value);
                 }
                 while (
@@ -149,6 +153,7 @@ namespace QuadeZo.ZentevikDevices
                 EventHandler<OnlineErrorDeviceArgs> newHandler;
                 do
                 {
+                    priorHandler = _deviceInError;
                     newHandler = (EventHandler<OnlineErrorDeviceArgs>)Delegate.Combine(priorHandler, value);
                 }
                 while (
@@ -164,6 +169,7 @@ namespace QuadeZo.ZentevikDevices
                 EventHandler<OnlineErrorDeviceArgs> newHandler;
                 do
                 {
+                    priorHandler = _deviceInError;
                     newHandler = (EventHandler<OnlineErrorDeviceArgs>)Delegate.Remove(priorHandler, value);
                 }
                 while (
@@ -290,6 +296,8 @@ namespace QuadeZo.ZentevikDevices
             Send(LoFloConstants.Command.Stop, new byte[0]);
             _tokenSource.Cancel();
             _tokenSource = new CancellationTokenSource();
+            _waveformTask = null;
+            _responseTask = null;
 
             SetInitialized(false);
         }
@@ -342,8 +350,8 @@ namespace QuadeZo.ZentevikDevices
 
         private void InitializeTasks()
         {
-            // A loop is restarted only once it has ended, such as after Stop cancelled it, so two
-            // loops never drain the same queue.
+            // A loop is started when none is set or it has ended; Stop clears the cancelled loops,
+            // which end at their next check of the token.
             if (_waveformTask == null || _waveformTask.IsCanceled || _waveformTask.IsCompleted)
             {
                 _log.Debug(nameof(ProcessDataAsync));
