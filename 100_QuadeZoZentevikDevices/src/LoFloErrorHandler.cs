@@ -25,6 +25,7 @@ namespace QuadeZo.ZentevikDevices
         private readonly Action<OnlineStatus, string> _setStatus;
 
         private readonly Timer _timer;
+        private readonly object _sync = new object();
         private LoFloErrors _errors;
 
         [SuppressMessage("Microsoft.StyleCop.CSharp.NamingRules", "SA1310:FieldNamesMustNotContainUnderscore", Justification = "Reviewed. Suppression is OK here.")]
@@ -46,25 +47,28 @@ namespace QuadeZo.ZentevikDevices
 
         public void Process(LoFloErrors errors)
         {
-            // A new or different error set is reported at once, raising the error event, the
-            // status and a marker.
-            if (_errors == null || !_errors.SameAs(errors))
+            lock (_sync)
             {
+                // A new or different error set is reported at once, raising the error event, the
+                // status and a marker.
+                if (_errors == null || !_errors.SameAs(errors))
+                {
+                    HandleError(errors);
+                    return;
+                }
+
+                var timeSinceError = errors.TimeStamp - _errors.TimeStamp;
+
+                // The same errors within 5 minutes of their first report only restart the quiet timer;
+                // after that they are reported again.
+                if (timeSinceError <= PersistErrorTimeout)
+                {
+                    HandleContinueError();
+                    return;
+                }
+
                 HandleError(errors);
-                return;
             }
-
-            var timeSinceError = errors.TimeStamp - _errors.TimeStamp;
-
-            // The same errors within 5 minutes of their first report only restart the quiet timer;
-            // after that they are reported again.
-            if (timeSinceError <= PersistErrorTimeout)
-            {
-                HandleContinueError();
-                return;
-            }
-
-            HandleError(errors);
         }
 
         public bool InError => _errors != null;
@@ -81,8 +85,8 @@ namespace QuadeZo.ZentevikDevices
 
             _timer.Start();
 
-            // Assigned after the timer starts, so the timer could reset before this is set only if
-            // 10 s passed in between.
+            // Assigned after the timer starts; the timer's reset takes the same lock, so it runs
+            // only after this is set.
             _errors = errors;
         }
 
@@ -102,10 +106,13 @@ namespace QuadeZo.ZentevikDevices
         /// </summary>
         private void ResetErrors()
         {
-            _recordingWriter.WriteEvent(CreateErrorResolvedMarker());
-            _timer.Stop();
-            _errors = null;
-            _setStatus(OnlineStatus.OK, string.Empty);
+            lock (_sync)
+            {
+                _recordingWriter.WriteEvent(CreateErrorResolvedMarker());
+                _timer.Stop();
+                _errors = null;
+                _setStatus(OnlineStatus.OK, string.Empty);
+            }
         }
 
         private static Marker CreateErrorResolvedMarker()
