@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.WebSockets;
 using System.Text;
 using System.Threading;
@@ -77,6 +78,7 @@ namespace QuadeZo.ResMedTxLink2Communication {
             byte[] sendMessage = Encoding.UTF8.GetBytes(message);
             // Send the message
             byte[] receiveBuffer = new byte[4096];
+            var received = new MemoryStream();
             // Cancelling while waiting throws OperationCanceledException rather than returning
             // null, and the finally is not reached, so no release happens for a wait that never
             // succeeded.
@@ -85,13 +87,17 @@ namespace QuadeZo.ResMedTxLink2Communication {
                 await WebSocket.SendAsync(new ArraySegment<byte>(sendMessage), WebSocketMessageType.Text, true, cancellationToken);
 
                 // read the response
-                await WebSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer), cancellationToken);
+                WebSocketReceiveResult result;
+                do {
+                    result = await WebSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer), cancellationToken);
+                    received.Write(receiveBuffer, 0, result.Count);
+                } while (!result.EndOfMessage);
             } finally {
                 semaphore.Release();
             }
-            // The whole 4096-byte buffer is returned regardless of how many bytes arrived; unused
-            // bytes stay zero, and a reply longer than the buffer is cut off.
-            return receiveBuffer;
+            // Only the bytes of the whole reply are returned, read in 4096-byte chunks until the
+            // end of the message.
+            return received.ToArray();
         }
     }
 }
