@@ -115,7 +115,7 @@ namespace QuadeZo.ResMedTxLink2Communication {
 
             /// <summary>
             /// Compares the active therapy profile and mask type only; inactive profiles are
-            /// ignored. The active profile must resolve, otherwise calling Equals on null throws.
+            /// ignored. Returns false when the active profile or the mask sections cannot be resolved.
             /// </summary>
             public override bool Equals(object obj)
             {
@@ -123,7 +123,12 @@ namespace QuadeZo.ResMedTxLink2Communication {
                 if (item == null)
                     return false;
 
-                return GetActiveTherapyProfile().Equals(item.GetActiveTherapyProfile()) &&
+                var profile = GetActiveTherapyProfile();
+                if (profile == null || FeatureProfiles == null || FeatureProfiles.CircuitFeature == null ||
+                    item.FeatureProfiles == null || item.FeatureProfiles.CircuitFeature == null)
+                    return false;
+
+                return profile.Equals(item.GetActiveTherapyProfile()) &&
                        FeatureProfiles.CircuitFeature.MaskType == item.FeatureProfiles.CircuitFeature.MaskType;
             }
 
