@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Net.WebSockets;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -23,11 +25,22 @@ namespace QuadeZo.ResMedTxLink2Communication {
             do
             {
                 // A fresh buffer is allocated on every pass, so the callback may keep the array it
-                // is given. The buffer is always 4096 bytes, and the part after the received
-                // message is not trimmed.
+                // is given. Fragments are gathered until the end of the message, and the array
+                // holds only the received bytes.
                 var result = new byte[4096];
-                await WebSocket.ReceiveAsync(new ArraySegment<byte>(result), cancellationToken);
-                dispatchDataAction(result);
+                var message = new MemoryStream();
+                WebSocketReceiveResult received;
+                do
+                {
+                    received = await WebSocket.ReceiveAsync(new ArraySegment<byte>(result), cancellationToken);
+                    message.Write(result, 0, received.Count);
+                }
+                while (!received.EndOfMessage && received.MessageType != WebSocketMessageType.Close);
+                if (received.MessageType == WebSocketMessageType.Close)
+                {
+                    break;
+                }
+                dispatchDataAction(message.ToArray());
             }
             while (!cancellationToken.IsCancellationRequested);
         }
