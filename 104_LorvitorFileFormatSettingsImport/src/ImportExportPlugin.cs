@@ -95,8 +95,8 @@ namespace Lorvitor.FileFormatSettingsImportExportPlugin
             try
             {
                 List<MappingItem> result = new List<MappingItem>();
-                // Export walks every child node without checking Checked, unlike Import.
-                nodes.Children.ForEach(category =>
+                // Export walks only the checked child nodes, like Import.
+                nodes.Children.Where(node => node.Checked).ToList().ForEach(category =>
                 {
                     IMappingCategory mappingCategory = application.Mappings.FindCategory(category.ID);
 
