@@ -71,15 +71,20 @@ internal sealed partial class ProgressResultsPage : WizardPage
     public override bool CanCancel => false;
 
     /// <summary>
-    /// Handlers are added on each activation, so activating the page again attaches them a second
-    /// time.
+    /// Handlers are detached before they are added on each activation, so activating the page again
+    /// does not attach them a second time.
     /// </summary>
     public override void OnSetActive()
     {
         ShowDescriptionTitle();
+        worker.DoWork -= Worker_DoWork;
+        worker.RunWorkerCompleted -= Worker_RunWorkerCompleted;
         worker.DoWork += Worker_DoWork;
         worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
-        worker.RunWorkerAsync();
+        if (!worker.IsBusy)
+        {
+            worker.RunWorkerAsync();
+        }
     }
 
     private void Worker_DoWork(object sender, DoWorkEventArgs e)
@@ -95,6 +100,14 @@ internal sealed partial class ProgressResultsPage : WizardPage
     /// </summary>
     private void Worker_RunWorkerCompleted(object sender2, RunWorkerCompletedEventArgs e)
     {
+        if (e.Error != null)
+        {
+            completed = false;
+            RaiseStatusChanged();
+            MessageBox.Show(this, e.Error.Message);
+            return;
+        }
+
         statusLabel.Visible = false;
         progressBar.Visible = false;
         resultsPanel.SuspendLayout();
@@ -229,9 +242,14 @@ internal sealed partial class SignalRunPage : WizardPage
     public override void OnSetActive()
     {
         ShowDescriptionTitle();
+        worker.DoWork -= Worker_DoWork;
+        worker.RunWorkerCompleted -= Worker_RunWorkerCompleted;
         worker.DoWork += Worker_DoWork;
         worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
-        worker.RunWorkerAsync();
+        if (!worker.IsBusy)
+        {
+            worker.RunWorkerAsync();
+        }
     }
 
     private void Worker_DoWork(object sender, DoWorkEventArgs e)
@@ -248,6 +266,14 @@ internal sealed partial class SignalRunPage : WizardPage
 
     private void Worker_RunWorkerCompleted(object sender2, RunWorkerCompletedEventArgs e)
     {
+        if (e.Error != null)
+        {
+            completed = false;
+            RaiseStatusChanged();
+            MessageBox.Show(this, e.Error.Message);
+            return;
+        }
+
         statusLabel.Visible = false;
         progressBar.Visible = false;
         doneLabel.Visible = true;
