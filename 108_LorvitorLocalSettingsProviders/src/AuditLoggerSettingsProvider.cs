@@ -15,6 +15,14 @@ namespace Lorvitor.LocalSettingsProviders
 
         // local separator between fields - depends on the user settings
         private readonly string Separator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+
+        // Encloses a field in double quotes when it holds the separator, a quote or a line break.
+        private string Quote(string field)
+        {
+            if (field.Contains(Separator) || field.IndexOf('"') >= 0 || field.IndexOf('\r') >= 0 || field.IndexOf('\n') >= 0)
+                return "\"" + field.Replace("\"", "\"\"") + "\"";
+            return field;
+        }
         
         /// <summary>
         /// Constructor. Sets the connection string to the specified argument.
@@ -87,14 +95,14 @@ namespace Lorvitor.LocalSettingsProviders
                     while (reader.Read())
                     {
                         IDataRecord record = reader;
-                        StringBuilder builder = new StringBuilder(record[0].ToString());
+                        StringBuilder builder = new StringBuilder(Quote(record[0].ToString()));
                         int count = record.FieldCount;
                         // Rows with fewer than two fields are skipped, so a one-column table
                         // exports no rows even though the header would list it.
                         if (count < 2)
                             continue;
                         for (int i = 1; i < count; i++)
-                            builder.Append(Separator).Append(record[i].ToString());
+                            builder.Append(Separator).Append(Quote(record[i].ToString()));
                         yield return builder.ToString();
                     }
 
