@@ -220,7 +220,7 @@ namespace Lorvitor.PriraRa.Intermediate
             if (_activeSession == null || IntervalTooGreat(timestamp - (data.Length / 2 * _samplingInterval)))
             {
                 CreateNewSession(timestamp);
-                _lastTimeStamp = timestamp;
+                _lastTimeStamp = timestamp - ((data.Length / 2) * _samplingInterval);
                 // The session start is the time of the block's first sample, so the duration
                 // covers the whole block.
                 _startTimeStamp = timestamp - ((data.Length / 2) * _samplingInterval);
