@@ -133,7 +133,7 @@ namespace Lorvitor.PriraRa.Legacy
             var channelList = new List<LorvitorSignalInfo>(channels.Values);
             header.Signals = channelList.ToArray();
 
-            if (header.Version < 2 && header.NumDataRecords == 0)
+            if (header.Version < 2 && header.NumDataRecords == 0 && header.TotalSamplesInDataRecord() > 0)
             {
                 header.NumDataRecords = (int) ((reader.BaseStream.Length - header.DataOffset)/(header.TotalSamplesInDataRecord() * 2));
             }
@@ -182,6 +182,7 @@ namespace Lorvitor.PriraRa.Legacy
                         info.SamplingRate = reader.ReadDouble();
                         break;
                     default:
+                        ms.Seek(tagLength, SeekOrigin.Current);
                         break;
                 }
             }
