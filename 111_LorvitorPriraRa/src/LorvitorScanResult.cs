@@ -117,9 +117,9 @@ namespace Lorvitor.PriraRa
                 finally
                 {
                     reader?.Close();
-                    // This runs on every path out of the try, including continue, break and a
-                    // logged exception, so the info counts as loaded even when no file matched.
-                    _isInfoLoaded = true;
+                    // This runs on every path out of the try that opened a file, including continue,
+                    // break and a logged exception, so the info counts as loaded even when no file matched.
+                    if (reader != null) _isInfoLoaded = true;
                 }
             }
 
@@ -595,7 +595,7 @@ namespace Lorvitor.PriraRa
             if (session == null || key == null || _audioTimeMap.ContainsKey(key)) return;
 
             _audioTimeMap.Add(key, session.StartTime);
-            audioSignal.UpdateStartTime(dt);
+            audioSignal.UpdateStartTime(session.StartTime);
         }
 
         private static ISession GetSessionContaining(DateTime t, ISignal signal)
