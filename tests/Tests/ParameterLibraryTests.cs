@@ -118,7 +118,7 @@ namespace Tests
             conditions.FollowedBy(new[] { "$,Arousal" }, Lorvitor.ComponentModel.Period.LinkRelation.Any, 15);
             var text = conditions.ToString();
 
-            Assert.StartsWith("Restrict($,Sleep) and MarkerFollowedBy(Restrict($,Arousal), ", text);
+            Assert.StartsWith("MarkerStartingIn(Restrict($,Sleep)) and MarkerFollowedBy(Restrict($,Arousal), ", text);
             Assert.Contains("15", text);
         }
 

@@ -131,7 +131,7 @@ namespace Lorvitor.ParameterLibrary.Core
             }
 
             var conditions = new System.Collections.Generic.List<string>(filterArray.Length);
-            conditions.AddRange(filterArray.Select(f => f));
+            conditions.AddRange(filterArray.Select(f => string.Format("{0}({1})", filterType, f)));
             return string.Join(and, conditions);
         }
     }
