@@ -20,9 +20,9 @@ namespace Lorvitor.ParameterLibrary.Core
             Expression result = Expression.All;
             if(definition.Length > 0)
             {
-                // Rewrites "%or%" as " % " and "%and%" as " & " before splitting on '%'.
-                definition = Regex.Replace(definition, @"%\s*or\s*%", " % ");
-                definition = Regex.Replace(definition, @"%\s*and\s*%", " & ");
+                // Rewrites "% or %" as "%or%" and "% and %" as "%and%" before splitting on '%'.
+                definition = Regex.Replace(definition, @"%\s*or\s*%", "%or%");
+                definition = Regex.Replace(definition, @"%\s*and\s*%", "%and%");
 
                 // After the split, even indexes hold elements and odd indexes hold the conjunction
                 // words. Any odd part that is not exactly "or" or "and" throws.
