@@ -202,7 +202,7 @@ namespace Lorvitor.ParameterLibrary.Core
             string padding = this.Filter.Type == MarkerBasedFilter.Relation.Overlaps && this.Filter.Marker.TrimAtBoundaries
                 ? string.Format(options, "TrimBoundaries()")
                 : string.Empty;
-            return string.Format(@"{0}([{1}{2}{3}])", "Evaluate", padding, this.GetName(), this.WrapArguments());
+            return string.Format(@".{0}([{1}{2}{3}])", "Evaluate", padding, this.GetName(), this.WrapArguments());
         }
     }
 }
