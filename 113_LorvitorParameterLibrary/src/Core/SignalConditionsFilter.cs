@@ -44,6 +44,7 @@ namespace Lorvitor.ParameterLibrary.Core
         internal static IMarkerStatistics ApplyDefinition(IMarkerStatistics markers, ref string definition)
         {
             MatchCollection tokens = Regex.Matches(definition, Tokens.Channel);
+            int consumed = 0;
 
             for (int i = 0; i < tokens.Count; i++)
             {
@@ -51,11 +52,12 @@ namespace Lorvitor.ParameterLibrary.Core
                 // Each CHANNEL token starts one condition; all but the last are matched only up to
                 // the next token, so no match spans two conditions.
                 if (i < tokens.Count - 1)
-                    match = Regex.Match(definition.Substring(0, tokens[i + 1].Index), Patterns.SignalLocationAndMarkerValues);
+                    match = Regex.Match(definition.Substring(0, tokens[i + 1].Index - consumed), Patterns.SignalLocationAndMarkerValues);
                 else
                     match = Regex.Match(definition, Patterns.SignalLocationAndMarkerValues);
 
                 definition = definition.Substring(match.Length);
+                consumed += match.Length;
 
                 SignalCondition c = SignalCondition.Parse(match.Groups[Names.SignalLocation].Value);
                 // Each condition narrows the markers left by the previous one.
