@@ -252,7 +252,7 @@ namespace Lorvitor.ParameterLibrary.Core
       {
          Match match = Regex.Match(definition, Patterns.MarkerStatistics);
          IMarkerStatistics markers = MarkerBasedFilter.ApplyArrangement(stats.Markers, match.Groups["Marker"].Value);
-         string remainder = match.Groups["Marker"].Value;
+         string remainder = definition.Substring(match.Index + match.Length).TrimStart('.');
          return this.Evaluate(markers, remainder);
       }
 
@@ -275,14 +275,14 @@ namespace Lorvitor.ParameterLibrary.Core
       }
 
       /// <summary>
-      /// Returns the next token and removes it from the definition. The greedy match runs to the
-      /// last ")." in the text: "A(x).B(y).C" gives "A(x).B(y)" and leaves "C". "Total()" with no
+      /// Returns the next token and removes it from the definition. The lazy match runs to the
+      /// first ")." in the text: "A(x).B(y).C" gives "A(x)" and leaves "B(y).C". "Total()" with no
       /// trailing dot is caught by the split branch. Anything else is returned whole and empties
       /// the definition.
       /// </summary>
       private string NextToken(ref string definition)
       {
-         Match callMatch = Regex.Match(definition, "^[a-zA-Z0-9]+\\(.*\\)\\.");
+         Match callMatch = Regex.Match(definition, "^[a-zA-Z0-9]+\\(.*?\\)\\.");
          if (callMatch.Success)
          {
             string call = callMatch.Value.Substring(0, callMatch.Value.Length - 1);
@@ -357,12 +357,12 @@ namespace Lorvitor.ParameterLibrary.Core
       }
 
       /// <summary>
-      /// Any uppercase ASCII letter makes a token a method call. Only tokens with no uppercase
-      /// letter are read as properties.
+      /// An opening parenthesis makes a token a method call. Only tokens with no parenthesis
+      /// are read as properties.
       /// </summary>
       private static bool IsMethodCall(string token)
       {
-         return Regex.IsMatch(token, "[A-Z]");
+         return Regex.IsMatch(token, "\\(");
       }
 
       /// <summary>The evaluation paths a definition can take.</summary>
