@@ -53,7 +53,7 @@ namespace Lorvitor.ParameterLibrary.Models
 		/// way always carry an empty alias.
 		/// </summary>
 		private CustomParameter(MethodModel active, string name, string category, string id, string description)
-			: this(0, active, name, category, id, description)
+			: this(0, active, name, category, description, id)
 		{
 		}
 
