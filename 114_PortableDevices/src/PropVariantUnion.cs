@@ -23,8 +23,15 @@ internal struct PropVariantUnion
         // Copies the interop struct into unmanaged memory so its bytes can be reread through this
         // layout.
         IntPtr data = Marshal.AllocHGlobal(Marshal.SizeOf(propVariant));
-        Marshal.StructureToPtr(propVariant, data, false);
-        return (PropVariantUnion)Marshal.PtrToStructure(data, typeof(PropVariantUnion));
+        try
+        {
+            Marshal.StructureToPtr(propVariant, data, false);
+            return (PropVariantUnion)Marshal.PtrToStructure(data, typeof(PropVariantUnion));
+        }
+        finally
+        {
+            Marshal.FreeHGlobal(data);
+        }
 
     }
     #endregion
@@ -92,8 +99,15 @@ internal struct PropVariantUnion
         // The text is copied to COM task memory, and the variant points to that copy.
         PropVariantUnion variant = new PropVariantUnion { VarType = (short)VarEnum.VT_LPWSTR, PointerValue = Marshal.StringToCoTaskMemUni(key) };
         IntPtr data = Marshal.AllocHGlobal(Marshal.SizeOf(variant));
-        Marshal.StructureToPtr(variant, data, false);
-        return (PortableDeviceApiLib.tag_inner_PROPVARIANT)Marshal.PtrToStructure(data, typeof(PortableDeviceApiLib.tag_inner_PROPVARIANT));
+        try
+        {
+            Marshal.StructureToPtr(variant, data, false);
+            return (PortableDeviceApiLib.tag_inner_PROPVARIANT)Marshal.PtrToStructure(data, typeof(PortableDeviceApiLib.tag_inner_PROPVARIANT));
+        }
+        finally
+        {
+            Marshal.FreeHGlobal(data);
+        }
     }
     #endregion
 
