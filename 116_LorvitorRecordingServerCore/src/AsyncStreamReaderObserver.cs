@@ -263,7 +263,7 @@ namespace Lorvitor.RecordingServerCore
             {
                 Logger.Debug("Failed to start stream reader while resetting. Restarting", e);
                 _deputy?.InformConnectionInactive();
-                _startStreamTimer.Start();
+                _startStreamTimer?.Start();
                 return;
             }
 
