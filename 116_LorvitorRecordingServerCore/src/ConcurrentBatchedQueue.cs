@@ -52,10 +52,10 @@ namespace Lorvitor.RecordingServerCore
             while (!this.IsEmpty)
             {
                 T o;
-                // If another consumer empties the queue between the check and the dequeue, this
-                // can yield default.
-                this.TryDequeue(out o);
-                yield return o;
+                // If another consumer empties the queue between the check and the dequeue, nothing
+                // is yielded.
+                if (this.TryDequeue(out o))
+                    yield return o;
             }
         }
     }
