@@ -37,7 +37,16 @@ namespace Lorvitor.RecordingServerCore.Model.Bookmark
         /// </summary>
         private async void ConnectionOnBookmarksChanged(object sender, EventArgs e)
         {
-            IEnumerable<OneOf<LorvitorCloudBookmark, BookmarkDeleted, None>> list = await _connection.GetPendingBookmarks();
+            IEnumerable<OneOf<LorvitorCloudBookmark, BookmarkDeleted, None>> list;
+            try
+            {
+                list = await _connection.GetPendingBookmarks();
+            }
+            catch (Exception)
+            {
+                // Not rethrown: nothing above an async void handler can observe it.
+                return;
+            }
             foreach (OneOf<LorvitorCloudBookmark, BookmarkDeleted, None> item in list)
             {
                 ProcessBookmarkData(item);
@@ -87,7 +96,7 @@ namespace Lorvitor.RecordingServerCore.Model.Bookmark
         /// </summary>
         public async Task Save()
         {
-            foreach (IBookmark bookmark in _bookmarks.Where(l => l.Edited))
+            foreach (IBookmark bookmark in _bookmarks.Where(l => l.Edited).ToList())
             {
                 await _connection.UpdateBookMark(bookmark);
             }
