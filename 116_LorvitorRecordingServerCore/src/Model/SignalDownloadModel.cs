@@ -19,8 +19,8 @@ namespace Lorvitor.RecordingServerCore.Model
 
         /// <summary>
         /// The ranges are inclusive byte offsets. Each one starts one byte after the previous stop
-        /// and is capped at Size. Example: with Size 10 and chunkSize 4 there are 3 chunks: (0,4),
-        /// (5,9), (10,10).
+        /// and is capped at Size - 1. Example: with Size 10 and chunkSize 4 there are 3 chunks: (0,3),
+        /// (4,7), (8,9).
         /// </summary>
         public IEnumerable<(long start, long end)> ToChunks(int chunkSize)
         {
@@ -32,7 +32,7 @@ namespace Lorvitor.RecordingServerCore.Model
             return Enumerable.Range(0, chunkCount).Select(i =>
             {
                 var start = i == 0 ? 0 : stop + 1;
-                stop = Math.Min(Size, start + chunkSize);
+                stop = Math.Min(Size - 1, start + chunkSize - 1);
 
                 return (start, stop);
             });
