@@ -21,7 +21,7 @@ public class RecordingServerConfigConnection : RecordingServerConnection, IConfi
         ILogger? logger = null)
         : base(uri, recordingId, scoringId, userId, logger)
     {
-        // The logger may be null; the cascading policy's retry callback calls it without a null
+        // The logger may be null; the cascading policy's retry callback calls it with a null
         // check.
         _injectedLogger = logger;
     }
@@ -126,7 +126,7 @@ public class RecordingServerConfigConnection : RecordingServerConnection, IConfi
                                   retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)),
                                   (exception, timeSpan, retryCount, _) =>
                                   {
-                                      _injectedLogger.LogError(exception,
+                                      _injectedLogger?.LogError(exception,
                                                                "Exception caught during retry {retryCount}, waiting for {Seconds} seconds before next retry",
                                                                retryCount,
                                                                timeSpan.Seconds);
