@@ -123,6 +123,7 @@ namespace Lorvitor.RecordingServerCore
             // With no recording days at all, the analysis period falls back to Period.Any.
             var updatedPeriods = updatedAnalysisPeriods.Count > 0 ? new Periods(updatedAnalysisPeriods) : new Periods { Period.Any };
             _analysisPeriods = updatedPeriods;
+            _invalidPeriods = null;
             _connection.AnalysisPeriods = updatedPeriods;
             // Cleared before raising AnalysisPeriodsChanged so handlers see the update as
             // finished.
