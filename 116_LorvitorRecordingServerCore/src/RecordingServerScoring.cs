@@ -249,7 +249,7 @@ namespace Lorvitor.RecordingServerCore
                 var match = FindMatch(marker);
 
                 if (match != null)
-                    InternalRemove(marker);
+                    InternalRemove(match);
             }
 
             if (response.ScoringFinalized != null)
