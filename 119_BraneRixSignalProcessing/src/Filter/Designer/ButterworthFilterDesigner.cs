@@ -167,7 +167,8 @@ namespace BraneRix.SignalProcessing.Filter.Designer
             for (var k = 0; k < order; k++)
             {
                 var imrealCoeff = Math.PI / 2.0 + (2.0 * k + 1) * Math.PI / (2 * order);
-                p[k] = new Complex(-1 * wc, imrealCoeff);
+                // Holds minus the pole, so each factor [1, p] below is (s - pole).
+                p[k] = new Complex(-wc * Math.Cos(imrealCoeff), -wc * Math.Sin(imrealCoeff));
             }
             tot = new ComplexPolygon(1, 1.0);
             var tmp = new ComplexPolygon(2, 1.0);
