@@ -226,17 +226,18 @@ namespace BraneRix.SignalProcessing.Filter.Designer
             if (!CalcCharacteristics(cutoff1, cutoff2))
                 return false;
 
-            // A low-pass with a near-zero or negative DC gain counts as a failed design. A
-            // correctly designed high-pass has zero DC gain, so it is also rejected here.
-            if (DCGain.Real < 1e-10)
+            // A low-pass with a near-zero or negative DC gain, or a high-pass with a near-zero
+            // or negative high-frequency gain, counts as a failed design.
+            if ((CutoffType == FilterCutoffType.HighPass ? HFGain : DCGain).Real < 1e-10)
             {
                 return false;
             }
 
-            // Keeps only the second numerator coefficient and the first four denominator
-            // coefficients, whatever the order.
-            Numerator = new double[] { m_numCoefs[1] };
-            Denumerator = new double[] { m_denCoefs[0], m_denCoefs[1], m_denCoefs[2], m_denCoefs[3] };
+            // Keeps all order+1 numerator and order+1 denominator coefficients.
+            Numerator = new double[m_digital.ZeroCount + 1];
+            Array.Copy(m_numCoefs, Numerator, Numerator.Length);
+            Denumerator = new double[m_digital.PoleCount + 1];
+            Array.Copy(m_denCoefs, Denumerator, Denumerator.Length);
 
             return true; // ready
         }
