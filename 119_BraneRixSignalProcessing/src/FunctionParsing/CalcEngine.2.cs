@@ -1030,10 +1030,10 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             double arg;
             if (DoubleUtils.TryParseInvariant(range, out arg))
             {
-                // Rounds toward minus infinity: for negatives 1 is added before flooring the
+                // Rounds toward minus infinity: for non-integer negatives 1 is added before flooring the
                 // magnitude. Example: -2.5 gives -floor(3.5) = -3, and 2.5 gives 2.
                 double sign = (arg < 0) ? -1 : 1;
-                double add = (arg < 0) ? 1 : 0;
+                double add = (arg < 0 && arg != Math.Floor(arg)) ? 1 : 0;
                 return ((sign * Math.Floor(add + Math.Abs(arg))).ToString("0.########"));
             }
             return jf + EXCEPTION + jf;
