@@ -586,6 +586,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                         }
                         catch (System.Exception excep)
                         {
+                            fi1.ParsedFormula = null;
                             fi1.FormulaValue = excep.Message;
                             ok = false;
                         }
