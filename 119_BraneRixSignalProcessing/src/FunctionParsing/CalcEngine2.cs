@@ -122,9 +122,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         dummy += Math.Pow(inputArr[i] - xav, 4);
       }
       // Unbiased excess kurtosis: n(n + 1) / ((n - 1)(n - 2)(n - 3) s^4) times the sum of fourth
-      // deviations, minus 3(n - 1)^2 / ((n - 2)(n - 3)). The integer products are formed before
-      // the division by std makes them double.
-      dummy = (inputLen * (inputLen + 1)) / ((inputLen - 1) * (inputLen - 2) * (inputLen - 3) * std) * dummy - (3.0 * (inputLen - 1) * (inputLen - 1)) / ((inputLen - 2) * (inputLen - 3));
+      // deviations, minus 3(n - 1)^2 / ((n - 2)(n - 3)). The products are formed in double
+      // precision.
+      dummy = ((double)inputLen * (inputLen + 1)) / ((double)(inputLen - 1) * (inputLen - 2) * (inputLen - 3) * std) * dummy - (3.0 * (inputLen - 1) * (inputLen - 1)) / ((double)(inputLen - 2) * (inputLen - 3));
       return dummy.ToString();
     }
 
@@ -296,6 +296,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 			double[] data = this.processList(range);
 			Array.Sort(data);
 
+			if(data.GetLength(0) == 0)
+			{
+				return this.FormulaErrorStrings[it];
+			}
+
 			int middle = data.GetLength(0) / 2;
 
 			string result = string.Empty;
@@ -413,6 +418,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 					curLen = 0;
 				}
 			}
+			if (curLen > pos)
+			{
+				pos = curLen;
+				mode = data[data.GetLength(0) - 1];
+			}
 
 			// pos stays 0 when no value repeats, and the result is then an empty string rather
 			// than an error.
@@ -526,6 +536,10 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 			// points give rSize 0.25, and k 0.3 falls in the second interval. The local fraction
 			// is then (0.3 - 0.25) / 0.25 = 0.2, and the result is data[1] + 0.2 * (data[2] -
 			// data[1]).
+			if(dataLen == 0)
+			{
+				return this.FormulaErrorStrings[it];
+			}
 			double rSize = 1.0 / (dataLen - 1);
 			// Starts at the maximum so k = 1, which never satisfies the strict test below, returns
 			// the last point. A single point makes rSize infinite, the loop never runs, and that
@@ -583,14 +597,18 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 			{
 				if (arr[i] > x) //annoying linear interpolation type thingy
 				{
+					if (i == 0)
+					{
+						return this.FormulaErrorStrings[it];
+					}
 					int j = 0;
-					while (j + i <len && arr[j + i] == x)
+					while (i - j - 2 >= 0 && arr[i - j - 2] == x)
 					{
 						j++;
 					}
-					// i is the first index above x and j counts entries equal to x from there. The
-					// denominator reduces to len - j - 1.
-					y = (double)(i - 1) / (i + len - i - j - 1);
+					// i is the first index above x and j counts further entries equal to x below
+					// i - 1, so i - 1 - j entries are smaller than x.
+					y = (double)(i - 1 - j) / (len - 1);
 					// When x lies between two stored points, the result is linearly interpolated
 					// between i/(len - 1) and the value above. The weight is how far x sits from
 					// arr[i - 1] toward arr[i].
@@ -975,7 +993,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 			double[] xArr = this.processList(parts[1]);
 
 			len = xArr.GetLength(0);
-			if(len <= 2 || len != yArr.GetLength(0))
+			if(len < 2 || len != yArr.GetLength(0))
 			{
 				return this.FormulaErrorStrings[ir];
 			}
@@ -1225,6 +1243,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 						catch
 						{
                      //non numeric data will also throw an error
+							arg = string.Empty;
 						}
 						// Only entries that parse as numbers are kept, so the array can be shorter
 						// than the range and text or blanks do not count.
@@ -1282,6 +1301,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 						}
 						catch
 						{
+							arg = string.Empty;
 						}
 
 						// Every non-empty entry is kept here. Text that is neither the matched
