@@ -15,7 +15,7 @@ namespace BraneRix.SignalProcessing.Interpolation
             Matrix M2 = new Matrix(yVals.Length, 1);
             for (int i = 0; i < xVals.Length; i++)
             {
-                if (yVals[i] <= 0) continue;
+                if (yVals[i] <= 0) { M1[0, i] = 0d; M1[1, i] = 0d; continue; }
                 // Row 1 of M1 holds x and M2 holds ln y, so ln y = ln a + b x becomes a linear
                 // fit.
                 M1[1, i] = xVals[i];
