@@ -40,8 +40,8 @@ namespace BraneRix.SignalProcessing.Spectral
       public Spectrum Forward(double[] data)
       {
          // No fixed size is passed, so the input is padded to the next power of two of its own
-         // length, not to 2^order, even though the order is still passed to the transform.
-         return ForwardFixedSize(data, mu, null);
+         // length, and the transform order is taken from that same length.
+         return ForwardFixedSize(data, LengthToOrder(data.Length), null);
       }
 
       /// <summary>
