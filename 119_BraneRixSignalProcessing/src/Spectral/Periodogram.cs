@@ -54,7 +54,7 @@ namespace BraneRix.SignalProcessing.Spectral
          // Segment length 2^order, and na is the hop between segments. For example, order 8 with
          // 0.5 overlap gives 256 and 128.
          nb = FFT.OrderToLength(mz);
-         na = (int)(nb * (1-my));
+         na = Math.Max(1, (int)(nb * (1-my)));
          nc = new FFT(fftOrder);
       }
 
