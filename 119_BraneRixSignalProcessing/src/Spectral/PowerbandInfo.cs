@@ -205,15 +205,15 @@ namespace BraneRix.SignalProcessing.Spectral
          else
          {
             // scale the powerband to the range 0-1.
-            p1 = (magnitude[high1] * (high-low));
+            p1 = (magnitude[Math.Min(high1, magnitude.Length - 1)] * (high-low));
          }
 
          if (powerbandInfo.Relative)
          {
             p1 = (p1/Maths.Sum((DoubleVector)magnitude));
-            // Doubled because the total sums both halves of a full spectrum while the band covers
+            // Doubled only for a full spectrum, whose total sums both halves while the band covers
             // only one half.
-            return p1 * 2;
+            return fullSpectrum ? p1 * 2 : p1;
          }
          else
          {
