@@ -46,8 +46,8 @@ namespace BraneRix.SignalProcessing.Spectral
             offset += overlapSize;
          }
 
-         // Divides by noAverages-1, not noAverages. With a single segment this divides by zero.
-         avPsd = avPsd / (integratedWindow * (noAverages - 1));
+         // Divides by the number of averaged segments.
+         avPsd = avPsd / (integratedWindow * noAverages);
 
          return createSingleSidedPower(avPsd, samplingRate);
       }
@@ -89,9 +89,9 @@ namespace BraneRix.SignalProcessing.Spectral
             offset += overlapSize;
          }
 
-         // Uses the same noAverages-1 divisor as the auto-spectrum, so the scale cancels in the
+         // Uses the same noAverages divisor as the auto-spectrum, so the scale cancels in the
          // coherence ratio.
-         averageCspsd = averageCspsd / (integratedWindow * (noAverages - 1));
+         averageCspsd = averageCspsd / (integratedWindow * noAverages);
 
          return createSingleSidedCsd(averageCspsd, samplingRate);
       }
