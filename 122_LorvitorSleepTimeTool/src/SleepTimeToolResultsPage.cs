@@ -44,7 +44,7 @@ namespace Lorvitor.SleepTimeTool
 		private void OnRunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
 		{
 			flowLayoutPanel2.Visible = false;
-			completedLabel.Text = Strings.SleepTimeToolComplete;
+			completedLabel.Text = e.Error != null ? e.Error.Message : Strings.SleepTimeToolComplete;
 		}
 
 		private void OnDoWork( object sender, DoWorkEventArgs doWorkEventArgs )
