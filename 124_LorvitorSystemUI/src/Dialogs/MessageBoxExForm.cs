@@ -177,12 +177,12 @@ namespace Lorvitor.SystemUI.Dialogs
             // designer size under the new cap.
             if (lines == null) return;
 
-            var longestLength = lines.Max(x => x.Length);
+            var longestLength = lines.Max(x => TextRenderer.MeasureText(x, MessageBoxEx.Font).Width);
 
             var minWidth = TextRenderer.MeasureText(caption, SystemFonts.CaptionFont).Width;
 
-            // Takes the larger of the longest line's length plus 15 and the caption's measured
-            // width. For example, a 40-character longest line and a caption measuring 120 give w =
+            // Takes the larger of the longest line's measured width plus 15 and the caption's measured
+            // width. For example, a longest line measuring 40 and a caption measuring 120 give w =
             // 120. The text is then measured at that width to get the height it wraps to.
             var w = Math.Max(longestLength + 15, minWidth);
 
