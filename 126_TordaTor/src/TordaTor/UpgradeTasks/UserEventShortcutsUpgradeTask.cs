@@ -27,8 +27,8 @@ namespace TordaTor.UpgradeTasks
 
         private void ImportEventGroups()
         {
-            // No SetDatabases call comes first, so this Load uses the database left active by
-            // ImportEventClasses, which is NewDb.
+            // The old database is made active first, so this Load reads the old groups.
+            SettingsPropertiesManager.SetDatabases(OldDb, null);
             var oldEventGroups = SettingsPropertiesManager.Load("EventGroup", string.Empty);
 
             SettingsPropertiesManager.SetDatabases(NewDb, null);
