@@ -115,8 +115,8 @@ namespace BraneRix.Viewer.CommandLineHandlers.LorvitorCommandLineHandler
 			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_EKG, "EKG", "V", true));
 			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_EMG, "EMG", "V", true));
 			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_Submental, "EMG.Submental-Chin", "V", true));
-			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegRight, "EMG.Tibialis-Leg.Left", "V", true));
-			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegLeft, "EMG.Tibialis-Leg.Right", "V", true));
+			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegRight, "EMG.Tibialis-Leg.Right", "V", true));
+			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegLeft, "EMG.Tibialis-Leg.Left", "V", true));
 			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegBoth, "EMG.Tibialis-Leg", "V", true));
 			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_Thermocouple, SignalTypes.Thermocouple.ToString(), "V", false));
 			this.AddIfNew(channels, new EXGChannel(Strings.SignalLabel_Cheek, "EMG.Masseter", "V", true));
