@@ -219,11 +219,11 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
         static void InitializeConsoleApplication(LorvitorCommandContext context)
         {
             // The named mutex makes concurrent CLI processes build their application one at a
-            // time. The wait is capped at 60000 ms (60 s), and its result is not checked, so after
-            // a timeout initialization still goes ahead.
+            // time. The wait is capped at 60000 ms (60 s); after a timeout initialization still
+            // goes ahead, and the mutex is released only if it was acquired.
             using (var appMutex = new Mutex(false, "DalbevikCliMutex"))
             {
-                appMutex.WaitOne(60000);
+                bool acquired = appMutex.WaitOne(60000);
                 try
                 {
                     var app = new Application(false);
@@ -234,7 +234,10 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
                 }
                 finally
                 {
-                    appMutex.ReleaseMutex();
+                    if (acquired)
+                    {
+                        appMutex.ReleaseMutex();
+                    }
                 }
             }
         }
