@@ -84,11 +84,10 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             while (true)
             {
                 string input = Console.ReadLine();
-                // A null line, which means end of input, is skipped rather than ending the loop,
-                // so the loop keeps reading; only quit or exit ends it.
+                // A null line, which means end of input, ends the loop just as quit or exit do.
                 if (input == null)
                 {
-                    continue;
+                    break;
                 }
 
                 // ParseCommand never returns null; parse failures come back as UnknownCommand.
