@@ -26,8 +26,8 @@ namespace Lorvitor.SelveZa.Models
 
             var recordings = indexer.LibraryManager.GetLastScanTime(group.GetIdAsString());
 
-            // The format uses hh, a 12-hour clock with no AM/PM marker, so 14:00 prints as 02:00.
-            System.Console.WriteLine(string.Format("LastScanTime: {0:yyyy-MM-dd hh:mm:ss.fff}", recordings));
+            // The format uses HH, a 24-hour clock, so 14:00 prints as 14:00.
+            System.Console.WriteLine(string.Format("LastScanTime: {0:yyyy-MM-dd HH:mm:ss.fff}", recordings));
             return Task.CompletedTask;
         }
     }
