@@ -17,8 +17,13 @@ namespace Lorvitor.SelveZa.Models
         public Task Run(IRecordingIndexer indexer)
         {
             var group = indexer.LibraryManager.GetGroupByPath(Path);
+            if (group == null)
+            {
+                System.Console.WriteLine("No group located at " + Path);
+                return Task.CompletedTask;
+            }
 
-            // An unknown path throws here because group is null.
+            // An unknown path has been reported above, so group is not null here.
             System.Console.WriteLine(indexer.LibraryManager.GetIsGroupBusy(group.GetIdAsString()));
             return Task.CompletedTask;
         }
