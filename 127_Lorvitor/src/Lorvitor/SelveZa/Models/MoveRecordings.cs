@@ -40,7 +40,9 @@ namespace Lorvitor.SelveZa.Models
 
             BaseLibrarySet fromGroup = indexer.LibraryManager.GetGroupByPath(FromGroupPath);
             var toGroup = indexer.LibraryManager.GetGroupByPath(ToGroupPath);
-            // Neither group is null-checked, so an unknown destination path throws here.
+            if (toGroup == null)
+            { System.Console.WriteLine("No group found for path " + ToGroupPath); return; }
+            // The source group is not null-checked here.
             toGroup.MoveRecordings(Workspace, recordings, fromGroup);
         }
     }
