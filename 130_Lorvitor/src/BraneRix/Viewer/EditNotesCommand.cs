@@ -111,7 +111,7 @@ namespace BraneRix.Viewer
          }
          set
          {
-             _button.Visible = false;
+             _button.Visible = value;
          }
       }
 
