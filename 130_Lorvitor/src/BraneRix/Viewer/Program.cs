@@ -130,7 +130,7 @@ namespace BraneRix.Viewer
 			catch (Exception ex)
 			{
 				_logger.Error("Error initiallizing application", ex);
-
+				return false;
 			}
 
 			return true;
