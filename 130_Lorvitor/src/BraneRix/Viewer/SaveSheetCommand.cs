@@ -14,13 +14,18 @@ namespace BraneRix.Viewer
     public class SaveSheetCommand : MenuCommand   
     {
         /// <summary>
-        /// Never assigned in the constructor, so this command does not drive the button it is
-        /// given.
+        /// Toolbar button that runs this command and follows its enabled state.
         /// </summary>
         ToolStripButton _button;
         public SaveSheetCommand(ToolStripMenuItem menuItem, ToolStripButton button)
             : base(menuItem)
         {
+            _button = button;
+            if (_button != null)
+            {
+                _button.Enabled = base.Enabled;
+                _button.Click += delegate { menuItem.PerformClick(); };
+            }
         }
 
         protected override System.Threading.Tasks.Task Execute(IWorkspace workspace)
@@ -89,6 +94,10 @@ namespace BraneRix.Viewer
             set
             {
                 base.Enabled = value;
+                if (_button != null)
+                {
+                    _button.Enabled = value;
+                }
             }
         }
         #endregion
