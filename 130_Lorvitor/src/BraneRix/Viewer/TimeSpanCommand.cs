@@ -96,6 +96,12 @@ namespace BraneRix.Viewer
 
 		private void OnSheetLoadComplete(object sender, SignalSheetArgs args)
 		{
+			ISignalSheet sheet = Manager.Workspace.ActiveSignalSheet;
+			if (sheet != null && sheet.TimeAxis != null)
+			{
+				sheet.TimeAxis.AxisSpanChanged -= new EventHandler<AxisSpanArgs>(OnTimeAxisSpanChanged);
+				sheet.TimeAxis.AxisSpanChanged += new EventHandler<AxisSpanArgs>(OnTimeAxisSpanChanged);
+			}
 			UpdateUI();
 		}
 
