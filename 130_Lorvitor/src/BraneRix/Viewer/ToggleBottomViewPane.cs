@@ -85,7 +85,7 @@ namespace BraneRix.Viewer
           // Keeps the separator visible only while the button is, so no stray divider remains.
           _seperator.Visible = _button.Visible;
           if (isSignalSheet && workspace.IsLoaded &&
-            workspace.ActiveSignalSheet.IsLoaded)
+            workspace.ActiveSignalSheet.IsLoaded && workspace.ActiveSignalSheet.SignalCanvas != null)
          {
             Enabled = true;
          }
