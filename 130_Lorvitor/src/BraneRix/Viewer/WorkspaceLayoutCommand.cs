@@ -138,6 +138,7 @@ namespace BraneRix.Viewer
 			else
 			{
 				_workspacelayoutItems.Remove(asLoadedMenuItem);
+				asLoadedMenuItem = null;
 			}
 			// Reset needs a loaded layout to go back to.
 			if (loaded == null)
