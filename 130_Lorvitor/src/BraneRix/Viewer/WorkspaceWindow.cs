@@ -413,6 +413,7 @@ namespace BraneRix.Viewer
                 // Pending online updates, playback, data timers and sound are stopped first, so no
                 // tick reaches the recording while it is being closed.
                 _onlineStatusUpdatePending = false;
+                System.Windows.Forms.Application.Idle -= OnAppIdle;
                 StopPlaybackTimer();
                 StopUpdateDataTimer();
 
@@ -4349,7 +4350,7 @@ namespace BraneRix.Viewer
             // Sound starts only when no sound player exists yet and the current device is not
             // recording. It starts at the workspace sync time, and CorrectSoundPlayTime keeps it
             // aligned after that.
-            if (_soundPlayer == null && !_workspace.CurrentDevice.IsRecording())
+            if (_soundPlayer == null && (_workspace.CurrentDevice == null || !_workspace.CurrentDevice.IsRecording()))
             {
                 _soundPlayer = new SoundPlayer(_workspace.Recording.Signals);
                 _soundPlayer.Start(_workspace.SyncTime);
