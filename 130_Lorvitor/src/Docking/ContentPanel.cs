@@ -275,6 +275,8 @@ namespace Docking {
 			base.OnSizeChanged(e);
 			
 			// While the flag is set, every resize splits the space evenly again.
+			if (_splitSizeUpdatePending && _tabs.Count < 2)
+				UpdateSplitSizesAfterLoading ();
 			if (_splitSizeUpdatePending) {
 				DockingTab tab = _tabs [1];
 				if (tab.RightSideLink) {
@@ -283,6 +285,8 @@ namespace Docking {
 				else {
 					tab.ContentControl.Height = (Height - _splitter.Height)/2;
 				}
+				if (Visible)
+					UpdateSplitSizesAfterLoading ();
 			}
 			Update();
 		}
