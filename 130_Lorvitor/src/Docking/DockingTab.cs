@@ -396,6 +396,8 @@ namespace Docking
 			get { return _sheet; }
 			set
 			{
+				if (_sheet != null)
+					_sheet.SheetTabPropertiesChanged -= OnSheetTabPropertiesChanged;
 				_sheet = value;
 				_sheet.SheetTabPropertiesChanged += OnSheetTabPropertiesChanged;
 			}
