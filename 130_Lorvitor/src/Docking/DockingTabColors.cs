@@ -27,6 +27,7 @@ namespace Docking
 			_activeTextColor = other._activeTextColor;
 			_borderColor = other._borderColor;
 			_textColor = other.TextColor;
+			_glow = other._glow;
 		}
 
 		public DockingTabColors Clone()
