@@ -51,9 +51,9 @@ namespace Docking
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            // Dragging starts only within 3 pixels of the left edge, measured on X in both
-            // orientations.
-            if (e.X < 3)
+            // Dragging starts only within 3 pixels of the leading edge, measured on X for a
+            // vertical splitter and on Y for a horizontal one.
+            if ((_splitterPos == SplitterPos.Vertical ? e.X : e.Y) < 3)
             {
                 if (_splitterPos == SplitterPos.Vertical)
                 {
