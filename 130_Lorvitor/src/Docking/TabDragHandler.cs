@@ -157,17 +157,17 @@ namespace Docking {
 
 			bool bottomDock = false;
 			bool rightDock = false;
-			if (_container == null)	{
-				return;
+			if (_container != null)	{
+				Point containerPos =  _container.PointToClient(screenPos);
 			}
-			Point containerPos =  _container.PointToClient(screenPos);
 			
-			bottomDock = _bottomDockNotifyForm != null && _bottomDockNotifyForm.Visible;
-			rightDock = _rightDockNotifyForm != null && _rightDockNotifyForm.Visible;
+			bottomDock = _container != null && _bottomDockNotifyForm != null && _bottomDockNotifyForm.Visible;
+			rightDock = _container != null && _rightDockNotifyForm != null && _rightDockNotifyForm.Visible;
 
-            // Links are cleared before every drop or cancel path, so a tab is never left linked to
-            // its old split partner.
-            _container.TabManager.RemoveTabLinks(DraggedTab);
+            // While a container is set, links are cleared before every drop or cancel path, so a tab
+            // is never left linked to its old split partner.
+            if (_container != null)
+                _container.TabManager.RemoveTabLinks(DraggedTab);
 
 			if (action == DragAction.Drop) {
 
