@@ -379,7 +379,18 @@ namespace Docking
                 if (_orientation != value)
                 {
                     _orientation = value;
+                    SlidePanel oldPanel = _slidePanel;
                     CreateSlidePanel();
+                    if (oldPanel != null)
+                    {
+                        foreach (TaskWindowEntry entry in _entries)
+                        {
+                            if (entry.Content != null)
+                                entry.Content.Parent = _slidePanel;
+                        }
+                        oldPanel.VisibleChanged -= OnSlidePanelVisibleChanged;
+                        oldPanel.Dispose();
+                    }
                 }
             }
         }
