@@ -97,7 +97,14 @@ namespace Lorvitor.Dalbevik
             if (!check.UpgradeRequired)
             {
                 _logger.Info("Upgrades not required - installing files to final locations");
-                InstallIncomingFiles(true);
+                try
+                {
+                    InstallIncomingFiles(true);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 CleanUp();
                 return true;
             }
@@ -622,7 +629,8 @@ namespace Lorvitor.Dalbevik
                 var lastPath = Path.Combine(new[] { Environment.ExpandEnvironmentVariables(PathInfo.DefaultAllUserSettingsPath) });
 
                 // This enumeration throws if the incoming DB folder is missing. The catch below
-                // logs the error and skips the report folders as well.
+                // logs the error and skips the report folders as well; any other failure is
+                // passed on to the caller.
                 foreach (var path in Directory.EnumerateFiles(IncomingDatabasePath, "*.ndb"))
                 {
                     var pi = new FileInfo(path);
@@ -654,6 +662,10 @@ namespace Lorvitor.Dalbevik
             catch (Exception exception)
             {
                 _logger.Error(freshInstall ? "Error encountered during attempt to revert to fresh install state. Application may be unstable." : "Error encountered while attempting to move final files to install locations.", exception);
+                if (Directory.Exists(IncomingDatabasePath))
+                {
+                    throw;
+                }
             }
         }
 
