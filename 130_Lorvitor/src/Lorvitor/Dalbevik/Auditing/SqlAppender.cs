@@ -84,7 +84,7 @@ public static class SqlAppender
     {
         if (!File.Exists(filename))
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(filename));
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filename)));
             using (File.Create(filename))
             {
             }
