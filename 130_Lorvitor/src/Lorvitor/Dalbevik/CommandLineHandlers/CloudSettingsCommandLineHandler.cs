@@ -37,8 +37,12 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
             return false;
          }
 
-         // Only the first element is checked for length, so a single "/settings" argument with
-         // nothing after it throws here instead of returning false.
+         // A single "/settings" argument with nothing after it returns false.
+         if (args.Length < 2)
+         {
+            return false;
+         }
+
          var arg = args[1];
          return arg != null && arg.StartsWith(ArgumentPrefix);
       }
