@@ -121,7 +121,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.ConfigurePatientInfoCommandLineH
 
             Validation.CreateIf(HasHeight,
                HasHeight &&
-               Root.Patient.HeightWithUnit.Unit.ToLower().Equals("cm",
+               string.Equals(Root.Patient.HeightWithUnit.Unit, "cm",
                   StringComparison.OrdinalIgnoreCase),
                "Height must be given in cm"),
 
@@ -131,7 +131,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.ConfigurePatientInfoCommandLineH
 
             Validation.CreateIf(HasWeight,
                HasWeight &&
-               Root.Patient.WeightWithUnit.Unit.ToLower().Equals("kg",
+               string.Equals(Root.Patient.WeightWithUnit.Unit, "kg",
                   StringComparison.OrdinalIgnoreCase),
                "Weight must be given in kg")
          }.ToValidation(separator);
@@ -248,13 +248,12 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.ConfigurePatientInfoCommandLineH
       public double Value { get; set; }
 
       /// <summary>
-      /// Converts to metres. The switch matches case-sensitively and any other unit divides by 1,
-      /// so "CM", which passes validation, is not converted: 180 stays 180.
+      /// Converts to metres. The switch ignores case and any other unit divides by 1.
       /// </summary>
       public double AsBaseIso()
       {
          var multiplier = 1;
-         switch (Unit)
+         switch (Unit?.ToLowerInvariant())
          {
             case "m":
                multiplier = 1;
