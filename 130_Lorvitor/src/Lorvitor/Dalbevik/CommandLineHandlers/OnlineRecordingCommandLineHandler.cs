@@ -30,12 +30,12 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
             return false;
          }
 
-         if (args[0] != "/online")
+         if (args[0] != "/online" || args.Length < 2)
          {
             return false;
          }
 
-         // Reading the second element throws when "/online" is the only argument.
+         // The second element is read only when "/online" has an argument after it.
          var arg = args[1];
          return arg != null && arg.StartsWith(ArgumentPrefix);
       }
@@ -74,9 +74,9 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
          var connectionLayer = new ConnectionLayer(connection);
 
          // The token refresh is built as a cold task so the adapter receives it before it starts.
-         // Because the lambda is async, the Task completes at the first await, not when the token
-         // arrives. Errors are only logged, so activation still reports success.
-         var task = new Task(async () =>
+         // The async lambda is unwrapped, so the Task completes when the token arrives.
+         // Errors are only logged, so activation still reports success.
+         var startTask = new Task<Task>(async () =>
          {
             try
             {
@@ -87,12 +87,13 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
                _logger.Error("Exception caught when updating access token", e);
             }
          });
+         var task = startTask.Unwrap();
          var onlineRecordingAdapter = new LorvitorCloudOnlineRecordingAdapter(connection,
             res.RecordingId,
             scoringId,
             task);
 
-         task.Start();
+         startTask.Start();
 
          // When a local folder for this recording already exists it is opened as an in-lab scan
          // result; otherwise nothing is set pending and the online start page is shown.
