@@ -296,6 +296,10 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                RemoveAndDisposeOfSpinner();
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
@@ -361,8 +365,10 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
         private void TimerOnTick(object sender, EventArgs e)
         {
             rotationAngle += Rotation;
-            // Each tick allocates a new bitmap; the old one is not disposed here.
+            // Each tick allocates a new bitmap; the previous one is disposed once replaced.
+            var previousImage = PictureBox.Image;
             PictureBox.Image = RotateImage(_image, rotationAngle);
+            previousImage?.Dispose();
         }
 
         private Image RotateImage(Image image, float angle)
