@@ -88,9 +88,9 @@ namespace Lorvitor.Dalbevik.Commands
 
                 foreach (ISheetTemplate template in app.Templates.SheetTemplates)
                 {
-                    // Grid templates are not overview sheets, so they match here as well as in the
-                    // grid group below.
-                    if (!template.IsOverviewSheet)
+                    // Grid templates are not overview sheets, so they are excluded here and listed
+                    // only in the grid group below.
+                    if (!template.IsOverviewSheet && !template.IsGridSheet)
                     {
                         ToolStripMenuItem sheetItem = new ToolStripMenuItem(template.Name);
 
@@ -308,7 +308,10 @@ namespace Lorvitor.Dalbevik.Commands
                 ISheetTemplate template = Manager.Workspace.Application.Templates.FindTemplate(guid);
 
                 // FindTemplate can return null, as the rename and delete handlers allow for, and
-                // here it would throw.
+                // then the entry is ignored.
+                if (template == null)
+                    return;
+
                 ISheet sheet = template.CreateSheet(Manager.Workspace);
 
                 if (sheet != null)
