@@ -132,6 +132,7 @@ namespace Lorvitor.Dalbevik.Commands
 				base.Enabled = value;
 				_toolStripMenuCloseButton.Visible = value;
 				_bottomCloseButton.Enabled = value;
+				_bottomCloseButton.Visible = true;
                
             }
 		}
