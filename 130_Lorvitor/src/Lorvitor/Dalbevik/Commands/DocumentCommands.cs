@@ -163,7 +163,7 @@ namespace Lorvitor.Dalbevik.Commands
                 _workspacelayoutItems.RemoveAt(0);
             }
 
-            if (assignPerspective != null)
+            if (!hasActive && assignPerspective != null)
             {
                 _workspacelayoutItems.Add(assignPerspective);
                 assignPerspective.DropDownItems.Add(_savePerspectiveCommand);
