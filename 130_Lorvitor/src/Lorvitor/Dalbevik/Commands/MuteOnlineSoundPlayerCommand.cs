@@ -44,6 +44,12 @@ namespace Lorvitor.Dalbevik.Commands
 
         private void OnWorkspaceClosing(object sender, WorkspaceArgs e)
         {
+            if (_audioSignal != null)
+            {
+                _audioSignal.SessionCreated -= OnAudioSessionCreated;
+                _audioSignal = null;
+            }
+
             // With no recording there is no SignalAdded subscription to remove, and the button is
             // left as it is.
             if (_workspace?.Recording == null)
@@ -69,7 +75,7 @@ namespace Lorvitor.Dalbevik.Commands
         private void OnSignalAdded(object sender, SignalEventArgs e)
         {
             // Only the first audio signal is tracked. Later audio signals are ignored until this
-            // field is cleared, and nothing here clears it.
+            // field is cleared when the workspace closes.
             if (_audioSignal != null)
             {
                 return;
@@ -116,14 +122,13 @@ namespace Lorvitor.Dalbevik.Commands
             var audioSignal = workspace.Recording?.Signals?[SignalTypes.Audio];
             var hasAudioSessions = audioSignal != null && audioSignal.Sessions.Count > 0;
 
-            Visible = true;
-            Enabled = hasAudioSessions;
-
-            // The image and tooltip are set on the UI thread because device and session events may
-            // arrive on other threads.
+            // The visibility, enabled state, image and tooltip are set on the UI thread because
+            // device and session events may arrive on other threads.
             var appService = (IAppService) Manager.Workspace.GetService(typeof(IAppService));
             appService.MainForm.InvokeIfRequired(() =>
             {
+                Visible = true;
+                Enabled = hasAudioSessions;
                 _button.Image = _container.Muted ? Images.sound_mute : Images.sound_on;
                 _button.ToolTipText = _container.Muted ? Strings.UnmuteAudio : Strings.MuteAudio;
             });
