@@ -43,13 +43,14 @@ namespace Lorvitor.Dalbevik.Commands
                 var signalSheet = Manager.Workspace.ActiveSignalSheet;
                 var views = Manager.Workspace.ToolViews.GetViews(signalSheet);
                 // For a single-instance view that is already on the active sheet, the click does
-                // nothing and _clickItem is not cleared.
+                // nothing and _clickItem is cleared.
                 if (plugin.SingleInstance)
                 {
                     foreach (var toolViewPlugin in views)
                     {
                         if (toolViewPlugin.ID == plugin.ID)
                         {
+                            _clickItem = null;
                             return;
                         }
                     }
