@@ -101,9 +101,6 @@ namespace Lorvitor.Dalbevik.Commands
             {
                 Visible = false;
             }
-            // This assignment runs last, so the button always ends up hidden whatever the
-            // recording state.
-            Visible = false;
         }
 
         public override bool Checked
