@@ -23,6 +23,7 @@ namespace Lorvitor.Dalbevik.Controls
         private readonly string _retryingText;
         private readonly int _retryTextLength;
         private readonly bool _showText;
+        private int _statusVersion;
         private const int ImageWidth = 24;
 
         /// <summary>
@@ -64,6 +65,7 @@ namespace Lorvitor.Dalbevik.Controls
 
         public void Update(ConnectionStatus status)
         {
+            _statusVersion++;
             switch (status)
             {
                 case ConnectionStatus.Saving:
@@ -96,9 +98,9 @@ namespace Lorvitor.Dalbevik.Controls
                         Text = _savedText;
                         Width = _savedTextLength;
 
-                        // Fire-and-forget: a later status arriving within three seconds is still
-                        // overwritten when this delay ends.
-                        Task.Run(ClearTextAfterDelay);
+                        // Fire-and-forget: a later status arriving within three seconds is kept
+                        // when this delay ends.
+                        _ = ClearTextAfterDelay();
                     }
                     else
                     {
@@ -140,14 +142,15 @@ namespace Lorvitor.Dalbevik.Controls
 
         private async Task ClearTextAfterDelay()
         {
+            int version = _statusVersion;
             await Task.Delay(TimeSpan.FromSeconds(3));
             // The continuation can resume on a thread-pool thread, so UI changes are marshalled
             // through Parent; Parent must be non-null by then.
             if (Parent.InvokeRequired)
             {
-                Parent.BeginInvoke((Action)(() => ClearText()));
+                Parent.BeginInvoke((Action)(() => { if (version == _statusVersion) ClearText(); }));
             }
-            else
+            else if (version == _statusVersion)
             {
                 ClearText();
             }
