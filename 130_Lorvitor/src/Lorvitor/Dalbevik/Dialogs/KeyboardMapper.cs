@@ -301,9 +301,15 @@ namespace Lorvitor.Dalbevik.Dialogs
 				_currentMapping = Keys.None;
 				_assignKeyButton.Enabled = false;
 			}
-			else
+			else if (change)
 			{
 				_assignKeyButton.Enabled = true;
+				ClearErrorLabel ();
+			}
+			else
+			{
+				_currentMapping = Keys.None;
+				_assignKeyButton.Enabled = false;
 				ClearErrorLabel ();
 			}
 
