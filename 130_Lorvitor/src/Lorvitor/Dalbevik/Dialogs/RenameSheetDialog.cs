@@ -29,6 +29,7 @@ namespace Lorvitor.Dalbevik.Dialogs
 
 		protected override void OnLoad (EventArgs e)
 		{
+			base.OnLoad (e);
 			// Focuses the name box so the user can type right away.
 			_sheetNameBox.Focus ();
 		}
