@@ -208,7 +208,16 @@ namespace Lorvitor.Dalbevik.Dialogs
             _userNamePanel.Enabled = _passwordPanel.Enabled = _signInPanel.Enabled = false;
 
             // Resumes on the UI thread, so the control updates below run there.
-            var valid = await _checkUserCredentialsAsync(_userNameTextBox.Text, _passwordTextBox.Text);
+            bool valid;
+            try
+            {
+                valid = await _checkUserCredentialsAsync(_userNameTextBox.Text, _passwordTextBox.Text);
+            }
+            catch (Exception ex)
+            {
+                _logger.Error("Credential check failed.", ex);
+                valid = false;
+            }
 
             _spinnerPictureBox.Visible = false;
             if (valid)
