@@ -149,7 +149,11 @@ namespace Lorvitor.Dalbevik.Docking
             }
             else
             {
-                // With one tab left, the split closes by collapsing Panel2.
+                // With one tab left, its content moves to Panel1 and the split closes by collapsing Panel2.
+                if (_tabs[0].ContentControl.Parent == Panel2)
+                {
+                    Panel1.Controls.Add(_tabs[0].ContentControl);
+                }
                 Panel2Collapsed = true;
                 if (Panel2.Controls.Contains(tab.ContentControl))
                 {
