@@ -112,7 +112,7 @@ namespace Lorvitor.Dalbevik.Docking
         /// </summary>
         private ContentPanel GetOwnerPanel(DockingTab tab)
         {
-            foreach (var control in Controls)
+            foreach (var control in _mainContentPanel.Controls)
             {
                 var panel = control as ContentPanel;
                 if (panel != null && panel.ContainsTab(tab))
@@ -207,13 +207,13 @@ namespace Lorvitor.Dalbevik.Docking
                                               : TabManager.ActiveTab.LinkedTab);
             }
 
-            foreach (Control panel in _mainContentPanel.Controls)
+            // Runs over a copy: SendToBack reorders the collection.
+            foreach (Control panel in _mainContentPanel.Controls.Cast<Control>().ToArray())
             {
                 if (panel is ContentPanel && panel != activeContentPanel)
                 {
                     panel.SendToBack();
                     panel.Visible = false;
-                    break;
                 }
             }
         }
@@ -274,7 +274,7 @@ namespace Lorvitor.Dalbevik.Docking
             {
                 // Content lives in Panel1 or Panel2, so the ContentPanel is two parents up. Null
                 // when no tab is active or the content is detached.
-                return TabManager.ActiveTab?.ContentControl.Parent?.Parent as ContentPanel;
+                return TabManager.ActiveTab?.ContentControl?.Parent?.Parent as ContentPanel;
             }
         }
 
