@@ -806,16 +806,13 @@ namespace Lorvitor.Dalbevik.Docking
                                 linkTab?.SetLink(null, false, false);
                                 if (signalTab is null)
                                 {
-                                    ResumeAnimation();
                                     // When either tab is missing, the remaining side's link is
-                                    // cleared and the whole update stops, so later sheets are not
-                                    // processed.
-                                    return;
+                                    // cleared and processing moves on to the next sheet.
+                                    continue;
                                 }
 
                                 signalTab.SetLink(null, false, false);
-                                ResumeAnimation();
-                                return;
+                                continue;
                             }
                             else
                             {
