@@ -13,10 +13,10 @@ public struct WindowsMessages
     /// <summary>
     /// Keydown type message.
     /// </summary>
-    public const int WM_KEYDOWN = 0x000001ff;
+    public const int WM_KEYDOWN = 0x00000100;
 
     /// <summary>
     /// Keyup type message.
     /// </summary>
-    public const int WM_KEYUP = 0x000002ff;
+    public const int WM_KEYUP = 0x00000101;
 }
