@@ -245,9 +245,9 @@ namespace Lorvitor.Dalbevik
 			}
 			catch ( Exception ex )
 			{
-				// A thrown exception is only logged and initialization continues. Only an explicit
-				// false result stops startup.
+				// A thrown exception is logged and, like an explicit false result, stops startup.
 				_logger.Error( "Error initializing data", ex );
+				return false;
 			}
 
 			try
