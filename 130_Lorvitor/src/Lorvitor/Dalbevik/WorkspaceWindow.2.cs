@@ -144,7 +144,7 @@ namespace Lorvitor.Dalbevik
 
                     // Window bounds are saved and the application shut down only when this was the
                     // last workspace.
-                    if (this._application.Workspaces.Length == 0 && !Constants.Settings.AdminMode)
+                    if (this._application.Workspaces.Length == 0)
                     {
                         if (!Constants.Settings.AdminMode)
                         {
