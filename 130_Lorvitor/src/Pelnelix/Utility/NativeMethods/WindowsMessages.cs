@@ -8,7 +8,7 @@ namespace Pelnelix.Utility.NativeMethods
 	public struct WindowsMessages
 	{
 		public const Int32 WM_NCHITTEST = 0x84;
-		public const Int32 WM_KEYDOWN = 0x01FF;
-		public const Int32 WM_KEYUP = 0x02FF;
+		public const Int32 WM_KEYDOWN = 0x0100;
+		public const Int32 WM_KEYUP = 0x0101;
 	}
 }
