@@ -312,13 +312,13 @@ namespace Lorvitor.ScoringEngine
         #region Event Handlers
 
         /// <summary>
-        /// _scoring is cleared after the sync, so the next read of Scoring picks or creates a
-        /// scoring for the changed keys.
+        /// _scoring is cleared before the sync, so the sync picks a scoring for the changed keys,
+        /// or the next read of Scoring creates one.
         /// </summary>
         private void OnKeysModified(object sender, EventArgs e)
         {
-            SyncToGroupAndRaiseUpdate();
             _scoring = null;
+            SyncToGroupAndRaiseUpdate();
             KeysModified?.Invoke(sender, e);
         }
 
@@ -476,7 +476,7 @@ namespace Lorvitor.ScoringEngine
             {
                 _group.Revert();
             }
-            _group = null;
+            Wire(null);
             Cleared?.Invoke(this, new EventArgs());
             SyncToGroupAndRaiseUpdate();
         }
@@ -634,7 +634,7 @@ namespace Lorvitor.ScoringEngine
             {
                 if (!HasNonNullScoring)
                     return ScoringKey.Empty;
-                return Scoring.Key;
+                return _scoring.Key;
             }
         }
 
