@@ -145,6 +145,18 @@ public class OldFormatPlugin : BraneRix.ComponentModel.FileFormatPlugin
             Assert.Equal(2, Period.Union(new Period(T0, T0.AddMinutes(10)), new Period(T0.AddMinutes(5), T0.AddMinutes(20))).SubPeriods.Length);
         }
 
+        // a value set under the set's user name replaces the one UpdateValue stored under the program's user name
+        [Fact]
+        public void Settings_value_set_by_a_user_replaces_the_stored_value_of_its_key()
+        {
+            var properties = new SettingsProperties("Display", "night technician") { Name = "Sheet" };
+            properties.UpdateValue("Color", "Red", false);
+            properties.SetValue("Color", "Blue");
+
+            Assert.Equal("Blue", properties["Color"].Value);
+            Assert.Equal("Blue", Assert.Single(properties.GetUserDefinedValues()).Value);
+        }
+
         // parts are taken left to right without precedence: one that cannot change the result is skipped, not the rest
         [Fact]
         public void ExpressionSet_goes_on_past_a_part_that_cannot_change_the_result()
