@@ -197,6 +197,18 @@ namespace Tests
         }
 
         [Fact]
+        public void Position_detector_scores_unknown_from_where_the_body_angle_ends()
+        {
+            // Lying on the back for 60 s, then no body angle for the last 60 s.
+            var found = Run(new Lorvitor.Detectors.Position.PositionDetectorPlugin(),
+                ("PositionIndex", 1, Samples(60, i => 0)), ("UprightActigraphy", 1, Samples(120, i => 0.1)))
+                .Where(m => m.Period.Duration > TimeSpan.Zero).ToArray();
+
+            Assert.Equal(new[] { FullTypes.Position.Supine, FullTypes.Position.Unknown }, found.Select(m => m.Key.Type));
+            AssertNear(T0.AddSeconds(60), found[1].Period.From, 5);
+        }
+
+        [Fact]
         public void Apnea_hypopnea_detector_scores_a_pause_in_the_flow()
         {
             // 10 min at 10 Hz of 4 s breaths; the flow sensors stop from 150 s to 170 s while the thorax belt goes on.
