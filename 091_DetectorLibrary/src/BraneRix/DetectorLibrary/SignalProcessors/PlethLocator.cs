@@ -208,10 +208,10 @@ namespace BraneRix.DetectorLibrary.SignalProcessors
                             double range = peakValue - startmValue;
                             // With troughs 2, peak 6 and ratio 0.5 the level is 4.
                             double startMarkerLevel = startmValue + (peakValue - startmValue) * markingRatio;
-                            // Clamped at zero, so a rise starting in an earlier block is only
-                            // searched from this block's first sample onward.
-                            int startIndex = Math.Max(0, startMarker.Index2 + 1 - rangeStartIndex);
-                            int stopIndex = Math.Max(0, peakMarker.Index2 - rangeStartIndex);
+                            // Negative indices reach into the kept history, so a rise starting in
+                            // an earlier block is searched from its trough onward.
+                            int startIndex = startMarker.Index2 + 1 - rangeStartIndex;
+                            int stopIndex = peakMarker.Index2 - rangeStartIndex;
                             // ---samples processing---
 
                             if (amplitudeBuffer.Length > 1 && Maths.Mean(amplitudeBuffer.ToBuffer()) * minimumAmplitudeRatio < range)
@@ -263,6 +263,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors
                             {
                                 // closer peak value found, so add this marker to the list for removal
                                 markersList.Add(marker);
+                                check = false;
                             }
                         }
                         else
@@ -277,6 +278,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors
                             {
                                 // closer start value found, so add this marker to the list for removal
                                 markersList.Add(marker);
+                                check = false;
                             }
                         }
                     }
@@ -310,7 +312,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors
         {
             // Negative indices read from the history, where -1 maps to the last sample kept before
             // this block.
-            if (j < 0 && lastValueBuffer.Length > Math.Abs(j))
+            if (j < 0 && lastValueBuffer.Length >= Math.Abs(j))
             {
                 return lastValueBuffer[lastValueBuffer.Length + j];
             }
