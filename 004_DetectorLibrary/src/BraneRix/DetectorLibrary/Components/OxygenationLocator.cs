@@ -325,9 +325,9 @@ namespace BraneRix.DetectorLibrary.Components
         /// <param name="stopIndex">Index where to stop processing.</param>
         public void Finalize(int stopIndex)
         {
-            // Only a trailing falling range is kept at the block end. A trailing rising or flat
+            // Only a trailing rising range is kept at the block end. A trailing falling or flat
             // range is dropped.
-            if (this.foundRange != null && this.foundRange.IsFalling)
+            if (this.foundRange != null && this.foundRange.IsRising)
             {
                 this.desaturations.Add(this.foundRange);
             }
