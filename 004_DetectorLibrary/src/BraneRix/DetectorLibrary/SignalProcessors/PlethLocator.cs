@@ -177,10 +177,10 @@ namespace BraneRix.DetectorLibrary.SignalProcessors {
 								}
 								double amplitude = high - low;
 								double markLevel = low + (high - low) * this._markRatio;
-								// Offsets are relative to this block; negative positions clamp to
-								// 0, and GetSample reads earlier samples from the raw buffer.
-								int startOffset = Math.Max(0, trough.Position + 1 - this._signalIndex);
-								int stopOffset = Math.Max(0, peak.Position - this._signalIndex);
+								// Offsets are relative to this block; negative ones are read by
+								// GetSample from the raw buffer.
+								int startOffset = trough.Position + 1 - this._signalIndex;
+								int stopOffset = peak.Position - this._signalIndex;
 								// No crossings are reported until at least two amplitudes are
 								// stored, so the first two pulses only seed the buffer.
 								if (this._amplitudeBuffer.Length > 1 && Maths.Mean(this._amplitudeBuffer.ToBuffer()) * this._minimumAmplitudeRatio < amplitude) {
@@ -212,6 +212,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors {
 									track = false;
 								} else {
 									obsolete.Add(current);
+									track = false;
 								}
 							} else {
 								if (current.Level < trough.Level) {
@@ -220,6 +221,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors {
 									track = false;
 								} else {
 									obsolete.Add(current);
+									track = false;
 								}
 							}
 						}
@@ -244,7 +246,7 @@ namespace BraneRix.DetectorLibrary.SignalProcessors {
 			double result;
 			// Negative index -k reads the k-th sample back from the end of the raw buffer;
 			// otherwise the index is used into the current block.
-			if (index < 0 && this._rawSignalBuffer.Length > Math.Abs(index)) {
+			if (index < 0 && this._rawSignalBuffer.Length >= Math.Abs(index)) {
 				result = this._rawSignalBuffer[this._rawSignalBuffer.Length + index];
 			} else {
 				result = data[index];
