@@ -245,9 +245,10 @@ namespace BraneRix.DetectorLibrary.Components
         /// <param name="startIndex">Index if first record containing valid data.</param>
         public void Initialize(int startIndex)
         {
-            // The difference and belt processors start fresh for each block. The ratio histories
-            // persist across blocks.
+            // The difference and belt processors start fresh for each block, and an open range is
+            // dropped. The ratio histories persist across blocks.
             this.differenceProcessor = new DifferenceProcessor();
+            this.currentNoEffortRange = null;
             this.preprocessor = new BeltEffortPreProcessor(this.minimumLength);
             this.preprocessor.Initialize(startIndex);
 
