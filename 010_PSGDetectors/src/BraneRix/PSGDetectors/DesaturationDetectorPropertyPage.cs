@@ -97,17 +97,30 @@ namespace BraneRix.PSGDetectors
             // With no settings assigned there is nothing to write, so Apply does nothing.
             if (settings == null)
                 return;
-           settings.GetDesaturationSettings().MinimumDrop = Convert.ToDouble(minimumDesaturationText.Text);
-           settings.GetDesaturationSettings().ShortestDesaturationDuration = Convert.ToDouble(this.shortestDurationText.Text);
-           settings.GetDesaturationSettings().LongestPlateauDuration = Convert.ToDouble(longestPlateauDurationText.Text);
-           settings.GetDesaturationSettings().LowestSaturationValue = Convert.ToDouble(lowestSpO2Text.Text);
+           double value;
+           if (TryReadValue(minimumDesaturationText, out value))
+               settings.GetDesaturationSettings().MinimumDrop = value;
+           if (TryReadValue(this.shortestDurationText, out value))
+               settings.GetDesaturationSettings().ShortestDesaturationDuration = value;
+           if (TryReadValue(longestPlateauDurationText, out value))
+               settings.GetDesaturationSettings().LongestPlateauDuration = value;
+           if (TryReadValue(lowestSpO2Text, out value))
+               settings.GetDesaturationSettings().LowestSaturationValue = value;
            
     
         }
 
+        // Parses a box with the current culture and shows or clears its error marker.
+        private bool TryReadValue(TextBox box, out double value)
+        {
+            bool ok = double.TryParse(box.Text, out value);
+            errorProvider.SetError(box, ok ? string.Empty : Strings.InvalidNumber);
+            return ok;
+        }
+
         /// <summary>
-        /// Reading DataSource first applies the text boxes to the settings. A read can therefore
-        /// change the settings, and can throw if any box holds invalid text.
+        /// Reading DataSource first applies the text boxes to the settings, so a read can change
+        /// the settings.
         /// </summary>
         public object DataSource
         {
@@ -281,6 +294,7 @@ namespace BraneRix.PSGDetectors
             // 
             resources.ApplyResources(this.lowestSpO2Text, "lowestSpO2Text");
             this.lowestSpO2Text.Name = "lowestSpO2Text";
+            this.lowestSpO2Text.TextChanged += new EventHandler(this.OnTextBoxTextChanged);
             // 
             // label4
             // 
