@@ -100,15 +100,16 @@ namespace BraneRix.PSGDetectors
         /// </summary>
         public void Apply()
         {
-            if (settings != null)
+            double value;
+            if (settings != null && double.TryParse(thresholdText.Text, out value))
             {
-                settings.Threshold = 0.000001 * Convert.ToDouble(thresholdText.Text);
+                settings.Threshold = 0.000001 * value;
             }
         }
 
         /// <summary>
         /// Reading DataSource applies the threshold box first. A read can therefore change the
-        /// settings, or throw on unparsable text.
+        /// settings; unparsable text is skipped.
         /// </summary>
         public object DataSource
         {
