@@ -39,14 +39,15 @@ namespace BraneRix.PSGDetectors {
         }
 
         public void Apply () {
-            if (m_settings != null)
+            double value;
+            if (m_settings != null && double.TryParse(m_textMinimumValue.Text, out value))
             {
-                m_settings.MinimumValue = Convert.ToDouble(m_textMinimumValue.Text);
+                m_settings.MinimumValue = value;
             }
         }
 
         /// <summary>
-        /// Reading DataSource runs Apply, so a bad entry in the text box makes this getter throw.
+        /// Reading DataSource runs Apply, so a bad entry in the text box is skipped.
         /// </summary>
         public object DataSource {
             get {
