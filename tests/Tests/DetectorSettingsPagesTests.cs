@@ -143,6 +143,15 @@ namespace Tests
         }
 
         [Fact]
+        public void Desaturation_page_keeps_the_stored_drop_when_its_box_is_cleared()
+        {
+            var desaturation = new Lorvitor.Detectors.Desaturation.DesaturationDetectorPlugin();
+            var drop = (Lorvitor.Detectors.Desaturation.DesaturationDetectorSettings)ShowPage(new Lorvitor.DetectorUI.Desaturation.DesaturationDetectorPropertyPage(),
+                desaturation.Name, desaturation.CreateSettings(), "desaturation-page-cleared.png", boxes => boxes.First(b => b.Text == "3").Text = "");
+            Assert.Equal(3, drop.Values.MinimumDrop);
+        }
+
+        [Fact]
         public void Desaturation_and_apnea_pages_that_no_plugin_hands_out_show_their_detectors_settings()
         {
             var desaturation = new Lorvitor.Detectors.Desaturation.DesaturationDetectorPlugin();
