@@ -77,6 +77,14 @@ namespace Tests
                 for (var i = 0; i < 100 && recordingServer.ScoringMarkers("rec-s1").Count < 2; i++) await Task.Delay(100);
                 Assert.Equal(new[] { start.AddMinutes(2), start.AddMinutes(4) },
                     recordingServer.ScoringMarkers("rec-s1").Values.Select(m => m.Timestamp.Value.ToDateTime()).OrderBy(t => t));
+
+                // The other scorer moves m-1 and deletes it in one upload: the local marker of that id goes.
+                var removed = Marker(FullTypes.Apnea.Obstructive, start.AddMinutes(3), 15);
+                removed.Deleted.Value = true;
+                await otherScorer.UploadMarkerChanges(new Dictionary<string, ScoringMarker> { ["m-1"] = removed });
+                Func<bool> hasM1 = () => recording.Scorings.Active.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Apnea.Obstructive).ToMarkers().Any(m => m.ID == "m-1");
+                for (var i = 0; i < 50 && hasM1(); i++) await Task.Delay(100);
+                Assert.False(hasM1());
                 recording.Close();
             }
             finally

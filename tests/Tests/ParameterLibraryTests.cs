@@ -147,6 +147,16 @@ namespace Tests
         }
 
         [Fact]
+        public void A_custom_parameter_read_from_json_keeps_its_description_and_no_alias()
+        {
+            var json = Newtonsoft.Json.JsonConvert.SerializeObject(new { name = "Apnea time", category = "Respiration", description = "Time in apnea", active = MethodModel.FromUid(Method).ToJson() });
+            var parameter = CustomParameter.FromJson(json);
+
+            Assert.Equal("Time in apnea", parameter.Description);
+            Assert.Equal(string.Empty, parameter.Alias);
+        }
+
+        [Fact]
         public void A_period_filter_writes_its_days_named_periods_and_types()
         {
             var filter = new Lorvitor.ParameterLibrary.Core.PeriodBasedFilter();

@@ -66,6 +66,20 @@ namespace Tests
         }
 
         [Fact]
+        public void After_the_active_groups_keys_change_markers_go_to_its_unsaved_manual_scoring()
+        {
+            var scorings = new Scorings();
+            scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
+            var automatic = new ScoringKey("tech", "auto", ScoringType.Automatic, T0);
+            scorings.New(automatic);
+
+            Assert.True(((IScoringGroup)scorings.Active).Remove(automatic));
+            Assert.True(((IAddMarkers)scorings.Active).Add(Stage(0, FullTypes.Sleep.S2)));
+            // No second manual scoring is made for the marker.
+            Assert.Single(((IScoringGroup)scorings.Active).ScoringKeys);
+        }
+
+        [Fact]
         public void A_manual_scoring_replaces_an_overlapping_marker_of_the_same_type()
         {
             var scorings = new Scorings();
