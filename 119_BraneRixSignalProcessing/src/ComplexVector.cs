@@ -571,7 +571,7 @@ namespace BraneRix.SignalProcessing
             }
 
             // check if internal arrays are equal
-            return Equals(obj._vector, _vector);
+            return StructuralComparisons.StructuralEqualityComparer.Equals(obj._vector, _vector);
         }
 
         public override bool Equals(Object obj)
@@ -603,7 +603,7 @@ namespace BraneRix.SignalProcessing
         public override int GetHashCode()
         {
             // If no data, just return 0
-            return _vector?.GetHashCode() ?? 0;
+            return _vector == null ? 0 : StructuralComparisons.StructuralEqualityComparer.GetHashCode(_vector);
         }
         #endregion
     }
