@@ -576,8 +576,7 @@ namespace BraneRix.SignalProcessing
             {
                 return true;
             }
-            // Compares array references, not values, so only vectors sharing one array are Equal.
-            return Equals(obj._vector, _vector);
+            return StructuralComparisons.StructuralEqualityComparer.Equals(obj._vector, _vector);
         }
 
         public override bool Equals(object obj)
@@ -604,8 +603,7 @@ namespace BraneRix.SignalProcessing
             {
                 return 0;
             }
-            // Hash is based on array identity, in line with the reference comparison in Equals.
-            return _vector.GetHashCode();
+            return StructuralComparisons.StructuralEqualityComparer.GetHashCode(_vector);
         }
         #endregion
         #endregion
