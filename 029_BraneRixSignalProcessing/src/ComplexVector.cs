@@ -679,10 +679,6 @@ namespace BraneRix.SignalProcessing
         #region IEquatable
 
 
-        /// <summary>
-        /// Equals compares array references, not elements. Two vectors with equal elements but
-        /// separate arrays are not Equal, yet == reports them equal.
-        /// </summary>
         public bool Equals(ComplexVector obj)
         {
             if (ReferenceEquals(null, obj))
@@ -693,7 +689,7 @@ namespace BraneRix.SignalProcessing
             {
                 return true;
             }
-            return Equals(obj._vector, _vector);
+            return StructuralComparisons.StructuralEqualityComparer.Equals(obj._vector, _vector);
         }
 
         public override bool Equals(object obj)
@@ -720,9 +716,7 @@ namespace BraneRix.SignalProcessing
             {
                 return 0;
             }
-            // The hash comes from the array's identity, matching the reference comparison in
-            // Equals.
-            return _vector.GetHashCode();
+            return StructuralComparisons.StructuralEqualityComparer.GetHashCode(_vector);
         }
         #endregion
         #endregion
