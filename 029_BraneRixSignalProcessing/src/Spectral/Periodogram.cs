@@ -26,7 +26,7 @@ namespace BraneRix.SignalProcessing.Spectral
 			_signalWindowType = signalWindowType; _overlap = overlapRatio; _fftOrder = fftOrder;
 			_fftSize = FFT.OrderToLength(_fftOrder);
 			// Step between segment starts: order 10 with overlap 0.5 gives 1024 * 0.5 = 512.
-			_overlapSize = (int)(_fftSize * (1 - _overlap));
+			_overlapSize = Math.Max(1, (int)(_fftSize * (1 - _overlap)));
 
 			_fft = new FFT(fftOrder, _signalWindowType, FFT.FFTActions.ZeroFill, false);
 		}
