@@ -171,8 +171,8 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             AddIfNew(channels, new EXGChannel(Strings.SignalLabel_ECG, "ECG", "V", true));
             AddIfNew(channels, new EXGChannel(Strings.SignalLabel_EMG, "EMG", "V", true));
             AddIfNew(channels, new EXGChannel(Strings.SignalLabel_Submental, "EMG.Submental-Chin", "V", true));
-            AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegRight, "EMG.Tibialis-Leg.Left", "V", true));
-            AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegLeft, "EMG.Tibialis-Leg.Right", "V", true));
+            AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegRight, "EMG.Tibialis-Leg.Right", "V", true));
+            AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegLeft, "EMG.Tibialis-Leg.Left", "V", true));
             AddIfNew(channels, new EXGChannel(Strings.SignalLabel_LegBoth, "EMG.Tibialis-Leg", "V", true));
             // Thermocouple is the only default created with the last flag false.
             AddIfNew(channels,
