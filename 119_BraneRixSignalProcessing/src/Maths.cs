@@ -286,7 +286,7 @@ namespace BraneRix.SignalProcessing
         static public Complex Atan2(Complex zy, Complex zx)
         {
             // http://www.mathsisfun.com/algebra/complex-polar.html
-            return -Complex.I * Maths.Log((zx + Complex.I * zy) / ((zx ^ 2.0) + (zy ^ 2.0)) ^ 0.5);
+            return -Complex.I * Maths.Log((zx + Complex.I * zy) / (((zx ^ 2.0) + (zy ^ 2.0)) ^ 0.5));
         }
 
         /// <summary>
