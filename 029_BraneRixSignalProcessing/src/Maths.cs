@@ -535,7 +535,7 @@ namespace BraneRix.SignalProcessing
         /// <param name="zx"></param>
         public static Complex Atan2( Complex zy, Complex zx )
         {
-            return -Complex.I * ( Log( ( zx + Complex.I * zy ) / ( ( zx ^ 2.0 ) + ( zy ^ 2.0 ) ) ^ 0.5 ) );
+            return -Complex.I * ( Log( ( zx + Complex.I * zy ) / ( ( ( zx ^ 2.0 ) + ( zy ^ 2.0 ) ) ^ 0.5 ) ) );
         }
 
         /// <summary>
