@@ -53,6 +53,29 @@ namespace Tests
         }
 
         [Fact]
+        public void ModeAndPercentRankCountRepeatedValues()
+        {
+            var (grid, engine) = Sheet();
+            // C1:C4
+            grid.Cells[(1, 3)] = "1";
+            grid.Cells[(2, 3)] = "2";
+            grid.Cells[(3, 3)] = "2";
+            grid.Cells[(4, 3)] = "3";
+            // the repeated value is the last run
+            Assert.Equal("2", engine.ParseAndComputeFormula("=MODE(C1:C3)"));
+            // one of the four values lies below 2
+            Assert.Equal("0.333", engine.ParseAndComputeFormula("=PERCENTRANK(C1:C4,2)"));
+        }
+
+        [Fact]
+        public void IntKeepsANegativeWholeNumber()
+        {
+            var (grid, engine) = Sheet();
+            grid.Cells[(1, 4)] = "-3";
+            Assert.Equal("-3", engine.ParseAndComputeFormula("=INT(D1)"));
+        }
+
+        [Fact]
         public void ComparisonGivesLogicalLiteral()
         {
             var (_, engine) = Sheet();

@@ -48,6 +48,15 @@ namespace Tests
         }
 
         [Fact]
+        public void User_event_shortcuts_add_the_old_users_event_group()
+        {
+            var groups = Run("TordaTor.UpgradeTasks.UserEventShortcutsUpgradeTask",
+                db => SettingsPropertiesManager.SaveDirect(db, "EventGroup", "MyGroup", "Types", "Apnea", false),
+                db => SettingsPropertiesManager.SaveDirect(db, "EventGroup", "Sleep", "Types", "Wake", false), "EventGroup", "MyGroup");
+            Assert.Equal("Apnea", groups.GetStringValue("Types", ""));
+        }
+
+        [Fact]
         public void Language_task_writes_the_missing_directory_timeout()
         {
             var settings = Run("Lorvitor.Upgrader.UpgradeTasks.Languages.DefaultSettingsUpgradeTask", db => { },

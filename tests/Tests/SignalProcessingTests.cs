@@ -108,6 +108,17 @@ namespace Tests
         }
 
         [Fact]
+        public void Welch_spectrum_of_a_sine_holds_its_mean_power()
+        {
+            const double fs = 256;
+            double[] power = Welch.Calculate(Sine(40, fs, 4096), fs, WindowType.Hanning);
+
+            // a unit sine's mean power is 0.5: the density summed over bins fs / fftLength wide
+            int fftLength = FFT.NextFFTLength(Welch.GetSegmentSize(4096));
+            Assert.InRange(power.Sum() * fs / fftLength, 0.48, 0.52);
+        }
+
+        [Fact]
         public void Burg_model_finds_the_coefficients_of_an_AR2_process()
         {
             var rnd = new Random(3);
