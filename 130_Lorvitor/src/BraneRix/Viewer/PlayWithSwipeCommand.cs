@@ -104,8 +104,6 @@ namespace BraneRix.Viewer
 				Visible = true;
 			else
 				Visible = false;
-
-			Visible = false;
         }
 
         public override bool Checked
