@@ -102,8 +102,7 @@ namespace BraneRix.Viewer
 			}
 			set
 			{
-				// Any assignment hides the button, regardless of the value passed.
-				_button.Visible = false;
+				_button.Visible = value;
 			}
 		}
 
