@@ -107,8 +107,7 @@ namespace BraneRix.Viewer
 
 			try
 			{
-				// Only an explicit false from InitializeData stops startup; an exception is logged
-				// and startup goes on.
+				// A false result or an exception from InitializeData stops startup.
 				if (application.InitializeData() == false)
 				{
 					_logger.Info("Initialize data failed");
@@ -118,6 +117,7 @@ namespace BraneRix.Viewer
 			catch (Exception ex)
 			{
 				_logger.Error("Error initializing data", ex);
+				return false;
 			}
 
 			try
