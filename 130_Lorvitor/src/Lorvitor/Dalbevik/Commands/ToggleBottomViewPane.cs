@@ -34,7 +34,7 @@ namespace Lorvitor.Dalbevik.Commands
 
         /// <summary>
         /// Assumes an active signal sheet with a canvas; the button is enabled only while a loaded
-        /// sheet is active.
+        /// sheet with a canvas is active.
         /// </summary>
         protected override Task Execute(IWorkspace workspace)
         {
@@ -79,7 +79,7 @@ namespace Lorvitor.Dalbevik.Commands
             // The separator follows the button so no stray divider stays when it is hidden.
             _seperator.Visible = _button.Visible;
 
-            if (visible && workspace.IsLoaded && signalSheet.IsLoaded)
+            if (visible && workspace.IsLoaded && signalSheet.IsLoaded && signalSheet.SignalCanvas != null)
             {
                 Enabled = true;
             }
