@@ -65,7 +65,7 @@ namespace BraneRix.Viewer
 		protected override void UpdateUI(IWorkspace workspace)
 		{
 			bool hasSignalSheet = workspace.ActiveSignalSheet != null;
-			if(hasSignalSheet)
+			if(hasSignalSheet && workspace.ActiveSignalSheet.SignalCanvas != null)
 				this.Enabled = true;
 			else
 				this.Enabled = false;
