@@ -292,10 +292,10 @@ namespace BraneRix.Viewer
                 }
 
                 // Window geometry and settings are saved only when this is the last workspace and
-                // the close was not cancelled. Admin mode skips this save.
+                // the close was not cancelled. Admin mode skips the window geometry.
                 bool closeApp = (_application.Workspaces.Length == 0 && e.Cancel == false);
 
-                if (closeApp && !Constants.Settings.AdminMode)
+                if (closeApp)
                 {
                     if (!Constants.Settings.AdminMode)
                     {
