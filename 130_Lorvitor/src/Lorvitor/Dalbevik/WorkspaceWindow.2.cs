@@ -267,6 +267,7 @@ namespace Lorvitor.Dalbevik
             {
 
                 this._onlineStatusUpdatePending = false;
+                System.Windows.Forms.Application.Idle -= OnAppIdle;
                 this.StopPlaybackTimer();
                 this.StopUpdateDataTimer();
 
