@@ -88,9 +88,8 @@ namespace BraneRix.Viewer
 
 				foreach (ISheetTemplate template in app.Templates.SheetTemplates)
 				{
-					// This test also lets grid sheets through whose IsOverviewSheet is false, so
-					// such a grid template can appear both here and in the grid group.
-					if(template.IsOverviewSheet == false)
+					// Grid templates are listed only in the grid group below.
+					if(template.IsOverviewSheet == false && template.IsGridSheet == false)
 					{
 						ToolStripMenuItem regularItem = new ToolStripMenuItem(template.Name);
 						regularItem.ShortcutKeys = template.ShortcutKeys;
@@ -237,10 +236,9 @@ namespace BraneRix.Viewer
 				{
 					Guid templateID = (Guid)_clickedItem.Tag;
 					ISheetTemplate template = Manager.Workspace.Application.Templates.FindTemplate(templateID);
-					// FindTemplate's result is used without a null check, so the template ID in
-					// the tag must still be registered.
-					ISheet sheet = template.CreateSheet(Manager.Workspace);
-					// CreateSheet may return null; in that case nothing is added.
+					// A template removed since the menu was built is ignored; CreateSheet may return
+					// null too, and then nothing is added.
+					ISheet sheet = template == null ? null : template.CreateSheet(Manager.Workspace);
 					if (sheet != null)
 					{
 						sheet.Name = template.Name;
