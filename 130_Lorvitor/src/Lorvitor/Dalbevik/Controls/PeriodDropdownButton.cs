@@ -62,7 +62,7 @@ namespace Lorvitor.Dalbevik.Controls
 			}
 
 			RecordingPeriod period = item.Tag as RecordingPeriod;
-			if (period != null)
+			if (period != null && _workspace != null)
 			{
 				_workspace.Periods.SetActivePeriod( period );
 			};
