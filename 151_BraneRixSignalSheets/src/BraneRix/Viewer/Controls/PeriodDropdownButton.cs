@@ -50,7 +50,7 @@ namespace BraneRix.Viewer.Controls
             if (item != null)
             {
                 RecordingPeriod period = item.Tag as RecordingPeriod;
-                if (period != null)
+                if (period != null && _workspace != null)
                 {
                     // Changing the active period raises ActivePeriodChanged, and that handler, not
                     // this click, updates the button text.
