@@ -39,7 +39,7 @@ namespace BraneRix.Viewer.Controls {
             ToolStripMenuItem item = sender as ToolStripMenuItem;
             if (item != null) {
                 RecordingPeriod period = item.Tag as RecordingPeriod;
-                if (period != null) {
+                if (period != null && _workspace != null) {
                     _workspace.ActivePeriod = period;
                 }
             }
