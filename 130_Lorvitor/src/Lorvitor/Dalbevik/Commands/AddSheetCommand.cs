@@ -60,9 +60,8 @@ namespace Lorvitor.Dalbevik.Commands
 
                     ISheetTemplate template = Manager.Workspace.Application.Templates.FindTemplate(guid);
 
-                    // A null from FindTemplate would throw here, for example if the template was
-                    // deleted while the menu was open.
-                    ISheet sheet = template.CreateSheet(Manager.Workspace);
+                    // A template deleted while the menu was open is ignored.
+                    ISheet sheet = template == null ? null : template.CreateSheet(Manager.Workspace);
 
                     if (sheet != null)
                     {
@@ -122,9 +121,8 @@ namespace Lorvitor.Dalbevik.Commands
 
                 foreach (ISheetTemplate template in app.Templates.SheetTemplates)
                 {
-                    // Grid templates match this test too, so they appear both here and under the
-                    // data divider.
-                    if (!template.IsOverviewSheet)
+                    // Grid templates are listed only under the data divider.
+                    if (!template.IsOverviewSheet && !template.IsGridSheet)
                     {
                         ToolStripMenuItem sheetItem = new ToolStripMenuItem(template.Name);
 
