@@ -61,10 +61,9 @@ namespace BraneRix.Viewer
                 {
                     // If this is a template then we're going to create a sheet from it
                     Guid id = (Guid)_clickedItem.Tag;
-                    // Assumes the ID still matches a template, since the list was built from the
-                    // current templates when it opened.
+                    // A template removed since the list was built is ignored.
                     ISheetTemplate template = Manager.Workspace.Application.Templates.FindTemplate(id);
-                    ISheet newSheet = template.CreateSheet(Manager.Workspace);
+                    ISheet newSheet = template == null ? null : template.CreateSheet(Manager.Workspace);
                     if (newSheet != null)
                     {
                         // The new sheet takes the template's name and keeps a link back to the
@@ -128,9 +127,8 @@ namespace BraneRix.Viewer
                 position = _item.DropDownItems.Count;
                 foreach (ISheetTemplate template in app.Templates.SheetTemplates)
                 {
-                    // This test does not exclude grid templates that are not overview sheets, so
-                    // such a template can appear in both this section and the data section.
-                    if (!template.IsOverviewSheet)
+                    // Grid templates are listed only in the data section.
+                    if (!template.IsOverviewSheet && !template.IsGridSheet)
                     {
                         ToolStripMenuItem item = new ToolStripMenuItem(template.Name);
                         item.ShortcutKeys = template.ShortcutKeys;
