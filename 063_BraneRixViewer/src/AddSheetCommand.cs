@@ -66,14 +66,14 @@ namespace BraneRix.Viewer
 
 					Manager.Workspace.AddNewSheet(p, true);
 				}
-				// Template items are tagged with the template ID and looked up again on close;
-				// FindTemplate returning null would throw at CreateSheet.
+				// Template items are tagged with the template ID and looked up again on close; a
+				// template removed meanwhile is ignored.
 				if (_clickedItem.Tag is System.Guid)
 				{
 					Guid id = ((System.Guid)_clickedItem.Tag);
 					ISheetTemplate template =
 						Manager.Workspace.Application.Templates.FindTemplate(id);
-					ISheet sheet = template.CreateSheet(Manager.Workspace);
+					ISheet sheet = template == null ? null : template.CreateSheet(Manager.Workspace);
 					// A template may return no sheet; the sheet then keeps the template name and a
 					// link back to its template.
 					if (sheet != null)
@@ -128,9 +128,8 @@ namespace BraneRix.Viewer
 				tempIndex = _item.DropDownItems.Count;
 				foreach (ISheetTemplate template in app.Templates.SheetTemplates)
 				{
-					// This test admits grid templates that are not overview sheets, so those can
-					// be listed under signal sheets as well as data sheets.
-					if (!template.IsOverviewSheet)
+					// Grid templates are listed only under data sheets.
+					if (!template.IsOverviewSheet && !template.IsGridSheet)
 					{
 						ToolStripMenuItem item =
 							new ToolStripMenuItem(template.Name);
