@@ -57,9 +57,8 @@ namespace Lorvitor.Dalbevik.Commands
                 {
                     var id = (Guid) _clickItem.Tag;
                     var sheetTemplate = Manager.Workspace.Application.Templates.FindTemplate(id);
-                    // Throws if FindTemplate returns null, for example when the template was
-                    // removed after the menu opened.
-                    var insert = sheetTemplate.CreateSheet(Manager.Workspace);
+                    // A template removed after the menu opened is ignored.
+                    var insert = sheetTemplate == null ? null : sheetTemplate.CreateSheet(Manager.Workspace);
                     if (insert != null)
                     {
                         insert.Name = sheetTemplate.Name;
