@@ -61,10 +61,9 @@ namespace BraneRix.Viewer
                 if (_clickItem.Tag is Guid)
                 {
                     Guid id = (Guid)_clickItem.Tag;
-                    // FindTemplate is assumed to find the ID that was listed when the menu opened.
-                    // A null template would throw.
+                    // A template removed since the menu opened is ignored.
                     ISheetTemplate t = Manager.Workspace.Application.Templates.FindTemplate(id);
-                    ISheet sheet = t.CreateSheet(Manager.Workspace);
+                    ISheet sheet = t == null ? null : t.CreateSheet(Manager.Workspace);
                     if (sheet != null)
                     {
                         // The new sheet takes the template's name and remembers which template
