@@ -59,9 +59,8 @@ namespace BraneRix.Viewer
                     // The template is looked up again by ID because the menu item stores only the
                     // Guid.
                     ISheetTemplate template = Manager.Workspace.Application.Templates.FindTemplate(id);
-                    // FindTemplate is not checked for null, so a template removed while the menu
-                    // was open would throw here.
-                    ISheet sheet = template.CreateSheet(Manager.Workspace);
+                    // A template removed while the menu was open is ignored.
+                    ISheet sheet = template == null ? null : template.CreateSheet(Manager.Workspace);
 
                     // Set the template name + assign template
                     if (sheet != null)
