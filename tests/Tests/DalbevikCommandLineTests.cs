@@ -364,6 +364,44 @@ namespace Tests
             }
         }
 
+        // A fresh install whose database can't be copied (a folder stands where it goes) keeps Incoming for another try.
+        [Fact]
+        public void Upgrade_switch_keeps_Incoming_when_its_database_cannot_be_installed()
+        {
+            var root = NewDir();
+            var global = Path.Combine(root, "pd") + @"\TelmeTec\Dalbevik";
+            var incomingDb = Path.Combine(global, "Incoming", "DB", "Dalbevik.en.ndb");
+            try
+            {
+                MakeSettingsDb(incomingDb, new Version(7, 1, 0, 0), PowerbandDescription.ToXml(PowerbandDescription.StandardBands), "EEG");
+                Directory.CreateDirectory(Path.Combine(global, "Dalbevik.en.ndb"));
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(OutDir, "Dalbevik.exe") + "\" /upgrade /q")
+                {
+                    WorkingDirectory = OutDir,
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                };
+                start.EnvironmentVariables["PROGRAMDATA"] = Path.Combine(root, "pd");
+                start.EnvironmentVariables["LOCALAPPDATA"] = root;
+                start.EnvironmentVariables["HOME"] = root;
+                start.EnvironmentVariables.Remove("MONO_IOMAP");
+                using (var process = Process.Start(start))
+                {
+                    var stdout = process.StandardOutput.ReadToEndAsync();
+                    var stderr = process.StandardError.ReadToEndAsync();
+                    Assert.True(process.WaitForExit(120000), "Dalbevik.exe /upgrade did not end");
+                    Assert.True(File.Exists(incomingDb), stdout.Result + stderr.Result);
+                }
+            }
+            finally
+            {
+                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
+
         // The /lorvitor handler (Immediate) run by the exe: with no task switch it says so and ends, before any
         // application is made. (Task runs from the exe: ExeHandlersTests.)
         [Fact]
