@@ -107,6 +107,27 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void C1_PostRefusedAgainWithTheGivenPassword_IsReportedAsRefused()
+        {
+            // refused twice; a third request would get a reply that is no JSON
+            var c1 = new FakeC1("{\"RETURN_CODE\":13}", "{\"RETURN_CODE\":13}", "no reply");
+            C1NetworkCommunication.MessageHandler = c1;
+            C1NetworkCommunication.Initialize(serial => "secret");
+            try
+            {
+                var rc = new C1NetworkCommunication(new Uri("http://10.0.0.5:8080"), "C1-0001", "hashed").UpdateC1NetworkSettings(C1NetworkStatus.FromJson(NetworkReply));
+
+                Assert.Equal(ReturnCode.ERRCODE_AUTH_FAILED, rc);
+                Assert.Equal(2, c1.Requests.Count);
+            }
+            finally
+            {
+                C1NetworkCommunication.MessageHandler = null;
+                C1NetworkCommunication.Initialize(null);
+            }
+        }
+
         private static byte[] AdcFrame(long counter, short firstSample)
         {
             var content = new byte[36];
