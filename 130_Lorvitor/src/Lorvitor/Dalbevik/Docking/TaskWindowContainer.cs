@@ -326,7 +326,20 @@ namespace Lorvitor.Dalbevik.Docking
                     _orientation = value;
                     // A new slide panel is created for each orientation because the anchoring and
                     // the fixed 300 pixel size depend on it.
+                    var oldPanel = _slidePanel;
                     CreateSlidePanel();
+                    if (oldPanel != null)
+                    {
+                        foreach (var entry in _entries)
+                        {
+                            if (entry.Content != null)
+                            {
+                                entry.Content.Parent = _slidePanel;
+                            }
+                        }
+                        oldPanel.VisibleChanged -= this.OnSlidePanelVisibleChanged;
+                        oldPanel.Dispose();
+                    }
                 }
             }
         }
