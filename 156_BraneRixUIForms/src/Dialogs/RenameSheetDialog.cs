@@ -19,6 +19,7 @@ namespace BraneRix.UI.Forms.Dialogs
         /// <param name="e">Event arguments.</param>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             // The name box gets focus so the user can type at once.
             _sheetNameBox.Focus();
         }
