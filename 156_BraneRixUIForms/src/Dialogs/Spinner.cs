@@ -57,7 +57,9 @@ namespace BraneRix.UI.Forms.Dialogs
         private void TimerOnTick(object sender, EventArgs e)
         {
             rotationAngle += Rotation;
+            var previousImage = PictureBox.Image;
             PictureBox.Image = RotateImage(_image, rotationAngle);
+            previousImage?.Dispose();
         }
 
         private Image RotateImage(Image image, float angle)
