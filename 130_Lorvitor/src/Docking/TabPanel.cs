@@ -762,16 +762,14 @@ namespace Docking
                         DockingTab tabLinked = Manager.Tabs.FirstOrDefault(x => x.Sheet == linkedSheet);
                         DockingTab tab = Manager.Tabs.FirstOrDefault(x => x.Sheet == item);
                         // If either sheet has no tab, the link on the other side is cleared and
-                        // the update stops here. Sheets later in the list are not processed.
-                        // Animation is resumed first, so the strip is not left frozen.
+                        // the update goes on with the next sheet.
                         if (tab == null || tabLinked == null)
                         {
                             if (tabLinked != null)
                                 tabLinked.SetLink(tab, false);
                             if (tab != null)
                                 tab.SetLink(tabLinked, false);
-                            ResumeAnimation();
-                            return;
+                            continue;
                         }
 
                         //Insert the linked tab after its tab, thus removes old tab and reinserts
