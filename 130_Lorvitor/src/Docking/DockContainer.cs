@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using Docking.ExtensionMethods;
   using BraneRix.UI.Forms;
@@ -203,7 +204,7 @@ namespace Docking {
 		/// </summary>
 		ContentPanel GetOwnerPanel (DockingTab tab)
 		{
-			foreach (Control c in Controls) {
+			foreach (Control c in _mainContentPanel.Controls) {
 				ContentPanel panel = c as ContentPanel;
 				if (panel != null && panel.ContainsTab (tab)) {
 					return panel;
@@ -261,13 +262,12 @@ namespace Docking {
 					this.TabManager.ActiveTab.ContentControl.Refresh ();
 				}
 
-				// Hides at most one other panel, because the break stops after the first match.
-				foreach (Control c in _mainContentPanel.Controls)
+				// Hides every other panel. Runs over a copy: SendToBack reorders the collection.
+				foreach (Control c in _mainContentPanel.Controls.Cast<Control> ().ToArray ())
 				{
 					if (c is ContentPanel && c != panel) {
 						c.SendToBack ();
 						c.Visible = false;
-						break;
 					}
 				}
 
@@ -320,7 +320,7 @@ namespace Docking {
 				if (this.TabManager.ActiveTab == null)
 					return null;
 				else
-					return this.TabManager.ActiveTab.ContentControl.Parent as ContentPanel;
+					return this.TabManager.ActiveTab.ContentControl?.Parent as ContentPanel;
 			}
 		}
 
