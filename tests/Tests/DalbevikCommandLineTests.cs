@@ -124,6 +124,11 @@ namespace Tests
                 Assert.Equal(new DateTime(1980, 1, 31), subject.DateOfBirth);
                 Assert.Equal(1.72, subject.Height, 6);
                 Assert.Equal(61.5, subject.Weight, 6);
+
+                // the unit in capitals, which the check accepts, is converted too
+                File.WriteAllText(good, Json("CM"));
+                Assert.True(handler.Activate(null, null, "/configure", good).Result.Valid);
+                Assert.Equal(1.72, Lorvitor.ComponentModel.Constants.Settings.ConsoleRecordingConfiguration.SubjectInfo.Height, 6);
             }
             finally
             {
@@ -226,6 +231,7 @@ namespace Tests
             {
                 Assert.True(handler.CanHandle(new[] { "/SETTINGS", link }));
                 Assert.False(handler.CanHandle(new[] { "/settings", "http://localhost/settings" }));
+                Assert.False(handler.CanHandle(new[] { "/settings" }));
                 // no organization
                 Assert.False(handler.Activate(null, null, "/settings", "dalbevik://localhost/settings?tenantId=t1").Result.Valid);
 
