@@ -1,6 +1,7 @@
 using log4net;
 using Newtonsoft.Json;
 using System;
+using System.IO;
 using System.Net.Http;
 using System.Net.WebSockets;
 using System.Security.Cryptography.X509Certificates;
@@ -47,9 +48,7 @@ namespace QuadeZo.ResMedTxLink2Communication
                 var request = TxLink2Request.GetCertificateRequest();
                 var jsonRequest = JsonConvert.SerializeObject(request);
                 await webSocket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(jsonRequest)), WebSocketMessageType.Text, true, cancellationTokenSource.Token);
-                var webSocketReceiveResult = new byte[4096];
-                // Only what a single receive returns, at most 4096 bytes, is taken as the reply.
-                await webSocket.ReceiveAsync(new ArraySegment<byte>(webSocketReceiveResult), cancellationTokenSource.Token);
+                var webSocketReceiveResult = await ReceiveMessageAsync(webSocket, cancellationTokenSource.Token);
                 responseModel = JsonConvert.DeserializeObject<TxLink2GetCertificateResponse>(Encoding.UTF8.GetString(webSocketReceiveResult));
                 webSocketReceiveResult = null;
             }
@@ -112,13 +111,27 @@ namespace QuadeZo.ResMedTxLink2Communication
                 await webSocket.ConnectAsync(uri, cancellationToken);
                 await webSocket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(requestStr)), WebSocketMessageType.Text, true, cancellationToken);
 
-                // The whole buffer is returned, so bytes past the received message stay zero and
-                // the caller gets no length.
-                webSocketReceiveResult = new byte[4096];
-                await webSocket.ReceiveAsync(new ArraySegment<byte>(webSocketReceiveResult), cancellationToken);
+                webSocketReceiveResult = await ReceiveMessageAsync(webSocket, cancellationToken);
             }
 
             return webSocketReceiveResult;
+        }
+
+        /// <summary>
+        /// Reads one whole message, in 4096-byte chunks until its end, and returns only its bytes.
+        /// </summary>
+        private static async Task<byte[]> ReceiveMessageAsync(WebSocket webSocket, CancellationToken cancellationToken)
+        {
+            var buffer = new byte[4096];
+            var message = new MemoryStream();
+            WebSocketReceiveResult result;
+            do
+            {
+                result = await webSocket.ReceiveAsync(new ArraySegment<byte>(buffer), cancellationToken);
+                message.Write(buffer, 0, result.Count);
+            }
+            while (!result.EndOfMessage);
+            return message.ToArray();
         }
 
         private static byte[] GetClientCertificateData()
