@@ -136,7 +136,7 @@ internal sealed class LorvitorFileReader
 		lorvitorHeader.Signals = list.ToArray();
 		// Old files with no record count derive it from the data length. Example: 10000 bytes at
 		// 50 samples per record is 10000 / 100 = 100 records.
-		if (lorvitorHeader.Version < 2 && lorvitorHeader.NumDataRecords == 0)
+		if (lorvitorHeader.Version < 2 && lorvitorHeader.NumDataRecords == 0 && lorvitorHeader.TotalSamplesInDataRecord() > 0)
 		{
 			lorvitorHeader.NumDataRecords = (int)((reader.BaseStream.Length - lorvitorHeader.DataOffset) / (lorvitorHeader.TotalSamplesInDataRecord() * 2));
 		}
