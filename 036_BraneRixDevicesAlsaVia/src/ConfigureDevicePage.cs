@@ -63,11 +63,16 @@ namespace BraneRix.Devices.AlsaVia
         public override void OnSetActive()
         {
             ShowDescriptionTitle();
-            // Handlers are added on every activation, so activating the page twice would run the
-            // work twice.
+            // Handlers are detached before they are added, so activating the page again does not
+            // attach them a second time.
+            _backgroundWorker.DoWork -= OnWorkerDoWork;
+            _backgroundWorker.RunWorkerCompleted -= OnWorkerCompleted;
             _backgroundWorker.DoWork += OnWorkerDoWork;
             _backgroundWorker.RunWorkerCompleted += OnWorkerCompleted;
-            _backgroundWorker.RunWorkerAsync();
+            if (!_backgroundWorker.IsBusy)
+            {
+                _backgroundWorker.RunWorkerAsync();
+            }
         }
 
         public override void OnApply()
