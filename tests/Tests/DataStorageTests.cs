@@ -124,6 +124,25 @@ namespace Tests
         }
 
         [Fact]
+        public void Audit_log_message_holding_the_separator_is_exported_as_one_quoted_field()
+        {
+            var path = TempDb();
+            try
+            {
+                var sep = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                using (var data = DefaultData.Create(path))
+                {
+                    data.RunNonQuery("CREATE TABLE log4net (Date TEXT, Level TEXT, Message TEXT)");
+                    data.RunNonQuery("INSERT INTO log4net VALUES ('2026-12-14 10:00', 'INFO', (@message))", "Recording opened" + sep + " signals checked");
+                }
+
+                Assert.Equal(new[] { string.Join(sep, "2026-12-14 10:00", "INFO", "\"Recording opened" + sep + " signals checked\"") },
+                    new AuditLoggerSettingsProvider("Data Source=" + path).TableRows().ToArray());
+            }
+            finally { File.Delete(path); }
+        }
+
+        [Fact]
         public void Bluetooth_pin_comes_from_the_last_four_serial_digits_of_a_lorvitor_only()
         {
             Assert.Equal("257716", LorvitorDeviceUtilitiesStd.CalculatePin("lorvitor", "LV001234"));

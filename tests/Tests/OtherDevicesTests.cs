@@ -97,6 +97,17 @@ namespace Tests
             Assert.Equal(new[] { 3.0, 0.24, 1.52 }, Samples(recording, SignalTypes.EtCO2_Waveform));
             Assert.Equal(new[] { 17.2 }, Samples(recording, SignalTypes.EtCO2));
         }
+
+        [Fact]
+        public void LoFlo_CO2_status_shorter_than_its_five_bytes_asks_for_no_zero()
+        {
+            // sync 1, CO2 3.0, DPI 1 (CO2 status) with two bytes, neither asking for a zero
+            var frame = LoFloDeviceHelper.CreateCommand(LoFloConstants.Command.CO2WaveformDataMode, new byte[] { 1, 10, 20, 1, 4, 1 });
+            var response = new QuadeZo.ZentevikDevices.Models.Responses.LoFloCo2WaveformResponse(
+                new QuadeZo.ZentevikDevices.Models.LoFloPacket(LoFloConstants.Command.CO2WaveformDataMode, frame, T0));
+
+            Assert.False(QuadeZo.ZentevikDevices.Extensions.ILoFloWaveformResponseExtensions.IsZeroRequired(response));
+        }
     
         /// <summary>One Elratro 3150 packet: 25 five-byte frames (status with the sync bit on the first, pleth, data, checksum).</summary>
         static byte[] ElratroPacket(uint timeCounter, byte spo2, byte pulse, byte spo2BeatBeat)

@@ -88,5 +88,26 @@ namespace Tests
             Directory.CreateDirectory(first);
             Assert.Equal(first + " (2)", RecordingCreator.GetDownloadPath(dir, Start, "rec-7", null, true));
         }
+
+        [Fact]
+        public void LegacyHeaderSkipsASignalFieldItDoesNotKnow()
+        {
+            // the signal block: its channel number, a field the loader does not know, its type
+            var block = new MemoryStream();
+            var b = new BinaryWriter(block);
+            b.Write((short)0x0080); b.Write((ushort)4); b.Write(3);
+            b.Write((short)0x00A0); b.Write((ushort)2); b.Write((short)7);
+            b.Write((short)0x0030); b.Write((ushort)6); b.Write(System.Text.Encoding.UTF8.GetBytes("Thorax"));
+            var file = new MemoryStream();
+            var w = new BinaryWriter(file);
+            w.Write(System.Text.Encoding.ASCII.GetBytes("LOR")); w.Write((byte)2);
+            w.Write((short)0x10); w.Write((ushort)block.Length); w.Write(block.ToArray());
+            w.Write((short)0x100); w.Write(new byte[16]);
+            file.Position = 0;
+
+            var signal = Assert.Single(Lorvitor.PriraRa.Legacy.LorvitorLoader.LoadHeader(new BinaryReader(file)).Signals);
+            Assert.Equal(3, signal.ChannelNumber);
+            Assert.Equal("Thorax", signal.SignalType);
+        }
     }
 }
