@@ -31,11 +31,16 @@ namespace Lorvitor.SleepTimeTool
 		public override void OnSetActive()
 		{
 			ShowDescriptionTitle();
-			// Handlers are attached each time the page becomes active, so a second activation
-			// would attach them again.
+			// Handlers are detached before they are added, so activating the page again does not
+			// attach them a second time.
+			backgroundWorker.DoWork -= OnDoWork;
+			backgroundWorker.RunWorkerCompleted -= OnRunWorkerCompleted;
 			backgroundWorker.DoWork += OnDoWork;
 			backgroundWorker.RunWorkerCompleted += OnRunWorkerCompleted;
-			backgroundWorker.RunWorkerAsync();
+			if (!backgroundWorker.IsBusy)
+			{
+				backgroundWorker.RunWorkerAsync();
+			}
 		}
 
 		/// <summary>
