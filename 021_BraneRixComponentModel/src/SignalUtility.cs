@@ -917,8 +917,8 @@ namespace BraneRix.ComponentModel
                 }
                 if (ev.Type == DeviceEventType.RecordingStopped && d.To == DateTime.MinValue)
                 {
-                    // A stop with no open start clears every period collected so far and stops the
-                    // scan.
+                    // Only a start dated MinValue leaves From at MinValue here: that clears every
+                    // period collected so far and stops the scan.
                     if (d.From == DateTime.MinValue)
                     {
                         periods = new Periods();

@@ -186,8 +186,8 @@ namespace BraneRix.VLINKInterface
 
         private void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A load failure before the table existed leaves _dataTable null. The dialog then
-            // stays empty, with no columns or filters.
+            // A load that failed (the worker cancelled) or never made the table shows the error; the
+            // dialog then stays empty, with no columns or filters.
             if (_dataTable == null || e.Cancelled)
             {
                 MessageBoxEx.Show(this, CommonStrings.Strings.VLink_UnableToReadFromDatabase, CommonStrings.Strings.VLink_DatabaseError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

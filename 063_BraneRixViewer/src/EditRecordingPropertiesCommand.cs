@@ -45,7 +45,7 @@ namespace BraneRix.Viewer
 		protected override void UpdateUI(IWorkspace workspace)
 		{
 			// The button is enabled when the active sheet can edit the subject or the workspace is
-			// loaded, like the menu item; a null workspace disables it.
+			// loaded; a null workspace disables it.
 			if (workspace != null && (workspace.ActiveSheet != null && workspace.ActiveSheet.CanEditSubject || workspace.IsLoaded))
 				_button.Enabled = true;
 			else

@@ -75,11 +75,11 @@ namespace BraneRix.UI.BatchProcessing {
     }
 
     void ITaskControl.Apply() {
-      // An empty name box keeps the protocol's current name. The description is always written, so
-      // clearing the box clears the description.
       if (_workflowProtocol == null) {
         return;
       }
+      // An empty name box keeps the protocol's current name. The description is always written, so
+      // clearing the box clears the description.
       if (!String.IsNullOrEmpty(_nameTextBox.Text)) {
         _workflowProtocol.Info.SetName(_nameTextBox.Text);
       }

@@ -178,10 +178,7 @@ internal sealed class EvralixFileReader
                             if (sessionCount == 1 && complete)
                             {
                                 knownSampleCounts.Add(fileSize, (uint)sessionSamples);
-                                if (complete)
-                                {
-                                    knownFrames.Add(fileSize, frames);
-                                }
+                                knownFrames.Add(fileSize, frames);
                             }
                             break;
                         }

@@ -119,7 +119,7 @@ namespace BraneRix.AnalysisEngine
             }
             catch (ThreadAbortException)
             {
-                // Rethrown so an abort from Stop is not logged as a start failure.
+                // A thread abort is rethrown, not logged as a start failure.
                 throw;
             }
             catch (Exception e)

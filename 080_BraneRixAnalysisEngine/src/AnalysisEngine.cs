@@ -252,8 +252,8 @@ namespace BraneRix.AnalysisEngine
                         scoring = scorings.New(new ScoringKey(dep, id, ScoringType.Automatic));
 
                     string app = Constants.Application.BareApplicationName;
-                    // As for the scoring key above, the name is empty when no protocol is set.
-                    string prot = this.analysisEntries.CurrentProtocol() != null ? this.analysisEntries.CurrentProtocol().Name : string.Empty;
+                    // The protocol name of the scoring key above, empty when no protocol is set.
+                    string prot = dep;
                     string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                     AnalysisProtocolMetadata am = new AnalysisProtocolMetadata(app, prot, version);
 

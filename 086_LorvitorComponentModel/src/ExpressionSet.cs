@@ -56,7 +56,7 @@ namespace Lorvitor.ComponentModel
         {
             get
             {
-                // Any OR in the set prevents the set from being split.
+                // Any OR in the set, or an inverted set, prevents the set from being split.
                 bool onlyAnd = true;
                 foreach (var part in _parts)
                     if (part.Operator == OperatorType.Or) onlyAnd = false;

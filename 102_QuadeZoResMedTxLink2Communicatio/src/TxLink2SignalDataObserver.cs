@@ -16,8 +16,8 @@ namespace QuadeZo.ResMedTxLink2Communication {
         }
 
         /// <summary>
-        /// Connects first, then loops until cancellation is requested, handing each received buffer
-        /// to the callback.
+        /// Connects first, then loops until cancellation or a Close message, handing each whole
+        /// received message to the callback.
         /// </summary>
         public async Task Start(Action<byte[]> dispatchDataAction, CancellationToken cancellationToken)
         {

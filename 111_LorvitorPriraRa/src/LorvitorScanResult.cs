@@ -588,7 +588,6 @@ namespace Lorvitor.PriraRa
             newSignals.Add(audioSignal);
             var key = System.IO.Path.GetFileNameWithoutExtension(fileName)?.ToLower();
 
-            DateTime dt = DateTime.MinValue;
             ISession session = GetSessionContaining(audioSignal.StartTime, signal);
             // Audio files are keyed by lower-cased name without extension, so the first file of a
             // name claims the session and later files of the same name stop here.

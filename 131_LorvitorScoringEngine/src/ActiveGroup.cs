@@ -626,7 +626,8 @@ namespace Lorvitor.ScoringEngine
 
 
         /// <summary>
-        /// Only reads Scoring when one exists, so this getter never creates a new manual scoring.
+        /// Reads the _scoring field, not the Scoring property, so this getter never creates a new
+        /// manual scoring.
         /// </summary>
         public ScoringKey Key
         {

@@ -31,10 +31,10 @@ namespace BraneRix.DataEngine.CedSonFileFormat.Channels
             TimeSpan startOffset = maxStart - StartTime;
             TimeSpan stopOffset = minStop - StartTime;
 
-            // Buffer length comes from the clipped duration times the sampling rate; for example
-            // 0.5 s at 1000 Hz gives 500 samples.
             if (minStop < maxStart)
                 return new double[0];
+            // Buffer length comes from the clipped duration times the sampling rate; for example
+            // 0.5 s at 1000 Hz gives 500 samples.
             int traceLength = (int)((minStop - maxStart).TotalSeconds * SamplingRate);
             // Sample indices are offsets from the channel start divided by the time base, in
             // seconds.

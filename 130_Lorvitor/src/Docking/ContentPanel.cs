@@ -274,7 +274,7 @@ namespace Docking {
 		{
 			base.OnSizeChanged(e);
 			
-			// While the flag is set, every resize splits the space evenly again.
+			// The next resize while the flag is set splits the space evenly once and clears it.
 			if (_splitSizeUpdatePending && _tabs.Count < 2)
 				UpdateSplitSizesAfterLoading ();
 			if (_splitSizeUpdatePending) {

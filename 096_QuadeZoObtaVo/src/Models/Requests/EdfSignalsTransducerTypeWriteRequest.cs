@@ -13,7 +13,7 @@ namespace QuadeZo.ObtaVo.Models.Requests {
             foreach (Channel channel in config.Channels) {
                 // Longer text is cut; "AgAgCL Electrode, Pulse Oximeter - Elratro Mode" exceeds
                 // 24 and is truncated so later slots keep their positions.
-                msgStr += channel.TransducerType.PadRight(24).Substring(0, 24);
+                msgStr += channel.Transducer;
             }
 
             rawBytes.AddRange(Encoding.ASCII.GetBytes(msgStr));

@@ -183,7 +183,6 @@ namespace QuadeZo.QuadeZo.A1
         {
             // An empty channel list makes the later division by zero throw for the first file
             // found.
-            var numberOfChannelsToStream = RecordingTemplate.Channels.Count;
             var recordingSampleRateSum = RecordingTemplate.Channels.Sum(c => (int)c.SamplingRate);
 
             return FilesOnDevice
@@ -192,7 +191,7 @@ namespace QuadeZo.QuadeZo.A1
                 .Select(path =>
                 {
                     var streamLength = GetFileStreamLength(path); 
-                    // Each sample is taken as two bytes. For example, 1,200,000 bytes with 2
+                    // Each sample is taken as two bytes. For example, 1,200,000 bytes with
                     // channels summing 300 Hz gives 1,200,000 / 2 / 300 = 2000 seconds. The
                     // division is done in whole numbers, so any fraction of a second is dropped
                     // before TimeSpan.FromSeconds.

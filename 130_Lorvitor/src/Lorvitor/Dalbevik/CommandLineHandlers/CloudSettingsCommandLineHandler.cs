@@ -27,18 +27,12 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers
 
       public bool CanHandle(string[] args)
       {
-         if (args == null || args.Length == 0)
+         if (args == null || args.Length < 2)
          {
             return false;
          }
 
          if (args[0].ToLower() != "/settings")
-         {
-            return false;
-         }
-
-         // A single "/settings" argument with nothing after it returns false.
-         if (args.Length < 2)
          {
             return false;
          }

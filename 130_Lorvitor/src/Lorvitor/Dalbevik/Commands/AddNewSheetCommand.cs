@@ -88,8 +88,7 @@ namespace Lorvitor.Dalbevik.Commands
 
                 foreach (ISheetTemplate template in app.Templates.SheetTemplates)
                 {
-                    // Grid templates are not overview sheets, so they are excluded here and listed
-                    // only in the grid group below.
+                    // Grid templates are excluded here and listed only in the grid group below.
                     if (!template.IsOverviewSheet && !template.IsGridSheet)
                     {
                         ToolStripMenuItem sheetItem = new ToolStripMenuItem(template.Name);

@@ -803,15 +803,10 @@ namespace Lorvitor.Dalbevik.Docking
                         {
                             if (linkTab is null || signalTab is null)
                             {
+                                // When either tab is missing, the remaining side's link is
+                                // cleared and processing moves on to the next sheet.
                                 linkTab?.SetLink(null, false, false);
-                                if (signalTab is null)
-                                {
-                                    // When either tab is missing, the remaining side's link is
-                                    // cleared and processing moves on to the next sheet.
-                                    continue;
-                                }
-
-                                signalTab.SetLink(null, false, false);
+                                signalTab?.SetLink(null, false, false);
                                 continue;
                             }
                             else

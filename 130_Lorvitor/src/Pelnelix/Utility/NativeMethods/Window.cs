@@ -11,13 +11,8 @@ namespace Pelnelix.Utility.NativeMethods
   {
     #region Imported functions
 		
-    [DllImport("User32.dll", EntryPoint = "ShowWindow")]
-    private static extern bool ShowWindowNative(IntPtr hwnd, int cmdShow);
-
-    public static bool ShowWindow(IntPtr hwnd, long cmdShow)
-    {
-      return ShowWindowNative(hwnd, (int)cmdShow);
-    }
+    [DllImport("User32.dll")]
+    public static extern bool ShowWindow(IntPtr hwnd, int cmdShow);
 
     #endregion
 

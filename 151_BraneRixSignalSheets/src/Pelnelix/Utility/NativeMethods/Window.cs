@@ -9,15 +9,10 @@ namespace Pelnelix.Utility.NativeMethods
     public class Window
     {
         private Window() { }
-        [DllImport("User32.dll", EntryPoint = "ShowWindow")]
-        private static extern bool ShowWindowNative(IntPtr hwnd, int cmdShow);
-
         /// <summary>
         /// cmdShow takes a Win32 SW_ show-command value.
         /// </summary>
-        public static bool ShowWindow(IntPtr hwnd, Int64 cmdShow)
-        {
-            return ShowWindowNative(hwnd, (int)cmdShow);
-        }
+        [DllImport("User32.dll")]
+        public static extern bool ShowWindow(IntPtr hwnd, int cmdShow);
     }
 }

@@ -8,13 +8,8 @@ namespace Lorvitor.Dalbevik.Docking.Utility
     /// </summary>
     public class Window
     {
-        [DllImport("User32.dll", EntryPoint = "ShowWindow")]
-        private static extern bool ShowWindowNative(nint hwnd, int cmdShow);
-
-        public static bool ShowWindow(nint hwnd, long cmdShow)
-        {
-            return ShowWindowNative(hwnd, (int)cmdShow);
-        }
+        [DllImport("User32.dll")]
+        public static extern bool ShowWindow(nint hwnd, int cmdShow);
 
         private Window()
         {
