@@ -37,7 +37,7 @@ namespace Lorvitor.ScoringEngine.Groups {
         /// Name check is ordinal. The new group is cached, but not stored until saved.
         /// </summary>
         public IScoringGroup New(string name) {
-            if (Contains(name))
+            if (Contains(name) || _active.Any(grp => !grp.IsDeleted && String.Compare(grp.Name, name, StringComparison.Ordinal) == 0))
                 throw new Exception("Group already exists");
 
             ScoringGroup newScoringGroup = new ScoringGroup();
