@@ -26,7 +26,14 @@ namespace ScoringEngine.Helpers
             var targetInfo = (TargetInfo) o;
             // DynamicInvoke binds arguments at run time, so a count or type mismatch only fails
             // here, on the pool thread.
-            targetInfo.Target.DynamicInvoke(targetInfo.Args);
+            try
+            {
+                targetInfo.Target.DynamicInvoke(targetInfo.Args);
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError(ex.ToString());
+            }
         }
 
 
