@@ -52,7 +52,7 @@ namespace BraneRix.ScoringEngine
             var j = 0;
             var l = other._content.Count;
             // Walks both lists in sorted order. An entry equal to the current one here is skipped
-            // as a duplicate, and an entry whose period sorts before the current one here is
+            // as a duplicate, and an entry that sorts before the current one here is
             // added.
             while(i < k && j < l)
             {
@@ -65,8 +65,8 @@ namespace BraneRix.ScoringEngine
                     continue;
                 }
 
-                var headDiff = fromthis.Period.CompareTo(fromother.Period);
-                // This side is behind or level by period, so only this index moves on and nothing
+                var headDiff = fromthis.CompareTo(fromother);
+                // This side is behind in sort order, so only this index moves on and nothing
                 // is taken from the other side.
                 if(headDiff <= 0)
                 {
