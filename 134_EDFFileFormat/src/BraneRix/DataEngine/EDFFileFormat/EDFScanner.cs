@@ -32,8 +32,8 @@ namespace BraneRix.DataEngine.EDFFileFormat
 
             if (filenames.Count > 0)
             {
-                // Groups are keyed in sorted order; a file's position within its group follows the
-                // order returned by Directory.GetFiles.
+                // Groups are keyed in sorted order; the parts of a multi-part group are ordered by
+                // their numeric suffix.
                 var sorted = CombineMultiFiles(filenames);
                 if (sorted.Count > 0)
                 {
@@ -41,6 +41,7 @@ namespace BraneRix.DataEngine.EDFFileFormat
                     {
                         if (pair.Value.Count > 1)
                         {
+                            pair.Value.Sort((a, b) => PartNumber(a).CompareTo(PartNumber(b)));
                             // A multi-part recording is named after the shared stem, and its
                             // storage points at the first part.
                             EDFScanResult scan = new EDFScanResult(pair.Value.ToArray(), new RecordingStorage(path, pair.Value[0], pair.Key));
@@ -56,6 +57,12 @@ namespace BraneRix.DataEngine.EDFFileFormat
             }
 
             return results.ToArray();
+        }
+
+        private static int PartNumber(string file)
+        {
+            var fname = Path.GetFileNameWithoutExtension(file);
+            return int.Parse(fname.Substring(fname.LastIndexOf("_", StringComparison.Ordinal) + 1));
         }
 
         /// <summary>
