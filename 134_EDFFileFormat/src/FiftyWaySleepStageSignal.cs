@@ -62,7 +62,7 @@ internal sealed class SleepPositionSignal : MultipleInputSignal
             return null;
         }
 
-        return new PairedSession(sessions[0], sessions[1]);
+        return new SleepPositionSession(sessions[0], sessions[1]);
     }
     #endregion
 }
