@@ -21,6 +21,11 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
         /// </summary>
         private readonly List<String> fileNames;
 
+        /// <summary>
+        /// The period of the export in progress.
+        /// </summary>
+        private Period exportPeriod;
+
         public EBMExport() : base()
         {
             this.fileNames = new List<string>();
@@ -43,6 +48,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
                 return;
             }
 
+            this.exportPeriod = period;
             Int32 exportedCount = 0;
             foreach (ISignal signal in signals)
             {
@@ -204,7 +210,10 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
             // The legacy type names are swapped for their standard form before the main type, sub
             // type and reference are written.
             var type=GetSignalType(signal.Info.Type);
-            this.Write(EBMDefs.BrarovanSessionCount, (double)(signal.Sessions.Count), writer);
+            Int32 sessionCount = 0;
+            foreach (ISession session in signal.Sessions.FromTimeRange(this.exportPeriod.From, this.exportPeriod.To, false))
+                sessionCount++;
+            this.Write(EBMDefs.BrarovanSessionCount, (double)sessionCount, writer);
             this.Write(EBMDefs.BrarovanCalibrationUnit, signal.Info.Unit, writer);
             this.Write(EBMDefs.InputMainType, type.MainType, writer);
             this.Write(EBMDefs.InputSubType, type.SubType, writer);
