@@ -53,10 +53,13 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 			if(readlen <= 0 || reader.BaseStream == null)
 				return new double[0];
 
-			// Seeks on a reader shared by all sessions of a signal; concurrent reads could move
-			// each other's position.
-			reader.BaseStream.Seek(position + index * 2, SeekOrigin.Begin);
-			byte[] samples = reader.ReadBytes(readlen * 2); // 2 bytes per sample
+			// Seeks on a reader shared by all sessions of a signal; the seek and read are
+			// locked on the reader so concurrent reads cannot move each other's position.
+			byte[] samples;
+			lock(reader) {
+				reader.BaseStream.Seek(position + index * 2, SeekOrigin.Begin);
+				samples = reader.ReadBytes(readlen * 2); // 2 bytes per sample
+			}
 			fsamples = new double[readlen];
 			// A mask of 0xFFFF means every bit is data, so the unmasked copy is used.
 			if(dataMask == 0xFFFF) {
@@ -84,7 +87,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 		}
 
 		/// <summary>
-		/// The samples are read as little-endian signed 16-bit values.
+		/// The samples are read as little-endian 16-bit values, signed or unsigned as given.
 		/// </summary>
 		private static unsafe void CopyInts(double[] target, byte[] source, double scaling, bool signed)
 		{
@@ -93,7 +96,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
 				fixed (byte* b = source) {
 					short* sho = (short*)b;
 					for(int i = 0; i < count; i++) {
-						target[i] = *sho * scaling;
+						target[i] = (signed ? *sho : (ushort)*sho) * scaling;
 						sho++;
 					}
 				}
