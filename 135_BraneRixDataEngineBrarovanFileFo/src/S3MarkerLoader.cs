@@ -63,7 +63,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
                     var ms0 = reader.ReadUInt32();
 
                     // A record that passes the check but is still not a real date, such as day 31
-                    // in April, is dropped, which shifts later times one slot earlier.
+                    // in April, also takes the stand-in value, so later times keep their slots.
                     try
                     {
                         if (year > 0 && month < 13 && day < 32)
@@ -78,7 +78,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
                     }
                     catch
                     {
-                        
+                        res.Add(minBrarovanDateTime);
                     }
                 }
 
@@ -92,8 +92,8 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
         {
             var res = new List<SignalType>();
             var p = new Parcel(parcel.GetData("CFG.COMMANDS"));
-            // One type is added per found descriptor; a failed descriptor adds none, so types can
-            // fall out of step with names and the index check below handles short lists.
+            // One type is added per found descriptor; a failed descriptor adds an empty type, and a
+            // missing one adds none, so the index check below handles short lists.
             for (var i = 0; i < markerNames.Count; i++)
             {
                 var pt = p.GetParcel("CMD.MRKDESC", i);
@@ -117,6 +117,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
                     catch (Exception ex)
                     {
                         log.Error("Error while getting signal types", ex);
+                        res.Add(SignalType.Empty);
                     }
                 }
             }
@@ -210,9 +211,9 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
                                 keyToMarkers.Markers.Add(marker);
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
-                            
+                            log.Error("Error while load Brarovan marker", ex);
                         }
                         markerCounter++;
                         // Some records carry 80 trailing bytes that are skipped.
