@@ -135,7 +135,7 @@ namespace BraneRix.DataEngine.ISHNEFileFormat
 						sessionStop = sessionStart.Add(batchsize);
 
 						sessions = signal.Sessions.FromTimeRange(sessionStart, sessionStop, false);
-						if (sessions.Length != 1 && (sessions[0].StartTime > sessionStart || sessions[0].StopTime < sessionStop))
+						if (sessions.Length != 1 || sessions[0].StartTime > sessionStart)
 						{
 							bufferedSignalSamples.Add(null);
 							continue;
@@ -143,12 +143,13 @@ namespace BraneRix.DataEngine.ISHNEFileFormat
 
 						ISession session = sessions[0];
 						fromIndex = session.DateToIndex(sessionStart);
-						readingsCount = session.DateToIndex(sessionStop) - fromIndex;
+						readingsCount = Math.Min(session.DateToIndex(sessionStop), session.NumberOfSamples) - fromIndex;
 						values = session.ReadSamples(fromIndex, readingsCount, ReadOptions.None);
 
 						bufferedSignalSamples.Add(values);
 					}
 
+					Array.Clear(buffer, 0, buffer.Length);
 					signalIndex = 0;
 					signalsCount = signals.Length;
 
