@@ -77,7 +77,7 @@ internal static class FileHeaderReader
         // header divided by 2 × leadMode. Example: a 1,000,522-byte file with no variable block
         // and leadMode 2 gives 1,000,000 / 4 = 250,000. A leadMode of 0 throws, so ReadHeader
         // returns null.
-        int valueOfVariable = (int)(br.BaseStream.Length - (_mISHNE.variableBlockSize() + 522)) / (2 * _mISHNE.leadMode());
+        int valueOfVariable = (int)((br.BaseStream.Length - (_mISHNE.variableBlockSize() + 522)) / (2 * _mISHNE.leadMode()));
         _mISHNE.variableBlockNumber(valueOfVariable);
         return;
     }
