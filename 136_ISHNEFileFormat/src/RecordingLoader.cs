@@ -235,7 +235,7 @@ internal sealed class SampleReader
             // Samples are stored interleaved, two bytes per lead per time step, so sample n of a
             // lead sits at (lead + n * fh()) * 2 past the data start. For example, with cv() 512,
             // fh() 12, lead 3 and offset 100, this gives 512 + 1203 * 2 = 2918.
-            int position = dataOffset + (lead + offset * header.fh()) * 2;
+            long position = dataOffset + (lead + (long)offset * header.fh()) * 2;
             stream.Seek(position, System.IO.SeekOrigin.Begin);
             buffer = new byte[2];
             // Per-lead gain from fe(), scaled by 1e-9. For example, a gain of 2500 gives 0.0000025
