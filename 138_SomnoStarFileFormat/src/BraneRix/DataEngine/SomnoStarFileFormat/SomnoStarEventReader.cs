@@ -160,7 +160,7 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 				result = FullTypes.Technician.Feeding;
 				break;
 			case SomnoStarEventType.HypoVent:
-				result = FullTypes.Breathing.Hyperventilating;
+				result = FullTypes.Ventilation.Hypoventilation;
 				break;
 			case SomnoStarEventType.NoEvent:
 			case SomnoStarEventType.PersistantSleep:
