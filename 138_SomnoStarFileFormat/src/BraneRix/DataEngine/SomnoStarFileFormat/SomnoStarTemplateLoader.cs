@@ -87,7 +87,7 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
           // earlier and lands in the catch.
           if (sampleRateRoot == null || labelRoot == null || refItem == null)
           {
-            return null;
+            return new RecordingTemplate();
           }
 
           // Channel count comes from the sample-rate section; the label section must have at least
@@ -132,8 +132,8 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
             }
 
             // Display entries are numbered from 1 while ChannelNumber starts at 0, so channel i
-            // pairs with display entry i.
-            var displayLabel = displayLabels.Find(l => l.Version == channelTemplate.ChannelNumber);
+            // pairs with display entry i + 1.
+            var displayLabel = displayLabels.Find(l => l.Version == channelTemplate.ChannelNumber + 1);
             if(displayLabel != null)
             {
               // Only bipolar channels take the display label; others keep the storage label.
