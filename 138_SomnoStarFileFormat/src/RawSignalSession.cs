@@ -24,8 +24,8 @@ internal sealed class RawSignalSession : Session, IDisposable
 	{
 		this.reader = reader;
 		readerOwner = this.reader.BaseStream.CanRead;
-		// Two bytes per sample, so a 1000-byte stream gives 500 samples.
-		samples = this.reader.BaseStream.Length / 2L;
+		// Two bytes per sample after two skipped samples, so a 1000-byte stream gives 498 samples.
+		samples = Math.Max(0L, this.reader.BaseStream.Length / 2L - 2L);
 		channelScale = template.Scale;
 		channelOffset = template.Offset;
 	}
