@@ -190,13 +190,14 @@ namespace BraneRix.Devices
 
                 try
                 {
-                    // If Eject throws, ejected keeps its initial true and the device is still
-                    // removed from the list; the error is only logged.
+                    // If Eject throws, the error is logged, ejected is set to false and the
+                    // device stays in the list.
                     ejected = await device.Eject(checkPressureCalibration);
                 }
                 catch (Exception e)
                 {
                     _logger.Error("Failed to eject device", e);
+                    ejected = false;
                 }
             }
 
