@@ -50,7 +50,7 @@ namespace BraneRix.Devices.ImportExport
                         // exists, for example "EEG" becomes "EEG (1)".
                         sensorToImport.Label = GetValidSensorName(application, child.Label, child.Label, 0);
                         // The name is the label with spaces and parentheses removed, so "EEG (1)"
-                        // becomes "EEG1". The name is not checked for uniqueness again after this.
+                        // becomes "EEG1"; GetValidSensorName has checked that name is free too.
                         sensorToImport.Name = sensorToImport.Label.Replace(" ", "").Replace("(", "").Replace(")", "");
                         application.DeviceManager.Sensors.Add(sensorToImport);
                     }
@@ -61,12 +61,12 @@ namespace BraneRix.Devices.ImportExport
         }
 
         /// <summary>
-        /// Looks up the candidate with Find(name) and keeps incrementing the counter, always
+        /// Looks up the candidate and its derived name with Find and keeps incrementing the counter, always
         /// building from originalName, until no sensor with that name exists.
         /// </summary>
         private string GetValidSensorName(IApplication application, string name, string originalName, int counter)
         {
-            if (application.DeviceManager.Sensors.Find(name) != null)
+            if (application.DeviceManager.Sensors.Find(name) != null || application.DeviceManager.Sensors.Find(name.Replace(" ", "").Replace("(", "").Replace(")", "")) != null)
             {
                 counter++;
                 return GetValidSensorName(application, $"{originalName} ({counter})", originalName, counter);
