@@ -122,6 +122,9 @@ namespace BraneRix.Devices
 
         public void Dispose()
         {
+            _processTimer.Tick -= ProcessCommands;
+            _processTimer.Stop();
+            RootDevice.StatusChanged -= DeviceStatusChanged;
             StopFirmwareUpgradeTimer();
             StopStandbyTimer();
             DisposeStandbyDlg();
@@ -510,9 +513,10 @@ namespace BraneRix.Devices
         /// </summary>
         private void StandByTimerCheck(object sender, EventArgs e)
         {
+            IAccessPoint c1 = null;
             try
             {
-                var c1 = GetC1AccessPoint(Config.DevicesInRecording);
+                c1 = GetC1AccessPoint(Config.DevicesInRecording);
                 if (c1 == null)
                 {
                     return;
@@ -585,6 +589,7 @@ namespace BraneRix.Devices
             }
             finally
             {
+                (c1 as IDisposable)?.Dispose();
                 _standByTimer?.Start();
             }
         }
