@@ -530,6 +530,11 @@ namespace BraneRix.Devices
                newTemplate, (x, id) => !_workspace.Application.DeviceManager.Templates.
                                          FindForDevice(id).Any(y => string.Equals(x, y.Name, StringComparison.OrdinalIgnoreCase)));
 
+         if (template == null)
+         {
+            return;
+         }
+
          _workspace.Application.DeviceManager.Templates.Add(template);
 
          PopulateTemplates();
