@@ -57,8 +57,8 @@ namespace BraneRix.Devices
 
             // Assigned after the recording types are loaded, so the device controls are built for
             // the type already selected in the combo box.
-            Room = selectedRoom;
             _previousRecording = previousRecording;
+            Room = selectedRoom;
 
             // Counts the types offered, not the current selection. An empty list blocks the page
             // in DeviceSetupValid.
@@ -161,11 +161,14 @@ namespace BraneRix.Devices
         {
             // Checked before device legality, so a missing recording type is reported on the combo
             // box and not on the placeholder label.
-            if (!_hasRecordingType)
+            if (!_hasRecordingType || SelectedRecordingType == null)
             {
                 _errorProvider.SetError(_recordingTypeComboBox, Strings.RecordingTypeRequired);
                 return false;
             }
+
+            if (_recordingDevicesControl == null)
+                return false;
 
             string message;
 
