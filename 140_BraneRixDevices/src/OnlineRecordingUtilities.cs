@@ -107,8 +107,8 @@ namespace BraneRix.Devices
         }
         
         /// <summary>
-        /// Returns true when the check fails. A room without the access point ID fails with the
-        /// connection message. If the firmware string cannot be parsed, the result stays true and
+        /// Returns true when the check fails. A room without the access point ID passes, as no
+        /// firmware check applies. If the firmware string cannot be parsed, the result stays true and
         /// the recording is refused.
         /// </summary>
         private static bool RequiredAccessPointFirmwareVersionIsInvalid(IRoom room, out string errorMessage)
@@ -117,8 +117,8 @@ namespace BraneRix.Devices
             IRoomDevice accessPoint = room.Devices.FirstOrDefault(d => d.DeviceId == "TelmeTec.LorvitorC1AccessPoint");
             if (accessPoint == null)
             {
-                errorMessage = Strings.DeviceCannotConnectToAnotherDevice;
-                return true;
+                errorMessage = string.Empty;
+                return false;
             }
 
             // A null ChildDevices list counts as no child device found, so the check passes.
