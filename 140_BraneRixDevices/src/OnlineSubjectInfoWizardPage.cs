@@ -118,10 +118,18 @@ namespace BraneRix.Devices
 			{
 				_weightTextBox.Text = _units.ToWeight( info.Weight ).ToString( "F1" );					
 			}
+			else
+			{
+				_weightTextBox.Text = string.Empty;
+			}
 
 			if( info.IsHeightValid )
 			{
 				_heightTextBox.Text = _units.ToLength( info.Height ).ToString( "F1" );					
+			}
+			else
+			{
+				_heightTextBox.Text = string.Empty;
 			}
 
 			if( info.IsHeightValid && info.IsWeightValid )
