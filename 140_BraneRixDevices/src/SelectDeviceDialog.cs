@@ -311,10 +311,18 @@ namespace BraneRix.Devices
             }
 
             var device = e.Device as IDevice;
-            DeviceUtilities.CreateDeviceImage(device, _workspace, new Size(108, 108), false);
+            var image = DeviceUtilities.CreateDeviceImage(device, _workspace, new Size(108, 108), false);
+            foreach (var item in _deviceEntries)
+            {
+                if (!item.IsAccessPoint && _workspace.Application.DeviceManager.Devices.Find(item.DeviceEntry) == device)
+                {
+                    item.Image = image;
+                }
+            }
 
-            Invalidate();
-            Update();
+            UpdateButtons();
+            _containerPanel.Invalidate();
+            _containerPanel.Update();
         }
 
 
@@ -422,6 +430,7 @@ namespace BraneRix.Devices
 
                 _removeDeviceLinkLabel.Visible = false;
                 _configureAccessPointLink.Visible = false;
+                _selectButton.Visible = true;
                 if (device is ICompositeDevice)
                 {
                     _editSelectedDeviceLink.Enabled = true;
@@ -430,8 +439,7 @@ namespace BraneRix.Devices
                 {
                     var onlineDevice = device as IOnlineDevice;
                     // An online device can be chosen only while its status is Available.
-                    _selectButton.Visible = onlineDevice.Status == OnlineStatus.Available;
-                    _selectButton.Enabled = true;
+                    _selectButton.Enabled = onlineDevice.Status == OnlineStatus.Available;
                     _editSelectedDeviceLink.Enabled = _selectButton.Enabled;
                 }
                 else if (device is IDownloadDevice)
