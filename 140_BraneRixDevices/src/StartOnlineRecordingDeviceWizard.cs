@@ -116,8 +116,8 @@ namespace BraneRix.Devices
 
         /// <summary>
         /// If the handler returns false, the dialog result is set to Abort and base.OnFinish is
-        /// skipped. An exception shows an error box and then still falls through to base.OnFinish,
-        /// and Room is left unset.
+        /// skipped. An exception shows an error box and is then handled the same way, and Room is
+        /// left unset.
         /// </summary>
         protected override void OnFinish()
         {
@@ -140,6 +140,8 @@ namespace BraneRix.Devices
                     DialogUtils.ErrorBox(null,
                         Strings.Error_checking_if_recording_can_start_ + Environment.NewLine +
                         ex.MessageWithInner());
+                    DialogResult = DialogResult.Abort;
+                    return;
                 }
             }
 
