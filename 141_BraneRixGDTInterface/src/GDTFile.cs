@@ -164,10 +164,6 @@ namespace BraneRix.GDTInterface
                 writer.Close();
                 return;
             }
-            catch
-            {
-
-            }
             finally
             {
                 if (writer != null)
