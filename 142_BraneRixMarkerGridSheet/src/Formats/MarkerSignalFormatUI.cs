@@ -43,12 +43,14 @@ namespace BraneRix.MarkerGridSheet.Formats
 		{
 			if (_hasLoaded)
 			{
-                    // With no signal selected, 'as' yields null and the column's signal is
-                    // cleared.
-                    _editor.SignalFormat.Signal = _signalsComboBox.SelectedItem as ISignal;
+                    // With no signal selected, the column's signal is kept as it is.
+                    ISignal selectedSignal = _signalsComboBox.SelectedItem as ISignal;
+                    if (selectedSignal != null)
+                        _editor.SignalFormat.Signal = selectedSignal;
                     // The index is cast directly to the enum, so the item order in Load must match
                     // the NumberProcessing declaration order.
-                    _editor.SignalFormat.Processing = (MarkerSignalFormat.NumberProcessing)_processingComboBox.SelectedIndex;
+                    if (_processingComboBox.SelectedIndex >= 0)
+                        _editor.SignalFormat.Processing = (MarkerSignalFormat.NumberProcessing)_processingComboBox.SelectedIndex;
                     _editor.SignalFormat.RaisePropertyChanged();
 			}
 		}
