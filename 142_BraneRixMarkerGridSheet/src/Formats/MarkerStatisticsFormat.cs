@@ -71,6 +71,7 @@ namespace BraneRix.MarkerGridSheet.Formats
                 _markerTypes.AddRange(overlaps.MarkerTypes);
                 _processingMode = overlaps.Processing;
                 _relation = overlaps.Relation;
+                _trim = overlaps.Trim;
                 CreateExpression();
                 RaisePropertyChanged();
             }
