@@ -103,14 +103,15 @@ namespace BraneRix.MarkerGridSheet
                     // get column references
                     foreach (String variable in _functionParser.Variables)
                     {
+                        _calcEngine[variable] = String.Empty;
                         MarkerColumn column = Model.FindColumn(variable);
                         if (column != null)
                         {
                             Object rawValue = column.GetRawValue(rowIdx);
                             if (rawValue != null)
                             {
-                                // A referenced column that is missing or returns null leaves the
-                                // previous row's value in that variable.
+                                // A referenced column that is missing or returns null leaves that
+                                // variable empty for this row.
                                 _calcEngine[variable] = rawValue.ToString();
                             }
                         }
