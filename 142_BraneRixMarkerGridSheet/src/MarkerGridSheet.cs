@@ -376,8 +376,6 @@ namespace BraneRix.MarkerGridSheet
         {
             var markerCount = _model.MarkerCount;
 
-            var sheetCount = 0;
-
             // The spreadsheet is streamed with OpenXmlWriter rather than built as a DOM, which
             // keeps memory flat for many markers. The worksheet part is written first, then the
             // workbook part that points at it by relationship id.
@@ -404,6 +402,7 @@ namespace BraneRix.MarkerGridSheet
                 {
                     writer.WriteStartElement(new DocumentFormat.OpenXml.Spreadsheet.Row());
 
+                    var cellCount = 0;
                     foreach (var column in _columns)
                     {
                         uint format = DetermineFormat(column);
@@ -436,7 +435,7 @@ namespace BraneRix.MarkerGridSheet
                             var daTimeValue = (DateTime)value;
                             // DateTimes are stored as OLE Automation serial numbers, the day count
                             // spreadsheets use for dates. For example, noon on 1 Jan 1900 is 2.5.
-                            Excel.WriteCell(attributes2, writer, Convert.ToString(daTimeValue.ToOADate()), DocumentFormat.OpenXml.Spreadsheet.CellValues.Number);
+                            Excel.WriteCell(attributes2, writer, daTimeValue.ToOADate().ToString(System.Globalization.CultureInfo.InvariantCulture), DocumentFormat.OpenXml.Spreadsheet.CellValues.Number);
                         }
                         else
                         {
@@ -446,12 +445,12 @@ namespace BraneRix.MarkerGridSheet
                         }
 
                         if (_cancelExport) return;
-                    }
 
-                    // The row counter limits how many marker rows are written. After the limit is
-                    // passed, the loop ends.
-                    if (++sheetCount > 256)
-                        break;
+                        // A row stops after 256 cells, the heading row's limit, so cells stay
+                        // under their labels.
+                        if (++cellCount > 255)
+                            break;
+                    }
 
                     writer.WriteEndElement();
                 }
