@@ -121,6 +121,10 @@ namespace BraneRix.MarkerGridSheet
             if (Model != null && _expression != null)
             {
                 Marker marker           = Model.GetMarkerAt(rowIndex);
+                if (marker == null)
+                {
+                    return String.Empty;
+                }
                 // Searches the active scoring for events inside the marker's period. Without the
                 // most-common option, the first event found is used.
                 Marker[] result         = ((IFinder)Model.Workspace.Recording.Scorings.Active).Find(marker.Period, _expression).ToMarkers();
