@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 using Lorvitor.ApplicationModel;
 using Lorvitor.ComponentModel;
@@ -91,8 +92,8 @@ namespace BraneRix.MarkerGridSheet
   
     private void MarkerSelectionDialog_Load(object sender, EventArgs e)
     {
-      _beforeTextBox.Text = _extendBefore.ToString();
-      _afterTextBox.Text = _extendAfter.ToString();
+      _beforeTextBox.Text = _extendBefore.ToString(CultureInfo.InvariantCulture);
+      _afterTextBox.Text = _extendAfter.ToString(CultureInfo.InvariantCulture);
       UpdateMarkerList();
     }
 
@@ -102,7 +103,7 @@ namespace BraneRix.MarkerGridSheet
       set
       {
         _extendBefore = value;
-        _beforeTextBox.Text = _extendBefore.ToString();
+        _beforeTextBox.Text = _extendBefore.ToString(CultureInfo.InvariantCulture);
 
       }
     }
@@ -113,7 +114,7 @@ namespace BraneRix.MarkerGridSheet
       set
       {
         _extendAfter = value;
-        _afterTextBox.Text = _extendAfter.ToString();
+        _afterTextBox.Text = _extendAfter.ToString(CultureInfo.InvariantCulture);
       }
     }
 
