@@ -131,9 +131,9 @@ namespace BraneRix.Devices.ElratroDevices
                     {
                         log.Debug("Bad Packet Exception", e);
                         Reset();
+                        continue;
                     }
-                    // After a reset mPacket is null here, so this line depends on AddFrame not
-                    // throwing.
+                    // A reset skips to the next frame, so mPacket is not null here.
                     if (mPacket.IsFull && mPacket.IsValid)
                     {
                         output.Add(mPacket);
