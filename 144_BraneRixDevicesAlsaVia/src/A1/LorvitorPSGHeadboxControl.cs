@@ -181,7 +181,7 @@ namespace BraneRix.Devices.AlsaVia.A1
                     return;
 
                 if (ConnectorClicked != null)
-                    ConnectorClicked(this, new AmpConnectorEventArgs(loc.ChannelIndex, loc.Selected, loc.Status, TranslatePosition(e.Location, 0)));
+                    ConnectorClicked(this, new AmpConnectorEventArgs(loc.ChannelIndex, loc.Selected, loc.Status, e.Location));
             }
         }
 
