@@ -143,6 +143,10 @@ namespace BraneRix.Devices.AlsaVia.A1
             {
                 _fastRipCheckBox.Checked = true;
             }
+            else
+            {
+                _fastRipCheckBox.Checked = false;
+            }
         }
 
         #endregion
