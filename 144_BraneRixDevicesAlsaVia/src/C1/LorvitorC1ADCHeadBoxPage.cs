@@ -310,7 +310,13 @@ namespace BraneRix.Devices.AlsaVia.C1
 
 			if (box.Checked)
 			{
-				_context.RecordingTemplate.Channels.Add(_channelControls[channelName].Channel);
+				var controls = _channelControls[channelName];
+				if (controls.Channel == null)
+				{
+					controls.Channel = LorvitorPSGDeviceUtilities.CreateC1DefaultTemplate(channelName, controls.ChannelNumber);
+					controls.LinkLabel.Text = controls.Channel.Label;
+				}
+				_context.RecordingTemplate.Channels.Add(controls.Channel);
 			}
 		}
 
