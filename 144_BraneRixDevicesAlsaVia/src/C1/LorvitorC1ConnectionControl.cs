@@ -73,28 +73,30 @@ namespace BraneRix.Devices.AlsaVia.C1
             _cancellationTokenSource?.Dispose();
             _cancellationTokenSource = new CancellationTokenSource();
             var token = _cancellationTokenSource.Token;
+            C1Status status = null;
             UpdateUi(CheckStatus.InProgress);
             await Task.Factory.StartNewWithPersistedCulture(() =>
             {
                 // The device is reached over HTTP on port 8080 with the stored serial and hashed
                 // password.
                 var communication = new C1NetworkCommunication(new Uri($"http://{_ipAddressControl.IPAddress}:8080"), _deviceInformation.Serial, _deviceInformation.HashedPassword);
-                _c1Status = communication.GetC1Status();
+                status = communication.GetC1Status();
 
                 // A new password hash is kept only when the status call succeeded and the
                 // communication reports a new password.
-                if (_c1Status != null && (_c1Status.ReturnCode == ReturnCode.NoError) && communication.NewPasswordSet)
+                if (status != null && (status.ReturnCode == ReturnCode.NoError) && communication.NewPasswordSet)
                 {
                     _deviceInformation.HashedPassword = communication.Password;
                 }
 
-                _validated = _c1Status != null && _c1Status.ReturnCode == ReturnCode.NoError;
             }, token).ContinueWith(finishedTask =>
             {
                 // This continuation runs on the UI thread. If the address was edited meanwhile,
                 // the token is cancelled and the stale result is not shown.
                 if (!token.IsCancellationRequested)
                 {
+                    _c1Status = status;
+                    _validated = status != null && status.ReturnCode == ReturnCode.NoError;
                     UpdateUi(_validated ? CheckStatus.Success : CheckStatus.Failure);
                 }
             }, TaskScheduler.FromCurrentSynchronizationContext());
