@@ -146,9 +146,9 @@ namespace BraneRix.Devices.AlsaVia.C1
 
         private bool VerifyC1NetworkStatus(C1NetworkStatus c1NetworkStatus)
         {
-            // No answer or a null handler shows a message. NoConnection fails without one. Any
-            // other return code is accepted.
-            if (c1NetworkStatus.ReturnCode == ReturnCode.NoAnswerFromDevice || c1NetworkStatus.ReturnCode == ReturnCode.HandlerNull)
+            // No status, no answer or a null handler shows a message. NoConnection fails without one.
+            // Any other return code is accepted.
+            if (c1NetworkStatus == null || c1NetworkStatus.ReturnCode == ReturnCode.NoAnswerFromDevice || c1NetworkStatus.ReturnCode == ReturnCode.HandlerNull)
             {
                 MessageBoxEx.Show(Strings.UnableToConnectToC1);
                 return false;
