@@ -228,6 +228,15 @@ namespace BraneRix.Devices.AlsaVia.C1
                 };
                 backgroundWorker.RunWorkerCompleted += (ss, ee) =>
                 {
+                    if (ee.Error != null)
+                    {
+                        SetErrorText(Strings.Error_while_uploading_image, ee.Error);
+                        _logger.Error("Problem encountered while uploading firmware to C1", ee.Error);
+                        this._uploadStatus = UploadStatus.Error;
+                        this.CancelBtn.Enabled = true;
+                        return;
+                    }
+
                     // ResendImage is treated as a successful upload, the same as Normal.
                     if (this._uploadReturnCode == ReturnCode.Normal || this._uploadReturnCode == ReturnCode.ResendImage)
                     {
@@ -477,8 +486,8 @@ namespace BraneRix.Devices.AlsaVia.C1
             DeleteTempFile(this._tempZipFile);
             DeleteTempFile(this._fwFile);
             // OK is returned only after the installed version was confirmed. Any other outcome
-            // gives None.
-            this.DialogResult = this._firmwareUpgraded ? DialogResult.OK : DialogResult.None;
+            // gives Cancel.
+            this.DialogResult = this._firmwareUpgraded ? DialogResult.OK : DialogResult.Cancel;
         }
 
         #endregion Private Methods
