@@ -27,7 +27,7 @@ namespace BraneRix.Devices.AlsaVia.C1
         // IPAddress is blank.  This is valid: unit goes to default.
         public bool IPAddressSet
         {
-            get { return _staticIpAddressRadioButton.Checked && _ipAddressBox.Blank; }
+            get { return _staticIpAddressRadioButton.Checked && !_ipAddressBox.Blank; }
         }
 
         public NetworkConfigControl()
