@@ -84,6 +84,8 @@ namespace BraneRix.Devices.AlsaVia.Common
             }
 
             _tagLinkLabel.Text = Strings.ClickToEditTags;
+            if (_context.RecordingTemplate != null && !string.IsNullOrEmpty(_context.RecordingTemplate.Tags))
+                StoreTags(_context.RecordingTemplate.Tags.Split(';'));
             _tagLinkLabel.Click += new EventHandler(OnTagLinkLabelClicked);
         }
 
