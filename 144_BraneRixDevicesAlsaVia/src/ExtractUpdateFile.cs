@@ -71,7 +71,7 @@ namespace BraneRix.Devices.AlsaVia
 
 							// Ticks the file off, so any name left in the list afterwards was
 							// absent from the package.
-							filesToExtract.Remove(entry.Name.Trim().ToUpper());
+							filesToExtract.Remove(entry.Name.Trim().ToUpperInvariant());
 						}
 					}
 				}
