@@ -89,7 +89,7 @@ namespace BraneRix.PelmeRel
 				DateTime currTo = s;
 				foreach (BitmapPart part in _parts.Values)
 				{
-					currTo = part.To;
+					if ((part.From <= currTo) && (part.To > currTo)) currTo = part.To;
 				}
 
 				if (currTo < e)
