@@ -155,10 +155,10 @@ namespace BraneRix.PelmeRel
                     }
                 }
 
-                // A change between two non-null markers is applied only when both time and label
-                // differ.
+                // A change between two non-null markers is applied when time, type or label
+                // differs.
                 if (_hoverPeriodMarker == null || value == null ||
-                    (_hoverPeriodMarker.Time != value.Time && _hoverPeriodMarker.Label != value.Label))
+                    (_hoverPeriodMarker.Time != value.Time || _hoverPeriodMarker.Type != value.Type || _hoverPeriodMarker.Label != value.Label))
                 {
                     _hoverPeriodMarker = value;
                     Info.RaiseViewNeedsRedraw(this);
@@ -479,7 +479,8 @@ namespace BraneRix.PelmeRel
 
         void OnSleepStageArea(object sender, EventArgs e)
         {
-            // Any exception is swallowed, which can leave the transaction begun but never ended.
+            // Any exception ends a begun transaction and is reported to the user.
+            bool transactionOpen = false;
             try
             {
                 ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
@@ -504,6 +505,7 @@ namespace BraneRix.PelmeRel
                     IFindResult findResult = Info.Workspace.Recording.Scorings.Active.Find(new Period(start, end), Period.Relation.None, FullTypes.Sleep.AllSleep);
 
                     Info.Workspace.ActionManager.BeginTransaction(Strings.SleepStage + ": "+ periodType.Properties.Label);
+                    transactionOpen = true;
                     foreach (Marker marker in findResult.ToMarkers())
                     {
                         IEventType markerType = Info.Workspace.Application.Events.Types[marker.Key.Type];
@@ -526,11 +528,17 @@ namespace BraneRix.PelmeRel
                         start = first.Period.To;
                     }
 
+                    transactionOpen = false;
                     Info.Workspace.ActionManager.EndTransaction();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (transactionOpen)
+                {
+                    Info.Workspace.ActionManager.EndTransaction();
+                }
+                MessageBox.Show(ex.Message);
             }
         }
     }
