@@ -98,7 +98,7 @@ namespace BraneRix.PelmeRel
                 counter += t;
             }
 
-            for (int i = 0; i < MT.Length; i++)
+            for (int i = 0; counter > 0 && i < MT.Length; i++)
             {
                 double v = dataSource[i];
 
@@ -106,8 +106,8 @@ namespace BraneRix.PelmeRel
                 IEventType type = Info.Workspace.Application.Events.Types[MT[i]];
 
 
-                // Each count is replaced by its share of the total. If both counts are zero, the
-                // shares become NaN.
+                // Each count is replaced by its share of the total. If both counts are zero, no
+                // slices are built and no pie is drawn.
                 double r = v / counter;
                 // When the event type is not registered, the label falls back to the
                 // classification name and the colour to semi-transparent black.
