@@ -126,6 +126,12 @@ namespace BraneRix.PelmeRel
             _workspace.LoadingFinished += OnWorkspaceLoadingFinished;
             _workspace.Application.Settings.SettingsChanged += OnSettingsChanged;
 
+            if (_sheet != null)
+            {
+                _sheet.MarkersChanged -= OnSheetMarkerDataReady;
+                _sheet.MarkersChanged += OnSheetMarkerDataReady;
+            }
+
             if (_workspace.Recording != null)
             {
                 _workspace.Recording.Scorings.Active.QuerySourceChanged += Markers_SourceChanged;
@@ -276,9 +282,9 @@ namespace BraneRix.PelmeRel
         /// </summary>
         private void OnUpdateTimerTick(object sender, EventArgs e)
         {
-            if (_workspace.IsLoaded)
+            if (_workspace != null && _workspace.IsLoaded)
             {
-                if (_sheet.IsVisible)
+                if (_sheet != null && _sheet.IsVisible)
                 {
                     InvalidateContent();
                     _updateTimer.Enabled = false;
