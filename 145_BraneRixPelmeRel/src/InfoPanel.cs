@@ -121,12 +121,11 @@ namespace BraneRix.PelmeRel
         //! @sa DrawTo
         private void DrawBackground(Graphics g, bool isPrinting)
         {
-            // Off the UI thread the call is only queued with BeginInvoke and returns before
-            // anything is drawn, so the caller's Graphics must stay valid until the UI thread runs
-            // it.
+            // Off the UI thread the call is run on the UI thread with Invoke and returns only
+            // after drawing is done, while the caller's Graphics is still valid.
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<Graphics, bool>(DrawBackground), g, isPrinting);
+                Invoke(new Action<Graphics, bool>(DrawBackground), g, isPrinting);
                 return;
             }
 
