@@ -1037,8 +1037,6 @@ namespace BraneRix.PelmeRel
                 // Because we need to update the stats and then render them we need to lock down these calculations we don't mix up stuff
                 lock (_statsPadlock)
                 {
-                    _statCalculationState = CalculationState.InProgress;
-
                     if (_data != null)
                     {
                         foreach (var view in _data.Views)
@@ -1055,7 +1053,11 @@ namespace BraneRix.PelmeRel
                         dirty = RecalculateAllParameters();
                     }
 
-                    _statCalculationState = CalculationState.Done;
+                    // An invalidation during the calculation leaves NotStarted so a new run follows.
+                    if (_statCalculationState == CalculationState.InProgress)
+                    {
+                        _statCalculationState = CalculationState.Done;
+                    }
                 }
 
                 if(dirty)
@@ -1073,6 +1075,7 @@ namespace BraneRix.PelmeRel
                 Refresh();
             };
 
+            _statCalculationState = CalculationState.InProgress;
             worker.RunWorkerAsync();
         }
 
@@ -1196,7 +1199,9 @@ namespace BraneRix.PelmeRel
             _data.ReportPeriod.Synchronize();
 
             canvas.TranslateTransform(_contentPanel.Left, _contentPanel.Top);
+            _backbuffer?.Dispose();
             _backbuffer = new Bitmap(Width, Height, PixelFormat.Format32bppPArgb);
+            _drawingIsValid = false;
             canvas.TranslateTransform(-_contentPanel.Left, -_contentPanel.Top);
             // Restore discards the transforms applied since Save, so each panel below starts from
             // the caller's transform.
@@ -1307,7 +1312,7 @@ namespace BraneRix.PelmeRel
                 }
                 else
                 {
-                    // This reads _mouseClickView before base.OnMouseUp below clears it, so the
+                    // This reads _mouseClickView before OnMouseUp below clears it, so the
                     // order of these steps matters.
                     if (_mouseClickView == _periodsView)
                     {
@@ -1327,7 +1332,7 @@ namespace BraneRix.PelmeRel
             }
             // This runs this control's OnMouseUp override, which clears _mouseClickView after the
             // menu has been built.
-            base.OnMouseUp(e);
+            OnMouseUp(e);
             _contentPanel.Capture = false;
         }
 
