@@ -101,6 +101,10 @@ namespace BraneRix.PelmeRel
                 if (_workspace != null)
                 {
                     _workspace.RoomsChanged -= WorkspaceOnRoomsChanged;
+                    if (_workspace.Application?.OnlineRecordingAdapter != null)
+                    {
+                        _workspace.Application.OnlineRecordingAdapter.ConfigurationInfoChanged -= ConfigInfoChanged;
+                    }
                 }
 
                 _workspace = workspace;
