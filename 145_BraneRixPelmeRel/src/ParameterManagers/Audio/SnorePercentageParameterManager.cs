@@ -29,7 +29,7 @@ namespace BraneRix.PelmeRel.ParameterManagers.Audio
             // calculation has found the parameter. Until then it is empty.
             _toolTip = snoringIndex.Description;
 
-            double value = (double) ApplicationParameterTranslator.GetValue(snoringIndex, info.Interpreter);
+            double value = (double?) ApplicationParameterTranslator.GetValue(snoringIndex, info.Interpreter) ?? double.NaN;
             // NaN is shown as "0%" rather than blank. F0 rounds, e.g. 12.6 becomes "13%".
             return !double.IsNaN(value) ? $"{value:F0}%" : "0%";
         }
