@@ -198,10 +198,6 @@ namespace BraneRix.PelmeRel
 
         private void DrawPeriod(Graphics graphics, Color color, Rectangle r, bool isPrinting)
         {
-            // Printed output draws no period shapes; only the on-screen offscreen receives them.
-            if (isPrinting)
-                return;
-
             // A one-pixel period is drawn as a vertical line from bottom to top instead of a
             // filled rectangle.
             if (r.Width == 1)
