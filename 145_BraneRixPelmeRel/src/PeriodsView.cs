@@ -115,9 +115,8 @@ namespace BraneRix.PelmeRel
 				// A new object with the same time and type as the current one is treated as no
 				// change, so each mouse move doesn't redraw.
 				if (_hoverPeriodMarker != null && value != null && _hoverPeriodMarker.Time == value.Time && _hoverPeriodMarker.Type == value.Type) return;
-				// Switching between two markers also needs both time and label to differ;
-				// otherwise the old marker and tooltip stay.
-				if (_hoverPeriodMarker == null || value == null || (_hoverPeriodMarker.Time != value.Time && _hoverPeriodMarker.Label != value.Label))
+				// Switching between two markers happens when time, type or label differ.
+				if (_hoverPeriodMarker == null || value == null || (_hoverPeriodMarker.Time != value.Time || _hoverPeriodMarker.Type != value.Type || _hoverPeriodMarker.Label != value.Label))
 				{
 					_hoverPeriodMarker = value;
 					Info.RaiseViewNeedsRedraw(this);
