@@ -83,6 +83,7 @@ namespace BraneRix.PelmeRel
                         {
                             start = (int)Info.TimeAxis.DateToPixel(marker.Period.From);
                         }
+                        int prevStop = stop;
                         stop = (int)Info.TimeAxis.DateToPixel(marker.Period.To);
 
                         // If the template is the same as the previous one, the run is only
@@ -91,6 +92,11 @@ namespace BraneRix.PelmeRel
                         {
                             oldTemplate = template;
                             continue;
+                        }
+                        if ((oldTemplate != null) && (prevStop != start))
+                        {
+                            iterLine = DrawEntry(graphics, yLocation, iterLine, start, prevStop, marker, oldTemplate, isPrinting);
+                            start = prevStop;
                         }
                         oldTemplate = template;
 
