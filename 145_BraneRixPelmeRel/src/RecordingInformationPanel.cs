@@ -254,8 +254,7 @@ namespace BraneRix.PelmeRel
         private void EnableTimer()
         {
             // The timer is not started while analysis runs; AnalysisEnded calls this again to
-            // trigger the deferred recalculation. It also does nothing once UnwireWorkspace has
-            // disposed the timer and set it to null.
+            // trigger the deferred recalculation. It also does nothing if the timer is null.
             if (_workspace.AnalysisRunning || this._updateTimer == null) return;
             _updateTimer.Enabled = true;
         }
@@ -326,18 +325,17 @@ namespace BraneRix.PelmeRel
         }
 
         /// <summary>
-        /// The timer is disposed here, so a panel whose workspace was replaced or closed no longer
-        /// recalculates on a timer.
+        /// The timer is stopped here, so a panel whose workspace was replaced or closed no longer
+        /// recalculates on a timer until a workspace is wired again.
         /// </summary>
         private void UnwireWorkspace()
         {
-            this._updateTimer.Tick -= OnUpdateTimerTick;
-            this._updateTimer.Dispose();
-            this._updateTimer = null;
+            this._updateTimer.Enabled = false;
 
             this._sheet.MarkersChanged -= new EventHandler(OnSheetMarkerDataReady);
 
             _workspace.LoadingFinished -= OnWorkspaceLoadingFinished;
+            _workspace.Closing -= _workspace_Closing;
             // Analysis handlers are only attached after loading, so they are only detached when
             // the workspace is loaded.
             if (_workspace.IsLoaded)
