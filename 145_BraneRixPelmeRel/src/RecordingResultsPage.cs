@@ -148,9 +148,8 @@ namespace BraneRix.PelmeRel
 
                 _workspace.Application.Settings.SettingsChanged += this.OnAppSettingsChanged;
 
-                // Recording and analysis events are subscribed only in the LoadingFinished
-                // handler, so a workspace that is already loaded here gets a populate call but no
-                // InfoChanged or AnalysisEnded subscriptions.
+                // Recording and analysis events are subscribed in the LoadingFinished handler, or
+                // here directly when the workspace is already loaded.
                 if (!_workspace.IsLoaded)
                 {
                     _workspace.LoadingFinished += _workspace_LoadingFinished;
@@ -158,6 +157,9 @@ namespace BraneRix.PelmeRel
                 }
                 else
                 {
+                    WireDownloadDevice();
+                    this._workspace.Recording.Info.InfoChanged += OnRecordingInfoChanged;
+                    this._workspace.Analysis.AnalysisEnded += OnAnalysisEnded;
                     this.PopulateControls();
                 }
 
