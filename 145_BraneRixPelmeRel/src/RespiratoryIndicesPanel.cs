@@ -82,6 +82,8 @@ namespace BraneRix.PelmeRel
             get { return _sheet; }
             set
             {                
+                if (_sheet != null)
+                {   _sheet.MarkersChanged -= new EventHandler(OnSheetMarkerDataReady);}
                 _sheet = value;
                 if (_sheet != null)
                 {   _sheet.MarkersChanged += new EventHandler(OnSheetMarkerDataReady);}                
@@ -124,8 +126,8 @@ namespace BraneRix.PelmeRel
        
         private void UnwireWorkspace()
         {
-            _sheet.MarkersChanged -= new EventHandler(OnSheetMarkerDataReady);
             _workspace.LoadingFinished   -= OnWorkspaceLoadingFinished;
+            _workspace.Closing -= _workspace_Closing;
 
             // Analysis handlers are attached only after loading, so they are removed only in that
             // case, mirroring WireWorkspace.
