@@ -195,7 +195,7 @@ namespace BraneRix.PelmeRel
         // public for the provider
         public void SetColorMap(ColorMap map)
         {
-            _bitmapCache.SetColorMap(map);
+            _bitmapCache?.SetColorMap(map);
         }
 
         protected override void Draw(Graphics canvas, bool isPrinting)
@@ -274,8 +274,7 @@ namespace BraneRix.PelmeRel
         public void SetSignal(ISignal signal)
         {
             _sourceSignal = signal;
-            // Without the periodogram plugin no signal or bitmap cache is created, so SetColorMap
-            // and Clear would then fail on a null cache.
+            // Without the periodogram plugin no signal or bitmap cache is created.
             var periodogram = (ICustomDerivedSignalPlugin)Info.Workspace.Application.Plugins.Find("BraneRix.Periodogram");
             if (periodogram != null)
             {
@@ -330,7 +329,7 @@ namespace BraneRix.PelmeRel
 
         public override void Clear()
         {
-            _bitmapCache.Clear();
+            _bitmapCache?.Clear();
         }
 
         public BraneRix.UI.Core.ValueAxis ValueAxis
