@@ -87,7 +87,7 @@ namespace BraneRix.PelmeRel
             this.wholeRecordingToolStripMenuItem1});
 			this._viewReportContextMenu.Name = "_viewReportContextMenu";
 			resources.ApplyResources(this._viewReportContextMenu, "_viewReportContextMenu");
-			this._viewReportContextMenu.Click += new System.EventHandler(this.OnReportMenuClick);
+			this.wholeRecordingToolStripMenuItem1.Click += new System.EventHandler(this.OnReportMenuClick);
 			// 
 			// wholeRecordingToolStripMenuItem1
 			// 
