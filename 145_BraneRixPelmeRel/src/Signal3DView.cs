@@ -167,7 +167,7 @@ namespace BraneRix.PelmeRel
 
 		public override void Clear()
 		{
-			_bitmapCache.Clear();
+			_bitmapCache?.Clear();
 		}
 
 		public override void UpdateWithNewData()
