@@ -49,7 +49,7 @@ namespace BraneRix.PelmeRel
         /// </summary>
         private void OnUpdateTimerTick(object sender, EventArgs e)
         {
-            if (_workspace.IsLoaded)
+            if (_workspace != null && _workspace.IsLoaded)
             {
                 this.InvalidateContent();
                 this.Visible = true;
