@@ -277,7 +277,7 @@ namespace BraneRix.PelmeRel
                     // (child index 0). Otherwise the first plugin page is shown.
                     if (device.Category != DeviceCategory.Record || !_application.DeviceManager.Devices.InitialScanComplete)
                     {
-                        if (_recordingLibraryPage.Parent.Controls.GetChildIndex(_recordingLibraryPage) == 0)
+                        if (_recordingLibraryPage != null && _recordingLibraryPage.Parent.Controls.GetChildIndex(_recordingLibraryPage) == 0)
                         {
                             SelectStartPageItem(_recordingLibraryPage);
                             _sheet.MainPageActive = false;
