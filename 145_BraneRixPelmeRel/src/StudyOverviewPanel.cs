@@ -163,16 +163,16 @@ namespace BraneRix.PelmeRel
                 // DateTimeKind is dropped to Unspecified so later comparisons ignore the source
                 // kind.
                 var taggedFrom = new DateTime(intersect.From.Year, intersect.From.Month, intersect.From.Day, intersect.From.Hour, intersect.From.Minute, intersect.From.Second, DateTimeKind.Unspecified);
-                if (i != 0)
+                if (i != 0 && days[i - 1].Overlaps(workspace.Periods.Active))
                 {
                     taggedFrom = new DateTime(period.From.Year, period.From.Month, period.From.Day, period.From.Hour, period.From.Minute, period.From.Second, DateTimeKind.Unspecified);
                 }
 
                 var taggedTo = new DateTime(intersect.To.Year, intersect.To.Month, intersect.To.Day, intersect.To.Hour, intersect.To.Minute, intersect.To.Second, DateTimeKind.Unspecified);
-                // Every day except the last ends at its own period end. The last day, judged
-                // against the full day count rather than the five-day cap, ends where the active
-                // period ends.
-                if (i != days.Count - 1)
+                // Every day except the last ends at its own period end. The last day overlapping
+                // the active period, judged against the full day list rather than the five-day
+                // cap, ends where the active period ends.
+                if (i != days.Count - 1 && days[i + 1].Overlaps(workspace.Periods.Active))
                 {
                     taggedTo = new DateTime(period.To.Year, period.To.Month, period.To.Day, period.To.Hour, period.To.Minute, period.To.Second, DateTimeKind.Unspecified);
                 }
