@@ -94,7 +94,7 @@ namespace BraneRix.Devices.RadiometerDevices
             }
 
             // Carriage returns are dropped so a record boundary depends only on the ACK character.
-            string receivedRaw = Encoding.ASCII.GetString(data);
+            string receivedRaw = Encoding.GetEncoding(28591).GetString(data);
             receivedRaw = receivedRaw.Replace("\r", string.Empty);
             if (_dumpData)
             {
@@ -245,9 +245,9 @@ namespace BraneRix.Devices.RadiometerDevices
 
                         if (string.Equals(v[2], "mmHg", StringComparison.OrdinalIgnoreCase))
                         {
-                            // Values in mmHg are multiplied by 7.50061561303, so 40 becomes about
-                            // 300.02.
-                            val = val * 7.50061561303;
+                            // Values in mmHg are divided by 7.50061561303, so 40 becomes about
+                            // 5.33.
+                            val = val / 7.50061561303;
                         }
                     }
                     catch
