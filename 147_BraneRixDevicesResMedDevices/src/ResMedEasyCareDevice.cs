@@ -132,7 +132,20 @@ namespace BraneRix.Devices.ResMedDevices
                 {
                     // Load XML File
                     XmlDocument xml = new XmlDocument();
-                    xml.Load(_preferencesPath);
+                    try
+                    {
+                        xml.Load(_preferencesPath);
+                    }
+                    catch (IOException)
+                    {
+                        _event.WaitOne(5000);
+                        continue;
+                    }
+                    catch (XmlException)
+                    {
+                        _event.WaitOne(5000);
+                        continue;
+                    }
 
                     // Read Information out of XML File.
                     string prevFile = string.Empty;
@@ -172,7 +185,16 @@ namespace BraneRix.Devices.ResMedDevices
                         // Create a new signal and session for the latest data.
                         if (string.IsNullOrEmpty(prevFile) == false && _header == null)
                         {
-                            FileStream fs = new FileStream(prevFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                            FileStream fs;
+                            try
+                            {
+                                fs = new FileStream(prevFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                            }
+                            catch (IOException)
+                            {
+                                _event.WaitOne(5000);
+                                continue;
+                            }
                             _reader = new BinaryReader(fs);
 
                             // Load the EDF header
