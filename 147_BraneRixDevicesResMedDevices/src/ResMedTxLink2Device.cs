@@ -347,10 +347,9 @@ namespace BraneRix.Devices.ResMedDevices
                         {
                             if (!_signalName2ChannelInfo.ContainsKey(signalName) || !ProcessChannelInfo(signalName, _signalName2ChannelInfo[signalName]))
                             {
-                                // Returns from the whole package, not just this signal, so the
-                                // remaining signals in this package are skipped when channel info
-                                // is missing or unknown.
-                                return; 
+                                // Skips only this signal, so the remaining signals in this package
+                                // are still processed when channel info is missing or unknown.
+                                continue; 
                             };
                         }
                         var channelId = _signalName2ChannelId[signalName];
@@ -393,9 +392,13 @@ namespace BraneRix.Devices.ResMedDevices
         {
             var unit = channelInfo.Unit != null && _txLink2UnitToSignalUnit.ContainsKey(channelInfo.Unit) ? _txLink2UnitToSignalUnit[channelInfo.Unit] : channelInfo.Unit;
             
-            // Can return null for signal names ResMedTxLink2ChannelInfo does not know; that null
-            // is still passed to WriteChannelInfo.
+            // Can return null for signal names ResMedTxLink2ChannelInfo does not know; no channel
+            // is created then.
             var channelTemplate = channelInfo.ConvertTxLink2ChannelInfo2ChannelTemplate(signalName, TypeID, Serial, unit, SamplingRate);
+            if (channelTemplate == null)
+            {
+                return false;
+            }
             
             var channelId = _recordingWriter.WriteChannelInfo(channelTemplate, true, null);
 
