@@ -335,7 +335,10 @@ namespace BraneRix.Devices.ResMedDevices
                     _recordingWriter.CreateNewSession(id, localStart, false);
                 }
 
-                _recordingWriter.WriteSampleAndHoldData(id, breathSamples.Value[0].Value, localStart);
+                for (int i = 0; i < breathSamples.Value.Length; i++)
+                {
+                    _recordingWriter.WriteSampleAndHoldData(id, breathSamples.Value[i].Value, localStart.AddSeconds(i / samplingRate));
+                }
             }
         }
 
