@@ -49,9 +49,9 @@ namespace BraneRix.Devices.ResMedDevices
 
         public void OnDeviceRemoved(DeviceInformation deviceInfo)
         {
-            // Remove uses DeviceInformation equality, so the argument must match an entry held in
-            // the list.
-            if (deviceInfo != null) _txLinkDevices.Remove(deviceInfo);
+            // Matched by Id and address as DeviceExists does, so a device removed through another
+            // copy of its information is announced again when it is found again.
+            if (deviceInfo != null) _txLinkDevices.RemoveAll(d => d.Id == deviceInfo.Id && string.Compare(deviceInfo.Serial, d.Serial, StringComparison.CurrentCultureIgnoreCase) == 0);
         }
 
         public void OnUPnPDeviceFound(IPAddress address, IUPnPDescription description, IUPnPSearchResponse response)
@@ -73,10 +73,11 @@ namespace BraneRix.Devices.ResMedDevices
                 ConnectionType = ConnectionType.Lan,
                 Properties = { ["IPAddress"] = address.ToString() }
             };
-            // Devices found here are never added to the list, so this check only sees entries put
-            // there elsewhere, and repeated announcements can raise DeviceAdded again.
+            // Devices found here are added to the list, so repeated announcements do not raise
+            // DeviceAdded again.
             if (!DeviceExists(deviceInfo))
             {
+                _txLinkDevices.Add(deviceInfo);
                 FireDeviceAdded(deviceInfo);
             }
         }
