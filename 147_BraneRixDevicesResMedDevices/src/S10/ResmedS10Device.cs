@@ -67,6 +67,7 @@ namespace BraneRix.Devices.ResMedDevices.S10
             {
                 if (SendToDevice != null)
                 {
+                    IsInitialized = true;
                     _logger.DebugFormat("Sending start commands to device");
                     SendToDevice(this, new WriteToDeviceArs
                     {
@@ -87,10 +88,6 @@ namespace BraneRix.Devices.ResMedDevices.S10
 					_pollling = true;
 					_pollingThread = new Thread(PollingFunction);
 					_pollingThread.Start();
-
-					// Set only after the thread is started, so a second call before this point
-					// could start another polling thread.
-					IsInitialized = true;
 				}
             }
 		}
@@ -101,18 +98,18 @@ namespace BraneRix.Devices.ResMedDevices.S10
 		}
 
 		/// <summary>
-		/// Sends the disable commands in the reverse pair to Initialize, then stops polling; unlike
-		/// Initialize, it invokes SendToDevice without a null check.
+		/// Sends the disable commands in the reverse pair to Initialize, then stops polling; like
+		/// Initialize, it skips the commands when no SendToDevice handler is attached.
 		/// </summary>
 		public void Stop()
 		{
-			SendToDevice(this, new WriteToDeviceArs
+			SendToDevice?.Invoke(this, new WriteToDeviceArs
 			{
 				DeviceInstanceId = ID,
 				Data = SerialParser.BuildCommand("P S &APN 0")
 			});
 			Thread.Sleep(1000);
-			SendToDevice(this, new WriteToDeviceArs
+			SendToDevice?.Invoke(this, new WriteToDeviceArs
 			{
 				DeviceInstanceId = ID,
 				Data = SerialParser.BuildCommand("P S &PMD 0")
