@@ -332,7 +332,13 @@ namespace BraneRix.Devices.ResMedDevices
 
         public static bool TrustAllCertificatesCallback(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors error)
         {
-            return true;
+            if (error == System.Net.Security.SslPolicyErrors.None)
+                return true;
+            HttpWebRequest request = sender as HttpWebRequest;
+            TxLinkData instance = TxLinkDataInterfaceInstance;
+            return request != null && instance != null && !string.IsNullOrEmpty(instance.DeviceIPAddress)
+                && Uri.TryCreate(string.Format(TxLinkParameters.DataBindUrl, instance.DeviceIPAddress), UriKind.Absolute, out Uri device)
+                && string.Equals(request.RequestUri.Host, device.Host, StringComparison.OrdinalIgnoreCase);
         }
     }
 }
