@@ -113,10 +113,10 @@ namespace BraneRix.Devices.ResMedDevicesUI
             var properties = _connectionTypeCtrl.GetProperties();
             var ipAddress = (string) properties["IPAddress"];
 
-            // Whenever a test state is set, any edit resets it to false, so DataValid fails until
-            // another successful connect.
-            if ((_lastSavedIpAddress != null && _lastSavedIpAddress != ipAddress)
-                || _deviceConnected.HasValue)
+            // When adding a device, any edit resets a set test state to false, so DataValid fails
+            // until another successful connect.
+            if (!_editingAnExistingDevice && ((_lastSavedIpAddress != null && _lastSavedIpAddress != ipAddress)
+                || _deviceConnected.HasValue))
             {
                 _deviceConnected = false;
             }
