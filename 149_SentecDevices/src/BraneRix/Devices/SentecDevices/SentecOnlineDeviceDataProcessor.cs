@@ -202,8 +202,8 @@ namespace BraneRix.Devices.SentecDevices
                 SignalTypes.Saturation_CO2,
                 null);
 
-            // Both alarm properties take AppStatus, not AppAlarm.
-            eventMarker.Properties.Add(SentecConstants.MetadataKeys.AlarmType, state.AppStatus);
+            // The alarm type takes AppAlarm; the alarm level takes AppStatus.
+            eventMarker.Properties.Add(SentecConstants.MetadataKeys.AlarmType, state.AppAlarm);
             eventMarker.Properties.Add(SentecConstants.MetadataKeys.AlarmLevel, state.AppStatus);
 
             _recordingWriter.WriteEvent(eventMarker);
