@@ -37,10 +37,10 @@ namespace BraneRix.Devices.SentecDevices
         private readonly SortedList<DateTime, MeasurementData> mSentecControlInformation = new SortedList<DateTime, MeasurementData>();
         private readonly StringBuilder mLineDataBuffer = new StringBuilder();
         /// <summary>
-        /// Added to every decoded control time; it is readonly and stays TimeSpan.MinValue, so
+        /// Added to every decoded control time; it is readonly and stays TimeSpan.Zero, so
         /// every time code is shifted by that value.
         /// </summary>
-        private readonly TimeSpan mOffsetTime = TimeSpan.MinValue;
+        private readonly TimeSpan mOffsetTime = TimeSpan.Zero;
         private readonly List<string> mHeaders = new List<string>();                //Holds the received headers
         /// <summary>
         /// Maps a header label to the channel id returned by the writer; only labels that matched a
@@ -53,10 +53,10 @@ namespace BraneRix.Devices.SentecDevices
         SentecHeaderInfo mHeaderInfo;
 
         /// <summary>
-        /// Starts true, so no values are written until a status column has been seen without the
-        /// streaming flag.
+        /// Starts false, so lines of a stream without a status column are written; a status column
+        /// sets it on each line.
         /// </summary>
-        private bool mIsDataStreaming = true;
+        private bool mIsDataStreaming = false;
         private List<string> mStatusFlags = new List<string> ();
 
         public SentecSerialDecoder(IRecordingWriter writer, string serial)
