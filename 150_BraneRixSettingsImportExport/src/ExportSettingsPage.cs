@@ -227,6 +227,7 @@ namespace BraneRix.SettingsImportExport
 			foreach (ListViewItem item in _exportableItemsListView.Items)
 			{
 				item.Checked = _selectAllCheckBox.Checked;
+				((SettingsExportNode)item.Tag).Checked = item.Checked;
 			}
 			_exportableItemsListView.EndUpdate();
 			_inUpdate = false;
