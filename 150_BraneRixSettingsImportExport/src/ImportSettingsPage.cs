@@ -84,27 +84,32 @@ namespace BraneRix.SettingsImportExport
 
 						_inUpdate = true;
 						_importableItemsListView.BeginUpdate();
-						_importableItemsListView.Items.Clear();
-						_importableItemsListView.Groups.Clear();
-
-						foreach (var plugin in plugins.OfType<IImportExportSettingsPlugin>())
+						try
 						{
-							var node = plugin.GetImportableItems(_data);
-							// Unlike export, a null node is not skipped here, so it would throw
-							// and reach the catch below.
-							var group = _importableItemsListView.Groups.Add(plugin.ID, node.Label);
-							group.Tag = new Tuple<IImportExportSettingsPlugin, SettingsExportNode>(plugin, node);
-							foreach (var childNode in node.Children)
+							_importableItemsListView.Items.Clear();
+							_importableItemsListView.Groups.Clear();
+
+							foreach (var plugin in plugins.OfType<IImportExportSettingsPlugin>())
 							{
-								var item = _importableItemsListView.Items.Add(childNode.Label);
-								item.Tag = childNode;
-								item.Group = group;
+								var node = plugin.GetImportableItems(_data);
+								// Unlike export, a null node is not skipped here, so it would throw
+								// and reach the catch below.
+								var group = _importableItemsListView.Groups.Add(plugin.ID, node.Label);
+								group.Tag = new Tuple<IImportExportSettingsPlugin, SettingsExportNode>(plugin, node);
+								foreach (var childNode in node.Children)
+								{
+									var item = _importableItemsListView.Items.Add(childNode.Label);
+									item.Tag = childNode;
+									item.Group = group;
+								}
 							}
 						}
-						_importableItemsListView.EndUpdate();
-						// On an exception _inUpdate stays true and EndUpdate is never called, so
-						// both remain set until the next successful load.
-						_inUpdate = false;
+						finally
+						{
+							// EndUpdate and clearing _inUpdate run even when a step above throws.
+							_importableItemsListView.EndUpdate();
+							_inUpdate = false;
+						}
 						_pathLabel.Text = openFileDialog.FileName;
 					}
 					catch (Exception exception)
