@@ -34,7 +34,7 @@ namespace BraneRix.SignalSheets.Actions
 
         public override bool MergeAction(HistoryAction action)
         {
-            return action is PenDeflationAction;
+            return action is PenDeflationAction other && other._viewID == _viewID;
         }
     }
 }
