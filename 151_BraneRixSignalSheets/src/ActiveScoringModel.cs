@@ -33,10 +33,11 @@ namespace BraneRix.SignalSheets
 
         private void UnWireRecording()
         {
-            if (_recording == null)
+            if (_recording?.Scorings == null)
                 return;
 
-            _recording.Scorings.Active.Group.Updated -= OnActiveSetAffected;
+            if (_recording.Scorings.Active != null)
+                _recording.Scorings.Active.Group.Updated -= OnActiveSetAffected;
 
             IMultipleStateScorings multipleStateScorings = _recording.Scorings as IMultipleStateScorings;
             if (multipleStateScorings != null)
@@ -53,12 +54,13 @@ namespace BraneRix.SignalSheets
 
         private void WireRecording()
         {
-            // Unlike UnWireRecording this also guards against null Scorings, so a recording
+            // Like UnWireRecording this also guards against null Scorings, so a recording
             // without scorings is kept but never wired.
             if (_recording?.Scorings == null)
                 return;
 
-            _recording.Scorings.Active.Group.Updated += OnActiveSetAffected;
+            if (_recording.Scorings.Active != null)
+                _recording.Scorings.Active.Group.Updated += OnActiveSetAffected;
 
             IMultipleStateScorings multipleStateScorings = _recording.Scorings as IMultipleStateScorings;
             if (multipleStateScorings != null)
