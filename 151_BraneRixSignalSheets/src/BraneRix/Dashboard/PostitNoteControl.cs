@@ -83,7 +83,7 @@ namespace BraneRix.Dashboard
             }
             if (e.Control && e.KeyCode == Keys.V)
             {
-                _textBox.Undo();
+                _textBox.Paste();
                 e.SuppressKeyPress = true;
                 e.Handled = true;
             }
