@@ -64,7 +64,7 @@ namespace BraneRix.SignalSheets.Controls
         }
 
         /// <summary>
-        /// Only parseable text is range-checked.
+        /// Parseable text is range-checked; text that cannot be parsed is replaced with ten times the AR order.
         /// </summary>
         private void _spectrumSizeTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -78,6 +78,11 @@ namespace BraneRix.SignalSheets.Controls
                     _spectrumSizeTextBox.Text = (_arOrderUpDown.Value * 10).ToString();
                     e.Cancel = true;
                 }
+            }
+            else
+            {
+                _spectrumSizeTextBox.Text = (_arOrderUpDown.Value * 10).ToString();
+                e.Cancel = true;
             }
         }
 
