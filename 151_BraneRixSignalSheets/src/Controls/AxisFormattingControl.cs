@@ -145,8 +145,16 @@ namespace BraneRix.SignalSheets.Controls
                 {
                     scaleString = AxisUtils.MagnitudeToString(this._scaleUnit);
                 }
-                _axisLowUnitLabel.Text = string.Format("{0} {1}", scaleString, _signalView.Signal.Info.Unit);
-                _axisHighUnitLabel.Text = string.Format("{0} {1}", scaleString, _signalView.Signal.Info.Unit);
+                if (_signalView != null)
+                {
+                    _axisLowUnitLabel.Text = string.Format("{0} {1}", scaleString, _signalView.Signal.Info.Unit);
+                    _axisHighUnitLabel.Text = string.Format("{0} {1}", scaleString, _signalView.Signal.Info.Unit);
+                }
+                else
+                {
+                    _axisLowUnitLabel.Text = scaleString;
+                    _axisHighUnitLabel.Text = scaleString;
+                }
 
             }
         }
@@ -265,7 +273,10 @@ namespace BraneRix.SignalSheets.Controls
             _axisLowErrorProvider.Clear();
             _axisHighErrorProvider.Clear();
 
-            _signalView.SetAxisLowHigh(low, high);
+            if (_signalView != null)
+            {
+                _signalView.SetAxisLowHigh(low, high);
+            }
         }
 
         private void ApplyAxisHeight()
@@ -352,8 +363,11 @@ namespace BraneRix.SignalSheets.Controls
             ApplyAxisLowHighValue();
             ApplyRoundingBoxValue();
             ApplyAxisHeight();
-            this.ApplyAxisGrid();
-            this.ApplyLockAxis();
+            if (_signalView != null)
+            {
+                this.ApplyAxisGrid();
+                this.ApplyLockAxis();
+            }
         }
 
         #endregion
