@@ -125,10 +125,21 @@ namespace BraneRix.SignalSheets.Controls
 				_workspace.Analysis.AnalysisEnded   -= Analysis_AnalysisEnded;
 				_workspace.ActiveSheetChanged       -= _workspace_ActiveSheetChanged;
 				_workspace.Periods.ActivePeriodChanged -= _workspace_ActivePeriodChanged;
+				_workspace.LoadingFinished -= LoadingFinished;
 
-				_markers.QuerySourceChanged -= MarkerQuerySourceChanged;
-				_markers.MarkerAdded   -= MarkerAdded;
-				_markers.MarkerDeleted -= MarkerDeleted;
+				if (_activeSheet != null)
+				{
+					_activeSheet.ActiveSignalChanged -= ActiveSignalSheet_ActiveSignalChanged;
+					_activeSheet.TimeAxis.DelayedAxisTimeChanged -= TimeAxis_DelayedAxisTimeChanged;
+					_activeSheet = null;
+				}
+
+				if (_markers != null)
+				{
+					_markers.QuerySourceChanged -= MarkerQuerySourceChanged;
+					_markers.MarkerAdded   -= MarkerAdded;
+					_markers.MarkerDeleted -= MarkerDeleted;
+				}
 
 				_markers = null;
 			}
