@@ -189,9 +189,9 @@ namespace BraneRix.SignalSheets.Controls
           // dereference null.
           if (_markerGroup == null || eventType != null)
           {
-            // Added markers are filtered by ShowInOverviewList even when a group is set.
-            // PopulateMarkers filters a group only by membership and IsScoring.
-            if (eventType.Properties.ShowInOverviewList && !eventType.IsScoring)
+            // Added markers are filtered by ShowInOverviewList only when no group is set, as in
+            // PopulateMarkers, which filters a group only by membership and IsScoring.
+            if ((_markerGroup != null || eventType.Properties.ShowInOverviewList) && !eventType.IsScoring)
             {
               if (!_entries.ContainsKey(marker.Key))
               {
@@ -383,6 +383,13 @@ namespace BraneRix.SignalSheets.Controls
           }
 
           IEventType type = this._signalSheet.Workspace.Application.Events.Types[key.Type];
+          // Moves down one row only when the type name changes, ignoring case. This matches
+          // the grouping used by EntriesCount.
+          if (prevKey != null && string.Compare(prevKey, key.Type.Name, true) != 0)
+          {
+            y += height;
+          }
+          prevKey = key.Type.Name;
           if (type.Properties.Visible)
           {
             using (Pen pen = new Pen(type.Properties.CaptionColor))
@@ -390,14 +397,6 @@ namespace BraneRix.SignalSheets.Controls
               DateTime dateTime1 = DateTime.MaxValue;
               if (this._entries.ContainsKey(key))
               {
-
-                // Moves down one row only when the type name changes, ignoring case. This matches
-                // the grouping used by EntriesCount.
-                if (prevKey != null && string.Compare(prevKey, key.Type.Name, true) != 0)
-                {
-                  y += height;
-                }
-                prevKey = key.Type.Name;
 
                 foreach (double d in this._entries[key])
                 {
@@ -508,7 +507,7 @@ namespace BraneRix.SignalSheets.Controls
         if (workItem.Items != null)
         {
           // When _entries already holds keys, for example from live additions during the run, the
-          // collected periods are appended to the existing lists.
+          // collected periods not already present are appended to the existing lists.
           if (this._entries == null)
           {
             this._entries = workItem.Items;
@@ -521,7 +520,14 @@ namespace BraneRix.SignalSheets.Controls
               {
                 if (this._entries.ContainsKey(key))
                 {
-                  this._entries[key].AddRange((IEnumerable<double>) workItem.Items[key]);
+                  List<double> existing = this._entries[key];
+                  List<double> collected = workItem.Items[key];
+                  int liveCount = existing.Count;
+                  for (int p = 0; p + 1 < collected.Count; p += 2)
+                  {
+                    if (!ContainsPair(existing, liveCount, collected[p], collected[p + 1]))
+                      existing.AddRange(new double[] { collected[p], collected[p + 1] });
+                  }
                 }
                 else
                 {
@@ -590,6 +596,16 @@ namespace BraneRix.SignalSheets.Controls
         }
         return num;
       }
+    }
+
+    private static bool ContainsPair(List<double> list, int count, double from, double to)
+    {
+      for (int i = 0; i + 1 < count; i += 2)
+      {
+        if (list[i] == from && list[i + 1] == to)
+          return true;
+      }
+      return false;
     }
 
     private void OnUpdateTimerTick(object sender, EventArgs e)
