@@ -96,6 +96,8 @@ namespace BraneRix.SignalSheets.Controls
 
         private double[] AcquireKonnoMeadYSamples()
         {
+            if (_toolView == null) return new double[0];
+
             // The window ends at the review sync time and spans WindowDuration before it, matching
             // the flow-volume graph.
             DateTime start = _workspace.SyncTime.AddSeconds(-_toolView.WindowDuration.TotalSeconds);
@@ -160,11 +162,13 @@ namespace BraneRix.SignalSheets.Controls
 
         private double[] AcquireYSamples()
         {
+            if (_toolView == null) return new double[0];
             return GetFlowSamples(_workspace.SyncTime, _toolView.WindowDuration);           
         }
 
         private double[] AcquireXSamples()
         {
+            if (_toolView == null) return new double[0];
             return GetSumSamples(_workspace.SyncTime, _toolView.WindowDuration);
         }
 
@@ -245,7 +249,7 @@ namespace BraneRix.SignalSheets.Controls
                 _phaseSignal = SignalUtility.GetRIPPhaseSignal(_workspace);
             }
 
-            if (_abdomenSignal != null)
+            if (_abdomenSignal != null && !(_abdomenSignal is SignalDisplayFilter))
             {
                 _konnoMeadGraph.XAxisLabel = _abdomenSignal.Info.Label;
                 // The label is read before the signal is wrapped in a display filter, so the axis
@@ -253,7 +257,7 @@ namespace BraneRix.SignalSheets.Controls
                 _abdomenSignal = new SignalDisplayFilter(_abdomenSignal, double.NaN, 2);
             }
 
-            if (_thoraxSignal != null)
+            if (_thoraxSignal != null && !(_thoraxSignal is SignalDisplayFilter))
             {
                 _konnoMeadGraph.YAxisLabel = _thoraxSignal.Info.Label;
                 // The label is read before the thorax signal is wrapped, for the same reason as
