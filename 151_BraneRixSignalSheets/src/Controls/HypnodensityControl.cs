@@ -564,7 +564,7 @@ namespace BraneRix.SignalSheets.Controls
 
             if (!isToolTip)
             {
-                sb.Append(_psgType == PSGType.PSG_SAS ? Strings.HypnodensityInfo : Strings.HypnodensityInfo_PSG_SAS).AppendLine(":").AppendLine();
+                sb.Append(_psgType == PSGType.PSG_SAS ? Strings.HypnodensityInfo_PSG_SAS : Strings.HypnodensityInfo).AppendLine(":").AppendLine();
             }
 
             foreach (MarkerType mt in ScoringUtilities.GetMarkerTypesForPSGType(_psgType, true))
