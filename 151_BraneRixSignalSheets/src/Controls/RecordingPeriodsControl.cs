@@ -119,11 +119,13 @@ namespace BraneRix.SignalSheets.Controls
 
             // The pickers are limited to the recording span, so a value outside
             // StartTime..StopTime cannot be entered.
+            _inUpdate = true;
             _fromDateTimePicker.MinDate = _workspace.Recording.StartTime;
             _fromDateTimePicker.MaxDate = _workspace.Recording.StopTime;
 
             _toDateTimePicker.MinDate = _workspace.Recording.StartTime;
             _toDateTimePicker.MaxDate = _workspace.Recording.StopTime;
+            _inUpdate = false;
             Refresh();
         }
 
@@ -614,7 +616,10 @@ namespace BraneRix.SignalSheets.Controls
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                _inUpdate = false;
+            }
         }
 
         /// <summary>
@@ -855,6 +860,8 @@ namespace BraneRix.SignalSheets.Controls
                 UnwireGroupControl(group);
                 group.Dispose();
             }
+
+            _sheet.MarkDirty();
         }
 
         protected override void Dispose(bool disposing)
