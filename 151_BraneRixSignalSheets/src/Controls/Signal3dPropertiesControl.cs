@@ -69,6 +69,7 @@ namespace BraneRix.SignalSheets.Controls
             // Throws ArgumentOutOfRangeException unless Colormap is between 0 and 4.
             _colorMapsComboBox.SelectedIndex = _signalView.Colormap;
             _enableGridLines.Checked = _signalView.ShowMajorGridLines;
+            _showMajorGrid = _signalView.ShowMajorGridLines;
 
             // For IPowerbandDescriptions signals the colour map cannot be changed here.
             if (_signalView.Signal is IPowerbandDescriptions )
@@ -79,7 +80,13 @@ namespace BraneRix.SignalSheets.Controls
 
         public void ApplyChanges()
         {
-            if ( _axisHigh != null )
+            double low = _axisLow ?? _signalView.ZAxisLow;
+            double high = _axisHigh ?? _signalView.ZAxisHigh;
+            if ( !(low < high) )
+            {
+                // A range whose low end is not below its high end is not written.
+            }
+            else if ( _axisHigh != null )
             {
                 // A bound that was never edited keeps the view's current value for that end.
                 if ( _axisLow == null )
