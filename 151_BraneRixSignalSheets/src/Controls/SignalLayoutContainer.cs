@@ -517,7 +517,6 @@ namespace BraneRix.SignalSheets.Controls
       internal void BeginScrolling()
       {
          _recordingControl.BeginUserScrolling();
-         _recordingControl.EndUserScrolling();
       }
 
       internal void EndScrolling()
