@@ -100,9 +100,9 @@ namespace BraneRix.SignalSheets.Controls
 
         private void Workspace_RecordingStatusChanged(object sender, EventArgs e)
         {
-            // When recording and the timer already runs this falls to the else branch and stops
-            // it, so a repeated status change toggles the timer off.
-            if (_sheet != null && _sheet.Workspace != null && _sheet.Workspace.Recording != null && _sheet.Workspace.Recording.Signals != null && _sheet.Workspace.Recording.Signals.IsRecording && !_timer.Enabled)
+            // While recording the timer is started, or kept running if it already runs; otherwise
+            // it is stopped.
+            if (_sheet != null && _sheet.Workspace != null && _sheet.Workspace.Recording != null && _sheet.Workspace.Recording.Signals != null && _sheet.Workspace.Recording.Signals.IsRecording)
             {
                 _timer.Start();
             }
@@ -144,7 +144,8 @@ namespace BraneRix.SignalSheets.Controls
         private void OnContextMenuOpening(object sender, CancelEventArgs e)
         {
             // The last view under the cursor wins; if none is under it, the previous selection is
-            // kept.
+            // kept while it is still in the stack.
+            if (_selectedControl != null && !_controls.Contains(_selectedControl)) _selectedControl = null;
             foreach (var c in _controls)
             {
                 var rc = c.PointToClient(Cursor.Position);
