@@ -185,7 +185,7 @@ namespace BraneRix.SignalSheets.Controls
 
 		private void OnDrawSamplesSymbolChanged(object sender, EventArgs e)
 		{
-			_drawSampleSymbols = _drawAsStepPlotCheckbox.Checked;
+			_drawSampleSymbols = ((CheckBox)sender).Checked;
 		}
 
 		private void OnDrawAsStepPlotChanged(object sender, EventArgs e)
