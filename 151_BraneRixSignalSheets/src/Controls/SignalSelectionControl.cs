@@ -134,7 +134,16 @@ namespace BraneRix.SignalSheets.Controls
             }
             _availableSignals.Items.Clear();
 
-            _workspace.ActiveSheetChanged -= OnActiveDocumentChanged;
+            if (_signalDocument != null)
+            {
+                UnwireSheet();
+                _signalDocument.LoadComplete -= OnDocumentLoadComplete;
+            }
+            System.Windows.Forms.Application.Idle -= Application_Idle;
+            System.Windows.Forms.Application.Idle -= OnSetIsListeningOnIdleBecauseOfWinFormsBug;
+
+            if (_workspace != null)
+                _workspace.ActiveSheetChanged -= OnActiveDocumentChanged;
 
             _workspace = null;
             _signalDocument = null;
@@ -180,11 +189,11 @@ namespace BraneRix.SignalSheets.Controls
                 if (_signalDocument.Workspace.Recording != null)
                 {
                     _signalDocument.Workspace.Recording.Scorings.Active.QuerySourceChanged += new EventHandler<MarkerQuerySourceChangeEventArgs>(MarkersPerspectiveSet);
+                    _signalDocument.Workspace.Recording.Signals.SignalAdded += OnSignalAdded;
+                    _signalDocument.Workspace.Recording.Signals.SignalRemoved += OnSignalRemoved;
                 }
 
                 _signalDocument.LoadComplete += OnDocumentLoadComplete;
-                _signalDocument.Workspace.Recording.Signals.SignalAdded += OnSignalAdded;
-                _signalDocument.Workspace.Recording.Signals.SignalRemoved += OnSignalRemoved;
                 _signalDocument.SignalCollectionChanged += OnSignalCollectionChanged;
                 _signalDocument.ActiveSignalChanged += OnDocumentActiveSignalChanged;
                 _isSheetWired = true;
@@ -236,11 +245,11 @@ namespace BraneRix.SignalSheets.Controls
                 if (_signalDocument.Workspace.Recording != null)
                 {
                     _signalDocument.Workspace.Recording.Scorings.Active.QuerySourceChanged -= MarkersPerspectiveSet;
+                    _signalDocument.Workspace.Recording.Signals.SignalAdded -= OnSignalAdded;
+                    _signalDocument.Workspace.Recording.Signals.SignalRemoved -= OnSignalRemoved;
                 }
 
                 _signalDocument.LoadComplete -= OnDocumentLoadComplete;
-                _signalDocument.Workspace.Recording.Signals.SignalAdded -= OnSignalAdded;
-                _signalDocument.Workspace.Recording.Signals.SignalRemoved -= OnSignalRemoved;
                 _signalDocument.SignalCollectionChanged -= OnSignalCollectionChanged;
                 _signalDocument.ActiveSignalChanged -= OnDocumentActiveSignalChanged;
                 _isSheetWired = false;
@@ -263,10 +272,15 @@ namespace BraneRix.SignalSheets.Controls
 
         void SetActiveSheet(ISheet sheet)
         {
-            // The ItemChecked handler is detached here. It is reattached only on the first idle
-            // after this control's own VisibleChanged reports it visible. Showing the child
-            // controls below does not raise that event.
+            // The ItemChecked handler is detached here. It is reattached on the next idle if this
+            // control is visible, or else on the first idle after its own VisibleChanged reports
+            // it visible. Showing the child controls below does not raise that event.
             RemoveSignalCheckedHandler();
+            if (Visible)
+            {
+                System.Windows.Forms.Application.Idle -= OnSetIsListeningOnIdleBecauseOfWinFormsBug;
+                System.Windows.Forms.Application.Idle += OnSetIsListeningOnIdleBecauseOfWinFormsBug;
+            }
 
             if (_signalDocument != null)
             {
@@ -372,7 +386,7 @@ namespace BraneRix.SignalSheets.Controls
                 foreach (ListViewItem item in _availableSignals.Items)
                 {
                     ISignal signal = item.Tag as ISignal;
-                    if (signal.IsMatch(e.NewSignal))
+                    if (signal != null && signal.IsMatch(e.NewSignal))
                     {
                         item.Selected = true;
                     }
