@@ -70,7 +70,7 @@ namespace BraneRix.SignalSheets.Controls
       _axisLineColorButton.SelectedColor = _editor.CanvasSheet.Colors.AxisLineColor;
       _backgroundButton.SelectedColor = _editor.CanvasSheet.Colors.BackgroundColor;
 
-      colorButton1.DefaultColor = _editor.CanvasSheet.IndicatorLineMetadata.Color;
+      colorButton1.SelectedColor = _editor.CanvasSheet.IndicatorLineMetadata.Color;
       _alwaysVisibleCheckBox.Checked = _editor.CanvasSheet.IndicatorLineMetadata.AlwaysVisible;
 
       // Order matters: index 0 is Regular and index 1 is Bold, which the selection below relies
