@@ -312,7 +312,7 @@ namespace BraneRix.SignalSheets.Controls
                     foreach (var marker in _sheet.Workspace.Recording.Scorings.Active.MarkerKeys)
                     {
                         var et = _sheet.Workspace.Application.Events.Types[marker.Type];
-                        if (et.IsScoring)
+                        if (et != null && et.IsScoring)
                             foreach (var eventGroup in _sheet.Workspace.Application.Events.Groups)
                                 if (eventGroup.Contains(et.Type))
                                 {
