@@ -86,6 +86,7 @@ namespace BraneRix.SignalSheets.Controls
       // Unsubscribe so the events are wired only once.
       _workspace.LoadingFinished -= OnLoadingFinished;
       WireScoringEvents();
+      PopulateTechnicianNotes();
     }
 
     /// <summary>
