@@ -133,7 +133,7 @@ namespace BraneRix.SignalSheets.Controls
             _inUpdate = true;
 
             int x = _timeAxis.TimeSpanToPixels(_timeAxis.TimeMarker);
-            Point pt = new Point(x, Location.Y);
+            Point pt = new Point(x - Width / 2, Location.Y);
             pt.X = Math.Max(-Width / 2, pt.X);
             // The handle may stick out half its width past the left edge so its centre can reach
             // pixel 0; on the right it stops 6 pixels short of the parent's edge. With Width 20
