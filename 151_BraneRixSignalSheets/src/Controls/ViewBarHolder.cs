@@ -185,6 +185,7 @@ namespace BraneRix.SignalSheets.Controls
             else
             {
                 ViewDockArea area = PreferredDockedArea;
+                m_control.Parent = this;
 
                 DockStyle = area.Dock;
                 FloatForm.Visible = false;
@@ -901,7 +902,7 @@ namespace BraneRix.SignalSheets.Controls
                 int delta = val - Width;
                 if (Right + delta > Parent.Width)
                 {
-                    val = Math.Min(val, Width + Parent.Width - Parent.Right);
+                    val = Math.Min(val, Width + Parent.Width - Right);
                 }
 
                 if (Width != val)
@@ -921,7 +922,7 @@ namespace BraneRix.SignalSheets.Controls
                 var tempBounds = new Rectangle(0, 0, m_preferredDockedArea.Width, m_preferredDockedArea.Height);
                 tempBounds.Inflate(16, 16);
 
-                if (!tempBounds.Contains(clientPoint))
+                if (!tempBounds.Contains(m_preferredDockedArea.PointToClient(screenPoint)))
                 {
                     hotArea = null;
                 }
@@ -938,7 +939,7 @@ namespace BraneRix.SignalSheets.Controls
                 {
                     if (hotArea == null && !IsMaximized)
                     {
-                        FloatToolView(FindForm(), new Point(screenPoint.X - m_titleDelta.X, screenPoint.Y - m_titleDelta.Y));
+                        FloatToolView(FindForm(), screenPoint);
                     }
 
                     // Returning into the same area keeps the holder docked at the cursor and pins
