@@ -396,7 +396,7 @@ namespace BraneRix.SignalSheets.Controls
         {
             if (_rightToolScrollControl != null)
             {
-                _rightToolScrollControl.Location = new Point(Right - _rightToolScrollControl.Width, Height / 2 - _rightToolScrollControl.Height / 2);
+                _rightToolScrollControl.Location = new Point(Width - _rightToolScrollControl.Width, Height / 2 - _rightToolScrollControl.Height / 2);
             }
         }
 
