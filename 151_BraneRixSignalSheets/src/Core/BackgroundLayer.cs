@@ -104,11 +104,13 @@ namespace BraneRix.SignalSheets.Core
         /// </summary>
         public override void Draw(DrawEventArgs args)
         {
+            bool timeAxisVisible = _timeAxisView.Visible;
+            bool scoringVisible = _scoringView.Visible;
             _timeAxisView.Visible = false;
             _scoringView.Visible = false;
             base.Draw(args);
-            _timeAxisView.Visible = true;
-            _scoringView.Visible = true;
+            _timeAxisView.Visible = timeAxisVisible;
+            _scoringView.Visible = scoringVisible;
 
             ISignalSheet doc = TraceCanvas.Document;
 
@@ -223,9 +225,9 @@ namespace BraneRix.SignalSheets.Core
                 var type = w.Application.Events.Types[marker.Key.Type];
                 if (type.IsScoring && !string.IsNullOrEmpty(type.Properties.ShortLabel))
                 {
-                    // Add throws if two scoring markers begin in the same epoch. Only one label
-                    // can be shown per epoch.
-                    scoringWatermark.Add(w.DateToEpoch(marker.Period.From), type.Properties.ShortLabel);
+                    // If two scoring markers begin in the same epoch, the later one replaces the
+                    // earlier. Only one label can be shown per epoch.
+                    scoringWatermark[w.DateToEpoch(marker.Period.From)] = type.Properties.ShortLabel;
                 }
             }
             // get the epoch number and scoring watermark text on respective epochs
