@@ -272,6 +272,7 @@ namespace BraneRix.SignalSheets.Core
                 for (int col = 0; col < cols; col++)
                 {
                     double value = (line[col] - lowValue) * factor;
+                    value = Math.Max(0.0, Math.Min(255.0, value));
                     *(p) = (byte)value;
                     p++;
                 }
