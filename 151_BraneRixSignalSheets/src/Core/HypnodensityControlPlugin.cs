@@ -19,10 +19,10 @@ namespace BraneRix.SignalSheets.Core
         }
 
         /// <summary>
-        /// Before the control exists, the getter returns an empty bag while the setter keeps the
+        /// Before the control exists, the getter returns the kept bag (or an empty one) while the setter keeps the
         /// bag for CreateUI to apply.
         /// </summary>
-        public override PropertyBag Properties { get => _control==null?new PropertyBag():_control.Properties; set { if(_control!=null) _control.Properties=value; else _properties=value; } }
+        public override PropertyBag Properties { get => _control==null?(_properties ?? new PropertyBag()):_control.Properties; set { if(_control!=null) _control.Properties=value; else _properties=value; } }
         public override string ID
         {
             get
