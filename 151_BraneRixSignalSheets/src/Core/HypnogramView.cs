@@ -219,6 +219,7 @@ namespace BraneRix.SignalSheets.Core {
 				else
 					HypnoMarkersCache.Release(_hypnoMarkers);
 				_hypnoMarkers.Stopped -= OnMarkersStopped;
+				_hypnoMarkers = null;
 			}
 		}
 
