@@ -148,6 +148,12 @@ namespace BraneRix.SignalSheets.Core
                 _sheet.Workspace.RecordingStatusChanged -= Workspace_RecordingStatusChanged;
                 _sheet.SheetClosing -= new System.EventHandler(sheet_SheetClosing);
             }
+            if (_timer != null)
+            {
+                _timer.Stop();
+                _timer.Dispose();
+                _timer = null;
+            }
         }
 
 
@@ -207,13 +213,13 @@ namespace BraneRix.SignalSheets.Core
 
         private void Workspace_RecordingStatusChanged(object sender, System.EventArgs e)
         {
-            // Recording resumes only if the timer exists and is stopped. Every other status change
-            // stops and disposes it.
+            // Recording resumes only if the timer exists and is stopped. A status change that ends
+            // recording stops and disposes it.
             if (_sheet.Workspace.Recording.Signals.IsRecording && _timer != null && !_timer.Enabled)
             {
                 _timer.Start();
             }
-            else
+            else if (!_sheet.Workspace.Recording.Signals.IsRecording && _timer != null)
             {
                 _timer.Stop();
                 _timer.Dispose();
