@@ -151,6 +151,8 @@ namespace BraneRix.SignalSheets.Core
 			}
 			catch (Exception)
 			{
+				_populating = false;
+				_populationNeeded = true;
 			}
 		}
 
@@ -158,7 +160,7 @@ namespace BraneRix.SignalSheets.Core
 		{
 			// While an analysis runs, no load starts and _populationNeeded stays false.
 			// Analysis_AnalysisEnded calls this again once the run is over.
-			if (_inAnalysis)
+			if (_inAnalysis || _markerGroup == null)
 			{
 				return;
 			}
@@ -241,9 +243,9 @@ namespace BraneRix.SignalSheets.Core
 
 		private void OnMarkerAdded(object sender, MarkerEventArgs e)
 		{
-			// With nothing loaded yet, the added marker is not tracked here. The next full load
+			// The added marker is tracked here even with nothing loaded yet. A later full load
 			// reads it from the active scorings.
-			if (_inAnalysis || _markerGroup == null || _markers.None())
+			if (_inAnalysis || _markerGroup == null)
 			{
 				return;
 			}
