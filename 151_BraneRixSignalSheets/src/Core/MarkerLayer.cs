@@ -618,6 +618,7 @@ namespace BraneRix.SignalSheets.Core
                             // None is grouped with the resize positions, so a press on a note box
                             // that the sticky-note test does not classify still starts a resize.
                             if (eventHitPos == EventHitPos.None ||
+                                eventHitPos == EventHitPos.ResizeLeft ||
                                 eventHitPos == EventHitPos.ResizeRight || eventHitPos == EventHitPos.ResizeTop ||
                                 eventHitPos == EventHitPos.ResizeBottom || eventHitPos == EventHitPos.ResizeSE)
                             {
