@@ -121,7 +121,7 @@ namespace BraneRix.SignalSheets.Core
             {
                 // The signal lookup may return null, and a NaN peak-to-peak value is skipped. In
                 // both cases no amplitude line is written.
-                var signal = workspace.Recording.Signals[marker.Key.Location];
+                var signal = workspace.Recording?.Signals[marker.Key.Location];
                 if (signal != null)
                 {
                     double pp = signal.GetPeakToPeakValue(marker);
