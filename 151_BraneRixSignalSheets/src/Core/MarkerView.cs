@@ -123,7 +123,9 @@ namespace BraneRix.SignalSheets.Core {
 						WorkDone(workItem);
 				}
 			}
-			catch (Exception) { }
+			catch (Exception) {
+				_populating = false;
+			}
 		}
 
 		/// <summary>
@@ -210,7 +212,7 @@ namespace BraneRix.SignalSheets.Core {
 				// Finds the first pair matching both ends and removes the two adjacent entries.
 				// RemoveAt(index) is called twice because the To entry shifts down into the same
 				// index.
-				for (int index = 0; index < _markers.Count; index++) {
+				for (int index = 0; index + 1 < _markers.Count; index += 2) {
 					if (_markers[index] == e.Marker.Period.From && _markers[index + 1] == e.Marker.Period.To) {
 						_markers.RemoveAt(index);
 						_markers.RemoveAt(index);
