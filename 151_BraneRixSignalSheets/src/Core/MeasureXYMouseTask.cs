@@ -41,11 +41,7 @@ namespace BraneRix.SignalSheets.Core
 
         protected override void KeepTracking()
         {
-            // The pointer is pushed ahead by the last movement distance; for example a 5 px jump
-            // at x=100 sets stop at x=105.
-            float delta = Math.Abs( LastPosition.X - CurrentPosition.X );
-
-            _view.Stop = StudyCanvas.TimeAxis.Low + StudyCanvas.TimeAxis.PixelToTimeSpan( (int)(CurrentPosition.X + delta) );
+            _view.Stop = StudyCanvas.TimeAxis.Low + StudyCanvas.TimeAxis.PixelToTimeSpan( (int)CurrentPosition.X );
         }
 
         protected override void EndTracking()
