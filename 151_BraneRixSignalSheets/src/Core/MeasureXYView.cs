@@ -455,8 +455,8 @@ namespace BraneRix.SignalSheets.Core
                     }
 
                     bounds.X = ( int ) ( TimeAxis.DateToPixel( startTime ) - Canvas.XLocation );
-                    // Width is set to the right edge's pixel position, not the distance from X.
-                    bounds.Width = ( int ) ( TimeAxis.DateToPixel( stopTime ) - Canvas.XLocation );
+                    // Width is the distance from X to the right edge's pixel position.
+                    bounds.Width = ( int ) ( TimeAxis.DateToPixel( stopTime ) - Canvas.XLocation ) - bounds.X;
 
                     bounds.Y = Canvas.YLocation;
                     bounds.Height = Canvas.Bounds.Height;
