@@ -225,9 +225,10 @@ namespace BraneRix.SignalSheets.Core
                 else
                     HypnoMarkersCache.Release(_hypnoMarkers);
 
-                // _hypnoMarkers is not set to null, so a later Draw can still read the released
+                // _hypnoMarkers is set to null, so a later Draw or reset does not use the released
                 // instance.
                 _hypnoMarkers.Stopped -= OnMarkersStopped;
+                _hypnoMarkers = null;
             }
         }
 
