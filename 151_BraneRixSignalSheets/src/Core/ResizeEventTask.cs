@@ -201,11 +201,17 @@ namespace BraneRix.SignalSheets.Core
 
             try
             {
-                // An ArgumentException from Modify is taken to mean nothing changed; no undo step
-                // is left and the transaction is not closed.
+                // An ArgumentException from Modify is taken to mean nothing changed; the
+                // transaction is still closed.
                 Document.Workspace.ActionManager.BeginTransaction(Strings.ResizeMarker, "");
-                ScoreActionWrapper.Modify(Document.Workspace, _sourceElement, _trackingElement);
-                Document.Workspace.ActionManager.EndTransaction();
+                try
+                {
+                    ScoreActionWrapper.Modify(Document.Workspace, _sourceElement, _trackingElement);
+                }
+                finally
+                {
+                    Document.Workspace.ActionManager.EndTransaction();
+                }
             }
             catch (ArgumentException)
             {
