@@ -66,8 +66,8 @@ namespace BraneRix.SignalSheets.Core
             ScoringsEntry entry;
             if (_scoringEntries.Count > 0)
             {
-                // The most recently registered entry is used, whichever workspace is passed in.
-                entry = _scoringEntries[_scoringEntries.Count - 1];
+                // The most recently registered entry for the passed-in workspace is used.
+                entry = _scoringEntries.FindLast(delegate(ScoringsEntry e) { return e.Workspace == workspace; });
             }
             else
             {
