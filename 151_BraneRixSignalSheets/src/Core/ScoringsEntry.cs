@@ -67,10 +67,12 @@ namespace BraneRix.SignalSheets.Core
 
             _controller = new ScoringsUIController();
             _model = new ScoringsModel();
-            // The ConnectToUI hook is only attached when the workspace is not yet loaded, so the
-            // model and controller are only initialized through it in that case.
+            // The ConnectToUI hook is only attached when the workspace is not yet loaded; an
+            // already loaded workspace initializes the model and controller now.
             if (!Workspace.IsLoaded)
                 Workspace.ConnectToUI += OnAutoLoadAndInitializeControl;
+            else
+                OnAutoLoadAndInitializeControl(this, EventArgs.Empty);
             _menuService = menuService;
 
             _saveScoringMenuItem = new ToolStripMenuItem();
