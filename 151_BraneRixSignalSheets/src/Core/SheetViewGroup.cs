@@ -41,7 +41,7 @@ namespace BraneRix.SignalSheets.Core
 
         public SheetViewGroup(Guid id, ISheetView[] group)
         {
-            _id = Guid.NewGuid();
+            _id = id;
             _group = new List<ISheetView>();
             _group.AddRange(group);
             _group.Sort(CompareViewsByLocation);
@@ -212,7 +212,7 @@ namespace BraneRix.SignalSheets.Core
                     // A YPosition of 0 counts as unplaced, so such a view goes under the last
                     // view, even one that truly sits at the top.
                     if (y == 0)
-                        y = _group[_group.Count - 1].Bounds.Bottom;
+                        y = _group[_group.Count - 2].Bounds.Bottom;
                     view.SetPositionHeight((int)y, (int)height);//Keeps height the same
 
                     if (view is ISignalView && firstInGroup is ISignalView && SynchAxes)
