@@ -1132,9 +1132,9 @@ namespace BraneRix.SignalSheets.Core
             var sourceView = source as ISignal3DView;
             if (sourceView != null)
             {
-                // The z range is read from the source's ValueAxis, so it is clamped to
+                // The z range is read from the source's z axis, so it is clamped to
                 // 0…_bandwidth and ignored unless low < high.
-                SetZAxisLowHigh(sourceView.ValueAxis.Low, sourceView.ValueAxis.High);
+                SetZAxisLowHigh(sourceView.ZAxisLow, sourceView.ZAxisHigh);
                 Colormap = sourceView.Colormap;
                 ZAxisUnit = sourceView.ZAxisUnit;
             }
