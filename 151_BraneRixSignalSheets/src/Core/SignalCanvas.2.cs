@@ -67,7 +67,7 @@ namespace BraneRix.SignalSheets.Core {
 			}
 			// The locked-mode axis styling is applied on every call, including repeated calls with
 			// the same sheet.
-			if (this.signalSheet.LockToWholeRecording) {
+			if (this.signalSheet != null && this.signalSheet.LockToWholeRecording) {
 				timeAxisView.TextStyle.TextColor = Color.DarkBlue;
 				timeAxisView.TextStyle.Bold = true;
 			}
