@@ -967,10 +967,9 @@ namespace BraneRix.SignalSheets.Core {
                 {
                     foreach (var selectionView in selections)
                     {
-                        // Sleep markers are searched in the scoring caret period, not the
-                        // selection period, so every selection repeats the same query and the same
-                        // sleep results can be added more than once.
-                        var sleepResult = Document.Workspace.Recording.Scorings.Active.FindAny(new Period(ScoringCaret.From, ScoringCaret.To), Period.Relation.Overlaps, Types.Sleep);
+                        // Sleep markers are searched in the selection period, like the other
+                        // markers.
+                        var sleepResult = Document.Workspace.Recording.Scorings.Active.FindAny(new Period(selectionView.From, selectionView.To), Period.Relation.Overlaps, Types.Sleep);
                         if (sleepResult.Count > 0)
                         {
                             sleepMarkersFound.Add(sleepResult);
