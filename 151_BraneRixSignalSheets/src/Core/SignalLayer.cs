@@ -539,7 +539,12 @@ namespace BraneRix.SignalSheets.Core
                     }
                     else
                     {
+                        int removedIndex = views.IndexOf(timeView);
                         views.Remove(timeView);
+                        if (removedIndex >= 0 && removedIndex < lastGroupIndex)
+                        {
+                            lastGroupIndex--;
+                        }
                         // After a removal the list is one item shorter, so the index is clamped to
                         // keep Insert within range.
                         if (lastGroupIndex >= views.Count)
