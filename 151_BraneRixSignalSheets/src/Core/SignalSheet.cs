@@ -1914,17 +1914,17 @@ namespace BraneRix.SignalSheets.Core
                 //meta file
                 if (string.IsNullOrEmpty(extension) || extension == ".emf")
                 {
-                    Metafile file = new Metafile(path, g.GetHdc());
-
-                    using (Graphics fg = Graphics.FromImage(file))
+                    using (Metafile file = new Metafile(path, g.GetHdc()))
                     {
-                        //+115 because this is standard overview left row width
-                        this.SignalCanvas.DrawSignalSheet(fg, 115, false, false);
-                        g.Dispose();
-                        file.Dispose();
-                        this.RaiseSheetExported(path);
-                        return;
+                        using (Graphics fg = Graphics.FromImage(file))
+                        {
+                            //+115 because this is standard overview left row width
+                            this.SignalCanvas.DrawSignalSheet(fg, 115, false, false);
+                        }
                     }
+                    g.Dispose();
+                    this.RaiseSheetExported(path);
+                    return;
                 }
                 else if (extension == ".png")
                 {
