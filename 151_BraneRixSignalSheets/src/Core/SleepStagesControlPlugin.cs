@@ -24,9 +24,9 @@ namespace BraneRix.SignalSheets.Core {
                 if (_control != null) {
                     return _control.Properties;
                 }
-                // Before the chart exists this returns a fresh empty bag, not the stored
-                // _properties.
-                return new PropertyBag();
+                // Before the chart exists this returns the stored _properties, or a fresh
+                // empty bag if none were given.
+                return _properties ?? new PropertyBag();
             }
             set {
                 if (_control != null) {
