@@ -30,8 +30,8 @@ namespace BraneRix.SignalSheets.Core
             {
                 if (_control != null)
                     return _control.Properties;
-                // Before CreateUI this returns a new empty bag, not the value the setter stored.
-                return new PropertyBag();
+                // Before CreateUI this returns the value the setter stored, or a new empty bag.
+                return _properties ?? new PropertyBag();
             }
             set
             {
