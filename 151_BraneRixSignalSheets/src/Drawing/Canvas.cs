@@ -553,7 +553,7 @@ namespace BraneRix.SignalSheets.Drawing
                     }
                 }
                 // Save the graphic offset
-                int delta = value - _scrollOffsetY;
+                int delta = Math.Max(0, value) - _scrollOffsetY;
                 // A negative request stores zero.
                 _scrollOffsetY = Math.Max(0, value);
                 // Raised on every set, including when the value is unchanged.
