@@ -254,6 +254,10 @@ namespace BraneRix.SignalSheets.Drawing
             {
                 return false;
             }
+            if (gradient.GradientType != GradientType)
+            {
+                return false;
+            }
             // Set and unset count as different even when the values are equal, which matches
             // Clone, so a clone is always equivalent to its source.
             if (gradient.AngleIsSet != AngleIsSet)
@@ -544,10 +548,8 @@ namespace BraneRix.SignalSheets.Drawing
         /// </summary>
         private bool ShouldSerializeScaleableAngle()
         {
-            // Written only when the angle is set and ScaleableAngle is false. A true value is left
-            // out, and reading back leaves the field at its constructor value of false, so a
-            // serialized true does not survive a round trip.
-            return AngleIsSet && !ScaleableAngle;
+            // Written whenever the angle is set, so both true and false survive a round trip.
+            return AngleIsSet;
         }
 
         /// <summary>
@@ -588,9 +590,9 @@ namespace BraneRix.SignalSheets.Drawing
             //most noticeable where multiple objects with this same linear gradient fill overlap.
             bounds.Inflate(bounds.Width * 0.001f, bounds.Height * 0.001f);
 
-            // Returns null only when both sides are non-positive; callers have to handle a null
+            // Returns null when either side is non-positive; callers have to handle a null
             // brush.
-            if (bounds.Height <= 0f && bounds.Width <= 0f)
+            if (bounds.Height <= 0f || bounds.Width <= 0f)
             {
                 return null;
             }
