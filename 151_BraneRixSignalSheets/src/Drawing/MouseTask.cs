@@ -47,6 +47,7 @@ namespace BraneRix.SignalSheets.Drawing
             _lastPosition = position;
             _currentPosition = position;
             _firstMouseMove = true;
+            _abortTracking = false;
         }
 
         /// <summary>
@@ -89,8 +90,8 @@ namespace BraneRix.SignalSheets.Drawing
             }
             catch
             {
-                // Nothing clears this flag, including OnPrepareTracking, so after one abort
-                // IsTracking stays false for the rest of the task's life.
+                // OnPrepareTracking clears this flag, so IsTracking stays false only until the
+                // next press.
                 _abortTracking = true;
             }
         }
