@@ -67,11 +67,11 @@ namespace BraneRix.SignalSheets.Drawing
         /// </summary>
         public SolidFill(SolidFill other)
         {
-            // An unset source leaves the fill color as Color.Empty, not the color the default
-            // constructor assigns.
+            // The fill color, including its opacity, is always copied; only a set source marks
+            // the color as set.
+            _fillColor = other._fillColor;
             if (other.ColorIsSet)
             {
-                _fillColor = other._fillColor;
                 _fillColorSet = true;
             }
         }
