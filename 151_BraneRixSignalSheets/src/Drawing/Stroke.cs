@@ -130,15 +130,15 @@ namespace BraneRix.SignalSheets.Drawing
 
 		#region Color Property
 		/// <summary>
-		/// The setter only marks the colour as set when the value differs. Assigning Color.Black to
-		/// a fresh stroke therefore leaves IsColorSet false.
+		/// The setter marks the colour as set on any assignment, including Color.Black on a
+		/// fresh stroke.
 		/// </summary>
 		public Color Color
 		{
 			get { return _color; }
 			set
 			{
-				if (_color != value)
+				if (_color != value || !_colorSet)
 				{
 					_color = value;
 					_colorSet = true;
