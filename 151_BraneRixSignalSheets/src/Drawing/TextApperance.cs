@@ -348,7 +348,7 @@ namespace BraneRix.SignalSheets.Drawing
 			get { return _alignment; }
 			set
 			{
-				if (_alignment != value)
+				if (_alignment != value || !_alignmentSet)
 				{
 					_alignment = value;
 					_alignmentSet = true;
@@ -364,7 +364,7 @@ namespace BraneRix.SignalSheets.Drawing
 			get { return _lineAlignment; }
 			set
 			{
-				if (_lineAlignment != value)
+				if (_lineAlignment != value || !_lineAlignmentSet)
 				{
 					_lineAlignment = value;
 					_lineAlignmentSet = true;
@@ -907,7 +907,7 @@ namespace BraneRix.SignalSheets.Drawing
 
 		#region DrawString Function
 		/// <summary>
-		/// The font from ToFont is not disposed here. Text is drawn at full brush opacity, scaled
+		/// The font from ToFont is disposed after drawing. Text is drawn at full brush opacity, scaled
 		/// only by the style's own Opacity.
 		/// </summary>
 		public void DrawString(Graphics canvas, string text, RectangleF bounds)
@@ -916,8 +916,9 @@ namespace BraneRix.SignalSheets.Drawing
 			using (Brush brush = ToBrush(paddedBounds, 1.0f))
 			{
 				using (StringFormat format = ToStringFormat())
+				using (Font font = ToFont())
 				{
-					canvas.DrawString(text, ToFont(), brush, paddedBounds, format);
+					canvas.DrawString(text, font, brush, paddedBounds, format);
 				}
 			}
 		}
