@@ -110,8 +110,10 @@ namespace BraneRix.SignalSheets.Drawing {
                 if(whichButton == MouseButtons.Right || ShowContextMenuOnLeftClick) {
                     ContextMenuStrip menu = new ContextMenuStrip();
                     PopulateContextMenu(menu, location);
-                    if(Canvas.Container!=null) Canvas.Container.Cursor = Cursors.Arrow;
-                    menu.Show(Canvas.Container, new Point(location.X + 2, location.Y - Canvas.YLocation + 2));
+                    if(Canvas.Container!=null) {
+                        Canvas.Container.Cursor = Cursors.Arrow;
+                        menu.Show(Canvas.Container, new Point(location.X + 2, location.Y - Canvas.YLocation + 2));
+                    }
                 }
             }
         }
