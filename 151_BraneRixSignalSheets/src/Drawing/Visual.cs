@@ -19,6 +19,9 @@ namespace BraneRix.SignalSheets.Drawing {
             _fill = (BrushBase)other._fill.Clone();
             _stroke = (Stroke)other._stroke.Clone();
             _textStyle = (TextApperance)other._textStyle.Clone();
+            _fill.SetParent(this);
+            _stroke.SetParent(this);
+            _textStyle.SetParent(this);
             _opacity = other._opacity;
         }
 
