@@ -107,7 +107,7 @@ namespace BraneRix.SignalSheets.ImportExport
             {
                 // Only step IDs missing locally are taken, and IDs with no matching step in the
                 // import database are silently dropped.
-                steps.AddRange(procedure.StepIds.Where((id) => existingSteps.FirstOrDefault(x => string.Equals(x.ID, id, StringComparison.OrdinalIgnoreCase)) == null).Select(id => importSteps.FirstOrDefault(x => string.Equals(x.ID, id, StringComparison.OrdinalIgnoreCase))).Where((step) => step != null));
+                steps.AddRange(procedure.StepIds.Where((id) => existingSteps.FirstOrDefault(x => string.Equals(x.ID, id, StringComparison.OrdinalIgnoreCase)) == null).Select(id => importSteps.FirstOrDefault(x => string.Equals(x.ID, id, StringComparison.OrdinalIgnoreCase))).Where((step) => step != null).Where(step => steps.FirstOrDefault(x => string.Equals(x.ID, step.ID, StringComparison.OrdinalIgnoreCase)) == null));
             }
 
             application.BioCalibrationManager.AddProceduresAndSteps(procedures, steps);
