@@ -71,10 +71,19 @@ namespace BraneRix.SignalSheets.ImportExport
 
             // Every exported preset is written with IsGlobal set to false, whatever it was
             // locally.
+            bool[] wasGlobal = preferences.Select(p => p.IsGlobal).ToArray();
             foreach (var preference in preferences)
                 preference.IsGlobal = false;
 
-            FilterPreferencesLocalSettingsProvider.SaveFilterPreferencesToExternal(exportDatabase, preferences);
+            try
+            {
+                FilterPreferencesLocalSettingsProvider.SaveFilterPreferencesToExternal(exportDatabase, preferences);
+            }
+            finally
+            {
+                for (int i = 0; i < preferences.Length; i++)
+                    preferences[i].IsGlobal = wasGlobal[i];
+            }
         }
 
         public override void Import(IApplication application, SettingsExportNode nodes, IData importDatabase)
