@@ -114,6 +114,8 @@ namespace BraneRix.SignalSheets.Model
                 if (signal != null && !sheet.Contains(signal))
                 {
                     sheet.Add(signal);
+                    if (sheet.SignalCanvas == null)
+                        return null;
                     ISignalView view = sheet.SignalCanvas.GetView(signal);
                     Restore(view);
                     // The substitute signal keeps its own label rather than the saved one.
