@@ -158,7 +158,7 @@ namespace BraneRix.SignalSheets
 				_periodsListView.BeginUpdate (); 
 				_periodsListView.Items.Clear (); 
 
-				if (_workspace.Recording != null && _workspace.Periods.Periods.Length > 0) {
+				if (_workspace?.Recording != null && _workspace.Periods.Periods.Length > 0) {
 					UpdateTimeInfoLabels (); 
 
 					foreach (RecordingPeriod newItem in _workspace.Periods.Periods) {
@@ -239,6 +239,10 @@ namespace BraneRix.SignalSheets
 
 		private void EditPeriods ()
 		{
+			if (_workspace == null) {
+				return;
+			}
+
 			// Lets use the perioder sheet
 			_workspace.AddNewSheet (_workspace.Application.SheetPlugins.FindSheet("BraneRix.PeriodSheet"), true);
 					
@@ -406,6 +410,13 @@ namespace BraneRix.SignalSheets
 
 		protected override void Dispose (bool disposing)
 		{
+			if (disposing && _workspace != null) {
+				_workspace.Periods.AvailablePeriodsChanged -= OnPeriodSourceChange;
+				_workspace.Periods.ActivePeriodChanged -= OnActivePeriodChanged;
+				_workspace.Closing -= OnWorkspaceClosing;
+				_workspace.LoadingFinished -= OnWorkspaceLoadingFinished;
+				_workspace = null;
+			}
 			if (disposing && components != null) {
 				components.Dispose ();
 			}
