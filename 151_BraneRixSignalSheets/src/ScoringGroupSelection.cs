@@ -94,7 +94,7 @@ namespace BraneRix.SignalSheets
 
         private void WireRecording()
         {
-            if (_recording == null)
+            if ((_recording == null) || (_recording.Scorings == null))
                 return;
 
             // Remembers the current name so OnActiveGroupUpdated can tell a rename from other
