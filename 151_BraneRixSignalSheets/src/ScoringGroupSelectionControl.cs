@@ -28,7 +28,7 @@ namespace BraneRix.SignalSheets {
             // The first 20 pixels of a row hold the radio button drawn by OnDrawSubItem. Clicking
             // there activates that group, and clicking an already checked row does nothing.
             if (item != null && e.X < 20 && !item.Checked) {
-                _controller.ActivateGroup(item.Text);
+                _controller.ActivateGroup(item.ToolTipText);
             }
         }
 
@@ -139,7 +139,7 @@ namespace BraneRix.SignalSheets {
             var result = false;
 
             if (item.Tag == null) {
-                result = _controller.ActivateGroup(item.Text);
+                result = _controller.ActivateGroup(item.ToolTipText);
             } else {
                 result = _controller.ActivateScoring((ScoringKey) item.Tag);
             }
@@ -169,11 +169,11 @@ namespace BraneRix.SignalSheets {
         }
 
         private bool IsActive(ListViewItem item) {
-            return (item != null && _recording.Scorings.Active.Group.Name == item.Text);
+            return (item != null && _recording.Scorings.Active.Group.Name == item.ToolTipText);
         }
 
         /// <summary>
-        /// Returns the single selected row only when its text equals one of the selection's group
+        /// Returns the single selected row only when its raw name equals one of the selection's group
         /// names. Otherwise it returns null.
         /// </summary>
         public ListViewItem SelectedItem {
@@ -182,7 +182,7 @@ namespace BraneRix.SignalSheets {
                     var item = _list.Items[_list.SelectedIndices[0]];
                     var found = false;
                     foreach (var name in _selection.Names) {
-                        if (name == item.Text) {
+                        if (name == item.ToolTipText) {
                             found = true;
                             break;
                         }
@@ -210,7 +210,7 @@ namespace BraneRix.SignalSheets {
         /// null.
         /// </summary>
         private void OnDeleteClick(object sender, EventArgs e) {
-            _controller.DeleteGroup(SelectedItem.Text);
+            _controller.DeleteGroup(SelectedItem.ToolTipText);
         }
 
         /// <summary>
