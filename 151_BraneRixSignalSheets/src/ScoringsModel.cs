@@ -39,7 +39,7 @@ namespace BraneRix.SignalSheets
         public bool SaveScoringAsEnabled => ClearScoringEnabled;
 
 
-        public bool ModifyEnabled => _recording?.Scorings?.Active?.Group?.ScoringKeys != null && _recording.Scorings.Active.Group.ScoringKeys.Length != 0 && _recording.Scorings.Active.Group.IsModified;
+        public bool ModifyEnabled => _recording?.Scorings?.Active?.Group?.ScoringKeys != null && _recording.Scorings.Active.Group.ScoringKeys.Length != 0;
 
 
         public bool CanEditScoringProperties => ClearScoringEnabled;
