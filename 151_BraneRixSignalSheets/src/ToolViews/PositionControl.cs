@@ -213,7 +213,7 @@ namespace BraneRix.SignalSheets.ToolViews
 						SetPosition(pos, ele);
 					}
 				}
-				else
+				else if (!staging)
 					_positionLabel.Text = Strings.PositionUnknown;
 
 				if (activitySession != null)
@@ -227,15 +227,16 @@ namespace BraneRix.SignalSheets.ToolViews
 				
 				Refresh();
 			}
-			else if (_manualPositionSignal != null && _activitySignal != null)
+			else if (_manualPositionSignal != null)
 			{
 				ISession session = _manualPositionSignal.Sessions.FromTime(high);
 				if (session != null)
 				{
 					double manualPos = GetMeanValue(session, high);
-					SetPosAndActivity(manualPos);
+					if (!staging)
+						SetPosAndActivity(manualPos);
 
-					double[] val = _activitySignal.ReadSamples(high, TimeSpan.FromSeconds(10));
+					double[] val = _activitySignal != null ? _activitySignal.ReadSamples(high, TimeSpan.FromSeconds(10)) : new double[0];
 					if (val.Length != 0)
 					{
 						_activityValue = val[0];
@@ -243,7 +244,7 @@ namespace BraneRix.SignalSheets.ToolViews
 
 					Refresh();
 				}
-				else
+				else if (!staging)
 				{
 					_positionLabel.Text = Strings.PositionUnknown;
 				}
