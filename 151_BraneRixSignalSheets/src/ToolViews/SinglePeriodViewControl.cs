@@ -74,6 +74,25 @@ namespace BraneRix.SignalSheets.ToolViews
                 return;
             }
 
+            UnsubscribeFromWorkspace();
+        }
+
+        /// <summary>
+        ///   Removes the handlers added in the constructor.
+        /// </summary>
+        private void UnsubscribeFromWorkspace()
+        {
+            if (_workspace?.Recording is null)
+            {
+                return;
+            }
+
+            _workspace.Recording.Scorings.Active.QuerySourceChanged -= OnQuerySourceChanged;
+            ((IMarkerQuery)_workspace.Recording.Scorings.Active).MarkerAdded -= OnMarkerModified;
+            ((IMarkerQuery)_workspace.Recording.Scorings.Active).MarkerDeleted -= OnMarkerModified;
+            ((IMarkerQuery)_workspace.Recording.Scorings.Active).MarkerModified -= OnMarkerModified;
+
+            _workspace.Recording.OnlineRecordingStatusChanged -= OnOnlineRecordingStatusChanged;
             _workspace.Closing -= OnWorkspaceClosing;
         }
 
@@ -241,6 +260,12 @@ namespace BraneRix.SignalSheets.ToolViews
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+
+            if (disposing)
+            {
+                UnsubscribeFromWorkspace();
+                _updateUiDuringOnlineRecordingsTimer.Dispose();
             }
 
             base.Dispose(disposing);
