@@ -94,7 +94,8 @@ namespace BraneRix.Statistics
                         {
                             if (!matched)
                             {
-                                if (!evaluatedRefPeriodStarts.Contains(overlappingPeriods[i].From))
+                                if (!evaluatedRefPeriodStarts.Contains(overlappingPeriods[i].From) &&
+                                    !evaluatedCompPeriodStarts.Contains(overlappingPeriods[i].From))
                                 {
                                     IncBoth(referencePeriod, overlappingPeriods[i], ref truePositives, ref negativePeriods,
                                         ref evaluatedRefPeriodStarts);
@@ -222,8 +223,8 @@ namespace BraneRix.Statistics
         {
             get
             {
-                // Matthews correlation; the int products are computed before conversion to double.
-                double num = TruePositives * TrueNegatives - FalsePositives * FalseNegatives;
+                // Matthews correlation; the products are computed in double.
+                double num = (double)TruePositives * TrueNegatives - (double)FalsePositives * FalseNegatives;
                 // Each factor is cast so the product under the square root is computed in double.
                 double div = Math.Sqrt((double)(TruePositives + FalsePositives) * (double)(TruePositives + FalseNegatives) * (TrueNegatives + FalsePositives) * (TrueNegatives + FalseNegatives));
                 return num / div;
