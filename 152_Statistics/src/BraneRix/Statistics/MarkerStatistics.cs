@@ -160,7 +160,7 @@ namespace BraneRix.Statistics
 
                         // Markers on a location without an entry are kept. The others must overlap
                         // a period where their conditions hold.
-                        ret.RemoveIf(x => conditions.ContainsKey(x.Key.Location) && !x.Period.FindPeriodsIn(conditions[x.Key.Location]).Any());
+                        ret.RemoveIf(x => x.Key != null && conditions.ContainsKey(x.Key.Location) && !x.Period.FindPeriodsIn(conditions[x.Key.Location]).Any());
                     }
 
                     if (hasMarkersConditions)
