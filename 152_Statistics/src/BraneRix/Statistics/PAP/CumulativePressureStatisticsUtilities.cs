@@ -213,15 +213,16 @@ namespace BraneRix.Statistics.PAP
                 return Array.Empty<double>();
             }
 
-            // The +1 includes start. Floor drops a partial last step, so 4 to 10.3 with a step of
-            // 1 gives 7 points, 4 to 10, and stop itself is left out.
-            var size = (int)Math.Floor((stop - start) / jump + 1.0);
+            // The +1 includes start. Ceiling keeps a partial last step, so 4 to 10.3 with a step of
+            // 1 gives 8 points, 4 to 11, and stop itself is covered by the last point. A thousandth
+            // of a step is left to rounding, so 4 to 10.0000001 still gives 7 points.
+            var size = (int)Math.Ceiling((stop - start) / jump + 1.0 - 1e-3);
             var axisValues = new double[size];
             for (var index = 0; index < size; index++)
             {
                 // Each value is computed from start rather than accumulated, so rounding errors do
                 // not build up along the axis.
-                axisValues[index] = start + jump * index;
+                axisValues[index] = index == size - 1 ? Math.Max(start + jump * index, stop) : start + jump * index;
             }
 
             return axisValues;
