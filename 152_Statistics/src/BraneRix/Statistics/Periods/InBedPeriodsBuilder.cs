@@ -37,13 +37,13 @@ namespace BraneRix.Statistics.Periods
 
             var signalPeriodsLimits = new Periods();
 
-            // For each day, the first analysis start at or after the day's start and the first
-            // analysis end at or before the day's end are taken. When none is found,
+            // For each day, the first analysis start at or after the day's start and the last
+            // analysis end within the day are taken. When none is found,
             // FirstOrDefault gives DateTime.MinValue and the day's own bound is used.
             foreach (var day in days)
             {
                 var start = analysisPeriodStarts.FirstOrDefault(x => x >= day.From);
-                var end = analysisPeriodEnds.FirstOrDefault(x => x <= day.To);
+                var end = analysisPeriodEnds.LastOrDefault(x => x >= day.From && x <= day.To);
                 start = start == DateTime.MinValue ? day.From : start;
                 end = end == DateTime.MinValue ? day.To : end;
 
