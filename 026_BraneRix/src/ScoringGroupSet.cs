@@ -45,10 +45,10 @@ internal sealed class ScoringGroupSet : IScoringGroups
 	}
 
 	/// <summary>
-	/// Throws when a stored, non-deleted revision already has this name.
+	/// Throws when a stored, non-deleted revision or an opened, non-deleted group already has this name.
 	/// </summary>
 	public IScoringGroup New( string name ) {
-		if ( Contains( name ) )
+		if ( Contains( name ) || openedingGroups.Any( g => !g.IsDeleted && String.Compare( g.Name, name, StringComparison.Ordinal ) == 0 ) )
 			throw new Exception( Strings.ScoringGroupExists );
 
 		var group = new ScoringGroup ();
