@@ -17,9 +17,13 @@ namespace BraneRix.ComponentModel
 
 		static void InvokeDelegate( object state ) {
 			var call = (DelegateCall) state;
-			// An exception thrown by the handler surfaces on a thread-pool thread, where the
-			// caller cannot catch it.
-			call.Handler.DynamicInvoke( call.Arguments );
+			// An exception thrown by the handler is traced here, as no caller can catch it on a
+			// thread-pool thread and it would end the process.
+			try {
+				call.Handler.DynamicInvoke( call.Arguments );
+			} catch ( Exception ex ) {
+				System.Diagnostics.Trace.TraceError( ex.ToString() );
+			}
 		}
 
 		sealed class DelegateCall
