@@ -108,8 +108,8 @@ namespace BraneRix.ScoringEngine
                     otherIndex++;
                     continue;
                 }
-                int comparison = thisMarker.Period.CompareTo(otherMarker.Period);
-                // When this marker's period is not later, only this side advances so the other
+                int comparison = thisMarker.CompareTo(otherMarker);
+                // When this marker does not sort later, only this side advances so the other
                 // marker is checked against the next one here.
                 if (comparison <= 0) // The current location is before or at.
                 {
