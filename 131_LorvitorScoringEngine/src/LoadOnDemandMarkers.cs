@@ -48,6 +48,7 @@ namespace Lorvitor.ScoringEngine
                 _container.MarkerDeleted += OnMarkerDeleted;
                 _container.MarkerModified += OnMarkerModified;
                 _container.Cleared += OnCleared;
+                _container.FailedToClear += OnFailedToClear;
             }
         }
 
@@ -73,6 +74,12 @@ namespace Lorvitor.ScoringEngine
         private void OnCleared(object sender, EventArgs e)
         {
             Cleared?.Invoke(sender, e);
+        }
+
+
+        private void OnFailedToClear(object sender, EventArgs e)
+        {
+            FailedToClear?.Invoke(sender, e);
         }
 
 
