@@ -156,6 +156,20 @@ namespace Tests
         }
 
         [Fact]
+        public void The_parts_of_a_split_recording_are_taken_in_their_numeric_order()
+        {
+            var dir = NewFolder();
+            var night = Path.Combine(dir, "night.edf");
+            Export(new EDFSomnoStarExportPlugin(), night, WriteRecording(dir));
+            var parts = Enumerable.Range(1, 11).Select(n => Path.Combine(dir, "rec_" + n + ".edf")).ToArray();
+            foreach (var part in parts)
+                File.Copy(night, part);
+            File.Delete(night);
+
+            Assert.Equal(parts, Assert.Single(new EDFScanner().ScanPath(dir)).Files);
+        }
+
+        [Fact]
         public void A_file_with_a_malformed_start_date_is_refused_by_the_EDF_reader()
         {
             var dir = NewFolder();

@@ -85,6 +85,17 @@ namespace Tests
         }
 
         [Fact]
+        public void The_ISHNE_export_writes_zeros_where_a_lead_has_ended()
+        {
+            var dir = EdfFileFormatTests.NewFolder();
+            var path = Export(dir, WriteLeads(dir, 10, new double[200], Enumerable.Repeat(5 * Scale, 100).ToArray()));
+
+            var file = File.ReadAllBytes(path);
+            var lead1 = Enumerable.Range(0, 200).Select(i => BitConverter.ToInt16(file, 522 + 2 * (2 * i + 1))).ToArray();
+            Assert.Equal(Enumerable.Repeat((short)5, 100).Concat(new short[100]), lead1);
+        }
+
+        [Fact]
         public void The_ISHNE_export_writes_nothing_for_leads_of_different_rates()
         {
             var dir = EdfFileFormatTests.NewFolder();

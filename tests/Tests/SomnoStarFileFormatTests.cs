@@ -113,5 +113,16 @@ namespace Tests
             Assert.Contains(markers, m => m.Key.Type.Equals(FullTypes.Position.Supine) && m.Period.Duration == TimeSpan.FromSeconds(60));
             foreach (IDisposable s in recording.Signals) s.Dispose();
         }
+
+        [Fact]
+        public void A_raw_channel_file_counts_only_the_samples_after_its_header()
+        {
+            var recording = Assert.Single(CompositeScanner.CreateNew(new IPlugin[] { new SomnoStarPlugin() }).ScanPath(WriteProject(new short[200], new short[100])))
+                .LoadRecording(LoadOptions.Signals, CancellationToken.None).Result;
+            var thorax = recording.Signals.Single(s => s.Info.Label == "Thorax").Sessions.Items.Single();
+
+            Assert.Equal((200L, Start.AddSeconds(20)), (thorax.NumberOfSamples, thorax.StopTime));
+            foreach (IDisposable s in recording.Signals) s.Dispose();
+        }
     }
 }
