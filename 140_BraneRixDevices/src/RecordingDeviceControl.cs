@@ -60,8 +60,9 @@ namespace BraneRix.Devices
 
             // load the device image
             using (var memoryStream = new MemoryStream(deviceImageBytes))
+            using (var streamImage = Image.FromStream(memoryStream))
             {
-                _deviceImagePictureBox.Image = Image.FromStream(memoryStream);
+                _deviceImagePictureBox.Image = new Bitmap(streamImage);
             }
 
             _includedCheckbox.Checked = included;
