@@ -96,8 +96,9 @@ namespace BraneRix.UI.Forms.Controls.DeviceManager
             var bytes = device.Image;
             Image img;
             using (var ms = new MemoryStream(bytes))
+            using (var streamImage = Image.FromStream(ms))
             {
-                img = Image.FromStream(ms);
+                img = new Bitmap(streamImage);
             }
             pbImage.Image = img;
             // The Device setter can run this again, so old description labels are removed before
