@@ -146,6 +146,16 @@ namespace Tests
         }
     
         [Fact]
+        public void TCM_tcCO2_sent_in_mmHg_is_taken_in_kPa()
+        {
+            // a record's fields as the decoder splits them: name, value and unit
+            var fromArray = typeof(BraneRix.Devices.RadiometerDevices.TCMSerialDecoder).GetMethod("FromArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var values = (Dictionary<string, double>)fromArray.Invoke(null, new object[] { new[] { "22:00:00", "TcCO2: 40 mmHg", "TcO2: 60 mmHg" } });
+            // 40 mmHg is 5.333 kPa
+            Assert.Equal(5.333, Math.Round(values["TcCO2"], 3));
+        }
+
+        [Fact]
         public void LoFlo_settings_page_shows_the_stored_pressure_and_checks_its_range()
         {
             var page = new QuadeZo.ZentevikDevicesUI.LoFloDeviceSettingsControl();

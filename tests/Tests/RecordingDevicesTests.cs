@@ -217,6 +217,28 @@ namespace Tests
         }
 
         [Fact]
+        public void A_sensor_imported_where_its_label_and_derived_name_are_taken_gets_a_free_one()
+        {
+            var plugin = new BraneRix.Devices.ImportExport.ImportExportSensorsPlugin();
+            var file = Path.Combine(Path.GetTempPath(), "recorders-" + Guid.NewGuid().ToString("N") + ".ndb");
+            var source = SensorsApplication("Cup");
+            var export = plugin.GetExportableItems(source);
+            export.Children.Single().Checked = true;
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(file)) plugin.Export(source, export, data);
+
+            // "Cup (1)" would be named "Cup1", which is taken
+            var target = SensorsApplication("Cup", "Cup1");
+            using (var data = BraneRix.Data.Sqlite.DefaultData.Create(file))
+            {
+                var import = plugin.GetImportableItems(data);
+                import.Children.Single().Checked = true;
+                plugin.Import(target, import, data);
+            }
+            var imported = target.DeviceManager.Sensors.Items.Last();
+            Assert.Equal(("Cup2", "Cup (2)"), (imported.Name, imported.Label));
+        }
+
+        [Fact]
         public void The_programs_loader_lists_the_device_options_page_plugin()
         {
             Assert.Contains(typeof(BraneRix.Devices.AlsaVia.ToolsOptions.DeviceOptionsPlugin).FullName,
