@@ -192,7 +192,7 @@ namespace BraneRix.PelmeRel
                     mi.Tag = colorMap;
                     menu.MenuItems.Add(mi);
 
-                    if (_signalView.Cache.ColorMapLabel == mi.Text)
+                    if (_signalView.Cache?.ColorMapLabel == mi.Text)
                     {
                         mi.Checked = true;
                     }
