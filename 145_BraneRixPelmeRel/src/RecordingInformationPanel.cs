@@ -281,6 +281,11 @@ namespace BraneRix.PelmeRel
             _workspace.Periods.ActivePeriodChanged += OnWorkspaceActivePeriodChanged;
             _workspace.Closing += _workspace_Closing;
             _workspace.Recording.Info.InfoChanged += OnRecordingInfoChanged;
+            if (_sheet != null)
+            {
+                _sheet.MarkersChanged -= new EventHandler(OnSheetMarkerDataReady);
+                _sheet.MarkersChanged += new EventHandler(OnSheetMarkerDataReady);
+            }
         }
 
         private void OnWorkspaceActivePeriodChanged(object sender, EventArgs e)
@@ -332,7 +337,8 @@ namespace BraneRix.PelmeRel
         {
             this._updateTimer.Enabled = false;
 
-            this._sheet.MarkersChanged -= new EventHandler(OnSheetMarkerDataReady);
+            if (this._sheet != null)
+                this._sheet.MarkersChanged -= new EventHandler(OnSheetMarkerDataReady);
 
             _workspace.LoadingFinished -= OnWorkspaceLoadingFinished;
             _workspace.Closing -= _workspace_Closing;
