@@ -100,12 +100,11 @@ namespace BraneRix.TrendViews
                 IList<BitmapPart> parts = _parts.Values;
                 DateTime partRealTo = m_from;
 
-                // Parts are sorted by start time, so this leaves partRealTo at the end of the last
-                // cached part; only the span after it is filled in, never holes earlier in the
-                // cache.
+                // Parts are sorted by start time, so this moves partRealTo over the cached parts
+                // that cover the start of the range; the span after them is filled in.
                 foreach (BitmapPart p in parts)
                 {
-                    partRealTo = p.To;
+                    if ((p.From <= partRealTo) && (p.To > partRealTo)) partRealTo = p.To;
                 }
 
                 if (partRealTo < m_to)
