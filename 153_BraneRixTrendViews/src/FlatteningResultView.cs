@@ -88,8 +88,9 @@ namespace BraneRix.TrendViews
                 sumOfValues += breathStatistics;
             }
 
-            // Calculate percent
+            // Calculate percent; with no breaths there are no slices and no pie
             int i = 0;
+            if (sumOfValues > 0)
             foreach (var breathingEvent in breathingEvents)
             {
                 double breathValue = valueList[i];
