@@ -61,6 +61,7 @@ namespace BraneRix.TrendViews
 
 				IEventTemplate lastHypnoType = null;
 				Marker marker = null;
+				Marker runMarker = null;
 				foreach( Marker virtualMarker in stats.Items.ToMarkers())
 				{
 					marker		= virtualMarker;
@@ -73,6 +74,7 @@ namespace BraneRix.TrendViews
 					// to its own end.
 					if( xStart == -1 )
 						xStart = (int) Info.TimeAxis.DateToPixel(marker.Period.From);
+					int runEnd = xEnd;
 					xEnd = (int) Info.TimeAxis.DateToPixel( marker.Period.To);
 
 					if( hypnoType == lastHypnoType || null == lastHypnoType)
@@ -81,13 +83,14 @@ namespace BraneRix.TrendViews
 					}
 					else
 					{
+						// The closed run, up to its last marker's end, is drawn with its own type
+						// and marker.
+						iterLine	= DrawEntry( graphics, yLocation, iterLine, xStart, runEnd, runMarker, lastHypnoType, isPrinting );
 						lastHypnoType = hypnoType;
-						// The closed run is drawn with the new type and the current marker, not
-						// with the ones that made up the run.
-						iterLine	= DrawEntry( graphics, yLocation, iterLine, xStart, xEnd, marker, lastHypnoType, isPrinting );
 						// The next run begins where the closed one ended.
-						xStart		= xEnd;
+						xStart		= runEnd;
 					}
+					runMarker = marker;
 				}
 				// Also runs when there were no markers; DrawEntry then does nothing because the
 				// type is null.
