@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -58,6 +59,18 @@ namespace Tests
             // switched off through the shared "SignalIndicators" entry: its rows are removed
             managers.SetEnabled("SignalIndicators", false);
             Assert.Contains(managers.CalculateAll(info), r => r.UpdateType == ParameterUpdateType.Remove && r.IdToRemove == "ThoraxQualityParameter");
+        }
+
+        [Fact]
+        public void The_snore_percentage_of_a_snoring_index_with_no_value_yet_is_0_percent()
+        {
+            // the registry's snoring index, whose value is still missing (null)
+            var index = TrendViewsTests.Answers.Of<IInterpretableParameter>(new Dictionary<string, object> { ["get_Description"] = "Snoring" });
+            var parameters = TrendViewsTests.Answers.Of<Lorvitor.ParameterLibrary.IParameters>(new Dictionary<string, object> { ["Get"] = index });
+            var application = TrendViewsTests.Answers.Of<IApplication>(new Dictionary<string, object> { ["get_Parameters"] = parameters });
+            var workspace = TrendViewsTests.Answers.Of<IWorkspace>(new Dictionary<string, object> { ["get_Application"] = application });
+            var result = new BraneRix.PelmeRel.ParameterManagers.Audio.SnorePercentageParameterManager().Calculate(new BraneRix.PelmeRel.SleepPlotInfo { Workspace = workspace });
+            Assert.Equal("0%", result.Result?.Value);
         }
     }
 }
