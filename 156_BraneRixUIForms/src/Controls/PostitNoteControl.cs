@@ -100,7 +100,7 @@ namespace BraneRix.UI.Forms.Controls
 
 			if (e.Control & e.KeyCode == Keys.V)
 			{
-				_textBox.Undo();
+				_textBox.Paste();
 				e.SuppressKeyPress = true;
 				e.Handled = true;
 			}
