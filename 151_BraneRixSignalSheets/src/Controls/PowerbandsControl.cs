@@ -529,6 +529,7 @@ namespace BraneRix.SignalSheets.Controls
             // _lockToSignalMenuItem
             // 
             this._lockToSignalMenuItem.Image = global::Lorvitor.CommonImages.Images.Locked_16;
+            this._lockToSignalMenuItem.CheckOnClick = true;
             this._lockToSignalMenuItem.Name = "_lockToSignalMenuItem";
             resources.ApplyResources(this._lockToSignalMenuItem, "_lockToSignalMenuItem");
             this._lockToSignalMenuItem.CheckedChanged += new System.EventHandler(this._lockToSignalMenuItem_CheckedChanged);
