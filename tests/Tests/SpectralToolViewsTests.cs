@@ -98,6 +98,21 @@ namespace Tests
             });
         }
 
+        // the user: the lock item of the view's menu; the view stays on its signal
+        [Theory]
+        [InlineData(typeof(PeriodogramToolView))]
+        [InlineData(typeof(ARSpectrumToolView))]
+        [InlineData(typeof(PowerbandsToolView))]
+        public void The_spectrum_views_lock_to_their_signal_from_the_menu(Type plugin)
+        {
+            ShowWithView((IToolViewPlugin)Activator.CreateInstance(plugin), plugin.Name + "-locked.png", c =>
+            {
+                var item = (ToolStripMenuItem)c.GetType().GetField("_lockToSignalMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
+                item.PerformClick();
+                Assert.True((bool)plugin.GetProperty("LockedToSignal").GetValue(c.Tag));
+            });
+        }
+
         [Fact]
         public void The_power_bands_view_puts_the_sine_power_in_its_band()
         {
