@@ -34,7 +34,7 @@ namespace BraneRix.SignalSheets.Actions
 
         public override bool MergeAction(HistoryAction action)
         {
-            return action is ShiftSignalAction;
+            return action is ShiftSignalAction other && other._viewID == _viewID;
         }
     }
 }
