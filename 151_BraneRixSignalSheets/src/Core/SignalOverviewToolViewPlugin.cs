@@ -75,9 +75,9 @@ namespace BraneRix.SignalSheets.Core
         /// </value>
         public override PropertyBag Properties
         {
-            // Before the UI exists the getter returns an empty bag, not the properties stored by
-            // the setter.
-            get { return _control != null ? _control.Properties : new PropertyBag(); }
+            // Before the UI exists the getter returns the properties stored by the setter, or an
+            // empty bag.
+            get { return _control != null ? _control.Properties : _properties ?? new PropertyBag(); }
             set
             {
                 // Properties set before CreateUI are kept and applied when the control is created.
