@@ -207,7 +207,7 @@ namespace BraneRix.PelmeRel
 						double[] samples = session.ReadSamples(index + h, 1, ReadOptions.Nothing);
 						for (int i = 0, len = Math.Min(samples.Length, b.Width); i < len; ++i)
 						{
-							(*itr) = (byte) ((samples[i] - lowValue) * valuesToPixel);
+							(*itr) = (byte) Math.Max(0.0, Math.Min(255.0, (samples[i] - lowValue) * valuesToPixel));
 							++itr;
 						}
 						// Skips the padding bytes at the end of each scanline.
