@@ -180,7 +180,7 @@ namespace BraneRix.TrendViews
 		}
 		/// <summary>
 		/// Releases the cached markers and unhooks Stopped so a released instance can no longer
-		/// raise work-done for this view. The field keeps its old reference.
+		/// raise work-done for this view. The field is cleared, so nothing is released twice.
 		/// </summary>
 		void ResetMarkers()
 		{
@@ -189,6 +189,7 @@ namespace BraneRix.TrendViews
 				HypnoMarkersCache.Release( _hypnoMarkers );
 
 				_hypnoMarkers.Stopped -= new EventHandler( OnMarkersStopped );
+				_hypnoMarkers = null;
 			}
 		}
 		/// <summary>
