@@ -138,6 +138,10 @@ namespace BraneRix.SignalSheets.Core
 
         private void sheet_SheetClosing(object sender, System.EventArgs e)
         {
+            _timer?.Stop();
+            _timer?.Dispose();
+            _timer = null;
+
             if (_sheet?.Workspace == null)
             {
                 return;
@@ -201,7 +205,7 @@ namespace BraneRix.SignalSheets.Core
             {
                 _timer.Start();
             }
-            else
+            else if (!_sheet.Workspace.Recording.Signals.IsRecording)
             {
                 _timer?.Stop();
                 _timer?.Dispose();
