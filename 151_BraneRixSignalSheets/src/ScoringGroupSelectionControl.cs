@@ -47,7 +47,7 @@ namespace BraneRix.SignalSheets {
         }
 
         private void UnWire() {
-            if (_recording != null) {
+            if (_recording?.Scorings != null) {
                 _recording.Scorings.Active.Group.Updated -= OnActiveGroupUpdated;
             }
 
@@ -57,7 +57,7 @@ namespace BraneRix.SignalSheets {
         }
 
         private void Wire(ScoringGroupSelection selection) {
-            if (_recording != null) {
+            if (_recording?.Scorings != null) {
                 _recording.Scorings.Active.Group.Updated += OnActiveGroupUpdated;
             }
 
