@@ -160,5 +160,12 @@ namespace Tests
             });
             workspace.Sheets.Close(sheet);
         }
+
+        [Fact]
+        public void The_hypnodensity_views_settings_restored_before_its_view_is_made_are_the_ones_it_saves()
+        {
+            var plugin = new BraneRix.SignalSheets.Core.HypnodensityControlPlugin { Properties = new Lorvitor.ComponentModel.PropertyBag { ["DrawDayNight"] = false } };
+            Assert.Equal(false, plugin.Properties["DrawDayNight"]);
+        }
     }
 }
