@@ -115,18 +115,15 @@ namespace BraneRix.SignalSheets.Core
             string extension = Path.GetExtension(path);
             if (extension == ".emf")
             {
-                Metafile mf = new Metafile(path, g.GetHdc());
+                using (Metafile mf = new Metafile(path, g.GetHdc()))
                 using (Graphics dc = Graphics.FromImage(mf))
                 {
                     // The value 115 is the extra width passed for the left margin. The PNG size
                     // adds the same amount, so the bitmap and the drawing stay the same size.
                     this.SignalCanvas.DrawOverviewSheet(dc, 115, false, false);
-                    // The metafile is disposed inside the using block, before the Graphics drawing
-                    // into it has been disposed.
-                    g.Dispose();
-                    mf.Dispose();
-                    this.RaiseSheetExported(path);
                 }
+                g.Dispose();
+                this.RaiseSheetExported(path);
             }
             else if (extension == ".png")
             {
