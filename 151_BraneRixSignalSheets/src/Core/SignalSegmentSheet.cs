@@ -182,14 +182,13 @@ namespace BraneRix.SignalSheets.Core
             // extension writes nothing and raises no exported event.
             if (extension == ".emf")
             {
-                Metafile metafile = new Metafile(path, g.GetHdc());
+                using (Metafile metafile = new Metafile(path, g.GetHdc()))
                 using (Graphics metafileGraphics = Graphics.FromImage(metafile))
                 {
                     SignalCanvas.DrawTo(metafileGraphics, 115, false, false);
-                    g.Dispose();
-                    metafile.Dispose();
-                    RaiseSheetExported(path);
                 }
+                g.Dispose();
+                RaiseSheetExported(path);
             }
             else if (extension == ".png")
             {
