@@ -139,6 +139,24 @@ namespace Tests
         }
 
         [Fact]
+        public void The_scorings_window_registered_on_an_open_recording_beside_another_workspace_is_connected_to_its_own()
+        {
+            var application = System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IApplication, SignalSheetTaskWindowsTests.AppProxy>();
+            var opened = SignalSheetViewsTests.OpenRecording(application);
+            var button = new ToolStripDropDownButton();
+            var menu = System.Reflection.DispatchProxy.Create<Lorvitor.ApplicationModel.IMenuService, ParametersAndTechNotesTests.ArgsProxy>();
+            ((ParametersAndTechNotesTests.ArgsProxy)(object)menu).Answer = (m, a) => m.Name == "get_SingleClickScoringButton" ? button : null;
+            var plugin = new BraneRix.SignalSheets.Core.ScoringsControlPlugin();
+            plugin.Register(opened, menu);
+            // a second, empty workspace registered after it
+            plugin.Register(new BraneRix.UI.Core.Workspace(true, application) { AddToLibrary = false }, menu);
+
+            var control = plugin.CreateControl(opened);
+            SignalSheetTaskWindowsTests.Show(control, "scorings-window-open.png", () =>
+                Assert.True(All(control).OfType<BraneRix.SignalSheets.Controls.ScoringActions>().Single().NewLink.Enabled));
+        }
+
+        [Fact]
         public void The_hypnodensity_view_opens_through_its_plugin_beside_a_signal_sheet_over_the_scored_stages()
         {
             var workspace = SignalSheetViewsTests.OpenRecording();

@@ -69,6 +69,17 @@ namespace Tests
             Assert.Contains(found, p => p.GetType().Name == "SignalOverviewToolViewPlugin" && p.Type == PluginType.ToolView);
         }
 
+        // a tool view restored from a saved layout but not shown yet saves that layout again
+        [Fact]
+        public void A_tool_views_restored_layout_is_saved_again_before_it_is_shown()
+        {
+            foreach (var view in new ToolViewPlugin[] { new SignalOverviewToolViewPlugin(), new StagingHistoryToolView(), new SleepStagesControlPlugin() })
+            {
+                view.Properties = new PropertyBag { ["Signal"] = "C4-A1" };
+                Assert.Equal("C4-A1", view.Properties["Signal"]);
+            }
+        }
+
         // the recorded signal picked from the overview's menu shows as a trace beside the sheet; the view's saved layout
         // makes the same trace again in a new overview
         [Fact]

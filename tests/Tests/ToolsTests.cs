@@ -4,6 +4,7 @@ using System.Linq;
 using BraneRix.DataEngine;
 using BraneRix.UI.Core;
 using Lorvitor.ComponentModel;
+using Lorvitor.ComponentModel.Extensions;
 using Lorvitor.PriraRa;
 using Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler;
 using Xunit;
@@ -268,6 +269,23 @@ namespace Tests
                 Lorvitor.DataManagementFW.EventTypes.EventManager.SetDatabases(null);
                 SettingsPropertiesManager.SetDatabases(null, null);
             }
+        }
+
+        // the filter presets' export, as the settings dialog runs it with a ticked preset that the program holds as global
+        [Fact]
+        public void Exporting_a_global_filter_preset_writes_it_and_leaves_it_global_in_the_program()
+        {
+            var preset = new FilterPreference(0, "EEG", 0.3, 35.0, true) { IsGlobal = true };
+            var settings = WorkspaceTests.Answers.Of<IAppSettings>(m => m.Name == "get_FilterPresets" ? new[] { preset } : null);
+            var application = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_Settings" ? settings : null);
+            var nodes = new Lorvitor.ApplicationModel.SettingsExportNode();
+            nodes.AddChild("EEG", "EEG", true);
+            using (var file = BraneRix.Data.Sqlite.DefaultData.CreateInMemory())
+            {
+                new BraneRix.SignalSheets.ImportExport.ImportExportFilterPresetsPlugin().Export(application, nodes, file);
+                Assert.Equal("EEG", file.All<FilterPreference>().ConvertTo<FilterPreference>().Single().Name);
+            }
+            Assert.True(preset.IsGlobal);
         }
     }
 }
