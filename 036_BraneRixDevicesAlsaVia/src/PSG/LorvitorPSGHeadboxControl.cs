@@ -263,7 +263,7 @@ namespace BraneRix.Devices.AlsaVia.PSG
                 // A click only reports the channel. It does not toggle Selected; callers use
                 // SetSelected for that.
                 if (ConnectorClicked != null)
-                    ConnectorClicked(this, new AmpConnectorEventArgs(location.ChannelIndex, location.Selected, location.Status, TranslatePosition(e.Location, 0)));
+                    ConnectorClicked(this, new AmpConnectorEventArgs(location.ChannelIndex, location.Selected, location.Status, e.Location));
             }
         }
 
