@@ -100,7 +100,7 @@ namespace BraneRix.Devices.AlsaVia {
 						// still counts as NOXPRG.
 						if (files.Any(a => string.Compare(a, entry.Name, true, CultureInfo.InvariantCulture) == 0)) {
 							files_updated.Add(UnZipFile(entry, unzippedFileStreams));
-							files.Remove(entry.Name.Trim().ToUpper());
+							files.Remove(entry.Name.Trim().ToUpperInvariant());
 						}
 					}
 				}
