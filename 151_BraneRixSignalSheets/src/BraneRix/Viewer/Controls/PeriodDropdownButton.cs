@@ -74,6 +74,7 @@ namespace BraneRix.Viewer.Controls
                     if (_workspace != null)
                     {
                         _workspace.Periods.ActivePeriodChanged -= new EventHandler(_workspace_ActivePeriodChanged);
+                        _workspace.LoadingFinished -= new EventHandler<RecordingArgs>(_workspace_LoadingFinished);
                     }
                     _workspace = value;
                     if (_workspace != null)
@@ -102,7 +103,7 @@ namespace BraneRix.Viewer.Controls
         {
             // The handler unhooks itself, so it runs at most once for each time it is subscribed.
             _workspace.LoadingFinished -= new EventHandler<RecordingArgs>(_workspace_LoadingFinished);
-            Text = _workspace.Periods.Active.Name;
+            Text = _workspace.Periods.Active != null ? _workspace.Periods.Active.Name : string.Empty;
         }
 
         void _workspace_ActivePeriodChanged(object sender, EventArgs e)
