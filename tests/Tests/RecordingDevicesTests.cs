@@ -309,5 +309,15 @@ namespace Tests
             Assert.NotNull(edited.Channels.FindByName("Audio"));
             Assert.Single(edited.References);
         }
+
+        [Fact]
+        public void Subject_page_applied_without_opening_the_tag_editor_keeps_the_templates_tags()
+        {
+            var workspace = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IWorkspace>(m => null);
+            var context = new Lorvitor.DataManagementFW.DeviceUIContext(workspace, null, SetupParserVersion.Unknown) { RecordingTemplate = new RecordingTemplate { Tags = "Study A;Night 2" } };
+            using (var page = new BraneRix.Devices.AlsaVia.Common.SubjectInfoWizardPage(context, new DeviceInformation()))
+                page.OnApply();
+            Assert.Equal("Study A;Night 2", context.RecordingTemplate.Tags);
+        }
     }
 }

@@ -305,5 +305,16 @@ namespace Tests
             }
             workspace.Sheets.Close(sheet);
         }
+
+        // a copied view's fill (a clone of the default fill) and a stroke set to black draw as set
+        [Fact]
+        public void A_cloned_default_fill_and_a_stroke_set_to_black_draw_their_colours()
+        {
+            var fill = new BraneRix.SignalSheets.Drawing.SolidFill();
+            using (var brush = (SolidBrush)((BraneRix.SignalSheets.Drawing.SolidFill)fill.Clone()).ToBrush(new RectangleF(0, 0, 10, 10), 1f))
+                Assert.Equal(fill.Color.ToArgb(), brush.Color.ToArgb());
+            using (var pen = new BraneRix.SignalSheets.Drawing.Stroke { Color = Color.Black }.ToPen(new RectangleF(0, 0, 10, 10), 1f))
+                Assert.Equal(Color.Black.ToArgb(), pen.Color.ToArgb());
+        }
     }
 }
