@@ -150,8 +150,9 @@ namespace BraneRix.DataSpreadSheet
                 // update parameters
                 foreach (string variable in _functionParser.Variables)
                 {
-                    // A variable that names no column, or whose value is null for this row, keeps
-                    // whatever the engine last held for it.
+                    // A variable that names no column, or whose value is null for this row, is
+                    // empty for this row.
+                    _calcEngine[variable] = String.Empty;
                     Column col = Parent.FindColumn(variable);
                     if (col != null)
                     {
