@@ -118,7 +118,9 @@ namespace Lorvitor.UI.ExportUtilities
 
             // given attributes replace the element's own, so its type (t) is passed along with them
             writer.WriteStartElement(cell, cell.GetAttributes().Concat(attributes));
-            writer.WriteElement(new CellValue(value.ToString()));
+            // a typed cell's number is read in the file's own invariant form ("1.5"), whatever the culture
+            writer.WriteElement(new CellValue(dataType != null && value is System.IFormattable number
+                ? number.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : value.ToString()));
             writer.WriteEndElement();
         }
     }
