@@ -59,6 +59,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps.TxLinkClasses
                 if (!String.IsNullOrEmpty(this.DeviceIPAddress))
                 {
                     this.dataPortTxLink.Url = String.Format(TxLinkParameters.DataBindUrl, this.DeviceIPAddress);
+                    lock (DeviceHosts) DeviceHosts.Add(new Uri(this.dataPortTxLink.Url).Host);
                 }
                 this.dataPortTxLink.PreAuthenticate = true;
 
@@ -379,9 +380,15 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps.TxLinkClasses
             return dic;
         }
 
+        /// <summary>The hosts of the TxLink devices, whose own certificates are taken unchecked.</summary>
+        private static readonly HashSet<string> DeviceHosts = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
         public static bool TrustAllCertificatesCallback(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
         {
-            return true; // Just accept anything
+            if (error == SslPolicyErrors.None)
+                return true;
+            // Accept anything from a TxLink device; other servers' certificates must be valid
+            lock (DeviceHosts) return sender is HttpWebRequest request && DeviceHosts.Contains(request.RequestUri.Host);
         }
 
         public void Dispose()
