@@ -215,5 +215,26 @@ namespace Tests
             // L/s converted to L/min
             Assert.Equal(new[] { 6.0, 12, 18, 24, 30 }, flow.Take(5));
         }
+
+        [Fact]
+        public void TxLink2_signal_data_is_written_past_a_signal_that_has_no_channel_info()
+        {
+            var (recording, writer) = NewRecording();
+            var device = new BraneRix.Devices.ResMedDevices.ResMedTxLink2Device();
+            device.SetWriter(writer);
+            void Send(string format, string json, DateTime pcTime) => device.Parse(new JsonSerializedPackage(0, Encoding.UTF8.GetBytes(json), format, pcTime));
+            Send("ChannelInfo", "{\"jsonrpc\":\"2.0\",\"id\":1,\"result\":{\"RealTimeDataConfiguration\":{\"PatientFlow\":{\"max\":2,\"min\":-2,\"unit\":\"litrespersecond\"}}}}", T0);
+            // each package lists a signal the channel info did not name before the flow
+            for (int k = 0; k < 55; k++)
+            {
+                var start = T0.AddMilliseconds(200 * k);
+                Send("SignalData", "{\"jsonrpc\":\"2.0\",\"method\":\"signals\",\"params\":{\"intervalMs\":40,\"startTime\":\"" + start.ToString("yyyy-MM-dd'T'HH:mm:ss.fff")
+                    + "\",\"streamId\":1,\"data\":[{\"Unnamed\":[1,1,1,1,1]},{\"PatientFlow\":[0.1,0.2,0.3,0.4,0.5]}]}}", start);
+            }
+            writer.Dispose();
+
+            var session = recording.Signals.Single(s => s.Info.Type.CompareTo(SignalTypes.FG_PatientFlow2) == 0).Sessions.Items.Single();
+            Assert.Equal(30, session.NumberOfSamples);
+        }
     }
 }

@@ -52,5 +52,23 @@ namespace Tests
                 Assert.Equal(5, document.WorkbookPart.WorkbookStylesPart.Stylesheet.CellFormats.Count());
             }
         }
+
+        [Fact]
+        public void Excel_writes_a_number_cell_with_a_decimal_point_under_a_decimal_comma_culture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var (attributes, dataAttributes, dateAttributes) = Excel.CreateAttributes();
+                using (var stream = new MemoryStream())
+                {
+                    using (var writer = OpenXmlWriter.Create(stream))
+                        Excel.WriteCell(dataAttributes, writer, 1.5, CellValues.Number);
+                    Assert.Contains(">1.5</", System.Text.Encoding.UTF8.GetString(stream.ToArray()));
+                }
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
     }
 }

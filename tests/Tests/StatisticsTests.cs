@@ -77,6 +77,20 @@ namespace Tests
         }
 
         [Fact]
+        public void Cumulative_pressure_reaches_all_of_the_time_at_a_highest_pressure_between_steps()
+        {
+            // 2 h at 4 cmH2O, then 6 h at 10.3 cmH2O: the axis steps by 1 from 4.
+            var low = new CPapPeriods(new CPapPeriod(4, new Period(T0, TimeSpan.FromHours(2))));
+            var high = new CPapPeriods(new CPapPeriod(10.3f, new Period(T0 + TimeSpan.FromHours(2), TimeSpan.FromHours(6))));
+
+            CumulativePressureStatistics result = CumulativePressureStatisticsUtilities.PapPeriodsToCumulativePressureStatistics(
+                new[] { low, high }, new BiPapPeriods[0]);
+
+            Assert.True(result.Pressure.Last() >= 10.3f);
+            Assert.Equal(1.0, result.CpapEpapCumulativeTime.Last(), 6);
+        }
+
+        [Fact]
         public void Pap_export_groups_the_periods_by_type_and_writes_na_for_a_parameter_that_fails()
         {
             var low = new CPapPeriods(new CPapPeriod(5, new Period(T0, TimeSpan.FromHours(2))));
