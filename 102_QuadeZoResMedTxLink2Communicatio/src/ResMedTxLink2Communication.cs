@@ -120,7 +120,7 @@ namespace QuadeZo.ResMedTxLink2Communication
         /// <summary>
         /// Reads one whole message, in 4096-byte chunks until its end, and returns only its bytes.
         /// </summary>
-        private static async Task<byte[]> ReceiveMessageAsync(WebSocket webSocket, CancellationToken cancellationToken)
+        internal static async Task<byte[]> ReceiveMessageAsync(WebSocket webSocket, CancellationToken cancellationToken)
         {
             var buffer = new byte[4096];
             var message = new MemoryStream();

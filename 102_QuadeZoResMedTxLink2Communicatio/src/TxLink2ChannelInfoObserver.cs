@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net.WebSockets;
 using System.Text;
 using System.Threading;
@@ -77,8 +76,7 @@ namespace QuadeZo.ResMedTxLink2Communication {
             }
             byte[] sendMessage = Encoding.UTF8.GetBytes(message);
             // Send the message
-            byte[] receiveBuffer = new byte[4096];
-            var received = new MemoryStream();
+            byte[] receiveBuffer;
             // Cancelling while waiting throws OperationCanceledException rather than returning
             // null, and the finally is not reached, so no release happens for a wait that never
             // succeeded.
@@ -87,17 +85,12 @@ namespace QuadeZo.ResMedTxLink2Communication {
                 await WebSocket.SendAsync(new ArraySegment<byte>(sendMessage), WebSocketMessageType.Text, true, cancellationToken);
 
                 // read the response
-                WebSocketReceiveResult result;
-                do {
-                    result = await WebSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer), cancellationToken);
-                    received.Write(receiveBuffer, 0, result.Count);
-                } while (!result.EndOfMessage);
+                receiveBuffer = await ResMedTxLink2Communication.ReceiveMessageAsync(WebSocket, cancellationToken);
             } finally {
                 semaphore.Release();
             }
-            // Only the bytes of the whole reply are returned, read in 4096-byte chunks until the
-            // end of the message.
-            return received.ToArray();
+            // Only the bytes of the whole reply are returned.
+            return receiveBuffer;
         }
     }
 }
