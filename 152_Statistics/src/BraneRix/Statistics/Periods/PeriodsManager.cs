@@ -630,6 +630,10 @@ namespace BraneRix.Statistics.Periods
         {
             if(m_IsInitialized)
                 RemoveAllParameters();
+            if (m_Recording != null)
+                m_Recording.OnlineRecordingStatusChanged -= OnlineRecordingStatusChanged;
+            timer.Stop();
+            timer.Dispose();
         }
 
         /// <summary>
