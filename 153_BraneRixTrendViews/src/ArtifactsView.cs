@@ -13,8 +13,8 @@ namespace BraneRix.TrendViews
 {
     /// <summary>
     /// Per-signal qualities are NaN whenever the signal is absent or online, and NaN renders as an
-    /// empty grey gel. _results is null until the first UpdateResultValues, and the marker loops
-    /// below read it without a check.
+    /// empty grey gel. _results is null until the first UpdateResultValues, and drawing the top
+    /// layer and mouse hover skip their marker loops until then.
     /// </summary>
     public class ArtifactsView : GroupView
     {
@@ -218,6 +218,8 @@ namespace BraneRix.TrendViews
         public override void DrawInTopLayer(Graphics canvas)
         {
             base.DrawInTopLayer(canvas);
+            if (_results == null)
+                return;
             Rectangle LayoutBounds = this.LayoutBounds;
             Image greenFlag = Properties.Resources.smallGreenFlag;
             Image redFlag = Properties.Resources.smallRedFlag;
@@ -469,6 +471,8 @@ namespace BraneRix.TrendViews
         public override void MouseMove(Point pt)
         {
             base.MouseMove(pt);
+            if (_results == null)
+                return;
             Rectangle LayoutBounds = this.LayoutBounds;
 
             // Hover window of 20 pixels either side of the pointer, converted to times.
