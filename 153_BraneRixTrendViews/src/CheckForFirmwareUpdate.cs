@@ -5,7 +5,7 @@ using BraneRix.UI.Core;
 namespace BraneRix.TrendViews
 {
     /// <summary>
-    /// Compares only the major version number, so a newer minor or build release is not reported.
+    /// Compares the full version number, so a newer major, minor or build release is reported.
     /// </summary>
     public class CheckForFirmwareUpdate
     {
@@ -48,9 +48,8 @@ namespace BraneRix.TrendViews
                 }
             }
 
-            // Current 3.2 with 3.9 available returns null, while current 3.2 with 4.0 available
-            // returns that manifest's VersionInfo.
-            if (updates != null && updates.VersionInfo.Version.Major > currentFirmwareVersion.Major)
+            // Current 3.2 with 3.9, 3.2.1 or 4.0 available returns that manifest's VersionInfo.
+            if (updates != null && updates.VersionInfo.Version > currentFirmwareVersion)
 	        {
                 return updates.VersionInfo;
 	        }
