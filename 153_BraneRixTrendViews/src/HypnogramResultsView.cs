@@ -178,12 +178,12 @@ namespace BraneRix.TrendViews
 
             GelLabelRenderer.Draw(canvas, Color.DarkSeaGreen, _sleepOnsetBounds, _sleepOnsetValue);
             String label = "Sleep Onset Latency";
-            Rectangle bounds2 = new Rectangle(_sleepOnsetBounds.X - 1, _sleepOnsetBounds.Bottom + 2, _sleepOnsetBounds.Width + 2, bounds.Height - _sleepOnsetBounds.Bottom - 2);
+            Rectangle bounds2 = new Rectangle(_sleepOnsetBounds.X - 1, _sleepOnsetBounds.Bottom + 2, _sleepOnsetBounds.Width + 2, bounds.Bottom - _sleepOnsetBounds.Bottom - 2);
             DrawResultsLabel(canvas, label, bounds2, true);
 
             GelLabelRenderer.Draw(canvas, Color.DarkSeaGreen, _remOnsetBounds, _remOnsetValue);
             label = "Rem Onset Latency";
-            bounds2 = new Rectangle(_remOnsetBounds.X - 1, _remOnsetBounds.Bottom + 2, _remOnsetBounds.Width + 2, bounds.Height - _remOnsetBounds.Bottom - 2);
+            bounds2 = new Rectangle(_remOnsetBounds.X - 1, _remOnsetBounds.Bottom + 2, _remOnsetBounds.Width + 2, bounds.Bottom - _remOnsetBounds.Bottom - 2);
             DrawResultsLabel(canvas, label, bounds2, true);
 
         }
