@@ -100,8 +100,8 @@ namespace BraneRix.TrendViews
 
             // Labels go 2 px under the badges and are 2 px wider than them, so the text centers on
             // the badge.
-            Rectangle boundsLabel = new Rectangle(_sleepEffBounds.X - 1, _sleepEffBounds.Bottom + 2, _sleepEffBounds.Width + 2, _sleepEffBounds.Bottom + 2 - bounds.Height);
-           Rectangle boundsLabelTib = new Rectangle(_timeInBedBounds.X - 1, _sleepEffBounds.Bottom + 2, _timeInBedBounds.Width + 2, _sleepEffBounds.Bottom + 2 - bounds.Height);
+            Rectangle boundsLabel = new Rectangle(_sleepEffBounds.X - 1, _sleepEffBounds.Bottom + 2, _sleepEffBounds.Width + 2, bounds.Bottom - (_sleepEffBounds.Bottom + 2));
+           Rectangle boundsLabelTib = new Rectangle(_timeInBedBounds.X - 1, _sleepEffBounds.Bottom + 2, _timeInBedBounds.Width + 2, bounds.Bottom - (_sleepEffBounds.Bottom + 2));
 
            DrawResultsLabel(canvas, sleepEfficencyLabel, boundsLabel, isPrinting);
            DrawResultsLabel(canvas, totalTimeInBed, boundsLabelTib, isPrinting);
@@ -176,7 +176,7 @@ namespace BraneRix.TrendViews
        }
             else
             {
-                totalMinutes = stats.Periods.TotalDuration.TotalMinutes;
+                totalMinutes = sleepOnsetMovement.TotalMinutes;
             }
 
             // Zero minutes is treated as no data, so it takes the same empty gray path as NaN.
