@@ -295,8 +295,15 @@ namespace BraneRix.TrendViews
 				_odiColor = LorvitorComponentModel.ReportFormat.GetAHIColor(AHI, 255, Info.Workspace.Recording.Info.SubjectAge.HasValue ? Info.Workspace.Recording.Info.SubjectAge.Value : -1);
 			}
 
-			// Returning here skips base.UpdateResultValues and keeps the previous minimum and
-			// average.
+			_minValue = -1;
+			_minColor = Color.LightGray;
+			_averageValue = -1;
+			_averageColor = Color.LightGray;
+			_minValueTime = DateTime.MinValue;
+			_mouseInMin = false;
+
+			// Returning here skips base.UpdateResultValues and leaves the minimum and average
+			// cleared.
 			if (_desaturationSignal == null || _desaturationSignal.Sessions.Count == 0)
 				return;
 
@@ -566,7 +573,7 @@ namespace BraneRix.TrendViews
 		}
 		public override void ResultViewMouseDown(Point location)
 		{
-			if (_minBounds.Contains(location))
+			if (_minBounds.Contains(location) && _minValueTime != DateTime.MinValue)
 			{
 				Info.Workspace.SetSyncTime(null, _minValueTime);
 				Info.RaiseViewNeedsRedraw(null);
@@ -575,7 +582,7 @@ namespace BraneRix.TrendViews
 
 		public override bool CanClickResultsTooltip(Point location)
 		{
-			if (_minBounds.Contains(location))
+			if (_minBounds.Contains(location) && _minValueTime != DateTime.MinValue)
 				return true;
 			return false;
 		}
