@@ -132,12 +132,12 @@ namespace BraneRix.TrendViews
                 lm2Title = lm2Title.Replace("Indice", "Index");
                 lm2Title = lm2Title.Replace("indice", "index");
             }
-            // Height is the label bottom minus the layout height and may come out zero or negative
-            // for small layouts.
+            // Height runs from just below the label to the layout bottom and may come out zero or
+            // negative for small layouts.
             Rectangle rect1 = new Rectangle(_limbMovementIndexInPLMBounds.X - 1, _limbMovementIndexInPLMBounds.Bottom + 2,
-                _limbMovementIndexInPLMBounds.Width + 2, _limbMovementIndexInPLMBounds.Bottom + 2 - layoutRect.Height);
+                _limbMovementIndexInPLMBounds.Width + 2, layoutRect.Bottom - (_limbMovementIndexInPLMBounds.Bottom + 2));
             Rectangle rect2 = new Rectangle(_limbMovementIndexBounds.X - 1, _limbMovementIndexInPLMBounds.Bottom + 2,
-                _limbMovementIndexBounds.Width + 2, _limbMovementIndexInPLMBounds.Bottom + 2 - layoutRect.Height);
+                _limbMovementIndexBounds.Width + 2, layoutRect.Bottom - (_limbMovementIndexInPLMBounds.Bottom + 2));
             
             DrawResultsLabel(canvas, lm1Title, rect1, isPrinting);
             DrawResultsLabel(canvas, lm2Title, rect2, isPrinting);
