@@ -61,12 +61,12 @@ namespace BraneRix.TrendViews
         /// </summary>
         public override void ResultViewMouseDown(Point location)
         {
-            if (_minBounds.Contains(location))
+            if (_minBounds.Contains(location) && _minValueTime != DateTime.MinValue)
             {
                 Info.Workspace.SetSyncTime(null, _minValueTime);
                 Info.RaiseViewNeedsRedraw(null);
             }
-            if (_maxBounds.Contains(location))
+            if (_maxBounds.Contains(location) && _maxValueTime != DateTime.MinValue)
             {
                 Info.Workspace.SetSyncTime(null, _maxValueTime);
                 Info.RaiseViewNeedsRedraw(null);
@@ -277,6 +277,10 @@ namespace BraneRix.TrendViews
             e.Graphics.DrawRectangle(Pens.LightGray, 0, 0, e.Bounds.Width - 1, e.Bounds.Height - 1);
             Rectangle plotArea = e.Bounds;
             plotArea.Inflate(-10, -10);
+            if (_pulseHistogram == null)
+            {
+                return;
+            }
 
             // Histogram
             NPlot.Windows.PlotSurface2D plotSurface = new NPlot.Windows.PlotSurface2D();
@@ -380,10 +384,20 @@ namespace BraneRix.TrendViews
             // Samples of 20 or below and above 200 are dropped before min, max and average, so the
             // marked extremes ignore those readings.
             ISignalStatistics pulseStatistics = stats.Signal(_pulseSignal)[x => x > 20 && x <= 200];
-            // Without a minimum the previous values, colors and times are kept, and DrawResults
-            // keeps showing them.
+            // Without a minimum the values, colors and times are cleared, so DrawResults shows
+            // blank labels.
             if (pulseStatistics == null || pulseStatistics.Min == null)
             {
+                _minValue = -1;
+                _maxValue = -1;
+                _averageValue = "";
+                _minColor = Color.LightGray;
+                _maxColor = Color.LightGray;
+                _averageColor = Color.LightGray;
+                _minValueTime = DateTime.MinValue;
+                _maxValueTime = DateTime.MinValue;
+                _mouseInMin = false;
+                _mouseInMax = false;
                 return;
             }
 
