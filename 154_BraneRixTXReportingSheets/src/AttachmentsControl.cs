@@ -78,7 +78,7 @@ namespace BraneRix.TXReportingSheets
 					if ( System.IO.File.Exists ( filename ) )
 					{
 						files.Add ( filename ) ;
-						files2.Add ( Path.Combine ( _workspace.Recording.Storage.FullPath, Path.GetFileName ( filename ) ) ) ;
+						files2.Add ( Path.Combine ( _currentDirectory, Path.GetFileName ( filename ) ) ) ;
 					}
 				}
 
