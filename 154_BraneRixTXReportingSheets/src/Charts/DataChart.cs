@@ -68,6 +68,7 @@ namespace BraneRix.TXReportingSheets.Charts
                 if (parameter == null)
                 {
                     valueList.Add(double.NaN);
+                    valueAsTextList.Add(string.Empty);
                     continue;
                 }
 
