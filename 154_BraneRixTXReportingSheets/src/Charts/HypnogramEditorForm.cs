@@ -14,8 +14,8 @@ namespace BraneRix.TXReportingSheets.Charts
         private readonly IWorkspace _workspace;
         private readonly HypnogramChartData _data;
         /// <summary>
-        /// Set only in FillInSavedValues. Apply reads it, so Load must have run with a workspace
-        /// first.
+        /// Set only in FillInSavedValues. Apply reads it only when it has been set, so the saved
+        /// period is kept when Load ran without a workspace.
         /// </summary>
         private SelectPeriod _selectedPeriod;
 
@@ -39,7 +39,10 @@ namespace BraneRix.TXReportingSheets.Charts
             }
 
             // Stores the active period's name, or an empty string when no period is active.
-            _data.SelectedPeriod = _selectedPeriod.ActiveItem?.Named?.ToString() ?? string.Empty;
+            if ( _selectedPeriod != null )
+            {
+                _data.SelectedPeriod = _selectedPeriod.ActiveItem?.Named?.ToString() ?? string.Empty;
+            }
 
             _data.ShowXAxis = _showTimeAxis.Checked;
             _data.ShowYAxis = _showValueAxis.Checked;
