@@ -90,6 +90,8 @@ namespace BraneRix.TXReportingSheets.Charts
         private TreeNode AddToNodes(TreeNodeCollection nodes, TypeItem type)
         {
             TreeNode node = nodes.Add(type.Label);
+            // OnItemsCheckedChanged casts Tag back to TypeItem, so every node must carry one.
+            node.Tag = type;
             // A null or false IsChecked leaves the node unchecked.
             if (type.IsChecked != null)
             {
@@ -99,8 +101,6 @@ namespace BraneRix.TXReportingSheets.Charts
                 }
             }
 
-            // OnItemsCheckedChanged casts Tag back to TypeItem, so every node must carry one.
-            node.Tag = type;
             return node;
         }
 
@@ -175,7 +175,7 @@ namespace BraneRix.TXReportingSheets.Charts
 
         private void _valueAxisLowTextBox_Validating(object sender, CancelEventArgs e)
         {
-            if (DoubleUtils.TryParseInvariant(_axisHighLabel.Text, out double val))
+            if (DoubleUtils.TryParseInvariant(_axisHighTextBox.Text, out double val))
             {
                 // The range is 0 inclusive to 2000 exclusive: 1999 passes, while 2000 sets the
                 // error and keeps focus through e.Cancel.
