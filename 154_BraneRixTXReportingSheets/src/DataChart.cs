@@ -74,6 +74,7 @@ namespace BraneRix.TXReportingSheets
                 if (parameter == null)
                 {
                     usedValues.Add(double.NaN);
+                    usedValueStrings.Add(string.Empty);
                     continue;
                 }
 
@@ -97,14 +98,15 @@ namespace BraneRix.TXReportingSheets
                     // becomes a zero slice rather than a gap.
                     double.TryParse(actualValue, out val);
                     usedValues.Add(val);
-                    // Only successfully read values reach usedValueStrings, so after any skipped
-                    // entry its indexes no longer match Names or the chart points.
+                    // Skipped entries add an empty string, so usedValueStrings stays aligned with
+                    // Names and the chart points.
                     usedValueStrings.Add(actualValue);
                 }
                 catch
                 {
                     //Skip invalid values
                     usedValues.Add(double.NaN);
+                    usedValueStrings.Add(string.Empty);
                     continue;
                 }
             }
@@ -189,8 +191,8 @@ namespace BraneRix.TXReportingSheets
             int k = 0;
             foreach (DataPoint point in chart.Series["data"].Points)
             {
-                // Guards the shorter usedValueStrings list; points past its end show just the name
-                // with no value or unit.
+                // Guards against a usedValueStrings list shorter than the points; points past its end
+                // show just the name with no value or unit.
                 var valueString = usedValueStrings.Count > k ? usedValueStrings[k] + data.ValueUnit : string.Empty;
                 point.Label = data.Names[k] + " " + valueString;
                 point.AxisLabel = data.Names[k];
