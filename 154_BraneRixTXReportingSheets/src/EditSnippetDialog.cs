@@ -222,6 +222,12 @@ namespace BraneRix.TXReportingSheets
         private void OnCategorTextChanged(object sender, EventArgs e)
         {
             CheckIfSnippetAlreadyExists();
+
+            if (this._okButton.Enabled && FilePathHasInvalidChars(_txtInput.Text) != -1)
+            {
+                _okButton.Enabled = false;
+                errorProvider1.SetError(this._txtInput, Strings.IllegalFileName);
+            }
         }
 
         private void CheckIfSnippetAlreadyExists()
