@@ -148,12 +148,12 @@ namespace BraneRix.TXReportingSheets
             SortedList<string, ReportMenuEntry> sortedList = new SortedList<string, ReportMenuEntry>();
             foreach (ReportMenuEntry current in source)
             {
-                // SortedList.Add throws on a duplicate key. Categories are unique here because
-                // CreateReportCollection already merged them case-insensitively, but the key
-                // comparison is case-sensitive.
+                // Categories are unique here because CreateReportCollection already merged them
+                // case-insensitively. A category takes the place of an uncategorised report of the
+                // same name.
                 if (!string.IsNullOrEmpty(current.Category))
                 {
-                    sortedList.Add(current.Category, current);
+                    sortedList[current.Category] = current;
                 }
                 else if (!sortedList.ContainsKey(current._items[0].Text))
                 {
