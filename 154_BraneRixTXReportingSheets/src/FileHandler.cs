@@ -156,14 +156,14 @@ namespace BraneRix.TXReportingSheets
             SaveSettings saveSettings = new SaveSettings();
             if ((DocumentFileName != null) && (DocumentFileName != ""))
             {
-                MainForm.EditorControl.Save(DocumentFileName, m_DocumentStreamType);
+                MainForm.EditorControl.Save(DocumentFileName, m_DocumentStreamType, saveSettings);
             }
             else
             {
-                MainForm.EditorControl.Save(DefaultSaveTypes);
+                MainForm.EditorControl.Save(DefaultSaveTypes, saveSettings);
             }
 
-            // saveSettings is never passed to either Save call, so this block cannot see the saved
+            // saveSettings is passed to both Save calls, so this block sees the saved
             // file.
             if (saveSettings.SavedFile != "")
             {
