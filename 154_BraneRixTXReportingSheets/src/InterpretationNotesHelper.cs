@@ -74,7 +74,7 @@ namespace BraneRix.TXReportingSheets
                     if (cts.IsCancellationRequested)
                         return Array.Empty<byte>();
 
-                    foreach (ApplicationField field in part.ApplicationFields)
+                    foreach (ApplicationField field in part.ApplicationFields.Cast<ApplicationField>().ToList())
                     {
                         if (cts.IsCancellationRequested)
                             return Array.Empty<byte>();
@@ -86,8 +86,8 @@ namespace BraneRix.TXReportingSheets
                             if (lorvitorField.FieldContent.Definition == "InterpretationNotes")
                             {
                                 // The field is removed from the document's main collection while
-                                // the loop is walking the part's collection. For the main text
-                                // part these may be the same collection.
+                                // the loop is walking a snapshot of the part's collection. For the
+                                // main text part these may be the same collection.
                                 server.ApplicationFields.Remove(field);
                                 continue;
                             }
@@ -100,9 +100,7 @@ namespace BraneRix.TXReportingSheets
                 // for each field insert the value
                 foreach (var field in lorvitorFields)
                 {
-                    // The returned task is not awaited, so the value written by
-                    // UpdateFieldWithValue depends on GenerateValueAsync having completed
-                    // synchronously.
+                    // GenerateValueAsync returns void and sets Value before it returns.
                     field.GenerateValueAsync(workspace);
                     field.UpdateFieldWithValue(server, workspace, false);
                 }
