@@ -78,7 +78,7 @@ namespace BraneRix.TXReportingSheets
             // IconField -> ApplicationField (format-other)
             // TextBlock -> TextField
 
-            var field = new ApplicationField(ApplicationFieldFormat.REF, "REF", label, new[] { fieldContent.ToString() });
+            var field = new ApplicationField(ApplicationFieldFormat.REF, "REF", label, fieldContent == null ? new string[0] : new[] { fieldContent.ToString() });
             field.DoubledInputPosition = true;
             field.HighlightMode = HighlightMode.Always;
             field.Deleteable = true;
@@ -158,7 +158,7 @@ namespace BraneRix.TXReportingSheets
         {
             get
             {
-                if (this.IsValidField)
+                if (this.IsValidField && _fieldContent != null)
                 {
                     return _fieldContent.Definition;
                 }
