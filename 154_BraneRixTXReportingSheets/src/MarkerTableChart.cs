@@ -37,9 +37,14 @@ namespace BraneRix.TXReportingSheets
             serverControl.Selection.FontSize = 160;
             // The grid gets one column fewer than the DataTable because the "Type" column exists
             // only for sorting and is never shown. The extra row is the header.
-            serverControl.Tables.Add(table.Rows.Count + 1, table.Columns.Count - 1 , 100);
-            // Fetches the table just inserted through the id 100 given to Tables.Add.
-            Table txtable = serverControl.Tables.GetItem(100);
+            int tableId = 100;
+            while (serverControl.Tables.GetItem(tableId) != null)
+            {
+                tableId++;
+            }
+            serverControl.Tables.Add(table.Rows.Count + 1, table.Columns.Count - 1 , tableId);
+            // Fetches the table just inserted through the free id given to Tables.Add.
+            Table txtable = serverControl.Tables.GetItem(tableId);
             txtable.Cells.GetItem(1, 1).Text = Strings.Marker;
             txtable.Cells.GetItem(1, 2).Text = Strings.Location;
             txtable.Cells.GetItem(1, 3).Text = Strings.Count;
@@ -67,6 +72,7 @@ namespace BraneRix.TXReportingSheets
 
         private void LoadMarkerTypes(IWorkspace workspace, MarkerTableData data)
         {
+            _markerTypes.Clear();
             string group = data.MarkerGroup;
             if (!string.IsNullOrEmpty(group))
             {
@@ -86,6 +92,10 @@ namespace BraneRix.TXReportingSheets
             else
             {
                 // load from query
+                if (workspace.Recording == null)
+                {
+                    return;
+                }
                 var keys = workspace.Recording.Scorings.Active.MarkerKeys;
                 SortedList<MarkerType, IEventType> sortedOnType = new SortedList<MarkerType, IEventType>();
                 foreach (MarkerKey key in keys)
