@@ -100,6 +100,7 @@ namespace BraneRix.TXReportingSheets
         private TreeNode AddToNodes(TreeNodeCollection nodes, TypeItem type)
         {
             TreeNode node = nodes.Add(type.Label);
+            node.Tag = type;
 
             // A null IsChecked counts as unchecked. Only true causes an explicit Check call.
             if (type.IsChecked != null && type.IsChecked.Value)
@@ -107,7 +108,6 @@ namespace BraneRix.TXReportingSheets
                 _eventTreeView.Check(node);
             }
 
-            node.Tag = type;
             return node;
         }
 
@@ -184,7 +184,7 @@ namespace BraneRix.TXReportingSheets
         {
             double value;
             // Some culture has different ways of expressing decimal point. use the right conversion
-            if (_axisHighLabel.Text.TryParseInvariant(out value))
+            if (_axisHighTextBox.Text.TryParseInvariant(out value))
             {
                 const int kDependentYAxisMaxPrecision = 2000;
                 const int kDependentYAxisMinPrecision = 10;
