@@ -69,7 +69,7 @@ namespace BraneRix.TXReportingSheets
         {
             var savedGroup = _data.MarkerGroup;
             // An empty or unknown saved name falls back to the "all events" entry at index 0.
-            var groupObj = _workspace.Application.Events.Groups[savedGroup];
+            var groupObj = _workspace != null ? _workspace.Application.Events.Groups[savedGroup] : null;
             if (groupObj != null)
             {
                 _markerGroups.SelectedItem = groupObj;
