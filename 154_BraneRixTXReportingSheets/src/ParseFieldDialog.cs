@@ -20,8 +20,8 @@ namespace BraneRix.TXReportingSheets
 
 		private ServerTextControl _textControl;
 		/// <summary>
-		/// Static, so every dialog shares one list. The constructor reads the report only while the
-		/// list is still null, but choosing a file through the link always reads it again.
+		/// Static, so every dialog shares one list. The constructor and choosing a file through the
+		/// link always read the report again.
 		/// </summary>
 		private static List<string> _macroLines;
 		private string _selectedFile;
@@ -40,10 +40,7 @@ namespace BraneRix.TXReportingSheets
 
 			if (string.IsNullOrEmpty(_selectedFile) == false)
 			{
-				if (_macroLines == null)
-				{
-					_macroLines = ReadSomnoMacrosFromReport(_selectedFile);
-				}
+				_macroLines = ReadSomnoMacrosFromReport(_selectedFile);
 
 				_sourceDocumentLink.Text = Path.GetFileName(_selectedFile);
 				_resolveUnknownFieldsButton.Enabled = true;
@@ -240,17 +237,20 @@ namespace BraneRix.TXReportingSheets
 				var extractedMacroModule = Path.Combine(somnoMacroRoot, Path.GetFileName(path) + "-Macros");
 				var somnoMacros = Path.Combine(somnoMacroRoot, Path.GetFileName(path));
 				var macrosFilePath = Path.Combine(extractedMacroModule, "Module1");
-				// Results are cached by file name alone. A later report with the same name, even
-				// in another folder, reuses this Module1.
+				// A module left by an earlier report with the same file name is removed, so the
+				// macros are extracted from this report.
+				if (Directory.Exists(extractedMacroModule))
+				{
+					Directory.Delete(extractedMacroModule, true);
+				}
 				if (File.Exists(macrosFilePath))
 				{
 					result.AddRange(File.ReadAllLines(macrosFilePath));
 				}
 				else
 				{
-					// Copy does not overwrite, so a leftover copy with the same name makes this
-					// throw, and the method returns an empty list.
-					File.Copy(path, somnoMacros);
+					// Copy overwrites, so a leftover copy with the same name is replaced.
+					File.Copy(path, somnoMacros, true);
 
 					//start a new process
 					var start = new ProcessStartInfo { WorkingDirectory = somnoMacroRoot };
