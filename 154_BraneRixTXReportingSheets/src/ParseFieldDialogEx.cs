@@ -132,17 +132,15 @@ namespace BraneRix.TXReportingSheets
                 var extractedMacroModule = Path.Combine(somnoMacroRoot, Path.GetFileName(path) + "-Macros");
                 var somnoMacros = Path.Combine(somnoMacroRoot, Path.GetFileName(path));
                 var macrosFilePath = Path.Combine(extractedMacroModule, "Module1");
-                // A Module1 from an earlier scan of any file with the same name is reused without
-                // running the scanner.
+                // A Module1 from an earlier scan of any file with the same name is removed, so
+                // the scanner always runs on this report.
                 if (File.Exists(macrosFilePath))
                 {
-                    result.AddRange(File.ReadAllLines(macrosFilePath));
+                    File.Delete(macrosFilePath);
                 }
-                else
                 {
-                    // Throws if a copy with this name is already there. The outer catch then
-                    // yields an empty list.
-                    File.Copy(path, somnoMacros);
+                    // A copy left with this name from an earlier call is overwritten.
+                    File.Copy(path, somnoMacros, true);
 
                     //start a new process
                     var start = new ProcessStartInfo { WorkingDirectory = somnoMacroRoot };
