@@ -188,7 +188,7 @@ namespace BraneRix.TXReportingSheets
       try
       {
         string directory = Path.GetDirectoryName(snippet.Path);
-        string newPath = Path.Combine(directory, newLabel + ".docx");
+        string newPath = Path.Combine(directory, newLabel + Path.GetExtension(snippet.Path));
         File.Move(snippet.Path, newPath);
         snippet.Path = newPath;
         snippet.Label = newLabel;
