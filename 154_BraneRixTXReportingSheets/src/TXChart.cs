@@ -77,6 +77,12 @@ namespace BraneRix.TXReportingSheets
 		/// </summary>
 		[DllImport("gdi32")]
 		public static extern int GetEnhMetaFileBits(int hemf, int cbBuffer, byte[] lpbBuffer);
+
+		/// <summary>
+		/// Native GDI function that deletes an enhanced metafile handle
+		/// </summary>
+		[DllImport("gdi32")]
+		private static extern bool DeleteEnhMetaFile(IntPtr hemf);
 		#endregion
 
 		/// <summary>
@@ -148,6 +154,8 @@ namespace BraneRix.TXReportingSheets
 		protected void SaveMetafile(System.IO.Stream stream, System.Drawing.Imaging.Metafile metafile)
 		{
 			IntPtr henhmetafileIntPtr = metafile.GetHenhmetafile();
+			try
+			{
             // The handle is narrowed to 32 bits to fit the int-typed import signature.
             int henhmetafile = henhmetafileIntPtr.ToInt32();
 			// The first call with a null buffer returns only the byte size needed. The second call
@@ -163,6 +171,11 @@ namespace BraneRix.TXReportingSheets
 				throw new System.ApplicationException("GetEnhMetaFileBits failed");
 			}
 			stream.Write(buffer, 0, bufferSize);
+			}
+			finally
+			{
+				DeleteEnhMetaFile(henhmetafileIntPtr);
+			}
 		}
 
 		/// <summary>
@@ -219,10 +232,10 @@ namespace BraneRix.TXReportingSheets
 				// units as the frame.
 				graphics.ScaleTransform(graphics.DpiX / 72, graphics.DpiY / 72);
 
-				// These use the unscaled image size, so with scaling other than 100 % the drawn
-				// area differs from the frame computed above.
-				int width = (int)(image.Size.Width / scale);
-				int height = (int)(image.Size.Height / scale);
+				// These apply the image's percentage scaling, so the drawn area matches the
+				// frame computed above.
+				int width = (int)(image.Size.Width / scale * (image.HorizontalScaling / 100f));
+				int height = (int)(image.Size.Height / scale * (image.VerticalScaling / 100f));
 
 				// A border around the vector graphics would otherwise cut off the lines
 				graphics.TranslateTransform(1, 1);
@@ -263,6 +276,7 @@ namespace BraneRix.TXReportingSheets
 			resultImage.SaveMode = TXTextControl.ImageSaveMode.SaveAsEmbedded;
 			resultImage.TextDistances = image.TextDistances;
 			resultImage.InsertionMode = TXTextControl.ImageInsertionMode.InFrontOfText;
+			resultImage.Name = image.Name;
 
 			// The new picture is placed one position before the old one and then the old one is
 			// removed, so it takes the old picture's place in the text.
