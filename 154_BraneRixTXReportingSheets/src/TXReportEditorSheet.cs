@@ -413,7 +413,7 @@ namespace BraneRix.TXReportingSheets
             {
                 // This branch never sets _isInitialized, so later calls load the path again.
                 LoadReport(_reportPath);
-                _reportControl.AddBinaryText(doc, true);
+                _reportControl.AddBinaryText(LoadTempBin(), true);
                 _reportControl.GenerateReportInBackground();
                 return;
             }
@@ -577,7 +577,7 @@ namespace BraneRix.TXReportingSheets
         {
             var rtfResult = WordReportEditorControl.GenerateReport(_reportDescription.Content, Workspace, _charts,  _cancellationToken);
             _reportDescription.Content = rtfResult;
-            ExportAsServer(path);
+            ExportDocument(rtfResult, path);
         }
 
         /// <summary>
