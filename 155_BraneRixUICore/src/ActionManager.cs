@@ -61,12 +61,8 @@ namespace BraneRix.UI.Core
 
                 if (_transactions.Count == 0)
                 {
-                    // Only a completed transaction clears the redo history. Single actions that
-                    // are added leave the redo stack as it was.
-                    if (action is Transaction)
-                    {
-                        _redoStack.Clear();
-                    }
+                    // Any action added outside an open transaction clears the redo history.
+                    _redoStack.Clear();
 
                     // A new action is first offered to the latest entry to merge; it is appended
                     // only if that merge is refused.
@@ -181,9 +177,16 @@ namespace BraneRix.UI.Core
             Transaction transaction = new Transaction(action.Name);
             _transactions.Push(transaction);
 
-            // An exception here is not caught, which leaves _inRedo set to true and the
-            // transaction still on the stack.
-            action.Redo(_workspace);
+            // An exception here is caught, so _inRedo is reset and the transaction is still
+            // popped and recorded.
+            try
+            {
+                action.Redo(_workspace);
+            }
+            catch
+            {
+                //possible that redo failed
+            }
 
             // This adds directly to the undo stack, skipping the merge attempt, the history cap
             // and the redo clearing that Add performs.
