@@ -28,9 +28,12 @@ namespace BraneRix.UI.Core.Actions {
             // Remove below adds no history entry of its own.
             workspace.ActionManager.Add(new RemoveMarkersAction(_results));
             workspace.ActionManager.SuspendRecording();
-            foreach (Marker marker in _results.ToMarkers())
-                ((IAddRemoveMarkers)workspace.Recording.Scorings.Active).Remove(marker);
-            workspace.ActionManager.ResumeRecording();
+            try {
+                foreach (Marker marker in _results.ToMarkers())
+                    ((IAddRemoveMarkers)workspace.Recording.Scorings.Active).Remove(marker);
+            } finally {
+                workspace.ActionManager.ResumeRecording();
+            }
         }
 
 
