@@ -58,8 +58,9 @@ namespace BraneRix.UI.Core
 				foreach( PropertyValue prop in legacyData.Values )
 					_activeSettings.SetValue( prop.Key, (object)prop.Value );
 
-				// The copied values are not saved here; they live only in memory until
-				// SaveSettings is called.
+				// Copied values are saved before the old record is deleted.
+				if( _activeSettings.GetNames().Length > 0 )
+					SaveSettings();
 				DataProperties.Delete( _localData, "ApplicationSettings" );
 			}
 		}
@@ -178,6 +179,7 @@ namespace BraneRix.UI.Core
 			// The in-memory name is set to "ApplicationSettings" whichever way the store was
 			// obtained.
 			_activeSettings.Name = "ApplicationSettings";
+			_parameterPanelManager = null;
 
 			// Failures here are swallowed, so FilterPresets or StudyTypes can stay null after a
 			// restore.
@@ -438,7 +440,7 @@ namespace BraneRix.UI.Core
 			get
 			{
 				// Created on first access and bound to the store active at that moment; a later
-				// RestoreSettings leaves it holding the previous store.
+				// RestoreSettings discards it so the next access binds to the new store.
 				if (_parameterPanelManager != null)
 					return _parameterPanelManager;
 
