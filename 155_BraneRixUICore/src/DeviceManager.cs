@@ -101,14 +101,22 @@ namespace BraneRix.UI.Core
         /// </summary>
         public void Save()
         {
-            // Any failure is swallowed, and if Sensors.Save throws, templates are not saved.
+            // Templates are saved even if Sensors.Save throws; any failure is logged, not rethrown,
+            // so Application.Close still releases its databases.
             try
             {
-                Sensors.Save();
-                Templates.Save();
+                try
+                {
+                    Sensors.Save();
+                }
+                finally
+                {
+                    Templates.Save();
+                }
             }
-            catch
+            catch (Exception e)
             {
+                Logger.Error("Error saving device data ", e);
             }
         }
 
