@@ -266,7 +266,12 @@ namespace BraneRix.UI.Core
                     MessageBoxEx.Show(window, Strings.FailedToCreateRecording, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            catch { }
+            catch (Exception e)
+            {
+                _logger.Error("Unable to merge recording.", e);
+                MessageBoxEx.Show(window, Strings.FailedToCreateRecording, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                workspace.CurrentDevice = null;
+            }
         }
         
         /// <summary>
