@@ -220,11 +220,22 @@ namespace BraneRix.UI.Core
         {
             // The flag is set before either task starts so callers see a scan in progress straight
             // away; only the UPnP task clears it.
-            _upnpScanInProgress = true;
+            var needsUPnPScan = NeedsUPnPScan();
+            _upnpScanInProgress = needsUPnPScan;
+            if (needsUPnPScan)
+            {
+                lock (_syncRoot)
+                {
+                    // The scanned list is emptied before each UPnP pass so stale devices
+                    // disappear.
+                    _scannedDevices.Clear();
+                }
+            }
+
             Task.Factory.StartNewWithPersistedCulture(InternalScan);
 
             // The UPnP broadcast runs only if some listener can receive UPnP results.
-            if (NeedsUPnPScan())
+            if (needsUPnPScan)
             {
                 Task.Factory.StartNewWithPersistedCulture(InternalUPnPScan);
             }
@@ -257,13 +268,6 @@ namespace BraneRix.UI.Core
 
         private void InternalUPnPScan()
         {
-            lock (_syncRoot)
-            {
-                // The scanned list is emptied at the start of each UPnP pass so stale devices
-                // disappear.
-                _scannedDevices.Clear();
-            }
-
             var listeners = SafeListeners;
             if (SafeListeners == null || SafeListeners.Length == 0)
             {
