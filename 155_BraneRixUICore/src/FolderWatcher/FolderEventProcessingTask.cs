@@ -38,9 +38,9 @@ namespace BraneRix.UI.Core.FolderWatcher
             _completeProcessing = completeProcessing;
             _folderPath = folderPath;
             _accessHelper = accessHelper ?? new AccessHelper();
-            // MaxValue keeps the poke check from blocking until the first Poke. now minus MaxValue
-            // is negative, so it counts as recently poked and readiness waits for a real poke.
-            _lastPokeTime = DateTime.MaxValue;
+            // MinValue keeps the poke check from blocking until the first Poke. now minus MinValue
+            // is large, so it never counts as recently poked before a real poke.
+            _lastPokeTime = DateTime.MinValue;
             AttemptCounter = 0;
             _checkInProgress = false;
             ChangeType = changeType;
