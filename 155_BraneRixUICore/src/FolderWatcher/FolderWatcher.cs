@@ -113,10 +113,14 @@ namespace BraneRix.UI.Core.FolderWatcher {
             _watcher.EventError += OnEventErrorDetected;
 
             try {
-                // A start failure is only logged. IsWatcherInError stays false in that case.
+                // A start failure is logged and sets the error state; the watcher is dropped so a later call can retry.
                 _watcher.Start();
             } catch (Exception ex) {
                 Logger.Error("Failed to create and start folder watcher", ex);
+                _watcher.Dispose();
+                _watcher = null;
+                IsWatcherInError = true;
+                ErrorMessage = Strings.FolderWatcherError + "\r\n" + Group.Path;
             }
         }
 
