@@ -40,8 +40,8 @@ namespace BraneRix.UI.Core.FolderWatcher
                 }
 
                 // File paths map to their folder, so many files in one folder share one task.
-                if (File.Exists(fullPath))
-                    fullPath = Path.GetDirectoryName(fullPath);
+                if (File.Exists(fullPath) || changeType == ChangeType.Deleted)
+                    fullPath = Path.GetDirectoryName(fullPath) ?? fullPath;
 
                 // Only the first event's change type is kept for a new task; later events just
                 // poke it.
