@@ -131,6 +131,10 @@ public class HistogramHelper
                             // used, or one if the label has only one.
                             labels.Add(t.Properties.Label.Substring(0, t.Properties.Label.Length == 1 ? 1 : 2));
                         }
+                        else
+                        {
+                            labels.Add(string.Empty);
+                        }
                     }
 
                     for (var i = 0; i < typesCount; i++)
@@ -139,8 +143,8 @@ public class HistogramHelper
                         barBounds.Width = bounds.Width - 5;
                         barBounds.Y = bounds.Top + y_scale * (i + 1) - (font.Height / 2);
                         barBounds.Height = font.Height;
-                        // A type with no short label and an empty label adds nothing, so labels
-                        // can be shorter than the type count and the index can run past the end.
+                        // A type with no short label and an empty label adds an empty string, so
+                        // labels line up with the types by index.
                         var label = labels[i];
 
                         canvas.DrawString(label, font, Brushes.Black, barBounds, barFormat);
