@@ -271,9 +271,9 @@ namespace BraneRix.UI.Core
 				var type = _scoring[idx].Type;
 				try
 				{
-					// Strict comparisons: an entry sharing an edge with the span is trimmed or
-					// kept, not removed.
-					if (period.From > from && period.To < to)
+					// An entry lying within the span, edges included, is removed; one reaching
+					// past an edge is trimmed.
+					if (period.From >= from && period.To <= to)
 					{
 						// Completely inside
 						_scoring.RemoveAt(idx);
@@ -284,6 +284,8 @@ namespace BraneRix.UI.Core
 					{
 						// Starting outside
 						_scoring[idx] = new HypnoEntry { From = period.From, Duration = from - period.From, Type = type };
+						if (period.To > to)
+							_scoring.Insert(idx + 1, new HypnoEntry { From = to, Duration = period.To - to, Type = type });
 					}
 					else if (period.From < to && period.To > to)
 					{
@@ -349,7 +351,10 @@ namespace BraneRix.UI.Core
 
 			// The merged entry is appended at the end, so the final sort restores start-time
 			// order.
-			_scoring.Sort((x, y) => x.From.CompareTo(y.From));
+			lock (_scoringLock)
+			{
+				_scoring.Sort((x, y) => x.From.CompareTo(y.From));
+			}
 		}
 
 		private enum Direction
@@ -410,12 +415,12 @@ namespace BraneRix.UI.Core
 					if (interval.Covers(newInterval))
 					{
 						_updateIntervals.RemoveAt(i);
-						// An open end taken from a full-range request is replaced by the new
-						// bounds before the union.
+						// An open end of a queued full-range request is kept in the new bounds
+						// before the union.
 						if (interval.From == DateTime.MinValue)
-							interval = new Interval(from, interval.To);
+							newInterval = new Interval(interval.From, newInterval.To);
 						if (interval.To == DateTime.MaxValue)
-							interval = new Interval(interval.From, to);
+							newInterval = new Interval(newInterval.From, interval.To);
 						newInterval = newInterval.Union(interval);
 					}
 					else
