@@ -40,8 +40,8 @@ public class ImpedanceList : DataGridView
          var retainScrollPosition = FirstDisplayedScrollingRowIndex;
          _sensors = sensors;
          DataSource = CreateTableData(sensors);
-         if (retainScrollPosition > -1)
-            FirstDisplayedScrollingRowIndex = retainScrollPosition;
+         if (retainScrollPosition > -1 && RowCount > 0)
+            FirstDisplayedScrollingRowIndex = Math.Min(retainScrollPosition, RowCount - 1);
 
          // Headers are only set once the three anonymous-type columns Signal, Impedance and State
          // exist.
