@@ -469,11 +469,20 @@ namespace BraneRix.UI.Core
             }
             else
             {
-                // TryTake removes an arbitrary element from the bag, not necessarily the given
-                // path, and it overwrites the local path variable with the element it took.
-                // Several paths may be open at once, so the path that gets closed is not
-                // guaranteed to match.
-                _pathsInUse.TryTake(out path);
+                // A bag cannot remove a given element, so elements are taken until the given
+                // path is found and the others are put back.
+                lock (_pathsInUse)
+                {
+                    var remaining = new List<string>();
+                    while (_pathsInUse.TryTake(out var item))
+                    {
+                        if (item == path)
+                            break;
+                        remaining.Add(item);
+                    }
+                    foreach (var item in remaining)
+                        _pathsInUse.Add(item);
+                }
             }
         }
         public bool GetRecordingIsOpen(string path)
@@ -963,23 +972,29 @@ namespace BraneRix.UI.Core
         public bool GetIsGroupBusy(string groupId)
         {
             // return busy state if groupID is present. If not return false
-            _groupBusyState.TryGetValue(groupId.ToLower().Trim(), out var result);
-            return result;
+            lock (_groupBusyState)
+            {
+                _groupBusyState.TryGetValue(groupId.ToLower().Trim(), out var result);
+                return result;
+            }
         }
 
         /// <summary>
-        /// The event fires only on an actual change. The dictionary is not thread safe, so calls
-        /// coming from background tasks can race.
+        /// The event fires only on an actual change. Access to the dictionary is guarded by a
+        /// lock, since calls come from background tasks.
         /// </summary>
         public void SetIsGroupBusy(string groupId, bool isBusy)
         {
-            if (GetIsGroupBusy(groupId) == isBusy)
-            {
-                return;
-            }
-
             string groupIdNorm = groupId.ToLower().Trim();
-            _groupBusyState[groupIdNorm] = isBusy;
+            lock (_groupBusyState)
+            {
+                if (GetIsGroupBusy(groupId) == isBusy)
+                {
+                    return;
+                }
+
+                _groupBusyState[groupIdNorm] = isBusy;
+            }
 
             GroupStatusChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -991,7 +1006,8 @@ namespace BraneRix.UI.Core
         /// <returns></returns>
         public bool AnyGroupIsBusy()
         {
-            return _groupBusyState.ContainsValue(true);
+            lock (_groupBusyState)
+                return _groupBusyState.ContainsValue(true);
         }
 
         public bool FolderWatcherHasPendingTask()
