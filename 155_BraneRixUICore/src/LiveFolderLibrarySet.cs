@@ -447,11 +447,12 @@ namespace BraneRix.UI.Core
                         // holds an online recording in progress.
                         if (result.IsLocked || FolderWatcher.FolderWatcher.FolderIsOnlineRecordingInProgress(result.Info.Storage.FullPath))
                         {
-                            // In console mode a protected recording is only logged and is not
-                            // skipped; it falls through and is moved anyway.
+                            // In console mode a protected recording is logged and left where it
+                            // is, without being added to the skip list.
                             if (RecordingIndexer.ConsoleMode)
                             {
                                 Console.WriteLine("LIVEFOLDERLIBRRARYSET;FAILURE;Moving:" + entry.Path + ";IsLocked");
+                                continue;
                             }
                             else
                             {
