@@ -27,12 +27,14 @@ namespace BraneRix.UI.Core
 
         public void First()
         {
-            _searchModel.Navigator.JumpToFirst();
+            if (_searchModel.Navigator != null)
+                _searchModel.Navigator.JumpToFirst();
         }
 
         public void Last()
         {
-            _searchModel.Navigator.JumpToLast();
+            if (_searchModel.Navigator != null)
+                _searchModel.Navigator.JumpToLast();
         }
 
         /// <summary>
