@@ -129,9 +129,8 @@ namespace BraneRix.UI.Core.Models
                 if (_borderWidth != value)
                 {
                     _borderWidth = value;
-                    // Raised without a null check, so a handler must be attached before this
-                    // setter changes the value.
-                    UpdateNeeded(this, EventArgs.Empty);
+                    // Raised only when a handler is attached.
+                    UpdateNeeded?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
@@ -178,8 +177,8 @@ namespace BraneRix.UI.Core.Models
                 if (_impedance != value)
                 {
                     _impedance = value;
-                    // Raised without a null check; a handler must be attached first.
-                    ImpetanceChanged(this, EventArgs.Empty);
+                    // Raised only when a handler is attached.
+                    ImpetanceChanged?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
@@ -191,7 +190,7 @@ namespace BraneRix.UI.Core.Models
             {
                 _transparency = value;
                 // Raises even when the value is unchanged, unlike BorderWidth and Impedance.
-                UpdateNeeded(this, EventArgs.Empty);
+                UpdateNeeded?.Invoke(this, EventArgs.Empty);
             }
         }
 
