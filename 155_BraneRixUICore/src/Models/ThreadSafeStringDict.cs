@@ -7,7 +7,7 @@ namespace BraneRix.UI.Core.Models
 {
     /// <summary>
     /// Maps a key to a set of strings. The dictionary is concurrent but the inner HashSets are not,
-    /// so writes to one key from several threads are not protected.
+    /// so writes to one key lock on that key's set.
     /// </summary>
     public class ThreadSafeStringDict
     {
@@ -29,9 +29,12 @@ namespace BraneRix.UI.Core.Models
             // empty string to the set.
             string[] splitString = commaSeparatedString.Split(';');
             HashSet<string> iValList = _dictionary.GetOrAdd(key, _ => new HashSet<string>());
-            foreach (string item in splitString)
+            lock (iValList)
             {
-                iValList.Add(item);
+                foreach (string item in splitString)
+                {
+                    iValList.Add(item);
+                }
             }
         }
 
@@ -39,14 +42,20 @@ namespace BraneRix.UI.Core.Models
         {
             // Unlike AddList, a null key is not filtered here and ConcurrentDictionary throws.
             HashSet<string> iValList = _dictionary.GetOrAdd(key, _ => new HashSet<string>());
-            iValList.Add(value);
+            lock (iValList)
+            {
+                iValList.Add(value);
+            }
         }
 
         public void RemoveFromList(string key, string value)
         {
             if (_dictionary.TryGetValue(key, out HashSet<string> iValList))
             {
-                iValList.Remove(value);
+                lock (iValList)
+                {
+                    iValList.Remove(value);
+                }
             }
         }
 
