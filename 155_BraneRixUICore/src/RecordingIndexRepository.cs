@@ -165,7 +165,7 @@ namespace BraneRix.UI.Core
                 if (areSame) return;
 
                 // RecordingEntry columns do not EXACTLY match RecordingEntry properties
-                string updateQuery =  $"UPDATE {RecordingEntry.Schema.TableName} SET {{0}} = @value WHERE Guid = @guid";
+                string updateQuery =  $"UPDATE {RecordingEntry.Schema.TableName} SET {{0}} = @value WHERE Guid = @guid AND Path = @path";
 
                 _recordingDb.BeginTransaction();
 
@@ -181,9 +181,9 @@ namespace BraneRix.UI.Core
                         // Ensure values are inserted properly into the db
                         object dbSafeValue = RecordingEntry.GetDbSafeValue(value);
 
-                        // The UPDATE matches on Guid alone, so every row with this Guid gets the
-                        // new value, even though the lookup above also matched on Path.
-                        _recordingDb.RunNonQuery(String.Format(updateQuery, col), dbSafeValue, existingEntry.Guid);
+                        // The UPDATE matches on Guid and Path, so only the row found above gets
+                        // the new value.
+                        _recordingDb.RunNonQuery(String.Format(updateQuery, col), dbSafeValue, existingEntry.Guid, existingEntry.Path);
                     }
                 }
                 catch (Exception ex)
@@ -344,12 +344,12 @@ namespace BraneRix.UI.Core
 
         public void RemoveAllRecordingsByPath(string path, Guid setId)
         {
-            // Only the first recording found under the path is removed, together with its link to
-            // the given set.
+            // Every recording found under the path is removed, together with its link to the
+            // given set.
             var entry = _recordingDb.Filtered<RecordingEntry>("Path = @path", path).ConvertTo<RecordingEntry>().ToArray();
-            if (entry.Length > 0)
+            foreach (var rec in entry)
             {
-                Remove(entry[0], setId);
+                Remove(rec, setId);
             }
         }
 
