@@ -100,7 +100,8 @@ namespace BraneRix.UI.Core
         bool ISheets.Close(ISheet sheet)
         {
             var close = Close(sheet);
-            _workspace.ActionManager.Clear();
+            if (close && _workspace != null)
+                _workspace.ActionManager.Clear();
             return close;
         }
 
