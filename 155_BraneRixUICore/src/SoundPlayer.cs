@@ -22,6 +22,9 @@ namespace BraneRix.UI.Core
 
         private long _position;
 
+        private volatile bool _endOfStream;
+        private volatile int _workerGeneration;
+
         private ISession _currentSession;
 
         private StreamingPlaybackState _playbackState;
@@ -70,6 +73,7 @@ namespace BraneRix.UI.Core
 
             // Drops audio queued for the old position.
             _bufferedWaveProvider?.ClearBuffer();
+            _endOfStream = false;
             CurrentTime = time;
 
             if (_playbackState == StreamingPlaybackState.Stopped) {
@@ -77,7 +81,7 @@ namespace BraneRix.UI.Core
                 // A new provider is created by the worker at the sampling rate of the new session.
                 _bufferedWaveProvider = null;
                 // The worker thread runs until the state becomes Stopped.
-                ThreadPool.QueueUserWorkItem(StreamAudio);
+                ThreadPool.QueueUserWorkItem(StreamAudio, ++_workerGeneration);
                 _timer.Enabled = true;
             } else if (_playbackState == StreamingPlaybackState.Paused) {
                 _playbackState = StreamingPlaybackState.Buffering;
@@ -141,6 +145,7 @@ namespace BraneRix.UI.Core
                         // actually returned.
                         var samples = scalableSession.ReadSamplesUnscaled(_position, 1000, ReadOptions.None);
                         var count = samples.Length;
+                        _endOfStream = count == 0;
 
                         if (_bufferedWaveProvider == null) {
                             _bufferedWaveProvider = new BufferedWaveProvider(new WaveFormat((int)_currentSession.SamplingRate, 16, 1))
@@ -167,7 +172,7 @@ namespace BraneRix.UI.Core
                         _position += count;
                     }
                 }
-            } while (_playbackState != StreamingPlaybackState.Stopped);
+            } while (_playbackState != StreamingPlaybackState.Stopped && (int)ignored == _workerGeneration);
 
             _logger.Debug("Exiting");
         }
@@ -195,12 +200,12 @@ namespace BraneRix.UI.Core
                 _waveOut.Init(_volumeProvider);
             } else if (_bufferedWaveProvider != null) {
                 var bufferedSeconds = _bufferedWaveProvider.BufferedDuration.TotalSeconds;
-                // Under 0.1 s left while playing: pause the device and rebuffer until more than
-                // 0.5 s has accumulated.
-                if (bufferedSeconds < 0.1 && _playbackState == StreamingPlaybackState.Playing) {
+                // Under 0.1 s left while playing before the end of the session: pause the device
+                // and rebuffer until more than 0.5 s has accumulated.
+                if (bufferedSeconds < 0.1 && _playbackState == StreamingPlaybackState.Playing && !_endOfStream) {
                     Pause();
                     Resume();
-                } else if (bufferedSeconds > 0.5 && _playbackState == StreamingPlaybackState.Buffering) {
+                } else if ((bufferedSeconds > 0.5 || _endOfStream) && _playbackState == StreamingPlaybackState.Buffering) {
                     StartPlayback();
                 } else if (bufferedSeconds == 0 && !_playbackState.In(StreamingPlaybackState.Paused, StreamingPlaybackState.Buffering)) {
                     _logger.Debug("Reached end of stream");
