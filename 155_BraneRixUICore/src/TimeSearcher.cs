@@ -99,14 +99,18 @@ namespace BraneRix.UI.Core
         // HH:MM:SS AM/PM
         int hours = Convert.ToInt32(match.Groups["hours"].Value);
 
-        // Without AM/PM, 0 to 23 is accepted. With AM/PM, only 0 to 11 is accepted, so "12 PM"
-        // gives no result.
+        // Without AM/PM, 0 to 23 is accepted. With AM/PM, 0 to 12 is accepted, and 12 is
+        // taken as the start of that half day.
         bool shouldAssign = hours < 24 && !match.Groups["ap"].Success;
-        bool shouldAssign2 = hours < 12 && match.Groups["ap"].Success;
+        bool shouldAssign2 = hours <= 12 && match.Groups["ap"].Success;
         
         if (shouldAssign || shouldAssign2)
         {
-          // Only PM adds 12 hours. "3 PM" becomes 15, and AM keeps the hour as typed.
+          // 12 with AM/PM is first taken as 0, so "12 AM" is midnight and "12 PM" is noon.
+          if (shouldAssign2 && hours == 12)
+            hours = 0;
+
+          // Only PM adds 12 hours. "3 PM" becomes 15, and AM keeps the hour otherwise.
           if (shouldAssign2 && match.Groups["ap"].Value.ToLower() == "p")
           {
             // User typed PM - advance hours
