@@ -140,6 +140,8 @@ namespace BraneRix.UI.Core
 						low = Math.Max(_minValue, low);
 					if (_maxValue != Double.MaxValue)
 						high = Math.Min(_maxValue, high);
+					if (high < low)
+						high = low;
 
 					_lowValue = low;
 					_highValue = high;
@@ -749,7 +751,7 @@ namespace BraneRix.UI.Core
           inches = inches / 25.4;
           break;
         case GainType.inch:
-          inches = this.Range / this._height;
+          inches = this.Range / (this._height / dpi);
           break;
       }
       return inches;
