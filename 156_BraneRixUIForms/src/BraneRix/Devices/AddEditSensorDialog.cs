@@ -260,6 +260,16 @@ namespace BraneRix.Devices
 
         private void _okButton_Click(object sender, EventArgs e)
         {
+            var sensor = Sensor;
+            Sensor = new Sensor();
+            UpdateSensor();
+            ValidateValues();
+            Sensor = sensor;
+            if( _errorInValues )
+            {
+                DialogResult = DialogResult.None;
+                return;
+            }
             UpdateSensor();
         }
 
