@@ -88,7 +88,7 @@ namespace BraneRix.UI.Forms.Controls
         {
             // Cancel, Escape and the close box all leave the stored values untouched. DialogResult
             // is already set by the button when this event runs.
-            if (DialogResult == DialogResult.OK)
+            if (DialogResult == DialogResult.OK && _application != null)
             {
                 _application.Settings.SetStringValue("ArchiveName", _archiveNameTextBox.Text);
                 _application.Settings.SetBoolValue("ArchiveCompress", _compressCheckBox.Checked);
