@@ -201,7 +201,7 @@ namespace BraneRix.UI.Forms.Controls
         /// </summary>
         public override int GetHashCode()
         {
-            return InformationEventArgs.GetHashCode();
+            return unchecked(InformationEventArgs.Type.GetHashCode() * 397 ^ (InformationEventArgs.Text == null ? 0 : StringComparer.InvariantCulture.GetHashCode(InformationEventArgs.Text)));
         }
 
         #endregion Object Overrides ...
