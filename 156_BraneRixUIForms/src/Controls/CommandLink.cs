@@ -331,7 +331,7 @@ namespace BraneRix.UI.Forms.Controls
             }
             set
             {
-                _taskStatusLabel.Visible = false;
+                _taskStatusLabel.Visible = value;
             }
         }
 
