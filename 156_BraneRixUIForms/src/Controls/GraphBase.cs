@@ -262,7 +262,7 @@ namespace BraneRix.UI.Forms.Controls
         {
             // Starts where the plot area ends. With the ViewBounds numbers and ratio 0.25, X = 37
             // + 194 = 231. Without a legend the default ratio of 1 gives no shift.
-            get { return new Rectangle(_yAxisWidth + YLabelOffset + (int)Math.Round((1 - LegendRatio.GetValueOrDefault(1)) * (Width - _yAxisWidth - HorizontalPadding - YLabelOffset)), VerticalPadding, (int)Math.Round((1 - LegendRatio.GetValueOrDefault()) * (Width - _yAxisWidth - HorizontalPadding - YLabelOffset)), Height - _xAxisHeight - VerticalPadding - XLabelOffset); }
+            get { return new Rectangle(_yAxisWidth + YLabelOffset + (int)Math.Round((1 - LegendRatio.GetValueOrDefault(1)) * (Width - _yAxisWidth - HorizontalPadding - YLabelOffset)), VerticalPadding, (int)Math.Round(LegendRatio.GetValueOrDefault() * (Width - _yAxisWidth - HorizontalPadding - YLabelOffset)), Height - _xAxisHeight - VerticalPadding - XLabelOffset); }
         }
 
         private Rectangle XAxisBounds
