@@ -75,11 +75,11 @@ namespace BraneRix.UI.Forms.Controls
                 // "1.0" is drawn at the top and "0.0" at the bottom, right-aligned 1 px from the
                 // edge and moved 4 px inward.
                 canvas.DrawString(str, dispFont, Brushes.Black,
-                                    new PointF(bounds.Right - sz1.Width - 1f,
-                                              4 + bounds.Top - sz1.Height / 2));
+                                    new PointF(bounds.Width - sz1.Width - 1f,
+                                              4 - sz1.Height / 2));
                 canvas.DrawString(str2, dispFont, Brushes.Black,
-                                    new PointF(bounds.Right - sz2.Width - 1f,
-                                           -4 + bounds.Bottom - sz2.Height / 2));
+                                    new PointF(bounds.Width - sz2.Width - 1f,
+                                           -4 + bounds.Height - sz2.Height / 2));
             }
 
             // Undoes the translation so the caller's transform is left as it was.
