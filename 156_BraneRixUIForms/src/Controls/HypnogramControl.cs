@@ -152,6 +152,7 @@ namespace BraneRix.UI.Forms.Controls
 					_workspace.Recording.Scorings.Active.MarkerAdded -= Active_MarkerAdded;
 					_workspace.Recording.Scorings.Active.MarkerModified -= Active_MarkerModified;
 					_workspace.Recording.Scorings.Active.MarkerDeleted -= Active_MarkerDeleted;
+					_workspace.Analysis.AnalysisEnded -= Analysis_AnalysisEnded;
 				}
 
 				_sheet = sheet;
@@ -176,7 +177,7 @@ namespace BraneRix.UI.Forms.Controls
 					_workspace.Recording.Scorings.Active.MarkerAdded += Active_MarkerAdded;
 					_workspace.Recording.Scorings.Active.MarkerModified += Active_MarkerModified;
 					_workspace.Recording.Scorings.Active.MarkerDeleted += Active_MarkerDeleted;
-					// AnalysisEnded is attached here but never detached when the sheet changes.
+					// AnalysisEnded is attached here and detached when the sheet changes.
 					_workspace.Analysis.AnalysisEnded += Analysis_AnalysisEnded;
 				}
 			}
@@ -1186,9 +1187,10 @@ namespace BraneRix.UI.Forms.Controls
 
 			// The lock pairs with the one in RenderTo so painting never reads _markerResults while
 			// the worker replaces it.
+			var result = Find();
 			lock (_syncRoot)
 			{
-				_markerResults = Find();
+				_markerResults = result;
 			}
 		}
 
