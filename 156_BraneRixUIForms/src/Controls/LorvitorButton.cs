@@ -309,6 +309,7 @@ namespace BraneRix.UI.Forms.Controls
             _currentBorderColor = HoverBorderColor;
             _currentForeColor = HoverForeColor;
             Invalidate();
+            base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -317,6 +318,7 @@ namespace BraneRix.UI.Forms.Controls
             _currentBorderColor = BorderColor;
             _currentForeColor = ForeColor;
             Invalidate();
+            base.OnMouseLeave(e);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
