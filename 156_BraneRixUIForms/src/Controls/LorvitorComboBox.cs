@@ -275,6 +275,7 @@ namespace BraneRix.UI.Forms.Controls
             _currentBorderColor = HoverBorderColor;
             _currentForeColor = HoverForeColor;
             Invalidate();
+            base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -283,6 +284,7 @@ namespace BraneRix.UI.Forms.Controls
             _currentBorderColor = BorderColor;
             _currentForeColor = ForeColor;
             Invalidate();
+            base.OnMouseLeave(e);
         }
 
         /// <summary>
@@ -327,6 +329,7 @@ namespace BraneRix.UI.Forms.Controls
                 }
                 DropDownWidth = (int)Math.Ceiling(maxWidth) + CornerRadius * 2 + this.Margin.Left + this.Margin.Right;
             }
+            base.OnEnter(e);
         }
 
         protected override void Dispose(bool disposing)
