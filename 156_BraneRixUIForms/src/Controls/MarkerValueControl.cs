@@ -34,7 +34,7 @@ namespace BraneRix.UI.Forms.Controls
         {
             // Without a period, the time axis spans one day.
             _period = new Period(DateTime.MinValue.AddYears(100), DateTime.MinValue.AddYears(100).AddDays(1));
-            Initialize(0.0, 100.0);
+            Initialize(100.0, 0.0);
         }
 
         /// <summary>
