@@ -15,7 +15,7 @@ namespace BraneRix.UI.Forms.Controls
     {
         private readonly List<MarkerEntry> _markerEntries = new List<MarkerEntry>();
         private readonly Period _timeAxisPeriod;
-        private IEventType[] _markerTypes;
+        private IEventType[] _markerTypes = new IEventType[0];
         private bool _showLegend = true;
 
         public MarkerViewControl()
@@ -72,8 +72,8 @@ namespace BraneRix.UI.Forms.Controls
 
 
         /// <summary>
-        /// Drawing needs AddMarkers(IEventType[], ...) to have set the types first, since both the
-        /// colour loop and the legend read them.
+        /// Both the colour loop and the legend read the types set by AddMarkers(IEventType[], ...);
+        /// until then no types are known, so entries keep their default colour.
         /// </summary>
         protected override void OnDrawContent(Graphics canvas, Rectangle bounds)
         {
