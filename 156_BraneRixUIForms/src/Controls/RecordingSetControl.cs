@@ -80,6 +80,9 @@ namespace BraneRix.UI.Forms.Controls
             // Drops are turned off on disposal, so the control no longer accepts them.
             this.AllowDrop = false;
             _recordingSetTreeView.AllowDrop = false;
+
+            if (_workspace != null)
+                UnWireRecordingIndexer();
         }
 
 
@@ -330,9 +333,9 @@ namespace BraneRix.UI.Forms.Controls
                 else if (e.Data.GetDataPresent("FileDrop"))
                 {
                     string[] paths = (string[])e.Data.GetData("FileDrop");
-                    // The handler passed is the selected group's, not the one under the pointer.
+                    // The handler passed is the one of the group under the pointer.
                     // It is null when the drop landed on no node.
-                    BraneRix.UI.Forms.Controls.AskUserAboutDragOperations.HowToHandleDraggedRecordgs decision = BraneRix.UI.Forms.Controls.AskUserAboutDragOperations.AskUserAboutDragggingRecordingsToLibrary(paths, target == null ? null : ActiveGroup as ILibrarySetDragAndDropHandler, this);
+                    BraneRix.UI.Forms.Controls.AskUserAboutDragOperations.HowToHandleDraggedRecordgs decision = BraneRix.UI.Forms.Controls.AskUserAboutDragOperations.AskUserAboutDragggingRecordingsToLibrary(paths, GetRecordingGroupFromNode(target) as ILibrarySetDragAndDropHandler, this);
                      
                      switch (decision)
                      {
@@ -729,7 +732,7 @@ namespace BraneRix.UI.Forms.Controls
 
         private void OnTreeViewKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && _recordingSetTreeView.SelectedNode != null)
             {
                 _recordingSetTreeView.LabelEdit = true;
                 _recordingSetTreeView.SelectedNode.BeginEdit();
@@ -738,7 +741,7 @@ namespace BraneRix.UI.Forms.Controls
             // Needs a selected group node. Roots cannot be selected, so plain arrow movement onto
             // a root would be cancelled. Up on the first group therefore jumps to the last group
             // of the previous category.
-            if(e.KeyCode == Keys.Up && _recordingSetTreeView.SelectedNode.Parent.Nodes.IndexOf(_recordingSetTreeView.SelectedNode) == 0)
+            if(e.KeyCode == Keys.Up && _recordingSetTreeView.SelectedNode != null && _recordingSetTreeView.SelectedNode.Parent.Nodes.IndexOf(_recordingSetTreeView.SelectedNode) == 0)
             {
                 int index = _recordingSetTreeView.Nodes.IndexOf(_recordingSetTreeView.SelectedNode.Parent) - 1;
                 if (index >= 0)
@@ -751,7 +754,7 @@ namespace BraneRix.UI.Forms.Controls
 
             // Down on the last group jumps to the first group of the next category, if that
             // category has any groups.
-            if (e.KeyCode == Keys.Down && _recordingSetTreeView.SelectedNode.Parent.Nodes.IndexOf(_recordingSetTreeView.SelectedNode) == _recordingSetTreeView.SelectedNode.Parent.Nodes.Count - 1)
+            if (e.KeyCode == Keys.Down && _recordingSetTreeView.SelectedNode != null && _recordingSetTreeView.SelectedNode.Parent.Nodes.IndexOf(_recordingSetTreeView.SelectedNode) == _recordingSetTreeView.SelectedNode.Parent.Nodes.Count - 1)
             {
                 int index = _recordingSetTreeView.Nodes.IndexOf(_recordingSetTreeView.SelectedNode.Parent) + 1;
                 if (index >= 0 && index < _recordingSetTreeView.Nodes.Count)
