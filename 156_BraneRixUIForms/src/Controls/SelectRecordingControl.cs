@@ -87,7 +87,7 @@ namespace BraneRix.UI.Forms.Controls
                 if (_recordingGroupPanel.Capture)
                 {
                     int x = e.X;
-                    if (!Constants.Settings.AdminMode)
+                    if (!Constants.Settings.AdminMode && _workspace != null)
                         _workspace.Application.Settings.SetIntValue("TreePanelWidth", x);
                 }
             }
