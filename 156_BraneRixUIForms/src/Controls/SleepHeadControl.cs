@@ -48,7 +48,7 @@ namespace BraneRix.UI.Forms.Controls
             // The sheet overload sets up the timers through SetSignalSheet, so it must run after
             // InitSensors and before the panel is built.
             _isSasRecordingVariant = sheet.RecordingVariant == RecordingVariant.SAS;
-            this._impdanceCheckOn = true;
+            this._impdanceCheckOn = impedanceCheckOn;
             _workspace = sheet.Workspace;
 
             InitSensors();
@@ -65,7 +65,7 @@ namespace BraneRix.UI.Forms.Controls
         public void Initialize(IWorkspace workspace, bool showListCollapsed, bool impedanceCheckOn)
         {
             _isSasRecordingVariant = workspace.ActiveSheet is ISignalSheet signalSheet && signalSheet.RecordingVariant == RecordingVariant.SAS;
-            this._impdanceCheckOn = true;
+            this._impdanceCheckOn = impedanceCheckOn;
 
             _workspace = workspace;
          
@@ -79,6 +79,8 @@ namespace BraneRix.UI.Forms.Controls
 
             // The workspace overload has no sheet, so CurrentTime falls back to the workspace sync
             // time and the online timer always reads live samples.
+            _workspace.NewSignalsAddedToRecording += OnWorkspaceSignalsAdded;
+
             InitTimers();
             UpdateValues();
         }
@@ -186,6 +188,8 @@ namespace BraneRix.UI.Forms.Controls
                 _transitionManager = null;
             }
 
+            if (_workspace != null)
+                _workspace.NewSignalsAddedToRecording -= OnWorkspaceSignalsAdded;
             _workspace = null;
 
             base.Dispose(disposing);
@@ -652,8 +656,8 @@ namespace BraneRix.UI.Forms.Controls
                 AddSensorView(new SensorView { SignalType = SignalTypes.EOG_E2, AltSignalType = SignalTypes.EOG_Right, Offset = new PointF(95, -50) }); 
             }
 
-            // _impdanceCheckOn is always set to true before InitSensors runs, so the
-            // impedanceCheckOn argument does not change which sensors are created.
+            // _impdanceCheckOn is set from the impedanceCheckOn argument before InitSensors runs,
+            // so that argument decides whether the extra sensors below are created.
             if (!this._impdanceCheckOn)
             {
                 AddSensorView(new SensorView { SignalType = SignalTypes.EMG_1, Offset = new PointF(-50, -114), Label = "EMG-1", TextAnchor = AnchorStyles.Left });
