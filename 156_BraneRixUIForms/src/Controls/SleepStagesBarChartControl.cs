@@ -793,6 +793,15 @@ namespace BraneRix.UI.Forms.Controls
             _invalidateTriggerTimer.Stop();
             _sheet.SheetClosing -= OnSheetClosing;
             _sheet.Workspace.Application.Settings.SettingsChanged -= OnApplicationSettingsChanged;
+            _workspace.Periods.ActivePeriodChanged -= OnActivePeriodChanged;
+            _refTimeAxis.DelayedAxisTimeChanged -= TimeAxisChanged;
+            _refTimeAxis.DelayedAxisMinMaxChanged -= TimeAxisMinMaxChanged;
+            _workspace.Recording.Scorings.Active.QuerySourceChanged -= QuerySourceChanged;
+            _workspace.Recording.Scorings.Active.Cleared -= ActiveCleared;
+            _workspace.Recording.Scorings.Active.MarkerAdded -= ActiveMarkerAdded;
+            _workspace.Recording.Scorings.Active.MarkerModified -= ActiveMarkerModified;
+            _workspace.Recording.Scorings.Active.MarkerDeleted -= ActiveMarkerDeleted;
+            _workspace.Analysis.AnalysisEnded -= OnAnalysisEnded;
             SetMarkerGroup(null);
         }
 
@@ -816,7 +825,7 @@ namespace BraneRix.UI.Forms.Controls
             SetSignalSheet(sheet);
             if (usedSavedInfo)
             {
-                var stringValue = _workspace.Application.Settings.GetStringValue("BraneRix.SleepTypes", string.Empty);
+                var stringValue = _workspace.Application.Settings.GetStringValue("BraneRix.SleepStagesBarChart", string.Empty);
 
                 if (!string.IsNullOrEmpty(stringValue))
                 {
@@ -843,11 +852,6 @@ namespace BraneRix.UI.Forms.Controls
             if (!_initialized)
             {
                 _timeAxis = new BraneRix.UI.Core.TimeAxis();
-                InitializeAxisTime();
-                UpdateHScrollbar();
-                UpdateText();
-                _updateTimer = new Timer() { Enabled = false, Interval = 300 };
-                _updateTimer.Tick += new EventHandler(OnUpdateTimerTick);
                 if (this.MarkerGroup == null)
                 {
                     SetMarkerGroup(SelectDefaultGroup());
@@ -856,6 +860,11 @@ namespace BraneRix.UI.Forms.Controls
                 {
                     SetMarkerGroup(this.MarkerGroup);
                 }
+                InitializeAxisTime();
+                UpdateHScrollbar();
+                UpdateText();
+                _updateTimer = new Timer() { Enabled = false, Interval = 300 };
+                _updateTimer.Tick += new EventHandler(OnUpdateTimerTick);
 
                 _timeAxis.AxisSpanChanged += OnTimeAxisSpanChanged;
                 TriggerInvalidate();
@@ -883,6 +892,7 @@ namespace BraneRix.UI.Forms.Controls
                     _workspace.Recording.Scorings.Active.MarkerAdded -= ActiveMarkerAdded;
                     _workspace.Recording.Scorings.Active.MarkerModified -= ActiveMarkerModified;
                     _workspace.Recording.Scorings.Active.MarkerDeleted -= ActiveMarkerDeleted;
+                    _workspace.Analysis.AnalysisEnded -= OnAnalysisEnded;
                 }
 
                 _sheet = sheet;
