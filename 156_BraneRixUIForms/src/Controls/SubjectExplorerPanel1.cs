@@ -250,7 +250,7 @@ namespace BraneRix.UI.Forms.Controls
 			}
 			else
 			{
-				tableLayoutPanel1.Visible = false;
+				tableLayoutPanel1.Visible = (entry != null);
 			}
 		}
 		#endregion
