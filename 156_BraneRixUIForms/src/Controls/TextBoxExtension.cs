@@ -14,6 +14,8 @@ namespace BraneRix.UI.Forms.Controls
 
             if (p.Length == 0 || text.Width == 0) { return; }
 
+            if (TextRenderer.MeasureText(p, text.Font).Width <= maxLength) { return; }
+
             int i = p.Length;
 
             while (TextRenderer.MeasureText(p + "...", text.Font).Width > maxLength)
