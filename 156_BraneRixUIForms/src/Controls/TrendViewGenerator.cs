@@ -152,6 +152,7 @@ namespace BraneRix.UI.Forms.Controls
 
             graphics.ReleaseHdc(grHdc);
             graphics.Dispose();
+            ctl.Dispose();
             return (Image)img;
         }
 
