@@ -26,7 +26,7 @@ namespace BraneRix.UI.Forms.Controls
                         _workspace = null;
                         _parentForm = null;
                     }
-                    else
+                    if (value != null)
                     {
                         _workspace = value;
                         // Dialogs are owned by the main form; without an IAppService the parent
