@@ -115,7 +115,7 @@ namespace BraneRix.UI.Forms.Dialogs
             if (_eventClassComboBox.SelectedIndex >= 0)
             {
                 // Built only while a class is selected; otherwise the previous value is kept.
-                _eventType = ((ComboBoxEntry)_eventClassComboBox.SelectedItem).Name + "-" + _eventTypeTextBox.Text;
+                _eventType = ((ComboBoxEntry)_eventClassComboBox.SelectedItem).Name + "-" + _eventTypeTextBox.Text.Trim();
             }
         }
 
