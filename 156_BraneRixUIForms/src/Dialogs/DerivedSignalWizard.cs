@@ -108,7 +108,10 @@ namespace BraneRix.UI.Forms.Dialogs
                         }
                         _workspace.ActionManager.EndTransaction();
                         // Redraw sheet
-                        view.Redraw();
+                        if (view != null)
+                        {
+                            view.Redraw();
+                        }
                     }
                 }
 
