@@ -131,6 +131,7 @@ namespace BraneRix.UI.Forms.Dialogs
         {
             base.OnClosing(e);
             // Unsubscribes on every close path, so device events no longer reach a closed form.
+            if (this.Devices != null)
             this.Devices.ToList().ForEach(d =>
             {
                 d.StatusChanged -= OnDeviceStatusChanged;
