@@ -30,7 +30,6 @@ namespace BraneRix.UI.Forms.Dialogs
             // _cancelButton
             // 
             resources.ApplyResources(this._cancelButton, "_cancelButton");
-            this._cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this._cancelButton.Name = "_cancelButton";
             this._cancelButton.UseVisualStyleBackColor = true;
             this._cancelButton.Click += new System.EventHandler(this._cancelButton_Click);
@@ -65,6 +64,8 @@ namespace BraneRix.UI.Forms.Dialogs
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this._cancelButton;
+            // After CancelButton, which gives a button without a result Cancel: the dialog closes when the worker ends.
+            this._cancelButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.Controls.Add(this._progressLabel);
             this.Controls.Add(this._progressBar);
             this.Controls.Add(this._informationLabel);
