@@ -113,9 +113,9 @@ namespace BraneRix.UI.Forms.Dialogs
 
 		private void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// Runs whether Initialize returned or threw, since e.Error is not examined. OnClosing
+			// Reports OK only when Initialize returned without throwing; otherwise Cancel. OnClosing
 			// may still replace this result.
-			base.DialogResult = DialogResult.OK;
+			base.DialogResult = (e.Error == null) ? DialogResult.OK : DialogResult.Cancel;
 			base.Close();
 		}
 
