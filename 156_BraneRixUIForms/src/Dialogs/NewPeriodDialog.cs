@@ -93,7 +93,7 @@ namespace BraneRix.UI.Forms.Dialogs {
                 try {
                     string s = this._intervalSplitDurationTextBox.Text;
                     // Make sure its not a plain number as this will be interpreted as milliseconds
-                    if (s.Length > 1 && Char.IsDigit(s.ToLower()[s.Length-1])) {
+                    if (s.Length > 0 && Char.IsDigit(s.ToLower()[s.Length-1])) {
                         s += "h";
                     }
                     TimeSpan dur = TimeSpanUtils.TextToTimeSpan(s);
