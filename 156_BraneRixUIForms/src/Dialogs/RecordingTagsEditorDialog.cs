@@ -151,6 +151,10 @@ namespace BraneRix.UI.Forms.Dialogs
                 _errorProvider.SetError(_tagTextBox, Strings.NoSpacesAreAllowedInATag);
                 _addTagButton.Enabled = false;
             }
+            else if (Tags == null)
+            {
+                _addTagButton.Enabled = false;
+            }
             else if (Tags.Any(t => t.Equals(_tagTextBox.Text, StringComparison.CurrentCultureIgnoreCase)))
             {
                 _errorProvider.SetError(_tagTextBox, Strings.TagAlreadyExists);
@@ -219,9 +223,19 @@ namespace BraneRix.UI.Forms.Dialogs
 
         private async void _okButton_Clicked(object sender, EventArgs e)
         {
+            _okButton.Enabled = false;
+            try
+            {
+                await SaveRecordingTags();
+            }
+            catch (Exception ex)
+            {
+                _okButton.Enabled = true;
+                MessageBox.Show(this, ex.Message);
+                return;
+            }
             DialogResult = DialogResult.OK;
             Close();
-            await SaveRecordingTags();
         }
 
         private void OnDialogClosing(object sender, CancelEventArgs e)
