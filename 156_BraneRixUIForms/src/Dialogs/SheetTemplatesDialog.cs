@@ -53,6 +53,8 @@ namespace BraneRix.UI.Forms.Dialogs
             AddPage(_overviewTemplatesPages);
             AddPage(_gridTemplatesPage);
 
+            base.OnLoad(e);
+
             // Tab 0 is the signal templates page because it was added first.
             SetActiveTab(0);
         }
