@@ -89,6 +89,11 @@ namespace BraneRix.UI.Forms
                 // The shell parent is taken as a Folder2 so that its own FolderItem can become the
                 // new current item.
                 Shell32.Folder2 parent = folderItem.Parent as Shell32.Folder2;
+                if (parent == null)
+                {
+                    Cursor.Current = Cursors.Default;
+                    return;
+                }
                 Shell32.FolderItem parentItem = parent.Self;
                 _parentListViewItem = new FolderListViewItem(parentItem);
                 string path = parentItem.Name;
