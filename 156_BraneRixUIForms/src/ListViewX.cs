@@ -145,6 +145,12 @@ namespace BraneRix.UI.Forms
             base.OnDrawItem(e);
         }
 
+        protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+        {
+            e.DrawDefault = true;
+            base.OnDrawSubItem(e);
+        }
+
 
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
