@@ -255,7 +255,7 @@ namespace BraneRix.UI.Forms
                     {
                         this.selectedEntry = value;
 
-                        if (this.selectedEntry != null)
+                        if (this.selectedEntry != null && this.selectedEntry.RecordingDate != null)
                         {
                             DateTime entryDate = new DateTime(this.selectedEntry.RecordingDate.Value.Year,
                         this.selectedEntry.RecordingDate.Value.Month, 1);
@@ -361,6 +361,9 @@ namespace BraneRix.UI.Forms
         {
             // Relies on calendar.Entries being in time order. Array.IndexOf matches the same
             // instance, not an equal entry.
+            if (calendar.Entries == null)
+                return;
+
             int entryIndex = Array.IndexOf<RecordingEntry>(calendar.Entries, SelectedEntry);
 
             // With no selection, this picks the first dated entry on or after the first day of the
@@ -395,6 +398,9 @@ namespace BraneRix.UI.Forms
         /// </summary>
         public void SelectPrevious()
         {
+            if (calendar.Entries == null)
+                return;
+
             int entryIndex = Array.IndexOf<RecordingEntry>(calendar.Entries, SelectedEntry);
 
             // With no selection, this picks the last dated entry on or before the first day of the
@@ -1086,6 +1092,8 @@ namespace BraneRix.UI.Forms
             if (this.displayedMonth.Month == newMonth && this.displayedMonth.Year == newYear)
             { 
                 this.month.MonthStart = newDate; 
+                this.month.LayoutDays();
+                this.Invalidate();
             }
             else
             {
