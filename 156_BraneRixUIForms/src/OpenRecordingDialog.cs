@@ -170,7 +170,7 @@ namespace BraneRix.UI.Forms
                 return;
             }
 
-            if(!e.Cancelled)
+            if(!e.Cancelled && e.Error == null)
             {
                 List<ListViewItem> items = (List<ListViewItem>) e.Result;
                 InitializeListView(items, _fileSystemListView.CurrentPath);
@@ -294,6 +294,7 @@ namespace BraneRix.UI.Forms
         /// </summary>
         private void OnLoadRecordingFromLibrary(object sender, LoadRecordingArgs e)
         {
+            _result = null;
             if (_workspace != null)
             {
                 IScanResult[] results = _workspace.Application.Scan(_libraryControl.ActiveEntry.Path);
@@ -310,7 +311,7 @@ namespace BraneRix.UI.Forms
                 }
             }
 
-            // If no scan result matches, _result keeps its previous value.
+            // If no scan result matches, _result stays null.
             if (_result != null)
             {
                 // DialogResult is set before Close so that FormClosing stores _lastPath.
