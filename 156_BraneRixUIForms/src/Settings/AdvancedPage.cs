@@ -208,6 +208,8 @@ namespace BraneRix.UI.Forms.Settings
         /// </summary>
         private void _restoreLocalSettings_Click(object sender, EventArgs e)
         {
+            if (_workspace == null)
+                return;
             _workspace.Sheets.Close(_workspace.ActiveSheet);
             var plugin = ((IPlugins)_workspace.Application.Plugins).Find("BraneRix.AllSettingsSheet");
             if (plugin != null && plugin is ISheetPlugin)
