@@ -298,11 +298,14 @@ namespace BraneRix.UI.Forms.Settings
 
             DataGridViewCell cell = row.Cells[e.ColumnIndex];
 
-            // Edits to columns other than Locked are cancelled and go through a dialog instead.
-            // The cast needs Locked to hold a bool.
-            if (cell.OwningColumn.Name != "Locked" && !(bool)row.Cells["Locked"].Value)
+            // Edits to columns other than Locked are cancelled; unlocked rows go through a dialog
+            // instead. The cast needs Locked to hold a bool.
+            if (cell.OwningColumn.Name != "Locked")
             {
-                ShowEditorForRow();
+                if (!(bool)row.Cells["Locked"].Value)
+                {
+                    ShowEditorForRow();
+                }
 
                 e.Cancel = true;
             }
