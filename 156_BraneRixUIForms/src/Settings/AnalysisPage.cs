@@ -26,7 +26,7 @@ namespace BraneRix.UI.Forms.Settings
             _applicationSettingsProperties = applicationSettingsProperties;
             _workspace = workspace;
 
-            _filterPreferenceManager = _workspace.Application.FilterPreferenceManager;
+            _filterPreferenceManager = _workspace?.Application.FilterPreferenceManager;
         }
 
         public override string Heading
@@ -69,7 +69,7 @@ namespace BraneRix.UI.Forms.Settings
         /// </summary>
         public override void OnCancel()
         {
-            _filterPreferenceManager.Reset();
+            _filterPreferenceManager?.Reset();
         }
 
         public override System.Threading.Tasks.Task OnApply()
