@@ -153,6 +153,9 @@ namespace BraneRix.UI.Forms.Settings
             // A default is selected before the stored species is assigned.
             comboBoxSpecies.SelectedIndex = 0;
 
+            if (this.context == null)
+                return;
+
             ISubjectInfo info = this.context.SubjectInfo;
 
             textBoxSubjectDepth.Text = info.FirstName;
