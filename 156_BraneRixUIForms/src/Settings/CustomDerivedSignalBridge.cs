@@ -32,7 +32,7 @@ namespace BraneRix.UI.Forms.Settings
 
                 CreateCustomDerivedSignals();
 
-                if (oldPlugin != null && signals.Count > 0 && signals[0] is IDerivedSignal)
+                if (oldPlugin != null && signals.Count > 0 && signals[0] is ICustomDerivedSignal)
                 {
                     _oldPluginStates[oldPlugin.ID] = ((ICustomDerivedSignal)signals[0]).Properties;
                 }
