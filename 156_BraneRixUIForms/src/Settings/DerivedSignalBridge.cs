@@ -37,7 +37,7 @@ namespace BraneRix.UI.Forms.Settings
             {
 				// The old list and plugin are captured first because CreateDerivedSignals clears
 				// the list that holds the properties to keep.
-				var ss = _derivedSignals;
+				var ss = new List<ISignal>(_derivedSignals);
                 var op = _plugin;
                 _plugin = value;
                 // May throw after _plugin has changed, leaving the new plugin set and no state
