@@ -142,7 +142,8 @@ namespace BraneRix.UI.Forms.Settings
 						{
 							// Clears the store before rethrowing, so the input added above is not
 							// left attached to a signal that failed.
-							derivedStore.Clear();
+							if (derivedStore != null)
+								derivedStore.Clear();
 							throw new SettingsException(ex.Message, this, ex);
 
 						}
