@@ -475,6 +475,9 @@ namespace BraneRix.UI.Forms.Settings
 
 		private void listTypes_KeyDown(object sender, KeyEventArgs e)
 		{
+			if (!System.Threading.Thread.CurrentPrincipal.IsInRole("Administrator"))
+				return;
+
 			if (e.Control)
 			{
 				switch (e.KeyCode)
