@@ -283,15 +283,23 @@ using System.Windows.Forms;
             // signal-type combo. SetMarkerTypeProperties uses the same mapping.
             groupCombo.Enabled = (info.Location == ComponentModel.MarkerLocation.SignalType);
             locationTypeCombo.Enabled = (info.Location == ComponentModel.MarkerLocation.Group);
-            // The combo text is changed only when a value exists, so a null location keeps
-            // whatever the previously selected node left in the combo.
+            // A null location clears the combo, so nothing from the previously selected node
+            // remains in it.
             if (info.LocationType != null)
             {
                 locationTypeCombo.Text = info.LocationType.FullType;
             }
+            else
+            {
+                locationTypeCombo.Text = string.Empty;
+            }
             if (info.LocationGroup != null)
             {
                 groupCombo.Text = info.LocationGroup.Name;
+            }
+            else
+            {
+                groupCombo.SelectedIndex = -1;
             }
         }
 
@@ -731,8 +739,8 @@ using System.Windows.Forms;
         }
 
         /// <summary>
-        /// The shortcut is taken on KeyUp using the full KeyData, modifiers included. However,
-        /// IsShortcutUsed is checked with the bare KeyCode only.
+        /// The shortcut is taken on KeyUp using the full KeyData, modifiers included, and
+        /// IsShortcutUsed is checked with that same KeyData.
         /// </summary>
         private void shortcutTB_KeyUp(object sender, KeyEventArgs e)
         {
@@ -745,7 +753,7 @@ using System.Windows.Forms;
 
             if (this.IsKeyDown(e.KeyCode))
             {
-                if (this.IsShortcutUsed(e.KeyCode))
+                if (this.IsShortcutUsed(e.KeyData))
                 {
                     shortcutError.SetError(shortcutTB, Strings.KeyCombinationAlreadyUsedMsg);
                     // The conflict error is cleared by clearTimer after its 3000 ms interval.
