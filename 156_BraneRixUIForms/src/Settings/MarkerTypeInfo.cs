@@ -110,7 +110,10 @@ namespace BraneRix.UI.Forms.Settings {
             } else {
                 if (baseType == null) {
                     baseType = cls.AddType(currentClassification);
+                } else if (baseClassification != currentClassification) {
+                    baseType.Classification = currentClassification;
                 }
+                baseClassification = currentClassification;
 
                 // Runs for both new and existing types, so location and properties are always
                 // pushed even when unchanged.
