@@ -213,7 +213,8 @@ namespace BraneRix.UI.Forms.Settings
     private void _searchTextBox_TextChanged(object sender, EventArgs e)
     {
       _filter = _searchTextBox.Text.ToLower();
-      PopulatePugins();
+      if (_workspace != null)
+        PopulatePugins();
     }
 
     /// <summary>
