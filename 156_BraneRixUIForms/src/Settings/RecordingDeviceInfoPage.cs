@@ -84,13 +84,16 @@ namespace BraneRix.UI.Forms.Settings
 
             // If number of devices in the multi-tuner and number of other devices is the same, 
             // check if the other devices are really different.
-            bool onlyOneDevice =  _workspace.Recording.Info.Devices.Count() == info.DeviceInfo.OtherDevices.Length;
-            foreach (var device in info.Devices)
+            bool onlyOneDevice =  info.Devices != null && info.Devices.Count() == info.DeviceInfo.OtherDevices.Length;
+            if (onlyOneDevice)
             {
-                if (info.DeviceInfo.OtherDevices.All(x => (x.DeviceID != device.Id)))
+                foreach (var device in info.Devices)
                 {
-                    onlyOneDevice = false;
-                    break;
+                    if (info.DeviceInfo.OtherDevices.All(x => (x.DeviceID != device.Id)))
+                    {
+                        onlyOneDevice = false;
+                        break;
+                    }
                 }
             }
 
