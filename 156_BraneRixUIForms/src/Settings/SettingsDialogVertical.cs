@@ -77,9 +77,9 @@ namespace BraneRix.UI.Forms.Settings
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (_itemsToolStrip.Items.Count > 0)
+            if (_itemsToolStrip.Items.Count > 0 && _activeControl == null)
             {
-                ((ToolStripButton)_itemsToolStrip.Items[0]).Checked = true;
+                SelectItem(_itemsToolStrip.Items[0]);
             }
 
             UpdateButtons();
@@ -89,6 +89,12 @@ namespace BraneRix.UI.Forms.Settings
         public void RemovePage(SettingsPage control)
         {
             control.SizeChanged -= control_SizeChanged;
+            IValidatingControl validatingControl = control as IValidatingControl;
+            if (validatingControl != null)
+            {
+                validatingControl.ValidateStatusChanged -= OnValidateStatusChanged;
+                _validatingControls.Remove(validatingControl);
+            }
             _controlContainerPanel.Controls.Remove(control);
 
             foreach (ToolStripItem item in _itemsToolStrip.Items)
@@ -99,6 +105,7 @@ namespace BraneRix.UI.Forms.Settings
                     break;
                 }
             }
+            UpdateButtons();
         }
 
         public void AddPage(SettingsPage controlPage)
