@@ -169,7 +169,11 @@ namespace BraneRix.UI.Forms.Settings
         public static void GetControlValue(this SettingsProperties properties, string key, Keys defaultValue, TextBox textBox)
         {
             long value = (int)defaultValue;
-            long.TryParse(textBox.Text, out value);
+            if (!long.TryParse(textBox.Text, out value))
+            {
+                var stored = properties.GetLongValue(key, (long)defaultValue);
+                value = textBox.Text == AppUtilities.ParseKeyData((Keys)stored) ? stored : (long)defaultValue;
+            }
             properties.SetValue(key, value);
         }
 
