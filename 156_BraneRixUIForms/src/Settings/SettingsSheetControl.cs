@@ -62,7 +62,10 @@ namespace BraneRix.UI.Forms.Settings
 
             if (_itemsToolStrip.Items.Count > 0)
             {
-                ((ToolStripButton)_itemsToolStrip.Items[0]).Checked = true;
+                if (_activeControl == null)
+                {
+                    SelectItem(_itemsToolStrip.Items[0]);
+                }
             }
             UpdateButtons();
         }
