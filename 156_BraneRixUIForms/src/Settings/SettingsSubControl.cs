@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvitor.SystemUI;
@@ -37,7 +38,8 @@ namespace BraneRix.UI.Forms.Settings
         /// </summary>
         public override Task OnApply()
         {
-            base.OnApply();
+            // Not async, so an exception a page throws still reaches the host's catch at once.
+            var applies = new List<Task> { base.OnApply() };
 
             // Pages whose IsInitialized is false are skipped when applying.
             foreach (ToolStripItem button in _aliasingToolStrip.Items)
@@ -46,11 +48,11 @@ namespace BraneRix.UI.Forms.Settings
                 if (settingsPage != null
                     && settingsPage.IsInitialized)
                 {
-                    settingsPage.OnApply();
+                    applies.Add(settingsPage.OnApply());
                 }
             }
 
-            return Task.CompletedTask;
+            return Task.WhenAll(applies);
         }
 
         private void SettingsSubControl_Load(object sender, EventArgs e)
