@@ -168,14 +168,7 @@ namespace BraneRix.UI.Forms.Settings
 		protected override Task InitializeSettings()
 		{
 			ISubjectInfo subjectInfo = _subjectInfo;
-			if (string.IsNullOrEmpty(_firstNameTextBox.Text))
-			{
-				_firstNameTextBox.Text = subjectInfo.FirstName;
-			}
-			else
-			{
-				_firstNameTextBox.Text = subjectInfo.FirstName + " " + subjectInfo.MiddleName;
-			}
+			_firstNameTextBox.Text = subjectInfo.FirstName;
             _lastNameTextBox.Text = subjectInfo.LastName;
             _idTextBox.Text = subjectInfo.ID;
             // The ID stays locked in cloud mode, or when the subject marks its ID read-only and
