@@ -89,8 +89,8 @@ namespace BraneRix.UI.Forms.Settings
                 {
                     // A signal starting at 10:00:00 with a pending offset of 5 s counts as
                     // starting at 10:00:05.
-                    DateTime start = entry.Signal.StartTime + entry.Offset;
-                    DateTime stop = entry.Signal.StopTime + entry.Offset;
+                    DateTime start = entry.Signal.StartTime - entry.Signal.TimeOffset + entry.Offset;
+                    DateTime stop = entry.Signal.StopTime - entry.Signal.TimeOffset + entry.Offset;
                     min = start < min ? start : min;
                     max = stop > max ? stop : max;
                 }
