@@ -146,10 +146,14 @@ namespace BraneRix.UI.Forms
             if (_useCache)
             {
                 Image img;
-                // The cache key is the digit and the faded flag only.
-                if (!_imageCache.TryGetValue(num.ToString() + faded.ToString(), out img))
+                // The cache key is the digit, the faded flag, the point size and the brush.
+                string key = num.ToString() + faded.ToString() + "_" + sizeInPoints.ToString() + "_" +
+                    (brush is SolidBrush ? ((SolidBrush)brush).Color.ToArgb() : brush.GetHashCode()).ToString();
+                if (!_imageCache.TryGetValue(key, out img))
                 {
-                    img = new Bitmap(20, 20, PixelFormat.Format32bppPArgb);
+                    img = new Bitmap(Math.Max(20, (int)Math.Ceiling(42 * _dpix * sizeInPoints / 72 / 72)),
+                                     Math.Max(20, (int)Math.Ceiling(71 * _dpiy * sizeInPoints / 72 / 72)),
+                                     PixelFormat.Format32bppPArgb);
                     Graphics gfx = System.Drawing.Graphics.FromImage(img);
                     gfx.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
@@ -160,7 +164,7 @@ namespace BraneRix.UI.Forms
                     }
 
                     gfx.Dispose();
-                    _imageCache[num.ToString() + faded.ToString()] = img;
+                    _imageCache[key] = img;
                 }
 
                 _canvas.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
