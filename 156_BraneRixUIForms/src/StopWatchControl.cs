@@ -18,7 +18,7 @@ namespace BraneRix.UI.Forms
 		private DateTime _time;
 		private Image _background;
 		private SevenSegmentDisplay _timerPaint;
-		private int _fontHeight = 14;
+		private int _fontHeight = 10;
 		private bool _hasAmPmWidth = true;
 		private bool _first = true;
 
@@ -84,7 +84,6 @@ namespace BraneRix.UI.Forms
 					_fontHeight = 7;
 				}
 			}
-			_fontHeight = 10;
 			var rect = ClientRectangle;
 			rect.Inflate(-1, -1);
 			rect.Width -= 5;
@@ -101,7 +100,7 @@ namespace BraneRix.UI.Forms
 			}
 
 			var time = _time.ToString(timeFormat);
-			time += "." + ((_time.Millisecond * 1000).ToString(""));
+			time += "." + ((_time.Millisecond / 100).ToString(""));
 			// The panel, faint digit shadows, highlight and border are drawn once into a
 			// premultiplied bitmap. Later paints reuse it until the size changes.
 			if (_background == null)
