@@ -171,7 +171,7 @@ namespace BraneRix.UI.Forms
 		{
 			// Counterpart of MoveTaskUp: lowering the index raises the displayed number.
 			int index = Parent.Controls.IndexOf(this);
-            Parent.Controls.SetChildIndex(this, index - 1);
+            Parent.Controls.SetChildIndex(this, Math.Max(index - 1, 0));
 			((TaskListBox)Parent).RaiseTaskMovesDown(this);
 		}
 
@@ -533,6 +533,13 @@ namespace BraneRix.UI.Forms
 							{
 								hit = HitState.PropertiesBox;
 							}
+						}
+					}
+					else if (_hasInfo)
+					{
+						if (InfoButtonBounds.Contains(position))
+						{
+							hit = HitState.PropertiesBox;
 						}
 					}
 				}
