@@ -289,7 +289,7 @@ namespace BraneRix.UI.Forms
                 // saved.
                 while (_txtBox.SelectedText.Length > 0 && char.IsWhiteSpace(_txtBox.SelectedText[0]))
                 {
-                    _txtBox.SelectionStart += 1;
+                    _txtBox.Select(_txtBox.SelectionStart + 1, _txtBox.SelectionLength - 1);
                 }
                 while (_txtBox.SelectedText.Length > 0 && char.IsWhiteSpace(_txtBox.SelectedText[_txtBox.SelectedText.Length - 1]))
                 {
@@ -355,18 +355,18 @@ namespace BraneRix.UI.Forms
                 // swapped out stops updating this panel.
                 if (_workspace != null)
                 {
-                    _workspace.Recording.Info.InfoChanged -= new EventHandler(OnRecordingInfoChanged);
+                    if (_workspace.Recording != null)
+                        _workspace.Recording.Info.InfoChanged -= new EventHandler(OnRecordingInfoChanged);
                     _workspace.ActiveSheetChanged -= new EventHandler<SheetChangedArgs>(OnWorkspaceActiveSheetChanged);
                     _workspace.LoadingFinished -= new EventHandler<RecordingArgs>(OnWorkspaceLoadingFinished);
                 }
 
                 _workspace = workspace;
 
-                // Handlers are attached only to a workspace that has already loaded. Because the
-                // outer check requires IsLoaded, the inner !IsLoaded branch is never taken.
-                if (_workspace != null && _workspace.IsLoaded)
+                // Handlers are attached to any workspace. A workspace that is still loading has no
+                // recording yet; its notes are hooked and loaded when LoadingFinished is raised.
+                if (_workspace != null)
                 {
-                    _workspace.Recording.Info.InfoChanged += new EventHandler(OnRecordingInfoChanged);
                     _workspace.ActiveSheetChanged += new EventHandler<SheetChangedArgs>(OnWorkspaceActiveSheetChanged);
 
                     if (!_workspace.IsLoaded)
@@ -375,6 +375,7 @@ namespace BraneRix.UI.Forms
                     }
                     else
                     {
+                        _workspace.Recording.Info.InfoChanged += new EventHandler(OnRecordingInfoChanged);
                         UpdateNotes();
                     }
                 }
@@ -909,6 +910,7 @@ namespace BraneRix.UI.Forms
         {
             // This is a one-shot handler, so it detaches itself before loading the notes.
             _workspace.LoadingFinished -= new EventHandler<RecordingArgs>(OnWorkspaceLoadingFinished);
+            _workspace.Recording.Info.InfoChanged += new EventHandler(OnRecordingInfoChanged);
             UpdateNotes();
         }
 
