@@ -1154,7 +1154,7 @@ namespace BraneRix.UI.Forms
 
             if (value + PageRange > 1)
             {
-                value = 1;
+                value = 1 - PageRange;
             }
 
             // Negative values from dragging left of the slider pin the window start to Min.
