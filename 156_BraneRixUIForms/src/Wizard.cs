@@ -270,6 +270,7 @@ namespace BraneRix.UI.Forms
 			{
 				ActivateFirstPage();
 			}
+			base.OnLoad(e);
 		}
 
 		private void ActivateFirstPage()
