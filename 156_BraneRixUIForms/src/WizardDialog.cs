@@ -419,7 +419,7 @@ namespace BraneRix.UI.Forms
             // _finishButton
             // 
             resources.ApplyResources(this._finishButton, "_finishButton");
-            this._finishButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this._finishButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this._finishButton.Name = "_finishButton";
             this._finishButton.UseVisualStyleBackColor = true;
             this._finishButton.Click += new System.EventHandler(this._finishButton_Click);
@@ -427,7 +427,7 @@ namespace BraneRix.UI.Forms
             // _finishButton2
             // 
             resources.ApplyResources(this._finishButton2, "_finishButton2");
-            this._finishButton2.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this._finishButton2.DialogResult = System.Windows.Forms.DialogResult.None;
             this._finishButton2.Name = "_finishButton2";
             this._finishButton2.UseVisualStyleBackColor = true;
             this._finishButton2.Click += new System.EventHandler(this._finishButton2_Click);
