@@ -101,10 +101,8 @@ namespace BraneRix.Devices.DLinkIPCameraDevice
 
                         if (DeviceAdded != null)
                         {
-                            // The arguments are in a different order from the parameter names, so
-                            // the firmware string lands in "model" and the app version in
-                            // "firmwareVersion"; the parameters are used as they stand.
-                            IDevice device = CreateCameraFromName(model, senderAddress, serial, producer, appVersion, firmwareVersion);
+                            // The arguments follow the parameter order of CreateCameraFromName.
+                            IDevice device = CreateCameraFromName(model, senderAddress, serial, firmwareVersion, model, producer);
                             if (device != null)
                                 DeviceAdded(this, new DeviceInformationEventArgs(((VideoDevice)device).ToDeviceInformation()));
                         }
