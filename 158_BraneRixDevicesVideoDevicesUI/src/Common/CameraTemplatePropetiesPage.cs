@@ -31,12 +31,12 @@ namespace BraneRix.Devices.VideoDevicesUI.Common
         }
 
         /// <summary>
-        /// Next is allowed for a non-empty name the callback accepts, and always allowed when the
-        /// name box is read-only, whatever it holds.
+        /// Next is allowed for a non-empty name the callback accepts or that is the template's current
+        /// name, and always allowed when the name box is read-only, whatever it holds.
         /// </summary>
         public override bool IsValid
         {
-            get { return (NameIsValid() && !string.IsNullOrEmpty(_nameTextBox.Text)) || _nameTextBox.ReadOnly; }
+            get { return ((NameIsValid() || string.Equals(_nameTextBox.Text, _context.Template.Name)) && !string.IsNullOrEmpty(_nameTextBox.Text)) || _nameTextBox.ReadOnly; }
         }
 
         //
@@ -104,14 +104,13 @@ namespace BraneRix.Devices.VideoDevicesUI.Common
 
         private void _nameTextBox_TextChanged(object sender, EventArgs e)
         {
-            // An empty name shows no error here, though IsValid still rejects it. A name equal to
-            // the template's current name, ignoring case in the current culture ("Front" and
-            // "front"), is not flagged even if the callback rejects it.
+            // An empty name shows no error here, though IsValid still rejects it. The template's
+            // current name is not flagged even if the callback rejects it; IsValid accepts it too.
             if (string.IsNullOrEmpty(_nameTextBox.Text))
             {
                 _errorProvider.Clear();
             }
-            else if (NameIsValid() || string.Compare(_nameTextBox.Text, _context.Template.Name, StringComparison.CurrentCultureIgnoreCase) == 0)
+            else if (NameIsValid() || string.Equals(_nameTextBox.Text, _context.Template.Name))
             {
                 _errorProvider.Clear();
             }
