@@ -211,6 +211,14 @@ namespace BraneRix.VideoPlayer
 					catch (Exception ex)
 					{
 						Logger.Error("Error starting video", ex);
+
+						_recording.PreviewModeChanged -= RecordingPreviewModeChanged;
+						StopProgress();
+
+						lock (this._recordingStateLock)
+						{
+							this._recordingState = oldState;
+						}
 					}
 				});
 		}
