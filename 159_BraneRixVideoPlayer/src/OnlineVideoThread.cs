@@ -39,14 +39,14 @@ namespace BraneRix.VideoPlayer
                 // The renderer's recording must be set here, because the file name on the next
                 // line is taken from _videoRenderer.Recording.
                 _videoRenderer.InitializeVideoRecording(_channel);
+                VideoGrabber.RecordingFileName = DEBUG.VideoUtilities.GetVideoFileName(_videoRenderer.Recording.Location.Directory, _channel);
             }
-            VideoGrabber.RecordingFileName = DEBUG.VideoUtilities.GetVideoFileName(_videoRenderer.Recording.Location.Directory, _channel);
             VideoGrabber.HoldRecording = true;    //Wait until ResumeRecording is called
             VideoGrabber.RecordingCanPause = true;
             VideoGrabber.OnRecordingReadyToStart += VideoGrabber_OnRecordingReadyToStart;
             if (!VideoGrabber.StartRecording())
             {
-                _videoRenderer.SetError(-1, "Failed to start video.");
+                _videoRenderer?.SetError(-1, "Failed to start video.");
             }
         }
 
@@ -57,7 +57,8 @@ namespace BraneRix.VideoPlayer
         private void VideoGrabber_OnRecordingReadyToStart(object sender, EventArgs e)
         {
             VideoGrabber.ResumeRecording();
-            _videoRenderer.IsInitialized = true;
+            if (_videoRenderer != null)
+                _videoRenderer.IsInitialized = true;
         }
     }
 }
