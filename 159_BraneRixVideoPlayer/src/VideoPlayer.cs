@@ -126,6 +126,13 @@ namespace BraneRix.VideoPlayer
 				{
 					VideoSegment oldSegment = _active;
 					_active = value;
+					if (oldSegment != null)
+					{
+						// The old segment is closed and detached before the new one opens on the
+						// same player.
+						oldSegment.Close();
+						oldSegment.OwnerControl = null;
+					}
 					if (_active != null)
 					{
 						_owner.IsRendering = true;
@@ -135,11 +142,6 @@ namespace BraneRix.VideoPlayer
 					else
 					{
 						_owner.IsRendering = false;
-					}
-					if (oldSegment != null)
-					{
-						// The old segment is detached but never closed or stopped here.
-						oldSegment.OwnerControl = null;
 					}
 					// Playback resumes on the new segment when the player was playing before the
 					// switch.
