@@ -173,6 +173,8 @@ namespace BraneRix.VideoPlayer
             var view = new VideoPlayerView2();
             // The clone shares the same VideoControl, consistent with SingleInstance.
             view._videoControl = this._videoControl;
+            if (view._videoControl != null)
+                view._videoControl.Disposed += view._videoControl_Disposed;
             if (StartFloating)
             {
                 view.EnableStartFloating();
