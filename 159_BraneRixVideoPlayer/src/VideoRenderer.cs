@@ -122,6 +122,11 @@ namespace BraneRix.VideoPlayer
                 {
                     if (dialog.CurrentSegmentOnly)
                     {
+                        if (_activeSegment == null)
+                        {
+                            MessageBox.Show(VideoGrabber, CommonStrings.Strings.NoSegmentSelected);
+                            return;
+                        }
                         ((MediaPart)this._activeSegment).UpdateStartTime(dialog.StartTime);
                     }
                     else
