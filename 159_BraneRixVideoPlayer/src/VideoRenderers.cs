@@ -20,14 +20,20 @@ namespace BraneRix.VideoPlayer
             // The new pane gets the current count, so the first pane gets 0.
             var newVideoRenderer = new PlaybackVideoRenderer(_videoRenderers.Count);
             _videoRenderers.Add(newVideoRenderer as IVideoRenderer);
+            // The pane has no grabber yet, so it is made active by a later Add or by a click.
+            newVideoRenderer.OnVideoMouseDown += renderer_OnMouseDown;
             return newVideoRenderer;
         }
 
         public void Add(IVideoRenderer renderer)
         {
-            // Duplicates are ignored, so a pane is never subscribed twice.
+            // Duplicates are not subscribed twice; one listed by CreateNew becomes active if none is.
             if (_videoRenderers.Contains(renderer))
             {
+                if (_activeRenderer == null)
+                {
+                    SetActiveRenderer(renderer);
+                }
                 return;
             }
             _videoRenderers.Add(renderer);
