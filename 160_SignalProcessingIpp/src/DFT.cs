@@ -53,8 +53,9 @@ namespace SignalProcessingIpp {
             var specStruct = ippsMalloc_64f(specSize);
 
             buffer = new byte[bufferSize];
+            var initBuffer = new byte[initSize];
 
-            ippsDFTInit_C_64f(length, flag, hint, specStruct, buffer).ErrorGuard();
+            ippsDFTInit_C_64f(length, flag, hint, specStruct, initBuffer).ErrorGuard();
 
             spec = new IppsDFTSpec_C_64f {
                 Pointer = specStruct
