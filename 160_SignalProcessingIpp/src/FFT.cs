@@ -57,6 +57,10 @@ namespace SignalProcessingIpp {
                     out var workBufSize)
                 .ErrorGuard();
 
+            if (realInput.Length < (1L << order)) {
+                throw new ArgumentException("Input must hold at least 2^order values.", nameof(realInput));
+            }
+
             var fftSpec = ippsMalloc_8u(fftSize);
             var initBuffPtr = ippsMalloc_8u(initBufSize);
 
