@@ -28,13 +28,14 @@ namespace SignalProcessingIpp {
         internal Memory<byte> Buffer => _bufferOwner.Memory;
 
         /// <summary>
-        /// Dispose does not clear SpecPointer, so a second call frees the same pointer again.
+        /// Dispose clears SpecPointer, so a second call does not free the same pointer again.
         /// </summary>
         public void Dispose() {
             _bufferOwner.Dispose();
 
             if (SpecPointer != IntPtr.Zero) {
                 Marshal.FreeHGlobal(SpecPointer);
+                SpecPointer = IntPtr.Zero;
             }
         }
     }
