@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using static SignalProcessingIpp.IppErrorHandling;
 
@@ -57,6 +58,7 @@ namespace SignalProcessingIpp {
         public static double[] Add(double[] source1, double[] source2) {
             source1.NullGuard();
             source2.NullGuard();
+            if (source2.Length < source1.Length) throw new ArgumentException("source2 must be at least as long as source1.", nameof(source2));
 
             // The length of source1 is used throughout, so source2 must be at least as long.
             var destination = new double[source1.Length];
@@ -79,6 +81,7 @@ namespace SignalProcessingIpp {
         public static double[] Subtract(double[] source1, double[] source2) {
             source1.NullGuard();
             source2.NullGuard();
+            if (source2.Length < source1.Length) throw new ArgumentException("source2 must be at least as long as source1.", nameof(source2));
 
             var destination = new double[source1.Length];
 
@@ -101,6 +104,7 @@ namespace SignalProcessingIpp {
         public static double[] Multiply(double[] source1, double[] source2) {
             source1.NullGuard();
             source2.NullGuard();
+            if (source2.Length < source1.Length) throw new ArgumentException("source2 must be at least as long as source1.", nameof(source2));
 
             var destination = new double[source1.Length];
 
@@ -122,6 +126,7 @@ namespace SignalProcessingIpp {
         public static double[] Divide(double[] source1, double[] source2) {
             source1.NullGuard();
             source2.NullGuard();
+            if (source2.Length < source1.Length) throw new ArgumentException("source2 must be at least as long as source1.", nameof(source2));
 
             var destination = new double[source1.Length];
 
