@@ -57,9 +57,9 @@ public class Statistics
         // if the native call leaves them untouched.
         double pMin = 0, pMax = 0;
         int pMinIndex = 0, pMaxIndex = 0;
-        // Unlike the other wrappers, sourceLength is passed through as given and the returned
-        // status is discarded.
-        ippsMinMaxIndx_64f(source, sourceLength, ref pMin, ref pMinIndex, ref pMax, ref pMaxIndex);
+        // Unlike the other wrappers, sourceLength is passed through as given; the returned
+        // status goes through ErrorGuard.
+        IppErrorHandling.ErrorGuard(ippsMinMaxIndx_64f(source, sourceLength, ref pMin, ref pMinIndex, ref pMax, ref pMaxIndex));
         return (pMin, pMinIndex, pMax, pMaxIndex);
     }
 
@@ -87,9 +87,11 @@ public class Statistics
 
     public static double DotProduct(in Span<double> source1, in Span<double> source2)
     {
-        // Only source1.Length is passed as the element count, and the returned status is
-        // discarded.
-        ippsDotProd_64f(source1.GetPinnableReference(), source2.GetPinnableReference(), source1.Length, out var dotProduct);
+        // Only source1.Length is passed as the element count, so source2 must be at least that
+        // long; the returned status goes through ErrorGuard.
+        if (source2.Length < source1.Length)
+            throw new ArgumentException("source2 is shorter than source1.", nameof(source2));
+        IppErrorHandling.ErrorGuard(ippsDotProd_64f(source1.GetPinnableReference(), source2.GetPinnableReference(), source1.Length, out var dotProduct));
         return dotProduct;
     }
 }
