@@ -331,12 +331,12 @@ namespace Lorvitor.SystemUtilities.Extensions {
                 return false; //either one does not exist
             }
 
-            // Uri needs absolute paths, and a relative one throws. IsBaseOf is true when both
-            // paths are equal, and it also depends on a trailing separator on directoryPath.
-            var dUri = new Uri(directoryPath);
-            var possibleSubDUri = new Uri(possibleSubDirectoryPath);
+            // Uri needs absolute paths, and a relative one throws. Both paths get one trailing
+            // separator so IsBaseOf keeps the last segment, and equal paths are excluded.
+            var dUri = new Uri(directoryPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar);
+            var possibleSubDUri = new Uri(possibleSubDirectoryPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar);
 
-            return dUri.IsBaseOf(possibleSubDUri);
+            return dUri.IsBaseOf(possibleSubDUri) && !dUri.Equals(possibleSubDUri);
         }
 
         /// <summary>
