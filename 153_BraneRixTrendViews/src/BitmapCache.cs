@@ -283,8 +283,8 @@ namespace BraneRix.TrendViews
                     {
                         double[] yVector = session.ReadSamples(startIndex + y, 1, ReadOptions.None);
 
-                        // Vectors whose length does not match the band count are skipped by one
-                        // stride.
+                        // Vectors whose length does not match the band count are skipped by two
+                        // strides.
                         if (descriptions.Length == yVector.Length)
                         {
                             double sum = yVector.Sum();
@@ -318,7 +318,7 @@ namespace BraneRix.TrendViews
                         }
                         else
                         {
-                            dataPtr += data.Stride;
+                            dataPtr += 2 * data.Stride;
                         }
                     }
                     bitmap.UnlockBits(data);
