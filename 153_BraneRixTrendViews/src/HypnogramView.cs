@@ -145,9 +145,9 @@ namespace BraneRix.TrendViews
 							RectangleF layoutBounds		= axisBounds;
 							layoutBounds.X				= axisBounds.X;
 							layoutBounds.Width			= axisBounds.Width;
-							// Index 0 is at the bottom and each later type sits one step higher;
+							// Index 0 is at the top and each later type sits one step lower;
 							// the label is then centred on that level.
-							layoutBounds.Y				= axisBounds.Bottom - heightStep * typeIndex;
+							layoutBounds.Y				= axisBounds.Top + heightStep * typeIndex;
 							layoutBounds.Y					-= font.Height / 2;
 							layoutBounds.Height			= (float) font.Height;
 							string textData = markerType.Properties.Label;
@@ -243,7 +243,7 @@ namespace BraneRix.TrendViews
 			foreach (MarkerKey key in ((IMarkerQuery)Info.Workspace.Recording.Scorings.Active).MarkerKeys)
 			{
 				IEventType type = Info.Workspace.Application.Events.Types[key.Type];
-				if (type.IsScoring)
+				if (type != null && type.IsScoring)
 				{
 					IEventGroup[] groups = Info.Workspace.Application.Events.Groups.Find(key.Type);
 					if (groups.Length > 0)
@@ -288,7 +288,7 @@ namespace BraneRix.TrendViews
 			float prevPos = 0;
 			float prevPosX = 0;
 
-			if( Visible )
+			if( Visible && IsScoringAvailable )
 			{
 				Pen linePen		= new Pen( System.Drawing.Color.Black, 0F );
 
