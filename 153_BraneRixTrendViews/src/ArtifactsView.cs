@@ -451,6 +451,8 @@ namespace BraneRix.TrendViews
         private string GetEventLog()
         {
             StringBuilder sb = new StringBuilder();
+            if (_results == null)
+                return sb.ToString();
 
             foreach (var no in _results.ToMarkers())
             {
