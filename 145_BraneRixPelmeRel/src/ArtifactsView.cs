@@ -79,6 +79,8 @@ namespace BraneRix.PelmeRel
 		public override void DrawInTopLayer(Graphics canvas)
 		{
 			base.DrawInTopLayer(canvas);
+			if (_results == null)
+				return;
 
 			Rectangle r = LayoutBounds;
 			Bitmap _Green = Images.Ok_16;
