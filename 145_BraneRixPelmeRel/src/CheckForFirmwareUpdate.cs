@@ -7,8 +7,8 @@ namespace BraneRix.PelmeRel
     internal class CheckForFirmwareUpdate
     {
         /// <summary>
-        /// Returns the manifest's version info only when its major version is higher than the
-        /// current firmware's; minor or build increases are ignored and null is returned.
+        /// Returns the manifest's version info only when its version is higher than the current
+        /// firmware's, whether by major, minor or build number; null otherwise.
         /// </summary>
         internal static VersionInfo CheckForUpdates(IApplication application, Version currentFirmwareVersion)
         {
@@ -38,8 +38,7 @@ namespace BraneRix.PelmeRel
 
             if (updates != null)
             {
-                // Only Major is compared, so 2.9 against a current 2.1 returns null.
-                if (updates.VersionInfo.Version.Major > currentFirmwareVersion.Major)
+                if (updates.VersionInfo.Version > currentFirmwareVersion)
                 {
                     return updates.VersionInfo;
                 }
