@@ -668,6 +668,8 @@ namespace BraneRix.PelmeRel
             var stats = SignalDisplayUtilities.GetDesatSignalStatistics(_sp02SignalView.Signal, reportPeriod.InBed);
             if (stats?.Min == null)
             {
+                _minValueTime = DateTime.MinValue;
+                _mouseInMin = false;
                 return;
             }
 
