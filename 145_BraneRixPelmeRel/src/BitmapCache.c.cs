@@ -281,7 +281,7 @@ namespace BraneRix.PelmeRel
 						}
 						else
 						{
-							itr += data.Stride;
+							itr += 2 * data.Stride;
 						}
 					}
 				}
