@@ -325,11 +325,11 @@ namespace BraneRix.SignalSheets.Core
                 }
                 double[] line = session.ReadSamples(fromIndex + row, 1);
 
-                // Samples whose band count does not match the descriptions are skipped. Their rows
-                // stay unwritten, and only one stride is advanced.
+                // Samples whose band count does not match the descriptions are skipped. Their two
+                // rows stay unwritten.
                 if (descriptions.Length != line.Length)
                 {
-                    p += data.Stride;
+                    p += 2 * data.Stride;
                     continue;
                 }
 
