@@ -140,6 +140,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ArtifactsView_DrawsAndHoversBeforeItsFirstUpdate()
+        {
+            var info = OnSheet(new Recording(null, new Signals(new ISignal[0]), new Scorings(), null, null));
+            var view = new ArtifactsView(info) { Bounds = new Rectangle(0, 0, 200, 42) };
+            using (var bitmap = new Bitmap(200, 42))
+            using (var g = Graphics.FromImage(bitmap))
+                view.DrawInTopLayer(g);
+            view.MouseMove(new Point(55, 40));
+            Assert.Equal(string.Empty, info.ToolTip);
+        }
+
+        [Fact]
         public void SpectogramView_HidesWithoutEEGAndShowsTheInBedArousalIndex()
         {
             // Sleep from 30 s to the end at 150 s (in bed 120 s) with two arousals: 60 per hour, drawn
