@@ -489,7 +489,7 @@ namespace BraneRix.TXReportingSheets
 				{
 					// As with drag and drop, the copy goes into the storage folder and keeps only
 					// the original file name.
-					var destPath = Path.Combine ( _workspace.Recording.Storage.FullPath, Path.GetFileName ( dialog.FileName ) ) ;
+					var destPath = Path.Combine ( _currentDirectory, Path.GetFileName ( dialog.FileName ) ) ;
 
 					var op = new ShellFileOperation ( )
 					{
