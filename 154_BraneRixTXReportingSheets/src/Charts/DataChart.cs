@@ -95,6 +95,7 @@ namespace BraneRix.TXReportingSheets.Charts
                 catch
                 {
                     valueList.Add(double.NaN);
+                    valueAsTextList.Add(string.Empty);
                 }
             }
 
