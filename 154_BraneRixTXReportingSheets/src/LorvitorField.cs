@@ -231,7 +231,7 @@ namespace BraneRix.TXReportingSheets
                     return "Unknown field";
                 }
 
-                return _fieldContent.ToolTip;
+                return _fieldContent?.ToolTip ?? string.Empty;
             }
         }
     }
