@@ -258,7 +258,7 @@ namespace BraneRix.ReportingSheets
                         // report's own name.
                         if (!string.IsNullOrEmpty(rc.Category) && rc._items.Count > 1)
                         {
-                            orderedCategories.Add(rc.Category, rc);
+                            orderedCategories[rc.Category] = rc;
                         }
                         else
                         {
