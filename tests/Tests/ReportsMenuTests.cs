@@ -84,5 +84,27 @@ namespace Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void A_category_named_like_an_uncategorised_template_is_listed_as_its_submenu()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "dalbevik-menu-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "Night"));
+            File.WriteAllText(Path.Combine(folder, "Night.xml"), "<Report />");
+            File.WriteAllText(Path.Combine(folder, "Night", "Sleep.xml"), "<Report />");
+            var reports = new ReportManager(new BraneRix.UI.Core.ReportFolderSettingsProvider(folder, null));
+            var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_IsLoaded"] = true, ["get_Application"] = Answering<IApplication>.Make(
+                new Dictionary<string, object> { ["get_ReportManager"] = reports, ["get_SheetPlugins"] = Answering<ISheetPlugins>.Make(new Dictionary<string, object>()) }) });
+            var reportsMenu = new ToolStripMenuItem("Reports");
+            using (var window = new Form { Controls = { new MenuStrip { Items = { reportsMenu } } } })
+            {
+                window.Show();
+                new BraneRix.TXReportingSheets.TXReportEditorSheetPlugin().Register(workspace, Answering<IMenuService>.Make(new Dictionary<string, object> { ["get_ReportsMenu"] = reportsMenu }));
+                reportsMenu.ShowDropDown();
+                var night = reportsMenu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Night");
+                Assert.Equal(new[] { "Sleep" }, night.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+            }
+            Directory.Delete(folder, true);
+        }
     }
 }

@@ -99,6 +99,25 @@ namespace Tests
             Assert.Equal("5.00", Fields(sheet.Run()).Single(f => f.IsALorvitorField()).Text);
         }
 
+        [Fact]
+        public void A_silent_export_of_a_loaded_template_writes_the_generated_report()
+        {
+            var workspace = Workspace(out IParameter rei);
+            ApplicationField field = new LorvitorField(rei, true).ToCoreField();
+            string template = Path.Combine(Path.GetTempPath(), "dalbevik-silent-" + System.Guid.NewGuid().ToString("N") + ".rtf");
+            File.WriteAllText(template, @"{\rtf1 {\field{\*\fldinst " + field.TypeName + " " + field.Parameters[0] + @"}{\fldrslt " + field.Text + @"}}\par}");
+            var description = new FileReportDescription(template, "");
+            var sheet = (TXReportEditorSheet)new TXReportEditorSheetPlugin().CreateSheet(workspace, "REI report", description);
+            sheet.CreateUI();
+            // the template loaded into the sheet's temp file, as a hidden sheet keeps it
+            sheet.Load(new MemoryStream(description.Content));
+
+            string path = Path.ChangeExtension(template, ".txt");
+            sheet.GenerateAndExportSilent(path);
+            // 10 apneas in 2 hours of sleep
+            Assert.Equal("5.00", File.ReadAllText(path).Trim());
+        }
+
         private static List<ApplicationField> Fields(byte[] doc)
         {
             using (var tx = new ServerTextControl())

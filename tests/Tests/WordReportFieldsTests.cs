@@ -60,5 +60,14 @@ namespace Tests
             Assert.True(dropDown.IsValidField);
             Assert.Equal("", dropDown.Value);
         }
+
+        [Fact]
+        public void A_pasted_drop_down_field_without_content_has_no_definition_and_is_copied_out_without_parameters()
+        {
+            var dropDown = new LorvitorField(new ApplicationField(ApplicationFieldFormat.MSWord, "FORMDROPDOWN", "x", null));
+            Assert.Equal("", dropDown.Definition);
+            Assert.Equal("", dropDown.ToolTip);
+            Assert.Empty(dropDown.ToCoreField().Parameters);
+        }
     }
 }
