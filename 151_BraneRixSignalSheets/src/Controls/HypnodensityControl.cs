@@ -201,6 +201,7 @@ namespace BraneRix.SignalSheets.Controls
                     _workspace.Recording.Scorings.Active.MarkerModified -= Active_MarkerModified;
                     _workspace.Recording.Scorings.Active.MarkerDeleted -= Active_MarkerDeleted;
                     _workspace.Recording.Scorings.Active.QuerySourceChanged -= QuerySourceChanged;
+                    _workspace.Analysis.AnalysisEnded -= OnAnalysisEnded;
                 }
 
                 _sheet = sheet;
