@@ -80,6 +80,23 @@ namespace Tests
             }
         }
 
+        // the overview's hypnogram, disposed, and the hypnodensity view, taken off its sheet, leave the analysis' AnalysisEnded
+        [Fact]
+        public void Hypnogram_and_hypnodensity_views_leave_the_workspace_analysis_when_taken_off_their_sheet()
+        {
+            var sheet = OpenSineSheet();
+            var hypnogram = new BraneRix.UI.Forms.Controls.HypnogramControl();
+            hypnogram.Initialize(sheet, false, false);
+            hypnogram.Dispose();
+            var hypnodensity = new HypnodensityControl();
+            hypnodensity.SetSignalSheet(sheet);
+            hypnodensity.SetSignalSheet(null);
+            var analysis = sheet.Workspace.Analysis;
+            var ended = (Delegate)analysis.GetType().GetField("AnalysisEnded", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(analysis);
+            Assert.DoesNotContain(ended?.GetInvocationList() ?? new Delegate[0], d => d.Target == hypnogram || d.Target == hypnodensity);
+            sheet.Workspace.Sheets.Close(sheet);
+        }
+
         // the recorded signal picked from the overview's menu shows as a trace beside the sheet; the view's saved layout
         // makes the same trace again in a new overview
         [Fact]
