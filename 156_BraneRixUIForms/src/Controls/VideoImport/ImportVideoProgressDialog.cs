@@ -54,13 +54,15 @@ namespace BraneRix.UI.Forms.Controls.VideoImport
         }
 
         /// <summary>
-        /// Closing only requests cancellation; the copy stops at its next progress callback.
+        /// Closing while the copy runs requests cancellation and keeps the form open; the copy
+        /// stops at its next progress callback and the completion handler closes the form.
         /// </summary>
         private void ImportVideoProgressDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (_backgroundWorker.IsBusy)
             {
                 _backgroundWorker.CancelAsync();
+                e.Cancel = true;
             }
         }
 
