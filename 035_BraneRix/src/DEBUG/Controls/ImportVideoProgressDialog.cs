@@ -24,11 +24,13 @@ namespace BraneRix.DEBUG.Controls {
         }
 
         /// <summary>
-        /// This only requests cancellation. The close itself is not held back while the copy runs.
+        /// While the copy runs this requests cancellation and keeps the form open; the completion
+        /// handler closes it.
         /// </summary>
         private void ImportVideoProgressDialog_FormClosing(object sender, FormClosingEventArgs e) {
             if (_backgroundWorker.IsBusy) {
                 _backgroundWorker.CancelAsync();
+                e.Cancel = true;
             }
         }
 
