@@ -163,6 +163,7 @@ namespace BraneRix.ReportingSheets
 								// Graphics is used or disposed again.
 								graphics.ReleaseHdc(hdc);
 								graphics.Dispose();
+								dc.Dispose();
 
 								// Stretch makes the metafile fill the inch size set above,
 								// whatever its recorded pixel size.
