@@ -239,6 +239,15 @@ namespace BraneRix.UI.Forms.Controls
 			_invalidateTriggerTimer.Stop();
 			_sheet.SheetClosing -= OnSheetClosing;
 			_sheet.Workspace.Application.Settings.SettingsChanged -= OnApplicationSettingsChanged;
+			_workspace.Periods.ActivePeriodChanged -= OnActivePeriodChanged;
+			_refTimeAxis.DelayedAxisTimeChanged -= TimeAxisChanged;
+			_refTimeAxis.DelayedAxisMinMaxChanged -= TimeAxisMinMaxChanged;
+			_workspace.Recording.Scorings.Active.QuerySourceChanged -= QuerySourceChanged;
+			_workspace.Recording.Scorings.Active.Cleared -= ActiveCleared;
+			_workspace.Recording.Scorings.Active.MarkerAdded -= Active_MarkerAdded;
+			_workspace.Recording.Scorings.Active.MarkerModified -= Active_MarkerModified;
+			_workspace.Recording.Scorings.Active.MarkerDeleted -= Active_MarkerDeleted;
+			_workspace.Analysis.AnalysisEnded -= Analysis_AnalysisEnded;
 			SetMarkerGroup(null);
 		}
 
