@@ -269,13 +269,6 @@ namespace BraneRix.UI.Forms.Controls
 				_initialized = true;
 				_timeAxis = new TimeAxis();
 				_timeAxis.AxisSpanChanged += OnTimeAxisSpanChanged;
-				InitializeAxisTime();
-
-				UpdateHScrollbar();
-				UpdateText();
-
-				_updateTimer = new System.Windows.Forms.Timer() { Enabled = false, Interval = 300 };
-				_updateTimer.Tick += OnUpdateTimerTick;
 
 				if (_markerGroup == null)
 				{
@@ -287,6 +280,14 @@ namespace BraneRix.UI.Forms.Controls
 					// of being replaced by the default.
 					SetMarkerGroup(_markerGroup);
 				}
+
+				InitializeAxisTime();
+
+				UpdateHScrollbar();
+				UpdateText();
+
+				_updateTimer = new System.Windows.Forms.Timer() { Enabled = false, Interval = 300 };
+				_updateTimer.Tick += OnUpdateTimerTick;
 
 				TriggerInvalidate();
 			}
