@@ -128,5 +128,41 @@ namespace Tests
                 Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(325, 62).ToArgb());
             }
         }
+
+        [Fact]
+        public void MarkerValueControlMadeWithoutAPeriodDrawsValuesUpwardFromZero()
+        {
+            var noon = DateTime.MinValue.AddYears(100).AddHours(12);
+            var marker = new Marker(new Period(noon, TimeSpan.FromSeconds(30)), FullTypes.Sleep.Wake);
+            using (var control = new MarkerValueControl { Size = new Size(427, 100) })
+            using (var bmp = new Bitmap(427, 100))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                control.AddMarker(null, new MarkerEntry("SpO2", new[] { marker }, Color.Red));
+                control.GetMarkerValues += (s, e) => { e.LowValue = 0; e.HighValue = 50; };
+                control.RenderTo(g);
+                // The axis runs 0..100 bottom to top, so the line from 0 to 50 covers y 62 at 12:00 (x 225).
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(225, 62).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void MarkerViewControlPaintsMarkersAddedOneEntryAtATime()
+        {
+            var noon = DateTime.MinValue.AddYears(100).AddHours(12);
+            var marker = new Marker(new Period(noon, TimeSpan.FromSeconds(60)), FullTypes.Sleep.Wake);
+            using (var control = new MarkerViewControl { Size = new Size(427, 100) })
+            using (var bmp = new Bitmap(427, 100))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                control.AddMarkers(new MarkerEntry("Wake", new[] { marker }, Color.Red));
+                control.RenderTo(g);
+                int red = 0;
+                for (var x = 215; x < 235; x++)
+                    for (var y = 0; y < 100; y++)
+                        if (bmp.GetPixel(x, y).R > 200 && bmp.GetPixel(x, y).G < 120) red++;
+                Assert.True(red > 0);
+            }
+        }
 }
 }
