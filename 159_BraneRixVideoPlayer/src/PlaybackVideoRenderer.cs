@@ -179,6 +179,11 @@ namespace BraneRix.VideoPlayer
 				{
 					if (dlg.CurrentSegmentOnly)
 					{
+						if (_activeSegment == null)
+						{
+							MessageBoxEx.Show(_videoGrabber, Strings.NoSegmentSelected);
+							return;
+						}
 						((MediaPart)_activeSegment).UpdateStartTime(dlg.StartTime);
 					}
 					else
