@@ -236,6 +236,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             float[] destination = new float[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsAdd_32f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -249,6 +250,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsAdd_32f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -256,6 +258,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             double[] destination = new double[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsAdd_64f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -265,6 +268,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsAdd_64f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -393,6 +397,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             float[] destination = new float[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsDiv_32f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -406,6 +411,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsDiv_32f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -413,6 +419,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             double[] destination = new double[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsDiv_64f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -422,6 +429,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsDiv_64f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -568,6 +576,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             float[] destination = new float[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsMul_32f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -580,6 +589,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsMul_32f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -587,6 +597,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             double[] destination = new double[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsMul_64f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -596,6 +607,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsMul_64f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -737,6 +749,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             float[] destination = new float[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsSub_32f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -750,6 +763,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsSub_32f_I(source1, source2, source1.GetLength(0)));
         }
 
@@ -757,6 +771,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             double[] destination = new double[source1.GetLength(0)];
             ErrorHandling.ThrowOnFailure(ippsSub_64f(source1, source2, destination, source1.GetLength(0)));
             return destination;
@@ -766,6 +781,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             ErrorHandling.ThrowOnFailure(ippsSub_64f_I(source1, source2, source1.GetLength(0)));
         }
 
