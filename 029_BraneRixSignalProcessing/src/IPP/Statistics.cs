@@ -797,6 +797,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             var result = 0f;
             // The length comes from source1, so source2 must be at least as long. For example, {1,
             // 2} dot {3, 4} gives 11.
@@ -814,6 +815,7 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(source1);
             ErrorHandling.ThrowOnNull(source2);
+            if (source2.GetLength(0) < source1.GetLength(0)) throw new System.ArgumentException("source2 must be at least as long as source1.", nameof(source2));
             var result = 0d;
             // Only the first source1.Length elements of source2 take part in the product.
             ErrorHandling.ThrowOnFailure(ippsDotProd_64f(source1, source2, source1.GetLength(0), out result));
