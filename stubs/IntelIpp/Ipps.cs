@@ -185,6 +185,8 @@ namespace SignalProcessingIpp
 
         public static (double, int, double, int) MinMaxIndex(double[] source, int sourceLength)
         {
+            source.NullGuard();
+            if (sourceLength < 1) throw new Exception("IPPS error -6");
             double min = 0, max = 0;
             int minIndex = 0, maxIndex = 0;
             for (int i = 0; i < sourceLength; i++)
