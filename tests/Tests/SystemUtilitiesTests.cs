@@ -17,6 +17,18 @@ namespace Tests
         }
 
         [Fact]
+        public void IsASubDirectoryOf_takes_a_child_but_not_a_sibling_with_the_same_start_nor_the_folder_itself()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string a = Path.Combine(dir, "a"), ab = Path.Combine(dir, "ab"), child = Path.Combine(a, "c");
+            Directory.CreateDirectory(ab);
+            Directory.CreateDirectory(child);
+            Assert.True(Lorvitor.SystemUtilities.Extensions.StringExtensions.IsASubDirectoryOf(child, a));
+            Assert.False(Lorvitor.SystemUtilities.Extensions.StringExtensions.IsASubDirectoryOf(ab, a));
+            Assert.False(Lorvitor.SystemUtilities.Extensions.StringExtensions.IsASubDirectoryOf(a, a));
+        }
+
+        [Fact]
         public void FileCopy_copies_the_bytes_and_reports_progress_up_to_100()
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
