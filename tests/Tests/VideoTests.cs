@@ -207,6 +207,21 @@ namespace Tests
         }
 
         [Fact]
+        public void A_cloned_video_view_makes_a_new_pane_once_the_shared_one_is_disposed()
+        {
+            var workspace = RecordingWithVideo(out _);
+            var view = new VideoPlayerView2();
+            var pane = view.CreateUI(workspace);
+            var clone = (VideoPlayerView2)view.Clone();
+            pane.Dispose();
+
+            var newPane = clone.CreateUI(workspace);
+            Assert.NotSame(pane, newPane);
+            Assert.False(newPane.IsDisposed);
+            newPane.Dispose();
+        }
+
+        [Fact]
         public void The_video_panes_volume_slider_shows_the_active_renderers_volume_and_sets_it()
         {
             var pane = (VideoControl)new VideoPlayerView2().CreateUI(RecordingWithVideo(out _));
