@@ -75,9 +75,8 @@ namespace BraneRix.SignalSheets.Core {
                         }
                         args.Canvas.FillEllipse(Brushes.LightGray, _valueBoxBounds);
 
-                        // Only the first digit of the millisecond value is shown, so 7 ms and 700
-                        // ms both print as .7.
-                        string text = _startTime.ToLongTimeString() + "." + _startTime.Millisecond.ToString()[0].ToString() + Lorvitor.CommonStrings.Strings.Unit_Second;
+                        // Only the tenths digit is shown, so 7 ms prints as .0 and 700 ms as .7.
+                        string text = _startTime.ToLongTimeString() + "." + _startTime.Millisecond.ToString("000")[0].ToString() + Lorvitor.CommonStrings.Strings.Unit_Second;
                         text += "   ";
                         text += view.ValueAxis.GetValueAsString(values[0], true);
                         text += view.Signal.Info.Unit;
