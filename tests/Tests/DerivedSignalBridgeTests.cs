@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using BraneRix.ComponentModel;
 using BraneRix.UI.Forms.Settings;
 using Xunit;
@@ -19,6 +21,31 @@ namespace Tests
             bridge.DerivedTypes = new[] { DeriveType.Grid };
             Assert.True(bridge.HasDerivedType(DeriveType.Grid));
             Assert.False(bridge.HasDerivedType(DeriveType.ManualScoring));
+        }
+
+        [Fact]
+        public void A_plugin_chosen_again_gives_its_new_signals_the_settings_its_last_signal_had()
+        {
+            var given = new List<object>();
+            // each plugin's signals hold that plugin's settings
+            IDerivedSignalPlugin Plugin(string id, PropertyBag settings) => Answering<IDerivedSignalPlugin>.Make(new Dictionary<string, object>
+            {
+                ["get_ID"] = id,
+                ["CreateSignal"] = (Func<object[], object>)(a => Answering<IDerivedSignal>.Make(new Dictionary<string, object>
+                {
+                    ["get_Properties"] = settings,
+                    ["set_Properties"] = (Func<object[], object>)(p => { given.Add(p[0]); return null; }),
+                })),
+            });
+            var bridge = new DerivedSignalBridge { InputSignals = new[] { Answering<ISignal>.Make(new Dictionary<string, object>()) } };
+            var edited = new PropertyBag();
+            var mean = Plugin("Mean", edited);
+
+            bridge.Plugin = mean;
+            bridge.Plugin = Plugin("Max", new PropertyBag());
+            bridge.Plugin = mean;
+
+            Assert.Same(edited, Assert.Single(given));
         }
     }
 }
