@@ -17,11 +17,6 @@ namespace BraneRix.UI.Core
         /// ResumeRecording never lets it go below zero.
         /// </summary>
         private int _isSuspended;
-        /// <summary>
-        /// While this is set, actions added during a redo are passed to the transaction with the
-        /// in-redo flag.
-        /// </summary>
-        private bool _inRedo;
 
         private ActionManager() { }
 
@@ -84,8 +79,9 @@ namespace BraneRix.UI.Core
                 else
                 {
                     // While a transaction is open, actions go into the innermost transaction
-                    // rather than onto the undo stack.
-                    _transactions.Peek().Add(action, _inRedo);
+                    // rather than onto the undo stack, newest first (also during a redo), as a
+                    // transaction undoes its actions front to back.
+                    _transactions.Peek().Add(action, false);
                 }
             }
             catch
@@ -169,7 +165,6 @@ namespace BraneRix.UI.Core
             if (_isSuspended != 0)
                 return;
 
-            _inRedo = true;
             _transactions.Clear();
 
             HistoryAction action = _redoStack.Pop();
@@ -177,8 +172,7 @@ namespace BraneRix.UI.Core
             Transaction transaction = new Transaction(action.Name);
             _transactions.Push(transaction);
 
-            // An exception here is caught, so _inRedo is reset and the transaction is still
-            // popped and recorded.
+            // An exception here is caught, so the transaction is still popped and recorded.
             try
             {
                 action.Redo(_workspace);
@@ -196,8 +190,6 @@ namespace BraneRix.UI.Core
 
             if (ActionListChanged != null)
                 ActionListChanged(this, EventArgs.Empty);
-
-            _inRedo = false;
         }
 
         public bool UndoAvailable
