@@ -24,11 +24,17 @@ namespace BraneRix.UI.Core.Actions
             // re-added so those adds are not logged a second time.
             workspace.ActionManager.Add(new AddMarkersAction(_results));
             workspace.ActionManager.SuspendRecording();
-            foreach (var marker in _results.ToMarkers())
+            try
             {
-                ((IAddMarkers)workspace.Recording.Scorings.Active).Add(marker);
+                foreach (var marker in _results.ToMarkers())
+                {
+                    ((IAddMarkers)workspace.Recording.Scorings.Active).Add(marker);
+                }
             }
-            workspace.ActionManager.ResumeRecording();
+            finally
+            {
+                workspace.ActionManager.ResumeRecording();
+            }
 
         }
 
