@@ -105,9 +105,9 @@ namespace BraneRix.UI.Core.Polygons
                     pt.X = i;
                     var gapPos = minGapBetweenSampleEllipses/2;
                     // Value markers are placed at fixed screen pixels, offset by half the gap, so
-                    // they do not move as the range scrolls. minGapBetweenSampleEllipses must not
-                    // be 0.
-                    if (gatherSampleValues && (pixelFrom + i) % minGapBetweenSampleEllipses == gapPos)
+                    // they do not move as the range scrolls. A gap of 0 puts a marker on every
+                    // pixel.
+                    if (gatherSampleValues && (minGapBetweenSampleEllipses == 0 || (pixelFrom + i) % minGapBetweenSampleEllipses == gapPos))
                     {
                         valueSamples.Add(new SampleValueIdx(id, sample[range / 2]));
                     }
@@ -296,13 +296,15 @@ namespace BraneRix.UI.Core.Polygons
                         }
                     }
 
-                    // The sample that closes a bucket is not evaluated, so one sample per bucket
-                    // is skipped. The last bucket is never flushed.
+                    // The sample that closes a bucket is evaluated again as the first sample of
+                    // the next bucket. The last bucket is never flushed.
                     yMax1 = float.MaxValue;
                     yMin1 = float.MinValue;
                     yMin = float.MaxValue;
                     yMax = float.MinValue;
                     prevHeightCount = 0;
+                    sampleIdx--;
+                    continue;
                 }
 
                 pDiff += pixelsPerSample;
@@ -492,7 +494,8 @@ namespace BraneRix.UI.Core.Polygons
 
         /// <summary>
         /// Appends only the points of the other part that lie to the right of this part's end. X
-        /// values are rebased onto this part's start. _points must not be null.
+        /// values are rebased onto this part's start. _points may be null for a part built from a
+        /// screen range only.
         /// </summary>
         public void Join(PolygonPart other)
         {
@@ -500,10 +503,10 @@ namespace BraneRix.UI.Core.Polygons
             if (range.IsEmpty) return;
             var xDiff = (int)(other.Range.Start - this.Range.Start);
             var myXStop = (int)(this.Range.Stop - this.Range.Start);
-            // Reads other.Points, which are already scaled, while this part's own points are
-            // stored unscaled.
-            var pointsToAdd = other.Points.Where(p => p.X + xDiff > myXStop).Select(p => new Point(p.X + xDiff, p.Y)).ToArray();
-            var first = this._points;
+            // Y values of the other part are converted to this part's scale factor, so they are
+            // stored unscaled like this part's own points.
+            var pointsToAdd = other._points.Where(p => p.X + xDiff > myXStop).Select(p => new Point(p.X + xDiff, (int)(p.Y * other._scaleFactor / _scaleFactor))).ToArray();
+            var first = this._points ?? new Point[0];
             var second = pointsToAdd;
             var joined = new Point[first.Length + second.Length];
             first.CopyTo(joined, 0);
