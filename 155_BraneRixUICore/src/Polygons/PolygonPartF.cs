@@ -82,7 +82,7 @@ namespace BraneRix.UI.Core.Polygons
 			_valueMin = other._valueMin;
 			_valueMax = other._valueMax;
 			_range = other._range;
-			_screenRange = other.Screen;
+			_screenRange = other._screenRange;
 			_valueSamples = other.ValueSamples;
 			_scaleFactor = other._scaleFactor;
 			_partialPart = other.IsPartialPart;
@@ -200,9 +200,12 @@ namespace BraneRix.UI.Core.Polygons
 
 			// Only points past this segment's end are kept, so overlapping points are not
 			// duplicated.
-			var otherPoints = other.Points
+			// Y values of the other segment are converted to this segment's scale factor, as both
+			// are stored unscaled.
+			double yFactor = other._scaleFactor / _scaleFactor;
+			var otherPoints = other._points
 				.Where(p => p.X + xDiff > myXStop)
-				.Select(p => new PointF(p.X+xDiff,p.Y)).ToArray();
+				.Select(p => new PointF(p.X+xDiff,(float)(p.Y * yFactor))).ToArray();
 
 
 			// join points
@@ -210,7 +213,7 @@ namespace BraneRix.UI.Core.Polygons
 			_points.CopyTo(joined, 0);
 			otherPoints.CopyTo(joined, _points.Length);
 			_points = joined;
-			_screenRange = _screenRange.Union(other.Screen);
+			_screenRange = _screenRange.Union(other._screenRange);
 			_range = union;
 			_valueMax = Math.Max(_valueMax, other.ValueMax);
 			_valueMin = Math.Min(_valueMin, other.ValueMin);
