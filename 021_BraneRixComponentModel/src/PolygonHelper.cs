@@ -1203,16 +1203,15 @@ namespace BraneRix.ComponentModel
         /// </summary>
         public void Join(PolygonPart other)
         {
-            // The other part is read through Points, so its own scale is baked into the copy,
-            // while this part's scale is still applied on later reads.
-            Point[] newPoints = new Point[_points.Length + other.Points.Length];
+            // The other part's unscaled points are converted to this part's scale factor.
+            Point[] newPoints = new Point[_points.Length + other._points.Length];
             _points.CopyTo(newPoints, 0);
-            other.Points.CopyTo(newPoints, _points.Length);
+            other._points.CopyTo(newPoints, _points.Length);
 
-            for (int b = _points.Length; b < _points.Length + other.Points.Length; b++)
+            for (int b = _points.Length; b < _points.Length + other._points.Length; b++)
             {
                 // Range.Stop is not extended after joining.
-                newPoints[b] = new Point(newPoints[b].X + (int)(other.Range.Start - Range.Start), newPoints[b].Y);
+                newPoints[b] = new Point(newPoints[b].X + (int)(other.Range.Start - Range.Start), (int)(newPoints[b].Y * other._scaleFactor / _scaleFactor));
             }
 
             _points = newPoints;
@@ -1331,7 +1330,7 @@ namespace BraneRix.ComponentModel
 
             _range = other._range;
 
-            _screenRange = other.Screen;
+            _screenRange = other._screenRange;
             _points = other._points;
             _valueSamples = other.ValueSamples;
 
@@ -1401,8 +1400,7 @@ namespace BraneRix.ComponentModel
 
         public Range Screen
         {
-            // Unlike PolygonPart.Screen, this returns a range whose stop is one less than stored,
-            // so Join's union shrinks by one each time.
+            // Unlike PolygonPart.Screen, this returns a range whose stop is one less than stored.
             get { return new Range(_screenRange.Start, _screenRange.Stop - 1); }
         }
 
@@ -1455,18 +1453,18 @@ namespace BraneRix.ComponentModel
 
         public void Join(PolygonPartF other)
         {
-            PointF[] newPoints = new PointF[_points.Length + other.Points.Length];
+            PointF[] newPoints = new PointF[_points.Length + other._points.Length];
             _points.CopyTo(newPoints, 0);
-            other.Points.CopyTo(newPoints, _points.Length);
+            other._points.CopyTo(newPoints, _points.Length);
 
-            for (int b = _points.Length; b < _points.Length + other.Points.Length; b++)
+            for (int b = _points.Length; b < _points.Length + other._points.Length; b++)
             {
-                newPoints[b] = new PointF(newPoints[b].X + (int)(other.Range.Start - Range.Start), newPoints[b].Y);
+                newPoints[b] = new PointF(newPoints[b].X + (int)(other.Range.Start - Range.Start), (float)(newPoints[b].Y * other._scaleFactor / _scaleFactor));
             }
 
             _points = newPoints;
 
-            _screenRange = _screenRange.Union(other.Screen);
+            _screenRange = _screenRange.Union(other._screenRange);
 
             _valueMax = Math.Max(_valueMax, other.ValueMax);
             _valueMin = Math.Min(_valueMin, other.ValueMin);
