@@ -192,9 +192,9 @@ namespace BraneRix.UI.Core
         bool ISheets.Close(ISheet view)
         {
             bool success = CloseView(view);
-            // The undo history is cleared after every close attempt, even when the user cancelled
-            // the close.
-            this.workspace.ActionManager.Clear();
+            // The undo history is cleared only when the sheet was closed.
+            if (success && this.workspace != null)
+                this.workspace.ActionManager.Clear();
             return success;
         }
 
