@@ -49,6 +49,10 @@ namespace Tests
             // A type the scoring does not hold finds nothing.
             controller.Find("Sleep-S4");
             Assert.Null(model.FoundItem);
+            // Jumping to the first or last hit then does nothing.
+            controller.First();
+            controller.Last();
+            Assert.Null(model.FoundItem);
         }
     }
 }
