@@ -29,6 +29,7 @@ namespace Tests
             {
                 var call = (IMethodCallMessage)msg;
                 Values.TryGetValue(call.MethodName, out object value);
+                if (value is Exception thrown) return new ReturnMessage(thrown, call);
                 return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
             }
         }
@@ -87,6 +88,17 @@ namespace Tests
                 Assert.Equal(DialogResult.Abort, dialog.DialogResult);
                 // closed at once: the line of the failed device is not updated any more
                 Assert.False(dialog.Visible);
+            }
+        }
+
+        [Fact]
+        public void The_initialize_dialog_ends_with_OK_only_when_the_device_initialized()
+        {
+            foreach (var failure in new[] { null, new InvalidOperationException("No answer from the headbox") })
+            {
+                var device = new Device(new Dictionary<string, object> { ["get_Name"] = "Headbox", ["get_Status"] = OnlineStatus.Initializing, ["Initialize"] = failure });
+                using (var dialog = new InitializeOnlineDeviceDialog((IDevice)device.GetTransparentProxy()))
+                    Assert.Equal(failure == null ? DialogResult.OK : DialogResult.Cancel, dialog.ShowDialog());
             }
         }
     }

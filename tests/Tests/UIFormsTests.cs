@@ -53,6 +53,36 @@ namespace Tests
                                  "apply Source", "apply Options", "apply Finish" }, log);
         }
 
+        private class FailingPage : WizardPage
+        {
+            public override void OnApply() { throw new SettingsException("The epoch length must be positive", this); }
+        }
+
+        [Fact]
+        public void WizardDialog_stays_open_when_finish_fails_to_apply_the_settings()
+        {
+            SignalSheetViewsTests.Natives(typeof(Lorvitor.SystemUI.Dialogs.MessageBoxExForm).Assembly);
+            using (var dialog = new WizardDialog())
+            using (var user = new Timer { Interval = 200 })
+            {
+                dialog.Wizard.AddWizardPage(new FailingPage());
+                var finish = (Button)typeof(WizardDialog).GetField("_finishButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+                var errors = 0;
+                var pressed = false;
+                // the user presses finish, closes the error box, then gives up and closes the wizard
+                user.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<Lorvitor.SystemUI.Dialogs.MessageBoxExForm>().FirstOrDefault(f => f.Visible);
+                    if (box != null) { errors++; box.Close(); }
+                    else if (!pressed) { pressed = true; dialog.BeginInvoke((MethodInvoker)finish.PerformClick); }
+                    else { user.Stop(); dialog.Close(); }
+                };
+                user.Start();
+                Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+                Assert.Equal(1, errors);
+            }
+        }
+
         private static object EditNumber(FieldType type, object oldValue, string typed)
         {
             using (var dialog = new EditNumberDialog(new SettingsValue("Display", "Epoch", "EpochLength", type, oldValue, false, "")))
