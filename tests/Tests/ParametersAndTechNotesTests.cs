@@ -96,6 +96,28 @@ namespace Tests
         }
 
         [Fact]
+        public void Tech_notes_editor_opened_while_the_recording_loads_shows_its_notes_once_it_has_loaded()
+        {
+            var info = Answer<IRecordingInfo>((m, a) => m.Name == "get_InterpretationNotes" ? "Slept well." : null);
+            var recording = Answer<IRecording>((m, a) => m.Name == "get_Info" ? info : null);
+            IRecording loaded = null;
+            EventHandler<RecordingArgs> finished = null;
+            var workspace = Answer<IWorkspace>((m, a) =>
+            {
+                if (m.Name == "add_LoadingFinished") finished += (EventHandler<RecordingArgs>)a[0];
+                return m.Name == "get_IsLoaded" ? loaded != null : m.Name == "get_Recording" ? (object)loaded : null;
+            });
+            using (var editor = new TechNotesEditor(workspace))
+            {
+                editor.Show();
+                loaded = recording;
+                finished(workspace, new RecordingArgs(recording));
+                Assert.Equal("Slept well.", All(editor).OfType<RichTextBox>().Single().Text);
+                editor.Close();
+            }
+        }
+
+        [Fact]
         public void Signal_templates_page_lists_the_user_signal_templates_and_records_a_deleted_one()
         {
             var mine = new BraneRix.UI.Core.SignalSheetTemplate { Name = "My EEG" };
