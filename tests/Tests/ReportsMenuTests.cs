@@ -102,6 +102,8 @@ namespace Tests
                 new BraneRix.TXReportingSheets.TXReportEditorSheetPlugin().Register(workspace, Answering<IMenuService>.Make(new Dictionary<string, object> { ["get_ReportsMenu"] = reportsMenu }));
                 reportsMenu.ShowDropDown();
                 var night = reportsMenu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Night");
+                // the user closes the menu
+                reportsMenu.HideDropDown();
                 Assert.Equal(new[] { "Sleep" }, night.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             }
             Directory.Delete(folder, true);
