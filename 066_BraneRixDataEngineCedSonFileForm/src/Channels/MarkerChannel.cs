@@ -1,43 +1,48 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
+
 using BraneRix.DataEngine.CedSonFileFormat.SONLibrary;
+using Lorvitor.ComponentModel;
+
 
 namespace BraneRix.DataEngine.CedSonFileFormat.Channels
 {
+    /// <summary>
+    /// Used for the plain Marker kind and as the base for the other marker kinds.
+    /// </summary>
     public class MarkerChannel : SonChannel
     {
-        public MarkerChannel(short fileHandle, int index, DateTime startTime) : base(fileHandle, index, startTime)
-        {
-        }
 
-        #region Overrides of SonChannel
+        #region Constructors
 
-        public override Constants.DataKind DataKind
+        public MarkerChannel(short fileHandle, int index, DateTime startTime)
+            : base(fileHandle, index, startTime)
         {
-            get { return Constants.DataKind.Marker; }
         }
 
         #endregion
 
-        /// <summary>
-        /// Reads up to 32767 markers from the whole channel; any beyond that count are not
-        /// returned.
-        /// </summary>
-        internal SONApi.SonMarker[] ReadBlocks()
-        {
-            SONApi.SonMarker[] markerBlocks = new SONApi.SonMarker[32767];
-            int readSamples = SONApi.SONGetMarkData(_fileHandle, (ushort)_channelIndex, markerBlocks, 32767, 0, Int32.MaxValue, IntPtr.Zero);
-            List<SONApi.SonMarker> dataBlocks = new List<SONApi.SonMarker>();
-            for (int i = 0; i < readSamples; i++)
-            {
-                // Only slots the call filled are copied, and null entries among them are dropped.
-                if (markerBlocks[i] != null)
-                    dataBlocks.Add(markerBlocks[i]);
-            }
-            return dataBlocks.ToArray();
-        }
-    }
 
- 
+        #region Implementation
+
+        public override Constants.DataKind DataKind {
+            get { return Constants.DataKind.Marker; }
+        }
+
+        public SONApi.SonMarker[] GetMarkers()
+        {
+            int max = SONApi.SONChanMaxTime(this._fileHandle, (ushort)this._channelIndex);
+            // At least 1000 slots; the last item time is also the end time of the search.
+            max = Math.Max(1000, max); //ensure buffer size is adequate.
+            SONApi.SonMarker[] markers = new SONApi.SonMarker[max];
+            // The library's array type is class-based, so the elements are marshalled through the
+            // array.
+            int markersRead = SONApi.SONGetMarkData(this._fileHandle, (ushort)this._channelIndex, markers, markers.Length, 0, max, IntPtr.Zero);
+            // The array is trimmed to the number of markers actually returned.
+            Array.Resize(ref markers, markersRead);
+            return markers;
+        }
+
+        #endregion
+
+    }
 }
