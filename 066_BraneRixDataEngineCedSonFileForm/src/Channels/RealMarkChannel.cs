@@ -1,16 +1,26 @@
 using System;
+
 using BraneRix.DataEngine.CedSonFileFormat.SONLibrary;
+
 
 namespace BraneRix.DataEngine.CedSonFileFormat.Channels
 {
-     /// <summary>
-     /// Shares marker reading with MarkerChannel and differs only in the reported data kind.
-     /// </summary>
-     public sealed class RealMarkChannel : MarkerChannel
+    /// <summary>
+    /// Markers of the real-mark kind, handled like plain markers; their extra values are not read.
+    /// </summary>
+    public class RealMarkChannel : MarkerChannel
     {
-         public RealMarkChannel(short fileHandle, int index, DateTime startTime) : base(fileHandle, index, startTime){}
+        #region Constructors
+        
+        public RealMarkChannel(short fileHandle, int index, DateTime startTime)
+            : base(fileHandle, index, startTime)
+        {
+        }
 
-        #region Overrides of MarkerChannel
+        #endregion
+
+
+        #region Channel Implementation
 
         public override Constants.DataKind DataKind
         {
