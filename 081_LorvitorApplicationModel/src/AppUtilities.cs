@@ -62,64 +62,64 @@ namespace Lorvitor.ApplicationModel
             {
                 return string.Empty;
             }
-            string str = string.Empty;
+            string modifiers = string.Empty;
             if ((keys & Keys.Control) == Keys.Control)
             {
-                str = str + "Ctrl+";
+                modifiers = modifiers + "Ctrl+";
             }
             if ((keys & Keys.Alt) == Keys.Alt)
             {
-                str = str + "Alt+";
+                modifiers = modifiers + "Alt+";
             }
             if ((keys & Keys.Shift) == Keys.Shift)
             {
-                str = str + "Shift+";
+                modifiers = modifiers + "Shift+";
             }
             // Only the KeyCode bits are named. Top-row digits show as "D0".."D9" in the Keys enum
             // and are shortened to the bare digit here. Keypad keys become "Num0" and so on.
-            string str2 = (keys & Keys.KeyCode).ToString();
-            str2 = str2.Replace("NumPad", "Num");
-            if (str2 == "D0")
+            string keyName = (keys & Keys.KeyCode).ToString();
+            keyName = keyName.Replace("NumPad", "Num");
+            if (keyName == "D0")
             {
-                str2 = "0";
+                keyName = "0";
             }
-            if (str2 == "D1")
+            if (keyName == "D1")
             {
-                str2 = "1";
+                keyName = "1";
             }
-            if (str2 == "D2")
+            if (keyName == "D2")
             {
-                str2 = "2";
+                keyName = "2";
             }
-            if (str2 == "D3")
+            if (keyName == "D3")
             {
-                str2 = "3";
+                keyName = "3";
             }
-            if (str2 == "D4")
+            if (keyName == "D4")
             {
-                str2 = "4";
+                keyName = "4";
             }
-            if (str2 == "D5")
+            if (keyName == "D5")
             {
-                str2 = "5";
+                keyName = "5";
             }
-            if (str2 == "D6")
+            if (keyName == "D6")
             {
-                str2 = "6";
+                keyName = "6";
             }
-            if (str2 == "D7")
+            if (keyName == "D7")
             {
-                str2 = "7";
+                keyName = "7";
             }
-            if (str2 == "D8")
+            if (keyName == "D8")
             {
-                str2 = "8";
+                keyName = "8";
             }
-            if (str2 == "D9")
+            if (keyName == "D9")
             {
-                str2 = "9";
+                keyName = "9";
             }
-            return (str + str2);
+            return (modifiers + keyName);
         }
 
         private static void AddTimeSpanToMenu(TimeSpan span, ContextMenuStrip menu)
@@ -445,31 +445,31 @@ namespace Lorvitor.ApplicationModel
         /// </summary>
         private static CultureInfo GetLanguageCulture(RegistryKey key)
         {
-            object obj2 = key?.GetValue("Language", "");
-            if (!(obj2 is string) || ((string)obj2).IsNullOrWhiteSpace())
+            object storedValue = key?.GetValue("Language", "");
+            if (!(storedValue is string) || ((string)storedValue).IsNullOrWhiteSpace())
             {
                 return null;
             }
-            string str = (string)obj2;
+            string language = (string)storedValue;
             const string chineseLanguage = "zh";
-            if (str.Equals(chineseLanguage, StringComparison.InvariantCultureIgnoreCase))
+            if (language.Equals(chineseLanguage, StringComparison.InvariantCultureIgnoreCase))
             {
                 return CultureInfo.GetCultureInfo("zh-CN");
             }
             try
             {
-                return CultureInfo.GetCultureInfo(str);
+                return CultureInfo.GetCultureInfo(language);
             }
             catch (CultureNotFoundException)
             {
-                CultureInfo cultureByLanguage = GetCultureByLanguage(str);
+                CultureInfo cultureByLanguage = GetCultureByLanguage(language);
                 if (cultureByLanguage != null)
                 {
                     return cultureByLanguage;
                 }
                 // An unresolvable value is logged and treated as unset, so the caller falls
                 // through to the next source.
-                _logger.ErrorFormat("Invalid language ({0}) stored in registry key {1}", new object[] { obj2, key });
+                _logger.ErrorFormat("Invalid language ({0}) stored in registry key {1}", new object[] { storedValue, key });
             }
             return null;
         }
@@ -512,7 +512,7 @@ namespace Lorvitor.ApplicationModel
         [SuppressMessage("Microsoft.Usage", "CA2213:DisposableFieldsShouldBeDisposed", MessageId="subKey")]
         public static bool GetUseDefaultLocale()
         {
-            bool flag = true;
+            bool useDefaultLocale = true;
             string subkey = RegistrySubKey;
             // CurrentUser is read first, with LocalMachine as the fallback. The fallback is only
             // used when the user key itself is absent, not when just this value is missing.
@@ -521,13 +521,13 @@ namespace Lorvitor.ApplicationModel
             {
                 // The value defaults to 1 (true) when it is absent. The (int) cast requires the
                 // value to be stored as a DWORD, which is how SetUseDefaultLocale writes it.
-                object obj2 = key.GetValue("UseDefaultLocale", 1);
-                if (obj2 != null)
+                object storedValue = key.GetValue("UseDefaultLocale", 1);
+                if (storedValue != null)
                 {
-                    flag = ((int)obj2) != 0;
+                    useDefaultLocale = ((int)storedValue) != 0;
                 }
             }
-            return flag;
+            return useDefaultLocale;
         }
 
         [SuppressMessage("Microsoft.Globalization", "CA1303:Do not pass literals as localized parameters"), SuppressMessage("Microsoft.Usage", "CA2213:DisposableFieldsShouldBeDisposed", MessageId="subKey")]
@@ -574,12 +574,12 @@ namespace Lorvitor.ApplicationModel
             // Only the two-letter language is used, so "de-DE" becomes "de". Chinese is widened to
             // zh-cn because a neutral "zh" culture cannot be used for formatting. This assumes
             // GetLanguageID returns at least two characters.
-            string str = GetLanguageID().Substring(0, 2);
-            if (str == "zh")
+            string cultureName = GetLanguageID().Substring(0, 2);
+            if (cultureName == "zh")
             {
-                str = "zh-cn";
+                cultureName = "zh-cn";
             }
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(str);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureName);
             Thread.CurrentThread.CurrentCulture = new CultureInfo(str);
         }
 
@@ -591,23 +591,23 @@ namespace Lorvitor.ApplicationModel
             // that fits the recording type. TheE4 is the exception: every fitting plugin in that
             // family is listed. A family with no fitting plugin adds nothing, because
             // AddDeviceTypeFromPlugin ignores null.
-            List<IDevicePlugin> list = (from p in PluginLoader.LoadPlugins(PluginType.Device, null).OfType<IDevicePlugin>() select p).ToList<IDevicePlugin>();
-            foreach (DeviceFamily family in (from p in list select p.Family).Distinct<DeviceFamily>())
+            List<IDevicePlugin> devicePlugins = (from p in PluginLoader.LoadPlugins(PluginType.Device, null).OfType<IDevicePlugin>() select p).ToList<IDevicePlugin>();
+            foreach (DeviceFamily family in (from p in devicePlugins select p.Family).Distinct<DeviceFamily>())
             {
-                List<IDevicePlugin> list2 = (from p in list
+                List<IDevicePlugin> familyPlugins = (from p in devicePlugins
                                              where (p.Family == family) && p.CanBeUsedInRecordingType(recordingTypeEnum)
                                              select p).ToList<IDevicePlugin>();
                 if (family == DeviceFamily.TheE4)
                 {
-                    foreach (IDevicePlugin plugin3 in list2)
+                    foreach (IDevicePlugin familyPlugin in familyPlugins)
                     {
-                        AddDeviceTypeFromPlugin(addableDeviceTypes, plugin3);
+                        AddDeviceTypeFromPlugin(addableDeviceTypes, familyPlugin);
                     }
                 }
                 else
                 {
-                    IDevicePlugin plugin2 = (from p in list2 orderby p.Generation select p).FirstOrDefault<IDevicePlugin>();
-                    AddDeviceTypeFromPlugin(addableDeviceTypes, plugin2);
+                    IDevicePlugin earliestPlugin = (from p in familyPlugins orderby p.Generation select p).FirstOrDefault<IDevicePlugin>();
+                    AddDeviceTypeFromPlugin(addableDeviceTypes, earliestPlugin);
                 }
             }
             // The result is sorted by display name, independent of the order in which plugins are
@@ -699,14 +699,14 @@ namespace Lorvitor.ApplicationModel
 
         public static bool HasReadAccessToFile(string path)
         {
-            bool flag = false;
+            bool readable = false;
             FileInfo info = new FileInfo(path);
             if (info.Exists)
             {
                 try
                 {
                     info.GetAccessControl();
-                    flag = true;
+                    readable = true;
                 }
                 catch (UnauthorizedAccessException exception)
                 {
@@ -714,16 +714,16 @@ namespace Lorvitor.ApplicationModel
                     // as readable. This test depends on the English wording of the message.
                     if (exception.Message.Contains("read-only"))
                     {
-                        flag = true;
+                        readable = true;
                     }
                 }
                 catch (PlatformNotSupportedException)
                 {
                     // Mono: no access rules on this host; Windows reads them for an existing file
-                    flag = true;
+                    readable = true;
                 }
             }
-            return flag;
+            return readable;
         }
 
         /// <summary>
@@ -744,26 +744,26 @@ namespace Lorvitor.ApplicationModel
             }
             if ((options & DataPathOptions.CommonAppData) == DataPathOptions.CommonAppData)
             {
-                string dataPathIfValid = GetDataPathIfValid(Environment.SpecialFolder.CommonApplicationData, path, options);
-                if (!string.IsNullOrEmpty(dataPathIfValid))
+                string commonAppDataPath = GetDataPathIfValid(Environment.SpecialFolder.CommonApplicationData, path, options);
+                if (!string.IsNullOrEmpty(commonAppDataPath))
                 {
-                    return dataPathIfValid;
+                    return commonAppDataPath;
                 }
             }
             if ((options & DataPathOptions.AppData) == DataPathOptions.AppData)
             {
-                string str2 = GetDataPathIfValid(Environment.SpecialFolder.ApplicationData, path, options);
-                if (!string.IsNullOrEmpty(str2))
+                string appDataPath = GetDataPathIfValid(Environment.SpecialFolder.ApplicationData, path, options);
+                if (!string.IsNullOrEmpty(appDataPath))
                 {
-                    return str2;
+                    return appDataPath;
                 }
             }
             if ((options & DataPathOptions.LocalAppData) == DataPathOptions.LocalAppData)
             {
-                string str3 = GetDataPathIfValid(Environment.SpecialFolder.LocalApplicationData, path, options);
-                if (!string.IsNullOrEmpty(str3))
+                string localAppDataPath = GetDataPathIfValid(Environment.SpecialFolder.LocalApplicationData, path, options);
+                if (!string.IsNullOrEmpty(localAppDataPath))
                 {
-                    return str3;
+                    return localAppDataPath;
                 }
             }
             return string.Empty;
@@ -866,21 +866,21 @@ namespace Lorvitor.ApplicationModel
             {
                 return str;
             }
-            int num = 1;
+            int lastExisting = 1;
             int i = 2;
             // This loop doubles i until it reaches a free index, so the bisection that follows
             // only covers one power-of-two interval. The result is logarithmic in the number of
             // existing copies rather than linear.
             for (; File.Exists(string.Format(pattern, i)); i *= 2)
             {
-                num = i;
+                lastExisting = i;
             }
             while (true)
             {
-                int result = (i + num) / 2;
+                int result = (i + lastExisting) / 2;
                 if (File.Exists(string.Format(pattern, result)))
                 {
-                    num = result;
+                    lastExisting = result;
                 }
                 else
                 {
@@ -888,7 +888,7 @@ namespace Lorvitor.ApplicationModel
                 }
                 // The search ends when the two bounds are adjacent. At that point i is free and
                 // i-1 exists.
-                if (i == (num + 1))
+                if (i == (lastExisting + 1))
                 {
                     return string.Format(pattern, i);
                 }
