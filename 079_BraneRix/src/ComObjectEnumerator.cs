@@ -30,32 +30,30 @@ sealed unsafe class ComObjectEnumerator : IUnitEnumerator {
 		}
 		// The enumerators are created on first use, so elements added to the storage before the
 		// first Next are still seen.
-		long num = 0L;
-		bool flag = this.streamEnumerator == null;
-		if (flag) {
+		long fetchedCount = 0L;
+		if (this.streamEnumerator == null) {
 			this.streamEnumerator = this.storage.streams.Values.GetEnumerator();
 		}
-		bool flag2 = this.storageEnumerator == null;
-		if (flag2) {
+		if (this.storageEnumerator == null) {
 			this.storageEnumerator = this.storage.storages.Values.GetEnumerator();
 		}
 		// Streams are returned before storages. Once the streams are used up, this loop simply
 		// falls through.
-		while (num < (long)((ulong)count) && this.streamEnumerator.MoveNext()) {
+		while (fetchedCount < (long)((ulong)count) && this.streamEnumerator.MoveNext()) {
 			((FileStreamAdapter)this.streamEnumerator.Current).Stat(descriptors, 0u);
-			num += 1L;
+			fetchedCount += 1L;
 		}
-		while (num < (long)((ulong)count) && this.storageEnumerator.MoveNext()) {
+		while (fetchedCount < (long)((ulong)count) && this.storageEnumerator.MoveNext()) {
 			((ComStorage)this.storageEnumerator.Current).CopyProperties(descriptors, 0u);
-			num += 1L;
+			fetchedCount += 1L;
 		}
 		// fetched may be null when the caller asks for a single element.
 		if (fetched != null) {
-			*fetched = (uint)num;
+			*fetched = (uint)fetchedCount;
 		}
 		// Returns S_OK when the request was filled, and S_FALSE at the end. With count 0 it
 		// returns S_OK and fetches nothing.
-		return (num == (long)((ulong)count)) ? 0 : 1;
+		return (fetchedCount == (long)((ulong)count)) ? 0 : 1;
 	}
 
 	/// <summary>

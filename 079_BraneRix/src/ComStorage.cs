@@ -22,7 +22,7 @@ sealed unsafe class ComStorage : IStorageOpener {
 		this.streams = new Hashtable();
 		this.storages = new Hashtable();
 		this.descriptor = default(ExtendedDescriptor);
-		this.descriptor.Name = (char*)((void*)(IntPtr)Marshal.StringToCoTaskMemUni(name));
+		this.descriptor.Name = (char*)((void*)Marshal.StringToCoTaskMemUni(name));
 		this.descriptor.NameLength = 1u;
 	}
 
@@ -68,11 +68,9 @@ sealed unsafe class ComStorage : IStorageOpener {
 	/// </summary>
 	public int OpenStreamByName(string name, void* reserved1, uint mode, uint reserved2, out IStreamReader stream) {
 		stream = null;
-		bool flag = name != null;
 		int result;
-		if (flag) {
-			bool flag2 = this.streams.Contains(name);
-			if (flag2) {
+		if (name != null) {
+			if (this.streams.Contains(name)) {
 				stream = (IStreamReader)this.streams[name];
 				result = 0;
 			} else {
@@ -94,11 +92,9 @@ sealed unsafe class ComStorage : IStorageOpener {
 	/// </summary>
 	public int OpenStorageByName(string name, IStorageOpener priority, uint mode, char** exclude, uint reserved, out IStorageOpener storage) {
 		storage = null;
-		bool flag = name != null;
 		int result;
-		if (flag) {
-			bool flag2 = this.storages.Contains(name);
-			if (flag2) {
+		if (name != null) {
+			if (this.storages.Contains(name)) {
 				storage = (IStorageOpener)this.storages[name];
 				result = 0;
 			} else {
@@ -162,15 +158,13 @@ sealed unsafe class ComStorage : IStorageOpener {
 	/// copied.
 	/// </summary>
 	public int CopyProperties(ExtendedDescriptor* target, uint flags) {
-		bool flag = target != null;
 		int result;
-		if (flag) {
-			bool flag2 = flags != 1u;
-			if (flag2) {
+		if (target != null) {
+			if (flags != 1u) {
 				// The caller gets its own CoTaskMem copy of the name and must free it. Our buffer
 				// stays with this object.
 				string text = Marshal.PtrToStringUni(new IntPtr((void*)this.descriptor.Name));
-				target->Name = (char*)((void*)(IntPtr)Marshal.StringToCoTaskMemUni(text));
+				target->Name = (char*)((void*)Marshal.StringToCoTaskMemUni(text));
 			} else {
 				target->Name = null;
 			}

@@ -267,7 +267,7 @@ sealed class FileStreamAdapter : IStreamReader
 					// and the caller owns that memory.
 					if (flag != 1u)
 					{
-						(*descriptor).Name = (char*) (void*) (System.IntPtr) Marshal.StringToCoTaskMemUni(name);
+						(*descriptor).Name = (char*) (void*) Marshal.StringToCoTaskMemUni(name);
 					}
 					result = 0;
 				}
