@@ -17,8 +17,7 @@ sealed class BoutGroupCollection : IEnumerable<BoutGroup>, IEnumerable {
 	internal void Add(BoutGroup group) {
 		// If an equal group is already present the call does nothing, so adding the same group
 		// twice leaves one entry.
-		bool flag = this.groups.Exists((BoutGroup existing) => existing == group);
-		if (!flag) {
+		if (!this.groups.Exists((BoutGroup existing) => existing == group)) {
 			this.groups.Add(group.Clone());
 		}
 	}

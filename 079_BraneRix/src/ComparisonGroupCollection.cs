@@ -17,8 +17,7 @@ sealed class ComparisonGroupCollection : IEnumerable<ComparisonGroup>, IEnumerab
 
 	internal void Add(ComparisonGroup group) {
 		// An equal group already present makes the call do nothing.
-		bool flag = this.groups.Exists((ComparisonGroup existing) => existing == group);
-		if (!flag) {
+		if (!this.groups.Exists((ComparisonGroup existing) => existing == group)) {
 			this.groups.Add(group.Clone());
 		}
 	}
@@ -44,8 +43,7 @@ sealed class ComparisonGroupCollection : IEnumerable<ComparisonGroup>, IEnumerab
 	internal Expression[] GetExpressions() {
 		List<Expression> list = new List<Expression>();
 		foreach (ComparisonGroup comparisonGroup in this.groups) {
-			bool flag = comparisonGroup.Expression != null;
-			if (flag) {
+			if (comparisonGroup.Expression != null) {
 				list.Add(comparisonGroup.Expression);
 			}
 		}

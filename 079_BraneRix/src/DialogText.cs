@@ -21,8 +21,7 @@ sealed class DialogText {
 	/// assembly.
 	/// </summary>
 	internal static ResourceManager GetResourceManager() {
-		bool flag = object.ReferenceEquals(DialogText.resourceManager, null);
-		if (flag) {
+		if (object.ReferenceEquals(DialogText.resourceManager, null)) {
 			DialogText.resourceManager = new ResourceManager(StringLookup.tz(2104465332), typeof(DialogText).Assembly);
 		}
 		return DialogText.resourceManager;

@@ -14,8 +14,7 @@ sealed class ExcelExportItem : IExportableItem {
 	public ExcelExportItem(string directory, string name, ConfigKeyWalker keys) {
 		// An empty or null name falls back to a fixed default. Path.Combine throws if directory is
 		// null.
-		bool flag = string.IsNullOrEmpty(name);
-		if (flag) {
+		if (string.IsNullOrEmpty(name)) {
 			name = StringLookup.tz(2104463353);
 		}
 		this.fileName = Path.Combine(directory, name + StringLookup.tz(2104463233));
@@ -28,15 +27,14 @@ sealed class ExcelExportItem : IExportableItem {
 	/// path. In that case its rows are merged in here. Any other item returns false.
 	/// </summary>
 	public bool Join(IExportableItem item) {
-		bool flag = item != this;
 		bool result;
-		if (flag) {
+		if (item != this) {
 			ExcelExportItem other = item as ExcelExportItem;
-			bool flag2 = other != null && other.fileName == this.fileName;
-			if (flag2) {
+			bool sameFile = other != null && other.fileName == this.fileName;
+			if (sameFile) {
 				this.walker.Merge(other.walker);
 			}
-			result = flag2;
+			result = sameFile;
 		} else {
 			result = true;
 		}
