@@ -456,10 +456,10 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         internal static SubSignalInfo[] ReadSubSignalInfos(DataTable table)
         {
             var unit = string.Empty;
-            var list1 = new List<string>();
-            var list2 = new List<string>();
-            var list3 = new List<string>();
-            var list4 = new List<string>();
+            var channels = new List<string>();
+            var units = new List<string>();
+            var lows = new List<string>();
+            var highs = new List<string>();
             foreach (DataRow row in table.Rows)
             {
                 if (row[Resources.String3] is DBNull || row[Resources.String4] is DBNull)
@@ -470,33 +470,33 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
                 if (string.Compare(value, Resources.String5, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
-                    list1.Add(ToText(row[Resources.String4]));
+                    channels.Add(ToText(row[Resources.String4]));
                 }
                 else if (string.Compare(value, Resources.String6, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
-                    list2.Add(ToText(row[Resources.String4]));
+                    units.Add(ToText(row[Resources.String4]));
                 }
                 else if (string.Compare(value, Resources.String7, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
-                    list3.Add(ToText(row[Resources.String4]));
+                    lows.Add(ToText(row[Resources.String4]));
                 }
                 else if (string.Compare(value, Resources.String8, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
-                    list4.Add(ToText(row[Resources.String4]));
+                    highs.Add(ToText(row[Resources.String4]));
                 }
             }
             var signalInfo = new List<SubSignalInfo>();
 
             var i = 0;
             var j = 0;
-            foreach (var s in list1)
+            foreach (var s in channels)
             {
                 // An empty channel entry, or one past the units list, is skipped without advancing
                 // i.
-                if (string.IsNullOrEmpty(s) || i >= list2.Count)
+                if (string.IsNullOrEmpty(s) || i >= units.Count)
                     continue;
 
-                unit = list2[i];
+                unit = units[i];
                 if (string.IsNullOrEmpty(unit) || string.Compare(unit, Resources.String9, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     i++;
@@ -504,14 +504,14 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                 }
 
                 var low = string.Empty;
-                if (j < list3.Count)
+                if (j < lows.Count)
                 {
-                    low = list3[j];
+                    low = lows[j];
                 }
                 var high = string.Empty;
-                if (j < list4.Count)
+                if (j < highs.Count)
                 {
-                    high = list4[j];
+                    high = highs[j];
                 }
                 // int.Parse throws if the channel text is not a number.
                 signalInfo.Add(new SubSignalInfo(int.Parse(s), unit, low, high));
@@ -955,12 +955,12 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         /// </summary>
         private static void ReadSubGroups(List<SubGroup> subGroups, StreamReader stream)
         {
-            int num;
+            int columnIndex;
             var bag = new PropertyBag();
             var bags = new List<PropertyBag>();
             var headings = new List<string>();
             var hitHeadings = false;
-            num = 0;
+            columnIndex = 0;
             string line;
             while (stream.Peek() >= 0)
             {
@@ -976,7 +976,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
                             continue;
                         }
                         hitHeadings = false;
-                        num = 0;
+                        columnIndex = 0;
                         bag = new PropertyBag();
 
                         bag[Resources.String40] = array[1].Trim();
@@ -992,15 +992,15 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
                 if (bag != null)
                 {
-                    if (num < headings.Count)
+                    if (columnIndex < headings.Count)
                     {
-                        bag[headings[num]] = line.Trim();
+                        bag[headings[columnIndex]] = line.Trim();
                     }
-                    num++;
+                    columnIndex++;
                 }
                 // Stops after more than 100 lines past the last group start, so a long file is not
                 // read to its end.
-                if (num > 100)
+                if (columnIndex > 100)
                     break;
             }
 
