@@ -156,7 +156,7 @@ namespace BraneRix.UI.StartPageSheet
         private GraphicsPath CreateShape(RectangleF rect, float cornerRadius)
         {
             GraphicsPath path;
-            float num;
+            float diameter;
             RectangleF rectangleF;
             if (cornerRadius <= 0f)
             {
@@ -171,19 +171,19 @@ namespace BraneRix.UI.StartPageSheet
             }
             // Each corner arc uses a square of side twice the radius, walked clockwise from the
             // top-left.
-            num = cornerRadius * 2f;
-            SizeF sizef = new SizeF(num, num);
+            diameter = cornerRadius * 2f;
+            SizeF sizef = new SizeF(diameter, diameter);
             rectangleF = new RectangleF(rect.Location, sizef);
-            GraphicsPath path2 = new GraphicsPath();
-            path2.AddArc(rectangleF, 180f, 90f);
-            rectangleF.X = rect.Right - num;
-            path2.AddArc(rectangleF, 270f, 90f);
-            rectangleF.Y = rect.Bottom - num;
-            path2.AddArc(rectangleF, 0f, 90f);
+            GraphicsPath roundedPath = new GraphicsPath();
+            roundedPath.AddArc(rectangleF, 180f, 90f);
+            rectangleF.X = rect.Right - diameter;
+            roundedPath.AddArc(rectangleF, 270f, 90f);
+            rectangleF.Y = rect.Bottom - diameter;
+            roundedPath.AddArc(rectangleF, 0f, 90f);
             rectangleF.X = rect.Left;
-            path2.AddArc(rectangleF, 90f, 90f);
-            path2.CloseFigure();
-            return path2;
+            roundedPath.AddArc(rectangleF, 90f, 90f);
+            roundedPath.CloseFigure();
+            return roundedPath;
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace BraneRix.UI.StartPageSheet
         /// </summary>
         private GraphicsPath CreateShape(RectangleF rect)
         {
-            float num;
+            float diameter;
             if (((rect.Width <= 0f) || (rect.Height <= 0f)))
             {
                 return new GraphicsPath();
@@ -207,20 +207,20 @@ namespace BraneRix.UI.StartPageSheet
                     // height.
                     if (rect.Width > rect.Height)
                     {
-                        num = rect.Height;
-                        SizeF sizef = new SizeF(num, num);
+                        diameter = rect.Height;
+                        SizeF sizef = new SizeF(diameter, diameter);
                         rectangleF = new RectangleF(rect.Location, sizef);
                         path.AddArc(rectangleF, 90f, 180f);
-                        rectangleF.X = rect.Right - num;
+                        rectangleF.X = rect.Right - diameter;
                         path.AddArc(rectangleF, 270f, 180f);
                     }
                     else if (rect.Width < rect.Height)
                     {
-                        num = rect.Width;
-                        SizeF sizef2 = new SizeF(num, num);
+                        diameter = rect.Width;
+                        SizeF sizef2 = new SizeF(diameter, diameter);
                         rectangleF = new RectangleF(rect.Location, sizef2);
                         path.AddArc(rectangleF, 180f, 180f);
-                        rectangleF.Y = rect.Bottom - num;
+                        rectangleF.Y = rect.Bottom - diameter;
                         path.AddArc(rectangleF, 0f, 180f);
                     }
                     else
