@@ -89,10 +89,10 @@ namespace BraneRix.SpectrumExport
 
 			// An unparsable entry leaves the previous value in place rather than failing the
 			// apply.
-			int num;
-			if (int.TryParse(this.decimalsTextBox.Text, out num))
+			int decimals;
+			if (int.TryParse(this.decimalsTextBox.Text, out decimals))
 			{
-				_parameters.NumberOfDecimals = num;
+				_parameters.NumberOfDecimals = decimals;
 			}
 			// f is reused for both bounds, so a failed parse of the maximum still leaves the
 			// existing MaximumFrequency untouched.
@@ -117,10 +117,10 @@ namespace BraneRix.SpectrumExport
 		/// </summary>
 		private void OnDecimalsValidating(object sender, CancelEventArgs e)
 		{
-			int num;
-			if (int.TryParse(this.decimalsTextBox.Text, out num))
+			int decimals;
+			if (int.TryParse(this.decimalsTextBox.Text, out decimals))
 			{
-				if (num >= 0 && num <= 10)
+				if (decimals >= 0 && decimals <= 10)
 				{
 					// Clear removes every error on the page, including any set by the frequency
 					// boxes.
@@ -144,10 +144,10 @@ namespace BraneRix.SpectrumExport
 		/// </summary>
 		private void OnMinFrequencyValidating(object sender, CancelEventArgs e)
 		{
-			double num = 0;
-			if (Utilities.TryParseInvariant(this.minFrequencyTextBox.Text, out num))
+			double frequency = 0;
+			if (Utilities.TryParseInvariant(this.minFrequencyTextBox.Text, out frequency))
 			{
-				if (num >= 0.0)
+				if (frequency >= 0.0)
 				{
 					errorProvider.Clear();
 					return;
@@ -166,10 +166,10 @@ namespace BraneRix.SpectrumExport
 
 		private void OnMaxFrequencyValidating(object sender, CancelEventArgs e)
 		{
-			double num = 0;
-			if (Utilities.TryParseInvariant(this.maxFrequencyTextBox.Text, out num))
+			double frequency = 0;
+			if (Utilities.TryParseInvariant(this.maxFrequencyTextBox.Text, out frequency))
 			{
-				if (num >= 0.0)
+				if (frequency >= 0.0)
 				{
 					errorProvider.Clear();
 					return;

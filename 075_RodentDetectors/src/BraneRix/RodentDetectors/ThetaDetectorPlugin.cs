@@ -180,21 +180,21 @@ namespace BraneRix.RodentDetectors
     /// </summary>
     public void Apply()
     {
-      double num;
+      double value;
       if (m_settings != null)
       {
         // txDeltaLow and txDeltaHigh write ThetaLow and ThetaHigh. DeltaLow and DeltaHigh are not
         // set from this page.
-        if (DoubleUtils.TryParseInvariant(txDeltaLow.Text, out num))
-          m_settings.ThetaLow = num;
-        if (DoubleUtils.TryParseInvariant(txDeltaHigh.Text, out num))
-          m_settings.ThetaHigh = num;
-        if (DoubleUtils.TryParseInvariant(txThetaRatio.Text, out num))
-          m_settings.ThetaRatio = num;
-        if (DoubleUtils.TryParseInvariant(txMinDuration.Text, out num))
-          m_settings.MinimumDuration = num;
-        if (DoubleUtils.TryParseInvariant(txJoinInterval.Text, out num))
-          m_settings.JoinInterval = num;
+        if (DoubleUtils.TryParseInvariant(txDeltaLow.Text, out value))
+          m_settings.ThetaLow = value;
+        if (DoubleUtils.TryParseInvariant(txDeltaHigh.Text, out value))
+          m_settings.ThetaHigh = value;
+        if (DoubleUtils.TryParseInvariant(txThetaRatio.Text, out value))
+          m_settings.ThetaRatio = value;
+        if (DoubleUtils.TryParseInvariant(txMinDuration.Text, out value))
+          m_settings.MinimumDuration = value;
+        if (DoubleUtils.TryParseInvariant(txJoinInterval.Text, out value))
+          m_settings.JoinInterval = value;
       }
     }
 
