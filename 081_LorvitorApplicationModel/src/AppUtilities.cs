@@ -580,7 +580,7 @@ namespace Lorvitor.ApplicationModel
                 cultureName = "zh-cn";
             }
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureName);
-            Thread.CurrentThread.CurrentCulture = new CultureInfo(str);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(cultureName);
         }
 
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
