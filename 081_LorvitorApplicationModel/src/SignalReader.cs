@@ -59,14 +59,14 @@ namespace Lorvitor.ApplicationModel
                     var stopIndex = Math.Max(0, Math.Min(session.NumberOfSamples, session.DateToIndex(period.To)));
 
                     // Example: with start 0, stop 2500 and buffer 1000, the chunks are 1000, 1000
-                    // and 500 samples at indices 0, 1000 and 2000. If maxBuffer is 0, num stays 0
+                    // and 500 samples at indices 0, 1000 and 2000. If maxBuffer is 0, count stays 0
                     // and the loop never ends.
                     for (var left = startIndex; left < stopIndex;)
                     {
-                        var num = Math.Min(_maxBuffer, stopIndex - left);
-                        if (num != 0)
+                        var count = Math.Min(_maxBuffer, stopIndex - left);
+                        if (count != 0)
                         {
-                            var data = session.ReadSamples(left, num, ReadOptions.None);
+                            var data = session.ReadSamples(left, count, ReadOptions.None);
                             // An empty read ends this session, so a short store cannot loop
                             // forever.
                             if (data.Length == 0)
