@@ -445,9 +445,9 @@ namespace BraneRix.Workflow.Tasks
             if (!this._updating)
             {
                 this._updating = true;
-                bool flag = this._task.Status == TaskState.Waiting;
-                this.txtReviewerName.ReadOnly = !flag;
-                this.txtReviewerComments.ReadOnly = !flag;
+                bool waiting = this._task.Status == TaskState.Waiting;
+                this.txtReviewerName.ReadOnly = !waiting;
+                this.txtReviewerComments.ReadOnly = !waiting;
                 this._updating = false;
             }
         }

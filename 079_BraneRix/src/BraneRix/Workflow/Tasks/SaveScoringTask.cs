@@ -53,8 +53,8 @@ namespace BraneRix.Workflow.Tasks
         {
             // Saves only when a recording is present and its active scoring holds at least one
             // key; otherwise the step simply completes.
-            bool flag = (base.Instance.Workspace.Recording != null) && (base.Instance.Workspace.Recording.Scorings.Active.MarkerKeys.Length > 0);
-            if (flag)
+            bool hasMarkerKeys = (base.Instance.Workspace.Recording != null) && (base.Instance.Workspace.Recording.Scorings.Active.MarkerKeys.Length > 0);
+            if (hasMarkerKeys)
             {
                 if (this._name == string.Empty)
                 {
