@@ -486,19 +486,19 @@ namespace Garrezo.WaveformFile
                 }
 
                 List<long> channelIds = this.m_channelDefs.Values.SelectMany<ChannelDefinitions, long>(x => x.ChannelIds).Distinct<long>().ToList<long>();
-                foreach (long num in channelIds)
+                foreach (long channelId in channelIds)
                 {
                     foreach (var superBlockList in this.m_superBlockInfo)
                     {
-                        System.DateTime dt = superBlockList.LatestEnd(num);
-                        System.DateTime timepositions = superBlockList.EarliestStart(num);
-                        if (this.LatestFileTime < dt)
+                        System.DateTime latestEnd = superBlockList.LatestEnd(channelId);
+                        System.DateTime earliestStart = superBlockList.EarliestStart(channelId);
+                        if (this.LatestFileTime < latestEnd)
                         {
-                            this.SetLatestFileTime(dt);
+                            this.SetLatestFileTime(latestEnd);
                         }
-                        if (this.EarliestFileTime > timepositions || this.EarliestFileTime == System.DateTime.MinValue)
+                        if (this.EarliestFileTime > earliestStart || this.EarliestFileTime == System.DateTime.MinValue)
                         {
-                            this.SetEarliestFileTime(timepositions);
+                            this.SetEarliestFileTime(earliestStart);
                         }
                     }
                 }
