@@ -77,14 +77,14 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
             // high 16 bits.
             var year = (int)((dateBlock >> 16) & 0x0000ffff);
 
-            var i1 = (int)(timeBlock & 0x000000ff);
+            var hundredths = (int)(timeBlock & 0x000000ff);
             var second = (int)((timeBlock >> 8) & 0x000000ff);
             var minute = (int)((timeBlock >> 16) & 0x000000ff);
             var hour = (int)((timeBlock >> 24) & 0x000000ff);
 
             // The lowest time byte counts hundredths of a second; multiplying by 10 gives
             // milliseconds. Invalid fields throw.
-            return new DateTime(year, month, day, hour, minute, second, i1 * 10);
+            return new DateTime(year, month, day, hour, minute, second, hundredths * 10);
         }
 
         internal static string ReadDotNetString(BinaryReader reader, int length)
