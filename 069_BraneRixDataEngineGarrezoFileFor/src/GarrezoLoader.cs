@@ -434,8 +434,7 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
 
                     uint magicID = reader.ReadUInt32();
 
-                    var magicIDCheck = GarrezoUtilities.IsBigEndianFormat(magicID);
-                    return magicIDCheck;
+                    return GarrezoUtilities.IsBigEndianFormat(magicID);
                 }
                 finally
                 {

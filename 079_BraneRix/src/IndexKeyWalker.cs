@@ -40,8 +40,7 @@ sealed class IndexKeyWalker
 
     internal Boolean ContainsKey(String key)
     {
-        Boolean result = values.ContainsKey(key);
-        return result;
+        return values.ContainsKey(key);
     }
 
     internal void SetValue(String key, Object value)

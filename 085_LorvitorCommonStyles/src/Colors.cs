@@ -54,8 +54,7 @@ namespace Lorvitor.CommonStyles
         /// </summary>
         private static Color ColorFromHtml(string html)
         {
-            Color color = ColorTranslator.FromHtml(html);
-            return color;
+            return ColorTranslator.FromHtml(html);
         }
 
         #endregion

@@ -177,8 +177,7 @@ namespace Lorvitor.ApplicationModel.ViewModels
                 }
 
                 // With no active method, an empty sequence is returned instead of null.
-                IEnumerable<MethodFormat> noUnitsFormat = new MethodFormat[] { };
-                return noUnitsFormat;
+                return new MethodFormat[] { };
             }
         }
 

@@ -228,8 +228,7 @@ namespace BraneRix.UI.Forms.Commands
 			{
 				// Null when the active sheet does not support searching. FindFirst, FindNext,
 				// FindPrevious and FindLast do not check for that.
-				ISearchable searchable = this.Manager.Workspace.ActiveSheet as ISearchable;
-				return searchable;
+				return this.Manager.Workspace.ActiveSheet as ISearchable;
 			}
 		}
         //--------------------------------------------------------------------------------
