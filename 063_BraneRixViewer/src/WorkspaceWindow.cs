@@ -363,13 +363,11 @@ namespace BraneRix.Viewer
 						{
 							if (_workspace.IsReadOnly)
 							{
-								string text = CommonStrings.Strings.ClosingWorkspace;
-								_tmpPanel.Text = text;
+								_tmpPanel.Text = CommonStrings.Strings.ClosingWorkspace;
 							}
 							else
 							{
-								string text = Viewer.Resources.Strings.ClosingAndSavingWorkspace;
-								_tmpPanel.Text = text;
+								_tmpPanel.Text = Viewer.Resources.Strings.ClosingAndSavingWorkspace;
 							}
 						}
 					}
@@ -684,11 +682,11 @@ namespace BraneRix.Viewer
 
 				foreach (ITaskWindowPlugin plugin in leftWindows)
 				{
-					Control tmp = plugin.CreateControl(_workspace);
+					Control taskControl = plugin.CreateControl(_workspace);
 					// A plugin returning no control gets no panel, but its ID stays registered.
-					if (tmp != null)
+					if (taskControl != null)
 					{
-						DockableWindow dockableWindow = new DockableWindow(_dockManager, tmp, plugin.Name);
+						DockableWindow dockableWindow = new DockableWindow(_dockManager, taskControl, plugin.Name);
 						dockableWindow.CloseAction = DockControlCloseAction.Dispose;
 						dockableWindow.AllowClose = false;
 						dockableWindow.AllowDockBottom = false;
@@ -708,10 +706,10 @@ namespace BraneRix.Viewer
 
 				foreach (ITaskWindowPlugin plugin in rightWindows)
 				{
-					Control tmp = plugin.CreateControl(_workspace);
-					if (tmp != null)
+					Control taskControl = plugin.CreateControl(_workspace);
+					if (taskControl != null)
 					{
-                        DockableWindow dockableWindow = new DockableWindow(_dockManager, tmp, plugin.Name);
+                        DockableWindow dockableWindow = new DockableWindow(_dockManager, taskControl, plugin.Name);
 						dockableWindow.CloseAction = DockControlCloseAction.Dispose;
 						dockableWindow.AllowClose = false;
 						dockableWindow.Width = 300;
@@ -852,16 +850,16 @@ namespace BraneRix.Viewer
 			AddTaskWindows(_workspace.Application.TaskWindowPlugins.Plugins, false);
 		}
 
-		private DateTime tmp = DateTime.MinValue;
+		private DateTime firstIdleTime = DateTime.MinValue;
 
 		private void OnPosAddTaskWindows(object sender, EventArgs e)
 		{
-			if (tmp == DateTime.MinValue)
+			if (firstIdleTime == DateTime.MinValue)
 			{
-				tmp = DateTime.Now;
+				firstIdleTime = DateTime.Now;
 				return;
 			}
-			if (DateTime.Now - tmp > TimeSpan.FromSeconds(1))
+			if (DateTime.Now - firstIdleTime > TimeSpan.FromSeconds(1))
 			{
 				Application.Idle -= OnPosAddTaskWindows;
 				AddTaskWindows(_workspace.Application.TaskWindowPlugins.Plugins, false);
@@ -1326,8 +1324,8 @@ namespace BraneRix.Viewer
 				// a failure.
 				if (e.Argument is Pair<IWorkspace, IScanResult>)
 				{
-					Pair<IWorkspace, IScanResult> tmp = (Pair<IWorkspace, IScanResult>)e.Argument;
-					LoadAsync(tmp, e);
+					Pair<IWorkspace, IScanResult> workspaceAndScan = (Pair<IWorkspace, IScanResult>)e.Argument;
+					LoadAsync(workspaceAndScan, e);
 				}
 				else
 					e.Cancel = true;
