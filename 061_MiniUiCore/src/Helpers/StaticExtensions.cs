@@ -21,9 +21,7 @@ namespace MiniUi.Core.Helpers
             var bytesRead = deviceStream.Read(buffer, 0, buffer.Length);
             // Only the bytes actually read are decoded, so a short read gives shorter text rather
             // than trailing zero characters.
-            var text = Encoding.UTF8.GetString(buffer, 0, bytesRead);
-
-            return text;
+            return Encoding.UTF8.GetString(buffer, 0, bytesRead);
         }
     }
 }
