@@ -413,12 +413,11 @@ namespace BraneRix.GenericDetectors
         const double DEFAULT_JOIN_INTERVAL = 20;
 
         /// <summary>
-        /// Field start values repeat the DEFAULT constants; change both together so a new instance
-        /// and Load agree.
+        /// Field start values are the DEFAULT constants, so a new instance and Load agree.
         /// </summary>
-        double activityAmplitude = 2E-05;
-        double minActivityDuration = 1;
-        double joinInterval = 20;
+        double activityAmplitude = DEFAULT_ACTIVITY_AMPLITUDE;
+        double minActivityDuration = DEFAULT_ACTIVITY_DURATION;
+        double joinInterval = DEFAULT_JOIN_INTERVAL;
         bool highpassFilterData = true;
 
         public EMGActivitySettings()
