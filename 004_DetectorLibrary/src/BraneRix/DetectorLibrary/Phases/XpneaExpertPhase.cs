@@ -115,8 +115,8 @@ namespace BraneRix.DetectorLibrary.Phases
 
         private void RemoveDesatedHypopneaMarkers()
         {
-            int num;
-            for (num = 50; XpneaManager.HypopneasIncreasedDrop.Count > 0 && num > 0; --num)
+            int batchLeft;
+            for (batchLeft = 50; XpneaManager.HypopneasIncreasedDrop.Count > 0 && batchLeft > 0; --batchLeft)
             {
                 Apnea2 xpnea = XpneaManager.HypopneasIncreasedDrop.Dequeue();
                 TryToScoreHypopnea(xpnea.Display);
@@ -126,8 +126,8 @@ namespace BraneRix.DetectorLibrary.Phases
 
         private void RemoveUnlinkedHypopneaMarkers()
         {
-            int num;
-            for (num = 50; XpneaManager.HypopneasUnlinked.Count > 0 && num > 0; --num)
+            int batchLeft;
+            for (batchLeft = 50; XpneaManager.HypopneasUnlinked.Count > 0 && batchLeft > 0; --batchLeft)
             {
                 Apnea2 xpnea = XpneaManager.HypopneasUnlinked.Dequeue();
                 TryToScoreHypopnea(xpnea.Display);
@@ -137,8 +137,8 @@ namespace BraneRix.DetectorLibrary.Phases
 
         private bool ProcessHypopneaCandidates()
         {
-            int num;
-            for (num = 50; num > 0; --num)
+            int batchLeft;
+            for (batchLeft = 50; batchLeft > 0; --batchLeft)
             {
                 Period place = DesatsPeriodsIterator.Next;
                 if (place == null)
@@ -149,7 +149,7 @@ namespace BraneRix.DetectorLibrary.Phases
             }
             // Returns true only after a full 50-item batch. A batch cut short by an exhausted
             // iterator returns false.
-            return num != 50;
+            return batchLeft != 50;
         }
 
         private void ScoreAndRemoveXpneaMarker(Period a)
@@ -217,8 +217,8 @@ namespace BraneRix.DetectorLibrary.Phases
         /// </summary>
         private bool TryRemoveApneaMarkers()
         {
-            int num;
-            for (num = 50; XpneaManager.Apneas.Count > 0 && num > 0; --num)
+            int batchLeft;
+            for (batchLeft = 50; XpneaManager.Apneas.Count > 0 && batchLeft > 0; --batchLeft)
             {
                 Apnea2 xpnea = XpneaManager.Apneas.Dequeue();
                 MarkerType apneaMarkerType = GetApneaMarkerType(xpnea);
@@ -232,7 +232,7 @@ namespace BraneRix.DetectorLibrary.Phases
             }
             // Returns true only when exactly 50 apneas were handled, so the queue may still hold
             // more.
-            return num != 50;
+            return batchLeft != 50;
         }
 
         private MarkerType GetApneaMarkerType(Apnea2 xpnea)
