@@ -21,8 +21,8 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
             {
                 // Only the first value of "v1" is read; any further values are ignored, and an
                 // empty Values list would throw here.
-                double num = (double) Converters.Float(argument.Values[0]);
-                method.Filter.Marker.Epochs.Add(new EpochBasedFilter(ValuesFilter.GreaterThan(num), EpochAttribute.PeakToPeak));
+                double threshold = (double) Converters.Float(argument.Values[0]);
+                method.Filter.Marker.Epochs.Add(new EpochBasedFilter(ValuesFilter.GreaterThan(threshold), EpochAttribute.PeakToPeak));
             }
         }
     }

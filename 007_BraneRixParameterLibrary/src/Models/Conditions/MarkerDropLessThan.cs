@@ -20,8 +20,8 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
             if (argument != null)
             {
                 // Only the first "v1" value counts; with "v1" absent the method is left unchanged.
-                double num = (double) Converters.Float(argument.Values[0]);
-                method.Filter.Marker.Epochs.Add(new EpochBasedFilter(ValuesFilter.LessThan(num), EpochAttribute.PeakToPeak));
+                double threshold = (double) Converters.Float(argument.Values[0]);
+                method.Filter.Marker.Epochs.Add(new EpochBasedFilter(ValuesFilter.LessThan(threshold), EpochAttribute.PeakToPeak));
             }
         }
     }

@@ -20,8 +20,8 @@ namespace BraneRix.ParameterLibrary.Models.Conditions
             if (argument != null)
             {
                 // A missing "v1" argument means no filter is added rather than an error.
-                double num = (double) Converters.Float(argument.Values[0]);
-                method.Filter.Marker.Epochs.Add(new EpochBasedFilter(ValuesFilter.LessOrEqual(num), EpochAttribute.PeakToPeak));
+                double threshold = (double) Converters.Float(argument.Values[0]);
+                method.Filter.Marker.Epochs.Add(new EpochBasedFilter(ValuesFilter.LessOrEqual(threshold), EpochAttribute.PeakToPeak));
             }
         }
     }
