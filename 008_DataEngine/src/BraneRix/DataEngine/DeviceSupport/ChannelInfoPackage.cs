@@ -18,7 +18,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return (int)this.Payload[0];
+                return this.Payload[0];
             }
         }
 
@@ -62,7 +62,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 // full-scale count for the channel type. For example, 1000 / (1 * 32767) gives
                 // about 0.0305 per count. If the value at byte 8 is zero the denominator is zero,
                 // so the result is infinity or NaN and no exception is thrown.
-                return (double)BitConverter.ToInt32(this.Payload, 12) / (double)(BitConverter.ToInt32(this.Payload, 8) * ChannelInfoPackage.GetFullScale(this.ChannelType));
+                return (double)BitConverter.ToInt32(this.Payload, 12) / (BitConverter.ToInt32(this.Payload, 8) * ChannelInfoPackage.GetFullScale(this.ChannelType));
             }
         }
 
@@ -72,31 +72,31 @@ namespace BraneRix.DataEngine.DeviceSupport
         /// </summary>
         private static double GetFullScale(byte channelType)
         {
-            double num = 32767;
+            double fullScale = 32767;
             if (channelType == 5)
-                num = 1;
+                fullScale = 1;
             else if (channelType == 0)
-                num = 127;
+                fullScale = 127;
             else if (channelType == 2)
-                num = Math.Pow(2, 23);
+                fullScale = Math.Pow(2, 23);
             else if (channelType == 3)
-                num = Math.Pow(2, 31) - 1;
+                fullScale = Math.Pow(2, 31) - 1;
             else if (channelType == 6)
-                num = 255;
+                fullScale = 255;
             else if (channelType == 7)
-                num = 65535;
+                fullScale = 65535;
             else if (channelType == 8)
-                num = Math.Pow(2, 24);
+                fullScale = Math.Pow(2, 24);
             else if (channelType == 9)
-                num = Math.Pow(2, 32) - 1;
-            return num;
+                fullScale = Math.Pow(2, 32) - 1;
+            return fullScale;
         }
 
         public int SamplingRate
         {
             get
             {
-                return (int)BitConverter.ToUInt16(this.Payload, 16);
+                return BitConverter.ToUInt16(this.Payload, 16);
             }
         }
 
@@ -150,7 +150,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return (int)this.Payload[19];
+                return this.Payload[19];
             }
         }
 
@@ -158,7 +158,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return (int)this.Payload[20];
+                return this.Payload[20];
             }
         }
 
@@ -166,7 +166,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return (int)this.Payload[21];
+                return this.Payload[21];
             }
         }
 
@@ -174,13 +174,13 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return (int)this.Payload[22];
+                return this.Payload[22];
             }
         }
 
         public override string ToString()
         {
-            return string.Format("ID: {0}, TYPE: {1}, Offset: {2}, Scale: {3}, Rate: {4}, Unit: {5}, Name: {6}, Label: {7}, SignalType: {8}" + ", FILTER: {9}", (object)this.ChannelID, (object)this.ChannelType, (object)this.Offset, (object)this.Scale, (object)this.SamplingRate, (object)this.Unit, (object)this.Name, (object)this.Label, (object)this.SignalType, (object)this.Filter);
+            return string.Format("ID: {0}, TYPE: {1}, Offset: {2}, Scale: {3}, Rate: {4}, Unit: {5}, Name: {6}, Label: {7}, SignalType: {8}" + ", FILTER: {9}", this.ChannelID, this.ChannelType, this.Offset, this.Scale, this.SamplingRate, this.Unit, this.Name, this.Label, this.SignalType, this.Filter);
         }
 
         public ChannelTemplate ToChannelTemplate(string deviceName, string deviceSerial)
@@ -190,18 +190,18 @@ namespace BraneRix.DataEngine.DeviceSupport
             channelTemplate.Format = this.GetDataFormat(this.ChannelType);
             channelTemplate.Label = this.Label;
             channelTemplate.Type = BraneRix.ComponentModel.SignalType.Parse(this.SignalType);
-            channelTemplate.SamplingRate = (double)this.SamplingRate;
+            channelTemplate.SamplingRate = this.SamplingRate;
             channelTemplate.Scale = this.Scale;
             // The raw offset is in counts, so it is multiplied by Scale to express it in the same
             // units as the scaled samples.
-            channelTemplate.Offset = this.Scale * (double)this.Offset;
-            channelTemplate.IsBipolar = this.Polarity != (byte)0;
+            channelTemplate.Offset = this.Scale * this.Offset;
+            channelTemplate.IsBipolar = this.Polarity != 0;
             channelTemplate.ChannelNumber = this.ChannelID;
             channelTemplate.Unit = this.Unit;
             channelTemplate.SourceType = this.GetSourceType();
             // Type 5 is the float format, and only this type is flagged as IsVDC.
-            if (this.ChannelType == (byte)5)
-                channelTemplate.CustomProperties["IsVDC"] = (object)true;
+            if (this.ChannelType == 5)
+                channelTemplate.CustomProperties["IsVDC"] = true;
             return channelTemplate;
         }
 
@@ -211,7 +211,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             // polarity selects Voltage and zero polarity selects EMS.
             if (this.Name.StartsWith("CapBank", StringComparison.OrdinalIgnoreCase))
                 return SourceType.CapBank;
-            if (this.Polarity != (byte)0)
+            if (this.Polarity != 0)
                 return SourceType.Voltage;
             return SourceType.EMS;
         }
@@ -220,7 +220,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             // Keep these cases in step with GetFullScale. The two methods must agree on each
             // type's range.
-            switch ((uint)channelType)
+            switch (channelType)
             {
                 case 0:
                     return DataFormat.Byte;
@@ -245,7 +245,7 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         public static DataPackage CreatePackage()
         {
-            return (DataPackage)new ChannelInfoPackage();
+            return new ChannelInfoPackage();
         }
     }
 }
