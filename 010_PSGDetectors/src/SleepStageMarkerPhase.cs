@@ -86,33 +86,32 @@ internal sealed class SleepStageMarkerPhase : AnalysisPhase
 		{
 			return 0.4 + 0.35 * confidence / 0.1;
 		}
-		double val = 1.0 - Math.Abs(-0.102184 * Math.Exp(-0.754753 * confidence + 0.720635) + 0.003913) - 0.05;
-		return val;
+		return 1.0 - Math.Abs(-0.102184 * Math.Exp(-0.754753 * confidence + 0.720635) + 0.003913) - 0.05;
 	}
 
 	private void CorrectStages(SortedList<int, StageEntry> fileResult)
 	{
-		string[] array = new string[fileResult.Count];
-		int num = 0;
-		foreach (KeyValuePair<int, StageEntry> current in fileResult)
+		string[] stages = new string[fileResult.Count];
+		int index = 0;
+		foreach (KeyValuePair<int, StageEntry> entry in fileResult)
 		{
-			array[num] = current.Value.OriginalStage;
-			num++;
+			stages[index] = entry.Value.OriginalStage;
+			index++;
 		}
 		StageSequenceCorrector corrector = new StageSequenceCorrector();
 		// Decoded stages line up by position with the sorted entries, because both loops walk the
 		// SortedList in key order.
-		array = corrector.Decode(array);
-		num = 0;
-		foreach (KeyValuePair<int, StageEntry> current2 in fileResult)
+		stages = corrector.Decode(stages);
+		index = 0;
+		foreach (KeyValuePair<int, StageEntry> entry in fileResult)
 		{
 			// Epochs with confidence 2.8 or higher keep their existing FinalStage; only less
 			// certain ones take the corrected stage.
-			if (current2.Value.Confidense < 2.8)
+			if (entry.Value.Confidense < 2.8)
 			{
-				current2.Value.FinalStage = array[num];
+				entry.Value.FinalStage = stages[index];
 			}
-			num++;
+			index++;
 		}
 	}
 
