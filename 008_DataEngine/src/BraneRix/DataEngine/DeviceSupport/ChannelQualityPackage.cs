@@ -22,12 +22,12 @@ namespace BraneRix.DataEngine.DeviceSupport
         public override string ToString()
         {
             // Reads Quality twice, so two QualityPackage objects are built for one string.
-            return string.Format("CHA: {0}, Quality: {1}", (object)this.Quality.ChannelID, (object)this.Quality.Quality);
+            return string.Format("CHA: {0}, Quality: {1}", this.Quality.ChannelID, this.Quality.Quality);
         }
 
         public static DataPackage CreatePackage()
         {
-            return (DataPackage)new ChannelQualityPackage();
+            return new ChannelQualityPackage();
         }
     }
 }

@@ -29,12 +29,12 @@ namespace BraneRix.DataEngine.DeviceSupport
         public override string ToString()
         {
             // Counts pairs with integer division, so an odd trailing byte is not counted.
-            return string.Format("Reference Channels: {0}", (object)(this.Payload.Length / 2));
+            return string.Format("Reference Channels: {0}", this.Payload.Length / 2);
         }
 
         public static DataPackage CreatePackage()
         {
-            return (DataPackage)new ChannelReferencesPackage();
+            return new ChannelReferencesPackage();
         }
 
         public class ChannelReference

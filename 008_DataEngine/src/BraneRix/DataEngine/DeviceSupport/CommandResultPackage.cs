@@ -38,12 +38,12 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         public override string ToString()
         {
-            return string.Format("Command {0}, KEY: {1} ,Result: {2}", (object)this.Command, (object)this.Key, (object)this.Result);
+            return string.Format("Command {0}, KEY: {1} ,Result: {2}", this.Command, this.Key, this.Result);
         }
 
         public static DataPackage CreatePackage()
         {
-            return (DataPackage)new CommandResultPackage();
+            return new CommandResultPackage();
         }
     }
 }

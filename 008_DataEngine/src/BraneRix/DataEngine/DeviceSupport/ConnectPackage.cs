@@ -14,7 +14,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return (int)this.Payload[0];
+                return this.Payload[0];
             }
         }
 
@@ -22,18 +22,18 @@ namespace BraneRix.DataEngine.DeviceSupport
         {
             get
             {
-                return (int)this.Payload[1];
+                return this.Payload[1];
             }
         }
 
         public override string ToString()
         {
-            return string.Format("ID1: {0}, ID2: {1}", (object)this.ChannelIDFrom, (object)this.ChannelIDTo);
+            return string.Format("ID1: {0}, ID2: {1}", this.ChannelIDFrom, this.ChannelIDTo);
         }
 
         public static DataPackage CreatePackage()
         {
-            return (DataPackage)new ConnectPackage();
+            return new ConnectPackage();
         }
     }
 }
