@@ -34,12 +34,12 @@ namespace BraneRix.DetectorLibrary.Phases
                 return false;
             Streams.Open("#PTT");
             double samplingRate = this.Streams["#PTT"].SamplingRate;
-            int num1 = (int)Math.Ceiling(m_MovingAverageDuration * samplingRate);
-            m_SampleDropper = new SampleDropper(num1);
-            m_BufferElementsAvgDuration = new CircularBuffer<double>(num1);
+            int movingAverageLength = (int)Math.Ceiling(m_MovingAverageDuration * samplingRate);
+            m_SampleDropper = new SampleDropper(movingAverageLength);
+            m_BufferElementsAvgDuration = new CircularBuffer<double>(movingAverageLength);
             // Example: at 4 Hz the long buffer holds 80 samples.
-            int num2 = (int)Math.Ceiling(20.0 * samplingRate);
-            m_Buffer20Sec = new CircularBuffer<double>(num2);
+            int longBufferLength = (int)Math.Ceiling(20.0 * samplingRate);
+            m_Buffer20Sec = new CircularBuffer<double>(longBufferLength);
             // The threshold is negated because a drop makes the difference negative. Minimum,
             // maximum and gap lengths are 1, 5 and 0.5 times the minimum arousal duration in
             // samples.
@@ -62,11 +62,10 @@ namespace BraneRix.DetectorLibrary.Phases
                 double[] vector = new double[values.Length];
                 double[] items = new double[1];
                 int index = 0;
-                foreach (double num in values)
+                foreach (double sample in values)
                 {
-                    var d = (double)num;
-                    m_BufferElementsAvgDuration.Add(d);
-                    items[0] = d;
+                    m_BufferElementsAvgDuration.Add(sample);
+                    items[0] = sample;
                     // The long buffer is fed through the sample dropper and takes only the samples
                     // it passes on.
                     m_Buffer20Sec.AddRange(m_SampleDropper.Process(items));
@@ -76,9 +75,9 @@ namespace BraneRix.DetectorLibrary.Phases
                         vector[index] = 0;
                     else
                     {
-                        double num4 = Maths.Mean(m_BufferElementsAvgDuration.ToBuffer());
-                        double num5 = Maths.Mean(m_Buffer20Sec.ToBuffer());
-                        vector[index] = num4 - num5;
+                        double shortMean = Maths.Mean(m_BufferElementsAvgDuration.ToBuffer());
+                        double longMean = Maths.Mean(m_Buffer20Sec.ToBuffer());
+                        vector[index] = shortMean - longMean;
                     }
                     ++index;
                 }
