@@ -46,14 +46,14 @@ namespace BraneRix.DetectorLibrary.Phases
 
         public override bool Process()
         {
-            int num = 0;
+            int finishedCount = 0;
             foreach (EffortStopClassifier classifier in m_EffortStopClassifiers)
             {
                 if (!classifier.Process())
-                    ++num;
+                    ++finishedCount;
             }
             // Keeps running while at least one classifier still has data.
-            return num < m_EffortStopClassifiers.Count;
+            return finishedCount < m_EffortStopClassifiers.Count;
         }
 
         public override void Finalizing()
