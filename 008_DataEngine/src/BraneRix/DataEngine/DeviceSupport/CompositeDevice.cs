@@ -44,13 +44,13 @@ namespace BraneRix.DataEngine.DeviceSupport
                 bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter((object)this.m_entries, ref lockTaken);
+                    Monitor.Enter(this.m_entries, ref lockTaken);
                     array = this.m_entries.ToArray();
                 }
                 finally
                 {
                     if (lockTaken)
-                        Monitor.Exit((object)this.m_entries);
+                        Monitor.Exit(this.m_entries);
                 }
                 return array;
             }
@@ -67,7 +67,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             bool lockTaken = false;
             try
             {
-                Monitor.Enter((object)this.m_entries, ref lockTaken);
+                Monitor.Enter(this.m_entries, ref lockTaken);
                 // Every added entry is forced to enabled, whatever it held before.
                 entry.Enabled = true;
                 this.m_entries.Add(entry);
@@ -75,26 +75,26 @@ namespace BraneRix.DataEngine.DeviceSupport
             finally
             {
                 if (lockTaken)
-                    Monitor.Exit((object)this.m_entries);
+                    Monitor.Exit(this.m_entries);
             }
         }
 
         /// <summary>删除设备</summary>
         public bool Remove(CompositeDeviceEntry entry)
         {
-            bool flag = false;
+            bool removed = false;
             bool lockTaken = false;
             try
             {
-                Monitor.Enter((object)this.m_entries, ref lockTaken);
-                flag = this.m_entries.Remove(entry);
+                Monitor.Enter(this.m_entries, ref lockTaken);
+                removed = this.m_entries.Remove(entry);
             }
             finally
             {
                 if (lockTaken)
-                    Monitor.Exit((object)this.m_entries);
+                    Monitor.Exit(this.m_entries);
             }
-            return flag;
+            return removed;
         }
 
         public bool Remove(string deviceID, string serialNumber)
@@ -110,13 +110,13 @@ namespace BraneRix.DataEngine.DeviceSupport
             bool lockTaken = false;
             try
             {
-                Monitor.Enter((object)this.m_entries, ref lockTaken);
+                Monitor.Enter(this.m_entries, ref lockTaken);
                 this.m_entries.Clear();
             }
             finally
             {
                 if (lockTaken)
-                    Monitor.Exit((object)this.m_entries);
+                    Monitor.Exit(this.m_entries);
             }
         }
 
@@ -126,14 +126,14 @@ namespace BraneRix.DataEngine.DeviceSupport
             bool lockTaken = false;
             try
             {
-                Monitor.Enter((object)this.m_entries, ref lockTaken);
+                Monitor.Enter(this.m_entries, ref lockTaken);
                 // Matches on DeviceID only and returns the first entry, or null when none matches.
                 return this.m_entries.Find((Predicate<CompositeDeviceEntry>)(entry => entry.DeviceID == deviceID));
             }
             finally
             {
                 if (lockTaken)
-                    Monitor.Exit((object)this.m_entries);
+                    Monitor.Exit(this.m_entries);
             }
         }
 
@@ -142,13 +142,13 @@ namespace BraneRix.DataEngine.DeviceSupport
             bool lockTaken = false;
             try
             {
-                Monitor.Enter((object)this.m_entries, ref lockTaken);
+                Monitor.Enter(this.m_entries, ref lockTaken);
                 return this.m_entries.Find((Predicate<CompositeDeviceEntry>)(entry => entry.DeviceID == deviceID && entry.Serial == serialNumber));
             }
             finally
             {
                 if (lockTaken)
-                    Monitor.Exit((object)this.m_entries);
+                    Monitor.Exit(this.m_entries);
             }
         }
 
@@ -172,7 +172,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter((object)this.m_entries, ref lockTaken);
+                    Monitor.Enter(this.m_entries, ref lockTaken);
                     foreach (CompositeDeviceEntry compositeDeviceEntry in this.m_entries)
                     {
                         // Disabled entries and devices that are neither online nor virtual are
@@ -189,7 +189,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 finally
                 {
                     if (lockTaken)
-                        Monitor.Exit((object)this.m_entries);
+                        Monitor.Exit(this.m_entries);
                 }
                 IDevice[] collection = this.OnPopulatingDevices();
                 if (collection != null)
@@ -255,7 +255,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             if (this.WaitingForDevice == null)
                 return;
             WaitingForDeviceEventArgs e = new WaitingForDeviceEventArgs((IOnlineDevice)this, timeoutTime, span);
-            this.WaitingForDevice((object)this, e);
+            this.WaitingForDevice(this, e);
         }
 
         protected bool RaiseConnectionLost()
@@ -263,7 +263,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             if (this.ConnectionLost != null)
             {
                 OnlineConnectionLostEventArgs e = new OnlineConnectionLostEventArgs((IDevice)this);
-                this.ConnectionLost((object)this, e);
+                this.ConnectionLost(this, e);
                 // Returns true only when a handler marked the event as Handled. It returns false
                 // when there are no subscribers.
                 if (e.Handled)
@@ -277,7 +277,7 @@ namespace BraneRix.DataEngine.DeviceSupport
             if (this.RecordingStopped == null)
                 return;
             OnlineRecordingStoppedEventArgs e = new OnlineRecordingStoppedEventArgs((IDevice)this, message);
-            this.RecordingStopped((object)this, e);
+            this.RecordingStopped(this, e);
         }
 
         /// <summary>初始化设备</summary>
@@ -365,7 +365,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                 return;
             try
             {
-                this.StatusChanged((object)this, new OnlineStatusChangeEventArgs((IOnlineDevice)this, message, trialCount));
+                this.StatusChanged(this, new OnlineStatusChangeEventArgs((IOnlineDevice)this, message, trialCount));
             }
             catch
             {
@@ -384,7 +384,7 @@ namespace BraneRix.DataEngine.DeviceSupport
         protected override void OnSaveSettings(PropertyBag properties)
         {
             // Copies the list without taking the entry lock.
-            properties["Devices"] = (object)CompositeDeviceEntry.ToString(this.m_entries.ToArray());
+            properties["Devices"] = CompositeDeviceEntry.ToString(this.m_entries.ToArray());
         }
 
         /// <summary>指定或获取设备的记录上下文</summary>
