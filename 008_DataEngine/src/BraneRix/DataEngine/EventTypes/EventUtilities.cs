@@ -29,9 +29,7 @@ namespace BraneRix.DataEngine.EventTypes
   public static Image GetEventIcon(int index)
   {
    // Always returns null whatever the index.
-   var icon = (Image)null;
-
-   return icon;
+   return null;
   }
 
   public static void SaveEventClass(IEventClass ec, IData data)
