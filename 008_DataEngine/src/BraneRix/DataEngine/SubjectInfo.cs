@@ -578,7 +578,7 @@ namespace BraneRix.DataEngine
 			{
 				// weight / height² rounded to one decimal place, in whatever units are stored. For
 				// example, 70 and 1.75 give 22.9. Returns NaN if either value is unknown.
-				double bmi = Math.Round( weight / (double)Math.Pow( height, 2 ), 1 );
+				double bmi = Math.Round( weight / Math.Pow( height, 2 ), 1 );
 				return bmi;
 			}
 			else
