@@ -40,19 +40,19 @@ namespace BraneRix.DataEngine.DeviceSupport
             get
             {
                 // Returns a snapshot copy, so callers can iterate it without holding the lock.
-                CompositeDeviceEntry[] array = (CompositeDeviceEntry[])null;
+                CompositeDeviceEntry[] snapshot = null;
                 bool lockTaken = false;
                 try
                 {
                     Monitor.Enter(this.m_entries, ref lockTaken);
-                    array = this.m_entries.ToArray();
+                    snapshot = this.m_entries.ToArray();
                 }
                 finally
                 {
                     if (lockTaken)
                         Monitor.Exit(this.m_entries);
                 }
-                return array;
+                return snapshot;
             }
         }
 
