@@ -197,11 +197,11 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
 
         private void _thresholdTextBox_Validating(object sender, CancelEventArgs e)
         {
-            double num;
+            double threshold;
             var text = _thresholdTextBox.Text;
             // The parse is culture-invariant, so the decimal separator does not depend on the
             // user's locale.
-            bool ok = DoubleUtils.TryParseInvariant(text, out num);
+            bool ok = DoubleUtils.TryParseInvariant(text, out threshold);
             if (ok)
             {
                 if (_signals != null)
@@ -211,7 +211,7 @@ namespace BraneRix.DataEngine.DerivedSignals.UI
                         if (s is PeaksSignal)
                         {
                             var ss = (PeaksSignal)s;
-                            ss.Threshold = num;    
+                            ss.Threshold = threshold;    
                         }
                     }
                 }
