@@ -249,8 +249,7 @@ namespace Lorvitor.ScoringEngine.Core
 			Func<int, StagingEntry> entryAccessor = index => _entries[index];
 			// The result is empty when no run contains the epoch. In that case Suggested gives the
 			// insert position that keeps the order.
-			var size = ItemFinder.FindEntry(count, entryAccessor, entry => epoch < entry.EpochFrom, entry => epoch > entry.EpochTo);
-			return size;
+			return ItemFinder.FindEntry(count, entryAccessor, entry => epoch < entry.EpochFrom, entry => epoch > entry.EpochTo);
 		}
 
 		private int TypeIndexFor(MarkerType type)

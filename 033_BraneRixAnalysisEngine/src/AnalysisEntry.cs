@@ -43,8 +43,7 @@ namespace BraneRix.AnalysisEngine
             set { _status = value; }
             get 
             {
-                var res = _status;
-                return res;
+                return _status;
             }
         }
 

@@ -296,8 +296,7 @@ namespace BraneRix.AnalysisEngine
 		
 		public IAnalysisProtocolEntry FindEntry(string id)
 		{
-			var entry = FromID(id);
-			return entry;
+			return FromID(id);
 		}
 
 		public void AddDetector(string id, string settings)

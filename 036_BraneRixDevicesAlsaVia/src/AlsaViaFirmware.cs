@@ -313,8 +313,7 @@ namespace BraneRix.Devices.AlsaVia {
 				if (newVerison.EndsWith(".")) {
 					newVerison = newVerison.Remove(newVerison.Length - 1, 1);
 				}
-				var result = new Version(newVerison);
-				return result;
+				return new Version(newVerison);
 			}
 		}
 

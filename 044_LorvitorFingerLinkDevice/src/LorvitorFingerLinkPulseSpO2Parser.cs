@@ -89,8 +89,7 @@ namespace Lorvitor.FingerLinkDevice
             var lsb = data[3];
 
             // Big-endian, like the counter.
-            var value = (ushort)((msb << 8) + lsb);
-            return value;
+            return (ushort)((msb << 8) + lsb);
         }
 
         /// <summary>

@@ -68,8 +68,7 @@ namespace BraneRix.Data.Sqlite
 
         public DbDataAdapter CreateAdapter(string query)
         {
-            var da = new SQLiteDataAdapter(query, (SQLiteConnection)Connection);
-            return da;
+            return new SQLiteDataAdapter(query, (SQLiteConnection)Connection);
         }
 
         public DbTransaction Transaction

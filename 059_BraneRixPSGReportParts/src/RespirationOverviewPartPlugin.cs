@@ -40,8 +40,7 @@ namespace BraneRix.PSGReportParts
         {
 			// Each call returns a new part, so report parts are never shared between callers; the
 			// workspace argument is not used.
-			var report = new RespirationOverviewReportPart();
-            return report;
+			return new RespirationOverviewReportPart();
         }
 
         /// <summary>

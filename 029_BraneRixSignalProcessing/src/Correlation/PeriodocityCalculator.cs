@@ -34,8 +34,7 @@ namespace BraneRix.SignalProcessing.Correlation
 			// The first and last extrema lack a neighbour on both sides, so they give no estimate.
 			if (xIndex > 0 && xIndex < indexes.Length - 1)
 			{
-				var f = (samples[xIndex + 1] - samples[xIndex - 1]) / 2;
-				return f;
+				return (samples[xIndex + 1] - samples[xIndex - 1]) / 2;
 			}
 			return 0;
 		}

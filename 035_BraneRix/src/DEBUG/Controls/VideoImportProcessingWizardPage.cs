@@ -92,8 +92,7 @@ namespace BraneRix.DEBUG.Controls
         {
             get
             {
-                var isValid = true;
-                return isValid;
+                return true;
             }
         }
 
