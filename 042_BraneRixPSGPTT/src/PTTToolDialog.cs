@@ -79,11 +79,11 @@ namespace BraneRix.PSGPTT
         /// </summary>
         private void LoadSettings()
         {
-            _minimumPTT = _workspace.Application.Settings.GetDoubleValue("PTT.MinimumPTT", 0);
-            _maximumPTT = _workspace.Application.Settings.GetDoubleValue("PTT.MaximumPTT", 0.8);
-            _maximumPTTChange = _workspace.Application.Settings.GetDoubleValue("PTT.MaximumChange", 0.5);
-            _plethThreshold = _workspace.Application.Settings.GetDoubleValue("PTT.PlethThreshold", 0.5);
-            _plethTimeOffset = _workspace.Properties.GetDoubleValue("PTT.PlethTimeOffset", 0);
+            _minimumPTT = _workspace.Application.Settings.GetDoubleValue("PTT.MinimumPTT", Schema.MinimumPTTDefault);
+            _maximumPTT = _workspace.Application.Settings.GetDoubleValue("PTT.MaximumPTT", Schema.MaximumPTTDefault);
+            _maximumPTTChange = _workspace.Application.Settings.GetDoubleValue("PTT.MaximumChange", Schema.MaximumPTTChangeDefault);
+            _plethThreshold = _workspace.Application.Settings.GetDoubleValue("PTT.PlethThreshold", Schema.PlethThresholdDefault);
+            _plethTimeOffset = _workspace.Properties.GetDoubleValue("PTT.PlethTimeOffset", Schema.PlethTimeOffsetDefault);
         }
         
         private void SaveSettings()
