@@ -23,8 +23,8 @@ namespace BraneRix.PSGPTT
         /// These fields start at the same values the constants give, 10, 4 and 4.
         /// </summary>
         double _minimumPTTDrop = MinimumPTTDropValue;
-        double _movingAverageDuration = 4;
-        double _minimumArousalDuration = 4;
+        double _movingAverageDuration = MovingAverageDurationValue;
+        double _minimumArousalDuration = MinimumArousalDurationValue;
 
         public double MinimumPTTDrop
         {
