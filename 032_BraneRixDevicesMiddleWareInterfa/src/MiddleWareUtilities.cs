@@ -31,8 +31,7 @@ namespace BraneRix.Devices.MiddleWareInterface
 			
 			foreach (double impValue in _impSamples) 
 			{
-				double value = (double)impValue;
-				sum += value;	
+				sum += impValue;
 			}
 			
 			return sum/_impSamples.Count;

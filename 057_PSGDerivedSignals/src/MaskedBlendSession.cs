@@ -41,7 +41,7 @@ internal sealed class MaskedBlendSession : MultipleInputSession
     double factor = 1;
     if (_powerSession != null)
     {
-      factor = (double)frequency / (double)_powerSession.SamplingRate;
+      factor = frequency / (double)_powerSession.SamplingRate;
 
       DateTime start = _abdomenSession.IndexToDate(_abdomenStart + index);
       DateTime end = _abdomenSession.IndexToDate(_abdomenStart + index + max);

@@ -72,7 +72,7 @@ namespace BraneRix.DataEngine.WatermarkFileFormat
                 double[] buffer = new double[neededSamples];
 
                 // 2 bytes per sample
-                _reader.BaseStream.Seek(((long)index * sizeof(short)), SeekOrigin.Begin);                
+                _reader.BaseStream.Seek((index * sizeof(short)), SeekOrigin.Begin);                
                 byte[] newBuffer = _reader.ReadBytes(neededSamples * sizeof(short));
                 // Assumes ReadBytes returned every requested byte; the loop reads
                 // doubleBuffer.Length shorts.
