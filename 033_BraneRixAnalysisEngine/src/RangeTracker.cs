@@ -131,10 +131,10 @@ namespace BraneRix.AnalysisEngine
 			}
 			else
 			{
-				long num = this._position - this._activeRange.Key.FirstIndex;
-				long num2 = Math.Min(this._activeRange.Key.LastIndex - this._position + 1L, maxSamples);
-				result = new BraneRix.AnalysisEngine.AnalysisRange(this._activeRange.Value.FirstIndex + num, this._activeRange.Value.FirstIndex + num + num2 - 1L);
-				this._position += num2;
+				long offset = this._position - this._activeRange.Key.FirstIndex;
+				long chunkLength = Math.Min(this._activeRange.Key.LastIndex - this._position + 1L, maxSamples);
+				result = new BraneRix.AnalysisEngine.AnalysisRange(this._activeRange.Value.FirstIndex + offset, this._activeRange.Value.FirstIndex + offset + chunkLength - 1L);
+				this._position += chunkLength;
 				// Clamping to LastIndex rather than moving past it lets the next call reach the
 				// stop branch, once the chunk has included LastIndex; so no index is returned
 				// twice or left out.
@@ -187,8 +187,8 @@ namespace BraneRix.AnalysisEngine
 			{
 				if (current.Key.Contains(position))
 				{
-					long num = position - current.Key.FirstIndex;
-					return current.Value.FirstIndex + num;
+					long offset = position - current.Key.FirstIndex;
+					return current.Value.FirstIndex + offset;
 				}
 			}
 			throw new ArgumentException(Resources.Exceptions.PositionOutOfRange);
@@ -203,8 +203,8 @@ namespace BraneRix.AnalysisEngine
 			{
 				if (current.Value.Contains(position))
 				{
-					long num = position - current.Value.FirstIndex;
-					return current.Key.FirstIndex + num;
+					long offset = position - current.Value.FirstIndex;
+					return current.Key.FirstIndex + offset;
 				}
 			}
 			return -1L;
