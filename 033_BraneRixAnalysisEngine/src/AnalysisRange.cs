@@ -108,36 +108,36 @@ namespace BraneRix.AnalysisEngine
 		{
 			if (ranges.Count > 0)
 			{
-				List<BraneRix.AnalysisEngine.AnalysisRange> list = new List<BraneRix.AnalysisEngine.AnalysisRange>(ranges);
-				List<BraneRix.AnalysisEngine.AnalysisRange> list2 = new List<BraneRix.AnalysisEngine.AnalysisRange>();
-				List<BraneRix.AnalysisEngine.AnalysisRange> list3 = new List<BraneRix.AnalysisEngine.AnalysisRange>();
-				while (list.Count > 0)
+				List<BraneRix.AnalysisEngine.AnalysisRange> remaining = new List<BraneRix.AnalysisEngine.AnalysisRange>(ranges);
+				List<BraneRix.AnalysisEngine.AnalysisRange> absorbed = new List<BraneRix.AnalysisEngine.AnalysisRange>();
+				List<BraneRix.AnalysisEngine.AnalysisRange> merged = new List<BraneRix.AnalysisEngine.AnalysisRange>();
+				while (remaining.Count > 0)
 				{
-					BraneRix.AnalysisEngine.AnalysisRange item = list[0];
-					list.Remove(item);
-					bool flag = true;
-					while (flag)
+					BraneRix.AnalysisEngine.AnalysisRange item = remaining[0];
+					remaining.Remove(item);
+					bool absorbedAny = true;
+					while (absorbedAny)
 					{
-						foreach (BraneRix.AnalysisEngine.AnalysisRange current in list)
+						foreach (BraneRix.AnalysisEngine.AnalysisRange current in remaining)
 						{
 							if (item.Overlaps(current))
 							{
 								item = item.Union(current);
 								// Absorbed ranges are only removed after the loop, because a List
 								// cannot be changed while it is being enumerated.
-								list2.Add(current);
+								absorbed.Add(current);
 							}
 						}
-						flag = (list2.Count != 0);
-						foreach (BraneRix.AnalysisEngine.AnalysisRange current2 in list2)
+						absorbedAny = (absorbed.Count != 0);
+						foreach (BraneRix.AnalysisEngine.AnalysisRange absorbedRange in absorbed)
 						{
-							list.Remove(current2);
+							remaining.Remove(absorbedRange);
 						}
-						list2.Clear();
+						absorbed.Clear();
 					}
-					list3.Add(item);
+					merged.Add(item);
 				}
-				return list3;
+				return merged;
 			}
 			return new List<BraneRix.AnalysisEngine.AnalysisRange>();
 		}
@@ -155,25 +155,25 @@ namespace BraneRix.AnalysisEngine
 		{
 			if (ranges.Count > 0)
 			{
-				List<BraneRix.AnalysisEngine.AnalysisRange> list = new List<BraneRix.AnalysisEngine.AnalysisRange>(ranges);
-				List<BraneRix.AnalysisEngine.AnalysisRange> list2 = new List<BraneRix.AnalysisEngine.AnalysisRange>();
-				while (list.Count > 0)
+				List<BraneRix.AnalysisEngine.AnalysisRange> remaining = new List<BraneRix.AnalysisEngine.AnalysisRange>(ranges);
+				List<BraneRix.AnalysisEngine.AnalysisRange> intersections = new List<BraneRix.AnalysisEngine.AnalysisRange>();
+				while (remaining.Count > 0)
 				{
-					BraneRix.AnalysisEngine.AnalysisRange item = list[0];
-					list.Remove(item);
-					foreach (BraneRix.AnalysisEngine.AnalysisRange current in list)
+					BraneRix.AnalysisEngine.AnalysisRange item = remaining[0];
+					remaining.Remove(item);
+					foreach (BraneRix.AnalysisEngine.AnalysisRange current in remaining)
 					{
 						if (item.Overlaps(current))
 						{
 							BraneRix.AnalysisEngine.AnalysisRange range = item.Disection(current);
 							if (range.Size > 0L)
 							{
-								list2.Add(range);
+								intersections.Add(range);
 							}
 						}
 					}
 				}
-				return list2;
+				return intersections;
 			}
 			return new List<BraneRix.AnalysisEngine.AnalysisRange>();
 		}
@@ -203,22 +203,22 @@ namespace BraneRix.AnalysisEngine
 			}
 			else
 			{
-				long num = start;
+				long gapStart = start;
 				foreach (BraneRix.AnalysisEngine.AnalysisRange current in ranges)
 				{
 					if (current.Contains(start))
 					{
-						num = current.LastIndex;
+						gapStart = current.LastIndex;
 					}
-					else if (current.FirstIndex > num)
+					else if (current.FirstIndex > gapStart)
 					{
-						list.Add(new BraneRix.AnalysisEngine.AnalysisRange(num, current.FirstIndex));
+						list.Add(new BraneRix.AnalysisEngine.AnalysisRange(gapStart, current.FirstIndex));
 					}
-					num = current.LastIndex;
+					gapStart = current.LastIndex;
 				}
-				if (num < stop)
+				if (gapStart < stop)
 				{
-					list.Add(new BraneRix.AnalysisEngine.AnalysisRange(num, stop));
+					list.Add(new BraneRix.AnalysisEngine.AnalysisRange(gapStart, stop));
 				}
 			}
 			return list;
@@ -249,11 +249,11 @@ namespace BraneRix.AnalysisEngine
 			List<BraneRix.AnalysisEngine.AnalysisRange> list = new List<BraneRix.AnalysisEngine.AnalysisRange>();
 			foreach (BraneRix.AnalysisEngine.AnalysisRange current in validIntervals)
 			{
-				long num = Math.Max(validRange.FirstIndex, Math.Min(validRange.LastIndex, current.FirstIndex));
-				long num2 = Math.Max(validRange.FirstIndex, Math.Min(validRange.LastIndex, current.LastIndex));
-				if (num != num2)
+				long first = Math.Max(validRange.FirstIndex, Math.Min(validRange.LastIndex, current.FirstIndex));
+				long last = Math.Max(validRange.FirstIndex, Math.Min(validRange.LastIndex, current.LastIndex));
+				if (first != last)
 				{
-					list.Add(new BraneRix.AnalysisEngine.AnalysisRange(num, num2));
+					list.Add(new BraneRix.AnalysisEngine.AnalysisRange(first, last));
 				}
 			}
 			return list;
