@@ -154,9 +154,9 @@ namespace BraneRix.PSGDerivedSignals
 			// Output starts 11 s before the session start, shifting each rate back to roughly the
 			// middle of its 20 s window.
 			writeTime = from.AddSeconds(-11.0);
-			bool flag = true;
+			bool sessionOnline = true;
 			InitializeBuffers();
-			while (flag)
+			while (sessionOnline)
 			{
 				if (base.Cancel)
 				{
@@ -177,14 +177,14 @@ namespace BraneRix.PSGDerivedSignals
 					}
 					if (!period.IsEmpty)
 					{
-						Periods val = Sources[0].ToExtendedPeriods(TimeSpan.FromSeconds(100.0)) & period;
-						if (val.Count == 0)
+						Periods dataPeriods = Sources[0].ToExtendedPeriods(TimeSpan.FromSeconds(100.0)) & period;
+						if (dataPeriods.Count == 0)
 						{
 							// No data in the remaining span ends the inner loop; the outer loop
 							// then waits if the session is still recording.
 							break;
 						}
-						foreach (Period item in val)
+						foreach (Period item in dataPeriods)
 						{
 							if (base.Cancel)
 							{
@@ -192,7 +192,7 @@ namespace BraneRix.PSGDerivedSignals
 							}
 							ProcessPeriod(item);
 						}
-						from = val.Enclosing.To;
+						from = dataPeriods.Enclosing.To;
 					}
 					if (base.Cancel)
 					{
@@ -209,77 +209,77 @@ namespace BraneRix.PSGDerivedSignals
 				}
 				else
 				{
-					flag = false;
+					sessionOnline = false;
 				}
 			}
 		}
 
 		private void ProcessPeriod(Period period)
 		{
-			DateTime val;
-			int num;
-			int num2;
-			ISession val2;
-			int num3;
-			double num4;
-			long index;
-			long index2;
-			int num5;
-			double[] array;
-			double[] array2;
-			val = period.From;
-			val2 = source.Sessions.FromTime(val);
-			if (val2 != null)
+			DateTime from;
+			int intervalCount;
+			int i;
+			ISession sourceSession;
+			int interval;
+			double rate;
+			long firstIndex;
+			long lastIndex;
+			int meanInterval;
+			double[] values;
+			double[] window;
+			from = period.From;
+			sourceSession = source.Sessions.FromTime(from);
+			if (sourceSession != null)
 			{
-				index = val2.DateToIndex(period.From);
-				index2 = val2.DateToIndex(period.To);
-				array = val2.ReadSamples(index, index2 - index, ReadOptions.Filtered);
-				blockLine.AddData(array);
-				int[] array3 = default(int[]);
-				int[] array5 = default(int[]);
-				double[] array4 = default(double[]);
+				firstIndex = sourceSession.DateToIndex(period.From);
+				lastIndex = sourceSession.DateToIndex(period.To);
+				values = sourceSession.ReadSamples(firstIndex, lastIndex - firstIndex, ReadOptions.Filtered);
+				blockLine.AddData(values);
+				int[] indexes = default(int[]);
+				int[] signs = default(int[]);
+				double[] extrema = default(double[]);
 				while (blockLine.IsBlockReady)
 				{
 					blockWindow.AddRange(blockLine.GetBlock());
-					array2 = blockWindow.ToLinearArray();
-					// array3 is taken as the local maxima indices; their average spacing in
+					window = blockWindow.ToLinearArray();
+					// indexes is taken as the local maxima indices; their average spacing in
 					// samples sets the rate.
-					Maths.Locals(array2, ref array3, ref array5, ref array4);
-					num5 = 0;
-					if (array3.Length > 1)
+					Maths.Locals(window, ref indexes, ref signs, ref extrema);
+					meanInterval = 0;
+					if (indexes.Length > 1)
 					{
-						num = 0;
-						for (num2 = 0; num2 < array3.Length - 1; num2++)
+						intervalCount = 0;
+						for (i = 0; i < indexes.Length - 1; i++)
 						{
-							num3 = array3[num2 + 1] - array3[num2];
-							if (num3 > minimumInterval)
+							interval = indexes[i + 1] - indexes[i];
+							if (interval > minimumInterval)
 							{
-								num5 += num3;
-								num++;
+								meanInterval += interval;
+								intervalCount++;
 							}
 						}
-						if (num > 0)
+						if (intervalCount > 0)
 						{
-							num5 /= num;
+							meanInterval /= intervalCount;
 						}
 					}
-					num4 = 0.0;
-					if (num5 > 0)
+					rate = 0.0;
+					if (meanInterval > 0)
 					{
 						// Rate is 30 × rate / spacing. E.g. 10 Hz with 40 samples between extrema
 						// gives 30 × 10 / 40 = 7.5 per minute.
-						num4 = 30.0 * source.SamplingRate / num5;
+						rate = 30.0 * source.SamplingRate / meanInterval;
 					}
-					rateHistory.Add(num4);
-					array = rateHistory.ToBuffer();
+					rateHistory.Add(rate);
+					values = rateHistory.ToBuffer();
 					// Values are smoothed over three seconds once three are collected; earlier
 					// seconds are written raw.
-					if (array.Length == 3)
+					if (values.Length == 3)
 					{
-						num4 = Maths.Mean(array);
+						rate = Maths.Mean(values);
 					}
 					// A window with no usable spacing writes 0.
-					WriteSample(writeTime, num4);
+					WriteSample(writeTime, rate);
 					writeTime = writeTime.AddSeconds(1.0);
 				}
 			}
