@@ -141,18 +141,18 @@ namespace BraneRix.PSGDerivedSignals
 		/// </summary>
 		protected override void ProcessSession(ISession session)
 		{
-			bool flag = true;
+			bool running = true;
 			DateTime to = session.StartTime;
 			TimeSpan duration = TimeSpan.FromMinutes(5.0);
-			TimeSpan timeSpan = TimeSpan.FromSeconds(1.0 / SamplingRate);
+			TimeSpan sampleInterval = TimeSpan.FromSeconds(1.0 / SamplingRate);
 			BreathLocator breathLocator = new BreathLocator(BreathLocator.ValidationRule.Both, session.SamplingRate, 0.3, 6.0, 1.0);
 			breathLocator.SamplesInRangeFound += OnSamplesInRangeFound;
 			DateTime lastDischarge = DateTime.MinValue;
-			double num = double.NaN;
-			DifferenceProcessor differenceProcessor = new DifferenceProcessor();
-			DifferenceProcessor differenceProcessor2 = new DifferenceProcessor();
-			CircularBuffer<double> val = new CircularBuffer<double>(3);
-			while (flag)
+			double previousMean = double.NaN;
+			DifferenceProcessor thoraxDifferences = new DifferenceProcessor();
+			DifferenceProcessor abdomenDifferences = new DifferenceProcessor();
+			CircularBuffer<double> recentPowerLosses = new CircularBuffer<double>(3);
+			while (running)
 			{
 				if (base.Cancel)
 				{
@@ -162,23 +162,23 @@ namespace BraneRix.PSGDerivedSignals
 				double[] abdomenData = abdomenReader.Read(to, duration);
 				// The read position advances by the samples actually returned, so a short read
 				// near the live end is resumed, not skipped.
-				to += TimeSpan.FromSeconds(timeSpan.TotalSeconds * thoraxData.Length);
-				double[] thorax = differenceProcessor.Process(thoraxData);
-				double[] abdomen = differenceProcessor2.Process(abdomenData);
+				to += TimeSpan.FromSeconds(sampleInterval.TotalSeconds * thoraxData.Length);
+				double[] thorax = thoraxDifferences.Process(thoraxData);
+				double[] abdomen = abdomenDifferences.Process(abdomenData);
 				// Lengths can differ when one belt has less data; the sum covers only the shorter
 				// span.
-				double[] array = new double[Math.Min(thoraxData.Length, abdomen.Length)];
-				for (int index = 0; index < array.Length; index++)
+				double[] beltSum = new double[Math.Min(thoraxData.Length, abdomen.Length)];
+				for (int index = 0; index < beltSum.Length; index++)
 				{
-					array[index] = thorax[index] + abdomen[index];
+					beltSum[index] = thorax[index] + abdomen[index];
 				}
-				if (array.Length > 0)
+				if (beltSum.Length > 0)
 				{
 					if (base.Cancel)
 					{
 						break;
 					}
-					breathLocator.Process(array);
+					breathLocator.Process(beltSum);
 					if (base.Cancel)
 					{
 						break;
@@ -191,8 +191,8 @@ namespace BraneRix.PSGDerivedSignals
 						}
 						DateTime date = session.IndexToDate(item.FirstIndex);
 						DateTime lastDate = session.IndexToDate(item.LastIndex);
-						val.Add(ComputePowerLoss(item, date, lastDate));
-						double num2 = Maths.Mean(val.ToBuffer());
+						recentPowerLosses.Add(ComputePowerLoss(item, date, lastDate));
+						double meanPowerLoss = Maths.Mean(recentPowerLosses.ToBuffer());
 						// The first breath has no previous boundary, so it starts the segment at
 						// its own time and writes zero samples.
 						if (lastDischarge == DateTime.MinValue)
@@ -205,13 +205,13 @@ namespace BraneRix.PSGDerivedSignals
 						// e.g. at 10 Hz that is 30 samples.
 						if (lastDischarge != DateTime.MinValue && (date - lastDischarge).TotalSeconds > 15.0)
 						{
-							WriteConstant(num, lastDischarge, (long)(3.0 * SamplingRate));
+							WriteConstant(previousMean, lastDischarge, (long)(3.0 * SamplingRate));
 						}
 						// Fills from the previous breath start up to this breath start with the
 						// new mean, so output lags one breath.
-						WriteConstant(num2, lastDischarge, date2Index - dischargeSampleIndex);
+						WriteConstant(meanPowerLoss, lastDischarge, date2Index - dischargeSampleIndex);
 						lastDischarge = date;
-						num = num2;
+						previousMean = meanPowerLoss;
 					}
 					breaths.Clear();
 				}
@@ -233,12 +233,12 @@ namespace BraneRix.PSGDerivedSignals
 					}
 					else
 					{
-						flag = false;
+						running = false;
 					}
 				}
 				if (to > session.StopTime)
 				{
-					flag = false;
+					running = false;
 				}
 			}
 		}
@@ -251,37 +251,37 @@ namespace BraneRix.PSGDerivedSignals
 		{
 			DoubleVector thoraxVector = new DoubleVector(thoraxReader.Read(from, until - from));
 			DoubleVector abdomenVector = new DoubleVector(abdomenReader.Read(from, until - from));
-			int num = Math.Min(thoraxVector.Length, abdomenVector.Length);
-			if (num == 0)
+			int length = Math.Min(thoraxVector.Length, abdomenVector.Length);
+			if (length == 0)
 			{
 				return -1.0;
 			}
-			if (thoraxVector.Length > num)
+			if (thoraxVector.Length > length)
 			{
-				thoraxVector = thoraxVector.SubVector(0, num);
+				thoraxVector = thoraxVector.SubVector(0, length);
 			}
-			if (abdomenVector.Length > num)
+			if (abdomenVector.Length > length)
 			{
-				abdomenVector = abdomenVector.SubVector(0, num);
+				abdomenVector = abdomenVector.SubVector(0, length);
 			}
-			double num2 = Maths.RMS(thoraxVector + abdomenVector);
-			double num3 = Maths.RMS(thoraxVector);
-			double num4 = Maths.RMS(abdomenVector);
-			if (num2 == 0.0)
+			double sumRms = Maths.RMS(thoraxVector + abdomenVector);
+			double thoraxRms = Maths.RMS(thoraxVector);
+			double abdomenRms = Maths.RMS(abdomenVector);
+			if (sumRms == 0.0)
 			{
 				return -1.0;
 			}
-			return 100.0 * (1.0 - num2 / (num4 + num3));
+			return 100.0 * (1.0 - sumRms / (abdomenRms + thoraxRms));
 		}
 
 		private void WriteConstant(double value, DateTime start, long count)
 		{
-			double[] array = new double[count];
-			for (int i = 0; i < array.Length; i++)
+			double[] samples = new double[count];
+			for (int i = 0; i < samples.Length; i++)
 			{
-				array[i] = value;
+				samples[i] = value;
 			}
-			WriteSamples(start, array);
+			WriteSamples(start, samples);
 		}
 
 		private void OnSamplesInRangeFound(object sender, SamplesInRangeEventArgs e)
