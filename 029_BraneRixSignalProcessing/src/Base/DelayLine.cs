@@ -66,10 +66,10 @@ namespace BraneRix.SignalProcessing.Base
 			get
 			{
 				var vector = new DoubleVector(_delayLine.Length);
-				int num;
-				for (num = this._currentIndex; num < this._delayLine.Length; num++)
+				int index;
+				for (index = this._currentIndex; index < this._delayLine.Length; index++)
 				{
-					vector[num - this._currentIndex] = this._delayLine[num];
+					vector[index - this._currentIndex] = this._delayLine[index];
 				}
 
 				int xx = vector.Length - _currentIndex;

@@ -49,9 +49,9 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(taps);
             ErrorHandling.ThrowOnNull(delayLine);
-            float num = 0f;
-            ErrorHandling.ThrowOnFailure(ippsFIRLMSOne_Direct_32f(sample, reference, ref num, taps, taps.GetLength(0), mu, delayLine, ref delayLineIndex));
-            return num;
+            float output = 0f;
+            ErrorHandling.ThrowOnFailure(ippsFIRLMSOne_Direct_32f(sample, reference, ref output, taps, taps.GetLength(0), mu, delayLine, ref delayLineIndex));
+            return output;
         }
 
         /// <summary>

@@ -125,10 +125,10 @@ namespace BraneRix.SignalProcessing.Spectral
 				double peak = 0;
 
 				//compare powers[xi] with n*powers[xi], n= [2, N/xi]
-				int num = lastBin / xi;
+				int harmonicCount = lastBin / xi;
 				int xn;
 
-				for (int j = 1; j <= num; j++)
+				for (int j = 1; j <= harmonicCount; j++)
 				{
 					xn = xi * j;
 					sum = sum + powers[xn];
