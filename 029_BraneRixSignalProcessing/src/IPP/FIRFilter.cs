@@ -150,9 +150,9 @@ namespace BraneRix.SignalProcessing.IPP
 
         public static float Filter(float sample, IppsFIRState_32f state)
         {
-            float num = 0f;
-            ErrorHandling.ThrowOnFailure(ippsFIRFilterOne(sample, ref num, state.Pointer));
-            return num;
+            float output = 0f;
+            ErrorHandling.ThrowOnFailure(ippsFIRFilterOne(sample, ref output, state.Pointer));
+            return output;
         }
 
         public static void Free(IppsFIRState64f_16s state)
@@ -200,9 +200,9 @@ namespace BraneRix.SignalProcessing.IPP
         {
             ErrorHandling.ThrowOnNull(taps);
             ErrorHandling.ThrowOnNull(delayLine);
-            float num = 0f;
-            ErrorHandling.ThrowOnFailure(ippsFIRFilterOneDirect(sample, ref num, taps, taps.GetLength(0), delayLine, ref delayLineIndex));
-            return num;
+            float output = 0f;
+            ErrorHandling.ThrowOnFailure(ippsFIRFilterOneDirect(sample, ref output, taps, taps.GetLength(0), delayLine, ref delayLineIndex));
+            return output;
         }
 
         public static float[] FilterDirect(float[] samples, float[] taps, float[] delayLine, ref int delayLineIndex)
@@ -259,9 +259,9 @@ namespace BraneRix.SignalProcessing.IPP
 
         public static double Filter(double sample, IppsFIRState_64f state)
         {
-            double num = 0.0;
-            ErrorHandling.ThrowOnFailure(ippsFIRFilterOne64f(sample, ref num, state.Pointer));
-            return num;
+            double output = 0.0;
+            ErrorHandling.ThrowOnFailure(ippsFIRFilterOne64f(sample, ref output, state.Pointer));
+            return output;
         }
 
         public static double[] Filter(double[] samples, IppsFIRState_64f state)
@@ -304,9 +304,9 @@ namespace BraneRix.SignalProcessing.IPP
         public static double FilterDirect(double sample, double[] taps, double[] delayLine, ref int delayLineIndex)
         {
             ErrorHandling.ThrowOnNull(taps);
-            double num = 0.0;
-            ErrorHandling.ThrowOnFailure(ippsFIRFilterOneDirect64f(sample, ref num, taps, taps.GetLength(0), delayLine, ref delayLineIndex));
-            return num;
+            double output = 0.0;
+            ErrorHandling.ThrowOnFailure(ippsFIRFilterOneDirect64f(sample, ref output, taps, taps.GetLength(0), delayLine, ref delayLineIndex));
+            return output;
         }
 
         public static double[] FilterDirect(double[] samples, double[] taps, double[] delayLine, ref int delayLineIndex)
