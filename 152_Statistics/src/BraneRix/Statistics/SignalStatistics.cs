@@ -34,17 +34,17 @@ namespace BraneRix.Statistics
 
         DateTime lastUpdateCheck = DateTime.MinValue;
         private SignalStatistics(
-            Statistics a,
-            ISignal b,
-            PeriodsBuilder @as,
-            List<Func<double, bool>> by = null)
+            Statistics stats,
+            ISignal sourceSignal,
+            PeriodsBuilder builder,
+            List<Func<double, bool>> initialConditions = null)
         {
-            statistics = a;
-            signal = b;
+            statistics = stats;
+            signal = sourceSignal;
             // Every instance goes through here, including those made by the indexers, so artifact
             // periods are always left out.
-            periodsBuilder = @as.WithSignalType(signal.Info.Type) & !(Expression)FullTypes.Signal.Artifact;
-            conditions = by ?? new List<Func<double, bool>>();
+            periodsBuilder = builder.WithSignalType(signal.Info.Type) & !(Expression)FullTypes.Signal.Artifact;
+            conditions = initialConditions ?? new List<Func<double, bool>>();
         }
 
         private readonly ISignal signal;
@@ -144,46 +144,46 @@ namespace BraneRix.Statistics
                    where GetValidValue(r.Value) select r;
         }
 
-        private static bool HasValue(IndexRange a)
+        private static bool HasValue(IndexRange range)
         {
-            return !(a is null);
+            return !(range is null);
         }
 
-        private static Period GetPeriod(ISession a, IndexRange b)
+        private static Period GetPeriod(ISession session, IndexRange range)
         {
-            var by = a.IndexToDate(b.FirstIndex);
+            var start = session.IndexToDate(range.FirstIndex);
             // The end is the date of the index one past LastIndex, so the period also covers the
             // last sample's own interval.
-            var @as = a.IndexToDate(b.LastIndex + 1);
-            return new Period(by, @as);
+            var end = session.IndexToDate(range.LastIndex + 1);
+            return new Period(start, end);
         }
 
-        private bool GetValidValue(double a)
+        private bool GetValidValue(double value)
         {
             // NaN is never valid, even with no conditions. Otherwise every condition must pass.
-            if (double.IsNaN(a))
+            if (double.IsNaN(value))
                 return false;
             return conditions == null ||
                 conditions.Count() == 0 ||
-                conditions.All(z => z(a));
+                conditions.All(z => z(value));
         }
 
         public Sample Max
         {
             get
             {
-                Sample a = null;
-                foreach (var @as in GetSamples())
+                Sample max = null;
+                foreach (var sample in GetSamples())
                 {
-                    if (GetValidValue(@as.Value) &&
-                        (a is null ||
-                        @as.Value > a.Value))
+                    if (GetValidValue(sample.Value) &&
+                        (max is null ||
+                        sample.Value > max.Value))
                     {
-                        a = @as;
+                        max = sample;
                     }
                 }
                 // With no valid sample this returns Sample.Empty rather than null.
-                return a ?? Sample.Empty;
+                return max ?? Sample.Empty;
             }
         }
 
@@ -191,17 +191,17 @@ namespace BraneRix.Statistics
         {
             get
             {
-                Sample a = null;
-                foreach (var @as in GetSamples())
+                Sample min = null;
+                foreach (var sample in GetSamples())
                 {
-                    if (GetValidValue(@as.Value) &&
-                        (a is null ||
-                        @as.Value < a.Value))
+                    if (GetValidValue(sample.Value) &&
+                        (min is null ||
+                        sample.Value < min.Value))
                     {
-                        a = @as;
+                        min = sample;
                     }
                 }
-                return a ?? Sample.Empty;
+                return min ?? Sample.Empty;
             }
         }
 
@@ -225,9 +225,9 @@ namespace BraneRix.Statistics
             {
                 // The list is copied so this instance keeps its own conditions. Conditions only
                 // accumulate and are all required.
-                var a = conditions != null ? new List<Func<double, bool>>(conditions) : new List<Func<double, bool>>();
-                a.Add(condition);
-                return new SignalStatistics(statistics, signal, periodsBuilder, a);
+                var newConditions = conditions != null ? new List<Func<double, bool>>(conditions) : new List<Func<double, bool>>();
+                newConditions.Add(condition);
+                return new SignalStatistics(statistics, signal, periodsBuilder, newConditions);
             }
         }
 
@@ -283,13 +283,13 @@ namespace BraneRix.Statistics
 
         public Histogram Histogram(double minValue, double maxValue, double increment)
         {
-            var a = new Histogram(minValue, maxValue, increment);
-            foreach (var @as in GetSamples())
+            var histogram = new Histogram(minValue, maxValue, increment);
+            foreach (var sample in GetSamples())
             {
-                if (GetValidValue(@as.Value))
-                    a.Add(@as.Value);
+                if (GetValidValue(sample.Value))
+                    histogram.Add(sample.Value);
             }
-            return a;
+            return histogram;
         }
 
         public IStatistics AsReference()
@@ -300,14 +300,14 @@ namespace BraneRix.Statistics
 
         #region Private Members
 
-        private bool GetValidValue(Sample a)
+        private bool GetValidValue(Sample sample)
         {
-            return GetValidValue(a.Value);
+            return GetValidValue(sample.Value);
         }
 
-        private ISignalStatistics GetSignalStatistics(Period a)
+        private ISignalStatistics GetSignalStatistics(Period period)
         {
-            return this[a];
+            return this[period];
         }
         #endregion
     }
