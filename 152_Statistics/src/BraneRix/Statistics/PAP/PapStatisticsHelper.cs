@@ -143,10 +143,10 @@ namespace BraneRix.Statistics.PAP
 
 		public static List<PapPeriod> CalculatePapPeriodsFromSignals(ISignals signals, Func<string, ISignalGroup> getGroup, Periods sleepPeriods)
 		{
-			ISignal @as = PapStatisticsHelper.GetSignalFromAnySignalGroup(signals, getGroup, "PAP");
-			ISignal b = PapStatisticsHelper.GetSignalFromAnySignalGroup(signals, getGroup, "Set Pressure (cmH20)");
+			ISignal papSignal = PapStatisticsHelper.GetSignalFromAnySignalGroup(signals, getGroup, "PAP");
+			ISignal ipapSignal = PapStatisticsHelper.GetSignalFromAnySignalGroup(signals, getGroup, "Set Pressure (cmH20)");
 			ISignal epapSignal = PapStatisticsHelper.GetSignalFromAnySignalGroup(signals, getGroup, "IPAP cmH2O");
-			return PapStatisticsHelper.CalculatePapPeriodsFromSignals(@as, b, epapSignal, sleepPeriods);
+			return PapStatisticsHelper.CalculatePapPeriodsFromSignals(papSignal, ipapSignal, epapSignal, sleepPeriods);
 		}
 
 		/// <summary>
@@ -196,56 +196,56 @@ namespace BraneRix.Statistics.PAP
 
 			List<PapPeriod> ipapPeriods = PapStatisticsHelper.CalculateFromSignal(ipapSignal, sleepPeriods);
 			List<PapPeriod> epapPeriods = PapStatisticsHelper.CalculateFromSignal(epapSignal, sleepPeriods);
-			int num = 0;
-			int num2 = 0;
-			List<PapPeriod> list2 = new List<PapPeriod>();
+			int ipapIndex = 0;
+			int epapIndex = 0;
+			List<PapPeriod> overlaps = new List<PapPeriod>();
 			// Walks both time-ordered lists together and keeps only the spans where an IPAP period
 			// and an EPAP period overlap. At each step the pointer of the period that ends first
 			// moves on.
-			while (num < ipapPeriods.Count && num2 < epapPeriods.Count)
+			while (ipapIndex < ipapPeriods.Count && epapIndex < epapPeriods.Count)
 			{
-				CPapPeriod cpapPeriod = (CPapPeriod)ipapPeriods[num];
-				CPapPeriod cpapPeriod2 = (CPapPeriod)epapPeriods[num2];
-				if (cpapPeriod.Period.To < cpapPeriod2.Period.From)
+				CPapPeriod ipapPeriod = (CPapPeriod)ipapPeriods[ipapIndex];
+				CPapPeriod epapPeriod = (CPapPeriod)epapPeriods[epapIndex];
+				if (ipapPeriod.Period.To < epapPeriod.Period.From)
 				{
-					num++;
+					ipapIndex++;
 				}
-				else if (cpapPeriod2.Period.To < cpapPeriod.Period.From)
+				else if (epapPeriod.Period.To < ipapPeriod.Period.From)
 				{
-					num2++;
+					epapIndex++;
 				}
 				else
 				{
-					DateTime from = (cpapPeriod.Period.From >= cpapPeriod2.Period.From) ? cpapPeriod.Period.From : cpapPeriod2.Period.From;
-					DateTime to = (cpapPeriod.Period.To <= cpapPeriod2.Period.To) ? cpapPeriod.Period.To : cpapPeriod2.Period.To;
+					DateTime from = (ipapPeriod.Period.From >= epapPeriod.Period.From) ? ipapPeriod.Period.From : epapPeriod.Period.From;
+					DateTime to = (ipapPeriod.Period.To <= epapPeriod.Period.To) ? ipapPeriod.Period.To : epapPeriod.Period.To;
 					// Periods that only touch at one instant overlap with zero length and are not
 					// kept.
 					if (from != to)
 					{
-						list2.Add(new BiPapPeriod(cpapPeriod.Pressure, cpapPeriod2.Pressure, new Period(from, to), null));
+						overlaps.Add(new BiPapPeriod(ipapPeriod.Pressure, epapPeriod.Pressure, new Period(from, to), null));
 					}
-					if (cpapPeriod.Period.To <= cpapPeriod2.Period.To)
+					if (ipapPeriod.Period.To <= epapPeriod.Period.To)
 					{
-						num++;
+						ipapIndex++;
 					}
 					else
 					{
-						num2++;
+						epapIndex++;
 					}
 				}
 			}
 			// If IPAP equals EPAP in every overlap, the therapy is reported as CPAP at that level.
 			// It becomes BiPAP periods as soon as one overlap differs.
-			if (!list2.Select((PapPeriod p) => (BiPapPeriod)p).Any((BiPapPeriod p) => p.Inspiratory != p.Expiratory))
+			if (!overlaps.Select((PapPeriod p) => (BiPapPeriod)p).Any((BiPapPeriod p) => p.Inspiratory != p.Expiratory))
 			{
-				foreach (BiPapPeriod item in list2)
+				foreach (BiPapPeriod item in overlaps)
 				{
 					list.Add(new CPapPeriod(item.Inspiratory, item.Period, null));
 				}
 			}
 			else
 			{
-				list.AddRange(list2);
+				list.AddRange(overlaps);
 			}
 			return list;
 		}
@@ -259,62 +259,62 @@ namespace BraneRix.Statistics.PAP
 		public static List<PapPeriod> CalculateFromSignal(ISignal pressureSignal, Periods sleepPeriods)
 		{
 			List<PapPeriod> list = new List<PapPeriod>();
-			DateTime? value = null;
+			DateTime? runStart = null;
 			foreach (ISession session in pressureSignal.Sessions.Items)
 			{
 				// If the last run of the previous session began after this session starts, the
 				// sessions overlap or are out of order. The whole result is then dropped and an
 				// empty list is returned.
-				if (value != null && value.Value > session.StartTime)
+				if (runStart != null && runStart.Value > session.StartTime)
 				{
 					return new List<PapPeriod>();
 				}
 
-				uint? num = null;
-				value = null;
-				int num2 = 0;
+				uint? runLevel = null;
+				runStart = null;
+				int sampleIndex = 0;
 				while (true)
 				{
-					double[] array = session.ReadSamples((long)num2, 1000L, ReadOptions.None);
-					if (array.Length == 0)
+					double[] samples = session.ReadSamples((long)sampleIndex, 1000L, ReadOptions.None);
+					if (samples.Length == 0)
 					{
 						break;
 					}
 
-					foreach (uint? num3 in from x in array
+					foreach (uint? level in from x in samples
 						select x)
 					{
-						if (num3 == null)
+						if (level == null)
 						{
-							num2++;
+							sampleIndex++;
 						}
 						else
 						{
-							if (num == null)
+							if (runLevel == null)
 							{
-								num = num3;
-								value = new DateTime?(session.IndexToDate((long)num2));
+								runLevel = level;
+								runStart = new DateTime?(session.IndexToDate((long)sampleIndex));
 							}
-							else if (num3 != num)
+							else if (level != runLevel)
 							{
 								// The period ends at the time of the first sample with the new
 								// level. That same instant starts the next period, so neighbouring
 								// periods touch without a gap.
-								DateTime changeTime = session.IndexToDate((long)num2);
-								Period period = new Period(value.Value, changeTime);
-								PapStatisticsHelper.CreatePAPPeriods(list, period, num.Value, sleepPeriods);
-								num = num3;
-								value = new DateTime?(changeTime);
+								DateTime changeTime = session.IndexToDate((long)sampleIndex);
+								Period period = new Period(runStart.Value, changeTime);
+								PapStatisticsHelper.CreatePAPPeriods(list, period, runLevel.Value, sleepPeriods);
+								runLevel = level;
+								runStart = new DateTime?(changeTime);
 							}
-							num2++;
+							sampleIndex++;
 						}
 					}
 				}
-				if (num != null)
+				if (runLevel != null)
 				{
 					// The last run of a session ends at the index one past its final sample.
-					Period period2 = new Period(value.Value, session.IndexToDate((long)num2));
-					PapStatisticsHelper.CreatePAPPeriods(list, period2, num.Value, sleepPeriods);
+					Period lastRun = new Period(runStart.Value, session.IndexToDate((long)sampleIndex));
+					PapStatisticsHelper.CreatePAPPeriods(list, lastRun, runLevel.Value, sleepPeriods);
 				}
 			}
 			return list;
@@ -335,9 +335,9 @@ namespace BraneRix.Statistics.PAP
 			Periods sleepPeriodsClone = new Periods(from p in sleepPeriods
 				select new Period(p));
 			sleepPeriodsClone.AndWith(period);
-			foreach (Period period2 in sleepPeriodsClone)
+			foreach (Period overlap in sleepPeriodsClone)
 			{
-				content.Add(new CPapPeriod((float)activeLevel, period2, null));
+				content.Add(new CPapPeriod((float)activeLevel, overlap, null));
 			}
 		}
 
@@ -350,7 +350,7 @@ namespace BraneRix.Statistics.PAP
 		public static List<PapPeriod> CalculateFromManualEvents(IRecording recording, Periods selectedPeriods, Expression papEventTypes = null)
 		{
 			List<PapPeriod> contentEvents = new List<PapPeriod>();
-			float? num = null;
+			float? oxygenFlowRate = null;
 			PapPeriod papPeriod = new CPapPeriod(0f, new Period(recording.Signals.StartTime, recording.Signals.StartTime), null);
 			Expression eventFilter = papEventTypes ?? (PapStatisticsHelper.ManualPapEventTypes | PapStatisticsHelper.RelatedEventTypes);
 			IEnumerable<Marker> papAndRelatedEvents = ((IFinder)recording.Scorings.Active).Find(Period.Any, Period.Relation.Overlaps, eventFilter).ToMarkers();
@@ -368,7 +368,7 @@ namespace BraneRix.Statistics.PAP
 					{
 						contentEvents.Add(papPeriod);
 					}
-					papPeriod = new CPapPeriod(newLevel, new Period(marker.Period.From, marker.Period.From), num);
+					papPeriod = new CPapPeriod(newLevel, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 					break;
 				}
 				case "vpap":
@@ -380,7 +380,7 @@ namespace BraneRix.Statistics.PAP
 					{
 						contentEvents.Add(papPeriod);
 					}
-					papPeriod = new BiPapPeriod(valueAtStart, previousEpap, new Period(marker.Period.From, marker.Period.From), num);
+					papPeriod = new BiPapPeriod(valueAtStart, previousEpap, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 					break;
 				}
 				case "aps":
@@ -393,7 +393,7 @@ namespace BraneRix.Statistics.PAP
 					{
 						contentEvents.Add(papPeriod);
 					}
-					papPeriod = new ASVPapPeriod(epap, newPressure, newPressure2, new Period(marker.Period.From, marker.Period.From), num);
+					papPeriod = new ASVPapPeriod(epap, newPressure, newPressure2, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 					break;
 				}
 				case "cpaps":
@@ -407,7 +407,7 @@ namespace BraneRix.Statistics.PAP
 					{
 						contentEvents.Add(papPeriod);
 					}
-					papPeriod = new ASVAutoPapPeriod(valueAtStart2, previousEpap2, newPressure3, newPressure4, new Period(marker.Period.From, marker.Period.From), num);
+					papPeriod = new ASVAutoPapPeriod(valueAtStart2, previousEpap2, newPressure3, newPressure4, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 					break;
 				}
 				case "custom":
@@ -418,13 +418,13 @@ namespace BraneRix.Statistics.PAP
 					{
 						contentEvents.Add(papPeriod);
 					}
-					papPeriod = new CustomPapPeriod(newPressure5, new Period(marker.Period.From, marker.Period.From), num);
+					papPeriod = new CustomPapPeriod(newPressure5, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 					break;
 				}
 				case "o2":
 				{
 					float value;
-					num = ((!float.TryParse(marker.Properties[PapStatisticsHelper.personalKeyOxygenFlowRate].Value, out value)) ? null : new float?(value));
+					oxygenFlowRate = ((!float.TryParse(marker.Properties[PapStatisticsHelper.personalKeyOxygenFlowRate].Value, out value)) ? null : new float?(value));
 					papPeriod.Period = new Period(papPeriod.Period.From, marker.Period.From);
 					if (papPeriod.HasValues)
 					{
@@ -434,7 +434,7 @@ namespace BraneRix.Statistics.PAP
 					// rate stays on every later period until the next oxygen event.
 					papPeriod = papPeriod.Clone();
 					papPeriod.Period = new Period(marker.Period.From, marker.Period.From);
-					papPeriod.Oxygen = num;
+					papPeriod.Oxygen = oxygenFlowRate;
 					break;
 				}
 				case "paptitrationstart":
@@ -475,11 +475,11 @@ namespace BraneRix.Statistics.PAP
 			{
 				return periodsFound;
 			}
-			PapPeriod papPeriod = periodsFound.FirstOrDefault((PapPeriod p) => p.HasPressure);
+			PapPeriod firstWithPressure = periodsFound.FirstOrDefault((PapPeriod p) => p.HasPressure);
 			// Periods before the first one with a pressure are replaced by an empty instance of
 			// that period's type. They keep their time and oxygen, so the first mode covers them.
 			// This needs a parameterless constructor on every PapPeriod type.
-			if (!periodsFound.First().HasPressure && papPeriod != null)
+			if (!periodsFound.First().HasPressure && firstWithPressure != null)
 			{
 				for (int i = 0; i < periodsFound.Count; i++)
 				{
@@ -487,29 +487,29 @@ namespace BraneRix.Statistics.PAP
 					{
 						break;
 					}
-					PapPeriod papPeriod2 = Activator.CreateInstance(papPeriod.GetType()) as PapPeriod;
-					papPeriod2.Period = new Period(periodsFound[i].Period);
-					papPeriod2.Oxygen = periodsFound[i].Oxygen;
-					periodsFound[i] = papPeriod2;
+					PapPeriod placeholder = Activator.CreateInstance(firstWithPressure.GetType()) as PapPeriod;
+					placeholder.Period = new Period(periodsFound[i].Period);
+					placeholder.Oxygen = periodsFound[i].Oxygen;
+					periodsFound[i] = placeholder;
 				}
 			}
 			list.Add(periodsFound.First<PapPeriod>());
-			int num = 1;
-			while (num < periodsFound.Count)
+			int index = 1;
+			while (index < periodsFound.Count)
 			{
-				PapPeriod papPeriod3 = list.Last<PapPeriod>();
-				PapPeriod papPeriod4 = periodsFound[num];
+				PapPeriod previous = list.Last<PapPeriod>();
+				PapPeriod next = periodsFound[index];
 				// Neighbours with equal values and extras that touch are merged. The merge widens
 				// the period object already taken from the input list.
-				if (papPeriod3.HasTheSameValueAs(papPeriod4) && papPeriod3.HasTheSameExtrasAs(papPeriod4) && papPeriod3.Period.To == papPeriod4.Period.From)
+				if (previous.HasTheSameValueAs(next) && previous.HasTheSameExtrasAs(next) && previous.Period.To == next.Period.From)
 				{
-					papPeriod3.Period = new Period(papPeriod3.Period.From, papPeriod4.Period.To);
+					previous.Period = new Period(previous.Period.From, next.Period.To);
 				}
 				else
 				{
-					list.Add(papPeriod4);
+					list.Add(next);
 				}
-				num++;
+				index++;
 			}
 			return list;
 		}
@@ -517,7 +517,7 @@ namespace BraneRix.Statistics.PAP
 		public static List<PapPeriod> CalculatePapPeriodsFromTxEvents(IRecording recording, Periods selectedPeriods)
 		{
 			List<PapPeriod> contentEvents = new List<PapPeriod>();
-			float? num = null;
+			float? oxygenFlowRate = null;
 			PapPeriod lastPeriod = new CPapPeriod(0f, new Period(recording.Signals.StartTime, recording.Signals.StartTime), null);
 			IEnumerable<Marker> andRelatedTxEvents = PapStatisticsHelper.GetSortedDeviceAndRelatedEvents(recording);
 			bool titrationStopped = false;
@@ -531,7 +531,7 @@ namespace BraneRix.Statistics.PAP
 					if (text == "o2")
 					{
 						float value;
-						num = ((!float.TryParse(marker.Properties[PapStatisticsHelper.personalKeyOxygenFlowRate].Value, out value)) ? null : new float?(value));
+						oxygenFlowRate = ((!float.TryParse(marker.Properties[PapStatisticsHelper.personalKeyOxygenFlowRate].Value, out value)) ? null : new float?(value));
 						lastPeriod.Period = new Period(lastPeriod.Period.From, marker.Period.From);
 						if (lastPeriod.HasValues)
 						{
@@ -539,7 +539,7 @@ namespace BraneRix.Statistics.PAP
 						}
 						lastPeriod = lastPeriod.Clone();
 						lastPeriod.Period = new Period(marker.Period.From, marker.Period.From);
-						lastPeriod.Oxygen = num;
+						lastPeriod.Oxygen = oxygenFlowRate;
 					}
 					else if (text == "paptitrationstart")
 					{
@@ -577,7 +577,7 @@ namespace BraneRix.Statistics.PAP
 						}
 						// Every mode in this group except "vpap" is marked cumulative.
 						bool isCumulative = marker.Properties["PAP"].Value.ToLower() != "vpap";
-						lastPeriod = new BiPapPeriod(ipap, epap, new Period(marker.Period.From, marker.Period.From), num)
+						lastPeriod = new BiPapPeriod(ipap, epap, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate)
 						{
 							IsCumulative = isCumulative
 						};
@@ -591,7 +591,7 @@ namespace BraneRix.Statistics.PAP
 						{
 							contentEvents.Add(lastPeriod);
 						}
-						lastPeriod = new CPapPeriod(newPressure4, new Period(marker.Period.From, marker.Period.From), num);
+						lastPeriod = new CPapPeriod(newPressure4, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 						break;
 					}
 					case "aps":
@@ -604,7 +604,7 @@ namespace BraneRix.Statistics.PAP
 						{
 							contentEvents.Add(lastPeriod);
 						}
-						lastPeriod = new ASVPapPeriod(epap2, newPressure, newPressure2, new Period(marker.Period.From, marker.Period.From), num);
+						lastPeriod = new ASVPapPeriod(epap2, newPressure, newPressure2, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 						break;
 					}
 					case "cpaps":
@@ -619,7 +619,7 @@ namespace BraneRix.Statistics.PAP
 						{
 							contentEvents.Add(lastPeriod);
 						}
-						lastPeriod = new ASVAutoPapPeriod(valueAtStart, previousEpap2, newPressure3, previousPressure, new Period(marker.Period.From, marker.Period.From), num);
+						lastPeriod = new ASVAutoPapPeriod(valueAtStart, previousEpap2, newPressure3, previousPressure, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 						break;
 					}
 					case "custpap":
@@ -632,7 +632,7 @@ namespace BraneRix.Statistics.PAP
 						{
 							contentEvents.Add(lastPeriod);
 						}
-						lastPeriod = new AutoSetPapPeriod(epap3, newPressure6, new Period(marker.Period.From, marker.Period.From), num);
+						lastPeriod = new AutoSetPapPeriod(epap3, newPressure6, new Period(marker.Period.From, marker.Period.From), oxygenFlowRate);
 						break;
 					}
 					}
@@ -668,12 +668,12 @@ namespace BraneRix.Statistics.PAP
 			string tag = tags.FirstOrDefault((string x) => marker.Properties.ContainsKey(x));
 			if (!string.IsNullOrEmpty(tag))
 			{
-				float num = PapStatisticsHelper.ParsePressureLevel(marker.Properties[tag].Value, roundResult);
+				float level = PapStatisticsHelper.ParsePressureLevel(marker.Properties[tag].Value, roundResult);
 				if (!roundResult)
 				{
-					return num;
+					return level;
 				}
-				return (float)Math.Round((double)num);
+				return (float)Math.Round((double)level);
 			}
 			else
 			{
@@ -689,10 +689,10 @@ namespace BraneRix.Statistics.PAP
 		/// </summary>
 		public static float ParsePressureLevel(string value, bool roundToInt)
 		{
-			double num;
-			if (double.TryParse(value, out num))
+			double parsed;
+			if (double.TryParse(value, out parsed))
 			{
-				return (float)Math.Max(0.0, Math.Round(num, roundToInt ? 0 : 1));
+				return (float)Math.Max(0.0, Math.Round(parsed, roundToInt ? 0 : 1));
 			}
 			PapStatisticsHelper._logger.Error("Error trying to read pap pressure level value from " + value + ". Value will be set to 0");
 			return 0f;
@@ -715,8 +715,8 @@ namespace BraneRix.Statistics.PAP
 			{
 				return papPeriods;
 			}
-			int num = 0;
-			Period period = selectedPeriods[num];
+			int selectedIndex = 0;
+			Period period = selectedPeriods[selectedIndex];
 			List<PapPeriod> list = new List<PapPeriod>();
 			foreach (PapPeriod papPeriod in papPeriods)
 			{
@@ -726,14 +726,14 @@ namespace BraneRix.Statistics.PAP
 				}
 				while (papPeriod.Period.From >= period.To)
 				{
-					num++;
-					if (selectedPeriods.Count <= num)
+					selectedIndex++;
+					if (selectedPeriods.Count <= selectedIndex)
 					{
 						break;
 					}
-					period = selectedPeriods[num];
+					period = selectedPeriods[selectedIndex];
 				}
-				if (selectedPeriods.Count <= num)
+				if (selectedPeriods.Count <= selectedIndex)
 				{
 					break;
 				}
@@ -741,17 +741,17 @@ namespace BraneRix.Statistics.PAP
 				{
 					PapPeriod item = PapStatisticsHelper.GetContentAtPeriod(papPeriod, period);
 					list.Add(item);
-					num++;
-					if (selectedPeriods.Count <= num)
+					selectedIndex++;
+					if (selectedPeriods.Count <= selectedIndex)
 					{
 						break;
 					}
-					period = selectedPeriods[num];
+					period = selectedPeriods[selectedIndex];
 				}
 				if (papPeriod.Period.To <= period.To && period.From < papPeriod.Period.To)
 				{
-					PapPeriod papPeriod2 = PapStatisticsHelper.GetContentAtPeriod(papPeriod, period);
-					list.Add(papPeriod2);
+					PapPeriod clipped = PapStatisticsHelper.GetContentAtPeriod(papPeriod, period);
+					list.Add(clipped);
 				}
 			}
 			return list;
@@ -760,11 +760,11 @@ namespace BraneRix.Statistics.PAP
 		private static PapPeriod GetContentAtPeriod(PapPeriod papPeriod, Period period)
 		{
 			// Works on a clone so the input period keeps its full span.
-			PapPeriod papPeriod2 = papPeriod.Clone();
-			DateTime from = (papPeriod2.Period.From < period.From) ? period.From : papPeriod2.Period.From;
-			DateTime to = (papPeriod2.Period.To > period.To) ? period.To : papPeriod2.Period.To;
-			papPeriod2.Period = new Period(from, to);
-			return papPeriod2;
+			PapPeriod clipped = papPeriod.Clone();
+			DateTime from = (clipped.Period.From < period.From) ? period.From : clipped.Period.From;
+			DateTime to = (clipped.Period.To > period.To) ? period.To : clipped.Period.To;
+			clipped.Period = new Period(from, to);
+			return clipped;
 		}
 
 		/// <summary>
@@ -783,20 +783,20 @@ namespace BraneRix.Statistics.PAP
 			{
 				return Array.Empty<DateTime>();
 			}
-			List<PapPeriod> list2 = (from period in list
+			List<PapPeriod> sorted = (from period in list
 			orderby period.Period.From
 			select period).ToList<PapPeriod>();
-			List<DateTime> list3 = new List<DateTime>();
-			for (int i = 0; i < list2.Count - 1; i++)
+			List<DateTime> modeChanges = new List<DateTime>();
+			for (int i = 0; i < sorted.Count - 1; i++)
 			{
-				PapPeriod papPeriod = list2[i];
-				PapPeriod papPeriod2 = list2[i + 1];
-				if (papPeriod.GetType() != papPeriod2.GetType())
+				PapPeriod current = sorted[i];
+				PapPeriod next = sorted[i + 1];
+				if (current.GetType() != next.GetType())
 				{
-					list3.Add(papPeriod.Period.To);
+					modeChanges.Add(current.Period.To);
 				}
 			}
-			return list3;
+			return modeChanges;
 		}
 	}
 }
