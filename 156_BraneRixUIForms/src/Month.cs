@@ -716,7 +716,7 @@ namespace BraneRix.UI.Forms
         /// 1-12, and any other number gives -1. Text that is neither a name nor a number makes
         /// Convert.ToInt32 throw.
         /// </summary>
-        internal int GetMonthsIntFromName(String str1)
+        internal int GetMonthsIntFromName(String name)
         {
             int index = -1;
             String[] value;
@@ -724,12 +724,12 @@ namespace BraneRix.UI.Forms
             value = GetMonthsNames();
             for (int subIndex = 0; subIndex < value.Length; subIndex++)
             {
-                if (str1.CompareTo(value[subIndex]) == 0)
+                if (name.CompareTo(value[subIndex]) == 0)
                     return subIndex + 1;
             }
 
-            if (Convert.ToInt32(str1) >= 1 && Convert.ToInt32(str1) <= 12)
-                index = Convert.ToInt32(str1);
+            if (Convert.ToInt32(name) >= 1 && Convert.ToInt32(name) <= 12)
+                index = Convert.ToInt32(name);
 
             return index;
         }
@@ -738,7 +738,7 @@ namespace BraneRix.UI.Forms
         /// Returns 0 for the Strings.Default entry and 1-7 for day names. A numeric string 0-7 is
         /// taken as is, and other numbers give 0.
         /// </summary>
-        internal int GetWeekdaysIntFromName(string str1)
+        internal int GetWeekdaysIntFromName(string name)
         {
             int index = 0;
             String[] value;
@@ -746,12 +746,12 @@ namespace BraneRix.UI.Forms
             value = GetWeekdayNames();
             for (int subIndex = 0; subIndex < value.Length; subIndex++)
             {
-                if (str1.CompareTo(value[subIndex]) == 0)
+                if (name.CompareTo(value[subIndex]) == 0)
                     return subIndex;
             }
 
-            if (Convert.ToInt32(str1) >= 0 && Convert.ToInt32(str1) < 8)
-                index = Convert.ToInt32(str1);
+            if (Convert.ToInt32(name) >= 0 && Convert.ToInt32(name) < 8)
+                index = Convert.ToInt32(name);
 
             return index;
         }
@@ -771,26 +771,26 @@ namespace BraneRix.UI.Forms
         // Core functions
         internal void LayoutEx()
         {
-            int num = 0;
+            int top = 0;
             int headerWidth = 0;
 
             Rectangle nm = Rectangle.Empty;
             Rectangle header = Rectangle.Empty;
 
-            num = 28;
-            header = new Rectangle(0, 0, this.Width, num);
+            top = 28;
+            header = new Rectangle(0, 0, this.Width, top);
             Rectangle weekday = new Rectangle(0, 0, 0, 0);
 
             weekday.Height = 2 + this.Font.Height + 5;
-            weekday.Y = num;
+            weekday.Y = top;
             weekday.Width = this.Width - headerWidth;
             weekday.X = headerWidth;
 
-            num += weekday.Height;
-            nm.Y = num;
+            top += weekday.Height;
+            nm.Y = top;
             nm.X = headerWidth;
             nm.Width = this.Width - headerWidth;
-            nm.Height = this.Height - num;
+            nm.Height = this.Height - top;
 
             // The grid rectangle must be set before Month.LayoutEx, which derives the cell sizes
             // from it.

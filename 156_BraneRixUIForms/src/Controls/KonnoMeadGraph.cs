@@ -129,21 +129,21 @@ namespace BraneRix.UI.Forms.Controls
             double xSum = 0;
             double ySum = 0;
 
-            int num = Math.Min(_xSamples.Length, _ySamples.Length);
+            int sampleCount = Math.Min(_xSamples.Length, _ySamples.Length);
 
-            for (int i = 0; i < num; ++i)
+            for (int i = 0; i < sampleCount; ++i)
             {
                 xSum += _xSamples[i];
                 ySum += _ySamples[i];
             }
 
-            xSum = xSum / num;
-            ySum = ySum / num;
+            xSum = xSum / sampleCount;
+            ySum = ySum / sampleCount;
 
             double r = 0;
             double sum2 = 0;
 
-            for (int i = 0; i < num; ++i)
+            for (int i = 0; i < sampleCount; ++i)
             {
                 r += (_xSamples[i] - xSum) * (_ySamples[i] - ySum);
                 sum2 += Math.Pow(_xSamples[i] - xSum, 2);
@@ -159,22 +159,22 @@ namespace BraneRix.UI.Forms.Controls
         {
             if ((ySamples.Length > 1) && (xSamples.Length > 1))
             {
-                int num = Math.Min(ySamples.Length, xSamples.Length);
+                int sampleCount = Math.Min(ySamples.Length, xSamples.Length);
                 // Unlike the flow-volume plot, every sample is plotted, including index 0.
-                PointF[] pointFArray = new PointF[num];
+                PointF[] pointFArray = new PointF[sampleCount];
 
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < sampleCount; i++)
                 {
                     int x = (int)(XAxis.ValueToPixel(xSamples[i]) + bounds.X);
                     int y = (int)(YAxis.ValueToPixel(ySamples[i]) + bounds.Y);
                     pointFArray[i] = new Point(x, y);
                 }
 
-                // Segment alpha rises from 0 in steps of 255/num, so later samples are more
-                // opaque. Example: num = 5 gives alphas 0, 51, 102 and 153, and the first segment
+                // Segment alpha rises from 0 in steps of 255/sampleCount, so later samples are more
+                // opaque. Example: sampleCount = 5 gives alphas 0, 51, 102 and 153, and the first segment
                 // is invisible.
                 double index = 0;
-                double indexStep = 1.0 / num;
+                double indexStep = 1.0 / sampleCount;
                 PointF lastPoint = PointF.Empty;
                 SmoothingMode oldMode = canvas.SmoothingMode;
                 canvas.SmoothingMode = SmoothingMode.AntiAlias;
@@ -219,12 +219,12 @@ namespace BraneRix.UI.Forms.Controls
                 yMin = (yMin > sample) ? sample : yMin;
             }
 
-            double num = Math.Max(Math.Abs(xMin), Math.Abs(xMax));
-            double num2 = Math.Max(Math.Abs(yMin), Math.Abs(yMax));
+            double xExtent = Math.Max(Math.Abs(xMin), Math.Abs(xMax));
+            double yExtent = Math.Max(Math.Abs(yMin), Math.Abs(yMax));
             // Both axes use the same half-width, the larger absolute extent plus 10%, each centred
             // on its own midpoint. Example: x from 0 to 2 and y from -1 to 4 give 4.4, so x runs
             // from -3.4 to 5.4 and y from -2.9 to 5.9.
-            double maxDelta = Math.Max(num, num2) * 1.1;
+            double maxDelta = Math.Max(xExtent, yExtent) * 1.1;
 
             double centerX = (xMax + xMin) / 2.0;
             double centerY = (yMax + yMin) / 2.0;
