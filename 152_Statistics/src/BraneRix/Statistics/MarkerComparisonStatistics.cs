@@ -224,10 +224,10 @@ namespace BraneRix.Statistics
             get
             {
                 // Matthews correlation; the products are computed in double.
-                double num = (double)TruePositives * TrueNegatives - (double)FalsePositives * FalseNegatives;
+                double numerator = (double)TruePositives * TrueNegatives - (double)FalsePositives * FalseNegatives;
                 // Each factor is cast so the product under the square root is computed in double.
-                double div = Math.Sqrt((double)(TruePositives + FalsePositives) * (double)(TruePositives + FalseNegatives) * (TrueNegatives + FalsePositives) * (TrueNegatives + FalseNegatives));
-                return num / div;
+                double denominator = Math.Sqrt((double)(TruePositives + FalsePositives) * (double)(TruePositives + FalseNegatives) * (TrueNegatives + FalsePositives) * (TrueNegatives + FalseNegatives));
+                return numerator / denominator;
             }
         }
     }
