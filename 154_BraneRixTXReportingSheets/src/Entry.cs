@@ -213,13 +213,13 @@ namespace BraneRix.TXReportingSheets
                 // Text from the first '[' to the end is shown as the shortcut hint, padded with
                 // spaces. For example, "Summary [F5]" shows "Summary " with the hint "
                 // [F5]". The shortcut is shown only and is not bound to any key.
-                int num = report.Name.IndexOf("[");
-                if (num != -1)
+                int bracketIndex = report.Name.IndexOf("[");
+                if (bracketIndex != -1)
                 {
-                    int length = text.Length - num;
-                    shortCut = text.Substring(num, length);
+                    int length = text.Length - bracketIndex;
+                    shortCut = text.Substring(bracketIndex, length);
                     shortCut = "           " + shortCut;
-                    text = text.Substring(0, num);
+                    text = text.Substring(0, bracketIndex);
                 }
 
                 ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(text);

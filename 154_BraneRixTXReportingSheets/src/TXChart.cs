@@ -199,14 +199,14 @@ namespace BraneRix.TXReportingSheets
 		/// <param name="serverControl">The TX Text Control</param>
 		public virtual void ReplaceImage(TXReportEditorSheet sheet, string imageName, ServerTextControl serverControl)
 		{
-			System.Drawing.Graphics obj = System.Drawing.Graphics.FromHwnd(System.IntPtr.Zero);
+			System.Drawing.Graphics screenGraphics = System.Drawing.Graphics.FromHwnd(System.IntPtr.Zero);
 
 			// Will enlarge/reduce image by this factor
 			const float scale = 20;
 
 			TXTextControl.Image image = serverControl.Images.GetItem(imageName);
 
-			IntPtr hdc = obj.GetHdc();
+			IntPtr hdc = screenGraphics.GetHdc();
 
 			// Create graphic with the size of the image
 			System.Drawing.Size size = new System.Drawing.Size(image.Size.Width / 20, image.Size.Height / 20);
@@ -253,8 +253,8 @@ namespace BraneRix.TXReportingSheets
 
 			// The reference HDC must stay acquired until the metafile is fully recorded. It is
 			// released only after the recording graphics has been disposed.
-			obj.ReleaseHdc(hdc);
-			obj.Dispose();
+			screenGraphics.ReleaseHdc(hdc);
+			screenGraphics.Dispose();
 
 			// Save metafile to a file with EMF format (EMF = 7 (constant from ImageFormat in TX Text Control))
 			string temporaryFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetTempFileName());
@@ -297,13 +297,13 @@ namespace BraneRix.TXReportingSheets
 		/// <param name="serverControl">The TX Text Control</param>
 		public virtual void ReplaceChart(Lorvitor.ApplicationModel.IWorkspace workspace, Charts.TXCharts charts, string chartFrameName, TXTextControl.ServerTextControl serverControl, bool clearTempFiles = true)
 		{
-			System.Drawing.Graphics obj = System.Drawing.Graphics.FromHwnd(System.IntPtr.Zero);
+			System.Drawing.Graphics screenGraphics = System.Drawing.Graphics.FromHwnd(System.IntPtr.Zero);
 
 			const float scale = 20;
 
 			TXTextControl.DataVisualization.ChartFrame chart = serverControl.Charts.GetItem(chartFrameName);
 
-			IntPtr hdc = obj.GetHdc();
+			IntPtr hdc = screenGraphics.GetHdc();
 
 			// The frame is the chart size divided by 20, in points. For example, 4000 x 2000
 			// becomes 200 x 100 pt. Unlike ReplaceImage, no scaling percentage is applied.
@@ -343,8 +343,8 @@ namespace BraneRix.TXReportingSheets
 					graphics.Dispose();
 			}
 
-			obj.ReleaseHdc(hdc);
-			obj.Dispose();
+			screenGraphics.ReleaseHdc(hdc);
+			screenGraphics.Dispose();
 
 			// Save metafile to a file with EMF format (EMF = 7)
 			string temporaryFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetTempFileName());
