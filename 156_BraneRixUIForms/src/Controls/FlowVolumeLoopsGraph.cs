@@ -77,12 +77,12 @@ namespace BraneRix.UI.Forms.Controls
         {
             if ((ySamples.Length > 1) && (xSamples.Length > 1))
             {
-                int num = Math.Min(ySamples.Length, xSamples.Length);
+                int sampleCount = Math.Min(ySamples.Length, xSamples.Length);
                 // The first sample is dropped and both axes are negated, so n samples give n-1
                 // points plotted with flipped sign.
-                PointF[] pointFArray = new PointF[num - 1];
+                PointF[] pointFArray = new PointF[sampleCount - 1];
 
-                for (int i = 1; i < num; i++)
+                for (int i = 1; i < sampleCount; i++)
                 {
                     int x = (int)(XAxis.ValueToPixel(-xSamples[i]) + bounds.X);
                     int y = (int)(YAxis.ValueToPixel(-ySamples[i]) + bounds.Y);

@@ -117,7 +117,7 @@ namespace BraneRix.UI.Forms.Settings
 
                     // The property order here sets the grid column order. The headers set by index
                     // below rely on Device, Serial, Version, Template staying in this order.
-                    var obj = new 
+                    var row = new 
                     { 
                         Device   = string.IsNullOrWhiteSpace(device.Name) ? GetDeviceNameFromDeviceId(device.Id) : device.Name, 
                         Serial   = serial,
@@ -125,7 +125,7 @@ namespace BraneRix.UI.Forms.Settings
                         Template = info.RecordingTemplates.FirstOrDefault(x => string.Equals(x.DeviceType, templateId, StringComparison.OrdinalIgnoreCase))
                     };
 
-                    devices.Add(obj);
+                    devices.Add(row);
                 }
                 _deviceList.DataSource = devices;
             }
@@ -145,7 +145,7 @@ namespace BraneRix.UI.Forms.Settings
                 foreach (var otherDevice in info.DeviceInfo.OtherDevices)
                 {
                     // Other devices carry no firmware version, so Version is left empty.
-                    var obj = new 
+                    var row = new 
                     { 
                         Device   = GetDeviceNameFromDeviceId(otherDevice.DeviceID), 
                         Serial   = string.IsNullOrWhiteSpace(otherDevice.DeviceSerial) ? otherDevice.DeviceBDA : otherDevice.DeviceSerial,
@@ -153,7 +153,7 @@ namespace BraneRix.UI.Forms.Settings
                         Template = info.RecordingTemplates.FirstOrDefault(x => string.Equals(x.DeviceType, string.Empty, StringComparison.OrdinalIgnoreCase))
                     };
 
-                    devices.Add(obj);
+                    devices.Add(row);
                 }
                 _deviceList.DataSource = devices;
             }
