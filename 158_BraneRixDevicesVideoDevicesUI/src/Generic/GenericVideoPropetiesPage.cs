@@ -194,11 +194,11 @@ namespace BraneRix.Devices.VideoDevicesUI.Generic
 			// Populate the monitor numbers
 			_monitorNumberComboBox.BeginUpdate();
 			_monitorNumberComboBox.Items.Clear();
-			var num = 1;
+			var monitorNumber = 1;
 			foreach (var screen in Screen.AllScreens)
 			{
-				_monitorNumberComboBox.Items.Add(string.Format("{0}: {1}x{2}", num, screen.WorkingArea.Width, screen.WorkingArea.Height));
-				num++;
+				_monitorNumberComboBox.Items.Add(string.Format("{0}: {1}x{2}", monitorNumber, screen.WorkingArea.Width, screen.WorkingArea.Height));
+				monitorNumber++;
 			}
 			_monitorNumberComboBox.EndUpdate();
 
