@@ -50,8 +50,7 @@ namespace BraneRix.UI.Core.Polygons
 
         public IEnumerable<PolygonPart> GetPolygon(Range drawRange)
         {
-            var polygon = GetCachedParts(drawRange);
-            return polygon;
+            return GetCachedParts(drawRange);
         }
 
         public Period ScreenPeriod { get; private set; }

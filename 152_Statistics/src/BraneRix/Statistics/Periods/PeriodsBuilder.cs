@@ -177,16 +177,14 @@ namespace BraneRix.Statistics.Periods
             // Marker periods are found and widened first, then inverted within the limits'
             // enclosing span and clipped back to the limits, giving the time where the expression
             // does not hold.
-            var result = found.Inverted(limitingPeriods.Enclosing) & limitingPeriods;
-            return result;
+            return found.Inverted(limitingPeriods.Enclosing) & limitingPeriods;
         }
 
         Periods MainExpandFind(IMarkerQuery marker, Expression expression, Periods limitingPeriods)
         {
             var found = marker.Find(limitingPeriods, Period.Relation.LiesWithin, expression).ToPeriods();
 
-            var result = PlusTimeShift(found) & limitingPeriods;
-            return result;
+            return PlusTimeShift(found) & limitingPeriods;
         }
 
         Periods PlusTimeShift(Periods src)
