@@ -107,7 +107,7 @@ namespace BraneRix.Statistics.PAP
 
 		public static readonly Expression OtherNapEventTypes = (Expression)FullTypes.Period.NapStart | (Expression)FullTypes.Period.NapStop | (Expression)FullTypes.Period.OptimalPapStart | (Expression)FullTypes.Period.OptimalPapStop | (Expression)FullTypes.Period.PrePapStart | (Expression)FullTypes.Period.PrePapStop;
 
-		public static readonly Expression AllPapTypes = (Expression)PapStatisticsHelper.ManualPapEventTypes | PapStatisticsHelper.RelatedEventTypes | PapStatisticsHelper.OtherNapEventTypes;
+		public static readonly Expression AllPapTypes = PapStatisticsHelper.ManualPapEventTypes | PapStatisticsHelper.RelatedEventTypes | PapStatisticsHelper.OtherNapEventTypes;
 
 		/// <summary>
 		/// Returns null when no group matches the key.
