@@ -140,14 +140,14 @@ namespace BraneRix.UI.Forms
 		    }
 	    }
 
-	    int Number( int num, int sizeInPoints, Brush brush, 
+	    int Number( int digit, int sizeInPoints, Brush brush, 
 			    int x, int y, bool faded )
 	    {
             if (_useCache)
             {
                 Image img;
                 // The cache key is the digit, the faded flag, the point size and the brush.
-                string key = num.ToString() + faded.ToString() + "_" + sizeInPoints.ToString() + "_" +
+                string key = digit.ToString() + faded.ToString() + "_" + sizeInPoints.ToString() + "_" +
                     (brush is SolidBrush ? ((SolidBrush)brush).Color.ToArgb() : brush.GetHashCode()).ToString();
                 if (!_imageCache.TryGetValue(key, out img))
                 {
@@ -159,7 +159,7 @@ namespace BraneRix.UI.Forms
 
                     for (int i = 0; i < apt.Length; i++)
                     {
-                        if (bySegment[num, i] == 1)
+                        if (bySegment[digit, i] == 1)
                             Fill(gfx, apt[i], sizeInPoints, brush, 0, 0);
                     }
 
@@ -176,7 +176,7 @@ namespace BraneRix.UI.Forms
             {
 	            for ( int i = 0; i < apt.Length; i++ )
 	            {
-		            if ( bySegment[num, i] == 1 )
+		            if ( bySegment[digit, i] == 1 )
 		            Fill( _canvas, apt[i], sizeInPoints, brush, x, y );
 	            }
             }

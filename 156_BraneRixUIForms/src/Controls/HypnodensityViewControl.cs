@@ -67,19 +67,19 @@ namespace BraneRix.UI.Forms.Controls
 
             using  (Font dispFont = new Font("Tahoma", sz, GraphicsUnit.Pixel))
             {
-                string str = "1.0";
-                string str2 = "0.0";
-                SizeF sz1 = canvas.MeasureString(str, dispFont);
-                SizeF sz2 = canvas.MeasureString(str2, dispFont);
+                string topLabel = "1.0";
+                string bottomLabel = "0.0";
+                SizeF topSize = canvas.MeasureString(topLabel, dispFont);
+                SizeF bottomSize = canvas.MeasureString(bottomLabel, dispFont);
 
                 // "1.0" is drawn at the top and "0.0" at the bottom, right-aligned 1 px from the
                 // edge and moved 4 px inward.
-                canvas.DrawString(str, dispFont, Brushes.Black,
-                                    new PointF(bounds.Width - sz1.Width - 1f,
-                                              4 - sz1.Height / 2));
-                canvas.DrawString(str2, dispFont, Brushes.Black,
-                                    new PointF(bounds.Width - sz2.Width - 1f,
-                                           -4 + bounds.Height - sz2.Height / 2));
+                canvas.DrawString(topLabel, dispFont, Brushes.Black,
+                                    new PointF(bounds.Width - topSize.Width - 1f,
+                                              4 - topSize.Height / 2));
+                canvas.DrawString(bottomLabel, dispFont, Brushes.Black,
+                                    new PointF(bounds.Width - bottomSize.Width - 1f,
+                                           -4 + bounds.Height - bottomSize.Height / 2));
             }
 
             // Undoes the translation so the caller's transform is left as it was.
