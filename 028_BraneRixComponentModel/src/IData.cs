@@ -1,98 +1,130 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Diagnostics.CodeAnalysis;
-using System.Linq.Expressions;
 
 namespace BraneRix.ComponentModel
 {
-	/// <include path='Docs/IData.xmldoc' file='Type[@name="IData"]/*'/>
-	public interface IData : IQueryable, IDisposable
-	{
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicAddExistingTable"]/*'/>
-		void AddExistingtable(string tableName);
+    /// <summary>
+    /// Data allows storing of a dynamic list of IDbSerializables (objects that persist to a key-value database).
+    /// Objects can be fetched either by key (IFilteredCollection.GetAt()), or by some predefined column values (IFilteredCollection.GetByValues()).
+    /// </summary>
+    public interface IData : IDisposable
+    {
+        /// <summary>
+        /// Returns a second data store beside this one, for content that is not meant to persist
+        /// with the main store.
+        /// </summary>
+        IData Temporary { get; }
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicClear"]/*'/>
-		void Clear();
+        /// <summary>
+        /// CloseAll closes every open connection, while Close closes only this store.
+        /// </summary>
+        void CloseAll();
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicClearRecordsFor_1"]/*'/>
-		void ClearRecordsFor<S>();
+        void Close();
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicClearRecordsFor_2"]/*'/>
-		void ClearRecordsFor(DbSchema schema);
+        bool TableExists(string tableName);
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicColumnExists"]/*'/>
-		bool ColumnExists(string tableName, string columnName);
+        bool ColumnExists(string tableName, string columnName);
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicDeleteRecords_1"]/*'/>
-		void DeleteRecords<S>(string condition, params object[] values);
+        bool ContainsTable<T>() where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicDeleteRecords_2"]/*'/>
-		void DeleteRecords(DbSchema schema, string condition, params object[] values);
+        bool Contains<T>(T item) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicDispose"]/*'/>
-		[SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords",
-			MessageId = "Dispose", Justification = "This is part of the standard Dispose pattern, leave it alone.")]
-		void Dispose();
+        Records Search<T>(string searchText) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicExecuteNonQuery"]/*'/>
-		void ExecuteNonQuery(DbSchema dbSchema, string sql);
+        /// <summary>
+        /// The condition takes parameter values separately from the text, so callers should pass
+        /// values through the params array rather than splice them into the condition.
+        /// </summary>
+        Records Filtered<T>(string condition, params object[] values) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicInsert_1"]/*'/>
-		DbRecord<S> Insert<S>(params S[] objects);
+        /// <summary>
+        /// The query text is run as given, so the caller builds the whole statement.
+        /// </summary>
+        T[] RunQueryFiltered<T>(string query) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicInsert_2"]/*'/>
-		DbRecord<S> Insert<S>(IEnumerable<S> objects);
+        void RunNonQuery(string query);
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicInsert_3"]/*'/>
-		IList<Record> Insert(DbSchema schema, params Record[] records);
+        void Delete<T>(T item) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicInsert_4"]/*'/>
-		IList<Record> Insert(DbSchema schema, IEnumerable<Record> records);
+        void DeleteAll<T>() where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicRead_1"]/*'/>
-		DbRecord<S> Read<S>(string condition, params object[] values);
+        void Delete<T>(string condition, params object[] values) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicRead_2"]/*'/>
-		DbRecord<S> Read<S>(IEnumerable<string> filters);
+        long Count<T>() where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicRead_3"]/*'/>
-		Records Read(DbSchema schema, string condition, params object[] values);
+        long CountFiltered<T>(string filter) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicRead_4"]/*'/>
-		Records Read(DbSchema schema, IEnumerable<string> filters);
+        long CountQuery<T>(string query) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicReadId_1"]/*'/>
-		long ReadId<S>(string condition, params object[] values);
+        /// <summary>
+        /// Returns all items in table
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <returns></returns>
+        Records All<T>() where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicReadId_2"]/*'/>
-		long ReadId(DbSchema schema, string condition, params object[] values);
+        /// <summary>
+        /// Returns the stored records of type T that are not among the given items.
+        /// </summary>
+        Records NonMatching<T>(IEnumerable<T> items) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicReadIds_1"]/*'/>
-		long[] ReadIds<S>(string condition, params object[] values);
+        /// <summary>
+        /// Returns all child objects of parentId
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="parentId">
+        /// A <see cref="System.Int64"/>
+        /// </param>
+        /// <returns></returns>
+        Records Children<T>(long parentId) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicReadIds_2"]/*'/>
-		long[] ReadIds(DbSchema schema, string condition, params object[] values);
+        /// <summary>
+        /// Stores an items that has it's id set to -1 or an existing item.
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="item"></param>
+        /// <param name="adder"></param>
+        /// <returns></returns>
+        long Write<T>(T item, AddRowInfoDelegate adder) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicRemoveAll"]/*'/>
-		void RemoveAll<S>(IEnumerable<S> objects);
+        /// <summary>
+        /// Stores an items that has it's id set to -1 or an existing item.
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="item"></param>
+        long Write<T>(T item) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicRunQuery"]/*'/>
-		IDbRecord[] RunQuery(string query);
+        /// <summary>
+        /// Stores items that has their id set to -1 or existing items with their own ids
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="content"></param>
+        List<Record> Write<T>(IEnumerable<T> content, AddRowInfoDelegate adder) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicRunQueryFiltered_1"]/*' />
-		T[] RunQueryFiltered<T>(string query);
+        /// <summary>
+        /// Stores items that has their id set to -1 or existing items with their own ids
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="content"></param>
+        List<Record> Write<T>(IEnumerable<T> content) where T : IDbSerializable;
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicTableExists"]/*'/>
-		bool TableExists(string tableName);
+        /// <summary>
+        /// Tags the beginning of a database transaction and lock the database until commit or cancel
+        /// 
+        /// This is preferable over using BeginTransaction/CommitTransaction in single threaded code
+        /// To ensure that the database always can commit/cancel, avoid throwing exceptions inside a transaction
+        /// </summary>
+        void BeginTransaction();
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicTransactGenericOperations"]/*'/>
-		void TransactGenericOperations<S>(IEnumerable<Operation<S>> Operations);
+        /// <summary>
+        /// Commits a running transaction and release the database lock
+        /// </summary>
+        void CommitTransaction();
 
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicUpdate_1"]/*'/>
-		void Update<S>(params S[] objects);
-
-		/// <include path='Docs/IData.xmldoc' file='Method[@name="PublicUpdate_2"]/*'/>
-		void Update<S>(IEnumerable<S> objects);
-	}
+        /// <summary>
+        /// Cancels a running transaction and release the database lock
+        /// </summary>
+        void CancelTransaction();
+    }
 }
