@@ -1,30 +1,26 @@
-using System;
 using System.Data.Common;
-using BraneRix.ComponentModel;
 
 namespace BraneRix.ComponentModel
 {
-	/// <include path='Docs/IDataSource.xmldoc' file='Type[@name="IDataSource"]/*'/>
-	public interface IDataSource
-	{
-		void CloseAll();
-		void CloseActive();
-		void BeginTransaction();
-		void CancelTransaction();
-		void CommitTransaction();
+    /// <summary>
+    /// Wraps an ADO.NET connection. Transaction is the one currently opened by BeginTransaction.
+    /// </summary>
+    public interface IDataSource
+    {
+        void CloseActive();
 
-		#region Properties
-		/// <include path='Docs/IDataSource.xmldoc' file='Property[@name="Connection"]/*'/>
-		DbConnection Connection { get;}
+        void CloseAll();
 
-		/// <include path='Docs/IDataSource.xmldoc' file='Property[@name="Transaction"]/*'/>
-		DbTransaction Transaction { get; }
-		#endregion
+        DbConnection Connection { get; }
 
-		DbDataAdapter CreateAdapter(string sql);
+        DbDataAdapter CreateAdapter(string query);
 
-		bool DataBaseEntityExists(string entityName, DatabaseEntityType entityType);
+        DbTransaction Transaction { get; }
 
-		void CreateTable(DbSchema schema);
-	}
+        void BeginTransaction();
+
+        void CommitTransaction();
+
+        void CancelTransaction();
+    }
 }
