@@ -125,12 +125,12 @@ namespace BraneRix.ComponentModel
 				if (!this._sorted)
 				{
 					this._parameterList.Sort((IWorkspaceParameter p1, IWorkspaceParameter p2) => {
-						int num = p1.Category.CompareTo(p2.Category);
-						if (num == 0)
+						int comparison = p1.Category.CompareTo(p2.Category);
+						if (comparison == 0)
 						{
-							num = p1.Label.CompareTo(p2.Label);
+							comparison = p1.Label.CompareTo(p2.Label);
 						}
-						return num;
+						return comparison;
 					});
 					this._sorted = true;
 				}
@@ -159,14 +159,14 @@ namespace BraneRix.ComponentModel
 		{
 			get
 			{
-				int num = 0;
+				int count = 0;
 				lock (this.SyncObject)
 				{
-					num = this._parameterList.Count;
+					count = this._parameterList.Count;
 				}
 				// Count includes patient field templates, matching what enumeration yields.
-				num += this._application.RecordingIndexer.CustomFields.AllFieldTemplatesCount;
-				return num;
+				count += this._application.RecordingIndexer.CustomFields.AllFieldTemplatesCount;
+				return count;
 			}
 		}
 		public void RaiseModifiedChanged()
@@ -201,8 +201,8 @@ namespace BraneRix.ComponentModel
 			{
 				return;
 			}
-			CustomParameter[] array = data.All<CustomParameter>().ConvertTo<CustomParameter>();
-			foreach (CustomParameter customParameter in array)
+			CustomParameter[] storedParameters = data.All<CustomParameter>().ConvertTo<CustomParameter>();
+			foreach (CustomParameter customParameter in storedParameters)
 			{
 				this.Add(new CustomWorkspaceParameter(customParameter, isReadOnly));
 			}
@@ -215,17 +215,16 @@ namespace BraneRix.ComponentModel
 			}
 			// Acts only when some global parameters have an empty description; then every local
 			// parameter is replaced by the global set with descriptions rebuilt.
-			long num = globalData.CountFiltered<CustomParameter>(string.Format("{0} = ''", "description"));
-			if (num == 0L)
+			long undescribedCount = globalData.CountFiltered<CustomParameter>(string.Format("{0} = ''", "description"));
+			if (undescribedCount == 0L)
 			{
 				return;
 			}
-			CustomParameter[] array = globalData.All<CustomParameter>().ConvertTo<CustomParameter>();
+			CustomParameter[] globalParameters = globalData.All<CustomParameter>().ConvertTo<CustomParameter>();
 			localData.DeleteAll<CustomParameter>();
-			CustomParameter[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < globalParameters.Length; i++)
 			{
-				CustomParameter customParameter = array2[i];
+				CustomParameter customParameter = globalParameters[i];
 				MethodDocument methodDocument = new MethodDocument(customParameter.Active.Value, this._application.Events, this._application.SignalTypes);
 				customParameter.Description = methodDocument.Description.TextDescription;
 				localData.Write(customParameter);
