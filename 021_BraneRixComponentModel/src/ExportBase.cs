@@ -35,10 +35,9 @@ namespace BraneRix.ComponentModel
 					{
 						if (signals != null)
 						{
-							ISignal[] array = signals;
-							for (int i = 0; i < array.Length; i++)
+							for (int i = 0; i < signals.Length; i++)
 							{
-								ISignal signal = array[i];
+								ISignal signal = signals[i];
 								if (signal != null)
 								{
 									// Signals stay locked for the whole ExportData call and are
@@ -56,13 +55,12 @@ namespace BraneRix.ComponentModel
 				}
 				if (signals != null)
 				{
-					ISignal[] array2 = signals;
-					for (int j = 0; j < array2.Length; j++)
+					for (int j = 0; j < signals.Length; j++)
 					{
-						ISignal signal2 = array2[j];
-						if (signal2 != null)
+						ISignal signal = signals[j];
+						if (signal != null)
 						{
-							signal2.Locked = false;
+							signal.Locked = false;
 						}
 					}
 				}
