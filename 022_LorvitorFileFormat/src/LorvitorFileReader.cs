@@ -132,8 +132,7 @@ internal sealed class LorvitorFileReader
 		catch (Exception)
 		{
 		}
-		List<LorvitorSignalInfo> list = new List<LorvitorSignalInfo>(sortedList.Values);
-		lorvitorHeader.Signals = list.ToArray();
+		lorvitorHeader.Signals = new List<LorvitorSignalInfo>(sortedList.Values).ToArray();
 		// Old files with no record count derive it from the data length. Example: 10000 bytes at
 		// 50 samples per record is 10000 / 100 = 100 records.
 		if (lorvitorHeader.Version < 2 && lorvitorHeader.NumDataRecords == 0 && lorvitorHeader.TotalSamplesInDataRecord() > 0)
@@ -162,8 +161,8 @@ internal sealed class LorvitorFileReader
 					break;
 				case 32:
 				{
-					byte[] array = binaryReader.ReadBytes((int)size);
-					lorvitorSignalInfo.Label = Encoding.UTF8.GetString(array, 0, LorvitorFileReader.GetTerminatedLength(array));
+					byte[] labelBytes = binaryReader.ReadBytes((int)size);
+					lorvitorSignalInfo.Label = Encoding.UTF8.GetString(labelBytes, 0, LorvitorFileReader.GetTerminatedLength(labelBytes));
 					break;
 				}
 				case 80:
@@ -177,14 +176,14 @@ internal sealed class LorvitorFileReader
 					break;
 				case 48:
 				{
-					byte[] array2 = binaryReader.ReadBytes((int)size);
-					lorvitorSignalInfo.SignalType = Encoding.UTF8.GetString(array2, 0, LorvitorFileReader.GetTerminatedLength(array2));
+					byte[] signalTypeBytes = binaryReader.ReadBytes((int)size);
+					lorvitorSignalInfo.SignalType = Encoding.UTF8.GetString(signalTypeBytes, 0, LorvitorFileReader.GetTerminatedLength(signalTypeBytes));
 					break;
 				}
 				case 64:
 				{
-					byte[] array3 = binaryReader.ReadBytes((int)size);
-					lorvitorSignalInfo.Unit = Encoding.UTF8.GetString(array3, 0, LorvitorFileReader.GetTerminatedLength(array3));
+					byte[] unitBytes = binaryReader.ReadBytes((int)size);
+					lorvitorSignalInfo.Unit = Encoding.UTF8.GetString(unitBytes, 0, LorvitorFileReader.GetTerminatedLength(unitBytes));
 					break;
 				}
 				case 144:
