@@ -47,10 +47,10 @@ internal static class LorvitorWriter
 		if (!string.IsNullOrEmpty(value))
 		{
 			Encoding unicode = Encoding.Unicode;
-			byte[] array = unicode.GetBytes(value);
+			byte[] valueBytes = unicode.GetBytes(value);
 			writer.Write(type);
-			writer.Write((uint)array.Length);
-			writer.Write(array);
+			writer.Write((uint)valueBytes.Length);
+			writer.Write(valueBytes);
 		}
 	}
 
@@ -85,27 +85,27 @@ internal static class LorvitorWriter
 		writer.BaseStream.Seek(offset, SeekOrigin.Begin);
 		LorvitorWriter.WriteStringTag(1, template.HASH, writer);
 		Encoding unicode = Encoding.Unicode;
-		string xML = template.ToXML();
-		byte[] bytes = unicode.GetBytes(xML);
-		byte[] array;
+		string xml = template.ToXML();
+		byte[] xmlBytes = unicode.GetBytes(xml);
+		byte[] slotBytes;
 		if (size > 0)
 		{
-			array = new byte[size];
+			slotBytes = new byte[size];
 		}
 		else
 		{
-			array = new byte[bytes.Length + 100];
+			slotBytes = new byte[xmlBytes.Length + 100];
 		}
 		LorvitorWriter.log.DebugFormat(EmbeddedStrings.Lookup(1315341634), new object[]
 		{
-			array.Length
+			slotBytes.Length
 		});
 		// XML longer than the given size throws here.
-		Array.Copy(bytes, 0, array, 0, bytes.Length);
-		LorvitorWriter.WriteBytesTag(256, array, writer);
+		Array.Copy(xmlBytes, 0, slotBytes, 0, xmlBytes.Length);
+		LorvitorWriter.WriteBytesTag(256, slotBytes, writer);
 		LorvitorWriter.VerifySignature(writer);
 		writer.BaseStream.Seek(0L, SeekOrigin.End);
-		return array.Length;
+		return slotBytes.Length;
 	}
 
 	/// <summary>
@@ -129,16 +129,16 @@ internal static class LorvitorWriter
 		});
 		LorvitorWriter.WriteDoubleTag(144, template.SamplingRate, writer);
 		Encoding unicode = Encoding.Unicode;
-		string xML = template.ToXML();
-		byte[] array = unicode.GetBytes(xML);
+		string xml = template.ToXML();
+		byte[] xmlBytes = unicode.GetBytes(xml);
 		LorvitorWriter.log.DebugFormat(EmbeddedStrings.Lookup(1315341634), new object[]
 		{
-			array.Length
+			xmlBytes.Length
 		});
-		LorvitorWriter.WriteBytesTag(256, array, writer);
+		LorvitorWriter.WriteBytesTag(256, xmlBytes, writer);
 		LorvitorWriter.VerifySignature(writer);
 		writer.BaseStream.Seek(0L, SeekOrigin.End);
-		return array.Length;
+		return xmlBytes.Length;
 	}
 
 	internal static long WriteSessionHeader(DateTime startTime, double samplingRate, BinaryWriter writer, bool writeCount)
