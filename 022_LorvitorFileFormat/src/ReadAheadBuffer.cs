@@ -81,26 +81,26 @@ internal sealed class ReadAheadBuffer
 		}
 		MemoryStream memoryStream = new MemoryStream(buffer);
 		long end = position + count;
-		List<DataBlock> list;
+		List<DataBlock> overlappingBlocks;
 		lock (this.syncRoot)
 		{
-			list = this.FindBlocks(position, end);
+			overlappingBlocks = this.FindBlocks(position, end);
 		}
-		if (list.Count == 1)
+		if (overlappingBlocks.Count == 1)
 		{
-			DataBlock block = list[0];
+			DataBlock block = overlappingBlocks[0];
 			memoryStream.Write(block.Data(), (int)(position - block.Offset()), (int)(Math.Min(end, block.EndOffset()) - position));
 		}
-		else if (list.Count > 1)
+		else if (overlappingBlocks.Count > 1)
 		{
-			DataBlock first = list[0];
+			DataBlock first = overlappingBlocks[0];
 			memoryStream.Write(first.Data(), (int)(position - first.Offset()), (int)(first.EndOffset() - position));
-			for (int index = 1; index < list.Count - 1; index++)
+			for (int index = 1; index < overlappingBlocks.Count - 1; index++)
 			{
-				DataBlock middle = list[index];
+				DataBlock middle = overlappingBlocks[index];
 				memoryStream.Write(middle.Data(), 0, middle.Length());
 			}
-			DataBlock last = list[list.Count - 1];
+			DataBlock last = overlappingBlocks[overlappingBlocks.Count - 1];
 			memoryStream.Write(last.Data(), 0, (int)Math.Min(end - last.Offset(), (long)last.Length()));
 		}
 		return (int)memoryStream.Position;
@@ -112,7 +112,7 @@ internal sealed class ReadAheadBuffer
 	/// </summary>
 	private List<DataBlock> FindBlocks(long start, long end)
 	{
-		List<DataBlock> list = new List<DataBlock>();
+		List<DataBlock> overlappingBlocks = new List<DataBlock>();
 		foreach (DataBlock current in this.blocks)
 		{
 			if (current.EndOffset() >= start)
@@ -123,31 +123,31 @@ internal sealed class ReadAheadBuffer
 				}
 				if (current.EndOffset() > start || current.Offset() <= start)
 				{
-					list.Add(current);
+					overlappingBlocks.Add(current);
 				}
 			}
 		}
-		return list;
+		return overlappingBlocks;
 	}
 
 	public void TrimBefore(long position)
 	{
 		lock (this.syncRoot)
 		{
-			List<DataBlock> list = new List<DataBlock>();
+			List<DataBlock> blocksBefore = new List<DataBlock>();
 			foreach (DataBlock current in this.blocks)
 			{
 				if (position <= current.EndOffset())
 				{
 					break;
 				}
-				list.Add(current);
+				blocksBefore.Add(current);
 			}
-			if (list.Count > 0)
+			if (blocksBefore.Count > 0)
 			{
-				foreach (DataBlock current2 in list)
+				foreach (DataBlock block in blocksBefore)
 				{
-					this.blocks.Remove(current2);
+					this.blocks.Remove(block);
 				}
 			}
 			// Below 10 blocks the worker is released to read again.
@@ -188,15 +188,15 @@ internal sealed class ReadAheadBuffer
 				}
 				this.canRead.WaitOne();
 				int size = (int)Math.Min(100000L, this.stream.Length - position);
-				byte[] array = new byte[size];
+				byte[] data = new byte[size];
 				this.stream.Seek(position, SeekOrigin.Begin);
-				int read = this.stream.Read(array, 0, size);
+				int read = this.stream.Read(data, 0, size);
 				// A short read is not stored but still advances the position.
 				if (read == size)
 				{
 					lock (this.syncRoot)
 					{
-						this.blocks.Add(new DataBlock(position, array));
+						this.blocks.Add(new DataBlock(position, data));
 					}
 				}
 				position += read;
