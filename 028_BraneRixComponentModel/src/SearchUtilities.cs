@@ -12,16 +12,15 @@ namespace BraneRix.ComponentModel
 		/// </summary>
 		private static string[] EscapeTerms(string input)
 		{
-			char[] array = new char[]
+			char[] wildcards = new char[]
 			{
 				'%',
 				'_'
 			};
 			input = input.Replace("'", "''");
-			char[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < wildcards.Length; i++)
 			{
-				char c = array2[i];
+				char c = wildcards[i];
 				input = Regex.Replace(input, c.ToString(), string.Format("{0}{1}", '^', c));
 			}
 			// Leading or trailing spaces produce empty terms, and each empty term becomes a '%%'
@@ -36,26 +35,26 @@ namespace BraneRix.ComponentModel
 		public static string CreateFilter(DbSchema schema, string searchText)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			string[] array = SearchUtilities.EscapeTerms(searchText);
+			string[] terms = SearchUtilities.EscapeTerms(searchText);
 			// Split always returns at least one element, so this is always true; an empty search
 			// gives "()" wrapped around one catch-all term.
-			if (array.Length > 0)
+			if (terms.Length > 0)
 			{
-				string text = SearchUtilities.CreateSubfilter(schema);
-				for (int i = 0; i < array.Length; i++)
+				string subfilter = SearchUtilities.CreateSubfilter(schema);
+				for (int i = 0; i < terms.Length; i++)
 				{
-					string value = array[i];
+					string value = terms[i];
 					// Term text is passed in as the format argument, so braces in the input are
 					// not parsed as format placeholders.
-					string text2 = string.Format(text, value, '^');
+					string termFilter = string.Format(subfilter, value, '^');
 					if (stringBuilder.Length == 0)
 					{
 						stringBuilder.Append('(');
-						stringBuilder.Append(text2);
+						stringBuilder.Append(termFilter);
 					}
 					else
 					{
-						stringBuilder.Append(string.Format(" and {0}", text2));
+						stringBuilder.Append(string.Format(" and {0}", termFilter));
 					}
 				}
 				stringBuilder.Append(')');
