@@ -110,11 +110,11 @@ namespace BraneRix.ComponentModel
         /// </summary>
         public override bool Equals(object obj)
         {
-            MarkerType obj2 = obj as MarkerType;
-            if (obj2 == null)
+            MarkerType other = obj as MarkerType;
+            if (other == null)
                 return false;
             else
-                return this.IsTheSameTypeAs(obj2) && this.IsInverted == obj2.IsInverted;
+                return this.IsTheSameTypeAs(other) && this.IsInverted == other.IsInverted;
         }
 
         public override int GetHashCode()

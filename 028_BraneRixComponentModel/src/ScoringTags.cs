@@ -35,10 +35,10 @@ namespace BraneRix.ComponentModel
 			// Inside the class, ".-_" is a range from '.' to '_', so it also keeps characters such
 			// as '/', ':' and '@' along with uppercase letters; a null input throws.
 			string text = Regex.Replace(input, "[^ \\da-zA-Z,\\.-_]", string.Empty);
-			string[] array = Regex.Split(text, ",");
-			foreach (string text2 in array)
+			string[] parts = Regex.Split(text, ",");
+			foreach (string part in parts)
 			{
-				text = text2.Trim();
+				text = part.Trim();
 				// Duplicates are matched case-sensitively, so "a" and "A" are both kept.
 				if (text.Length > 0 && !Regex.IsMatch(text, ",") && !this._tags.Contains(text))
 				{

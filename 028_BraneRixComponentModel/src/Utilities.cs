@@ -396,10 +396,10 @@ namespace BraneRix.ComponentModel
 
         public static bool TryParseInvariant(string text, out double value)
         {
-            string text2 = text.Replace(',', '.');
+            string normalized = text.Replace(',', '.');
             // NumberStyles.Any also accepts a currency symbol, parentheses and thousands
             // separators. Because commas have already become points, "1,234.5" fails to parse.
-            return double.TryParse(text2, NumberStyles.Any, CultureInfo.InvariantCulture, out value);
+            return double.TryParse(normalized, NumberStyles.Any, CultureInfo.InvariantCulture, out value);
         }
 
         public static string DateTimeToString(DateTime val)

@@ -40,14 +40,14 @@ namespace BraneRix.ComponentModel
         public static WorkflowProtocolInfo Load(XmlNode node)
         {
             // Missing elements fall back to empty strings.
-            string str2 = string.Empty;
+            string strId = string.Empty;
             if (node["ID"] != null)
             {
-                str2 = node["ID"].InnerText;
+                strId = node["ID"].InnerText;
             }
             // A missing or empty ID gets a new Guid, so a loaded protocol always has an ID.
             // Malformed text makes the Guid constructor throw.
-            Guid id = (str2 != string.Empty) ? new Guid(str2) : Guid.NewGuid();
+            Guid id = (strId != string.Empty) ? new Guid(strId) : Guid.NewGuid();
             string strName = string.Empty;
             if (node["Name"] != null)
             {
