@@ -24,18 +24,18 @@ namespace BraneRix.ComponentModel
 			{
 				return magnitude;
 			}
-			double num = Math.Pow(1000.0, (double)magnitude);
+			double scale = Math.Pow(1000.0, (double)magnitude);
 			// The loops stop at steps -4 and 4, so very small or very large values keep the end
 			// prefix.
-			while (value < num && (int)magnitude > -4)
+			while (value < scale && (int)magnitude > -4)
 			{
 				magnitude -= 1;
-				num = Math.Pow(1000.0, (double)magnitude);
+				scale = Math.Pow(1000.0, (double)magnitude);
 			}
-			while (value > num * 1000.0 && (int)magnitude < 4)
+			while (value > scale * 1000.0 && (int)magnitude < 4)
 			{
 				magnitude += 1;
-				num = Math.Pow(1000.0, (double)magnitude);
+				scale = Math.Pow(1000.0, (double)magnitude);
 			}
 			return magnitude;
 		}

@@ -21,12 +21,12 @@ namespace BraneRix.ComponentModel
 		/// </summary>
 		public int CompareTo(TagEntry other)
 		{
-			int num = this.Tag.CompareTo(other.Tag);
-			if (num == 0)
+			int comparison = this.Tag.CompareTo(other.Tag);
+			if (comparison == 0)
 			{
-				num = this.Count.CompareTo(other.Count);
+				comparison = this.Count.CompareTo(other.Count);
 			}
-			return num;
+			return comparison;
 		}
 	}
 }

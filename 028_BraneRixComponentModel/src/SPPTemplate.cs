@@ -424,12 +424,12 @@ namespace BraneRix.ComponentModel
 				{
 					sPPTemplate.Parity = parity;
 				}
-				int num;
+				int stopBits;
 				// A parsed number is cast to StopBits without a range check, so any integer is
 				// accepted.
-				if (channel["stopBits"] != null && int.TryParse(channel["stopBits"].InnerText, out num))
+				if (channel["stopBits"] != null && int.TryParse(channel["stopBits"].InnerText, out stopBits))
 				{
-					sPPTemplate.StopBits = (StopBits)num;
+					sPPTemplate.StopBits = (StopBits)stopBits;
 				}
 				SPPTemplate.FlowControl flowcontrol;
 				if (channel["flowcontrol"] != null && Enum.TryParse<SPPTemplate.FlowControl>(channel["flowcontrol"].InnerText, out flowcontrol))

@@ -141,20 +141,20 @@ namespace BraneRix.ComponentModel
 		/// </summary>
 		public int CompareTo(ScoringKey other)
 		{
-			int num = this.DateCreated.CompareTo(other.DateCreated);
-			if (num == 0)
+			int comparison = this.DateCreated.CompareTo(other.DateCreated);
+			if (comparison == 0)
 			{
-				num = this.Type.CompareTo(other.Type);
-				if (num == 0)
+				comparison = this.Type.CompareTo(other.Type);
+				if (comparison == 0)
 				{
-					num = this.Owner.CompareTo(other.Owner);
-					if (num == 0)
+					comparison = this.Owner.CompareTo(other.Owner);
+					if (comparison == 0)
 					{
-						num = this.Name.CompareTo(other.Name);
+						comparison = this.Name.CompareTo(other.Name);
 					}
 				}
 			}
-			return num;
+			return comparison;
 		}
 
 		public object Clone()

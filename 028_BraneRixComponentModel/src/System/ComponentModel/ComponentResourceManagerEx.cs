@@ -92,7 +92,7 @@ namespace System.ComponentModel
             {
                 bindingAttr |= BindingFlags.IgnoreCase;
             }
-            bool flag = false;
+            bool setThroughTypeDescriptor = false;
             // Components sited in design mode are set through TypeDescriptor, so designer-supplied
             // property descriptors apply. Everything else is set by reflection.
             if (value is IComponent)
@@ -100,7 +100,7 @@ namespace System.ComponentModel
                 ISite site = ((IComponent)value).Site;
                 if ((site != null) && site.DesignMode)
                 {
-                    flag = true;
+                    setThroughTypeDescriptor = true;
                 }
             }
             foreach (KeyValuePair<string, object> pair in resources)
@@ -112,7 +112,7 @@ namespace System.ComponentModel
                 if (((key != null) && ((!base.IgnoreCase || (string.Compare(key, 0, objectName, 0, objectName.Length, StringComparison.OrdinalIgnoreCase) == 0)) && (base.IgnoreCase || (string.CompareOrdinal(key, 0, objectName, 0, objectName.Length) == 0)))) && ((key.Length > objectName.Length) && (key[objectName.Length] == '.')))
                 {
                     string name = key.Substring(objectName.Length + 1);
-                    if (flag)
+                    if (setThroughTypeDescriptor)
                     {
                         PropertyDescriptor descriptor = TypeDescriptor.GetProperties(value).Find(name, base.IgnoreCase);
                         if (((descriptor != null) && !descriptor.IsReadOnly) && ((pair.Value == null) || (descriptor.PropertyType.IsInstanceOfType(pair.Value))))
