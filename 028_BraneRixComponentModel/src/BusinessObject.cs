@@ -34,28 +34,28 @@ namespace BraneRix.ComponentModel
             // CompareExchange fails and the loop retries with the newer value.
             add
             {
-                EventHandler handler2;
+                EventHandler previous;
                 var errors = this._error;
                 do
                 {
-                    handler2 = errors;
-                    EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    errors = Interlocked.CompareExchange(ref this._error, handler3, handler2);
+                    previous = errors;
+                    EventHandler updated = (EventHandler)Delegate.Combine(previous, value);
+                    errors = Interlocked.CompareExchange(ref this._error, updated, previous);
                 }
-                while (!ReferenceEquals(errors, handler2));
+                while (!ReferenceEquals(errors, previous));
             }
             // Same retry loop as add, so concurrent removals never lose a handler.
             remove
             {
-                EventHandler handler2;
+                EventHandler previous;
                 var errors = this._error;
                 do
                 {
-                    handler2 = errors;
-                    EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    errors = Interlocked.CompareExchange(ref this._error, handler3, handler2);
+                    previous = errors;
+                    EventHandler updated = (EventHandler)Delegate.Remove(previous, value);
+                    errors = Interlocked.CompareExchange(ref this._error, updated, previous);
                 }
-                while (!ReferenceEquals(errors, handler2));
+                while (!ReferenceEquals(errors, previous));
             }
         }
 
@@ -66,27 +66,27 @@ namespace BraneRix.ComponentModel
         {
             add
             {
-                EventHandler handler2;
+                EventHandler previous;
                 var dirty = this._dirty;
                 do
                 {
-                    handler2 = dirty;
-                    EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    dirty = Interlocked.CompareExchange(ref this._dirty, handler3, handler2);
+                    previous = dirty;
+                    EventHandler updated = (EventHandler)Delegate.Combine(previous, value);
+                    dirty = Interlocked.CompareExchange(ref this._dirty, updated, previous);
                 }
-                while (!ReferenceEquals(dirty, handler2));
+                while (!ReferenceEquals(dirty, previous));
             }
             remove
             {
-                EventHandler handler2;
+                EventHandler previous;
                 var dirty = this._dirty;
                 do
                 {
-                    handler2 = dirty;
-                    var handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    dirty = Interlocked.CompareExchange(ref this._dirty, handler3, handler2);
+                    previous = dirty;
+                    var updated = (EventHandler)Delegate.Remove(previous, value);
+                    dirty = Interlocked.CompareExchange(ref this._dirty, updated, previous);
                 }
-                while (!ReferenceEquals(dirty, handler2));
+                while (!ReferenceEquals(dirty, previous));
             }
         }
 

@@ -41,31 +41,31 @@ namespace BraneRix.ComponentModel
         {
             add
             {
-                EventHandler handler2;
+                EventHandler previous;
                 // Lock-free subscribe: retry until no other thread has swapped the delegate
                 // between the read and the exchange, so concurrent adds are not lost.
                 EventHandler source = this._ValueChanged;
                 do
                 {
-                    handler2 = source;
-                    EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    source = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._ValueChanged, handler3, handler2);
+                    previous = source;
+                    EventHandler updated = (EventHandler)Delegate.Combine(previous, value);
+                    source = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._ValueChanged, updated, previous);
                 }
-                while (source != handler2);
+                while (source != previous);
             }
             remove
             {
-                EventHandler handler2;
+                EventHandler previous;
                 // Same compare-and-swap retry as add, so a concurrent add or remove is never
                 // overwritten.
                 EventHandler source = this._ValueChanged;
                 do
                 {
-                    handler2 = source;
-                    EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    source = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._ValueChanged, handler3, handler2);
+                    previous = source;
+                    EventHandler updated = (EventHandler)Delegate.Remove(previous, value);
+                    source = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._ValueChanged, updated, previous);
                 }
-                while (source != handler2);
+                while (source != previous);
             }
         }
 
