@@ -210,11 +210,11 @@ namespace BraneRix.DataEngine
             LogAction(Strings.LoadingPatientInfo);
             // Subject details are read last and only replace the placeholder when the format
             // returns some.
-            var info2 = await OnLoadSubjectInfo();
-            if (info2 != null)
+            var subjectInfo = await OnLoadSubjectInfo();
+            if (subjectInfo != null)
             {
                 _isInfoLoaded = true;
-                _recordingInfo.SubjectInfo = info2;
+                _recordingInfo.SubjectInfo = subjectInfo;
             }
 
             _isLoaded = true;

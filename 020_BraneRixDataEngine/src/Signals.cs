@@ -719,10 +719,10 @@ namespace BraneRix.DataEngine
                 signal = CreateFromNode(document.DocumentElement);
                 if (signal != null)
                 {
-                    ISignal signal2 = this[signal.Info.Type.ToString(), signal.Info.Label];
-                    if (signal2 != null)
+                    ISignal existing = this[signal.Info.Type.ToString(), signal.Info.Label];
+                    if (existing != null)
                     {
-                        return signal2;
+                        return existing;
                     }
                     if (addToRecording)
                     {

@@ -40,10 +40,10 @@ namespace BraneRix.DataEngine.DeviceSupport
 
         protected override string GetOptions(RecordingTemplate template)
         {
-            string sb0 = base.GetOptions(template);
+            string baseOptions = base.GetOptions(template);
             if (!template.Properties.ValueExists("BatteryType")) 
             {
-                return sb0;
+                return baseOptions;
             }
             // The value is lowercased before an ignore-case comparison. Any unknown text is
             // written as Alkaline.
@@ -57,11 +57,11 @@ namespace BraneRix.DataEngine.DeviceSupport
             {
                 battType = LorvitorDeviceConstants.BatteryType.NiMh;
             }
-            StringBuilder sb1 = new StringBuilder();
-            sb1.Append(sb0);
-            sb1.Append("BatteryType=");
-            sb1.AppendLine(((int)battType).ToString());
-            return sb1.ToString();
+            StringBuilder options = new StringBuilder();
+            options.Append(baseOptions);
+            options.Append("BatteryType=");
+            options.AppendLine(((int)battType).ToString());
+            return options.ToString();
         }
 
     }

@@ -124,11 +124,11 @@ namespace BraneRix.DataEngine.DeviceSupport
                                     s.Flush();
                                     break;
                                 }
-                                int i2 = f.Read(block, 0, block.Length);
-                                if (i2 > 0)
+                                int bytesRead = f.Read(block, 0, block.Length);
+                                if (bytesRead > 0)
                                 {
-                                    s.Write(block, 0, i2);
-                                    sizeProcessed += i2;
+                                    s.Write(block, 0, bytesRead);
+                                    sizeProcessed += bytesRead;
                                     // Progress runs from 0 to 1 by bytes written, e.g. 4096 of
                                     // 16384 total bytes reports 0.25. Sizes come from FileInfo, so
                                     // a file that grows while being read can push it past 1.
