@@ -721,20 +721,20 @@ namespace BraneRix.ComponentModel
         {
             Constants.Language.LanguageType defaultUILanguage = Constants.Language.LanguageType.English;
             string subKey = RegistrySubKey;
-            RegistryKey key1 = Registry.CurrentUser.OpenSubKey(subKey);
-            if (key1 == null)
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(subKey);
+            if (key == null)
             {
-                key1 = Registry.LocalMachine.OpenSubKey(subKey);
+                key = Registry.LocalMachine.OpenSubKey(subKey);
             }
-            if (key1 != null)
+            if (key != null)
             {                
-                object uiLanguage = key1.GetValue("Language", Constants.Language.GetNameOf(defaultUILanguage));
+                object uiLanguage = key.GetValue("Language", Constants.Language.GetNameOf(defaultUILanguage));
                 if ((uiLanguage != null) && (uiLanguage is string))
                 {
-                    Constants.Language.LanguageType type2 = Constants.Language.FromName((string)uiLanguage);
-                    if (type2 != Constants.Language.LanguageType.Unknown)
+                    Constants.Language.LanguageType languageType = Constants.Language.FromName((string)uiLanguage);
+                    if (languageType != Constants.Language.LanguageType.Unknown)
                     {
-                        defaultUILanguage = type2;
+                        defaultUILanguage = languageType;
                     }
                 }
             }
@@ -754,14 +754,14 @@ namespace BraneRix.ComponentModel
             string subKey = RegistrySubKey;
             // The opened key is never disposed; its handle is released only when the key is
             // finalized.
-            RegistryKey key1 = Registry.CurrentUser.OpenSubKey(subKey,true);
-            if (key1 == null)
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(subKey,true);
+            if (key == null)
             {
-                key1 = Registry.CurrentUser.CreateSubKey(subKey);
+                key = Registry.CurrentUser.CreateSubKey(subKey);
             }
-            if (key1 != null)
+            if (key != null)
             {
-                key1.SetValue("Language",Constants.Language.GetNameOf(type), RegistryValueKind.String);
+                key.SetValue("Language",Constants.Language.GetNameOf(type), RegistryValueKind.String);
             }
         }
         /// <summary>
@@ -785,14 +785,14 @@ namespace BraneRix.ComponentModel
         {
             bool ret = true;
             string subKey = RegistrySubKey;
-            RegistryKey key1 = Registry.CurrentUser.OpenSubKey(subKey);
-            if (key1 == null)
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(subKey);
+            if (key == null)
             {
-                key1 = Registry.LocalMachine.OpenSubKey(subKey);
+                key = Registry.LocalMachine.OpenSubKey(subKey);
             }
-            if (key1 != null)
+            if (key != null)
             {
-                object localeValue = key1.GetValue("UseDefaultLocale", 1);
+                object localeValue = key.GetValue("UseDefaultLocale", 1);
                 if (localeValue != null)
                 {
                     ret = ((int)localeValue != 0 ? true : false);
@@ -804,14 +804,14 @@ namespace BraneRix.ComponentModel
         public static void SetUseDefaultLocale(bool useLocale)
         {
             string subKey = RegistrySubKey;
-            RegistryKey key1 = Registry.CurrentUser.OpenSubKey(subKey,true);
-            if (key1 == null)
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(subKey,true);
+            if (key == null)
             {
-                key1 = Registry.CurrentUser.CreateSubKey(subKey);
+                key = Registry.CurrentUser.CreateSubKey(subKey);
             }
-            if (key1 != null)
+            if (key != null)
             {
-                key1.SetValue("UseDefaultLocale", useLocale ? 1 : 0, RegistryValueKind.DWord);
+                key.SetValue("UseDefaultLocale", useLocale ? 1 : 0, RegistryValueKind.DWord);
             }
         }
 
