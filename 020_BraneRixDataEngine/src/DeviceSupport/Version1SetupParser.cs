@@ -240,7 +240,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                                 var oximeter = new SPPTemplate();
                                 oximeter.DeviceID = "TelmeTec.Elratro3150Oximeter";
                                 oximeter.PinNumber = entries[5];
-                                oximeter.PinSize = 6; // fixed at 6 see github 178
+                                oximeter.PinSize = 6; // fixed at 6
                                 oximeter.DeviceSerial = entries[5];
                                 oximeter.ChannelNumber = OximeterChannelNumber; // this number cannot be used from actual physical device!
 
@@ -256,7 +256,7 @@ namespace BraneRix.DataEngine.DeviceSupport
                                 var co2 = new SPPTemplate();
                                 co2.DeviceID = "TelmeTec.ElratroRespSense";
                                 co2.PinNumber = entries[5];
-                                co2.PinSize = 9; // fixed at 9 see github 157
+                                co2.PinSize = 9; // fixed at 9
                                 co2.DeviceSerial = entries[5];
                                 co2.ChannelNumber = RespSenseChannelNumber; // this number cannot be used from actual physical device!
 
