@@ -793,16 +793,16 @@ namespace BraneRix.DataEngine
                 var input = document.DocumentElement["InputSignals"]?["Signal"];
                 if (input != null)
                 {
-                    XmlNode xmlNode1 = input["Type"];
-                    if (xmlNode1 != null)
+                    XmlNode typeNode = input["Type"];
+                    if (typeNode != null)
                     {
-                        xmlNode1.InnerText = signal.Info.Type.ToString();
+                        typeNode.InnerText = signal.Info.Type.ToString();
                     }
 
-                    XmlNode xmlNode2 = input["Label"];
-                    if (xmlNode2 != null)
+                    XmlNode labelNode = input["Label"];
+                    if (labelNode != null)
                     {
-                        xmlNode2.InnerText = signal.Info.Label;
+                        labelNode.InnerText = signal.Info.Label;
                     }
                 }
             }
