@@ -41,10 +41,9 @@ namespace BraneRix.ComponentModel
 		public static string ToString(CompositeDeviceEntry[] entries)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			CompositeDeviceEntry[] array = entries;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < entries.Length; i++)
 			{
-				CompositeDeviceEntry compositeDeviceEntry = array[i];
+				CompositeDeviceEntry compositeDeviceEntry = entries[i];
 				stringBuilder.AppendLine(compositeDeviceEntry.DeviceID);
 				stringBuilder.AppendLine(compositeDeviceEntry.Serial);
 				stringBuilder.AppendLine(compositeDeviceEntry.PrimaryDevice ? "1" : "0");
@@ -57,36 +56,36 @@ namespace BraneRix.ComponentModel
 		/// </summary>
 		public static CompositeDeviceEntry[] FromString(string entriesString)
 		{
-			List<CompositeDeviceEntry> list = new List<CompositeDeviceEntry>();
+			List<CompositeDeviceEntry> entries = new List<CompositeDeviceEntry>();
 			if (string.IsNullOrEmpty(entriesString))
 			{
-				return list.ToArray();
+				return entries.ToArray();
 			}
 			// Empty lines are kept, so an entry whose ID or serial is empty keeps every later
 			// field in place.
-			string[] array = entriesString.Split(new string[]
+			string[] lines = entriesString.Split(new string[]
 			{
 				"\r\n"
 			}, StringSplitOptions.None);
 			// Integer division drops a trailing incomplete group; 9 lines give 2 entries.
-			for (int i = 0; i < array.Length / 4; i++)
+			for (int i = 0; i < lines.Length / 4; i++)
 			{
 				try
 				{
 					CompositeDeviceEntry item = new CompositeDeviceEntry
 					{
-						DeviceID = array[4 * i],
-						Serial = array[4 * i + 1],
-						PrimaryDevice = (array[4 * i + 2] == "1"),
-						Enabled = (array[4 * i + 3] == "1")
+						DeviceID = lines[4 * i],
+						Serial = lines[4 * i + 1],
+						PrimaryDevice = (lines[4 * i + 2] == "1"),
+						Enabled = (lines[4 * i + 3] == "1")
 					};
-					list.Add(item);
+					entries.Add(item);
 				}
 				catch
 				{
 				}
 			}
-			return list.ToArray();
+			return entries.ToArray();
 		}
 	}
 }
