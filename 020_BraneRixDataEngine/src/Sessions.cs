@@ -235,8 +235,7 @@ namespace BraneRix.DataEngine
 
         private int RangeFrom(DateTime bottom)
         {
-            var i = BinarySearch(bottom);
-            return i;
+            return BinarySearch(bottom);
         }
 
         /// <summary>

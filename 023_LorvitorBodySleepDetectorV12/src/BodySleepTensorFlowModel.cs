@@ -90,8 +90,7 @@ namespace Lorvitor.BodySleepDetectorV1_2
 				_predictionEngine = _mLContext.Model.CreatePredictionEngine<TensorData, OutputScores>(_tensorFlowModel, true);
 			}
 
-			var prediction = _predictionEngine.Predict(tensorData);
-			return prediction;
+			return _predictionEngine.Predict(tensorData);
 		}
 
 		private readonly List<(string modelPiece, string localLocation)> _modelFilePathPairs = new List<(string, string)>
