@@ -229,8 +229,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         protected bool WriteSampleIfNotOverlappingActive(DateTime timeStamp, double sample, ISession sourceSession)
         {
             // A single sample goes through the same overlap and gap rules as a batch.
-            var retVal = WriteSamplesIfNoneOverlapActive(timeStamp, new[] { sample }, sourceSession);
-            return retVal;
+            return WriteSamplesIfNoneOverlapActive(timeStamp, new[] { sample }, sourceSession);
         }
 
         /// <summary>
@@ -322,8 +321,7 @@ namespace BraneRix.DataEngine.DerivedSignals
         protected bool ActiveSessionExists(DateTime timeStamp)
         {
             var preexistingSession = Sessions.FirstOrDefault(s => s.OriginalStartTime == timeStamp) as CachedDerivedSession;
-            var retVal = preexistingSession != null;
-            return retVal;
+            return preexistingSession != null;
         }
 
         /// <summary>

@@ -158,14 +158,12 @@ namespace BraneRix.DataEngine.DerivedSignals
 
         protected bool ContainsSession(ISession[] sourceSessions)
         {
-            bool result = this.Sessions.Items.Any(session =>
+            return this.Sessions.Items.Any(session =>
             {
                 // This cast assumes every stored session is a MultipleInputSession. Any other type
                 // throws here.
-                var b = session != null && ((MultipleInputSession) session).ContainsSession(sourceSessions);
-                return b;
+                return session != null && ((MultipleInputSession) session).ContainsSession(sourceSessions);
             });
-            return result;
         }
         #endregion
 
