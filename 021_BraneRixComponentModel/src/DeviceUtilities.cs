@@ -128,8 +128,7 @@ namespace BraneRix.ComponentModel
             properties.Add(DeviceEventKeys.DeviceType, Strings.DeviceType, device.ID);
             properties.Add(DeviceEventKeys.DeviceSerial, Strings.DeviceSerial, device.Serial);
                    
-            Marker marker = new Marker(new Period(startTime, duration), markertype ,signalType, properties);
-            return marker;
+            return new Marker(new Period(startTime, duration), markertype ,signalType, properties);
         }
 
         /// <summary>

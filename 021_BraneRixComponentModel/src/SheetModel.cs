@@ -42,8 +42,7 @@ namespace BraneRix.ComponentModel
             ISheetPlugin plugin = workspace.Application.SheetPlugins.FindSheet(_sheetPluginID);
             if(plugin != null)
             {
-                ISheet sheet = plugin.CreateSheet(workspace, Name, null);
-                return sheet;
+                return plugin.CreateSheet(workspace, Name, null);
             }
 
             return null;

@@ -178,8 +178,7 @@ namespace BraneRix.ComponentModel
             if (indexer != null && indexer.DataDB.TableExists(RecordingEntry.Schema.TableName) && indexer.DataDB.TableExists(RecordingListEntry.Schema.TableName))
             {
                 string command = string.Format("SELECT count() FROM {0} INNER JOIN {1} ON {0}.{3} = {1}.EntryID WHERE {1}.ListID = '{2}' ", RecordingEntry.Schema.TableName, RecordingListEntry.Schema.TableName, ID.ToString(), RecordingEntry.Columns.Guid);
-                long count = indexer.DataDB.CountQuery<RecordingEntry>(command);
-                return count;
+                return indexer.DataDB.CountQuery<RecordingEntry>(command);
             }
             return 0;
         }
