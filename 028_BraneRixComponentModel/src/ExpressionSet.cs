@@ -180,8 +180,7 @@ namespace BraneRix.ComponentModel
 		{
 			// Deep clone: each part and its expression is cloned, and the inversion flag is
 			// copied.
-			var expression = new ExpressionSet(_parts.Select(p => p.Clone()).ToList()) {IsInverted = IsInverted};
-			return expression;
+			return new ExpressionSet(_parts.Select(p => p.Clone()).ToList()) {IsInverted = IsInverted};
 		}
 
 		public override bool MatchesAlways

@@ -24,8 +24,7 @@ namespace BraneRix.ComponentModel
             using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8))
             {
 
-            var textResponse = streamReader.ReadToEnd();
-            return textResponse;
+            return streamReader.ReadToEnd();
             }
             }
         }
@@ -39,8 +38,7 @@ namespace BraneRix.ComponentModel
             Stream stream = response.GetResponseStream();
             using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8))
             {
-            var textResponse = streamReader.ReadToEnd();
-            return textResponse;
+            return streamReader.ReadToEnd();
             }
             }
         }

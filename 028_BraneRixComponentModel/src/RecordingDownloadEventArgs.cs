@@ -110,8 +110,7 @@ namespace BraneRix.ComponentModel
         {
             // All five fields are value types or strings, which are immutable, so the copy shares
             // nothing that can change under it.
-            RecordingDownloadEventArgs args = new RecordingDownloadEventArgs(dataProgress, audioProgress, totalProgress, fileName, status);
-            return args;
+            return new RecordingDownloadEventArgs(dataProgress, audioProgress, totalProgress, fileName, status);
         }
 	}
 }

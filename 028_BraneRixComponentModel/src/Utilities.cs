@@ -656,8 +656,7 @@ namespace BraneRix.ComponentModel
                 return CommonStrings.Strings.NineDaysAgo + " " + timeString;
             }
 
-            string timeStr = time.ToShortDateString() + " " + timeString;
-            return timeStr;
+            return time.ToShortDateString() + " " + timeString;
         }
 
         #endregion
@@ -686,9 +685,7 @@ namespace BraneRix.ComponentModel
             // 1. The exact start gives 0, and a time before the start gives 0 or a negative value.
             // Example: 45 s at 30 s epochs gives 2. A zero epoch duration gives Infinity or NaN
             // before the cast, so the int result is not meaningful.
-            int currentEpochNumber = (int)Math.Ceiling( timePassedFromStart.TotalSeconds/epochDuration.TotalSeconds );
-
-            return currentEpochNumber;
+            return (int)Math.Ceiling( timePassedFromStart.TotalSeconds/epochDuration.TotalSeconds );
         }
                         
         #endregion

@@ -19,8 +19,7 @@ namespace BraneRix.ComponentModel
 			// callers can read the status code and body.
 			try
 			{
-				var response = request.EndGetResponse(asyncResult);
-				return response;
+				return request.EndGetResponse(asyncResult);
 			}
 			catch (WebException ex)
 			{
@@ -44,8 +43,7 @@ namespace BraneRix.ComponentModel
 			// Same as the asynchronous form: an HTTP error response is returned, not thrown.
 			try
 			{
-				var response = request.GetResponse();
-				return response;
+				return request.GetResponse();
 			}
 			catch (WebException ex)
 			{
