@@ -33,24 +33,24 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 			BinaryReader binaryReader = null;
 			try
 			{
-				int num = 0;
+				int eventIndex = 0;
 				binaryReader = FileReader.GetFileReader(eventFile, false);
 				binaryReader.BaseStream.Seek(0L, SeekOrigin.Begin);
 				DeviceRecordHeader somnoStarEventStruct;
 				MarkerType markerType;
-				ushort num5;
+				ushort eventCount;
 				// The first two 16-bit words are a format identifier and the event count; only the
 				// count drives the loop.
-				ushort num9 = binaryReader.ReadUInt16();
-				num5 = binaryReader.ReadUInt16();
-				log.InfoFormat("Format ID = {0}, Number of events: {1}", num9, num5);
-				int num10 = Marshal.SizeOf(typeof(DeviceRecordHeader));
-				for (num = 0; num < num5; num++)
+				ushort formatId = binaryReader.ReadUInt16();
+				eventCount = binaryReader.ReadUInt16();
+				log.InfoFormat("Format ID = {0}, Number of events: {1}", formatId, eventCount);
+				int recordSize = Marshal.SizeOf(typeof(DeviceRecordHeader));
+				for (eventIndex = 0; eventIndex < eventCount; eventIndex++)
 				{
 					Lorvitor.ComponentModel.Marker marker;
 					// Each record is copied into DeviceRecordHeader through a pinned buffer, so
 					// the record size on disk must equal the marshalled struct size.
-					GCHandle gCHandle = GCHandle.Alloc(binaryReader.ReadBytes(num10), GCHandleType.Pinned);
+					GCHandle gCHandle = GCHandle.Alloc(binaryReader.ReadBytes(recordSize), GCHandleType.Pinned);
 					somnoStarEventStruct = (DeviceRecordHeader)Marshal.PtrToStructure(gCHandle.AddrOfPinnedObject(), typeof(DeviceRecordHeader));
 					gCHandle.Free();
 					markerType = ConvertSomnoStarEventTypeToAgamaMarkerType(somnoStarEventStruct.recordId);
@@ -183,47 +183,47 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 			}
 			string name = (string)(StringExpression)markerType.Name;
 			// Channel numbers in the file are one-based.
-			int num = eventChannel - 1;
-			if (num >= signals.Count)
+			int channelIndex = eventChannel - 1;
+			if (channelIndex >= signals.Count)
 			{
 				log.DebugFormat("No matching signal in signals for channel nr {0}; defaulting to first signal.", eventChannel, name);
 			}
-			if (num < 0 || num >= signals.Count)
+			if (channelIndex < 0 || channelIndex >= signals.Count)
 			{
 				// Channel 0 or out-of-range channels fall back to the EKG signal.
 				return signals[SignalTypes.EKG].Info.Type;
 			}
-			return signals[num].Info.Type;
+			return signals[channelIndex].Info.Type;
 		}
 
 		internal static void LoadScoring(string somnoStarDir, string uuid, IScorings scorings, ISignals signals, DateTime startTime)
 		{
 			var loadResults = new ScoringLoadResults();
-			ScoringKey mickeyKey = new ScoringKey(ResourceText.GetLabelText(), string.Format(ResourceText.GetDescriptionText(), uuid), ScoringType.Imported);
-			KeyToMarkers mickey = new KeyToMarkers(mickeyKey);
+			ScoringKey scoringKey = new ScoringKey(ResourceText.GetLabelText(), string.Format(ResourceText.GetDescriptionText(), uuid), ScoringType.Imported);
+			KeyToMarkers markers = new KeyToMarkers(scoringKey);
 			// The mixer file is loaded first; all three files add to the same marker container.
-			LoadMixerFile(Path.Combine(somnoStarDir, "Mixer_" + uuid + ".bin"), mickey, signals, startTime);
+			LoadMixerFile(Path.Combine(somnoStarDir, "Mixer_" + uuid + ".bin"), markers, signals, startTime);
 			// Added to the results before the event and note files load, so those markers go in
 			// through the same container.
-			loadResults.Add(mickey.Key, mickey.Markers);
-			LoadEventFile(Path.Combine(somnoStarDir, "Mixer_" + uuid + ".unixtime_uec"), mickey, signals, startTime);
-			LoadTechnotes(Path.Combine(somnoStarDir, "Mixer_" + uuid + "_tec.txt"), startTime, mickey.Markers);
+			loadResults.Add(markers.Key, markers.Markers);
+			LoadEventFile(Path.Combine(somnoStarDir, "Mixer_" + uuid + ".unixtime_uec"), markers, signals, startTime);
+			LoadTechnotes(Path.Combine(somnoStarDir, "Mixer_" + uuid + "_tec.txt"), startTime, markers.Markers);
 			loadResults.Revisions.Add(new Revision(string.Format(ResourceText.GetDescriptionText(), uuid), 0, string.Empty, null, DateTime.Now, new ScoringKey[1]
 			{
-				mickeyKey
+				scoringKey
 			}, false));
 			// The single revision refers only to this scoring key.
 			scorings.Load(loadResults, true);
 		}
 
-		private static void LoadTechnotes(string technotesFile, DateTime startTime, IMarkerContainer mickey)
+		private static void LoadTechnotes(string technotesFile, DateTime startTime, IMarkerContainer markers)
 		{
 			try
 			{
 				// A missing notes file is not an error; the scoring loads without notes.
 				if (File.Exists(technotesFile))
 				{
-					TechNotesLoader.LoadTechnotes(File.ReadAllText(technotesFile), startTime).ForEach(mickey.Add);
+					TechNotesLoader.LoadTechnotes(File.ReadAllText(technotesFile), startTime).ForEach(markers.Add);
 				}
 			}
 			catch (Exception ex)
@@ -232,7 +232,7 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 			}
 		}
 
-		private static void LoadMixerFile(string eventFile, KeyToMarkers mickey, ISignals signals, DateTime startTime)
+		private static void LoadMixerFile(string eventFile, KeyToMarkers markers, ISignals signals, DateTime startTime)
 		{
 			BinaryReader binaryReader = null;
 			// Needs at least one signal; this runs before the try, so an empty signal list throws
@@ -241,16 +241,16 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 			try
 			{
 				binaryReader = FileReader.GetFileReader(eventFile, false);
-				ushort num = binaryReader.ReadUInt16();
+				ushort epochCount = binaryReader.ReadUInt16();
 				binaryReader.ReadUInt16();
 				// Length of a variable header block that is skipped before the epoch records.
-				ushort num3 = binaryReader.ReadUInt16();
-				binaryReader.BaseStream.Seek(num3, SeekOrigin.Current);
+				ushort headerLength = binaryReader.ReadUInt16();
+				binaryReader.BaseStream.Seek(headerLength, SeekOrigin.Current);
 				char[] trimChars = new char[1];
 				// Seed position marker of zero length at the start time; it is added when the
 				// first epoch's position differs, even though empty.
 				Lorvitor.ComponentModel.Marker marker = new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(startTime, startTime), FullTypes.Position.Unknown, defaultSignalType, null);
-				for (int num1 = 0; num1 < num; num1++)
+				for (int epochIndex = 0; epochIndex < epochCount; epochIndex++)
 				{
 					binaryReader.ReadInt16();
 					// Two ASCII bytes hold the stage code; trailing NUL padding is trimmed so
@@ -272,14 +272,14 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 					MarkerType markerType = ConvertStagesToMarkerType(text);
 					if ((object)markerType != null)
 					{
-						mickey.Markers.Add(new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(time, time.AddSeconds(30.0)), markerType));
+						markers.Markers.Add(new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(time, time.AddSeconds(30.0)), markerType));
 					}
 					MarkerType periodType = ConvertPositionToPeriod(position);
 					// Consecutive epochs with the same position are merged into one marker by
 					// extending it 30 seconds.
 					if (periodType.CompareTo(marker.Key.Type) != 0)
 					{
-						mickey.Markers.Add(marker);
+						markers.Markers.Add(marker);
 						marker = new Lorvitor.ComponentModel.Marker(new Lorvitor.ComponentModel.Period(time, time.AddSeconds(30.0)), periodType, defaultSignalType, null);
 					}
 					else
@@ -288,7 +288,7 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
 					}
 				}
 				// The last open position marker is only added here, after the loop.
-				mickey.Markers.Add(marker);
+				markers.Markers.Add(marker);
 				return;
 			}
 			catch (Exception ex)
