@@ -397,13 +397,13 @@ namespace BraneRix.DataEngine.SomnoStarFileFormat
       {
         // Scale history is "numerator/denominator", e.g. "1/4" gives a gain of 0.25; other shapes
         // leave the gain unset.
-        var array = scaleItem.Value.Split(new[] {'/'}, StringSplitOptions.RemoveEmptyEntries);
-        int num1, num2;
-        if(array.Length == 2 && int.TryParse(array[0], out num1) && int.TryParse(array[1], out num2))
+        var scaleParts = scaleItem.Value.Split(new[] {'/'}, StringSplitOptions.RemoveEmptyEntries);
+        int numerator, denominator;
+        if(scaleParts.Length == 2 && int.TryParse(scaleParts[0], out numerator) && int.TryParse(scaleParts[1], out denominator))
         {
           // A zero denominator gives infinity or NaN rather than an exception, since the division
           // is in double.
-          label.Gain = num1/(double)num2;
+          label.Gain = numerator/(double)denominator;
         }
       }
 
