@@ -220,45 +220,45 @@ namespace BraneRix.Devices.ElratroDevices
             {
                 return;
             }
-            int num = -1;
+            int lastFrameEnd = -1;
             for (int i = 0; i < this.m_PacketBuffer.Count - 4; i++)
             {
                 if (this.m_PacketBuffer[i] == 255)
                 {
-                    int num2 = i;
+                    int frameStart = i;
                     // The checksum reads offset 5, which is the sixth byte from the marker, so a
                     // start too close to the end waits for more data.
-                    if (this.m_PacketBuffer.Count <= num2 + 5)
+                    if (this.m_PacketBuffer.Count <= frameStart + 5)
                     {
                         break;
                     }
                     // Checksum: bytes 4 and 5 as a big-endian word must equal the sum of bytes 2
                     // and 3. Example: bytes 2 and 3 of 240 and 50 need bytes 4 and 5 to be 1 and
                     // 34 (290).
-                    int num3 = ((int)this.m_PacketBuffer[num2 + 4] << 8) + (int)this.m_PacketBuffer[num2 + 5];
-                    int num4 = (int)this.m_PacketBuffer[num2 + 2] + (int)this.m_PacketBuffer[num2 + 3];
-                    if (num3 == num4)
+                    int storedChecksum = ((int)this.m_PacketBuffer[frameStart + 4] << 8) + (int)this.m_PacketBuffer[frameStart + 5];
+                    int computedChecksum = (int)this.m_PacketBuffer[frameStart + 2] + (int)this.m_PacketBuffer[frameStart + 3];
+                    if (storedChecksum == computedChecksum)
                     {
-                        byte[] array = new byte[5];
-                        this.m_PacketBuffer.CopyTo(num2, array, 0, 5);
+                        byte[] frame = new byte[5];
+                        this.m_PacketBuffer.CopyTo(frameStart, frame, 0, 5);
                         this.m_CompleteFrameQueue.Enqueue(new QueuedPacket
                         {
                             TimeStamp = this.m_PacketTimeStamp,
-                            Packet = array
+                            Packet = frame
                         });
-                        // Together with the loop's i++, this skips six bytes from the marker. num
+                        // Together with the loop's i++, this skips six bytes from the marker. lastFrameEnd
                         // ends up pointing past the frame, and RemoveRange drops everything up to
                         // it.
                         i += 5;
-                        num = i;
+                        lastFrameEnd = i;
                     }
                 }
             }
-            // Bytes are only dropped once a frame has been found; num is never 0 when set, so this
+            // Bytes are only dropped once a frame has been found; lastFrameEnd is never 0 when set, so this
             // test is equivalent.
-            if (num > 0)
+            if (lastFrameEnd > 0)
             {
-                this.m_PacketBuffer.RemoveRange(0, num + 1);
+                this.m_PacketBuffer.RemoveRange(0, lastFrameEnd + 1);
             }
         }
 
