@@ -230,22 +230,22 @@ namespace BraneRix.SignalSheets.Controls
       Period[] analysisPeriods = this._signalSheet.Workspace.GetAnalysisPeriods();
       if (analysisPeriods.Length > 0)
       {
-        Periods periods1 = new Periods();
+        Periods analysisPeriodSet = new Periods();
         foreach (Period period in analysisPeriods)
-          periods1.Add(period);
+          analysisPeriodSet.Add(period);
         // Hatching covers the time between Min and Max that lies outside every analysis period. If
         // there are no analysis periods, nothing is hatched.
-        Periods periods2 = periods1.Inverted(new Period(timeAxis.Min, timeAxis.Max));
-        foreach (Period period in periods2.ToArray())
+        Periods unanalysedPeriods = analysisPeriodSet.Inverted(new Period(timeAxis.Min, timeAxis.Max));
+        foreach (Period period in unanalysedPeriods.ToArray())
         {
           // X positions are taken relative to the pixel of timeAxis.Low, so the visible start maps
           // to viewBounds.Left.
-          float num = timeAxis.DateToPixel(period.From) - pixel;
-          float x2_1 = timeAxis.DateToPixel(period.To) - pixel;
+          float fromX = timeAxis.DateToPixel(period.From) - pixel;
+          float toX = timeAxis.DateToPixel(period.To) - pixel;
           RectangleF rect = new RectangleF(
-                                           num + (float)viewBounds.Left, 
+                                           fromX + (float)viewBounds.Left, 
                                            (float)(viewBounds.Top + 1), 
-                                           x2_1 - num, 
+                                           toX - fromX, 
                                            (float)(viewBounds.Height - 2)
             );
           using (Brush brush = (Brush)new HatchBrush(HatchStyle.LightDownwardDiagonal,
@@ -394,7 +394,7 @@ namespace BraneRix.SignalSheets.Controls
           {
             using (Pen pen = new Pen(type.Properties.CaptionColor))
             {
-              DateTime dateTime1 = DateTime.MaxValue;
+              DateTime pairStart = DateTime.MaxValue;
               if (this._entries.ContainsKey(key))
               {
 
@@ -402,15 +402,15 @@ namespace BraneRix.SignalSheets.Controls
                 {
                   // DateTime.MaxValue marks that no start value is held yet. Each value therefore
                   // alternates between starting a pair and closing it.
-                  if (dateTime1 == DateTime.MaxValue)
+                  if (pairStart == DateTime.MaxValue)
                   {
-                    dateTime1 = DateTime.FromOADate(d);
+                    pairStart = DateTime.FromOADate(d);
                   }
                   else
                   {
-                    DateTime dateTime2 = DateTime.FromOADate(d);
-                    float x1 = timeAxis.DateToPixel(dateTime1);
-                    float x2 = timeAxis.DateToPixel(dateTime2);
+                    DateTime pairEnd = DateTime.FromOADate(d);
+                    float x1 = timeAxis.DateToPixel(pairStart);
+                    float x2 = timeAxis.DateToPixel(pairEnd);
                     float lineWidth = 1.0f;
                     // Bars for very short events are widened to 1 px so they still show.
                     if (x2 - x1 < lineWidth)
@@ -424,7 +424,7 @@ namespace BraneRix.SignalSheets.Controls
                     rectangleF.Height = MarkerHeight;
                     canvas.DrawRectangle(pen, Rectangle.Truncate(rectangleF));
 
-                    dateTime1 = DateTime.MaxValue;
+                    pairStart = DateTime.MaxValue;
                   }
                 }
                 continue;
@@ -579,22 +579,22 @@ namespace BraneRix.SignalSheets.Controls
     {
       get
       {
-        int num = 0;
-        string strB = (string)null;
+        int count = 0;
+        string lastTypeName = (string)null;
         foreach (MarkerKey key in this._entries.Keys)
         {
-          if (strB == null)
+          if (lastTypeName == null)
           {
-            ++num;
-            strB = (string)key.Type.Name;
+            ++count;
+            lastTypeName = (string)key.Type.Name;
           }
-          else if (string.Compare(strB, (string)key.Type.Name, true) != 0)
+          else if (string.Compare(lastTypeName, (string)key.Type.Name, true) != 0)
           {
-            ++num;
-            strB = (string)key.Type.Name;
+            ++count;
+            lastTypeName = (string)key.Type.Name;
           }
         }
-        return num;
+        return count;
       }
     }
 
