@@ -54,7 +54,7 @@ namespace BraneRix.SignalSheets.Controls
 
     public void SetSignalSheet(ISignalSheet sheet)
     {
-      if (object.ReferenceEquals((object) sheet, (object) this._signalSheet))
+      if (object.ReferenceEquals(sheet, this._signalSheet))
         return;
       if (this._signalSheet != null)
       {
@@ -248,7 +248,7 @@ namespace BraneRix.SignalSheets.Controls
                                            toX - fromX, 
                                            (float)(viewBounds.Height - 2)
             );
-          using (Brush brush = (Brush)new HatchBrush(HatchStyle.LightDownwardDiagonal,
+          using (Brush brush = new HatchBrush(HatchStyle.LightDownwardDiagonal,
                                                      Color.FromArgb(60, Color.WhiteSmoke),
                                                      Color.FromArgb(20, Color.OrangeRed)))
           {
@@ -470,7 +470,7 @@ namespace BraneRix.SignalSheets.Controls
               markerKeyList.Add(key);
         }
         workItem.Keys = markerKeyList.ToArray();
-        this._backgroundWorker.RunWorkerAsync((object)workItem);
+        this._backgroundWorker.RunWorkerAsync(workItem);
       }
     }
 
@@ -496,7 +496,7 @@ namespace BraneRix.SignalSheets.Controls
           });
         }
       }
-      e.Result = (object)workItem;
+      e.Result = workItem;
     }
 
     private void OnMarkerCollectionWorkComplete(object sender, RunWorkerCompletedEventArgs e)
@@ -580,7 +580,7 @@ namespace BraneRix.SignalSheets.Controls
       get
       {
         int count = 0;
-        string lastTypeName = (string)null;
+        string lastTypeName = null;
         foreach (MarkerKey key in this._entries.Keys)
         {
           if (lastTypeName == null)
