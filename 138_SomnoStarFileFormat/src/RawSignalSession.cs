@@ -48,13 +48,13 @@ internal sealed class RawSignalSession : Session, IDisposable
 			return new double[0];
 		}
 		from = Math.Max(0L, from);
-		long num = Math.Min(NumberOfSamples - from, count);
+		long samplesToRead = Math.Min(NumberOfSamples - from, count);
 		// Skips two samples (four bytes) before the first one, so sample 0 is read from byte 4.
 		reader.BaseStream.Seek((from + 2) * 2, SeekOrigin.Begin);
-		byte[] buffer = reader.ReadBytes((int)(num * 2));
-		double[] array = new double[buffer.Length / 2];
-		ConvertSamples(buffer, array, channelScale, channelOffset);
-		return array;
+		byte[] buffer = reader.ReadBytes((int)(samplesToRead * 2));
+		double[] result = new double[buffer.Length / 2];
+		ConvertSamples(buffer, result, channelScale, channelOffset);
+		return result;
 	}
 
 	private static void ConvertSamples(byte[] buffer, double[] values, double scale, double offset)
