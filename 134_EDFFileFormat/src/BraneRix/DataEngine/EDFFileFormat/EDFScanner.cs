@@ -78,13 +78,13 @@ namespace BraneRix.DataEngine.EDFFileFormat
                 var fname = Path.GetFileNameWithoutExtension(file);
                 if (fname == null)
                     continue;
-                var num = fname.LastIndexOf("_", StringComparison.Ordinal);
+                var underscoreIndex = fname.LastIndexOf("_", StringComparison.Ordinal);
                 // An underscore at position 0 does not count, so "_3" is treated as a single file.
-                if (num > 0)
+                if (underscoreIndex > 0)
                 {
-                    if (int.TryParse(fname.Substring(num + 1), out _))
+                    if (int.TryParse(fname.Substring(underscoreIndex + 1), out _))
                     {
-                        var key = fname.Substring(0, num);
+                        var key = fname.Substring(0, underscoreIndex);
                         if (sorted.ContainsKey(key))
                         {
                             sorted[key].Add(file);
