@@ -101,13 +101,13 @@ namespace BraneRix.Devices.ResMedDevices.EDF
             EDFSignalInfos signals = LoadSignalInfos(reader, numSignals);
             if (numDataRecords < 0)
             {
-                int num = 0;
+                int samplesPerRecord = 0;
                 foreach (EDFSignalInfo info in signals)
                 {
-                    num += info.NumberOfSamplesInDataRecord;
+                    samplesPerRecord += info.NumberOfSamplesInDataRecord;
                 }
                 long bytesInDataGroup = reader.BaseStream.Length - numBytesInHeader;
-                numDataRecords = (int)Math.Ceiling((double)bytesInDataGroup / (num * 2));
+                numDataRecords = (int)Math.Ceiling((double)bytesInDataGroup / (samplesPerRecord * 2));
             }
             return new EDFHeader(version, patientId, recordId,
                                  start, reservedString, numBytesInHeader,
