@@ -574,11 +574,11 @@ namespace Lorvitor.ScoringEngine
         {
             // Notes are removed from the active scoring before being added to the sticky notes.
             // With no sticky notes set, they are removed and not kept anywhere.
-            foreach (Marker obj in Active.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Technician.Note)
+            foreach (Marker note in Active.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Technician.Note)
                                          .ToMarkers())
             {
-                ((IAddRemoveMarkers)Active).Remove(obj);
-                StickyNotes?.Set(obj);
+                ((IAddRemoveMarkers)Active).Remove(note);
+                StickyNotes?.Set(note);
             }
         }
     }

@@ -88,9 +88,9 @@ namespace Lorvitor.ScoringEngine.Core
 		{
 			lock (this)
 			{
-				var array = new MarkerKey[_keysToCounts.Count];
-				_keysToCounts.Keys.CopyTo(array, 0);
-				return array;
+				var keys = new MarkerKey[_keysToCounts.Count];
+				_keysToCounts.Keys.CopyTo(keys, 0);
+				return keys;
 			}
 		}
 

@@ -157,9 +157,9 @@ namespace BraneRix.Devices
         private int ComboBoxDropDownWidth(ComboBox myCombo)
         {
             int maxWidth = 0;
-            foreach (var obj in myCombo.Items)
+            foreach (var item in myCombo.Items)
             {
-                int itemWidth = TextRenderer.MeasureText(obj.ToString(), myCombo.Font).Width;
+                int itemWidth = TextRenderer.MeasureText(item.ToString(), myCombo.Font).Width;
                 if (itemWidth > maxWidth)
                 {
                     maxWidth = itemWidth;

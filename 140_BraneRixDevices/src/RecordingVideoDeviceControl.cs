@@ -179,11 +179,11 @@ namespace BraneRix.Devices
         private int ComboBoxDropDownWidth(ComboBox myCombo)
         {
             int maxWidth = 0;
-            foreach (var obj in myCombo.Items)
+            foreach (var item in myCombo.Items)
             {
                 // Measured with ToString rather than DisplayName, so widths follow whatever the
                 // item's ToString returns.
-                int itemWidth = TextRenderer.MeasureText(obj.ToString(), myCombo.Font).Width;
+                int itemWidth = TextRenderer.MeasureText(item.ToString(), myCombo.Font).Width;
                 if (itemWidth > maxWidth)
                 {
                     maxWidth = itemWidth;

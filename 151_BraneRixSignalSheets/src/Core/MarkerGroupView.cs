@@ -76,10 +76,10 @@ namespace BraneRix.SignalSheets.Core
 					{
 						format.Alignment = StringAlignment.Far;
 						format.LineAlignment = StringAlignment.Near;
-						IEventType[] array = _markerGroup.Types;
+						IEventType[] types = _markerGroup.Types;
 						for (int i = 0; i < count; i++)
 						{
-							IEventType markerType = array[i];
+							IEventType markerType = types[i];
 							RectangleF rect = axisBounds;
 							rect.X = axisBounds.X;
 							rect.Width = axisBounds.Width;

@@ -2504,10 +2504,10 @@ namespace BraneRix.SignalSheets.Core {
 						string description = view.DisplayLabel;
 						// Only the text before the first newline or "[" is shown. A single trace
 						// also shows the last part. Any "(" starts a new line.
-						string[] array = description.Split(new[] { Environment.NewLine, "[" }, StringSplitOptions.None);
-						description = array[0];
-						if (traceGroup.Count == 1 && array.Length > 1) {
-							description = description + Environment.NewLine + array[array.Length - 1];
+						string[] labelParts = description.Split(new[] { Environment.NewLine, "[" }, StringSplitOptions.None);
+						description = labelParts[0];
+						if (traceGroup.Count == 1 && labelParts.Length > 1) {
+							description = description + Environment.NewLine + labelParts[labelParts.Length - 1];
 						}
 						int paranthesisIndex = description.IndexOf('(');
 						if (paranthesisIndex != -1) {
