@@ -331,20 +331,20 @@ namespace BraneRix.SignalSheets.Core
 
         private void OnScoringGroupSelectionRefreshed(object sender, EventArgs e)
         {
-            foreach (var str1 in _scoringSelection.Names)
+            foreach (var name in _scoringSelection.Names)
             {
-                var str2 = str1;
-                if (string.IsNullOrEmpty(str2))
-                    str2 = Strings.Untitled;
+                var shownName = name;
+                if (string.IsNullOrEmpty(shownName))
+                    shownName = Strings.Untitled;
                 // Matches the name, with an empty name shown as Untitled, against the active
                 // group's name and puts the raw name on the button.
-                if (!(str2 != Workspace.Recording.Scorings.Active.Group.Name))
+                if (!(shownName != Workspace.Recording.Scorings.Active.Group.Name))
                 {
-                    var text = str1;
+                    var text = name;
                     // Names longer than 14 characters are cut at a word boundary to about 18
                     // characters, so a name of 15 to 18 characters can still come back unchanged
                     // apart from the leading space.
-                    if (str1.Length > 14)
+                    if (name.Length > 14)
                         text = LimitOnWordBoundary(text, 18);
                     _menuService.SingleClickScoringButton.Text = text;
                     return;
@@ -357,21 +357,21 @@ namespace BraneRix.SignalSheets.Core
 
         public string LimitOnWordBoundary(string str, int count)
         {
-            var strArray = str.Split(' ');
+            var words = str.Split(' ');
             var stringBuilder = new StringBuilder();
-            foreach (var str1 in strArray)
+            foreach (var word in words)
             {
                 // Each word is preceded by a space, so the result always starts with a space; "ab
                 // cd ef" with count 5 gives " ab..." (after " ab" the length is 3, and 3 + 2 = 5
                 // fits, but after " ab cd" the length is 6 and 6 + 2 = 8 exceeds 5).
-                if (stringBuilder.Length + str1.Length > count)
+                if (stringBuilder.Length + word.Length > count)
                 {
                     stringBuilder.Append("...");
                     break;
                 }
 
                 stringBuilder.Append(' ');
-                stringBuilder.Append(str1);
+                stringBuilder.Append(word);
             }
             return stringBuilder.ToString();
         }
@@ -554,15 +554,15 @@ namespace BraneRix.SignalSheets.Core
                 secondaryCanvasToolRibbonMenuShell.Invoke(new Action(UpdateMenuItems));
                 return;
             }
-            var flag1 = Workspace != null && Workspace.IsLoaded;
-            var flag2 = Workspace != null && Workspace.AnalysisRunning;
+            var isLoaded = Workspace != null && Workspace.IsLoaded;
+            var isAnalysisRunning = Workspace != null && Workspace.AnalysisRunning;
             // Items that change scorings are disabled while analysis runs, before loading ends,
             // and in cloud mode, except Clear, which is also allowed in cloud mode.
-            _newScoringMenuItem.Enabled = !InCloudMode & flag1 && _model.NewScoringEnabled && !flag2;
-            _clearScoringMenuItem.Enabled = flag1 && _model.ClearScoringEnabled && !flag2;
-            _saveScoringMenuItem.Enabled = !InCloudMode & flag1 && _model.SaveScoringEnabled && !flag2;
-            _saveScoringAsMenuItem.Enabled = !InCloudMode & flag1 && _model.SaveScoringAsEnabled && !flag2;
-            _deleteSelectedScoringMenuItem.Enabled = !InCloudMode & flag1 && _model.DeleteScoringEnabled && !flag2;
+            _newScoringMenuItem.Enabled = !InCloudMode & isLoaded && _model.NewScoringEnabled && !isAnalysisRunning;
+            _clearScoringMenuItem.Enabled = isLoaded && _model.ClearScoringEnabled && !isAnalysisRunning;
+            _saveScoringMenuItem.Enabled = !InCloudMode & isLoaded && _model.SaveScoringEnabled && !isAnalysisRunning;
+            _saveScoringAsMenuItem.Enabled = !InCloudMode & isLoaded && _model.SaveScoringAsEnabled && !isAnalysisRunning;
+            _deleteSelectedScoringMenuItem.Enabled = !InCloudMode & isLoaded && _model.DeleteScoringEnabled && !isAnalysisRunning;
             _addPeriodsMenuItem.Enabled = (Workspace?.ActiveSignalSheet != null);
             _addNoteMarkerMenuItem.Enabled = (Workspace?.ActiveSignalSheet != null);
             _singleClickScoringMenuItem.Enabled = (Workspace?.ActiveSignalSheet != null);
