@@ -218,8 +218,7 @@ namespace Lorvitor.ScoringEngine.Core
         Marker CreateMarker(Period period, Entry entry)
         {
             ComponentModel.MarkerType type = new ComponentModel.MarkerType((string)(StringExpression)TypeName, (string)(StringExpression)Classifications[entry.ClassificationIndex]);
-            Marker marker = new Marker(entry.MarkerId, period, type, Location, entry.Properties);
-            return marker;
+            return new Marker(entry.MarkerId, period, type, Location, entry.Properties);
         }
 
         /// <summary>

@@ -64,8 +64,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
         {
             var parcelData = this.GetData(name, idx);
             if (parcelData == null) return null;
-            var res = new Parcel(parcelData);
-            return res;
+            return new Parcel(parcelData);
         }
 
         public string GetString(string name,int idx)

@@ -147,8 +147,7 @@ internal static class FileHeaderReader
         }
         else
         {
-            string value = System.Text.Encoding.ASCII.GetString(thisBytes).Trim('\0');
-            return value;
+            return System.Text.Encoding.ASCII.GetString(thisBytes).Trim('\0');
         }
     }
     /// <summary>
@@ -194,8 +193,7 @@ internal static class FileHeaderReader
     {
         // 32767 × hFrequency stays within int range before the double multiply. Example:
         // hFrequency 100 gives 0.0032767.
-        double conv = 32767 * thisIshne.hFrequency()[index] * 0.000000001;
-        return conv;
+        return 32767 * thisIshne.hFrequency()[index] * 0.000000001;
     }
     /// <summary>
     /// Scale works out to hFrequency × 1e-9, so 100 gives 1e-7. The CustomProperties initializer

@@ -61,8 +61,7 @@ namespace BraneRix.MarkerGridSheet
     {
       get
       {
-        var ret = _columns.ToArray();
-        return ret;
+        return _columns.ToArray();
       }
     }
 

@@ -98,8 +98,7 @@ namespace BraneRix.PelmeRel
 				}
 			}
 
-			IList<BitmapPart> list = GetCachedParts(from, to);
-			return list; 
+			return GetCachedParts(from, to);
 		}
 
 		/// <summary>

@@ -61,8 +61,7 @@ namespace BraneRix.PelmeRel
 
         private ISignal GetSignal()
         {
-            var sig = SignalUtility.GetPulseSignal(Info.Workspace);
-            return sig;
+            return SignalUtility.GetPulseSignal(Info.Workspace);
         }
 
         public override bool MouseDown(Point pt, MouseButtons whichButton)

@@ -61,8 +61,7 @@ public class AboutDialogViewModel
 		var language = RegionHelper.GetLanguageFromLanguageCode(languageCode);
 		// The resource name is built from assembly name, region folder and lower-cased language,
 		// so each region and language pair needs its own embedded RTF with exactly this name.
-		var filePath = $"{assemblyName}.Assets.EULA.{region}.EULA.{language.ToLower()}.rtf";
-		return filePath;
+		return $"{assemblyName}.Assets.EULA.{region}.EULA.{language.ToLower()}.rtf";
 	}
 
 	private void SetEulaContent()

@@ -156,8 +156,7 @@ namespace BraneRix.SignalSheets.Controls
                 return samples;
 
             // get FFT (magnitude) values from samples
-            double[] fft = FFT.ForwardDirect(samples).Magnitude;
-            return fft;
+            return FFT.ForwardDirect(samples).Magnitude;
         }
         #endregion
 

@@ -150,8 +150,7 @@ namespace BraneRix.SignalSheets.Core
         public override object Clone()
         {
             // The clone starts with default settings; no state is copied.
-            PeriodogramToolView view = new PeriodogramToolView();
-            return view;
+            return new PeriodogramToolView();
         }
 
 

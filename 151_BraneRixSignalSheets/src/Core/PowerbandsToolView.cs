@@ -184,8 +184,7 @@ namespace BraneRix.SignalSheets.Core
         /// </summary>
         public override object Clone()
         {
-            PowerbandsToolView view = new PowerbandsToolView();
-            return view;
+            return new PowerbandsToolView();
         }
 
 

@@ -1654,8 +1654,7 @@ namespace BraneRix.SignalSheets.Core {
 
 		ISelectedArea[] ISelectedAreas.Items {
 			get {
-				var items = Selections;
-				return items;
+				return Selections;
 			}
 		}
 		#endregion

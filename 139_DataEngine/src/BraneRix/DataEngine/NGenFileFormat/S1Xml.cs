@@ -26,15 +26,13 @@ namespace BraneRix.DataEngine.NGenFileFormat
             // Builds names like "2024-3-7@9_5_2" with no zero padding, so names do not sort by
             // date as text.
             var format = "{0}-{1}-{2}@{3}_{4}_{5}{6}";
-            var result = string.Format(format, date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second, suffix);
-            return result;
+            return string.Format(format, date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second, suffix);
         }
 
         internal static string CreateFileName(string first, string second)
         {
             var format = "{0}.{1}";
-            var result = string.Format(format, first, second);
-            return result;
+            return string.Format(format, first, second);
         }
     }
 }
