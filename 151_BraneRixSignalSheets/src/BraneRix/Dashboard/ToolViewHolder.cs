@@ -229,8 +229,7 @@ namespace BraneRix.Dashboard
             {
                 // A 10x10 box, 5 px in from the right edge and 2 px down, so it fits inside the 14
                 // px title strip.
-                Rectangle rect = new Rectangle(Width - 15, (int)2, 10, 10);
-                return rect;
+                return new Rectangle(Width - 15, 2, 10, 10);
             }
         }
 
