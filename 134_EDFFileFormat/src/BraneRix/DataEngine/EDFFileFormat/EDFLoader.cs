@@ -38,18 +38,18 @@ namespace BraneRix.DataEngine.EDFFileFormat
         private static List<Marker> LoadMarker(byte[] raw, DateTime recordMarked, SignalType location)
         {
             string text = System.Text.Encoding.UTF8.GetString(raw);
-            string[] EDFFLines = text.Split('\0');
+            string[] EDFFLines = text.Split(EDFConstants.TalSeperator);
             List<Marker> markers = new List<Marker>();
             foreach (string s in EDFFLines)
             {
                 if (String.IsNullOrEmpty(s)) continue;
-                string[] parts = s.Split('\u0014');
+                string[] parts = s.Split(EDFConstants.ElementSeperator);
 
                 DateTime onset = DateTime.MinValue;
                 DateTime offset = recordMarked;
                 if (parts.Length > 1 && !String.IsNullOrEmpty(parts[0]))
                 {
-                    string[] times = parts[0].Split(new[] { '\u0015' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] times = parts[0].Split(new[] { EDFConstants.DurationSeperator }, StringSplitOptions.RemoveEmptyEntries);
                     if (times.Length > 0 && !String.IsNullOrEmpty(times[0]))
                     {
                         onset = recordMarked.AddSeconds(DoubleUtils.DoubleStringToValue(times[0]));
