@@ -71,7 +71,7 @@ internal sealed class EdfAnnotationSignal : EDFSignalInfo
     private string GetMarkerString(TimeSpan epochStartTimeSpan)
     {
         // The record's onset followed by two char-20 separators, the list ended by a NUL.
-        return ToEdfSeconds(epochStartTimeSpan) + new string((char)20, 2) + EDFConstants.TalSeperator;
+        return ToEdfSeconds(epochStartTimeSpan) + new string(EDFConstants.ElementSeperator, 2) + EDFConstants.TalSeperator;
     }
 
     public TimeSpan? GetNextOnset()
@@ -114,11 +114,11 @@ internal sealed class EdfAnnotationSignal : EDFSignalInfo
         if (scoringPeriod != TimeSpan.Zero && scoringPeriod.TotalSeconds > 0)
         {
             // The duration follows char 21. Example: 30 s gives "30.000000".
-            nextScoringString += (char)21 + scoringPeriod.TotalSeconds.ToString("F6").Replace(',', '.');
+            nextScoringString += EDFConstants.DurationSeperator + scoringPeriod.TotalSeconds.ToString("F6").Replace(',', '.');
         }
 
         // Onset, optional duration, then the key, each part closed by char 20, the list ended by a NUL.
-        return nextScoringString + (char)20 + nextScoring.Key.ToString() + (char)20 + EDFConstants.TalSeperator;
+        return nextScoringString + EDFConstants.ElementSeperator + nextScoring.Key.ToString() + EDFConstants.ElementSeperator + EDFConstants.TalSeperator;
     }
 
     private Marker GetNextValidScoring()
