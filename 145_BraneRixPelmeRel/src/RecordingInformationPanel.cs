@@ -515,7 +515,7 @@ namespace BraneRix.PelmeRel
         {
             // Every sum is reset to zero here because Clear leaves the index fields at NaN, and
             // adding to NaN would keep the result NaN.
-            int num = 0;
+            int daysCounted = 0;
             this._parameters.AhiAverage = 0;
             this._parameters.OdiAverage = 0;
             this._parameters.SiAverage = 0;   
@@ -533,10 +533,10 @@ namespace BraneRix.PelmeRel
                 IInterpreter interp = _workspace.StatsInterpreterIn(period);
                 // Sleep duration is summed in minutes; UpdateDurationLabel converts it back with
                 // TimeSpan.FromMinutes, so the unit must stay minutes.
-                double num3 = stats.Periods.TotalDuration.TotalMinutes;
+                double sleepMinutes = stats.Periods.TotalDuration.TotalMinutes;
                 // Days with no sleep time are skipped entirely, so they neither add to the sums
                 // nor count toward the divisor; averages are over days that had sleep.
-                if (num3 != 0.0)
+                if (sleepMinutes != 0.0)
                 {
                     this._parameters.AhiAverage += GetValue("AHI", interp);
                     this._parameters.AiAverage += GetValue("AI", interp);
@@ -554,29 +554,29 @@ namespace BraneRix.PelmeRel
                     // carries into the sum and the average.
                     var lfe = (100* ((double)indLim / (double) (indLim + indNormal)));
                     this._parameters.FliAverage += lfe;
-                    this._parameters.SleepDurationAverage += num3;
+                    this._parameters.SleepDurationAverage += sleepMinutes;
                     var activityDuration = stats.Periods.TotalDuration - stats[FullTypes.Activity.Movement].Periods.TotalDuration;
                     // Efficiency is a 0..1 ratio of the period duration minus movement duration to
                     // the whole period duration, e.g. 480 minutes with 48 minutes of movement
                     // gives 0.9.
                     this._parameters.SleepEfficencyAverage += ((activityDuration.TotalSeconds) / stats.Periods.TotalDuration.TotalSeconds);
-                    num++;
+                    daysCounted++;
                 }
             }
             // With no day counted, every field, including duration and efficiency that Clear sets
             // to zero, becomes NaN so the labels show the empty grey state.
-            if (num > 0)
+            if (daysCounted > 0)
             {
-                this._parameters.SleepEfficencyAverage /= num;
-                this._parameters.SleepDurationAverage /= num;
-                this._parameters.AhiAverage /= num;
-                this._parameters.AiAverage /= num;
-                this._parameters.HiAverage /= num;
-                this._parameters.OdiAverage /= num;
-                this._parameters.SiAverage /= num;
-                this._parameters.FliAverage /= num;
-                this._parameters.LMIAverage /= num;
-                this._parameters.PLMIAverage /= num;
+                this._parameters.SleepEfficencyAverage /= daysCounted;
+                this._parameters.SleepDurationAverage /= daysCounted;
+                this._parameters.AhiAverage /= daysCounted;
+                this._parameters.AiAverage /= daysCounted;
+                this._parameters.HiAverage /= daysCounted;
+                this._parameters.OdiAverage /= daysCounted;
+                this._parameters.SiAverage /= daysCounted;
+                this._parameters.FliAverage /= daysCounted;
+                this._parameters.LMIAverage /= daysCounted;
+                this._parameters.PLMIAverage /= daysCounted;
             }
             else
             {
