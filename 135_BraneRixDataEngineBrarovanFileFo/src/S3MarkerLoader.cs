@@ -101,15 +101,15 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
                 {
                     try
                     {
-                        var z = pt.GetData("ARG.MRKDESC", 0);
-                        if (z != null)
+                        var descriptorData = pt.GetData("ARG.MRKDESC", 0);
+                        if (descriptorData != null)
                         {
-                            var parcel1 = new Parcel(z);
-                            var v1 = parcel1.GetString("ID.MAIN", 0);
-                            var v2 = parcel1.GetString("ID.SUB", 0);
-                            var v3 = parcel1.GetString("ID.STATE", 0);
-                            var signa1 = SignalType.Parse(v1, v2, v3);
-                            res.Add(EBMLegacyPatchMap.MapType(signa1.FullType));
+                            var descriptor = new Parcel(descriptorData);
+                            var mainId = descriptor.GetString("ID.MAIN", 0);
+                            var subId = descriptor.GetString("ID.SUB", 0);
+                            var stateId = descriptor.GetString("ID.STATE", 0);
+                            var signalType = SignalType.Parse(mainId, subId, stateId);
+                            res.Add(EBMLegacyPatchMap.MapType(signalType.FullType));
                         }
                         else
                             res.Add(SignalType.Empty);
