@@ -145,24 +145,24 @@ namespace BraneRix.PelmeRel
 
             if (AxisTicks != null)
             {
-                var bounds2 = Bounds;
-                bounds2.Width = axisWidth;
+                var axisBounds = Bounds;
+                axisBounds.Width = axisWidth;
                 var sf = new StringFormat();
                 sf.Alignment = StringAlignment.Far;
                 sf.FormatFlags = StringFormatFlags.NoClip;
                 sf.LineAlignment = StringAlignment.Center;
-                using (var font2 = Fonts.Tahoma.Regular.Tiny)
+                using (var tickFont = Fonts.Tahoma.Regular.Tiny)
                 using (var brush = new SolidBrush(Colors.Black.SixtyPercent))
                 {
                     foreach (var (tick, val) in AxisTicks)
                     {
-                        var szT = canvas.MeasureString(tick, font2);
+                        var szT = canvas.MeasureString(tick, tickFont);
                         // Each tick value is a fraction of the row height. A value of 0 maps to
                         // the top, 1 to the bottom, and 0.5 to the middle. The text is then
                         // centred vertically on that point.
-                        var posT = (float)((1 - val) * bounds2.Top + val * bounds2.Bottom) - szT.Height / 2f;
-                        var rectT = new RectangleF(textLoc.X + labelSz.Width, posT, bounds2.Width - labelSz.Width - textLoc.X, labelSz.Height);
-                        canvas.DrawString(tick, font2, brush, rectT, sf);
+                        var posT = (float)((1 - val) * axisBounds.Top + val * axisBounds.Bottom) - szT.Height / 2f;
+                        var rectT = new RectangleF(textLoc.X + labelSz.Width, posT, axisBounds.Width - labelSz.Width - textLoc.X, labelSz.Height);
+                        canvas.DrawString(tick, tickFont, brush, rectT, sf);
                     }
                 }
             }

@@ -405,8 +405,8 @@ namespace BraneRix.PelmeRel
             // Hide the other controls
             foreach (var c in _tabs.Where(a => a.Tag != control))
             {
-                var control1 = c.Tag as Control;
-                if (control1 != null) control1.Visible = false;
+                var otherControl = c.Tag as Control;
+                if (otherControl != null) otherControl.Visible = false;
             }
             // The results page has no tab, so the loop above never hides it.
             if (control != _recordingResultsPage)

@@ -1509,10 +1509,10 @@ namespace BraneRix.SignalSheets.Core {
 
 		private bool ContainsView(IEventGroup group) {
 			foreach (View view in _signalLayer.Views) {
-				var view1 = view as ISheetView;
+				var sheetView = view as ISheetView;
 				// Group views count as present only when they also have a signal group. A group
 				// view without one is not found here, while GetView(IEventGroup) would find it.
-				if (view1 != null && view1.SignalGroup != null && view1.MarkerGroup != null && view1.MarkerGroup.Name == group.Name) {
+				if (sheetView != null && sheetView.SignalGroup != null && sheetView.MarkerGroup != null && sheetView.MarkerGroup.Name == group.Name) {
 					return true;
 				}
 			}
@@ -1521,8 +1521,8 @@ namespace BraneRix.SignalSheets.Core {
 
 		private bool ContainsView(MarkerKey key) {
 			foreach (View view in _signalLayer.Views) {
-				var view1 = view as ISheetView;
-				if (view1 != null && view1.MarkerKey != null && view1.MarkerKey.IsMatch(key)) {
+				var sheetView = view as ISheetView;
+				if (sheetView != null && sheetView.MarkerKey != null && sheetView.MarkerKey.IsMatch(key)) {
 					return true;
 				}
 			}

@@ -115,8 +115,8 @@ namespace BraneRix.Devices.RadiometerDevices
                     index = bufferAsString.IndexOf(ACK);
                     if (index >= 0)
                     {
-                        var data1 = bufferAsString.Substring(0, index);
-                        Dump(data1, timeStamp);
+                        var record = bufferAsString.Substring(0, index);
+                        Dump(record, timeStamp);
                         // Removes the record and its ACK, so the next IndexOf sees only
                         // unprocessed text.
                         _ackBuffer.Remove(0, index + 1);
