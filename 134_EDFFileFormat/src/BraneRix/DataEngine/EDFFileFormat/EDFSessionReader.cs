@@ -57,19 +57,19 @@ namespace BraneRix.DataEngine.EDFFileFormat
         public byte[] GetRawData(int signalIndex, long startIndex, long size)
         {
             // A start exactly at the end passes this check and returns an empty array, because
-            // size2 is then zero.
+            // clampedSize is then zero.
             if (startIndex > _signalSampleCounts[signalIndex])
                 return new byte[0];
 
-            long size2 = Math.Max(0, Math.Min(size, _signalSampleCounts[signalIndex] - startIndex));
-            var result = new byte[size2 * 2];
+            long clampedSize = Math.Max(0, Math.Min(size, _signalSampleCounts[signalIndex] - startIndex));
+            var result = new byte[clampedSize * 2];
 
             long samplesPerRecord = _header.Signals[signalIndex].NumberOfSamplesInDataRecord;
 
             // Records from floor(start / n) up to ceil((start + size) / n), with the end excluded.
             // For example, start 300 and size 300 with n 256 cover records 1 and 2.
             long firstDataRecord = (uint)Math.Floor((double)startIndex / samplesPerRecord);
-            long lastDataRecord = (uint)Math.Ceiling((double)(startIndex + size2) / samplesPerRecord);
+            long lastDataRecord = (uint)Math.Ceiling((double)(startIndex + clampedSize) / samplesPerRecord);
 
             long recordOffset = startIndex - firstDataRecord * samplesPerRecord;
             long fileOffset = firstDataRecord * _dataRecordSizeBytes + recordOffset * 2;
@@ -88,8 +88,8 @@ namespace BraneRix.DataEngine.EDFFileFormat
                 for (long record = firstDataRecord; record < lastDataRecord; ++record)
                 {
                     //Calculate (partial) record request
-                    long start = Math.Min(Math.Max(record * samplesPerRecord, startIndex), startIndex + size2);
-                    long end = Math.Min(Math.Max((record + 1) * samplesPerRecord, startIndex), startIndex + size2);
+                    long start = Math.Min(Math.Max(record * samplesPerRecord, startIndex), startIndex + clampedSize);
+                    long end = Math.Min(Math.Max((record + 1) * samplesPerRecord, startIndex), startIndex + clampedSize);
 
                     // A short read at the end of the file returns fewer bytes, and the remainder
                     // of the result stays zero.
