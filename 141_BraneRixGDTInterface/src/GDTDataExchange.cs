@@ -462,25 +462,25 @@ namespace BraneRix.GDTInterface
                 if (customReportSheet != null)
                 {
                     string dateTimePart = $"_{(workspace.Recording.Info.RecordingStart.HasValue ? workspace.Recording.Info.RecordingStart.Value.ToString("yyMMddTHHmmss") : string.Empty)}";
-                    string file1Base = System.IO.Path.Combine(_settings.ArchiveFolder, FileSystemUtils.GetValidFileName(workspace.Recording.Info.SubjectInfo.ID + dateTimePart, "_"));
-                    string file1 = file1Base + ".pdf";
+                    string pdfFileBase = System.IO.Path.Combine(_settings.ArchiveFolder, FileSystemUtils.GetValidFileName(workspace.Recording.Info.SubjectInfo.ID + dateTimePart, "_"));
+                    string pdfFile = pdfFileBase + ".pdf";
 
                     int counter = 0;
                     // An existing PDF is never overwritten; a counter is appended instead, for
                     // example ID_240101T220000_1.pdf.
-                    while (System.IO.File.Exists(file1))
+                    while (System.IO.File.Exists(pdfFile))
                     {
                         counter++;
-                        file1 = $"{file1Base}_{counter}{".pdf"}";
+                        pdfFile = $"{pdfFileBase}_{counter}{".pdf"}";
                     }
 
-                    customReportSheet.Export(file1);
+                    customReportSheet.Export(pdfFile);
                     file.AddEntry(6302, "000001");
                     file.AddEntry(6304, _settings.ReportContentDescription, 60);
                     file.AddEntry(6303, "PDF");
                     // The path may exceed 60 characters, so it is split across several 6305
                     // entries.
-                    file.AddEntries(SplitText(6305, file1, 60));
+                    file.AddEntries(SplitText(6305, pdfFile, 60));
                 }
             }
         }

@@ -72,9 +72,9 @@ namespace BraneRix.GDTInterface
             	{
             		items.Add(new ToolStripSeparator());
             
-            		var button1 = new ToolStripMenuItem(Strings.Refresh);
-            		button1.Click += button_Click;
-            		items.Add(button1);
+            		var refreshButton = new ToolStripMenuItem(Strings.Refresh);
+            		refreshButton.Click += button_Click;
+            		items.Add(refreshButton);
             	}
             
             

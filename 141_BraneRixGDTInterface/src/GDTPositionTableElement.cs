@@ -61,12 +61,12 @@ namespace BraneRix.GDTInterface
             // A negative alignment width left-aligns and pads; a label longer than the width is
             // not cut and pushes later columns right.
             stringBuilder.Append(string.Format("{0,-" + offset.ToString() + "}", valueLabel));
-            string line = ReportFormat.DurationMinutes(markerStatistics.TotalDuration);
-            stringBuilder.Append(string.Format("{0,-" + size.ToString() + "}", line));
+            string durationCell = ReportFormat.DurationMinutes(markerStatistics.TotalDuration);
+            stringBuilder.Append(string.Format("{0,-" + size.ToString() + "}", durationCell));
             // The percentage is taken through AsReference, so it is relative to the reference
             // statistics and not the marker minutes above it.
-            string line2 = ReportFormat.PercentageCell(sleepStatistics.AsReference()[markerType].Periods.DurationPercentage);
-            stringBuilder.Append(string.Format("{0,-" + size.ToString() + "}", line2));
+            string percentageCell = ReportFormat.PercentageCell(sleepStatistics.AsReference()[markerType].Periods.DurationPercentage);
+            stringBuilder.Append(string.Format("{0,-" + size.ToString() + "}", percentageCell));
             return stringBuilder.ToString();
         }
 

@@ -67,9 +67,9 @@ namespace BraneRix.MarkerGridSheet
         public override bool IsValid
         {
             get {
-                bool rc1 = MarkersAreSelected();
+                bool markersSelected = MarkersAreSelected();
 
-                if (rc1)
+                if (markersSelected)
                     return true;
 
                 return false;
