@@ -105,8 +105,8 @@ namespace BraneRix.Devices.AlsaVia.ToolsOptions
                     Lorvitor.ComponentModel.Constants.Settings.SsiDuration = Lorvitor.ComponentModel.Constants.SsiDurationHours.Default;
                 }
 
-                Lorvitor.ComponentModel.Constants.Settings.SynchronizeT3Time = (bool)_synchronizeTimeCheckBox.Checked;
-                Lorvitor.ComponentModel.Constants.Settings.IgnoreSegmentsDuringDownload = (bool)_ignoreShortRecordingsCheckBox.Checked;
+                Lorvitor.ComponentModel.Constants.Settings.SynchronizeT3Time = _synchronizeTimeCheckBox.Checked;
+                Lorvitor.ComponentModel.Constants.Settings.IgnoreSegmentsDuringDownload = _ignoreShortRecordingsCheckBox.Checked;
                 // This reads back the value stored at the T3.IgnoreDuration step above, not the
                 // text box, so it must run after that step. The current duration is the fallback,
                 // so a stored 5 becomes 5 minutes.
