@@ -44,11 +44,11 @@ internal sealed partial class PatientRecordReader
     /// </summary>
     private string GetString(int length)
     {
-        char[] c = { '\0' };
-        var temp = Encoding.ASCII.GetString(buffer.Skip(readPos).Take(length).ToArray());
-        temp = temp.TrimEnd(c);
+        char[] nulChars = { '\0' };
+        var text = Encoding.ASCII.GetString(buffer.Skip(readPos).Take(length).ToArray());
+        text = text.TrimEnd(nulChars);
         readPos += (length + 1);
-        return temp;
+        return text;
     }
 
     /// <summary>
@@ -57,11 +57,11 @@ internal sealed partial class PatientRecordReader
     private int GetInteger()
     {
         var length = 4;
-        var temp = Encoding.ASCII.GetString(buffer.Skip(readPos).Take(length).ToArray());
+        var digits = Encoding.ASCII.GetString(buffer.Skip(readPos).Take(length).ToArray());
         readPos += length;
-        if (int.TryParse(temp, out var i))
+        if (int.TryParse(digits, out var value))
         {
-            return i;
+            return value;
         }
         else
         {
@@ -71,8 +71,8 @@ internal sealed partial class PatientRecordReader
 
     private byte[] GetBytes(int length)
     {
-        var temp = buffer.Skip(readPos).Take(length).ToArray();
+        var bytes = buffer.Skip(readPos).Take(length).ToArray();
         readPos += length;
-        return temp;
+        return bytes;
     }
 }

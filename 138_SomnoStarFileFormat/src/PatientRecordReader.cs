@@ -36,15 +36,15 @@ internal sealed partial class PatientRecordReader
         GetInteger();
         GetString(20);
         Phone(GetString(40));
-        string tmpText = GetString(40);
+        string secondPhone = GetString(40);
         // A second 40-character phone field is joined to the first with ", ", or used alone when
         // the first is empty.
-        if (!string.IsNullOrEmpty(tmpText))
+        if (!string.IsNullOrEmpty(secondPhone))
         {
             if (!string.IsNullOrEmpty(Phone()))
-                Phone(Phone() + ", " + tmpText);
+                Phone(Phone() + ", " + secondPhone);
             else
-                Phone(tmpText);
+                Phone(secondPhone);
         }
         Email(GetString(26));
         City(GetString(2));
