@@ -148,39 +148,39 @@ namespace BraneRix.Devices.SentecDevices
                 return;
             }
 
-            var temp = line.Split('\t');
+            var fields = line.Split('\t');
 
-            if (temp.Length < 5)
+            if (fields.Length < 5)
             {
                 return;
             }
 
             // Monitor and sensor lines are decoded only once; a repeated one falls through without
             // decoding and without being taken as data.
-            if (temp[0].StartsWith("#Monitor", StringComparison.OrdinalIgnoreCase))
+            if (fields[0].StartsWith("#Monitor", StringComparison.OrdinalIgnoreCase))
             {
                 if (mMonitorInfo == null)
                 {
-                    DecodeMonitorLine(temp);
+                    DecodeMonitorLine(fields);
                     return;
                 }
             }
-            else if (temp[0].StartsWith("#Sensor", StringComparison.OrdinalIgnoreCase))
+            else if (fields[0].StartsWith("#Sensor", StringComparison.OrdinalIgnoreCase))
             {
                 if (mSensorInfo == null)
                 {
-                    DecodeSensorLine(temp);
+                    DecodeSensorLine(fields);
                     return;
                 }
             }
-            else if (temp[0].StartsWith("#Data", StringComparison.OrdinalIgnoreCase))
+            else if (fields[0].StartsWith("#Data", StringComparison.OrdinalIgnoreCase))
             {
-                DecodeHeaderLine(temp);
+                DecodeHeaderLine(fields);
                 return;
             }
             else if(mMonitorInfo != null && mMonitorInfo.SMBMajorVersionGreater(6))
             {
-                DecodeData(temp, timestamp);
+                DecodeData(fields, timestamp);
             }
         }
 
@@ -217,7 +217,7 @@ namespace BraneRix.Devices.SentecDevices
         /// The parameter is the package time stamp; every value in the line is written at that
         /// time, not at the device's own time column.
         /// </summary>
-        private void DecodeData(string[] temp, DateTime userDefinedOffSetDateTime)
+        private void DecodeData(string[] fields, DateTime userDefinedOffSetDateTime)
         {
             var dateTime = userDefinedOffSetDateTime;
             if (mHeaderInfo == null || dateTime == DateTime.MinValue)
@@ -232,21 +232,21 @@ namespace BraneRix.Devices.SentecDevices
             // The status column is checked before values, because it sets mIsDataStreaming, which
             // decides whether this same line's values are written.
             var statusIndex = mHeaders.IndexOf("#Status");
-            if (statusIndex > -1 && statusIndex < temp.Length)
+            if (statusIndex > -1 && statusIndex < fields.Length)
             {
-                var status = temp[statusIndex];
+                var status = fields[statusIndex];
                 WriteStatusAsMarker(status, dateTime);
             }
 
             // normal lines contain the data in the same amount as the headers
-            if (mHeaders.Count == temp.Length)
+            if (mHeaders.Count == fields.Length)
             {
                 //Start with 1 since 0 -> timeStamp
-                for (int i = 1; i < temp.Length; i++)
+                for (int i = 1; i < fields.Length; i++)
                 {
                     if (!mIsDataStreaming && mHeaders[i] != "#Status")
                     {
-                        var slsQualityAndData = temp[i];
+                        var slsQualityAndData = fields[i];
                         DecodeDataString(mHeaders[i], slsQualityAndData, dateTime);
                     }
                 }
@@ -301,15 +301,15 @@ namespace BraneRix.Devices.SentecDevices
 
                 // Substring(2) skips the first two characters of the field before hex parsing; a
                 // failed parse leaves 0, which is rejected next.
-                uint.TryParse(splittedLine[1].Substring(2), NumberStyles.HexNumber, CultureInfo.CurrentCulture, out uint temp);
+                uint.TryParse(splittedLine[1].Substring(2), NumberStyles.HexNumber, CultureInfo.CurrentCulture, out uint timeCode);
 
                 //Special case for those legacy-versions 
-                if (temp == 0)
+                if (timeCode == 0)
                 {
                     return;
                 }
 
-                var dateTime = SentecUtilities.GetTimeFromSentecTimeCode(temp) + mOffsetTime;
+                var dateTime = SentecUtilities.GetTimeFromSentecTimeCode(timeCode) + mOffsetTime;
 
                 //Info already saved
                 if (mSentecControlInformation.ContainsKey(dateTime))
@@ -420,7 +420,7 @@ namespace BraneRix.Devices.SentecDevices
             }
         }
 
-        private void DecodeMonitorLine(string[] temp)
+        private void DecodeMonitorLine(string[] fields)
         {
             if (mMonitorInfo != null)
             {
@@ -428,7 +428,7 @@ namespace BraneRix.Devices.SentecDevices
             }
             mMonitorInfo = new SentecMonitorInfo();
 
-            foreach (var item in temp)
+            foreach (var item in fields)
             {
                 if (item.StartsWith("#Monitor"))
                 {
@@ -487,20 +487,20 @@ namespace BraneRix.Devices.SentecDevices
             return string.Empty;
         }
 
-        private void DecodeHeaderLine(string[] temp)
+        private void DecodeHeaderLine(string[] fields)
         {
             // A later header line only adds new labels or updates units; channels for new labels
             // are not registered with the writer, since WriteSystemInfoAsMarker is not called
             // again.
             if(mHeaderInfo != null)
             {
-                temp.Where(p => !p.Equals("#Data") && !p.Equals("#Status")).ToList().ForEach(DecodeHeaderLine);
+                fields.Where(p => !p.Equals("#Data") && !p.Equals("#Status")).ToList().ForEach(DecodeHeaderLine);
                 return;
             }
 
             mHeaderInfo = new SentecHeaderInfo();
 
-            foreach (var item in temp)
+            foreach (var item in fields)
             {
                 if (item.StartsWith("#Data"))
                 {
@@ -525,7 +525,7 @@ namespace BraneRix.Devices.SentecDevices
             return;
         }
 
-        private void DecodeSensorLine(string[] temp)
+        private void DecodeSensorLine(string[] fields)
         {
             if (mSensorInfo != null)
             {
@@ -534,7 +534,7 @@ namespace BraneRix.Devices.SentecDevices
 
             mSensorInfo = new SentecSensorInfo();
                 
-            foreach (var item in temp)
+            foreach (var item in fields)
             {
                 if (item.StartsWith("#Sensor"))
                 {
