@@ -110,10 +110,10 @@ namespace BraneRix.Devices.ResMedDevices.S10
 			if (_fastSignals.ContainsKey("Flow"))
 			{
 				var channelId = _fastSignals["Flow"];
-				var tmpSR = _writer.GetSamplingRate(channelId);
-				if (tmpSR > 0)
+				var flowSamplingRate = _writer.GetSamplingRate(channelId);
+				if (flowSamplingRate > 0)
 				{
-					fastSamplingRate = tmpSR;
+					fastSamplingRate = flowSamplingRate;
 				}
 			}
 
