@@ -1714,16 +1714,16 @@ namespace BraneRix.SignalSheets.Core {
 		private void SleepStageArea(DateTime from, DateTime to, MarkerType type, bool forceUpdate) {
 			try {
 				var period = new Period(from, to);
-				var tmpEvent = _signalSheet.Workspace.Recording.Scorings.Active.Find(period).ToMarkers().FirstOrDefault(marker => period.From == marker.Period.From && period.Duration == marker.Period.Duration);
-				if (tmpEvent == null) {
+				var existingEvent = _signalSheet.Workspace.Recording.Scorings.Active.Find(period).ToMarkers().FirstOrDefault(marker => period.From == marker.Period.From && period.Duration == marker.Period.Duration);
+				if (existingEvent == null) {
 					var newEvent = new Marker(period, type);
 					ScoreActionWrapper.Add(_signalSheet.Workspace, newEvent);
 				}
 				else {
-					var newEvent = new Marker(tmpEvent.ID, period, new MarkerKey(type), tmpEvent.Properties);
+					var newEvent = new Marker(existingEvent.ID, period, new MarkerKey(type), existingEvent.Properties);
 				    // In cloud mode the old marker is not removed before the new one is added.
 				    if (Constants.Settings.CloudMode != Lorvitor.ComponentModel.Mode.CloudMode.Cloud) {
-						ScoreActionWrapper.Remove(_signalSheet.Workspace, tmpEvent);
+						ScoreActionWrapper.Remove(_signalSheet.Workspace, existingEvent);
 					}
 				    ScoreActionWrapper.Add(_signalSheet.Workspace, newEvent);
 				}
