@@ -39,10 +39,10 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
         private static List<DateTime> GetS3Timing(Parcel parcel)
         {
             var res = new List<DateTime>();
-            var b = parcel.GetData("TEST.START");
-            if (b == null) return res;
+            var startData = parcel.GetData("TEST.START");
+            if (startData == null) return res;
 
-            using (var ms = new MemoryStream(b))
+            using (var ms = new MemoryStream(startData))
             using (var reader = new BinaryReader(ms))
             {
                 // Stands in for start records whose date fields fail the check, so each record
@@ -131,8 +131,7 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
             var cnt = pd.CountKeys("DATA.MRKNAME");
             for (var i = 0; i < cnt; i++)
             {
-                var s = pd.GetString("DATA.MRKNAME", i);
-                res.Add(s);
+                res.Add(pd.GetString("DATA.MRKNAME", i));
             }
             return res;
         }
@@ -262,8 +261,8 @@ namespace BraneRix.DataEngine.BrarovanFileFormat
             // The first group keeps the parent name and later ones add "_1", "_2", in the order
             // groups first appear.
             var scoringKey = (ScoringKey) parentKey.Clone();
-            var m = complexKeys.Count == 0 ? string.Empty : string.Format("_{0}", complexKeys.Count);
-            scoringKey.Name = string.Format("{0}{1}", scoringKey.Name, m);
+            var nameSuffix = complexKeys.Count == 0 ? string.Empty : string.Format("_{0}", complexKeys.Count);
+            scoringKey.Name = string.Format("{0}{1}", scoringKey.Name, nameSuffix);
             var keyToMarkers = new KeyToMarkers(scoringKey);
             complexKeys.Add(grp, keyToMarkers);
             return keyToMarkers;
