@@ -57,17 +57,17 @@ namespace BraneRix.DataEngine.JaegerFileFormat
 			    return scanResult.ToArray();
 			}
 
-			var h = Path.GetFileNameWithoutExtension(header[0]);
-			var r = Path.GetFileNameWithoutExtension(rest[0]);
+			var headerFileName = Path.GetFileNameWithoutExtension(header[0]);
+			var restFileName = Path.GetFileNameWithoutExtension(rest[0]);
 
-			if (String.Compare(h, r, StringComparison.CurrentCultureIgnoreCase) != 0)
+			if (String.Compare(headerFileName, restFileName, StringComparison.CurrentCultureIgnoreCase) != 0)
 			{
 			    // file names are not the same .. weid ..
 			    return scanResult.ToArray();
 			}
 
 			// not really a "scan result" because we are interested in a folder here, not in these specific matched files (just a possible preview)
-			JaegerScanResult result = new JaegerScanResult(path, h, Directory.GetFiles(path, "*.*"));
+			JaegerScanResult result = new JaegerScanResult(path, headerFileName, Directory.GetFiles(path, "*.*"));
 			scanResult.Add(result);
 
 		    return scanResult.ToArray();
