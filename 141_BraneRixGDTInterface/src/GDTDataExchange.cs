@@ -188,10 +188,10 @@ namespace BraneRix.GDTInterface
         {
             // The review time is taken from 6200, or from 8432 if 6200 is absent or unparsable. If
             // neither is usable, the file's last-write time is kept.
-            var datetime = GetDate(file, 6200);
+            var datetime = GetDate(file, GDTEntry.Identifiers.StudyDate);
             if (datetime == DateTime.MinValue)
             {
-                datetime = GetDate(file, 8432);
+                datetime = GetDate(file, GDTEntry.Identifiers.ReadingDate);
             }
 
             if (datetime != DateTime.MinValue)
@@ -217,19 +217,19 @@ namespace BraneRix.GDTInterface
 
         private bool IsT3Exchange(GDTFile file)
         {
-            string receiverID = GDTEntry.StringFromEntry(file.FindEntry(8315));
+            string receiverID = GDTEntry.StringFromEntry(file.FindEntry(GDTEntry.Identifiers.Receiver_GDT_ID));
             return string.Compare(receiverID, _settings.LorvitorGDTID, StringComparison.CurrentCultureIgnoreCase) == 0;
         }
 
         private bool IsReviewExchange(GDTFile file)
         {
-            int action = GDTEntry.IntFromEntry(file.FindEntry(8000));
+            int action = GDTEntry.IntFromEntry(file.FindEntry(GDTEntry.Identifiers.SentenceID));
             return action == 6311;
         }
 
         private bool IsNewStudyExchange(GDTFile file)
         {
-            int action = GDTEntry.IntFromEntry(file.FindEntry(8000));
+            int action = GDTEntry.IntFromEntry(file.FindEntry(GDTEntry.Identifiers.SentenceID));
             return action == 6302 || action == 6301;
         }
 
@@ -239,13 +239,13 @@ namespace BraneRix.GDTInterface
             {
                 var info = new SubjectInfo
                 {
-                    ID = GDTEntry.StringFromEntry(file.FindEntry(3000)),
+                    ID = GDTEntry.StringFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientNumber)),
                     IDIsReadOnly = true, // Read only for extra protection
-                    SocialSecurity = GDTEntry.StringFromEntry(file.FindEntry(3105)),
-                    LastName = GDTEntry.StringFromEntry(file.FindEntry(3101)),
-                    FirstName = GDTEntry.StringFromEntry(file.FindEntry(3102))
+                    SocialSecurity = GDTEntry.StringFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientSocialSecurity)),
+                    LastName = GDTEntry.StringFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientName)),
+                    FirstName = GDTEntry.StringFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientFirstName))
                 };
-                var gender = GDTEntry.IntFromEntry(file.FindEntry(3110));
+                var gender = GDTEntry.IntFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientSex));
 
                 if (gender == 1)
                 {
@@ -256,14 +256,14 @@ namespace BraneRix.GDTInterface
                     info.Gender = GenderType.Female;
                 }
 
-                info.DateOfBirth = GDTEntry.DateFromEntry(file.FindEntry(3103));
+                info.DateOfBirth = GDTEntry.DateFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientDoB));
 
-                double length = GDTEntry.DoubleFromEntry(file.FindEntry(3622));
+                double length = GDTEntry.DoubleFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientHeight));
                 // Height is read in centimetres and stored in metres, for example 180 becomes 1.8.
                 // Negative values, which may mark a missing reading, are passed through unchanged.
                 info.Height = length >= 0 ? length / 100 : length;
 
-                info.Weight = GDTEntry.DoubleFromEntry(file.FindEntry(3623));
+                info.Weight = GDTEntry.DoubleFromEntry(file.FindEntry(GDTEntry.Identifiers.PatientWeight));
 
                 return info;
             }
@@ -475,12 +475,12 @@ namespace BraneRix.GDTInterface
                     }
 
                     customReportSheet.Export(pdfFile);
-                    file.AddEntry(6302, "000001");
-                    file.AddEntry(6304, _settings.ReportContentDescription, 60);
-                    file.AddEntry(6303, "PDF");
+                    file.AddEntry(GDTEntry.Identifiers.FileAttribute, "000001");
+                    file.AddEntry(GDTEntry.Identifiers.FileDescription, _settings.ReportContentDescription, 60);
+                    file.AddEntry(GDTEntry.Identifiers.FileFormat, "PDF");
                     // The path may exceed 60 characters, so it is split across several 6305
                     // entries.
-                    file.AddEntries(SplitText(6305, pdfFile, 60));
+                    file.AddEntries(SplitText(GDTEntry.Identifiers.FilePath, pdfFile, 60));
                 }
             }
         }
@@ -514,34 +514,34 @@ namespace BraneRix.GDTInterface
         {
             if (_settings.GDTVersion > 0)
             {
-                file.AddEntry(103, ApplicationConstants.ApplicationInfo.DisplayNameWithExtension);
-                file.AddEntry(102, "Example Vendor");
-                file.AddEntry(132, $"Version {System.Windows.Forms.Application.ProductVersion}");
+                file.AddEntry(GDTEntry.Identifiers.SoftwareName, ApplicationConstants.ApplicationInfo.DisplayNameWithExtension);
+                file.AddEntry(GDTEntry.Identifiers.SoftwareResponsible, "Example Vendor");
+                file.AddEntry(GDTEntry.Identifiers.SoftwareVersion, $"Version {System.Windows.Forms.Application.ProductVersion}");
             }
         }
 
         private void ExportRecordingInfo(IWorkspace workspace, GDTFile file, IRecordingInfo recordingInfo,
             bool exportTechnicianNotes, bool exportInterpretationNotes)
         {
-            file.AddEntry(8402, _settings.DeviceMethod);
+            file.AddEntry(GDTEntry.Identifiers.MethodID, _settings.DeviceMethod);
 
             if (recordingInfo.RecordingStart != null)
             {
-                file.AddEntry(6200, recordingInfo.RecordingStart.Value.ToString("ddMMyyyy"));
+                file.AddEntry(GDTEntry.Identifiers.StudyDate, recordingInfo.RecordingStart.Value.ToString("ddMMyyyy"));
                 // "hh" is a 12-hour format, so an afternoon start time is written without its PM
                 // distinction.
-                file.AddEntry(6201, recordingInfo.RecordingStart.Value.ToString("HHmmss"));
-                file.AddEntry(8432, recordingInfo.RecordingStart.Value.ToString("ddMMyyyy"));
-                file.AddEntry(8439, recordingInfo.RecordingStart.Value.ToString("HHmmss"));
+                file.AddEntry(GDTEntry.Identifiers.StudyTime, recordingInfo.RecordingStart.Value.ToString("HHmmss"));
+                file.AddEntry(GDTEntry.Identifiers.ReadingDate, recordingInfo.RecordingStart.Value.ToString("ddMMyyyy"));
+                file.AddEntry(GDTEntry.Identifiers.ReadingTime, recordingInfo.RecordingStart.Value.ToString("HHmmss"));
             }
 
             if (exportTechnicianNotes)
             {
-                file.AddEntries(SplitText(8480, recordingInfo.TechnicianInfo.Notes, 60));
+                file.AddEntries(SplitText(GDTEntry.Identifiers.TechnicianComments, recordingInfo.TechnicianInfo.Notes, 60));
 
                 if (!string.IsNullOrEmpty(recordingInfo.TechnicianInfo.FullName))
                 {
-                    file.AddEntry(8990, recordingInfo.TechnicianInfo.FullName, 60);
+                    file.AddEntry(GDTEntry.Identifiers.TechnicianName, recordingInfo.TechnicianInfo.FullName, 60);
                 }
             }
 
@@ -561,7 +561,7 @@ namespace BraneRix.GDTInterface
                     {
                         foreach (string subLine in GetSubLines(line))
                         {
-                            file.AddEntries(SplitText(6220, subLine.Trim(), 60));
+                            file.AddEntries(SplitText(GDTEntry.Identifiers.Results, subLine.Trim(), 60));
                         }
                     }
                 }
@@ -572,28 +572,28 @@ namespace BraneRix.GDTInterface
 
         private void ExportSubjectInfo(GDTFile file, ISubjectInfo info, IWorkspace workspace)
         {
-            file.AddEntry(3000, info.ID, 10);
-            file.AddEntry(3101, info.LastName, 28);
-            file.AddEntry(3102, info.FirstName, 28);
+            file.AddEntry(GDTEntry.Identifiers.PatientNumber, info.ID, 10);
+            file.AddEntry(GDTEntry.Identifiers.PatientName, info.LastName, 28);
+            file.AddEntry(GDTEntry.Identifiers.PatientFirstName, info.FirstName, 28);
             if (info.DateOfBirth.HasValue)
             {
-                file.AddEntry(3103, info.DateOfBirth.Value.ToString("ddMMyyyy"));
+                file.AddEntry(GDTEntry.Identifiers.PatientDoB, info.DateOfBirth.Value.ToString("ddMMyyyy"));
             }
 
             // Any gender other than female is written as 1, so an unknown gender is exported as
             // male.
-            file.AddEntry(3110, ((info.Gender == GenderType.Female) ? "2" : "1"));
+            file.AddEntry(GDTEntry.Identifiers.PatientSex, ((info.Gender == GenderType.Female) ? "2" : "1"));
 
             if (info.Height > 0)
             {
                 // Height is stored in metres and written in centimetres, for example 1.8 becomes
                 // 180. Non-positive heights are omitted.
-                file.AddEntry(3622, DoubleUtils.DoubleValueToString(info.Height * 100));
+                file.AddEntry(GDTEntry.Identifiers.PatientHeight, DoubleUtils.DoubleValueToString(info.Height * 100));
             }
 
             if (info.Weight > 0)
             {
-                file.AddEntry(3623, DoubleUtils.DoubleValueToString(info.Weight));
+                file.AddEntry(GDTEntry.Identifiers.PatientWeight, DoubleUtils.DoubleValueToString(info.Weight));
             }
 
             RichTextBox textbox = new RichTextBox();
@@ -615,7 +615,7 @@ namespace BraneRix.GDTInterface
                 {
                     foreach (string subLine in GetSubLines(line))
                     {
-                        file.AddEntries(SplitText(6227, subLine.Trim(), 60));
+                        file.AddEntries(SplitText(GDTEntry.Identifiers.Comments, subLine.Trim(), 60));
                     }
                 }
             }
@@ -699,13 +699,13 @@ namespace BraneRix.GDTInterface
 
         private void AddStudyResults(string id, string name, string unit, string value, GDTFile file)
         {
-            file.AddEntry(8410, id, 20);
-            file.AddEntry(8411, name, 60);
-            file.AddEntry(8420, value);
+            file.AddEntry(GDTEntry.Identifiers.TestID, id, 20);
+            file.AddEntry(GDTEntry.Identifiers.TestName, name, 60);
+            file.AddEntry(GDTEntry.Identifiers.TestResultValue, value);
 
             if (!string.IsNullOrEmpty(unit))
             {
-                file.AddEntry(8421, unit, 20);
+                file.AddEntry(GDTEntry.Identifiers.TestUnit, unit, 20);
             }
         }
 

@@ -42,7 +42,7 @@ namespace BraneRix.GDTInterface
       {
          // Every table line is written as field 6228, with 60 passed as the limit, so table rows
          // should fit in 60 characters.
-         file.AddEntry(6228, data, 60);
+         file.AddEntry(GDTEntry.Identifiers.TableLine, data, 60);
       }
 
       protected void StartTable(GDTFile file)
