@@ -102,7 +102,7 @@ namespace BraneRix.Devices.ElratroDevices
             {
                 // 74.998 frames per second; e.g. 3 packets and 10 pending frames give 85 / 74.998,
                 // about 1.13 s back.
-                var totalTime = (packets.Count*25 + unprocessedFramesInParser)/74.998;
+                var totalTime = (packets.Count*25 + unprocessedFramesInParser)/ElratroUtilities.FrameRate;
                 // Setting the start time based on the timestamp of the first packet minus the total amount of
                 // seconds of the packets (the seconds of the first packet will be added later on).
                 mLocalStartTimestamp = timeStamp.AddSeconds(-totalTime);
@@ -112,7 +112,7 @@ namespace BraneRix.Devices.ElratroDevices
             {
                 // Pending frames in the parser are subtracted so the anchor matches the last
                 // complete packet.
-                var lastPacketTime = tempTimestamp.AddSeconds(-(unprocessedFramesInParser / 74.998));
+                var lastPacketTime = tempTimestamp.AddSeconds(-(unprocessedFramesInParser / ElratroUtilities.FrameRate));
                 foreach (var packet in packets)
                 {
 
@@ -129,7 +129,7 @@ namespace BraneRix.Devices.ElratroDevices
                     mFirmwareVersion = packet.FirmwareVersion;
                 }
 
-                tempTimestamp = tempTimestamp.AddSeconds(-(unprocessedFramesInParser / 74.998));
+                tempTimestamp = tempTimestamp.AddSeconds(-(unprocessedFramesInParser / ElratroUtilities.FrameRate));
 
                 foreach (var srate in mMapping)
                 {
