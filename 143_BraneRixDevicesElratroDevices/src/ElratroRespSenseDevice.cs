@@ -30,29 +30,29 @@ namespace BraneRix.Devices.ElratroDevices
 			{
 				// Lock-free subscribe: combine against a snapshot, then retry if another thread
 				// changed the field in between, so a concurrent add is never lost.
-				EventHandler<OnlineStatusChangeEventArgs> eventHandler = this.m_StatusChanged;
-				EventHandler<OnlineStatusChangeEventArgs> eventHandler2;
+				EventHandler<OnlineStatusChangeEventArgs> current = this.m_StatusChanged;
+				EventHandler<OnlineStatusChangeEventArgs> snapshot;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler<OnlineStatusChangeEventArgs> value2 = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Combine(eventHandler2, value);
-					eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler<OnlineStatusChangeEventArgs>>(ref this.m_StatusChanged, value2, eventHandler2);
+					snapshot = current;
+					EventHandler<OnlineStatusChangeEventArgs> updated = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Combine(snapshot, value);
+					current = System.Threading.Interlocked.CompareExchange<EventHandler<OnlineStatusChangeEventArgs>>(ref this.m_StatusChanged, updated, snapshot);
 				}
-				while (eventHandler != eventHandler2);
+				while (current != snapshot);
 			}
 			remove
 			{
 				// Same compare-and-retry loop as add, so a concurrent remove and add cannot
 				// overwrite each other.
-				EventHandler<OnlineStatusChangeEventArgs> eventHandler = this.m_StatusChanged;
-				EventHandler<OnlineStatusChangeEventArgs> eventHandler2;
+				EventHandler<OnlineStatusChangeEventArgs> current = this.m_StatusChanged;
+				EventHandler<OnlineStatusChangeEventArgs> snapshot;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler<OnlineStatusChangeEventArgs> value2 = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Remove(eventHandler2, value);
-					eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler<OnlineStatusChangeEventArgs>>(ref this.m_StatusChanged, value2, eventHandler2);
+					snapshot = current;
+					EventHandler<OnlineStatusChangeEventArgs> updated = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Remove(snapshot, value);
+					current = System.Threading.Interlocked.CompareExchange<EventHandler<OnlineStatusChangeEventArgs>>(ref this.m_StatusChanged, updated, snapshot);
 				}
-				while (eventHandler != eventHandler2);
+				while (current != snapshot);
 			}
 		}
 		private void SetRecording()
