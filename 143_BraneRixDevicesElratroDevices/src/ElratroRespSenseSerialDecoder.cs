@@ -110,16 +110,16 @@ namespace BraneRix.Devices.ElratroDevices
                 QueuedPacket frame = this.m_CompleteFrameQueue.Dequeue();
                 // 240 to 242 are sample channels, 248 carries continuous-parameter alarms, 243
                 // carries info events. Other IDs are dropped.
-                int num = (int)frame.Packet[2];
-                if (this.m_PidsToChannelIdMappings.ContainsKey(num))
+                int pid = (int)frame.Packet[2];
+                if (this.m_PidsToChannelIdMappings.ContainsKey(pid))
                 {
-                    this.WriteSampleData(frame, num);
+                    this.WriteSampleData(frame, pid);
                 }
-                else if (num == 248)
+                else if (pid == 248)
                 {
                     this.HandleContinuousParamterEvents(frame);
                 }
-                else if (num == 243)
+                else if (pid == 243)
                 {
                     this.HandleInfoEvents(frame);
                 }
