@@ -246,9 +246,9 @@ namespace BraneRix.PelmeRel
 				{
 					byte* itr = (byte*) data.Scan0;
 
-					for (int hIUndex = 0; hIUndex < b.Height / 2; ++hIUndex)
+					for (int sampleIndex = 0; sampleIndex < b.Height / 2; ++sampleIndex)
 					{
-						double[] samples = session.ReadSamples(index + hIUndex, 1, ReadOptions.Nothing);
+						double[] samples = session.ReadSamples(index + sampleIndex, 1, ReadOptions.Nothing);
 						// Is this buffer big enough to handle all descriptions
 						if (descriptions.Length == samples.Length)
 						{
