@@ -933,22 +933,22 @@ namespace BraneRix.SignalSheets.Controls
         {
             using (var font = new Font("Tahoma", 7, FontStyle.Regular))
             {
-                var s1 = "1.0";
-                var s2 = "0.0";
+                var topLabel = "1.0";
+                var bottomLabel = "0.0";
 
-                SizeF s1Size = canvas.MeasureString(s1, font);
-                SizeF s2Size = canvas.MeasureString(s2, font);
+                SizeF topLabelSize = canvas.MeasureString(topLabel, font);
+                SizeF bottomLabelSize = canvas.MeasureString(bottomLabel, font);
 
                 // The labels are right-aligned to the margin edge: "1.0" just above the top and
                 // "0.0" just below the bottom.
-                canvas.DrawString(s1, font, Brushes.Black, new PointF(axisBounds.Right - s1Size.Width - 1, axisBounds.Top - s1Size.Height));
-                canvas.DrawString(s2, font, Brushes.Black, new PointF(axisBounds.Right - s2Size.Width - 1, axisBounds.Bottom));
+                canvas.DrawString(topLabel, font, Brushes.Black, new PointF(axisBounds.Right - topLabelSize.Width - 1, axisBounds.Top - topLabelSize.Height));
+                canvas.DrawString(bottomLabel, font, Brushes.Black, new PointF(axisBounds.Right - bottomLabelSize.Width - 1, axisBounds.Bottom));
 
                 if (_drawDayNightIndicator)
                 {
-                    var s3 = "Nights";
-                    SizeF s3Size = canvas.MeasureString(s3, font);
-                    canvas.DrawString(s3, font, Brushes.Black, new PointF(ViewBounds.Left - s3Size.Width - 2, ViewBounds.Bottom - 2));
+                    var nightsLabel = "Nights";
+                    SizeF nightsLabelSize = canvas.MeasureString(nightsLabel, font);
+                    canvas.DrawString(nightsLabel, font, Brushes.Black, new PointF(ViewBounds.Left - nightsLabelSize.Width - 2, ViewBounds.Bottom - 2));
                 }
             }
         }
