@@ -1070,20 +1070,20 @@ namespace BraneRix.SignalSheets.Core
 
         private string GetUnits()
         {
-            var str = String.Empty;
+            var units = String.Empty;
             // With a scaling magnitude, the magnitude name goes before the unit. A missing unit is
             // then shown as the magnitude alone.
             if (ValueAxis.Magnitude == Magnitude.One)
             {
                 if (Signal.Info.Unit.IsNotNullOrEmpty())
-                    str = Signal.Info.Unit;
+                    units = Signal.Info.Unit;
             }
             else
             {
-                str = ValueAxis.Magnitude.ToString() + " " + Signal.Info.Unit;
+                units = ValueAxis.Magnitude.ToString() + " " + Signal.Info.Unit;
             }
 
-            return str;
+            return units;
         }
 
         protected override void HeightChanged(float oldHeight, float newHeight)
