@@ -175,12 +175,11 @@ namespace BraneRix.SignalSheets.ToolViews
 
 		void UpdateOfflineValues()
 		{
-			// Despite the names, high is the marker time and low is one second after it; the
-			// search period runs from the marker forward.
-			DateTime high = _sheet.TimeAxis.Low + _sheet.TimeAxis.TimeMarker;
-			DateTime low = high.AddSeconds(1);
+			// The search period runs from the marker time to one second after it.
+			DateTime markerTime = _sheet.TimeAxis.Low + _sheet.TimeAxis.TimeMarker;
+			DateTime searchEnd = markerTime.AddSeconds(1);
 			// Use scored position events if existing.
-			IFindResult findResult = _sheet.Workspace.Recording.Scorings.Active.Find(new Period(high, low), Types.Position);
+			IFindResult findResult = _sheet.Workspace.Recording.Scorings.Active.Find(new Period(markerTime, searchEnd), Types.Position);
 
 			// Set when a scored position event supplied the label, so signal-derived position must
 			// not overwrite it. Activity is still updated.
@@ -199,16 +198,16 @@ namespace BraneRix.SignalSheets.ToolViews
 			// Update position and activity if position and elevation signals exist.
 			if (_positionSignal != null && _elevationSignal != null)
 			{
-				ISession session = _positionSignal.Sessions.FromTime(high);
-				ISession elevationSession = _elevationSignal.Sessions.FromTime(high);
-				ISession activitySession = _activitySignal != null ? _activitySignal.Sessions.FromTime(high) : null;
+				ISession session = _positionSignal.Sessions.FromTime(markerTime);
+				ISession elevationSession = _elevationSignal.Sessions.FromTime(markerTime);
+				ISession activitySession = _activitySignal != null ? _activitySignal.Sessions.FromTime(markerTime) : null;
 				
 				if (session != null && elevationSession != null)
 				{
 					if (!staging)
 					{
-						double pos = GetMeanValue(session, high);
-						double ele = GetMeanValue(elevationSession, high);
+						double pos = GetMeanValue(session, markerTime);
+						double ele = GetMeanValue(elevationSession, markerTime);
 
 						SetPosition(pos, ele);
 					}
@@ -218,7 +217,7 @@ namespace BraneRix.SignalSheets.ToolViews
 
 				if (activitySession != null)
 				{
-					double[] val = activitySession.ReadSamples(activitySession.DateToIndex(high), 1, Lorvitor.ComponentModel.ReadOptions.SynchronizedInterpolated);
+					double[] val = activitySession.ReadSamples(activitySession.DateToIndex(markerTime), 1, Lorvitor.ComponentModel.ReadOptions.SynchronizedInterpolated);
 					if (val.Length != 0)
 					{
 						_activityValue = val[0];
@@ -229,14 +228,14 @@ namespace BraneRix.SignalSheets.ToolViews
 			}
 			else if (_manualPositionSignal != null)
 			{
-				ISession session = _manualPositionSignal.Sessions.FromTime(high);
+				ISession session = _manualPositionSignal.Sessions.FromTime(markerTime);
 				if (session != null)
 				{
-					double manualPos = GetMeanValue(session, high);
+					double manualPos = GetMeanValue(session, markerTime);
 					if (!staging)
 						SetPosAndActivity(manualPos);
 
-					double[] val = _activitySignal != null ? _activitySignal.ReadSamples(high, TimeSpan.FromSeconds(10)) : new double[0];
+					double[] val = _activitySignal != null ? _activitySignal.ReadSamples(markerTime, TimeSpan.FromSeconds(10)) : new double[0];
 					if (val.Length != 0)
 					{
 						_activityValue = val[0];
