@@ -156,21 +156,21 @@ namespace BraneRix.SignalSheets.ToolViews
 
 		private void SetPosAndActivity(double pos)
 		{
-			string str = Strings.PositionUnknown;
+			string positionText = Strings.PositionUnknown;
 			// Discrete position codes are matched in bands of 0.2. A value of 0.9 or more, or NaN,
 			// matches no band and leaves PositionUnknown.
 			if (pos < 0.1)
-				str = Strings.Upright;
+				positionText = Strings.Upright;
 			else if(pos >= 0.1 && pos < 0.3)
-				str = Strings.Left;
+				positionText = Strings.Left;
 			else if(pos >= 0.3 && pos < 0.5)
-				str = Strings.Supine;
+				positionText = Strings.Supine;
 			else if(pos >= 0.5 && pos < 0.7)
-				str = Strings.Prone;
+				positionText = Strings.Prone;
 			else if(pos >= 0.7 && pos < 0.9)
-				str = Strings.Right;
+				positionText = Strings.Right;
 
-			_positionLabel.Text = str;
+			_positionLabel.Text = positionText;
 		}
 
 		void UpdateOfflineValues()
