@@ -828,22 +828,21 @@ namespace BraneRix.SignalSheets.Controls
 			_propertiesToolStripMenuItem.Visible = true;
 			toolStripSeparator1.Visible          = true;
 
-			bool canBeEdited = false;
+			bool anyNotEditable = false;
 			foreach (ListViewItem item in _markerList.SelectedItems)
 			{
 				var colorMarker = (ColorMarker)item.Tag;
 				if (!colorMarker.IsEditable)
 				{
-					// Despite its name, this flag is set when any selected marker cannot be
-					// edited, and it turns the edit items off.
-					canBeEdited = true;
+					// Set when any selected marker cannot be edited; it turns the edit items off.
+					anyNotEditable = true;
 					break;
 				}
 			}
 
-			_deleteMarkerToolStripMenuItem.Enabled = !canBeEdited;
-			_changeLocationToToolStripMenuItem.Enabled = !canBeEdited;
-			_changeMarkerToToolStripMenuItem.Enabled = !canBeEdited;
+			_deleteMarkerToolStripMenuItem.Enabled = !anyNotEditable;
+			_changeLocationToToolStripMenuItem.Enabled = !anyNotEditable;
+			_changeMarkerToToolStripMenuItem.Enabled = !anyNotEditable;
 
 			// The menu does not open when nothing is selected.
 			e.Cancel = _markerList.SelectedItems.Count == 0;
