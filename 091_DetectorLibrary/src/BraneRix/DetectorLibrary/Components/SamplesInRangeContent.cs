@@ -33,15 +33,15 @@ namespace BraneRix.DetectorLibrary.Components
 			get
 			{
 				// With no samples this returns double.MinValue.
-				double num = double.MinValue;
-				foreach (double num2 in samples)
+				double highest = double.MinValue;
+				foreach (double sample in samples)
 				{
-					if (num2 > num)
+					if (sample > highest)
 					{
-						num = num2;
+						highest = sample;
 					}
 				}
-				return num;
+				return highest;
 			}
 		}
 
@@ -50,15 +50,15 @@ namespace BraneRix.DetectorLibrary.Components
 			get
 			{
 				// With no samples this returns double.MaxValue.
-				double num = double.MaxValue;
-				foreach (double num2 in samples)
+				double lowest = double.MaxValue;
+				foreach (double sample in samples)
 				{
-					if (num2 < num)
+					if (sample < lowest)
 					{
-						num = num2;
+						lowest = sample;
 					}
 				}
-				return num;
+				return lowest;
 			}
 		}
 
@@ -81,15 +81,15 @@ namespace BraneRix.DetectorLibrary.Components
 		/// </summary>
 		internal void TrimByPredicate(SamplesInRange.SampleThresholdDelegate chop)
 		{
-			int num = -1;
-			int num2 = samples.Count;
+			int lastFrontIndex = -1;
+			int firstTailIndex = samples.Count;
 			for (int i = 0; i < samples.Count; i++)
 			{
 				if (chop(samples[i]))
 				{
 					break;
 				}
-				num = i;
+				lastFrontIndex = i;
 			}
 			for (int j = samples.Count - 1; j >= 0; j--)
 			{
@@ -97,22 +97,22 @@ namespace BraneRix.DetectorLibrary.Components
 				{
 					break;
 				}
-				num2 = j;
+				firstTailIndex = j;
 			}
 			// The tail is cut first so the front indices stay valid for the second RemoveRange.
-			if (num2 > 0)
+			if (firstTailIndex > 0)
 			{
-				samples.RemoveRange(num2, samples.Count - num2);
+				samples.RemoveRange(firstTailIndex, samples.Count - firstTailIndex);
 			}
-			if (num <= 0)
+			if (lastFrontIndex <= 0)
 			{
 				return;
 			}
-			// Example: num = 2 means samples 0..2 pass chop, so 3 are removed and FirstIndex grows
+			// Example: lastFrontIndex = 2 means samples 0..2 pass chop, so 3 are removed and FirstIndex grows
 			// by 3.
-			int num3 = num + 1;
-			samples.RemoveRange(0, num3);
-			firstIndex += num3;
+			int frontCount = lastFrontIndex + 1;
+			samples.RemoveRange(0, frontCount);
+			firstIndex += frontCount;
 		}
 	}
 }
