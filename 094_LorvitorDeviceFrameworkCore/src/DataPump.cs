@@ -184,10 +184,10 @@ namespace Lorvitor.DeviceFrameworkCore
                 // isRunning is set, so DumpLoop does not exit at once.
                 if (Constants.Settings.DumpData)
                 {
-                    string b = Path.Combine(Environment.ExpandEnvironmentVariables(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), StringCache.Get(-1449027314))), this.deviceName + StringCache.Get(-1449027230) + DeviceClock.Now.ToString(StringCache.Get(-1449027222)) + StringCache.Get(-1449027260) + this.Source.ToString() + StringCache.Get(-1449027245));
+                    string dumpFilePath = Path.Combine(Environment.ExpandEnvironmentVariables(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), StringCache.Get(-1449027314))), this.deviceName + StringCache.Get(-1449027230) + DeviceClock.Now.ToString(StringCache.Get(-1449027222)) + StringCache.Get(-1449027260) + this.Source.ToString() + StringCache.Get(-1449027245));
 
-                    DataPump.log.InfoFormat(StringCache.Get(-1449027236), (object)b);
-                    dumpStore = DefaultData.Create(b);
+                    DataPump.log.InfoFormat(StringCache.Get(-1449027236), (object)dumpFilePath);
+                    dumpStore = DefaultData.Create(dumpFilePath);
                     dumpThread = new Thread(new ThreadStart(this.DumpLoop));
                 }
                 // Waits up to 1 second for an earlier dispatch thread before a new queue replaces
@@ -210,8 +210,8 @@ namespace Lorvitor.DeviceFrameworkCore
 
                 // One buffer is shared by all reads. Each chunk is copied out before the next read
                 // reuses it.
-                byte[] a = new byte[8192];
-                this.BeginReading(a);
+                byte[] buffer = new byte[8192];
+                this.BeginReading(buffer);
 
             }
         }
@@ -303,7 +303,7 @@ namespace Lorvitor.DeviceFrameworkCore
             this.CheckConnectionState();
         }
 
-        private void BeginReading(byte[] a)
+        private void BeginReading(byte[] buffer)
         {
             // Chains reads: each completed read starts the next one, until the pump stops or the
             // connection is reported lost.
@@ -314,7 +314,7 @@ namespace Lorvitor.DeviceFrameworkCore
             try
             {
                 if (stream != null && stream.CanRead)
-                    this.stream.BeginRead(a, 0, a.Length, new AsyncCallback(this.EndReading), a);
+                    this.stream.BeginRead(buffer, 0, buffer.Length, new AsyncCallback(this.EndReading), buffer);
             }
             catch (IOException eIOException)
             {
@@ -408,9 +408,9 @@ namespace Lorvitor.DeviceFrameworkCore
             }
         }
 
-        private void Enqueue(SerializedPackage a)
+        private void Enqueue(SerializedPackage package)
         {
-            dispatchQueue.Add(a);
+            dispatchQueue.Add(package);
             dispatchSignal.Set();
         }
 
@@ -444,12 +444,12 @@ namespace Lorvitor.DeviceFrameworkCore
 
         private string GetLogName()
         {
-            string b = "";
+            string sourceSuffix = "";
             if (hasExplicitSource)
             {
-                b = string.Format(StringCache.Get(-1449027058), (object)this.Source);
+                sourceSuffix = string.Format(StringCache.Get(-1449027058), (object)this.Source);
             }
-            return this.deviceName + b;
+            return this.deviceName + sourceSuffix;
         }
 
         /// <summary>
@@ -463,30 +463,30 @@ namespace Lorvitor.DeviceFrameworkCore
             {
                 return;
             }
-            long num1 = DateTime.UtcNow.Ticks - lastDataTicks;
-            if (lastDataTicks != 0L && num1 > DataTimeout.Ticks)
+            long ticksSinceLastData = DateTime.UtcNow.Ticks - lastDataTicks;
+            if (lastDataTicks != 0L && ticksSinceLastData > DataTimeout.Ticks)
             {
-                this.RaiseConnectionLost(StringCache.Get(-1449027046), (object)this.GetLogName(), (object)num1, (object)DataTimeout.Ticks);
+                this.RaiseConnectionLost(StringCache.Get(-1449027046), (object)this.GetLogName(), (object)ticksSinceLastData, (object)DataTimeout.Ticks);
                 return;
             }
             // Until any chunk arrives, lastDataTicks is 0, so only the not-started check can
             // apply.
             if (firstDataTicks != 0L || DateTime.UtcNow - startTime <= DataStreamNotStartedTimeout)
                 return;
-            this.RaiseConnectionLost(StringCache.Get(-1449026120), (object)this.GetLogName(), (object)num1, (object)DataTimeout);
+            this.RaiseConnectionLost(StringCache.Get(-1449026120), (object)this.GetLogName(), (object)ticksSinceLastData, (object)DataTimeout);
         }
 
         /// <summary>
         /// The flag is checked and set without a lock; reads and timer checks may race here.
         /// </summary>
-        private void RaiseConnectionLost(string a, params object[] b)
+        private void RaiseConnectionLost(string format, params object[] args)
         {
             if (connectionLostRaised)
             {
                 return;
             }
             connectionLostRaised = true;
-            DataPump.log.DebugFormat(a, b);
+            DataPump.log.DebugFormat(format, args);
 
             // Reads the field twice, so a handler removed in between could leave it null at the
             // call.
@@ -496,7 +496,7 @@ namespace Lorvitor.DeviceFrameworkCore
             }
         }
 
-        private void AddDumpData(byte[] a, string b)
+        private void AddDumpData(byte[] data, string type)
         {
             // Does nothing unless DumpData is enabled, so the queue stays empty and no store is
             // needed.
@@ -507,8 +507,8 @@ namespace Lorvitor.DeviceFrameworkCore
             DumpData dumpData = new DumpData()
             {
                 Timestamp = DeviceClock.Now,
-                Data = a,
-                Type = b
+                Data = data,
+                Type = type
             };
             dumpQueue.Enqueue(dumpData);
         }
@@ -539,24 +539,24 @@ namespace Lorvitor.DeviceFrameworkCore
         }
 
         /// <summary>
-        /// Takes at most a records. Items another thread enqueues meanwhile wait for the next
+        /// Takes at most maxCount records. Items another thread enqueues meanwhile wait for the next
         /// flush.
         /// </summary>
-        private void FlushDumpData(int a)
+        private void FlushDumpData(int maxCount)
         {
-            int num = 0;
+            int flushedCount = 0;
             List<DumpData> items = new List<DumpData>();
-            for (int index = 0; index < a && !dumpQueue.IsEmpty; ++index)
+            for (int index = 0; index < maxCount && !dumpQueue.IsEmpty; ++index)
             {
                 DumpData result;
                 if (dumpQueue.TryDequeue(out result))
                 {
                     items.Add(result);
-                    ++num;
+                    ++flushedCount;
                 }
             }
             this.dumpStore.Write<DumpData>(items);
-            DataPump.log.Debug((object)string.Format(StringCache.Get(-1449026185), (object)this.GetLogName(), (object)num));
+            DataPump.log.Debug((object)string.Format(StringCache.Get(-1449026185), (object)this.GetLogName(), (object)flushedCount));
         }
     }
 }
