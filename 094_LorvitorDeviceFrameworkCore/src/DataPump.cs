@@ -165,9 +165,9 @@ namespace Lorvitor.DeviceFrameworkCore
         /// </summary>
         public void Dispose()
         {
-            DataPump.log.DebugFormat(StringCache.Get(-1449027143), (object)this.GetLogName(), (object)this.instanceId);
+            DataPump.log.DebugFormat(StringCache.Get(-1449027143), this.GetLogName(), this.instanceId);
             Stop();
-            ((IDisposable)this.dumpStore)?.Dispose();
+            this.dumpStore?.Dispose();
             Dispatcher = null;
         }
 
@@ -176,7 +176,7 @@ namespace Lorvitor.DeviceFrameworkCore
         {
             if (this.isRunning)
             {
-                DataPump.log.Info((object)string.Format(StringCache.Get(-1449027084), (object)this.GetLogName(), (object)this.instanceId));
+                DataPump.log.Info(string.Format(StringCache.Get(-1449027084), this.GetLogName(), this.instanceId));
             }
             else
             {
@@ -186,7 +186,7 @@ namespace Lorvitor.DeviceFrameworkCore
                 {
                     string dumpFilePath = Path.Combine(Environment.ExpandEnvironmentVariables(Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), StringCache.Get(-1449027314))), this.deviceName + StringCache.Get(-1449027230) + DeviceClock.Now.ToString(StringCache.Get(-1449027222)) + StringCache.Get(-1449027260) + this.Source.ToString() + StringCache.Get(-1449027245));
 
-                    DataPump.log.InfoFormat(StringCache.Get(-1449027236), (object)dumpFilePath);
+                    DataPump.log.InfoFormat(StringCache.Get(-1449027236), dumpFilePath);
                     dumpStore = DefaultData.Create(dumpFilePath);
                     dumpThread = new Thread(new ThreadStart(this.DumpLoop));
                 }
@@ -206,7 +206,7 @@ namespace Lorvitor.DeviceFrameworkCore
                 dispatchThread.Start();
                 // The no-data timeout is measured from this point, not from construction.
                 startTime = DateTime.UtcNow;
-                DataPump.log.DebugFormat(StringCache.Get(-1449027400), (object)this.GetLogName(), (object)this.instanceId);
+                DataPump.log.DebugFormat(StringCache.Get(-1449027400), this.GetLogName(), this.instanceId);
 
                 // One buffer is shared by all reads. Each chunk is copied out before the next read
                 // reuses it.
@@ -225,7 +225,7 @@ namespace Lorvitor.DeviceFrameworkCore
             }
             try
             {
-                DataPump.log.DebugFormat(StringCache.Get(-1449027340), (object)this.GetLogName());
+                DataPump.log.DebugFormat(StringCache.Get(-1449027340), this.GetLogName());
                 isRunning = false;
                 // Wakes the dispatch loop so it sees isRunning is false and exits within the
                 // 1-second join.
@@ -251,12 +251,12 @@ namespace Lorvitor.DeviceFrameworkCore
                 }
                 catch (Exception ex)
                 {
-                    DataPump.log.Error((object)(this.GetLogName() + StringCache.Get(-1449027362)), ex);
+                    DataPump.log.Error(this.GetLogName() + StringCache.Get(-1449027362), ex);
                 }
             }
             catch (Exception ex)
             {
-                DataPump.log.Error((object)(this.GetLogName() + StringCache.Get(-1449027581)), ex);
+                DataPump.log.Error(this.GetLogName() + StringCache.Get(-1449027581), ex);
             }
         }
             
@@ -291,7 +291,7 @@ namespace Lorvitor.DeviceFrameworkCore
             }
             catch (Exception ex)
             {
-                DataPump.log.Error((object)(this.GetLogName() + StringCache.Get(-1449027461)), ex);
+                DataPump.log.Error(this.GetLogName() + StringCache.Get(-1449027461), ex);
             }
         }
 
@@ -319,13 +319,13 @@ namespace Lorvitor.DeviceFrameworkCore
             catch (IOException eIOException)
             {
                 if (eIOException.InnerException is SocketException)
-                    DataPump.log.Debug((object)(this.GetLogName() + StringCache.Get(-1449026652)), (Exception)eIOException);
+                    DataPump.log.Debug(this.GetLogName() + StringCache.Get(-1449026652), eIOException);
                 else
-                    DataPump.log.Error((object)(this.GetLogName() + StringCache.Get(-1449026630)), (Exception)eIOException);
+                    DataPump.log.Error(this.GetLogName() + StringCache.Get(-1449026630), eIOException);
             }
             catch (Exception eEndReading)
             {
-                DataPump.log.Error((object)(this.GetLogName() + StringCache.Get(-1449026630)), eEndReading);
+                DataPump.log.Error(this.GetLogName() + StringCache.Get(-1449026630), eEndReading);
             }
         }
 
@@ -348,15 +348,15 @@ namespace Lorvitor.DeviceFrameworkCore
             }
             catch (IOException)
             {
-                DataPump.log.Debug((object)StringCache.Get(-1449026583));
+                DataPump.log.Debug(StringCache.Get(-1449026583));
             }
             catch (ObjectDisposedException)
             {
-                DataPump.log.Debug((object)(this.GetLogName() + StringCache.Get(-1449026565)));
+                DataPump.log.Debug(this.GetLogName() + StringCache.Get(-1449026565));
             }
             catch (Exception ex)
             {
-                DataPump.log.Debug((object)(this.GetLogName() + StringCache.Get(-1449026771)), ex);
+                DataPump.log.Debug(this.GetLogName() + StringCache.Get(-1449026771), ex);
                 // Only unexpected errors stop the pump. IO and dispose errors fall through and are
                 // reported as connection lost.
                 this.Stop();
@@ -389,7 +389,7 @@ namespace Lorvitor.DeviceFrameworkCore
                         System.Threading.Interlocked.Exchange(ref lastDataTicks, DateTime.UtcNow.Ticks);
                     }
                     else {                                                                
-                        DataPump.log.DebugFormat(StringCache.Get(-1449026797), (object)this.GetLogName(), (object)bytesRead);
+                        DataPump.log.DebugFormat(StringCache.Get(-1449026797), this.GetLogName(), bytesRead);
                     }
 
                     // Recorded even when the chunk was dropped above.
@@ -399,12 +399,12 @@ namespace Lorvitor.DeviceFrameworkCore
                 }
                 else
                 {
-                    this.RaiseConnectionLost(StringCache.Get(-1449026741), new object[1] { (object)this.GetLogName() });
+                    this.RaiseConnectionLost(StringCache.Get(-1449026741), new object[1] { this.GetLogName() });
                 }
             }
             else
             {
-                DataPump.log.Debug((object)(this.GetLogName() + StringCache.Get(-1449026887)));
+                DataPump.log.Debug(this.GetLogName() + StringCache.Get(-1449026887));
             }
         }
 
@@ -416,7 +416,7 @@ namespace Lorvitor.DeviceFrameworkCore
 
         private void DispatchLoop()
         {
-            DataPump.log.Info((object)(this.GetLogName() + StringCache.Get(-1449026926)));
+            DataPump.log.Info(this.GetLogName() + StringCache.Get(-1449026926));
             try
             {
                 while (isRunning)
@@ -434,11 +434,11 @@ namespace Lorvitor.DeviceFrameworkCore
             }
             catch (ThreadAbortException)
             {
-                DataPump.log.Info((object)(this.GetLogName() + StringCache.Get(-1449026879)));
+                DataPump.log.Info(this.GetLogName() + StringCache.Get(-1449026879));
             }
             catch (Exception ex)
             {
-                DataPump.log.Error((object)(this.GetLogName() + StringCache.Get(-1449027032)), ex);
+                DataPump.log.Error(this.GetLogName() + StringCache.Get(-1449027032), ex);
             }
         }
 
@@ -447,7 +447,7 @@ namespace Lorvitor.DeviceFrameworkCore
             string sourceSuffix = "";
             if (hasExplicitSource)
             {
-                sourceSuffix = string.Format(StringCache.Get(-1449027058), (object)this.Source);
+                sourceSuffix = string.Format(StringCache.Get(-1449027058), this.Source);
             }
             return this.deviceName + sourceSuffix;
         }
@@ -466,14 +466,14 @@ namespace Lorvitor.DeviceFrameworkCore
             long ticksSinceLastData = DateTime.UtcNow.Ticks - lastDataTicks;
             if (lastDataTicks != 0L && ticksSinceLastData > DataTimeout.Ticks)
             {
-                this.RaiseConnectionLost(StringCache.Get(-1449027046), (object)this.GetLogName(), (object)ticksSinceLastData, (object)DataTimeout.Ticks);
+                this.RaiseConnectionLost(StringCache.Get(-1449027046), this.GetLogName(), ticksSinceLastData, DataTimeout.Ticks);
                 return;
             }
             // Until any chunk arrives, lastDataTicks is 0, so only the not-started check can
             // apply.
             if (firstDataTicks != 0L || DateTime.UtcNow - startTime <= DataStreamNotStartedTimeout)
                 return;
-            this.RaiseConnectionLost(StringCache.Get(-1449026120), (object)this.GetLogName(), (object)ticksSinceLastData, (object)DataTimeout);
+            this.RaiseConnectionLost(StringCache.Get(-1449026120), this.GetLogName(), ticksSinceLastData, DataTimeout);
         }
 
         /// <summary>
@@ -492,7 +492,7 @@ namespace Lorvitor.DeviceFrameworkCore
             // call.
             if (connectionLost != null)
             {
-                connectionLost((object)this, new OnlinePumpConnectionLostEventArgs(DeviceInstanceId));
+                connectionLost(this, new OnlinePumpConnectionLostEventArgs(DeviceInstanceId));
             }
         }
 
@@ -530,11 +530,11 @@ namespace Lorvitor.DeviceFrameworkCore
             }
             catch (ThreadAbortException)
             {
-                DataPump.log.Info((object)(this.GetLogName() + StringCache.Get(-1449026254)));
+                DataPump.log.Info(this.GetLogName() + StringCache.Get(-1449026254));
             }
             catch (Exception ex)
             {
-                DataPump.log.Error((object)(this.GetLogName() + StringCache.Get(-1449026283)), ex);
+                DataPump.log.Error(this.GetLogName() + StringCache.Get(-1449026283), ex);
             }
         }
 
@@ -556,7 +556,7 @@ namespace Lorvitor.DeviceFrameworkCore
                 }
             }
             this.dumpStore.Write<DumpData>(items);
-            DataPump.log.Debug((object)string.Format(StringCache.Get(-1449026185), (object)this.GetLogName(), (object)flushedCount));
+            DataPump.log.Debug(string.Format(StringCache.Get(-1449026185), this.GetLogName(), flushedCount));
         }
     }
 }
