@@ -324,7 +324,7 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
 
         private void SaveData(int count)
         {
-            var num = 0;
+            var storedCount = 0;
             var datalist = new System.Collections.Generic.List<DumpData>();
             for (var i = 0; i < count; i++)
             {
@@ -338,12 +338,12 @@ namespace Lorvitor.DeviceFrameworkFW.DataPumps
                 if (queue.TryDequeue(out data))
                 {
                     datalist.Add(data);
-                    num++;
+                    storedCount++;
                 }
             }
 
             dumpData.Write(datalist);
-            log.DebugFormat("Stored packages: {0}", num);
+            log.DebugFormat("Stored packages: {0}", storedCount);
         }
 
         #endregion private
