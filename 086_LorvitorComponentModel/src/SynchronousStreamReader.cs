@@ -206,14 +206,12 @@ namespace Lorvitor.ComponentModel {
 		public DateTime CurrentTime => StartTime.AddSeconds(_epochDuration.TotalSeconds * _readIndex);
 
 		public static SynchronousStreamReader CreateFromStreams(IInputStreams streams, TimeSpan epochSize, DateTime startTime, DateTime stopTime) {
-			var reader = new SynchronousStreamReader(epochSize, streams, startTime, stopTime);
-			return reader;
+			return new SynchronousStreamReader(epochSize, streams, startTime, stopTime);
 		}
 
 		public static SynchronousStreamReader CreateFromStreams(IInputStreams streams, TimeSpan epochSize, Period period) {
 			// A null period means no limit, so only the signals' own times bound the reading.
-			var reader = new SynchronousStreamReader(epochSize, streams, period == null ? DateTime.MinValue : period.From, period == null ? DateTime.MaxValue : period.To);
-			return reader;
+			return new SynchronousStreamReader(epochSize, streams, period == null ? DateTime.MinValue : period.From, period == null ? DateTime.MaxValue : period.To);
 		}
 	}
 }

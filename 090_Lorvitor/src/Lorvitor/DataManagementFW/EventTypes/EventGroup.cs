@@ -62,8 +62,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
 						mis.Add(_eventTypeCache[MarkerType.Parse(type)]);
 					}
 				}
-				var arr = mis.ToArray();
-				return arr;
+				return mis.ToArray();
 			}
 		}
 		#endregion

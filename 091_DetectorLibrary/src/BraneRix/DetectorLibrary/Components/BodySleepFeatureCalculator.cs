@@ -526,8 +526,7 @@ namespace BraneRix.DetectorLibrary.Components
 			// Both spans cover the same array, so the dot product is the sum of squares.
 			var span1 = new Span<double>(data);
 			var span2 = new Span<double>(data);
-			var result = Math.Sqrt(Statistics.DotProduct(ref span1, ref span2));
-			return result;
+			return Math.Sqrt(Statistics.DotProduct(ref span1, ref span2));
 		}
 
 

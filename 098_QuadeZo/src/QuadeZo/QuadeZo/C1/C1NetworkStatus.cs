@@ -132,8 +132,7 @@ namespace QuadeZo.QuadeZo.C1
                 int poolOffset = secondData["PoolOffset"].Value<int>();
                 int poolSize = secondData["PoolSize"].Value<int>();
                 int leaseTime = secondData["LeaseTimeSeconds"].Value<int>();
-                C1NetworkStatus returnValue = new C1NetworkStatus(dhcpClient, ipAddress, subnetMask, defaultGateway, dhcpServerEnabled, dnsServers, poolOffset, poolSize, leaseTime, macAddress);
-                return returnValue;
+                return new C1NetworkStatus(dhcpClient, ipAddress, subnetMask, defaultGateway, dhcpServerEnabled, dnsServers, poolOffset, poolSize, leaseTime, macAddress);
             }
             catch (Exception exc)
             {
