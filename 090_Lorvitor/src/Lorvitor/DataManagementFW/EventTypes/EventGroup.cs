@@ -49,7 +49,7 @@ namespace Lorvitor.DataManagementFW.EventTypes
 		{
 			get
 			{
-				var mis = new List<IEventType>();
+				var eventTypes = new List<IEventType>();
 
 				var typeNames = _properties.GetStringValue(EventGroupSettings.EventTypes, string.Empty);
 				if(!string.IsNullOrEmpty(typeNames))
@@ -59,10 +59,10 @@ namespace Lorvitor.DataManagementFW.EventTypes
 					{
 						// Whatever the cache returns for a name is added unchecked, so callers of
 						// Types may meet entries that were not found.
-						mis.Add(_eventTypeCache[MarkerType.Parse(type)]);
+						eventTypes.Add(_eventTypeCache[MarkerType.Parse(type)]);
 					}
 				}
-				return mis.ToArray();
+				return eventTypes.ToArray();
 			}
 		}
 		#endregion
