@@ -20,9 +20,9 @@ namespace Lorvitor.DeviceFrameworkCore
                 return this.port;
             }
         }
-        private void SetPort(int a)
+        private void SetPort(int port)
         {
-            this.port = a;
+            this.port = port;
         }
         public string StreamType
         {
@@ -31,9 +31,9 @@ namespace Lorvitor.DeviceFrameworkCore
                 return this.streamType;
             }
         }
-        private void SetStreamType(string a)
+        private void SetStreamType(string streamType)
         {
-            this.streamType = a;
+            this.streamType = streamType;
         }
         /// <summary>
         /// The format string comes from the string cache; port and stream type are its two
