@@ -41,7 +41,7 @@ namespace Lorvitor.DeviceFrameworkCore
         /// </summary>
         public override string ToString()
         {
-            return string.Format(StringCache.Get(-1449027163), (object)this.Port, (object)this.StreamType);
+            return string.Format(StringCache.Get(-1449027163), this.Port, this.StreamType);
         }
     }
 }
