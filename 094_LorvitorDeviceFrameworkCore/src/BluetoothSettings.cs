@@ -35,9 +35,9 @@ namespace Lorvitor.DeviceFrameworkCore
                 return this.pin;
             }
         }
-        private void SetPin(string a)
+        private void SetPin(string pin)
         {
-            this.pin = a;
+            this.pin = pin;
         }
         /// <summary>
         /// Returns the live list, so callers add or remove channels on it directly. It starts empty
@@ -50,9 +50,9 @@ namespace Lorvitor.DeviceFrameworkCore
                 return this.channels;
             }
         }
-        private void SetChannels(List<BluetoothSettingsChannel> a)
+        private void SetChannels(List<BluetoothSettingsChannel> channels)
         {
-            this.channels = a;
+            this.channels = channels;
         }
     }
 }
