@@ -244,16 +244,16 @@ namespace QuadeZo.ObtaVo
             var errString = new StringBuilder();
             for (var i = 0; i < NumChannels; i++)
             {
-                var temp = response.Data.Descriptors[i].Trim();
-                var temp2 = valueToValidate[i].Trim();
+                var actualLabel = response.Data.Descriptors[i].Trim();
+                var expectedLabel = valueToValidate[i].Trim();
                 // Padding and letter case are ignored, so "Fp1 " matches "FP1". The device's
                 // fixed-width fields are compared by their content only.
-                if (!temp.Equals(temp2, StringComparison.InvariantCultureIgnoreCase))
+                if (!actualLabel.Equals(expectedLabel, StringComparison.InvariantCultureIgnoreCase))
                 {
                     labelsAreValid = false;
                     // Every mismatch is collected rather than stopping at the first, so one
                     // failure reports all the wrong channels.
-                    errString.AppendLine($"Channel should be '{temp2}'. It is set to {temp}");
+                    errString.AppendLine($"Channel should be '{expectedLabel}'. It is set to {actualLabel}");
                 }
             }
 
