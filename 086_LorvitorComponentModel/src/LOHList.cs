@@ -48,13 +48,13 @@ namespace Lorvitor.ComponentModel
 				// Splits a flat index into chunk and offset. With 25600 per chunk, index 30000
 				// maps to chunk 1, offset 4400.
 				long bufferIndex = index % _buffersSize;
-				long arrIndex = (int)(index / _buffersSize);
+				long arrIndex = index / _buffersSize;
 				return _buffers[(int)arrIndex][bufferIndex];
 			}
 			set
 			{
 				long bufferIndex = index % _buffersSize;
-				long arrIndex = (int)(index / _buffersSize);
+				long arrIndex = index / _buffersSize;
 				_buffers[(int)arrIndex][bufferIndex] = value;
 			}
 		}
@@ -86,7 +86,7 @@ namespace Lorvitor.ComponentModel
 			{
 				// Rounds the shortfall up to whole chunks. With 25600 per chunk, capacity 25600,
 				// count 25600 and 1 new item, this gives (25600 + 1 + 0) / 25600 = 1 chunk.
-				var chunksToCreate = (int)((_buffersSize + numSamples + _totalCount - _totalBufferCount) / _buffersSize);
+				var chunksToCreate = (_buffersSize + numSamples + _totalCount - _totalBufferCount) / _buffersSize;
 				for (int i = 0; i < chunksToCreate; i++)
 				{
 					T[] newBuffer = new T[_buffersSize];

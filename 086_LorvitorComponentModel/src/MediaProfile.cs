@@ -59,10 +59,10 @@ namespace Lorvitor.ComponentModel
 					switch (Guid.Parse(streamConfigNode.GetAttribute("majortype", Guid.Empty.ToString())))
 					{
 						case var videoType when videoType == MediaStream.Type_Video:
-							_mediaStreams.Add((MediaStream)new MediaVideoStream(streamConfigNode));
+							_mediaStreams.Add(new MediaVideoStream(streamConfigNode));
 							break;
 						case var audioType when audioType == MediaStream.Type_Audio:
-							_mediaStreams.Add((MediaStream)new MediaAudioStream(streamConfigNode));
+							_mediaStreams.Add(new MediaAudioStream(streamConfigNode));
 							break;
 					}
 				}

@@ -109,7 +109,7 @@ namespace Lorvitor.ComponentModel
 			document.LoadXml(xml);
 
 			// The root element must be named Reference, or null is returned.
-			return FromXML(document[Schema.Reference] as XmlNode);
+			return FromXML(document[Schema.Reference]);
 		}
 		
 		/// <summary>

@@ -108,7 +108,7 @@ namespace Lorvitor.ComponentModel
             document.XmlResolver = null;
             document.LoadXml(xml);
 
-            return FromXML(document[Schema.Schedule] as XmlNode);
+            return FromXML(document[Schema.Schedule]);
         }
 
         /// <summary>

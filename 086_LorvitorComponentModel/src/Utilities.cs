@@ -1549,12 +1549,12 @@ namespace Lorvitor.ComponentModel
             {
                 // counterSize is expected to be the counter modulus, e.g. 65536 for a full ushort;
                 // a smaller size with values above it gives distances outside the segment.
-                return newValue + (int)counterSize - oldValue;
+                return newValue + counterSize - oldValue;
             }
 
             // No wrap: new 120, old 100 gives 20; counterSize is not applied, so a jump of
             // counterSize or more cannot be seen here.
-            return (int)(newValue - oldValue);
+            return newValue - oldValue;
         }
 
         /// <returns>"$/public/documents/Lorvitor Cloud Recordings/recordingId"</returns>

@@ -370,7 +370,7 @@ namespace Lorvitor.ComponentModel.Extensions
             {
                 // Follows the first source only, recursively, until a signal that is not a source
                 // signal or has no sources.
-                ISourceSignal derived = (ISourceSignal)signal as ISourceSignal;
+                ISourceSignal derived = (ISourceSignal)signal;
                 if (derived.Sources.Length == 0)
                     return signal;    // derived signal with no source?
 

@@ -765,7 +765,7 @@ namespace BraneRix.DetectorLibrary.Components
 				}
 				for (var i = 0; i < numberOfSamples; i++)
 				{
-					normalizedFeatures.Add((unnormalizedFeatureInfo[i].Item1, (double[])values.GetRow(i)));
+					normalizedFeatures.Add((unnormalizedFeatureInfo[i].Item1, values.GetRow(i)));
 				}
 			}
 

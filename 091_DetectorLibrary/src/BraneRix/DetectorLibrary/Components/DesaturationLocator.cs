@@ -79,7 +79,7 @@ namespace BraneRix.DetectorLibrary.Components
                 {
                     var startIndex = (int) _baseIndex + _fallings[0].FirstIndex;
                     var desaturation = new DataIndexRange<double>(marker.Second, startIndex,
-                        startIndex + (int) duration - 1);
+                        startIndex + duration - 1);
 
                     MarkerFound(this, new EventArgs<DataIndexRange<double>>(desaturation));
                 }

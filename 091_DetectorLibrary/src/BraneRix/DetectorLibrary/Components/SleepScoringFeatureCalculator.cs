@@ -374,7 +374,7 @@ namespace BraneRix.DetectorLibrary.Components
                 }
 
                 for (var i = 0; i < features.Count; i++)
-                    normalizedFeatures.Add(new Tuple<int, double[]>(features[i].Item1, (double[])outputFeatures.GetRow(i)));
+                    normalizedFeatures.Add(new Tuple<int, double[]>(features[i].Item1, outputFeatures.GetRow(i)));
             }
 
             return normalizedFeatures;

@@ -241,7 +241,7 @@ namespace QuadeZo.QuadeZo.Common
             // less always fires.
             if (Math.Abs((long)_current_battery - state.BatteryLevel) > 9)
             {
-                Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), ((DeviceEventType)DeviceEventType.Battery).ToString(), state.BatteryLevel.ToString() + " M");
+                Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), DeviceEventType.Battery.ToString(), state.BatteryLevel.ToString() + " M");
                 _current_battery = state.BatteryLevel;
             }
 
@@ -257,13 +257,13 @@ namespace QuadeZo.QuadeZo.Common
             if ((state.State & (uint)QuadeZotateFlags.LowPower) ==
                 (uint)QuadeZotateFlags.LowPower)
             {
-                Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), ((DeviceEventType)DeviceEventType.LowPower).ToString(), string.Empty);
+                Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), DeviceEventType.LowPower.ToString(), string.Empty);
             }
 
             if ((state.State & (uint)QuadeZotateFlags.Overheat) ==
                 (uint)QuadeZotateFlags.Overheat)
             {
-                Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), ((DeviceEventType)DeviceEventType.Overheat).ToString(), string.Empty);
+                Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), DeviceEventType.Overheat.ToString(), string.Empty);
             }
         }
 
@@ -290,7 +290,7 @@ namespace QuadeZo.QuadeZo.Common
             }
 
             // Removes trailing commas from the combined kill switch texts.
-            Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), ((DeviceEventType)DeviceEventType.Impedance).ToString(), message.ToString().TrimEnd(','));
+            Create_Device_Event(FromDeviceMicroseconds(state.DeviceTime), DeviceEventType.Impedance.ToString(), message.ToString().TrimEnd(','));
         }
 
         private void HandleTimestamp(LorvitorPacket pkt)
@@ -319,7 +319,7 @@ namespace QuadeZo.QuadeZo.Common
 
 
             Create_Device_Event(_settings_timestamp,
-                ((DeviceEventType)DeviceEventType.Connect).ToString(),
+                DeviceEventType.Connect.ToString(),
                 _serial_ports[evt.ChannelIdFrom].DeviceType);
         }
 
@@ -336,7 +336,7 @@ namespace QuadeZo.QuadeZo.Common
 
 
             Create_Device_Event(_settings_timestamp,
-                ((DeviceEventType)DeviceEventType.Disconnect).ToString(),
+                DeviceEventType.Disconnect.ToString(),
                 _serial_ports[evt.ChannelIdFrom].DeviceType);
         }
 
