@@ -39,7 +39,7 @@ internal sealed partial class BreathRateMonitorPhase : SignalAnalysisPhase
 
     public override bool Process()
     {
-        var data = Streams["Flow"].Read() as double[];
+        var data = Streams["Flow"].Read();
         if (data.Length != 0)
             myDetector.Process(data);
 

@@ -48,7 +48,7 @@ internal sealed partial class CardiacRatePhase : SignalAnalysisPhase
     public override bool Process()
     {
         // Rates outside 20 to 200 are replaced by NaN before either locator sees the block.
-        var data = Streams["Heart Rate"].Read() as double[];
+        var data = Streams["Heart Rate"].Read();
 
         if (data.Length != 0)
         {

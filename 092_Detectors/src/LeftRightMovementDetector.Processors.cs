@@ -8,6 +8,6 @@ internal sealed partial class LimbMovementPhase
     {
         var stream = Streams.Open(signal);
         var active = Scorings.Active;
-        smSmarts.Add(new LimbMovementDetector2(stream, active, mySettings, myAdaptiveThreshold, marker => ((IAddMarkers)active).Add(marker)));
+        smSmarts.Add(new LimbMovementDetector2(stream, active, mySettings, myAdaptiveThreshold, marker => active.Add(marker)));
     }
 }

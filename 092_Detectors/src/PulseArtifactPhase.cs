@@ -38,7 +38,7 @@ internal sealed partial class PulseArtifactPhase : SignalAnalysisPhase
 
     public override bool Process()
     {
-        var data = Streams[Canonical.Oximetry.PlethysmographAmplitude].Read() as double[];
+        var data = Streams[Canonical.Oximetry.PlethysmographAmplitude].Read();
         if (data.Length != 0)
             thresholdLocator.Process(data);
 

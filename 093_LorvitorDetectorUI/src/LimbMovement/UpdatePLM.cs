@@ -35,7 +35,7 @@ namespace Lorvitor.DetectorUI.LimbMovement
 
 			// The parent may be null when the workspace offers no window; the dialog then has no
 			// owner.
-			IWin32Window parent = ((IServiceProvider)workspace).GetService(typeof(IWin32Window)) as IWin32Window;
+			IWin32Window parent = workspace.GetService(typeof(IWin32Window)) as IWin32Window;
 
 			using(PLMToolWizardDialog dlg = new PLMToolWizardDialog(workspace))
 			{

@@ -189,7 +189,7 @@ namespace Lorvitor.DetectorUI.SingleBodySource
         {
             // The workspace is used as the dialog owner; if it provides no window, the owner is
             // null.
-            var owner = ((IServiceProvider)workspace).GetService(typeof(System.Windows.Forms.IWin32Window)) as System.Windows.Forms.IWin32Window;
+            var owner = workspace.GetService(typeof(System.Windows.Forms.IWin32Window)) as System.Windows.Forms.IWin32Window;
             var productInfoDialog = new SingleBodySourceToolDialog(workspace.Recording.Info.SingleBodySourceInfo);
             productInfoDialog.ShowDialog(owner);
         }
