@@ -83,7 +83,7 @@ namespace QuadeZo.ZentevikDevices
                     newHandler = (EventHandler<WriteToDeviceArs>)Delegate.Combine(priorHandler, value);
                 }
                 while (
-                    (EventHandler<WriteToDeviceArs>)Interlocked.CompareExchange(
+                    Interlocked.CompareExchange(
                         ref _sendToDevice,
                         newHandler,
                         priorHandler) != priorHandler);
@@ -100,7 +100,7 @@ namespace QuadeZo.ZentevikDevices
                     newHandler = (EventHandler<WriteToDeviceArs>)Delegate.Remove(priorHandler, value);
                 }
                 while (
-                    (EventHandler<WriteToDeviceArs>)Interlocked.CompareExchange(
+                    Interlocked.CompareExchange(
                         ref _sendToDevice,
                         newHandler,
                         priorHandler) != priorHandler);
@@ -122,7 +122,7 @@ namespace QuadeZo.ZentevikDevices
                     newHandler = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Combine(priorHandler, value);
                 }
                 while (
-                    (EventHandler<OnlineStatusChangeEventArgs>)Interlocked.CompareExchange(
+                    Interlocked.CompareExchange(
                         ref _statusChanged,
                         newHandler,
                         priorHandler) != priorHandler);
@@ -138,7 +138,7 @@ namespace QuadeZo.ZentevikDevices
                     newHandler = (EventHandler<OnlineStatusChangeEventArgs>)Delegate.Remove(priorHandler, value);
                 }
                 while (
-                    (EventHandler<OnlineStatusChangeEventArgs>)Interlocked.CompareExchange(
+                    Interlocked.CompareExchange(
                         ref _statusChanged,
                         newHandler,
                         priorHandler) != priorHandler);
@@ -157,7 +157,7 @@ namespace QuadeZo.ZentevikDevices
                     newHandler = (EventHandler<OnlineErrorDeviceArgs>)Delegate.Combine(priorHandler, value);
                 }
                 while (
-                    (EventHandler<OnlineErrorDeviceArgs>)Interlocked.CompareExchange(
+                    Interlocked.CompareExchange(
                         ref _deviceInError,
                         newHandler,
                         priorHandler) != priorHandler);
@@ -173,7 +173,7 @@ namespace QuadeZo.ZentevikDevices
                     newHandler = (EventHandler<OnlineErrorDeviceArgs>)Delegate.Remove(priorHandler, value);
                 }
                 while (
-                    (EventHandler<OnlineErrorDeviceArgs>)Interlocked.CompareExchange(
+                    Interlocked.CompareExchange(
                         ref _deviceInError,
                         newHandler,
                         priorHandler) != priorHandler);

@@ -69,7 +69,7 @@ namespace QuadeZo.ZentevikDevices
                     return false;
                 }
 
-                checkSum += (byte)buffer[index];
+                checkSum += buffer[index];
                 ++index;
             }
 

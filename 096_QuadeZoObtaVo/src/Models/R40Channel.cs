@@ -145,7 +145,7 @@ namespace QuadeZo.ObtaVo.Models {
                 default:
                     // Types without a per-channel hardware number write the type's own numeric
                     // value.
-                    Reserved2 += ((TrackitChannelType)type).ToString("D");
+                    Reserved2 += type.ToString("D");
                     break;
             }
         }
