@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The main window's Recording properties (EditRecordingPropertiesCommand, as WorkspaceWindow.4 makes it) on a made
+    // The main window's Recording properties (EditRecordingPropertiesCommand, as WorkspaceWindow.CommandsAndDocuments makes it) on a made
     // recording opened in the program's Workspace: 154's recording-information sheet, shown in a form as the window's tab holds it.
     [Collection("PluginLoader")]
     public class RecordingPropertiesSheetTests
