@@ -35,13 +35,13 @@ namespace Lorvitor.PriraRa
             string fileName = FileSystemUtils.GetValidFileName(template.Label, "Recording");
             // Lower-casing makes File.Exists catch clashes that differ only by case.
             // Mono: only the name is lower-cased (its file system keeps the folder's case).
-            string text = Path.Combine(path, fileName.ToLower());
-            string text2 = text;
-            int num = 0;
-            while (File.Exists(text2 + ".bin"))
+            string basePath = Path.Combine(path, fileName.ToLower());
+            string candidatePath = basePath;
+            int counter = 0;
+            while (File.Exists(candidatePath + ".bin"))
             {
-                num++;
-                text2 = text + num;
+                counter++;
+                candidatePath = basePath + counter;
             }
             // Video channels are marked as video metadata before the file is created, so the file
             // carries that source type.
@@ -49,7 +49,7 @@ namespace Lorvitor.PriraRa
             {
                 template.SourceType = SourceType.VideoMetaData;
             }
-            LorvitorSignal3 file =new LorvitorSignal3(text2 + ".bin",template, isOnline);
+            LorvitorSignal3 file =new LorvitorSignal3(candidatePath + ".bin",template, isOnline);
             if (initialize)
             {
                 file.Initialize();
@@ -96,10 +96,10 @@ namespace Lorvitor.PriraRa
                 {
                     // A label known for the channel type replaces the template label, so it
                     // becomes the file name too.
-                    string text = SignalType.LookupLabel(current.Type.FullType);
-                    if (!string.IsNullOrEmpty(text))
+                    string knownLabel = SignalType.LookupLabel(current.Type.FullType);
+                    if (!string.IsNullOrEmpty(knownLabel))
                     {
-                        current.Label = text; 
+                        current.Label = knownLabel; 
                     }
                     IWritableSignal writableSignal = CreateSignal(path, current, initialize, isOnline);
                     if (writableSignal != null)
