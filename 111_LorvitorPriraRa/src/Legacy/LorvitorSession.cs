@@ -32,8 +32,7 @@ namespace Lorvitor.PriraRa.Legacy
         {
             get
             {
-                long num = (long)((double)_header.Duration * (double)_signalInfo.SamplingRate * (double)_header.NumDataRecords);
-                return num;
+                return (long)(_header.Duration * _signalInfo.SamplingRate * (double)_header.NumDataRecords);
             }
         }
 
