@@ -61,14 +61,14 @@ namespace Lorvitor.PriraRa
         private static void exportSignals(string path, ISignal[] signals, Period period, IProgress<double> progress)
         {
             SignalToFile writeSignalToFile= new SignalToFile(new LorvitorFileFormat());
-            int num = 0;
+            int writtenCount = 0;
             foreach (ISignal current in signals)
             {
                 writeSignalToFile.WriteSignalToFile(current, period, path);
-                num++;
+                writtenCount++;
                 if (progress != null)
                 {
-                    progress.Report((double)num / (double)signals.Length);
+                    progress.Report((double)writtenCount / (double)signals.Length);
                 }
             }
         } 

@@ -115,10 +115,10 @@ namespace Lorvitor.PriraRa
             }
             // A positive double in segment 144 overrides the template rate; zero or negative keeps
             // the XML value.
-            double num = LorvitorLoader2.ReadSegmentDouble(lorvitorSegment, reader);
-            if (num > 0.0)
+            double samplingRate = LorvitorLoader2.ReadSegmentDouble(lorvitorSegment, reader);
+            if (samplingRate > 0.0)
             {
-                result.SamplingRate = num;
+                result.SamplingRate = samplingRate;
             }
             return result;
         }
@@ -129,31 +129,31 @@ namespace Lorvitor.PriraRa
         /// </summary>
         public LorvitorSessionHeader2[] GetSessions(BinaryReader reader, ChannelTemplate channel)
         {
-            List<LorvitorSessionHeader2> list = new List<LorvitorSessionHeader2>();
-            DateTime minValue = DateTime.MinValue;
+            List<LorvitorSessionHeader2> sessions = new List<LorvitorSessionHeader2>();
+            DateTime startTime = DateTime.MinValue;
             double num = double.NaN;
             foreach (LorvitorSegment current in _segments)
             {
                 switch (current.ID)
                 {
                 case 512:
-                    minValue = LorvitorLoader2.ReadSegmentString(current, reader).CompactISOAsDateTime();
+                    startTime = LorvitorLoader2.ReadSegmentString(current, reader).CompactISOAsDateTime();
                     continue;
                 case 514:
                     num = LorvitorLoader2.ReadSegmentDouble(current, reader);
                     continue;
                 case 513:
-                    if (minValue != DateTime.MinValue && !double.IsNaN(num))
+                    if (startTime != DateTime.MinValue && !double.IsNaN(num))
                     {
                         // Sample count is bytes over bytes per sample, e.g. 2000 bytes at 2 bytes
                         // gives 1000 samples.
-                        list.Add(new LorvitorSessionHeader2(minValue, (int)((long)current.Size / (long)((ulong)channel.BytesPerSample)), channel, current.Position));
+                        sessions.Add(new LorvitorSessionHeader2(startTime, (int)((long)current.Size / (long)((ulong)channel.BytesPerSample)), channel, current.Position));
                         continue;
                     }
                     continue;
                 }
             }
-            return list.ToArray();
+            return sessions.ToArray();
         }
 
         /// <summary>

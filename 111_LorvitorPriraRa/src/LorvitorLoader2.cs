@@ -23,10 +23,10 @@ namespace Lorvitor.PriraRa
             {
                 return null;
             }
-            int num = (int)reader.ReadByte();
+            int version = (int)reader.ReadByte();
             LorvitorHeader2 lorvitorHeader = new LorvitorHeader2
             {
-                Version = num
+                Version = version
             };
 
             // Continues while a full 6-byte segment header fits; the first id outside 1..8191 ends
