@@ -43,38 +43,37 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 		/// <summary>
 		/// For example, a 200 Hz input with factor 8 gives 25 Hz.
 		/// </summary>
-		public override double SamplingRate => (double) inputSession.SamplingRate / (double) downsamplingFactor;
+		public override double SamplingRate => inputSession.SamplingRate / (double) downsamplingFactor;
 
 		public override double[] ReadSamples(long index, long length, ReadOptions options)
 		{
 			// An output index maps to the input index times the factor. For example, index 10 with
 			// length 5 and factor 8 reads input 80 for 40 samples, clamped to the input length.
-			long num = index * downsamplingFactor;
-			long val = Math.Max(0L, Math.Min(inputSession.NumberOfSamples - num, downsamplingFactor * length));
+			long inputIndex = index * downsamplingFactor;
+			long inputLength = Math.Max(0L, Math.Min(inputSession.NumberOfSamples - inputIndex, downsamplingFactor * length));
 			// A negative start shortens the read by the part that falls before zero.
-			if (num < 0)
+			if (inputIndex < 0)
 			{
-				val += num;
-				num = 0L;
+				inputLength += inputIndex;
+				inputIndex = 0L;
 			}
-			if (val <= 0 || num >= inputSession.NumberOfSamples)
+			if (inputLength <= 0 || inputIndex >= inputSession.NumberOfSamples)
 			{
 				return new double[0];
 			}
-			double[] array;
+			double[] samples;
 			// The filter is shared state. Reset, training and processing must run as one unit, or
 			// concurrent reads would mix their filter histories.
 			lock (mutex)
 			{
-				alignFilter(num);
-				double[] array2 = Downsample(inputSession.ReadSamples(num, val, options), downsamplingFactor);
-				array = highpassFilter.Process(array2);
+				alignFilter(inputIndex);
+				samples = highpassFilter.Process(Downsample(inputSession.ReadSamples(inputIndex, inputLength, options), downsamplingFactor));
 			}
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < samples.Length; i++)
 			{
-				array[i] = scalingFactor * array[i];
+				samples[i] = scalingFactor * samples[i];
 			}
-			return array;
+			return samples;
 		}
 
 		private static double[] Downsample(double[] data, int downsamplingFactor)
@@ -96,27 +95,27 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 			{
 				throw new ArgumentNullException("data");
 			}
-			int num = 0;
-			double num2 = 0.0;
-			int num3 = 0;
-			int num4 = data.Length / downsamplingFactor;
-			double[] array = new double[num4];
+			int groupCount = 0;
+			double groupSum = 0.0;
+			int outputIndex = 0;
+			int outputLength = data.Length / downsamplingFactor;
+			double[] averages = new double[outputLength];
 			for (int i = 0; i < data.Length; i++)
 			{
-				num2 += data[i];
-				num++;
-				if (num == downsamplingFactor)
+				groupSum += data[i];
+				groupCount++;
+				if (groupCount == downsamplingFactor)
 				{
-					array[num3++] = num2 / (double)downsamplingFactor;
-					num = 0;
-					num2 = 0.0;
+					averages[outputIndex++] = groupSum / (double)downsamplingFactor;
+					groupCount = 0;
+					groupSum = 0.0;
 				}
 			}
-			if (num2 != 0.0 && num3 < num4 - 1)
+			if (groupSum != 0.0 && outputIndex < outputLength - 1)
 			{
-				array[num4 - 1] = num2;
+				averages[outputLength - 1] = groupSum;
 			}
-			return array;
+			return averages;
 		}
 
 		/// <summary>
@@ -126,18 +125,18 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 		private void alignFilter(long index)
 		{
 			highpassFilter.Reset();
-			int num = (int)(40.0 * inputSession.SamplingRate);
+			int trainingLength = (int)(40.0 * inputSession.SamplingRate);
 			// Near the start there is not enough history. The shortfall is padded with the opening
 			// samples reversed. At 200 Hz and index 3000, that is 5000 reversed samples, then
 			// input 0–2999.
-			if (num > index)
+			if (trainingLength > index)
 			{
-				long num2 = num - index;
-				double[] samples = inputSession.ReadSamples(0L, num2);
+				long paddingLength = trainingLength - index;
+				double[] samples = inputSession.ReadSamples(0L, paddingLength);
 				highpassFilter.Train(Downsample(Enumerable.Reverse(samples).ToArray(), downsamplingFactor));
-				num = (int)index;
+				trainingLength = (int)index;
 			}
-			double[] data = inputSession.ReadSamples(index - num, num);
+			double[] data = inputSession.ReadSamples(index - trainingLength, trainingLength);
 			highpassFilter.Train(Downsample(data, downsamplingFactor));
 		}
 	}
