@@ -111,9 +111,9 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 		{
 			DateTime dateTime = session.StartTime;
 			recordingTime = dateTime;
-			bool flag = true;
+			bool keepPolling = true;
 			Period update;
-			DateTime utcNow = DeviceClock.Now;
+			DateTime lastDataTime = DeviceClock.Now;
 			// Skipped when the active output already uses this source and reaches within 1 s of
 			// its stop.
 			if (ActiveSession != null && ActiveSession.HasSourceSession(session.Guid) && ActiveSession.StopTime.AddSeconds(1.0) > session.StopTime)
@@ -124,7 +124,7 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 			// history carries over.
 			CreateSession(session.StartTime, isPreview: false, session);
 			createFilters(session.SamplingRate);
-			while (flag)
+			while (keepPolling)
 			{
 				if (base.Cancel)
 				{
@@ -158,7 +158,7 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 						// when data arrived.
 						if (work(period, session) > 0)
 						{
-							utcNow = DeviceClock.Now;
+							lastDataTime = DeviceClock.Now;
 						}
 						dateTime = period.To;
 					}
@@ -171,10 +171,9 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 				{
 					// An online session that yields no new samples for over 5 s stops being
 					// polled.
-					TimeSpan timeSpan = DeviceClock.Now - utcNow;
-					if (timeSpan.TotalSeconds > 5.0)
+					if ((DeviceClock.Now - lastDataTime).TotalSeconds > 5.0)
 					{
-						flag = false;
+						keepPolling = false;
 					}
 					Thread.Sleep(1000);
 					if (base.Cancel)
@@ -184,7 +183,7 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 				}
 				else
 				{
-					flag = false;
+					keepPolling = false;
 				}
 			}
 		}
@@ -192,37 +191,37 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 		private int work(Period update, ISession activeSession)
 		{
 			DoubleVector data;
-			int num;
+			int i;
 			DateTime from = update.From;
-			ISession session = thoraxSignal.Sessions.FromTime(from);
-			ISession session2 = abdomenSignal.Sessions.FromTime(from);
+			ISession thoraxSession = thoraxSignal.Sessions.FromTime(from);
+			ISession abdomenSession = abdomenSignal.Sessions.FromTime(from);
 			int result = 0;
-			if (session != null && session2 != null)
+			if (thoraxSession != null && abdomenSession != null)
 			{
-				long index = session.DateToIndex(update.From);
-				double[] array = thoraxDifferentiator.Process(session.ReadSamples(index, session.DateToIndex(update.To) - index, (ReadOptions)1));
-				long index2 = session2.DateToIndex(update.From);
-				index = session2.DateToIndex(update.To);
-				double[] array2 = abdomenDifferentiator.Process(session2.ReadSamples(index2, index - index2, (ReadOptions)1));
-				thoraxBlockLine.AddData(array);
-				abdomenBlockLine.AddData(array2);
-				result = array.Length;
+				long index = thoraxSession.DateToIndex(update.From);
+				double[] thoraxSlopes = thoraxDifferentiator.Process(thoraxSession.ReadSamples(index, thoraxSession.DateToIndex(update.To) - index, (ReadOptions)1));
+				long index2 = abdomenSession.DateToIndex(update.From);
+				index = abdomenSession.DateToIndex(update.To);
+				double[] abdomenSlopes = abdomenDifferentiator.Process(abdomenSession.ReadSamples(index2, index - index2, (ReadOptions)1));
+				thoraxBlockLine.AddData(thoraxSlopes);
+				abdomenBlockLine.AddData(abdomenSlopes);
+				result = thoraxSlopes.Length;
 				// Blocks are taken only in pairs, which keeps the thorax and abdomen windows
 				// aligned in time.
 				while (thoraxBlockLine.IsBlockReady && abdomenBlockLine.IsBlockReady)
 				{
 					thorax.AddRange(thoraxBlockLine.GetBlock());
 					abdomen.AddRange(abdomenBlockLine.GetBlock());
-					double num2 = ripKCalculator.Process(abdomen.ToLinearArray(), thorax.ToLinearArray());
+					double ripK = ripKCalculator.Process(abdomen.ToLinearArray(), thorax.ToLinearArray());
 					// Writes 30 s of samples ramping from lastPoint towards the new value. For
 					// example, at 25 Hz with 750 samples going from 1.0 to 1.75, the step is
 					// 0.001. The ramp ends at 1.749, and the next block starts at 1.75.
-					data = new DoubleVector((int)(30.0 * session.SamplingRate), lastPoint);
-					double num3 = (num2 - lastPoint) / (double)data.Length;
-					lastPoint = num2;
-					for (num = 0; num < data.Length; num++)
+					data = new DoubleVector((int)(30.0 * thoraxSession.SamplingRate), lastPoint);
+					double step = (ripK - lastPoint) / (double)data.Length;
+					lastPoint = ripK;
+					for (i = 0; i < data.Length; i++)
 					{
-						data[num] = data[num] + (double)num * num3;
+						data[i] = data[i] + (double)i * step;
 					}
 					WriteSamplesIfNoneOverlapActive(recordingTime, data, activeSession);
 					// Output time advances by the block length at the output rate. This equals 30
