@@ -81,9 +81,9 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 		protected override void ProcessSession(ISession session)
 		{
 			DateTime utc = session.StartTime;
-			bool flag = true;
+			bool keepPolling = true;
 			reset();
-			while (flag)
+			while (keepPolling)
 			{
 				if (base.Cancel)
 				{
@@ -112,7 +112,7 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 				}
 				else
 				{
-					flag = false;
+					keepPolling = false;
 				}
 			}
 		}
@@ -126,11 +126,11 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 				return;
 			}
 			long index = session.DateToIndex(update.From);
-			long num = session.DateToIndex(update.To);
+			long stopIndex = session.DateToIndex(update.To);
 			double[] data = session.ReadSamples(0L, session.NumberOfSamples);
-			data = session.ReadSamples(index, num - index);
+			data = session.ReadSamples(index, stopIndex - index);
 			breathFinder.Process(data);
-			foreach (BreathRipLocator.Breath item in from breath in breathFinder.GetSessionBreaths(index, num)
+			foreach (BreathRipLocator.Breath item in from breath in breathFinder.GetSessionBreaths(index, stopIndex)
 				where IncludeBreath(breath)
 				select breath)
 			{
@@ -144,15 +144,15 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 					{
 						continue;
 					}
-					double num2 = 1.0 / totalMinutes;
+					double breathsPerMinute = 1.0 / totalMinutes;
 					// Every sample of the breath gets the same rate, so the output steps from
 					// breath to breath.
-					double[] array = new double[item.EndIndex - item.StartIndex];
-					for (int i = 0; i < array.Length; i++)
+					double[] rates = new double[item.EndIndex - item.StartIndex];
+					for (int i = 0; i < rates.Length; i++)
 					{
-						array[i] = num2;
+						rates[i] = breathsPerMinute;
 					}
-					WriteSamplesIfNoneOverlapActive(session.IndexToDate(item.StartIndex), array, activeSession);
+					WriteSamplesIfNoneOverlapActive(session.IndexToDate(item.StartIndex), rates, activeSession);
 				}
 				else
 				{
