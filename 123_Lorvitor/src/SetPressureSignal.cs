@@ -56,14 +56,14 @@ internal sealed class SetPressureSignal : CachedFileDerivedSignal, ISignalsProvi
 		const long readBlockSize = 100000;
 
 		int offset = 0;
-		bool flag = true;
+		bool keepPolling = true;
 		// Block length is in source samples; at 25 Hz a block holds 125 samples.
-		var ll = new BlockLine((int)(blockSize * session.SamplingRate));
+		var blockLine = new BlockLine((int)(blockSize * session.SamplingRate));
 		// Bins have width 1 with edges on half-integers, giving 200 bins from -99.5 to 100.5, each
 		// centred on an integer.
-		var hg = new Histogram(-99.5, 100.5, 1);
+		var histogram = new Histogram(-99.5, 100.5, 1);
 
-		var oldTime = DeviceClock.Now;
+		var lastDataTime = DeviceClock.Now;
 
 		// Nothing is done if the active session already comes from this source and reaches to
 		// within 1 s of its stop time.
@@ -85,7 +85,7 @@ internal sealed class SetPressureSignal : CachedFileDerivedSignal, ISignalsProvi
 		}
 
 		CreateSession(session.StartTime, false, session);
-		while (flag)
+		while (keepPolling)
 		{
 			// Cancelable
 			if (Cancel)
@@ -100,23 +100,23 @@ internal sealed class SetPressureSignal : CachedFileDerivedSignal, ISignalsProvi
 			var samples = session.ReadSamples(offset, samplesToRead);
 			if (samples.Length > 0)
 			{	// More data
-				oldTime = DeviceClock.Now;
+				lastDataTime = DeviceClock.Now;
 
 				offset += samples.Length;
 
-				ll.AddData(samples);
+				blockLine.AddData(samples);
 
-				while (ll.AvailableBlocks > 0)
+				while (blockLine.AvailableBlocks > 0)
 				{
-					DoubleVector vector = ll.GetBlock();
+					DoubleVector vector = blockLine.GetBlock();
 
-					hg.Add(vector);
+					histogram.Add(vector);
 
-					DoubleVector dest = new DoubleVector(blockSize, 0.5 + hg.MaxBinValue());
+					DoubleVector dest = new DoubleVector(blockSize, 0.5 + histogram.MaxBinValue());
 					WriteSamples(dest);
 
 					// The histogram is cleared so each block's value comes only from that block.
-					hg.Reset();
+					histogram.Reset();
 				}
 			}
 			else
@@ -133,9 +133,9 @@ internal sealed class SetPressureSignal : CachedFileDerivedSignal, ISignalsProvi
 				// 20 s with no new samples.
 				if (SessionOnline(session))
 				{
-					if ((DeviceClock.Now - oldTime).TotalSeconds > 20)
+					if ((DeviceClock.Now - lastDataTime).TotalSeconds > 20)
 					{
-						flag = false;
+						keepPolling = false;
 					}
 					System.Threading.Thread.Sleep(300);
 
@@ -147,7 +147,7 @@ internal sealed class SetPressureSignal : CachedFileDerivedSignal, ISignalsProvi
 				}
 				else
 				{
-					flag = false;
+					keepPolling = false;
 				}
 			}
 		}
