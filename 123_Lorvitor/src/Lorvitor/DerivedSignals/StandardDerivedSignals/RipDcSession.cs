@@ -41,23 +41,23 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 
 		public override double[] ReadSamples(long index, long length, ReadOptions options)
 		{
-			double[] array = inputSession.ReadSamples(downsamplingFactor * index, downsamplingFactor * length, options);
+			double[] inputSamples = inputSession.ReadSamples(downsamplingFactor * index, downsamplingFactor * length, options);
 			// A trailing partial group is dropped. For example, 20 input samples with factor 8
 			// give 2 outputs.
-			double[] array2 = new double[array.Length / downsamplingFactor];
-			for (int i = 0; i < array2.Length; i++)
+			double[] outputSamples = new double[inputSamples.Length / downsamplingFactor];
+			for (int i = 0; i < outputSamples.Length; i++)
 			{
 				if (downsamplingFactor == 1)
 				{
-					array2[i] = ComputeCalibratedValue(array[i], scalingFactorA, scalingFactorB);
+					outputSamples[i] = ComputeCalibratedValue(inputSamples[i], scalingFactorA, scalingFactorB);
 					continue;
 				}
-				double[] array3 = new double[downsamplingFactor];
-				Array.Copy(array, downsamplingFactor * i, array3, 0, downsamplingFactor);
-				double num = array3.Sum() / (double) downsamplingFactor;
-				array2[i] = ComputeCalibratedValue(num, scalingFactorA, scalingFactorB);
+				double[] groupSamples = new double[downsamplingFactor];
+				Array.Copy(inputSamples, downsamplingFactor * i, groupSamples, 0, downsamplingFactor);
+				double groupAverage = groupSamples.Sum() / (double) downsamplingFactor;
+				outputSamples[i] = ComputeCalibratedValue(groupAverage, scalingFactorA, scalingFactorB);
 			}
-			return array2;
+			return outputSamples;
 		}
 
 		/// <summary>
@@ -66,8 +66,8 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 		/// </summary>
 		internal static double ComputeCalibratedValue(double originalRip, double scalingFactorA, double scalingFactorB)
 		{
-			double num = Math.Pow(originalRip / inverseSquareRoot(), 2.0);
-			return scalingFactorA * num / (scalingFactorA * scalingFactorB - num);
+			double x = Math.Pow(originalRip / inverseSquareRoot(), 2.0);
+			return scalingFactorA * x / (scalingFactorA * scalingFactorB - x);
 		}
 	}
 }
