@@ -24,13 +24,13 @@ namespace BraneRix.SignalProcessing
       /// The backing array. Several constructors and operators share it by reference rather than
       /// copying it.
       /// </summary>
-      private double[] ms;
+      private double[] _vector;
       /// <summary>
       /// Initialize an instance of a Polygon.
       /// </summary>
       public Polygon()
       {
-         ms = new double[0];
+         _vector = new double[0];
       }
 
       /// <summary>
@@ -39,7 +39,7 @@ namespace BraneRix.SignalProcessing
       /// <param name="size">The size of the Polygon to create</param>
       public Polygon(int size)
       {
-         ms = new double[size];
+         _vector = new double[size];
       }
 
       /// <summary>
@@ -50,8 +50,8 @@ namespace BraneRix.SignalProcessing
       /// <param name="defaultValue">The value to initialize each element in the new instance</param>
       public Polygon(int size, double defaultValue)
       {
-         ms = new double[size];
-         Operator.Set(defaultValue, ref ms);
+         _vector = new double[size];
+         Operator.Set(defaultValue, ref _vector);
       }
 
       /// <summary>
@@ -62,7 +62,7 @@ namespace BraneRix.SignalProcessing
       {
          // Wraps the given array without copying, so later changes to either one are visible in
          // both.
-         ms = polygon;
+         _vector = polygon;
       }
 
       /// <summary>
@@ -74,7 +74,7 @@ namespace BraneRix.SignalProcessing
       /// </exception>
       public Polygon(float[] polygon)
       {
-         ms = Conversion.Convert(polygon);
+         _vector = Conversion.Convert(polygon);
       }
 
       /// <summary>
@@ -85,7 +85,7 @@ namespace BraneRix.SignalProcessing
       {
          // Shares the other Polygon's array rather than copying it; use Clone for an independent
          // copy.
-         ms = (double[])polygon.mt();
+         _vector = polygon.GetVector();
       }
 
       /// <summary>
@@ -105,16 +105,16 @@ namespace BraneRix.SignalProcessing
       public override string ToString()
       {
          // Returns the array's type name, not its values.
-         return this.ms.ToString();
+         return this._vector.ToString();
       }
 
       ///<summary>
       ///Retrieve the underlying array for when direct access to the variable is
       ///required.
       ///</summary>
-      internal double[] mt()
+      internal double[] GetVector()
       {
-         return ms;
+         return _vector;
       }
 
 
@@ -126,7 +126,7 @@ namespace BraneRix.SignalProcessing
          get
          {
             // Throws if the instance was built around a null array.
-            return ms.GetLength(0);
+            return _vector.GetLength(0);
          }
       }
 
@@ -141,11 +141,11 @@ namespace BraneRix.SignalProcessing
       {
          get
          {
-            return ms[index];
+            return _vector[index];
          }
          set
          {
-            ms[index] = value;
+            _vector[index] = value;
          }
       }
 
@@ -180,7 +180,7 @@ namespace BraneRix.SignalProcessing
       public static implicit operator double[] (Polygon vector)
       {
          // Hands out the internal array itself, so writing to the result changes this Polygon.
-         return vector.mt();
+         return vector.GetVector();
       }
 
       ///<summary>
@@ -200,7 +200,7 @@ namespace BraneRix.SignalProcessing
       ///</param>
       public static explicit operator float[] (Polygon vector)
       {
-         return Conversion.Convert(vector.mt());
+         return Conversion.Convert(vector.GetVector());
       }
 
 
@@ -224,8 +224,8 @@ namespace BraneRix.SignalProcessing
          }
          else
          {
-            double[] array1 = poly1.mt();
-            double[] array2 = poly2.mt();
+            double[] array1 = poly1.GetVector();
+            double[] array2 = poly2.GetVector();
             for (int index = 0; index < poly1.Length; index++)
             {
                if (array1[index] != array2[index])
@@ -286,7 +286,7 @@ namespace BraneRix.SignalProcessing
       {
          // Operator.Add receives the internal array directly; whether it writes into that array
          // depends on the wrapper.
-         return new Polygon(Operator.Add(val, poly.mt()));
+         return new Polygon(Operator.Add(val, poly.GetVector()));
       }
 
       ///<param name="val">
@@ -297,7 +297,7 @@ namespace BraneRix.SignalProcessing
       ///</param>
       public static Polygon operator +(double val, Polygon poly)
       {
-         return new Polygon(Operator.Add(val, poly.mt()));
+         return new Polygon(Operator.Add(val, poly.GetVector()));
       }
 
       ///<param name="poly1">
@@ -331,7 +331,7 @@ namespace BraneRix.SignalProcessing
       ///</param>
       public static Polygon operator -(Polygon poly, double val)
       {
-         return new Polygon(Operator.Subtract(val, poly.mt()));
+         return new Polygon(Operator.Subtract(val, poly.GetVector()));
       }
 
       ///<param name="val">
@@ -344,7 +344,7 @@ namespace BraneRix.SignalProcessing
       {
          // Negates first and then subtracts -val, which yields val - poly.
          Polygon temp = -poly;
-         return new Polygon(Operator.Subtract(-val, temp.mt()));
+         return new Polygon(Operator.Subtract(-val, temp.GetVector()));
       }
 
       ///<param name="poly">
@@ -353,7 +353,7 @@ namespace BraneRix.SignalProcessing
       public static Polygon operator -(Polygon poly)
       {
          // Clones before multiplying, so the operand's array is not touched by the negation.
-         return new Polygon(Operator.Multiply(-1d, (double[])poly.mt().Clone()));
+         return new Polygon(Operator.Multiply(-1d, (double[])poly.GetVector().Clone()));
       }
 
       ///<param name="poly">
@@ -364,7 +364,7 @@ namespace BraneRix.SignalProcessing
       ///</param>
       public static Polygon operator *(Polygon poly, double val)
       {
-         return new Polygon(Operator.Multiply(val, poly.mt()));
+         return new Polygon(Operator.Multiply(val, poly.GetVector()));
       }
 
       ///<param name="val">
@@ -375,7 +375,7 @@ namespace BraneRix.SignalProcessing
       ///</param>
       public static Polygon operator *(double val, Polygon poly)
       {
-         return new Polygon(Operator.Multiply(val, poly.mt()));
+         return new Polygon(Operator.Multiply(val, poly.GetVector()));
       }
 
       ///<param name="poly">
@@ -386,7 +386,7 @@ namespace BraneRix.SignalProcessing
       ///</param>
       public static Polygon operator /(Polygon poly, double val)
       {
-         return new Polygon(Operator.Divide(val, poly.mt()));
+         return new Polygon(Operator.Divide(val, poly.GetVector()));
       }
 
       ///<summary>
@@ -395,7 +395,7 @@ namespace BraneRix.SignalProcessing
       public System.Object Clone()
       {
          // Copies the array, so the clone does not share storage with this instance.
-         return new Polygon((double[])ms.Clone());
+         return new Polygon((double[])_vector.Clone());
       }
 
 
@@ -410,7 +410,7 @@ namespace BraneRix.SignalProcessing
          get
          {
             // Delegates to the backing array, which reports false for IsSynchronized.
-            return ms.IsSynchronized;
+            return _vector.IsSynchronized;
          }
       }
 
@@ -424,7 +424,7 @@ namespace BraneRix.SignalProcessing
       {
          get
          {
-            return ms.Length;
+            return _vector.Length;
          }
       }
 
@@ -439,7 +439,7 @@ namespace BraneRix.SignalProcessing
       /// <exception cref="T:System.ArrayTypeMismatchException">The type of the source <see cref="T:System.Collections.ICollection"></see> cannot be cast automatically to the type of the destination array.</exception>
       public void CopyTo(Array array, int index)
       {
-         ms.CopyTo(array, index);
+         _vector.CopyTo(array, index);
       }
 
       /// <summary>
@@ -452,7 +452,7 @@ namespace BraneRix.SignalProcessing
       {
          get
          {
-            return ms.SyncRoot;
+            return _vector.SyncRoot;
          }
       }
 
@@ -464,7 +464,7 @@ namespace BraneRix.SignalProcessing
       /// </returns>
       public IEnumerator GetEnumerator()
       {
-         return ms.GetEnumerator();
+         return _vector.GetEnumerator();
       }
    }
 }
