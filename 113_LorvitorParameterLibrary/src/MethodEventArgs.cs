@@ -10,6 +10,6 @@ internal sealed partial class MethodEventArgs : EventArgs
     /// </summary>
     public MethodEventArgs(Lorvitor.ParameterLibrary.Models.MethodModel method)
     {
-        eo(method);
+        StoreMethod(method);
     }
 }
