@@ -10,7 +10,7 @@ namespace BraneRix.SignalProcessing.Spectral
    /// </summary>
    public sealed class FFT
    {
-      private readonly int mu;
+      private readonly int _fftOrder;
 
       /// <summary>
       /// Initialize a new instance of the class.
@@ -28,7 +28,7 @@ namespace BraneRix.SignalProcessing.Spectral
          {
             throw new ArgumentException("FFT Order must be between 0 and 12");
          }
-         mu = fftOrder;
+         _fftOrder = fftOrder;
       }
 
       /// <summary>
@@ -53,10 +53,10 @@ namespace BraneRix.SignalProcessing.Spectral
       public Spectrum ForwardUsingSetFftOrder(double[] data)
       {
          // Input longer than 2^order is rejected; shorter input is zero-padded up to 2^order.
-         if (OrderToLength(mu) < data.Length)
+         if (OrderToLength(_fftOrder) < data.Length)
             throw new ArgumentException("Signal length is greater than the preset FFT length.");
-         int length = OrderToLength(mu);
-         return ForwardFixedSize(data, mu, length);
+         int length = OrderToLength(_fftOrder);
+         return ForwardFixedSize(data, _fftOrder, length);
       }
 
       /// <summary>

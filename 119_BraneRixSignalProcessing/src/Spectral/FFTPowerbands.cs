@@ -7,7 +7,7 @@ namespace BraneRix.SignalProcessing.Spectral
    /// </summary>
    public class FFTPowerbands : Powerbands
    {
-      private bool mw = false;
+      private bool _normalize = false;
 
       public FFTPowerbands(double bandwidth, WindowType type) : base(bandwidth, type)
       {
@@ -15,7 +15,7 @@ namespace BraneRix.SignalProcessing.Spectral
 
       public FFTPowerbands(double bandwidth, WindowType type, bool normalize) : base(bandwidth, type)
       {
-         mw = normalize;
+         _normalize = normalize;
       }
 
       /// <summary>

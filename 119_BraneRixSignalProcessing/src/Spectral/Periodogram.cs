@@ -9,12 +9,12 @@ namespace BraneRix.SignalProcessing.Spectral
    /// </summary>
    public class Periodogram
    {
-      private WindowType mx;
-      private double my;
-      private int mz;
-      private int na;
-      private int nb;
-      private FFT nc;
+      private WindowType _signalWindowType;
+      private double _overlap;
+      private int _fftOrder;
+      private int _overlapSize;
+      private int _fftSize;
+      private FFT _fft;
       
       private bool normalize, attenuation = true;
 
@@ -48,14 +48,14 @@ namespace BraneRix.SignalProcessing.Spectral
             throw new ArgumentException("Overlapratio must be between 0-0.9");
          }
 
-         mx = signalWindowType;
-         my = overlapRatio;
-         mz = fftOrder;
-         // Segment length 2^order, and na is the hop between segments. For example, order 8 with
+         _signalWindowType = signalWindowType;
+         _overlap = overlapRatio;
+         _fftOrder = fftOrder;
+         // Segment length 2^order, and _overlapSize is the hop between segments. For example, order 8 with
          // 0.5 overlap gives 256 and 128.
-         nb = FFT.OrderToLength(mz);
-         na = Math.Max(1, (int)(nb * (1-my)));
-         nc = new FFT(fftOrder);
+         _fftSize = FFT.OrderToLength(_fftOrder);
+         _overlapSize = Math.Max(1, (int)(_fftSize * (1-_overlap)));
+         _fft = new FFT(fftOrder);
       }
 
       /// <summary>
@@ -63,7 +63,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public int FFTOrder
       {
-         get { return mz; }
+         get { return _fftOrder; }
       }
 
       /// <summary>
@@ -71,7 +71,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public double OverlapRatio
       {
-         get { return my; }
+         get { return _overlap; }
       }
 
       /// <summary>
@@ -80,7 +80,7 @@ namespace BraneRix.SignalProcessing.Spectral
       public int MinimumSampleSize
       {
          // Only 20% of one segment is required, so a single zero-padded segment is allowed.
-         get { return (int)Math.Ceiling(0.2*nb); }
+         get { return (int)Math.Ceiling(0.2*_fftSize); }
       }
 
       /// <summary>
@@ -88,7 +88,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public WindowType SignalWindow
       {
-         get{ return mx; }
+         get{ return _signalWindowType; }
       }
       
       /// <summary>
@@ -117,7 +117,7 @@ namespace BraneRix.SignalProcessing.Spectral
          bool hasMoreSpectrums = true;
          offset = 0;
          noAverages = 0;
-         avPsd = new DoubleVector(nb, 0.0);
+         avPsd = new DoubleVector(_fftSize, 0.0);
 
          var examinedData = new DoubleVector(data);
 
@@ -126,25 +126,25 @@ namespace BraneRix.SignalProcessing.Spectral
             fullSegmentRatio = 1;
 
             // is this the last spectrum to calculate the Periodogram over?
-            if (offset + nb > data.Length)
+            if (offset + _fftSize > data.Length)
             {
-               segment = new DoubleVector(nb, 0.0);
+               segment = new DoubleVector(_fftSize, 0.0);
                examinedData.SubVector(offset, data.Length).CopyTo(segment, 0);
                
-               // se if you have a truncated segment (less than nb length). N.B this can happen 
+               // se if you have a truncated segment (less than _fftSize length). N.B this can happen 
                // when performing the overlap
-               fullSegmentRatio = (double)(data.Length - offset) / (double)nb;
+               fullSegmentRatio = (double)(data.Length - offset) / (double)_fftSize;
 
                hasMoreSpectrums = false;
             }
             else
             {
-               segment = examinedData.SubVector(offset, offset + nb);
+               segment = examinedData.SubVector(offset, offset + _fftSize);
             }
 
-            segment = (DoubleVector)Windowing.SignalWindow.ApplyWindow(segment, mx);
-            // Segments are always exactly nb long, which matches the preset FFT length.
-            Spectrum spectrum = nc.Forward(segment);
+            segment = (DoubleVector)Windowing.SignalWindow.ApplyWindow(segment, _signalWindowType);
+            // Segments are always exactly _fftSize long, which matches the preset FFT length.
+            Spectrum spectrum = _fft.Forward(segment);
 
             // if the segment is truncated (see comments above)
             if (fullSegmentRatio != 1)
@@ -156,16 +156,16 @@ namespace BraneRix.SignalProcessing.Spectral
                avPsd += (DoubleVector)spectrum.Power;
             }
 
-            offset += na;
+            offset += _overlapSize;
             noAverages++;
          }
 
          // The average divides by the count of segments, partial ones included, and by the
          // window's power scaling.
-         avPsd = (avPsd / ((attenuation ? Windowing.SignalWindow.GetPowerScalingFactor(mx) : 1) * noAverages * (normalize ? (double)nb * nb : 1)));
+         avPsd = (avPsd / ((attenuation ? Windowing.SignalWindow.GetPowerScalingFactor(_signalWindowType) : 1) * noAverages * (normalize ? (double)_fftSize * _fftSize : 1)));
 
-         // The half spectrum keeps bins 0..nb/2-1.
-         return fullSpectrum ? (double[])avPsd : (double[])avPsd.SubVector(0, nb / 2);
+         // The half spectrum keeps bins 0.._fftSize/2-1.
+         return fullSpectrum ? (double[])avPsd : (double[])avPsd.SubVector(0, _fftSize / 2);
       }
    }
 }

@@ -9,11 +9,11 @@ namespace BraneRix.SignalProcessing.Spectral
    /// </summary>
    public class PeriodogramPowerbands : Powerbands
    {
-      private Periodogram nd;
+      private Periodogram _periodogram;
 
       public PeriodogramPowerbands(int fftOrder, double overlap, double bandwidth, WindowType type) : base(bandwidth, type)
       {
-         nd = new Periodogram(fftOrder, overlap, type);
+         _periodogram = new Periodogram(fftOrder, overlap, type);
       }
 
 		/// <summary>
@@ -21,7 +21,7 @@ namespace BraneRix.SignalProcessing.Spectral
 		/// </summary>
       public override int MinimumSampleSize
       {
-         get { return nd.MinimumSampleSize; }
+         get { return _periodogram.MinimumSampleSize; }
       }
 
       public override double[] Calculate(double[] data)
@@ -30,7 +30,7 @@ namespace BraneRix.SignalProcessing.Spectral
          if (data.Length < MinimumSampleSize) return new double[] {};
          
          // The full periodogram is used, so CalculatePowerband's fullSpectrum default applies.
-         double[] periodogram = nd.Calculate(data, true);
+         double[] periodogram = _periodogram.Calculate(data, true);
 
          // The periodogram has already divided by the window's power scaling.
          return CalculatePowerbands(periodogram, 1.0);

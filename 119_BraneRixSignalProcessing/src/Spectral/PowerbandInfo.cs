@@ -9,11 +9,11 @@ namespace BraneRix.SignalProcessing.Spectral
    /// </summary>
    public class PowerbandInfo
    {
-      private double nf=0;
-      private string ne = string.Empty;
-      private double ng = 1;
-      private bool ni = false;
-      private double nh = 1;
+      private double _low=0;
+      private string _name = string.Empty;
+      private double _high = 1;
+      private bool _relative = false;
+      private double _scaleFactor = 1;
       
       /// <summary>
       /// Create a new instance of the PowerbandInfo class.
@@ -29,7 +29,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public double Low
       {
-         get { return nf; }
+         get { return _low; }
          set
          {
             if (value < 0)
@@ -38,7 +38,7 @@ namespace BraneRix.SignalProcessing.Spectral
                throw new ArgumentException("The low must be > 0 Hz");
             }
 
-            nf = value;
+            _low = value;
          }
       }
 
@@ -57,7 +57,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public double High
       {
-         get { return ng; }
+         get { return _high; }
          set
          {
             if (value <= 0)
@@ -65,7 +65,7 @@ namespace BraneRix.SignalProcessing.Spectral
                throw new ArgumentException("The high must be > 0 Hz");
             }
 
-            ng = value;
+            _high = value;
          }
       }
 
@@ -75,8 +75,8 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public string Name
       {
-         get { return ne; }
-         set { ne = value; }
+         get { return _name; }
+         set { _name = value; }
       }
 
       /// <summary>
@@ -85,14 +85,14 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public double ScaleFactor
       {
-         get { return nh; }
+         get { return _scaleFactor; }
          set
          {
             if (value <= 0)
             {
                throw new ArgumentException("The scale factor must be > 0");
             }
-            nh = value;
+            _scaleFactor = value;
          }
       }
 
@@ -102,8 +102,8 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public bool Relative
       {
-         get { return ni; }
-         set { ni = value; }
+         get { return _relative; }
+         set { _relative = value; }
       }
 
       /// <summary>
@@ -117,7 +117,7 @@ namespace BraneRix.SignalProcessing.Spectral
       public double GetLowScaling(double bandwidth)
       {
          // Low as a fraction of the bandwidth, capped at 1.
-         return Math.Min(nf / bandwidth, 1);
+         return Math.Min(_low / bandwidth, 1);
       }
 
       /// <summary>
@@ -130,7 +130,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// <returns>The converted high index.</returns>
       public double HighScaling(double bandwidth)
       {
-         return Math.Min(ng / bandwidth, 1);
+         return Math.Min(_high / bandwidth, 1);
       }
 
       /// <summary>

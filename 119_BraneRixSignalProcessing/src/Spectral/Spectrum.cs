@@ -14,13 +14,13 @@ namespace BraneRix.SignalProcessing.Spectral
       /// <summary>
       /// Zero unless a constructor with inputSize is used.
       /// </summary>
-      private readonly int nk;    // original input size of data to calculate spectrum on, is readonly
-      private readonly double[] nl;        // real part
-      private readonly double[] nm;        // imaginary part
+      private readonly int _inputSize;    // original input size of data to calculate spectrum on, is readonly
+      private readonly double[] _realPart;        // real part
+      private readonly double[] _imagPart;        // imaginary part
       /// <summary>
       /// Defaults to 1 unless a constructor with bandwidth is used.
       /// </summary>
-      private readonly double nj = 1;      // bandwidth
+      private readonly double _bandwidth = 1;      // bandwidth
 
       /// <summary>
       /// Create a new <see cref="Spectrum"/>.
@@ -29,8 +29,8 @@ namespace BraneRix.SignalProcessing.Spectral
       /// <param name="imagPart">The imaginary spcetrum part.</param>
       public Spectrum(double[] realPart, double[] imagPart)
       {
-         nl = realPart;
-         nm = imagPart;
+         _realPart = realPart;
+         _imagPart = imagPart;
       }
 
       /// <summary>
@@ -39,27 +39,27 @@ namespace BraneRix.SignalProcessing.Spectral
       /// <param name="complexVector">The spectrum as a complex vector.</param>
       public Spectrum(ComplexVector complexVector)
       {
-         nl = complexVector.Real();
-         nm = complexVector.Imag();
+         _realPart = complexVector.Real();
+         _imagPart = complexVector.Imag();
       }
 
       public Spectrum(double[] realPart, double[] imagPart, double bandwidth)
               : this(realPart, imagPart)
       {
-         nj = bandwidth;
+         _bandwidth = bandwidth;
       }
 
       public Spectrum(double[] realPart, double[] imagPart, int inputSize)
               : this(realPart, imagPart)
       {
-         nk = inputSize;
+         _inputSize = inputSize;
       }
 
       public Spectrum(double[] realPart, double[] imagPart, double bandwidth, int inputSize)
               : this(realPart, imagPart)
       {
-         nj = bandwidth;
-         nk = inputSize;
+         _bandwidth = bandwidth;
+         _inputSize = inputSize;
       }
 
       /// <summary>
@@ -67,7 +67,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public double Bandwidth
       {
-         get{ return nj; }
+         get{ return _bandwidth; }
       }           
 
       /// <summary>
@@ -75,7 +75,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public int InputSize
       {
-         get{ return nk; }
+         get{ return _inputSize; }
       }
 
       /// <summary>
@@ -95,7 +95,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public double[] RealPart
       {
-         get{ return nl; }
+         get{ return _realPart; }
       }
 
       /// <summary>
@@ -105,7 +105,7 @@ namespace BraneRix.SignalProcessing.Spectral
       /// </summary>
       public double[] ImagPart
       {
-         get{ return nm; }
+         get{ return _imagPart; }
       }
 
       /// <summary>
