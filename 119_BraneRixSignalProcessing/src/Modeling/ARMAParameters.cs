@@ -10,12 +10,12 @@ namespace BraneRix.SignalProcessing.Modeling
       /// <summary>
       /// Numerator coefficients of the filter, held by reference to the caller's array.
       /// </summary>
-      private double[] mo;
-      private double[] mp;
+      private double[] _numerator;
+      private double[] _denumerator;
       /// <summary>
       /// Power scale; 1 unless the three-argument constructor sets it.
       /// </summary>
-      private double mq;
+      private double _sigma;
 
       /// <summary>
       /// Create a new AR parameter set.
@@ -26,7 +26,7 @@ namespace BraneRix.SignalProcessing.Modeling
       public ARMAParameters(double[] numerator, double[] denumerator, double sigma) : this(numerator, denumerator)
       {
          // Runs after the two-argument constructor, so it replaces the default scale of 1.
-         mq = sigma;
+         _sigma = sigma;
       }
       /// <summary>
       /// Create a new AR parameter set.
@@ -35,9 +35,9 @@ namespace BraneRix.SignalProcessing.Modeling
       /// <param name="denumerator">Denumerator or poles of the filter</param>
       public ARMAParameters(double[] numerator, double[] denumerator)
       {
-         mo = numerator;
-         mp = denumerator;
-         mq = 1;
+         _numerator = numerator;
+         _denumerator = denumerator;
+         _sigma = 1;
       }
 
       /// <summary>
@@ -45,7 +45,7 @@ namespace BraneRix.SignalProcessing.Modeling
       /// </summary>
       public double[] Numerator
       {
-         get { return mo; }
+         get { return _numerator; }
       }
 
       /// <summary>
@@ -53,7 +53,7 @@ namespace BraneRix.SignalProcessing.Modeling
       /// </summary>
       public double[] Denumerator
       {
-         get { return mp; }
+         get { return _denumerator; }
       }
 
       /// <summary>
@@ -61,7 +61,7 @@ namespace BraneRix.SignalProcessing.Modeling
       /// </summary>
       public double PowerScale
       {
-         get { return mq; }
+         get { return _sigma; }
       }
    }
 }

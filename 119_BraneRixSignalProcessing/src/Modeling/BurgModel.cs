@@ -17,18 +17,18 @@ namespace BraneRix.SignalProcessing.Modeling
       /// <summary>
       /// Model order. The setter ignores any value of 3 or less, so the order is always at least 4.
       /// </summary>
-      private int mr = 10;
+      private int _numberOfPoles = 10;
       /// <summary>
       /// Set and get the number of poles used when estimating the model.
       /// </summary>
       public int NumberOfPoles
       {
-         get { return mr; }
+         get { return _numberOfPoles; }
          set
          {
             if (value > 3)
             {
-               mr = value;
+               _numberOfPoles = value;
             }
          }
       }
@@ -45,7 +45,7 @@ namespace BraneRix.SignalProcessing.Modeling
 
          // The data must hold more than twice the order; for the default order of 10 that means at
          // least 21 samples. Shorter or null input returns null.
-         if (data != null && data.Length > 2 * mr)
+         if (data != null && data.Length > 2 * _numberOfPoles)
          {
             int i;
             double[,] A;
@@ -65,9 +65,9 @@ namespace BraneRix.SignalProcessing.Modeling
             E = new double[data.Length];
             C = new double[data.Length];
 
-            A = new double[mr, mr];
+            A = new double[_numberOfPoles, _numberOfPoles];
             varA = 0;
-            Uij = new double[mr];
+            Uij = new double[_numberOfPoles];
 
             N = data.Length;
             // Zero-order error power. This is RMS squared divided by N, which serves as the
@@ -79,7 +79,7 @@ namespace BraneRix.SignalProcessing.Modeling
             Array.Copy(data, 0, C, 0, (N - 1));
             // One pass per model order. Each pass computes the reflection coefficient from the
             // current forward error E and backward error C.
-            for (i = 0; i < mr; i++)
+            for (i = 0; i < _numberOfPoles; i++)
             {
                s = 0.0;
                temp2 = 0.0;
@@ -104,7 +104,7 @@ namespace BraneRix.SignalProcessing.Modeling
                {
                   Uij[i] = ((1.0) - (A[i, i] * A[i, i])) * Uij[i - 1];
                }
-               if (mr != 1)
+               if (_numberOfPoles != 1)
                {
                   if (i != 0)
                   {
@@ -130,15 +130,15 @@ namespace BraneRix.SignalProcessing.Modeling
                   Array.Copy(numOrderParameters, (i + 1), C, (i + 1), (N - i - 2));
                }
             }
-            // The final prediction error variance at order mr.
-            varA = Uij[(mr - 1)];
+            // The final prediction error variance at order _numberOfPoles.
+            varA = Uij[(_numberOfPoles - 1)];
 
-            // The denominator polynomial with a leading 1, so it has mr+1 coefficients.
-            var num = new double[mr + 1];
+            // The denominator polynomial with a leading 1, so it has _numberOfPoles+1 coefficients.
+            var num = new double[_numberOfPoles + 1];
             num[0] = 1.0;
-            for (n = 0; n < mr; n++)
+            for (n = 0; n < _numberOfPoles; n++)
             {
-               num[(n + 1)] = A[n, (mr - 1)];
+               num[(n + 1)] = A[n, (_numberOfPoles - 1)];
             }
 
             // An all-pole model: the numerator is {1} and the scale is the variance times N.
