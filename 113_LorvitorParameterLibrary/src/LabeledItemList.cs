@@ -11,7 +11,7 @@ internal sealed partial class LabeledItemList
     /// </summary>
     public LabeledItemList(string label = null)
     {
-        ds(label);
-        ds(new List<object>());
+        StoreLabel(label);
+        StoreItems(new List<object>());
     }
 }
