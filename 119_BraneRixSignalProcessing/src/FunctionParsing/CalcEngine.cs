@@ -369,9 +369,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                 if (IsSheet())
                 {
                     GridSheetFamilyItem fi = CalcEngine.GetSheetFamilyItem(this.parentObject);
-                    if (fi.lr == null)
-                        fi.lr = new Hashtable();
-                    return fi.lr;
+                    if (fi.FormulaInfoTable == null)
+                        fi.FormulaInfoTable = new Hashtable();
+                    return fi.FormulaInfoTable;
                 }
                 else
                 {
@@ -404,7 +404,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         internal bool IsSheet()
         {
             GridSheetFamilyItem fi = CalcEngine.GetSheetFamilyItem(this.parentObject);
-            return (fi != null) && fi.ls;
+            return (fi != null) && fi.IsSheet;
         }
 
         public static GridSheetFamilyItem GetSheetFamilyItem(ICalcData model)
@@ -438,9 +438,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                 if (IsSheet())
                 {
                     GridSheetFamilyItem fi = CalcEngine.GetSheetFamilyItem(this.parentObject);
-                    if (fi.lp == null)
-                        fi.lp = new Hashtable();
-                    return fi.lp;
+                    if (fi.DependentCells == null)
+                        fi.DependentCells = new Hashtable();
+                    return fi.DependentCells;
                 }
                 else
                 {
@@ -458,9 +458,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                 if (IsSheet())
                 {
                     GridSheetFamilyItem fi = CalcEngine.GetSheetFamilyItem(parentObject);
-                    if (fi.lq == null)
-                        fi.lq = new Hashtable();
-                    return fi.lq;
+                    if (fi.DependentFormulaCells == null)
+                        fi.DependentFormulaCells = new Hashtable();
+                    return fi.DependentFormulaCells;
                 }
                 else
                 {
@@ -497,7 +497,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 
             GridSheetFamilyItem fi = CalcEngine.GetSheetFamilyItem(model);
 
-            fi.ls = true;
+            fi.IsSheet = true;
             string name = refName.ToUpper();
             if (fi.SheetNameToParentObject == null)
                 fi.SheetNameToParentObject = new Hashtable();
@@ -595,7 +595,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                         fi1.FormulaValue = ComputeFormula(fi1.ParsedFormula);
                     // Stamping the current calcID lets UpdateDependenciesAndCell skip this cell
                     // for the rest of the same pass.
-                    fi1.ll = calcID;
+                    fi1.LastCalcID = calcID;
                 }
                 else
                 {
@@ -619,7 +619,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                     }
                     if (ok)
                         fi1.FormulaValue = ComputeFormula(fi1.ParsedFormula);
-                    fi1.ll = calcID;
+                    fi1.LastCalcID = calcID;
                     FormulaInfoTable.Add(s, fi1);
                 }
                 // Writing the result back raises ValueChanged again. Suppressing it prevents
@@ -691,7 +691,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             {
                 FormulaInfo fi1 = (FormulaInfo)FormulaInfoTable[cell1];
                 // Each cell is computed at most once per calcID, however many paths lead to it.
-                if (fi1.ll != calcID)
+                if (fi1.LastCalcID != calcID)
                 {
                     string original = currentCell;
                     this.currentCell = cell1;
@@ -704,10 +704,10 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                         {
                             FormulaInfo f = FormulaInfoTable[s] as FormulaInfo;
                             if (f != null)
-                                f.ll = System.Int32.MinValue;
+                                f.LastCalcID = System.Int32.MinValue;
                         }
                     }
-                    fi1.ll = calcID;
+                    fi1.LastCalcID = calcID;
                     this.currentCell = original;
                 }
                 bool originalValueChanged = IgnoreValueChanged;
@@ -799,7 +799,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                                 string original = currentCell;
                                 this.currentCell = s1;
                                 fi1.FormulaValue = ComputeFormula(fi1.ParsedFormula);
-                                fi1.ll = calcID;
+                                fi1.LastCalcID = calcID;
                                 this.currentCell = original;
                                 bool ignoreChange = IgnoreValueChanged;
                                 IgnoreValueChanged = true;

@@ -140,7 +140,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         /// </summary>
         internal int _LastValue = int.MinValue + 1;
         /// <summary>The calcID the value was last computed in (CalcEngine's name for _LastValue).</summary>
-        internal int ll { get { return _LastValue; } set { _LastValue = value; } }
+        internal int LastCalcID { get { return _LastValue; } set { _LastValue = value; } }
 
         /// <summary>
         /// formula string
@@ -183,8 +183,8 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 
         /// <summary>The family's shared DependentCells, DependentFormulaCells and FormulaInfoTable,
         /// and whether its grids are registered as sheets (see CalcEngine).</summary>
-        internal System.Collections.Hashtable lp, lq, lr;
-        internal bool ls;
+        internal System.Collections.Hashtable DependentCells, DependentFormulaCells, FormulaInfoTable;
+        internal bool IsSheet;
     }
 
     public class RangeInfo
