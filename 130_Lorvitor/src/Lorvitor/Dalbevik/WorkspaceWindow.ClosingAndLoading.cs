@@ -200,16 +200,16 @@ namespace Lorvitor.Dalbevik
         {
             // Dirty sheets are collected first because closing a sheet changes the Sheets
             // collection while it is being enumerated.
-            List<ISavableSheet> list = new List<ISavableSheet>();
+            List<ISavableSheet> dirtySheets = new List<ISavableSheet>();
             foreach (ISheet sheet in this._workspace.Sheets)
             {
                 if (sheet is ISavableSheet savableSheet && savableSheet.IsDirty)
                 {
-                    list.Add(savableSheet);
+                    dirtySheets.Add(savableSheet);
                 }
             }
 
-            foreach (ISavableSheet savableSheet in list)
+            foreach (ISavableSheet savableSheet in dirtySheets)
             {
                 // Dirty sheets that are not saveable are left open and do not block the result.
                 if (savableSheet.IsSaveable)

@@ -396,8 +396,7 @@ namespace Lorvitor.Dalbevik
 		{
 			// The sheets are copied first because closing them changes the collection being
 			// iterated; a sheet whose plugin is null throws here.
-			ISheet[] array = _workspace.Sheets.ToArray();
-			foreach (ISheet sheet in array)
+			foreach (ISheet sheet in _workspace.Sheets.ToArray())
 			{
 				if (sheet.Plugin.Category != SheetCategory.Static)
 				{
