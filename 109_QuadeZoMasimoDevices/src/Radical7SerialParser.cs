@@ -61,11 +61,11 @@ namespace QuadeZo.MasimoDevices
             int index = -1;
             do
             {
-                string text = buffer.ToString();
-                index = text.IndexOf(StringResolver.ResolveString(-1607956894));
+                string bufferedText = buffer.ToString();
+                index = bufferedText.IndexOf(StringResolver.ResolveString(-1607956894));
                 if (index >= 0)
                 {
-                    string line = text.Substring(0, index);
+                    string line = bufferedText.Substring(0, index);
                     Radical7Packet packet = ParseLine(line, timeStamp);
                     if (packet != null)
                     {
@@ -82,10 +82,10 @@ namespace QuadeZo.MasimoDevices
 
         private void Append(byte[] data)
         {
-            string text = Encoding.ASCII.GetString(data);
-            if (!string.IsNullOrEmpty(text))
+            string receivedText = Encoding.ASCII.GetString(data);
+            if (!string.IsNullOrEmpty(receivedText))
             {
-                buffer.Append(text);
+                buffer.Append(receivedText);
             }
         }
 
@@ -126,9 +126,9 @@ namespace QuadeZo.MasimoDevices
             {
                 // Joins the first two fields and trims NUL characters, since new char[1] holds a
                 // single '\0'.
-                string text = (parts[0] + StringResolver.ResolveString(-1607956784) + parts[1]).Trim(new char[1]);
+                string timeText = (parts[0] + StringResolver.ResolveString(-1607956784) + parts[1]).Trim(new char[1]);
                 DateTime parsed;
-                if (DateTime.TryParseExact(text, new string[] { StringResolver.ResolveString(-1607956792) }, new CultureInfo(StringResolver.ResolveString(-1607956752)), DateTimeStyles.None, out parsed))
+                if (DateTime.TryParseExact(timeText, new string[] { StringResolver.ResolveString(-1607956792) }, new CultureInfo(StringResolver.ResolveString(-1607956752)), DateTimeStyles.None, out parsed))
                 {
                     if (timeOffset == TimeSpan.MinValue)
                     {
