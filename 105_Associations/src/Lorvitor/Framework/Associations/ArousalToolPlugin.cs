@@ -212,23 +212,23 @@ namespace Lorvitor.Framework.Associations
       // The description marks its editable value with "<<" before it and ">>" after it;
       // both markers are removed from the displayed text. Example: "wait <<10>> s"
       // becomes "wait 10 s" and Tag becomes "10".
-      string text = linkLabel_Description.Text;
+      string markedText = linkLabel_Description.Text;
 
       linkLabel.Links.Clear();
 
-      if (text.Contains("<<"))
+      if (markedText.Contains("<<"))
       {
-        int start = text.IndexOf("<<");
-        int end = text.IndexOf(">>", start + 1);
+        int start = markedText.IndexOf("<<");
+        int end = markedText.IndexOf(">>", start + 1);
 
         // The link length is end - start - 2, the length of the value between the markers, and its
         // start stays valid because the markers come after it in the text. If no ">>" follows, end
         // is -1 and this or the Substring calls throw.
         linkLabel.Links.Add(start, end - start - 2);
 
-        linkLabel.Text = text.Substring(0, start) + text.Substring(start + 2, end - (start + 2)) + text.Substring(end + 2, text.Length - end - 2);
+        linkLabel.Text = markedText.Substring(0, start) + markedText.Substring(start + 2, end - (start + 2)) + markedText.Substring(end + 2, markedText.Length - end - 2);
         // The value text is kept in Tag so the click handler can seed the duration dialog with it.
-        linkLabel.Tag = text.Substring(start + 2, end - (start + 2));
+        linkLabel.Tag = markedText.Substring(start + 2, end - (start + 2));
       }
       else
       {

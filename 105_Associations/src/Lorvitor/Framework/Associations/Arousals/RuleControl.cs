@@ -89,17 +89,17 @@ namespace Lorvitor.Framework.Associations.Arousals
         /// </summary>
         private void UpdateLink(LinkLabel labelCtrl)
         {
-            string text = label2.Text;
+            string markedText = label2.Text;
 
             labelCtrl.Links.Clear();
-            if (text.Contains(Constants.LinkChar1))
+            if (markedText.Contains(Constants.LinkChar1))
             {
-                int start = text.IndexOf(Constants.LinkChar1);
-                int end = text.IndexOf(Constants.LinkChar2, start + 1);
+                int start = markedText.IndexOf(Constants.LinkChar1);
+                int end = markedText.IndexOf(Constants.LinkChar2, start + 1);
                 labelCtrl.Links.Add(start, end - start - 2);
 
-                labelCtrl.Text = text.Substring(0, start) + text.Substring(start + 2, end - (start + 2)) + text.Substring(end + 1, text.Length - end - 1);
-                labelCtrl.Tag = text.Substring(start + 2, end - (start + 2));
+                labelCtrl.Text = markedText.Substring(0, start) + markedText.Substring(start + 2, end - (start + 2)) + markedText.Substring(end + 1, markedText.Length - end - 1);
+                labelCtrl.Tag = markedText.Substring(start + 2, end - (start + 2));
             }
             else
             {
