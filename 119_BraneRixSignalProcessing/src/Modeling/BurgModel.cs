@@ -134,15 +134,15 @@ namespace BraneRix.SignalProcessing.Modeling
             varA = Uij[(_numberOfPoles - 1)];
 
             // The denominator polynomial with a leading 1, so it has _numberOfPoles+1 coefficients.
-            var num = new double[_numberOfPoles + 1];
-            num[0] = 1.0;
+            var denominator = new double[_numberOfPoles + 1];
+            denominator[0] = 1.0;
             for (n = 0; n < _numberOfPoles; n++)
             {
-               num[(n + 1)] = A[n, (_numberOfPoles - 1)];
+               denominator[(n + 1)] = A[n, (_numberOfPoles - 1)];
             }
 
             // An all-pole model: the numerator is {1} and the scale is the variance times N.
-            return new ARMAParameters(new double[] { 1.0 }, num, varA * data.Length);
+            return new ARMAParameters(new double[] { 1.0 }, denominator, varA * data.Length);
          }
          return null;
       }
