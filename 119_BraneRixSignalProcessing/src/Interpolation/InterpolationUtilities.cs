@@ -342,16 +342,16 @@ namespace BraneRix.SignalProcessing.Interpolation
         /// </summary>
         internal static double QuadraticDerivative(double x, double x0, double y0, double x1, double y1, double x2, double y2)
         {
-            double task1 = 0;
-            double task2 = 0;
+            double quadraticCoefficient = 0;
+            double linearCoefficient = 0;
             x = x - x0;
             x1 = x1 - x0;
             x2 = x2 - x0;
-            // task1 is the t^2 coefficient and task2 the t coefficient, with t = x - x0; points
+            // The coefficients of t^2 and t, with t = x - x0; points
             // (0,0), (1,1), (2,4) give 1 and 0, so the slope at 3 is 6.
-            task1 = (y2 - y0 - x2 / x1 * (y1 - y0)) / (x2 * x2 - x1 * x2);
-            task2 = (y1 - y0 - task1 * (x1 * x1)) / x1;
-            return 2 * task1 * x + task2;
+            quadraticCoefficient = (y2 - y0 - x2 / x1 * (y1 - y0)) / (x2 * x2 - x1 * x2);
+            linearCoefficient = (y1 - y0 - quadraticCoefficient * (x1 * x1)) / x1;
+            return 2 * quadraticCoefficient * x + linearCoefficient;
         }
     }
 }
