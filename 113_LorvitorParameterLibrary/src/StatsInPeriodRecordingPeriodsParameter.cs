@@ -69,8 +69,7 @@ namespace Lorvitor.ParameterLibrary
 						var time = (TimeSpan)val;
 						// TotalHours is truncated so days roll into hours, e.g. 1 day 2 h 5 min
 						// gives "26" hours and "05" minutes.
-						var retVal = string.Format("{0:00}{1} {2:00}{3}", (int)time.TotalHours, Strings.Unit_Hour, time.Minutes, Strings.Unit_Minute);
-						return retVal;
+						return string.Format("{0:00}{1} {2:00}{3}", (int)time.TotalHours, Strings.Unit_Hour, time.Minutes, Strings.Unit_Minute);
 					}
 
 					goto default;

@@ -43,8 +43,7 @@ namespace BraneRix.PSGDerivedSignals
          var maximum = Maths.Max(_rCurveAccumulation);
          var k = FindRipK(_parameterBase, _rCurveAccumulation);
          // Maps k in [0.1, 0.9) to a ratio of roughly 0.11 up to 9. For example, k = 0.5 gives 1.
-         var x = k / (1 - k);
-         return x;
+         return k / (1 - k);
       }
 
       /// <summary>

@@ -413,8 +413,7 @@ namespace Lorvitor.Dalbevik
 
             using (var data = BraneRix.Data.Sqlite.DefaultData.Create(dbName))
             {
-                var version = data.Version();
-                return version;
+                return data.Version();
             }
         }
 
