@@ -66,7 +66,7 @@ namespace BraneRix.SignalProcessing.Spectral
          {
             if (_powerbands.Count > 0)
             {
-               scale = (double)1.0 / _powerbands.Count; // make sure the powerbands do not add up to > 1
+               scale = 1.0 / _powerbands.Count; // make sure the powerbands do not add up to > 1
             }
             else
             {
