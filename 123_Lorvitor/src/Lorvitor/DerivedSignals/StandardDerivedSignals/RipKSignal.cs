@@ -199,10 +199,10 @@ namespace Lorvitor.DerivedSignals.StandardDerivedSignals
 			if (thoraxSession != null && abdomenSession != null)
 			{
 				long index = thoraxSession.DateToIndex(update.From);
-				double[] thoraxSlopes = thoraxDifferentiator.Process(thoraxSession.ReadSamples(index, thoraxSession.DateToIndex(update.To) - index, (ReadOptions)1));
+				double[] thoraxSlopes = thoraxDifferentiator.Process(thoraxSession.ReadSamples(index, thoraxSession.DateToIndex(update.To) - index, ReadOptions.ZeroFillInvalidData));
 				long index2 = abdomenSession.DateToIndex(update.From);
 				index = abdomenSession.DateToIndex(update.To);
-				double[] abdomenSlopes = abdomenDifferentiator.Process(abdomenSession.ReadSamples(index2, index - index2, (ReadOptions)1));
+				double[] abdomenSlopes = abdomenDifferentiator.Process(abdomenSession.ReadSamples(index2, index - index2, ReadOptions.ZeroFillInvalidData));
 				thoraxBlockLine.AddData(thoraxSlopes);
 				abdomenBlockLine.AddData(abdomenSlopes);
 				result = thoraxSlopes.Length;
