@@ -13,7 +13,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
     /// "q" + V(left) + V(right) + token + "]", where V ends an operand with markerChar and the token
     /// is the lowercase letter DoOperate pairs with the operator ('a' +, 's' -, 'm' *, 'd' /, ...).
     /// A library function call is the group "q" + V(arguments) + "$" + NAME + "]". Operands are
-    /// cells ("A1", with a sheet token in front), literals ("T" + number, "T" + jz / ka), quoted
+    /// cells ("A1", with a sheet token in front), literals ("T" + number, "T" + trueValue / falseValue), quoted
     /// text, or groups.
     /// </summary>
     public partial class CalcEngine
@@ -51,9 +51,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         private string TICText { get { return quoteString; } }
         private char[] jj { get { return mathOperators; } }
         /// <summary>LockDependencies: while set, SetDependency records nothing.</summary>
-        private bool jk;
+        private bool lockDependencies;
         /// <summary>NamedRanges: name (upper case) to range text.</summary>
-        private Hashtable jl = new Hashtable();
+        private Hashtable namedRanges = new Hashtable();
         private Hashtable jm { get { return libraryFunctions; } }
         private Random jn { get { return random; } set { random = value; } }
         private int[] jo { get { return factorials; } }
@@ -61,8 +61,8 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         private double[] jq { get { return logGammaCoefficients; } }
         /// <summary>The logical literals: the callers compare upper-cased names and the
         /// range_lookup flag of HLOOKUP/VLOOKUP against them and return them from AND, OR, NOT.</summary>
-        private string jz = "TRUE";
-        private string ka = "FALSE";
+        private string trueValue = "TRUE";
+        private string falseValue = "FALSE";
         /// <summary>Result of a function that failed (name as its text).</summary>
         private const string EXCEPTION = "EXCEPTION";
 
@@ -139,7 +139,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                 return ComputeGroup(arg.Substring(1, arg.Length - 2));
             if (arg.Length > 0 && arg[0] == jf[0])
                 return arg;
-            if (arg == jz || arg == ka)
+            if (arg == trueValue || arg == falseValue)
                 return arg;
             if (TryParseNumber(arg, out d))
                 return d.ToString(CultureInfo.InvariantCulture);
@@ -213,10 +213,10 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                 case 's': return (ToNumber(left) - ToNumber(right)).ToString(CultureInfo.InvariantCulture);
                 case 'm': return (ToNumber(left) * ToNumber(right)).ToString(CultureInfo.InvariantCulture);
                 case 'd': return (ToNumber(left) / ToNumber(right)).ToString(CultureInfo.InvariantCulture);
-                case 'l': return Compare(left, right) < 0 ? jz : ka;
-                case 'g': return Compare(left, right) > 0 ? jz : ka;
-                case 'e': return Compare(left, right) == 0 ? jz : ka;
-                case '~': return Compare(left, right) != 0 ? jz : ka;
+                case 'l': return Compare(left, right) < 0 ? trueValue : falseValue;
+                case 'g': return Compare(left, right) > 0 ? trueValue : falseValue;
+                case 'e': return Compare(left, right) == 0 ? trueValue : falseValue;
+                case '~': return Compare(left, right) != 0 ? trueValue : falseValue;
                 default:
                     // 'k', 'j', 'o' stand for operators spelt by hidden strings, 't' and 'v' for the
                     // absolute-reference markers and 'c' for IF: what they compute is not told by the
@@ -233,7 +233,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             if (operand.Length > 1 && operand[0] == 'T')
             {
                 string lit = operand.Substring(1);
-                if (lit == jz || lit == ka)
+                if (lit == trueValue || lit == falseValue)
                     return lit;
                 if (TryParseNumber(lit, out d))
                     return d.ToString(CultureInfo.InvariantCulture);

@@ -10,8 +10,8 @@ namespace BraneRix.SignalProcessing.FunctionParsing
     {
         public bool LockDependencies
         {
-            get { return jk; }
-            set { jk = value; }
+            get { return lockDependencies; }
+            set { lockDependencies = value; }
         }
         /// <summary>
         /// Records that the current cell (hd, on sheet hb) depends on arg1. Both names get the
@@ -21,7 +21,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         internal void SetDependency(string arg1)
         {
             // Nothing is recorded while dependencies are locked or turned off.
-            if (jk || !this.UseDependencies) return;
+            if (lockDependencies || !this.UseDependencies) return;
 
             string key1;
             Hashtable dc, fdc;
@@ -237,11 +237,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                             if (NamedRanges.ContainsKey(range))
                                 range = ResolveNamedRange(NamedRanges[range] as string);
                             else
-                             if (range == jz)
-                                range = "T" + jz;
+                             if (range == trueValue)
+                                range = "T" + trueValue;
                             else
-                             if (range == ka)
-                                range = "T" + ka;
+                             if (range == falseValue)
+                                range = "T" + falseValue;
                             else
                                 throw new System.ArgumentException(this.FormulaErrorStrings[this.ht] + ":" + formula[pos]);
                         }
@@ -382,11 +382,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                                 if (NamedRanges.ContainsKey(newRange))
                                 newRange = ResolveNamedRange(NamedRanges[newRange] as string);
                             else
-                                 if (newRange == jz)
-                                newRange = "T" + jz;
+                                 if (newRange == trueValue)
+                                newRange = "T" + trueValue;
                             else
-                                 if (newRange == ka)
-                                newRange = "T" + ka;
+                                 if (newRange == falseValue)
+                                newRange = "T" + falseValue;
                             else
                                 throw new System.ArgumentException(this.FormulaErrorStrings[this.hw]);
                             lastChar = p + 1;
@@ -582,8 +582,8 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 
         public System.Collections.Hashtable NamedRanges
         {
-            get { return jl; }
-            set { jl = value; }
+            get { return namedRanges; }
+            set { namedRanges = value; }
         }
         /// <summary>
         /// Names are stored in upper case with invariant culture; returns false and changes nothing
@@ -642,7 +642,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         }
 
         /// <summary>
-        /// HLOOKUP(key, range, row[, flag]): scans the first row of range; when the flag is the jz
+        /// HLOOKUP(key, range, row[, flag]): scans the first row of range; when the flag is the trueValue
         /// token or missing, an approximate match is allowed.
         /// </summary>
         public string ComputeHLookUp(string range)
@@ -664,7 +664,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             int idx = (int)d;
             bool greaterThenNum = true;
             if (list.GetLength(0) == 4)
-                greaterThenNum = GetValueFromArg(list[3]) == jz;
+                greaterThenNum = GetValueFromArg(list[3]) == trueValue;
             bool greaterThenNumIsANumber;
             greaterThenNumIsANumber = greaterThenNum ? DoubleUtils.TryParseInvariant(keyi, out d) : false;
 
@@ -753,7 +753,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             int idx = (int)d;
             bool greaterThenNum = true;
             if (list.GetLength(0) == 4)
-                greaterThenNum = GetValueFromArg(list[3]) == jz;
+                greaterThenNum = GetValueFromArg(list[3]) == trueValue;
             bool greaterThenNumIsANumber;
             greaterThenNumIsANumber = greaterThenNum ? DoubleUtils.TryParseInvariant(keyi, out d) : false;
 

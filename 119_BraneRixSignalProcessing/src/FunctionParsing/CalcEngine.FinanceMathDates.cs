@@ -596,9 +596,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 				args2 = ParenthasizeTimeFormulaElement(args2);
 				args2 = CleanTimesFromArgs(args2);
 				// The combined comparison is evaluated through the time-formula helpers, and the
-				// cell counts only when the result equals jz. sumValues is indexed by the criteria
+				// cell counts only when the result equals trueValue. sumValues is indexed by the criteria
 				// position, so the sum range has to be at least as long as the criteria range.
-				if(args2 == jz)
+				if(args2 == trueValue)
 				{
 					args2 = sumValues[x];
 					args2 = GetValueFromArg(args2);
@@ -862,9 +862,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 			if( DoubleUtils.TryParseInvariant(GetValueFromArg(args[0]), out start) &&
 				DoubleUtils.TryParseInvariant(GetValueFromArg(args[1]), out end) )
 			{
-				// The assignment inside the condition records whether a third argument equal to jz
+				// The assignment inside the condition records whether a third argument equal to trueValue
 				// selects the European method. Any other third value returns an error.
-				if(squareNumber == 2 || (isEurope = args[2] == jz) )
+				if(squareNumber == 2 || (isEurope = args[2] == trueValue) )
 				{
 					bool invert;
 					dt1 = _getDateFromTimeAsInt((int) start);

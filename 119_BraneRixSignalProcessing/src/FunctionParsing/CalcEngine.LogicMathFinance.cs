@@ -115,12 +115,12 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             // Because of this, the check ignores letter case and that surrounding text.
             range = this.GetValueFromArg(range).ToUpper().Replace(this.jf, string.Empty);
             // Only these four prefixes count. Any other text, including other strings that start
-            // with '#', produces ka.
+            // with '#', produces falseValue.
             if (range.StartsWith("#VALUE") || range.StartsWith("#NAME") || range.StartsWith("#REF") || range.StartsWith("#NULL"))
             {
-                return this.jz;
+                return this.trueValue;
             }
-            return this.ka;
+            return this.falseValue;
         }
 
         /// <summary>
@@ -138,11 +138,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             // return result
             if (DoubleUtils.TryParseInvariant(range, out result))
             {
-                return this.jz;
+                return this.trueValue;
             }
             else 
             {
-                return this.ka;
+                return this.falseValue;
             }
         }
 
@@ -249,7 +249,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         /// <returns>A string - true or false.</returns>
         public string ComputeOr(string range)
         {
-            // Each value counts only if it equals jz exactly. Numbers and other text never set
+            // Each value counts only if it equals trueValue exactly. Numbers and other text never set
             // found.
             bool found = false;
             string data;
@@ -273,7 +273,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                         }
                         // The loop does not stop at the first match: every cell is still resolved,
                         // so a later failing cell still turns the result into an error message.
-                        found |= data == this.jz;
+                        found |= data == this.trueValue;
                     }
                 }
                 else
@@ -289,7 +289,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                         goto finishCompute;
                     }
 
-                    found |= data == this.jz;
+                    found |= data == this.trueValue;
                 }
 
             }
@@ -297,9 +297,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             // return result
             if (false == found)
             {
-                return this.ka;
+                return this.falseValue;
             }
-            return this.jz;
+            return this.trueValue;
 
         // Only reached by goto after a resolve failure, which then takes precedence over any match
         // already found.
@@ -315,7 +315,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         /// <returns>A string value - true or false.</returns>
         public string ComputeAnd(string range)
         {
-            // pass starts as true, so an empty argument list returns jz.
+            // pass starts as true, so an empty argument list returns trueValue.
             bool pass = true;
             string data;
             string error;
@@ -335,9 +335,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                             error = er.Message;
                             goto finishCompute;
                         }
-                        // A value other than jz, including a number or empty text, clears pass for
+                        // A value other than trueValue, including a number or empty text, clears pass for
                         // good.
-                        pass &= data == this.jz;
+                        pass &= data == this.trueValue;
                     }
                 }
                 else
@@ -353,7 +353,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                         goto finishCompute;
                     }
 
-                    pass &= data == this.jz;
+                    pass &= data == this.trueValue;
                 }
 
             }
@@ -361,11 +361,11 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             // return result
             if (false == pass)
             {
-                return this.ka;
+                return this.falseValue;
             }
             else 
             {
-                return this.jz;
+                return this.trueValue;
             }
 
         finishCompute:
@@ -406,16 +406,16 @@ namespace BraneRix.SignalProcessing.FunctionParsing
                 if (DoubleUtils.TryParseInvariant(result, out value))
                 {
                     // Any magnitude above 1e-10 counts as a true number. Example: 0.00000000001 is
-                    // treated as zero, so its negation is jz.
+                    // treated as zero, so its negation is trueValue.
                     if (Math.Abs(value) > 1e-10)
                     {
                         //it is true - so make not false
-                        result = this.ka;
+                        result = this.falseValue;
                     }
                     else
                     {
                         // it is false - so make not true
-                        result = this.jz;
+                        result = this.trueValue;
                     }
                 }
 
@@ -439,7 +439,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         /// </returns>
         public string ComputeIf(string args)
         {
-            // Only jz or ka as the resolved test chooses a branch. Any other test value yields
+            // Only trueValue or falseValue as the resolved test chooses a branch. Any other test value yields
             // "#VALUE?".
             string result = string.Empty;
             // validate arguments
@@ -469,12 +469,12 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 
                     // Only the branch that is chosen gets resolved, so an error in the other
                     // branch is never raised.
-                    if (true == result.Equals(this.jz))
+                    if (true == result.Equals(this.trueValue))
                     {
                         // return argument[1] as result
                         result = this.GetValueFromArg(arguments[1]);
                     }
-                    else if (true == result.Equals(this.ka))
+                    else if (true == result.Equals(this.falseValue))
                     {
                         // return argument[2] as result
                         result = this.GetValueFromArg(arguments[2]);

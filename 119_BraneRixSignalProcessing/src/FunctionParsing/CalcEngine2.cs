@@ -241,7 +241,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 
 							// Matching text counts as 1. Other text goes through
 							// TryParseInvariant.
-							if(rawData.ToUpper() == jz)
+							if(rawData.ToUpper() == trueValue)
 							{
 								tmp = 1;
 							}
@@ -267,7 +267,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 					if(rawData.Length > 0)
 					{
 						tmp = 0;
-						if(rawData.ToUpper() == jz)
+						if(rawData.ToUpper() == trueValue)
 						{
 							tmp = 1;
 						}
@@ -342,7 +342,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 						{
 							tmp = 0;
 
-							if(rawData.ToUpper() == jz)
+							if(rawData.ToUpper() == trueValue)
 							{
 								tmp = 1;
 							}
@@ -369,7 +369,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 					if(rawData.Length > 0)
 					{
 						tmp = 0;
-						if(rawData.ToUpper() == jz)
+						if(rawData.ToUpper() == trueValue)
 						{
 							tmp = 1;
 						}
@@ -700,7 +700,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 			{
             // The third argument is compared as text. Only an exact match selects the cumulative
             // form; anything else gives the point probability.
-            double poisson_Mean = parts[2] == jz ? 1 : 0;
+            double poisson_Mean = parts[2] == trueValue ? 1 : 0;
 
 				intNumberCalls = (int)numberCalls;
 				if (poisson_Mean == 0.0)
@@ -1309,7 +1309,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 						if(arg.Length > 0)
 						{
 							dummy = 0;
-							if(arg.ToUpper() == jz)
+							if(arg.ToUpper() == trueValue)
 							{
 								dummy = 1;
 							}
@@ -1337,7 +1337,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 					if(arg.Length > 0)
 					{
 						dummy = 0;
-						if(arg.ToUpper() == jz)
+						if(arg.ToUpper() == trueValue)
 						{
 							dummy = 1;
 						}
@@ -1402,7 +1402,7 @@ namespace BraneRix.SignalProcessing.FunctionParsing
         {
           // As with Poisson, only an exact text match of the fourth argument selects the
           // cumulative form.
-          cumlProb = parts[3] == jz ? 1 : 0;
+          cumlProb = parts[3] == trueValue ? 1 : 0;
         }
          if (cumlProb == 0)
          {
