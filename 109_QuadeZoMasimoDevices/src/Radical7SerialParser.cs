@@ -142,7 +142,7 @@ namespace QuadeZo.MasimoDevices
                 }
                 else
                 {
-                    log.ErrorFormat(StringResolver.ResolveString(-1607956685), text);
+                    log.ErrorFormat(StringResolver.ResolveString(-1607956685), timeText);
                 }
             }
             return result;
