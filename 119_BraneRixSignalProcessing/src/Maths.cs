@@ -261,20 +261,19 @@ namespace BraneRix.SignalProcessing
             // http://www.mathscrazy.com/complex_trigonometry/inverse_trigonometry/inverse_tangent.php
             var r = z.Real;
             // With z = x + iy: real part 0.5 * atan2(2x, 1 - x² - y²), imaginary part 0.25 *
-            // ln((x² + (y + 1)²) / (x² + (y - 1)²)). i2 holds x², i3 holds y², and i4 and i5 hold
-            // the shifted squares.
+            // ln((x² + (y + 1)²) / (x² + (y - 1)²)).
             var i = z.Imag;
-            var i2 = Math.Pow(r, 2);
-            var i3 = Math.Pow(i, 2);
-            var i4 = Math.Pow(i + 1, 2);
-            var i5 = Math.Pow(i - 1, 2);
+            var realSquared = Math.Pow(r, 2);
+            var imagSquared = Math.Pow(i, 2);
+            var imagPlusOneSquared = Math.Pow(i + 1, 2);
+            var imagMinusOneSquared = Math.Pow(i - 1, 2);
             // atan2 keeps the real part in (-π/2, π/2] and stays defined when 1 - x² - y² is zero.
             // For z = 1: atan2(2, 0) = π/2, so the real part is π/4 ≈ 0.7854, and the ratio 2/2
             // gives imaginary part 0. At z = i the denominator is 0, and at z = -i the numerator
             // is 0, so the imaginary part becomes infinite.
             return new Complex(
-                0.5 * Math.Atan2(2.0 * r, 1.0 - i2 - i3),
-                0.25 * Math.Log((i2 + i4) / (i2 + i5))
+                0.5 * Math.Atan2(2.0 * r, 1.0 - realSquared - imagSquared),
+                0.25 * Math.Log((realSquared + imagPlusOneSquared) / (realSquared + imagMinusOneSquared))
             );
         }
 
