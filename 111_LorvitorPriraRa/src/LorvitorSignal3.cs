@@ -314,26 +314,26 @@ namespace Lorvitor.PriraRa
       s1.TimeOffset = offset;
       s1.UpdateSessionHeader();
 
-      var session2 = s1;
+      var laterSession = s1;
       // Walks earlier sessions from the latest back, pulling each one earlier until its stop time
       // no longer overlaps the next session's start.
       foreach (var s in Sessions.Items.Where(p => p.OriginalStartTime < s1.OriginalStartTime).Reverse().ToArray())
       {
-        if (s.OriginalStartTime > session2.OriginalStartTime)
+        if (s.OriginalStartTime > laterSession.OriginalStartTime)
         {
           continue;
         }
         if (!(s is LorvitorSession3))
           break;
         var s2 = s as LorvitorSession3;
-        var offsetTime = session2.StartTime - s2.StopTime.AddSeconds(0.001);
+        var offsetTime = laterSession.StartTime - s2.StopTime.AddSeconds(0.001);
         // A positive gap means there is no overlap, so the sessions before it also stay where they
         // are.
         if (offsetTime.TotalSeconds > 0)  // the sessions should no overlap if the offset is positive
           break;
         s2.TimeOffset += offsetTime;
         s2.UpdateSessionHeader();
-        session2 = s2;
+        laterSession = s2;
       }
     }
     //------------------------------------------------------------------
