@@ -1,4 +1,7 @@
 namespace BraneRix.DataSpreadSheet.Resources {
+    using System;
+    
+    
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -6,7 +9,7 @@ namespace BraneRix.DataSpreadSheet.Resources {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal class Strings {
@@ -25,7 +28,7 @@ namespace BraneRix.DataSpreadSheet.Resources {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
-                if ((resourceMan == null)) {
+                if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("BraneRix.DataSpreadSheet.Resources.Strings", typeof(Strings).Assembly);
                     resourceMan = temp;
                 }
@@ -48,6 +51,60 @@ namespace BraneRix.DataSpreadSheet.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Align Center.
+        /// </summary>
+        internal static string AlignCenter {
+            get {
+                return ResourceManager.GetString("AlignCenter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align Left.
+        /// </summary>
+        internal static string AlignLeft {
+            get {
+                return ResourceManager.GetString("AlignLeft", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Align Right.
+        /// </summary>
+        internal static string AlignRight {
+            get {
+                return ResourceManager.GetString("AlignRight", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Average Duration .
+        /// </summary>
+        internal static string AverageDuration {
+            get {
+                return ResourceManager.GetString("AverageDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bout.
+        /// </summary>
+        internal static string BoutColumnLabel {
+            get {
+                return ResourceManager.GetString("BoutColumnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bout Column.
+        /// </summary>
+        internal static string BoutColumnWizard {
+            get {
+                return ResourceManager.GetString("BoutColumnWizard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Bouts.
         /// </summary>
         internal static string Bouts {
@@ -57,16 +114,7 @@ namespace BraneRix.DataSpreadSheet.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Creates a new bout column based on markers.
-        /// </summary>
-        internal static string BoutColumnWizard {
-            get {
-                return ResourceManager.GetString("BoutColumnWizard", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Select the marker you want to match bout segments.
+        ///   Looks up a localized string similar to Select the bout types that should be included..
         /// </summary>
         internal static string BoutTypesWizardPageDescription {
             get {
@@ -75,7 +123,7 @@ namespace BraneRix.DataSpreadSheet.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Select marker type.
+        ///   Looks up a localized string similar to Bout Types.
         /// </summary>
         internal static string BoutTypesWizardPageTitle {
             get {
@@ -84,7 +132,7 @@ namespace BraneRix.DataSpreadSheet.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Select type of reporting value.
+        ///   Looks up a localized string similar to Select the bout values that should be exported..
         /// </summary>
         internal static string BoutValuesWizardPageDescription {
             get {
@@ -93,11 +141,836 @@ namespace BraneRix.DataSpreadSheet.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Select the boundaries the duration measures are calculated based upon.
+        ///   Looks up a localized string similar to Bout Values.
         /// </summary>
         internal static string BoutValuesWizardPageTitle {
             get {
                 return ResourceManager.GetString("BoutValuesWizardPageTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Change the text color..
+        /// </summary>
+        internal static string ChangeTextColor {
+            get {
+                return ResourceManager.GetString("ChangeTextColor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Change the text value..
+        /// </summary>
+        internal static string ChangeTextVAlue {
+            get {
+                return ResourceManager.GetString("ChangeTextVAlue", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Condition.
+        /// </summary>
+        internal static string Condition {
+            get {
+                return ResourceManager.GetString("Condition", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to [{0},{1})  Between {0} and {1}.
+        /// </summary>
+        internal static string ConditionBetween {
+            get {
+                return ResourceManager.GetString("ConditionBetween", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to = Equal to {0}.
+        /// </summary>
+        internal static string ConditionEqualTo {
+            get {
+                return ResourceManager.GetString("ConditionEqualTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &gt; Greater than {0}.
+        /// </summary>
+        internal static string ConditionGreaterThan {
+            get {
+                return ResourceManager.GetString("ConditionGreaterThan", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &gt;= Greater than or equal to {0}.
+        /// </summary>
+        internal static string ConditionGreaterThanOrEqualTo {
+            get {
+                return ResourceManager.GetString("ConditionGreaterThanOrEqualTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt; Less than {0}.
+        /// </summary>
+        internal static string ConditionLessThan {
+            get {
+                return ResourceManager.GetString("ConditionLessThan", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;= Less than or equal to {0}.
+        /// </summary>
+        internal static string ConditionLessThanOrEqualTo {
+            get {
+                return ResourceManager.GetString("ConditionLessThanOrEqualTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Between.
+        /// </summary>
+        internal static string ConditionNameBetween {
+            get {
+                return ResourceManager.GetString("ConditionNameBetween", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Equal To.
+        /// </summary>
+        internal static string ConditionNameEqualTo {
+            get {
+                return ResourceManager.GetString("ConditionNameEqualTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Greater Than.
+        /// </summary>
+        internal static string ConditionNameGreaterThan {
+            get {
+                return ResourceManager.GetString("ConditionNameGreaterThan", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Greate Than Or Equal To.
+        /// </summary>
+        internal static string ConditionNameGreaterThanOrEqual {
+            get {
+                return ResourceManager.GetString("ConditionNameGreaterThanOrEqual", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Less Than.
+        /// </summary>
+        internal static string ConditionNameLessThan {
+            get {
+                return ResourceManager.GetString("ConditionNameLessThan", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Less Than Or Equal To.
+        /// </summary>
+        internal static string ConditionNameLessThanOrEqual {
+            get {
+                return ResourceManager.GetString("ConditionNameLessThanOrEqual", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not Between.
+        /// </summary>
+        internal static string ConditionNameNotBetween {
+            get {
+                return ResourceManager.GetString("ConditionNameNotBetween", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not Equal To.
+        /// </summary>
+        internal static string ConditionNameNotEqualTo {
+            get {
+                return ResourceManager.GetString("ConditionNameNotEqualTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to [{0},{1}) NOT Between {0} and {1}.
+        /// </summary>
+        internal static string ConditionNotBetween {
+            get {
+                return ResourceManager.GetString("ConditionNotBetween", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;&gt; Not Equal to {0}.
+        /// </summary>
+        internal static string ConditionNotEqualTo {
+            get {
+                return ResourceManager.GetString("ConditionNotEqualTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Count.
+        /// </summary>
+        internal static string Count {
+            get {
+                return ResourceManager.GetString("Count", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Count / H.
+        /// </summary>
+        internal static string CountPerHour {
+            get {
+                return ResourceManager.GetString("CountPerHour", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Count.
+        /// </summary>
+        internal static string CountText {
+            get {
+                return ResourceManager.GetString("CountText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Coverage.
+        /// </summary>
+        internal static string Coverage {
+            get {
+                return ResourceManager.GetString("Coverage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CV%.
+        /// </summary>
+        internal static string CVS {
+            get {
+                return ResourceManager.GetString("CVS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Decimal places.
+        /// </summary>
+        internal static string DecimalPlaces {
+            get {
+                return ResourceManager.GetString("DecimalPlaces", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Derived Signals.
+        /// </summary>
+        internal static string DerivedSignals {
+            get {
+                return ResourceManager.GetString("DerivedSignals", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Duration(s).
+        /// </summary>
+        internal static string Duration {
+            get {
+                return ResourceManager.GetString("Duration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No signals are available in the signal matrix.
+        ///No signals can be added.. 
+        /// </summary>
+        internal static string EmtpySignalMatrix {
+            get {
+                return ResourceManager.GetString("EmtpySignalMatrix", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Epoch Number.
+        /// </summary>
+        internal static string EpochNumber {
+            get {
+                return ResourceManager.GetString("EpochNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Epoch.
+        /// </summary>
+        internal static string EpochNumberColumnLabel {
+            get {
+                return ResourceManager.GetString("EpochNumberColumnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Event Column.
+        /// </summary>
+        internal static string EventColumnWizard {
+            get {
+                return ResourceManager.GetString("EventColumnWizard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Events.
+        /// </summary>
+        internal static string Events {
+            get {
+                return ResourceManager.GetString("Events", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Event.
+        /// </summary>
+        internal static string EventsLabel {
+            get {
+                return ResourceManager.GetString("EventsLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select the event types that should be included..
+        /// </summary>
+        internal static string EventTypesWizardPageDescription {
+            get {
+                return ResourceManager.GetString("EventTypesWizardPageDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Event Types.
+        /// </summary>
+        internal static string EventTypesWizardPageTitle {
+            get {
+                return ResourceManager.GetString("EventTypesWizardPageTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select the event values that should be exported..
+        /// </summary>
+        internal static string EventValuesWizardPageDescription {
+            get {
+                return ResourceManager.GetString("EventValuesWizardPageDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Event Values.
+        /// </summary>
+        internal static string EventValuesWizardPageTitle {
+            get {
+                return ResourceManager.GetString("EventValuesWizardPageTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Excel files (Version 2007 or above)|*.xlsx|Comma Separated files|*.csv|Tab Delimited files|*.txt.
+        /// </summary>
+        internal static string ExcelFiles {
+            get {
+                return ResourceManager.GetString("ExcelFiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export Grid Data.
+        /// </summary>
+        internal static string ExportGridData {
+            get {
+                return ResourceManager.GetString("ExportGridData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Exporting the file. Please wait..
+        /// </summary>
+        internal static string Exporting {
+            get {
+                return ResourceManager.GetString("Exporting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You have selected more than 256 columns.
+        ///Only the first 256 columns will be exported..
+        /// </summary>
+        internal static string ExportWarning {
+            get {
+                return ResourceManager.GetString("ExportWarning", resourceCulture);
+            }
+        }
+        
+        internal static string FixedpointFormat {
+            get {
+                return ResourceManager.GetString("FixedpointFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Formula Editor.
+        /// </summary>
+        internal static string FormulaCAption {
+            get {
+                return ResourceManager.GetString("FormulaCAption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Formula.
+        /// </summary>
+        internal static string FormulaColumnWizard {
+            get {
+                return ResourceManager.GetString("FormulaColumnWizard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Formula.
+        /// </summary>
+        internal static string FormulaLabel {
+            get {
+                return ResourceManager.GetString("FormulaLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter the formula to be used for the formula column. The formula will be calculated at the format settled. Click help for more information..
+        /// </summary>
+        internal static string FormulaWizardDescription {
+            get {
+                return ResourceManager.GetString("FormulaWizardDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter Formula.
+        /// </summary>
+        internal static string FormulaWizardTitle {
+            get {
+                return ResourceManager.GetString("FormulaWizardTitle", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralFormat {
+            get {
+                return ResourceManager.GetString("GeneralFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Hour(s).
+        /// </summary>
+        internal static string Hour {
+            get {
+                return ResourceManager.GetString("Hour", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Index.
+        /// </summary>
+        internal static string Index {
+            get {
+                return ResourceManager.GetString("Index", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Invalid characters.
+        /// </summary>
+        internal static string InvalidCharacters {
+            get {
+                return ResourceManager.GetString("InvalidCharacters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Invalid Formula.
+        /// </summary>
+        internal static string InvalidFormula {
+            get {
+                return ResourceManager.GetString("InvalidFormula", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading Epochs.
+        /// </summary>
+        internal static string LoadingData {
+            get {
+                return ResourceManager.GetString("LoadingData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Maximum Duration.
+        /// </summary>
+        internal static string MaximumDuration {
+            get {
+                return ResourceManager.GetString("MaximumDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum Duration.
+        /// </summary>
+        internal static string MinimumDuration {
+            get {
+                return ResourceManager.GetString("MinimumDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minute(s).
+        /// </summary>
+        internal static string Minute {
+            get {
+                return ResourceManager.GetString("Minute", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Missing.
+        /// </summary>
+        internal static string Missing {
+            get {
+                return ResourceManager.GetString("Missing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This action is unavailable as no event group has been activated..
+        /// </summary>
+        internal static string NoEventGroupSet {
+            get {
+                return ResourceManager.GetString("NoEventGroupSet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Number format.
+        /// </summary>
+        internal static string NumberFormat {
+            get {
+                return ResourceManager.GetString("NumberFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You have more than 256 columns. Please hide some columns using the Column Editor to be able to save..
+        /// </summary>
+        internal static string NumberOfColumnsExceed256 {
+            get {
+                return ResourceManager.GetString("NumberOfColumnsExceed256", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Percent.
+        /// </summary>
+        internal static string Percentage {
+            get {
+                return ResourceManager.GetString("Percentage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Average.
+        /// </summary>
+        internal static string ProcessingModeAverageDuration {
+            get {
+                return ResourceManager.GetString("ProcessingModeAverageDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Count.
+        /// </summary>
+        internal static string ProcessingModeCount {
+            get {
+                return ResourceManager.GetString("ProcessingModeCount", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Coverage.
+        /// </summary>
+        internal static string ProcessingModeCoverage {
+            get {
+                return ResourceManager.GetString("ProcessingModeCoverage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Duration.
+        /// </summary>
+        internal static string ProcessingModeDuration {
+            get {
+                return ResourceManager.GetString("ProcessingModeDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Index.
+        /// </summary>
+        internal static string ProcessingModeIndex {
+            get {
+                return ResourceManager.GetString("ProcessingModeIndex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Maximum.
+        /// </summary>
+        internal static string ProcessingModeMaximumDuration {
+            get {
+                return ResourceManager.GetString("ProcessingModeMaximumDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum.
+        /// </summary>
+        internal static string ProcessingModeMinimumDuration {
+            get {
+                return ResourceManager.GetString("ProcessingModeMinimumDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to s.d.
+        /// </summary>
+        internal static string ProcessingModeSDDuration {
+            get {
+                return ResourceManager.GetString("ProcessingModeSDDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ends In.
+        /// </summary>
+        internal static string RelationEndsIn {
+            get {
+                return ResourceManager.GetString("RelationEndsIn", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Lies Within.
+        /// </summary>
+        internal static string RelationLiesWithin {
+            get {
+                return ResourceManager.GetString("RelationLiesWithin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Overlaps.
+        /// </summary>
+        internal static string RelationOverlaps {
+            get {
+                return ResourceManager.GetString("RelationOverlaps", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Starts In.
+        /// </summary>
+        internal static string RelationStartsin {
+            get {
+                return ResourceManager.GetString("RelationStartsin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Exponent.
+        /// </summary>
+        internal static string ScientificFormat {
+            get {
+                return ResourceManager.GetString("ScientificFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to s.d.
+        /// </summary>
+        internal static string SDDuration {
+            get {
+                return ResourceManager.GetString("SDDuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Second(s).
+        /// </summary>
+        internal static string Second {
+            get {
+                return ResourceManager.GetString("Second", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Signal  Column.
+        /// </summary>
+        internal static string SignalColumnWizard {
+            get {
+                return ResourceManager.GetString("SignalColumnWizard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Signal Grid.
+        /// </summary>
+        internal static string SignalGrid {
+            get {
+                return ResourceManager.GetString("SignalGrid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bout Editor.
+        /// </summary>
+        internal static string SignalGridBoutEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridBoutEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Event Editor.
+        /// </summary>
+        internal static string SignalGridEventEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridEventEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Formula Editor.
+        /// </summary>
+        internal static string SignalGridFormulaEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridFormulaEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Identity Editor.
+        /// </summary>
+        internal static string SignalGridIdentidyEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridIdentidyEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Number Editor.
+        /// </summary>
+        internal static string SignalGridNumberEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridNumberEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scoring Editor.
+        /// </summary>
+        internal static string SignalGridScoringEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridScoringEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Text Editor.
+        /// </summary>
+        internal static string SignalGridTextEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridTextEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time Stamp Editor.
+        /// </summary>
+        internal static string SignalGridTimeStampEditorName {
+            get {
+                return ResourceManager.GetString("SignalGridTimeStampEditorName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Significant digits.
+        /// </summary>
+        internal static string SignificantDigits {
+            get {
+                return ResourceManager.GetString("SignificantDigits", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The Time column is not synced to the original data. Correct this?.
+        /// </summary>
+        internal static string SyncSheetTime {
+            get {
+                return ResourceManager.GetString("SyncSheetTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Comma Separated files|*.csv|Tab Delimited files|*.txt.
+        /// </summary>
+        internal static string TextFiles {
+            get {
+                return ResourceManager.GetString("TextFiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time Stamp.
+        /// </summary>
+        internal static string TimeStampColumnLabel {
+            get {
+                return ResourceManager.GetString("TimeStampColumnLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 
+        ///  Untitled Signal Matrix..
+        /// </summary>
+        internal static string UntitledSignalMatrix {
+            get {
+                return ResourceManager.GetString("UntitledSignalMatrix", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Incorrect time format.
+        /// </summary>
+        internal static string WrongTimeFormatError {
+            get {
+                return ResourceManager.GetString("WrongTimeFormatError", resourceCulture);
             }
         }
     }
