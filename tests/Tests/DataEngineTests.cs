@@ -122,6 +122,26 @@ namespace Tests
         }
 
         [Fact]
+        public void InMemorySession_reads_the_asked_samples_while_another_thread_writes()
+        {
+            // Sample k holds k % 30000; a read of the last five written must give those or, if
+            // already dropped, zeros, never later samples.
+            var session = new InMemorySession(new DateTime(2020, 1, 1), 100, TimeSpan.FromSeconds(1), 1);
+            var writer = System.Threading.Tasks.Task.Run(() => { for (int k = 0; k < 2000000; k++) session.Write(new double[] { k % 30000 }); });
+            string wrong = null;
+            while (!writer.IsCompleted && wrong == null)
+            {
+                long index = session.NumberOfSamples - 5;
+                if (index < 0) continue;
+                var read = session.ReadSamples(index, 5, ReadOptions.None);
+                for (int i = 0; i < 5 && wrong == null; i++)
+                    if (read[i] != 0 && read[i] != (index + i) % 30000) wrong = $"sample {index + i} read as {read[i]}";
+            }
+            writer.Wait();
+            Assert.Null(wrong);
+        }
+
+        [Fact]
         public void AverageSession_gives_one_mean_per_epoch()
         {
             // 10 Hz ramp 0..39, 1 s epochs: epoch k averages samples 10k..10k+9.

@@ -64,18 +64,20 @@ namespace BraneRix.DataEngine
         /// <returns></returns>
         public override double[] ReadSamples(long index, long length, Lorvitor.ComponentModel.ReadOptions options)
         {
-            // The range is clamped to the samples written so far, so a negative index or an
-            // overlong length yields a shorter or empty array instead of an exception.
-            int start = (int)Math.Max(0, Math.Min(NumberOfSamples, index));
-            int count = (int)Math.Max(0, Math.Min(NumberOfSamples - start, length));
-            double[] buf = new double[count];
-
-            // Number of leading samples already dropped from the circular buffer; with 1200
-            // written and 500 held this is 700, so indexes 0 to 699 read back as zero.
-            int zerosToPrepend = (int)(NumberOfSamples - _buffer.Length);
+            double[] buf;
 
             lock (_scope)
             {
+                // The range is clamped to the samples written so far, so a negative index or an
+                // overlong length yields a shorter or empty array instead of an exception.
+                int start = (int)Math.Max(0, Math.Min(NumberOfSamples, index));
+                int count = (int)Math.Max(0, Math.Min(NumberOfSamples - start, length));
+                buf = new double[count];
+
+                // Number of leading samples already dropped from the circular buffer; with 1200
+                // written and 500 held this is 700, so indexes 0 to 699 read back as zero.
+                int zerosToPrepend = (int)(NumberOfSamples - _buffer.Length);
+
                 // The index into the buffer is shifted by zerosToPrepend so that session index 700
                 // maps to the oldest retained sample, buffer slot 0.
                 for (int i = 0; i < count; i++)
