@@ -116,10 +116,10 @@ namespace BraneRix.DataEngine
             nriRtnVal._Location = new RecordingLocation(this._Location);
             nriRtnVal._RecID = this._RecID;
 
-            // The alias and offset lists are assigned by reference, not copied, so the clone and
-            // the source share them and a later Aliases or Offsets set on either clears both.
-            nriRtnVal._Aliases = this._Aliases;
-            nriRtnVal._Offsets = this._Offsets;
+            // The alias and offset lists are copied, so a later Aliases or Offsets set on the
+            // clone leaves the source's lists untouched.
+            nriRtnVal._Aliases = new List<Alias>(this._Aliases);
+            nriRtnVal._Offsets = new List<OffsetEntry>(this._Offsets);
 
             // The last read date, interpretation status, notes flag and tag are not copied and
             // keep their defaults in the clone.
@@ -352,8 +352,7 @@ namespace BraneRix.DataEngine
             get { return _Aliases.ToArray(); }
             set
             {
-                // The list is cleared in place rather than replaced, so any instance sharing this
-                // list through Clone sees the change.
+                // The list is cleared in place rather than replaced.
                 _Aliases.Clear();
 
                 if (value != null)
