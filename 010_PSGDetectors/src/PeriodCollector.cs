@@ -14,7 +14,7 @@ sealed class PeriodCollector
 
     public bool IsUnrelated(Period period)
     {
-        // True only when no stored period is related to this one by the Excludes relation.
-        return !rPeriods.AnyIsRelatedTo(Period.Relation.Excludes, period);
+        // True only when no stored period overlaps this one.
+        return !rPeriods.AnyIsRelatedTo(Period.Relation.Overlaps, period);
     }
 }
