@@ -31,7 +31,7 @@ sealed class ScoringContext
     /// <returns>true, if no collected period is related to the period.</returns>
     public bool IsNotRelated(Period range)
     {
-        return !m_addedArtifactRanges.AnyIsRelatedTo(Period.Relation.NoOverlap, range);
+        return !m_addedArtifactRanges.AnyIsRelatedTo(Period.Relation.Overlaps, range);
     }
 
     public List<Period> GetPeriods()
