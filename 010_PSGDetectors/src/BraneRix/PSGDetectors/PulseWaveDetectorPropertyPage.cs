@@ -53,18 +53,23 @@ namespace BraneRix.PSGDetectors {
         }
 
         public void Apply () {
+            double value;
             if (m_settings != null)
             {
-                m_settings.MinimumDrop = Convert.ToDouble (_textMinimumDrop.Text);
-                m_settings.MinimumRecovery = Convert.ToDouble (_textMinimumRecovery.Text);
-                m_settings.MinimumEventDuration = Convert.ToDouble (_textMinimumDuration.Text);
-                m_settings.MaximumEventDuration = Convert.ToDouble (_textMaximumDuration.Text);
+                if (double.TryParse (_textMinimumDrop.Text, out value))
+                    m_settings.MinimumDrop = value;
+                if (double.TryParse (_textMinimumRecovery.Text, out value))
+                    m_settings.MinimumRecovery = value;
+                if (double.TryParse (_textMinimumDuration.Text, out value))
+                    m_settings.MinimumEventDuration = value;
+                if (double.TryParse (_textMaximumDuration.Text, out value))
+                    m_settings.MaximumEventDuration = value;
                 m_settings.ExcludeDuringMovement = m_tickExcludePursuitOverlapping.Checked;
             }
         }
 
         /// <summary>
-        /// Reading DataSource runs Apply first, so any bad text box makes this getter throw.
+        /// Reading DataSource runs Apply first, so a text box that does not parse is skipped.
         /// </summary>
         public object DataSource {
             get {
