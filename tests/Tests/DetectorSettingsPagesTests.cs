@@ -126,6 +126,15 @@ namespace Tests
         }
 
         [Fact]
+        public void Bruxism_page_keeps_a_value_that_does_not_parse()
+        {
+            var bruxism = new Lorvitor.DetectorUI.Bruxism.BruxismAppDetectorPlugin();
+            var brux = (Lorvitor.Detectors.Bruxism.BruxismSettings)ShowPage(bruxism, bruxism.CreateSettings(), "bruxism-page-cleared.png",
+                boxes => boxes.Single(b => b.Text == "60").Text = "");
+            Assert.Equal(60, brux.TonicMaximumDuration);
+        }
+
+        [Fact]
         public void Limb_movement_page_given_other_settings_of_the_same_threshold_type_shows_and_keeps_their_thresholds()
         {
             var limbs = new Lorvitor.DetectorUI.LimbMovement.LimbMovementAppDetectorPlugin();

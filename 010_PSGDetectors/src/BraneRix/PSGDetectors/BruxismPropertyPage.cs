@@ -531,19 +531,29 @@ namespace BraneRix.PSGDetectors
 		
 		public void Apply()
 		{
-			// Requires a BruxismSettings DataSource. Fields are written in this order, so if a
-			// parse throws, the values written before it are already stored and the later ones are
-			// not.
-			bruxismData.PhasicMinimumDuration = PS.Utilities.DoubleStringToValue(textPhasicMinDuration.Text);			
-			bruxismData.PhasicMaximumDuration = PS.Utilities.DoubleStringToValue(textPhasicMaxDuration.Text);			
-			bruxismData.PhasicDetectionThreshold = PS.Utilities.DoubleStringToValue(textPhasicThreshold.Text);			
-			bruxismData.PhasicMinimumInterval = PS.Utilities.DoubleStringToValue(textPhasicMinInterval.Text);			
-			bruxismData.PhasicMaximumInterval = PS.Utilities.DoubleStringToValue(textPhasicMaxInterval.Text);			
-			// The text must hold a whole number in the current culture, or int.Parse throws.
-			bruxismData.PhasicMinimumNumberOfEvents = int.Parse(textPhasicMinEvents.Text);			
-			bruxismData.TonicDetectionThreshold = PS.Utilities.DoubleStringToValue(textTonicThreshold.Text);			
-			bruxismData.TonicMinimumDuration = PS.Utilities.DoubleStringToValue(textTonicMinDuration.Text);			
-			bruxismData.TonicMaximumDuration = PS.Utilities.DoubleStringToValue(textTonicMaxDuration.Text);			
+			// Requires a BruxismSettings DataSource. A box whose text does not parse keeps its stored
+			// value, and the other boxes are still written.
+			double value;
+			int count;
+			if (PS.Utilities.TryParseInvariant(textPhasicMinDuration.Text, out value))
+				bruxismData.PhasicMinimumDuration = value;
+			if (PS.Utilities.TryParseInvariant(textPhasicMaxDuration.Text, out value))
+				bruxismData.PhasicMaximumDuration = value;
+			if (PS.Utilities.TryParseInvariant(textPhasicThreshold.Text, out value))
+				bruxismData.PhasicDetectionThreshold = value;
+			if (PS.Utilities.TryParseInvariant(textPhasicMinInterval.Text, out value))
+				bruxismData.PhasicMinimumInterval = value;
+			if (PS.Utilities.TryParseInvariant(textPhasicMaxInterval.Text, out value))
+				bruxismData.PhasicMaximumInterval = value;
+			// The text must hold a whole number in the current culture.
+			if (int.TryParse(textPhasicMinEvents.Text, out count))
+				bruxismData.PhasicMinimumNumberOfEvents = count;
+			if (PS.Utilities.TryParseInvariant(textTonicThreshold.Text, out value))
+				bruxismData.TonicDetectionThreshold = value;
+			if (PS.Utilities.TryParseInvariant(textTonicMinDuration.Text, out value))
+				bruxismData.TonicMinimumDuration = value;
+			if (PS.Utilities.TryParseInvariant(textTonicMaxDuration.Text, out value))
+				bruxismData.TonicMaximumDuration = value;
 			bruxismData.ExcludeMovement = checkBoxExcludeMovement.Checked;		
 		}
 		
