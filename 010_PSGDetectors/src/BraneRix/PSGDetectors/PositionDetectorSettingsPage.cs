@@ -42,8 +42,8 @@ namespace BraneRix.PSGDetectors {
 
         /// <summary>
         /// Copies the text box into the settings only when the text parses as an invariant-culture
-        /// number. Unparsable text leaves the stored value unchanged, and no range check is made
-        /// here.
+        /// number in the range the Validating check accepts. Other text leaves the stored value
+        /// unchanged.
         /// </summary>
         public void Apply() {
             if (_settings == null) {
@@ -51,7 +51,7 @@ namespace BraneRix.PSGDetectors {
             }
 
             double dValue;
-            if (_textMinimumDuration.Text.TryParseInvariant(out dValue)) {
+            if (_textMinimumDuration.Text.TryParseInvariant(out dValue) && dValue >= 1 && dValue < 60) {
                 _settings.MinimumDuration = dValue;
             }
         }
