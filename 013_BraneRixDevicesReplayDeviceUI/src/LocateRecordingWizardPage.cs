@@ -51,10 +51,10 @@ namespace BraneRix.Devices.ReplayDeviceUI
 			var entry = recordingLibraryControl1.ActiveEntry;
 			if ( entry == null ) return;
 			var results = _workspace.Application.Scan(entry.Path);
-            // Takes the first scan result whose RecID equals the entry's Guid, or whose recording
-            // name matches. If the entry has no RecordingName, any result matches, so the first
-            // one is used.
-            var result=results.FirstOrDefault(x =>(!string.IsNullOrEmpty(x.Info.RecID) && x.Info.RecID == entry.Guid) || x.Info.Storage.RecordingName == entry.RecordingName || entry.RecordingName == null);
+            // Takes the scan result whose RecID equals the entry's Guid; failing that, the first one
+            // whose recording name matches. If the entry has no RecordingName, any result matches,
+            // so the first one is used.
+            var result=results.FirstOrDefault(x => !string.IsNullOrEmpty(x.Info.RecID) && x.Info.RecID == entry.Guid) ?? results.FirstOrDefault(x => x.Info.Storage.RecordingName == entry.RecordingName || entry.RecordingName == null);
 			if ( result != null )
 			{
 				// The host reads the chosen scan result under the "SourceRecording" key. The

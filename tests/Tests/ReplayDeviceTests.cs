@@ -87,17 +87,15 @@ namespace Tests
             Assert.Equal(SignalTypes.ThoraxBeltAC.FullType, target.Signals.Single().Info.Type.FullType);
         }
 
-        [Fact]
-        public void Start_recording_page_puts_the_picked_recording_where_the_device_takes_it_from()
+        /// <summary>The start-recording page with the entry picked in its library and applied; the scan of its path answers scans.</summary>
+        static DeviceUIContext PickOnPage(RecordingEntry entry, params IScanResult[] scans)
         {
-            var (scan, _) = WrittenRecording();
-            var entry = new RecordingEntry { Guid = scan.Info.RecID, Path = scan.Info.Storage.Directory, Subject = "Doe, Jane", RecordingDate = T0 };
             var indexer = Answering<IRecordingIndexer>.Make(new Dictionary<string, object>
             {
                 ["FindByFilter"] = Task.FromResult<IEnumerable<RecordingEntry>>(new[] { entry }),
                 ["get_LibraryManager"] = Answering<ILibraryManager>.Make(new Dictionary<string, object> { ["get_MainGroup"] = new AllStudiesLibrarySet() }),
             });
-            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_RecordingIndexer"] = indexer, ["Scan"] = new[] { scan } });
+            var application = Answering<IApplication>.Make(new Dictionary<string, object> { ["get_RecordingIndexer"] = indexer, ["Scan"] = scans });
             var workspace = Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_Application"] = application });
             var context = new DeviceUIContext(workspace, null, SetupParserVersion.Unknown);
             using (var form = new Form())
@@ -112,12 +110,33 @@ namespace Tests
                 Assert.True(page.IsValid);
                 page.OnApply();
             }
+            return context;
+        }
+
+        [Fact]
+        public void Start_recording_page_puts_the_picked_recording_where_the_device_takes_it_from()
+        {
+            var (scan, _) = WrittenRecording();
+            var entry = new RecordingEntry { Guid = scan.Info.RecID, Path = scan.Info.Storage.Directory, Subject = "Doe, Jane", RecordingDate = T0 };
+            var context = PickOnPage(entry, scan);
 
             Assert.Same(scan, context.Properties["SourceRecording"]);
             var device = (IOnlineDevice)new ReplayDevicePlugin().CreateDevice(new DeviceInformation { Properties = context.Properties });
             device.Initialize();
             Assert.False(device.RequiresInitialization);
             Assert.Equal(SignalTypes.ThoraxBeltAC.FullType, device.RecordingTemplate.Channels.Single().Type.FullType);
+        }
+
+        [Fact]
+        public void Start_recording_page_takes_the_scanned_recording_with_the_picked_entrys_id_not_the_first()
+        {
+            var (other, _) = WrittenRecording();
+            var (scan, _) = WrittenRecording();
+            other.Info.RecID = "another-recording";
+            scan.Info.RecID = "picked-recording";
+            var entry = new RecordingEntry { Guid = scan.Info.RecID, Path = scan.Info.Storage.Directory, Subject = "Doe, Jane", RecordingDate = T0 };
+
+            Assert.Same(scan, PickOnPage(entry, other, scan).Properties["SourceRecording"]);
         }
 
         [Fact]
