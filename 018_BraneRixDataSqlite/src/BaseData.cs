@@ -548,6 +548,10 @@ namespace BraneRix.Data.Sqlite
             where T : IDbSerializable
         {
             var schema = item.GetSchema();
+            if (_isTemporary)
+            {
+                schema.MakeTemporary();
+            }
             var record = new Record(schema);
             item.WriteTo(record);
             var condition = schema.CreateSqlMatchCondition(record);
@@ -772,6 +776,10 @@ namespace BraneRix.Data.Sqlite
             lock (PadLock)
             {
                 var schema = item.GetSchema();
+                if (_isTemporary)
+                {
+                    schema.MakeTemporary();
+                }
                 var record = new Record(schema);
                 item.WriteTo(record);
                 var condition = schema.CreateSqlMatchCondition(record);

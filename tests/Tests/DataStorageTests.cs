@@ -187,6 +187,22 @@ namespace Tests
     
 
         [Fact]
+        public void An_item_is_looked_for_and_deleted_in_the_temporary_store_alone()
+        {
+            using (var data = DefaultData.CreateInMemory())
+            {
+                var value = new SettingsValue("General", "Language", "lang", FieldType.Text, "de", false, "anna");
+                data.Write(value);
+                var temporary = data.Temporary;
+                Assert.False(temporary.Contains(value));
+                temporary.Write(value);
+                temporary.Delete(value);
+                Assert.Equal(0, temporary.Count<SettingsValue>());
+                Assert.True(data.Contains(value));
+            }
+        }
+
+        [Fact]
         public void Filter_preferences_give_the_shared_one_over_a_users_of_the_same_name_and_save_only_the_users()
         {
             using (var local = DefaultData.CreateInMemory())
