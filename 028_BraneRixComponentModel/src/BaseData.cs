@@ -529,6 +529,8 @@ WHERE EXISTS(SELECT One.{2} FROM {3} A WHERE A.Id={0}.{2})",
 			where T : IDbSerializable {
 			// Matching is done by the item's written field values, not by its id.
 			DbSchema schema = this.SchemaFromItem<T>(item);
+			if (_isTemporary)
+				schema.MakeTemporary();
 			Record r = new Record(schema);
 
 			item.WriteTo(r);
@@ -828,6 +830,8 @@ WHERE {1}
 				// sch is always null at this point, so the schema always comes from the item.
 				if (sch == null)
 					sch = this.SchemaFromItem<T>(item);
+				if (_isTemporary)
+					sch.MakeTemporary();
 
 				Record r = new Record(sch);
 				item.WriteTo(r);
