@@ -150,7 +150,7 @@ namespace Lorvitor.ApplicationModel
 
 				if (result != null)
 				{
-					return result;
+					return Allowed(result, typeName);
 				}
 
 				// now handle some one-off BraneRix to Lorvitor changes:
@@ -184,9 +184,39 @@ namespace Lorvitor.ApplicationModel
 				}
 			}
 
-			// finally, try our hash table...
-			result = _bindingMapper[typeName];
-			return result;
+			// finally, try our hash table, then the assembly by its simple name, as the formatter would
+			result = _bindingMapper[typeName] ?? Assembly.LoadWithPartialName(new AssemblyName(assemblyName).Name)?.GetType(typeName);
+			if (result == null)
+			{
+				throw new SerializationException("Type " + typeName + " is not found.");
+			}
+			return Allowed(result, typeName);
+		}
+
+		/// <summary>
+		/// Lets through only the types that the workspace and template blobs hold: those of the added
+		/// assemblies, enums, the framework's primitives, value types and generic collections, and the
+		/// templates' thumbnail bitmaps.
+		/// </summary>
+		private Type Allowed(Type type, string typeName)
+		{
+			if (!IsAllowed(type))
+			{
+				throw new SerializationException("Type " + typeName + " is not allowed.");
+			}
+			return type;
+		}
+
+		private bool IsAllowed(Type type)
+		{
+			if (type.IsArray) return IsAllowed(type.GetElementType());
+			if (type.IsGenericType && !type.GetGenericArguments().All(IsAllowed)) return false;
+			var ns = type.Namespace ?? string.Empty;
+			return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(object)
+				   || type == typeof(System.Drawing.Bitmap)
+				   || ((ns == "System" || ns == "System.Drawing") && type.IsValueType)
+				   || ns == "System.Collections.Generic"
+				   || _assemblies.Contains(type.Assembly);
 		}
 
 		public class BindingMapper

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using BraneRix.Data.Sqlite;
 using BraneRix.UI.Core;
 using Lorvitor.ApplicationModel;
+using Lorvitor.ApplicationModel.SheetModels;
+using Lorvitor.ApplicationModel.SheetModels.SignalViews;
 using Lorvitor.ComponentModel;
 using NAudio.Wave;
 using Xunit;
@@ -100,6 +104,19 @@ namespace Tests
                 Assert.Equal(new[] { "Night", "Arousals" }, second.Sheets.Select(s => s.Name));
                 Assert.All(second.Sheets, s => Assert.Same(plugin, s.Plugin));
             }
+        }
+
+        // a layout, a sheet template and a saved workspace whose signal sheet's tool panel keeps an address among its
+        // settings, a type that they never hold, are not read back
+        [Fact]
+        public void A_layout_template_or_workspace_holding_a_type_that_they_never_hold_is_not_read()
+        {
+            var model = new SignalSheetModelBase { ToolViews = new List<ToolViewModel> { new ToolViewModel { ID = "notes", Properties = new PropertyBag { ["Link"] = new Uri("http://localhost/") } } } };
+            var plugin = Calls.Of<ISheetPlugin>((m, a) => m == "get_Category" ? (object)SheetCategory.SignalSheet : null);
+            var sheet = Calls.Of<ISheet>((m, a) => m == "get_Plugin" ? plugin : m == "GetModel" ? model : null);
+            Assert.Throws<SerializationException>(() => new WorkspaceSheetsModel(new WorkspaceSheetsModel(new[] { sheet }).Save(), new ISheetPlugin[0]));
+            Assert.Throws<SerializationException>(() => TemplateDescription.ToTemplate(new ISheetPlugin[0], AppUtilities.TemplateToBlob(new SignalSheetTemplate { SheetModel = model }), "Notes"));
+            Assert.Null(WorkspaceModel.Load(new WorkspaceModel { Sheets = { model } }.GetBinarySerializedData(), null, new ISheetPlugin[0]));
         }
 
         static ISheet NewSheet(string name, ISheetPlugin plugin)
