@@ -24,7 +24,7 @@ namespace Lorvitor.CNNDetectorUtilities
         private SignalType _scoringLocation;
         private double _progressIncrement = 1;
         /// <summary>
-        /// Peak prediction within the open event; reset to float.MinValue after each emitted event
+        /// Peak prediction within the open event; reset to float.MinValue after each ended run
         /// so the next event starts its own maximum.
         /// </summary>
         private float _maxPredication = float.MinValue;
@@ -164,8 +164,7 @@ namespace Lorvitor.CNNDetectorUtilities
                         // A run ending at epoch 5, second 2 that began at 127 lasts 152 - 127 = 25
                         // seconds.
                         var eventDurationInSeconds = (int)(_epochIndex * _settings.EpochDuration.TotalSeconds) + second - _currentStartEventSecond;
-                        // A run shorter than the minimum stays open, so the next above-threshold
-                        // second extends it and its start is kept.
+                        // A run shorter than the minimum is dropped.
                         if (eventDurationInSeconds >= _settings.MinimumArousalLengthInSeconds)
                         {
                             var ev = new Marker(
@@ -175,9 +174,9 @@ namespace Lorvitor.CNNDetectorUtilities
                             // Confidence is the run's peak prediction, written with two decimals.
                             ev.Properties.Add("Quality", Math.Round(_maxPredication, 2).ToString("F2"));
                             events.Add(ev);
-                            _currentStartEventSecond = -1;
-                            _maxPredication = float.MinValue;
                         }
+                        _currentStartEventSecond = -1;
+                        _maxPredication = float.MinValue;
                     }
                 }
             }

@@ -112,5 +112,14 @@ namespace Tests
             Assert.Equal(TimeSpan.FromSeconds(5), arousal.Period.Duration);
             Assert.Equal("0.90", arousal.Properties.Last().Value);
         }
+
+        [Fact]
+        public void CNN_arousal_run_shorter_than_the_minimum_is_dropped()
+        {
+            var settings = (CNNArousalDetectorSettings)new Lorvitor.PSGArousalDetector.PSGArousalDetectorPlugin().CreateSettings();
+            // Only second 5 over the threshold: a 1 s run, under the 3 s minimum, followed by low seconds.
+            var prediction = Enumerable.Range(0, 30).Select(s => s == 5 ? 0.9f : 0.1f).ToArray();
+            Assert.Empty(new CNNArousalPredictionPhase(settings).CreateEvents(prediction));
+        }
     }
 }
