@@ -148,15 +148,15 @@ sealed class SpikeTrainAnalysisPhase : SignalAnalysisPhase
             // The raw estimate is scaled by DynamicThreshold; after the first ten blocks the new
             // value moves away from the previous threshold by at most 10% of it in the same
             // direction, so one noisy block cannot swing detection. Example: previous 1.0, scaled
-            // estimate 1.5 gives 1.5 + 0.1 = 1.6.
+            // estimate 1.5 gives 1.0 + 0.1 = 1.1.
             double currentThreshold = threshold * settings.DynamicThreshold;
             if (segmentsProcessed > 10)
             {
                 // use threshold if it's less different from the average of the previous ones
                 if (currentThreshold > spikesDownLocator.Threshold)
-                    threshold = currentThreshold + Math.Min(Math.Abs(currentThreshold - spikesDownLocator.Threshold), 0.1 * spikesDownLocator.Threshold);
+                    threshold = spikesDownLocator.Threshold + Math.Min(Math.Abs(currentThreshold - spikesDownLocator.Threshold), 0.1 * spikesDownLocator.Threshold);
                 else
-                    threshold = currentThreshold - Math.Min(Math.Abs(currentThreshold - spikesDownLocator.Threshold), 0.1 * spikesDownLocator.Threshold);
+                    threshold = spikesDownLocator.Threshold - Math.Min(Math.Abs(currentThreshold - spikesDownLocator.Threshold), 0.1 * spikesDownLocator.Threshold);
             }
             else
             {
