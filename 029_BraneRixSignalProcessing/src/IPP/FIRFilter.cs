@@ -356,10 +356,7 @@ namespace BraneRix.SignalProcessing.IPP
 
         public static void SetDelayLine(float[] delayLine, IppsFIRState_32f state)
         {
-            // The delay line is passed through Conversion.Flip before being set, while
-            // GetDelayLine returns it unflipped, so a get followed by a set does not round-trip
-            // unchanged.
-            ErrorHandling.ThrowOnFailure(ippsFIRSetDlyLine(state.Pointer, Conversion.Flip(delayLine)));
+            ErrorHandling.ThrowOnFailure(ippsFIRSetDlyLine(state.Pointer, delayLine));
         }
 
         public static void GetDelayLine(ref double[] delayLine, IppsFIRState_64f state)
@@ -369,7 +366,7 @@ namespace BraneRix.SignalProcessing.IPP
 
         public static void SetDelayLine(double[] delayLine, IppsFIRState_64f state)
         {
-            ErrorHandling.ThrowOnFailure(ippsFIRSetDlyLine64f(state.Pointer, Conversion.Flip(delayLine)));
+            ErrorHandling.ThrowOnFailure(ippsFIRSetDlyLine64f(state.Pointer, delayLine));
         }
 
         /// <summary>
