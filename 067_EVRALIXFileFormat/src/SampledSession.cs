@@ -90,8 +90,12 @@ internal sealed class SampledSession : Session, IDSISignal
             if (duration.TotalSeconds > 0 && NumberOfSamples > 1)
             {
                 // The interval is rounded to whole seconds. Example: 10 s over 6 samples gives 2
-                // s, so 0.5 Hz.
+                // s, so 0.5 Hz. An interval that rounds to 0 s is kept unrounded.
                 double deltaSecond = Math.Round(duration.TotalSeconds / (NumberOfSamples - 1));
+                if (deltaSecond == 0)
+                {
+                    deltaSecond = duration.TotalSeconds / (NumberOfSamples - 1);
+                }
                 return 1.0 / deltaSecond;
             }
             return 1.0;

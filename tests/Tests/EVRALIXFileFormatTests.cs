@@ -71,5 +71,18 @@ namespace Tests
             var samples = (double[]) read.Invoke(session, new object[] { 0L, long.MaxValue, Enum.ToObject(read.GetParameters()[2].ParameterType, 0) });
             Assert.Equal(new[] { 1d, 2d, 3d }, samples);
         }
+
+        // a parameter session sampled at 4 Hz: its samples a quarter second apart
+        [Fact]
+        public void Parameter_session_sampled_faster_than_2_Hz_keeps_its_rate()
+        {
+            var type = typeof(EVRALIXPlugin).Assembly.GetType("SampledSession", true);
+            var start = new DateTime(2024, 1, 31, 22, 0, 0);
+            var session = Activator.CreateInstance(type, start, TimeSpan.Zero, TimeSpan.Zero);
+            for (int i = 0; i < 5; i++)
+                type.GetMethod("AddSample").Invoke(session, new object[] { (float) i, start.AddSeconds(i * 0.25) });
+
+            Assert.Equal(4.0, (double) type.GetProperty("SamplingRate").GetValue(session));
+        }
     }
 }
