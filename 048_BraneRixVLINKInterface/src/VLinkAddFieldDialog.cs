@@ -79,8 +79,9 @@ namespace BraneRix.VLINKInterface
 
         private void _fieldsListView_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-            // A null or empty label removes the row being edited.
-            if(string.IsNullOrEmpty(e.Label))
+            // An empty label removes the row being edited; a null label (no change) removes it only
+            // while the row is still blank.
+            if(string.IsNullOrEmpty(e.Label ?? _fieldsListView.Items[e.Item].Text))
                 _fieldsListView.Items.RemoveAt(e.Item);
         }
 

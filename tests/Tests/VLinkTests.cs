@@ -39,5 +39,23 @@ namespace Tests
             Assert.True(read.RemoveEntry("S1"));
             Assert.Empty(read.Entries);
         }
+
+        [Fact]
+        public void Editing_a_field_name_without_changing_it_keeps_the_field()
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (var dialog = (VLinkAddFieldDialog)typeof(VLinkAddFieldDialog).GetConstructors(flags).Single().Invoke(new object[] { null }))
+            {
+                var list = (System.Windows.Forms.ListView)typeof(VLinkAddFieldDialog).GetField("_fieldsListView", flags).GetValue(dialog);
+                var afterLabelEdit = typeof(VLinkAddFieldDialog).GetMethod("_fieldsListView_AfterLabelEdit", flags);
+                list.Items.Add("PatientId");
+                // Escape, or Enter on the unchanged name: no new label
+                afterLabelEdit.Invoke(dialog, new object[] { list, new System.Windows.Forms.LabelEditEventArgs(0) });
+                Assert.Equal(new[] { "PatientId" }, dialog.Fields);
+                // the name cleared
+                afterLabelEdit.Invoke(dialog, new object[] { list, new System.Windows.Forms.LabelEditEventArgs(0, "") });
+                Assert.Empty(dialog.Fields);
+            }
+        }
     }
 }
