@@ -47,19 +47,17 @@ namespace BraneRix.PSGReportParts
 
         private void detail_Format(object sender, EventArgs e)
         {
-            // Without a loaded workspace the text boxes keep whatever they last showed, the
-            // designer dash on first use.
-            if ((Context.Workspace == null) || !Context.Workspace.IsLoaded)
-            {
-                return;
-            }
-
             // Reset to the dash on every format pass so values from an earlier run never remain
-            // when there is no signal or no data.
+            // when there is no loaded workspace, no signal or no data.
             _averagePressure.Text = ReportFormat.Undefined;
             _maximumPressure.Text = ReportFormat.Undefined;
             _medianPressure.Text = ReportFormat.Undefined;
             _95thCentilePressure.Text = ReportFormat.Undefined;
+
+            if ((Context.Workspace == null) || !Context.Workspace.IsLoaded)
+            {
+                return;
+            }
 
             ISignal pressureSignal = SignalUtility.GetCPAPPressureSignal(Context.Workspace);
             if (pressureSignal != null)

@@ -215,6 +215,20 @@ namespace Tests
         }
 
         [Fact]
+        public void The_CPAP_overview_formatted_again_after_the_recording_was_unloaded_shows_no_pressures()
+        {
+            var night = MadeNight();
+            var cpap = Generate(new BraneRix.PSGReportParts.CPAPOverviewReportPartPlugin(), night);
+            Assert.Equal("12.0", Field(cpap, "_maximumPressure"));
+
+            var unloaded = Answering<IWorkspace>.Make(new Dictionary<string, object> { ["get_IsLoaded"] = false });
+            ((IReportPart)cpap).Context = new ReportContext(unloaded, RecordingPeriod.Recording(night.Recording), new PropertyBag());
+            cpap.Run();
+            Assert.Equal("-", Field(cpap, "_averagePressure"));
+            Assert.Equal("-", Field(cpap, "_maximumPressure"));
+        }
+
+        [Fact]
         public void Bruxism_episodes_without_an_event_and_the_sleep_onset_after_a_movement_are_counted()
         {
             // no event within 10 s of any of the 4 bruxism episodes
