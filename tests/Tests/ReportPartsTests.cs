@@ -49,7 +49,7 @@ namespace Tests
         /// every 12 minutes, the first five while supine), the SpO2 dropping to 84 % in each; 4 bruxism episodes; a CPAP
         /// mask pressure of 8 cmH2O the first hour and 12 the second; 6 spontaneous arousals (3 supine); 2 bradycardias.
         /// </summary>
-        internal static IWorkspace MadeNight(Action<IAddMarkers> more = null, Func<int, bool> dropout = null)
+        internal static IWorkspace MadeNight(Action<IAddMarkers> more = null, Func<int, bool> dropout = null, Func<int, double> heartRate = null)
         {
             var scorings = new Scorings();
             var scoring = (IAddMarkers)scorings.New(new ScoringKey("tech", "manual", ScoringType.Manual, T0));
@@ -73,7 +73,8 @@ namespace Tests
             var spo2 = new MadeSignal("SpO2", new SignalType("SpO2"), s => dropout?.Invoke(s) == true ? 0 : drops.Any(d => s >= d && s < d + 20) ? 84.0 : 95.0);
             var pressure = new MadeSignal("Mask", SignalTypes.MaskPressure, s => s < 3600 ? 8.0 : 12.0);
             var info = new RecordingInfo { SubjectInfo = new SubjectInfo { FirstName = "Ada", LastName = "Lovelace", ID = "S-1" } };
-            var recording = new Recording(info, new Signals(new ISignal[] { spo2, pressure }), scorings, null, null);
+            var signals = heartRate == null ? new ISignal[] { spo2, pressure } : new ISignal[] { spo2, pressure, new MadeSignal("HR", SignalTypes.HeartRate, heartRate) };
+            var recording = new Recording(info, new Signals(signals), scorings, null, null);
 
             var active = new PeriodInfo(new Period(T0, TimeSpan.FromSeconds(Seconds)), null);
             var statistics = new StatisticsManager(active);
@@ -271,6 +272,11 @@ namespace Tests
             var cardiac = Generate(new BraneRix.PSGReportParts.AASM.AasmCardiacEventsPlugin(), night);
             Assert.Equal("2", Field(cardiac, "_bradycardiaCount"));
             Assert.Equal("0", Field(cardiac, "_asystoleCount"));
+            // a heart rate of 60 the first hour and 70 the second
+            cardiac = Generate(new BraneRix.PSGReportParts.AASM.AasmCardiacEventsPlugin(), MadeNight(heartRate: s => s < 3600 ? 60.0 : 70.0));
+            Assert.Equal("65.0 bpm", Field(cardiac, "_averageHeartRateInSleep"));
+            Assert.Equal("70.0 bpm", Field(cardiac, "_highestHeartRateInSleep"));
+            Assert.Equal("70.0 bpm", Field(cardiac, "_highestHeartRate"));
 
             var movements = Generate(new BraneRix.PSGReportParts.AASM.AasmMovementEventsPlugin(), night);
             Assert.Equal("4", Field(movements, "_plmsCount"));

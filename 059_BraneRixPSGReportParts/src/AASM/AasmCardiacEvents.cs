@@ -637,8 +637,8 @@ namespace BraneRix.PSGReportParts.AASM
         }
 
         /// <summary>
-        /// The period statistics are supplied by the host report. Only the InBed portion is used in
-        /// this section.
+        /// The period statistics are supplied by the host report. The InBed portion is used in this
+        /// section, InAnalysis only for the recording's highest heart rate.
         /// </summary>
         public StatsInPeriod StatsInPeriod { get; set; }
 
@@ -648,7 +648,8 @@ namespace BraneRix.PSGReportParts.AASM
 
         void OnFormat (object sender, EventArgs e)
         {
-            // Every figure in this section is restricted to the in-bed interval of the study.
+            // Every figure in this section but the recording's highest heart rate is restricted to
+            // the in-bed interval of the study.
             // StatsInPeriod must be assigned before the report formats, or this line throws.
             IStatistics sleep = StatsInPeriod.InBed;
 
@@ -668,9 +669,13 @@ namespace BraneRix.PSGReportParts.AASM
             // Context and its workspace must be assigned before formatting, as with StatsInPeriod.
             ISignal heartRateSignal = Context.Workspace.ListKnownSignals().HeartRate;
             // The heart-rate signal may be missing from the workspace. Then heartRateStats stays
-            // null and every lowest/highest cell falls back to "-", while the counts are still
-            // printed.
+            // null and the heart-rate rows and every lowest/highest cell fall back to "-", while the
+            // counts are still printed.
             ISignalStatistics heartRateStats = heartRateSignal != null ? sleep.Signal (heartRateSignal) : null;
+            _averageHeartRateInSleep.Text = heartRateStats != null ? ReportFormat.Value (heartRateStats.Average) + " " + Strings.bpm : ReportFormat.Undefined;
+            _highestHeartRateInSleep.Text = heartRateStats != null ? ReportFormat.Value (heartRateStats.Max.Value) + " " + Strings.bpm : ReportFormat.Undefined;
+            // The recording's highest rate is read over the whole analysis time, not only in bed.
+            _highestHeartRate.Text = heartRateStats != null ? ReportFormat.Value (StatsInPeriod.InAnalysis.Signal (heartRateSignal).Max.Value) + " " + Strings.bpm : ReportFormat.Undefined;
             
             tagFilter |= FullTypes.Arrhythmia.Bradycardia;
             int bradycardicPeriodsCount = sleep.Markers[FullTypes.Arrhythmia.Bradycardia].Periods.Count;
