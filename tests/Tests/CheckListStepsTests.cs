@@ -135,5 +135,21 @@ namespace Tests
             Assert.Equal(string.Empty, workspace.Recording.Info.RecordingTags);
             Assert.True(workspace.Close().Result);
         }
+
+        // the completion item ticked in the step's page before the workflow runs: saving the step writes it and leaves its
+        // state alone (it neither completes nor restarts the step, which has no runner yet)
+        [Fact]
+        public void Saving_a_step_neither_completes_nor_restarts_it()
+        {
+            var step = new ReviewScoringTask { ReviewerName = "Bob" };
+            Complete(step).Checked = true;
+            using (var writer = System.Xml.XmlWriter.Create(new StringWriter()))
+            {
+                writer.WriteStartElement("Task");
+                step.Save(writer);
+                writer.WriteEndElement();
+            }
+            Assert.Equal(TaskState.Waiting, step.Status);
+        }
     }
 }

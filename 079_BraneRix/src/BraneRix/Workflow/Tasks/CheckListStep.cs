@@ -227,9 +227,9 @@ namespace BraneRix.Workflow.Tasks
                 }
             }
             writer.WriteEndElement();
-            // After writing, the completion item is synced to the task status through the Checked
-            // property, so its validator and handler may run.
-            _completeStepItem.Checked = (base.Status == BraneRix.ComponentModel.TaskState.Done);
+            // After writing, the completion item is synced to the task status silently, so saving
+            // neither completes nor restarts the task.
+            _SetCompleteStepSilently(base.Status == BraneRix.ComponentModel.TaskState.Done);
         }
         public override void Load(XmlNode node)
         {
