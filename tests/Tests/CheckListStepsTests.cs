@@ -151,5 +151,21 @@ namespace Tests
             }
             Assert.Equal(TaskState.Waiting, step.Status);
         }
+
+        // a review step saved and loaded back keeps its completion item, the only way to complete it
+        [Fact]
+        public void A_saved_review_step_loads_back_with_its_completion_item()
+        {
+            var document = new System.Xml.XmlDocument();
+            using (var writer = document.CreateNavigator().AppendChild())
+            {
+                writer.WriteStartElement("Task");
+                new ReviewScoringTask { ReviewerName = "Bob" }.Save(writer);
+                writer.WriteEndElement();
+            }
+            var back = new ReviewScoringTask();
+            back.Load(document.DocumentElement);
+            Assert.Single(back.CheckListItems, back.IsCompleteStepItem);
+        }
     }
 }

@@ -234,9 +234,9 @@ namespace BraneRix.Workflow.Tasks
         public override void Load(XmlNode node)
         {
             base.Load(node);
-            // Clearing removes the system items too; EnsureScrolledToEnd adds its item back when
-            // the element is present. The completion item is not re-added here.
-            this._checkListItems.Clear();
+            // Only the user items are cleared: the completion item stays as the step included it, and
+            // EnsureScrolledToEnd adds or removes its item when the element is present.
+            this._checkListItems.RemoveAll(item => !item.IsSystem);
             if (node["CheckList_EnsureScrolledToEnd"] != null)
             {
                 this.EnsureScrolledToEnd = Convert.ToBoolean(node["CheckList_EnsureScrolledToEnd"].InnerText);
