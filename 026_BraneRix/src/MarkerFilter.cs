@@ -165,8 +165,8 @@ internal sealed class MarkerFilter : IClearable, IFinder, IMarkerQuery
 	/// <returns>条件にマッチする: true , マッチしない: false</returns>
 	private bool Check2( MarkerKey key )
 	{
-		// This calls the parameterless Find on this object, not a search for the given key.
-		return this.Find( Period.Any, Period.Relation.Overlaps, Expression.All ).Count > 0;
+		// The key is an expression: this searches this filter for markers with that key.
+		return this.Find( Period.Any, Period.Relation.Overlaps, key ).Count > 0;
 	}
 
 	/// <summary>
