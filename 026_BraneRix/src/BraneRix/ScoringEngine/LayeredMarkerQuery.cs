@@ -106,7 +106,7 @@ namespace BraneRix.ScoringEngine
         /// second remove anything in target that overlaps them. The callers pass their arrays in
         /// that order.
         /// </summary>
-        private void loadRemovedMasked(IEnumerable<IFindResult> linkedLibraryFinds, IEnumerable< IFindResult> linkedEventLibrariesFinds, ref IFindResult target)
+        private void loadRemovedMasked(IEnumerable<IFindResult> linkedEventLibrariesFinds, IEnumerable< IFindResult> linkedLibraryFinds, ref IFindResult target)
         {
             foreach (IFindResult found in linkedEventLibrariesFinds)
             {
