@@ -238,9 +238,8 @@ namespace BraneRix.ScoringEngine
             {
                 return;
             }
-            // Overlapping banished markers are dropped here, but the returned list is ignored, so
-            // no deleted events are raised for them.
-            removeRelated(banishedMasked, e.Marker);
+            // Overlapping banished markers are dropped here and reported as deleted before the add.
+            fireMarkerDeleted(removeRelated(banishedMasked, e.Marker));
             // The marker is stored so later Find calls return it and later library changes can
             // displace it.
             removedAdded.Add(e.Marker);
