@@ -149,9 +149,7 @@ namespace BraneRix.ScoringEngine
 
 		public bool IsEmpty
 		{
-			// True when keys exist, the reverse of what the name says; callers depend on this
-			// value.
-			get { return _content.Keys.Length > 0; }
+			get { return _content.Keys.Length == 0; }
 		}
 
 		public ScoringKey[] Keys
