@@ -11,7 +11,7 @@ namespace BraneRix.ComponentModel
     public static class DeviceEventsExtensions
     {
         /// <summary>
-        /// Drains queued bundles first, removing each as it is read, then keeps yielding any bundle
+        /// Drains queued bundles first, removing each as it is read, then yields once any bundle
         /// still returned by lookup.
         /// </summary>
         public static IEnumerable<Marker> EnumerateMarkers(this DeviceSource device)
@@ -20,9 +20,8 @@ namespace BraneRix.ComponentModel
             while (device.Values.TryRemove(typeof(MarkersBundle).GetTypeHashCode(), out st))
                 foreach (var b in st.Markers)
                     yield return b;
-            // Loops as long as a bundle is found under the key, so it ends only when GetOrDefault
-            // returns no MarkersBundle.
-            while ((st = device.Values.GetOrDefault(typeof(MarkersBundle).GetTypeHashCode()) as MarkersBundle) != null)
+            // Lookup does not remove the bundle, so it is read once.
+            if ((st = device.Values.GetOrDefault(typeof(MarkersBundle).GetTypeHashCode()) as MarkersBundle) != null)
                 foreach (var b in st.Markers)
                     yield return b;
         }
