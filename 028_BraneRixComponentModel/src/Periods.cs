@@ -248,11 +248,13 @@ namespace BraneRix.ComponentModel
         }
 
         /// <summary>
-        /// A period that overlaps nothing, or equals Period.Any, clears the whole set.
+        /// A period that overlaps nothing leaves the set unchanged; Period.Any clears the whole set.
         /// </summary>
         public void Subtract(Period period)
         {
-            if (!Overlap(period) || period.CompareTo(Period.Any) == 0)
+            if (!Overlap(period))
+                return;
+            if (period.CompareTo(Period.Any) == 0)
             {
                 _periods.Clear();
                 return;

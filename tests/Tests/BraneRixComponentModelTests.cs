@@ -55,6 +55,19 @@ namespace Tests
             Assert.Equal(P(60, 70).From, periods.Last.From);
         }
 
+        // a span in a gap between the stored periods takes nothing away
+        [Fact]
+        public void Periods_Subtract_of_a_span_that_overlaps_none_keeps_the_stored_periods()
+        {
+            var periods = new Periods();
+            periods.Add(P(0, 10));
+            periods.Add(P(20, 30));
+
+            periods.Subtract(P(12, 18));
+
+            Assert.Equal(2, periods.Count);
+        }
+
         // "not obstructive" keeps the other classifications and leaves out the obstructive type
         [Fact]
         public void Inverted_TypeClassification_excludes_its_own_classification()
