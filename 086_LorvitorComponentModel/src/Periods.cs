@@ -267,9 +267,11 @@ namespace Lorvitor.ComponentModel
         /// <param name="period"><see cref="Period"/> to subtract.</param>
         public void Subtract(Period period)
         {
-            // Clears the whole set when the period misses every member, and also when it equals
-            // Period.Any.
-            if (!Overlap(period) || period.CompareTo(Period.Any) == 0)
+            // Leaves the set unchanged when the period misses every member, and clears it when
+            // the period equals Period.Any.
+            if (!Overlap(period))
+                return;
+            if (period.CompareTo(Period.Any) == 0)
             {
                 _periods.Clear();
                 return;

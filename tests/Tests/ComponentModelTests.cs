@@ -119,6 +119,19 @@ public class OldFormatPlugin : BraneRix.ComponentModel.FileFormatPlugin
             Assert.Equal(new[] { new Period(T0, T0.AddMinutes(10)), new Period(T0.AddMinutes(60), T0.AddMinutes(70)) }, periods.ToArray());
         }
 
+        // an invalidated span in a gap between the covered periods takes none of them away
+        [Fact]
+        public void Periods_Subtract_of_a_span_that_overlaps_none_keeps_the_stored_periods()
+        {
+            var periods = new Periods();
+            periods.Add(new Period(T0, T0.AddMinutes(10)));
+            periods.Add(new Period(T0.AddMinutes(20), T0.AddMinutes(30)));
+
+            periods.Subtract(new Period(T0.AddMinutes(12), T0.AddMinutes(18)));
+
+            Assert.Equal(2, periods.Count);
+        }
+
         [Fact]
         public void Period_complement_cuts_out_the_inner_period_and_contains_is_inclusive()
         {
