@@ -561,8 +561,8 @@ namespace BraneRix.ComponentModel
             entrySchema.AddField(Columns.HI, FieldType.Double);
             entrySchema.AddField(Columns.ODI, FieldType.Double);
             entrySchema.AddField(Columns.BMI, FieldType.Double);
-            // The abdomen, airflow and SpO2 quality columns have no entry in this schema, though
-            // WriteTo and ReadFrom use them.
+            // The abdomen, thorax, airflow and SpO2 quality columns have no entry in this schema,
+            // though WriteTo and ReadFrom use them.
             entrySchema.AddField(Columns.SignalQuality, FieldType.Double);
 
             // The date the file was added into the local storage.
@@ -695,7 +695,7 @@ namespace BraneRix.ComponentModel
                 record[Columns.AbdomenQuality] = _AbdomenQuality;
 
             if (_ThoraxQuality != null)
-                record[Columns.SignalQuality] = _ThoraxQuality;
+                record[Columns.ThoraxQuality] = _ThoraxQuality;
 
             if (_AirflowQuality != null)
                 record[Columns.AirflowQuality] = _AirflowQuality;
@@ -836,9 +836,9 @@ namespace BraneRix.ComponentModel
             }
 
             _ThoraxQuality = null;
-            if (record.ContainsColumn(Columns.SignalQuality) && record[Columns.SignalQuality] != null)
+            if (record.ContainsColumn(Columns.ThoraxQuality) && record[Columns.ThoraxQuality] != null)
             {
-                _ThoraxQuality = Convert.ToDouble(record[Columns.SignalQuality], CultureInfo.InvariantCulture);
+                _ThoraxQuality = Convert.ToDouble(record[Columns.ThoraxQuality], CultureInfo.InvariantCulture);
             }
 
             _AirflowQuality = null;
@@ -1043,10 +1043,9 @@ namespace BraneRix.ComponentModel
 
 
             /// <summary>
-            /// This constant has the same text as SignalQuality, so thorax quality shares that
-            /// column.
+            /// Thorax Quality
             /// </summary>
-            public const string ThoraxQuality = "SignalQuality";
+            public const string ThoraxQuality = "ThoraxQuality";
             public const string AirflowQuality = "AirflowQuality";
             public const string Spo2Quality = "Spo2Quality";
 

@@ -68,6 +68,25 @@ namespace Tests
             Assert.Equal(2, periods.Count);
         }
 
+        // an entry read back and given a new signal quality stores that quality, not the one it was read with
+        [Fact]
+        public void RecordingEntry_written_again_keeps_its_new_signal_quality()
+        {
+            var stored = new BraneRix.ComponentModel.Record(RecordingEntry.Schema);
+            new RecordingEntry { Guid = "a", SignalQuality = 0.5 }.WriteTo(stored);
+            // as a database row gives them back
+            foreach (var column in new[] { RecordingEntry.Columns.Tags, RecordingEntry.Columns.DeviceSerial, RecordingEntry.Columns.FileFormat, RecordingEntry.Columns.Name })
+                stored[column] = "";
+            var entry = new RecordingEntry();
+            entry.ReadFrom(stored);
+
+            entry.SignalQuality = 0.9;
+            var written = new BraneRix.ComponentModel.Record(RecordingEntry.Schema);
+            entry.WriteTo(written);
+
+            Assert.Equal(0.9, written[RecordingEntry.Columns.SignalQuality]);
+        }
+
         // "not obstructive" keeps the other classifications and leaves out the obstructive type
         [Fact]
         public void Inverted_TypeClassification_excludes_its_own_classification()
