@@ -65,10 +65,10 @@ namespace BraneRix.ComponentModel
                 }
                 catch (UnauthorizedAccessException ua)
                 {
-                    // An UnauthorizedAccessException whose message contains this English text
-                    // still counts as readable. The match depends on the message language, so
-                    // under a localized framework the same denial returns false.
-                    if (ua.Message.Contains("Access to the path"))
+                    // An UnauthorizedAccessException whose message says "read-only" still counts
+                    // as readable; a denied access does not. The match depends on the message
+                    // language.
+                    if (ua.Message.Contains("read-only"))
                     {
                         hasAccess = true;
                     }
