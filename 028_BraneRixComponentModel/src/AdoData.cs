@@ -421,12 +421,12 @@ namespace BraneRix.ComponentModel
 				if (TableExistsInternal(connectionSchema.TableName) && TableExistsInternal(conSchema.TableName))
 				{
 					//Build sql string to get related records for our recordset. (
-					string sql = string.Format("SELECT R.* FROM [{2}] AS R INNER JOIN [{3}] AS C ON R.[{0}] = C.[{1}]\r\n{4} = ?",
+					// Each related row carries its owner's id, ordered by it, as Record's child lookup reads them.
+					string sql = string.Format("SELECT C.[{0}], R.* FROM [{2}] AS R INNER JOIN [{3}] AS C ON R.[Id] = C.[{1}]\r\nORDER BY C.[{0}]",
 						DbSchema.ToIdFieldName(schema),
 						DbSchema.ToIdFieldName(connectionSchema),
 						connectionSchema.TableName,
-						conSchema.TableName,
-						"_THIS_ID_");
+						conSchema.TableName);
 
 					DbDataAdapter adapter = _source.CreateAdapter(sql);
 					FillDataSet(ds, connectionSchema, adapter);
