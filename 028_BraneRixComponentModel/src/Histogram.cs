@@ -152,12 +152,7 @@ namespace BraneRix.ComponentModel
                 this.buckets[i].Clear();
             }
 
-            // Width and lowest are already updated by Widen's loop, so this scales them again on
-            // top of that.
-            double factor = Math.Pow(2.0, doublings);
-            this.bucketWidth *= factor;
-            double range = BucketCount * this.bucketWidth;
-            this.lowest -= range / 4.0;
+            // Width and lowest are already updated by Widen's loop.
             // The single bucket is placed by its Value, which is assumed to be its mean.
             this.buckets[this.BucketIndex(total.Value)] = total;
         }

@@ -139,6 +139,18 @@ namespace Tests
             Assert.InRange(calculator.Centile(0.1), 900, 1100);
         }
 
+        // a far outlier that needs eleven or more doublings keeps a bucket of its own
+        [Fact]
+        public void FuzzyPercentileCalculator_keeps_a_far_outlier_apart_from_the_collapsed_values()
+        {
+            var calculator = new FuzzyPercentileCalculator();
+            for (int i = 1; i <= 2000; i++) calculator.Add(i);
+
+            calculator.Add(1e7);
+
+            Assert.Equal(1e7, calculator.Centile(1.0));
+        }
+
         [Fact]
         public void Histogram_rounds_the_bin_count_up_and_drops_samples_outside_its_range()
         {
