@@ -154,13 +154,8 @@ namespace Lorvitor.ComponentModel
             _content[i].Clear();
          }
 
-         // Everything is merged into one bin, placed at the overall mean in the widened range.
-         var factor = Math.Pow(2, counter);
-         _delta *= factor;
-
-         var scale = NumberOfBins * _delta;
-         _lowerLimit -= (scale / 4);
-
+         // Everything is merged into one bin, placed at the overall mean in the range that
+         // ExtendRangeToInclude has already widened.
          // If no sample has been stored, Average is 0/0, which is NaN.
          var index = IndexFor(entry.Average());
          _content[index] = entry;

@@ -119,6 +119,18 @@ public class OldFormatPlugin : BraneRix.ComponentModel.FileFormatPlugin
             Assert.Equal(new[] { new Period(T0, T0.AddMinutes(10)), new Period(T0.AddMinutes(60), T0.AddMinutes(70)) }, periods.ToArray());
         }
 
+        // a far outlier that needs eleven or more doublings keeps a bin of its own
+        [Fact]
+        public void FuzzyPercentileCalculator_keeps_a_far_outlier_apart_from_the_packed_values()
+        {
+            var calculator = new FuzzyPercentileCalculator();
+            for (int i = 1; i <= 2000; i++) calculator.Add(i);
+
+            calculator.Add(1e7);
+
+            Assert.Equal(1e7, calculator.Centile(1.0));
+        }
+
         // an invalidated span in a gap between the covered periods takes none of them away
         [Fact]
         public void Periods_Subtract_of_a_span_that_overlaps_none_keeps_the_stored_periods()
