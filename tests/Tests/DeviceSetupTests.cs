@@ -92,5 +92,17 @@ namespace Tests
             Assert.Equal(2, packet.ChannelIdFrom);
             Assert.Equal(5, packet.ChannelIdTo);
         }
+
+        [Fact]
+        public void Packet_builder_keeps_the_local_time_type_of_a_serialized_local_time()
+        {
+            var bytes = new LorvitorPacketLocalTime(1234567890123UL).GetSerializedPacket();
+            Assert.Equal((byte)LorvitorPacketType.LocalClock, bytes[3]);
+            var payload = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(bytes, LorvitorPacket.PACKET_HEADER_SIZE));
+
+            var packet = Assert.IsType<LorvitorPacketLocalTime>(LorvitorPacketBuilder.BuildPacket(new LorvitorRawDataContainer(payload, (uint)LorvitorPacketType.LocalClock)));
+            Assert.Equal(1234567890123UL, packet.LocalTime);
+            Assert.Equal((uint)LorvitorPacketType.LocalClock, packet.PacketType);
+        }
     }
 }

@@ -46,7 +46,7 @@ namespace BraneRix.DataEngine.DeviceSupport.Common.Packets
         /// Create packet from stream data
         /// </summary>
         public LorvitorPacketLocalTime(LorvitorRawDataContainer data) :
-            base(251, data.PayloadSize)
+            base(236, data.PayloadSize)
         {
             _localTime = data.ReadUnsignedLong();
         }
