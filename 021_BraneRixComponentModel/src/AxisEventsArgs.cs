@@ -101,28 +101,28 @@ namespace BraneRix.ComponentModel
 		private double _oldHigh;
 		private double _newLow;
 		private double _newHigh;
-		private double OldLow
+		public double OldLow
 		{
 			get
 			{
 				return this._oldLow;
 			}
 		}
-		private double OldHigh
+		public double OldHigh
 		{
 			get
 			{
 				return this._oldHigh;
 			}
 		}
-		private double NewLow
+		public double NewLow
 		{
 			get
 			{
 				return this._newLow;
 			}
 		}
-		private double NewHigh
+		public double NewHigh
 		{
 			get
 			{
