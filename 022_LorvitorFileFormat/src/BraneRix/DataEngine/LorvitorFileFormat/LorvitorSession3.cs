@@ -183,7 +183,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
       }
 
       /// <summary>
-      /// Every converter computes stored * scale - offset, stops at whichever of dest or source
+      /// Every converter computes stored * scale + offset, stops at whichever of dest or source
       /// runs out first, and reads values in machine byte order.
       /// </summary>
       unsafe static void SignedPcmToDoubleConvert(double[] dest, byte[] source, double scale, double offset) {
@@ -194,7 +194,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             short* s = (short*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length / sizeof(short)); count > 0; count--) {
-               *(d++) = *(s++) * scale - offset;
+               *(d++) = *(s++) * scale + offset;
             }
          }}
       }
@@ -207,7 +207,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             ushort* s = (ushort*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length / sizeof(ushort)); count > 0; count--) {
-               *(d++) = *(s++) * scale - offset;
+               *(d++) = *(s++) * scale + offset;
             }
          }}
       }
@@ -230,7 +230,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
                value += (*(s++)) << 8;
                value += (*(s++)) << 16;
                if ((value & 0x800000) != 0) value -= 0x1000000;
-               *(d++) = value * scale - offset;
+               *(d++) = value * scale + offset;
             }
          }
          }
@@ -249,7 +249,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
                value = (*(s++));
                value += (uint)(*(s++)) << 8;
                value += (uint)(*(s++)) << 16;
-               *(d++) = value * scale - offset;
+               *(d++) = value * scale + offset;
             }
          }}
       }
@@ -262,7 +262,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             int* s = (int*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length / sizeof(int)); count > 0; count--) {
-               *(d++) = *(s++) * scale - offset;
+               *(d++) = *(s++) * scale + offset;
             }
          }}
       }
@@ -275,7 +275,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             uint* s = (uint*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length / sizeof(uint)); count > 0; count--) {
-               *(d++) = *(s++) * scale - offset;
+               *(d++) = *(s++) * scale + offset;
             }
          }}
       }
@@ -288,7 +288,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             long* s = (long*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length / sizeof(long)); count > 0; count--) {
-               *(d++) = *(s++) * scale - offset;
+               *(d++) = *(s++) * scale + offset;
             }
          }}
       }
@@ -301,7 +301,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             ulong* s = (ulong*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length / sizeof(ulong)); count > 0; count--) {
-               *(d++) = *(s++) * scale - offset;
+               *(d++) = *(s++) * scale + offset;
             }
          }}
       }
@@ -343,7 +343,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             sbyte* s = (sbyte*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length); count > 0; count--) {
-               *(d++) = *(s++) * scale - offset;
+               *(d++) = *(s++) * scale + offset;
             }
          }
       }
@@ -356,7 +356,7 @@ namespace BraneRix.DataEngine.LorvitorFileFormat {
             byte* s = (byte*)sptr;
             double* d = dptr;
             for (count = Math.Min(dest.Length, source.Length); count > 0; count--) {
-               *(d++) = (*(s++)) * scale - offset;
+               *(d++) = (*(s++)) * scale + offset;
             }
          }
       }
