@@ -147,7 +147,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
 				ISheetTemplate template = item.Tag as ISheetTemplate;
 				if (template != null)
 				{
-					AppSheet sheet = ContinueCreateSheet(plugin.ID) as AppSheet;
+					AppSheet sheet = ContinueCreateSheet(template.ID.ToString()) as AppSheet;
 					if (sheet is IPrintableSheet)
 						((IPrintableSheet)sheet).Print();
 				}
@@ -174,7 +174,7 @@ namespace BraneRix.Workflow.Tasks.SingleInputSteps
 				ISheetTemplate template = item.Tag as ISheetTemplate;
 				if (template != null)
 				{
-					ContinueCreateSheet(plugin.ID);
+					ContinueCreateSheet(template.ID.ToString());
 				}
 			}
 		}
