@@ -136,6 +136,17 @@ namespace Tests
             Assert.True(workspace.Close().Result);
         }
 
+        // while the review step runs, its progress display shows the time seen so far
+        [Fact]
+        public void Review_scoring_step_shows_the_time_seen_while_it_runs()
+        {
+            var workspace = Open();
+            var step = (ReviewScoringTask)Run(workspace, new ReviewScoringTask { ReviewerName = "Bob" }).Tasks[0];
+            workspace.CoveredIntervals.AddInterval(Start, Start.AddMinutes(20));
+            Assert.Equal(TimeSpan.FromMinutes(20), ((ICoverageSource)step).CoveredSpan);
+            Assert.True(workspace.Close().Result);
+        }
+
         // the completion item ticked in the step's page before the workflow runs: saving the step writes it and leaves its
         // state alone (it neither completes nor restarts the step, which has no runner yet)
         [Fact]

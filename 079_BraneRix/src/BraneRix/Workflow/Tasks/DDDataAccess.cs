@@ -67,15 +67,14 @@ namespace BraneRix.Workflow.Tasks
         }
 
         /// <summary>
-        /// Before the step starts, this mirrors the workspace's live covered time; after that it
-        /// returns the stored value, so the reported coverage stays fixed once the step is
-        /// underway.
+        /// While the step runs, this mirrors the workspace's live covered time; in other states it
+        /// returns the stored value.
         /// </summary>
         public TimeSpan CoveredTimeSpan
         {
             get
             {
-                if (base.Status == TaskState.Waiting)
+                if (base.Status == TaskState.Running)
                 {
                     this._coveredTimeWhileReviewing = base.Instance.Workspace.CoveredIntervals.CoveredTime;
                 }
