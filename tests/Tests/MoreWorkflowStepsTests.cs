@@ -67,7 +67,7 @@ namespace Tests
         }
 
         // a signal grid saved as a template through the sheet (a time-stamp and an apnea-coverage column) into the program's
-        // template store; the step, naming it, builds the grid on a workspace of the same recording and exports it as text
+        // template store; the step, naming it, builds the grid on a workspace of the same recording and exports it as text (and CSV)
         // into the recording's folder, named after the recording and the template
         [Fact]
         public void Signal_grid_step_builds_a_saved_grid_template_and_exports_its_rows()
@@ -106,6 +106,9 @@ namespace Tests
                 // (the step joins folder and name with a backslash: part of the file's name under Mono)
                 var txt = File.ReadAllLines(dir + "\\night - Apneas.txt");
                 Assert.Equal(new[] { "22:00:00\t40", "22:00:30\t50", "22:01:00\t66.67" }, txt.Skip(2));
+                // and as CSV, into a .csv file
+                Run(workspace, new GenerateSignalGridTask("apneas") { ExportToRecordingFolder = true, ExportFormat = ExportFormat.Csv });
+                Assert.Equal(new[] { "22:00:00,40,", "22:00:30,50,", "22:01:00,66.67," }, File.ReadAllLines(dir + "\\night - Apneas.csv").Skip(2));
                 Assert.Contains(workspace.Sheets.ToArray(), s => s is DataSheet && s.Name == "Apneas");
                 Assert.True(workspace.Close().Result);
             }

@@ -97,8 +97,9 @@ namespace BraneRix.Workflow.Tasks
                 path += "\\" + Utilities.GetValidFileName(fileName, "_");
                 switch (_exportFormat)
                 {
-                    // CSV is written with a .txt extension, the same as tabbed text.
                     case ExportFormat.Csv:
+                        path += ".csv";
+                        break;
                     case ExportFormat.Text:
                         path += ".txt";
                         break;
