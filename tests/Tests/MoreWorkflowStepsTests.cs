@@ -67,7 +67,7 @@ namespace Tests
         }
 
         // a signal grid saved as a template through the sheet (a time-stamp and an apnea-coverage column) into the program's
-        // template store; the step, naming it, builds the grid on a workspace of the same recording and exports it as text (and CSV)
+        // template store; the step, naming it, builds the grid on a workspace of the same recording and exports it as text (then as CSV and Excel)
         // into the recording's folder, named after the recording and the template
         [Fact]
         public void Signal_grid_step_builds_a_saved_grid_template_and_exports_its_rows()
@@ -106,9 +106,11 @@ namespace Tests
                 // (the step joins folder and name with a backslash: part of the file's name under Mono)
                 var txt = File.ReadAllLines(dir + "\\night - Apneas.txt");
                 Assert.Equal(new[] { "22:00:00\t40", "22:00:30\t50", "22:01:00\t66.67" }, txt.Skip(2));
-                // and as CSV, into a .csv file
+                // and as CSV and Excel, into a .csv and an .xlsx file
                 Run(workspace, new GenerateSignalGridTask("apneas") { ExportToRecordingFolder = true, ExportFormat = ExportFormat.Csv });
                 Assert.Equal(new[] { "22:00:00,40,", "22:00:30,50,", "22:01:00,66.67," }, File.ReadAllLines(dir + "\\night - Apneas.csv").Skip(2));
+                Run(workspace, new GenerateSignalGridTask("apneas") { ExportToRecordingFolder = true, ExportFormat = ExportFormat.Excel });
+                Assert.True(File.Exists(dir + "\\night - Apneas.xlsx"));
                 Assert.Contains(workspace.Sheets.ToArray(), s => s is DataSheet && s.Name == "Apneas");
                 Assert.True(workspace.Close().Result);
             }

@@ -104,7 +104,7 @@ namespace BraneRix.Workflow.Tasks
                         path += ".txt";
                         break;
                     case ExportFormat.Excel:
-                        path += ".xls";
+                        path += ".xlsx";
                         break;
                     case ExportFormat.Html:
                         path += ".html";
