@@ -208,6 +208,8 @@ namespace QuadeZo.ObtaVo
                             return Validate(option, _edfHeader.Channels.Select(c => c.Label).ToList());
                         case (PacketParamBlockEnum.EDF_SIGNALS_TRANSDUCER_TYPE):
                             return Validate(option, _edfHeader.Channels.Select(c => c.Transducer).ToList());
+                        case (PacketParamBlockEnum.EDF_SIGNALS_DIMENSION):
+                            return Validate(option, _edfHeader.Channels.Select(c => c.Dim).ToList());
                         case (PacketParamBlockEnum.EDF_SIGNALS_PHYMAX):
                             return Validate(option, _edfHeader.Channels.Select(c => c.PhyMax).ToList());
                         case (PacketParamBlockEnum.EDF_SIGNALS_PHYMIN):

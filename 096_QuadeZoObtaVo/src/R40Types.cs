@@ -28,6 +28,7 @@ namespace QuadeZo.ObtaVo.Models
 	public partial class Channel
 	{
 		public string Transducer => TransducerType.PadRight(24).Substring(0, 24);
+		public string Dim => Dimension == Dimension.MILLIVOLTS ? "[mV]" : Dimension == Dimension.PERCENT ? "[%]" : "[uV]";
 		public string PhyMin => PhysicalMinimum.ToString();
 		public string PhyMax => PhysicalMaximum.ToString();
 		public string DigMin => DigitalMinimum.ToString();

@@ -107,6 +107,18 @@ namespace Tests
             Assert.Empty(recording.Signals);
         }
 
+        [Fact]
+        public void R40_dimension_block_read_back_in_other_units_is_refused()
+        {
+            var header = new QuadeZo.ObtaVo.Models.EdfHeader();
+            header.AddChannel(new QuadeZo.ObtaVo.Models.R40Channel(QuadeZo.ObtaVo.Models.TrackitChannelType.ReferentialEEG, 0, "C3", 250));
+            var processor = new QuadeZo.ObtaVo.Models.PacketProcessor();
+            var manager = new LifelinesNeuroR40ConfigManager(header, b => { }, processor, System.Threading.CancellationToken.None);
+            // a data response to the dimension block (4) for one channel: millivolts where microvolts were set
+            processor.ProcessData(new byte[] { 0x1C, (byte)'d', 32 + 4, 32 + 1 }.Concat(Encoding.ASCII.GetBytes("[mV]    \r")).ToArray(), null);
+            Assert.False(manager.Validate(processor.ReadResponseData.Take()).Valid);
+        }
+
         /// <summary>The recording's writer, keeping each sample a channel is handed (by channel).</summary>
         sealed class Tap : System.Runtime.Remoting.Proxies.RealProxy
         {
