@@ -119,6 +119,15 @@ namespace Tests
             Assert.False(manager.Validate(processor.ReadResponseData.Take()).Valid);
         }
 
+        [Fact]
+        public void R40_dimension_block_sends_microvolts_in_ASCII()
+        {
+            var header = new QuadeZo.ObtaVo.Models.EdfHeader();
+            header.AddChannel(new QuadeZo.ObtaVo.Models.R40Channel(QuadeZo.ObtaVo.Models.TrackitChannelType.ReferentialEEG, 0, "C3", 250));
+            var request = new QuadeZo.ObtaVo.Models.Requests.EdfSignalsDimensionWriteRequest(QuadeZo.ObtaVo.Models.PacketPolarityOptionEnum.PolarityPositive, header);
+            Assert.Contains("[uV]    \r", Encoding.ASCII.GetString(request.PacketBytes));
+        }
+
         /// <summary>The recording's writer, keeping each sample a channel is handed (by channel).</summary>
         sealed class Tap : System.Runtime.Remoting.Proxies.RealProxy
         {

@@ -21,9 +21,8 @@ namespace QuadeZo.ObtaVo.Models.Requests {
                         break;
 
                     case Dimension.MICROVOLTS:
-                        // Encoding.ASCII turns every non-ASCII character into '?', so this unit is
-                        // not sent as it appears here.
-                        msgStr += "[ÂµV]".PadRight(8);
+                        // Sent in ASCII, so the micro sign goes as 'u'.
+                        msgStr += "[uV]".PadRight(8);
                         break;
 
                     default:
