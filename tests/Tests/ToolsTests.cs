@@ -94,6 +94,35 @@ namespace Tests
             Assert.Equal(new[] { "123:" + FullTypes.Arousal.Respiratory, "200:" + FullTypes.Arousal.Spontaneous }, arousals);
             workspace.Close().Wait();
         }
+
+        [Fact]
+        public void Arousal_tools_rule_row_keeps_the_duration_chosen_in_its_value_dialog()
+        {
+            var rule = Associations.Core.Rules.AssociatedRule.RespiratoryArousalAssociatedRule(5);
+            // a stored description whose window is the row's link (two characters open it, one closes it)
+            rule.GetRuleSettings().DescriptionTemplate = "within [[{0}] s";
+            var row = new Lorvitor.Framework.Associations.Arousals.RuleControl(rule);
+            bool typed = false;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // types 7 and presses OK; a dialog still open after that is closed
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<BraneRix.UI.Forms.Dialogs.ValueSelectionDialog>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    if (typed) { dialog.Close(); return; }
+                    typed = true;
+                    dialog.Controls.Find("_valueTextBox", false).Single().Text = "7";
+                    ((System.Windows.Forms.Button)dialog.Controls.Find("_okButton", false).Single()).PerformClick();
+                };
+                timer.Start();
+                // the link's click handler
+                typeof(Lorvitor.Framework.Associations.Arousals.RuleControl).GetMethod("LinkName_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(row, new object[] { null, null });
+            }
+            row.Apply();
+            Assert.Equal(TimeSpan.FromSeconds(7), rule.Duration);
+            Assert.Equal("within 7 s", row.Controls.OfType<System.Windows.Forms.LinkLabel>().Single().Text);
+        }
     
 
 

@@ -122,10 +122,13 @@ namespace Lorvitor.Framework.Associations.Arousals
             dialog.Initialize(selection, title, description);
             selection.Applied += (sender, e) =>
             {
+                duration = TimeSpan.FromSeconds((double) e.Data);
+                label2.Text = string.Format(Rule.DescriptionTemplate, duration.TotalSeconds);
+                UpdateLink(label2);
             };
             selection.RequestClose += (sender, e) =>
             {
-                
+                dialog.Close();
             };
             // Shown without an owner; StartPosition CenterParent relies on the active form.
             dialog.ShowDialog();
