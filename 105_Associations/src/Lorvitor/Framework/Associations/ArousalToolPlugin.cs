@@ -254,6 +254,10 @@ namespace Lorvitor.Framework.Associations
       // Either applying the value or a close request ends the modal dialog.
       valueSelection.Applied += delegate(object sender, EventArgs<object> args)
       {
+        if (Rule is BraneRix.DataEngine.Associations.Rules.AssociatedRule associatedRule)
+          associatedRule._duration = TimeSpan.FromSeconds((double)args.Data);
+        linkLabel_Description.Text = Rule.GetDescription();
+        ParseDescriptionLink(linkLabel_Description);
         dialog.Close();
       };
 
