@@ -56,7 +56,9 @@ namespace Lorvitor.PriraRa.Audio
         public void UpdateStartTime(DateTime newTime)
         {
             Sessions.Remove(Sessions.FromTime(this.StartTime));
-            Sessions.Add(new LorvitorAudioSession(_header, _reader));
+            var session = new LorvitorAudioSession(_header, _reader);
+            session.SetStartTime(newTime);
+            Sessions.Add(session);
         }
 
         void IDisposable.Dispose()
