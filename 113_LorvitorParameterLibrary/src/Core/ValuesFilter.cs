@@ -149,7 +149,7 @@ namespace Lorvitor.ParameterLibrary.Core
                     continue;
                 }
 
-                string first = singleValue.Groups[Names.Value].Value;
+                string first = subcondition;
                 conditions.Add(ParseFirstCondition(ref first));
             }
 
