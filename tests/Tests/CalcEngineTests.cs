@@ -68,6 +68,14 @@ namespace Tests
         }
 
         [Fact]
+        public void SumProductMultipliesMatchingCellsOfColonRanges()
+        {
+            var (_, engine) = Sheet();
+            // 3*3 + 5*5 + 7.5*7.5
+            Assert.Equal("90.25", engine.ParseAndComputeFormula("=SUMPRODUCT(A1:A3,A1:A3)"));
+        }
+
+        [Fact]
         public void IntKeepsANegativeWholeNumber()
         {
             var (grid, engine) = Sheet();

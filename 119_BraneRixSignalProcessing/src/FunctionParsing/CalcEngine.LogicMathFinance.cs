@@ -39,10 +39,10 @@ namespace BraneRix.SignalProcessing.FunctionParsing
             {
                 if (true == entireRange.Contains(":"))
                 {
-                    // The two corner addresses of the range are expected to be separated by '|'.
+                    // The two corner addresses of the range are separated by ':'.
                     // The text before it gives the start row and column, and the text after it
                     // gives the end row and column.
-                    splitIndex = entireRange.IndexOf('|');
+                    splitIndex = entireRange.IndexOf(':');
                     tempVectorStartRow = this.RowIndex(entireRange.Substring(0, splitIndex));
                     tempVectorStartCol = this.ColIndex(entireRange.Substring(0, splitIndex));
                     tempVectorEndRow = this.RowIndex(entireRange.Substring(splitIndex + 1));
