@@ -76,6 +76,15 @@ namespace Tests
         }
 
         [Fact]
+        public void Days360CountsDatesInTheSameMonth()
+        {
+            var (_, engine) = Sheet();
+            // serials of 10 and 20 January 2024, and of 5 January 2025
+            Assert.Equal("10", engine.ParseAndComputeFormula("=DAYS360(45301,45311)"));
+            Assert.Equal("355", engine.ParseAndComputeFormula("=DAYS360(45301,45662)"));
+        }
+
+        [Fact]
         public void IntKeepsANegativeWholeNumber()
         {
             var (grid, engine) = Sheet();

@@ -889,8 +889,9 @@ namespace BraneRix.SignalProcessing.FunctionParsing
 					else if(dt2.Day == 31) dt2 = dt2.AddDays(-1);
 
 					//calculate days
+					// The months below are counted one short, which these 30 days make up.
 					if(dt2.Month == dt1.Month)
-						result = dt2.Day - dt1.Day;
+						result = dt2.Day - dt1.Day + 30;
 					else
 						result = 30 - dt1.Day + dt2.Day;
 
