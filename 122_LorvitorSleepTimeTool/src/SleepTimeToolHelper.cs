@@ -55,8 +55,8 @@ namespace Lorvitor.SleepTimeTool
 				var toDate = new Period( fromDate.AddSeconds( secondsInAnEpoch * count ), epochTimeSpan );
 
 				// The last epoch may extend past the period end and is kept only if it overlaps
-				// it.
-				if ( toDate.IsRelatedTo( period, Period.Relation.Overlaps ) ) {
+				// it and is not the first epoch.
+				if ( count > 0 && toDate.IsRelatedTo( period, Period.Relation.Overlaps ) ) {
 					result.Add( toDate );
 				}
 			}

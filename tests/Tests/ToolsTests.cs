@@ -72,6 +72,12 @@ namespace Tests
             var stages = scoring.Find(Period.Any, Period.Relation.Overlaps, FullTypes.Sleep.AllSleep | FullTypes.Sleep.SleepType | FullTypes.Sleep.Wake)
                 .ToMarkers().OrderBy(m => m.Period.From).Select(m => (m.Period.From - Start).TotalSeconds + ":" + m.Key.Type).ToArray();
             Assert.Equal(new[] { "0:sleep-wake", "30:sleep-sleep", "60:sleep-wake", "90:sleep-sleep" }, stages);
+
+            // an active period inside one epoch gives that epoch once
+            var inside = new RecordingPeriod(new Period(Start.AddSeconds(35), TimeSpan.FromSeconds(10)), "inside");
+            workspace.Periods.FixedPeriods = workspace.Periods.FixedPeriods.Concat(new[] { inside }).ToArray();
+            workspace.Periods.SetActivePeriod(inside);
+            Assert.Equal(Start.AddSeconds(30), Assert.Single(Lorvitor.SleepTimeTool.SleepTimeToolHelper.GetValidEpochsFromWorkspace(workspace)).From);
             workspace.Close().Wait();
         }
     
