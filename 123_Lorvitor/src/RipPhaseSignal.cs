@@ -29,7 +29,7 @@ internal sealed partial class RipPhaseSignal : CachedFileDerivedSignal, ISignals
 
     public override string GetSignalID()
     {
-        return new RipBeltSumSignalPlugin().ID;
+        return new RipBeltPhaseSignalPlugin().ID;
     }
 
     /// <summary>
