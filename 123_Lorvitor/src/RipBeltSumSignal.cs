@@ -12,7 +12,7 @@ internal sealed class RipBeltSumSignal : CachedFileMultipleInputSignal
     public RipBeltSumSignal() => OnInitialize();
 
     public override string GetSignalID() {
-        return (new RipBeltSumSignalPlugin() as DerivedSignalPlugin).ID;
+        return (new RipBeltFlowSignalPlugin() as DerivedSignalPlugin).ID;
     }
 
     protected override bool OnInitialize()
