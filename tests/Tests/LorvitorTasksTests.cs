@@ -224,7 +224,7 @@ namespace Tests
             File.WriteAllText(xml, "<Root><Configuration><RecordingID>REC-42</RecordingID><SnoreSound>1</SnoreSound><Pressure>0</Pressure>" +
                 "<Oximeter>ABC123</Oximeter><EtCO2>CO2000042</EtCO2><Channel><Number>1</Number><Label>C3</Label><Type>EEG-C3-M2</Type></Channel><Recording>" +
                 "<Duration>8</Duration><DateTime>" + start.ToString("yyyyMMdd'T'HHmmss") + "</DateTime><Nights>2</Nights></Recording>" +
-                "</Configuration><Patient><ID>P-1</ID><Name>Ann Lee</Name></Patient></Root>");
+                "</Configuration><Patient><ID>P-1</ID><Name>Ann Lee</Name><Address>1 Elm Road</Address><City>Lund</City><Phone>555-0100</Phone><Email>ann@example.test</Email></Patient></Root>");
             var settings = Answering<IAppSettings>.With(new Dictionary<string, object> { ["GetStringValue"] = "", ["SetStringValue"] = null, ["SaveSettings"] = null });
             var context = new Context { Application = Answering<IApplication>.With(new Dictionary<string, object> { ["get_Settings"] = settings }) };
             context.Settings.DevicePath = device;
@@ -240,6 +240,10 @@ namespace Tests
             Assert.Equal(new[] { 602 }, context.Errors);
             Assert.False(File.Exists(Path.Combine(device, "old.ndf")));
             Assert.True(File.Exists(Path.Combine(device, "PatientInfo.npf")));
+            // each patient field is stored in its own place
+            var patient = (SubjectInfo)new System.Xml.Serialization.XmlSerializer(typeof(SubjectInfo)).Deserialize(new StringReader(
+                BraneRix.Cryptography.Cryptographer.DecryptRijndael(File.ReadAllText(Path.Combine(device, "PatientInfo.npf")), "FILE_FORMAT_KEY_PLACEHOLDER")));
+            Assert.Equal(("1 Elm Road", "Lund", "555-0100", "ann@example.test"), (patient.Address, patient.City, patient.Phone, patient.Email));
 
             var text = File.ReadAllText(Path.Combine(device, "Setup.ini"));
             var setup = Lorvitor.DataManagement.DeviceSupport.ASDBConfiguration.FromString(text, new Version(1, 6, 1, 4224));

@@ -507,15 +507,15 @@ namespace Lorvitor.SelveZa.CommandLineHandlers.LorvitorCommandLineHandler
             if (patientNode[Schema.Address] != null)
                 info.Address = patientNode[Schema.Address].InnerText;
             if (patientNode[Schema.City] != null)
-                info.Address = patientNode[Schema.City].InnerText;
+                info.City = patientNode[Schema.City].InnerText;
             if (patientNode[Schema.State] != null)
-                info.Address = patientNode[Schema.State].InnerText;
+                info.State = patientNode[Schema.State].InnerText;
             if (patientNode[Schema.PostalCode] != null)
-                info.Address = patientNode[Schema.PostalCode].InnerText;
+                info.PostalCode = patientNode[Schema.PostalCode].InnerText;
             if (patientNode[Schema.Phone] != null)
-                info.Address = patientNode[Schema.Phone].InnerText;
+                info.Phone = patientNode[Schema.Phone].InnerText;
             if (patientNode[Schema.Email] != null)
-                info.Address = patientNode[Schema.Email].InnerText;
+                info.Email = patientNode[Schema.Email].InnerText;
 
             info.Notes = recID;
             
