@@ -62,7 +62,7 @@ namespace Lorvitor.RecordingServerCore
         }
 
         /// <summary>
-        /// Single-period overload that always uses ScoreAction.RemoveInScoringKey.
+        /// Single-period overload that always uses ScoreAction.AnyMatching.
         /// </summary>
         public IFindResult Find(Period period, Period.Relation relation, Expression expression)
         {
