@@ -59,7 +59,7 @@ internal sealed class RipBeltSumSignal3 : MultipleInputSignal
 
   public override string GetSignalID()
   {
-    return new RipBeltSumSignalPlugin().ID;
+    return new RipBeltFlowSignalPlugin().ID;
   }
 
   protected override bool OnInitialize()
