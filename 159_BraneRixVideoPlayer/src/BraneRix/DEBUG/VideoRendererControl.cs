@@ -191,6 +191,7 @@ namespace BraneRix.DEBUG
             }
 
             _readyToStart = false;
+            _videoGrabber.StopRecording();
             UnwireVideoGrabber();
 
             if (_part != null)
