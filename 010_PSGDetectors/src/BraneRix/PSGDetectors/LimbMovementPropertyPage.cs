@@ -125,14 +125,18 @@ namespace BraneRix.PSGDetectors
 
         public void Apply()
         {
-            // Fields are assigned in order, and any parse failure leaves the method silently.
-            // Values before the bad field are already written, and the ones after it keep their
-            // old values.
+            // A field whose text does not parse keeps its stored value, and the other fields are
+            // still written.
+            double value;
+            int count;
             try
             {
-                _LMSettings.MinimumLMDuration = Utilities.DoubleStringToValue(_MinDurTextBox.Text);
-                _LMSettings.MaximumLMDuration = Utilities.DoubleStringToValue(_MaxDurTextBox.Text);
-                _LMSettings.JoinInterval = Utilities.DoubleStringToValue(_JoinTextBox.Text);
+                if (Utilities.TryParseInvariant(_MinDurTextBox.Text, out value))
+                    _LMSettings.MinimumLMDuration = value;
+                if (Utilities.TryParseInvariant(_MaxDurTextBox.Text, out value))
+                    _LMSettings.MaximumLMDuration = value;
+                if (Utilities.TryParseInvariant(_JoinTextBox.Text, out value))
+                    _LMSettings.JoinInterval = value;
 
                 _LMSettings.Type = (LimbMovementSettings.ThresholdType)_DistanceCombo.SelectedIndex;
                 // Only the threshold pair for the selected type is written. The other pair keeps
@@ -141,23 +145,30 @@ namespace BraneRix.PSGDetectors
                 {
                     // A relative threshold is stored as entered, because it is a factor of the
                     // background level and not a voltage.
-                    _LMSettings.AutomaticOnsetThreshold = Utilities.DoubleStringToValue(_OnsetTextBox.Text);
-                    _LMSettings.AutomaticOffsetThreshold = Utilities.DoubleStringToValue(_OffsetTextBox.Text);
+                    if (Utilities.TryParseInvariant(_OnsetTextBox.Text, out value))
+                        _LMSettings.AutomaticOnsetThreshold = value;
+                    if (Utilities.TryParseInvariant(_OffsetTextBox.Text, out value))
+                        _LMSettings.AutomaticOffsetThreshold = value;
                 }
                 else
                 {
                     // An absolute threshold entered as 20 µV is stored as 2e-5 V.
-                    _LMSettings.ManualOnsetThreshold = 1e-6 * Utilities.DoubleStringToValue(_OnsetTextBox.Text);
-                    _LMSettings.ManualOffsetThreshold = 1e-6 * Utilities.DoubleStringToValue(_OffsetTextBox.Text);
+                    if (Utilities.TryParseInvariant(_OnsetTextBox.Text, out value))
+                        _LMSettings.ManualOnsetThreshold = 1e-6 * value;
+                    if (Utilities.TryParseInvariant(_OffsetTextBox.Text, out value))
+                        _LMSettings.ManualOffsetThreshold = 1e-6 * value;
                 }
-                _LMSettings.MaximumAllowedAmplitude = 1e-6 * Utilities.DoubleStringToValue(_MaxAmpTextBox.Text);
+                if (Utilities.TryParseInvariant(_MaxAmpTextBox.Text, out value))
+                    _LMSettings.MaximumAllowedAmplitude = 1e-6 * value;
 
-                _LMSettings.MinimumPLMInterval = Utilities.DoubleStringToValue(_MinIntTextBox.Text);
-                _LMSettings.MaximumPLMInterval = Utilities.DoubleStringToValue(_MaxIntTextBox.Text);
+                if (Utilities.TryParseInvariant(_MinIntTextBox.Text, out value))
+                    _LMSettings.MinimumPLMInterval = value;
+                if (Utilities.TryParseInvariant(_MaxIntTextBox.Text, out value))
+                    _LMSettings.MaximumPLMInterval = value;
 
-                // Int32.Parse rejects fractions, so entering 2.5 here skips the two checkbox
-                // assignments that follow.
-                _LMSettings.MinimumNumberOfLMs = Int32.Parse(_MinNumTextBox.Text);
+                // Int32.TryParse rejects fractions, so an entered 2.5 keeps the stored number.
+                if (Int32.TryParse(_MinNumTextBox.Text, out count))
+                    _LMSettings.MinimumNumberOfLMs = count;
 
                 _LMSettings.ExcludeMovement = _MovementCheckBox.Checked;
                 _LMSettings.JoinToOnePLM = joinForSinglePLMCheckBox.Checked;
