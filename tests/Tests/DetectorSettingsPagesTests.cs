@@ -135,6 +135,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Limb_movement_page_keeps_a_count_that_does_not_parse_and_writes_the_boxes_after_it()
+        {
+            var limbs = new Lorvitor.DetectorUI.LimbMovement.LimbMovementAppDetectorPlugin();
+            var settings = (Lorvitor.Detectors.LimbMovement.LimbMovementSettings)limbs.CreateSettings();
+            var count = settings.MinimumNumberOfLMs;
+            var lm = (Lorvitor.Detectors.LimbMovement.LimbMovementSettings)ShowPage(limbs, settings, "limb-movement-page-fraction.png", boxes =>
+            {
+                boxes.Single(b => b.Name == "textBoxMinLMs").Text = "2.5";
+                boxes.Single(b => b.Name == "textBoxMaxPLMInterval").Text = "100";
+            });
+            Assert.Equal(count, lm.MinimumNumberOfLMs);
+            Assert.Equal(100, lm.MaximumPLMInterval);
+        }
+
+        [Fact]
         public void Limb_movement_page_given_other_settings_of_the_same_threshold_type_shows_and_keeps_their_thresholds()
         {
             var limbs = new Lorvitor.DetectorUI.LimbMovement.LimbMovementAppDetectorPlugin();

@@ -426,16 +426,21 @@ namespace Lorvitor.DetectorUI.LimbMovement
         /// </summary>
         public void Apply()
         {
-            // Each field is written as soon as it parses. If a parse throws, the fields before it
-            // are already stored, that one and all later ones keep their old values, and the
-            // exception is dropped.
+            // A field whose text does not parse keeps its stored value, and the other fields are
+            // still written.
+            double value;
+            int count;
             try
             {
-                this.settings.MinimumLMDuration = DoubleUtils.DoubleStringToValue(this.textBoxMinLMDuration.Text);
-                this.settings.MaximumLMDuration = DoubleUtils.DoubleStringToValue(this.textBoxMaxLMDuration.Text);
-                this.settings.MinimumInterMovementInterval = DoubleUtils.DoubleStringToValue(this.textBoxInterMovementInterval.Text);
+                if (DoubleUtils.TryParseInvariant(this.textBoxMinLMDuration.Text, out value))
+                    this.settings.MinimumLMDuration = value;
+                if (DoubleUtils.TryParseInvariant(this.textBoxMaxLMDuration.Text, out value))
+                    this.settings.MaximumLMDuration = value;
+                if (DoubleUtils.TryParseInvariant(this.textBoxInterMovementInterval.Text, out value))
+                    this.settings.MinimumInterMovementInterval = value;
                 // This converts microvolts back to volts. For example, "200" becomes 0.0002.
-                this.settings.MaximumAllowedAmplitude = 1e-6 * DoubleUtils.DoubleStringToValue(this.textBoxMaxAmplitude.Text);
+                if (DoubleUtils.TryParseInvariant(this.textBoxMaxAmplitude.Text, out value))
+                    this.settings.MaximumAllowedAmplitude = 1e-6 * value;
                 // The selected index is cast straight to the enum, so the combo item order must
                 // stay in step with ThresholdType.
                 this.settings.Type = (LimbMovementSettings.ThresholdType)this.comboBoxDetectionType.SelectedIndex;
@@ -443,26 +448,34 @@ namespace Lorvitor.DetectorUI.LimbMovement
                 // background. Any other index stores them as manual thresholds in volts.
                 if (this.comboBoxDetectionType.SelectedIndex == 0)
                 {
-                    this.settings.AutomaticOnsetThreshold = DoubleUtils.DoubleStringToValue(this.textBoxLMThreshold.Text);
-                    this.settings.AutomaticOffsetThreshold = DoubleUtils.DoubleStringToValue(this.textBoxAutoOffsetThreshold.Text);
+                    if (DoubleUtils.TryParseInvariant(this.textBoxLMThreshold.Text, out value))
+                        this.settings.AutomaticOnsetThreshold = value;
+                    if (DoubleUtils.TryParseInvariant(this.textBoxAutoOffsetThreshold.Text, out value))
+                        this.settings.AutomaticOffsetThreshold = value;
                 }
                 else
                 {
                     // "50" in the box is stored as 0.00005.
-                    this.settings.ManualOnsetThreshold = 1e-6 * DoubleUtils.DoubleStringToValue(this.textBoxLMThreshold.Text);
-                    this.settings.ManualOffsetThreshold = 1e-6 * DoubleUtils.DoubleStringToValue(this.textBoxAutoOffsetThreshold.Text);
+                    if (DoubleUtils.TryParseInvariant(this.textBoxLMThreshold.Text, out value))
+                        this.settings.ManualOnsetThreshold = 1e-6 * value;
+                    if (DoubleUtils.TryParseInvariant(this.textBoxAutoOffsetThreshold.Text, out value))
+                        this.settings.ManualOffsetThreshold = 1e-6 * value;
                 }
                 this.settings.ExcludeLMsCloseToRespEvents = this.checkBoxExcludeLMRespInterval.Checked;
                 // The interval is saved even when the check box is cleared and the box is
                 // disabled.
-                this.settings.RespInterEventInterval = DoubleUtils.DoubleStringToValue(this.textBoxRespInterInterval.Text);
+                if (DoubleUtils.TryParseInvariant(this.textBoxRespInterInterval.Text, out value))
+                    this.settings.RespInterEventInterval = value;
                 this.settings.ExcludeMovement = this.checkBoxExcludeMovement.Checked;
 
-                // int.Parse needs an integer string, so text such as "3.5" throws here. That also
-                // leaves the PLM interval and check box settings below unsaved.
-                this.settings.MinimumNumberOfLMs = int.Parse(this.textBoxMinLMs.Text);
-                this.settings.MinimumPLMInterval = DoubleUtils.DoubleStringToValue(this.textBoxMinPLMInterval.Text);
-                this.settings.MaximumPLMInterval = DoubleUtils.DoubleStringToValue(this.textBoxMaxPLMInterval.Text);
+                // int.TryParse needs an integer string, so text such as "3.5" keeps the stored
+                // number.
+                if (int.TryParse(this.textBoxMinLMs.Text, out count))
+                    this.settings.MinimumNumberOfLMs = count;
+                if (DoubleUtils.TryParseInvariant(this.textBoxMinPLMInterval.Text, out value))
+                    this.settings.MinimumPLMInterval = value;
+                if (DoubleUtils.TryParseInvariant(this.textBoxMaxPLMInterval.Text, out value))
+                    this.settings.MaximumPLMInterval = value;
 
                 this.settings.JoinToOnePLM = this.checkBoxJoinIntoOnePLM.Checked;
                 this.settings.ExcludeWake = this.checkBoxExcludeWake.Checked;
