@@ -40,7 +40,11 @@ namespace BraneRix.Devices
             _workspace = workspace;
             foreach (DevicePreference devicePreference in _workspace.Application.DeviceManager.DevicePreferences.Items)
             {
-                _devicePreferences.Add(devicePreference);
+                // Each preset is copied, so edits made in place reach the shared collection only on OK.
+                DevicePreference copy = devicePreference.Clone();
+                copy.Description = devicePreference.Description;
+                copy.DisplayTemplateID = devicePreference.DisplayTemplateID;
+                _devicePreferences.Add(copy);
             }
 
             UpdateButtons();
