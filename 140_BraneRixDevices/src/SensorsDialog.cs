@@ -142,7 +142,6 @@ namespace BraneRix.Devices
 
             var itm = _sensorsList.SelectedItems[0];
             var sensor = itm.Tag as ISensor;
-            SignalType.RemoveSignalLabel(SignalType.Parse(sensor.MainType, sensor.SubType).ToString());
 
             if (sensor == null || sensor.IsGlobal)
                 return;
@@ -156,6 +155,7 @@ namespace BraneRix.Devices
                     // The original is removed before the edited copy is added, so the store never
                     // holds both.
                     _application.DeviceManager.Sensors.Remove(sensor);
+                    SignalType.RemoveSignalLabel(SignalType.Parse(sensor.MainType, sensor.SubType).ToString());
                     SaveSensor(sensorEdit);
                     itm.Group = FindOrCreateGroupFromSensor(sensorEdit);
                     itm.Tag = sensorEdit;

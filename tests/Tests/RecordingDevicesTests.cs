@@ -260,6 +260,27 @@ namespace Tests
         }
 
         [Fact]
+        public void Edit_asked_for_a_global_sensor_in_the_sensors_dialog_keeps_its_signal_label()
+        {
+            var sensors = new Lorvitor.DataManagement.DeviceSupport.Sensors(WorkspaceTests.Answers.Of<Lorvitor.ComponentModel.SettingsProviders.ISensorSettingsProvider>(m => null));
+            sensors.Add(new Sensor { Name = "Cup", Label = "Global cup", MainType = "EEG", SubType = "GlobalCup", Category = "EEG", IsGlobal = true });
+            var templates = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IRecordingTemplates>(m => m.Name == "get_Items" ? new RecordingTemplate[0] : null);
+            var devices = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IDeviceManager>(m => m.Name == "get_Sensors" ? sensors : m.Name == "get_Templates" ? (object)templates : null);
+            var application = WorkspaceTests.Answers.Of<Lorvitor.ApplicationModel.IApplication>(m => m.Name == "get_DeviceManager" ? devices : null);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (var dialog = new BraneRix.Devices.SensorsDialog(application))
+            {
+                dialog.Show();
+                var list = (System.Windows.Forms.ListView)typeof(BraneRix.Devices.SensorsDialog).GetField("_sensorsList", flags).GetValue(dialog);
+                list.Items[0].Selected = true;
+                Assert.Single(list.SelectedItems);
+                // as a double click on its row: a global sensor is not edited
+                typeof(BraneRix.Devices.SensorsDialog).GetMethod("EditSensor", flags).Invoke(dialog, null);
+            }
+            Assert.Equal("Global cup", SignalType.LookupLabel(SignalType.Parse("EEG", "GlobalCup").ToString()));
+        }
+
+        [Fact]
         public void The_programs_loader_lists_the_device_options_page_plugin()
         {
             Assert.Contains(typeof(BraneRix.Devices.AlsaVia.ToolsOptions.DeviceOptionsPlugin).FullName,
