@@ -208,6 +208,24 @@ namespace Tests
         }
 
         [Fact]
+        public void A_scoring_columns_panel_made_without_a_workspace_applies_back_the_columns_settings()
+        {
+            var groups = WorkspaceTests.Answers.Of<IEventGroups>(m => m.Name == "GetEnumerator" ? Enumerable.Empty<IEventGroup>().GetEnumerator() : null);
+            var events = WorkspaceTests.Answers.Of<IEventManager>(m => m.Name == "get_Groups" ? groups : null);
+            var application = WorkspaceTests.Answers.Of<IApplication>(m => m.Name == "get_Events" ? events : null);
+            var workspace = WorkspaceTests.Answers.Of<IWorkspace>(m => m.Name == "get_Application" ? application : null);
+            var format = new BraneRix.MarkerGridSheet.Formats.MarkerScoringFormat { ShowAsNumbers = true };
+            var editor = new BraneRix.MarkerGridSheet.Formats.MarkerScoringFormatEditor();
+            Assert.True(editor.CanEditObject(new BraneRix.MarkerGridSheet.MarkerScoringColumn(workspace, "scoring", null, format)));
+            using (var panel = editor.CreateUI(null))
+            {
+                typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { EventArgs.Empty });
+                editor.ApplyChanges();
+            }
+            Assert.Equal((true, true), (format.ShowAsNumbers, format.ShowMostCommonSleepStage));
+        }
+
+        [Fact]
         public void The_marker_grid_formula_page_refuses_a_malformed_formula_and_an_unknown_column()
         {
             var workspace = OpenRecording();

@@ -60,8 +60,8 @@ namespace BraneRix.MarkerGridSheet.Formats
 		#region Control Event Handlers
         private void MarkerIdentityFormatUI_Load(object sender, EventArgs e)
         {
-            // Without a workspace, the controls keep their designer defaults. _hasLoaded is still
-            // set below, so ApplyChanges writes those defaults back.
+            // Without a workspace, the controls keep their designer defaults. _hasLoaded then stays
+            // false below, so ApplyChanges does not write those defaults back.
             if (_workspace != null)
             {
                 foreach (IEventGroup group in _workspace.Application.Events.Groups)
@@ -90,7 +90,7 @@ namespace BraneRix.MarkerGridSheet.Formats
                 _showFirstSleepStageButton.Checked = !_editor.ScoringFormat.ShowMostCommonSleepStage;
             }
 
-            _hasLoaded = true;
+            _hasLoaded = _workspace != null;
         }
 
         #endregion
