@@ -58,13 +58,20 @@ namespace BraneRix.Devices.ResMedDevices
                 )
                 return;
 
-            // Blocks on the network call through Result while handling discovery; a failed call
-            // throws out of this handler.
-            var getTxLink2Info =
-                ResMedTxLink2Communication.GetTxLink2RootCertificateInfo(address.ToString());
+            // Blocks on the network call while handling discovery; a failed or unanswered call
+            // leaves the certificate counted as missing.
+            TxLink2GetCertificateResponse getTxLink2Info = null;
+            try
+            {
+                getTxLink2Info =
+                    ResMedTxLink2Communication.GetTxLink2RootCertificateInfo(address.ToString());
+            }
+            catch (Exception)
+            {
+            }
 
-            var queryString = getTxLink2Info.Result.CertificateQueryString;
-            var certificateExists = CertificateUtilities.CertificateExists(queryString);
+            var queryString = getTxLink2Info?.Result?.CertificateQueryString;
+            var certificateExists = queryString != null && CertificateUtilities.CertificateExists(queryString);
 
             CertificateStatus status =
                 certificateExists ? CertificateStatus.Installed : CertificateStatus.RequiredMissing;

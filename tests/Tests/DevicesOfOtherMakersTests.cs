@@ -80,6 +80,18 @@ namespace Tests
             finally { cache.SetValue(null, null); }
         }
 
+        // a TxLink 2 announced on the network whose certificate query is refused: nothing answers at its address
+        [Fact]
+        public void A_TxLink2_announced_that_does_not_answer_the_certificate_query_is_added_with_its_certificate_missing()
+        {
+            var listener = new BraneRix.Devices.ResMedDevices.ResMedTxLink2DeviceListener();
+            DeviceInformation found = null;
+            listener.DeviceAdded += (s, e) => found = e.Device;
+            var description = WorkspaceTests.Answers.Of<IUPnPDescription>(m => m.Name == "get_DeviceManufacturer" ? "ResMed" : m.Name == "get_DeviceModelName" ? "TxLink 2" : null);
+            listener.OnUPnPDeviceFound(System.Net.IPAddress.Loopback, description, null);
+            Assert.Equal(("127.0.0.1", CertificateStatus.RequiredMissing), (found?.Serial, found?.CertificateStatus));
+        }
+
         [Fact]
         public void SenTec_serial_lines_are_written_as_PCO2_SpO2_and_pulse_with_status_markers()
         {
