@@ -36,6 +36,7 @@ namespace BraneRix.UI.Core.Polygons
             _fetcherThread = new Thread(Run);
             _fetcherThread.IsBackground = true;
             _fetcherThread.Priority = ThreadPriority.BelowNormal;
+            _running = true;
             _fetcherThread.Start();
         }
 
@@ -70,7 +71,6 @@ namespace BraneRix.UI.Core.Polygons
             // and moves on, so owners A, B and C with queued work are served A, B, C, A, and so
             // on.
             var takeFromDictionary = 0;
-            _running = true;
             while (_running)
             {
                 // Fetch work item
@@ -141,11 +141,11 @@ namespace BraneRix.UI.Core.Polygons
             // Returns at once if the thread never started or has already ended.
             if (_fetcherThread == null || !_fetcherThread.IsAlive) return;
             // Clears the flag and wakes the thread so it leaves the loop; Join then blocks until
-            // it ends.
+            // it ends, and only then is the handle it waits on closed.
             _running = false;
             _waitHandle.Set();
-            _waitHandle.Close();
             _fetcherThread.Join();
+            _waitHandle.Close();
         }
     }
 }
