@@ -27,6 +27,33 @@ namespace Tests
             return scorings.Queries.Open(new ScoringGroup(key));
         }
 
+        /// <summary>A minute at 1 Hz whose seconds 20 to 29 are missing (NaN).</summary>
+        private sealed class GapSession : BraneRix.DataEngine.Session
+        {
+            public GapSession() : base(T0, 1, false) { }
+            public override DateTime StopTime => StartTime.AddSeconds(60);
+            public override long NumberOfSamples => 60;
+            public override double[] ReadSamples(long index, long length, ReadOptions options) =>
+                Enumerable.Range((int)index, (int)Math.Max(0, Math.Min(60, index + length) - index)).Select(i => i >= 20 && i < 30 ? double.NaN : 95.0).ToArray();
+        }
+
+        private sealed class GapSignal : BraneRix.DataEngine.Signal
+        {
+            public GapSignal() : base(new ChannelTemplate { Label = "SpO2", Type = new SignalType("SpO2"), SamplingRate = 1 }) { Sessions.Add(new GapSession()); }
+        }
+
+        [Fact]
+        public void Signal_periods_with_no_condition_leave_out_the_missing_samples()
+        {
+            var signal = new GapSignal();
+            var stats = new Statistics(Scoring(new Scorings(), "ref"), new BraneRix.DataEngine.Signals(new ISignal[] { signal }), null, new Period(T0, TimeSpan.FromSeconds(60)), null);
+
+            // 50 of the 60 s hold data, in two stretches around the gap.
+            PeriodStatistics periods = stats.Signal(signal).Periods;
+            Assert.Equal(TimeSpan.FromSeconds(50), periods.TotalDuration);
+            Assert.Equal(2, periods.Count);
+        }
+
         [Fact]
         public void Kappa_between_two_scorings_counts_agreement_per_epoch_against_chance()
         {

@@ -89,11 +89,6 @@ namespace BraneRix.Statistics
 
         private Lorvitor.ComponentModel.Periods GetContiguosPeriods()
         {
-            // With no conditions every sample is valid except NaN, so the analysis periods are
-            // returned without a sample scan.
-            if (conditions.Count == 0)
-                return GetPeriods();
-
             IndexRange current;
             long i;
             var result = new Lorvitor.ComponentModel.Periods();
