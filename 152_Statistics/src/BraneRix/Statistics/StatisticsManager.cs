@@ -72,9 +72,9 @@ namespace BraneRix.Statistics
                 {
                     if (activePeriodStatistics == null)
                         activePeriodStatistics = In(activePeriod);
-                }
 
-                return activePeriodStatistics;
+                    return activePeriodStatistics;
+                }
             }
         }
 
