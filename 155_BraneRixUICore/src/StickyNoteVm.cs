@@ -121,13 +121,12 @@ namespace BraneRix.UI.Core
             if (location.X > _bounds.Right - 5)
                 return DragHitTest.InResizeE;
 
-            // Title bar is tested before the close box, and the close box lies inside the title
-            // bar, so a point in the close box returns InTitleBar here.
-            if (TitleBarBounds.Contains(location))
-                return DragHitTest.InTitleBar;
-
+            // The close box lies inside the title bar, so it is tested first.
             if (CloseBoxBounds.Contains(location))
                 return DragHitTest.InCloseBox;
+
+            if (TitleBarBounds.Contains(location))
+                return DragHitTest.InTitleBar;
 
             return DragHitTest.InContent;
         }

@@ -69,6 +69,13 @@ namespace Tests
             }
         }
         [Fact]
+        public void StickyNote_HitTest_FindsTheCloseBoxInsideTheTitleBar()
+        {
+            var note = new StickyNoteVm(new System.Drawing.Rectangle(0, 0, 100, 100), false);
+            Assert.Equal(DragHitTest.InCloseBox, note.HitTest(new System.Drawing.Point(91, 4)));
+            Assert.Equal(DragHitTest.InTitleBar, note.HitTest(new System.Drawing.Point(50, 4)));
+        }
+        [Fact]
         public void Powerbands_SettingText_ReadsBackTheBands_AndBadTextGivesNone()
         {
             var text = PowerbandDescription.ToXml(new[] { PowerbandDescription.Alpha, null, PowerbandDescription.Beta });
