@@ -363,7 +363,7 @@ namespace BraneRix.SignalSheets
         }
         /// <summary>
         /// Returns true when the active set may be replaced: it was unmodified, saved, or the user
-        /// declined to save and its content was cleared; false on Cancel or a failed Save As.
+        /// declined to save and its content was cleared; false on Cancel or a failed save.
         /// </summary>
         private bool SavePreExisting()
         {
@@ -390,9 +390,6 @@ namespace BraneRix.SignalSheets
                     else
                     {
                         result = _controller.SaveScorings();
-                        // A save to an existing name is treated as success whatever SaveScorings
-                        // reported.
-                        result = true;
                     }
                 }
                 else

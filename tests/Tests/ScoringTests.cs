@@ -186,5 +186,27 @@ namespace Tests
             markers.Clear();
             Assert.Equal(1, cleared);
         }
+
+        [Fact]
+        public void A_failed_save_of_the_modified_set_keeps_it_instead_of_switching_sets()
+        {
+            var writer = new System.Collections.Generic.Dictionary<string, object> { ["Add"] = true };
+            var controller = new BraneRix.DataEngine.ScoringsController(new Scorings(), Answering<IScoringWriter>.Make(writer), "rec");
+            var key = new ScoringKey("tech", "manual", ScoringType.Manual, T0);
+            controller.New(key);
+            Assert.True(controller.SaveActiveGroupAs("day"));
+            Assert.True(controller.SaveActiveGroupAs("night"));
+            // a scoring added to the set modifies it
+            controller.New(new ScoringKey("tech", "auto", ScoringType.Automatic, T0));
+            writer["Add"] = false;
+
+            var ui = new BraneRix.SignalSheets.ScoringsUIController();
+            ui.Initialize(controller);
+            // the user answers Yes to saving the changes to "night" first, and the save fails
+            ui.Inputs.SaveActiveScoring = System.Windows.Forms.DialogResult.Yes;
+            Assert.False(ui.ActivateGroup("day"));
+            Assert.Equal("night", controller.Scorings.Active.Group.Name);
+            Assert.True(controller.Scorings.Active.Group.IsModified);
+        }
     }
 }
