@@ -253,6 +253,13 @@ namespace BraneRix.SignalSheets {
                 item.Checked = isChecked;
                 item.Text = DisplayName(name);
                 e.Item = item;
+            } else if (e.ItemIndex < _selection.Names.Length + _selection.ImportKeys.Length) {
+                // The rows after the names are the import keys; Tag holds the key for ActivateItem.
+                var key = _selection.ImportKeys[e.ItemIndex - _selection.Names.Length];
+                var item = new ListViewItem(new ScoringRepresentation(key).FullName);
+                item.ToolTipText = ScoringRepresentation.ToolTipFrom(key);
+                item.Tag = key;
+                e.Item = item;
             } else {
                 throw new InvalidOperationException();
             }

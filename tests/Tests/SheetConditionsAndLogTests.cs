@@ -157,6 +157,25 @@ namespace Tests
         }
 
         [Fact]
+        public void The_scoring_set_list_with_import_keys_gives_a_row_for_each_imported_scoring()
+        {
+            var scorings = new Lorvitor.ScoringEngine.Scorings();
+            var imported = new Lorvitor.ComponentModel.ScoringKey("lab", "import", Lorvitor.ComponentModel.ScoringType.Imported, new DateTime(2024, 3, 1));
+            scorings.New(imported);
+            var recording = Answering<Lorvitor.ComponentModel.IRecording>.Make(new System.Collections.Generic.Dictionary<string, object> { ["get_Scorings"] = scorings });
+            var selection = new BraneRix.SignalSheets.ScoringGroupSelection();
+            selection.Initialize(recording, true);
+            using (var control = new BraneRix.SignalSheets.ScoringGroupSelectionControl())
+            {
+                control.Initialize(recording, null, selection);
+                var list = (ListView)control.Controls.Find("_list", true).Single();
+                // the unnamed active set, then the imported scoring
+                Assert.Equal(2, list.VirtualListSize);
+                Assert.Equal(imported, list.Items[1].Tag);
+            }
+        }
+
+        [Fact]
         public void The_hypnodensity_view_opens_through_its_plugin_beside_a_signal_sheet_over_the_scored_stages()
         {
             var workspace = SignalSheetViewsTests.OpenRecording();
