@@ -316,5 +316,18 @@ namespace Tests
             using (var pen = new BraneRix.SignalSheets.Drawing.Stroke { Color = Color.Black }.ToPen(new RectangleF(0, 0, 10, 10), 1f))
                 Assert.Equal(Color.Black.ToArgb(), pen.Color.ToArgb());
         }
+
+        class Group : BraneRix.SignalSheets.Drawing.Composite { }
+
+        // a composite's bounds, reset when a child moves, come back as the children's
+        [Fact]
+        public void A_composite_whose_child_moved_is_found_where_its_child_now_is()
+        {
+            var group = new Group { Bounds = new Rectangle(0, 0, 10, 10) };
+            var box = new BraneRix.SignalSheets.Drawing.Box(new Rectangle(0, 0, 10, 10));
+            group.Views.Add(box);
+            box.Bounds = new Rectangle(20, 0, 10, 10);
+            Assert.True(group.ContainsLocation(new Point(25, 5)));
+        }
     }
 }

@@ -16,7 +16,7 @@ namespace BraneRix.SignalSheets.Drawing
 
         readonly ViewList _views;  // Child object or view list
         /// <summary>
-        /// In this class, Bounds reads Empty after any child bounds change until it is set again.
+        /// In this class, Bounds is recomputed from the children after any child bounds change.
         /// </summary>
         Rectangle _bounds;    // Bounds of the child objects, cached for speed
 
@@ -112,6 +112,14 @@ namespace BraneRix.SignalSheets.Drawing
         {
             get 
             {
+                if (_bounds.IsEmpty)
+                {
+                    // Recomputed from the children after a child's bounds change reset it.
+                    foreach (View v in _views)
+                    {
+                        _bounds = _bounds.IsEmpty ? v.Bounds : Rectangle.Union(_bounds, v.Bounds);
+                    }
+                }
                 return _bounds;
             }
             set
