@@ -135,9 +135,33 @@ namespace Tests
                 Assert.Equal("Slept well.", box.Text);
                 Assert.True(box.ReadOnly);
                 page.OnApply().Wait();
-                // written back as the box's RTF
-                Assert.StartsWith("{\\rtf", notes);
-                Assert.Contains("Slept well.", notes);
+                // written back as they were, not as the box's RTF
+                Assert.Equal("Slept well.", notes);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Interpretation_notes_page_applies_rich_text_notes_back_with_their_fields()
+        {
+            var stored = @"{\rtf1\ansi Epochs: {\field{\*\fldinst{QUI=}}{\fldrslt{TST}}}\par}";
+            var notes = stored;
+            var info = Answer<IRecordingInfo>((m, a) => { if (m.Name == "set_InterpretationNotes") notes = (string)a[0]; return m.Name == "get_InterpretationNotes" ? notes : null; });
+            var recording = Answer<IRecording>((m, a) => m.Name == "get_Info" ? info : null);
+            var parameters = Answer<Lorvitor.ParameterLibrary.IParameters>((m, a) => null);
+            var app = Answer<IApplication>((m, a) => m.Name == "get_Parameters" ? parameters : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Recording" ? recording : m.Name == "get_Application" ? (object)app : null);
+            using (var form = new Form { Width = 500, Height = 500 })
+            using (var page = new InterpretationNotesEditor(workspace))
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Contains("Epochs: TST", All(page).OfType<RichTextBox>().Single().Text);
+                page.OnApply().Wait();
+                // the field stays a field
+                Assert.Equal(stored, notes);
                 form.Close();
             }
         }

@@ -19,6 +19,7 @@ namespace BraneRix.UI.Forms.Settings
         #region Fields
 
         private IWorkspace _workspace;
+        private string _notes;
 
         private IContainer components;
         private RichTextBox _notesTextBox;
@@ -74,9 +75,9 @@ namespace BraneRix.UI.Forms.Settings
         public override async System.Threading.Tasks.Task OnApply()
         {
             base.OnApply();
-            // The box's RTF is stored, so notes loaded as plain text are saved as RTF, with any
-            // fields already replaced by values.
-            _workspace.Recording.Info.InterpretationNotes = _notesTextBox.Rtf;
+            // The notes as loaded are stored, not the box's RTF, whose fields are already replaced
+            // by values.
+            _workspace.Recording.Info.InterpretationNotes = _notes;
         }
 
         /// <summary>
@@ -100,7 +101,7 @@ namespace BraneRix.UI.Forms.Settings
 
         protected override async System.Threading.Tasks.Task InitializeSettings()
         {
-            var rtf = _workspace.Recording.Info.InterpretationNotes;
+            var rtf = _notes = _workspace.Recording.Info.InterpretationNotes;
             // Only text that starts with the RTF header gets field replacement and is loaded as
             // RTF. Anything else is shown as plain text.
             if (rtf.StartsWith("{\\rtf1")) // Hack to check for proper rtf file contents
