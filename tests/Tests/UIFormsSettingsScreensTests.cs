@@ -17,7 +17,7 @@ using Application = System.Windows.Forms.Application;
 namespace Tests
 {
     // The sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control,
-    // and the older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
+    // the marker notes dialog, and the older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
     // the settings databases are process-wide too
     [Collection("PluginLoader")]
     public class UIFormsSettingsScreensTests
@@ -163,6 +163,26 @@ namespace Tests
                 // the field stays a field
                 Assert.Equal(stored, notes);
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void Marker_notes_dialog_shows_the_notes_of_a_marker_with_several_properties()
+        {
+            var marker = new Marker(new Period(DateTime.Today, TimeSpan.FromSeconds(30)), FullTypes.Technician.Note, null,
+                new MarkerProperties(new[] { new MarkerProperty("autosize", "1"), MarkerProperty.CreateNotes("Leg moved") }));
+            var template = Answer<IEventTemplate>((m, a) => null);
+            var type = Answer<IEventType>((m, a) => m.Name == "get_Properties" ? template : null);
+            var types = Answer<IEventTypes>((m, a) => m.Name == "get_Item" ? type : null);
+            var events = Answer<IEventManager>((m, a) => m.Name == "get_Types" ? types : null);
+            var app = Answer<IApplication>((m, a) => m.Name == "get_Events" ? events : null);
+            var workspace = Answer<IWorkspace>((m, a) => m.Name == "get_Application" ? app : null);
+            using (var dialog = new MarkerNotesEditDialog(workspace, marker))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                Assert.Equal("Leg moved", dialog.Notes);
+                dialog.Close();
             }
         }
 

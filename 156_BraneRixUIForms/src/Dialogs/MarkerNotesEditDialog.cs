@@ -49,12 +49,12 @@ namespace BraneRix.UI.Forms.Dialogs {
         #region Event Handlers
         /// <summary>
         /// Without both a marker and a workspace there is nothing to edit, so the dialog cancels
-        /// and closes itself. Otherwise the existing properties are prefilled and selected, so
+        /// and closes itself. Otherwise the existing notes are prefilled and selected, so
         /// typing replaces them.
         /// </summary>
         private void MarkerNotesEditDialog_Load(object sender, EventArgs e) {
             if (_marker != null && _workspace != null) {
-                Notes = _marker.Properties.Compress();
+                Notes = _marker.Properties["notes"]?.Value;
                 _notesTextBox.SelectAll();
                 // The caption changes only when the marker's event type has a non-empty label.
                 // Otherwise the designer caption stays.
