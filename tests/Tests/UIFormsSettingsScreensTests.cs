@@ -17,7 +17,7 @@ using Application = System.Windows.Forms.Application;
 namespace Tests
 {
     // The sheet templates dialog, automation page, interpretation notes page and sleep head (impedance) control,
-    // the marker notes dialog, and the older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
+    // the marker notes and export progress dialogs, and the older About box, shown under Xvfb through their own classes; application, workspace and signals are answered by proxies.
     // the settings databases are process-wide too
     [Collection("PluginLoader")]
     public class UIFormsSettingsScreensTests
@@ -183,6 +183,28 @@ namespace Tests
                 Application.DoEvents();
                 Assert.Equal("Leg moved", dialog.Notes);
                 dialog.Close();
+            }
+        }
+
+        [Fact]
+        public void Export_progress_dialog_without_an_owner_closes_with_OK_when_an_async_export_finishes_on_another_thread()
+        {
+            EventHandler<ExportEventArgs> finished = null;
+            var shown = new System.Threading.ManualResetEventSlim();
+            IRecordingExport export = Answer<IRecordingExport>((m, a) =>
+            {
+                if (m.Name == "add_ExportFinished") finished += (EventHandler<ExportEventArgs>)a[0];
+                if (m.Name == "ExportAsync") new System.Threading.Thread(() => { shown.Wait(); finished?.Invoke(null, new ExportEventArgs()); }) { IsBackground = true }.Start();
+                return null;
+            });
+            var exporter = Answer<IRecordingExportPlugin>((m, a) => m.Name == "get_Caps" ? RecordingExportCaps.Signals | RecordingExportCaps.AsyncExport : (object)export);
+            using (var dialog = new ExportProgressDialog(new ExportBridge { Export = exporter, Signals = new ISignal[0], Path = "out.edf" }))
+            {
+                dialog.Show();
+                // the export finishes while the dialog is shown
+                shown.Set();
+                for (var i = 0; i < 100 && dialog.Visible; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
             }
         }
 

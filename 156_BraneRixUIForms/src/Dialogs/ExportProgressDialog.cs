@@ -62,10 +62,8 @@ namespace BraneRix.UI.Forms.Dialogs
     {
       if (InvokeRequired)
       {
-        // Marshalled only while the dialog has an owner; otherwise the event is dropped on the
-        // worker thread.
-        if (this.Owner != null)
-          Invoke(new EventHandler<ExportEventArgs>(_export_ExportFinished), sender, e);
+        // Re-enters on the UI thread, because controls may only be touched there.
+        Invoke(new EventHandler<ExportEventArgs>(_export_ExportFinished), sender, e);
         return;
       }
       // Cancel() is called on completion too, just as FormClosing does on every close.
@@ -80,9 +78,8 @@ namespace BraneRix.UI.Forms.Dialogs
     {
       if (InvokeRequired)
       {
-        // Same owner rule as ExportFinished: without an owner the error is dropped.
-        if (this.Owner != null)
-          Invoke(new EventHandler<ExportEventArgs>(_export_ExportError), sender, e);
+        // Re-enters on the UI thread, as ExportFinished does.
+        Invoke(new EventHandler<ExportEventArgs>(_export_ExportError), sender, e);
         return;
       }
         _export?.Cancel();
