@@ -110,6 +110,19 @@ namespace Tests
         }
 
         [Fact]
+        public void EditNumberDialog_stays_open_on_OK_while_the_text_is_no_number()
+        {
+            using (var dialog = new EditNumberDialog(new SettingsValue("Display", "Epoch", "EpochLength", FieldType.Long, 30L, false, "")))
+            {
+                dialog.Show();
+                dialog.Controls.Find("_numberTextbox", true)[0].Text = "20 s";
+                ((Button)dialog.Controls.Find("_okButton", true)[0]).PerformClick();
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+                Assert.Null(dialog.Value);
+            }
+        }
+
+        [Fact]
         public void LanConnectionControl_is_valid_only_with_a_whole_address_and_hands_it_back_under_IPAddress()
         {
             using (var control = new BraneRix.UI.Forms.Controls.LanConnectionControl(new PropertyBag()))

@@ -41,7 +41,10 @@ namespace BraneRix.UI.Forms.Settings
             var number = 0.0;
 
             if (!double.TryParse(_numberTextbox.Text, out number))
+            {
+                DialogResult = DialogResult.None;
                 return;
+            }
 
             // Convert.ToInt64 rounds half to even, e.g. 2.5 becomes 2 and 3.5 becomes 4. Values
             // outside the long range throw OverflowException.
