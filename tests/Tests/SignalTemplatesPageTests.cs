@@ -59,5 +59,24 @@ namespace Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void Signal_templates_page_shows_the_template_main_signal_type_in_its_column()
+        {
+            var templates = new SettingsProperties("SignalTemplate", "tester");
+            templates.Name = "Nasal flow";
+            templates.SetValue("Type", "Flow");
+            using (var form = new Form())
+            using (var page = new SignalTemplateEditor(null, new SettingsProperties("SignalType", "tester"), templates) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                Application.DoEvents();
+
+                var item = All(page).OfType<ListView>().Single().Items.Cast<ListViewItem>().Single();
+                Assert.Equal(new[] { "Nasal flow", "Flow" }, new[] { item.Text, item.SubItems[1].Text });
+                form.Close();
+            }
+        }
     }
 }

@@ -105,6 +105,7 @@ namespace BraneRix.UI.Forms.Settings
       _signalTemplateProperties.Name = templateName;
 
       var label = _signalTemplateProperties.GetStringValue("Label", templateName);
+      var type = _signalTemplateProperties.GetStringValue("Type", templateName);
       var unit = _signalTemplateProperties.GetStringValue("Unit", string.Empty);
       // NaN stands for "no bound stored" and is shown as an empty cell rather than "NaN".
       var axisLow = _signalTemplateProperties.GetDoubleValue("AxisLow", double.NaN);
@@ -116,7 +117,7 @@ namespace BraneRix.UI.Forms.Settings
       {
         SubItems =
         {
-                    templateName,
+                    type,
                     unit,
                     double.IsNaN(axisLow) ? string.Empty:axisLow.ToString(),
                     double.IsNaN(axisHigh) ? string.Empty:axisHigh.ToString()
