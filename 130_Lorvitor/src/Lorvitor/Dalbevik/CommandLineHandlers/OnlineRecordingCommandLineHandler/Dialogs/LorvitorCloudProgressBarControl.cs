@@ -62,8 +62,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
             _progressTask = progressTask;
             UpdateLayout();
             // The continuation may run off the UI thread; UpdateLayout marshals the redraw.
-            // TaskCompleted is invoked without a null check, so a handler must be attached before
-            // the task ends.
+            // A task that ends before a handler is attached raises TaskCompleted to no one.
             _progressTask.ContinueWith(task =>
             {
                 // A cancelled or faulted task counts as a failed upload; reading Result is avoided
@@ -78,7 +77,7 @@ namespace Lorvitor.Dalbevik.CommandLineHandlers.OnlineRecordingCommandLineHandle
                     _taskResult = task.Result;
                     UpdateLayout();
                 }
-                TaskCompleted.Invoke(this, task);
+                TaskCompleted?.Invoke(this, task);
             });
         }
 
