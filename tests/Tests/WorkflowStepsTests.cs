@@ -63,7 +63,7 @@ namespace Tests
         }
 
         // the runner, whose steps are its own copies of the workflow's
-        static IWorkflowRunner Run(Workspace workspace, params WorkflowTask[] steps)
+        static IWorkflowRunner Run(Lorvitor.ApplicationModel.IWorkspace workspace, params WorkflowTask[] steps)
         {
             var engine = new WorkflowEngine(null, Logger, new Lorvitor.ComponentModel.IPlugin[0]);
             var workflow = engine.CreateWorkflow("Steps");
@@ -220,6 +220,21 @@ namespace Tests
             Assert.Same(AppProxy.Night, workspace.Analysis.Protocol);
             Assert.Equal(AnalysisEngineStatus.Finished, workspace.Analysis.Status);
             Assert.True(workspace.Close().Result);
+        }
+
+        // a run-analysis step started on a workspace that has not finished loading waits for the load; once the step is
+        // done it no longer listens for loads
+        [Fact]
+        public void Run_analysis_step_started_before_the_load_stops_waiting_for_it_once_done()
+        {
+            var recording = Answer<IRecording>((m, a) => m.Name == "get_Storage" ? new RecordingStorage(Path.GetTempPath(), "night") : null);
+            Delegate loadingFinished = null;
+            var workspace = Answer<Lorvitor.ApplicationModel.IWorkspace>((m, a) => m.Name == "get_IsLoaded" ? false
+                : m.Name == "get_Recording" ? recording
+                : m.Name == "add_LoadingFinished" ? loadingFinished = Delegate.Combine(loadingFinished, (Delegate)a[0])
+                : m.Name == "remove_LoadingFinished" ? loadingFinished = Delegate.Remove(loadingFinished, (Delegate)a[0]) : (object)null);
+            Assert.Equal(BraneRix.ComponentModel.TaskState.Done, Run(workspace, new RunAnalysisTask("Night")).Tasks.Single().Status);
+            Assert.Null(loadingFinished);
         }
 
         // the kappa step compares the scoring matching its reference pattern with the one matching its comparison pattern, epoch

@@ -167,6 +167,9 @@ namespace BraneRix.Workflow.Tasks
 
         private void Clean(IWorkflowRunner runner)
         {
+            // A step that waited for the workspace to load stops waiting once it is done or reset.
+            runner.Workspace.LoadingFinished -= this._loadingFinishedHandler;
+            this._loadingFinishedHandler = null;
             if (runner.Workspace.IsLoaded)
             {
                 // Unsubscribes only when the workspace is loaded, which matches the only state in
