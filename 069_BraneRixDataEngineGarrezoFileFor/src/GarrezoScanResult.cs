@@ -532,11 +532,22 @@ namespace BraneRix.DataEngine.GarrezoFileFormat
         private void LoadSignalsLst(string path, ref ISignals signals)
         {
             var loader = new GarrezoReader();
-            // The Open result is not checked here; any failure surfaces in LoadSignals and is
-            // caught by OnLoadSignals.
-            loader.Open(path);
+            var count = signals.Count();
+            try
+            {
+                // The Open result is not checked here; any failure surfaces in LoadSignals and is
+                // caught by OnLoadSignals.
+                loader.Open(path);
 
-            GarrezoLoader.CreateSignals(loader, ref signals, subSignalInfos);
+                GarrezoLoader.CreateSignals(loader, ref signals, subSignalInfos);
+            }
+            finally
+            {
+                // The sessions made read through the loader and close it when disposed; when no
+                // signal was made, also when loading throws, the file is closed here.
+                if (signals.Count() == count)
+                    loader.Close();
+            }
         }
 
         /// <summary>

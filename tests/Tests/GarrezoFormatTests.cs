@@ -255,6 +255,22 @@ namespace Tests
             Assert.Equal(Enumerable.Range(0, 100).Select(i => Math.Round(-i * 0.01, 4)), emg.ReadSamples(0, 100, ReadOptions.None).Select(v => Math.Round(v, 4)));
         }
 
+        // A .LST file cut short in its channel headers: its signals fail to load (logged), and the file is not left open,
+        // so it can be opened for writing again.
+        [Fact]
+        public void Garrezo_LST_file_cut_short_is_closed_when_its_signals_fail_to_load()
+        {
+            var dir = NewFolder();
+            var path = Path.Combine(dir, "rat1.LST");
+            WriteLstFile(path);
+            using (var file = new FileStream(path, FileMode.Open)) file.SetLength(200);
+
+            var recording = Assert.Single(LstScanner().ScanPath(dir)).LoadRecording(CancellationToken.None).Result;
+
+            Assert.Empty(recording.Signals);
+            using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+        }
+
         [Fact]
         public void Garrezo_LST_scanner_skips_a_file_without_the_format_signature()
         {
