@@ -51,9 +51,25 @@ namespace Lorvitor.ScoringEngine
             _expression = expression;
             _time = time;
 
-            readable.MarkerAdded += OnBaseModified;
-            readable.MarkerDeleted += OnBaseModified;
-            readable.MarkerModified += OnBaseModified;
+            // The source holds the iterator only weakly, so an iterator its caller drops is freed;
+            // the handlers then remove themselves at the source's next change.
+            var iterator = new WeakReference<AdvancedIterator>(this);
+            EventHandler<MarkerEventArgs> onChange = null;
+            EventHandler<MarkerModifiedEventArgs> onModified = (sender, e) => onChange(sender, e);
+            onChange = (sender, e) =>
+            {
+                if (iterator.TryGetTarget(out var target))
+                    target.OnBaseModified(sender, e);
+                else
+                {
+                    readable.MarkerAdded -= onChange;
+                    readable.MarkerDeleted -= onChange;
+                    readable.MarkerModified -= onModified;
+                }
+            };
+            readable.MarkerAdded += onChange;
+            readable.MarkerDeleted += onChange;
+            readable.MarkerModified += onModified;
 
             if (next)
                 this.MoveNext();

@@ -208,5 +208,28 @@ namespace Tests
             Assert.Equal("night", controller.Scorings.Active.Group.Name);
             Assert.True(controller.Scorings.Active.Group.IsModified);
         }
+
+        // An iterator its caller has dropped is freed although the query it walks lives on.
+        [Fact]
+        public void An_iterator_dropped_by_its_caller_is_not_kept_alive_by_its_marker_query()
+        {
+            var scorings = new Scorings();
+            var key = new ScoringKey("tech", "first", ScoringType.Automatic, T0);
+            ((IAddMarkers)scorings.New(key)).Add(Stage(0, FullTypes.Sleep.Wake));
+            IMarkerQuery query = scorings.Queries.Open(new ScoringGroup(key));
+            WeakReference dropped = null;
+            var found = false;
+            var thread = new System.Threading.Thread(() => found = (dropped = new WeakReference(query.NextIteratorAt(Expression.All, T0))).IsAlive);
+            thread.Start();
+            thread.Join();
+            Assert.True(found);
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+
+            Assert.False(dropped.IsAlive);
+            GC.KeepAlive(query);
+        }
     }
 }
